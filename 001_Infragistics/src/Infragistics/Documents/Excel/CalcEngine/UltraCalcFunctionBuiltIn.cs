@@ -1,0 +1,6 @@
+using System.Runtime.CompilerServices;
+using Microsoft.VisualBasic;
+
+namespace Infragistics.Documents.Excel.CalcEngine
+{
+}

@@ -1,0 +1,31 @@
+using System;
+
+namespace Infragistics.Documents.Excel.CalcEngine
+{
+	/// <summary>
+	/// Returns 1/tan(x); inputs at or beyond ±2^27 give #NUM!.
+	/// </summary>
+	internal class UltraCalcFunctionCot : BuiltInFunctionBase
+	{
+		private const double MinValue = -134217728.0;
+
+		private const double MaxValue = 134217728.0;
+
+		protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
+		{
+			// At x = 0, Math.Tan is 0 and the double division yields infinity.
+			return CalcFunctionUtilities.CalculateOneNumber(numberStack, true, (double d) => (d <= -134217728.0 || d >= 134217728.0) ? new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num)) : new ExcelCalcValue(1.0 / Math.Tan(d)));
+		}
+
+		public override string Name => "cot";
+
+		public override int MinArgs => 1;
+
+		public override int MaxArgs => 1;
+
+		protected internal override bool DoesParameterAllowIntermediateResultArray(int parameterIndex, bool isCreatedFromRegionReference)
+		{
+			return true;
+		}
+	}
+}

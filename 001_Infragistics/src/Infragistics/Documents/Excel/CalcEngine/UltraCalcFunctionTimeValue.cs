@@ -1,0 +1,97 @@
+using System;
+
+namespace Infragistics.Documents.Excel.CalcEngine
+{
+    /// <summary>
+    /// A class you may use as an example when creating your own CalcFunction
+    /// </summary>
+    internal class UltraCalcFunctionTimeValue : BuiltInFunctionBase
+    {
+        #region Evaluate
+        /// <summary>
+        /// Evaluates the CalcFunction.  This method gets called every time the associated
+        /// formula needs to be evaluated, such as when the <see cref="Workbook.CalculationManager"/>
+        /// wants to calculate the formula, or when <see cref="Worksheet.PerformAction(WorksheetAction)"/> gets called
+        /// with the <see cref="WorksheetAction.CalculateSheet"/> argument, or when <see cref="Workbook.Calculate()"/>
+        /// gets called.  In each case, before this method is called, a <see cref="Workbook.BeforeCalculate"/> 
+        /// event will be fired, which you may cancel, and after that call completes, a corresponding
+        /// <see cref="Workbook.AfterCalculate"/> event will be fired.
+        /// </summary>
+        /// <param name="numberStack">An <see cref="ExcelCalcNumberStack"/> from which you may pop the arguments,
+        /// and which you must use to push the return value.</param>
+        /// <param name="argumentCount"></param>
+        protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
+        {
+            // The error is returned as popped, keeping its original value rather than wrapping it.
+            ExcelCalcValue arg1 = numberStack.Pop(); // timeValue
+            if (arg1.IsError)
+            {
+                return arg1;
+            }
+
+            // The date part is discarded, so only the fraction of a day is returned. For example,
+            // 6:00 PM gives 0.75.
+            DateTime timeValue = arg1.ToDateTime();
+            TimeSpan ts = timeValue.TimeOfDay;
+            double result = ExcelCalcValue.TimeOfDayToExcelDate(ts, false);
+
+            return new ExcelCalcValue(result);
+        }
+		
+        /// <summary>
+        /// Gets the value indicating the name of function.
+        /// </summary>
+        /// <value>A string value indicating the name of function. Typically this is the same string
+        /// that is used in a formula, for example &quot;SUM&quot; or &quot;CUSTOMADD&quot;.
+        /// The name is case-insensitive.</value>
+		public override string Name
+        {
+            get
+            {
+                return "timevalue";
+            }
+        }
+		
+		/// <summary>
+		/// Gets the value indicating the minimum number of arguments that this function may take.
+		/// </summary>
+        /// <value>A value indicating the minimum number of arguments that this function may take.
+        /// It should be a number greater than or equal to zero.</value> 
+		public override int MinArgs
+		{
+			get
+			{
+				return 1;
+			}
+		}
+		
+		/// <summary>
+		/// Gets a value indicating the maximum number of arguments that this function may take.
+		/// </summary>
+        /// <value>A value indicating the maximum number of arguments that this function may take.
+        /// To specify an unlimited number of arguments, you may use <see cref="Int32.MaxValue"/>.</value> 
+		public override int MaxArgs
+		{
+			get
+			{
+				return 1;
+			}
+		}
+		#endregion //Evaluate
+
+		#region DoesParameterAllowIntermediateResultArray
+		/// <summary>
+		/// Evaluates whether the first argument may be an array in an array formula evaluation.
+		/// </summary>
+		/// <param name="parameterIndex">A zero-based integer indicating which argument</param>
+		/// <param name="isCreatedFromRegionReference">A value indicating whether the region
+		/// reference</param>
+		/// <returns>A value indicating whether the specified argument is allowed to return an array
+		/// for use in an Array Formula evaluation.</returns>
+		protected internal override bool DoesParameterAllowIntermediateResultArray(int parameterIndex, bool isCreatedFromRegionReference)
+		{
+			return true;
+		}
+		#endregion //DoesParameterAllowIntermediateResultArray
+	}
+}

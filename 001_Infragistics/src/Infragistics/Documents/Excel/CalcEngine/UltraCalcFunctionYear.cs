@@ -1,0 +1,96 @@
+namespace Infragistics.Documents.Excel.CalcEngine
+{
+    /// <summary>
+    /// A class you may use as an example when creating your own CalcFunction
+    /// </summary>
+    internal class UltraCalcFunctionYear : BuiltInFunctionBase
+    {
+        #region Evaluate
+        /// <summary>
+        /// Evaluates the CalcFunction.  This method gets called every time the associated
+        /// formula needs to be evaluated, such as when the <see cref="Workbook.CalculationManager"/>
+        /// wants to calculate the formula, or when <see cref="Worksheet.PerformAction(WorksheetAction)"/> gets called
+        /// with the <see cref="WorksheetAction.CalculateSheet"/> argument, or when <see cref="Workbook.Calculate()"/>
+        /// gets called.  In each case, before this method is called, a <see cref="Workbook.BeforeCalculate"/> 
+        /// event will be fired, which you may cancel, and after that call completes, a corresponding
+        /// <see cref="Workbook.AfterCalculate"/> event will be fired.
+        /// </summary>
+        /// <param name="numberStack">An <see cref="ExcelCalcNumberStack"/> from which you may pop the arguments,
+        /// and which you must use to push the return value.</param>
+        /// <param name="argumentCount"></param>
+        protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
+        {
+            ExcelCalcValue v = numberStack.Pop();
+
+            if (v.IsError)
+            {
+                return new ExcelCalcValue(v.ToErrorValue());
+            }
+
+            double num;
+            // For null or serial zero the year depends on the date system: 1904 in the 1904
+            // system, otherwise 1900.
+            if (v.IsNull || v.ToDouble(out num) && 0 == num)
+            {
+                Workbook wb = numberStack.Workbook;
+                if (null != wb && DateSystem.From1904 == wb.DateSystem)
+                    return new ExcelCalcValue(1904);
+
+                return new ExcelCalcValue(1900);
+            }
+
+            System.DateTime tmpDateTime = v.ToDateTime();
+            return new ExcelCalcValue(tmpDateTime.Year);
+        }
+		
+        /// <summary>
+        /// Gets the value indicating the name of function.
+        /// </summary>
+        /// <value>A string value indicating the name of function. Typically this is the same string
+        /// that is used in a formula, for example &quot;SUM&quot; or &quot;CUSTOMADD&quot;.
+        /// The name is case-insensitive.</value>
+		public override string Name { get { return "year"; } }
+		
+		/// <summary>
+		/// Gets the value indicating the minimum number of arguments that this function may take.
+		/// </summary>
+        /// <value>A value indicating the minimum number of arguments that this function may take.
+        /// It should be a number greater than or equal to zero.</value> 
+		public override int MinArgs
+		{
+			get
+			{
+				return 1;
+			}
+		}
+		
+		/// <summary>
+		/// Gets a value indicating the maximum number of arguments that this function may take.
+		/// </summary>
+        /// <value>A value indicating the maximum number of arguments that this function may take.
+        /// To specify an unlimited number of arguments, you may use <see cref="Int32.MaxValue"/>.</value> 
+		public override int MaxArgs
+		{
+			get
+			{
+				return 1;
+			}
+		}
+		#endregion //Evaluate
+
+		#region DoesParameterAllowIntermediateResultArray
+		/// <summary>
+		/// Evaluates whether the first argument may be an array in an array formula evaluation.
+		/// </summary>
+		/// <param name="parameterIndex">A zero-based integer indicating which argument</param>
+		/// <param name="isCreatedFromRegionReference">A value indicating whether the region
+		/// reference</param>
+		/// <returns>A value indicating whether the specified argument is allowed to return an array
+		/// for use in an Array Formula evaluation.</returns>
+		protected internal override bool DoesParameterAllowIntermediateResultArray(int parameterIndex, bool isCreatedFromRegionReference)
+		{
+			return true;
+		}
+		#endregion //DoesParameterAllowIntermediateResultArray
+	}
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
+using Infragistics.Documents.Excel;
+using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
+using Infragistics.Documents.OfficeOpenXml;
+using Infragistics.Documents.OfficeOpenXml.Core;
+using Infragistics.Documents.Excel.Charts;
+using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
+using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
+
+namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
+{
+	internal partial class CT_LblOffset 
+	{
+	    #region Constants
+
+		/// <summary>
+		/// Declared default label offset. Read below starts from 0, not from this value.
+		/// </summary>
+		internal const ushort DefaultVal = 100;
+
+	    #endregion //Constants		
+    
+	    #region Member Variables
+
+		private  ushort  valField;
+		
+		#endregion // Member Variables
+
+		#region Base Overrides
+
+		#region ToString
+
+		[DebuggerHidden]
+		public override string ToString()
+		{
+			Type thisType = this.GetType();
+
+			if (thisType != null)
+				return thisType.Name;
+
+			return base.ToString();
+		}
+
+		#endregion //ToString
+
+		#endregion //Base Overrides	
+
+		#region Public Properties
+
+		public ushort Val
+		{
+			get
+			{ 
+				return this.valField;	
+			}
+			set
+			{ 
+				this.valField = value;
+			}
+		}
+
+		
+
+		#endregion //Public Properties
+
+		#region Internal Properties     
+    
+		#endregion //Internal Properties	
+	    
+		#region Methods    
+    
+		#region Read
+		
+		/// <summary>
+		/// Reads the offset from val. An element without val yields 0 rather than DefaultVal.
+		/// </summary>
+		internal static void Read(XmlPartManagerBase partManager, out ushort val)
+		{
+			val = 0;
+			
+			foreach (AttributeValue attributeValue in partManager.XmlReadManager.CurrentElementAttributes)
+			{
+				QualifiedNameInfo attrName = attributeValue.AttributeName;
+				string attrLocalName = attrName.GetStrictQualifiedName( partManager.DocumentManager);
+				
+				switch (attrLocalName)
+				{
+					case "val":
+						// Any text outside 0 to 65535, or not an integer, throws from
+						// ushort.Parse. There is no fallback.
+						val = ushort.Parse(attributeValue.Value, CultureInfo.InvariantCulture);
+						break;
+				}
+			}
+		}
+
+		#endregion //Read	
+	
+		#region Write			
+		
+		/// <summary>
+		/// Writes the start tag and val attribute in the "c" prefix. The caller ends the element.
+		/// </summary>
+		internal static void Write(XmlPartManagerBase partManager, string elementName, ushort val)
+		{
+			partManager.XmlWriteManager.WriteStartElement(elementName, "c");
+			{
+				String attrByteValue			= null;
+				String attrLocalName	= null;
+
+				// val
+				attrLocalName = "val";
+				// Invariant formatting, for example 100 written as "100", so the value reads back
+				// the same on any locale.
+				attrByteValue = val.ToString(CultureInfo.InvariantCulture);
+				partManager.XmlWriteManager.WriteAttribute(attrLocalName, attrByteValue);
+			}
+		}
+
+		#endregion //Write	
+		#endregion // Methods
+    }	
+}

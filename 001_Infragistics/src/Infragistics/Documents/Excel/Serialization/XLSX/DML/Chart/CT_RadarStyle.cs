@@ -1,0 +1,76 @@
+using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
+using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
+
+namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
+{
+		/// <summary>
+		/// Radar style element, read from and written to a single val attribute.
+		/// </summary>
+		internal  class CT_RadarStyle
+	{
+		internal  const ST_RadarStyle DefaultVal = ST_RadarStyle.standard;
+		private  ST_RadarStyle valField;
+		/// <summary>
+		/// Creates a new CT_RadarStyle instance.
+		/// </summary>
+		public CT_RadarStyle() {}
+
+		/// <summary>
+		/// Gets or sets the value of the val property.
+		/// </summary>
+		
+		public  Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle Val
+		{
+			get {
+				return this.valField;
+			}
+			set {
+				this.valField = value;
+			}
+		}
+		/// <summary>
+		/// Reads the element using the specified IPartManager
+		/// </summary>
+		/// <param name="partManager"></param>
+		internal static void Read(XmlPartManagerBase partManager, out Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle val)
+		{
+			// A missing val attribute reads as standard, matching DefaultVal.
+			val = Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle.standard;
+			foreach (var attr in partManager.XmlReadManager.CurrentElementAttributes)
+			{
+				var attrName = attr.AttributeName.GetStrictQualifiedName(partManager.DocumentManager);
+				switch (attrName)
+				{
+					case "val":
+						// An unparsable value also falls back to standard instead of throwing.
+						val = (Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle)XmlNamespaceDefinitionBase.ParseAttributeEnumValue<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle>(attr.Value, Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle.standard);
+						break;
+				}
+			}
+		}
+		/// <summary>
+		/// Writes the element using the specified IPartManager
+		/// </summary>
+		/// <param name="partManager"></param>
+		internal static  void Write(XmlPartManagerBase partManager, string elementName, Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle val)
+		{
+			// Only the start element and its attribute are written; closing the element is left to
+			// the caller.
+			partManager.XmlWriteManager.WriteStartElement(elementName, "c");
+			string attrStr = null;
+			string attrName = null;
+			attrName = "val";
+			attrStr = XmlNamespaceDefinitionBase.GetEnumAttributeString<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle>(val);
+			partManager.XmlWriteManager.WriteAttribute(attrName, attrStr);
+		}
+		/// <summary>
+		/// This API supports the product infrastructure and is not intended to be used directly from your code.
+		/// </summary>
+		/// <returns></returns>
+		public override string ToString()
+		{
+			var type = this.GetType();
+			return (type != null) ? type.Name : base.ToString();
+		}
+	}
+}

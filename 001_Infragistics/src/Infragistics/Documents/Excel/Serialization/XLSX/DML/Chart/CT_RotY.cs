@@ -1,0 +1,98 @@
+using System;
+using Infragistics.Documents.OfficeOpenXml;
+using Infragistics.Documents.OfficeOpenXml.Core;
+using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
+using System.Globalization;
+using Infragistics.Documents.Excel;
+using Infragistics.Documents.Excel.Serialization.XLSX;
+using Infragistics.Documents.Excel.Serialization.XLSX.DML;
+using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
+
+namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
+{
+    /// <summary>
+    /// Y-axis rotation, held as ushort, so negative angles cannot be represented.
+    /// </summary>
+    internal class CT_RotY
+    {
+        #region Constants
+
+        /// <summary>
+        /// Default used when the element is absent. It happens to match Read's fallback of 0.
+        /// </summary>
+        internal const ushort DefaultVal = (ushort)0;
+
+        #endregion // Constants
+
+        #region Private members
+
+        private ushort valField;
+        #endregion //Private members
+
+        #region Construction
+
+        public CT_RotY()
+        {
+        }
+        #endregion //Construction
+
+        #region Properties (public)
+
+        public ushort Val
+        {
+            get { return valField; }
+            set { valField = value; }
+        }
+        #endregion //Properties (public)
+
+        #region Methods
+
+        #region Internal
+
+        #region Read
+
+        /// <summary>
+        /// Returns 0 if no val attribute exists. ushort.Parse throws on text outside 0–65535.
+        /// </summary>
+        internal static void Read(XmlPartManagerBase partManager, out ushort val)
+        {
+            val = (ushort)0;
+            foreach (AttributeValue attrValue in partManager.XmlReadManager.CurrentElementAttributes)
+            {
+                string attributeName = attrValue.AttributeName.GetStrictQualifiedName(partManager.DocumentManager);
+                
+                if (attributeName == "val")
+                    val = ushort.Parse(attrValue.Value, CultureInfo.InvariantCulture);
+            }
+        }
+
+        #endregion // Read
+
+        #region Write
+
+        internal static void Write(XmlPartManagerBase partManager, string elementName, ushort val)
+        {
+            // Starts the element without closing it. The caller must close it.
+            partManager.XmlWriteManager.WriteStartElement(elementName, "c");
+            string attributeValue = null;
+            string attributeName = null;
+            attributeName = "val";
+            attributeValue = val.ToString(CultureInfo.InvariantCulture);
+            partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
+        }
+
+        #endregion // Write        
+        #endregion // Internal
+
+        #endregion // Methods
+
+        #region Override Methods
+
+        public override string ToString()
+        {
+            Type thisType = this.GetType();
+            return thisType != null ? thisType.Name : base.ToString();
+        }
+        #endregion // Override Methods
+    }
+}

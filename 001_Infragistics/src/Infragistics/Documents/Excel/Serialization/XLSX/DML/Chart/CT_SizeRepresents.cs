@@ -1,0 +1,94 @@
+using System;
+using System.Xml;
+using Infragistics.Documents.OfficeOpenXml.Core.Drawing;
+using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
+using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
+using Infragistics.Documents.OfficeOpenXml.Core.Properties.Data;
+using Infragistics.Documents.OfficeOpenXml.Core;
+
+namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
+{
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://purl.oclc.org/ooxml/drawingml/chart", AnonymousType=true)]
+    [System.Xml.Serialization.XmlRootAttribute("sizeRepresents", Namespace="http://purl.oclc.org/ooxml/drawingml/chart", IsNullable=false)]
+	internal class CT_SizeRepresents
+	{
+		internal const ST_SizeRepresents DefaultVal = ST_SizeRepresents.area;
+        private ST_SizeRepresents valField;
+
+        /// <summary>
+        /// Parse method that sets member properties of the specified object. 
+        /// </summary>
+        /// <param name="partManager">XmlPartManagerExcel2007 instance</param>
+        /// <param name="val">size represents value</param>
+        internal static void Read(XmlPartManagerBase partManager, out ST_SizeRepresents val)
+        {
+            // Set default value.
+            //
+			val = ST_SizeRepresents.area;
+
+            foreach (AttributeValue attr in partManager.XmlReadManager.CurrentElementAttributes)
+            {
+                QualifiedNameInfo name = attr.AttributeName;
+                string propertyName = name.GetStrictQualifiedName(partManager.DocumentManager);
+                switch (propertyName)
+                {
+                    case "val":
+                        // Set Value property.
+                        //
+                        val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<ST_SizeRepresents>(attr.Value, ST_SizeRepresents.area);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Write method that outputs XML.
+        /// </summary>
+        /// <param name="partManager">XmlPartManagerExcel2007 instance</param>
+        /// <param name="elementName">output element name</param>
+        /// <param name="val">size represents value</param>
+        internal static void Write(XmlPartManagerBase partManager, string elementName, ST_SizeRepresents val)
+        {
+            // Write the start element.
+            //
+            partManager.XmlWriteManager.WriteStartElement(elementName, "c");
+            string prefix = null;
+            string name = null;
+            name = "val";
+            prefix = XmlNamespaceDefinitionBase.GetEnumAttributeString(val);
+
+            // Write the attribute.
+            //
+            partManager.XmlWriteManager.WriteAttribute(name, prefix);
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public ST_SizeRepresents Val {
+            get {
+                return this.valField;
+            }
+            set {
+                this.valField = value;
+            }
+        }
+        public override string ToString()
+        {
+            Type type = this.GetType();
+            if (type != null)
+            {
+                return type.Name;
+            }
+
+            return base.ToString();
+        }
+	}
+
+}

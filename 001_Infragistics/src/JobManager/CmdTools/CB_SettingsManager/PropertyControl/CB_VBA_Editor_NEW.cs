@@ -1,0 +1,46 @@
+using System.Linq.Expressions;
+using System.Windows.Forms;
+using Xceed.FileSystem;
+using Xceed.Zip;
+using Globals = VSTOContrib.Core.Wrappers.Globals;
+using GB_SAPJobMgr_JobObjects;
+using GB_SAPJobMgr_JobObjects.standAloneCalcClasses.accessClasses;
+using GB_SAPJobMgr_JobObjects.ExcelWorkbookObjects;
+using Infragistics.Win.UltraWinToolbars;
+using VBIDE = Microsoft.Vbe.Interop;
+using Excel = Microsoft.Office.Interop.Excel;
+using IgUltraWinTree = Infragistics.Win.UltraWinTree;
+using JobManager.CmdTools.DomainModel;
+using Microsoft.Vbe.Interop;
+using System.Windows.Controls;
+using Infragistics.Shared;
+using Infragistics.Win.UltraWinEditors;
+using static JobManager.CmdTools.CB_SettingsManager.CB_SettingsManagerModule;
+using static JobManager.CmdTools.CB_SettingsManager.Utilities;
+using static GB_SAPJobMgr_JobObjects.BaseClasses.BaseClasses_Module;
+using Infragistics.Win.UltraWinTree;
+
+namespace JobManager.CmdTools.CB_SettingsManager.PropertyControl
+{
+    public partial class CB_VBA_Editor_NEW : wfUserControlBase
+    {
+        /// <summary>
+        /// Builds the designer layout, then resets the control-set state so every new editor
+        /// instance starts unbound.
+        /// </summary>
+        public CB_VBA_Editor_NEW()
+        {
+            // Must run before the resets below, because InitializeComponent creates the child
+            // controls and hooks their events.
+            this.InitializeComponent();
+                _initializedControlControlSet = string.Empty;
+                _usesLegacyControlReferences = false;
+
+                // A null subscriber list is left as null; only an existing list is emptied.
+                if (_controlSetSubscribers != null)
+                {
+                    _controlSetSubscribers.Clear();
+                }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace JobManager.CmdTools
+{
+
+    /// <summary>
+    /// Where JT files come from.
+    /// </summary>
+    public enum JTGen
+    {
+        NXNativ,
+        TCUpdate,
+    }
+}

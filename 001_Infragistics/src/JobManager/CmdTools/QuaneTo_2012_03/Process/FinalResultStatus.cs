@@ -1,0 +1,12 @@
+namespace JobManager.CmdTools.QuaneTo_2012_03.Process
+{
+
+    /// <summary>
+    /// Overall outcome of a process.
+    /// </summary>
+    public enum FinalResultStatus
+    {
+        OK,
+        ERR
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace System.Drawing
+{
+    /// <summary>
+    /// Applies only at assembly level.
+    /// </summary>
+    [System.AttributeUsage(System.AttributeTargets.Assembly)]
+    internal class hj : System.Attribute
+    {
+        public hj()
+        {
+        }
+    }
+}

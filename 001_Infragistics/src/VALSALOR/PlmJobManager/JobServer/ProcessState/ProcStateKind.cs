@@ -1,0 +1,9 @@
+namespace VALSALOR.PlmJobManager.JobServer.ProcessState
+{
+    public enum ProcStateKind
+    {
+        Normal,
+        QueryOnly,
+        VisualSeparator
+    }
+}
