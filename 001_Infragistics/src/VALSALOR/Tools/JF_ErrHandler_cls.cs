@@ -377,7 +377,7 @@ namespace VALSALOR.Tools
         {
             // This registers the title as a named string singleton in the Unity container under
             // "MyAppl_TitleShort". A second call replaces the registration.
-            JF_Unity.GetUnityContainer().RegisterInstance(typeof(string), "MyAppl_TitleShort", Appl_TitleShort, new Microsoft.Practices.Unity.ContainerControlledLifetimeManager());
+            JF_Unity.GetUnityContainer().RegisterInstance(typeof(string), "MyAppl_TitleShort", Appl_TitleShort, new Unity.Lifetime.ContainerControlledLifetimeManager());
         }
 
 

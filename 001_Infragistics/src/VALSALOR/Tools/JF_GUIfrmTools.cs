@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.Win32;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.ObjectModel;
 
 namespace VALSALOR.Tools
@@ -176,7 +176,7 @@ namespace VALSALOR.Tools
 
             switch (LoadOrSave_Action_p)
             {
-                case LoadOrSave_Action.UserDefaultLoad:
+                case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultLoad:
                     {
                         // A missing registry value converts to 0, so an unsaved control lands at
                         // the left edge.
@@ -199,7 +199,7 @@ namespace VALSALOR.Tools
                         break;
                     }
 
-                case LoadOrSave_Action.UserDefaultSave:
+                case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultSave:
                     {
                         // Saves the raw Left, possibly negative; clamping happens only on load.
                         MyApplSoftwareRegKey.SetValue(
@@ -228,7 +228,7 @@ namespace VALSALOR.Tools
 
             switch (LoadOrSave_Action_p)
             {
-                case LoadOrSave_Action.UserDefaultLoad:
+                case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultLoad:
                     {
                         int _MaxTopOffset_lp = Conversions.ToInteger(
                             MyApplSoftwareRegKey
@@ -247,7 +247,7 @@ namespace VALSALOR.Tools
                         break;
                     }
 
-                case LoadOrSave_Action.UserDefaultSave:
+                case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultSave:
                     {
                         // Unlike PosLeft, the top is clamped to 0 before saving as well.
                         MyApplSoftwareRegKey.SetValue(
@@ -313,7 +313,7 @@ namespace VALSALOR.Tools
             {
                 switch (doLoadOrSave)
                 {
-                    case LoadOrSave_Action.UserDefaultLoad:
+                    case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultLoad:
                         {
                             // A missing value makes GetValue return null, so ToString throws; the
                             // catch below swallows it and the default is used.
@@ -321,7 +321,7 @@ namespace VALSALOR.Tools
                             break;
                         }
 
-                    case LoadOrSave_Action.UserDefaultSave:
+                    case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultSave:
                         {
                             MyApplSoftwareRegKey.SetValue(_VarName_lp, ValueToSaveInRegestry);
                             break;
@@ -359,7 +359,7 @@ namespace VALSALOR.Tools
             {
                 switch (doLoadOrSave)
                 {
-                    case LoadOrSave_Action.UserDefaultLoad:
+                    case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultLoad:
                         {
                             Control_in.Text =
                             MyApplSoftwareRegKey
@@ -368,7 +368,7 @@ namespace VALSALOR.Tools
                             break;
                         }
 
-                    case LoadOrSave_Action.UserDefaultSave:
+                    case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultSave:
                         {
                             MyApplSoftwareRegKey.SetValue(
                                 _Control_NameExtend_SaveRestore_lp,
@@ -396,7 +396,7 @@ namespace VALSALOR.Tools
             {
                 switch (doLoadOrSave)
                 {
-                    case LoadOrSave_Action.UserDefaultLoad:
+                    case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultLoad:
                         {
                             Control_in.Text =
                             MyApplSoftwareRegKey
@@ -405,7 +405,7 @@ namespace VALSALOR.Tools
                             break;
                         }
 
-                    case LoadOrSave_Action.UserDefaultSave:
+                    case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultSave:
                         {
                             MyApplSoftwareRegKey.SetValue(
                                 _Control_NameExtend_SaveRestore_lp,
@@ -438,7 +438,7 @@ namespace VALSALOR.Tools
             {
                 switch (doLoadOrSave)
                 {
-                    case LoadOrSave_Action.UserDefaultLoad:
+                    case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultLoad:
                         {
                             // Missing value means unchecked; otherwise the stored text is compared
                             // case-insensitively with "True", matching bool.ToString output.
@@ -464,7 +464,7 @@ namespace VALSALOR.Tools
                             break;
                         }
 
-                    case LoadOrSave_Action.UserDefaultSave:
+                    case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultSave:
                         {
                             // The DateTime is stored through SetValue, which writes it as its
                             // string form.
@@ -500,7 +500,7 @@ namespace VALSALOR.Tools
             {
                 switch (doLoadOrSave)
                 {
-                    case LoadOrSave_Action.UserDefaultLoad:
+                    case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultLoad:
                         {
                             // Default used when the stored value cannot be converted to a Boolean,
                             // so an unsaved item ends up unchecked.
@@ -515,7 +515,7 @@ namespace VALSALOR.Tools
                             break;
                         }
 
-                    case LoadOrSave_Action.UserDefaultSave:
+                    case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultSave:
                         {
                             MyApplSoftwareRegKey.SetValue(
                                 _Control_NameExtend_SaveRestore_lp,
@@ -554,7 +554,7 @@ namespace VALSALOR.Tools
 
             switch (LoadOrSave_Action_p)
             {
-                case LoadOrSave_Action.UserDefaultLoad:
+                case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultLoad:
                     {
                         int _Height_lp = Conversions.ToInteger(
                             MyApplSoftwareRegKey
@@ -569,7 +569,7 @@ namespace VALSALOR.Tools
                         break;
                     }
 
-                case LoadOrSave_Action.UserDefaultSave:
+                case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultSave:
                     {
                         MyApplSoftwareRegKey.SetValue(
                             _Control_NameExtend_lp,
@@ -596,7 +596,7 @@ namespace VALSALOR.Tools
 
             switch (LoadOrSave_Action_p)
             {
-                case LoadOrSave_Action.UserDefaultLoad:
+                case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultLoad:
                     {
                         int _Width_lpError = Conversions.ToInteger(
                             MyApplSoftwareRegKey
@@ -611,7 +611,7 @@ namespace VALSALOR.Tools
                         break;
                     }
 
-                case LoadOrSave_Action.UserDefaultSave:
+                case LoadOrSave_Action a_l when a_l == LoadOrSave_Action.UserDefaultSave:
                     {
                         MyApplSoftwareRegKey.SetValue(
                             _Control_NameExtend_lp,

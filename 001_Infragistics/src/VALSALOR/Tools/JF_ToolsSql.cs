@@ -1,5 +1,5 @@
 using VALSALOR.Tools;
-using JF_ToolsFile;
+using static VALSALOR.Tools.JF_ToolsFile;
 using System;
 using System.Linq;
 using System.Text;

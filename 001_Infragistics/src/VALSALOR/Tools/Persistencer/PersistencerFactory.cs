@@ -1,6 +1,6 @@
 using System;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using VALSALOR.Tools.Persistencer.Contract;
 
