@@ -8,6 +8,8 @@ namespace VALSALOR.Tools.Persistencer
 	/// </summary>
 	public class DefaultsOnlyPersistencer<t> : Persistencer<t>
 	{
+		private Uri _persistenceURI;
+
 		public DefaultsOnlyPersistencer()
 		{
 		}
