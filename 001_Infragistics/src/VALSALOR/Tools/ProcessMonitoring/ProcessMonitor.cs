@@ -169,9 +169,9 @@ namespace VALSALOR.Tools.ProcessMonitoring
                     if (monitoringSettings.simulateProcessTermination == false)
                     {
                         if (monitoringSettings.killChildProcesses == false)
-                            processToMonitor.KillAndDisposeProcess();
+                            ProcessExtensions.KillAndDisposeProcess(processToMonitor);
                         else
-                            processToMonitor.KillProcessTree();
+                            ProcessExtensions.KillProcessTree(processToMonitor);
                     }
 
                     // Terminated is reported even when termination was only simulated and the
