@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using Infragistics.Documents.Excel.Serialization.OOXML;
 using Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords;
 
 namespace Infragistics.Documents.Excel

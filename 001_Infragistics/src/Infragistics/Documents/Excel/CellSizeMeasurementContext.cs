@@ -1,5 +1,4 @@
 using Infragistics.Documents.Excel;
-using Infragistics.Collections;
 using System.Collections.Generic; 
 using System.Drawing;
 using System;

@@ -2,7 +2,6 @@ namespace Infragistics.Documents.Excel
 {
     using System;
     using Infragistics.Documents.Excel.Charts;
-    using Infragistics.Documents.Core.Diagnostics;
     using Infragistics.Documents.Core;
 
     /// <summary>

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using Infragistics.Documents.Excel.Charts;
 using Infragistics.Documents.Excel.Serialization;
-using Infragistics.Serialization;
 
 namespace Infragistics.Documents.Excel
 {

@@ -1,6 +1,4 @@
 namespace Infragistics.Documents.Excel {
-    using Infragistics.Documents.Core.StructuredStorage;
-    using Infragistics.Documents.Core.StructuredStorage.FileTypes;
     using System;
     using System.ComponentModel;
     using System.IO;

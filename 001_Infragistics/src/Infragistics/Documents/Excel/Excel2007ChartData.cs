@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using Infragistics.Collections;
 using Infragistics.Documents.Core;
-using Infragistics.Documents.Core.Graphics;
-using Infragistics.Documents.Core.Graphics.Formats;
 using Infragistics.Documents.Core.Packaging;
 using Infragistics.Documents.Excel.Serialization.Excel2007;
 

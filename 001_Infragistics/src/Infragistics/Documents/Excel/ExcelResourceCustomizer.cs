@@ -1,4 +1,3 @@
-using Infragistics.Documents.Excel.Serialization.Biff8;
 using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel

@@ -1,8 +1,6 @@
 using System;
 
-using Infragistics.Collections;
 using Infragistics.Documents.Core;
-using Infragistics.Documents.Core.Graphics.Formats;
 using Infragistics.Documents.Excel.Serialization.Excel2007;
 using Infragistics.Documents.Core.Packaging;
 using System.Xml.XPath;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Infragistics.Documents.Excel.Serialization.Xlsx;
 
 namespace Infragistics.Documents.Excel
 {

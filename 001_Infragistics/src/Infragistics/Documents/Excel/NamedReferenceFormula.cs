@@ -1,8 +1,6 @@
 using System;
 
 using Infragistics.Shared;
-using Infragistics.Documents.Excel.Formulas.Parsing;
-using Infragistics.Documents.Excel.Serialization.Biff8;
 using Infragistics.Documents.Excel.CalcEngine;
 using Infragistics.Documents.Excel.FormulaUtilities;
 using Infragistics.Documents.Excel.FormulaUtilities.Tokens;

@@ -1,4 +1,3 @@
-using Infragistics.Documents.Excel.Serialization.OOXML;
 
 namespace Infragistics.Documents.Excel
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Infragistics.Documents.Excel.Charts;
 using Infragistics.Documents.Excel.Serialization;
-using Infragistics.Serialization;
 
 namespace Infragistics.Documents.Excel
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Infragistics.Documents.Excel.CalcEngine;
 using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
-using Infragistics.Documents.Excel.FormulaUtilities.CellRangeHelpers;
 using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 
 namespace Infragistics.Documents.Excel

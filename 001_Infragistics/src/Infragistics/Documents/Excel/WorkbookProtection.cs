@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Infragistics.Documents.Excel.Serialization.Biff8;
 using System.Collections;
 
 namespace Infragistics.Documents.Excel

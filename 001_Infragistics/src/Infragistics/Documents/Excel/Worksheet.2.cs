@@ -1,12 +1,7 @@
 using Infragistics.Documents.Core;
-using Infragistics.Documents.Excel.DataValidation;
-using Infragistics.Documents.Excel.PageLayout.Automation;
-using Infragistics.Documents.Excel.Resources;
 using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Serialization.BIFF8;
 using Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords;
-using Infragistics.Documents.Excel.Serialization.PageLayout;
-using Infragistics.Documents.Excel.SharedTable;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using System;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Infragistics.Documents.Excel.Charting;
 using Infragistics.Documents.Excel.ConditionalFormatting;
 using Infragistics.Documents.Excel.Filtering;
 using Infragistics.Documents.Excel.Serialization;
-using Infragistics.Documents.Excel.Serialization.OOXML;
 using Infragistics.Documents.Excel.Sorting;
 using Infragistics.Shared.Serialization;
 

@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Documents.Excel.Serialization.Biff8;
 
 namespace Infragistics.Documents.Excel
 {

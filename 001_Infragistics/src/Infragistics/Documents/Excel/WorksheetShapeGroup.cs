@@ -1,7 +1,6 @@
 #region Using directives
 
 
-using SmlUtilities;
 
 #endregion // Using directives
 

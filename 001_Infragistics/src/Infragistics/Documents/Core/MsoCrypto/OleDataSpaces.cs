@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using Infragistics.Shared;
-using Infragistics.Documents.Core.StructuredStorage;
 
 namespace Infragistics.Documents.Core.MsoCrypto
 	{

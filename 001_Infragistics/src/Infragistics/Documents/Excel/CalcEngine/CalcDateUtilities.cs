@@ -1,6 +1,5 @@
 using System;
 using Infragistics.Shared;
-using Infragistics.Documents.Excel.CalcEngine.Internal;
 
 namespace Infragistics.Documents.Excel.CalcEngine
 {

@@ -1,4 +1,3 @@
-using Infragistics.Documents.Excel.CalcEngine.ExcelFunctions;
 using System.Globalization;
 
 namespace Infragistics.Documents.Excel.CalcEngine

@@ -1,4 +1,3 @@
-using Infragistics.Documents.Excel.CalcEngine.ExcelFunctions;
 
 
 namespace Infragistics.Documents.Excel.CalcEngine

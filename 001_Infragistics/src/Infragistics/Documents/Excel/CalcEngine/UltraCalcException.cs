@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Documents.Excel.CalcEngine.ExcelFunctions;
 
 
 namespace Infragistics.Documents.Excel.CalcEngine

@@ -1,4 +1,3 @@
-using Infragistics.Documents.Excel.CalcEngine.ExcelFunctions;
 using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 using System;
 using System.Collections;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Infragistics.Collections;
 using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel.Charts

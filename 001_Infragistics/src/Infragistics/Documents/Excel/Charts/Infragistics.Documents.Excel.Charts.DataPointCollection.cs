@@ -7,7 +7,6 @@ using Infragistics;
 using Infragistics.Documents;
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.Charts;
-using Infragistics.Documents.Excel.Compatibility;
 using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Shared;
 

@@ -5,11 +5,8 @@ using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using Infragistics.Documents.Excel.ConditionalFormatting;
-using Infragistics.Serialization;
 using Infragistics.Documents.Excel.Serialization;
-using Infragistics.Documents.Excel.Comparisons;
 using System.Security.Permissions;
-using Infragistics.Utilities;
 
 namespace Infragistics.Documents.Excel.ConditionalFormatting
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Diagnostics;
-using Infragistics.Documents.Excel.SupportingClasses;
-using Infragistics.Documents.Excel.SupportingClasses.ChangeInfo;
 
 namespace Infragistics.Documents.Excel.ConditionalFormatting
 {

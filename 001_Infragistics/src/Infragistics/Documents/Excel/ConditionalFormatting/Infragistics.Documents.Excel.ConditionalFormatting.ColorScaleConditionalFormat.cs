@@ -7,7 +7,6 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 
     using Infragistics.Documents.Excel;
     using Infragistics.Documents.Excel.Serialization;
-    using Infragistics.Documents.Excel.Formulas;
 
     using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
     using System.Drawing;

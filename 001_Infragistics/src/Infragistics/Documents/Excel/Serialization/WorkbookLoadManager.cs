@@ -1,5 +1,4 @@
 using Infragistics.Documents.Excel.FormulaUtilities;
-using Infragistics.Documents.Excel.ObjectModel;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using System;
 using System.Collections.Generic;

@@ -6,10 +6,7 @@ using Infragistics;
 using Infragistics.Documents.Core;
 using Infragistics.Documents.Excel;
 using Infragistics.Shared;
-using Infragistics.Documents.Selection;
 using Infragistics.Documents.Excel.Serialization;
-using Infragistics.Documents.Excel.Serialization.Sparkline;
-using Infragistics.Documents.Excel.Serialization.OOXML;
 
 namespace Infragistics.Documents.Excel.Sparklines
 {

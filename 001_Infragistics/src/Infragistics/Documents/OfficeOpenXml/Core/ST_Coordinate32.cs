@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.OfficeOpenXml.Core
 {
     using Infragistics.Documents.Core;
-    using Infragistics.Documents.OpenXml.ExcelXml.Framework.Schema;
 
     /// <summary>
     /// Holds either a plain integer or a measure with a unit; at most one is set, and a default

@@ -2,11 +2,7 @@
 
 using System;
 
-using Infragistics.Documents.OpenXml.ExcelXml.Framework;
-using Infragistics.Documents.OpenXml.ExcelXml.Framework.Schema;
-using Infragistics.Documents.OpenXml.Packaging;
 using Infragistics.Documents.Excel;
-using Infragistics.Documents.OpenXml.Packaging.MSResources;
 using System.Diagnostics.Contracts;
 
 #endregion // Using directives

@@ -2,9 +2,6 @@
 
 using System.Collections.Generic;
 
-using Infragistics.Documents.OpenXml.ExcelXml.Framework;
-using Infragistics.Documents.OpenXml.ExcelXml.Framework.Schema;
-using Infragistics.Documents.OpenXml.Packaging;
 using Infragistics.Documents.Excel;
 using System.Diagnostics.Contracts;
 

@@ -3,9 +3,6 @@
 using System;
 using System.Collections.Generic;
 
-using Infragistics.Documents.OpenXml.ExcelXml.Framework;
-using Infragistics.Documents.OpenXml.ExcelXml.Framework.Schema;
-using Infragistics.Documents.OpenXml.Packaging;
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Core;
 using System.IO.Packaging;

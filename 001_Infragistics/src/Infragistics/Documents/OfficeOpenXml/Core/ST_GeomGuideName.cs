@@ -1,9 +1,6 @@
 #region Using directives
 
 
-using Infragistics.Documents.OpenXml.ExcelXml.Framework;
-using Infragistics.Documents.OpenXml.ExcelXml.Framework.Schema;
-using Infragistics.Documents.OpenXml.Packaging;
 using Infragistics.Documents.Excel;
 using System.Diagnostics.Contracts;
 

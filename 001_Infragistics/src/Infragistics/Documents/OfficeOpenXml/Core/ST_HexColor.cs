@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.OfficeOpenXml.Core
 {
     using Infragistics.Documents.Core;
-    using Infragistics.Documents.OpenXml.ExcelXml.Framework.Schema;
 
     /// <summary>
     /// Either an RGB colour or the "auto" keyword; at most one is set, and a default instance is

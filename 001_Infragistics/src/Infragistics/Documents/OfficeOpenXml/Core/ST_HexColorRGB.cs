@@ -3,9 +3,6 @@
 using System.Collections.Generic;
 using System.Globalization;
 
-using Infragistics.Documents.OpenXml.ExcelXml.Framework;
-using Infragistics.Documents.OpenXml.ExcelXml.Framework.Schema;
-using Infragistics.Documents.OpenXml.Packaging;
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Core;
 using System.Diagnostics.Contracts;

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using Infragistics.Documents.Excel.Serialization;
-using Infragistics.Documents.Excel.Serialization.Biff8.Formulas;
 
 namespace Infragistics.Documents.Excel.FormulaUtilities.Constants
 {

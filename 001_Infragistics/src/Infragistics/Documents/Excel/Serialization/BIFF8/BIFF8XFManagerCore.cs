@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Infragistics.Collections;
-using Infragistics.Documents.Excel.Workbook;
 using Infragistics.Shared;
-using Infragistics.Shared.Serialization.BIFF8;
 
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {

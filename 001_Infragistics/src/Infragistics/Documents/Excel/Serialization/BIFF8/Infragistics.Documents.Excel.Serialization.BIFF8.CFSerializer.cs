@@ -1,6 +1,5 @@
 using System.Collections;
 using Infragistics.Documents.Excel.Serialization.BIFF8;
-using Infragistics.Documents.Excel.Serialization.OpenXml;
 using Infragistics.Documents.Excel.ConditionalFormatting;
 using System.Collections.Generic;
 

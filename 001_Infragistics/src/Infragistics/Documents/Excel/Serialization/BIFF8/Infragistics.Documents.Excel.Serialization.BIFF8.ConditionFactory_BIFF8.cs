@@ -1,4 +1,3 @@
-using Infragistics.Documents.Excel.Serialization.OpenXml;
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.FormulaUtilities;
 using Infragistics.Documents.Excel.FormulaUtilities.Tokens;

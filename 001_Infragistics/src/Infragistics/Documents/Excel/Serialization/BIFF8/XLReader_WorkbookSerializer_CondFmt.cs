@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Infragistics.Documents.Excel.ConditionalFormatting;
 using Infragistics.Documents.Excel.Serialization.BIFF8;
-using Infragistics.Documents.Excel.Formulas;
 
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {

@@ -4,17 +4,11 @@ using System.Collections.Generic;
 #region Using Statements
 
 using Infragistics.Shared.Serialization;
-using Infragistics.Documents.Report;
-using Infragistics.Documents.Report.Section;
-using Infragistics.Documents.Report.Text;
-using Infragistics.Documents.Report.Graphics;
-using Infragistics.Documents.Report.Table;
 using Infragistics.Shared;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.SpreadsheetDrawing;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Core.PartBases;
 
 #endregion // Using Statements
 

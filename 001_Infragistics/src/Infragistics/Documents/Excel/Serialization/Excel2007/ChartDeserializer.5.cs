@@ -4,9 +4,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
     using System;
     using System.Runtime.CompilerServices;
     using Infragistics.Documents.Excel;
-    using Infragistics.Documents.Excel.FillPatterns;
     using Infragistics.Documents.Excel.Serialization;
-    using Infragistics.Documents.Excel.Serialization.Diagnostics;
     using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers;
     using Infragistics.Documents.OfficeOpenXml.Core;
     using Infragistics.Documents.Excel.Serialization.XLSX;

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.Styles;
 using Infragistics.Documents.OfficeOpenXml.Core;
-using Infragistics.Documents.FileSystem;
-using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.DataStructures;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML;
 using Infragistics.Documents.Excel.Serialization.XLSX;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers;

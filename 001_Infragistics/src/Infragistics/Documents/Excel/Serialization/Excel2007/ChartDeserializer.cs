@@ -1,5 +1,3 @@
-using Infragistics.Documents.Excel.Serialization.Excel2007.CoreXmlManagers;
-using Infragistics.Documents.Excel.Serialization.Excel2007.PartManagers;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using JobManager.CmdTools.DomainModel;

@@ -1,17 +1,7 @@
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers;
 using Infragistics.Documents.Excel.Serialization.XLSX;
-using Infragistics.Documents.Excel.Serialization.XLSX.Common;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx;
-using Infragistics.Documents.Excel.Serialization.XLSX.DML.Drawings;
-using Infragistics.Documents.Excel.Serialization.XLSX.SpreadSheetML;
-using Infragistics.Documents.Excel.Serialization.XLSX.VML;
-using Infragistics.Documents.Excel.Serialization.XLSX.VML.Diagram;
-using Infragistics.Documents.Excel.Serialization.XLSX.VML.Microsoft;
-using Infragistics.Documents.Excel.Serialization.XLSX.VML.Microsoft.Excel;
-using Infragistics.Documents.Excel.Serialization.XLSX.VML.Microsoft.Office;
-using Infragistics.Documents.Excel.Serialization.XLSX.VML.Microsoft.Word;
-using Infragistics.Documents.OfficeOpenXml.Serialization;
 using System;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007

@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Documents.Excel.Serialization.OpenXml.Utilities;
 using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Serialization.Excel2007;
 using Infragistics.Documents.OfficeOpenXml.Core;

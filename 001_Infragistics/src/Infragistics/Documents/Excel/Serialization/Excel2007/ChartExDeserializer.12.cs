@@ -1,24 +1,17 @@
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.Charts;
 using Infragistics.Documents.Excel.Serialization;
-using Infragistics.Documents.Excel.Serialization.DML;
-using Infragistics.Documents.Excel.Serialization.DNPD;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers;
 using Infragistics.Documents.Excel.Serialization.XLSX;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx;
-using Infragistics.Documents.Excel.Serialization.XLSX.DML.Main;
-using Infragistics.Documents.Excel.Serialization.XLSX.DML.Picture;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-using Infragistics.Documents.Report.Drawing;
-using Infragistics.Documents.Report.Serialization;
-using Infragistics.Documents.Report.Serialization.XLSX.ExtendedProperties;
 using System.Collections.Generic;
 using System.Globalization;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007
 {
-	internal class ChartExDeserializer
+	internal partial class ChartExDeserializer
 	{
 		public static void LoadPageSetup(XmlPartManagerBase partManager)
 		{

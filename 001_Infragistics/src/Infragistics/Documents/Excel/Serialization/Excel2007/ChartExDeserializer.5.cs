@@ -2,11 +2,7 @@
 
 using Infragistics.Documents.Excel.Serialization.XLSX.DML;
 using Infragistics.Documents.Excel.Serialization.XLSX;
-using Infragistics.Documents.Excel.Serialization.OpenXml;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers;
-using Infragistics.Documents.Excel.Serialization.XLSX.DML.Charts;
-using Infragistics.Documents.Excel.Serialization.XLSX.Charts.ExcelChartApp;
-using Infragistics.Documents.Excel.Serialization.XLSX.Charts;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 

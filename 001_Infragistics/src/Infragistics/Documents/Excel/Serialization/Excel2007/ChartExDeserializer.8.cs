@@ -4,11 +4,7 @@ using System.Xml.XPath;
 using Infragistics.Documents.Excel.Serialization.Excel2007;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers;
 using Infragistics.Documents.Excel.Serialization.XLSX;
-using Infragistics.Documents.Excel.Serialization.XLSX.CRT;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML;
-using Infragistics.Documents.Excel.Serialization.XLSX.DML.primitiveTypes;
-using Infragistics.Documents.Excel.Serialization.XLSX.slicer;
-using Infragistics.Documents.Excel.Serialization.XLSX.SS;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 

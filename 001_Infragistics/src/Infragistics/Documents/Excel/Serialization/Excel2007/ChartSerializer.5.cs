@@ -1,16 +1,10 @@
 using System.Collections.Generic;
-using Infragistics.Documents.Excel.Filtering.Construction;
-using Infragistics.Documents.Excel.Filtering.FilterConditions;
 using Infragistics.Documents.Excel.Serialization.XLSX;
-using Infragistics.Documents.Excel.Serialization.XLSX.Sort;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
-using Infragistics.Documents.Excel.Serialization.XLSX.Tables;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Serialization.Excel2007;
-using Infragistics.Documents.Excel.Serialization.XLSX.CustomXmlMappings;
-using Infragistics.Documents.Excel.Serialization.XLSX.Pivot;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007
 {

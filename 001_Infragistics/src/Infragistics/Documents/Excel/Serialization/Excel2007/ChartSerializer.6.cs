@@ -1,5 +1,4 @@
 using Infragistics.Documents.Excel.Charts;
-using Infragistics.Documents.Excel.Charts.Internal;
 using Infragistics.Documents.Excel.Serialization.XLSX;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 using System;

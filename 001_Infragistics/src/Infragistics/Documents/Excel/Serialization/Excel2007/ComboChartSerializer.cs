@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
-using Infragistics.Documents.Excel.Serialization.Excel2007.Drawing;
 using DML = Infragistics.Documents.Excel.Serialization.XLSX.DML;
 using Infragistics.Documents.Excel.Charts;
 

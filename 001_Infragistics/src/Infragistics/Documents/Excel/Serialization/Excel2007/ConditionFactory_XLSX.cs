@@ -2,7 +2,6 @@ using Infragistics.Documents.Excel.ConditionalFormatting;
 using Infragistics.Documents.Excel.FormulaUtilities;
 using Infragistics.Documents.Excel.Serialization.Common;
 using Infragistics.Documents.OfficeOpenXml.Excel;
-using Infragistics.Documents.OfficeOpenXml.Spreadsheet;
 using System;
 using System.Collections.Generic;
 using System.IO.Compression;

@@ -12,7 +12,6 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
     using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
     using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
     using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-    using Infragistics.Documents.OfficeOpenXml.Packaging.PartManagers;
 
     /// <summary>
     /// Builds sparkline groups from worksheet XML through callbacks on the part manager. State is

@@ -7,12 +7,10 @@ using Infragistics.Documents.Excel.Charts;
 using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Serialization.Excel2007;
 using Infragistics.Documents.Excel.Serialization.XLSX;
-using Infragistics.Documents.Excel.Serialization.XLSX.Style;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx;
 using Infragistics.Documents.OfficeOpenXml.Core;
-using Infragistics.Documents.Excel.Serialization.XLSX.PackageParts;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007
 {

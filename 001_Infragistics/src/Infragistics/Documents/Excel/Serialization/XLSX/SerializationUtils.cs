@@ -5,7 +5,6 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX
 	using System.Linq;
 	using System.Text;
     using Infragistics.Documents.OfficeOpenXml.Core;
-    using Infragistics.Documents.OfficeOpenXml.Core.PackageConstants;
 
 	// SerializationUtils
 	internal static class SerializationUtils

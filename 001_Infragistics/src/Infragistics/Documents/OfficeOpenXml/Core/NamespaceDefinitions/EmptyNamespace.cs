@@ -1,8 +1,5 @@
 using Infragistics.Documents.OfficeOpenXml.Core;
-using Infragistics.Documents.OfficeOpenXml.Core.ContainerManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Core.PropertiesManagers;
-using Infragistics.Documents.OfficeOpenXml.Serialization;
 
 namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 {

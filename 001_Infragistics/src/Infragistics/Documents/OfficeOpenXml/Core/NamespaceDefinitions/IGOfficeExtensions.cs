@@ -1,5 +1,4 @@
 using Infragistics.Documents.OfficeOpenXml.Core;
-using Infragistics.Documents.OfficeOpenXml.Core.ContainerManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 
 namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions

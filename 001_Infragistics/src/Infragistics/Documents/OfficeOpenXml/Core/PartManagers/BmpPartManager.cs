@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Infragistics.Imaging;
 
 namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 {

@@ -1,7 +1,5 @@
 namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 {
-	using Infragistics.Documents.OfficeOpenXml.Core.Exporters;
-	using Infragistics.Documents.OfficeOpenXml.Core.Importers;
 	
 
  

@@ -1,6 +1,5 @@
 using System;
 using Infragistics.Documents.Core;
-using Infragistics.Imaging;
 
 namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 {

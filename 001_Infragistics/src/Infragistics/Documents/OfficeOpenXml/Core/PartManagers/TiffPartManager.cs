@@ -1,6 +1,5 @@
 using Infragistics.Documents.Core;
 using Infragistics.Documents.Core.Packaging;
-using Infragistics.Imaging;
 
 namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 {

@@ -1,13 +1,8 @@
 using Infragistics.Documents.OfficeOpenXml.Core;
-using Infragistics.Documents.OfficeOpenXml.Core.DocumentMetadata;
-using Infragistics.Documents.OfficeOpenXml.Core.DocumentObjectModel;
-using Infragistics.Documents.OfficeOpenXml.KnownNamespaceDefinitions;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
 using System.Globalization;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Core.XmlReadManager;
 using System.Diagnostics;
-using Infragistics.Documents.OfficeOpenXml.DocumentObjectModel;
 
 
 namespace Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions

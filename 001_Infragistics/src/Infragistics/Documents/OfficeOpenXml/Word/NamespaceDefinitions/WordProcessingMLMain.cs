@@ -12,7 +12,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Word.NamespaceDefinitions
 	/// <summary>
 	/// XML namespace definition for the WordProcessingML (main) schema.
 	/// </summary>
-	internal sealed class WordProcessingMLMain : XmlNamespaceDefinitionBase
+	internal sealed partial class WordProcessingMLMain : XmlNamespaceDefinitionBase
 	{
 		#region Namespace Fields
 

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Infragistics.Documents.Excel.Serialization.Resources;
 
 
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords

@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Documents.Excel.Serialization.Resources;
 
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 {

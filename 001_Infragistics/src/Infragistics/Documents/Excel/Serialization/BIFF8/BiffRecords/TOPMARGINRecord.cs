@@ -4,7 +4,6 @@ using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Serialization.BIFF8;
 using Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords;
-using Infragistics.Documents.Excel.Serialization.OpenXml.Intermediate;
 
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 {

@@ -1,12 +1,10 @@
 using System;
 
 
-using Infragistics.Documents.Excel.Serialization.Biff8;
 using Infragistics.Documents.Excel;
 
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 {
-	using Documents.Excel.Serialization.Excel2003;
 
 	#region USESELFSRecord
 

@@ -2,7 +2,6 @@ using System;
 
 #region Infragistics Source Cleanup Region
 
-using Infragistics.Documents.Excel.Serialization.Biff8;
 using Infragistics.Documents.Excel;
 
 
@@ -13,7 +12,6 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 {
 	#region Infragistics Source Cleanup Region
 
-	using Infragistics.Documents.Excel.Serialization.Excel2003;
 
 	#endregion // Infragistics Source Cleanup Region
 

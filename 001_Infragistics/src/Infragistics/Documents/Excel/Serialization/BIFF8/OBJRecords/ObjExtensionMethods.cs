@@ -2,7 +2,6 @@ using System;
 using System.IO;
 
 using Infragistics.Documents.Excel.Serialization.BIFF8;
-using Infragistics.Documents.Excel.Serialization.BIFF8.Records;
 using Infragistics.Documents.Excel.FormulaUtilities;
 
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords

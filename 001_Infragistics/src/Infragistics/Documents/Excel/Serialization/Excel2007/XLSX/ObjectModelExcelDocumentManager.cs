@@ -11,7 +11,6 @@ using Infragistics.Documents.Excel.Serialization.XLSX.DML;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Excel;
-using Infragistics.Imaging;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX
 {

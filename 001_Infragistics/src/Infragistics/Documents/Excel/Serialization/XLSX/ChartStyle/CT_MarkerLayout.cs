@@ -1,10 +1,8 @@
 using System;
 using Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle;
-using Infragistics.Documents.Excel.Serialization.XLSX.XmlColumns;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Core.Serializer;
 using Excel2007 = Infragistics.Documents.Excel.Serialization.Excel2007;
 using XLSX_ChartStyle = Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle;
 using DML = Infragistics.Documents.Excel.Serialization.XLSX.DML;

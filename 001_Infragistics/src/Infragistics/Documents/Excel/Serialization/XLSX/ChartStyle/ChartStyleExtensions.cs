@@ -1,6 +1,5 @@
 using System.Globalization;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML;
-using Infragistics.Documents.Excel.Serialization.XLSX.Chart;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;

@@ -5,7 +5,6 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
     using System.CodeDom.Compiler;
     using System.Xml.Serialization;
     using System.Globalization;
-    using Infragistics.Documents.OfficeOpenXml.Core.DocumentModel;
     using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
     using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
     

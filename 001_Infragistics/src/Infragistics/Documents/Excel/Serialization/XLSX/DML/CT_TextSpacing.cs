@@ -2,13 +2,9 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 {
 	using System;
 	using Infragistics.Documents.Excel.Serialization;
-	using Infragistics.Documents.Excel.Serialization.OpenXml;
 	using Infragistics.Documents.OfficeOpenXml.Core;
 	using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-	using Infragistics.Documents.OfficeOpenXml.Core.ElementModels;
-	using Infragistics.Documents.OfficeOpenXml.Core.ElementProcessing;
 	using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-	using Infragistics.Documents.OfficeOpenXml.Core.ComplexTypes;
 	using Infragistics.Documents.Excel.Serialization.XLSX.DML;
 
 	/// <summary>

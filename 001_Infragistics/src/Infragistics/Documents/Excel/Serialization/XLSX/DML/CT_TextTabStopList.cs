@@ -3,14 +3,10 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 	using System;
 	using System.Linq;
 	using Infragistics.Documents.Excel.Serialization;
-	using Infragistics.Documents.Excel.Serialization.OpenXml;
 	using Infragistics.Documents.OfficeOpenXml.Core;
 	using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-	using Infragistics.Documents.OfficeOpenXml.Core.ElementModels;
-	using Infragistics.Documents.OfficeOpenXml.Core.ElementProcessing;
 	using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 	using System.Collections.Generic;
-	using Infragistics.Documents.OfficeOpenXml.Core.ComplexTypes;
 
 	/// <summary>
 	/// Holds the tab stops of a paragraph in the order they appear.

@@ -1,13 +1,9 @@
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 {
 	using Infragistics.Documents.Excel.Serialization;
-	using Infragistics.Documents.Excel.Serialization.OpenXml;
 	using Infragistics.Documents.OfficeOpenXml.Core;
 	using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-	using Infragistics.Documents.OfficeOpenXml.Core.ElementModels;
-	using Infragistics.Documents.OfficeOpenXml.Core.ElementProcessing;
 	using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-	using Infragistics.Documents.OfficeOpenXml.Core.ComplexTypes;
 
 	/// <summary>
 	/// Attribute and prefix name constants shared by the element readers and writers. Each value

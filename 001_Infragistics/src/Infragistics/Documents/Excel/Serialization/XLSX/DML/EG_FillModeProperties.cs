@@ -15,7 +15,6 @@ using CompositionFragment = Infragistics.Documents.OfficeOpenXml.Core.Compositio
 using XmlReadManager = Infragistics.Documents.OfficeOpenXml.Core.XmlReadManager;
 using XmlWriteManager = Infragistics.Documents.OfficeOpenXml.Core.XmlWriteManager;
 using Infragistics.Documents.OfficeOpenXml.Core;
-using Infragistics.Documents.Excel.Serialization.XLSX.Resources;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 {

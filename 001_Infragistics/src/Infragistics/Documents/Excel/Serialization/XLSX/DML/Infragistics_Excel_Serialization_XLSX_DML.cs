@@ -1,5 +1,4 @@
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML {
-    using Infragistics.Documents.OfficeOpenXml.Core.DocumentObjectModels;
     using System;
     using System.Xml;
     using System.Xml.Serialization;

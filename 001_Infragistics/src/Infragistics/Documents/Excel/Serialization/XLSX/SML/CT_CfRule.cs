@@ -4,10 +4,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 	using System.Collections.Generic;
 	using Infragistics.Documents.OfficeOpenXml.Core;
 	using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-    using Infragistics.Documents.OfficeOpenXml.Core.PartWriters;
     using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-	using Infragistics.Documents.OfficeOpenXml.Core.PathManagers;
-	using Infragistics.Documents.OfficeOpenXml.Excel.Serialization;
     using Infragistics.Documents.Excel.Serialization.XLSX;
     using Infragistics.Documents.Excel.Serialization.XLSX.SML;
 	using Infragistics.Documents.Excel.Serialization.Excel2007;    

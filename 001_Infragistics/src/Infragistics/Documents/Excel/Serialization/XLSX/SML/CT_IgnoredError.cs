@@ -2,14 +2,11 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 {
     using Infragistics.Documents;
     using Infragistics.Documents.Excel;
-    using Infragistics.Documents.Excel.Misc;
     using Infragistics.Documents.Excel.CalcEngine;
     using Infragistics.Documents.Excel.Serialization;
     using Infragistics.Documents.Excel.Serialization.XLSX;
     using Infragistics.Documents.Excel.Serialization.XLSX.SML2009;
-    using Infragistics.Documents.OfficeOpenXml.Blackbox;
     using Infragistics.Documents.OfficeOpenXml.Core;
-    using Infragistics.Documents.OfficeOpenXml.Core.ModelInterfaces;
     using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
     using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
     using Infragistics.Documents.OfficeOpenXml.Excel;

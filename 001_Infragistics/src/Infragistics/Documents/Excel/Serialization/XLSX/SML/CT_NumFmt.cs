@@ -1,10 +1,7 @@
 using System;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Serialization.OPC;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Serialization.XLSX;
-using Infragistics.Documents.OfficeOpenXml.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using DML = Infragistics.Documents.Excel.Serialization.XLSX.DML;

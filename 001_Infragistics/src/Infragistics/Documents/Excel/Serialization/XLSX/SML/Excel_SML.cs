@@ -10,7 +10,6 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
     using Infragistics.Documents.OfficeOpenXml.Core;
     using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
     using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-    using Infragistics.Excel.Serialization;
 
     /// <summary>
 	/// Represents a pivot table area reference.

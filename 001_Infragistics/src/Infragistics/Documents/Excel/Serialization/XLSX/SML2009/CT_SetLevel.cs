@@ -1,5 +1,3 @@
-using Infragistics.Documents.Excel.FileFormat;
-using Infragistics.Documents.Excel.Serialization.OpenXml.SpreadsheetML2006;
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.Serialization.XLSX.SML;
 using Infragistics.Documents.OfficeOpenXml.Core;

@@ -5,7 +5,6 @@ using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx;
-using Infragistics.Documents.Excel.Serialization.XLSX.DML.Picture;
 using Infragistics.Documents.OfficeOpenXml;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;

@@ -4,15 +4,11 @@ using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 using Infragistics.Documents.OfficeOpenXml.Excel;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Excel.PackageParts;
 using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
-using Infragistics.Documents.Excel.FormattedText;
-using Infragistics.Documents.Excel.Comment;
-using Infragistics.Documents.Excel.Shapes;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {

@@ -244,11 +244,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
         /// </summary>
         public static readonly ObjectModelWorksheetPartManager Instance = new ObjectModelWorksheetPartManager();
 
-        private Worksheet _worksheet;
 
-        private bool _needsFullRecalc;
 
-        internal ConditionalFormatInfo _conditionalFormatInfo;
 
         private class DVInfo
         {

@@ -4,8 +4,6 @@ using System.Runtime.CompilerServices;
 
 using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Serialization.Excel2007;
-using Infragistics.Documents.Excel.Serialization.Excel2007.SpreadsheetML;
-using Infragistics.Documents.Excel.Serialization.IO;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX;
 
 using OPCX = Infragistics.Documents.Excel.Serialization.OpenXml.DocumentFormat.OpenXml;

@@ -3,18 +3,10 @@ using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers;
-using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.XmlSerializers;
 using Infragistics.Documents.OfficeOpenXml.Excel;
-using Infragistics.Documents.OfficeOpenXml.Core.Documents;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Serialization;
-using Infragistics.Documents.OfficeOpenXml.Serialization.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Excel.Serialization;
 using Infragistics.Documents.OfficeOpenXml.Excel.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Excel.XmlSerializers;
 using Infragistics.Shared;
-using Infragistics.Documents.OfficeOpenXml.XmlSerializers;
-using Infragistics.Documents.OfficeOpenXml.PartManagers;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {

@@ -15,8 +15,6 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {
     internal sealed partial class ObjectModelWorksheetPartManager : WorksheetPartManager
     {
-        private Worksheet _worksheet;
-        internal ConditionalFormatInfo _conditionalFormatInfo;
 
         #region LoadIconSetElementHelper
 

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Infragistics.Documents.Core;
-using Infragistics.Documents.Core.Drawing;
 using Infragistics.Documents.Core.MsoCrypto;
 using Infragistics.Documents.Core.Packaging;
-using Infragistics.Documents.Core.Serialization;
 using Infragistics.Documents.Excel.FormulaUtilities;
-using Infragistics.Documents.Excel.Serialization.Excel2007.XLSB;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Excel;
@@ -26,10 +23,6 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 	{
 		#region Private Members
 
-        private short _currentColumnIndex;
-		private Dictionary<int, Formula> _sharedFormulas;
-		private Dictionary<string, Formula> _parsedNormalFormulas;
-		private Worksheet _worksheet;
 
 		#endregion Private Members
 

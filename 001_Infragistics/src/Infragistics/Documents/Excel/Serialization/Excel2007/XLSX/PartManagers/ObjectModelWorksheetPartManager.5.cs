@@ -12,7 +12,6 @@ using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
 using Infragistics.Documents.Excel.Sorting;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions.OfficeArt;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Excel;
 using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
@@ -24,18 +23,11 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
     {
         #region Constant
 
-        public const string CommentShapeIdPrefix = "_x0000_s";
 
         #endregion // Constant
 
         #region Member Variables
 
-        private List<UnknownShape> _controlShapesInCurrentWorksheet;
-        private short _currentColumnIndex;
-        private List<WorksheetShape> _legacyShapesInCurrentWorksheet;
-        private Worksheet _worksheet;
-        private bool _loadingAutoFilter;
-        internal ConditionalFormatInfo _conditionalFormatInfo;
 
         #endregion // Member Variables
 

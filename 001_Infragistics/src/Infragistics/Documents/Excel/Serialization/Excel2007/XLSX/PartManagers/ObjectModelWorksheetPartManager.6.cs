@@ -22,18 +22,15 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
         /// <summary>
         /// Shapes corresponding to item controls in the current worksheet.
         /// </summary>
-        private List<UnknownShape> _controlShapesInCurrentWorksheet;
 
         /// <summary>
         /// Instance of the <see cref="Worksheet"/> to be serialized.
         /// </summary>
-        private Worksheet _worksheet;
 
         /// <summary>
         /// Indicates whether we encountered a cell whose serialized value is null
         /// or an error value, so we must later mark the workbook as needing a full recalc.
         /// </summary>
-        private bool _needsFullRecalc;
         #endregion
 
         #region Methods

@@ -1,7 +1,5 @@
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers {
     internal sealed partial class ObjectModelWorksheetPartManager : Infragistics.Documents.OfficeOpenXml.Excel.PartManagers.WorksheetPartManager {
-        private Worksheet _worksheet;
-        private bool _needsFullRecalc;
         internal static void SaveLegacyDrawingHFElement(Infragistics.Documents.OfficeOpenXml.Core.PartManagers.XmlPartManagerBase partManager, string relationshipIdLegacy) {
             if (relationshipIdLegacy == null) {
                 return;

@@ -1,25 +1,14 @@
 using System.Collections.Generic;
 using Infragistics.Documents.Excel.Serialization.BIFF8;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX;
-using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.NamespaceDefinitions;
-using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.NamespaceDefinitions.DrawingML2006Main;
-using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.NamespaceDefinitions.SpreadsheetML2006Main;
-using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.NamespaceDefinitions.SpreadsheetProprietaryExtensions2009;
-using Infragistics.Documents.Excel.Workbook;
-using Infragistics.Shared.Serialization.BIFF8;
 using Infragistics.Documents.OfficeOpenXml.Core;
-using Infragistics.Documents.OfficeOpenXml.Core.PackageModel;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Core.Shapes;
 using Infragistics.Documents.OfficeOpenXml.Excel;
-using Infragistics.Documents.OfficeOpenXml.Excel.Conditional;
 using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 using Infragistics.Documents.OfficeOpenXml.Excel.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Excel.PartManagers.Comments;
 using Infragistics.Shared;
 using SpreadsheetMLMain = Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions.SpreadsheetMLMain;
 using SpreadsheetML2009 = Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions.SpreadsheetProprietaryExtensions2009;
-using Infragistics.Documents.OfficeOpenXml.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {

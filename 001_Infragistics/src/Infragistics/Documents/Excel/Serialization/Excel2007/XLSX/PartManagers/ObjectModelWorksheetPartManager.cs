@@ -4,14 +4,7 @@ using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers;
 using Infragistics.Documents.OfficeOpenXml;
 using Infragistics.Documents.OfficeOpenXml.Excel;
-using Infragistics.Documents.OfficeOpenXml.Excel.CondFormatting;
-using Infragistics.Documents.OfficeOpenXml.Excel.ConditionalFormatting;
-using Infragistics.Documents.OfficeOpenXml.Excel.DataValidation;
-using Infragistics.Documents.OfficeOpenXml.Excel.Formulas;
 using Infragistics.Documents.OfficeOpenXml.Excel.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Excel.PivotTables;
-using Infragistics.Documents.OfficeOpenXml.Excel.Serialization;
-using Infragistics.Documents.OfficeOpenXml.Excel.Serialization.OpenXml.Schemas;
 using Infragistics.Shared;
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {

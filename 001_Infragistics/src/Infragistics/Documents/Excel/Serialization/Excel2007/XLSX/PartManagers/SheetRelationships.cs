@@ -1,5 +1,4 @@
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX;
-using Infragistics.Documents.OfficeOpenXml.Core.PackageModel;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {

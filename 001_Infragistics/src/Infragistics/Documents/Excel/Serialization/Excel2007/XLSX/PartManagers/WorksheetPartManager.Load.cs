@@ -12,9 +12,6 @@ using Infragistics.Documents.OfficeOpenXml.Excel.PartManagers;
 using Infragistics.Documents.Excel.FormulaUtilities;
 using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 using Infragistics.Documents.OfficeOpenXml.Excel;
-using Infragistics.Documents.OfficeOpenXml.Packaging;
-using Infragistics.Documents.Excel.FormatReaders.BIFF8;
-using Infragistics.Documents.Excel.FormatReaders.BIFF8.Records;
 using System.Xml.Linq;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
@@ -25,19 +22,12 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
         // PERFORMANCE: We can reuse this dictionary during load for as long as the ObjectModelWorksheetPartManager lives.
         //The manager is initialized and discarded for each part.
-        private Dictionary<int, Formula> _sharedFormulas = null;
 
-        private Dictionary<string, Formula> _parsedNormalFormulas = null;                                
 
-        private short _currentColumnIndex;
 
-        private WorkbookFormat _currentFormatDuringSave;
 
-        private bool _loadingAutoFilter = false;
 
-        private Worksheet _worksheet;
 
-        internal ConditionalFormatInfo _conditionalFormatInfo;
 
         #endregion // Member Variables
 
@@ -277,7 +267,6 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
         #region DataValidationEscapeDescription
 
-        private const string DescriptionNewline = "_x000a_";
         private static string DataValidationEscapeDescription(string description)
         {
             if (description == null)

@@ -1,10 +1,8 @@
 using System;
 using System.Xml;
 using System.Globalization;
-using Infragistics.Documents.OfficeOpenXml.Core.Drawing;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Core.Properties.Data;
 using Infragistics.Documents.OfficeOpenXml.Core;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart

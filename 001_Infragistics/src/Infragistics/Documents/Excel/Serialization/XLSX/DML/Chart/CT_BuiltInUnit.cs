@@ -1,11 +1,8 @@
 using System;
 using System.Xml;
-using Infragistics.Documents.OfficeOpenXml.Core.Drawing;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Core.Properties.Data;
 using Infragistics.Documents.OfficeOpenXml.Core;
-using Infragistics.Documents.Report.OpenXml.Utilities;
 using ST_Boolean = System.Boolean;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart

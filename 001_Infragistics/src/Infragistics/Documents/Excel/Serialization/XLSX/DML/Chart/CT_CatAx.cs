@@ -3,20 +3,15 @@ using System.Linq;
 using System.Xml;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using Infragistics.Documents.OfficeOpenXml.Core.Drawing;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Core.Properties.Data;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
-using Infragistics.Documents.Report.OpenXml.Utilities;
 using ST_Boolean = System.Boolean;
 using ST_AxId = System.UInt32;
 using ST_CrossBetween = Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_CrossBetween;
 using Infragistics.Documents.Excel.Charts;
-using Infragistics.Documents.Excel.Comments;
 using Infragistics.Documents.Excel.Filtering;
-using Infragistics.Documents.Excel.PivotTables;
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 {
     using System.Xml.Serialization;

@@ -1,10 +1,8 @@
 using System;
 using System.Xml;
 using System.Collections.Generic;
-using Infragistics.Documents.OfficeOpenXml.Core.Drawing;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Core.Properties.Data;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using ST_Boolean = System.Boolean;
 using ST_AxId = System.UInt32;

@@ -1,9 +1,7 @@
 using System;
 using System.Xml;
-using Infragistics.Documents.OfficeOpenXml.Core.Drawing;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Core.Properties.Data;
 using Infragistics.Documents.OfficeOpenXml.Core;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart

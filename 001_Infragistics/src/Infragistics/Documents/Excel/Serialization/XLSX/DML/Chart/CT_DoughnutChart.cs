@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Infragistics.Documents.OfficeOpenXml.Core;
-using Infragistics.Documents.OfficeOpenXml.Core.ElementManagers;
 using Infragistics.Documents.Excel.Charts;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart

@@ -1,6 +1,5 @@
 using System.Globalization;
 using Infragistics.Documents.OfficeOpenXml.Core;
-using Infragistics.Documents.OfficeOpenXml.Core.Collections;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart

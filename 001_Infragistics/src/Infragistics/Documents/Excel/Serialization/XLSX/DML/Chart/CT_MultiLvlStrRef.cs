@@ -2,20 +2,10 @@ using Infragistics.Documents.OfficeOpenXml.Core;
 using System;
 using System.Collections.Generic;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-using Infragistics.Documents.OfficeOpenXml.Core.RelationshipMerging;
-using Infragistics.Documents.Excel.Serialization.XLSX.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions.RelationshipSchema;
-using Infragistics.Documents.Excel.Core.SharedString;
-using Infragistics.Documents.OfficeOpenXml.Core.PartManagers.RelationshipManagement;
-using Infragistics.Documents.Excel.Serialization.XLSX.Page;
 using Infragistics.Documents.Excel.Serialization.XLSX;
-using Infragistics.Documents.Excel.Serialization.XLSX.Core.PartManagers;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
-using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions.MarkupCompatibilitySchema;
 using Infragistics.Documents.Excel;
-using Infragistics.Documents.OfficeOpenXml.Core.Darwin;
-using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions.MicrosoftExcel2010MainSchema;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 {

@@ -1,6 +1,5 @@
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 {
-	using OfficeOpenXml.Excel;
 	using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
 	using System;
 	using Infragistics.Documents.OfficeOpenXml.Core;

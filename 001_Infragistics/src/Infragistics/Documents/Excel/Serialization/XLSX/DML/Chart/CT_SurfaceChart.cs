@@ -5,20 +5,12 @@ using OM = Infragistics.Documents.Excel.Serialization.OpenXml;
 
 // Disable the warning about obsolete members being used anywhere in this file. We use the obsolete members intentionally!
 #pragma warning disable 0618, 0612, 3005
-using Infragistics.Documents.Excel.Serialization.OpenXml.Framework.Shared;
-using Infragistics.Documents.Excel.Serialization.OpenXml.Framework.Reading.Verification;
-using Infragistics.Documents.OfficeOpenXml.Core.PartManagers.RelationshipManagement;
-using Infragistics.Documents.Excel.Core.SharedString;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Core.RelationshipMerging;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.Excel.Charts;
-using Infragistics.Documents.Excel.Serialization.XLSX.Core.Charts;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
-using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions.RelationshipSchema;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML;
-using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions.MarkupCompatibilitySchema;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 {

@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Media;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart2012;
-using Infragistics.Documents.Excel.Serialization.XLSX.DML.Drawing;
 using Infragistics.Documents.Excel.Charts;
-using Infragistics.Documents.Excel.CellValuePresenters;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-using Infragistics.Documents.Excel.Serialization.Excel._2007;
-using Infragistics.Documents.Excel.Serialization.Excel.BIFF8.Types;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Infragistics.Documents.Excel.Text;
-using Inf.Diagnostics;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Infragistics.Documents.Excel.Charts;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
-using Inf.Diagnostics;
 using Infragistics.Documents.OfficeOpenXml.Core;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx

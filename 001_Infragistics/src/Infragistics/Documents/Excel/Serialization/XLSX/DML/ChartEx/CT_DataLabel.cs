@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Core.Schemas;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx
 {

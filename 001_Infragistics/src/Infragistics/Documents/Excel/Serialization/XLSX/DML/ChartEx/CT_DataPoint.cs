@@ -5,11 +5,9 @@ using System.Xml.Serialization;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using Infragistics.Documents.OfficeOpenXml.Core.Schemas;
 
 
 
-using Infragistics.Documents.Excel.Serialization.XLSX.DML.Picture;
 
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx

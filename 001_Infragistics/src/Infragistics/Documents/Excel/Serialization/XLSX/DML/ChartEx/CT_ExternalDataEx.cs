@@ -1,6 +1,5 @@
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 using Infragistics.Documents.OfficeOpenXml.Core;
-using Inf.Diagnostics;
 
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx
