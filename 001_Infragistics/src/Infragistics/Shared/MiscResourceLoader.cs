@@ -134,7 +134,7 @@ namespace Infragistics.Shared
 			string customString = null;
 
 			if ( allowCustomizedStrings )
-				customString = av.Customizer.GetCustomizedString(name);
+				customString = ResourceCustomizerLocator.Customizer.GetCustomizedString(name);
 
 			string str = customString;
 

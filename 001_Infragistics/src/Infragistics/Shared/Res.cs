@@ -2,7 +2,6 @@ using System;
 using System.Resources;
 using System.Globalization;
 using System.Reflection;
-using Infragistics.Licensing;
 
 namespace Infragistics.Shared
 {
@@ -136,7 +135,7 @@ namespace Infragistics.Shared
             // only attempt to get a customized string if we are allowed
             //
             if (allowCustomizedStrings)
-            	s = gx.Customizer.GetCustomizedString(name);
+            	s = ResourceCustomizerLocator.Customizer.GetCustomizedString(name);
 
 			// A customized string takes precedence. The resource managers are consulted only when
 			// none exists or customization is bypassed. A missing resource yields an empty string,

@@ -24,8 +24,8 @@ namespace Infragistics.Shared
 		{
 			get
 			{	
-				// All callers share the single customizer returned by ResourceCustomizerSource.
-				return ResourceCustomizerSource.Customizer;
+				// All callers share the single customizer returned by ResourceCustomizerLocator.
+				return ResourceCustomizerLocator.Customizer;
 			}
 		}
 		#endregion // Customizer
@@ -37,9 +37,9 @@ namespace Infragistics.Shared
 		/// </summary>
 		public static string GetString( string name, params object[] args )
 		{
-			// The arguments are handed to LocalizedStringsManager, which fills them into the
+			// The arguments are handed to SR, which fills them into the
 			// looked-up string.
-			return LocalizedStringsManager.GetString( name, args );
+			return SR.GetString( name, args );
 		}
 
 		/// <summary>
@@ -47,7 +47,7 @@ namespace Infragistics.Shared
 		/// </summary>
 		public static string GetString( string name )
 		{
-			return LocalizedStringsManager.GetString( name );
+			return SR.GetString( name );
 		}
 
 		/// <summary>
@@ -55,7 +55,7 @@ namespace Infragistics.Shared
 		/// </summary>
 		public static object GetObject( string name )
 		{
-			return LocalizedStringsManager.GetObject( name );			
+			return SR.GetObject( name );			
 		}
 		#endregion //GetString
 

@@ -20,7 +20,7 @@ namespace Infragistics.Shared {
 		private SR () {
 			// The list is separated by semicolons. Empty entries from a leading, trailing or
 			// doubled ';' are skipped in both passes below.
-			string []rnames = "Infragistics.Win.AppStyling.RunTime.strings".Split(';');
+			string []rnames = "Infragistics.Shared.strings;Infragistics.Shared.UltraCalc.strings.CalcEngine;Infragistics.Win.AppStyling.RunTime.strings;Infragistics.Win.UltraWinToolbars.strings;Infragistics.Win.UltraWinExplorerBar.strings;Infragistics.Win.UltraWinEditors.strings".Split(';');
 			// The first pass counts the non-empty names so the array can be sized exactly before
 			// it is filled.
 			int count = 0;

@@ -109,7 +109,7 @@ namespace Infragistics.Shared
 			{
 				// Customized strings take precedence over the embedded resources;
 				// GetUncustomizedString skips this step.
-				baseStr = xResCustomizer.Customizer.GetCustomizedString(name);
+				baseStr = ResourceCustomizerLocator.Customizer.GetCustomizedString(name);
 			}
 
 			if (baseStr == null)

@@ -73,17 +73,17 @@ namespace Infragistics.Shared
 			InitializeComponent();
 
 			// Set Local implemented properties
-			this.menuItemReset.Text					= ca.GetString( "CustomPropertiesPageMenuReset");
-			this.menuItemShowDescription.Text		= ca.GetString( "CustomPropertiesPageMenuShowDescription");
-			this.menuItemShowToolBar.Text			= ca.GetString( "CustomPropertiesPageMenuShowToolBar");
-			this.toolBarButtonObject.Text			= ca.GetString( "CustomPropertiesPageToolBarObject");
-			this.toolBarButtonRefresh.Text			= ca.GetString( "CustomPropertiesPageToolBarRefresh");
-			this.labelObjects.Text					= ca.GetString( "CustomPropertiesPageLabelObjects");
-			this.toolBarButtonDirty.Text			= ca.GetString( "CustomPropertiesPageToolBarModifiedOnly");
+			this.menuItemReset.Text					= SR.GetString( "CustomPropertiesPageMenuReset");
+			this.menuItemShowDescription.Text		= SR.GetString( "CustomPropertiesPageMenuShowDescription");
+			this.menuItemShowToolBar.Text			= SR.GetString( "CustomPropertiesPageMenuShowToolBar");
+			this.toolBarButtonObject.Text			= SR.GetString( "CustomPropertiesPageToolBarObject");
+			this.toolBarButtonRefresh.Text			= SR.GetString( "CustomPropertiesPageToolBarRefresh");
+			this.labelObjects.Text					= SR.GetString( "CustomPropertiesPageLabelObjects");
+			this.toolBarButtonDirty.Text			= SR.GetString( "CustomPropertiesPageToolBarModifiedOnly");
 
 			// The button size is optional in resources. It is applied only when the resource is
 			// present and is a Size.
-			object	buttonSize = ca.GetObject( "CustomPropertiesPageToolbarButtonSize");
+			object	buttonSize = SR.GetObject( "CustomPropertiesPageToolbarButtonSize");
 			if ( buttonSize != null && buttonSize is Size )
 				this.toolBarMain.ButtonSize					= (Size)buttonSize;
 
@@ -393,7 +393,7 @@ namespace Infragistics.Shared
 					ex = ex.InnerException;
 				}
 				
-				MessageBox.Show( this.FindForm( ), msg, ca.GetString( "PropertySetErrorCaption"), MessageBoxButtons.OK, MessageBoxIcon.Error );
+				MessageBox.Show( this.FindForm( ), msg, SR.GetString( "PropertySetErrorCaption"), MessageBoxButtons.OK, MessageBoxIcon.Error );
 			}
 		}
 

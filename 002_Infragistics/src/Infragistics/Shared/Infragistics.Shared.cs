@@ -131,7 +131,7 @@ namespace Infragistics.Shared
 			// The Uncustomized overloads pass false here, so attribute captions and descriptions
 			// ignore any customization.
 			if ( allowCustomizedStrings )
-				s = StringCustomizer.Customizer.GetCustomizedString ( name );
+				s = ResourceCustomizerLocator.Customizer.GetCustomizedString ( name );
 			
 			// if string was not customized, get it from the resources
 			//

@@ -1,0 +1,94 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+
+namespace Infragistics.Shared
+{
+	/// <summary>
+	/// Base class of the collections of sub-objects: the list, the protected Internal* methods that
+	/// change it, and the <see cref="All"/> array used by the collection editors.
+	/// </summary>
+	public abstract class SubObjectsCollectionBase : DisposableObjectCollectionBase
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="SubObjectsCollectionBase"/> class.
+		/// </summary>
+		protected SubObjectsCollectionBase()
+		{
+		}
+
+		#region All
+
+		/// <summary>
+		/// Gets or sets the items of the collection as an array.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual object[] All
+		{
+			get
+			{
+				object[] array = this.CreateArray();
+				this.List.CopyTo(array, 0);
+				return array;
+			}
+			set
+			{
+				if (this.IsReadOnly)
+					throw new NotSupportedException();
+
+				this.InternalClear();
+
+				if (value != null)
+				{
+					foreach (object item in value)
+						this.InternalAdd(item);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Creates the array that <see cref="All"/> fills; derived classes return an array of their item type.
+		/// </summary>
+		protected virtual object[] CreateArray()
+		{
+			return new object[this.Count];
+		}
+
+		#endregion All
+
+		#region Internal methods
+
+		/// <summary>Adds an item at the end and returns its index.</summary>
+		protected int InternalAdd(object item)
+		{
+			return this.List.Add(item);
+		}
+
+		/// <summary>Inserts an item at the index.</summary>
+		protected void InternalInsert(int index, object item)
+		{
+			this.List.Insert(index, item);
+		}
+
+		/// <summary>Removes the item.</summary>
+		protected void InternalRemove(object item)
+		{
+			this.List.Remove(item);
+		}
+
+		/// <summary>Removes the item at the index.</summary>
+		protected internal void InternalRemove(int index)
+		{
+			this.List.RemoveAt(index);
+		}
+
+		/// <summary>Removes every item.</summary>
+		protected void InternalClear()
+		{
+			this.List.Clear();
+		}
+
+		#endregion Internal methods
+	}
+}
