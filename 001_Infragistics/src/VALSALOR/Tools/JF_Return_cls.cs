@@ -27,6 +27,7 @@ namespace VALSALOR.Tools
 
         public JF_Return_cls()
         {
+            DurationStopWatch = new JF_Stopwatch_cls("Duration");
             ResetToDefaultValues();
         }
 
@@ -293,6 +294,12 @@ namespace VALSALOR.Tools
 
         [XmlIgnore]
         public DataRow ReturnDataRow { get; set; }
+
+        /// <summary>
+        /// Times the call that fills this result (StartReset/Stop, TimeUsed_str).
+        /// </summary>
+        [XmlIgnore]
+        public JF_Stopwatch_cls DurationStopWatch { get; }
 
         #endregion
     }
