@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Infragistics.Win
 {
-    public class MathUtilities
+    public partial class MathUtilities
     {
         /// <summary>
         /// Returns 0 for an empty list, and the first element unchanged, sign included, for a

@@ -390,7 +390,7 @@ namespace Infragistics.Win.CalcEngine
 				RefParser rp = new RefParser();
 				// The incoming path is merged with this reference's own path so that relative
 				// parts are resolved against where the formula sits.
-				rp.Merge(this.ParsedReference, ((RefBase)inReference).ParsedReference);
+				rp.Merge(this.ParsedReference, ((RefBase)inReference).ParsedReference, true);
 				// A summary scope seen from a data reference must still give data, so the walk is
 				// forced to data elements.
 				bool forceDataRef = (IsDataReference &&	rp.HasSummaryScope);

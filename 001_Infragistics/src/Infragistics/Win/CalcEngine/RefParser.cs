@@ -4,6 +4,7 @@ namespace Infragistics.Win.CalcEngine
 {
 	using System.Collections;
 	using System.Text;
+	using Infragistics.Shared;
 
 	/// <summary>
 	/// This class allows a string with a reference in one of the following formats to be parsed:
@@ -518,7 +519,7 @@ namespace Infragistics.Win.CalcEngine
 			this.SetFlag( RefParserFlags.Root, baseRP.IsRoot );
 
 			if ( baseRP.IsRelative )
-				throw new UltraCalcException( Shared.ca.GetString( "Error_RP_MergeRelativeBase" ) );
+				throw new UltraCalcException( Shared.SR.GetString( "Error_RP_MergeRelativeBase" ) );
 
 			int baseCount = baseRP.TupleCount;
 			int baseIndex = 0;
@@ -677,10 +678,10 @@ namespace Infragistics.Win.CalcEngine
 			this.SetFlag( RefParserFlags.Root, baseRP.IsRoot );
 
 			if ( baseRP.IsRelative )
-				throw new UltraCalcException( Shared.ca.GetString( "Error_RP_MergeRelativeBase" ) );
+				throw new UltraCalcException( Shared.SR.GetString( "Error_RP_MergeRelativeBase" ) );
 
 			if ( mergeRP.IsFullyQualified )
-				throw new UltraCalcException( Shared.ca.GetString( "Error_RP_MergeRelativeBase" ) );
+				throw new UltraCalcException( Shared.SR.GetString( "Error_RP_MergeRelativeBase" ) );
 
 			// The base's last tuple is dropped. For example, /a/b/c plus d gives /a/b/d.
 			int baseCount = baseRP.TupleCount -1;
@@ -694,10 +695,10 @@ namespace Infragistics.Win.CalcEngine
 				{
 					if( mergeRP[i].Type == RefTuple.RefType.Identifier )
 						break;
-					// Each leading This tuple removes one more base tuple. ExplicitThis tuples are
+					// Each leading Parent tuple removes one more base tuple. ExplicitThis tuples are
 					// only skipped in the merge reference. Both kinds are excluded from the merge
 					// tuples that are copied.
-					if ( mergeRP[i].Type == RefTuple.RefType.This )
+					if ( mergeRP[i].Type == RefTuple.RefType.Parent )
 					{
 						--baseCount;
 						++dotCount;
@@ -996,7 +997,7 @@ namespace Infragistics.Win.CalcEngine
 					// An '=' with no name before it, as in "=1", is an error.
 					if ( nameBuilder.Length == 0 )
 					{
-						error = Shared.ca.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, scope, i );
+						error = Shared.SR.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, scope, i );
 						parseFailed = true;
 						break;
 					}
@@ -1012,7 +1013,7 @@ namespace Infragistics.Win.CalcEngine
 					// and a=x"y" is not.
 					if ( valueBuilder.Length > 0 )
 					{
-						error = Shared.ca.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, scope, i );
+						error = Shared.SR.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, scope, i );
 						parseFailed = true;
 						break;
 					}
@@ -1035,7 +1036,7 @@ namespace Infragistics.Win.CalcEngine
 				}
 				else if ( DoesCharNeedEscaping( c ) )
 				{
-					error = Shared.ca.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, scope, i );
+					error = Shared.SR.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, scope, i );
 					parseFailed = true;
 					break;
 				}
@@ -1049,7 +1050,7 @@ namespace Infragistics.Win.CalcEngine
 				}
 				else
 				{
-					error = Shared.ca.GetString( "Error_RT_InvalidScope", scope );
+					error = Shared.SR.GetString( "Error_RT_InvalidScope", scope );
 					parseFailed = true;
 					break;
 				}
@@ -1075,11 +1076,11 @@ namespace Infragistics.Win.CalcEngine
 				{
 					parseFailed = true;
 					if ( ScopeParseState.Escape == parseState )
-						error = Shared.ca.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", scope[scope.Length - 1], scope, scope.Length - 1 );
+						error = Shared.SR.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", scope[scope.Length - 1], scope, scope.Length - 1 );
 					else if ( ScopeParseState.Quote == parseState )
-						error = Shared.ca.GetString( "Error_RP_MissingEndQuotes", scope );
+						error = Shared.SR.GetString( "Error_RP_MissingEndQuotes", scope );
 					else
-						error = Shared.ca.GetString( "Error_RT_InvalidScope", scope );
+						error = Shared.SR.GetString( "Error_RT_InvalidScope", scope );
 				}
 			}
 
@@ -1125,7 +1126,7 @@ namespace Infragistics.Win.CalcEngine
 					{
 						if ( valueBuilder.Length > 0 )
 						{
-							error = Shared.ca.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, scope, i );
+							error = Shared.SR.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, scope, i );
 							break;
 						}
 						parseState = ScopeParseState.Quote;
@@ -1135,14 +1136,14 @@ namespace Infragistics.Win.CalcEngine
 						if ( Char.IsWhiteSpace( c ) )
 							continue;
 
-						error = Shared.ca.GetString( "Error_RT_InvalidScope_CharactersAfterClosingQuotes", scope, i );
+						error = Shared.SR.GetString( "Error_RT_InvalidScope_CharactersAfterClosingQuotes", scope, i );
 						break;
 					}
 					else if ( Char.IsWhiteSpace( c ) && ScopeParseState.Value == parseState && valueBuilder.Length == 0 )
 						continue;	// ignore whitespaces if preceeding the value
 					else if ( ScopeParseState.Quote != parseState && DoesCharNeedEscaping( c ) )
 					{
-						error = Shared.ca.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, scope, i );
+						error = Shared.SR.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, scope, i );
 						break;
 					}
 					else
@@ -1172,7 +1173,7 @@ namespace Infragistics.Win.CalcEngine
 		private string ParseReference( string refName, bool maintainCase )
 		{
 			if ( refName == null )
-				return Shared.ca.GetString( "Error_RT_NullRefName" );
+				return SR.GetString( "Error_RT_NullRefName" );
 
 			int index;
 
@@ -1233,7 +1234,7 @@ namespace Infragistics.Win.CalcEngine
 					// A separator with nothing before it, as in "a//b" or a trailing "a/", is an
 					// empty element.
 					if ( 0 >= sb.Length )
-						return Shared.ca.GetString( "Error_RP_EmptyElement", refName, index );
+						return SR.GetString( "Error_RP_EmptyElement", refName, index );
 
 					this.tuples.Add( new RefTuple( sb.ToString(), maintainCase ) );
 					sb.Length = 0;
@@ -1241,7 +1242,7 @@ namespace Infragistics.Win.CalcEngine
 				else if ( RefParser.RefBeginScope == c && State.Tuple == state )
 				{
 					if ( 0 >= sb.Length )
-						return Shared.ca.GetString( "Error_RP_EmptyElement", refName, index );
+						return SR.GetString( "Error_RP_EmptyElement", refName, index );
 
 					sb.Append( c );
 					state |= State.Scope;
@@ -1261,7 +1262,7 @@ namespace Infragistics.Win.CalcEngine
 				}
 				else if ( 0 == ( State.Scope & state ) && DoesCharNeedEscaping( c ) )
 				{
-					return Shared.ca.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, refName, index );
+					return SR.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", c, refName, index );
 				}
 				else
 					sb.Append( c );
@@ -1270,7 +1271,7 @@ namespace Infragistics.Win.CalcEngine
 			// A reference that ends on a lone escape character is reported against its last
 			// character.
 			if ( 0 != ( State.Escape & state ) )
-				return Shared.ca.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", refName[refName.Length - 1], refName, refName.Length - 1 );
+				return SR.GetString( "Error_RT_InvalidTuple_UnescapedCharacter", refName[refName.Length - 1], refName, refName.Length - 1 );
 
 			// Any text still pending after the loop in the Tuple state becomes the last tuple. An
 			// empty remainder is an error: "" is an empty reference and "a/" is an empty element.
@@ -1279,9 +1280,9 @@ namespace Infragistics.Win.CalcEngine
 				if ( 0 >= sb.Length )
 				{
 					if ( 0 == this.tuples.Count )
-						return Shared.ca.GetString( "Error_RP_EmptyReference", refName );
+						return SR.GetString( "Error_RP_EmptyReference", refName );
 					else
-						return Shared.ca.GetString( "Error_RP_EmptyElement", refName, index );
+						return SR.GetString( "Error_RP_EmptyElement", refName, index );
 				}
 
 				this.tuples.Add( new RefTuple( sb.ToString(), maintainCase ) );
@@ -1290,9 +1291,9 @@ namespace Infragistics.Win.CalcEngine
 			else if ( 0 < sb.Length )
 			{
 				if ( 0 != ( State.QuotedString & state ) )
-					return Shared.ca.GetString( "Error_RP_MissingEndQuotes", refName );
+					return SR.GetString( "Error_RP_MissingEndQuotes", refName );
 				else if ( 0 != ( State.Scope & state ) )
-					return Shared.ca.GetString( "Error_RP_MissingCloseParenthesis", refName );
+					return SR.GetString( "Error_RP_MissingCloseParenthesis", refName );
 			}
 
 			// Now based on the seperators (or lack of), identify the scope of each of the tuples
@@ -1321,11 +1322,11 @@ namespace Infragistics.Win.CalcEngine
 			// An empty reference on either side is an error, not a false result.
 			bool b1 = ie1.MoveNext();
 			if ( ! b1 )
-				throw new UltraCalcException( Shared.ca.GetString( "Error_RP_ContainsBase" ) );
+				throw new UltraCalcException( Shared.SR.GetString( "Error_RP_ContainsBase" ) );
 
 			bool b2 = ie2.MoveNext();
 			if ( ! b2 )
-				throw new UltraCalcException( Shared.ca.GetString( "Error_RP_ContainsTarget" ) );
+				throw new UltraCalcException( Shared.SR.GetString( "Error_RP_ContainsTarget" ) );
 
 			while ( b1 && b2 )
 			{
@@ -1357,11 +1358,11 @@ namespace Infragistics.Win.CalcEngine
 
 			bool b1 = ie1.MoveNext( );
 			if ( ! b1 )
-				throw new UltraCalcException( Shared.ca.GetString( "Error_RP_ContainsBase" ) );
+				throw new UltraCalcException( Shared.SR.GetString( "Error_RP_ContainsBase" ) );
 
 			bool b2 = ie2.MoveNext( );
 			if ( ! b2 )
-				throw new UltraCalcException( Shared.ca.GetString( "Error_RP_ContainsTarget" ) );
+				throw new UltraCalcException( Shared.SR.GetString( "Error_RP_ContainsTarget" ) );
 
 			while ( b1 && b2 )
 			{

@@ -62,6 +62,14 @@ namespace Infragistics.Win.CalcEngine
             return string.Format(messageRaw, objArray);
         }
 
+        /// <summary>
+        /// The text of an error raised inside the calc engine itself rather than by a formula.
+        /// </summary>
+        internal static string GetInternalErrorText()
+        {
+            return Utilities.GetString("Error_Internal");
+        }
+
         internal int Column
         {
             get { return this.column; }
