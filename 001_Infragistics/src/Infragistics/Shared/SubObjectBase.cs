@@ -103,7 +103,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Returns true when a Tag is set.
 		/// </summary>
-		protected virtual bool ShouldSerializeTag()
+		protected internal virtual bool ShouldSerializeTag()
 		{
 			return this.tag != null;
 		}
