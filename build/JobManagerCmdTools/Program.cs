@@ -1,11 +1,13 @@
 namespace JobManager.CmdTools
 {
-    /// <summary>The start of JobManagerCmdTools.exe.</summary>
+    /// <summary>The start of JobManagerCmdTools.exe: hands the command line to the main controller.</summary>
     public static class Program
     {
         public static int Main(string[] args)
         {
-            return 0;
+            var controller = new JobManager.CmdTools.Controller.MainController();
+            controller.MainExecute(System.Array.AsReadOnly(args));
+            return controller.ExitCode;
         }
     }
 }

@@ -385,7 +385,7 @@ namespace JobManagerResultClassification
                     {
                         // Exact double equality. 0.1+0.2 does not equal a stored 0.3, so the
                         // values must match bit for bit.
-                        if ((ResultClassiRule_Cl_Tmp.ConditionNumCompareFor2Values != null && (value1_p == ResultClassiRule_Cl_Tmp.ConditionNumCompareFor2Values.num1 && value2_p == ResultClassiRule_Cl_Tmp.ConditionNumCompareFor2Values.num2)))
+                        if ((ResultClassiRule_Cl_Tmp.ConditionNumCompareFor2Values != null && (value1_p == ResultClassiRule_Cl_Tmp.ConditionNumCompareFor2Values.FirstNumber && value2_p == ResultClassiRule_Cl_Tmp.ConditionNumCompareFor2Values.SecondNumber)))
                         {
                             ret = (ResultClassiRule_Cl_Tmp);
                             return ret;

@@ -4,7 +4,6 @@ using System.Text;
 using System.Web;
 using System.Windows;
 using System.Windows.Forms;
-using System.Windows.Automation;
 using System.Xml;
 using System.Xml.Serialization;
 using VALSALOR.Tools;
@@ -524,10 +523,10 @@ namespace JobManagerResultSections
 		{
 			String lsRetVal = string.Format("[{0}][RCode:{1}][RMsg:{2}][HasWRN:{3}][isExtMsg:{4}][RMsgExt:{5}]"
 				, Key, ResCode, ResMsg
-				, ResHasWRN.BoolToTxt(
+				, VALSALOR.Tools.JF_Tools.BoolToTxt(ResHasWRN, 
 					  VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.YesNo,
 					  VALSALOR.Tools.JF_Tools.BoolTxtFormat_enum.Default)
-				, isExtMsg.BoolToTxt(
+				, VALSALOR.Tools.JF_Tools.BoolToTxt(isExtMsg, 
 					  VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.YesNo,
 					  VALSALOR.Tools.JF_Tools.BoolTxtFormat_enum.Default)
 				, ResMsgExtendet.ToString()

@@ -181,7 +181,7 @@ namespace JobManagerResultSections
                     // same filter that EntireResOK uses.
                     if (!(secCls.NotInEntireResults | secCls.ResOk))
                     {
-                        string str2 = !UseResCodeWithSecKey ? secCls.ResCode : secCls.get_ResCodeWithSecKey(SpeChar_p);
+                        string str2 = !UseResCodeWithSecKey ? secCls.ResCode : secCls.ResCodeWithSecKey(SpeChar_p);
                         // Codes are deduplicated against the comma list built so far, so
                         // "E1","E2","E1" gives "E1,E2". An empty code always matches the empty
                         // element from Split, so it is never listed. A code that contains a comma

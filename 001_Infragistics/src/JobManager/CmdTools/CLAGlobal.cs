@@ -9,7 +9,7 @@ using VALSALOR.Tools;
 using static VALSALOR.Tools.JF_ToolsFile;
 using static VALSALOR.Tools.JF_ToolsString;
 using static VALSALOR.Tools.JF_Tools_OS;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using JobManager.CmdTools;
@@ -107,7 +107,7 @@ namespace JobManager.CmdTools
 
 		public static ICLAGlobal Instance
 		{
-			get { return VALSALOR.Tools.JF_Unity.GetUnityContainer().Resolve<ICLAGlobal>(new Microsoft.Practices.Unity.ParameterOverride("", "")); }
+			get { return VALSALOR.Tools.JF_Unity.GetUnityContainer().Resolve<ICLAGlobal>(new Unity.Resolution.ParameterOverride("", "")); }
 		}
 
 		public string Transmitted_CLAs
@@ -1196,6 +1196,7 @@ Env:JobRoot_DP (Prio1) + JobMgr_JobRoot_DP (Prio2)", "Job Root dir")]
 			}
 		}
 
+#if JOBSERVER_UI // the job server settings classes (Settings_cls) need the UI control library
 		VALSALOR.PlmJobManager.JobServer.SettingsManager.Settings_cls JobMgr_Settings_Obj_lp = null;
 		bool LoadJobMgr_Settings_lp = false;
 		public VALSALOR.PlmJobManager.JobServer.SettingsManager.Settings_cls JobMgr_Settings_Obj
@@ -1243,6 +1244,7 @@ Env:JobRoot_DP (Prio1) + JobMgr_JobRoot_DP (Prio2)", "Job Root dir")]
 				return JobMgr_Settings_Obj_lp;
 			}
 		}
+#endif
 
 		#endregion
 		#region "JobMgrData"
@@ -1450,7 +1452,7 @@ use KEY:RootPP_LL=n(Chars) to define Left Lengs of CB BaseDir .\12-Data\JobMgrDa
 			{
 				VALSALOR.Tools.JF_FileDef_cls fileDef_lp = RfLog_fp_Obj.FileDef;
 				string file_DPNE_lp = fileDef_lp.File_DPNE;
-				string result_lp = base.GitterVarReplace(ref file_DPNE_lp);
+				string result_lp = GitterVarReplace(ref file_DPNE_lp);
 				fileDef_lp.File_DPNE = file_DPNE_lp;
 				return result_lp;
 			}
@@ -1507,7 +1509,7 @@ use KEY:RootPP_LL=n(Chars) to define Left Lengs of CB BaseDir .\12-Data\JobMgrDa
 				{
 					VALSALOR.Tools.JF_FileDef_cls fileDef_lp = return_Obj.FileDef;
 					string file_DPNE_lp = fileDef_lp.File_DPNE;
-					string fileName_lp = base.GitterVarReplace(ref file_DPNE_lp);
+					string fileName_lp = GitterVarReplace(ref file_DPNE_lp);
 					fileDef_lp.File_DPNE = file_DPNE_lp;
 					RfLog_fp_Obj_FileName_lp = fileName_lp;
 					return_Obj.FileReadAllText();

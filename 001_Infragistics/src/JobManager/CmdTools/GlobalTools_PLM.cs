@@ -1,8 +1,6 @@
 using System;
 using VALSALOR.Tools;
-using GB_SAPJobMgr21_JobObjects.JobObjects.Plant.JobFile;
 using JobManager.CmdTools.Controller;
-using GB_SAPJobMgr21_JobObjects.GB_JobObjects.Clients;
 
 
 namespace JobManager.CmdTools 

@@ -1,5 +1,4 @@
 using System;
-using GB_SAPJobMgr21_JobObjects.JobObjects.Plant.JobFile;
 using System.IO;
 using System.Security.Principal;
 using VALSALOR.Tools;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GB_SAPJobMgr21_JobObjects.JobObjects.Plant.JobFile;
 using System.IO;
 using System.Security.Principal;
 using VALSALOR.Tools;
@@ -200,7 +199,7 @@ namespace JobManager.CmdTools
                     string MsgProcessDescr = string.Format("Process PID:[{0}] with Name:[{1}] StartTime:[{2}]",
                         PItemP.Id,
                         PItemP.ProcessName,
-                        PItemP.StartTime.DateTimeFormat(JF_ToolsFile.DateTimeFormat2_enum.DDMMYYHMSMS));
+                        JF_ToolsFile.DateTimeFormat(PItemP.StartTime, JF_ToolsFile.DateTimeFormat2_enum.DDMMYYHMSMS));
                     LogInfo.Add(" " + JobManager.CmdTools.Controller.Tools.PrintObjectValue(Controller.Tools.PrintType_enum.DoPrintMSG, "P.Info", string.Format("{0}", MsgProcessDescr), true, ""));
 
                     try

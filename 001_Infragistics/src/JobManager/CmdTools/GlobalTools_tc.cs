@@ -1,5 +1,4 @@
 using System;
-using GB_SAPJobMgr21_JobObjects.JobObjects.Plant.JobFile;
 
 
 namespace JobManager.CmdTools

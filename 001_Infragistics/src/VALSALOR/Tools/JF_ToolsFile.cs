@@ -791,7 +791,7 @@ namespace VALSALOR.Tools
                 return "";
             }
         }
-        public static string FileFindFirstFileInSubDir(string Root_DP, string[] FileMasks)
+        public static string FileFindFirstFileInSubDir(string Root_DP, params string[] FileMasks)
         {
             return FileFindFirstFileInSubDir(Root_DP, FileMasks, Microsoft.VisualBasic.FileIO.SearchOption.SearchAllSubDirectories);
         }

@@ -4,11 +4,12 @@ namespace JobManager.CmdTools.Contracts
     using System.Data.Common;
     using System.Text;
     using VALSALOR.PlmJobManager.JobServer;
+#if JOBSERVER_UI // the job server settings classes need the UI control library
     using VALSALOR.PlmJobManager.JobServer.SettingsManager;
+#endif
     using VALSALOR.Tools;
-    using VALSALOR.Tools.CLA.Tools;
-    using VALSALOR.Tools.JF_ToolsFile;
-    using VALSALOR.Tools.JF_ToolsShell;
+    using static VALSALOR.Tools.CLA.Tools;
+    using static VALSALOR.Tools.JF_ToolsFile;
 
 
     /// <summary>
@@ -195,7 +196,9 @@ namespace JobManager.CmdTools.Contracts
 
         string CBConfigXml { get; set; }
 
+#if JOBSERVER_UI // the job server settings classes need the UI control library
         Settings_cls JobMgr_Settings_Obj { get; }
+#endif
 
         string SQLConnectionString { get; set; }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.Tools.CLA;
-using VALSALOR.PlmJobManager.PlmCommunicationHandle;
 using JobManager.CmdTools.Contracts;
 using VALSALOR.PlmJobManager.JobServer.SubActions;
 using System.IO;
@@ -57,7 +56,7 @@ namespace JobManager.CmdTools.JobDataEdit_2012_09
         /// </summary>
         public static CLAs_cls GetByXml(string SubActionSettingsXml_p)
         {
-            var SubActionSettings_Obj = VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls.ReadFromXml(SubActionSettings_cls.SettingsXmlFileDPNEGet(SubActionSettingsXml_p, VALSALOR.PlmJobManager.JobServer.CLAGlobal.Instance.JobRoot_DP), false);
+            var SubActionSettings_Obj = VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls.ReadFromXml(SubActionSettings_cls.SettingsXmlFileDPNEGet(SubActionSettingsXml_p, CLAGlobal.Instance.JobRoot_DP), false);
 
             var cla = new JobManager.CmdTools.DomainModel.CommandLineArguments(SubActionSettings_Obj.ParamListOfStringGet().AsReadOnly());
             return new CLAs_cls(cla, CLAGlobal.Instance);

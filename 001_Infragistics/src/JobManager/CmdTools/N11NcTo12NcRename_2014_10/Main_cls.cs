@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.PlmJobManager.JobServer.NameMapping;
+using static VALSALOR.PlmJobManager.JobServer.NameMapping;
 using JobManager.CmdTools.DomainModel;
 using VALSALOR.Tools;
 using JobManager.CmdTools.Controller;

@@ -1,7 +1,6 @@
 using System;
 
 using VALSALOR.Tools;
-using JM_CBSettingsMgr;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {

@@ -4,7 +4,6 @@ using System.Linq;
 
 using JobManager.CmdTools.DomainModel;
 
-using VALSALOR.PlmJobManager.JobServer.Gui;
 
 namespace VALSALOR.PlmJobManager.JobServer {
    /// <summary>

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Web;
 using System.Xml.Serialization;
 using VALSALOR.Tools;
+using OrderedPropertyGrid = VALSALOR.Tools.OrderedPropertyGrid;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {
@@ -69,7 +70,9 @@ namespace VALSALOR.PlmJobManager.JobServer
 		            "#Example for one Object: 'NX', 'UGMASTER', 'master (UGMASTER)', 'UGMASTER', 'Master', 'UGMASTER', 'UGPART'"),
 		Category(Category01),
 		OrderedPropertyGrid.PropertyOrder(4)]
+#if JOBSERVER_UI
 		[Editor(typeof(ProcessGroupConfig.ObjectTypeDefinitions_Editor_cls), typeof(UITypeEditor))]
+#endif
 		public DatsetObjectTypesList_cls ObjectTypeLists
 		{
 			// The getter mutates the backing list on every read: for each format flag it adds that
@@ -688,7 +691,9 @@ namespace VALSALOR.PlmJobManager.JobServer
 		Description("define User Access Rules, that handle group filters etc.."),
 		Category(Category05),
 		OrderedPropertyGrid.PropertyOrder(100)]
+#if JOBSERVER_UI
 		[Editor(typeof(UserAccessRulesEditor), typeof(UITypeEditor))]
+#endif
 		public UserAccessRules UserAccessRules
 		{
 			get { return _UserAccessRules; }

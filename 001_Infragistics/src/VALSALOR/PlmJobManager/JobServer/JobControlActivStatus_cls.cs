@@ -222,13 +222,13 @@ namespace VALSALOR.PlmJobManager.JobServer
 
 
             string ActiveState_l = "";
-            // Any status other than Activ or Off leaves the state word empty, so the first label
+            // Any status other than Activ or Inactiv leaves the state word empty, so the first label
             // reads just " at".
             if (Status == JobControlActivStatusEnum.Activ)
             {
                 ActiveState_l = "Activated";
             }
-            if (Status == JobControlActivStatusEnum.Off)
+            if (Status == JobControlActivStatusEnum.Inactiv)
             {
                 ActiveState_l = "Deactivated";
             }

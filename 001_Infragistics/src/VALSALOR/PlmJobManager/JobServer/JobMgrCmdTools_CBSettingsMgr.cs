@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Transactions;
 using System.Linq;
 using VALSALOR.PlmJobManager.JobServer;
-using System.DirectoryServices.AccountManagement;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {

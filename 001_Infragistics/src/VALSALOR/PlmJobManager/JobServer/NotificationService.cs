@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Transactions;
 
-using JobObjectLib;
 
 namespace VALSALOR.PlmJobManager.JobServer
 { 

@@ -53,7 +53,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             // The prefix search runs only on a missed exact lookup of a Master key whose
             // CLINameIsIROnly is set; any other miss returns false at once.
             if (!TryGetValue(uniqueIdentifier, out od) &&
-                uniqueIdentifier.ObjectClass == enmObjectClass.Master &&
+                uniqueIdentifier.ObjectClass == ObjectClass_enum.DS &&
                 uniqueIdentifier.CLINameIsIROnly == true)
             {
                 // UG Master Object names are always combined with <<Revision>>-Rule, 

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.DirectoryServices.AccountManagement;
 using NLog;
 using System.Xml.Serialization;
 using VALSALOR.Tools;
 using JobManagerResultSections;
-using VALSALOR.PlmJobManager.DataSets.SFC_DataSetTableAdapters;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {

@@ -1,15 +1,11 @@
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.Tools;
 using Microsoft.VisualBasic;
-using Scriban;
-using Scriban.Runtime;
 using System;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization.Formatters;
-using System.Runtime.Serialization.Formatters.Soap;
-using System.Web.Script.Serialization;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Xml.Serialization;

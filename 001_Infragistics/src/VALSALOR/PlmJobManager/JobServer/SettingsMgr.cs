@@ -6,6 +6,7 @@ using System.Drawing.Design;
 
 using System.Xml.Serialization;
 using VALSALOR.Tools;
+using OrderedPropertyGrid = VALSALOR.Tools.OrderedPropertyGrid;
 using System.Globalization;
 using Microsoft.VisualBasic;
 
@@ -23,7 +24,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         /// </summary>
         GenericScript_Def _Script_GenericDataSourceCheck=null;
         [DisplayName("01-Generic Data-Soruce Check")
-        , Description("Please define a custom Script using to check the DataSource" + Environment.NewLine + "#Example: ")
+        , Description("Please define a custom Script using to check the DataSource" + "\r\n" + "#Example: ")
         , Category(Category01)
         , VALSALOR.Tools.OrderedPropertyGrid.PropertyOrderAttribute(1)
         , Editor(typeof(GenericScriptEditor),typeof(System.Drawing.Design.UITypeEditor))]
@@ -35,7 +36,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
         GenericScript_Def _Script_ImportUpdateMetaDataScript = null;
         [DisplayName("02-Import MetaData")
-        , Description("Please define a custom Script for the MetaDataImport" + Environment.NewLine + "#Example: ")
+        , Description("Please define a custom Script for the MetaDataImport" + "\r\n" + "#Example: ")
         , Category(Category01)
         , VALSALOR.Tools.OrderedPropertyGrid.PropertyOrderAttribute(2)
         , Editor(typeof(GenericScriptEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -47,7 +48,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
         GenericScript_Def _Script_ViewingAllComponents = null;
         [DisplayName("03-View all Components of Assembly")
-        , Description("Please define a custom Script for viewing all components of an assembly" + Environment.NewLine + "#Example: ")
+        , Description("Please define a custom Script for viewing all components of an assembly" + "\r\n" + "#Example: ")
         , Category(Category01)
         , VALSALOR.Tools.OrderedPropertyGrid.PropertyOrderAttribute(3)
         , Editor(typeof(GenericScriptEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -59,7 +60,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
         GenericScript_Def _Script_ImportUpdateSelectedObject = null;
         [DisplayName("04-Import/Update Data of Object")
-        , Description("Please define a custom Script for Import/Update defined/selected Objects" + Environment.NewLine + "#Example: ")
+        , Description("Please define a custom Script for Import/Update defined/selected Objects" + "\r\n" + "#Example: ")
         , Category(Category01)
         , VALSALOR.Tools.OrderedPropertyGrid.PropertyOrderAttribute(4)
         , Editor(typeof(GenericScriptEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -73,7 +74,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
         GenericScript_Def _Script_ViewAndImportAllComponents = null;
         [DisplayName("05-View and Import/Update all Components of Assembly")
-        , Description("Please define a custom Script for viewing and importing/updating all components of an assembly" + Environment.NewLine + "#Example: ")
+        , Description("Please define a custom Script for viewing and importing/updating all components of an assembly" + "\r\n" + "#Example: ")
         , Category(Category01)
         , VALSALOR.Tools.OrderedPropertyGrid.PropertyOrderAttribute(5)
         , Editor(typeof(GenericScriptEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -124,7 +125,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         //BEGIN: Basic
         string ServiceProtocol_lp;
         [DisplayName("1-Service protocol")
-        , Description("please define Service protocol" + Environment.NewLine + "#Example: 'http' -or- 'https'")
+        , Description("please define Service protocol" + "\r\n" + "#Example: 'http' -or- 'https'")
         , Category(Category01)
         ,OrderedPropertyGrid.PropertyOrderAttribute(1)]
         public String ServiceProtocol
@@ -137,7 +138,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
         string ServiceHost_lp;
         [DisplayName("2-Service host")
-        , Description("please define Service Host" + Environment.NewLine + "#Example: localhost")
+        , Description("please define Service Host" + "\r\n" + "#Example: localhost")
         , Category(Category01)
         , OrderedPropertyGrid.PropertyOrderAttribute(2)]
         public String ServiceHost
@@ -147,7 +148,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
         string ServicePort_lp;
         [DisplayName("3-Service Port")
-        , Description("please define Service Port" + Environment.NewLine + "#Example: 8888")
+        , Description("please define Service Port" + "\r\n" + "#Example: 8888")
         , Category(Category01)
         , OrderedPropertyGrid.PropertyOrderAttribute(3)]
         public String ServicePort 
@@ -157,7 +158,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
         string ServiceName_lp;
         [DisplayName("4-Service Name")
-        , Description("please define Service Name" + Environment.NewLine + "#Example: plmservicefunction?wsdl")
+        , Description("please define Service Name" + "\r\n" + "#Example: plmservicefunction?wsdl")
         , Category(Category01)
         , OrderedPropertyGrid.PropertyOrderAttribute(4)]
         public String ServiceName
@@ -167,7 +168,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
         string URL_lp;
         [DisplayName("5-Service URL (alternative)")
-        , Description("define Service URL alternative" + Environment.NewLine + "#Example: http://localhost:8888/plmservicefunction?wsdl")
+        , Description("define Service URL alternative" + "\r\n" + "#Example: http://localhost:8888/plmservicefunction?wsdl")
         , Category(Category01)
         , OrderedPropertyGrid.PropertyOrderAttribute(5)]
         public String URL 
@@ -183,7 +184,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         /// stored fields on each read.
         /// </summary>
         [DisplayName("6-Service URL Evaluated")
-        , Description("evaluated URL" + Environment.NewLine + "#Doc: if '5-Service URL (alternative)' is defined then this value is used")
+        , Description("evaluated URL" + "\r\n" + "#Doc: if '5-Service URL (alternative)' is defined then this value is used")
         , Category(Category01)
         , OrderedPropertyGrid.PropertyOrderAttribute(10)]
         public String URLEvaluated
@@ -207,7 +208,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
         string BlockSize_lp;
         [DisplayName("1-Block Size")
-        , Description("Please define the prefered Block Size of DIS to import" + Environment.NewLine + "#Example: 100")
+        , Description("Please define the prefered Block Size of DIS to import" + "\r\n" + "#Example: 100")
         , Category(Category02)
         , OrderedPropertyGrid.PropertyOrderAttribute(1)]
         public String BlockSize
@@ -220,7 +221,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
         SAPSelectionRange_Enum _SelectionRange;
         [DisplayName("2-Selection Range")
-        , Description("Please define the Selection Range" + Environment.NewLine + "#Example: DTYPE,DOCTYPE")
+        , Description("Please define the Selection Range" + "\r\n" + "#Example: DTYPE,DOCTYPE")
         , Category(Category02)
         , OrderedPropertyGrid.PropertyOrderAttribute(2)]
         public SAPSelectionRange_Enum SelectionRange
@@ -230,10 +231,13 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
         DatsetObjectTypesList_cls ObjectTypeLists_lp;
         [DisplayName("3-ObjectType List")
-        , Description("Please define the DTYPES Types which should be import" + Environment.NewLine + "#Info: seperate the types with a ','" + Environment.NewLine + "#Example: MM01,MM04,NM02,NM01,ND01,ND10,NS05")
+        , Description("Please define the DTYPES Types which should be import" + "\r\n" + "#Info: seperate the types with a ','" + "\r\n" + "#Example: MM01,MM04,NM02,NM01,ND01,ND10,NS05")
         , Category(Category02)
         , OrderedPropertyGrid.PropertyOrderAttribute(4)
-        , Editor(typeof(ProcessGroupConfig.SAPObjectTypeDefinitions_Editor_cls), typeof(System.Drawing.Design.UITypeEditor))]
+#if JOBSERVER_UI
+        , Editor(typeof(ProcessGroupConfig.SAPObjectTypeDefinitions_Editor_cls), typeof(System.Drawing.Design.UITypeEditor))
+#endif
+        ]
         public DatsetObjectTypesList_cls ObjectTypeLists
         {
             get { return ObjectTypeLists_lp; }
@@ -241,7 +245,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
         String AdditionalData_lp;
         [DisplayName("4-Additional Data")
-        , Description("Please define the additonal data " + Environment.NewLine + "#Example: DIR_CLS:PLM_NUMBER;UGM;017")
+        , Description("Please define the additonal data " + "\r\n" + "#Example: DIR_CLS:PLM_NUMBER;UGM;017")
         , Category(Category02)
         , OrderedPropertyGrid.PropertyOrderAttribute(5)]
         public String AdditionalData
@@ -253,7 +257,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
         String CheckInSequence_lp;
         [DisplayName("5-CheckIn Sequence")
-        , Description("Define the sequence of the ObjectTypes for the CheckIn " + Environment.NewLine + "#Example: D2D,M3D,SDC " + Environment.NewLine + "#Example: D2D will be the first objecttype in the List for the CheckIn")
+        , Description("Define the sequence of the ObjectTypes for the CheckIn " + "\r\n" + "#Example: D2D,M3D,SDC " + "\r\n" + "#Example: D2D will be the first objecttype in the List for the CheckIn")
         , Category(Category02)
         , OrderedPropertyGrid.PropertyOrderAttribute(6)]
         public String CheckInSequence
@@ -459,7 +463,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         /// properties are XmlIgnore and hidden, so they are empty after loading until filled from
         /// the named file.
         /// </summary>
-        [Description("Define .sql Filename for Item Data" + Environment.NewLine + HintInfo), Category(Cat2)
+        [Description("Define .sql Filename for Item Data" + "\r\n" + HintInfo), Category(Cat2)
         , DisplayName("SQL File Name for Item Data")
         , OrderedPropertyGrid.PropertyOrderAttribute(21)]
         public string SQL_CommandText_Item_NE { get { return _SQL_CommandText_Item_NE; } set { _SQL_CommandText_Item_NE = value; } }
@@ -470,14 +474,14 @@ namespace VALSALOR.PlmJobManager.JobServer
         [Browsable(false),XmlIgnore]
         public string SQL_CommandText_Item { get { return _SQL_CommandText_Item; } set { _SQL_CommandText_Item = value; } }
 
-        [Description("Define .sql Filename for Revision Data" + Environment.NewLine + HintInfo), Category(Cat2)
+        [Description("Define .sql Filename for Revision Data" + "\r\n" + HintInfo), Category(Cat2)
         , DisplayName("SQL File Name for Revision Data")
         , OrderedPropertyGrid.PropertyOrderAttribute(22)]
         public string SQL_CommandText_Rev_NE { get { return _SQL_CommandText_Rev_NE; } set { _SQL_CommandText_Rev_NE = value; } }
         [Browsable(false), XmlIgnore]
         public string SQL_CommandText_Rev { get { return _SQL_CommandText_Rev; } set { _SQL_CommandText_Rev = value; } }
 
-        [Description("Define .sql Filename for Dataset Data" + Environment.NewLine + HintInfo), Category(Cat2)
+        [Description("Define .sql Filename for Dataset Data" + "\r\n" + HintInfo), Category(Cat2)
         , DisplayName("SQL File Name for Dataset Data")
         , OrderedPropertyGrid.PropertyOrderAttribute(23)]
         public string SQL_CommandText_DS_NE { get { return _SQL_CommandText_DS_NE; } set { _SQL_CommandText_DS_NE = value; } }

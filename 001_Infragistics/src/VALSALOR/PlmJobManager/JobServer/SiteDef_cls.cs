@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using Microsoft.VisualBasic;
-using VALSALOR.SystemExtensions;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {

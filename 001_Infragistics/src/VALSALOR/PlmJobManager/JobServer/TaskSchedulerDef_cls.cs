@@ -1,7 +1,4 @@
-using FreeSMTP.Net;
-using Valsalor.InfoSys;
 using VALSALOR.Tools;
-using JF_GB_SAPJobMgrClient;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;

@@ -1,5 +1,4 @@
 using VALSALOR.Tools.OrderedPropertyGrid;
-using VALSALOR.PlmJobManager.JobServer.Gui;
 
 using System;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Valsalor.InfoSys;
 using VALSALOR.Tools;
 using System;
 using System.Runtime.CompilerServices;
