@@ -10,6 +10,7 @@ using VALSALOR.Tools;
 
 namespace JobManagerResultSections
 {
+	[Serializable()]
 	public class ResultSec_cls
 	{
 

@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 
 namespace JobManagerResultSections
 {
+    [Serializable()]
     public class ResultSecs_cls
     {
 

@@ -134,7 +134,8 @@ namespace JobManager.CmdTools.Controller
                 Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintERR, "Result of " + action_l, "ERR", false);
                 if (Result_p != null)
                 {
-                    Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintERR, "Error", Result_p.ErrMsg, false);
+                    Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintERR, "Result code", Result_p.ResultCode, false);
+                    Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintERR, "Result message", Result_p.ResultMsgEvaluate, false);
                 }
             }
         }

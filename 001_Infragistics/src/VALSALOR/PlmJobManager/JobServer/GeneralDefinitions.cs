@@ -161,6 +161,7 @@ namespace VALSALOR.PlmJobManager.JobServer {
    /// Keeps named result section groups as copies; sections with the same key are shared through
    /// GlobalResSectionDict across all groups.
    /// </summary>
+   [Serializable()]
    public class ProcessResultSections_cls {
       private Dictionary<string, JobManagerResultSections.ResultSecs_cls> _ResultSectionsDict;
       private JobManagerResultSections.ResultSecs_cls Default_lp;

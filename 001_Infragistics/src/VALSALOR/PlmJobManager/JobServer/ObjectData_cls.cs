@@ -15,7 +15,9 @@ namespace VALSALOR.PlmJobManager.JobServer
     {
         private ObjectProcessData_cls _ProcessData_Obj;
         private Ir_cls _ObjectIr;
+        [NonSerialized()]
         private ObjectCliName_cls ObjectCliNameParse_Obj_lp = null;
+        [NonSerialized()]
         private string ObjectCliNameParse_LastCliName_lp = "";
 
         public ObjectData_cls()

@@ -21,6 +21,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
 
         #region "Class local fields"
+        [NonSerialized()]
         private VALSALOR.Tools.JF_Return_cls _Result_Obj;
         private Boolean _ProcessJobDataDoAddEdit;
         private String _ProcessState;

@@ -1,0 +1,115 @@
+using System.IO;
+using System.Linq;
+using VALSALOR.PlmJobManager.JobServer;
+using Xunit;
+
+namespace JobManager.Tests.CmdTools
+{
+    /// <summary>
+    /// JobDataExtract_2013_10, JobControl_2018_10, SystemTools_2017_07 and N11NcTo12NcRename_2014_10 on the example job folder.
+    /// </summary>
+    [Collection("CmdTools")]
+    public class FileToolsTests
+    {
+        [Fact]
+        public void JobDataExtractWritesTheFormattedLinesOfTheSelectedClass()
+        {
+            using (var job = new JobFolder())
+            {
+                var controller = job.Run("-Action", "JobDataExtract_2013_10", "-SubAction", "InputListExtract",
+                    "-inputList_DPNE", job.File_DPNE("InputList.txt"), "-format", "#ItemId#;#Rev#;#ObjectName#", "-objectClass", "DS", "-HeaderLine", "ItemId;RevId;Name");
+
+                Assert.Equal(0, controller.ExitCode);
+                Assert.Equal(new[] { "ItemId;RevId;Name", "4711;A;4711-A", "4712;A;4712-A" },
+                    File.ReadAllLines(job.File_DPNE("InputList.txt")).Where(l => l != "").ToArray());
+            }
+        }
+
+        [Fact]
+        public void JobControlAppendsTheStatusWithTheRuleNameOfThePacket()
+        {
+            using (var job = new JobFolder())
+            {
+                var controller = job.Run("-Action", "JobControl_2018_10", "-SubAction", "ControlActivStatus",
+                    "-Type", "JobRule", "-Name", "#Current#", "-Status", "OFF", "-Description", "stop");
+
+                Assert.Equal(0, controller.ExitCode);
+                var info = JobProcessInfo.LoadFromFile(job.File_DPNE("zzJobProcessInfo.xml"));
+                var status = info.JobControlActiveStatusList.Single();
+                Assert.Equal("JOBDATAEDIT_EXAMPLE", status.Name);
+                Assert.Equal(JobControlActivStatusEnum.Inactiv, status.Status);
+                Assert.Equal("tc10_JobDataEdit_Example_01_A1", status.JobPacketName);
+            }
+        }
+
+        [Fact]
+        public void JobControlReportsEveryBadParameterWithTheLastCode()
+        {
+            using (var job = new JobFolder())
+            {
+                var controller = job.Run("-Action", "JobControl_2018_10", "-SubAction", "ControlActivStatus", "-Type", "Foo", "-Status", "ON");
+
+                Assert.Equal(1, controller.ExitCode);
+                Assert.Equal(300, controller.Result.ResultCode);
+                Assert.Contains("Check parameter type", controller.Result.ResultMsg);
+                Assert.Contains("Check parameter name", controller.Result.ResultMsg);
+            }
+        }
+
+        [Fact]
+        public void SystemToolsCreatesATemplateForAMissingSelectorAndReadsItNextTime()
+        {
+            using (var job = new JobFolder())
+            {
+                string selector = job.File_DPNE(Path.Combine("ActionSettings", "CleanJobDef.xml"));
+
+                var first = job.Run("-Action", "SystemTools_2017_07", "-SubAction", "CleanJobFiles", "-CleanJobSettings_DPNE", selector);
+                Assert.Equal(1, first.ExitCode);
+                Assert.Contains("ERR:fnf:", first.Result.ErrMsg);
+                Assert.Contains("*.syslog", File.ReadAllText(selector));
+
+                var second = job.Run("-Action", "SystemTools_2017_07", "-SubAction", "CleanJobFiles", "-CleanJobSettings_DPNE", selector);
+                Assert.Equal(0, second.ExitCode);
+
+                var empty = job.Run("-Action", "SystemTools_2017_07", "-SubAction", "CleanJobFiles");
+                Assert.Equal(1, empty.ExitCode);
+                Assert.Contains("-CleanJobDef_xml_DPNE = ''", empty.Result.ErrMsg);
+            }
+        }
+
+        [Fact]
+        public void N11NcInputListGenListsTheItemsAndMarksAllObjectsUnknown()
+        {
+            using (var job = new JobFolder())
+            {
+                var controller = job.Run("-Action", "N11NcTo12NcRename_2014_10", "-SubAction", "InputListGen", "-InputList_DPNE", job.File_DPNE("InputList.txt"));
+
+                Assert.Equal(0, controller.ExitCode);
+                Assert.Equal(new[] { "4711;i4711", "4712;i4712" }, File.ReadAllLines(job.File_DPNE("InputList.txt")));
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.All(result.ObjectDataSet_Obj.Values, o => Assert.Equal("JM-999001", o.ProcessData_Obj.ProcessResultCode));
+            }
+        }
+
+        [Fact]
+        public void N11NcResultEvalCopiesTheItemsResultToItsRevisionsAndDatasets()
+        {
+            using (var job = new JobFolder())
+            {
+                string dir = Path.Combine(JobFolder.ExampleJob_DP, "11NcTo12Nc");
+                var controller = job.Run("-Action", "N11NcTo12NcRename_2014_10", "-SubAction", "ResultEval",
+                    "-ResultXml_DPNE", Path.Combine(dir, "RenameResult.xml"), "-LogFile_DPNE", Path.Combine(dir, "RenameLog.txt"));
+
+                Assert.Equal(0, controller.ExitCode);
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                var renamedDs = job.Object(result, "@DB/4711/A/master/4711-A");
+                Assert.Equal("0", renamedDs.ProcessData_Obj.ProcessResultCode);
+                Assert.Equal("[Item:4711 -> 12-4711][Rev:A -> 01]", renamedDs.ProcessData_Obj.ProcessResultExtendedData);
+                Assert.Equal("D.OK", renamedDs.ObjectProcStateColStatusCur);
+                Assert.Equal("100", job.Object(result, "@DB/4712/A").ProcessData_Obj.ProcessResultCode);
+                var postActions = JobData4PostAction_cls.ReadFromXml(job.File_DPNE("JobData4PostAction.xml"));
+                Assert.Equal(3, postActions.PostActions.Count);
+            }
+        }
+    }
+}
