@@ -60,5 +60,23 @@ namespace JobManager.Tests.CmdTools
                 Assert.Equal(state, job.Object(result, "@DB/4711/A/master/4711-A").ObjectProcStateColStatusCur);
             }
         }
+            [Fact]
+        public void JobData4ResultsReadFromFileTakesTheResultsByPuidFromTheCsvColumnsItsHeaderNames()
+        {
+            using (var job = new JobFolder())
+            {
+                System.IO.File.WriteAllText(job.File_DPNE("ResultFile.csv"),
+                    "#ResultMsg#;#PUID#;#ResultCode#\nchecked;ds4711A;0\nfailed;ir4712A;E-7\nx;nosuch;1\n");
+
+                var controller = job.Run("-Action", "JobDataEdit_2012_09", "-SubAction", "JobData4ResultsReadFromFile",
+                        "-JobDataResultFile_DPNE", job.File_DPNE("ResultFile.csv"));
+
+                Assert.Equal(0, controller.ExitCode);
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("checked", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
+                Assert.Equal("E-7", job.Object(result, "@DB/4712/A").ProcessData_Obj.ProcessResultCode);
+                Assert.Equal("UNK-01", job.Object(result, "@DB/4711").ProcessData_Obj.ProcessResultCode);
+            }
+        }
     }
 }

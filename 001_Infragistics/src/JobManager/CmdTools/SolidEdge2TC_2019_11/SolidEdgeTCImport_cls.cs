@@ -591,14 +591,14 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
                 {
                     bool CallFromApplExitForceFlag = true;
                     Return_Obj = ShellExecute(
-                        _ProcName: "TCPB data import",
-                        ExePath: CLAs_Obj.ShellExecProg_DPNE_tcpbDataImport,
-                        Arguments: dataImportShellExecArgs,
-                        CallFromApplExitForce: ref CallFromApplExitForceFlag,
-                        StdOut: ref StdOut,
-                        ErrOut: ref ErrOut,
-                        timeout_Milliseconds: (int)Math.Round(Math.Floor(Duration_tspan.TotalMilliseconds)),
-                        WorkDir: null);
+                        sActionName_p: "TCPB data import",
+                        CmdExeDPNE_p: CLAs_Obj.ShellExecProg_DPNE_tcpbDataImport,
+                        CmdLineArgWhole: dataImportShellExecArgs,
+                        blnWaitingForExit: ref CallFromApplExitForceFlag,
+                        CMDOut: ref StdOut,
+                        CMDError: ref ErrOut,
+                        ShellDurationMaxInMilliSec: (int)Math.Round(Math.Floor(Duration_tspan.TotalMilliseconds)),
+                        StartFolderDPN_p: null);
                     // A non-zero exit code becomes the result code itself. That makes ResOk false,
                     // so the log is not read and the step ends as 312 below.
                     if (Return_Obj.ResultCode != 0)
