@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.DirectoryServices.AccountManagement;
 using NLog;
 using System.Xml.Serialization;
 using VALSALOR.Tools;
 using JobManagerResultSections;
-using VALSALOR.PlmJobManager.DataSets.SFC_DataSetTableAdapters;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {
@@ -23,6 +21,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
 
         #region "Class local fields"
+        [NonSerialized()]
         private VALSALOR.Tools.JF_Return_cls _Result_Obj;
         private Boolean _ProcessJobDataDoAddEdit;
         private String _ProcessState;
