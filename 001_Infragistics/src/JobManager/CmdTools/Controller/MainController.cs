@@ -169,16 +169,22 @@ namespace JobManager.CmdTools.Controller
 
         static IEnumerable<Type> CmdToolTypesGet()
         {
-            Type[] types_l;
+            return LoadableTypesGet(typeof(ICmdTool).Assembly).Where(t => IsCmdTool(t));
+        }
+
+        /// <summary>
+        /// The types of the assembly that load on this runtime (e.g. not those with WPF fields under Mono).
+        /// </summary>
+        static Type[] LoadableTypesGet(Assembly Assembly_p)
+        {
             try
             {
-                types_l = typeof(ICmdTool).Assembly.GetTypes();
+                return Assembly_p.GetTypes();
             }
             catch (ReflectionTypeLoadException ex)
             {
-                types_l = ex.Types.Where(t => t != null).ToArray();
+                return ex.Types.Where(t => t != null).ToArray();
             }
-            return types_l.Where(t => IsCmdTool(t));
         }
 
         /// <summary>
@@ -269,7 +275,7 @@ namespace JobManager.CmdTools.Controller
             {
                 return CmdToolCLAs_p;
             }
-            var implementation_l = ParameterType_p.Assembly.GetTypes()
+            var implementation_l = LoadableTypesGet(ParameterType_p.Assembly)
                 .FirstOrDefault(t => t.Namespace != null && t.Namespace.StartsWith("JobManager.") && t.IsClass && !t.IsAbstract && ParameterType_p.IsAssignableFrom(t));
             if (implementation_l == null)
             {

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using JobManager.CmdTools.DomainModel;
 using JobManager.CmdTools.DomainModel.MailCmd;
 using JobManager.CmdTools.DomainModel.MailCmd.Recipients;
-using JobManager.CmdTools.DomainModel.XML_Serialization;
-using JobManager.CmdTools.My.Resources;
 using Microsoft.VisualBasic;
 
 using System.Net.Mail;
@@ -379,13 +377,13 @@ namespace JobManager.CmdTools.MailCmd
                 switch (TmpRecipient_Lv.RecipentType)
 			    {
                     case RecipientType.TO:
-                        smtpObj_EmailMessage_Lv.Recipients.Add(TmpRecipient_Lv.MailAddress, TmpRecipient_Lv.RealName, Quiksoft.FreeSMTP.RecipientType.BCC);
+                        smtpObj_EmailMessage_Lv.Recipients.Add(TmpRecipient_Lv.MailAddress, TmpRecipient_Lv.RealName, Quiksoft.FreeSMTP.RecipientType.TO);
                         break;
                     case RecipientType.CC:
                         smtpObj_EmailMessage_Lv.Recipients.Add(TmpRecipient_Lv.MailAddress, TmpRecipient_Lv.RealName, Quiksoft.FreeSMTP.RecipientType.CC);
                         break;
                     case RecipientType.BCC:
-                        smtpObj_EmailMessage_Lv.Recipients.Add(TmpRecipient_Lv.MailAddress, TmpRecipient_Lv.RealName, Quiksoft.FreeSMTP.RecipientType.TO);
+                        smtpObj_EmailMessage_Lv.Recipients.Add(TmpRecipient_Lv.MailAddress, TmpRecipient_Lv.RealName, Quiksoft.FreeSMTP.RecipientType.BCC);
                         break;
 			    }	
             }
@@ -486,13 +484,13 @@ namespace JobManager.CmdTools.MailCmd
                 switch (TmpRecipient_Lv.RecipentType)
 			    {
                     case RecipientType.TO:
-                        Message_Lv.Bcc.Add(new System.Net.Mail.MailAddress(TmpRecipient_Lv.MailAddress, TmpRecipient_Lv.RealName));
+                        Message_Lv.To.Add(new System.Net.Mail.MailAddress(TmpRecipient_Lv.MailAddress, TmpRecipient_Lv.RealName));
                         break;
                     case RecipientType.CC:
                         Message_Lv.CC.Add(new System.Net.Mail.MailAddress(TmpRecipient_Lv.MailAddress, TmpRecipient_Lv.RealName));
                         break;
                     case RecipientType.BCC:
-                        Message_Lv.To.Add(new System.Net.Mail.MailAddress(TmpRecipient_Lv.MailAddress, TmpRecipient_Lv.RealName));
+                        Message_Lv.Bcc.Add(new System.Net.Mail.MailAddress(TmpRecipient_Lv.MailAddress, TmpRecipient_Lv.RealName));
                         break;
         		    }	
             }

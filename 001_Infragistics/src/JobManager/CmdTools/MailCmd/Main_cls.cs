@@ -88,7 +88,7 @@ namespace JobManager.CmdTools.MailCmd
                 string[] _tmp_p = _CLAs.RecToAdd.Split(';');
                 foreach (string _rec_p in _tmp_p)
                 {
-                    MailData_Interf.RecipientAdd(RecipentParse(_rec_p, RecipientType.To));
+                    MailData_Interf.RecipientAdd(RecipentParse(_rec_p, RecipientType.TO));
                 }
             }
             if (!String.IsNullOrEmpty(_CLAs.RecCcAdd))
@@ -117,7 +117,7 @@ namespace JobManager.CmdTools.MailCmd
 
             if (!String.IsNullOrEmpty(_CLAs.SmtpServer))
             {
-                MailServerConfig_Interf.MailServerConfig_Obj.MailServerType = JobManager.CmdTools.DomainModel.MailCmd.MailServerConfig_cls.MailServerType_Enum.Smtp;
+                MailServerConfig_Interf.MailServerConfig_Obj.MailServerType = JobManager.CmdTools.DomainModel.MailCmd.MailServerConfig_cls.MailServerType_Enum.SMTP;
                 MailServerConfig_Interf.MailServerConfig_Obj.Smtp.Server = _CLAs.SmtpServer;
                 if (!String.IsNullOrEmpty(_CLAs.SmtpUser)) MailServerConfig_Interf.MailServerConfig_Obj.Smtp.User = _CLAs.SmtpUser;
                 if (!String.IsNullOrEmpty(_CLAs.SmtpPassword)) MailServerConfig_Interf.MailServerConfig_Obj.Smtp.Password = _CLAs.SmtpPassword;
