@@ -16,7 +16,6 @@ using JobManager.CmdTools.Controller;
 
 using JobManager.CmdTools.CheckBox; //Any Namespace within the CheckBox Lib
 
-using jsonHelper = VALSALOR.PlmJobManager.JobServer.JsonHelper_cls;
 
 using JobManagerResultClassification;
 
@@ -28,19 +27,6 @@ namespace JobManager.CmdTools.CBTools_2012_05
     {
 
         #region Properties
-
-        /// <summary>
-        /// VersionStamp of the Name Namespace.DLL-File
-        /// </summary>
-        /// <returns></returns>
-        /// <remarks></remarks>
-        public string VersionStamp
-        {
-            get
-            {
-                return System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
-            }
-        }
 
 
         private VALSALOR.Tools.JF_Return_cls _Result_CBCompairProcess_r = new VALSALOR.Tools.JF_Return_cls();

@@ -8,10 +8,8 @@ using System.Drawing;
 
 using VALSALOR.Tools.Extensions;
 using VALSALOR.Tools;
-using VALSALOR.PlmJobManager.JobMgrClasses;
 using VALSALOR.PlmJobManager.JobServer;
 
-using Scriban;
 
 using JobManager.CmdTools;
 using JobManager.CmdTools.Contracts;

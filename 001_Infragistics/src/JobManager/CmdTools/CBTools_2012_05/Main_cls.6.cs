@@ -10,15 +10,10 @@ using System.IO;
 using System.Xml.Serialization;
 using JobManager.CmdTools.CheckBox;
 using JobManager.CmdTools.Controller;
-using JobManager.CmdTools.CheckBoxConfigSettings;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.Tools;
-using VALSALOR.UtilsLib.Logger;
-using Scriban;
-using FreeSMTP.Net;
 using JobManager.CmdTools.Contracts;
-using JobManager.CmdTools.RefileNative_2016_02;
-using Nx_LoadPart_2019_11;
+using CheckBoxConfigSettings;
 using JobManagerResultSections;
 namespace JobManager.CmdTools.CBTools_2012_05
 {

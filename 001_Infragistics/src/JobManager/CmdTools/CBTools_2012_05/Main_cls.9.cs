@@ -4,11 +4,9 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Timers;
 
-using MasterDataRefreshManager.JobServer;
 using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
 using CheckBoxConfigSettings;
-using static JotServerCmdTools.GB_JotServerCmdTools;
 using JobManager.CmdTools.CheckBox;
 
 namespace JobManager.CmdTools.CBTools_2012_05

@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using System.IO;
 using JobManager.CmdTools.Contracts;
 using JobManager.CmdTools.Controller;
-using VALSALOR.PlmJobManager.JobAdmin;
 using CheckBoxConfigSettings;
 using VALSALOR.Tools;
 

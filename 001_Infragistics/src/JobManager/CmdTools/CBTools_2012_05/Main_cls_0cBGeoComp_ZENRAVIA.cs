@@ -9,8 +9,6 @@ using VALSALOR.Tools;
 using JobManager.CmdTools.CheckBox;
 using JobManager.CmdTools.Controller;
 using JobManager.CmdTools.Contracts;
-using JobManager.CmdTools.CBTools_2012_05.ModelData;
-using JobManager.CmdTools.My.Resources;
 using Microsoft.VisualBasic;
 
 

@@ -4,8 +4,6 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Xml;
 using static VALSALOR.Tools.JF_Tools;
-using JobManager.CmdTools.Base;
-using static JobManager.CmdTools.SharedCode.Shared; 
 using Microsoft.VisualBasic;   
 
 namespace JobManager.CmdTools.CheckBox

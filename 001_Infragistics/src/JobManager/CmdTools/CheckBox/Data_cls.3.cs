@@ -553,7 +553,7 @@ namespace JobManager.CmdTools.CheckBox
 			}
 
 			/// <summary>
-			/// PrintLevel.compair, or any level not listed, yields an empty string.
+			/// A level not listed yields an empty string.
 			/// </summary>
 			[IndexerName("NamePrint")]
 			public string this[PrintLevel PrintLevel_p]
@@ -563,7 +563,7 @@ namespace JobManager.CmdTools.CheckBox
 					string functionReturnValue = "";
 					switch (PrintLevel_p)
 					{
-						case PrintLevel.full:
+						case PrintLevel.L3_FullInfo:
 							functionReturnValue = "C.Handle(full):" + Handle;
 							// The match case is shown only once a match other than C0_NON has been
 							// recorded.
@@ -572,12 +572,10 @@ namespace JobManager.CmdTools.CheckBox
 								functionReturnValue = functionReturnValue + "//Match by:" + CompMatchCase.ToString();
 							}
 							break;
-						case PrintLevel.normal:
+						case PrintLevel.L2_MiddelInfo:
 							functionReturnValue = "AS.Comp:" + "/Lev:" + ComponentLevel + "/Callout:" + Callout + "/" + FilePrint + "/C.Handle:" + HandleForCompair;
 							break;
-						case PrintLevel.compair:
-							break;
-						case PrintLevel.detail:
+						case PrintLevel.L1_ShortInfo:
 							functionReturnValue = "AS.Comp:" + HandleForCompairPrint + " C.Level:[" + ComponentLevel + "] Callout:[" + Callout + "] RefsetCurr:[" + RefsetCurr + "] File:[" + FilePrint + "]";
 							break;
 					}

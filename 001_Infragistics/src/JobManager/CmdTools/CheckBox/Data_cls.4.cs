@@ -15,6 +15,9 @@ namespace JobManager.CmdTools.CheckBox
 
         public partial class Component
         {
+            private long _MemberCount;
+            private Data_cls.Matrix _Matrix;
+
             public long MemberCount
             {
                 get

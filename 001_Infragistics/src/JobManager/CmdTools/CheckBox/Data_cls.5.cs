@@ -7,6 +7,9 @@ namespace JobManager.CmdTools.CheckBox {
     public partial class Data_cls {
         public partial class Assembly_cls {
             public partial class ContentPropertys_cls {
+                private Microsoft.VisualBasic.CompilerServices.StaticLocalInitFlag kof;
+                private int koe;
+                private bool kog;
                 /// <summary>
                 /// Cached check for a drafting component among the top-level components
                 /// (ComponentLevel == 1) only. The scan reruns only when the list count differs

@@ -966,12 +966,12 @@ namespace JobManager.CmdTools.CheckBox
             /// Shared default for every TextInfo_cls; it is used by == and != unless set to another
             /// method first.
             /// </summary>
-            private static Data_cls.Settings_cls.TextCompairMethod_enum TextCompairMethode_lp = Data_cls.Settings_cls.TextCompairMethod_enum.RemoveLeadingTrailingZeros;
+            private static Settings_cls.TextCompairMethod_enum TextCompairMethode_lp = Settings_cls.TextCompairMethod_enum.RemoveLeadingTrailingZeros;
 
             /// <summary>
             /// methode for Compairing TextInfos
             /// </summary>
-            public static Data_cls.Settings_cls.TextCompairMethod_enum TextCompairMethode
+            public static Settings_cls.TextCompairMethod_enum TextCompairMethode
             {
                 get { return TextCompairMethode_lp; }
                 set { TextCompairMethode_lp = value; }
@@ -980,9 +980,9 @@ namespace JobManager.CmdTools.CheckBox
             /// <summary>
             /// Stays null until set; == and != pass it on as it is.
             /// </summary>
-            private static Data_cls.Settings_cls CBCompairSettings_Obj_lp;
+            private static Settings_cls CBCompairSettings_Obj_lp;
 
-            public static Data_cls.Settings_cls CBCompairSettings_Obj
+            public static Settings_cls CBCompairSettings_Obj
             {
                 get { return CBCompairSettings_Obj_lp; }
                 set { CBCompairSettings_Obj_lp = value; }

@@ -253,44 +253,6 @@ using Microsoft.VisualBasic.CompilerServices;
 
                 return DataAsString_Ret;
             }
-            public class PLMJobManager_CheckBoxData
-            {
-                public CheckBoxData_cls CheckBoxData;
-                public NxData_cls NxData;
-                public ProgramData_cls ProgramData;
-                public RunData_cls RunData;
-                public PLMJobManager_CheckBoxData()
-                {
-                }
-            
-                /// <summary>
-                /// This resets only the parts that exist; a null part stays null and is not
-                /// created.
-                /// </summary>
-                public void ResetToDefaultValue()
-                {
-                    if ((this.CheckBoxData != null))
-                    {
-                        this.CheckBoxData.ResetToDefaultValue();
-                    }
-                
-                    if ((this.NxData != null))
-                    {
-                        this.NxData.ResetToDefaultValue();
-                    }
-                
-                    if ((this.ProgramData != null))
-                    {
-                        this.ProgramData.ResetToDefaultValue();
-                    }
-                
-                    if ((this.RunData != null))
-                    {
-                        this.RunData.ResetToDefaultValue();
-                    }
-                }
-            }
-            
             public string XmlFile_DPNE
             {
                 get { return _XmlFile_DPNE;  }

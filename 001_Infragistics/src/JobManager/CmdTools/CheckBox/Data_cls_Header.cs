@@ -29,6 +29,14 @@ namespace JobManager.CmdTools.CheckBox
             private string PartHistory_18_lp;
             private string PartHistory_19_lp;
             private string PartHistory_20_lp;
+            private string CliName_lp;
+            private string CliNameForCompare_lp;
+            private string _Units;
+            private string _PartDescription;
+            private List<Attribute> _Attributes;
+            private List<Expression> _Expressions;
+            private string _PatternArchiving;
+            private string _PatternShading;
             /// <summary>
             /// PartHistory_Data must exist before ResetToDefaultValue, because every PartHistory
             /// setter adds to it. Attributes and Expressions must exist before they are cleared

@@ -771,7 +771,10 @@ namespace JobManager.CmdTools.CheckBox
             }
         }
 
-        [DisplayName("PH.Attribute Mapper"), Description("Defines Partheader 'Attribute Titel' mappings\r\nIt can be used to map attributes having diffrent 'Attribute Titel' between NX versions"), Category(Cat01_PartHeaderSection), PropertyOrder(32), Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
+        [DisplayName("PH.Attribute Mapper"), Description("Defines Partheader 'Attribute Titel' mappings\r\nIt can be used to map attributes having diffrent 'Attribute Titel' between NX versions"), Category(Cat01_PartHeaderSection), PropertyOrder(32)]
+#if JOBSERVER_UI
+        [Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
+#endif
         public List<Mapper_cls> PH_Attribute_Mapper
         {
             get
@@ -1107,7 +1110,10 @@ namespace JobManager.CmdTools.CheckBox
         /// <summary>
         /// defines Body Material mappings, if the Body Material name contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'
         /// </summary>
-        [DisplayName("MD12 Body Material Mappers"), Description("defines Body Material mappings, if the Body Material name contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'"), Category(Cat02_ModelData), PropertyOrder(75), Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
+        [DisplayName("MD12 Body Material Mappers"), Description("defines Body Material mappings, if the Body Material name contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'"), Category(Cat02_ModelData), PropertyOrder(75)]
+#if JOBSERVER_UI
+        [Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
+#endif
         public List<Mapper_cls> BodyMaterial_Mapper
         {
             get
@@ -1636,7 +1642,10 @@ namespace JobManager.CmdTools.CheckBox
         /// <summary>
         /// defines Text mappings, if the text contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'
         /// </summary>
-        [DisplayName("EN.Text Mappers"), Description("defines Text mappings, if the text contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'"), Category(Cat05_EntitisGeneral), PropertyOrder(10), Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
+        [DisplayName("EN.Text Mappers"), Description("defines Text mappings, if the text contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'"), Category(Cat05_EntitisGeneral), PropertyOrder(10)]
+#if JOBSERVER_UI
+        [Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
+#endif
         public List<Mapper_cls> Entity_General_Text_Mapper
         {
             get
@@ -1652,7 +1661,10 @@ namespace JobManager.CmdTools.CheckBox
         /// <summary>
         /// defines ViewDependent mappings, if the ViewDependent name contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'
         /// </summary>
-        [DisplayName("EN.ViewDependent Mappers"), Description("defines ViewDependent mappings, if the ViewDependent name contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'"), Category(Cat05_EntitisGeneral), PropertyOrder(20), Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
+        [DisplayName("EN.ViewDependent Mappers"), Description("defines ViewDependent mappings, if the ViewDependent name contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'"), Category(Cat05_EntitisGeneral), PropertyOrder(20)]
+#if JOBSERVER_UI
+        [Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
+#endif
         public List<Mapper_cls> Entity_General_ViewDependent_Mapper
         {
             get
@@ -2064,7 +2076,10 @@ namespace JobManager.CmdTools.CheckBox
         /// defines the result rules for BOM line properties (#New: 3.1436;09.11.2017)
         /// set key of result rule = name BOM line property (BL-IName, BL-SqNr, BL-qty_val etc..), for that it is valid
         /// </summary>
-        [DisplayName("BOM.Line properties result rules"), Description("defines the result rules for BOM line properties (#New: 3.1436;09.11.2017;M.Lang)\r\nset key of result rule = name BOM line property (BL-IName, BL-SqNr, BL-qty_val etc..), for that it is valid"), Category(Cat10_BOMInformation), PropertyOrder(8), Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
+        [DisplayName("BOM.Line properties result rules"), Description("defines the result rules for BOM line properties (#New: 3.1436;09.11.2017;M.Lang)\r\nset key of result rule = name BOM line property (BL-IName, BL-SqNr, BL-qty_val etc..), for that it is valid"), Category(Cat10_BOMInformation), PropertyOrder(8)]
+#if JOBSERVER_UI
+        [Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
+#endif
         public List<ResultClassiRule_cls> BOMLineProp_ResRules
         {
             get
@@ -2088,7 +2103,10 @@ namespace JobManager.CmdTools.CheckBox
         /// defines result classification rules for 'Occurence Notes' in BOM (#New: 3.1429;18.09.2017)
         /// set key of result rule = name of occurence note, for that it is valid
         /// </summary>
-        [DisplayName("BOM.Occurence Notes Result Rules"), Description("defines result classification rules for 'Occurence Notes' in BOM (#New: 3.1429;18.09.2017;M.Lang)\r\nset key of result rule = name of occurence note, for that it is valid"), Category(Cat10_BOMInformation), PropertyOrder(10), Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
+        [DisplayName("BOM.Occurence Notes Result Rules"), Description("defines result classification rules for 'Occurence Notes' in BOM (#New: 3.1429;18.09.2017;M.Lang)\r\nset key of result rule = name of occurence note, for that it is valid"), Category(Cat10_BOMInformation), PropertyOrder(10)]
+#if JOBSERVER_UI
+        [Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
+#endif
         public List<ResultClassiRule_cls> BOMOccurenceNotes_ResultClassiRules
         {
             get
@@ -2140,7 +2158,10 @@ namespace JobManager.CmdTools.CheckBox
         /// WRN: 0,1^-14 - 0,3^-14 
         /// ERR.: 0,3^-14 - ... 
         /// </summary>
-        [DisplayName("Trans.Matrix: transformation deviation absolute result rules"), Description("defines result classification rules for transformation deviation in the translation matrix (#New: 3.1433;16.10.2017;M.Lang)\r\nDefault values:\r\nOK.....: 0 - 0,1^-14 \r\nWRN: 0,1^-14 - 0,3^-14 \r\nERR.: 0,3^-14 - ... "), Category(Cat10_BOMInformation), PropertyOrder(12), Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
+        [DisplayName("Trans.Matrix: transformation deviation absolute result rules"), Description("defines result classification rules for transformation deviation in the translation matrix (#New: 3.1433;16.10.2017;M.Lang)\r\nDefault values:\r\nOK.....: 0 - 0,1^-14 \r\nWRN: 0,1^-14 - 0,3^-14 \r\nERR.: 0,3^-14 - ... "), Category(Cat10_BOMInformation), PropertyOrder(12)]
+#if JOBSERVER_UI
+        [Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
+#endif
         public List<ResultClassiRule_cls> TM_transforamtion_ResultClassiRules
         {
             get
@@ -2167,7 +2188,10 @@ namespace JobManager.CmdTools.CheckBox
         /// WRN: 0,1^-14 - 0,3^-14 
         /// ERR.: 0,3^-14 - ... 
         /// </summary>
-        [DisplayName("Trans.Matrix: rotation deviation absolute result rules"), Description("defines result classification rules for rotation deviation in the translation matrix (#New: 3.1433;16.10.2017;M.Lang)\r\nDefault values:\r\nOK.....: 0 - 0,1^-14 \r\nWRN: 0,1^-14 - 0,3^-14 \r\nERR.: 0,3^-14 - ... "), Category(Cat10_BOMInformation), PropertyOrder(13), Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
+        [DisplayName("Trans.Matrix: rotation deviation absolute result rules"), Description("defines result classification rules for rotation deviation in the translation matrix (#New: 3.1433;16.10.2017;M.Lang)\r\nDefault values:\r\nOK.....: 0 - 0,1^-14 \r\nWRN: 0,1^-14 - 0,3^-14 \r\nERR.: 0,3^-14 - ... "), Category(Cat10_BOMInformation), PropertyOrder(13)]
+#if JOBSERVER_UI
+        [Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
+#endif
         public List<ResultClassiRule_cls> TM_rotation_ResultClassiRules
         {
             get

@@ -60,7 +60,7 @@ namespace JobManager.CmdTools.CheckBox
                 // Pad width for the label column. Each label is padded with dots to 22 characters
                 // before ": ", which keeps the condition lines aligned.
                 formatlen = 22;
-                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($"{cond0}", formatlen, '.', ": ", StringPadRightReplaceWhenValMatch: '~') + "is Active", "");
+                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($"{cond0}", formatlen, '.', ": ", CutChar_p: '~') + "is Active", "");
                 cond1_1t = "";
                 if (CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DateTimeDifFromTo_enum_as == CheckBoxConfigSettings.CBDataBaseCompareDef_cls.DateTimeDifFromTo_enum.CB1_Younger_CB2)
                 {
@@ -75,7 +75,7 @@ namespace JobManager.CmdTools.CheckBox
                 cond1_1t = $"{VALSALOR.Tools.Extensions.Extensions_Enum.JFGetDescription(CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DateTimeDifFromTo_enum_as, VALSALOR.Tools.Extensions.Extensions_Enum.MemNameAdd.NO)} Res: {VALSALOR.Tools.JF_Tools.BoolToTxt(cond, VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OkErr, VALSALOR.Tools.JF_Tools.BoolTxtFormat_enum.Default).ToUpper()}";
                 // The failure flag is !cond, and its severity is the configured
                 // DiffEsimated_As_enum.
-                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon  1", formatlen, '.', ": ", StringPadRightReplaceWhenValMatch: '~') + $"{cond1_1t}", !cond, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond1", "");
+                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon  1", formatlen, '.', ": ", CutChar_p: '~') + $"{cond1_1t}", !cond, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond1", "");
 
                 cond2_1t = $"{CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.ExtractDateTime_MaxSpamDif_Days_desc}";
                 if (CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.ExtractDateTime_MaxSpamDif_Active == true)
@@ -101,7 +101,7 @@ namespace JobManager.CmdTools.CheckBox
                     cond2_1t = $"{cond2_1t}" + $" Diff: {VALSALOR.Tools.JF_Time_cls.DurationOfTimeSpann_toStr(CB1_CB2_SpamDif, 3, "0", "(", ")")}";                               
                     cond2_1t = $"{cond2_1t}" + $" Res: {VALSALOR.Tools.JF_Tools.BoolToTxt(cond1_1, VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OkErr, VALSALOR.Tools.JF_Tools.BoolTxtFormat_enum.ToUpper)}";
                 }
-                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon 2", formatlen, '.', ": ", StringPadRightReplaceWhenValMatch: '~') + $"{cond2_1t}", !cond1_1, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond2", "");
+                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon 2", formatlen, '.', ": ", CutChar_p: '~') + $"{cond2_1t}", !cond1_1, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond2", "");
 
                 var CBd1_cond3_4 = CBConfigSettings_Obj.CBDataBaseCompareDef_Obj;
                 cond3_1t = $"CB1 extr.Date ";
@@ -119,7 +119,7 @@ namespace JobManager.CmdTools.CheckBox
                 }
                 // Clears only the local alias; the settings object itself is untouched.
                 CBd1_cond3_4 = null; // clear temporäre definition
-                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon 3", formatlen, '.', ": ", StringPadRightReplaceWhenValMatch: '~') + $"{cond3_1t}", !cond3_1, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond3", "");
+                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon 3", formatlen, '.', ": ", CutChar_p: '~') + $"{cond3_1t}", !cond3_1, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond3", "");
 
                 var CBd2_cond3_4 = CBConfigSettings_Obj.CBDataBaseCompareDef_Obj;
                 cond4_1t = $"CB1 extr.Date ";
@@ -137,7 +137,7 @@ namespace JobManager.CmdTools.CheckBox
                     cond4_1t = $"{cond4_1t}" + $" {" Chk: not used"}";
                 }
                 CBd2_cond3_4 = null; // clear temporäre definition
-                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon 4", formatlen, '.', ": ", StringPadRightReplaceWhenValMatch: '~') + $"{cond4_1t}", !cond4_1, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond4", "");
+                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon 4", formatlen, '.', ": ", CutChar_p: '~') + $"{cond4_1t}", !cond4_1, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond4", "");
 
                 // CB2 Erzeugunszeit überprüfung
                 var CBd3_cond5_6 = CBConfigSettings_Obj.CBDataBaseCompareDef_Obj;
@@ -155,7 +155,7 @@ namespace JobManager.CmdTools.CheckBox
                     cond5_1t = $"{cond5_1t}" + $" {" Chk: not used"}";
                 }
                 CBd3_cond5_6 = null; // clear temporäre definition
-                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon 5", formatlen, '.', ": ", StringPadRightReplaceWhenValMatch: '~') + $"{cond5_1t}", !cond5_1, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond5", "");
+                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon 5", formatlen, '.', ": ", CutChar_p: '~') + $"{cond5_1t}", !cond5_1, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond5", "");
 
 
                 var CBd4_cond3_4 = CBConfigSettings_Obj.CBDataBaseCompareDef_Obj;
@@ -177,7 +177,7 @@ namespace JobManager.CmdTools.CheckBox
                 CBd4_cond3_4 = null; // clear temporäre definition
                 // The last condition line ends with a line break to separate this block from the
                 // following output.
-                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon 6", formatlen, '.', ": ", StringPadRightReplaceWhenValMatch: '~') + $"{cond6_1t}", !cond6_1, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond6", "\r\n");
+                argrCheckBoxData_CompairResult_PartHeader.ResultMsgDetailedListAdd(VALSALOR.Tools.JF_ToolsString.StringPadRight($" |-> Conditon 6", formatlen, '.', ": ", CutChar_p: '~') + $"{cond6_1t}", !cond6_1, CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum, "CBDBc.Cond6", "\r\n");
             }
 
             #endregion

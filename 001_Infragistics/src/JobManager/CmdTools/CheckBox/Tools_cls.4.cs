@@ -13,11 +13,7 @@ namespace JobManager.CmdTools.CheckBox
     {
 
 
-        public Data_cls CbData1; // CheckBoxData1 
-        public Data_cls CbData2; // CheckBoxData2 
 
-        public static Settings_cls CBCompairSettings_Obj;
-        public CheckBoxData_CompairResultEntire_cls CheckBoxData_CompairResult { get; set; }
 
     
 

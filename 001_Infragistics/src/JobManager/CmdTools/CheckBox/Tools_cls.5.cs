@@ -13,24 +13,9 @@ using System.Runtime.InteropServices;
 using VALSALOR;
 using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
-using JobManager.CmdTools.CommonMethods;
-using JobManagerIfElements.Vps;
 using JobManagerResultClassification;
-using GB_SAPJobMgr21_JobObjects.DistributedData;
 using System.Xml.Serialization;
-using GB_SAPJobMgr21_JobObjects;
-using GB_UtilsLib.Tools;
-using GB_UtilsLib.BusinessLogic.Misc;
-using GB_UtilsLib.ConIn2PlmIfCompress;
-using GB_SAPJobMgr21_JobObjects;
-using GB_SAPJobMgr21_JobObjects.DbModels;
 using CheckBoxConfigSettings;
-using JobManager.CmdTools.CommonProceduresAndTools;
-using GB_SAPJobMgr21_JobObjects.CheckBox;
-using GB_SAPJobMgr21_JobObjects.UHub.AP223;
-using GB_SAPJobMgr21_JobObjects.UHub.CheckBox;
-using GB_SAPJobMgr21_JobObjects.UHub.AS3.Entitys;
-using GB_UtilsLib.AllExceptionClasses;
 namespace JobManager.CmdTools.CheckBox
 {
     public partial class Tools_cls

@@ -6,11 +6,7 @@ using System.Windows.Forms;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
 using System.Data.OleDb;
-using Xceed.Zip;
-using Xceed.FileSystem;
 
-using CBTools_2012_05_Namespace;
-using CBTools_2012_05_Namespace.CheckBox;
 
 
 namespace JobManager.CmdTools.CheckBox

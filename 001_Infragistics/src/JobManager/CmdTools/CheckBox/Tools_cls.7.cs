@@ -110,7 +110,7 @@ namespace JobManager.CmdTools.CheckBox
                         // do not meet a null reference.
                         if (Tools_cls.CBReportSettings_Obj == null)
                         {
-                            Tools_cls.CBReportSettings_Obj = new Tools_cls.CBReportSettings_cls();
+                            Tools_cls.CBReportSettings_Obj = new CBReportSettings_cls();
                         }
                         // The description is printed only when compare settings exist and the
                         // report description is not empty. Otherwise the label is printed with no
@@ -124,7 +124,7 @@ namespace JobManager.CmdTools.CheckBox
                             StringBuilder_Obj.AppendLine("CheckBox Report....: ");
                         }
 
-                        StringBuilder_Obj.AppendLine(VALSALOR.Tools.JF_ToolsString.StringPadRight("JM.CB.Version", HeaderFooderPadLeft, '.', ": ", '~')  + CheckBox.Version.CBTools_2012_05_Main_VersionStamp.VersionStampStaticForPrint);
+                        StringBuilder_Obj.AppendLine(VALSALOR.Tools.JF_ToolsString.StringPadRight("JM.CB.Version", HeaderFooderPadLeft, '.', ": ", '~')  + CheckBox.CBTools_2012_05_Main_VersionStamp.VersionStampStaticForPrint);
                         StringBuilder_Obj.AppendLine(VALSALOR.Tools.JF_ToolsString.StringPadRight("Date created", HeaderFooderPadLeft, '.', ": ", '~')  + DateAndTime.Now.ToString());
                         StringBuilder_Obj.AppendLine();
                         StringBuilder_Obj.AppendLine(VALSALOR.Tools.JF_ToolsString.StringPadRight("Part 1", HeaderFooderPadLeft, '.', ": ", '~')  + CBData1.Data.CheckBoxData.PartHeader[false]);
@@ -372,6 +372,8 @@ namespace JobManager.CmdTools.CheckBox
                 }
 
 
+
+                private int ctv;
 
                 private int StartSpalte_With
                 {

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using System;
 
-using VALSALOR.CBSetMg.My.Resources;
-using static VALSALOR.CBSetMg.GB_CB_Settings_DataObj;
 using static VALSALOR.Tools.JF_Tools;
 using static VALSALOR.Tools.JF_ToolsString;
 

@@ -2,7 +2,6 @@ using System;
 using System.ServiceModel;
 
 
-using GB_SAPJobMgr21_JobObjects;
 using JobManager.CmdTools.DomainModel;
 
 using JobServer = VALSALOR.PlmJobManager.JobServer;
@@ -32,7 +31,7 @@ namespace JobManager.CmdTools.CheckBox
                 //Initialisieren
 
 
-                if (Tools_cls.CBCompairSettings_Obj.SolidBodiesCheck_Methode == JobManager.CmdTools.DomainModel.Settings_cls.SolidBodiesCheck_Methode_enum.M2_PartAndAssemblySolidBodies)
+                if (Tools_cls.CBCompairSettings_Obj.SolidBodiesCheck_Methode == Settings_cls.SolidBodiesCheck_Methode_enum.M2_PartAndAssemblySolidBodies)
                 {
                     // Under M2 the assembly analysis is always wanted, so the flags are set and
                     // the method returns before any comparison. No volume result is added to

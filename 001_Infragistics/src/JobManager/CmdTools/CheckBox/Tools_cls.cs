@@ -70,12 +70,12 @@ using Strings = Microsoft.VisualBasic.Strings;
                                 if ((CBCompairSettings_Obj_p.Entity_Type25_TextCompairMethod_RemoveLeadingTrailingZeros != VALSALOR.PlmJobManager.JobServer.DiffEsimated_As_enum.DiffReport_NO))
                                 {
                                     bool ShowOnlyAsInfo = false;
-                                    // ShowOnlyAsInfo is set to true for DiffReport_Info and then
+                                    // ShowOnlyAsInfo is set to true for DiffReport_as_WRN and then
                                     // reset to false by the next switch. It therefore always
                                     // reaches the call below as false.
                                     switch (CBCompairSettings_Obj_p.Entity_Type25_TextCompairMethod_RemoveLeadingTrailingZeros)
                                     {
-                                        case VALSALOR.PlmJobManager.JobServer.DiffEsimated_As_enum.DiffReport_Info:
+                                        case VALSALOR.PlmJobManager.JobServer.DiffEsimated_As_enum.DiffReport_as_WRN:
                                             {
                                                 ShowOnlyAsInfo = true;
                                                 break;
@@ -83,7 +83,7 @@ using Strings = Microsoft.VisualBasic.Strings;
                                     }
                                     switch (CBCompairSettings_Obj_p.Entity_Type25_TextCompairMethod_RemoveLeadingTrailingZeros)
                                     {
-                                        case VALSALOR.PlmJobManager.JobServer.DiffEsimated_As_enum.DiffReport_Info:
+                                        case VALSALOR.PlmJobManager.JobServer.DiffEsimated_As_enum.DiffReport_as_WRN:
                                             {
                                                 ShowOnlyAsInfo = false;
                                                 break;
@@ -379,7 +379,7 @@ using Strings = Microsoft.VisualBasic.Strings;
                 {               
                     // Written as ASCII with append set to false, so an existing report is
                     // overwritten and non-ASCII characters are lost.
-                    JobManager.CmdTools.CheckBox.My.MyProject.Computer.FileSystem.WriteAllText(CBC_ResultFile_DPNE_p, CheckBoxData_CompairResult.EntireResultData.ResultReportEntire_Print(), false, System.Text.Encoding.ASCII);
+                    JobManager.CmdTools.My.MyProject.Computer.FileSystem.WriteAllText(CBC_ResultFile_DPNE_p, CheckBoxData_CompairResult.EntireResultData.ResultReportEntire_Print(), false, System.Text.Encoding.ASCII);
                     this.CB_ResultReportEntire_DoWrite_Result.ResetResultValuesToOk();
                     this.CB_ResultReportEntire_DoWrite_Result.ResultMsg = "OK";
                     this.CB_ResultReportEntire_DoWrite_Result.ReturnString = CBC_ResultFile_DPNE_p;
@@ -471,7 +471,7 @@ using Strings = Microsoft.VisualBasic.Strings;
                     {
                         // In the error case the file holds only the collected detail messages, not
                         // the full report.
-                        JobManager.CmdTools.CheckBox.My.MyProject.Computer.FileSystem.WriteAllText(CompairEntireResultFile_DPNE, CheckBoxData_CompairResult.EntireResultData.ResultMsgDetailedListAsString, false, System.Text.Encoding.ASCII);
+                        JobManager.CmdTools.My.MyProject.Computer.FileSystem.WriteAllText(CompairEntireResultFile_DPNE, CheckBoxData_CompairResult.EntireResultData.ResultMsgDetailedListAsString, false, System.Text.Encoding.ASCII);
                     }
                 }
             }
