@@ -207,7 +207,7 @@ namespace JobManager.CmdTools
                 {
                     if (File.Exists(Xml_1pre_DPNE_p))
                     {
-                        JobManager.CmdTools.JobManagerResultSections.ResultSec_cls ResultSec_Obj_l;
+                        JobManagerResultSections.ResultSec_cls ResultSec_Obj_l;
                         ResultSec_Obj_l = BOMCompairResults_Obj_l.BOM101_Xml_1Pre_Obj;
                         ResultSec_Obj_l.ResMsg = "ff";
                         ResultSec_Obj_l.ResMsgExtendet.AppendLine($"{ResultSec_Obj_l.ResMsg} in archiv:{Xml_1pre_DPNE_p}");
@@ -221,7 +221,7 @@ namespace JobManager.CmdTools
                     {
                         BOMCompairResults_Obj_l.BOM110_BH_IR_Puid.ResMsg = "BOM.xml pre does not exist in archiv";
                         var argResultSec_Obj_l = BOMCompairResults_Obj_l.BOM101_Xml_1Pre_Obj;
-                        JobManager.CmdTools.JobManagerResultSections.ResultSec_cls ResultSec_Obj_l;
+                        JobManagerResultSections.ResultSec_cls ResultSec_Obj_l;
                         ResultSec_Obj_l = argResultSec_Obj_l;
                         argResultSec_Obj_l.ResHasWRN = true;
                         ResultSec_Obj_l.ResMsg = "fnf in archiv";
@@ -229,7 +229,7 @@ namespace JobManager.CmdTools
                         JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintOK, "BOM.xml pre", ResultSec_Obj_l.ResMsgExtendet.ToString());
                         ResultSec_Obj_l = null;
                     }
-                    JobManager.CmdTools.JobManagerResultSections.ResultSec_cls ResultSec_Obj_l2;
+                    JobManagerResultSections.ResultSec_cls ResultSec_Obj_l2;
                     if (File.Exists(Xml_2post_DPNE_p))
                     {
                         ResultSec_Obj_l2 = BOMCompairResults_Obj_l.BOM102_Xml_2Post_Obj;
@@ -247,7 +247,7 @@ namespace JobManager.CmdTools
                         JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintWRN, ResultSec_Obj_l2.Key, ResultSec_Obj_l2.ResMsgExtendet.ToString());
                         ResultSec_Obj_l2 = null;
                     }
-                    JobManager.CmdTools.JobManagerResultSections.ResultSec_cls ResultSec_Obj_l3;
+                    JobManagerResultSections.ResultSec_cls ResultSec_Obj_l3;
                     // ResOk on the two file sections decides which of the four file status
                     // combinations is reported. Only "pre missing, post present" sets an error
                     // code, while "post missing" combinations rely on BOM102's own error code.
@@ -373,9 +373,9 @@ namespace JobManager.CmdTools
                             }
                             break;
                         }
-                    case VALSALOR.PlmJobManager.JobServer.BOMCompairBOMRefFindMethode_Enum.M3_primarORsec:
+                    case VALSALOR.PlmJobManager.JobServer.BOMCompairBOMRefFindMethode_Enum.M3_byAutomation:
                         {
-                            // M3_primarORsec M1_byBOMPuid first, then M2_byBOMData
+                            // M3_byAutomation: M1_byBOMPuid first, then M2_byBOMData
                             refFound_l = BOMLine_h.BOML_OcN_ptt_puid.Equals(BOMLine_p.BOML_OcN_ptt_puid);
                             if (refFound_l)
                             {
@@ -516,46 +516,46 @@ namespace JobManager.CmdTools
                 BOMCompairResult_Obj_l.BOM109_BH_LastModDate.ResMsg = "BOM.IR last mod date INFO";
                 BOMCompairResult_Obj_l.BOM109_BH_LastModDate.ResMsgExtendet.Append($"{BOMCompairResult_Obj_l.BOM109_BH_LastModDate.ResMsg}{Environment.NewLine}pre :" + $"{BOMData1_pre_p.BOMHeader_Obj.LastModDateTime.Value.ToString("dd.MM.yyyy HH:mm:ss")}{Environment.NewLine}post:" + $"{BOMData2_post_p.BOMHeader_Obj.LastModDateTime.Value.ToString("dd.MM.yyyy HH:mm:ss")}");
             }
-            JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOM110_BH_IR_Puid_Obj;
+            JobManagerResultSections.ResultSec_cls BOM110_BH_IR_Puid_Obj;
             BOMCompairResult_Obj_l.BOM110_BH_IR_Puid.ResMsg = "BOM.IR puid ";
             BOM110_BH_IR_Puid_Obj = BOMCompairResult_Obj_l.BOM110_BH_IR_Puid;
             object argValue1_p0 = BOMData1_pre_p.BOMHeader_Obj.fromIr.ir_puid;
-            JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOMData2_post_p_BOM110_BH_IR_Puid_Obj = null;
+            JobManagerResultSections.ResultSec_cls BOMData2_post_p_BOM110_BH_IR_Puid_Obj = null;
             object argValue2_p0 = BOMData2_post_p.BOMHeader_Obj.fromIr.ir_puid;
             BOMValueCompairAndResultSet(ref BOM110_BH_IR_Puid_Obj, argValue1_p0, argValue2_p0, ref BOMData2_post_p_BOM110_BH_IR_Puid_Obj);
             BOMCompairResult_Obj_l.BOM110_BH_IR_Puid = BOM110_BH_IR_Puid_Obj;
-            JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOM122_BH_IR_IName_Obj;
+            JobManagerResultSections.ResultSec_cls BOM122_BH_IR_IName_Obj;
             BOMCompairResult_Obj_l.BOM122_BH_IR_IName.ResMsg = "BOM.IR IName ";
             BOM122_BH_IR_IName_Obj = BOMCompairResult_Obj_l.BOM122_BH_IR_IName;
             object argValue1_p = BOMData1_pre_p.BOMHeader_Obj.fromIr.ItemName;
-            JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOMData2_post_p_BOM122_BH_IR_IName_Obj = null;
+            JobManagerResultSections.ResultSec_cls BOMData2_post_p_BOM122_BH_IR_IName_Obj = null;
             object argValue2_p = BOMData2_post_p.BOMHeader_Obj.fromIr.ItemName;
             BOMValueCompairAndResultSet(ref BOM122_BH_IR_IName_Obj, argValue1_p, argValue2_p, ref BOMData2_post_p_BOM122_BH_IR_IName_Obj);
             BOMCompairResult_Obj_l.BOM122_BH_IR_IName = BOM122_BH_IR_IName_Obj;
-            JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOM123_BH_IR_Rev_Obj;
+            JobManagerResultSections.ResultSec_cls BOM123_BH_IR_Rev_Obj;
             BOMCompairResult_Obj_l.BOM123_BH_IR_Rev.ResMsg = "BOM.IR Rev ";
             BOM123_BH_IR_Rev_Obj = BOMCompairResult_Obj_l.BOM123_BH_IR_Rev;
             object argValue1_p2 = BOMData1_pre_p.BOMHeader_Obj.fromIr.Rev;
-            JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOMData2_post_p_BOM123_BH_IR_Rev_Obj = null;
+            JobManagerResultSections.ResultSec_cls BOMData2_post_p_BOM123_BH_IR_Rev_Obj = null;
             object argValue2_p2 = BOMData2_post_p.BOMHeader_Obj.fromIr.Rev;
             BOMValueCompairAndResultSet(ref BOM123_BH_IR_Rev_Obj, argValue1_p2, argValue2_p2, ref BOMData2_post_p_BOM123_BH_IR_Rev_Obj);
             BOMCompairResult_Obj_l.BOM123_BH_IR_Rev = BOM123_BH_IR_Rev_Obj;
             if (CheckFromSiteId)
             {
-                JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOM124_BH_IR_FromSiteId_Obj;
+                JobManagerResultSections.ResultSec_cls BOM124_BH_IR_FromSiteId_Obj;
                 BOMCompairResult_Obj_l.BOM124_BH_IR_FromSiteId.ResMsg = "BOM.IR FSiteId ";
                 BOM124_BH_IR_FromSiteId_Obj = BOMCompairResult_Obj_l.BOM124_BH_IR_FromSiteId;
                 object argValue1_p3 = BOMData1_pre_p.BOMHeader_Obj.fromIr.ObjectFromSiteID;
-                JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOMData2_post_p_BOM124_BH_IR_FromSiteId_Obj = null;
+                JobManagerResultSections.ResultSec_cls BOMData2_post_p_BOM124_BH_IR_FromSiteId_Obj = null;
                 object argValue2_p3 = BOMData2_post_p.BOMHeader_Obj.fromIr.ObjectFromSiteID;
                 BOMValueCompairAndResultSet(ref BOM124_BH_IR_FromSiteId_Obj, argValue1_p3, argValue2_p3, ref BOMData2_post_p_BOM124_BH_IR_FromSiteId_Obj);
                 BOMCompairResult_Obj_l.BOM124_BH_IR_FromSiteId = BOM124_BH_IR_FromSiteId_Obj;
             }
-            JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOM111_BH_PS_Obj;
+            JobManagerResultSections.ResultSec_cls BOM111_BH_PS_Obj;
             BOMCompairResult_Obj_l.BOM111_BH_PS_Obj.ResMsg = "BOM precise/imprecise ";
             BOM111_BH_PS_Obj = BOMCompairResult_Obj_l.BOM111_BH_PS_Obj;
             object argValue1_p4 = BOMData1_pre_p.BOMHeader_Obj.IsPrecise;
-            JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOMData2_post_p_BOM111_BH_PS_Obj = null;
+            JobManagerResultSections.ResultSec_cls BOMData2_post_p_BOM111_BH_PS_Obj = null;
             object argValue2_p4 = BOMData2_post_p.BOMHeader_Obj.IsPrecise;
             BOMValueCompairAndResultSet(ref BOM111_BH_PS_Obj, argValue1_p4, argValue2_p4, ref BOMData2_post_p_BOM111_BH_PS_Obj);
             BOMCompairResult_Obj_l.BOM111_BH_PS_Obj = BOM111_BH_PS_Obj;
@@ -566,26 +566,26 @@ namespace JobManager.CmdTools
             // otherwise.
             if ((BOMData1_pre_p.BOMLines_Obj.BOMLines.Count == BOMData2_post_p.BOMLines_Obj.BOMLines.Count))
             {
-                JobManager.CmdTools.JobManagerResultSections.ResultSec_cls lineCountSec_l = BOMCompairResult_Obj_l.BOM112_BH_LC_Obj;
+                JobManagerResultSections.ResultSec_cls lineCountSec_l = BOMCompairResult_Obj_l.BOM112_BH_LC_Obj;
                 lineCountSec_l.ResMsg = lineCountSec_l.ResMsg + "OK";
                 BOMCompairResult_Obj_l.BOM112_BH_LC_Obj.ResMsgExtendet.Append($"OK (pre:{BOMData1_pre_p.BOMLines_Obj.BOMLines.Count}=post:{BOMData2_post_p.BOMLines_Obj.BOMLines.Count})");
             }
             else if ((BOMData1_pre_p.BOMLines_Obj.BOMLines.Count > BOMData2_post_p.BOMLines_Obj.BOMLines.Count))
             {
                 BOMCompairResult_Obj_l.BOM112_BH_LC_Obj.ResCode_SetTo_ResCodeOnError();
-                JobManager.CmdTools.JobManagerResultSections.ResultSec_cls lineCountSec_l = BOMCompairResult_Obj_l.BOM112_BH_LC_Obj;
+                JobManagerResultSections.ResultSec_cls lineCountSec_l = BOMCompairResult_Obj_l.BOM112_BH_LC_Obj;
                 lineCountSec_l.ResMsg = lineCountSec_l.ResMsg + "ERR";
                 BOMCompairResult_Obj_l.BOM112_BH_LC_Obj.ResMsgExtendet.Append($"ERR (pre:{BOMData1_pre_p.BOMLines_Obj.BOMLines.Count}>post:{BOMData2_post_p.BOMLines_Obj.BOMLines.Count})");
             }
             else if ((CLAGlobal.Instance.BOMCompairForProcess_Enum == VALSALOR.PlmJobManager.JobServer.BOMCompairForProcess_Enum.P2_CMM))
             {
-                JobManager.CmdTools.JobManagerResultSections.ResultSec_cls lineCountSec_l = BOMCompairResult_Obj_l.BOM112_BH_LC_Obj;
+                JobManagerResultSections.ResultSec_cls lineCountSec_l = BOMCompairResult_Obj_l.BOM112_BH_LC_Obj;
                 lineCountSec_l.ResMsg = lineCountSec_l.ResMsg + "OK";
                 BOMCompairResult_Obj_l.BOM112_BH_LC_Obj.ResMsgExtendet.Append($"OK (pre:{BOMData1_pre_p.BOMLines_Obj.BOMLines.Count}<post:{BOMData2_post_p.BOMLines_Obj.BOMLines.Count})");
             }
             else
             {
-                JobManager.CmdTools.JobManagerResultSections.ResultSec_cls lineCountSec_l = BOMCompairResult_Obj_l.BOM112_BH_LC_Obj;
+                JobManagerResultSections.ResultSec_cls lineCountSec_l = BOMCompairResult_Obj_l.BOM112_BH_LC_Obj;
                 lineCountSec_l.ResMsg = lineCountSec_l.ResMsg + "ERR";
                 BOMCompairResult_Obj_l.BOM112_BH_LC_Obj.ResCode_SetTo_ResCodeOnError();
                 BOMCompairResult_Obj_l.BOM112_BH_LC_Obj.ResMsgExtendet.Append($"ERR (pre:{BOMData1_pre_p.BOMLines_Obj.BOMLines.Count}<post:{BOMData2_post_p.BOMLines_Obj.BOMLines.Count})");
@@ -603,15 +603,15 @@ namespace JobManager.CmdTools
                 BOMLine_Ref_l = BOMCompairFindBOMLine_Ref(BOMData2_post_p, BOMLine_Obj, CLAGlobal.Instance.BOMCompairBOMRefFindMethode_Enum, ref BOMLinefindMethod_l);
                 if (BOMLine_Ref_l != null)
                 {
-                    JobManager.CmdTools.JobManagerResultSections.ResultSec_cls ResultSec_Obj_l = BOMCompairResults_Obj_p.BOM115_BL_Info_Obj;
+                    JobManagerResultSections.ResultSec_cls ResultSec_Obj_l = BOMCompairResults_Obj_p.BOM115_BL_Info_Obj;
                     ResultSec_Obj_l.ResMsgExtendet.AppendLine($"{Strings.StrDup(90, '-')}");
                     ResultSec_Obj_l.ResMsgExtendet.AppendLine(VALSALOR.Tools.StringFormatForOutput.ObjectText("Compair BOMLine", $"({BOMLinesCount_l,2}/{BOMLinesToCompairCount_l,2}) -//- used find Methode:{BOMLinefindMethod_l}", 34));
                     ResultSec_Obj_l.ResMsgExtendet.AppendLine(VALSALOR.Tools.StringFormatForOutput.ObjectText("BOMLine pre", $"{BOMLine_Obj.ForOutput}", 34));
                     ResultSec_Obj_l.ResMsgExtendet.AppendLine(VALSALOR.Tools.StringFormatForOutput.ObjectText("BOMLine post", $"{BOMLine_Ref_l.ForOutput}", 34));
                     var pre_c = BOMCompairResults_Obj_p;
-                    JobManager.CmdTools.JobManagerResultSections.ResultSec_cls ooRef = pre_c.BOM119_BL_ItemName;
+                    JobManagerResultSections.ResultSec_cls ooRef = pre_c.BOM119_BL_ItemName;
                     var argResMsg3_p0 = pre_c.BOM115_BL_Info_Obj;
-                    JobManager.CmdTools.JobManagerResultSections.ResultSec_cls ResultSec_Obj_l2;
+                    JobManagerResultSections.ResultSec_cls ResultSec_Obj_l2;
                     string argValue1_p5 = BOMLine_Obj.IR_Obj.ItemName;
                     string argValue2_p5 = BOMLine_Ref_l.IR_Obj.ItemName;
                     // Each field compare passes BOM115_BL_Info_Obj as the section for the extended
@@ -940,7 +940,7 @@ namespace JobManager.CmdTools
                     BOMLinesWithoutRef_pre_l.BOMLines.Add(BOMLine_Obj);
                 }
             }
-            JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOM113_BH_BLPre_Obj;
+            JobManagerResultSections.ResultSec_cls BOM113_BH_BLPre_Obj;
             int BOMLISTelCount_l;
             if ((BOMLinesWithoutRef_pre_l.BOMLines.Count > 0))
             {
@@ -966,7 +966,7 @@ namespace JobManager.CmdTools
             BOMLinesWithoutRef_post_l = BOMData2_post_p.BOMLines_Obj;
             if ((BOMLinesWithoutRef_post_l.BOMLines.Count > 0))
             {
-                JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOM114_BH_BLPost_Obj;
+                JobManagerResultSections.ResultSec_cls BOM114_BH_BLPost_Obj;
                 BOM114_BH_BLPost_Obj = BOMCompairResults_Obj_p.BOM114_BH_BLPost_Obj;
                 BOM114_BH_BLPost_Obj.ResCode_SetTo_ResCodeOnError();
                 BOM114_BH_BLPost_Obj.ResMsg = $"nrf:{BOMData2_post_p.BOMLines_Obj.BOMLines.Count}(n)";
@@ -995,19 +995,19 @@ namespace JobManager.CmdTools
         /// double and int are handled. For any other type, no rule is applied, ResultIsEqual_l
         /// stays false, and the values are reported as different.
         /// </summary>
-        private static void BOMValueCompairAndResultSet(ref JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOMResultSectionObj_pr, object Value1_p, object Value2_p, [Optional][DefaultParameterValue(null)] ref JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOMResultSectionForResMsgExtended_pr, List<JobManager.CmdTools.JobManagerResultClassification.ResultClassiRule_cls> ResultClassiRulesForCompair_p = null, string ResultRuleKeyName = null)
+        private static void BOMValueCompairAndResultSet(ref JobManagerResultSections.ResultSec_cls BOMResultSectionObj_pr, object Value1_p, object Value2_p, [Optional][DefaultParameterValue(null)] ref JobManagerResultSections.ResultSec_cls BOMResultSectionForResMsgExtended_pr, List<JobManagerResultClassification.ResultClassiRule_cls> ResultClassiRulesForCompair_p = null, string ResultRuleKeyName = null)
         {
-            JobManager.CmdTools.JobManagerResultSections.ResultSec_cls BOMResultSectionCur_l = BOMResultSectionObj_pr;
+            JobManagerResultSections.ResultSec_cls BOMResultSectionCur_l = BOMResultSectionObj_pr;
             if (BOMResultSectionForResMsgExtended_pr != null)
             {
                 BOMResultSectionCur_l = BOMResultSectionForResMsgExtended_pr;
             }
-            JobManager.CmdTools.JobManagerResultClassification.ResultClassiRule_cls resultClassiRule_result_l = null;
+            JobManagerResultClassification.ResultClassiRule_cls resultClassiRule_result_l = null;
             // Null handling: both null counts as OK, and exactly one null sets the section's error
             // code. No classification rules apply in this case.
             if ((Value1_p == null | Value2_p == null))
             {
-                JobManager.CmdTools.JobManagerResultSections.ResultSec_cls bomResultSectionCur_l = BOMResultSectionObj_pr;
+                JobManagerResultSections.ResultSec_cls bomResultSectionCur_l = BOMResultSectionObj_pr;
                 string resultSectionMsgIntro_l;
                 string ResultMsg_l;
                 string KeyCompose_l;
@@ -1058,7 +1058,7 @@ namespace JobManager.CmdTools
                     // case-sensitive and decides the outcome only when no rule applies.
                     if (ResultClassiRulesForCompair_p != null)
                     {
-                        resultClassiRule_result_l = JobManagerResultClassification.ResultClassificationEngine_cls.StringMatchesFor2Values(new JobManager.CmdTools.JobManagerResultClassification.ResultClassiRules_cls(ResultClassiRulesForCompair_p), Value1_l, Value2_l, ResultRuleKeyName);
+                        resultClassiRule_result_l = JobManagerResultClassification.ResultClassificationEngine_cls.StringMatchesFor2Values(new JobManagerResultClassification.ResultClassiRules_cls(ResultClassiRulesForCompair_p), Value1_l, Value2_l, ResultRuleKeyName);
                     }
                 }
                 else if ((Value1Type_l == typeof(bool)))
@@ -1116,7 +1116,7 @@ namespace JobManager.CmdTools
                         }
                     }
                 }
-                JobManager.CmdTools.JobManagerResultSections.ResultSec_cls bomResultSectionCur_l = BOMResultSectionObj_pr;
+                JobManagerResultSections.ResultSec_cls bomResultSectionCur_l = BOMResultSectionObj_pr;
                 // A rule matched. Its status, message and code are written into the section only
                 // for building the report line. Afterwards the section's original code, message,
                 // warning flag and message builder are restored, so the rule does not directly
@@ -1136,7 +1136,7 @@ namespace JobManager.CmdTools
                         // gets "0". Otherwise the section keeps its existing error code.
                         bomResultSectionCur_l.ResCodeOnError = resultClassiRule_result_l.ResultCode;
                     }
-                    else if ((resultClassiRule_result_l.ResultStatus == JobManager.CmdTools.JobManagerResultClassification.ResultStatus_enum.OK))
+                    else if ((resultClassiRule_result_l.ResultStatus == JobManagerResultClassification.ResultStatus_enum.OK))
                     {
                         bomResultSectionCur_l.ResCodeOnError = "0";
                     }
@@ -1182,7 +1182,7 @@ namespace JobManager.CmdTools
                                 string argResultCode_p = resultClassiRule_result_l.ResultCode;
                                 string argResMsg_p = BOMResultSectionObj_pr.ResMsg;
                                 bool argResHasWRN_p = BOMResultSectionObj_pr.ResHasWRN;
-                                JobManager.CmdTools.JobManagerResultSections.ResultSec_cls ResultSecsByResultClassiRule_l = argBOMResultSecs_All_Obj_p.AddNewResultSection(argSecDescShort_p, argResultCode_p, argResMsg_p, argResHasWRN_p);
+                                JobManagerResultSections.ResultSec_cls ResultSecsByResultClassiRule_l = argBOMResultSecs_All_Obj_p.AddNewResultSection(argSecDescShort_p, argResultCode_p, argResMsg_p, argResHasWRN_p);
                                 ResultSecsByResultClassiRule_l.SecDescShort = BOMResultSectionObj_pr.SecDescShort;
                                 if ((string.IsNullOrEmpty(resultClassiRule_result_l.Description) == false))
                                 {

@@ -388,7 +388,7 @@ namespace JobManager.CmdTools
                 }
 
                 // final, write jobresults
-                CLAGlobal_Obj.JobData2Result_Write(null);
+                CLAGlobal_Obj.JobData2Result_Write();
                 VB.LogFilesWrite_zzTracActionInfo_logS(string.Format("------------- End..: #Action:[{0}] #Ver:[{1}] #RfResultEvalCustom:[{2}] ---------------", CmdToolName, VersionStamp, CLAs_Obj.RfResultEvalCustom), null);
                 return Return_Obj_t;
             }
@@ -707,7 +707,7 @@ namespace JobManager.CmdTools
                 }
 
                 // final, write jobresults
-                CLAGlobal_Obj.JobData2Result_Write(null);
+                CLAGlobal_Obj.JobData2Result_Write();
                 VB.LogFilesWrite_zzTracActionInfo_logS(string.Format("------------- End..: #Action:[{0}] #Ver:[{1}] #RfResultEvalCustom:[{2}] ---------------", CmdToolName, VersionStamp, CLAs_Obj.RfResultEvalCustom), null);
                 return Return_Obj_t;
             }
@@ -1079,7 +1079,7 @@ namespace JobManager.CmdTools
                         JFFile.JF_ToolsFile.FileDelete(CB3_FNCur_t);
                     }
                 }
-                CLAGlobal_Obj.JobData2Result_Write(null);
+                CLAGlobal_Obj.JobData2Result_Write();
                 VB.LogFilesWrite_zzTracActionInfo_logS(string.Format("------------- End..: #Action:[{0}] #Ver:[{1}] #RfResultEvalCustom:[{2}] ---------------", CmdToolName, VersionStamp, CLAs_Obj.RfResultEvalCustom), null);
                 return ResultEval_Return;
             }

@@ -60,7 +60,7 @@ namespace JobManager.CmdTools
                         bool flag_sw = Operators.CompareString(JobAndObject_Objs_Obj.ProcessData_Obj.ProcessResultCode, "0", false) == 0;
                         if (flag_sw)
                         {
-                            JobAndObject_Objs_Obj.ProcessData_Obj.ProcessResultCode = RSecSyArrFixOwner.get_ResCodeWithSecKey('-');
+                            JobAndObject_Objs_Obj.ProcessData_Obj.ProcessResultCode = RSecSyArrFixOwner.ResCodeWithSecKey('-');
                         }
                     }
                 }
@@ -130,7 +130,7 @@ namespace JobManager.CmdTools
                         bool flag2_sw = Operators.CompareString(ObjectData_cur.ProcessData_Obj.ProcessResultCode, "0", false) == 0;
                         if (flag2_sw)
                         {
-                            ObjectData_cur.ProcessData_Obj.ProcessResultCode = RSecSyArrFixOwner.get_ResCodeWithSecKey('-');
+                            ObjectData_cur.ProcessData_Obj.ProcessResultCode = RSecSyArrFixOwner.ResCodeWithSecKey('-');
                         }
                     }
                     // Only the first matching section is looked at; later entries for the same

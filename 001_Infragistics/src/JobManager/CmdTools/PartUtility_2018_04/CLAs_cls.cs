@@ -8,10 +8,7 @@ using JobManager.CmdTools.Controller;
 using JobManager.CmdTools.Contracts;
 using JobManager.CmdTools.DomainModel;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.PlmJobManager.Common;
 using VALSALOR.PlmJobManager.JobServer.SubActions;
-using DRAVOVIA.SAPJobMgr21.JobObjects;
-using Xceed.FileSystem;
 using static VALSALOR.Tools.CLA.Tools;
 
 namespace JobManager.CmdTools.PartUtility_2018_04

@@ -1,15 +1,11 @@
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.Tools.JF_ToolsDB;
-using VALSALOR.JFToolsCollections;
 using VALSALOR;
-using VALSALOR.Tools.JF_ToolsFile;
+using static VALSALOR.Tools.JF_ToolsFile;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
 using JobManager.CmdTools.Controller;
 using VALSALOR.Tools;
-using VALSALOR.Tools.JF_ToolsSoap;
-using VALSALOR.Tools.JF_ToolsWCF;
 
 namespace JobManager.CmdTools.PartUtility_2018_04
 {
@@ -112,7 +108,7 @@ namespace JobManager.CmdTools.PartUtility_2018_04
                     // without log rows keep the default "0" sections.
                     foreach (ObjectData_cls ObjectData_cur in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values)
                     {
-                        ObjectData_cur.ProcessData_Obj.ResGroupCopyAdd(ref PResToJobMgr_ResultSecs);
+                        ObjectData_cur.ProcessData_Obj.ResGroupCopyAdd(ref PResToJobMgr_ResultSecs, true, true);
                     }
 
                     if (RSec01_PC.ResCode == "0")

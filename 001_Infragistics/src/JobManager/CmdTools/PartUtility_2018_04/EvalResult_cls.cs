@@ -25,7 +25,7 @@ namespace JobManager.CmdTools.PartUtility_2018_04
         private const string PULogKey_UGMaster = "_Part Utility operation:";
         private const string PULogKey_UGNonMaster = "|_Part Utility operation:";
 
-        JobManagerResultSections.ResultSecs_cls ResGroupDefault = new JobManagerResultSections.ResultSecs_cls("GrDef");
+        JobManagerResultSections.ResultSecs_cls ResGroupDefault = new JobManagerResultSections.ResultSecs_cls("GrDef", "0");
         JobManagerResultSections.ResultSec_cls PULogResSec;
         JobManagerResultSections.ResultSec_cls PUSysLogResSec;
 
@@ -125,7 +125,7 @@ namespace JobManager.CmdTools.PartUtility_2018_04
 
             foreach (ObjectData_cls _ObjectData_Obj in JobDataObjectsPackage_Obj.ObjectDataSet_Obj.Values)
             {
-                _ObjectData_Obj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault);
+                _ObjectData_Obj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault, true, false);
             }
 
             ReadOnlyCollection<string> FilesPUJobLogFounded;

@@ -9,7 +9,6 @@ using Microsoft.VisualBasic;
 
 using JobManagerResultSections;
 using JobManagerResultClassification;
-using JobManager.CmdTools.CLa_2017_07;
 using JobManager.CmdTools.Controller;
 using JobManager.CmdTools.JobControl_2018_10;
 
@@ -102,13 +101,13 @@ namespace JobManager.CmdTools.PartUtility_2018_04
             
             // The default engine is created from the custom path too. The three rules below are
             // added on top of whatever it loads.
-            ResCl_ApplDefault_Obj = new ResultClassificationEngine_cls(CLa_2017_07.CLAGlobal.Instance.ResultClassificationCustom_DPNE);
-            if (!string.IsNullOrEmpty(CLa_2017_07.CLAGlobal.Instance.ResultClassificationCustom_DPNE))
+            ResCl_ApplDefault_Obj = new ResultClassificationEngine_cls(CLAGlobal.Instance.ResultClassificationCustom_DPNE);
+            if (!string.IsNullOrEmpty(CLAGlobal.Instance.ResultClassificationCustom_DPNE))
             {
-                Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, string.Format("{0}:ResCLR.Custom", PUNxSyslogKey), string.Format("{0}", CLa_2017_07.CLAGlobal.Instance.ResultClassificationCustom_DPNE), true, "");
-                if (System.IO.File.Exists(CLa_2017_07.CLAGlobal.Instance.ResultClassificationCustom_DPNE))
+                Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, string.Format("{0}:ResCLR.Custom", PUNxSyslogKey), string.Format("{0}", CLAGlobal.Instance.ResultClassificationCustom_DPNE), true, "");
+                if (System.IO.File.Exists(CLAGlobal.Instance.ResultClassificationCustom_DPNE))
                 {
-                    ResCl_Custom_Obj = new ResultClassificationEngine_cls(CLa_2017_07.CLAGlobal.Instance.ResultClassificationCustom_DPNE);
+                    ResCl_Custom_Obj = new ResultClassificationEngine_cls(CLAGlobal.Instance.ResultClassificationCustom_DPNE);
                 }
                 if (ResCl_Custom_Obj != null)
                 {
@@ -160,19 +159,19 @@ namespace JobManager.CmdTools.PartUtility_2018_04
 
             Tools.PrintLine(Tools.PrintType_enum.DoPrint, '-', "");
             Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, string.Format("{0} ResCLR", PUNxSyslogKey), "Result CLassifications Rules", true, "");
-            if (!string.IsNullOrEmpty(CLa_2017_07.CLAGlobal.Instance.ResultClassificationCustom_DPNE))
+            if (!string.IsNullOrEmpty(CLAGlobal.Instance.ResultClassificationCustom_DPNE))
             {
                 // A missing rule file is seeded with the defaults, so the next run reads it back
                 // as editable rules.
-                if (System.IO.File.Exists(CLa_2017_07.CLAGlobal.Instance.ResultClassificationCustom_DPNE) == false)
+                if (System.IO.File.Exists(CLAGlobal.Instance.ResultClassificationCustom_DPNE) == false)
                 {
-                    ResCl_ApplDefault_Obj.WriteXml(CLa_2017_07.CLAGlobal.Instance.ResultClassificationCustom_DPNE);
-                    Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, string.Format("{0} ResCLR", PUNxSyslogKey), string.Format("uses appl. default values and written to: {0}", CLa_2017_07.CLAGlobal.Instance.ResultClassificationCustom_DPNE), true, "");
+                    ResCl_ApplDefault_Obj.WriteXml(CLAGlobal.Instance.ResultClassificationCustom_DPNE);
+                    Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, string.Format("{0} ResCLR", PUNxSyslogKey), string.Format("uses appl. default values and written to: {0}", CLAGlobal.Instance.ResultClassificationCustom_DPNE), true, "");
                 }
                 else
                 {
-                    ResCl_ApplDefault_Obj.ReadXml(CLa_2017_07.CLAGlobal.Instance.ResultClassificationCustom_DPNE);
-                    Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, string.Format("{0} ResCLR", PUNxSyslogKey), string.Format("read from:[{0}]", CLa_2017_07.CLAGlobal.Instance.ResultClassificationCustom_DPNE), true, "");
+                    ResCl_ApplDefault_Obj.ReadXml(CLAGlobal.Instance.ResultClassificationCustom_DPNE);
+                    Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, string.Format("{0} ResCLR", PUNxSyslogKey), string.Format("read from:[{0}]", CLAGlobal.Instance.ResultClassificationCustom_DPNE), true, "");
                 }
             }
             else
@@ -424,7 +423,7 @@ namespace JobManager.CmdTools.PartUtility_2018_04
                         // collected. The first-error limit does not apply to them.
                         if (ResCl_Custom_Obj != null)
                         {
-                            ResClRule_Obj = ResultClassificationEngine_cls.StringMatch(ResCl_Custom_Obj.ResultClassi_Obj, LineCur);
+                            ResClRule_Obj = ResultClassificationEngine_cls.StringMatch(ResCl_Custom_Obj.ResultClassi_Obj, LineCur, default(ResultStatus_enum));
                             if (ResClRule_Obj.ResultStatus != ResultStatus_enum.UNK)
                             {
                                 ResClRuleApplied_Arr.Add(ResClRule_Obj);
@@ -665,7 +664,7 @@ namespace JobManager.CmdTools.PartUtility_2018_04
             tmp_Arr.Add(StringFormatForOutput.ObjectText("Object", string.Format("{0}", ObjectData_Obj_p.ObjectCliName)));
             tmp_Arr.Add(StringFormatForOutput.ObjectText("Type", string.Format("{0} {1}", ObjectData_Obj_p.ObjectUgMaster_Type, MasterDetails)));
             tmp_Arr.Add(StringFormatForOutput.ObjectText("Date", string.Format("{0}", JF_ToolsFile.DateTimeFormat(DateAndTime.Now, JF_ToolsFile.DateTimeFormat2_enum.DDMMYYHMS))));
-            tmp_Arr.Add(StringFormatForOutput.ObjectText("Action.Subaction", string.Format("{0}.{1}", JobManager.CmdTools.CLa_2017_07.CLAGlobal.Instance.Action, JobManager.CmdTools.CLa_2017_07.CLAGlobal.Instance.SubAction)));
+            tmp_Arr.Add(StringFormatForOutput.ObjectText("Action.Subaction", string.Format("{0}.{1}", JobManager.CmdTools.CLAGlobal.Instance.Action, JobManager.CmdTools.CLAGlobal.Instance.SubAction)));
             tmp_Arr.Add(StringFormatForOutput.ObjectText("Version", string.Format("{0}", PartUtility_2018_04_Main_VersionStamp.VersionStampStatic.Trim('(').Trim(')'))));
 
             tmp_Arr.Add(Strings.StrDup(80, "-")); tmp_Arr.Add("");

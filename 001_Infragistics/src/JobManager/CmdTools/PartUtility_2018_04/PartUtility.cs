@@ -10,7 +10,7 @@ using static VALSALOR.Tools.JF_ToolsFile;
 using static VALSALOR.Tools.JF_ToolsString;
 using static VALSALOR.Tools.JF_ToolsList;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.PlmJobManager.JobServer.NameMapping;
+using static VALSALOR.PlmJobManager.JobServer.NameMapping;
 using JobManager.CmdTools.Controller;
 using JobManager.CmdTools.Contracts;
 using JobManager.CmdTools.Controller.Manager.Lib;

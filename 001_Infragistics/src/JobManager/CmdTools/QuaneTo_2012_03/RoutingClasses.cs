@@ -6,7 +6,6 @@ using System.Text;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using VALSALOR.Tools;
-using JobManager.CmdTools.ELinkLayoutJT3412_2013_05.ELinkItem;
 
 namespace JobManager.CmdTools.QuaneTo_2012_03
 {

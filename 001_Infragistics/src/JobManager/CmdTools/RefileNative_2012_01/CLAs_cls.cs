@@ -1,4 +1,3 @@
-using VALSALOR.PlmJobManager.DomainModel.PlmDbo;
 using VALSALOR.Tools.CLA;
 using JobManager.CmdTools.DomainModel;
 using JobManager.CmdTools.Contracts;

@@ -1,12 +1,11 @@
 using System;
-using VALSALOR.PlmJobManager.JobServer.Cmd;
 using JobManager.CmdTools.Controller;
 
 namespace JobManager.CmdTools.RefileNative_2016_02 {
 	/// <summary>
 	/// Definition of all CLAs(Command Line Arguments) des Commandos.
 	///  </summary>
-	public class CLAs_cls : VALSALOR.PlmJobManager.JobServer.Cmd.CLAGlobals {
+	public class CLAs_cls : JobManager.CmdTools.CLAGlobals {
 		/// <summary>
 		/// ListOfString: 1 ParamAsString
 		/// </summary>

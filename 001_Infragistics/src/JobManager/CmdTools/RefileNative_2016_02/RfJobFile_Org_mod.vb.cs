@@ -1,9 +1,7 @@
 using System.IO;
-using VALSALOR.PlmJobManager.JobObjects_JF_Obj10;
 using VALSALOR.Tools;
 using JobManager.CmdTools.Controller;
 using JobManager.CmdTools.DomainModel;
-using Utils.ProcessStarter;
 
 namespace JobManager.CmdTools.RefileNative_2016_02 {
 

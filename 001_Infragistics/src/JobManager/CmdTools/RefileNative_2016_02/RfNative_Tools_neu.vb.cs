@@ -3,9 +3,7 @@ using Microsoft.VisualBasic;
 using JobManager.CmdTools.Controller;
 using JobManager.CmdTools.DomainModel;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.PlmJobManager.JobObjects_JF_Obj10;
 using VALSALOR.Tools;
-using Utils.ProcessStarter;
 
 namespace JobManager.CmdTools.RefileNative_2016_02 {
 	public class Tools {

@@ -106,7 +106,7 @@ namespace JobManager.CmdTools.RefileNative_2016_02
                 // The whole-job end time is stamped before writing, so the written results include
                 // it.
                 CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessEntireTimeEnd = DateTime.Now;
-                JF_Return_Obj = CLAGlobal.Instance.JobData2Result_Write(null);
+                JF_Return_Obj = CLAGlobal.Instance.JobData2Result_Write();
 
             }
             catch (Exception exp)

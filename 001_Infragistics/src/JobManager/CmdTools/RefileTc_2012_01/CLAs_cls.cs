@@ -425,7 +425,7 @@ use in conjunction with -SubAction=EVALUATE
         {
             get
             {
-                return VALSALOR.Tools.JF_Tools.TxtToBool(TCDataCheck, VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OnOff);
+                return VALSALOR.Tools.JF_Tools.TxtToBool(TCDataCheck, VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OnOff, false);
             }
         }
 
@@ -447,7 +447,7 @@ use in conjunction with -SubAction=EVALUATE
         {
             get
             {
-                return VALSALOR.Tools.JF_Tools.TxtToBool(UGPartCheck, VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OnOff);
+                return VALSALOR.Tools.JF_Tools.TxtToBool(UGPartCheck, VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OnOff, false);
             }
         }
 
@@ -469,7 +469,7 @@ use in conjunction with -SubAction=EVALUATE
         {
             get
             {
-                return VALSALOR.Tools.JF_Tools.TxtToBool(BOMCompair, VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OnOff);
+                return VALSALOR.Tools.JF_Tools.TxtToBool(BOMCompair, VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OnOff, false);
             }
         }
 
@@ -491,7 +491,7 @@ use in conjunction with -SubAction=EVALUATE
         {
             get
             {
-                return VALSALOR.Tools.JF_Tools.TxtToBool(TSOCheck, VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OnOff);
+                return VALSALOR.Tools.JF_Tools.TxtToBool(TSOCheck, VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OnOff, false);
             }
         }
 

@@ -6,7 +6,7 @@ using System.IO;
 using System.Diagnostics;
 using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.PlmJobManager.JobServer.NameMapping;
+using static VALSALOR.PlmJobManager.JobServer.NameMapping;
 using JobManager.CmdTools.Controller;
 using JobManager.CmdTools.Contracts;
 using Tools = JobManager.CmdTools.Controller.Tools;

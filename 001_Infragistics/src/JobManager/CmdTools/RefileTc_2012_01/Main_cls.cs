@@ -51,10 +51,10 @@ namespace JobManager.CmdTools.RefileTc_2012_01
             Return_Obj.ResetToDefaultValues();
             switch (CLAs_Obj.SubAction_Enum)
             {
-                case CLAs_cls.SubAction_Enums.Extract:
+                case CLAs_cls.SubAction_Enums.EXTRACT:
                     Return_Obj = new JobManager.CmdTools.RefileTc_2012_01.Refile_cls(CLAs_Obj,CLAGlobal_Obj).ExtractLists();
                     break;
-                case CLAs_cls.SubAction_Enums.Execute:
+                case CLAs_cls.SubAction_Enums.RUN:
                     Return_Obj = new JobManager.CmdTools.RefileTc_2012_01.Refile_cls(CLAs_Obj,CLAGlobal_Obj).ExecuteRefile();
                     break;
                 case CLAs_cls.SubAction_Enums.EVALUATE:
@@ -66,7 +66,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                 case CLAs_cls.SubAction_Enums.EVALUATE_Custom03:
                     Return_Obj = new RfEvaluateResult_Custom03(CLAs_Obj).EvaluateResult();
                     break;
-                case CLAs_cls.SubAction_Enums.RfDataSet:
+                case CLAs_cls.SubAction_Enums.REFILE_PART:
                     Return_Obj = new JobManager.CmdTools.RefileTc_2012_01.RefileDataSets_cls(CLAs_Obj).Run();
                     UpdateImanFileProps_EXE_DPNE_RunIfNeedet(ref Return_Obj);
                     break;

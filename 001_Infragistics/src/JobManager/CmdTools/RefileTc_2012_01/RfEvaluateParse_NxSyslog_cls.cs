@@ -128,12 +128,12 @@ namespace JobManager.CmdTools.RefileTc_2012_01 {
             if (!string.IsNullOrEmpty(Main_cls.CLAGlobal_Obj.ResultClassification_DPNE)) {
                 if (!System.IO.File.Exists(Main_cls.CLAGlobal_Obj.ResultClassification_DPNE)) {
                     // Write this ResCl_Obj 2 file!
-                    Refile_ResCl_Obj.WriteXml(JobManager.CmdTools.MigCmm3D2NX_2013_10.Main_cls.CLAs_Obj.Globals.ResultClassification_DPNE);
+                    Refile_ResCl_Obj.WriteXml(Main_cls.CLAGlobal_Obj.ResultClassification_DPNE);
                     Controller.Tools.PrintLine(Controller.Tools.PrintType_enum.DoPrint, '-', "");
                     Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrint, string.Format("Rf.NX.Syslog:Uses default ResCLR. ResCLR written to:[{0}]", Main_cls.CLAGlobal_Obj.ResultClassification_DPNE), true, "");
                 } else {
                     // Read this ResCL from file
-                    Refile_ResCl_Obj.ReadXml(JobManager.CmdTools.MigCmm3D2NX_2013_10.Main_cls.CLAs_Obj.Globals.ResultClassification_DPNE);
+                    Refile_ResCl_Obj.ReadXml(Main_cls.CLAGlobal_Obj.ResultClassification_DPNE);
                     Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrint, string.Format("Rf.NX.Syslog:ResCLR read from:[{0}]", Main_cls.CLAGlobal_Obj.ResultClassification_DPNE), true, "");
 
                 }
@@ -464,7 +464,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01 {
                                 PartSecResMag_lv = string.Format("{0}-{1}", RfNXSyslogKey, VALSALOR.Tools.JF_ToolsString.StringFindNextWordBetweenWord(PartNxLineToBeChecked_ne_lv, "Error code ", "in line", 1, 0, "").Trim());
 
                                 if (!ObjLoadMsgFound) {
-                                    ResultClassiRule_Obj = ResultClassificationEngine_cls.StringMatch(Refile_ResCl_Obj.ResultClassi_Obj, PartMsgText_ne_lv.Substring("+++ ".Length).Trim());
+                                    ResultClassiRule_Obj = ResultClassificationEngine_cls.StringMatch(Refile_ResCl_Obj.ResultClassi_Obj, PartMsgText_ne_lv.Substring("+++ ".Length).Trim(), default(JobManagerResultClassification.ResultStatus_enum));
 
                                     if (ResultClassiRule_Obj.ResultStatus == JobManagerResultClassification.ResultStatus_enum.ERR | ResultClassiRule_Obj.ResultStatus == JobManagerResultClassification.ResultStatus_enum.WRN) {
                                         PartSecResMsg_lv = ResultClassiRule_Obj.ResultMsg + ",";
@@ -563,7 +563,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01 {
                             string ResultClassificationActiveKeyStr = tstrLineToBeChecked;
 
                             if (ResCl_Custom_Obj != null) {
-                                var tLineResCl_ne = JobManagerResultClassification.ResultClassificationEngine_cls.StringMatch(ResCl_Custom_Obj.ResultClassi_Obj, tstrLineToBeChecked);
+                                var tLineResCl_ne = JobManagerResultClassification.ResultClassificationEngine_cls.StringMatch(ResCl_Custom_Obj.ResultClassi_Obj, tstrLineToBeChecked, default(JobManagerResultClassification.ResultStatus_enum));
 
                                 if ((tLineResCl_ne.ResultStatus != ResultStatus_enum.UNK)) {
                                     ResultClassiRuleCustomRes.Add(tLineResCl_ne);
@@ -634,7 +634,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01 {
                                         ResultClassificationActiveKeyStr = tNextMsgTextLine;
                                         statMsg = tNextMsgTextLine.Substring("+++ ".Length).Trim() + ",";
                                         ObjLoadMsgFound = true;
-                                        ResultClassiRule_Obj = JobManagerResultClassification.ResultClassificationEngine_cls.StringMatch(Refile_ResCl_Obj.ResultClassi_Obj, tNextMsgTextLine);
+                                        ResultClassiRule_Obj = JobManagerResultClassification.ResultClassificationEngine_cls.StringMatch(Refile_ResCl_Obj.ResultClassi_Obj, tNextMsgTextLine, default(JobManagerResultClassification.ResultStatus_enum));
                                         if (ResultClassiRule_Obj.ResultStatus == ResultStatus_enum.ERR | ResultClassiRule_Obj.ResultStatus == ResultStatus_enum.WRN) {
                                             statMsg = ResultClassiRule_Obj.ResultMsg + ",";
                                             ResultClassificationActiveKeyStr = ResultClassiRule_Obj.ResultMsgExtData;
@@ -656,7 +656,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01 {
                                     }
                                 }
                             } else {
-                                ResultClassiRule_Obj = JobManagerResultClassification.ResultClassificationEngine_cls.StringMatch(Refile_ResCl_Obj.ResultClassi_Obj, tstrLineToBeChecked);
+                                ResultClassiRule_Obj = JobManagerResultClassification.ResultClassificationEngine_cls.StringMatch(Refile_ResCl_Obj.ResultClassi_Obj, tstrLineToBeChecked, default(JobManagerResultClassification.ResultStatus_enum));
 
                                 if (ResultClassiRule_Obj.ResultStatus == JobManagerResultClassification.ResultStatus_enum.ERR | ResultClassiRule_Obj.ResultStatus == JobManagerResultClassification.ResultStatus_enum.WRN) {
                                     statMsg = ResultClassiRule_Obj.ResultMsg + ",";

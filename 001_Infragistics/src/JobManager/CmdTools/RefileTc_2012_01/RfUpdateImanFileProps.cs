@@ -220,7 +220,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                     string RedirStdOut2File = null;
                     string RedirStdErr2File = null;
                     int ShellMaxDuration_mSEC = CLAGlobal.Instance.ShellMaxDurationSEC_to_mSEC;
-                    object ExitCode_expected = null;
+                    string ExitCode_expected = null;
                     // The tool runs synchronously, with the configured maximum duration and a 1000
                     // ms sleep. Its console output goes to the Process.log file.
                     int? sleep_mseconds = 1000;

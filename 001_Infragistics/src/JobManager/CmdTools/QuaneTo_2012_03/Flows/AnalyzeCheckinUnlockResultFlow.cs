@@ -245,7 +245,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03.Flows
                                         ReadOnlyCollection<string> templatesFilesDPNE;
 
                                         // find all files in CLAs_Obj_p.UGII_Load_Options_Template_DPNE
-                                        templatesFilesDPNE = JF_ToolsFile.FileFindAllFilesInSubDir(JF_ToolsFile.ParsePath_DP(CLAs_Obj_p.UGII_Load_Options_Template_DPNE), JF_ToolsFile.ParsePath_NE(CLAs_Obj_p.UGII_Load_Options_Template_DPNE), FileIO.SearchOption.SearchTopLevelOnly);
+                                        templatesFilesDPNE = JF_ToolsFile.FileFindAllFilesInSubDir(JF_ToolsFile.ParsePath_DP(CLAs_Obj_p.UGII_Load_Options_Template_DPNE), JF_ToolsFile.ParsePath_NE(CLAs_Obj_p.UGII_Load_Options_Template_DPNE), Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly);
                                         foreach (string templateDPNE in templatesFilesDPNE)
                                         {
                                             // The target name drops "_Template", for example

@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml.Serialization;
 using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.PlmJobManager.JobServer.ProcessDataExchange;
 
 using JobManager.CmdTools.Controller;
 

@@ -5,7 +5,6 @@ using System.IO;
 
 using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.PlmJobManager.JobServer.ProcessDataExchange;
 
 using JobManager.CmdTools.Controller;
 

@@ -8,7 +8,6 @@ using JobManager.CmdTools.Controller;
 using VALSALOR;
 using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
-using JobManager.CmdTools.QuaneTo_2012_03.Actions;
 using JobManager.CmdTools.QuaneTo_2012_03.Process;
 
 namespace JobManager.CmdTools.QuaneTo_2012_03.Flows

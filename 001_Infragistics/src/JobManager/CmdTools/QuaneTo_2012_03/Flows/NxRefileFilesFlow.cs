@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using JobManager.CmdTools.QuaneTo_2012_03.Process;
-using JobManager.CmdTools.QuaneTo_2012_03.JobMgrDataOrg.GB_SAPJobMgr21;
-using JobManager.CmdTools.QuaneTo_2012_03.Tools;
 using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
 using JobManager.CmdTools.Controller;

@@ -5,10 +5,9 @@ using VALSALOR.PlmJobManager.JobServer;
 using JobManager.CmdTools.QuaneTo_2012_03.Process;
 using JobManager.CmdTools.Controller;
 using VALSALOR.Tools;
-using VALSALOR.Tools.JF_ToolsFile;
+using static VALSALOR.Tools.JF_ToolsFile;
 using System.Xml.XPath;
 using System.Xml;
-using JobManager.CmdTools.QuaneTo_2012_03.JobMgrDataOrg.GB_SAPJobMgr21;
 
 namespace JobManager.CmdTools.QuaneTo_2012_03.Flows
 {
