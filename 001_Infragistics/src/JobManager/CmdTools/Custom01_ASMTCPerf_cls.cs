@@ -8,7 +8,6 @@ using JobManager.CmdTools.Controller;
 using System.IO;
 using JobManagerResultSections;
 using VALSALOR.PlmJobManager.JobServer;
-using CommonLAGlobal;
 using Microsoft.VisualBasic.FileIO;
 using System.Web.Services;
 using System.Data;
@@ -383,7 +382,7 @@ namespace JobManager.CmdTools
 							// This always holds, since exactly one result was added above.
 							if (ResultFile.Count > 0)
 							{
-								fileWriter.WriteResults(ResultFile);
+								fileWriter.WriteResults(ResultFile, -1);
 								Tools.PrintMsg(Tools.PrintType_enum.DoPrint, "", true);
 								Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintOK, string.Format("{0} time", ASMTCPerfDuration_Obj.ImportName), measureRes.CpuTOTALReal.ToString() + " sec", true);
 								Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintOK, "Perf.Res Exportet to", PerfAnaImportFileDPNE, true);

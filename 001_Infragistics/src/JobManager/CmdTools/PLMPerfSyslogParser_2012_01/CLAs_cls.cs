@@ -8,8 +8,6 @@ using System.ComponentModel.Design;
 using VALSALOR.Tools.CLA;
 using JobManager.CmdTools.Contracts;
 using JobManager.CmdTools.DomainModel;
-using GB_PMMicCLibrary;
-using GB_UtilsLib;
 using System.IO;
 
 

@@ -1,5 +1,5 @@
 using System;
-using JobManager.CmdTools.Controller;
+using Tools = JobManager.CmdTools.Controller.Tools;
 using JobManager.CmdTools.Contracts;
 using System.Collections.Generic;
 using System.Linq;
@@ -90,7 +90,7 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
                 // CBPDMPerf_WriteToFile result is dropped.
                 switch (CLAs_Obj.SubAction_Enum)
                 {
-                    case CLAs_cls.SubAction_Enums.PerfSyslogGet:
+                    case CLAs_cls.SubAction_Enums.ViaNxSyslog:
                         // This stays null when the syslog is missing or the config lookup fails.
                         // The job-object loop below only reads it when Return_Obj reports
                         // everything OK, and those paths always set an error code.
@@ -346,19 +346,19 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
 
                             // Daten für das JobResult-file setzen
                             CLAGlobal_Obj.JobData1ToProcess = JobDataPackage_WriteResults;
-                            CLAGlobal_Obj.JobData2Result_Write(null);
+                            CLAGlobal_Obj.JobData2Result_Write();
                         }
                         break;
 
-                    case CLAs_cls.SubAction_Enums.PDMPerfs_WriteToFile:
+                    case CLAs_cls.SubAction_Enums.ViaNxCB:
                         CBPDMPerf_WriteToFile(userCount);
                         break;
 
-                    case CLAs_cls.SubAction_Enums.perfMeasurement:
+                    case CLAs_cls.SubAction_Enums.ViaCustomProg:
                         Return_Obj = (new PerfMeasurementViaCustomProg(ref CLAs_Obj)).Run();
                         break;
                         
-                    case CLAs_cls.SubAction_Enums.Custom01_ASMTCPerf_WT:
+                    case CLAs_cls.SubAction_Enums.ViaCustom01ASMTCPerf:
                         Return_Obj = (new Custom01_ASMTCPerf_cls(ref CLAs_Obj)).Run();
                         break;
                 }
@@ -542,7 +542,7 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
                         cbR1.ObjectCLIRefObjFound = false;
                        
                         // Daten von von CB holen
-                        if (CBMethodes.ObjectCli_DataSet_compare_with_CBResults(od1,cbR1))
+                        if (CBMethodes.ObjectCli_DataSet_compare_with_CBResults(od1, cbR1, null, ""))
                         {
                             cbR1.ObjectCLIRefObjFound = true;
                             // result-file Path for CB-Data is COMMAND_PATH and not Integation-Data-Path, so the fileName have to be massaged to Domain-DP
@@ -591,7 +591,7 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
 
                 // Daten für das JobResult-file setzen
                 CLAGlobal_Obj.JobData1ToProcess = JobDataPackage_WriteResults;
-                CLAGlobal_Obj.JobData2Result_Write(null);
+                CLAGlobal_Obj.JobData2Result_Write();
             }
             catch (Exception ex)
             {

@@ -1,6 +1,4 @@
 using System;
-using GB_PMMicCLibrary;
-using GB_UtilsLib;
 using System.IO;
 
 namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01

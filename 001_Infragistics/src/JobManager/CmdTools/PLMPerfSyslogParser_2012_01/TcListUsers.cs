@@ -56,13 +56,13 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
             // Waits at most 5 * 60 * 1000 = 300000 ms, five minutes.
             objJF_Return = CmdTools.Controller.Tools.ShellExecute(
 
-                    TaskNameLog1: TaskNameLog1,
-                    progPath: progPath,
-                    arguments: arguments,
-                    StopExecutionAtError: ref StopExecutionAtError,
-                    CmdOutput: ref CmdOutput,
-                    CmdError: ref CmdError,
-                    Timeout_p: 5 * 60 * 1000);
+                    TaskNameLog1,
+                    progPath,
+                    arguments,
+                    ref StopExecutionAtError,
+                    ref CmdOutput,
+                    ref CmdError,
+                    5 * 60 * 1000);
 
             CmdTools.Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.Verbose, CmdOutput);
             CmdTools.Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.Verbose, CmdError);
