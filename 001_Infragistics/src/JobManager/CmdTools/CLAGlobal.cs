@@ -1196,7 +1196,6 @@ Env:JobRoot_DP (Prio1) + JobMgr_JobRoot_DP (Prio2)", "Job Root dir")]
 			}
 		}
 
-#if JOBSERVER_UI // the job server settings classes (Settings_cls) need the UI control library
 		VALSALOR.PlmJobManager.JobServer.SettingsManager.Settings_cls JobMgr_Settings_Obj_lp = null;
 		bool LoadJobMgr_Settings_lp = false;
 		public VALSALOR.PlmJobManager.JobServer.SettingsManager.Settings_cls JobMgr_Settings_Obj
@@ -1211,17 +1210,14 @@ Env:JobRoot_DP (Prio1) + JobMgr_JobRoot_DP (Prio2)", "Job Root dir")]
 				// Avoid to load it bevore
 				if (LoadJobMgr_Settings_lp == false) // Just load it once (=Singelton)
 				{
-					GlobalInststances.MyAppl_CommandLineArgs = (new List<string>()).AsReadOnly();
 					GlobalInststances.MyApplBase_TP = "JobManagerV3";
 
 					if (VALSALOR.Tools.JF_Tools.IsRunningInMono())
 					{
 						this.JM_Setting_DPNE = JobMgr_Setting_UNIX_DPNE;
 					}
-					else
-					{
-						this.JM_Setting_DPNE = GlobalInststances.MyAppl_CmdArgs.ServerSettingsXML_DPNE;
-					}
+					// the job server's library loads the settings file the tool was given
+					GlobalInststances.MyAppl_CommandLineArgs = (new List<string> { "-ServerSettingsXML_DPNE", this.JM_Setting_DPNE }).AsReadOnly();
 
 					// ######################################
 					//'Settings_load Server settings file
@@ -1244,7 +1240,6 @@ Env:JobRoot_DP (Prio1) + JobMgr_JobRoot_DP (Prio2)", "Job Root dir")]
 				return JobMgr_Settings_Obj_lp;
 			}
 		}
-#endif
 
 		#endregion
 		#region "JobMgrData"

@@ -4,9 +4,7 @@ namespace JobManager.CmdTools.Contracts
     using System.Data.Common;
     using System.Text;
     using VALSALOR.PlmJobManager.JobServer;
-#if JOBSERVER_UI // the job server settings classes need the UI control library
     using VALSALOR.PlmJobManager.JobServer.SettingsManager;
-#endif
     using VALSALOR.Tools;
     using static VALSALOR.Tools.CLA.Tools;
     using static VALSALOR.Tools.JF_ToolsFile;
@@ -196,9 +194,7 @@ namespace JobManager.CmdTools.Contracts
 
         string CBConfigXml { get; set; }
 
-#if JOBSERVER_UI // the job server settings classes need the UI control library
         Settings_cls JobMgr_Settings_Obj { get; }
-#endif
 
         string SQLConnectionString { get; set; }
 

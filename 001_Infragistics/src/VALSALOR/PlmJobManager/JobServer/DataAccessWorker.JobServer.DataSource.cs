@@ -124,8 +124,7 @@ public partial class MyAppl_DataSource_cls
           {
           while (reader.Read())
             {
-            var obj_group = new ObjectGroup();
-            obj_group.Id = reader.GetGuid(0);
+            var obj_group = new ObjectGroup(reader.GetGuid(0));
             obj_group.Key = reader.GetString(1);
             obj_group.Name = reader.GetString(2);
             obj_group.Description = reader.GetString(3);
@@ -430,6 +429,29 @@ public partial class MyAppl_DataSource_cls
       }
 
 
+    /// <summary>
+    /// Sets the counts read from the database on the group of that Id, if it is one of the given
+    /// groups; true when a count changed.
+    /// </summary>
+    private bool UpdateGroupReferencedObjectCounts (
+        Dictionary<Guid, ObjectGroup> objectGroupDict,
+        Guid groupId,
+        int refCountItem,
+        int refCountIr,
+        int refCountDs)
+      {
+      ObjectGroup objectGroup;
+      if (!objectGroupDict.TryGetValue(groupId, out objectGroup)) { return false; }
+      bool changed = objectGroup.ReferencedObjectCount_ITEM != refCountItem
+          || objectGroup.ReferencedObjectCount_IR != refCountIr
+          || objectGroup.ReferencedObjectCount_DS != refCountDs;
+      objectGroup.ReferencedObjectCount_ITEM = refCountItem;
+      objectGroup.ReferencedObjectCount_IR = refCountIr;
+      objectGroup.ReferencedObjectCount_DS = refCountDs;
+      return changed;
+      }
+
+
     /**/
     private int ObjectGroupClearImpl(
         ObjectGroup objectGroup,
@@ -493,6 +515,7 @@ public partial class MyAppl_DataSource_cls
       // before the work item is queued, and later changes to objectGroups do not affect it.
       var group_id_strs = objectGroups.Select(obj_group => obj_group.Id.ToString());
       var obj_groups_id_str = string.Join(",", group_id_strs.ToArray());
+      var obj_group_dict = objectGroups.ToDictionary(obj_group => obj_group.Id);
 
       // Fire-and-forget: the caller returns before the query runs and never sees its results or
       // exceptions.
@@ -517,6 +540,7 @@ public partial class MyAppl_DataSource_cls
                   {
                   bool updateObjects 
                     = UpdateGroupReferencedObjectCounts(
+                        obj_group_dict,
                         reader.GetGuid(0), 
                         reader.GetInt32(1),
                         reader.GetInt32(2),

@@ -1966,13 +1966,13 @@ namespace VALSALOR.PlmJobManager.JobServer
 
                     if (string.IsNullOrEmpty(this.IrPuid))
                     {
-                        this.IrPuid = JF_Tools.CTypeTryDataRowGetItemValue<string>(DataRow_p, "IrPuid");
+                        this.IrPuid = JF_Tools.CTypeTryDataRowGetItemValue<string>(DataRow_p, "IrPuid", "");
                     }
                     if (!string.IsNullOrEmpty(this.IrPuid) & string.IsNullOrEmpty(this.IrRev))
                     {
                         //The IrRev only is required for View in included in Report_jsr2 version "Export"
                         var ProjectIr_obj_lc = new Ir_cls();
-                        ProjectIr_obj_lc.Item_and_Rev_Parse_from_ItemNameRev(JF_Tools.CTypeTryDataRowGetItemValue<string>(DataRow_p, "IrItemRev"));
+                        ProjectIr_obj_lc.Item_and_Rev_Parse_from_ItemNameRev(JF_Tools.CTypeTryDataRowGetItemValue<string>(DataRow_p, "IrItemRev", ""));
                         if (string.IsNullOrEmpty(this.IrRev))
                             this.IrRev = ProjectIr_obj_lc.Rev;
                         if (string.IsNullOrEmpty(this.ItemName))
@@ -2066,9 +2066,9 @@ namespace VALSALOR.PlmJobManager.JobServer
             var varTimeSpann_lco1 = varTC_LastModDate_lco1.Subtract(varJS_LastModDate_lco1);
 
             // Last modification date and owning site are compared only under the
-            // LastModDateAndOwningSiteIdIsChanged condition. Under any other condition only the
+            // LastModDate condition. Under any other condition only the
             // release date and release state can mark the revision as modified.
-            if (ImportControlSettings_Obj_p.ImpUpdCond == ImportControlSettings_cls.ImpUpdCondition_enum.LastModDateAndOwningSiteIdIsChanged)
+            if (ImportControlSettings_Obj_p.ImpUpdCond == ImpUpdCond_enum.LastModDate)
             {
 
                 //Die minimale Zeitdifferenz beträgt = 0.047

@@ -6,7 +6,7 @@ using System.Linq;
 using Microsoft.Win32;
 using Microsoft.VisualBasic;
 using VALSALOR.Tools;
-using Microsoft.Practices.Unity;
+using Unity;
 using VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
 using System.Diagnostics;
 using System.Reflection;
@@ -211,6 +211,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
 
 
+#if JOBSERVER_UI // the value list is the UI control library's ValueList (Win core), not in the build yet
         private static Infragistics.Win.ValueList JobControl_ProcStateCol_ValueList_lp = new Infragistics.Win.ValueList();
 
         public static Infragistics.Win.ValueList JobControl_ProcStateCol_ValueList
@@ -290,6 +291,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
             } //For Each PGObj_Item As ProcessGroup In ProcessGroups_p
         } //JobControl_ProcStateCol_ValueList_fill
+#endif
 
 
 
@@ -353,7 +355,9 @@ namespace VALSALOR.PlmJobManager.JobServer
                 MyAppl_ProcessGroupSettings_lp = value;
 
                 //anlegen Dropdown-Liste
+#if JOBSERVER_UI
                 JobControl_ProcStateCol_ValueList_fill(MyAppl_ProcessGroupSettings.ProcessGroups);
+#endif
 
                 // A local copy keeps a handler that unsubscribes between the check and the call
                 // from causing a null call. Handlers run after the list has been rebuilt.

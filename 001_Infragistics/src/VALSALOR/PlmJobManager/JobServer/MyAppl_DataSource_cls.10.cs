@@ -4,15 +4,12 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using VALSALOR.Tools;
-using VALSALOR.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Data.Common;
 using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic;
-using VALSALOR.Windows.Forms.OledbConnectionStringPathChange_Panel_ns;
-using VALSALOR.Tools.Forms;
 using VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
 
 
@@ -237,13 +234,13 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
         public VALSALOR.Tools.JF_Return_cls TaskScheduler_Job_Delete(string JobID,string JobDeleteJobNameDescription)
         {
-            VALSALOR.Tools.JF_Return_cls R = new Tools.JF_Return_cls(false,false);           
-            VALSALOR.Tools.JF_Return_cls RStep = new Tools.JF_Return_cls(false, false);
+            VALSALOR.Tools.JF_Return_cls R = new Tools.JF_Return_cls(false);           
+            VALSALOR.Tools.JF_Return_cls RStep = new Tools.JF_Return_cls(false);
 
             // Delete Job
             R.ResultMsgAdd("Start deleting Job:" + JobDeleteJobNameDescription + " Result:", "");
             // The job row is deleted first and the linked object rows only if that succeeds. If
-            // the second delete fails, R is left at its initial (false,false) state and the job
+            // the second delete fails, R is left at its initial (not ok) state and the job
             // row stays deleted.
             RStep = DataBase_SqlExecute(@"DELETE FROM dbo.TaskScheduler_tbl WHERE dbo.TaskScheduler_tbl.Id = '" + JobID.ToString().Replace("'", "''") + @"'");
             if (RStep.ResultIsEverythingOk)

@@ -1,3 +1,4 @@
+using GlobalConstants = VALSALOR.PlmJobManager.JobServer.MyAppl_Standards.GlobalConstants;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;

@@ -9,10 +9,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic;
 using NLog;
 using VALSALOR.Tools;
-using GB_SAPJobMgr;
 using System.Text;
-using VALSALOR.PlmJobManager.CmdTools.DomainModel;
-using VALSALOR.PlmJobManager.CmdTools;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {
@@ -550,7 +547,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         private JF_Return_cls SolidEdge_AssebmlyReferences_GetJobMgrChild_IDs(ref SolidEdge_cls SolidEdge_obj_p)
         {
             var Return_Obj = new JF_Return_cls();
-            foreach (var SolidEdgeReference in SolidEdge_obj_p.SolidEdgeReferences.Where(v => v.ErrUp == false))
+            foreach (var SolidEdgeReference in SolidEdge_obj_p.SolidEdgeReferences.Where(v => Return_Obj.ErrUp == false))
             {
                 Return_Obj = new JF_Return_cls();
                 var cmd = CreateCommandNew();

@@ -69,10 +69,10 @@ public DataTable JobComputers_tbl
                 _tmpDtTbCol["TcPassword"].Caption = "Tc.Passw.";
                 _tmpDtTbCol["TcPasswordFile"].Caption = "Tc.Passw.File";
                 // change ini depend headers captions
-                _tmpDtTbCol["Custom01"].Caption = MyAppl_Module.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom01HeaderText;
-                _tmpDtTbCol["Custom02"].Caption = MyAppl_Module.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom02HeaderText;
-                _tmpDtTbCol["Custom03"].Caption = MyAppl_Module.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom03HeaderText;
-                _tmpDtTbCol["Custom04"].Caption = MyAppl_Module.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom04HeaderText;
+                _tmpDtTbCol["Custom01"].Caption = jp.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom01HeaderText;
+                _tmpDtTbCol["Custom02"].Caption = jp.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom02HeaderText;
+                _tmpDtTbCol["Custom03"].Caption = jp.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom03HeaderText;
+                _tmpDtTbCol["Custom04"].Caption = jp.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom04HeaderText;
                 _tmpDtTbCol["ID"].Caption = "zz.ID";
                 _tmpDtTbCol["System_CPUUtilization"].Caption = "C.CPU.Utilization";
                 _tmpDtTbCol["System_MemoryUsage"].Caption = "C.Memory.Usage";
@@ -95,8 +95,8 @@ private void JobComputers_tbl_DataTable_TableNewRow(object sender, DataTableNewR
     // new guid
     e.Row["id"] = System.Guid.NewGuid();
     e.Row["ComputerName"] = $"CoN?-{System.Guid.NewGuid().ToString().Substring(1, 2)}";
-    e.Row["TcUser"] = MyAppl_Module.MyAppl_Settings.ServerSettings.JobServer_TCUserDefault;
-    e.Row["TcPassword"] = MyAppl_Module.MyAppl_Settings.ServerSettings.JobServer_TCUserPasswordDefault;
+    e.Row["TcUser"] = jp.MyAppl_Settings.ServerSettings.JobServer_TCUserDefault;
+    e.Row["TcPassword"] = jp.MyAppl_Settings.ServerSettings.JobServer_TCUserPasswordDefault;
     // New computers start inactive and with the "not set" connection dates, so they are not used
     // until someone sets them up.
     e.Row["ComputerAktiv"] = false;
@@ -105,7 +105,7 @@ private void JobComputers_tbl_DataTable_TableNewRow(object sender, DataTableNewR
     e.Row["ComputerAssignment"] = "JobClient";
     e.Row["Notice"] = $"New:[{System.DateTime.Now.ToShortDateString()}]";
     e.Row["JobStateInfoCur"] = e.Row["Notice"].ToString() + " add to JobClient list. #toDo: Please setup JobClient settings.";
-    e.Row["TimeSchedule"] = MyAppl_Module.MyAppl_Settings.ServerSettings.MyAppl_JobComputerTimeSchedule_Template;
+    e.Row["TimeSchedule"] = jp.MyAppl_Settings.ServerSettings.MyAppl_JobComputerTimeSchedule_Template;
 }
 public JF_Return_cls JobComputers_tbl_update()
 {
@@ -534,7 +534,7 @@ public int ObjectGroupsAddObjects(IEnumerable<ObjectGroup> objectGroups, IEnumer
     {
         // Only the object Guids are passed on. The projection is lazy, so a null element throws
         // inside the inner call, where the catch here still logs it.
-        IEnumerable<Guid> objectIdsConverted = objectIds.Select(x => x.ObjectGUID);
+        IEnumerable<Guid> objectIdsConverted = objectIds.Select(x => x.Id);
         return ObjectGroupsAddOrRemoveObjectsByIds(objectGroups, objectIdsConverted, AddOrRemove.Add, cancellationToken);
     }
     catch (Exception ex)
@@ -551,7 +551,7 @@ public int ObjectGroupsRemoveObjects(IEnumerable<ObjectGroup> objectGroups, IEnu
     }
     try
     {
-        IEnumerable<Guid> objectIdsConverted = objectIds.Select(x => x.ObjectGUID);
+        IEnumerable<Guid> objectIdsConverted = objectIds.Select(x => x.Id);
         return ObjectGroupsAddOrRemoveObjectsByIds(objectGroups, objectIdsConverted, AddOrRemove.Remove, cancellationToken);
     }
     catch (Exception ex)

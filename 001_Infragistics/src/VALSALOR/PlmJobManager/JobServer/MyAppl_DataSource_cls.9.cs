@@ -7,12 +7,10 @@ using System.Data.Common;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Data.SqlClient;
-using Xceed.FileSystem;
 using VALSALOR.Tools;
 using System.Runtime.CompilerServices;
 using System.IO;
 using NLog;
-using MyAppl.DataBase.DataSource;
 using System.Windows.Forms;
 namespace VALSALOR.PlmJobManager.JobServer
 {
@@ -163,10 +161,10 @@ namespace VALSALOR.PlmJobManager.JobServer
                         string errorMessage = JF_Tools.CTypeTryDefault(row["ProcessResultMsg"].ToString(), ref defaultValue);
 
                         ProcessErrorsByResMsg.AddEntry(
-                            objectType_p: ObjectType,
-                            fromSiteID_p: siteID,
-                            procstateCol_p: procStateCol,
-                            errorMessage_p: errorMessage);
+                            ObjectClass_p: ObjectType,
+                            FromSiteID_p: siteID,
+                            ProcStateCol_p: procStateCol,
+                            ResultMsg_p: errorMessage);
 
                     }
                     }

@@ -331,7 +331,7 @@ namespace VALSALOR.PlmJobManager.JobServer {
             _return_Obj.ObjectFromSiteID = Objects_tbl_DataReader_p["ObjectFromSiteID"].ToString();
             _return_Obj.ObjectOwningSiteID = Objects_tbl_DataReader_p["ObjectOwningSiteID"].ToString();
             _return_Obj.ObjectClass = (ObjectClass_enum)System.Enum.Parse(typeof(ObjectClass_enum), Objects_tbl_DataReader_p["ObjectClass"].ToString());
-            _return_Obj.ObjectType = Objects_tbl_DataReader_p["ObjectType"].ToString();
+            _return_Obj[ObjectAttrDefs_cls.DatsetObjectType_AttrCN] = Objects_tbl_DataReader_p["ObjectType"].ToString();
             DateTime _DateDefault = new DateTime(1900, 1, 1);
             _return_Obj.ObjectLastModDate = VALSALOR.Tools.JF_Tools.CTypeTryDefault(Objects_tbl_DataReader_p["ObjectLastModDate"], ref _DateDefault);
             _DateDefault = new DateTime(1900, 1, 1);

@@ -60,6 +60,13 @@ namespace VALSALOR.PlmJobManager.JobServer
 
         private System.Data.Common.DbDataAdapter dbAdap = null;
 
+        // Kept between calls: the adapter and table of Database_DataTableGetViaSelectSql, the command and
+        // parameter helper of Datasets_and_Irs_Import.
+        private System.Data.Common.DbDataAdapter btp = null;
+        private DataTable btr = null;
+        private System.Data.Common.DbCommand btu = null;
+        private Datasets_and_Irs_ImpData_cls btw = null;
+
         /// <summary>
         /// This overload reads the server settings from the global settings manager. The other
         /// constructor takes them as an argument; apart from that the steps are the same.
@@ -67,7 +74,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         public MyAppl_DataSource_cls(string InstanceName_p)
 
         {
-            ServerSettings_Obj = VALSALOR.Tools.JF_SettingsManagement.SettingsManagement_Class.MyAppl_Settings.ServerSettings;
+            ServerSettings_Obj = jp.MyAppl_Settings.ServerSettings;
 
             DataSet_Obj = new DataSet("JobServer_DS");
             // MyAppl_DBProvider must be a provider invariant name registered with

@@ -1,4 +1,3 @@
-using VALSALOR.PlmJobManager.JobObjects;
 using System.Data;
 using System.Runtime.CompilerServices;
 using static VALSALOR.PlmJobManager.JobServer.MyAppl_Shared;

@@ -3,9 +3,8 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using VALSALOR.Tools;
-using static VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
+using VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
 using static VALSALOR.PlmJobManager.JobServer.MyAppl_Shared;
-using VALSALOR.PlmJobManager.JobObjects;
 using System.Linq;
 
 namespace VALSALOR.PlmJobManager.JobServer
@@ -432,7 +431,9 @@ namespace VALSALOR.PlmJobManager.JobServer
                 // The settings are rebuilt after the table reload, so they read fresh process
                 // groups; the value list is then filled from those new groups.
                 GlobalInststances.MyAppl_ProcessGroupSettings = new ProcessGroupSettings(ProcessGroupsLoadFromDB());
+#if JOBSERVER_UI
                 GlobalInststances.JobControl_ProcStateCol_ValueList_fill(GlobalInststances.MyAppl_ProcessGroupSettings.ProcessGroups);
+#endif
             }
         }
 

@@ -16,6 +16,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             get { return Settings_cls.GetFromUnity(); }
         }
 
+#if JOBSERVER_UI // needs the UI control library's controls
         /// <summary>
         /// Some APP-Logic-Related Settings, read via delegate from the main application.
         /// </summary>
@@ -26,6 +27,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             // Bound to the method, so settings are fetched each time the delegate is invoked.
             VALSALOR.PlmJobManager.UIControls.Excel_CSV_Export_cls.MyAppl_Settings = new VALSALOR.PlmJobManager.UIControls.Excel_CSV_Export_cls.MyAppl_SettingsGet(Settings_cls.GetFromUnity);
         }
+#endif
 
         public static bool DataBaseSetup_AskDoExecute(string MsgText_inStr)
         {
@@ -225,6 +227,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             return "@FS/" + NativePartFile_DPNE.Substring(SiteDef_NativeRoot_DP.Length).TrimStart('\\') + "/FS";
         }
        
+#if JOBSERVER_UI // the UI control library's ValueList (Win core) is not in the build yet
         public static Infragistics.Win.ValueList UGObjectTypes_As_Infragistics_Win_ValueList()
         {
             Infragistics.Win.ValueList UGObjectTypes_ValueList_obj = new Infragistics.Win.ValueList();
@@ -241,6 +244,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
             return UGObjectTypes_ValueList_obj;
         }
+#endif
 
         public static KeyValuePair<string, string> GetCbExtractXmlFilesFromDifFile(string difFile_DPNE_p)
         {

@@ -186,7 +186,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                     {
                         System.IO.Directory.CreateDirectory(DirectoryName);
                     }
-                    NXBOM_Struc_fp.FileWriteAllText(BOMStructureFilePath);
+                    NXBOM_Struc_fp.FileWriteAllText(BOMStructureFilePath, false);
                 }
 
             }

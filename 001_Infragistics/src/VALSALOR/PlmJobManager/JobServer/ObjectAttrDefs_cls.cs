@@ -17,6 +17,11 @@ namespace VALSALOR.PlmJobManager.JobServer
     {
         public const string ObjectAttrPropertyGridCategory = "Obj.Attribute Settings";
 
+        /// <summary>
+        /// The name of the object type column (Datasets_and_Irs_cls's ObjectType indexer takes it as the relation).
+        /// </summary>
+        public const string DatsetObjectType_AttrCN = "ObjectType";
+
         private List<ObjectAttrDef_cls> _ObjectAttrDefs;
 
         public ObjectAttrDefs_cls()

@@ -1,6 +1,5 @@
 using Valsalor.InfoSys;
 using VALSALOR.Tools;
-using JFCollectionEditor;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
@@ -131,7 +130,9 @@ namespace VALSALOR.PlmJobManager.JobServer
         [DisplayName("07 - Custom Variables")]
         [VALSALOR.Tools.OrderedPropertyGrid.PropertyOrder(70)]
         [Description("defines custom variables, that can be used in '06 - Arguments'")]
+#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
         [Editor(typeof(CustomVariablesEditor), typeof(UITypeEditor))]
+#endif
         public CustomVariables_cls CustomVariables
         {
             get
@@ -160,6 +161,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             return string.Format("Rule: {0}", this.RuleName);
         }
 
+#if JOBSERVER_UI // JF_InfoSys writes to the UI control library's status bar (UltraStatusBar)
         /// <summary>
         /// Custom variables are replaced first, so their values may themselves contain #Property#
         /// placeholders that the next step resolves.
@@ -188,6 +190,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                 ProjectData.ClearProjectError();
             }
         }
+#endif
 
         /// <summary>
         /// Replaces each "#PropertyName#" with that public property's value, ignoring case; a null

@@ -1,6 +1,8 @@
 using Valsalor.InfoSys;
-using VALSALOR.Tools;
+#if JOBSERVER_UI
 using JFCollectionEditor;
+#endif
+using VALSALOR.Tools;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
@@ -82,6 +84,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
     }
 
+#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     public class OpenFileRulesEditor : UITypeEditor
     {
         public OpenFileRulesEditor()
@@ -119,4 +122,5 @@ namespace VALSALOR.PlmJobManager.JobServer
             return UITypeEditorEditStyle.Modal;
         }
     }
+#endif
 }

@@ -9,6 +9,7 @@ using VALSALOR.Tools.OrderedPropertyGrid;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {
+#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     /// <summary>
     /// Modal property-grid editor for a ReplacingRules_cls value; edits run against a clone so that
     /// cancelling leaves the original untouched.
@@ -56,6 +57,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             return UITypeEditorEditStyle.Modal;
         }
     }
+#endif
 
     /// <summary>
     /// Container of custom variables, applied one after another by CustomVarReplace.

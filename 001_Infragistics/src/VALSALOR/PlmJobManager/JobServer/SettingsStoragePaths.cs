@@ -1,13 +1,11 @@
 using VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
 using VALSALOR.PlmJobManager.JobServer.ProcessState;
 using VALSALOR.Tools;
-using VALSALOR.Tools.MyAppl_Shared;
 using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using static VALSALOR.PlmJobManager.JobServer.SettingsManager.MyAppl_Base_cls;
 using static VALSALOR.Tools.LoadOrSave_Action;
 
 namespace VALSALOR.PlmJobManager.JobServer

@@ -1,4 +1,3 @@
-using VALSALOR.PlmJobManager.Framework.Messaging;
 using Microsoft.VisualBasic;
 using VALSALOR.Tools;
 using System.Linq;

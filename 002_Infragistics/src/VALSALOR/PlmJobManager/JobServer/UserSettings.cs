@@ -13,7 +13,7 @@ namespace VALSALOR.PlmJobManager.JobServer
   /// </summary>
   public class UserSettings
   {
-    public class SettingsDictionary : VALSALOR.Tools.SerializableDictionary<string, object>
+    public class SettingsDictionary : VALSALOR.PlmJobManager.JobServer.SerializableDictionary<string, object>
     {
     }
 

@@ -195,7 +195,7 @@ namespace VALSALOR.PlmJobManager.JobServer.ObjectFiltering
             }
         }
 
-        [DefaultValue(UgMasterType.Any)]
+        [DefaultValue(UgMasterType.All)]
         [ToStringSettings("", false, false)]
         public UgMasterType UgMasterType
         {
@@ -208,10 +208,10 @@ namespace VALSALOR.PlmJobManager.JobServer.ObjectFiltering
         }
 
         /// <summary>
-        /// By default, processed, error and cooking results are all included. The flags combine
-        /// with a bitwise OR, so each result kind can be switched on or off on its own.
+        /// By default all results (OK, WRN and ERR) are included. The flags combine with a
+        /// bitwise OR, so each result kind can be switched on or off on its own.
         /// </summary>
-        [DefaultValue(ProcessResultFilter.Processed | ProcessResultFilter.Error | ProcessResultFilter.Cooking)]
+        [DefaultValue(ProcessResultFilter.ALL)]
         [ToStringSettings("P.Res", false, false)]
         public ProcessResultFilter ProcessResults_Status
         {
@@ -292,7 +292,7 @@ namespace VALSALOR.PlmJobManager.JobServer.ObjectFiltering
         }
 
 
-        [DefaultValue(SelObjectsBy_MultiSObj_enum.EmptyOR_NotEmpty)]
+        [DefaultValue(SelObjectsBy_MultiSObj_enum.SR_Obj)]
         [ToStringSettings("MultiSite", false, false)]
         public SelObjectsBy_MultiSObj_enum Sites_MultiSiteSelection
         {
@@ -1045,7 +1045,7 @@ namespace VALSALOR.PlmJobManager.JobServer.ObjectFiltering
             }
         }
 
-        [DefaultValue(DISOperator.HasInstanceAND)]
+        [DefaultValue(DISOperator.And)]
         [ToStringSettings("", false, false)]
         public DISOperator DISOperator
         {

@@ -1,11 +1,9 @@
 using System;
 using System.Xml.Serialization;
 using Microsoft.VisualBasic;
-using GlobalBase;
 using System.IO;
 using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
-using AlgLib;
 
 namespace VALSALOR.PlmJobManager.JobServer.ObjectFiltering
 {

@@ -75,6 +75,11 @@ namespace VALSALOR.PlmJobManager.JobServer.ObjectGrouping
             set { description_lp = !string.IsNullOrEmpty(value) ? value.Trim() : string.Empty; }
         }
 
+        /// <summary>
+        /// When the group was created in the database (set when groups are loaded from it).
+        /// </summary>
+        public virtual DateTime CreationTime { get; set; }
+
         public virtual int ReferencedObjectCount
         {
             // Checked arithmetic throws OverflowException when the sum passes int.MaxValue instead

@@ -18,6 +18,7 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
     #region Editors
     
     
+#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     public class ProcStateDefinitions_Editor_cls : UITypeEditor
     {
         
@@ -62,8 +63,10 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
             return UITypeEditorEditStyle.Modal;
         }
     }
+#endif
     
     
+#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     public class ObjectTypeDefinitions_Editor_cls : UITypeEditor
     {
         
@@ -117,8 +120,10 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
             return UITypeEditorEditStyle.Modal;
         }
     }
+#endif
     
     
+#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     public class SAPObjectTypeDefinitions_Editor_cls : UITypeEditor
     {
         
@@ -156,6 +161,7 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
             return UITypeEditorEditStyle.Modal;
         }
     }
+#endif
     #endregion
     
     
@@ -521,7 +527,9 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
         
         [System.ComponentModel.Description("Defines the customized ProcStates")]
         [System.ComponentModel.DisplayName("Process Group: Define customized Process States")]
+#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
         [System.ComponentModel.Editor(typeof(ProcStateDefinitions_Editor_cls), typeof(UITypeEditor))]
+#endif
         [PropertyOrder(14)]
         public ProcStates ProcStates
         {
@@ -537,7 +545,9 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
         
         [System.ComponentModel.Description("Additional columns based on regular expression parsing")]
         [System.ComponentModel.DisplayName("Process Group: Define customized Process Result Columes")]
+#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
         [System.ComponentModel.Editor(typeof(ResultColumnDefinitions_Editor_cls), typeof(UITypeEditor))]
+#endif
         [PropertyOrder(15)]
         public ColumnDefinitions ColumnDefinitions
         {

@@ -454,7 +454,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                 {
                     foreach (DType oDtype in ot.DTypes)
                     {
-                        SearchNames_Ar.Add(oDtype.Text);
+                        SearchNames_Ar.Add(oDtype.kue);
                     }
                 }
             }

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 using VALSALOR.Tools;
-using Scriban;
 using VALSALOR.PlmJobManager.JobServer;
-using DRAVOVIA.JobDBSvc.JobMgrBase.Entities;
-using DRAVOVIA.JobDBSvc.JobMgrBase;
  
 
 

@@ -661,7 +661,7 @@ Doc:Use '.' for Standard Titel")]
             get
             {
                 //-- automaic cloning
-                if (string.IsNullOrEmpty(JF_NullValues_NZ.NullValues.Nz<string>(JobServer_TcpPeerAddr_lp, "").ToString()))
+                if (string.IsNullOrEmpty(VALSALOR.Tools.JF_NullValues_NZ.NullValues.Nz<string>(JobServer_TcpPeerAddr_lp, "").ToString()))
                 {
                     JobServer_TcpPeerAddr_lp = "";
                     string[] ArAd = VALSALOR.Tools.JF_Tools_OS.GetLocalIPs();
@@ -2337,7 +2337,9 @@ Tip: Also environ variables can be used")]
         [Description("define Open File Rules, that handle how specific object types for a specific site should be opend by click on 'Open File'")]
         [Category(Cat90_ExtendetSettings)]
         [PropertyOrder(20)]
+#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
         [Editor(typeof(OpenFileRulesEditor), typeof(System.Drawing.Design.UITypeEditor))]
+#endif
         public OpenFileRules OpenFileRules
         {
             get
@@ -2605,12 +2607,12 @@ Tip: Also environ variables can be used")]
         }
 
 
-        private List<VALSALOR.Tools.JF_Replace_cls.ReplaceRule_cls> _ReplaceRules = new List<VALSALOR.Tools.JF_Replace_cls.ReplaceRule_cls>();
+        private List<ReplacingRule_cls> _ReplaceRules = new List<ReplacingRule_cls>();
         [DisplayName("Replace Rules for J.Links")]
         [Description(@"Defines Replace Rules for J.Link (New: 2.1072;03.07.2012;A.Miller)")]
         [Category(Cat92_JobServerSettingsOptional)]
         [PropertyOrder(40)]
-        public List<VALSALOR.Tools.JF_Replace_cls.ReplaceRule_cls> ReplaceRules
+        public List<ReplacingRule_cls> ReplaceRules
         {
             get
             {
