@@ -1,11 +1,9 @@
 using VALSALOR.Tools;
 using VALSALOR.Tools.CLA;
-using GB_TeamCenter_Gen_2017;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.PlmJobManager.JobServer.SubActions;
 using JobManager.CmdTools;
 using JobManager.CmdTools.Contracts;
-using VALSALOR.Tools.Settings;
 // own arguments_CLAs.vb namespace: JobManager.CmdTools.MyNewNamespace_Name_YYYY_MM
 using JobManager.CmdTools.MyNewNamespace_Name_YYYY_MM;
 using JobManagerResultSections;

@@ -2,12 +2,10 @@ using System;
 using System.IO;
 using VALSALOR.Tools;
 using VALSALOR.Tools.CLA;
-using GB_TeamCenter_Gen_2017;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.PlmJobManager.JobServer.SubActions;
 using JobManager.CmdTools;
 using JobManager.CmdTools.Contracts;
-using VALSALOR.Tools.Settings;
 // own arguments_CLAs.vb namespace: JobManager.CmdTools.MyNewNamespace_Name_YYYY_MM
 using JobManager.CmdTools.MyNewNamespace_Name_YYYY_MM;
 using static JobManager.CmdTools.Controller.Tools;
@@ -30,12 +28,12 @@ namespace JobManager.CmdTools.MyNewNamespace_Name_YYYY_MM
         {
             // Result sections are built once here and later copied into each object's process
             // data.
-            ResGroupDefault = new JobManagerResultSections.ResultSecs_cls(GroupKey: "GrDef", GroupOrderIdx: "0");
-            RSec1 = ResGroupDefault.AddNewResultSection(Key: "KEY1", OrderIdx: "0");
-            RSec2 = ResGroupDefault.AddNewResultSection(Key: "KEY2", OrderIdx: "0");
+            ResGroupDefault = new JobManagerResultSections.ResultSecs_cls("GrDef", "0");
+            RSec1 = ResGroupDefault.AddNewResultSection("KEY1", "0");
+            RSec2 = ResGroupDefault.AddNewResultSection("KEY2", "0");
 
             // GroupOrderIdx "-1" keeps this group apart from the default group at "0".
-            ResGroup02_Optional = new JobManagerResultSections.ResultSecs_cls(GroupKey: "Gr01", GroupOrderIdx: "-1");
+            ResGroup02_Optional = new JobManagerResultSections.ResultSecs_cls("Gr01", "-1");
 
             CLAs_Obj = CLAs_Obj_p;
             ResetToDefaultValues();
@@ -62,8 +60,8 @@ namespace JobManager.CmdTools.MyNewNamespace_Name_YYYY_MM
                     var PD = ObjectData_Cur.ProcessData_Obj;
                     // The groups must be copied into every object before any object runs, because
                     // RunForObject reads ResGroups.Default.
-                    PD.ResGroupCopyAdd(ref ResGroupDefault, _RootRules: true);
-                    PD.ResGroupCopyAdd(ref ResGroup02_Optional);
+                    PD.ResGroupCopyAdd(ref ResGroupDefault, true, true);
+                    PD.ResGroupCopyAdd(ref ResGroup02_Optional, false, true);
                 }
                 #endregion
 
@@ -167,15 +165,16 @@ namespace JobManager.CmdTools.MyNewNamespace_Name_YYYY_MM
             VALSALOR.Tools.JF_Return_cls ret = new VALSALOR.Tools.JF_Return_cls();
             try
             {
-                bool bStdOutputDisplayPrint = false;
+                // ShellExecute waits for the program's end (and its exit code) when this flag is set.
+                bool bStdOutputDisplayPrint = true;
                 ret = JobManager.CmdTools.Controller.Tools.ShellExecute(
-                            Description: "xx_Action:" + ObjectData_p.ObjectCliNameParse_Obj.ItemRev,
-                            ShellExecFile_P: CLAGlobal.Instance.ShellExecProg_DPNE,
-                           ShellExecFile_Args: ShellExecFile_Args,
-                           bStdOutputDisplayPrint: ref bStdOutputDisplayPrint
-                           , stdOutput_s: ref ExecError_DP
-                           , stdError_s: ref shellStdError_s
-                           , WaitForExitDuration_Ms: checked((int)Math.Round(Math.Floor(ShellMaxDuration_TS.TotalMilliseconds)))
+                            "xx_Action:" + ObjectData_p.ObjectCliNameParse_Obj.ItemRev,
+                            CLAGlobal.Instance.ShellExecProg_DPNE,
+                           ShellExecFile_Args,
+                           ref bStdOutputDisplayPrint
+                           , ref ExecError_DP
+                           , ref shellStdError_s
+                           , checked((int)Math.Round(Math.Floor(ShellMaxDuration_TS.TotalMilliseconds)))
                           );
                 // Any non-zero exit code marks RSec1 as an error with code "0001" and the exit
                 // code in the message.

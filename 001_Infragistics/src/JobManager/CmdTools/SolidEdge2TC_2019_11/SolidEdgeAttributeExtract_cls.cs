@@ -5,7 +5,6 @@ using System.Linq;
 using VALSALOR.PlmJobManager.JobServer;
 
 using SE = SolidEdgeFramework;
-using SEBase = SolidEdgeFileProperties;
 
 using Microsoft.VisualBasic;
 using System.Runtime.InteropServices;

@@ -1,6 +1,5 @@
 using VALSALOR.Tools;
 using JobManager.CmdTools.Controller;
-using JobManager.CmdTools.TcExtractData_2013_10;
 using System;
 using System.Collections.Generic;
 using System.IO;

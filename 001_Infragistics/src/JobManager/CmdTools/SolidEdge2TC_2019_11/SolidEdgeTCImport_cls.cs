@@ -14,9 +14,8 @@ using JobManager.CmdTools.Controller;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.Tools;
 using static VALSALOR.Tools.JF_ToolsFile;
-using static JobManager.CmdTools.SolidEdge2TC_2019_11.CLAGlobal;
+using static JobManager.CmdTools.CLAGlobal;
 using static JobManager.CmdTools.Controller.Tools;
-using JobManager.CmdTools.TcExtractData_2013_10;
 
 namespace JobManager.CmdTools.SolidEdge2TC_2019_11
 {
