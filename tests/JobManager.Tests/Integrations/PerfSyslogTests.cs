@@ -86,6 +86,61 @@ namespace JobManager.Tests.Integrations
             }
         }
 
+        [Fact]
+        public void ViaNxCBWritesTheDurationsOfTheCheckBoxRunOfEachMatchingObjectToThePDMPerfFile()
+        {
+            using (var job = new JobFolder())
+            {
+                string data_DP = Stubs.TestData_DP("PerfNxCB");
+                Directory.CreateDirectory(job.File_DPNE("NxCheckBox"));
+                File.Copy(Path.Combine(data_DP, "NXCB_4711_A.xml"), job.File_DPNE("NxCheckBox/NXCB_4711_A.xml"));
+                File.Copy(Path.Combine(data_DP, "CBExtract_Result.csv"), job.File_DPNE("CBExtract_Result.csv"));
+
+                var controller = job.Run("-Action", "PLMPerfSyslogParser_2012_01", "-SubAction", "ViaNxCB",
+                    "-CBPara_result", job.File_DPNE("CBExtract_Result.csv"), "-PDMPerfFile_DPNE", "#JobRoot_DP#/PDMPerf.csv");
+
+                Assert.Equal(0, controller.ExitCode);
+                // load 10:00:05-10:00:17, run 10:00:00-10:00:45; the IR and its UGMASTER dataset match @DB/4711/A
+                Assert.Equal(new[]
+                {
+                    "MessungNr;Datum;Zeit;Users;LoadUpdCpuReal;LoadUpdCpu;TotalReal;UGMGRReal;PDIReal;SQLReal",
+                    "1;02.03.2026;10:00:45;-1;12;-1;-1;12;45;40",
+                    "2;02.03.2026;10:00:45;-1;40;-1;-1;12;45;40",
+                    "1;02.03.2026;10:00:45;-1;12;-1;-1;12;45;40",
+                    "2;02.03.2026;10:00:45;-1;40;-1;-1;12;45;40",
+                }, File.ReadAllLines(job.File_DPNE("PDMPerf.csv")));
+                var package = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("0", job.Object(package, "@DB/4711/A").ProcessData_Obj.ProcessResultCode);
+                Assert.Equal("PDMPerf:[Load/Extract/Entire:[12/45/40 sec] Users:[-1]]", job.Object(package, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultExtendedData);
+                Assert.Equal("unk-100", job.Object(package, "@DB/4712/A").ProcessData_Obj.ProcessResultCode);
+            }
+        }
+
+        [Fact]
+        public void ViaCustomProgTimesTheProgramForTheFirstObjectIntoTheImportFile()
+        {
+            using (var job = new JobFolder())
+            {
+                string data_DP = Stubs.TestData_DP("PerfSyslog");
+                File.Copy(Path.Combine(data_DP, "PLMPerfAnalyseImportConfig.xsd"), job.File_DPNE("PLMPerfAnalyseImportConfig.xsd"));
+                File.WriteAllText(job.File_DPNE("PLMPerfAnalyseImportConfig.xml"),
+                    File.ReadAllText(Path.Combine(data_DP, "PLMPerfAnalyseImportConfig.xml")).Replace("#JobRoot_DP#", job.Root_DP));
+
+                var controller = job.Run("-Action", "PLMPerfSyslogParser_2012_01", "-SubAction", "ViaCustomProg",
+                    "-ImportConfigXml", job.File_DPNE("PLMPerfAnalyseImportConfig.xml"), "-ImportConfigName", "TC_Expand",
+                    "-ShellExecProg_DPNE", "/bin/sleep", "-ShellExecArguments", "0.5");
+
+                Assert.Equal(0, controller.ExitCode);
+                var lines = File.ReadAllLines(Path.Combine(job.Root_DP, "PerfImport", "TcExpand" + DateTime.Now.ToString("yyyy-MM-dd") + ".csv"));
+                Assert.Equal(2, lines.Length);
+                var fields = lines[1].Split(';');
+                Assert.Equal(new[] { "1", DateTime.Now.ToString("dd.MM.yyyy"), "-1" }, new[] { fields[0], fields[1], fields[3] });
+                Assert.InRange(double.Parse(fields[4]), 0.5, 60);
+                var package = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("0", job.Object(package, "@DB/4711").ProcessData_Obj.ProcessResultCode);
+            }
+        }
+
         [Theory]
         [InlineData("Loaded and updated @DB/4711/A, cpu    1.20, real    3.40", "LoadUpdCpu=1,2 LoadUpdCpuReal=3,4")]
         [InlineData("Loaded and displayed @DB/4711/A CPU time:   2.50 secs, Real time:   4.75 secs", "CpuTOTALReal=4,75")]

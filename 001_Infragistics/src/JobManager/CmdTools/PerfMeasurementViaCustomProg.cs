@@ -69,7 +69,7 @@ namespace JobManager.CmdTools
                     (Controller.Tools.PrintType_enum.DoPrint, Stopwatch.TimeUsed_str(), true);
 
                 //' Results 
-                MeasureResults LocMeasureResult_L = new MeasureResults();
+                MeasureResults LocMeasureResult_L = new MeasureResults() { DateTime = DateTime.Now };
                 {
                     MeasureResult LocMeasureResult_2012_01 = new MeasureResult();
 

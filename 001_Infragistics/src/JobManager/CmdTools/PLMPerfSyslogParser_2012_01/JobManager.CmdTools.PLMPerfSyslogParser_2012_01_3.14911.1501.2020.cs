@@ -605,8 +605,8 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
         public JF_Return_cls PDMPerfWrite(string CB_DataFile_DPNE_p, string PDMPerf_DPNE_p, long userCount_p) {
             var migrationItemCbData = new Data_cls();
             JF_Return_cls Return_Obj = new JF_Return_cls();
-            // The CB data file parameter is not read here. The durations come from a newly
-            // constructed Data_cls.
+            // The durations come from the run data of the CB data file.
+            migrationItemCbData.ReadFromXMLFile(CB_DataFile_DPNE_p);
             var JF_FileProcessing = new JF_ToolsFile.JF_FileProcessing_cls(PDMPerf_DPNE_p);
 
             // The counter starts at 0 on every call, so each call numbers its rows 1 and 2, and
