@@ -871,7 +871,7 @@ namespace Infragistics.Documents.Excel.Serialization
 			// Using the staticWorkbook causes a crash. Otherwise, it does not.
 			var workbook = new Workbook( WorkbookFormat.Excel2007 );
 
-			using ( var loadManager = new WorkbookLoadManagerExcel2007( workbook, null, new WorkbookLoadOptions(), ST_ConformanceClass.Transitional ) )
+			using ( var loadManager = new WorkbookLoadManagerExcel2007( workbook, null, new WorkbookLoadOptions(), ST_ConformanceClass.transitional ) )
 			{
 				loadManager.DocumentManager.Initialize();
 
@@ -907,7 +907,7 @@ namespace Infragistics.Documents.Excel.Serialization
 			// Using the staticWorkbook causes a crash. Otherwise, it does not.
 			var workbook = new Workbook( WorkbookFormat.Excel2007 );
 
-			return Async.Using( new WorkbookLoadManagerExcel2007( workbook, null, new WorkbookLoadOptions(), ST_ConformanceClass.Transitional ),
+			return Async.Using( new WorkbookLoadManagerExcel2007( workbook, null, new WorkbookLoadOptions(), ST_ConformanceClass.transitional ),
 				loadManager =>
 				{
 					loadManager.IsLoadingPresetTableStyles = true;
@@ -936,7 +936,7 @@ namespace Infragistics.Documents.Excel.Serialization
 			if ( packageFactory == null )
 				packageFactory = new PackageFactory();
 
-			var themeManager = new ExcelThemeDocumentManager( workbook, new FontCollection(), new FontCollection(), packageFactory, stream, true, ST_ConformanceClass.Transitional );
+			var themeManager = new ExcelThemeDocumentManager( workbook, new FontCollection(), new FontCollection(), packageFactory, stream, true, ST_ConformanceClass.transitional );
 
 			return Async.Using( themeManager, delegate( ExcelThemeDocumentManager tm ) { return tm.Load(); } );
 		} 

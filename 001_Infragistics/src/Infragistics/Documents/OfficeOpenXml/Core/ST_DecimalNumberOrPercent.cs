@@ -65,7 +65,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
         public override string ToString( )
         {
             // With no argument the Transitional form is written.
-            return ToString( ST_ConformanceClass.Transitional );
+            return ToString( ST_ConformanceClass.transitional );
         }
 
 		public string ToString( ST_ConformanceClass conformance )

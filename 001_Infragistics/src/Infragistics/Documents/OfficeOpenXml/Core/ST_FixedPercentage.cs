@@ -73,7 +73,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		{
 			// With no argument the Strict form is written, unlike ST_DecimalNumberOrPercent which
 			// defaults to Transitional.
-			return ToString( ST_ConformanceClass.Strict );
+			return ToString( ST_ConformanceClass.strict );
 		}
 
 		public string ToString( ST_ConformanceClass conformance )

@@ -1,0 +1,12 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum AxisPosition
+	{
+		Value,
+		Bottom,
+		Left,
+		Right,
+		Top,
+		Automatic,
+	}
+}

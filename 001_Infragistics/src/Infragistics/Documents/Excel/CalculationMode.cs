@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum CalculationMode
+	{
+		Manual,
+		Automatic,
+		AutomaticExceptForDataTables,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum CellReferenceMode
+	{
+		A1,
+		R1C1,
+		Absolute,
+	}
+}

@@ -1,0 +1,13 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum CellShiftResult
+	{
+		Success,
+		ErrorLossOfData,
+		ErrorSplitFilterArea,
+		ErrorSplitTable,
+		ErrorSplitMergedRegion,
+		ErrorSplitBlockingValue,
+		ErrorLossOfObject,
+	}
+}

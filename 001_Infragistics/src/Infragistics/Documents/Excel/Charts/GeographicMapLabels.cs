@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel.Charts
+{
+	public enum GeographicMapLabels
+	{
+		None,
+		BestFit,
+		ShowAll,
+	}
+}

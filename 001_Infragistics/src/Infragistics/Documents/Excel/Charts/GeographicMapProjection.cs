@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Excel.Charts
+{
+	public enum GeographicMapProjection
+	{
+		Mercator,
+		Miller,
+		Robinson,
+		Albers,
+	}
+}

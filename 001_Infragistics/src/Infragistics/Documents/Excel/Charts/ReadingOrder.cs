@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Excel.Charts
+{
+	public enum ReadingOrder
+	{
+		Context,
+		ContextDependent,
+		RightToLeft,
+		LeftToRight,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Excel.Charts
+{
+	public enum TextHorizontalOverflow
+	{
+		Clip,
+		Overflow,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel.Charts
+{
+	public enum TextVerticalOverflow
+	{
+		Ellipsis,
+		Clip,
+		Overflow,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel.ConditionalFormatting
+{
+	public enum DataBarAxisPosition
+	{
+		None,
+		Automatic,
+		Midpoint,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel.ConditionalFormatting
+{
+	public enum DataBarDirection
+	{
+		LeftToRight,
+		RightToLeft,
+		Context,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Excel.ConditionalFormatting
+{
+	public enum DataBarFillType
+	{
+		Gradient,
+		SolidColor,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel.ConditionalFormatting
+{
+	public enum FormatConditionNotificationType
+	{
+		WhenCellInRegionChanges,
+		WhenAnyCellChanges,
+		NoneRquired,
+	}
+}

@@ -1,0 +1,14 @@
+namespace Infragistics.Documents.Excel.ConditionalFormatting
+{
+	public enum FormatConditionOperator
+	{
+		Equal,
+		Between,
+		NotBetween,
+		NotEqual,
+		Greater,
+		Less,
+		GreaterEqual,
+		LessEqual,
+	}
+}

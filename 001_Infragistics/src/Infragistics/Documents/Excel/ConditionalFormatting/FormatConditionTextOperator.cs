@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Excel.ConditionalFormatting
+{
+	public enum FormatConditionTextOperator
+	{
+		BeginsWith,
+		Contains,
+		DoesNotContain,
+		EndsWith,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel.ConditionalFormatting
+{
+	public enum ThresholdComparison
+	{
+		GreaterOrEqual,
+		Greater,
+		GreaterEqual,
+	}
+}

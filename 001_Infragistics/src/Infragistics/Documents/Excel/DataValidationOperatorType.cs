@@ -1,0 +1,14 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum DataValidationOperatorType
+	{
+		Between,
+		NotBetween,
+		Equal,
+		NotEqual,
+		GreaterThan,
+		LessThan,
+		GreaterThanOrEqual,
+		LessThanOrEqual,
+	}
+}

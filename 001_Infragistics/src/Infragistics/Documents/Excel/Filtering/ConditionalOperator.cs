@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Excel.Filtering
+{
+	public enum ConditionalOperator
+	{
+		And,
+		Or,
+	}
+}

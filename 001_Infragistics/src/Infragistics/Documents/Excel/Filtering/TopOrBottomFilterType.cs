@@ -1,0 +1,7 @@
+namespace Infragistics.Documents.Excel.Filtering
+{
+	public enum TopOrBottomFilterType
+	{
+		TopValues,
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum FontSuperscriptSubscriptStyle
+	{
+		None,
+		Default,
+		Subscript,
+		Superscript,
+	}
+}

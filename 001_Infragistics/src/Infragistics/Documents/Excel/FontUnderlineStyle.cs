@@ -1,0 +1,12 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum FontUnderlineStyle
+	{
+		None,
+		Default,
+		Double,
+		DoubleAccounting,
+		Single,
+		SingleAccounting,
+	}
+}

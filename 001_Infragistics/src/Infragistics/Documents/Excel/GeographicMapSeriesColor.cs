@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum GeographicMapSeriesColor
+	{
+		Diverging,
+		HighMidLow,
+		HighLow,
+	}
+}

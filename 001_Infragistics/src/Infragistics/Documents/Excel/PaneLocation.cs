@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum PaneLocation
+	{
+		TopLeft,
+		BottomRight,
+		TopRight,
+		BottomLeft,
+	}
+}

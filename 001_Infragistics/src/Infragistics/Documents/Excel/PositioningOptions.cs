@@ -1,0 +1,7 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum PositioningOptions
+	{
+		None,
+	}
+}

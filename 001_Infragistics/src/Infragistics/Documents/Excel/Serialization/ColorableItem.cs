@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Excel.Serialization
+{
+	public enum ColorableItem
+	{
+		CellFill,
+		CellBorder,
+		CellFont,
+		WorksheetTab,
+	}
+}

@@ -1,0 +1,12 @@
+namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
+{
+	/// <summary>
+	/// The values of the simple type OnOffStyleType of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_OnOffStyleType
+	{
+		on,
+		off,
+		def,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Excel.Serialization.XLSX
+{
+	public enum ElementNamespaceContext
+	{
+		Chart,
+		SML,
+	}
+}

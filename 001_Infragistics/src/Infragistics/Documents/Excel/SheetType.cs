@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum SheetType
+	{
+		Chartsheet,
+		Worksheet,
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum SortMethod
+	{
+		Default,
+		Alternate,
+		PinYin,
+		Stroke,
+	}
+}

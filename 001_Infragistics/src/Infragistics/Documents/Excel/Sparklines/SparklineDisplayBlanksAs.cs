@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel.Sparklines
+{
+	public enum SparklineDisplayBlanksAs
+	{
+		Zero,
+		Span,
+		Gap,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel.Sparklines
+{
+	public enum SparklineType
+	{
+		Line,
+		Column,
+		Stacked,
+	}
+}

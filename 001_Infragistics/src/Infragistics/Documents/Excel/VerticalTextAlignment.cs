@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum VerticalTextAlignment
+	{
+		Top,
+		Center,
+		Bottom,
+	}
+}

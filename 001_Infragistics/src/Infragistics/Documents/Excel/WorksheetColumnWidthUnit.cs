@@ -1,0 +1,12 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum WorksheetColumnWidthUnit
+	{
+		Character,
+		CharacterPaddingExcluded,
+		Character256th,
+		Pixel,
+		Twip,
+		Point,
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum WorksheetProtectedSelectionMode
+	{
+		AllCells,
+		NoCells,
+		UnlockedCells,
+		LockedCells,
+	}
+}

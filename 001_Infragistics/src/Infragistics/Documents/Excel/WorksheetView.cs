@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum WorksheetView
+	{
+		Normal,
+		PageLayout,
+		PageBreakPreview,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
+{
+	public enum OfficeApplication
+	{
+		Excel,
+		Word,
+		PowerPoint,
+	}
+}

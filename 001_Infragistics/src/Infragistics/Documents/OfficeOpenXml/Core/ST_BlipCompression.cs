@@ -1,0 +1,14 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	/// <summary>
+	/// The values of the simple type BlipCompression of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_BlipCompression
+	{
+		email,
+		screen,
+		print,
+		hqprint,
+		none,
+	}
+}

@@ -1,0 +1,15 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	/// <summary>
+	/// The values of the simple type LineEndType of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_LineEndType
+	{
+		none,
+		triangle,
+		stealth,
+		diamond,
+		oval,
+		arrow,
+	}
+}

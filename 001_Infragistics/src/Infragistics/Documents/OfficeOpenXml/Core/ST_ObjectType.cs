@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	internal enum ST_ObjectType
+	{
+		Note,
+		Button,
+	}
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	internal enum ST_SlicerStyleType
+	{
+		unselectedItemWithData,
+	}
+}

@@ -1,0 +1,50 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	/// <summary>
+	/// The values of the simple type TextAutonumberScheme of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_TextAutonumberScheme
+	{
+		alphaLcParenBoth,
+		alphaUcParenBoth,
+		alphaLcParenR,
+		alphaUcParenR,
+		alphaLcPeriod,
+		alphaUcPeriod,
+		arabicParenBoth,
+		arabicParenR,
+		arabicPeriod,
+		arabicPlain,
+		romanLcParenBoth,
+		romanUcParenBoth,
+		romanLcParenR,
+		romanUcParenR,
+		romanLcPeriod,
+		romanUcPeriod,
+		circleNumDbPlain,
+		circleNumWdBlackPlain,
+		circleNumWdWhitePlain,
+		arabicDbPeriod,
+		arabicDbPlain,
+		ea1ChsPeriod,
+		ea1ChsPlain,
+		ea1ChtPeriod,
+		ea1ChtPlain,
+		ea1JpnChsDbPeriod,
+		ea1JpnKorPlain,
+		ea1JpnKorPeriod,
+		arabic1Minus,
+		arabic2Minus,
+		hebrew2Minus,
+		thaiAlphaPeriod,
+		thaiAlphaParenR,
+		thaiAlphaParenBoth,
+		thaiNumPeriod,
+		thaiNumParenR,
+		thaiNumParenBoth,
+		hindiAlphaPeriod,
+		hindiNumPeriod,
+		hindiNumParenR,
+		hindiAlpha1Period,
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	/// <summary>
+	/// The values of the simple type TextHorzOverflowType of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_TextHorzOverflowType
+	{
+		overflow,
+		clip,
+	}
+}

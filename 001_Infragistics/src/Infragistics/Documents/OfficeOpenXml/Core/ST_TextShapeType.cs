@@ -1,0 +1,50 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	/// <summary>
+	/// The values of the simple type TextShapeType of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_TextShapeType
+	{
+		textNoShape,
+		textPlain,
+		textStop,
+		textTriangle,
+		textTriangleInverted,
+		textChevron,
+		textChevronInverted,
+		textRingInside,
+		textRingOutside,
+		textArchUp,
+		textArchDown,
+		textCircle,
+		textButton,
+		textArchUpPour,
+		textArchDownPour,
+		textCirclePour,
+		textButtonPour,
+		textCurveUp,
+		textCurveDown,
+		textCanUp,
+		textCanDown,
+		textWave1,
+		textWave2,
+		textDoubleWave1,
+		textWave4,
+		textInflate,
+		textDeflate,
+		textInflateBottom,
+		textDeflateBottom,
+		textInflateTop,
+		textDeflateTop,
+		textDeflateInflate,
+		textDeflateInflateDeflate,
+		textFadeRight,
+		textFadeLeft,
+		textFadeUp,
+		textFadeDown,
+		textSlantUp,
+		textSlantDown,
+		textCascadeUp,
+		textCascadeDown,
+	}
+}

@@ -1,0 +1,13 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	/// <summary>
+	/// The values of the simple type TileFlipMode of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_TileFlipMode
+	{
+		none,
+		x,
+		y,
+		xy,
+	}
+}

@@ -1,0 +1,32 @@
+namespace Infragistics.Documents.OfficeOpenXml.Excel
+{
+	internal enum ST_CfType
+	{
+		CellIs,
+		Expression,
+		AboveAverage,
+		Top10,
+		TimePeriod,
+		DataBar,
+		Iconset,
+		ColorScale,
+		expression,
+		cellIs,
+		colorScale,
+		dataBar,
+		iconSet,
+		top10,
+		uniqueValues,
+		duplicateValues,
+		containsText,
+		notContainsText,
+		beginsWith,
+		endsWith,
+		containsBlanks,
+		notContainsBlanks,
+		containsErrors,
+		notContainsErrors,
+		timePeriod,
+		aboveAverage,
+	}
+}

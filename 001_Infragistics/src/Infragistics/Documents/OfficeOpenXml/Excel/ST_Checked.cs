@@ -1,0 +1,7 @@
+namespace Infragistics.Documents.OfficeOpenXml.Excel
+{
+	internal enum ST_Checked
+	{
+		Unchecked,
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Documents.OfficeOpenXml.Excel
+{
+	/// <summary>
+	/// The values of the simple type GradientType of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_GradientType
+	{
+		linear,
+		path,
+	}
+}

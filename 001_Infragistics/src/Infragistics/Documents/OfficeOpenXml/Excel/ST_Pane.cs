@@ -1,0 +1,13 @@
+namespace Infragistics.Documents.OfficeOpenXml.Excel
+{
+	/// <summary>
+	/// The values of the simple type Pane of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_Pane
+	{
+		bottomRight,
+		topRight,
+		bottomLeft,
+		topLeft,
+	}
+}

@@ -1,0 +1,14 @@
+namespace Infragistics.Documents.OfficeOpenXml.Excel
+{
+	/// <summary>
+	/// The values of the simple type UnderlineValues of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_UnderlineValues
+	{
+		_single,
+		_double,
+		singleAccounting,
+		doubleAccounting,
+		none,
+	}
+}
