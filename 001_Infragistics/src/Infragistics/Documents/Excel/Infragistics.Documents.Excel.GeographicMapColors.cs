@@ -1,6 +1,5 @@
 using System.Drawing;
 using Infragistics.Documents.Excel.Serialization;
-using Infragistics.Shared;
 
 namespace Infragistics.Documents.Excel
 {

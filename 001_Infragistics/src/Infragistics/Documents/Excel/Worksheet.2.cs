@@ -2,8 +2,6 @@ using Infragistics.Documents.Core;
 using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Serialization.BIFF8;
 using Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords;
-using Infragistics.Shared;
-using Infragistics.Shared.Serialization;
 using System;
 using System.Collections;
 using System.Collections.Generic;

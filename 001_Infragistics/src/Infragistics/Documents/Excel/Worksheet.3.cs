@@ -4,7 +4,6 @@ using Infragistics.Documents.Excel.ConditionalFormatting;
 using Infragistics.Documents.Excel.Filtering;
 using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Sorting;
-using Infragistics.Shared.Serialization;
 
 namespace Infragistics.Documents.Excel
 {

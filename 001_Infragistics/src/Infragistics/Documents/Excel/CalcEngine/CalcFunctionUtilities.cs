@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
-using Infragistics.Shared;
 using Infragistics.Documents.Excel.CalcEngine;
 
 namespace Infragistics.Documents.Excel.CalcEngine

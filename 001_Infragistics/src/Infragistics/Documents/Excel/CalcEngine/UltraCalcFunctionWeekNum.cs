@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Shared;
 using Infragistics.Documents.Excel;
 
 namespace Infragistics.Documents.Excel.CalcEngine

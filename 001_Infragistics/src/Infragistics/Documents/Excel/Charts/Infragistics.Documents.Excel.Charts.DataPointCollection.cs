@@ -8,7 +8,6 @@ using Infragistics.Documents;
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.Charts;
 using Infragistics.Documents.Excel.Serialization;
-using Infragistics.Shared;
 
 namespace Infragistics.Documents.Excel.Charts
 {

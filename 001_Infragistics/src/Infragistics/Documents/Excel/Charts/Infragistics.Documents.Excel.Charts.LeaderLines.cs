@@ -1,5 +1,4 @@
 using Infragistics.Documents.Excel.Charts;
-using Infragistics.Shared;
 
 namespace Infragistics.Documents.Excel.Charts
 {

@@ -11,7 +11,6 @@ using Infragistics.Documents.Excel.ConditionalFormatting;
 using Infragistics.Documents.Excel.FormulaUtilities;
 using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
 using Infragistics.Documents.Excel.Serialization;
-using Infragistics.Shared;
 
 namespace Infragistics.Documents.Excel.Charts
 {

@@ -2,7 +2,6 @@ namespace Infragistics.Documents.Excel.PredefinedShapes
 {
     using Infragistics.Documents.Excel;
     using Infragistics.Documents.OfficeOpenXml.Core;
-    using Infragistics.Shared;
 
     /// <summary>
     /// Lightning bolt shape; it inherits text support from WorksheetShapeWithText.

@@ -2,7 +2,6 @@ namespace Infragistics.Documents.Excel.PredefinedShapes
 {
     using Infragistics.Documents.Excel;
     using Infragistics.Documents.OfficeOpenXml.Core;
-    using Infragistics.Shared;
 
     /// <summary>
     /// Derives from WorksheetShape, not WorksheetShapeWithText, so a line gets no text support.

@@ -2,7 +2,6 @@ namespace Infragistics.Documents.Excel.PredefinedShapes
 {
     using Infragistics.Documents.Excel;
     using Infragistics.Documents.OfficeOpenXml.Core;
-    using Infragistics.Shared;
 
     public class RectangleShape : WorksheetShapeWithText
     {

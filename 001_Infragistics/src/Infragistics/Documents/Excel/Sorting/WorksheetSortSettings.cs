@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Shared;
 
 namespace Infragistics.Documents.Excel.Sorting
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using Infragistics;
 using Infragistics.Documents.Core;
 using Infragistics.Documents.Excel;
-using Infragistics.Shared;
 using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel.Sparklines

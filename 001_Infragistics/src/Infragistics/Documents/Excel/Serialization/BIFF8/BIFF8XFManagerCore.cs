@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Infragistics.Shared;
 
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 #region Using Statements
 
-using Infragistics.Shared.Serialization;
-using Infragistics.Shared;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.SpreadsheetDrawing;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;

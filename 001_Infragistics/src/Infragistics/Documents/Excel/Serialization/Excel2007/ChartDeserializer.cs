@@ -1,6 +1,5 @@
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
-using JobManager.CmdTools.DomainModel;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007
 {

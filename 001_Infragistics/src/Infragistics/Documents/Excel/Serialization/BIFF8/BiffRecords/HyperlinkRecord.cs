@@ -6,7 +6,6 @@ using System.Diagnostics;
 using Infragistics.Documents.Excel;
 
 
-using Infragistics.Shared;
 
 
 

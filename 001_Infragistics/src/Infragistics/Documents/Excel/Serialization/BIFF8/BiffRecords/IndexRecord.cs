@@ -6,7 +6,6 @@ using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.FormulaUtilities;
 
 
-using Infragistics.Shared;
 
 
 

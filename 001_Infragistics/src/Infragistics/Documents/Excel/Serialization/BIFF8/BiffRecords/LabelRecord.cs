@@ -6,7 +6,6 @@ using System.IO;
 using Infragistics.Documents.Excel;
 
 
-using Infragistics.Shared;
 
 
 

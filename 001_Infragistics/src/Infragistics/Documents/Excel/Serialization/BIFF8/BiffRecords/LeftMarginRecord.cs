@@ -5,7 +5,6 @@ using System;
 using Infragistics.Documents.Excel;
 
 
-using Infragistics.Shared;
 
 
 

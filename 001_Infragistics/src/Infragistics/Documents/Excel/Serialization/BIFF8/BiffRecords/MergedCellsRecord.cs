@@ -6,7 +6,6 @@ using System.Drawing;
 using Infragistics.Documents.Excel;
 
 
-using Infragistics.Shared;
 
 
 

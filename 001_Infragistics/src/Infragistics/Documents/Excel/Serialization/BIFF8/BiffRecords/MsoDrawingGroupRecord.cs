@@ -7,7 +7,6 @@ using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords;
 
 
-using Infragistics.Shared;
 
 
 

@@ -6,7 +6,6 @@ using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Excel;
 using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 using Infragistics.Documents.OfficeOpenXml.Excel.PartManagers;
-using Infragistics.Shared;
 using SpreadsheetMLMain = Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions.SpreadsheetMLMain;
 using SpreadsheetML2009 = Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions.SpreadsheetProprietaryExtensions2009;
 

@@ -1,0 +1,6 @@
+namespace Infragistics.Documents.Excel.CalcEngine
+{
+	internal interface IExcelCalcReferenceCollection
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
+{
+	internal interface IExcelCalcReferenceCollectionEx
+	{
+	}
+}

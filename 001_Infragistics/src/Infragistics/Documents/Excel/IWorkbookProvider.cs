@@ -1,0 +1,12 @@
+using Infragistics.Documents.Excel.Serialization;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Infragistics.Documents.Excel
+{
+	internal interface IWorkbookProvider
+	{
+		Workbook Workbook { get; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace Infragistics.Documents.Excel
+{
+	internal interface IWorksheetCellFormat
+	{
+	}
+}

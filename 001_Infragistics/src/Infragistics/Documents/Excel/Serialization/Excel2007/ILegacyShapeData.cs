@@ -1,0 +1,6 @@
+namespace Infragistics.Documents.Excel.Serialization.Excel2007
+{
+	internal interface ILegacyShapeData
+	{
+	}
+}

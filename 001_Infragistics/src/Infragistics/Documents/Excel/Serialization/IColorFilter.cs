@@ -1,0 +1,6 @@
+namespace Infragistics.Documents.Excel.Serialization
+{
+	internal interface IColorFilter
+	{
+	}
+}

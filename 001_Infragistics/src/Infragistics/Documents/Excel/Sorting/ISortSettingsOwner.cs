@@ -1,0 +1,6 @@
+namespace Infragistics.Documents.Excel.Sorting
+{
+	internal interface ISortSettingsOwner
+	{
+	}
+}

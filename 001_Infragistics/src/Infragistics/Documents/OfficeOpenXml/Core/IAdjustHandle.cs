@@ -1,0 +1,6 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	internal interface IAdjustHandle
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using Infragistics.Documents.OfficeOpenXml.Core;
+using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
+using System;
+using System.Collections.Generic;
+
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	internal interface IEG_LineDashProperties
+	{
+		TResult Accept<TArg, TResult>(IEG_LineDashPropertiesVisitor<TArg, TResult> visitor, TArg argument);
+	}
+}

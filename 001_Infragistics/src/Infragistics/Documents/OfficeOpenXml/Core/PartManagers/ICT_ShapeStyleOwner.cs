@@ -1,0 +1,6 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
+{
+	internal interface ICT_ShapeStyleOwner
+	{
+	}
+}

@@ -1,0 +1,16 @@
+using Infragistics.Documents.Excel;
+using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using AttributeValue = Infragistics.Documents.OfficeOpenXml.Core.PartManagers.XmlReadManager.AttributeValue;
+using IgnoreChildrenMarker = Infragistics.Documents.OfficeOpenXml.Core.PartManagers.XmlPartManagerBase.IgnoreChildrenMarker;
+
+namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
+{
+	internal interface IEG_FillModePropertiesVisitor<TArg, TResult>
+	{
+		TResult VisitCT_StretchInfoProperties(CT_StretchInfoProperties value, TArg partManager);
+		TResult VisitCT_TileInfoProperties(CT_TileInfoProperties value, TArg partManager);
+	}
+}

@@ -1,0 +1,6 @@
+namespace Infragistics.Documents.OfficeOpenXml.Excel
+{
+	internal interface IEG_AnchorVisitor
+	{
+	}
+}
