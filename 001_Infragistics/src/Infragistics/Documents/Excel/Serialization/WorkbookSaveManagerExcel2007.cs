@@ -1,4 +1,5 @@
 using System;
+using Infragistics.Documents.Core;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
