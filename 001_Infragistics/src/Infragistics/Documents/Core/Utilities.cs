@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -17,6 +19,80 @@ namespace Infragistics.Documents.Core
 		public static Encoding EncodingDefault
 		{
 			get { return Encoding.Default; }
+		}
+
+		/// <summary>
+		/// The bytes of the stream from its current position to its end.
+		/// </summary>
+		public static byte[] StreamToArray(this Stream stream)
+		{
+			MemoryStream memoryStream = stream as MemoryStream;
+			if (memoryStream != null && memoryStream.Position == 0)
+				return memoryStream.ToArray();
+
+			using (MemoryStream copy = new MemoryStream())
+			{
+				stream.CopyTo(copy);
+				return copy.ToArray();
+			}
+		}
+
+		/// <summary>
+		/// English Metric Units per twip: 914400 EMU and 1440 twips make an inch.
+		/// </summary>
+		private const double EMUsPerTwip = 914400d / 1440d;
+
+		public static double EMUToTwips(long emus)
+		{
+			return emus / EMUsPerTwip;
+		}
+
+		public static long TwipsToEMU(double twips)
+		{
+			return (long)MidpointRoundingAwayFromZero(twips * EMUsPerTwip);
+		}
+
+		public static double MidpointRoundingAwayFromZero(double value)
+		{
+			return Math.Round(value, MidpointRounding.AwayFromZero);
+		}
+
+		/// <summary>
+		/// The exception for a string that is not a valid <typeparamref name="T"/>.
+		/// </summary>
+		public static FormatException CreateFormatException<T>(this string value)
+		{
+			return new FormatException(string.Format(CultureInfo.InvariantCulture, "'{0}' is not a valid {1} value.", value, typeof(T).Name));
+		}
+
+		/// <summary>
+		/// Throws when <paramref name="value"/> lies outside [<paramref name="minValue"/>, <paramref name="maxValue"/>].
+		/// </summary>
+		public static void VerifyValueInRange<T>(double value, string paramName, double minValue, double maxValue)
+		{
+			if (value < minValue || value > maxValue)
+				throw new ArgumentOutOfRangeException(paramName, value, string.Format(CultureInfo.InvariantCulture, "A {0} must lie between {1} and {2}.", typeof(T).Name, minValue, maxValue));
+		}
+
+		/// <summary>
+		/// The value of a hexadecimal digit.
+		/// </summary>
+		public static int GetHexValue(char digit)
+		{
+			if (digit >= '0' && digit <= '9')
+				return digit - '0';
+			if (digit >= 'a' && digit <= 'f')
+				return digit - 'a' + 10;
+			if (digit >= 'A' && digit <= 'F')
+				return digit - 'A' + 10;
+
+			throw new FormatException(string.Format(CultureInfo.InvariantCulture, "'{0}' is not a hexadecimal digit.", digit));
+		}
+
+		public static void ForEach<T>(IEnumerable<T> items, Action<T> action)
+		{
+			foreach (T item in items)
+				action(item);
 		}
 
 		public static Assembly GetAssemblyFromType(Type type)

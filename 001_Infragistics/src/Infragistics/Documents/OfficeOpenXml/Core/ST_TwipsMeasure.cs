@@ -82,7 +82,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		{
 			// A plain number is already in twips and is returned as it is through an int cast.
 			if (this._value1.HasValue)
-				return (int)this._value1.Value;
+				return (int)(ulong)this._value1.Value;
 
 			if (this._value2.HasValue)
 				return this._value2.Value.GetTwips();

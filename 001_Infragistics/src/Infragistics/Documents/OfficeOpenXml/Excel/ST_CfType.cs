@@ -1,15 +1,10 @@
 namespace Infragistics.Documents.OfficeOpenXml.Excel
 {
+	/// <summary>
+	/// The values of the simple type CfType of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
 	internal enum ST_CfType
 	{
-		CellIs,
-		Expression,
-		AboveAverage,
-		Top10,
-		TimePeriod,
-		DataBar,
-		Iconset,
-		ColorScale,
 		expression,
 		cellIs,
 		colorScale,

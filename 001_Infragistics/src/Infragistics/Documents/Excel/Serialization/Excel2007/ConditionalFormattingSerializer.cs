@@ -299,7 +299,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			uint? dxfId = GetDxfId(condition);
 			ST_ConditionalFormattingOperator? st_Operator = EnumConverter.FromOperator(condition.Operator);
 
-			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.CellIs, dxfId,
+			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.cellIs, dxfId,
 												 condition.Priority, condition.StopIfTrue, null, null, null, st_Operator);
 
 			// Operators that take one operand leave Operand2 empty. WriteFormulaElement then
@@ -331,7 +331,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			}
 
 			uint? dxfId = GetDxfId(condition);
-			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.Expression, dxfId,
+			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.expression, dxfId,
 												 condition.Priority, condition.StopIfTrue, null, null, null, null);
 
 			string formula = saveManager.GetSerializableFormula(condition.Formula);
@@ -354,7 +354,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			// All three values start null, so attributes that keep the default are left off the
 			// element.
 			ConditionalFormattingSerializer.FromAverageConditionalFormat(condition, out aboveAverage, out stdDev, out equalAverage);
-			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.AboveAverage, dxfId,
+			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.aboveAverage, dxfId,
 												 condition.Priority, condition.StopIfTrue, aboveAverage, null, null,
 												 null, null, null, null, stdDev, equalAverage);
 
@@ -380,7 +380,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			if (condition.TopBottom == TopBottomType.Bottom)
 				bottom = true;
 
-			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.Top10, dxfId, condition.Priority,
+			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.top10, dxfId, condition.Priority,
 				condition.StopIfTrue, null, percent, bottom, null, null, null, rank);
 
 			writer.WriteEndElement(); //cfRule
@@ -413,7 +413,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 			ST_TimePeriod timePeriod = EnumConverter.FromFormatConditionTimePeriod(condition.DateOperator);
 
-			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.TimePeriod, dxfId, condition.Priority,
+			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.timePeriod, dxfId, condition.Priority,
 				condition.StopIfTrue, null, null, null, null, null, timePeriod);
 
 			string formula = ConditionalFormattingUtils.GetFormula(condition);
@@ -482,7 +482,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			// We don't write a dxf. We write a databar with all necessary
 			// formatting information.
 
-			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.DataBar,
+			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.dataBar,
 				dxfId, condition.Priority, condition.StopIfTrue);
 
 			string databarFormula = saveManager.GetSerializableFormula(condition.Formula);
@@ -555,7 +555,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 			uint? dxfId = null;
 
-			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.Iconset, dxfId, condition.Priority, condition.StopIfTrue);
+			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.iconSet, dxfId, condition.Priority, condition.StopIfTrue);
 
 			string formula = saveManager.GetSerializableFormula(condition.Formula);
 
@@ -603,7 +603,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			Worksheet ws = condition.Worksheet;
 
 			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule",
-				ST_CfType.ColorScale, dxfId, condition.Priority, condition.StopIfTrue);
+				ST_CfType.colorScale, dxfId, condition.Priority, condition.StopIfTrue);
 
 			string formula = saveManager.GetSerializableFormula(condition.Formula);
 

@@ -3,8 +3,8 @@ using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AttributeValue = Infragistics.Documents.OfficeOpenXml.Core.PartManagers.XmlReadManager.AttributeValue;
-using IgnoreChildrenMarker = Infragistics.Documents.OfficeOpenXml.Core.PartManagers.XmlPartManagerBase.IgnoreChildrenMarker;
+using AttributeValue = Infragistics.Documents.OfficeOpenXml.Core.AttributeValue;
+using IgnoreChildrenMarker = Infragistics.Documents.OfficeOpenXml.Core.IgnoreChildrenMarker;
 
 namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 {

@@ -1,0 +1,20 @@
+using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
+
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	/// <summary>
+	/// A picture of a drawing (ECMA-376 CT_Picture, the pic element).
+	/// </summary>
+	internal class CT_Picture : IGraphicalObjectContent
+	{
+		TResult IGraphicalObjectContent.Accept<TArg, TResult>(IGraphicalObjectContentVisitor<TArg, TResult> visitor, TArg argument)
+		{
+			return visitor.VisitCT_Picture(this, argument);
+		}
+
+		string IGraphicalObjectContent.GetStrictElementName(OfficeDocumentManager manager)
+		{
+			return manager.DrawingPropertiesNamespace.pic;
+		}
+	}
+}

@@ -1,0 +1,315 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Xml;
+
+using Infragistics.Documents.Core;
+using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
+
+namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
+{
+	/// <summary>
+	/// Base for the managers of xml parts. Loading reads the part element by element and calls the
+	/// callbacks registered for each element's strict qualified name: one when the element starts and one
+	/// when its children have been read. Objects a callback pushes on the <see cref="ContextStack"/> are
+	/// popped when its element ends. Saving writes the part through the <see cref="XmlWriteManager"/> in
+	/// <see cref="SaveCore"/>.
+	/// </summary>
+	internal abstract class XmlPartManagerBase : PartManagerBase
+	{
+		#region Member Variables
+
+		private Dictionary<string, Action<XmlPartManagerBase>> _elementLoadedCallbacks = new Dictionary<string, Action<XmlPartManagerBase>>();
+		private Dictionary<string, Action<XmlPartManagerBase>> _childrenLoadedCallbacks = new Dictionary<string, Action<XmlPartManagerBase>>();
+		private ContextStack _contextStack = new ContextStack();
+		private XmlReadManager _xmlReadManager;
+		private XmlWriteManager _xmlWriteManager;
+		private object _loadedData;
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		protected XmlPartManagerBase()
+		{
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		public ContextStack ContextStack
+		{
+			get { return _contextStack; }
+		}
+
+		/// <summary>
+		/// The object the part was loaded into; it is the result of <see cref="Load"/>.
+		/// </summary>
+		public object LoadedData
+		{
+			get { return _loadedData; }
+			set { _loadedData = value; }
+		}
+
+		public XmlReadManager XmlReadManager
+		{
+			get { return _xmlReadManager; }
+		}
+
+		public XmlWriteManager XmlWriteManager
+		{
+			get { return _xmlWriteManager; }
+		}
+
+		#endregion // Properties
+
+		#region Callback registration
+
+		/// <summary>
+		/// Registers the callback that runs when the element with the given strict qualified name starts.
+		/// An existing callback for the name is replaced only when <paramref name="overwriteExisting"/> is true.
+		/// </summary>
+		public void RegisterOnElementLoadedCallback(string strictElementName, Action<XmlPartManagerBase> callback, bool overwriteExisting)
+		{
+			RegisterCallback(_elementLoadedCallbacks, strictElementName, callback, overwriteExisting);
+		}
+
+		/// <summary>
+		/// Registers the callback that runs when all children of the element with the given strict
+		/// qualified name have been read.
+		/// </summary>
+		public void RegisterOnChildrenLoadedCallback(string strictElementName, Action<XmlPartManagerBase> callback, bool overwriteExisting)
+		{
+			RegisterCallback(_childrenLoadedCallbacks, strictElementName, callback, overwriteExisting);
+		}
+
+		private static void RegisterCallback(Dictionary<string, Action<XmlPartManagerBase>> callbacks, string strictElementName, Action<XmlPartManagerBase> callback, bool overwriteExisting)
+		{
+			if (overwriteExisting == false && callbacks.ContainsKey(strictElementName))
+				return;
+
+			callbacks[strictElementName] = callback;
+		}
+
+		#endregion // Callback registration
+
+		#region PartManagerBase overrides
+
+		protected override void InitializeForSerialization()
+		{
+			base.InitializeForSerialization();
+
+			// A clone shares the prototype's fields, so the per-part state is made new here.
+			_contextStack = new ContextStack();
+			_xmlReadManager = null;
+			_xmlWriteManager = null;
+			_loadedData = null;
+		}
+
+		public override WorkItem<object> Load()
+		{
+			return this.LoadCore();
+		}
+
+		public override WorkItem Save(object context)
+		{
+			XmlWriterSettings settings = new XmlWriterSettings();
+			settings.Encoding = new UTF8Encoding(false);
+			settings.CloseOutput = false;
+
+			XmlWriter writer = XmlWriter.Create(this.PartStream, settings);
+			_xmlWriteManager = new XmlWriteManager(this, writer);
+			writer.WriteStartDocument(true);
+
+			return Async.Try(() => this.SaveCore(context), () =>
+			{
+				writer.WriteEndDocument();
+				writer.Flush();
+				((IDisposable)writer).Dispose();
+			});
+		}
+
+		#endregion // PartManagerBase overrides
+
+		#region Load
+
+		/// <summary>
+		/// Reads the part and returns a finished work item whose result is <see cref="LoadedData"/>.
+		/// </summary>
+		protected virtual WorkItem<object> LoadCore()
+		{
+			XmlReaderSettings settings = new XmlReaderSettings();
+			settings.IgnoreComments = true;
+			settings.IgnoreProcessingInstructions = true;
+			settings.DtdProcessing = DtdProcessing.Prohibit;
+			settings.CloseInput = false;
+
+			using (XmlReader reader = XmlReader.Create(this.PartStream, settings))
+			{
+				_xmlReadManager = new XmlReadManager(this, reader);
+				this.ReadElements();
+			}
+
+			return WorkItem.FromResult(this.LoadedData);
+		}
+
+		private void ReadElements()
+		{
+			XmlReadManager readManager = _xmlReadManager;
+			bool isElementStart;
+
+			while (readManager.ReadNext(out isElementStart))
+			{
+				XmlReadManager.ElementInfo element = readManager.CurrentElement;
+
+				if (isElementStart == false)
+				{
+					Action<XmlPartManagerBase> childrenLoaded;
+					if (_childrenLoadedCallbacks.TryGetValue(element.StrictName, out childrenLoaded))
+						childrenLoaded(this);
+
+					_contextStack.PopTo(element.ContextStackCount);
+					continue;
+				}
+
+				if (this.ProcessMarkupCompatibilityElement(element))
+					continue;
+
+				Action<XmlPartManagerBase> elementLoaded;
+				if (_elementLoadedCallbacks.TryGetValue(element.StrictName, out elementLoaded))
+				{
+					elementLoaded(this);
+				}
+				else if (readManager.IsInFastLoadingDescendants == false)
+				{
+					switch (this.GetUnknownElementAction(element.StrictName))
+					{
+						case UnknownElementAction.CacheStructure:
+							this.OnUnknownStructureLoaded(new UnknownStructure(readManager.ReadCurrentElementAsCache()));
+							continue;
+
+						case UnknownElementAction.CacheXml:
+							this.OnUnknownXmlLoaded(element.StrictName, XmlReadManager.ToXml(readManager.ReadCurrentElementAsCache()));
+							continue;
+					}
+				}
+
+				if (this.ShouldLoadChildren(element.StrictName) == false)
+					readManager.SkipChildren();
+			}
+		}
+
+		/// <summary>
+		/// Of an mc:AlternateContent element the first Choice whose required namespaces are all known is
+		/// read, else the Fallback; the other branches are passed over. Returns true for the elements of
+		/// the markup-compatibility namespace.
+		/// </summary>
+		private bool ProcessMarkupCompatibilityElement(XmlReadManager.ElementInfo element)
+		{
+			if (element.StrictName == MarkupCompatibility2006.AlternateContent)
+			{
+				element.ContextStackCount = _contextStack.Count;
+				_contextStack.Push(new AlternateContentState());
+				return true;
+			}
+
+			bool isChoice = element.StrictName == MarkupCompatibility2006.Choice;
+			if (isChoice == false && element.StrictName != MarkupCompatibility2006.Fallback)
+				return false;
+
+			AlternateContentState state = _contextStack.Current as AlternateContentState;
+			bool read = false;
+			if (state != null && state.IsBranchTaken == false)
+			{
+				read = true;
+				if (isChoice && element.RequiredNamespaces != null)
+				{
+					foreach (string namespaceUri in element.RequiredNamespaces)
+					{
+						if (namespaceUri == null || this.DocumentManager.GetNamespaceDefinition(namespaceUri) == null)
+						{
+							read = false;
+							break;
+						}
+					}
+				}
+
+				state.IsBranchTaken = read;
+			}
+
+			if (read == false)
+				_xmlReadManager.SkipChildren();
+
+			return true;
+		}
+
+		private sealed class AlternateContentState
+		{
+			public bool IsBranchTaken;
+		}
+
+		#endregion // Load
+
+		#region Virtual members
+
+		/// <summary>
+		/// What to do with an element that has no callback; its children are read by default.
+		/// </summary>
+		public virtual UnknownElementAction GetUnknownElementAction(string strictElementName)
+		{
+			return UnknownElementAction.LoadChildrenNormally;
+		}
+
+		/// <summary>
+		/// Receives an element kept by <see cref="UnknownElementAction.CacheStructure"/>; the default keeps
+		/// it as the loaded data when nothing else was loaded.
+		/// </summary>
+		public virtual void OnUnknownStructureLoaded(UnknownStructure unknownStructure)
+		{
+			if (this.LoadedData == null)
+				this.LoadedData = unknownStructure;
+		}
+
+		/// <summary>
+		/// Receives an element kept by <see cref="UnknownElementAction.CacheXml"/>.
+		/// </summary>
+		public virtual void OnUnknownXmlLoaded(string strictElementName, string xml)
+		{
+		}
+
+		/// <summary>
+		/// Whether the children of the element that just started are read.
+		/// </summary>
+		public virtual bool ShouldLoadChildren(string strictElementName)
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// Lets a part manager write a cached unknown element itself while it is written back.
+		/// </summary>
+		public virtual OverwriteRoundTripDataResult TryOverwriteRoundTripData(UnknownElementCache elementData, Stack<UnknownElementCache> ancestorStack)
+		{
+			return OverwriteRoundTripDataResult.NothingWritten;
+		}
+
+		/// <summary>
+		/// Writes the part. A null work item means the part was written synchronously.
+		/// </summary>
+		protected abstract WorkItem SaveCore(object context);
+
+		#endregion // Virtual members
+	}
+
+	/// <summary>
+	/// How much of a cached unknown element a part manager wrote itself.
+	/// </summary>
+	internal enum OverwriteRoundTripDataResult
+	{
+		NothingWritten,
+		ElementStartWritten,
+		ElementAndDescendantsWritten,
+	}
+}
