@@ -1,5 +1,4 @@
 using JobManager.CmdTools;
-using JobManager.CmdTools.CadiqSpecificResults;
 
 namespace JobManager.CmdTools
 {

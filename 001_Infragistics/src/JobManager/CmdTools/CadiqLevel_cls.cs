@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using JobManager.CmdTools;
-using JobManager.CmdTools.CadiqSpecificResults;
 
 namespace JobManager.CmdTools
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JobManager.CmdTools;
-using JobManager.CmdTools.CadiqSpecificResults;
 
 namespace JobManager.CmdTools
 {

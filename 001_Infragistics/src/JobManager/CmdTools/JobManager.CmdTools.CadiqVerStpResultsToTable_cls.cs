@@ -1741,7 +1741,11 @@ namespace JobManager.CmdTools
             {
                 mySqlConnection.ConnectionString = CLAGlobal.Instance.SQLConnectionString;
             }
-            else { mySqlConnection.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString; }
+            else {
+#if JOBSERVER_UI
+                mySqlConnection.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString;
+#endif
+            }
 
             // The column and value lists are built in step. Each matched parameter adds its
             // bracketed column to the first list and its @name to the second, each followed by a

@@ -104,14 +104,20 @@ namespace JobManager.CmdTools
             // The plaintext password is passed separately to the db helpers. The connection string
             // itself comes from CLAGlobal when it is non-empty, otherwise from the server
             // settings.
+#if JOBSERVER_UI
             string dbPassPl = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MSSQL_DB_Password_Plaintext;
+#else
+            string dbPassPl = ""; // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
+#endif
             if (!CLAGlobal.Instance.SQLConnectionString.Equals(""))
             {
                 dbConn.ConnectionString = CLAGlobal.Instance.SQLConnectionString;
             }
             else
             {
+#if JOBSERVER_UI // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
                 dbConn.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString;
+#endif
             }
 
 			//Process all DSs by iterating list using loop
@@ -959,7 +965,7 @@ namespace JobManager.CmdTools
 
 			//Write set of JobData1ToProcess objects => write changed 'work' objects = JobData1ToProcess to dir and later move to org dir with outputs
 			//Return state
-			return CLAGlobal_Obj.JobData2Result_Write(null);
+			return CLAGlobal_Obj.JobData2Result_Write();
 		}
 
 

@@ -13,7 +13,6 @@ using System.Diagnostics;
 using System.Threading;
 using System.Net;
 using JobManager.CmdTools.Controller;
-using JobManager.CmdTools.Controller.Plm;
 using JobManager.CmdTools.Contracts;
 using SearchOption = Microsoft.VisualBasic.FileIO.SearchOption;
 

@@ -10,13 +10,9 @@ using System.Text.RegularExpressions;
 using Microsoft.VisualBasic;
 using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.CmdLine;
-using VALSALOR.JF_Xml;
 using JobManager.CmdTools.Controller;
 using JF_Tools = VALSALOR.Tools.JF_Tools;
 using JF_ToolsString = VALSALOR.Tools.JF_ToolsString;
-using MyCmdLineMode = VALSALOR.CmdLine.CmdLine_cls.CmdLineMode_enum;
-using MyCLAExpectedValueType = VALSALOR.CmdLine.CmdLine_cls.CLAExpectedValueType_enum;
 
 namespace JobManager.CmdTools
 {

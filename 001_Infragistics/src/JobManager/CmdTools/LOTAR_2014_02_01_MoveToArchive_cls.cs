@@ -173,7 +173,7 @@ namespace JobManager.CmdTools
             // written.
             CLAGlobal_Obj.JobData1ToProcess = JobData2Object_Obj;
 
-            return CLAGlobal_Obj.JobData2Result_Write(null);
+            return CLAGlobal_Obj.JobData2Result_Write();
         }
 
 

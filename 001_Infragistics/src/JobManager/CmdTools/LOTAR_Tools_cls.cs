@@ -7,7 +7,7 @@ using System.Linq;
 using System.IO;
 using System.Runtime.CompilerServices;
 
-using VALSALOR.PlmJobManager.JobServer.NameMapping;
+using static VALSALOR.PlmJobManager.JobServer.NameMapping;
 using VALSALOR.Tools;
 using JobManager.CmdTools.Controller;
 using JobManager.CmdTools.DomainModel;

@@ -299,11 +299,11 @@ namespace JobManager.CmdTools
 
                 switch (LTFilters_obj.Logic)
                 {
-                    case LTFilterLogic.whiteList:
+                    case LTFilterLogic.white:
                         checkresult = WhiteListCheck(LTFilters_obj, valueToCheck);
                         PrintCheckResult(checkresult, LTFilters_obj, valueToCheck);
                         break;
-                    case LTFilterLogic.blackList:
+                    case LTFilterLogic.black:
                         checkresult = BlackListCheck(LTFilters_obj, valueToCheck);
                         PrintCheckResult(checkresult, LTFilters_obj, valueToCheck);
                         break;

@@ -107,7 +107,7 @@ namespace JobManager.CmdTools
         /// </summary>
         public bool HashLogValuesEqual(String fileName_DPNE_p, String fileNameInMoveToArchiveLog)
         {
-            String fileHash = JobManager.CmdTools.LongTermArchivement_2014_02.LOTAR_2014_02_01_MoveToArchive_cls.SHA256HashGet(fileName_DPNE_p);
+            String fileHash = JobManager.CmdTools.LOTAR_2014_02_01_MoveToArchive_cls.SHA256HashGet(fileName_DPNE_p);
             String hashValueFromLog = "";
             DateTime dateTimeStamp = DateTime.MinValue;
 

@@ -13,8 +13,6 @@ namespace JobManager.CmdTools
     using JFMGR = VALSALOR.PlmJobManager.JobServer;
     using System.Data.SqlClient;
     using VALSALOR.Tools;
-    using VALSALOR.Data;
-    using JobManager.CmdTools.JomgrTestApp;
 
     /// <summary>
     /// Writes one results row per call into the results table and keeps a running text log of every

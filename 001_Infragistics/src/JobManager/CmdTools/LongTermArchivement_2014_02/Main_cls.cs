@@ -31,7 +31,7 @@ namespace JobManager.CmdTools.LongTermArchivement_2014_02
 
             switch (CLAs_Obj.SubAction_Enum)
             {
-                case CLAs_cls.SubAction_Enums.IngestingConvert:
+                case CLAs_cls.SubAction_Enums.MoveToArchive:
 
                     // An empty InputList skips the existence check, so ingesting runs without a
                     // list.
@@ -43,7 +43,7 @@ namespace JobManager.CmdTools.LongTermArchivement_2014_02
 
                     aReturn_obj = new LOTAR_2014_02_01_MoveToArchive_cls(ref CLAs_Obj, ref CLAGlobal_Obj).Run();
                     break;
-                case CLAs_cls.SubAction_Enums.StepFileReport:
+                case CLAs_cls.SubAction_Enums.StepLogFileEval:
 
                     if (!File.Exists(CLAs_Obj.StepLogFile))
                     {
@@ -52,7 +52,7 @@ namespace JobManager.CmdTools.LongTermArchivement_2014_02
                     }
                     aReturn_obj = new LOTAR_2014_02_01_StepFileLogEval(ref CLAs_Obj, ref CLAGlobal_Obj).Run();
                     break;
-                case CLAs_cls.SubAction_Enums.CheckMateReport:
+                case CLAs_cls.SubAction_Enums.CheckMateLogFileEval:
                     
                     if (!File.Exists(CLAs_Obj.CheckMateLogFile))
                     {
@@ -63,33 +63,35 @@ namespace JobManager.CmdTools.LongTermArchivement_2014_02
                     aReturn_obj = new LOTAR_2014_02_01_CheckMateLogEval(ref CLAs_Obj, ref CLAGlobal_Obj).Run();
                     break;
 
-                case CLAs_cls.SubAction_Enums.CadIqReport:
+                case CLAs_cls.SubAction_Enums.CadiqLogFileEval:
 
                     aReturn_obj = new LOTAR_2014_02_01_CadiqLogEval(ref CLAs_Obj, ref CLAGlobal_Obj).Run();
                     break;
 
-                case CLAs_cls.SubAction_Enums.CadIqTools:
+                case CLAs_cls.SubAction_Enums.CadiqTools:
 
                     new LOTAR_2014_02_01_CadiqTools(ref CLAs_Obj, ref CLAGlobal_Obj).Run();
                     break;
 
+#if JOBSERVER_UI // the single-part ingest reads the job server settings and database (MyAppl_DataSource_cls)
                 // Both sub-actions run the same single-part ingest.
-                case CLAs_cls.SubAction_Enums.SinglePart_LTIngest:
-                case CLAs_cls.SubAction_Enums.TestExecuteWrapper:
+                case CLAs_cls.SubAction_Enums.LTIngestU:
+                case CLAs_cls.SubAction_Enums.LTIngestU_New:
 
                     new LOTAR_2014_02_01_LTIngest_U_new(ref CLAs_Obj).Run();
                     break;
+#endif
 
-                case CLAs_cls.SubAction_Enums.TC_IngestTCZip:
+                case CLAs_cls.SubAction_Enums.LTIngestTC_ZipGen:
                     
                     new LOTAR_2014_02_01_LTIngest_TC(ref CLAs_Obj,ref CLAGlobal_Obj).RunZipGen();
                     break;
-                case CLAs_cls.SubAction_Enums.TC_DoLTIngest:
+                case CLAs_cls.SubAction_Enums.LTIngestTC:
                     
                     new LOTAR_2014_02_01_LTIngest_TC(ref CLAs_Obj,ref CLAGlobal_Obj).RunLTIngest();
                     break;
 
-                case CLAs_cls.SubAction_Enums.TC_DoLTRetrieve:
+                case CLAs_cls.SubAction_Enums.LTRetrieveTC:
                     
                     new LOTAR_2014_02_01_LTIngest_TC(ref CLAs_Obj,ref CLAGlobal_Obj).RunLTRetrieve();
                     break;
