@@ -196,7 +196,7 @@ namespace JobManager.CmdTools
             //Write the result
             CLAGlobal.Instance.JobData1ToProcess = JobData_Obj;
             // The evaluated set is stored as the to-process data before the result is written.
-            return CLAGlobal.Instance.JobData2Result_Write(null);
+            return CLAGlobal.Instance.JobData2Result_Write();
         }
     }
 }

@@ -423,7 +423,7 @@ namespace JobManager.CmdTools
                     {
                         // reset result parse section
                         this.ResultSecs_Obj.ResultSec_Objs.Remove(this.ResultParse_ResultSec_Obj);
-                        this.ResultParse_ResultSec_Obj = new JobManagerResultSections.ResultSec_cls("RP", "0", "OK");
+                        this.ResultParse_ResultSec_Obj = new JobManagerResultSections.ResultSec_cls("RP", "0", "OK", false);
                         this.ResultSecs_Obj.ResultSec_Objs.Add(this.ResultParse_ResultSec_Obj);
 
                         ObjectData_cls objectDataset_obj = kvp.Key;
@@ -528,7 +528,7 @@ namespace JobManager.CmdTools
                                 ItemRevObjects_objs.Remove(objectDataset_obj);
 
                                 this.ResultSecs_Obj.ResultSec_Objs.Remove(this.ResultParse_ResultSec_Obj);
-                                this.ResultParse_ResultSec_Obj = new JobManagerResultSections.ResultSec_cls("RP", "0", "OK");
+                                this.ResultParse_ResultSec_Obj = new JobManagerResultSections.ResultSec_cls("RP", "0", "OK", false);
                                 this.ResultSecs_Obj.ResultSec_Objs.Add(this.ResultParse_ResultSec_Obj);
                                 if (ItemRevObjects_objs.Count > 0)
                                 {

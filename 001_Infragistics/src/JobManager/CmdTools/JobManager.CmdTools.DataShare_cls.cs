@@ -198,7 +198,7 @@ namespace JobManager.CmdTools
                 inputFile_Obj.ListOfString_AddString(dcCLI_name);
             // On a write failure the path is still returned and the tool still runs; only the
             // input file section records code 100.
-            inputFile_Obj.FileWriteAllText(MustAppendText_p: false);
+            inputFile_Obj.FileWriteAllText(false);
             if (!inputFile_Obj.Result.ResultIsEverythingOk)
             {
                 Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintERR, "ERR writing file", inputList_file_DPNE);
@@ -248,6 +248,7 @@ namespace JobManager.CmdTools
             // Exceptions from the shell call are requested only in verbose mode; any thrown one is
             // logged and recorded as code 201.
             bool ShellExecute_p_throwExceptionIfError = CLAGlobal.Instance.Verbose ? true : false;
+            bool ShellExecute_WaitingForExit = true;
             VALSALOR.Tools.JF_Return_cls Res = new VALSALOR.Tools.JF_Return_cls();
             try
             {
@@ -256,10 +257,10 @@ namespace JobManager.CmdTools
                     "DataShare",
                     CLAGlobal.Instance.ShellExecProg_DPNE,
                     arguments,
-                    throwExceptionIfError_p: ref ShellExecute_p_throwExceptionIfError,
-                    CmdLine_StdOut_p: ref ShellExecute_out_StdOut,
-                    CmdLine_StdErr_p: ref ShellExecute_out_StdErr,
-                    StuckMaxDuration_ms_p: checked((int)Math.Round(Math.Floor(maxDuration_TS.TotalMilliseconds)))
+                    blnWaitingForExit: ref ShellExecute_WaitingForExit,
+                    CMDOut: ref ShellExecute_out_StdOut,
+                    CMDError: ref ShellExecute_out_StdErr,
+                    ShellDurationMaxInMilliSec: checked((int)Math.Round(Math.Floor(maxDuration_TS.TotalMilliseconds)))
                 );
                 if (Res.ResultCode != 0)
                 {

@@ -69,7 +69,7 @@ namespace JobManager.CmdTools
                 Result_o.Ex = ex;
             }
 
-            Result_o = CLAGlobal.Instance.JobData2Result_Write(null);
+            Result_o = CLAGlobal.Instance.JobData2Result_Write();
 
             return Result_o;
         }
@@ -167,7 +167,7 @@ namespace JobManager.CmdTools
 
             VALSALOR.Tools.JF_ToolsFile.JF_FileProcessing_cls JF_FileProcessing_Obj_loc = new VALSALOR.Tools.JF_ToolsFile.JF_FileProcessing_cls(inputFile_DPNE);
             JF_FileProcessing_Obj_loc.ListOfString_AddString(sb_OutputLines.ToString());
-            JF_FileProcessing_Obj_loc.FileWriteAllText();
+            JF_FileProcessing_Obj_loc.FileWriteAllText(false);
 
             // Null tells the caller that writing failed, and the caller then sets code 101.
             string inputFile_DPNE_o = null;    // Set null to detect errors

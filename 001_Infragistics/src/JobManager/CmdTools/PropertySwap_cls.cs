@@ -242,7 +242,7 @@ namespace JobManager.CmdTools
 
             JF_ToolsFile_Obj.ListOfString_AddString(fileContent_SB.ToString());
 
-            JF_ToolsFile_Obj.FileWriteAllText();
+            JF_ToolsFile_Obj.FileWriteAllText(false);
 
             // Only a successful write returns the path; otherwise the method returns null.
             if (JF_ToolsFile_Obj.Result.ResultIsEverythingOk == true)

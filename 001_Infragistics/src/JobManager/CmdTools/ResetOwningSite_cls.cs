@@ -298,7 +298,7 @@ namespace JobManager.CmdTools
             // call takes null and returns the tool's result.
             CLAGlobal.Instance.JobData1ToProcess = JobDataObjectsPackage;
 
-            return CLAGlobal.Instance.JobData2Result_Write(null);    // now write contents of data
+            return CLAGlobal.Instance.JobData2Result_Write();    // now write contents of data
         }
 
         // quotes a value as a single command line argument

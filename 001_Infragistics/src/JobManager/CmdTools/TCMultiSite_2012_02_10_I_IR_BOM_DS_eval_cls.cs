@@ -43,7 +43,7 @@ namespace JobManager.CmdTools
                 // user count as equal.
                 this.UserMappingObj = new UserMapping_cls(this.CLAs_obj.UserMappingFile_DPNE);
 
-                Controller.Tools.Pause(Controller.Tools.PrintType_enum.Verbose, "#Step1: in I_IR_BOM_DS_eval_cls.RUN");
+                Controller.Tools.Pause("#Step1: in I_IR_BOM_DS_eval_cls.RUN");
                 // Key is ItemName in "I" mode and ItemNameRev in "IR" mode. The first job entry
                 // seen for a key is the one compared. Later entries with the same key get its
                 // result copied to them further down.
@@ -72,7 +72,7 @@ namespace JobManager.CmdTools
                     }
                     Controller.Tools.PrintObjectValue(Controller.Tools.PrintType_enum.Verbose, "ObjectData_Obj.ObjectCL", ObjectData_Obj.ObjectClass);
                     Controller.Tools.PrintObjectValue(Controller.Tools.PrintType_enum.Verbose, "ObjectData_Obj.ObjectCL.Equals('I')", ObjectData_Obj.ObjectClass.Equals("I"));
-                    Controller.Tools.Pause(Controller.Tools.PrintType_enum.Verbose, "#Debug: ObjectData_Obj.ObjectClass");
+                    Controller.Tools.Pause("#Debug: ObjectData_Obj.ObjectClass");
                 }
 
 
@@ -105,7 +105,7 @@ namespace JobManager.CmdTools
                     Controller.Tools.PrintObjectValue(Controller.Tools.PrintType_enum.Verbose, "xmlFile_post_DPNE 2", xmlFile_post_DPNE);
 
 
-                    Controller.Tools.Pause(Controller.Tools.PrintType_enum.Verbose, "#Step2: CheckFiles");
+                    Controller.Tools.Pause("#Step2: CheckFiles");
                     //Check if files exisits
                     if (!String.IsNullOrEmpty(xmlFile_pre_DPNE) && !String.IsNullOrEmpty(xmlFile_post_DPNE) && System.IO.File.Exists(xmlFile_pre_DPNE) && System.IO.File.Exists(xmlFile_post_DPNE))
                     {

@@ -22,6 +22,12 @@ namespace JobManager.CmdTools
         public static Dictionary<string, string> sqlTextDict = new Dictionary<string, string>();
 
         /// <summary>
+        /// The date taken for a date column that is empty or missing: 1900-01-01, the "no date" of the
+        /// extracted data classes.
+        /// </summary>
+        public static readonly DateTime TcDefaultDateTime = new DateTime(1900, 1, 1);
+
+        /// <summary>
         /// Returns an empty string for a DB null, a missing column or a non-string column when no
         /// default is given; errors are logged, not thrown.
         /// </summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.PlmJobManager.PlmCommunicationHandle;
 using Microsoft.VisualBasic;
 
 namespace JobManager.CmdTools

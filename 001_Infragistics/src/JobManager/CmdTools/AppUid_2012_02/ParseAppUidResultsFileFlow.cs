@@ -6,10 +6,8 @@ using System.Data;
 using System.Text.RegularExpressions;
 using Microsoft.VisualBasic;
 
-using VALSALOR.Tools.JF_ToolsString;
-using VALSALOR.Tools.JF_ToolsFile;
-using VALSALOR.Tools.JF_ToolsXml;
-using VALSALOR.Tools.JF_ToolsDataGrid;
+using static VALSALOR.Tools.JF_ToolsString;
+using static VALSALOR.Tools.JF_ToolsFile;
 using VALSALOR.PlmJobManager.JobServer;
 using JobManager.CmdTools.Controller;
 

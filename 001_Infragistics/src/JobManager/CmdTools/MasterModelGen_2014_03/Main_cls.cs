@@ -12,12 +12,9 @@ using VALSALOR.Tools.CLA;
 using static VALSALOR.Tools.JF_ToolsFile;
 using VALSALOR.PlmJobManager;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.PlmJobManager.PlmSapJobMgrAddOns;
 using VALSALOR.Tools;
-using VALSALOR.PlmTeamcenter;
 
 
-using Scriban; // https://github.com/lunet-io/scriban // https://www.nuget.org/packages/Scriban/
 
 
 namespace JobManager.CmdTools.MasterModelGen_2014_03
@@ -35,10 +32,10 @@ namespace JobManager.CmdTools.MasterModelGen_2014_03
         {
             JF_Return_cls JF_Return_Obj = new JF_Return_cls();
 
-            JF_FileProcessing_cls MQLRun_stdOut_log = new JF_FileProcessing_cls();
-            JF_FileProcessing_cls MQLRun_stdErr_log = new JF_FileProcessing_cls();
-            JF_FileProcessing_cls Result_log = new JF_FileProcessing_cls();
-            JF_FileProcessing_cls ProcesState_log = new JF_FileProcessing_cls();
+            JF_FileProcessing_cls MQLRun_stdOut_log = new JF_FileProcessing_cls("");
+            JF_FileProcessing_cls MQLRun_stdErr_log = new JF_FileProcessing_cls("");
+            JF_FileProcessing_cls Result_log = new JF_FileProcessing_cls("");
+            JF_FileProcessing_cls ProcesState_log = new JF_FileProcessing_cls("");
             
             string ResMsg = "";
             string ResCode = "";
@@ -112,7 +109,7 @@ namespace JobManager.CmdTools.MasterModelGen_2014_03
                         {
                             Result_log.ListOfString.Clear();
                             Result_log.ListOfString_AddString(string.Format("{0};{1};{2}",ObjectData_Obj.ObjectName, "0", "#DebugResMsg - TEST"));
-                            Result_log.FileWriteAllText();
+                            Result_log.FileWriteAllText(false);
                         }
                         
                         // Get Results from Result_log.FileDef.File_DPNE to Variables ResCode and ResMsg --

@@ -6,11 +6,9 @@ using System.Linq;
 using Microsoft.VisualBasic;
 using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.PlmJobManager.JobServer.NameMapping;
+using static VALSALOR.PlmJobManager.JobServer.NameMapping;
 using JobManager.CmdTools.TcExtractData_2013_10;
-using JobManager.CmdTools.Generic_2013_10;
 using JobManager.CmdTools.Controller;
-using CMM_InpList_V2;
 
 /// <summary>
 /// Generate CMM.InputList.<br/>

@@ -15,7 +15,7 @@ using JobManager.CmdTools.Controller;
 using static JobManager.CmdTools.Controller.Tools;
 
 using VALSALOR.PlmJobManager.JobServer;
-using GlobalTools_OS;
+using static JobManager.CmdTools.GlobalTools_OS;
 using JobManager.CmdTools.TcExtractData_2013_10;
 
 

@@ -4,7 +4,7 @@ using VALSALOR.Tools;
 using JobManager.CmdTools.TcExtractData_2013_10;
 using System.Collections.Generic;
 using System.Linq;
-using VALSALOR.PlmJobManager.JobServer.NameMapping;
+using static VALSALOR.PlmJobManager.JobServer.NameMapping;
 
 namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
 

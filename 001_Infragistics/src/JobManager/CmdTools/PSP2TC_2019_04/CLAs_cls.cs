@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MscLib;
 
 namespace JobManager.CmdTools.PSP2TC_2019_04
 {

@@ -8,7 +8,7 @@ namespace JobManager.CmdTools.TCDataQuality_2016_09
     /// Parsed command-line parameters for the TCDataQuality_2016_09 tool; properties marked with
     /// ParamAttribute are filled by name from the argument list.
     /// </summary>
-    public class CLAs_cls : VALSALOR.PlmJobManager.JobServer.SubActions.CLAGlobals
+    public class CLAs_cls : CLAGlobals
     {
         public CLAs_cls(CommandLineArguments commandlineArguments)
         {

@@ -134,7 +134,7 @@ namespace JobManager.CmdTools.TCDataQuality_2016_09
                 TCDatabase_cls.DisconnectFromDB();
             }
 
-            result = CLAGlobal.Instance.JobData2Result_Write(null);
+            result = CLAGlobal.Instance.JobData2Result_Write();
             return result;
         }
 

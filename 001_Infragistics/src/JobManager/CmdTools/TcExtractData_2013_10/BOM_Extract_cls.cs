@@ -125,10 +125,10 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
                 // For OracleClient the precise and imprecise extracts come from separate SQL
                 // files. The BOM-line note query and the precise check use one file for all
                 // providers.
-                this.BOM_Extract_Precise_SQLCommandText = TcDatabase.SQLFileRead(SiteDef_Obj.DBProvider_enum != DBProvider_enum.OracleClient ? TcDatabase.SqlFileNames_Enum.BOM_Extract_Precise_SQLCommandText : TcDatabase.SqlFileNames_Enum.BOM_Extract_Precise_Oracle_SQLCommandText, ref Return_Obj);
-                this.BOM_Extract_Imprecise_SQLCommandText = TcDatabase.SQLFileRead(SiteDef_Obj.DBProvider_enum != DBProvider_enum.OracleClient ? TcDatabase.SqlFileNames_Enum.BOM_Extract_Imprecise_SQLCommandText : TcDatabase.SqlFileNames_Enum.BOM_Extract_Imprecise_Oracle_SQLCommandText, ref Return_Obj);
-                this.BOM_Extract_BOML_OcNData_SQLCommandText = TcDatabase.SQLFileRead(TcDatabase.SqlFileNames_Enum.BOM_Extract_BOML_OcN_ptt_puid, ref Return_Obj);
-                this.Bom_Is_Precise_or_Imprecise_SQLCommandText = TcDatabase.SQLFileRead(TcDatabase.SqlFileNames_Enum.Bom_Is_Precise_or_Imprecise, ref Return_Obj);
+                this.BOM_Extract_Precise_SQLCommandText = TcDatabase.SQLFileRead(SiteDef_Obj.DBProvider_enum != DBProvider_enum.OracleClient ? TcDatabase.SqlFileNames_Enum.BOM_Extract_Precise : TcDatabase.SqlFileNames_Enum.BOM_Ora_Extract_Precise, ref Return_Obj);
+                this.BOM_Extract_Imprecise_SQLCommandText = TcDatabase.SQLFileRead(SiteDef_Obj.DBProvider_enum != DBProvider_enum.OracleClient ? TcDatabase.SqlFileNames_Enum.BOM_Extract_Imprecise : TcDatabase.SqlFileNames_Enum.BOM_Ora_Extract_Imprecise, ref Return_Obj);
+                this.BOM_Extract_BOML_OcNData_SQLCommandText = TcDatabase.SQLFileRead(TcDatabase.SqlFileNames_Enum.BOM_Extract_BOML_OcNData, ref Return_Obj);
+                this.Bom_Is_Precise_or_Imprecise_SQLCommandText = TcDatabase.SQLFileRead(TcDatabase.SqlFileNames_Enum.BOM_Is_Precise_or_Imprecise, ref Return_Obj);
                 Return_Obj_r = Return_Obj;
 
                 // create and open a connection object.

@@ -45,6 +45,10 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
         BOMs_eXtract_for_JobData1ToProcess = 8,
         I_IR_BOM_DS_extract = 16,
         TCDataExtract = 32,
+        DS_eXtract = 64,
+        BOM_eXtract = 128,
+        DataBaseQueryTool_yet_under_development = 256,
+        exportObjetcDSs = 512,
       }
 
       public enum ExtractMethodEnum
@@ -118,8 +122,8 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             // sequence.
             if (SubAction_p == SubAction_Enums.TCDataExtract)
             {
-                yield return ClaParamInfo_cls.Get(new string[]{"BOMDataExtract"});
-                yield return ClaParamInfo_cls.Get(new string[]{"NamedRefDataExtract"});
+                yield return ClaParamInfo_cls.Get("BOMDataExtract");
+                yield return ClaParamInfo_cls.Get("NamedRefDataExtract");
             }
         }
 

@@ -132,7 +132,7 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             var FileNameList = new List<string>();
             // The pattern must match the format written at the end of this method, "#BOM_" + "2"
             // for post or "1" otherwise + method name, or numbering restarts.
-            var SubFileNames = VALSALOR.Tools.JF_ToolsFile.FileFindAllFilesInSubDir(xmlFileDP, "#BOM_" + (ExtractMethod_Enum_p == CLAs_cls.ExtractMethodEnum.post ? "2" : "1") + ExtractMethod_Enum_p.ToString() + "_" + "*.xml", FileIO.SearchOption.SearchTopLevelOnly);
+            var SubFileNames = VALSALOR.Tools.JF_ToolsFile.FileFindAllFilesInSubDir(xmlFileDP, "#BOM_" + (ExtractMethod_Enum_p == CLAs_cls.ExtractMethodEnum.post ? "2" : "1") + ExtractMethod_Enum_p.ToString() + "_" + "*.xml", Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly);
             if (SubFileNames != null)
             {
                 FileNameList.AddRange(SubFileNames);

@@ -10,7 +10,6 @@ using System.Xml.Serialization;
 
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.Tools;
-using JobManagerSharedLib;
 
 namespace JobManager.CmdTools.TcExtractData_2013_10
 {

@@ -108,9 +108,9 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
 
             // All three SQL files report into the same result object; a failure in any one skips
             // the database connection below.
-            Ir_DataSets_SQLCommandText = TcDatabase.SQLFileRead(TcDatabase.SqlFileNames_Enum.Get_DataSets_and_OwnedAttribut_for_IR, ref  _Return_Obj_r);
-            DataSet_NamedRef_SQLCommandText = TcDatabase.SQLFileRead(TcDatabase.SqlFileNames_Enum.Get_NamedRefPath_of_Ds, ref  _Return_Obj_r);
-            Obj_ReleaseState_SQLCommandText = TcDatabase.SQLFileRead(TcDatabase.SqlFileNames_Enum.Get_ReleaseState_and_ReleaseDate_of_Obj, ref  _Return_Obj_r);
+            Ir_DataSets_SQLCommandText = TcDatabase.SQLFileRead(TcDatabase.SqlFileNames_Enum.Ir_DataSets, ref  _Return_Obj_r);
+            DataSet_NamedRef_SQLCommandText = TcDatabase.SQLFileRead(TcDatabase.SqlFileNames_Enum.DataSet_NamedRef, ref  _Return_Obj_r);
+            Obj_ReleaseState_SQLCommandText = TcDatabase.SQLFileRead(TcDatabase.SqlFileNames_Enum.Obj_ReleaseState, ref  _Return_Obj_r);
 
             // When a SQL file fails, cmd stays null and GetObjectDataSetFromSql will fail on first
             // use.

@@ -35,6 +35,7 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             PFMember_Data,
             DataSet_VersionReleations,
             VolumeRevokeGrandInfo,
+            UserDefVolCurSubDirFileCount_SqlFile,
         }
         private static DbProviderFactory _DbProviderFactory;
         public static DbProviderFactory GetProviderFactory(VALSALOR.PlmJobManager.JobServer.SiteDef_cls SiteDef_Obj_p)

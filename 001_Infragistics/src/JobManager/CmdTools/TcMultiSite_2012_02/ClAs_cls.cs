@@ -6,14 +6,8 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using JobManager.CmdTools.DomainModel;
-using JobManager.CmdTools.AppCode.CmdParser;
-using JobManager.CmdTools.Exceptions;
 
-using JobManagerModulesRoot.JobObjects;
-using JobManagerModulesRoot.Functions;
-using JobManagerModulesRoot.JobObjects.CommandLine;
 
-using VALSALOR.PlmJobManager.GeneralDataTypes_1;
 using JobManager.CmdTools.Contracts;
 using VALSALOR.Tools;
 

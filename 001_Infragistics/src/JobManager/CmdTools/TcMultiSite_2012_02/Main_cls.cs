@@ -790,7 +790,7 @@ namespace JobManager.CmdTools.TcMultiSite_2012_02
 						}
 					}
 					CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessEntireTimeEnd = DateAndTime.Now;
-					retObj = CLAGlobal.Instance.JobData2Result_Write(null);
+					retObj = CLAGlobal.Instance.JobData2Result_Write();
 				} catch (System.Exception ex) {
 					retObj.Ex = ex;
 					// On failure, the result is marked done under the section key, and the

@@ -99,7 +99,7 @@ namespace JobManager.CmdTools.TcMultiSite_2012_02
             }
             // This runs even after an exception, and its return value replaces jfr_Obj. Because of
             // that, the caught exception is never passed back to the caller.
-            jfr_Obj = CLAGlobal.Instance.JobData2Result_Write(null);
+            jfr_Obj = CLAGlobal.Instance.JobData2Result_Write();
             return jfr_Obj;
         }
         public ResultSecs_cls RunForObject(ref ObjectData_cls ObjectData_ObjCur_p)

@@ -26,21 +26,21 @@ namespace JobManager.CmdTools.TcPLMxml_Export_2016_02
             // branch. No exception is thrown there; only ErrMsg is set on the returned result.
             switch (CLAs_Obj.SubAction_Enum)
             {
-                case CLAs_cls.SubAction_Enums.EXPORT_and_EVAL:
+                case CLAs_cls.SubAction_Enums.EXPORT:
                     // Each handler takes the parsed arguments by ref and returns the result of its
                     // Run.
                     SubAction_EXPORT_and_EVAL_cls SubAction_EXPORT_and_EVAL_Obj = new SubAction_EXPORT_and_EVAL_cls(ref CLAs_Obj);
                     JF_Return_Obj = SubAction_EXPORT_and_EVAL_Obj.Run();
                     break;
-                case CLAs_cls.SubAction_Enums.TcXml_EXPORT_and_EVAL:
+                case CLAs_cls.SubAction_Enums.TcXmlExport:
                     TcXml_EXPORT_and_EVAL_cls TcXml_EXPORT_and_EVAL_Obj = new TcXml_EXPORT_and_EVAL_cls(ref CLAs_Obj);
                     JF_Return_Obj = TcXml_EXPORT_and_EVAL_Obj.Run();
                     break;
-                case CLAs_cls.SubAction_Enums.TcXml_IMPORT_and_EVAL:
+                case CLAs_cls.SubAction_Enums.TcXmlImport:
                     TcXml_IMPORT_and_EVAL_cls TcXml_IMPORT_and_EVAL_Obj = new TcXml_IMPORT_and_EVAL_cls(ref CLAs_Obj);
                     JF_Return_Obj = TcXml_IMPORT_and_EVAL_Obj.Run();
                     break;
-                case CLAs_cls.SubAction_Enums.TcXml_ConfirmExport_and_EVAL:
+                case CLAs_cls.SubAction_Enums.TcXmlConfirmExport:
                     TcXml_ConfirmExport_and_EVAL_cls TcXml_ConfirmExport_and_EVAL_Obj = new TcXml_ConfirmExport_and_EVAL_cls(ref CLAs_Obj);
                     JF_Return_Obj = TcXml_ConfirmExport_and_EVAL_Obj.Run();
                     break;

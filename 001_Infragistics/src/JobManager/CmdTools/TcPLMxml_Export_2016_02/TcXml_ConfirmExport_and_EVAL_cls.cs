@@ -22,7 +22,7 @@ namespace JobManager.CmdTools.TcPLMxml_Export_2016_02
         /// One result group holds two sections, Confirm and Durat; EntireResOK and the combined
         /// codes and messages are derived from them.
         /// </summary>
-        JobManagerResultSections.ResultSecs_cls ResultSecs_Obj = new JobManagerResultSections.ResultSecs_cls(sResGrpName_p: "TCXmlConfirm", sResGrpCodePVorig_p: "0001");
+        JobManagerResultSections.ResultSecs_cls ResultSecs_Obj = new JobManagerResultSections.ResultSecs_cls("TCXmlConfirm", "0001");
 
         JobManagerResultSections.ResultSec_cls PLMxmlConfirm_ResultSec_Obj;
         JobManagerResultSections.ResultSec_cls PLMxmlDura_ResultSec_Obj;
@@ -42,12 +42,8 @@ namespace JobManager.CmdTools.TcPLMxml_Export_2016_02
             // Sections are cleared and recreated so results from the previous object never leak
             // into the next one.
             ResultSecs_Obj.ResultSec_Objs.Clear();
-            PLMxmlConfirm_ResultSec_Obj = ResultSecs_Obj.AddNewResultSection(
-                sResBaseNames_p: "Confirm", sResPostfixSeq_p: "0", sResDelimiterKey_p: "~", IsOptionalToSet_p: false
-            );
-            PLMxmlDura_ResultSec_Obj = ResultSecs_Obj.AddNewResultSection(
-                sResBaseNames_p: "Durat", sResPostfixSeq_p: "0", sResDelimiterKey_p: "~", IsOptionalToSet_p: false
-            );
+            PLMxmlConfirm_ResultSec_Obj = ResultSecs_Obj.AddNewResultSection("Confirm", "0");
+            PLMxmlDura_ResultSec_Obj = ResultSecs_Obj.AddNewResultSection("Durat", "0");
         }
 
         #endregion
@@ -320,8 +316,8 @@ namespace JobManager.CmdTools.TcPLMxml_Export_2016_02
             String TCXmlExportFile_DP_loc = VALSALOR.Tools.JF_ToolsFile.ParsePath_DP(TCXmlExportFile_DPNE_p);
             String TCXmlExportFile_N_loc = VALSALOR.Tools.JF_ToolsFile.ParsePath_N(TCXmlExportFile_DPNE_p);
 
-            return VALSALOR.Tools.JF_ToolsFile.FileFindFirstFileInSubDir(sSearchPath_p: TCXmlExportFile_DP_loc
-                                                                 , sFileName_p:   TCXmlExportFile_N_loc + "*confirm_export.txt");
+            return VALSALOR.Tools.JF_ToolsFile.FileFindFirstFileInSubDir(TCXmlExportFile_DP_loc
+                                                                 , TCXmlExportFile_N_loc + "*confirm_export.txt");
         }
 
         private String CmdJobLogGet(String TCXmlExportFile_DPNE_p)

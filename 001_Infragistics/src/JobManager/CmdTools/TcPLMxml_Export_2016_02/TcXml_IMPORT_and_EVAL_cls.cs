@@ -7,16 +7,9 @@ using System.Linq;
 using FS = VALSALOR.PlmJobManager.JobServer;
 
 using VALSALOR;
-using VALSALOR.Agents;
-using VALSALOR.Assistants;
-using VALSALOR.Managers;
 using VALSALOR.PlmJobManager.JobServer;
-using VALSALOR.Scheduler;
 using VALSALOR.Tools;
-using VALSALOR.Tools.IO;
-using VALSALOR.Tools.System;
 using JobManager.CmdTools.Controller;
-using JobManager.CmdTools.CreateBulk;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.DirectoryServices;
 using System.Security.Principal;
-using System.Runtime.Serialization.Formatters.Soap;
 using static VALSALOR.Tools.JF_ToolsFile;
-using VALSALOR.PlmJobManager.JobServer.JobServer;
-using VALSALOR.PlmJobManager.Community;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {

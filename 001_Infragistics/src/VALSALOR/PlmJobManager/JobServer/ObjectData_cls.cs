@@ -131,6 +131,12 @@ namespace VALSALOR.PlmJobManager.JobServer
         public string ObjectFs_NE { get; set; }
         public string ObjectFs_Vol { get; set; }
         public DateTime ObjectFs_LastModDate { get; set; }
+        /// <summary>
+        /// Dataset version, its keep limit and the number of versions kept (columns of Objects_tbl); null when not read.
+        /// </summary>
+        public int? ObjectDs_Ver { get; set; }
+        public int? ObjectDs_VerKeepLimt { get; set; }
+        public int? ObjectDs_VersN { get; set; }
         public bool ObjectIsTcObject { get; set; }
 
         /// <summary>

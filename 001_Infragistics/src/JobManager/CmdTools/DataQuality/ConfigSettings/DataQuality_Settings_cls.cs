@@ -25,7 +25,9 @@ namespace JobManager.CmdTools.DataQuality.ConfigSettings
         {
             OFF_Disabled,
             ON_Dif_asERR,
-            ON_Dif_asWRN
+            ON_Dif_asWRN,
+            ON_AND_OFF,
+            OFF
         }
         /// <summary>
         /// Selects where the dataset keep limit comes from. from_TeamCenter is both the enum's zero

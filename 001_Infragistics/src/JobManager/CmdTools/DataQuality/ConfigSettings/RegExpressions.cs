@@ -6,7 +6,6 @@ namespace JobManager.CmdTools.DataQuality.ConfigSettings
     using System.Text.RegularExpressions;
     using System.Xml.Serialization;
     using System.ComponentModel;
-    using Scriban;
 
     /// <summary>
     /// PropertySorter orders the properties in the grid by their PropertyOrder values, 10, 11, 12,

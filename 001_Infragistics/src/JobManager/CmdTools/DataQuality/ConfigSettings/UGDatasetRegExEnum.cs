@@ -4,9 +4,8 @@ namespace JobManager.CmdTools.DataQuality.ConfigSettings
     using System.Xml.Serialization;
     using VALSALOR.PlmJobManager.JobServer;
     using VALSALOR.Tools;
-    using VALSALOR.Tools.JF_ToolsFile;
+    using static VALSALOR.Tools.JF_ToolsFile;
     using JobManager.CmdTools.Contracts;
-    using JobManager.CmdTools.QuaneTo_2012_03;
     using JobManagerResultClassification;
     using TCDataQuality_2016_09;
 

@@ -3,7 +3,6 @@ using VALSALOR.Tools.CLA;
 
 namespace JobManager.CmdTools.DataQuality.SettingsManager
 {
-    using JobManager.CmdTools.DataQuality.SettingsManager.My;
     using System.Collections.ObjectModel;
     
     /// <summary>
@@ -26,7 +25,7 @@ namespace JobManager.CmdTools.DataQuality.SettingsManager
             CommandLineArguments_cls _me = this;
             // Arguments come from the application host's command-line list rather than a
             // parameter, so constructing this class always parses the current process's arguments.
-            ReadOnlyCollection<string> _cla = JobManager.CmdTools.DataQuality.SettingsManager.My.MyProject.Application.CommandLineArgs;
+            ReadOnlyCollection<string> _cla = JobManager.CmdTools.My.MyProject.Application.CommandLineArgs;
             object _instance = this;
             // The parser receives this instance as an object passed by reference and fills the
             // Param-marked properties from the process arguments; the result only records whether
