@@ -1,3 +1,5 @@
+using Infragistics.Documents.OfficeOpenXml.Core;
+
 namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 {
 	/// <summary>
@@ -7,8 +9,18 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 	/// </summary>
 	internal abstract class DrawingNamespaceDefinitionBase : XmlNamespaceDefinitionBase
 	{
-		protected DrawingNamespaceDefinitionBase()
+		private readonly string _strictNamespaceUri;
+		private readonly string _transitionalNamespaceUri;
+
+		protected DrawingNamespaceDefinitionBase(string strictNamespaceUri, string transitionalNamespaceUri)
 		{
+			_strictNamespaceUri = strictNamespaceUri;
+			_transitionalNamespaceUri = transitionalNamespaceUri;
+		}
+
+		public override string GetNamespaceUri(ST_ConformanceClass conformance)
+		{
+			return conformance == ST_ConformanceClass.strict ? _strictNamespaceUri : _transitionalNamespaceUri;
 		}
 
 		private string GetStrictElementName(string localName)

@@ -83,6 +83,15 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 			return name.StartsWith("_", StringComparison.Ordinal) ? name.Substring(1) : name;
 		}
 
+		/// <summary>
+		/// The attribute value of an enumeration value; a value that is no member of the enumeration is
+		/// written as <paramref name="fallbackValue"/>.
+		/// </summary>
+		public static string GetEnumAttributeString<T>(T value, T fallbackValue) where T : struct
+		{
+			return GetEnumAttributeString(Enum.IsDefined(typeof(T), value) ? value : fallbackValue);
+		}
+
 		private static bool IsInteger(string value)
 		{
 			int start = value[0] == '-' || value[0] == '+' ? 1 : 0;
@@ -114,6 +123,103 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 		}
 
 		#endregion // Enumerated attribute values
+
+		#region Escaped strings
+
+		/// <summary>
+		/// Escapes a string as an ECMA-376 ST_Xstring: a character XML cannot hold is written as _xHHHH_
+		/// (its UTF-16 code in hexadecimal), and an underscore that starts such a sequence in the text
+		/// itself is written as _x005F_.
+		/// </summary>
+		protected static string EscapeVString(string value)
+		{
+			if (string.IsNullOrEmpty(value))
+				return value;
+
+			System.Text.StringBuilder sb = null;
+			for (int i = 0; i < value.Length; i++)
+			{
+				char c = value[i];
+				string replacement = null;
+
+				if (c == '_' && IsEscapeSequence(value, i))
+					replacement = "_x005F_";
+				else if (IsValidXmlChar(value, i) == false)
+					replacement = "_x" + ((int)c).ToString("X4", CultureInfo.InvariantCulture) + "_";
+
+				if (replacement != null && sb == null)
+					sb = new System.Text.StringBuilder(value, 0, i, value.Length + 16);
+
+				if (sb != null)
+				{
+					if (replacement != null)
+						sb.Append(replacement);
+					else
+						sb.Append(c);
+				}
+			}
+
+			return sb != null ? sb.ToString() : value;
+		}
+
+		/// <summary>
+		/// Reverses <see cref="EscapeVString"/>. When <paramref name="strict"/> is true a sequence that
+		/// starts like an escape but is not one throws; otherwise it is kept as text.
+		/// </summary>
+		protected static string UnescapeVString(string value, bool strict)
+		{
+			if (string.IsNullOrEmpty(value) || value.IndexOf("_x", StringComparison.Ordinal) < 0)
+				return value;
+
+			System.Text.StringBuilder sb = new System.Text.StringBuilder(value.Length);
+			int i = 0;
+			while (i < value.Length)
+			{
+				if (value[i] == '_' && IsEscapeSequence(value, i))
+				{
+					sb.Append((char)int.Parse(value.Substring(i + 2, 4), NumberStyles.HexNumber, CultureInfo.InvariantCulture));
+					i += 7;
+					continue;
+				}
+
+				if (strict && value[i] == '_' && i + 1 < value.Length && value[i + 1] == 'x')
+					throw new FormatException(string.Format(CultureInfo.InvariantCulture, "Invalid escape sequence at position {0} of '{1}'.", i, value));
+
+				sb.Append(value[i]);
+				i++;
+			}
+
+			return sb.ToString();
+		}
+
+		private static bool IsEscapeSequence(string value, int index)
+		{
+			if (index + 7 > value.Length || value[index + 1] != 'x' || value[index + 6] != '_')
+				return false;
+
+			for (int i = index + 2; i < index + 6; i++)
+			{
+				if (Uri.IsHexDigit(value[i]) == false)
+					return false;
+			}
+
+			return true;
+		}
+
+		private static bool IsValidXmlChar(string value, int index)
+		{
+			char c = value[index];
+
+			if (char.IsHighSurrogate(c))
+				return index + 1 < value.Length && char.IsLowSurrogate(value[index + 1]);
+
+			if (char.IsLowSurrogate(c))
+				return index > 0 && char.IsHighSurrogate(value[index - 1]);
+
+			return XmlConvert.IsXmlChar(c);
+		}
+
+		#endregion // Escaped strings
 
 		#region Text elements
 

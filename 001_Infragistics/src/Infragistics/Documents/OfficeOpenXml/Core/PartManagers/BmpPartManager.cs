@@ -1,3 +1,4 @@
+using Infragistics.Imaging;
 using System;
 using System.IO;
 

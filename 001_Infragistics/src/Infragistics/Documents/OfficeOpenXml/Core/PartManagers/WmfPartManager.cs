@@ -1,3 +1,4 @@
+using Infragistics.Imaging;
 using Infragistics.Documents.Core;
 using Infragistics.Documents.Core.Packaging;
 

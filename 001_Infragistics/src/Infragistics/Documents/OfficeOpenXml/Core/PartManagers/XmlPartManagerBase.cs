@@ -26,6 +26,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 		private XmlReadManager _xmlReadManager;
 		private XmlWriteManager _xmlWriteManager;
 		private object _loadedData;
+		private List<KeyValuePair<string, string>> _unhandledRecords;
 
 		#endregion // Member Variables
 
@@ -51,6 +52,25 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 		{
 			get { return _loadedData; }
 			set { _loadedData = value; }
+		}
+
+		/// <summary>
+		/// Values that were written in a form other readers may not understand, by name.
+		/// </summary>
+		public List<KeyValuePair<string, string>> UnhandledRecords
+		{
+			get
+			{
+				if (_unhandledRecords == null)
+					_unhandledRecords = new List<KeyValuePair<string, string>>();
+
+				return _unhandledRecords;
+			}
+		}
+
+		public void AddUnhandledRecord(string name, string value)
+		{
+			this.UnhandledRecords.Add(new KeyValuePair<string, string>(name, value));
 		}
 
 		public XmlReadManager XmlReadManager
@@ -106,6 +126,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 			_xmlReadManager = null;
 			_xmlWriteManager = null;
 			_loadedData = null;
+			_unhandledRecords = null;
 		}
 
 		public override WorkItem<object> Load()
