@@ -6,7 +6,6 @@ using System.Text;
 
 using Workbook = Infragistics.Documents.Excel.Workbook;
 using Worksheet = Infragistics.Documents.Excel.Worksheet;
-using WorksheetCell = Infragistics.Documents.Excel.WorksheetCell;
 using Infragistics.Documents.Excel;
 using Drawing = System.Drawing;
 using Drawing2D = System.Drawing.Drawing2D;

@@ -7,7 +7,6 @@ using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
 using Infragistics.Documents.Excel.CalcEngine;
 
-using Reference = Infragistics.Documents.Excel.CalcEngine.Reference;
 
 #endregion Using directives
 

@@ -5,7 +5,6 @@ using System;
 using Infragistics.Documents.Excel.FormulaUtilities;
 using Infragistics.Documents.Excel.Serialization;
 
-using Reference = Infragistics.Documents.Excel.CalcEngine.Reference;
 
 #endregion Using directives
 

@@ -6,7 +6,6 @@ using System.Text;
 using Infragistics.Documents.Excel.FormulaUtilities;
 using Infragistics.Documents.Excel.FormulaUtilities.Constants;
 using Infragistics.Documents.Excel.Serialization;
-using Reference = Infragistics.Documents.Excel.CalcEngine.Reference;
 
 #endregion Using directives
 

@@ -5,10 +5,7 @@ using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 {
     using NameSpace = Infragistics.Documents.Excel.XLSXConstants.NameSpace;
-    using ElementName = Infragistics.Documents.Excel.Serialization.XLSX.StructureNames.ElementName;
     using AttributeName = Infragistics.Documents.Excel.Serialization.XLSX.StructureNames.AttributeName;
-    using RelationshipType = Infragistics.Documents.Excel.Serialization.XLSX.StructureNames.RelationshipType;
-    using PartType = Infragistics.Documents.Excel.Serialization.XLSX.StructureNames.PartType;
 
     /// <summary>
     /// This class serializes the alphaBinLevel element which is used to specify a bi-level (that is, all alpha values are binary) transformation effect to an alpha color value in the DrawingML layer.

@@ -5,10 +5,7 @@ using Infragistics.Documents.OfficeOpenXml.Core;
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 {
     using NameSpace = Infragistics.Documents.Excel.XLSXConstants.NameSpace;
-    using ElementName = Infragistics.Documents.Excel.Serialization.XLSX.StructureNames.ElementName;
     using AttributeName = Infragistics.Documents.Excel.Serialization.XLSX.StructureNames.AttributeName;
-    using RelationshipType = Infragistics.Documents.Excel.Serialization.XLSX.StructureNames.RelationshipType;
-    using PartType = Infragistics.Documents.Excel.Serialization.XLSX.StructureNames.PartType;
 
     /// <summary>
     /// This class serializes the light rig element of a 3D scene.

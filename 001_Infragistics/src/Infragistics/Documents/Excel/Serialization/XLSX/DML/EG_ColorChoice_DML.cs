@@ -1,17 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 
-using ElementType = Infragistics.Documents.OfficeOpenXml.Core.ElementType;
-using DMLConsts = Infragistics.Documents.OfficeOpenXml.Core.DMLConstants;
-using ExcelTags = Infragistics.Documents.OfficeOpenXml.Core.ExcelTags;
-using XmlTags = Infragistics.Documents.OfficeOpenXml.Core.XmlTags;
-using AttributeIds = Infragistics.Documents.OfficeOpenXml.Core.AttributeIds;
-using DMLTags = Infragistics.Documents.OfficeOpenXml.Core.DMLConstants.DMLTags;
-using SectionKey = Infragistics.Documents.OfficeOpenXml.Core.ReadManager.SectionKey;
-using RelationKeyCollection = Infragistics.Documents.OfficeOpenXml.Core.ReadManager.RelationshipKeyCollection;
-using ReadManager = Infragistics.Documents.OfficeOpenXml.Core.ReadManager;
 using XmlPartManagerBase = Infragistics.Documents.OfficeOpenXml.Core.PartManagers.XmlPartManagerBase;
-using ElementPartManager = Infragistics.Documents.OfficeOpenXml.Core.PartManagers.ElementPartManager;
-using CompositionFragment = Infragistics.Documents.OfficeOpenXml.Core.CompositionFragment;
 using XmlReadManager = Infragistics.Documents.OfficeOpenXml.Core.XmlReadManager;
 using XmlWriteManager = Infragistics.Documents.OfficeOpenXml.Core.XmlWriteManager;
 using Infragistics.Documents.OfficeOpenXml.Core;

@@ -6,7 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using DML = Infragistics.Documents.Excel.Serialization.XLSX.DML;
 using Excel2007 = Infragistics.Documents.Excel.Serialization.Excel2007;
-using PresentationML = Infragistics.Documents.Excel.Serialization.XLSX.PresentationML;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 {

@@ -5,7 +5,6 @@ using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
 using System.Diagnostics.CodeAnalysis;
 using DML = Infragistics.Documents.Excel.Serialization.XLSX.DML;
 using Excel2007 = Infragistics.Documents.Excel.Serialization.Excel2007;
-using PresentationML = Infragistics.Documents.Excel.Serialization.XLSX.PresentationML;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 {

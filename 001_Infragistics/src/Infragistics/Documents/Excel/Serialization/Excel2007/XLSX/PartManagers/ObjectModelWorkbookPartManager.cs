@@ -6,7 +6,6 @@ using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Serialization.Excel2007;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX;
 
-using OPCX = Infragistics.Documents.Excel.Serialization.OpenXml.DocumentFormat.OpenXml;
 using EXCEL = Infragistics.Documents.Excel;
 using XLSX = Infragistics.Documents.Excel.Serialization.Excel2007.XLSX;
 

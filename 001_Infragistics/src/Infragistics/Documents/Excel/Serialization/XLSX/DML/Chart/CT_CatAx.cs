@@ -9,7 +9,6 @@ using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 using ST_Boolean = System.Boolean;
 using ST_AxId = System.UInt32;
-using ST_CrossBetween = Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_CrossBetween;
 using Infragistics.Documents.Excel.Charts;
 using Infragistics.Documents.Excel.Filtering;
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using OM = Infragistics.Documents.Excel.Serialization.OpenXml;
 
 // Disable the warning about obsolete members being used anywhere in this file. We use the obsolete members intentionally!
 #pragma warning disable 0618, 0612, 3005
