@@ -1,6 +1,19 @@
 namespace Infragistics.Documents.Excel
 {
-	internal interface IWorksheetShapeVisitor
+	internal interface IWorksheetShapeVisitor<TArg, TResult>
 	{
+		TResult VisitWorksheetChart(WorksheetChart value, TArg argument);
+		TResult VisitWorksheetImage(WorksheetImage value, TArg argument);
+		TResult VisitPentagonShape(Infragistics.Documents.Excel.PredefinedShapes.PentagonShape value, TArg argument);
+		TResult VisitIrregularSeal2Shape(Infragistics.Documents.Excel.PredefinedShapes.IrregularSeal2Shape value, TArg argument);
+		TResult VisitIrregularSeal1Shape(Infragistics.Documents.Excel.PredefinedShapes.IrregularSeal1Shape value, TArg argument);
+		TResult VisitLineShape(Infragistics.Documents.Excel.PredefinedShapes.LineShape value, TArg argument);
+		TResult VisitHeartShape(Infragistics.Documents.Excel.PredefinedShapes.HeartShape value, TArg argument);
+		TResult VisitStraightConnector1Shape(Infragistics.Documents.Excel.PredefinedShapes.StraightConnector1Shape value, TArg argument);
+		TResult VisitDiamondShape(Infragistics.Documents.Excel.PredefinedShapes.DiamondShape value, TArg argument);
+		TResult VisitLightningBoltShape(Infragistics.Documents.Excel.PredefinedShapes.LightningBoltShape value, TArg argument);
+		TResult VisitRectangleShape(Infragistics.Documents.Excel.PredefinedShapes.RectangleShape value, TArg argument);
+		TResult VisitRightTriangleShape(Infragistics.Documents.Excel.PredefinedShapes.RightTriangleShape value, TArg argument);
+		TResult VisitEllipseShape(Infragistics.Documents.Excel.PredefinedShapes.EllipseShape value, TArg argument);
 	}
 }

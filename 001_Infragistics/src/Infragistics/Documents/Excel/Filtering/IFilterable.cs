@@ -2,5 +2,7 @@ namespace Infragistics.Documents.Excel.Filtering
 {
 	internal interface IFilterable
 	{
+		Filter Filter { get; }
+		short ColumnIndex { get; }
 	}
 }

@@ -17,5 +17,8 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 		ExcelCalcValue Evaluate(IExcelCalcReference reference);
 		string FormulaString { get; }
 		IExcelCalcReferenceCollection References { get; }
+		RefBase TargetReference { get; }
+		int GetDynamicReferenceCount();
+		void ClearStaleDynamicReferences(ExcelCalcEngine calcEngine);
 	}
 }

@@ -2,5 +2,6 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 {
 	internal interface ICT_ShapePropertiesOwner
 	{
+		CT_ShapeProperties SpPr { get; set; }
 	}
 }

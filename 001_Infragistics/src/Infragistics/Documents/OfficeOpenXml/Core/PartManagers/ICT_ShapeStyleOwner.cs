@@ -2,5 +2,6 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 {
 	internal interface ICT_ShapeStyleOwner
 	{
+		CT_ShapeStyle Style { get; set; }
 	}
 }
