@@ -1,0 +1,12 @@
+namespace Infragistics.Documents.OfficeOpenXml.Excel
+{
+	/// <summary>
+	/// The values of the simple type FontScheme of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_FontScheme
+	{
+		none,
+		major,
+		minor,
+	}
+}
