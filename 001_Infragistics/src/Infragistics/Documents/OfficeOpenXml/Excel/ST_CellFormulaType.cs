@@ -1,0 +1,13 @@
+namespace Infragistics.Documents.OfficeOpenXml.Excel
+{
+	/// <summary>
+	/// The values of the simple type CellFormulaType of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_CellFormulaType
+	{
+		normal,
+		array,
+		dataTable,
+		shared,
+	}
+}
