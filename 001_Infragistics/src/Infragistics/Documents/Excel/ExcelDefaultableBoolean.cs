@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum ExcelDefaultableBoolean
+	{
+		Default,
+		True,
+		False,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum Orientation
+	{
+		Default,
+		Portrait,
+		Landscape,
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum PageNumbering
+	{
+		Automatic,
+		UseStartPageNumber,
+		FirstPageNumber,
+		AutomaticAlways,
+	}
+}

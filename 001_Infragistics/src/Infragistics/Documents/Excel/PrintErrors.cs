@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Excel
+{
+	public enum PrintErrors
+	{
+		PrintAsDisplayed,
+		DontPrint,
+		PrintAsDashes,
+		PrintAsNA,
+	}
+}
