@@ -1,12 +1,7 @@
-using Infragistics.Documents.Excel;
-using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using AttributeValue = Infragistics.Documents.OfficeOpenXml.Core.AttributeValue;
-using IgnoreChildrenMarker = Infragistics.Documents.OfficeOpenXml.Core.IgnoreChildrenMarker;
+using System.Drawing;
+using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 
-namespace Infragistics.Documents.Excel
+namespace Infragistics.Documents.OfficeOpenXml.Core
 {
 	internal interface IEG_ColorTransformVisitor<TArg, TResult>
 	{

@@ -1,0 +1,15 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	/// <summary>
+	/// An RGB color (CT_SRgbColor, the srgbClr element).
+	/// </summary>
+	internal sealed class CT_SRgbColor : EG_ColorChoice
+	{
+		public ST_HexColorRGB Value { get; set; }
+
+		public override TResult Accept<TArg, TResult>(IEG_ColorChoiceVisitor<TArg, TResult> visitor, TArg argument)
+		{
+			return visitor.VisitCT_SRgbColor(this, argument);
+		}
+	}
+}
