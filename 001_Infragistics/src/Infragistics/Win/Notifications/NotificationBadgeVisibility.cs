@@ -1,0 +1,14 @@
+using System;
+
+namespace Infragistics.Win.Notifications
+{
+	/// <summary>
+	/// When a notification badge is shown.
+	/// </summary>
+	public enum NotificationBadgeVisibility
+	{
+		Default,
+		NonNullOrEmpty,
+		Never
+	}
+}

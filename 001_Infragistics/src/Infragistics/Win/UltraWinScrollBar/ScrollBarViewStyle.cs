@@ -1,0 +1,20 @@
+using System;
+
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	/// <summary>
+	/// The style a scroll bar is drawn in.
+	/// </summary>
+	public enum ScrollBarViewStyle
+	{
+		Default,
+		Standard,
+		Office2007,
+		Office2010,
+		Office2013,
+		WindowsVista,
+		ScenicRibbon,
+		Outlook2007,
+		Windows8
+	}
+}

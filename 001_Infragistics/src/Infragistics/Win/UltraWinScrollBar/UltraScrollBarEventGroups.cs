@@ -1,0 +1,14 @@
+using System;
+
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	/// <summary>
+	/// Groups of scroll bar events.
+	/// </summary>
+	public enum UltraScrollBarEventGroups
+	{
+		AllEvents,
+		BeforeEvents,
+		AfterEvents
+	}
+}
