@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.AppStyling
+{
+	/// <summary>
+	/// An object whose appearance follows the application style.
+	/// </summary>
+	public interface ISupportAppStyling
+	{
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// A list whose items can be checked.
+	/// </summary>
+	public interface ICheckedItemList
+	{
+		object Value { get; }
+		string GetText(object value, string listSeparator);
+		string GetText(IList values, string listSeparator);
+	}
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// Provides the ink editor button of an editor.
+	/// </summary>
+	public interface IInkProvider
+	{
+		Size GetInkEditorPopupButtonSize(Size maxSize);
+		UIElement GetInkEditorPopupButtonUIElement(UIElement parent, UIElement existingElement);
+	}
+}

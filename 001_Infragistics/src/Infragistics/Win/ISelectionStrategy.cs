@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// A strategy for selecting items with the mouse and keyboard.
+	/// </summary>
+	public interface ISelectionStrategy
+	{
+	}
+}

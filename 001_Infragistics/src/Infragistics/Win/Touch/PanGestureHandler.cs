@@ -1,0 +1,14 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.Touch
+{
+	/// <summary>
+	/// Handles the PanGesture event.
+	/// </summary>
+	public delegate void PanGestureHandler(object sender, PanGestureEventArgs e);
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.Touch
+{
+	/// <summary>
+	/// Handles the PressAndTapGesture event.
+	/// </summary>
+	public delegate void PressAndTapGestureHandler(object sender, PressAndTapGestureEventArgs e);
+}
