@@ -271,12 +271,15 @@ namespace VALSALOR.Tools
     }
 
     //
-    // hard wire. 
+    // one default key and IV for every installation.
     // Requirement driver: encrypted entities in settingsFile.xml
     // cannot encrypt w/ cert (PKI) because that introduces dependency on
     // details of installation (i.e. certs hosted in OS, where...)
     //
-    private static string Key { get { return @"REPLACE_WITH_BASE64_KEY" ; } }
-    private static string IV { get { return @"REPLACE_WITH_BASE64_IV" ; } }
+    // The key and IV are not in the source: they are read (Base64) from the environment variables
+    // JobMgr_EncryptionKey and JobMgr_EncryptionIV; while those are unset the placeholders stay.
+    //
+    private static string Key { get { return Environment.GetEnvironmentVariable("JobMgr_EncryptionKey") ?? @"REPLACE_WITH_BASE64_KEY" ; } }
+    private static string IV { get { return Environment.GetEnvironmentVariable("JobMgr_EncryptionIV") ?? @"REPLACE_WITH_BASE64_IV" ; } }
   }
 }
