@@ -69,7 +69,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
         private VALSALOR.Tools.JF_Return_cls _Result_NXCBExtractProcess_r;
 
 
-        private CLAs_cls CLAs_Obj = new CLAs_cls();
+        private CLAs_cls CLAs_Obj = new CLAs_cls(CLAGlobal.Instance);
 
 
         private CheckBoxConfigSettings.CBConfig_Settings_cls CBConfig_Settings_Obj = new CheckBoxConfigSettings.CBConfig_Settings_cls();
@@ -189,11 +189,15 @@ namespace JobManager.CmdTools.CBTools_2012_05
                 }
 
 
+#if JOBSERVER_UI // the job server settings and its data access need the UI control library
                 Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "DB Provider", CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBProvider, true);
                 Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "DB Con String", CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString_PasswordMask, true);
                 Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "JobMgr-Settings File", VALSALOR.PlmJobManager.JobServer.GlobalInststances.MyAppl_CmdArgs.ServerSettingsXML_DPNE, true);
 
                 DompAccess_Result = new VALSALOR.PlmJobManager.JobServer.MyAppl_DataSource_cls("DrwIdxSearchDataSourceConnector", CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings).DrawingIndexingSearchObjectAddToDB(DrawingIndexingSearch_loc);
+#else
+                DompAccess_Result.ErrMsg = "the job server settings and data access are not in this build (JOBSERVER_UI)";
+#endif
             }
             catch (Exception ex)
             {

@@ -10,6 +10,9 @@ namespace JobManager.CmdTools.CBTools_2012_05
 
     public partial class Main_cls : ICmdTool
     {
+        private string bjv;
+        private string bju;
+
         private void MoveToArchiv_LogFileWrite(string ObjectFrom,
                                                string ActionInfo,
                                                string ObjectTo_p,

@@ -250,9 +250,9 @@ namespace JobManager.CmdTools.CBTools_2012_05
                     if ((CBUpStrucRun1_CBResult_Data_Curr_l.ObjectCLIRefObjFound == true) && (CBUpStrucRun2_CBResult_Data_Curr_l.ObjectCLIRefObjFound == true))
                     {
                         JobManager.CmdTools.CheckBox.Data_cls CheckBoxDataRun1_l = new JobManager.CmdTools.CheckBox.Data_cls();
-                        CheckBoxDataRun1_l = CheckBoxDataRun1_l.ReadFromXMLFile(CBUpStrucRun1_CBResult_Data_Curr_l.CBxml_DPNE);
+                        CheckBoxDataRun1_l.ReadFromXMLFile(CBUpStrucRun1_CBResult_Data_Curr_l.CBxml_DPNE);
                         JobManager.CmdTools.CheckBox.Data_cls CheckBoxDataRun2_l = new JobManager.CmdTools.CheckBox.Data_cls();
-                        CheckBoxDataRun2_l = CheckBoxDataRun2_l.ReadFromXMLFile(CBUpStrucRun2_CBResult_Data_Curr_l.CBxml_DPNE);
+                        CheckBoxDataRun2_l.ReadFromXMLFile(CBUpStrucRun2_CBResult_Data_Curr_l.CBxml_DPNE);
                     }
                 }//end foreach
             }
@@ -309,7 +309,9 @@ namespace JobManager.CmdTools.CBTools_2012_05
                 // bin folder of the job manager root.
                 if (!System.IO.File.Exists(CLAGlobal.Instance.CBConfigXml))
                 {
+#if JOBSERVER_UI // the job server settings need the UI control library
                     CLAGlobal.Instance.CBConfigXml = Path.Combine(VALSALOR.PlmJobManager.JobServer.GlobalInststances.JobMgr_Root_BinCustom_DP, CLAGlobal.Instance.CBConfigXml);
+#endif
                     if (!System.IO.File.Exists(CLAGlobal.Instance.CBConfigXml))
                     {
                         Result_Initialise_r.ErrMsg = String.Format("ERR fnf:CBConfigXml:{0} cannot continue please fix Issue", CLAGlobal.Instance.CBConfigXml);

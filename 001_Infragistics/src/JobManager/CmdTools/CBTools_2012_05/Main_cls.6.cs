@@ -164,8 +164,8 @@ namespace JobManager.CmdTools.CBTools_2012_05
                     Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "CBMgr ENV:JobMgr_CBMgrConfigXml_DPNE", CLAGlobal.Instance.CBConfigXml);
                     Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "CBMgr ENV:JobMgr_CBMgrUsesCBVerDef", CLAs_Obj.CBMgrConfigXml_usesCBVer);
                     Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "CBMgr ENV:JobMgr_BinL_DP", GlobalTools_OS.BinL_DP());
-                    Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "CBMgr ENV:JobMgr_NxDataToProcess_DP", RfJobFile_Org.P02_PNone_DP);
-                    Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "CBMgr ENV:JobMgr_NxDataProcessed_DP", RfJobFile_Org.P03_PDone_DP);
+                    Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "CBMgr ENV:JobMgr_NxDataToProcess_DP", JobManager.CmdTools.RefileNative_2016_02.RfJobFile_Org.P02_PNone_DP);
+                    Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "CBMgr ENV:JobMgr_NxDataProcessed_DP", JobManager.CmdTools.RefileNative_2016_02.RfJobFile_Org.P03_PDone_DP);
                     Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintMSG, "##- - - - NXCB", "##- - Prog - -##");
                     JF_Tools_OS.SetEnvironmentVariables(NXCBProg_ProgBinL_exe.File_DPNE, EnvironmentVariableTarget.Process, "NXCB_ProgBinL_exe_DPNE");
                     JF_Tools_OS.SetEnvironmentVariables(NXCBProg_ProgBinL_exe.File_NE, EnvironmentVariableTarget.Process, "NXCB_ProgBin_exe_NE");
@@ -247,7 +247,11 @@ namespace JobManager.CmdTools.CBTools_2012_05
             String CBDir;
             JF_FileDef_cls NXCB_CBDir_Bin_exe_Org = new JF_FileDef_cls("");
             JF_FileDef_cls NXCB_ProgBinL_exe_Org = new JF_FileDef_cls("");
+#if JOBSERVER_UI // the job server settings need the UI control library
             CBDir = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.Dir_DataRoot_DP_Customer_SettingsGlobal_10JobScripts_CheckBox_Bin;
+#else
+            CBDir = "";
+#endif
 
             // Only the first match found in the subdirectories is used; if the name pattern
             // matches several files, which one wins depends on the search order.

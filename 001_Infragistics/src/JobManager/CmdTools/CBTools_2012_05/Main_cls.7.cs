@@ -391,7 +391,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 
 			switch (CLAs_Obj.SubAction_Enum)
 			{
-				case CLAs_cls.SubAction_Enums.NXCBCrePartList:
+				case CLAs_cls.SubAction_Enums.CBExtractInputListGen:
 					//  ----------------------------------------
 					//  -- 4. generate native Input List for CB
 					//	REMARK:-NXCBListGenARIS.xml Can Not be produced any longer
@@ -404,7 +404,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 					result = NXCBInputListGen(ref jobData1ToProcess, ref objectDataSetCur, CLAs_Obj.NXNativParts_DP);
 					CLAGlobal.Instance.JobData1ToProcess = jobData1ToProcess;
 					return result;
-				case CLAs_cls.SubAction_Enums.NXCBPara_XML:
+				case CLAs_cls.SubAction_Enums.CBMoveCBFilesToCBArchiv:
 
 					//  ------------------------------
 					//  -- 9. scan XmlFilesAndMove:
@@ -527,7 +527,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 					//  -- Custom02
 					//  -- generate KBAIE18GeomCompairOutput Result for Harmony
 					//  ------------------------------
-					result = CBGeoCompair_ResultAnalyse_KBA(CLAs_Obj.CBExtrName1, CLAs_Obj.CBExtrName2);
+					result = CBGeoCompair_ResultAnalyse_ZENRAVIA(CLAs_Obj.CBExtrName1, CLAs_Obj.CBExtrName2);
 					return result;
 				case CLAs_cls.SubAction_Enums.CBResultGenTIF:
 

@@ -281,7 +281,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 			}
 			CBDataOrg_CGMToTifofPdf_FileResultToFileArchiv_Custom01_result.ResultMsg = JF_ToolsString.StringTrimRNChars(CBDataOrg_CGMToTifofPdf_FileResultToFileArchiv_Custom01_result.ResultMsg, 2);
 			CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessEntireTimeEnd = DateAndTime.Now;
-			CLAGlobal.Instance.JobData2Result_Write(null);
+			CLAGlobal.Instance.JobData2Result_Write();
 			return CBDataOrg_CGMToTifofPdf_FileResultToFileArchiv_Custom01_result;
 		}
 

@@ -117,16 +117,16 @@ namespace JobManager.CmdTools.CBTools_2012_05
                             // the same as "Never". The comparison is case-insensitive.
                             bool GenDrwBitmap = false;
 
-                            if (Strings.Compare(CLAs_Obj.CBImageGenRule.ToUpper(), "Never".ToUpper()) == 0)
+                            if (string.Compare(CLAs_Obj.CBImageGenRule.ToUpper(), "Never".ToUpper()) == 0)
                                 GenDrwBitmap = false;
 
-                            if (Strings.Compare(CLAs_Obj.CBImageGenRule.ToUpper(), "Always".ToUpper()) == 0)
+                            if (string.Compare(CLAs_Obj.CBImageGenRule.ToUpper(), "Always".ToUpper()) == 0)
                                 GenDrwBitmap = true;
 
                             // With ControlByCheckBoxResults images are made only when the overall
                             // result code is not "0".
-                            if (Strings.Compare(CLAs_Obj.CBImageGenRule.ToUpper(), "ControlByCheckBoxResults".ToUpper()) == 0)
-                                if (Strings.Compare(CB_Tools_LoopObj.CB_Tools_Obj.CheckBoxData_CompairResult.EntireResultData.ResultCode, "0") != 0)
+                            if (string.Compare(CLAs_Obj.CBImageGenRule.ToUpper(), "ControlByCheckBoxResults".ToUpper()) == 0)
+                                if (string.Compare(CB_Tools_LoopObj.CB_Tools_Obj.CheckBoxData_CompairResult.EntireResultData.ResultCode, "0") != 0)
                                     GenDrwBitmap = true;
 
                             if (GenDrwBitmap)

@@ -10,6 +10,9 @@ using VALSALOR.Tools;
 namespace JobManager.CmdTools.CBTools_2012_05 {
     public partial class Main_cls : ICmdTool
     {
+        private JobManagerResultClassification.ResultClassificationEngine_cls bjq;
+        private Match bjr;
+        private NXSyslogObjectSectionParser_cls bjs;
 
         public JF_Return_cls Result_CBxmlAnlayseAndMoveToCBArchiv_r
         {
@@ -44,12 +47,12 @@ namespace JobManager.CmdTools.CBTools_2012_05 {
                 // calls reuse the same section list.
                 if (bjs == null && CLAs_Obj != null)
                 {
-                    bjs = new CBLogObjectSectionParser_cls(CLAs_Obj.CBPara_log);
+                    bjs = new NXSyslogObjectSectionParser_cls(CLAs_Obj.CBPara_log);
                 }
                 ObjectResult_cls ObjectResultCur_Obj = new ObjectResult_cls();
                 ObjectResultCur_Obj.SourceAction = "NXCBExtract";
                 ObjectResultCur_Obj.SourceType = "CBLog";
-                foreach (ObjectSection_cls ObjectSection_Cur_Obj in bjs.ObjectsSectionList_Obj)
+                foreach (ObjectSection_cls ObjectSection_Cur_Obj in bjs.ObjectsSections)
                 {
                     if (!string.IsNullOrEmpty(ObjectSection_Cur_Obj.ObjectCli))
                     {

@@ -10,6 +10,7 @@ using JobManager.CmdTools.CheckBox;
 using JobManager.CmdTools.Controller;
 using JobManager.CmdTools.Contracts;
 using Microsoft.VisualBasic;
+using FileIO = Microsoft.VisualBasic.FileIO;
 
 
 namespace JobManager.CmdTools.CBTools_2012_05
@@ -88,7 +89,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 
                         List<CgmToTifOrPdfRes_cls> cgmToTifColl = default;
 
-                        cgmToTifColl = this.CgmToTif(d1FilesToProcessColl);
+                        cgmToTifColl = this.CgmToTif(d1FilesToProcessColl, CLAs_Obj.CgmToTif_Resolution);
 
                         foreach (var cgmToTif in cgmToTifColl)
                         {
