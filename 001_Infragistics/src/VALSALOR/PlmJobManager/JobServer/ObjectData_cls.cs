@@ -108,7 +108,23 @@ namespace VALSALOR.PlmJobManager.JobServer
         public Guid Objects_tbl_ID { get; set; }
         public string ObjectFromSiteID { get; set; }
         public string ObjectOwningSiteID { get; set; }
-        public string ObjectCliName { get; set; }
+        /// <summary>
+        /// Setting the name fills the derived values at once (ObjectIr, an empty ObjectName or ObjectType, see
+        /// ObjectCliNameParse_Obj): the refile evaluation matches objects it builds from a log by ObjectIr.
+        /// </summary>
+        public string ObjectCliName
+        {
+            get { return _ObjectCliName; }
+            set
+            {
+                _ObjectCliName = value;
+                if (!string.IsNullOrEmpty(value))
+                {
+                    ObjectCliName_cls parsed_l = ObjectCliNameParse_Obj;
+                }
+            }
+        }
+        private string _ObjectCliName;
         /// <summary>
         /// I, IR or DS (ObjectClass_enum as text).
         /// </summary>
