@@ -312,7 +312,7 @@ namespace JobManager.CmdTools
                     {
                         this.ResultsForPrint.AppendLine("OPEN DB-CONNECTION....");
                         this.ResultsForPrint.AppendLine("Connection state before [" + this.mycommand.Connection.State + "]");
-                        this.ResultsForPrint.AppendLine("CONNECTIONSTRING [" + this.mycommand.Connection.ConnectionString.Replace(this.dbPassword, "****"));
+                        this.ResultsForPrint.AppendLine("CONNECTIONSTRING [" + MaskPassword(this.mycommand.Connection.ConnectionString, this.dbPassword));
                         this.mycommand.Connection.Open();
 
                     }
@@ -402,7 +402,7 @@ namespace JobManager.CmdTools
                     }
                     JManager.Tools.PrintMsg(JManager.Tools.PrintType_enum.DoPrint, "OPEN DB-CONNECTION....");
                     JManager.Tools.PrintMsg(JManager.Tools.PrintType_enum.DoPrint, "Connection state before [" + myconnect_p.State + "]");
-                    JManager.Tools.PrintMsg(JManager.Tools.PrintType_enum.DoPrint, "CONNECTIONSTRING [" + myconnect_p.ConnectionString.Replace(dbPassword_p, "****") + "]");
+                    JManager.Tools.PrintMsg(JManager.Tools.PrintType_enum.DoPrint, "CONNECTIONSTRING [" + MaskPassword(myconnect_p.ConnectionString, dbPassword_p) + "]");
                     myconnect_p.Open();
 
                     if (openDBStopwatch_p != null)
