@@ -285,7 +285,7 @@ namespace JobManager.CmdTools
                         {
                             File.Delete(actFileToPerf);
 
-                            perfState = MoveToArchiveLog(ref objectDataSet_Obj_p, ActionNameEnum.DeletedFromFile, ActionStateEnum.OK, actFileToPerf, 
+                            perfState &= MoveToArchiveLog(ref objectDataSet_Obj_p, ActionNameEnum.DeletedFromFile, ActionStateEnum.OK, actFileToPerf, 
                                                          CLAs_Obj.SubDir, ActJobMgrDataOrg_DP);
                         }
                         catch (Exception ex)
@@ -375,7 +375,7 @@ namespace JobManager.CmdTools
                         if (!CLAs_Obj.ResultLinkSearchPattern.Equals("") && JF_ToolsFile.ParsePath_NE(destFileName).ToUpper().Contains(CLAs_Obj.ResultLinkSearchPattern.ToUpper()))
                             objectDataSet_Obj_p.ProcessData_Obj.ProcessResultLink = destFileName;
 
-                        perfState = MoveToArchiveLog(ref objectDataSet_Obj_p, actionName, ActionStateEnum.OK, actFileToPerf, CLAs_Obj.SubDir, ActJobMgrDataOrg_DP, destFileName, hashValue);
+                        perfState &= MoveToArchiveLog(ref objectDataSet_Obj_p, actionName, ActionStateEnum.OK, actFileToPerf, CLAs_Obj.SubDir, ActJobMgrDataOrg_DP, destFileName, hashValue);
                     }
                     catch (Exception ex)
                     {
