@@ -95,7 +95,8 @@ namespace JobManager.CmdTools.MasterModelGen_2014_03
                         if ( CLAGlobal.Instance.Test == false)
                         { 
                             // Run the MQL-Tool
-                            bool ShellCmd_Flag = false;
+                            // The result log is read right after the call, so the MQL run must have ended.
+                            bool ShellCmd_Flag = true;
                             string ShellCmd_StdOut = "";
                             string ShellCmd_StdErr = "";
                             JF_Return_Obj = Controller.Tools.ShellExecute(

@@ -68,7 +68,8 @@ namespace JobManager.CmdTools.TCTools_2019_07
 
                     // Result groups are copied onto every object before any runs, so each object
                     // reports even if a later step throws.
-                    ProcessData_Obj_Loc.ResGroupCopyAdd(ref ResGroupDefault, true, false);
+                    // The sections are copied with their starting code "0": an object runs only while its default group is OK.
+                    ProcessData_Obj_Loc.ResGroupCopyAdd(ref ResGroupDefault, true, true);
 
                     ProcessData_Obj_Loc.ResGroupCopyAdd(ref ResGroup02_Optional, false, false);
 
@@ -183,7 +184,8 @@ namespace JobManager.CmdTools.TCTools_2019_07
             VALSALOR.Tools.JF_Return_cls ReturnVar_loc = new VALSALOR.Tools.JF_Return_cls();
             try
             {
-                bool shellExecFlag_Loc = false;
+                // The exit code is evaluated right after the call, so the run must have ended.
+                bool shellExecFlag_Loc = true;
                 // Seconds become whole milliseconds, e.g. 90 s gives 90000; checked throws past
                 // int.MaxValue, about 24.8 days, and that lands in the catch.
                 int xErrorOutputMaxDurationMs = checked((int)System.Math.Floor(shellMaxDuration_Loc.TotalMilliseconds));

@@ -1,0 +1,64 @@
+// Stand-in for Matrix's (ENOVIA) command-line program mql.exe (MasterModelGen_2014_03 -SubAction PROCESS_and_EVALUATE
+// starts it by -mql_exe_DPNE).
+// Called as: mql -b <bootstrap/site> -t -v -c "exec prog <program> <args...>" -stdout:<file> -stderr:<file>
+// It runs the one program the tool calls, SYS_RefileMasterModel <part> <work dir> <result log> <process log>: it makes
+// the master model of the part in the work folder (<part>_master.prt, a text file naming the part and the site), writes
+// "<part>;0;Master model generated: <file>" to the result log and the steps to the process log. Another program, or
+// missing arguments, gives an error on the error output and exit code 1, as mql does; -stdout/-stderr receive the output.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace MatrixMql
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string site = "", command = "", stdoutFile = null, stderrFile = null;
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "-b" && i + 1 < args.Length && !args[i + 1].StartsWith("-")) { site = args[++i]; }
+                else if (args[i] == "-c" && i + 1 < args.Length) { command = args[++i]; }
+                else if (args[i].StartsWith("-stdout:")) { stdoutFile = args[i].Substring(8); }
+                else if (args[i].StartsWith("-stderr:")) { stderrFile = args[i].Substring(8); }
+            }
+            var output = new List<string>();
+            var errors = new List<string>();
+            int rc = Run(site, command.Trim(), output, errors);
+            if (stdoutFile != null) { File.WriteAllLines(stdoutFile, output); }
+            if (stderrFile != null) { File.WriteAllLines(stderrFile, errors); }
+            output.ForEach(Console.WriteLine);
+            errors.ForEach(Console.Error.WriteLine);
+            return rc;
+        }
+
+        private static int Run(string site, string command, List<string> output, List<string> errors)
+        {
+            string[] words = command.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (site == "") { errors.Add("Error: #1900068: no bootstrap/site given (-b)"); return 1; }
+            if (words.Length < 3 || !words[0].Equals("exec", StringComparison.OrdinalIgnoreCase) || !words[1].Equals("prog", StringComparison.OrdinalIgnoreCase))
+            {
+                errors.Add("Error: #1500029: command not understood: " + command);
+                return 1;
+            }
+            if (words[2] != "SYS_RefileMasterModel")
+            {
+                errors.Add("Error: #1900068: program '" + words[2] + "' does not exist");
+                return 1;
+            }
+            if (words.Length < 7)
+            {
+                errors.Add("Error: SYS_RefileMasterModel: part, work dir, result log and process log expected");
+                return 1;
+            }
+            string part = words[3], workDir = words[4], resultLog = words[5], processLog = words[6];
+            string master = Path.Combine(workDir, part + "_master.prt");
+            File.WriteAllText(master, string.Format("master model of {0} (site {1})\r\n", part, site));
+            File.WriteAllLines(processLog, new[] { "connect " + site, "refile master model of " + part, "written " + master });
+            File.WriteAllText(resultLog, string.Format("{0};0;Master model generated: {1}\r\n", part, master));
+            output.Add("SYS_RefileMasterModel " + part + ": OK");
+            return 0;
+        }
+    }
+}

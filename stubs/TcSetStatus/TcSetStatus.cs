@@ -1,0 +1,48 @@
+// Stand-in for the Teamcenter utility that sets a release status on an item revision (TCTools_2019_07 -SubAction SetStatus
+// starts it once per object by -ShellExecProg_DPNE; its own extra options come through -ShellExecArguments).
+// Called as: tc_set_status -item="<id>" -rev="<rev>" [-transfermode=...] [-status="<status>"] -u="<user>" -p="<pw>" | -pf="<file>" -g="<group>"
+// It sets the status (default "Released") on the item revision: it appends "<item>/<rev>;<status>;<user>;<group>" to
+// set_status.log in the Teamcenter temp folder (TC_TMP_DIR, which the tool points at the object's folder) and prints it.
+// Without a login (user and password or password file) or without item and revision it sets nothing and ends with
+// exit code 1, as the utility does.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace TcSetStatus
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            var options = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (string arg in args)
+            {
+                if (!arg.StartsWith("-")) { continue; }
+                int eq = arg.IndexOf('=');
+                string name = eq < 0 ? arg.Substring(1) : arg.Substring(1, eq - 1);
+                // The first occurrence counts, as with the utilities' argument lookup.
+                if (!options.ContainsKey(name)) { options[name] = eq < 0 ? "" : arg.Substring(eq + 1).Trim('"'); }
+            }
+            string Get(string name) => options.TryGetValue(name, out string v) ? v : "";
+
+            if (Get("u") == "" || (Get("p") == "" && Get("pf") == ""))
+            {
+                Console.Error.WriteLine("tc_set_status: login failed: no user or password given");
+                return 1;
+            }
+            if (Get("item") == "" || Get("rev") == "")
+            {
+                Console.Error.WriteLine("tc_set_status: no item revision given (-item, -rev)");
+                return 1;
+            }
+            string status = Get("status") == "" ? "Released" : Get("status");
+            string line = string.Format("{0}/{1};{2};{3};{4}", Get("item"), Get("rev"), status, Get("u"), Get("g"));
+            string dir = Environment.GetEnvironmentVariable("TC_TMP_DIR");
+            if (string.IsNullOrEmpty(dir)) { dir = Directory.GetCurrentDirectory(); }
+            File.AppendAllText(Path.Combine(dir, "set_status.log"), line + Environment.NewLine);
+            Console.WriteLine("Status set: " + line);
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using JobManager.Tests.CmdTools;
+using VALSALOR.PlmJobManager.JobServer;
+using Xunit;
+
+namespace JobManager.Tests.Tc
+{
+    /// <summary>
+    /// The Teamcenter tools that drive a host program, run through the program's start on the example job folder
+    /// with the stand-ins of stubs/ in the host's place.
+    /// </summary>
+    [Collection("CmdTools")]
+    public class TcHostTests
+    {
+        /// <summary>The path of a stand-in program built beside the tests (stubs/&lt;project&gt;).</summary>
+        internal static string Stub_DPNE(string project, string exe)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "stubs")))
+            {
+                dir = dir.Parent;
+            }
+            return Path.Combine(dir.FullName, "stubs", project, "bin", "Debug", "net48", exe);
+        }
+
+        [Fact]
+        public void PlmxmlExportExportsEachObjectAndMovesTheXmlToTheArchive()
+        {
+            using (var job = new JobFolder())
+            {
+                string archive = job.File_DPNE("archive");
+                var controller = job.Run("-Action", "TcPLMxml_Export_2016_02", "-SubAction", "EXPORT",
+                    "-ShellExecProg_DPNE", Stub_DPNE("TcPlmxmlExport", "plmxml_export.exe"),
+                    "-CustomMoveToArchive_DP", archive, "-u", "infodba", "-p", "secret", "-g", "dba");
+
+                Assert.Equal(0, controller.ExitCode);
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                var revision = job.Object(result, "@DB/4711/A").ProcessData_Obj;
+                Assert.Equal(Path.Combine(archive, "4711_A.xml"), revision.ProcessResultLink);
+                Assert.DoesNotContain("ERR", revision.ProcessResultMsg);
+                string xml = File.ReadAllText(Path.Combine(archive, "4711_A.xml"));
+                Assert.Contains("productId=\"4711\"", xml);
+                Assert.Contains("revision=\"A\"", xml);
+                Assert.Contains("transferContext=\"ConfiguredDataExportDefault\"", xml);
+            }
+        }
+
+        [Fact]
+        public void AFailedPlmxmlExportGivesTheExitCodeAndTheMissingXmlAsErrors()
+        {
+            using (var job = new JobFolder())
+            {
+                job.Run("-Action", "TcPLMxml_Export_2016_02", "-SubAction", "EXPORT",
+                    "-ShellExecProg_DPNE", Stub_DPNE("TcPlmxmlExport", "plmxml_export.exe"),
+                    "-CustomMoveToArchive_DP", job.File_DPNE("archive"), "-g", "dba");
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                var revision = job.Object(result, "@DB/4711/A").ProcessData_Obj;
+                Assert.Contains("PLMxml_Expo-0004", revision.ProcessResultCode);
+                Assert.Contains("PLMxml_Expo-0005", revision.ProcessResultCode);
+                string objectDir = Directory.GetDirectories(job.Root_DP, "4711_A_*")[0];
+                Assert.Contains("Login failed", File.ReadAllText(Path.Combine(objectDir, "01_ExpoXML_Log.txt")));
+                Assert.False(File.Exists(job.File_DPNE(Path.Combine("archive", "4711_A.xml"))));
+            }
+        }
+
+        [Fact]
+        public void SetStatusRunsTheUtilityPerObjectAndTakesItsExitCode()
+        {
+            using (var job = new JobFolder())
+            {
+                job.Run("-Action", "TCTools_2019_07", "-SubAction", "SetStatus",
+                    "-ShellExecProg_DPNE", Stub_DPNE("TcSetStatus", "tc_set_status.exe"),
+                    "-ShellExecArguments", " -status=\"TCM Released\"", "-u", "infodba", "-p", "secret", "-g", "dba");
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                var revision = job.Object(result, "@DB/4711/A");
+                Assert.Equal("0", revision.ProcessData_Obj.ResGroups.Default.ResSecGet("KEY1").ResCode);
+                string objectDir = Directory.GetDirectories(job.Root_DP, "4711_A_*")[0];
+                Assert.Contains("4711/A;TCM Released;infodba;dba", File.ReadAllText(Path.Combine(objectDir, "set_status.log")));
+                // The item itself has no revision: the utility refuses it with exit code 1.
+                var item = job.Object(result, "@DB/4711").ProcessData_Obj.ResGroups.Default.ResSecGet("KEY1");
+                Assert.Equal("0001", item.ResCode);
+                Assert.Equal("ERR:1", item.ResMsg);
+            }
+        }
+
+        [Fact]
+        public void MasterModelGenRunsMqlPerObjectAndTakesTheResultLogLine()
+        {
+            using (var job = new JobFolder())
+            {
+                job.Run("-Action", "MasterModelGen_2014_03", "-SubAction", "PROCESS_and_EVALUATE",
+                    "-mql_exe_DPNE", Stub_DPNE("MatrixMql", "mql.exe"), "-MatrixSiteId", "MATRIX-R.test",
+                    "-JobTemp_DP", job.File_DPNE("temp"));
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                var master = job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj;
+                Assert.Equal("0", master.ProcessResultCode);
+                Assert.StartsWith("Master model generated:", master.ProcessResultMsg);
+                Assert.True(File.Exists(job.File_DPNE(Path.Combine("temp", "4712-A", "4712-A_master.prt"))));
+            }
+        }
+
+        [Fact]
+        public void MasterModelGenWithoutAResultLineReportsNoProcessResults()
+        {
+            using (var job = new JobFolder())
+            {
+                job.Run("-Action", "MasterModelGen_2014_03", "-SubAction", "PROCESS_and_EVALUATE",
+                    "-mql_exe_DPNE", Stub_DPNE("MatrixMql", "mql.exe"), "-JobTemp_DP", job.File_DPNE("temp"));
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                var master = job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj;
+                Assert.Equal("JM-999001", master.ProcessResultCode);
+                Assert.Contains("no bootstrap/site", File.ReadAllText(job.File_DPNE(Path.Combine("temp", "4712-A", "02-MQLRun_stdErr_log.txt"))));
+            }
+        }
+    }
+}
