@@ -403,7 +403,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         public class TaskScheduler_and_Objects_DataGrid_Filter_cls
         {
             public string ProcessOwnerFilter;
-            public MyAppl_Standards.GlobalConstants.TaskSheduler_DataGrid_Filter_Enum TaskSheduler_DataGridFilter_Enum;
+            public GlobalConstants.TaskSheduler_DataGrid_Filter_Enum TaskSheduler_DataGridFilter_Enum;
             public TaskScheduler_and_Objects_DataGrid_Filter_cls()
             {
                 ResetToDefaultValue();
@@ -416,7 +416,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             public void ResetToDefaultValue()
             {
                 ProcessOwnerFilter = "";
-                TaskSheduler_DataGridFilter_Enum = MyAppl_Standards.GlobalConstants.TaskSheduler_DataGrid_Filter_Enum.ActiveLast05;
+                TaskSheduler_DataGridFilter_Enum = GlobalConstants.TaskSheduler_DataGrid_Filter_Enum.ActiveLast05;
             }
         }
     }
