@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Excel.Filtering
+{
+	internal interface IFilterable
+	{
+		Filter Filter { get; }
+		short ColumnIndex { get; }
+	}
+}
