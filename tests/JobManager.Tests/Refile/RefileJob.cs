@@ -97,6 +97,17 @@ namespace JobManager.Tests.Refile
             return result_l.ObjectDataSet_Obj.Values.Single(o => o.ObjectCliName == cliName);
         }
 
+        /// <summary>A folder of the test sources (tests/JobManager.Tests/&lt;name&gt;), e.g. with logs made for a test.</summary>
+        public static string TestsFolder_DP(string name)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "tests", "JobManager.Tests", name)))
+            {
+                dir = dir.Parent;
+            }
+            return Path.Combine(dir.FullName, "tests", "JobManager.Tests", name);
+        }
+
         /// <summary>The path of a stand-in program built beside the tests (stubs/&lt;name&gt;).</summary>
         public static string Stub_DPNE(string project, string exe)
         {
