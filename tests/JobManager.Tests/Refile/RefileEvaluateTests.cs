@@ -5,7 +5,7 @@ namespace JobManager.Tests.Refile
 {
     /// <summary>
     /// RefileTc_2012_01 EVALUATE on logs made for the purpose (EvaluateLogs): the refile log lists 5001/A refiled with
-    /// its drawing dataset 5001-dwg, 5002/A failed (its error in the failed log, its exception in the NX syslog);
+    /// its drawing dataset 5001-dwg (a constraint conversion warning in its report), 5002/A failed (its error in the failed log, its exception in the NX syslog);
     /// 5003/A, also an object of the job, appears in neither.
     /// </summary>
     [Collection("CmdTools")]
@@ -27,6 +27,19 @@ namespace JobManager.Tests.Refile
             var controller = job.Run("-Action", "RefileTc_2012_01", "-SubAction", "EVALUATE", "-PMonLog_DPNE", "#JobRoot_DP#/zzJFProcessMonitor_log.xml");
             Assert.Equal(0, controller.ExitCode);
             return job;
+        }
+
+        [Fact]
+        public void TheConstraintConversionWarningsOfARefiledPartAreAddedToItsMessageOnce()
+        {
+            using (var job = EvaluatedJob())
+            {
+                var part = job.Result("@DB/5001/A/master/5001-A").ProcessData_Obj;
+                Assert.Equal("0", part.ProcessResultCode);
+                Assert.True(part.ProcessResultHasWarning);
+                string msg = part.ProcessResultMsg.Replace("\r\n", "\n");
+                Assert.StartsWith("[Rf:OK][Rf.BRANELOR:WRN:04:constraint could not be solved]\nAssembly Constraint: Touch Align 1\n |-> Warning: constraint could not be solved[Rf.NX.Syslog:", msg);
+            }
         }
 
         [Fact]

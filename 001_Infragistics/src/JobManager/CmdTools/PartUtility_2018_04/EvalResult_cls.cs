@@ -894,7 +894,7 @@ namespace JobManager.CmdTools.PartUtility_2018_04
 
                                             if (ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg.Length <= 1000)
                                             {
-                                                ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg = ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg + StringAddWithSepIfElementNotEmpty(ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg, ErrPrevLine);
+                                                ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg = StringAddWithSepIfElementNotEmpty(ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg, ErrPrevLine);
                                             }
                                             Int32 ErrorLog_LookFwdPos = ErrorLog_BackPos + 1;
                                             Int32 ErrorLog_LookFwdPosCount = RefilePaket_convert_branelor_report_Arry_p.Count - 1;
@@ -910,7 +910,7 @@ namespace JobManager.CmdTools.PartUtility_2018_04
                                                 {
                                                     if (ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg.Length <= 1000)
                                                     {
-                                                        ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg = ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg + StringAddWithSepIfElementNotEmpty(ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg, " |-> " + ErrPrevLine.Trim());
+                                                        ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg = StringAddWithSepIfElementNotEmpty(ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg, " |-> " + ErrPrevLine.Trim());
                                                     }
                                                 }
 

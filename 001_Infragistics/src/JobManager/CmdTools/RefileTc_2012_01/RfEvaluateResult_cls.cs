@@ -685,7 +685,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                                         var withBlock1 = ObjectData_Obj_p.ProcessData_Obj;
                                         if (withBlock1.ProcessResultMsg.Length <= 1000)
                                         {
-                                            withBlock1.ProcessResultMsg += JF_ToolsString.StringAddWithSepIfElementNotEmpty(withBlock1.ProcessResultMsg, TextToCheckForAssConst, "\r\n");
+                                            withBlock1.ProcessResultMsg = JF_ToolsString.StringAddWithSepIfElementNotEmpty(withBlock1.ProcessResultMsg, TextToCheckForAssConst, "\r\n");
                                         }
                                         int to_1 = checked(RefilePaket_convert_branelor_report_Arry_p.Count - 1);
                                         for (int j1 = checked(j + 1); j1 <= to_1; j1++)
@@ -700,7 +700,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                                             var withBlock2 = ObjectData_Obj_p.ProcessData_Obj;
                                             if (withBlock2.ProcessResultMsg.Length <= 1000)
                                             {
-                                                withBlock2.ProcessResultMsg += JF_ToolsString.StringAddWithSepIfElementNotEmpty(withBlock2.ProcessResultMsg, " |-> " + TextToCheckForAssConst.Trim(), "\r\n");
+                                                withBlock2.ProcessResultMsg = JF_ToolsString.StringAddWithSepIfElementNotEmpty(withBlock2.ProcessResultMsg, " |-> " + TextToCheckForAssConst.Trim(), "\r\n");
                                             }
                                         }
                                         break;
