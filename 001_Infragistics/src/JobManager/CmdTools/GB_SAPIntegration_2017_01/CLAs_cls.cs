@@ -4,14 +4,11 @@ using System.Linq;
 using System.ComponentModel;
 using VALSALOR.Tools.CLA;
 using ParamAttribute = VALSALOR.Tools.CLA.Tools.ParamAttribute;
-using JobTemplate = VALSALOR.PlmJobManager.JobServer.JobTemplate_cls;
 using JobManager.CmdTools.DomainModel;
-using RfResult = JobManager.CmdTools.JobManagerResultSections.RfSec_cls.Result_enum;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using JobManager.CmdTools.RefileNative_2016_02;
 using GB_SAPJobMgr.JobObjects;
-using ConfigSubAction = VALSALOR.PlmJobManager.JobServer.JobTemplate_cls.SubAction_cls;
 
 namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
 {

@@ -3,14 +3,9 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using static System.Convert;
-using static VALSALOR.Tools.JF_BaseExtensionsWith_JF_BasicExtensionsName_space.JF_BaseExtensions;
-using static VALSALOR.Tools.JF_BasicExtensionsName_space.JF_BasicExtensions;
-using static VALSALOR.Tools.JF_WinFormExtensionsName_space.JF_WinFormExtensions;
 using VALSALOR.Tools;
 using VALSALOR.Tools.Extensions;
 using JobManager.CmdTools.Controller;
-using VALSALOR.PlmJobManager.ConnectorApi;
-using VALSALOR.PlmJobManager.JobFilesInterfaces;
 using GB_SAPJobMgr.JobObjects;
 
 
@@ -148,7 +143,7 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
                     // Only objects not coded during evaluation get the entire-result code.
                     if (string.IsNullOrEmpty(aObjectData.ProcessData_Obj.ProcessResultCode))
                     {
-                        aObjectData.ProcessData_Obj.ProcessResultCode = PResToJobMgr_ResultSecs.EntireResult_Obj.get_ResCodeWithSecKey(':');
+                        aObjectData.ProcessData_Obj.ProcessResultCode = PResToJobMgr_ResultSecs.EntireResult_Obj.ResCodeWithSecKey(':');
                         aObjectData.ProcessData_Obj.ProcessResultMsg = PResToJobMgr_ResultSecs.EntireResult_Obj.ResMsgEvaluated_SecKey_OK_WRN_ERR_ResMsg;
                     }
                     aObjectData.ObjectDataTableProcStateCol = CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessProcStateCol;

@@ -681,7 +681,7 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
             return results;
         }
         // - - - - - - - - - - - Sub GB_SAPJobProcess9:Eval:
-        private VALSALOR.Tools.JF_Return_cls GB_SAPJobProcessEval(ref VALSALOR.Tools.JF_Return_cls Return_Obj_pr, params System.Enum[] GB_SAPJobProcessEvals_what_p)
+        private VALSALOR.Tools.JF_Return_cls GB_SAPJobProcessEval(ref VALSALOR.Tools.JF_Return_cls Return_Obj_pr, params GB_SAPJobProcessEval_what[] GB_SAPJobProcessEvals_what_p)
         {
             VALSALOR.Tools.JF_FileDef_cls tPartFilesInDir_FileDef_Obj = null;
             VALSALOR.PlmJobManager.JobServer.JobDataObjectsPackage_cls CB_ObjectDataSet_P02_Obj = null;

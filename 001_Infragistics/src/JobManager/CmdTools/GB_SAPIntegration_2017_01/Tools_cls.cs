@@ -23,7 +23,7 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
         {
             // The caller's file object is reused when one is given, so the found path is also
             // visible through the ref argument.
-            if (NXPartFile_pr == null) {
+            if (NXPartFile_pr is null) {
                 NXPartFile_pr = new VALSALOR.Tools.JF_FileDef_cls();
             }
 
@@ -71,7 +71,7 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
         //@DP  .../P90_NXcach/MyPart-r2.prt
         public VALSALOR.Tools.JF_FileDef_cls GB_SAPJobMgr_NXPartSearchInCache_DP(ref VALSALOR.Tools.JF_FileDef_cls NXPartFile_pr, ref GB_SAPJobMgr.JobObjects.JobObj GB_SAPJobObj_pr, GB_SAPJobMgr.JobObjects.DIS_cls SAPDis_p)
         {
-            if (NXPartFile_pr == null) {
+            if (NXPartFile_pr is null) {
                 NXPartFile_pr = new VALSALOR.Tools.JF_FileDef_cls();
             }
 

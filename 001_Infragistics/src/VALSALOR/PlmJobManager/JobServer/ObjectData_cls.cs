@@ -102,6 +102,12 @@ namespace VALSALOR.PlmJobManager.JobServer
         public string ObjectProcStateColStatusCur { get; set; }
 
         public string ImportObjectErr { get; set; }
+
+        /// <summary>
+        /// How the job server finds the object row of this result when it imports it (e.g. by site, class and
+        /// name for a part a tool added to the job).
+        /// </summary>
+        public ObjectSpecialEditRule_enum ObjectSpecialEditRuleSet { get; set; }
         #endregion
 
         #region "Object columns"
