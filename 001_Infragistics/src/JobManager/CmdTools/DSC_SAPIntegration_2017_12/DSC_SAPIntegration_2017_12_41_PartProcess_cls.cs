@@ -563,7 +563,7 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
 
                                 // ALV1 is not in this list, so that method never runs the part
                                 // update.
-                                System.Enum[] t = { CLAs_cls.PartProcessMethode_Enum.ALV2, CLAs_cls.PartProcessMethode_Enum.PUV1, CLAs_cls.PartProcessMethode_Enum.PUV2, CLAs_cls.PartProcessMethode_Enum.PUV3 };
+                                CLAs_cls.PartProcessMethode_Enum[] t = { CLAs_cls.PartProcessMethode_Enum.ALV2, CLAs_cls.PartProcessMethode_Enum.PUV1, CLAs_cls.PartProcessMethode_Enum.PUV2, CLAs_cls.PartProcessMethode_Enum.PUV3 };
                                 if (PartProcessIssue_bol == false && CLAs_Obj.PartProcessMethode_p_enum.JFEqualsAnyOf(t))
                                 //Step MU-Update
                                 {

@@ -14,6 +14,7 @@ using JobManager.CmdTools;
 using JobManagerResultClassification;
 using VALSALOR.PlmJobManager.JobServer.SAPPLM;
 using NU = Microsoft.VisualBasic.CompilerServices.NewLateBinding;
+using FileIO = Microsoft.VisualBasic.FileIO;
 
 using System.Security.AccessControl;
 using System.Management.Instrumentation;
@@ -471,7 +472,7 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
                 //##########
                 // Create Result File needed from Job Manager
                 // ...:
-                JF_Return_Obj = CLAGlobal.Instance.JobData2Result_Write(null);
+                JF_Return_Obj = CLAGlobal.Instance.JobData2Result_Write();
             }
 
             catch (System.Exception ex)

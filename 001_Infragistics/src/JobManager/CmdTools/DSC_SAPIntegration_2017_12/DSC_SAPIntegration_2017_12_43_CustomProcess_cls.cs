@@ -4,11 +4,9 @@ using System;
 using System.Linq;
 using VALSALOR.Tools;
 using JobManagerResultSections;
-using JobManager.CmdTools.CommonFunctionBehaviours;
 using Scriban;
 using Scriban.Syntax;
 using System.Diagnostics;
-using SAPLinkOf_Web_Service;
 
 namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
     {

@@ -573,7 +573,7 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
                                     rss_tmp_loc.ResMsg = DSCData_p.ObjectMessagesAsDict()[CuItem.SAPKey].ResMsg.ToString(); //Set Specific Msg
                                     rss_tmp_loc.ResCode = ResCodeOnCiDISErr_p; // "CI-030";
 
-                                    Controller.Tools.PrintObjectValue(Controller.Tools.PrintType_enum.DoPrintERR, String.Format("{0} with ERR", ActionInfoKey_p), String.Format("{0} [{1}:{2}]", ObjDatAndRSec_loc.ObjectSAPForOutput_r, rss_tmp_loc.get_ResCodeWithSecKey(':'), rss_tmp_loc.ResMsg));
+                                    Controller.Tools.PrintObjectValue(Controller.Tools.PrintType_enum.DoPrintERR, String.Format("{0} with ERR", ActionInfoKey_p), String.Format("{0} [{1}:{2}]", ObjDatAndRSec_loc.ObjectSAPForOutput_r, rss_tmp_loc.ResCodeWithSecKey(':'), rss_tmp_loc.ResMsg));
                                     rss_tmp_loc = null; //Set own for each OBJs
                                 }
                             }
