@@ -1,4 +1,5 @@
 namespace Infragistics.Documents.Excel {
+    using Infragistics.Documents.Core.StructuredStorage;
     using System;
     using System.ComponentModel;
     using System.IO;

@@ -1,3 +1,4 @@
+using Infragistics.Documents.Core.StructuredStorage;
 using System;
 using System.Collections.Generic;
 using System.IO;
