@@ -161,19 +161,27 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 		/// </summary>
 		protected virtual WorkItem<object> LoadCore()
 		{
-			XmlReaderSettings settings = new XmlReaderSettings();
-			settings.IgnoreComments = true;
-			settings.IgnoreProcessingInstructions = true;
-			settings.DtdProcessing = DtdProcessing.Prohibit;
-			settings.CloseInput = false;
-
-			using (XmlReader reader = XmlReader.Create(this.PartStream, settings))
+			using (XmlReader reader = this.CreateXmlReader())
 			{
 				_xmlReadManager = new XmlReadManager(this, reader);
 				this.ReadElements();
 			}
 
 			return WorkItem.FromResult(this.LoadedData);
+		}
+
+		/// <summary>
+		/// The reader of the part; parts that are not well-formed XML are read with a lenient reader.
+		/// </summary>
+		protected virtual XmlReader CreateXmlReader()
+		{
+			XmlReaderSettings settings = new XmlReaderSettings();
+			settings.IgnoreComments = true;
+			settings.IgnoreProcessingInstructions = true;
+			settings.DtdProcessing = DtdProcessing.Prohibit;
+			settings.CloseInput = false;
+
+			return XmlReader.Create(this.PartStream, settings);
 		}
 
 		private void ReadElements()
