@@ -84,6 +84,14 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 		}
 
 		/// <summary>
+		/// The attribute value of an optional enumeration value; null when there is none.
+		/// </summary>
+		public static string GetEnumAttributeString<T>(T? value) where T : struct
+		{
+			return value.HasValue ? GetEnumAttributeString(value.Value) : null;
+		}
+
+		/// <summary>
 		/// The attribute value of an enumeration value; a value that is no member of the enumeration is
 		/// written as <paramref name="fallbackValue"/>.
 		/// </summary>

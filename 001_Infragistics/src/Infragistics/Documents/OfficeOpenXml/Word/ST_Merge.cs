@@ -1,0 +1,11 @@
+namespace Infragistics.Documents.OfficeOpenXml.Word
+{
+	/// <summary>
+	/// The values of the simple type Merge of ECMA-376 Part 1 (WordprocessingML), named as in the schema.
+	/// </summary>
+	internal enum ST_Merge
+	{
+		_continue,
+		restart,
+	}
+}

@@ -1,0 +1,13 @@
+namespace Infragistics.Documents.OfficeOpenXml.Word
+{
+	/// <summary>
+	/// The values of the simple type TblWidth of ECMA-376 Part 1 (WordprocessingML), named as in the schema.
+	/// </summary>
+	internal enum ST_TblWidth
+	{
+		nil,
+		pct,
+		dxa,
+		auto,
+	}
+}
