@@ -2,6 +2,7 @@ using System.IO;
 using System.Web;
 using System.Xml;
 using Infragistics.Documents.Core;
+using Infragistics.Documents.Core.Sgml;
 
 namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 {
