@@ -1,10 +1,6 @@
-using Infragistics.Documents.Excel;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using AttributeValue = Infragistics.Documents.OfficeOpenXml.Core.AttributeValue;
-using IgnoreChildrenMarker = Infragistics.Documents.OfficeOpenXml.Core.IgnoreChildrenMarker;
 
 namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 {
