@@ -4,12 +4,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using Infragistics.Shared;
-using Infragistics.Collections;
 using Infragistics.Win;
-using Infragistics.Win.UIElementFactories;
-using Infragistics.Windows.Serialization;
-using Infragistics.Windows.Serialization.Internal;
-using Infragistics.Windows.Util;
 
 namespace Infragistics.Win.Layout
 {
@@ -187,7 +182,7 @@ namespace Infragistics.Win.Layout
 					this.insets = new Insets(0, 0, 0, 0);
 					// Hooking the handler lets OnSubObjectPropChanged report edits to Left, Top,
 					// Right or Bottom as an Insets change on this constraint.
-					this.insets.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.insets.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.insets;
