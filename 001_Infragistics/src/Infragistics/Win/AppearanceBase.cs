@@ -5,6 +5,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 
 using Infragistics.Win.Design;
+using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 
 using Infragistics.Win.UltraWinTree;

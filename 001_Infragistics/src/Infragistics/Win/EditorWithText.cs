@@ -6,6 +6,7 @@ using System.Security.Permissions;
 
 using System.Text;
 using System.Security.Policy;
+using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UIAutomation;

@@ -15,7 +15,7 @@ namespace Infragistics.Win
 		Pen GetPen(DrawCache.PenType penType, Color color);
 		Pen CreatePen(Color color);
 		Brush GetBackBrush(Color color);
-		Brush GetHatchBrush(System.Drawing.Drawing2D.HatchStyle hatchStyle, Color foreColor, Color backColor);
+		System.Drawing.Drawing2D.HatchBrush GetHatchBrush(System.Drawing.Drawing2D.HatchStyle hatchStyle, Color foreColor, Color backColor);
 		Color GetNearestBackColor(Color color);
 		Color GetNearestForeColor(Color color);
 	}

@@ -1,6 +1,7 @@
 namespace Infragistics.Win.AppStyling
 {
 	using System;
+	using Infragistics.Shared;
 	using System.Collections.Generic;
 	using System.Windows.Forms;
 	using System.ComponentModel;
