@@ -201,8 +201,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Gets or sets the orientation of the scrollbar.
 		/// </summary>
-		[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_Orientation") ]
-		[ Shared.TL.LocalizedCategory("LC_Appearance") ]
+		[ Shared.LocalizedDescription("LD_ScrollBarInfo_P_Orientation") ]
+		[ Shared.LocalizedCategory("LC_Appearance") ]
 		public Orientation Orientation
 		{
 			get
@@ -250,8 +250,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Gets or sets the minimum value of the scrollbar.
 		/// </summary>
-		[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_Minimum") ]
-		[ Shared.TL.LocalizedCategory("LC_Behavior") ]
+		[ Shared.LocalizedDescription("LD_ScrollBarInfo_P_Minimum") ]
+		[ Shared.LocalizedCategory("LC_Behavior") ]
 		[ RefreshProperties( RefreshProperties.All ) ]
 		public int Minimum
 		{
@@ -309,8 +309,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Gets or sets the maximum value of the scrollbar.
 		/// </summary>
-		[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_Maximum") ]
-		[ Shared.TL.LocalizedCategory("LC_Behavior") ]
+		[ Shared.LocalizedDescription("LD_ScrollBarInfo_P_Maximum") ]
+		[ Shared.LocalizedCategory("LC_Behavior") ]
 		[ RefreshProperties( RefreshProperties.All ) ]
 		public int Maximum
 		{
@@ -364,8 +364,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Gets or sets the current position of the scrollbar.
 		/// </summary>
-		[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_Value") ]
-		[ Shared.TL.LocalizedCategory("LC_Behavior") ]
+		[ Shared.LocalizedDescription("LD_ScrollBarInfo_P_Value") ]
+		[ Shared.LocalizedCategory("LC_Behavior") ]
 		[ Bindable( true ) ]
 		public int Value
 		{
@@ -423,8 +423,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Gets or sets the amount the value changes by when a scroll arrow is clicked.
 		/// </summary>
-		[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_SmallChange") ]
-		[ Shared.TL.LocalizedCategory("LC_Behavior") ]
+		[ Shared.LocalizedDescription("LD_ScrollBarInfo_P_SmallChange") ]
+		[ Shared.LocalizedCategory("LC_Behavior") ]
 		public int SmallChange
 		{
 			get
@@ -472,8 +472,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Gets or sets the amount the value changes by when the scroll track is clicked.
 		/// </summary>
-		[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_LargeChange") ]
-		[ Shared.TL.LocalizedCategory("LC_Behavior") ]
+		[ Shared.LocalizedDescription("LD_ScrollBarInfo_P_LargeChange") ]
+		[ Shared.LocalizedCategory("LC_Behavior") ]
 		[ RefreshProperties( RefreshProperties.All ) ]
 		public int LargeChange
 		{
@@ -1925,13 +1925,13 @@ namespace Infragistics.Win.UltraWinScrollBar
 			/// <summary>
 			/// The text that will be shown in the scroll tip. Handlers may replace it.
 			/// </summary>
-			[Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_ScrollTipText")]
+			[Shared.LocalizedDescription("LD_ScrollBarInfo_P_ScrollTipText")]
 			private string scrollTipText;
 
 			/// <summary>
 			/// Defaults to true. Handlers set it to false to hide the tip.
 			/// </summary>
-			[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_ShowScrollTip")]
+			[ Shared.LocalizedDescription("LD_ScrollBarInfo_P_ShowScrollTip")]
 			private bool showScrollTip = true;
 
 			#endregion // Member Vars
@@ -2000,13 +2000,13 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Occurs when the scrollbar is scrolled.
 		/// </summary>
-		[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_E_Scroll") ]
+		[ Shared.LocalizedDescription("LD_ScrollBarInfo_E_Scroll") ]
 		public event ScrollEventHandler Scroll;
 
 		/// <summary>
 		/// Occurs when the Value changes.
 		/// </summary>
-		[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_E_ValueChanged") ]
+		[ Shared.LocalizedDescription("LD_ScrollBarInfo_E_ValueChanged") ]
 		public event EventHandler ValueChanged;
 
 		/// <summary>
@@ -3530,8 +3530,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Used to specify the scrollbutton style used in the UltraScrollBar.
 		/// </summary>
-		[ Infragistics.Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_ButtonStyle") ]         
-		[ Infragistics.Shared.TL.LocalizedCategory("LC_Appearance") ] 
+		[ Infragistics.Shared.LocalizedDescription("LD_ScrollBarInfo_P_ButtonStyle") ]         
+		[ Infragistics.Shared.LocalizedCategory("LC_Appearance") ] 
 		public UIElementButtonStyle ButtonStyle
 		{
 			get
@@ -3628,8 +3628,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Returns or sets set a value indicating if the ScrollBar automantically disables itself if there is no data to scroll.
 		/// </summary>
-		[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_AutoDisable") ]
-		[ Shared.TL.LocalizedCategory("LC_Behavior") ]
+		[ Shared.LocalizedDescription("LD_ScrollBarInfo_P_AutoDisable") ]
+		[ Shared.LocalizedCategory("LC_Behavior") ]
 		public bool AutoDisable
 		{
 			get
@@ -3672,8 +3672,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// Returns or sets the time in milliseconds that is required to before scrolling automatically occurs when the mouse is held down on the scroll bar's scroll arrows or pagetrack.
 		/// Has no effect on UltraScrollBars but does affect auto-scolling of the grid, scrollable toolbar dock areas and visible list.
 		/// </summary>
-		[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_AutoRepeatDelay") ]
-		[ Shared.TL.LocalizedCategory("LC_Behavior") ]
+		[ Shared.LocalizedDescription("LD_ScrollBarInfo_P_AutoRepeatDelay") ]
+		[ Shared.LocalizedCategory("LC_Behavior") ]
 		[ DefaultValue( AutoRepeatDelayDefault ) ]
 		public int AutoRepeatDelay
 		{
@@ -3702,8 +3702,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Returns or sets a value that indicates whether to do priority scrolling.
 		/// </summary>
-		[ Shared.TL.LocalizedDescription("LD_ScrollBarInfo_P_PriorityScrolling") ]
-		[ Shared.TL.LocalizedCategory("LC_Behavior") ]
+		[ Shared.LocalizedDescription("LD_ScrollBarInfo_P_PriorityScrolling") ]
+		[ Shared.LocalizedCategory("LC_Behavior") ]
 		[ DefaultValue( PriorityScrollingDefault ) ]
 		public bool PriorityScrolling
 		{
