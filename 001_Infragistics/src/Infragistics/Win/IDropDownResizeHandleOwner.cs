@@ -14,6 +14,7 @@ namespace Infragistics.Win
 	{
 		void ResolveDropDownResizeHandleAppearance(ref AppearanceData appearanceData, ref AppearancePropFlags appearancePropFlags);
 		EmbeddableElementDisplayStyle DisplayStyle { get; }
+		DropDownResizeHandleStyle DropDownResizeHandleStyleResolved { get; }
 		void FireBeforeDropDownResizeStart();
 		void FireAfterDropDownResize();
 		System.Drawing.Size GetScaledSize(System.Drawing.Size originalSize, bool scaleDown);
