@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Infragistics.Win.SpellChecker;
 using Infragistics.Win.UltraWinSpellChecker;
 using System.ComponentModel.Design;
 using Infragistics.Shared;
