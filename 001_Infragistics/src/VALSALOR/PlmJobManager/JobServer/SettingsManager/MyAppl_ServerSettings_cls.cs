@@ -497,15 +497,20 @@ Doc:Use '.' for Standard Titel")]
             }
         }
 
+        string MyAppl_DBProvider_lp = "System.Data.SqlClient";
         [Description(
-@"Database Provider")]
+@"Database Provider: the invariant name of a provider registered with DbProviderFactories (default System.Data.SqlClient)")]
         [Category(Cat04_SqlServerDatabaseSettings)]
         [Browsable(false)]
         public string MyAppl_DBProvider
         {
             get
             {
-                return "System.Data.SqlClient";
+                return MyAppl_DBProvider_lp;
+            }
+            set
+            {
+                MyAppl_DBProvider_lp = string.IsNullOrEmpty(value) ? "System.Data.SqlClient" : value;
             }
         }
 

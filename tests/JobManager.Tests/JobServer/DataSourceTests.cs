@@ -1,0 +1,52 @@
+using System.Linq;
+using VALSALOR.PlmJobManager.JobServer;
+using VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
+using Xunit;
+
+namespace JobManager.Tests.JobServer
+{
+    [Collection("JobServer")]
+    public class DataSourceTests
+    {
+        [Fact]
+        public void ProcessGroupsSavedToTheDatabaseAreLoadedBack()
+        {
+            using (var root = new JobServerRoot())
+            using (var database = new JobServerDatabase(root))
+            {
+                var server = database.DataSource("JobServer");
+                var groups = server.ProcessGroupsLoadFromDB();
+                Assert.Equal(ProcessGroupSettings.ProcessGroupMaxN + 2, groups.Count);
+                var print = groups.Single(g => g.ProcStateCol == "ProcStateCol03");
+                print.Name = "Print";
+                print.Active = true;
+                server.ProcessGroupsSaveToDB(groups);
+
+                var loaded = new ProcessGroupSettings(database.DataSource("JobClient").ProcessGroupsLoadFromDB());
+
+                Assert.Equal("Print", loaded.ProcessGroup03.Name);
+                Assert.True(loaded.ProcessGroup03.Active);
+                Assert.Equal("NX.Rf", loaded.ProcessGroup_FindByProcStateCol("ProcStateColRf").Name);
+                Assert.Equal(ProcessGroupSettings.ProcessGroupMaxN + 2, loaded.ProcessGroups.Count);
+            }
+        }
+
+        [Fact]
+        public void GlobalConfigIsStoredByItsClassKey()
+        {
+            using (var root = new JobServerRoot())
+            using (var database = new JobServerDatabase(root))
+            {
+                var server = database.DataSource("JobServer");
+                server.GlobalConfig_tbl_Set_GlobalConfig_obj_ByClassKey(new GlobalConfig_cls { ClassKey = "MailSettings", ConfigXML = "<Mail/>", Note = "smtp" });
+                server.GlobalConfig_tbl_update();
+
+                var read = database.DataSource("JobClient").GlobalConfig_tbl_Get_GlobalConfig_obj_ByClassKey("mailsettings");
+
+                Assert.Equal("MailSettings", read.ClassKey);
+                Assert.Equal("<Mail/>", read.ConfigXML);
+                Assert.Null(database.DataSource("JobClient").GlobalConfig_tbl_Get_GlobalConfig_obj_ByClassKey("Other"));
+            }
+        }
+    }
+}
