@@ -482,7 +482,9 @@ namespace VALSALOR.PlmJobManager.JobServer.SubActions
 			while (t != null && t.BaseType != null)
 			{
 				t = t.BaseType;
-				if (t == superType_a)
+				// by name: the library read from JobManager.CmdToolsLib.dll is a copy of its own, whose
+				// CLA_Base_cls is another type object than the one of the running program
+				if (t.FullName == superType_a.FullName)
 				{
 					return true;
 				}
