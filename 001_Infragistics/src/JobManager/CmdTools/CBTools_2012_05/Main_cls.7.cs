@@ -2,20 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using VALSALOR.Tools;
-using VALSALOR.Tools.ComprassGeom;
 using VALSALOR.Tools.CLA;
 using VALSALOR.PlmJobManager.JobServer;
-using GB_SAPJobMgr21.Tools;
 using JobManager.CmdTools.Contracts;
-using GB_SAPJobMgr21.NXOpenTool;
-using Infragistics.Win.UltraWinGrid;
 using JobManagerResultSections;
-using VALSALOR.Tools.ArchivOrg;
-using VALSALOR.Tools.Archiving;
-using GB_JobManager.NX_PartFormParser;
-using VALSALOR.Tools.Compression;
-using JobManager.CmdTools.ArchivOrg_2018_06;
-using JobManagerCmdTools;
 using JobManager.CmdTools.Controller;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Xml.Serialization;
@@ -401,7 +391,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 
 			switch (CLAs_Obj.SubAction_Enum)
 			{
-				case CLAs_cls.SubAction_Enums.NXCBCrePartList:
+				case CLAs_cls.SubAction_Enums.CBExtractInputListGen:
 					//  ----------------------------------------
 					//  -- 4. generate native Input List for CB
 					//	REMARK:-NXCBListGenARIS.xml Can Not be produced any longer
@@ -414,7 +404,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 					result = NXCBInputListGen(ref jobData1ToProcess, ref objectDataSetCur, CLAs_Obj.NXNativParts_DP);
 					CLAGlobal.Instance.JobData1ToProcess = jobData1ToProcess;
 					return result;
-				case CLAs_cls.SubAction_Enums.NXCBPara_XML:
+				case CLAs_cls.SubAction_Enums.CBMoveCBFilesToCBArchiv:
 
 					//  ------------------------------
 					//  -- 9. scan XmlFilesAndMove:
@@ -537,7 +527,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 					//  -- Custom02
 					//  -- generate KBAIE18GeomCompairOutput Result for Harmony
 					//  ------------------------------
-					result = CBGeoCompair_ResultAnalyse_KBA(CLAs_Obj.CBExtrName1, CLAs_Obj.CBExtrName2);
+					result = CBGeoCompair_ResultAnalyse_ZENRAVIA(CLAs_Obj.CBExtrName1, CLAs_Obj.CBExtrName2);
 					return result;
 				case CLAs_cls.SubAction_Enums.CBResultGenTIF:
 

@@ -9,9 +9,8 @@ using VALSALOR.Tools;
 using JobManager.CmdTools.CheckBox;
 using JobManager.CmdTools.Controller;
 using JobManager.CmdTools.Contracts;
-using JobManager.CmdTools.CBTools_2012_05.ModelData;
-using JobManager.CmdTools.My.Resources;
 using Microsoft.VisualBasic;
+using FileIO = Microsoft.VisualBasic.FileIO;
 
 
 namespace JobManager.CmdTools.CBTools_2012_05
@@ -90,7 +89,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 
                         List<CgmToTifOrPdfRes_cls> cgmToTifColl = default;
 
-                        cgmToTifColl = this.CgmToTif(d1FilesToProcessColl);
+                        cgmToTifColl = this.CgmToTif(d1FilesToProcessColl, CLAs_Obj.CgmToTif_Resolution);
 
                         foreach (var cgmToTif in cgmToTifColl)
                         {
