@@ -904,7 +904,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 
         //CustGrById
         private string _NXNativeCachePath_Use_DP;
-        private string _NXNativParts_DP;
+        private string _NXNativParts_DP = "";
 
         #endregion "CommandLineParameter - Implementation"
         /// <summary>

@@ -169,7 +169,8 @@ namespace JobManager.CmdTools.CBTools_2012_05
                     {
                         if ((do_TifGen_bool))
                         {
-                            bool shellFlag_bool = false;
+                            // The image is looked for right after the call, so the conversion must have ended.
+                            bool shellFlag_bool = true;
                             string shellOut_str = "";
                             string shellErr_str = "";
                             CgmToTifResItem.Process_Result_Obj_r =

@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using System.Linq;
+using JobManager.CmdTools.Controller;
+using JobManager.Tests.CmdTools;
+using VALSALOR.PlmJobManager.JobServer;
+
+namespace JobManager.Tests.CheckBox
+{
+    /// <summary>
+    /// A job of CBTools_2012_05 on a copy of the example job folder (items 4711 and 4712, each with its UGMASTER
+    /// dataset): the CheckBox configuration (extractions CB1 and CB2, the JobMgrData archive in the job folder, the
+    /// image converter stand-in), the extraction's result classification, the compare settings, the NX CheckBox
+    /// stand-in as the job's start script, and the parts NX CheckBox reads (one folder per extraction).
+    /// </summary>
+    public sealed class CBJob : IDisposable
+    {
+        /// <summary>
+        /// CBTools_2012_05 joins the build with the spreadsheet library's Workbook (issue 4); until then these tests wait.
+        /// </summary>
+        public const string Pending = "CBTools_2012_05 (Main_cls) joins the build with the spreadsheet library's Workbook (issue 4)";
+
+        readonly JobFolder job_m = new JobFolder();
+
+        public CBJob()
+        {
+            Directory.CreateDirectory(Archive_DP);
+            File.WriteAllText(File_DPNE("CBMgrConfig.xml"),
+$@"<?xml version=""1.0"" encoding=""utf-8""?>
+<CBConfig_Settings_cls>
+  <CBExtractionSuffix1>CB1</CBExtractionSuffix1>
+  <CBExtractionSuffix2>CB2</CBExtractionSuffix2>
+  <CBExtractionResultClassification_DPNE>{File_DPNE("CBExtract_ResultClassification.xml")}</CBExtractionResultClassification_DPNE>
+  <JobMgrDataOrg_Root_DP>{Archive_DP}</JobMgrDataOrg_Root_DP>
+  <JobMgrDataOrg_Root_DP_Unix>{Archive_DP}</JobMgrDataOrg_Root_DP_Unix>
+  <CgmToTif_cmdProg>{Stub_DPNE("Cgm2Tiff", "cgm2tiff.exe")}</CgmToTif_cmdProg>
+</CBConfig_Settings_cls>
+");
+            File.WriteAllText(File_DPNE("CBExtract_ResultClassification.xml"),
+@"<?xml version=""1.0"" encoding=""utf-8""?>
+<ResultClassiRules_cls>
+  <ResultClassiRules_Obj>
+    <ResultClassiRule_cls Activ=""true"" ResultCode=""CB-MD-01"" ResultStatus=""4"" ResultHasWaring=""false"" ResultMsg=""body not solid"">
+      <ConditionTextContainsKey>not solid</ConditionTextContainsKey>
+    </ResultClassiRule_cls>
+  </ResultClassiRules_Obj>
+</ResultClassiRules_cls>
+");
+            File.WriteAllText(File_DPNE("CBSettings.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Settings_cls />\n");
+            Directory.CreateDirectory(File_DPNE("startup"));
+            File.Copy(Stub_DPNE("NxCheckBox", "NxCheckBox.exe"), File_DPNE(Path.Combine("startup", "NxCheckBox.exe")));
+        }
+
+        public string Root_DP => job_m.Root_DP;
+
+        public string Archive_DP => File_DPNE("JobMgrData");
+
+        public string File_DPNE(string name) => job_m.File_DPNE(name);
+
+        /// <summary>The object's folder in the archive (site tc10, first 5 characters of the item, item, revision).</summary>
+        public string ArchiveDir_DP(string item) => Path.Combine(Archive_DP, "tc10", item, item, "A");
+
+        /// <summary>A part NX CheckBox reads in extraction n: "key=value" lines (see stubs/NxCheckBox).</summary>
+        public void Part(int n, string item, params string[] lines)
+        {
+            string dir_l = File_DPNE("parts" + n);
+            Directory.CreateDirectory(dir_l);
+            File.WriteAllLines(Path.Combine(dir_l, item + "_A.prt"), lines);
+        }
+
+        public string ExtractDir_DP(int n) => File_DPNE(string.Format("1{0}-NXCB{0}Extract", n));
+
+        /// <summary>Runs -Action CBTools_2012_05 -SubAction ... with this job's configuration.</summary>
+        public MainController Run(string subAction, params string[] args)
+        {
+            return job_m.Run(new[] { "-Action", "CBTools_2012_05", "-SubAction", subAction, "-CBConfigXml", File_DPNE("CBMgrConfig.xml"),
+                "-CB_Setting_DPNE", File_DPNE("CBSettings.xml") }.Concat(args).ToArray());
+        }
+
+        /// <summary>Extraction n of the job's parts with NX CheckBox, then its move to the archive.</summary>
+        public void ExtractAndArchive(int n)
+        {
+            Run("CBExtractExecute", "-NXCB_CustomStart_cmd_NE", "NxCheckBox.exe", "-NXCB_JobParaBase", "''-partsdir=" + File_DPNE("parts" + n) + "''",
+                "-NXCB_CBDataAndProcessSubDir_pp", Path.GetFileName(ExtractDir_DP(n)));
+            string dir_l = ExtractDir_DP(n);
+            Run("CBMoveCBFilesToCBArchiv", "-CBPara_result", Path.Combine(dir_l, "03-NXCBResult.csv"), "-CBPara_outdir", dir_l,
+                "-CBPara_ExtractCGM_toDir", dir_l, "-CBPara_log", Path.Combine(dir_l, "02-NXCBLog.txt"), "-CBMgrConfigXml_usesCBVer", "VER" + n);
+        }
+
+        public ObjectProcessData_cls Result(string cliName)
+        {
+            var result_l = job_m.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+            return job_m.Object(result_l, cliName).ProcessData_Obj;
+        }
+
+        /// <summary>The path of a stand-in program built beside the tests (stubs/&lt;project&gt;).</summary>
+        public static string Stub_DPNE(string project, string exe)
+        {
+            var dir_l = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir_l != null && !Directory.Exists(Path.Combine(dir_l.FullName, "stubs")))
+            {
+                dir_l = dir_l.Parent;
+            }
+            return Path.Combine(dir_l.FullName, "stubs", project, "bin", "Debug", "net48", exe);
+        }
+
+        public void Dispose()
+        {
+            job_m.Dispose();
+        }
+    }
+}
