@@ -5,6 +5,7 @@
 // NX parts cannot be had here, so a part is a text file of "key=value" lines: the part named "@DB/<item>/<rev>" is
 // <parts dir>/<item>_<rev>.prt (the parts dir is given by -partsdir=<dir> among the base parameters), a part named by a
 // path is that file. Keys: Units, Description, NXRelease, Volume, Bodies, ATTR.<titel> (a part attribute),
+// History.<n> (line n, 1 to 15, of the part's save history as NX prints it, e.g. "2 12 Jul 2007 11:59 NT Intel user NX 4.0.3.3"),
 // Sheet.<name> (a drawing sheet: "LINE x1 y1 x2 y2" items separated by ';', in mm), Error.<section> (the section
 // PL, UF, PH, MD, AS, DR, EN or CGM fails with this message).
 // For each part of the list it writes what NX CheckBox writes: the part's sections in the log ("Loading part", the
@@ -218,6 +219,14 @@ namespace NxCheckBox
                 }
                 w.WriteEndElement();
                 w.WriteElementString("CliName", part);
+                for (int n = 1; n <= 15; n++)
+                {
+                    string history;
+                    if (data.TryGetValue("History." + n, out history))
+                    {
+                        w.WriteElementString("PartHistory_" + n, history);
+                    }
+                }
                 w.WriteEndElement();
                 w.WriteStartElement("ModelData");
                 w.WriteStartElement("PrototypeAnalysis");

@@ -87,6 +87,29 @@ $@"<?xml version=""1.0"" encoding=""utf-8""?>
                 "-CBPara_ExtractCGM_toDir", dir_l, "-CBPara_log", Path.Combine(dir_l, "02-NXCBLog.txt"), "-CBMgrConfigXml_usesCBVer", "VER" + n);
         }
 
+        /// <summary>
+        /// Edits the job's JobData1ToProcess.xml: keeps only the objects of the given class and sets the release state
+        /// of the objects named.
+        /// </summary>
+        public void JobObjects(string objectClass, string releaseState, params string[] cliNames)
+        {
+            string file_l = File_DPNE("JobData1ToProcess.xml");
+            var doc_l = System.Xml.Linq.XDocument.Load(file_l);
+            foreach (var item_l in doc_l.Descendants("item").ToList())
+            {
+                var data_l = item_l.Descendants("ObjectData_cls").First();
+                if ((string)data_l.Element("ObjectClass") != objectClass)
+                {
+                    item_l.Remove();
+                }
+                else if (cliNames.Contains((string)data_l.Element("ObjectCliName")))
+                {
+                    data_l.Element("ObjectReleaseState").Value = releaseState;
+                }
+            }
+            doc_l.Save(file_l);
+        }
+
         public ObjectProcessData_cls Result(string cliName)
         {
             var result_l = job_m.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);

@@ -132,5 +132,59 @@ namespace JobManager.Tests.CheckBox
                 Assert.Contains("Dif.Tif:WRN/PPM:", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
             }
         }
+
+        [Fact(Skip = CBJob.Pending)]
+        public void TheFirstSheetOfReleasedPartsGoesToTheCGMStoreAndThenAsImageToTheArchive()
+        {
+            using (var job = new CBJob())
+            {
+                job.JobObjects("DS", "PF13", "@DB/4711/A/master/4711-A");
+                job.Part(1, "4711", Sheet1);
+                job.Part(1, "4712", Sheet1);
+                job.Run("CBExtractExecute", "-NXCB_CustomStart_cmd_NE", "NxCheckBox.exe", "-NXCB_JobParaBase", "''-partsdir=" + job.File_DPNE("parts1") + "''",
+                    "-NXCB_CBDataAndProcessSubDir_pp", Path.GetFileName(job.ExtractDir_DP(1)));
+
+                job.Run("CBDataOrg_CGMToCGMStore_Custom01", "-CBPara_result", Path.Combine(job.ExtractDir_DP(1), "03-NXCBResult.csv"),
+                    "-CBPara_ExtractCGM_toDir", job.ExtractDir_DP(1));
+
+                string store = Path.Combine(job.Archive_DP, "tc10", "zzCGMStore");
+                Assert.True(File.Exists(Path.Combine(store, "4711_A.cgm")));
+                Assert.Equal("CGMExtr-101", job.Result("@DB/4712/A/master/4712-A").ProcessResultCode);
+
+                job.Run("CBDataOrg_CGMToTifOrPdf_FileToFileArchiv_Custom01");
+
+                Assert.True(File.Exists(Path.Combine(job.Archive_DP, "4711_", "4711_A.tif")));
+                Assert.False(File.Exists(Path.Combine(store, "4711_A.cgm")));
+                Assert.Equal("OK:Tif:[4711_A.tif]", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
+            }
+        }
+
+        [Fact(Skip = CBJob.Pending)]
+        public void APartWhoseSaveHistoryIsTheKnownOneIsMarkedForDeletion()
+        {
+            using (var job = new CBJob())
+            {
+                job.Part(1, "4711", KnownHistory.Select((h, i) => "History." + (i + 1) + "=" + h).ToArray());
+                job.Part(1, "4712", KnownHistory.Select((h, i) => "History." + (i + 1) + "=" + (i == 5 ? "7 13 Aug 2007 16:00 NT Intel userd NX 4.0.3.3" : h)).ToArray());
+                job.ExtractAndArchive(1);
+
+                var controller = job.Run("CBCompair_Custom03", "-DryRun");
+
+                Assert.Equal(0, controller.ExitCode);
+                Assert.Equal("[partHist:equal][prtFileDelete:DryRun]", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
+                Assert.Equal("[partHist:different][prtFileDelete:NO]", job.Result("@DB/4712/A/master/4712-A").ProcessResultMsg);
+                Assert.Equal("CB-104", job.Result("@DB/4711/A").ProcessResultCode);
+            }
+        }
+
+        /// <summary>The save history CBCompair_Custom03 looks for (Main_cls's partHistoryMetric), newest first.</summary>
+        static readonly string[] KnownHistory =
+        {
+            "12 31 Jul 2014 11:09 NT x64 usera NX 8.5.3.3 (NX Manager refile)", "11 13 Nov 2011 00:09 NT x64 userb NX 7.5.4.4 (NX Manager refile)",
+            "10 25 Okt 2007 12:02 NT Intel userc NX 4.0.3.3", "9 13 Aug 2007 17:17 NT Intel userc NX 4.0.3.3", "8 13 Aug 2007 17:10 NT Intel userc NX 4.0.3.3",
+            "7 13 Aug 2007 15:59 NT Intel userc NX 4.0.3.3", "6 13 Aug 2007 15:55 NT Intel userc NX 4.0.3.3", "5 13 Aug 2007 15:52 NT Intel userc NX 4.0.3.3",
+            "4 07 Aug 2007 17:54 NT Intel userc NX 4.0.3.3", "3 07 Aug 2007 16:47 NT Intel userc NX 4.0.3.3", "2 12 Jul 2007 11:59 NT Intel userc NX 4.0.3.3",
+            "1 22 Nov 2006 08:40 NT Intel ideasadm NX 4.0.2.2",
+        };
     }
 }
