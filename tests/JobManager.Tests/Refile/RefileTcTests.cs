@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace JobManager.Tests.Refile
@@ -65,6 +66,40 @@ namespace JobManager.Tests.Refile
                     Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
                     Environment.SetEnvironmentVariable("RfPara", null);
                 }
+            }
+        }
+        [Fact]
+        public void TheVolumeMapperWritesARefileListAndRunCmdPerVolume()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "IR", "ItemRevision");
+                string row = "tc10;IR;ItemRevision;{0};;;;;;;;;;;;;;;;;;{1}";
+                File.WriteAllLines(job.File_DPNE("Job_ObjectsListAllDetails.txt"), new[]
+                {
+                    "Site;Class;Type;CliName;...;Volume",
+                    string.Format(row, "@DB/4711/A", "vol_old1"),
+                    string.Format(row, "@DB/4712/A", "vol_old1"),
+                    string.Format(row, "@DB/4713/A", "vol_keep")
+                });
+                File.WriteAllLines(job.File_DPNE("Refile_VolumeMapper.csv"), new[] { "VolFrom;VolTo;TcUser;TcPw", "vol_old1;vol_new1;rfuser;*..*" });
+
+                var controller = job.Run("-Action", "RefileTc_2012_01", "-SubAction", "EXTRACT", "-Refile_VolumeMapperUse",
+                    "-RfStartCmd_DPNE", "#JobRoot_DP#/RfStart.cmd", "-RfExe_DPNE", "ugmanager_refile_program.exe", "-u", "infodba", "-p", "secret",
+                    "-JobTemp1_SO_DP", "#JobRoot_DP#/JobTemp1_SO", "-JobTemp2_RO_DP", "#JobRoot_DP#/JobTemp2_RO");
+
+                Assert.Equal(0, controller.ExitCode);
+                Assert.Equal(new[] { "@DB/4711/A", "@DB/4712/A" }, File.ReadAllLines(job.File_DPNE("JopTemp_RfVol_vol_old1", "RfInput_ObjectsList.txt")));
+                string run = File.ReadAllText(job.File_DPNE("JopTemp_RfVol_vol_old1", "RfRun.cmd"));
+                // a mapped volume is refiled by the mapping's user (password "*..*" = the user) into the new volume
+                Assert.Contains("Call ugmanager_refile_program.exe -keep_volume=no", run);
+                Assert.Contains(" -u=rfuser -p=rfuser -i=", run);
+                string start = File.ReadAllText(job.File_DPNE("RfStart.cmd"));
+                Assert.Contains("Volume Mapper Volume:[vol_old1] KeepVol:[no] TcUser:[rfuser]", start);
+                // an unmapped volume keeps its volume, with the job's user
+                Assert.Contains("@DB/4713/A", Directory.GetFiles(job.Root_DP, "RfInput_ObjectsList.txt", SearchOption.AllDirectories)
+                    .Select(File.ReadAllText).Single(t => !t.Contains("4711")));
+                Assert.Contains("KeepVol:[yes] TcUser:[infodba]", start);
             }
         }
     }
