@@ -127,7 +127,7 @@ namespace JobManager.CmdTools
             }
 
             // write job data result
-            ret = CLAGlobal.Instance.JobData2Result_Write(null);
+            ret = CLAGlobal.Instance.JobData2Result_Write();
 
             return ret;
         }

@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using Microsoft.VisualBasic.CompilerServices;
 using VALSALOR.Tools;
 using static VALSALOR.Tools.JF_ToolsFile;
-using VALSALOR.TcIF_ToolsGeneral;
 using JobManager.CmdTools;
 using VALSALOR.PlmJobManager.JobServer;
 using JobManager.CmdTools.Controller;

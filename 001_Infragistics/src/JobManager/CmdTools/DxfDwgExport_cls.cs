@@ -70,7 +70,7 @@ namespace JobManager.CmdTools
 
             //######== end =======##############################################
 
-            return CLAGlobal.Instance.JobData2Result_Write(null);
+            return CLAGlobal.Instance.JobData2Result_Write();
         }
 
         public ResultSecs_cls RunForObject(ref ObjectData_cls ObjectData_ObjCur_p, ref JF_Return_cls ugTo2DReturn_obj_p)

@@ -310,7 +310,7 @@ namespace JobManager.CmdTools
                                     FP_TemplateParsed_Obj.ListOfString[i] = VarsIninclFile_DPNE;
                                 }
                             }
-                            FP_TemplateParsed_Obj.FileWriteAllText();
+                            FP_TemplateParsed_Obj.FileWriteAllText(false);
                             // In router mode the router gets the parsed macro through -key and
                             // runs it itself. NXMacroRouter.exe is not used on this path.
                             arguments_to_prog_Str = arguments_to_prog_Str + string.Format(@" -key:""{0}"" {1}", FP_TemplateParsed_Obj.FileDef.File_DPNE, CLAs_Obj.NXUgrafParamExtended);
@@ -397,7 +397,7 @@ namespace JobManager.CmdTools
                                 {
                                     FP_TemplateParsed_Obj.ListOfString[i] = FillGitterVar(FP_TemplateParsed_Obj.ListOfString[i], ObjectData_ObjCur);
                                 }
-                                FP_TemplateParsed_Obj.FileWriteAllText();
+                                FP_TemplateParsed_Obj.FileWriteAllText(false);
 
                                 // The eight quoted arguments are passed to NXMacroRouter.exe by
                                 // position. For TC parts they carry the item name, revision and
@@ -665,7 +665,7 @@ namespace JobManager.CmdTools
             {
                 FP_TempParsed_Obj.ListOfString[i] = FillGitterVar(FP_TempParsed_Obj.ListOfString[i], ObjectData_ObjCur_p);
             }
-            FP_TempParsed_Obj.FileWriteAllText();
+            FP_TempParsed_Obj.FileWriteAllText(false);
         }
 
         /// <summary>

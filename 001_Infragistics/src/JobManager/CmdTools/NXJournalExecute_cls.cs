@@ -6,9 +6,7 @@ using VALSALOR.PlmJobManager.JobServer;
 using Microsoft.VisualBasic;
 using JobManager.CmdTools.NxDataProcessing_2013_09;
 using JobManager.CmdTools.Controller;
-using JobManager.CmdTools.NameMapping;
-using VALSALOR.PlmJobManager.JobServer.NameMapping;
-using VALSALOR.PlmJobManager.JobServer.IrCliNameParsing;
+using static VALSALOR.PlmJobManager.JobServer.NameMapping;
 
 namespace JobManager.CmdTools
 {

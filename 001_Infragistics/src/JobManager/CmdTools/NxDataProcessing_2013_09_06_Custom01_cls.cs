@@ -166,7 +166,7 @@ namespace JobManager.CmdTools
 				value8.ProcessData_Obj.ProcessTimeEnd = DateAndTime.Now;
 			}
 			CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessEntireTimeEnd = DateAndTime.Now;
-			return CLAGlobal.Instance.JobData2Result_Write(null);
+			return CLAGlobal.Instance.JobData2Result_Write();
 		}
 
 		private string TempDirGet(ref ObjectData_cls ObjectData_obj_p, string DirName_p)
@@ -451,7 +451,7 @@ namespace JobManager.CmdTools
 			// "SHA-1:" with no value.
 			if (File.Exists(destFile_p))
 			{
-				text5 = MyAppl_Standards.Files.Prop.HashCode(destFile_p);
+				text5 = VALSALOR.PlmJobManager.JobServer.MyAppl_Standards.Files.Prop.HashCode(destFile_p);
 			}
 			// Each entry starts with the line break, so entries follow the header on their own
 			// lines and the file never ends with one.

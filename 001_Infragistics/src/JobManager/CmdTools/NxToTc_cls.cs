@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Web;
 using System.Windows.Forms;
 
-using JobManager_Interfaces;
 using System.IO;
 using System.ServiceModel.Description;
 using System.ServiceModel;

@@ -55,7 +55,7 @@ namespace JobManager.CmdTools
             CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessEntireTimeEnd = DateAndTime.Now;
 
             // All objects are written back together once processing is done.
-            return CLAGlobal.Instance.JobData2Result_Write(null);
+            return CLAGlobal.Instance.JobData2Result_Write();
         }
 
 

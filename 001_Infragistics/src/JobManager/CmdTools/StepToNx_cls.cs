@@ -120,7 +120,7 @@ namespace JobManager.CmdTools
             // processed.
             foreach (ObjectData_cls ObjectDataSetCur_Obj in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values)
             {
-                ObjectDataSetCur_Obj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault);
+                ObjectDataSetCur_Obj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault, true, false);
             }
 
             // The result is kept in the field as well as used here. If preparation fails, its

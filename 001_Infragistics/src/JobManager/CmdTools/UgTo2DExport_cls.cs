@@ -7,9 +7,6 @@ using VALSALOR.PlmJobManager.JobServer;
 using Microsoft.VisualBasic;
 using JobManager.CmdTools.NxDataProcessing_2013_09;
 using JobManager.CmdTools.Controller;
-using JobManager.CmdTools.NameMapping;
-using VALSALOR.PlmJobManager.JobServer.IrCliNameParsing;
-using VALSALOR.Tools.TextFile;
 
 namespace JobManager.CmdTools
 {

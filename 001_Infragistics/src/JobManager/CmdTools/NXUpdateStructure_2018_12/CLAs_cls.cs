@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.IO; 
 using Microsoft.VisualBasic.CompilerServices;
-using VALSALOR.PlmJobManager.Base;
 using VALSALOR.PlmJobManager.JobServer.SubActions;
-using VALSALOR.PlmJobManager.JobServer.JobStates;
 using VALSALOR.Tools.CLA;
 using VALSALOR.Tools;
 using JobManager.CmdTools.DomainModel;
@@ -18,7 +16,7 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
     /// one argument; the Param values give its default, a documentation-only list of possible
     /// values, a description and the display name.
     /// </summary>
-    public class CLAs_cls : VALSALOR.PlmJobManager.Base.CLAGlobals
+    public class CLAs_cls : JobManager.CmdTools.CLAGlobals
     {
         #region CommandLineAguments Defintion
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net.Mail;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.Tools;
-using System.Runtime.Serialization.Formatters.Soap;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace JobManager.CmdTools.NXUpdateStructure_2018_12

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using GB_SAPBatch2;
 using System.Linq;
 using System.Xml.Serialization;
 using System.IO;
@@ -486,7 +485,7 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
                         // If either name part is missing, the real name keeps the separating
                         // space, for example " Surname".
                         recipientObj.RealName = usr.GivenName + " " + usr.Surname;
-                        recipientObj.RecipentType = DomainModel.MailCmd.RecipientType.Cc;
+                        recipientObj.RecipentType = DomainModel.MailCmd.RecipientType.CC;
 
                         JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "Recipient found: ", usr.EmailAddress, true);
 

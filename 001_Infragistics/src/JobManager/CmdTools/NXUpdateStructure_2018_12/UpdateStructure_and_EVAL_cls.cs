@@ -112,7 +112,7 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
                 }
             }
             //Set Results to Job
-            Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write(null);
+            Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write();
 
             return Return_Obj_pr;
         }

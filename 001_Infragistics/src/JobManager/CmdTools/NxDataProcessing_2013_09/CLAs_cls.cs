@@ -3,7 +3,6 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
     using VALSALOR.PlmJobManager.JobServer.SubActions;
     using VALSALOR.Tools;
     using VALSALOR.Tools.CLA;
-    using VALSALOR.Tools.Exceptions;
     using JobManager.CmdTools.Contracts;
     using JobManager.CmdTools.DomainModel;
     using Microsoft.VisualBasic.CompilerServices;

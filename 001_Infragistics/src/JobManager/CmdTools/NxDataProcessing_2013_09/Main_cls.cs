@@ -11,13 +11,10 @@ using TraceSource = System.Diagnostics.TraceSource;
 
 using JobManager.CmdTools;
 using JobManager.CmdTools.Controller;
+using Tools = JobManager.CmdTools.Controller.Tools;
 using JobManager.CmdTools.Contracts;
-using VALSALOR.Tools.TaskManager;
-using JobManager.CmdTools.TcAdapter;
-using JobManager.CmdTools.UGLib;
-using VALSALOR.PlmJobManager.JobServer.TeamcenterCustomResolver;
 using JobManager.CmdTools.NxDataProcessing_2013_09;
-using VALSALOR.PlmJobManager.JobServer.NameMapping;
+using static VALSALOR.PlmJobManager.JobServer.NameMapping;
 
 namespace JobManager.CmdTools.NxDataProcessing_2013_09
 {
@@ -105,7 +102,7 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                         JTInputListGen(CLAs_Obj.ObjectList_SP_DPNE, CLAs_Obj.ObjectList_AP_DPNE, CLAs_Obj.ObjectList_NP_DPNE);
                         break;
                     }
-                case CLAs_cls.SubAction_Enums.JTLogFileEvaluate:
+                case CLAs_cls.SubAction_Enums.JTEvaluateResult:
                     {
                         // An empty argument stops evaluation before any file is touched. Only the
                         // error message is set, and the package is not written.
@@ -123,7 +120,7 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                         JTEvaluateResult(CLAs_Obj.JT_DP, CLAs_Obj.LogFilesDir);
                         break;
                     }
-                case CLAs_cls.SubAction_Enums.JTUpdate:
+                case CLAs_cls.SubAction_Enums.JTUpdateInputListGen:
                     {
                         ICLAGlobal cLAGlobal_Obj = CLAGlobal.Instance;
                         // Both arguments are passed by ref, so the called class can replace the
@@ -161,6 +158,7 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                         Return_Obj = step_Obj.Run();
                         break;
                     }
+#if EXCEL_WORKBOOK // NX to Teamcenter import and attribute sync read their metadata spreadsheets (Workbook, not in the build yet)
                 case CLAs_cls.SubAction_Enums.NxToTc_UG_Clone:
                     {
                         NxToTc_cls nxToTc_Obj = new NxToTc_cls(ref CLAs_Obj);
@@ -182,6 +180,7 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                         Return_Obj = nxFileImport_Obj.Run();
                         break;
                     }
+#endif
                 case CLAs_cls.SubAction_Enums.DxfDwgExport:
                     {
                         DxfDwgExport_cls dxfDwgExport_Obj = new DxfDwgExport_cls(ref CLAs_Obj);
@@ -200,24 +199,26 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                         Return_Obj = NxJournalExecute_Obj.Run();
                         break;
                     }
-                case CLAs_cls.SubAction_Enums.AttributeSyncCustom01_NxToTc:
+#if EXCEL_WORKBOOK // see above
+                case CLAs_cls.SubAction_Enums.AttrSync_Custom01:
                     {
                         AttributeSyncCustom01_NxToTc_cls AttSyncCustom01_NxToTc_Obj = new AttributeSyncCustom01_NxToTc_cls(ref CLAs_Obj);
                         Return_Obj = AttSyncCustom01_NxToTc_Obj.Run();
                         break;
                     }
-                case CLAs_cls.SubAction_Enums.Custom_NxToTc:
+                case CLAs_cls.SubAction_Enums.NxToTc_tcin_import:
                     {
                         Custom_NxToTc_cls Custom_NxToTc_Obj = new Custom_NxToTc_cls(ref CLAs_Obj);
                         Return_Obj = Custom_NxToTc_Obj.Run();
                         break;
                     }
-                case CLAs_cls.SubAction_Enums.AttributeSyncCustom02_NxToTc:
+                case CLAs_cls.SubAction_Enums.AttrSync_Custom02:
                     {
                         AttributeSyncCustom02_NxToTc_cls AttSyncCustom02_NxToTc_Obj = new AttributeSyncCustom02_NxToTc_cls(ref CLAs_Obj);
                         Return_Obj = AttSyncCustom02_NxToTc_Obj.Run();
                         break;
                     }
+#endif
             }
             return Return_Obj;
         }
