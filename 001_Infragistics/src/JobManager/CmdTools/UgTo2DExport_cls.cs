@@ -232,8 +232,7 @@ namespace JobManager.CmdTools
 
 			JF_Return_cls ShellExec_Parameters_Obj = new JF_Return_cls();
 			try {
-				bool ShellExecFlag = false;
-				// ShellExecFlag starts false here, while the journal run starts it true.
+				bool ShellExecFlag = true;
 				ShellExec_Parameters_Obj = Controller.Tools.ShellExecute(
 					  "UgTo2D Export",
 					  CLAs_Obj_p.ShellExecProg_DPNE_UgTo2D,
