@@ -120,7 +120,7 @@ namespace JobManager.CmdTools
             // processed.
             foreach (ObjectData_cls ObjectDataSetCur_Obj in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values)
             {
-                ObjectDataSetCur_Obj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault);
+                ObjectDataSetCur_Obj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault, true, false);
             }
 
             // The result is kept in the field as well as used here. If preparation fails, its
@@ -510,7 +510,7 @@ namespace JobManager.CmdTools
                     #region "ShellExecute"
 
                     string ShellExecText = string.Format("Step to NX {0}", NxFileTarget_DPNE);
-                    bool ShellStarted = false;
+                    bool ShellStarted = true;
                     // The timeout in minutes is turned into milliseconds. The checked cast throws
                     // OverflowException above int.MaxValue ms (about 24.8 days), and the catch
                     // below records that as code 20.
