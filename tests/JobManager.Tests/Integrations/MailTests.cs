@@ -101,5 +101,33 @@ namespace JobManager.Tests.Integrations
                 Assert.Contains("eva@example.com", File.ReadAllText(xml_DPNE));
             }
         }
+
+        [Theory]
+        [InlineData("anna@example.com##Anna Muster", "anna@example.com", "Anna Muster")]
+        [InlineData("Anna Muster#anna@example.com", "anna@example.com", "Anna Muster")]
+        [InlineData("anna@example.com", "anna@example.com", "")]
+        [InlineData("a@x.com##A##rest", "a@x.com", "A")]
+        public void ARecipientIsAddressAndNameJoinedByHashesInEitherOrder(string text, string address, string name)
+        {
+            var recipient = new JobManager.CmdTools.MailCmd.Main_cls().RecipentParse(text, JobManager.CmdTools.DomainModel.MailCmd.RecipientType.CC);
+
+            Assert.Equal(new[] { address, name, "CC" }, new[] { recipient.MailAddress, recipient.RealName, recipient.RecipentType.ToString() });
+        }
+
+        [Fact]
+        public void ARecipientAddedAgainIsUpdatedInPlaceButABccStaysUnlessMadeTo()
+        {
+            var mail = new JobManager.CmdTools.MailCmd.MailImplementsContracts();
+            mail.RecipientAdd("anna@example.com", "Anna", JobManager.CmdTools.DomainModel.MailCmd.RecipientType.TO);
+            mail.RecipientAdd("bob@example.com", "Bob", JobManager.CmdTools.DomainModel.MailCmd.RecipientType.BCC);
+
+            mail.RecipientAdd("ANNA@example.com", "Anna M.", JobManager.CmdTools.DomainModel.MailCmd.RecipientType.CC);
+            mail.RecipientAdd("bob@example.com", "Robert", JobManager.CmdTools.DomainModel.MailCmd.RecipientType.CC);
+            Assert.Equal(new[] { "ANNA@example.com Anna M. CC", "bob@example.com Bob BCC" },
+                mail.MailData_Obj.Recipients.Select(r => r.MailAddress + " " + r.RealName + " " + r.RecipentType).ToArray());
+
+            mail.RecipientAdd("bob@example.com", "Robert", JobManager.CmdTools.DomainModel.MailCmd.RecipientType.TO);
+            Assert.Equal("bob@example.com Robert TO", mail.MailData_Obj.Recipients.Select(r => r.MailAddress + " " + r.RealName + " " + r.RecipentType).Last());
+        }
     }
 }
