@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using JobManager.Tests.CmdTools;
 
 namespace JobManager.Tests.Lotar
@@ -28,6 +29,32 @@ namespace JobManager.Tests.Lotar
         public static string TestData(string name)
         {
             return Path.Combine(TestData_DP, name);
+        }
+
+        /// <summary>
+        /// A copy of the example job whose datasets are STEP files with a drawing id (ObjectAttr04),
+        /// the datasets long-term archiving works on.
+        /// </summary>
+        public static JobFolder Create()
+        {
+            var job = new JobFolder();
+            File.Copy(TestData(Path.Combine("Job_LT", "JobData1ToProcess.xml")), job.File_DPNE("JobData1ToProcess.xml"), true);
+            return job;
+        }
+
+        /// <summary>The message log of the job's last run (zzJCTMsgNN_LongTermArchivement_2014_02_SubAction.txt).</summary>
+        public static string MessageLog(JobFolder job, string subAction)
+        {
+            var logs = Directory.GetFiles(job.Root_DP, "zzJCTMsg*_" + Action + "_" + subAction + ".txt");
+            System.Array.Sort(logs);
+            return File.ReadAllText(logs[logs.Length - 1]);
+        }
+
+        /// <summary>A stand-in program of stubs/ as the test project's build left it.</summary>
+        public static string Stub_DPNE(string project, string exe_NE)
+        {
+            string bin_DP = Path.GetFullPath(Path.Combine(JobFolder.ExampleJob_DP, "..", "..", "stubs", project, "bin"));
+            return Directory.GetFiles(bin_DP, exe_NE, SearchOption.AllDirectories)[0];
         }
     }
 }
