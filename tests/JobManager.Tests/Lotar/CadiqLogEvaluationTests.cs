@@ -46,5 +46,30 @@ namespace JobManager.Tests.Lotar
                 Assert.Contains("result [IQVer1_NX][AllChecks] for object [4712/A/master/4712-A] was not written", log);
             }
         }
+
+        [Fact]
+        public void CadiqToolsCreateInputFilesListsTheModelPairsOfEachDatasetsSipFolder()
+        {
+            using (var job = LotarJob.Create())
+            {
+                string sip4711_DP = Directory.CreateDirectory(job.File_DPNE(Path.Combine("archive", "tc10", "4711", "4711", "A", "SIP"))).FullName;
+                File.WriteAllText(Path.Combine(sip4711_DP, "DRW4711-001.LT.prt"), "prt");
+                File.WriteAllText(Path.Combine(sip4711_DP, "DRW4711-001.LT.stp"), "stp");
+                File.WriteAllText(Path.Combine(sip4711_DP, "DRW4711-001_A.jt"), "jt");
+                string compare_DPNE = job.File_DPNE(Path.Combine("cadiq", "CompareModelFile.txt"));
+                string partOut_DPNE = job.File_DPNE(Path.Combine("cadiq", "PartOutDirnameFile.txt"));
+
+                var controller = job.Run("-Action", LotarJob.Action, "-SubAction", "CadiqTools", "-CadIqTool", "CreateInputFiles",
+                    "-CompareModelFile", compare_DPNE, "-PartOutDirnameFile", partOut_DPNE, "-Validate_JT",
+                    "-JobMgrDataOrg_Root_DP", job.File_DPNE("archive"), "-SubDir", "SIP");
+
+                Assert.Equal(0, controller.ExitCode);
+                string prt = Path.Combine(sip4711_DP, "DRW4711-001.LT.prt");
+                Assert.Equal(new[] { prt + ";" + Path.Combine(sip4711_DP, "DRW4711-001.LT.stp"), prt + ";" + Path.Combine(sip4711_DP, "DRW4711-001_A.jt") },
+                    File.ReadAllLines(compare_DPNE));
+                // 4712 has no native part in its SIP folder and gets no line
+                Assert.Equal(new[] { "4711_A", "4711_A" }, File.ReadAllLines(partOut_DPNE));
+            }
+        }
     }
 }
