@@ -1,11 +1,11 @@
 using System;
+using Infragistics.Documents.Core;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
 using Workbook = Infragistics.Documents.Excel.Workbook;
 using Worksheet = Infragistics.Documents.Excel.Worksheet;
-using WorksheetCell = Infragistics.Documents.Excel.WorksheetCell;
 using Infragistics.Documents.Excel;
 using Drawing = System.Drawing;
 using Drawing2D = System.Drawing.Drawing2D;
