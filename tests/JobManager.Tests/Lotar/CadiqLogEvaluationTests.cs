@@ -1,5 +1,7 @@
 using System.IO;
+using System.Linq;
 using JobManager.Tests.CmdTools;
+using JobManager.Tests.JobServer;
 using VALSALOR.PlmJobManager.JobServer;
 using Xunit;
 
@@ -16,6 +18,7 @@ namespace JobManager.Tests.Lotar
         [Fact]
         public void CadiqLogFileEvalRatesPassedFailedAndMissingChecksAndBuildsTheTableRows()
         {
+            using (var server = new JobServerRoot())
             using (var job = LotarJob.Create())
             {
                 string cadiq_DP = job.File_DPNE("cadiq");
@@ -26,8 +29,8 @@ namespace JobManager.Tests.Lotar
                     File.Copy(file, target);
                 }
 
-                var controller = job.Run("-Action", LotarJob.Action, "-SubAction", "CadiqLogFileEval", "-CadiqJobFolder", cadiq_DP,
-                    "-JobMgrDataOrg_Root_DP", job.File_DPNE("archive"), "-SQLConnectionString", LotarJob.NoSqlServer);
+                var controller = job.Run(new[] { "-Action", LotarJob.Action, "-SubAction", "CadiqLogFileEval", "-CadiqJobFolder", cadiq_DP,
+                    "-JobMgrDataOrg_Root_DP", job.File_DPNE("archive") }.Concat(LotarJob.ServerSettings(server)).ToArray());
 
                 Assert.Equal(0, controller.ExitCode);
                 var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);

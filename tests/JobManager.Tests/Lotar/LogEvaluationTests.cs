@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using JobManager.CmdTools;
 using JobManager.Tests.CmdTools;
+using JobManager.Tests.JobServer;
 using VALSALOR.PlmJobManager.JobServer;
 using Xunit;
 
@@ -46,11 +47,12 @@ namespace JobManager.Tests.Lotar
         [Fact]
         public void CheckMateLogFileEvalSetsTheLevelsOnEveryDatasetAndItsRevision()
         {
+            using (var server = new JobServerRoot())
             using (var job = new JobFolder())
             {
-                var controller = job.Run("-Action", LotarJob.Action, "-SubAction", "CheckMateLogFileEval",
-                    "-CheckMateLogFile", LotarJob.TestData("CheckMate.xml"), "-Convert_Report_Settings", LotarJob.TestData("CheckMateConvertReport.csv"),
-                    "-SQLConnectionString", LotarJob.NoSqlServer);
+                var controller = job.Run(new[] { "-Action", LotarJob.Action, "-SubAction", "CheckMateLogFileEval",
+                    "-CheckMateLogFile", LotarJob.TestData("CheckMate.xml"), "-Convert_Report_Settings", LotarJob.TestData("CheckMateConvertReport.csv") }
+                    .Concat(LotarJob.ServerSettings(server)).ToArray());
 
                 Assert.Equal(0, controller.ExitCode);
                 var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);

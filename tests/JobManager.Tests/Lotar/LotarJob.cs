@@ -1,6 +1,10 @@
 using System.IO;
 using System.Linq;
 using JobManager.Tests.CmdTools;
+using JobManager.Tests.JobServer;
+using VALSALOR.PlmJobManager.JobServer;
+using VALSALOR.PlmJobManager.JobServer.SettingsManager;
+using VALSALOR.Tools;
 
 namespace JobManager.Tests.Lotar
 {
@@ -8,15 +12,39 @@ namespace JobManager.Tests.Lotar
     /// The logs, reports and settings made for the long-term archiving tests, and the arguments
     /// every LongTermArchivement_2014_02 run of the tests takes.
     /// </summary>
-    public static class LotarJob
+    internal static class LotarJob
     {
         public const string Action = "LongTermArchivement_2014_02";
 
         /// <summary>
-        /// No SQL Server is reachable here: 127.0.0.1 port 1 refuses the connection, so the tools
-        /// reach their own "not written to table" branch.
+        /// Saves the job server's settings file in the installation tree and gives the arguments that
+        /// name it to the tools. Its database is 127.0.0.1 port 1, where no SQL Server answers: the
+        /// result-table writers reach their own "not written to table" branch.
         /// </summary>
-        public const string NoSqlServer = "Server=127.0.0.1,1;Database=JobManager;User Id=jm;Password=secret;Connect Timeout=2";
+        public static string[] ServerSettings(JobServerRoot root)
+        {
+            var settings = new Settings_cls();
+            settings.ServerSettings.Licence_Customer_NameShort = "ACME";
+            settings.ServerSettings.MSSQL_DB_Server = "127.0.0.1,1";
+            settings.ServerSettings.MSSQL_DB_Name = "JobManager";
+            settings.ServerSettings.MSSQL_DB_User = "jm";
+            settings.ServerSettings.MSSQL_DB_Password = "secret";
+            settings.ServerSettings.MSSQL_DB_ConnectionTimeout = 2;
+            settings.ServerSettings.MSSQL_DB_Dir = root.Path_DPNE("MSSQL");
+            settings.ServerSettings_Save();
+            // the tools load the licence file beside the settings (the same as the job server's tests: its key is
+            // not a valid one; the tools do not check it)
+            var licence = new Licence_cls
+            {
+                Licence_Customer_NameShort = "ACME",
+                Licence_Customer_NameFull = "Acme Engineering",
+                Licence_ConCurrentJobClients = 1,
+                Licence_validUntil_Date = new System.DateTime(2030, 12, 31),
+                Licence_Key = "ACME-000000-000000-000000-000000"
+            };
+            new JF_ObjectSerialization_cls().WriteToXML_DPNE(licence, root.Path_DPNE("01-BinServer.Custom", "JobMangerV3_Licence-ACME.xml"), System.Text.Encoding.GetEncoding(1252));
+            return new[] { "-JM_Setting_DPNE", root.ServerSettingsXML_DPNE, "-JobMgr_Setting_UNIX_DPNE", root.ServerSettingsXML_DPNE };
+        }
 
         public static string TestData_DP
         {

@@ -380,9 +380,7 @@ namespace JobManager.CmdTools
             }
             else
             {
-#if JOBSERVER_UI // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
                 ykpDb.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString;
-#endif
             }
 
 

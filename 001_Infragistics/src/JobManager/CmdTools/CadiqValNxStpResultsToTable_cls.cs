@@ -1206,9 +1206,7 @@ namespace JobManager.CmdTools
             }
             else
             {
-#if JOBSERVER_UI // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
                 SQLConnection_Obj.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString;
-#endif
             }
 
             // build the statement

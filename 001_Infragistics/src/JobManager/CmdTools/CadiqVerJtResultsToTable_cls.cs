@@ -312,9 +312,7 @@ namespace JobManager.CmdTools
             }
             else
             {
-#if JOBSERVER_UI // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
                 myConnection.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString;
-#endif
             }
 
             // The column list uses the bracketed real names, such as [LT-Settings-Version],

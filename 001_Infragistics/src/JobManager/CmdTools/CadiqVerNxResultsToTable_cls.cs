@@ -1197,9 +1197,7 @@ namespace JobManager.CmdTools
             }
             else
             {
-#if JOBSERVER_UI // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
                 conn.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString;
-#endif
             }
 
             string _columnNames_cap = "[Id],[PUID],[LT-Settings-Version],[PacketName],[RT],";

@@ -1318,9 +1318,7 @@ public void InsertDataIntoTable(LOTAR_2014_02_01_CheckMate_cls checkMate_obj_p, 
 			// insert.
 			myConnection.ConnectionString = CLAGlobal.Instance.SQLConnectionString;
 		} else {
-#if JOBSERVER_UI // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
 			myConnection.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString;
-#endif
 		}
 
 

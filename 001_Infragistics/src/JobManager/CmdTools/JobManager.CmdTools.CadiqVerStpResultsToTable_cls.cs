@@ -1741,11 +1741,7 @@ namespace JobManager.CmdTools
             {
                 mySqlConnection.ConnectionString = CLAGlobal.Instance.SQLConnectionString;
             }
-            else {
-#if JOBSERVER_UI
-                mySqlConnection.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString;
-#endif
-            }
+            else { mySqlConnection.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString; }
 
             // The column and value lists are built in step. Each matched parameter adds its
             // bracketed column to the first list and its @name to the second, each followed by a

@@ -104,20 +104,14 @@ namespace JobManager.CmdTools
             // The plaintext password is passed separately to the db helpers. The connection string
             // itself comes from CLAGlobal when it is non-empty, otherwise from the server
             // settings.
-#if JOBSERVER_UI
             string dbPassPl = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MSSQL_DB_Password_Plaintext;
-#else
-            string dbPassPl = ""; // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
-#endif
             if (!CLAGlobal.Instance.SQLConnectionString.Equals(""))
             {
                 dbConn.ConnectionString = CLAGlobal.Instance.SQLConnectionString;
             }
             else
             {
-#if JOBSERVER_UI // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
                 dbConn.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString;
-#endif
             }
 
 			//Process all DSs by iterating list using loop

@@ -45,11 +45,7 @@ namespace JobManager.CmdTools
 				rssfalg = true;
 			}
 			SqlConnection conVLadS = new SqlConnection();
-#if JOBSERVER_UI
 			string passwordWithOutSalt = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MSSQL_DB_Password_Plaintext;
-#else
-			string passwordWithOutSalt = ""; // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
-#endif
 			// A non-empty global connection string takes precedence over the one from the server
 			// settings.
 			if (!CLAGlobal.Instance.SQLConnectionString.Equals(""))
@@ -58,9 +54,7 @@ namespace JobManager.CmdTools
 			}
 			else
 			{
-#if JOBSERVER_UI // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
 				conVLadS.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString;
-#endif
 			}
 			List<VALSALOR.PlmJobManager.JobServer.ObjectData_cls> DSList = new List<VALSALOR.PlmJobManager.JobServer.ObjectData_cls>();
 			List<VALSALOR.PlmJobManager.JobServer.ObjectData_cls> IRList = new List<VALSALOR.PlmJobManager.JobServer.ObjectData_cls>();

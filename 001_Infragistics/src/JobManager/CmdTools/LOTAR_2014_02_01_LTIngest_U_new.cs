@@ -369,7 +369,7 @@ namespace JobManager.CmdTools
 			#endregion
 
 			#region JobResult write Info:
-			return CLAGlobal.Instance.JobData2Result_Write(null);
+			return CLAGlobal.Instance.JobData2Result_Write();
 			#endregion			
 		}
 		

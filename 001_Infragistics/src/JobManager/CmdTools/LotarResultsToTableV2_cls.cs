@@ -129,9 +129,7 @@ namespace JobManager.CmdTools
                 }
                 else
                 {
-#if JOBSERVER_UI // the server settings come with JOBSERVER_UI (see README); until then only -SQLConnectionString
                     sqlConn.ConnectionString = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString;
-#endif
                 }
 
                 // Generate query

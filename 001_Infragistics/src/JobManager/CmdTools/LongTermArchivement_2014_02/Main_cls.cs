@@ -73,14 +73,12 @@ namespace JobManager.CmdTools.LongTermArchivement_2014_02
                     new LOTAR_2014_02_01_CadiqTools(ref CLAs_Obj, ref CLAGlobal_Obj).Run();
                     break;
 
-#if JOBSERVER_UI // the single-part ingest reads the job server settings and database (MyAppl_DataSource_cls)
                 // Both sub-actions run the same single-part ingest.
                 case CLAs_cls.SubAction_Enums.LTIngestU:
                 case CLAs_cls.SubAction_Enums.LTIngestU_New:
 
                     new LOTAR_2014_02_01_LTIngest_U_new(ref CLAs_Obj).Run();
                     break;
-#endif
 
                 case CLAs_cls.SubAction_Enums.LTIngestTC_ZipGen:
                     
