@@ -10,6 +10,20 @@
 // translation line. A part that cannot be loaded: the log says so ("! ERROR- ...") and ends without the end line.
 // Parasolid: writes the .x_t with the solid bodies (solids with problems are left out with an error line on standard
 // output) and the info file with the part, type and bodies; a part that cannot be loaded gives an error line.
+// - NX's 2D conversion (ugto2d; DxfDwgExport, Custom01Export):  [options] -u= -p= -g= "<UgTo2D.def>"
+//   For each part of the definition's INPUT_PARTS_LIST it writes the 2D part named at the same place of
+//   OUTPUT_PARTS_LIST into OUTPUT_PARTS_DIR (one "view <body>" line a body) and prints "Writing part: <file>", or
+//   "Error: cannot load part <part> for <output name>" when the part cannot be loaded (the run goes on with the next
+//   part and ends with exit code 0; 1 only when the definition file cannot be read).
+// - the DXF/DWG translator (dxfdwg; DxfDwgExport):  i="<2D part>" o="<file.dxf|.dwg>" l="<log>" [options]
+//   Writes the drawing (one TEXT entity a view of the 2D part) and a log; a missing input gives an error log.
+// - run_journal (NXJournalExecute):  -pim -u= -p= -g= "<journal>" [-args ...]
+//   Runs the journal as far as a stand-in can: it reads it and opens the parts it names ("@DB/<item>/<rev>"); it
+//   prints "Journal <file> executed on <part>" or an error for a missing journal or a part that cannot be loaded.
+// - the STEP import (step214ug/step203ug; StepToNX):  d="<step214ug.def>"
+//   Reads FILE_FILTER (the STEP file), INDIVIDUAL_LIST (the NX part to write) and LOG_FILE from the definition, writes
+//   the NX part (a "solid <name>" line for each solid of the STEP file, "solid <name> bad" for a surface model) and a
+//   log with the same counters as the STEP export's.
 // Exit code 0 when the part was loaded, 1 when not.
 using System;
 using System.Collections.Generic;
@@ -50,7 +64,145 @@ namespace NxTranslators
             {
                 return ParasolidExport(args);
             }
+            if (args.Any(a => a.EndsWith(".def", StringComparison.OrdinalIgnoreCase) && !a.Contains("=")))
+            {
+                return UgTo2D(args.Last(a => a.EndsWith(".def", StringComparison.OrdinalIgnoreCase)));
+            }
+            if (args.Any(a => a.StartsWith("i=")))
+            {
+                return DxfDwg(args);
+            }
+            if (args.Contains("-pim"))
+            {
+                return RunJournal(args);
+            }
+            if (args.Any(a => a.StartsWith("d=")))
+            {
+                return StepImport(Value(args, "d"));
+            }
             return StepExport(args);
+        }
+
+        static Dictionary<string, string> DefRead(string def)
+        {
+            var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (string line in File.ReadAllLines(def))
+            {
+                int eq = line.IndexOf('=');
+                if (line.StartsWith("!") || eq < 0) continue;
+                values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+            }
+            return values;
+        }
+
+        static int UgTo2D(string def)
+        {
+            if (!File.Exists(def))
+            {
+                Console.WriteLine("Error: definition file not found: " + def);
+                return 1;
+            }
+            var values = DefRead(def);
+            string[] inputs = values["INPUT_PARTS_LIST"].Split(',');
+            string[] outputs = values["OUTPUT_PARTS_LIST"].Split(',');
+            string outputDir = values["OUTPUT_PARTS_DIR"];
+            for (int i = 0; i < inputs.Length; i++)
+            {
+                string part = inputs[i].Trim();
+                // a dataset "@DB/<item>/<rev>/<type>/<name>" is the part of its item revision
+                string[] names = part.Split('/');
+                string itemRev = names.Length > 3 ? string.Join("/", names.Take(3)) : part;
+                string partFile;
+                string[] content = PartLoad(itemRev, out partFile);
+                if (content == null)
+                {
+                    Console.WriteLine("Error: cannot load part " + part + " for " + outputs[i]);
+                    continue;
+                }
+                string output = Path.Combine(outputDir, outputs[i]);
+                File.WriteAllLines(output, new[] { "2D part of " + part }.Concat(Solids(content).Select(s => "view " + s[1])));
+                Console.WriteLine("Writing part: " + output);
+            }
+            return 0;
+        }
+
+        static int DxfDwg(string[] args)
+        {
+            string input = Value(args, "i"), output = Value(args, "o"), log = Value(args, "l");
+            if (!File.Exists(input))
+            {
+                File.WriteAllLines(log, new[] { "*** ERROR: cannot open input part " + input });
+                return 1;
+            }
+            var views = File.ReadAllLines(input).Where(l => l.StartsWith("view ")).Select(l => l.Substring(5)).ToList();
+            var dxf = new List<string> { "0", "SECTION", "2", "ENTITIES" };
+            foreach (string view in views)
+            {
+                dxf.AddRange(new[] { "0", "TEXT", "8", "0", "1", view });
+            }
+            dxf.AddRange(new[] { "0", "ENDSEC", "0", "EOF" });
+            File.WriteAllLines(output, dxf);
+            File.WriteAllLines(log, new[] { "Input: " + input, "Output: " + output, views.Count + " views translated", "Translation completed" });
+            return 0;
+        }
+
+        static int RunJournal(string[] args)
+        {
+            string journal = args.FirstOrDefault(a => !a.StartsWith("-") && File.Exists(a))
+                          ?? args.FirstOrDefault(a => !a.StartsWith("-") && !a.Contains("="));
+            if (journal == null || !File.Exists(journal))
+            {
+                Console.Error.WriteLine("run_journal: journal file not found: " + journal);
+                return 1;
+            }
+            string text = File.ReadAllText(journal);
+            var parts = System.Text.RegularExpressions.Regex.Matches(text, "@DB/[^\"\\s]+").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value).Distinct().ToList();
+            int code = 0;
+            foreach (string part in parts)
+            {
+                string[] names = part.Split('/');
+                string partFile;
+                if (PartLoad(names.Length > 3 ? string.Join("/", names.Take(3)) : part, out partFile) == null)
+                {
+                    Console.Error.WriteLine("run_journal: Error: cannot open part " + part);
+                    code = 1;
+                    continue;
+                }
+                Console.WriteLine("Journal " + Path.GetFileName(journal) + " executed on " + part);
+            }
+            if (parts.Count == 0)
+            {
+                Console.WriteLine("Journal " + Path.GetFileName(journal) + " executed");
+            }
+            return code;
+        }
+
+        static int StepImport(string def)
+        {
+            var values = DefRead(def);
+            string step = values["FILE_FILTER"], part = values["INDIVIDUAL_LIST"], log = values["LOG_FILE"];
+            var lines = new List<string> { "! INFO-     Created: " + DateTime.Now.ToString("ddd MMM d HH:mm:ss yyyy"), "! INFO-     Input file: " + step };
+            if (!File.Exists(step))
+            {
+                lines.Add("! ERROR-    Unable to open file " + step);
+                File.WriteAllLines(log, lines);
+                return 1;
+            }
+            string data = File.ReadAllText(step);
+            var solids = System.Text.RegularExpressions.Regex.Matches(data, "MANIFOLD_SOLID_BREP\\('([^']*)'").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToList();
+            var sheets = System.Text.RegularExpressions.Regex.Matches(data, "SHELL_BASED_SURFACE_MODEL\\('([^']*)'").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToList();
+            foreach (string sheet in sheets)
+            {
+                lines.Add("! ERROR-    Body " + sheet + " is not a closed solid, output as sheet");
+            }
+            File.WriteAllLines(part, solids.Select(n => "solid " + n).Concat(sheets.Select(n => "solid " + n + " bad")));
+            lines.Add("! INFO-     Total number of solids input for this translation  : " + (solids.Count + sheets.Count));
+            lines.Add("! INFO-     Number of solids processed without problems        : " + solids.Count);
+            lines.Add("! INFO-     Number of solids with problems output as sheets    : " + sheets.Count);
+            lines.Add("! INFO-     Number of solids not processed                     : 0");
+            lines.Add("! INFO-     End of Translation: " + DateTime.Now.ToString("ddd MMM d HH:mm:ss yyyy"));
+            File.WriteAllLines(log, lines);
+            return 0;
         }
 
         static int StepExport(string[] args)

@@ -154,5 +154,91 @@ namespace JobManager.Tests.NxData
                 }
             }
         }
+
+        [Fact]
+        public void JTUpdateListsTheMastersAndGradesTheUpdateLogs()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A").ObjectUgMaster_Type = "SP";
+                job.AddTcObject("4712", "A", "DS", "UGMASTER", "4712-A").ObjectUgMaster_Type = "AP";
+
+                var lists = job.Run("-Action", Action, "-SubAction", "JTUpdateInputListGen",
+                    "-ObjectList_SP_DPNE", "#JobRoot_DP#/JT/sp.txt", "-ObjectList_AP_DPNE", "#JobRoot_DP#/JT/ap.txt");
+                Assert.Equal(0, lists.ExitCode);
+                Assert.Equal(new[] { "@DB/4711/A" }, File.ReadAllLines(job.File_DPNE("JT", "sp.txt")));
+                Assert.Equal(new[] { "@DB/4712/A" }, File.ReadAllLines(job.File_DPNE("JT", "ap.txt")));
+
+                // the update writes its log without extension; the evaluation gives it one
+                Write(job.File_DPNE("JT", "Logs", "4711_A_jt_update_log"), "////////////", "JT file could not be Updated in TC");
+                var eval = job.Run("-Action", Action, "-SubAction", "JTUpdateLogFileEval", "-LogFilesDir", "#JobRoot_DP#/JT/Logs");
+                Assert.Equal(0, eval.ExitCode);
+                Assert.Equal("4", job.Result(Master("4711")).ProcessData_Obj.ProcessResultCode);
+                Assert.True(File.Exists(job.File_DPNE("JT", "Logs", "4711_A_jt_update_log.txt")));
+                Assert.Equal("102", job.Result(Master("4712")).ProcessData_Obj.ProcessResultCode);
+            }
+        }
+
+        /// <summary>
+        /// NX's 2D conversion of all parts in one run, then the DXF translator per 2D part: a part that cannot be
+        /// loaded fails in the 2D step.
+        /// </summary>
+        [Fact]
+        public void DxfDwgExportConvertsThePartsTo2DAndTranslatesThemToDxf()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A");
+                job.AddTcObject("4713", "A", "DS", "UGMASTER", "4713-A");
+                string db = job.File_DPNE("TcDb");
+                Write(Path.Combine(db, "4711_A.prt"), "solid housing", "solid cover");
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                try
+                {
+                    string stub = RefileJob.Stub_DPNE("NxTranslators", "NxTranslators.exe");
+                    var run = job.Run("-Action", Action, "-SubAction", "DxfDwgExport", "-JobTemp_DP", "#JobRoot_DP#/JobTemp",
+                        "-ShellExecProg_DPNE_UgTo2D", stub, "-ShellExecProg_DPNE", stub, "-CustomMoveToArchive_DP", "#JobRoot_DP#/Dxf");
+
+                    Assert.Equal(0, run.ExitCode);
+                    var ok = job.Result(Master("4711")).ProcessData_Obj;
+                    Assert.Equal("[UgTo2D:OK][DxfDwg:OK][MtA:OK]", ok.ProcessResultMsg);
+                    Assert.Contains("cover", File.ReadAllLines(job.File_DPNE("Dxf", "4711_A_master_4711-A.dxf")));
+                    Assert.Equal("UgTo2D-0003", job.Result(Master("4713")).ProcessData_Obj.ProcessResultCode);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
+
+        [Fact]
+        public void NXJournalExecuteRunsTheJournalOncePerPart()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A");
+                job.AddTcObject("4713", "A", "DS", "UGMASTER", "4713-A");
+                string db = job.File_DPNE("TcDb");
+                Write(Path.Combine(db, "4711_A.prt"), "solid housing");
+                Write(job.File_DPNE("Journal.vb"), "Module M", "  Sub Main()", "    Session.GetSession().Parts.Open(\"#ObjectCliName#\")", "  End Sub", "End Module");
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                try
+                {
+                    var run = job.Run("-Action", Action, "-SubAction", "NXJournalExecute", "-NXJournalTemplate_DPNE", "#JobRoot_DP#/Journal.vb",
+                        "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("NxTranslators", "NxTranslators.exe"), "-u", "infodba");
+
+                    Assert.Equal(0, run.ExitCode);
+                    var ok = job.Result(Master("4711")).ProcessData_Obj;
+                    Assert.Equal("[JournalExec:OK]", ok.ProcessResultMsg);
+                    Assert.Contains("Open(\"@DB/4711/A\")", File.ReadAllText(job.File_DPNE("_DB_4711_A", "Journal.vb")));
+                    Assert.Equal("100", job.Result(Master("4713")).ProcessData_Obj.ProcessResultCode);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
     }
 }
