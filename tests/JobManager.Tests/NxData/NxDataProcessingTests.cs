@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using JobManager.CmdTools.Controller;
 using JobManager.Tests.Refile;
 using Xunit;
 
@@ -12,6 +13,20 @@ namespace JobManager.Tests.NxData
         const string Action = "NxDataProcessing_2013_09";
 
         static string Master(string item) => string.Format("@DB/{0}/A/master/{0}-A", item);
+
+        /// <summary>
+        /// Runs the controller on the job as the job server hands it over: JobData1ToProcess.xml with no result codes
+        /// yet (writing a package marks objects without one "UNK-01").
+        /// </summary>
+        static MainController RunOnNewJob(RefileJob job, params string[] args)
+        {
+            job.WriteJobData1();
+            string jobData1 = job.File_DPNE("JobData1ToProcess.xml");
+            File.WriteAllText(jobData1, File.ReadAllText(jobData1).Replace("<ProcessResultCode>UNK-01</ProcessResultCode>", "<ProcessResultCode />"));
+            var controller = new MainController();
+            controller.MainExecute(args.Concat(new[] { "-JobRoot_DP", job.Root_DP }).ToList().AsReadOnly());
+            return controller;
+        }
 
         static void Write(string file_DPNE, params string[] lines)
         {
@@ -237,6 +252,57 @@ namespace JobManager.Tests.NxData
                 finally
                 {
                     Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
+
+        /// <summary>
+        /// STEP files to NX parts with NX's step214ug, which the tool copies from the NX installation (UGII_BASE_DIR)
+        /// beside the job: a file of solids is OK, a file with a surface model is graded from the translator's log,
+        /// a missing STEP file is not converted.
+        /// </summary>
+        [Fact]
+        public void StepToNXConvertsEachStepFileAndMovesThePartToTheTarget()
+        {
+            using (var job = new RefileJob())
+            {
+                string nx = job.File_DPNE("UGII"), settings = job.File_DPNE("StepSettings");
+                Directory.CreateDirectory(Path.Combine(nx, "STEP214UG"));
+                File.Copy(RefileJob.Stub_DPNE("NxTranslators", "NxTranslators.exe"), Path.Combine(nx, "STEP214UG", "step214ug.exe"));
+                Write(Path.Combine(nx, "STEP214UG", "step214ugnullnx120_mm.prt"), "NX template mm");
+                Write(Path.Combine(nx, "STEP214UG", "step214ugnullnx120_in.prt"), "NX template in");
+                Write(Path.Combine(settings, "step214ToNxCustom.def"), "! STEP214 to NX", "FILE_FILTER =", "INDIVIDUAL_LIST =", "LOG_FILE =", "BASE_PART_MM =", "BASE_PART_IN =");
+                Write(Path.Combine(settings, "steptoNxCustomTemplate_mm.prt"), "template mm");
+                Write(Path.Combine(settings, "steptoNxCustomTemplate_in.prt"), "template in");
+                foreach (var name in new[] { "bracket", "cover", "missing" })
+                {
+                    var step = job.AddNativePart(name, null);
+                    step.ObjectFs_DPNE = job.File_DPNE("Step", name + ".stp");
+                    step.ObjectFs_NE = name + ".stp";
+                    step.ObjectCliName = "@FS/" + name + ".stp";
+                }
+                Write(job.File_DPNE("Step", "bracket.stp"), "ISO-10303-21;", "DATA;", "#1=MANIFOLD_SOLID_BREP('housing',#0);", "ENDSEC;");
+                Write(job.File_DPNE("Step", "cover.stp"), "ISO-10303-21;", "DATA;", "#1=MANIFOLD_SOLID_BREP('lid',#0);", "#2=SHELL_BASED_SURFACE_MODEL('skin',());", "ENDSEC;");
+                Environment.SetEnvironmentVariable("UGII_BASE_DIR", nx);
+                try
+                {
+                    var run = RunOnNewJob(job, "-Action", Action, "-SubAction", "StepToNX", "-JobTemp_DP", "#JobRoot_DP#/JobTemp",
+                        "-NxTarget_DP", "#JobRoot_DP#/Nx");
+
+                    Assert.Equal(0, run.ExitCode);
+                    var ok = job.Result("@FS/bracket.stp").ProcessData_Obj;
+                    Assert.Equal("0", ok.ProcessResultCode);
+                    Assert.Equal(new[] { "solid housing" }, File.ReadAllLines(job.File_DPNE("Nx", "bracket.prt")));
+                    var sheet = job.Result("@FS/cover.stp").ProcessData_Obj;
+                    Assert.Equal("07", sheet.ProcessResultCode);
+                    Assert.Contains("skin", sheet.ProcessResultExtendedData);
+                    Assert.Equal(new[] { "solid lid", "solid skin bad" }, File.ReadAllLines(job.File_DPNE("Nx", "cover.prt")));
+                    Assert.StartsWith("10", job.Result("@FS/missing.stp").ProcessData_Obj.ProcessResultCode);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("UGII_BASE_DIR", null);
+                    try { Directory.Delete(Path.Combine(job.Root_DP, "..", "BinL", "STEP214UG"), true); } catch (IOException) { }
                 }
             }
         }
