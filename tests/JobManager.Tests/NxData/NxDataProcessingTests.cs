@@ -306,5 +306,45 @@ namespace JobManager.Tests.NxData
                 }
             }
         }
+
+        /// <summary>
+        /// Custom01Export: Parasolid (and STEP for an assembly) of the master, DXF of the drawing, then one zip of the
+        /// item revision's exports in the archive.
+        /// </summary>
+        [Fact]
+        public void Custom01ExportExportsMasterAndDrawingAndZipsTheItemRevision()
+        {
+            using (var job = new RefileJob())
+            {
+                var master = job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A");
+                master.ObjectUgMaster_Type = "AP";
+                master.ObjectIr.ir_puid = "ir4711A";
+                job.AddTcObject("4711", "A", "DS", "UGPART", "4711-dwg").ObjectIr.ir_puid = "ir4711A";
+                string db = job.File_DPNE("TcDb");
+                Write(Path.Combine(db, "4711_A.prt"), "solid housing", "solid cover");
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                try
+                {
+                    string stub = RefileJob.Stub_DPNE("NxTranslators", "NxTranslators.exe");
+                    var run = job.Run("-Action", Action, "-SubAction", "Custom01Export", "-ShellExecProg_DPNE_ParaSolid", stub,
+                        "-ShellExecProg_DPNE_Step", stub, "-ShellExecProg_DPNE_DxfDwg", stub, "-ShellExecProg_DPNE_UgTo2D", stub,
+                        "-JobMgrDataOrg_Root_DP", "#JobRoot_DP#/Data");
+
+                    Assert.Equal(0, run.ExitCode);
+                    var exported = job.Result(Master("4711")).ProcessData_Obj;
+                    Assert.Equal("0", exported.ProcessResultCode);
+                    Assert.Equal(job.File_DPNE("Data", "4711", "4711_A.zip"), exported.ProcessResultLink);
+                    Assert.Equal("0", job.Result("@DB/4711/A/UGPART/4711-dwg").ProcessData_Obj.ProcessResultCode);
+                    using (var zip = System.IO.Compression.ZipFile.OpenRead(exported.ProcessResultLink))
+                    {
+                        Assert.Equal(new[] { "4711_A.stp", "4711_A.x_t", "4711_A_UGPART_4711-dwg.dxf" }, zip.Entries.Select(e => e.FullName).OrderBy(n => n));
+                    }
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
     }
 }
