@@ -346,5 +346,33 @@ namespace JobManager.Tests.NxData
                 }
             }
         }
+
+        /// <summary>
+        /// NXMacroExecute drives an interactive NX session (see README); without NX's ugraf.exe under UGII_ROOT_DIR every
+        /// object gets the job's error code and the run fails.
+        /// </summary>
+        [Fact]
+        public void NXMacroExecuteWithoutNxMarksEveryObject()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A");
+                Write(job.File_DPNE("Macro.macro"), "NX 12.0.0.27 Macro File", "! load part #ObjectCliName#");
+                Directory.CreateDirectory(job.File_DPNE("UGII"));
+                Environment.SetEnvironmentVariable("UGII_ROOT_DIR", job.File_DPNE("UGII"));
+                try
+                {
+                    var run = job.Run("-Action", Action, "-SubAction", "NXMacroExecute", "-NXMacroTemplate_DPNE", "#JobRoot_DP#/Macro.macro",
+                        "-JobManagerCmdTools_Resources_DP", "#JobRoot_DP#/Resources");
+
+                    Assert.Equal(1, run.ExitCode);
+                    Assert.Equal("JM-999002", job.Result(Master("4711")).ProcessData_Obj.ProcessResultCode);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("UGII_ROOT_DIR", null);
+                }
+            }
+        }
     }
 }
