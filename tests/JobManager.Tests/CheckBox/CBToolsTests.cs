@@ -1,0 +1,190 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace JobManager.Tests.CheckBox
+{
+    /// <summary>
+    /// CBTools_2012_05 through the program's start, on a copy of the example job folder with the NX CheckBox and image
+    /// converter stand-ins (stubs/NxCheckBox, stubs/Cgm2Tiff).
+    /// </summary>
+    [Collection("CmdTools")]
+    public class CBToolsTests
+    {
+        static readonly string[] Sheet1 = { "Sheet.SHT1=LINE 10 10 100 10;LINE 100 10 100 80" };
+
+        [Fact(Skip = CBJob.Pending)]
+        public void TheInputListNamesThePartsOfTheJobsDatasets()
+        {
+            using (var job = new CBJob())
+            {
+                var controller = job.Run("CBExtractInputListGen", "-CBPara_partListGen", job.File_DPNE("NXCBInputList.txt"));
+
+                Assert.Equal(0, controller.ExitCode);
+                Assert.Equal(new[] { "@DB/4711/A", "@DB/4712/A" }, File.ReadAllLines(job.File_DPNE("NXCBInputList.txt")).Where(l => l != ""));
+            }
+        }
+
+        [Fact(Skip = CBJob.Pending)]
+        public void AnExtractionIsEvaluatedAndMovedToTheArchive()
+        {
+            using (var job = new CBJob())
+            {
+                job.Part(1, "4711", new[] { "ATTR.MATERIAL=STEEL", "Volume=1000" }.Concat(Sheet1).ToArray());
+                job.Part(1, "4712", "ATTR.MATERIAL=ALU", "Error.MD=Check_Model: body 2 is not solid -> in line 42 (body 2)");
+
+                job.ExtractAndArchive(1);
+
+                var ok = job.Result("@DB/4711/A/master/4711-A");
+                Assert.Equal("D.OK", ok.ProcessState);
+                Assert.Contains("[PH:OK][MD:OK]", ok.ProcessResultMsg);
+                Assert.Contains("[CBXml:OK][CGM:OK]", ok.ProcessResultMsg);
+                Assert.True(File.Exists(Path.Combine(job.ArchiveDir_DP("4711"), "4711_A_master_4711-A_#CB1.xml")));
+                Assert.True(File.Exists(Path.Combine(job.ArchiveDir_DP("4711"), "4711_A_SHT1_#CB1.cgm")));
+                Assert.False(File.Exists(Path.Combine(job.ExtractDir_DP(1), "4711_A.xml")));
+
+                var failed = job.Result("@DB/4712/A/master/4712-A");
+                // the classification rule names the failed section; the part's XML was written, so it ends with a warning
+                Assert.Contains("[MD:ERR:body not solid]", failed.ProcessResultMsg);
+                Assert.Equal("D.WRN", failed.ProcessState);
+            }
+        }
+
+        [Fact(Skip = CBJob.Pending)]
+        public void APartNXCheckBoxCannotLoadHasNoExtraction()
+        {
+            using (var job = new CBJob())
+            {
+                job.Part(1, "4711", "ATTR.MATERIAL=STEEL");
+
+                job.ExtractAndArchive(1);
+
+                var result = job.Result("@DB/4712/A/master/4712-A");
+                Assert.NotEqual("0", result.ProcessResultCode);
+                Assert.Contains("[PL:ERR", result.ProcessResultMsg);
+                Assert.False(File.Exists(Path.Combine(job.ArchiveDir_DP("4712"), "4712_A_master_4712-A_#CB1.xml")));
+            }
+        }
+
+        [Fact(Skip = CBJob.Pending)]
+        public void TheResultOfTwoExtractionsComparesEachPart()
+        {
+            using (var job = new CBJob())
+            {
+                job.Part(1, "4711", "ATTR.MATERIAL=STEEL", "Volume=1000");
+                job.Part(1, "4712", "ATTR.MATERIAL=ALU", "Volume=250");
+                job.Part(2, "4711", "ATTR.MATERIAL=STEEL", "Volume=1000");
+                job.Part(2, "4712", "ATTR.MATERIAL=TITAN", "Volume=250");
+                job.ExtractAndArchive(1);
+                job.ExtractAndArchive(2);
+
+                var controller = job.Run("CBResultGen");
+
+                Assert.Equal(0, controller.ExitCode);
+                var same = job.Result("@DB/4711/A/master/4711-A");
+                Assert.Equal("D.OK", same.ProcessState);
+                Assert.StartsWith("[PH:OK][MD:OK]", same.ProcessResultMsg);
+                var differ = job.Result("@DB/4712/A/master/4712-A");
+                Assert.Equal("D.WRN", differ.ProcessState);
+                Assert.StartsWith("[PH:WRN:Attr]", differ.ProcessResultMsg);
+                string report = File.ReadAllText(Path.Combine(job.ArchiveDir_DP("4712"), "4712_A_master_4712-A_#CB2_#CB1_CBDif.txt"));
+                Assert.Contains("ALU", report);
+                Assert.Contains("TITAN", report);
+            }
+        }
+
+        [Fact(Skip = CBJob.Pending)]
+        public void TwoXmlFilesAreComparedIntoAReportBesideTheSecond()
+        {
+            using (var job = new CBJob())
+            using (var cb = new CBFiles())
+            {
+                // given in the other order: the tool puts the CB1 extraction first
+                string cb2 = cb.Extraction("4711_A_#CB2.xml", "@DB/4711/A", 1000m, "MATERIAL=TITAN");
+                string cb1 = cb.Extraction("4711_A_#CB1.xml", "@DB/4711/A", 1000m, "MATERIAL=STEEL");
+
+                var controller = job.Run("Compair2XmlFiles", "-InFile1", cb2, "-InFile2", cb1);
+
+                Assert.Equal(0, controller.ExitCode);
+                string report = File.ReadAllText(cb.File_DPNE("4711_A_#CB2_#CB1_CBDif.txt"));
+                Assert.Contains("[PH:WRN:Attr]", report);
+                Assert.True(report.IndexOf("STEEL") < report.IndexOf("TITAN"));
+            }
+        }
+
+        [Fact(Skip = CBJob.Pending)]
+        public void TheDrawingsOfTwoExtractionsAreComparedAsImages()
+        {
+            using (var job = new CBJob())
+            {
+                job.Part(1, "4711", "Sheet.SHT1=LINE 10 10 100 10;LINE 100 10 100 80");
+                job.Part(1, "4712", "Sheet.SHT1=LINE 10 10 100 10");
+                job.Part(2, "4711", "Sheet.SHT1=LINE 10 10 100 10;LINE 100 10 100 120");
+                job.Part(2, "4712", "Sheet.SHT1=LINE 10 10 100 10");
+                job.ExtractAndArchive(1);
+                job.ExtractAndArchive(2);
+
+                var controller = job.Run("CBResultGenTIF", "-ImageMagick_DP", job.Root_DP);
+
+                Assert.Equal(0, controller.ExitCode);
+                Assert.True(File.Exists(Path.Combine(job.ArchiveDir_DP("4711"), "4711_A_SHT1_#CB1.tif")));
+                Assert.True(File.Exists(Path.Combine(job.ArchiveDir_DP("4711"), "4711_A_SHT1_#CB2_#CB1_1Merge.tif")));
+                Assert.Contains("Dif.Tif:WRN/PPM:", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
+            }
+        }
+
+        [Fact(Skip = CBJob.Pending)]
+        public void TheFirstSheetOfReleasedPartsGoesToTheCGMStoreAndThenAsImageToTheArchive()
+        {
+            using (var job = new CBJob())
+            {
+                job.JobObjects("DS", "PF13", "@DB/4711/A/master/4711-A");
+                job.Part(1, "4711", Sheet1);
+                job.Part(1, "4712", Sheet1);
+                job.Run("CBExtractExecute", "-NXCB_CustomStart_cmd_NE", "NxCheckBox.exe", "-NXCB_JobParaBase", "''-partsdir=" + job.File_DPNE("parts1") + "''",
+                    "-NXCB_CBDataAndProcessSubDir_pp", Path.GetFileName(job.ExtractDir_DP(1)));
+
+                job.Run("CBDataOrg_CGMToCGMStore_Custom01", "-CBPara_result", Path.Combine(job.ExtractDir_DP(1), "03-NXCBResult.csv"),
+                    "-CBPara_ExtractCGM_toDir", job.ExtractDir_DP(1));
+
+                string store = Path.Combine(job.Archive_DP, "tc10", "zzCGMStore");
+                Assert.True(File.Exists(Path.Combine(store, "4711_A.cgm")));
+                Assert.Equal("CGMExtr-101", job.Result("@DB/4712/A/master/4712-A").ProcessResultCode);
+
+                job.Run("CBDataOrg_CGMToTifOrPdf_FileToFileArchiv_Custom01");
+
+                Assert.True(File.Exists(Path.Combine(job.Archive_DP, "4711_", "4711_A.tif")));
+                Assert.False(File.Exists(Path.Combine(store, "4711_A.cgm")));
+                Assert.Equal("OK:Tif:[4711_A.tif]", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
+            }
+        }
+
+        [Fact(Skip = CBJob.Pending)]
+        public void APartWhoseSaveHistoryIsTheKnownOneIsMarkedForDeletion()
+        {
+            using (var job = new CBJob())
+            {
+                job.Part(1, "4711", KnownHistory.Select((h, i) => "History." + (i + 1) + "=" + h).ToArray());
+                job.Part(1, "4712", KnownHistory.Select((h, i) => "History." + (i + 1) + "=" + (i == 5 ? "7 13 Aug 2007 16:00 NT Intel userd NX 4.0.3.3" : h)).ToArray());
+                job.ExtractAndArchive(1);
+
+                var controller = job.Run("CBCompair_Custom03", "-DryRun");
+
+                Assert.Equal(0, controller.ExitCode);
+                Assert.Equal("[partHist:equal][prtFileDelete:DryRun]", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
+                Assert.Equal("[partHist:different][prtFileDelete:NO]", job.Result("@DB/4712/A/master/4712-A").ProcessResultMsg);
+                Assert.Equal("CB-104", job.Result("@DB/4711/A").ProcessResultCode);
+            }
+        }
+
+        /// <summary>The save history CBCompair_Custom03 looks for (Main_cls's partHistoryMetric), newest first.</summary>
+        static readonly string[] KnownHistory =
+        {
+            "12 31 Jul 2014 11:09 NT x64 usera NX 8.5.3.3 (NX Manager refile)", "11 13 Nov 2011 00:09 NT x64 userb NX 7.5.4.4 (NX Manager refile)",
+            "10 25 Okt 2007 12:02 NT Intel userc NX 4.0.3.3", "9 13 Aug 2007 17:17 NT Intel userc NX 4.0.3.3", "8 13 Aug 2007 17:10 NT Intel userc NX 4.0.3.3",
+            "7 13 Aug 2007 15:59 NT Intel userc NX 4.0.3.3", "6 13 Aug 2007 15:55 NT Intel userc NX 4.0.3.3", "5 13 Aug 2007 15:52 NT Intel userc NX 4.0.3.3",
+            "4 07 Aug 2007 17:54 NT Intel userc NX 4.0.3.3", "3 07 Aug 2007 16:47 NT Intel userc NX 4.0.3.3", "2 12 Jul 2007 11:59 NT Intel userc NX 4.0.3.3",
+            "1 22 Nov 2006 08:40 NT Intel ideasadm NX 4.0.2.2",
+        };
+    }
+}
