@@ -6,7 +6,6 @@ using System.ComponentModel.Design;
 using System.Security.Permissions;
 using System.Runtime.CompilerServices;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.UltraWinRibbon;
 namespace Infragistics.Win
 {
 	/// <summary>

@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// sections, owner and editor.
 		/// </summary>
 		private Infragistics.Win.UltraWinMaskedEdit.MaskInfo				maskInfo;
-		private Infragistics.Win.UltraWinMaskedEdit.EditorWithMaskEmbeddableUIElement maskEditEmbeddableElement;
+		private EditorWithMaskEmbeddableUIElement maskEditEmbeddableElement;
 
 		// this offset is relevant only when we there are too many characters in the edit
 		// control to fit in the width. it letsus keep track of the distance by which the
