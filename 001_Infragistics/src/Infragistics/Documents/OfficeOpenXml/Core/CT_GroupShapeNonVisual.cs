@@ -1,10 +1,13 @@
+using System.Collections.Generic;
+using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
+
 namespace Infragistics.Documents.OfficeOpenXml.Core
 {
 	/// <summary>
-	/// Non-visual properties of a group shape (ECMA-376 CT_GroupShapeNonVisual).
-	/// The members come with the drawing serialization that reads and writes them.
+	/// The non-visual properties of a group shape (ECMA-376 CT_GroupShapeNonVisual, nvGrpSpPr).
 	/// </summary>
-	internal class CT_GroupShapeNonVisual
+	internal class CT_GroupShapeNonVisual : CT_NonVisualBase
 	{
+		public CT_NonVisualGroupDrawingShapeProps CNvGrpSpPr { get; set; }
 	}
 }

@@ -1,10 +1,12 @@
+using System.Collections.Generic;
+using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
+
 namespace Infragistics.Documents.OfficeOpenXml.Core
 {
 	/// <summary>
-	/// Visual properties of a group shape (ECMA-376 CT_GroupShapeProperties).
-	/// The members come with the drawing serialization that reads and writes them.
+	/// The visual properties of a group shape (ECMA-376 CT_GroupShapeProperties, grpSpPr).
 	/// </summary>
-	internal class CT_GroupShapeProperties
+	internal class CT_GroupShapeProperties : CT_ShapePropertiesBase
 	{
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 
 namespace Infragistics.Documents.OfficeOpenXml.Core
@@ -11,5 +12,8 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		{
 			return visitor.VisitCT_PresetGeometry2D(this, argument);
 		}
+
+		public ST_ShapeType Prst { get; set; }
+		public CT_GeomGuideList AvLst { get; set; }
 	}
 }

@@ -1,10 +1,14 @@
+using System.Collections.Generic;
+using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
+
 namespace Infragistics.Documents.OfficeOpenXml.Core
 {
 	/// <summary>
-	/// Visual properties of a shape (ECMA-376 CT_ShapeProperties).
-	/// The members come with the drawing serialization that reads and writes them.
+	/// The visual properties of a shape (ECMA-376 CT_ShapeProperties, spPr).
 	/// </summary>
-	internal class CT_ShapeProperties
+	internal class CT_ShapeProperties : CT_ShapePropertiesBase
 	{
+		public IEG_Geometry Geom { get; set; }
+		public CT_LineProperties Ln { get; set; }
 	}
 }

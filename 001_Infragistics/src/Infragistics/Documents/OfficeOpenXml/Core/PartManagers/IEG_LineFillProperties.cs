@@ -1,6 +1,0 @@
-namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
-{
-	internal interface IEG_LineFillProperties
-	{
-	}
-}

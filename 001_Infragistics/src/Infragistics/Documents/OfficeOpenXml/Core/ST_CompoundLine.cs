@@ -1,0 +1,14 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	/// <summary>
+	/// The values of the simple type CompoundLine of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_CompoundLine
+	{
+		sng,
+		dbl,
+		thickThin,
+		thinThick,
+		tri,
+	}
+}

@@ -1,0 +1,12 @@
+namespace Infragistics.Documents.OfficeOpenXml.Core
+{
+	/// <summary>
+	/// The values of the simple type LineCap of ECMA-376 (Office Open XML), named as in the schema.
+	/// </summary>
+	internal enum ST_LineCap
+	{
+		rnd,
+		sq,
+		flat,
+	}
+}
