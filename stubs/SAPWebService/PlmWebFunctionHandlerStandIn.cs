@@ -137,6 +137,7 @@ namespace Stubs.SAPWebService
         public void Dispose()
         {
             listener.Close();
+            serveThread.Join(2000);
         }
     }
 }

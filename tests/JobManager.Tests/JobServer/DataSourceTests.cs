@@ -1,6 +1,8 @@
+using System.Drawing;
 using System.Linq;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
+using VALSALOR.PlmJobManager.JobServer.ProcessState;
 using Xunit;
 
 namespace JobManager.Tests.JobServer
@@ -20,6 +22,7 @@ namespace JobManager.Tests.JobServer
                 var print = groups.Single(g => g.ProcStateCol == "ProcStateCol03");
                 print.Name = "Print";
                 print.Active = true;
+                print.ProcStates.Add(new ProcState("D.RETRY", "tried again later") { Active = true, CustomBackgroundColor = Color.Orange });
                 server.ProcessGroupsSaveToDB(groups);
 
                 var loaded = new ProcessGroupSettings(database.DataSource("JobClient").ProcessGroupsLoadFromDB());
@@ -28,6 +31,11 @@ namespace JobManager.Tests.JobServer
                 Assert.True(loaded.ProcessGroup03.Active);
                 Assert.Equal("NX.Rf", loaded.ProcessGroup_FindByProcStateCol("ProcStateColRf").Name);
                 Assert.Equal(ProcessGroupSettings.ProcessGroupMaxN + 2, loaded.ProcessGroups.Count);
+                ProcState retry = null;
+                Assert.True(loaded.ProcessGroup03.ProcStates.TryGet("d.retry", ref retry));
+                Assert.Equal("tried again later", retry.Description);
+                Assert.Equal(Color.Orange.ToArgb(), retry.BackgroundColor.ToArgb());
+                Assert.Equal(ProcStateColors.Err_Error.Background, new ProcState("D.ERR").BackgroundColor);
             }
         }
 
