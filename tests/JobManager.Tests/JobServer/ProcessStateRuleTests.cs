@@ -59,5 +59,17 @@ namespace JobManager.Tests.JobServer
             Assert.Equal("100", big.Section("J.ResCode").Value);
             Assert.Equal("D.ERR", big.Section("P.Stat").Value);
         }
+    
+
+        [Fact]
+        public void AMatchingRuleSetsOtherStateColumnsThroughTheUpdateItBuilds()
+        {
+            var objectData = ObjectWithResult("UGMASTER", "0");
+
+            Interpret(objectData, "[RuleID=Next] [J.ResCode=0] [J.ResMsg=*] [J.ResWarn=0] [P.Stat=D.OK] [P10.Stat=N] [PRf.Stat=O'K]");
+
+            Assert.Equal("D.OK", objectData.ProcessData_Obj.ProcessState);
+            Assert.Equal("ProcStateCol10='N',ProcStateColRf='O''K'", objectData.ProcessData_Obj.ProcessStateExtendetEdit_SQL);
+        }
     }
 }
