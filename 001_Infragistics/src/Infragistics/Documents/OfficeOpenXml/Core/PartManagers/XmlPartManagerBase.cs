@@ -26,6 +26,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 		private XmlReadManager _xmlReadManager;
 		private XmlWriteManager _xmlWriteManager;
 		private object _loadedData;
+		private List<KeyValuePair<string, string>> _unhandledRecords;
 
 		#endregion // Member Variables
 
@@ -51,6 +52,25 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 		{
 			get { return _loadedData; }
 			set { _loadedData = value; }
+		}
+
+		/// <summary>
+		/// Values that were written in a form other readers may not understand, by name.
+		/// </summary>
+		public List<KeyValuePair<string, string>> UnhandledRecords
+		{
+			get
+			{
+				if (_unhandledRecords == null)
+					_unhandledRecords = new List<KeyValuePair<string, string>>();
+
+				return _unhandledRecords;
+			}
+		}
+
+		public void AddUnhandledRecord(string name, string value)
+		{
+			this.UnhandledRecords.Add(new KeyValuePair<string, string>(name, value));
 		}
 
 		public XmlReadManager XmlReadManager
@@ -106,6 +126,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 			_xmlReadManager = null;
 			_xmlWriteManager = null;
 			_loadedData = null;
+			_unhandledRecords = null;
 		}
 
 		public override WorkItem<object> Load()
@@ -140,19 +161,27 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 		/// </summary>
 		protected virtual WorkItem<object> LoadCore()
 		{
-			XmlReaderSettings settings = new XmlReaderSettings();
-			settings.IgnoreComments = true;
-			settings.IgnoreProcessingInstructions = true;
-			settings.DtdProcessing = DtdProcessing.Prohibit;
-			settings.CloseInput = false;
-
-			using (XmlReader reader = XmlReader.Create(this.PartStream, settings))
+			using (XmlReader reader = this.CreateXmlReader())
 			{
 				_xmlReadManager = new XmlReadManager(this, reader);
 				this.ReadElements();
 			}
 
 			return WorkItem.FromResult(this.LoadedData);
+		}
+
+		/// <summary>
+		/// The reader of the part; parts that are not well-formed XML are read with a lenient reader.
+		/// </summary>
+		protected virtual XmlReader CreateXmlReader()
+		{
+			XmlReaderSettings settings = new XmlReaderSettings();
+			settings.IgnoreComments = true;
+			settings.IgnoreProcessingInstructions = true;
+			settings.DtdProcessing = DtdProcessing.Prohibit;
+			settings.CloseInput = false;
+
+			return XmlReader.Create(this.PartStream, settings);
 		}
 
 		private void ReadElements()

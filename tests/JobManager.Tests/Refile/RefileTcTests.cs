@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace JobManager.Tests.Refile
+{
+    [Collection("CmdTools")]
+    public class RefileTcTests
+    {
+        /// <summary>
+        /// Items 4711 (with a drawing dataset beside its master) and 4712 stand in the Teamcenter stand-in's
+        /// database; 4713 does not.
+        /// </summary>
+        static RefileJob JobWithThreeParts(out string db)
+        {
+            var job = new RefileJob();
+            foreach (var item in new[] { "4711", "4712", "4713" })
+            {
+                job.AddTcObject(item, "A", "DS", "UGMASTER", item + "-A");
+            }
+            db = job.File_DPNE("TcDb");
+            Directory.CreateDirectory(db);
+            File.WriteAllText(Path.Combine(db, "4711_A.prt"), "assembly 4711/A");
+            File.WriteAllText(Path.Combine(db, "4711_A#dwg1.prt"), "drawing of 4711/A");
+            File.WriteAllText(Path.Combine(db, "4712_A.prt"), "part 4712/A");
+            return job;
+        }
+
+        [Fact]
+        public void ExtractRefilePartAndEvaluateGradeEachDatasetFromTheRefileLogAndTheNxSyslog()
+        {
+            string db;
+            using (var job = JobWithThreeParts(out db))
+            {
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                Environment.SetEnvironmentVariable("RfPara", "-non_masters=yes");
+                try
+                {
+                    var extract = job.Run("-Action", "RefileTc_2012_01", "-SubAction", "EXTRACT",
+                        "-JobTemp1_SO_DP", "#JobRoot_DP#/JobTemp1_SO", "-JobTemp2_RO_DP", "#JobRoot_DP#/JobTemp2_RO");
+                    Assert.Equal(0, extract.ExitCode);
+                    string list = job.File_DPNE("JobTemp1_SO", "_Rf01_RefileIrList.txt");
+                    Assert.Equal(new[] { "@DB/4711/A", "@DB/4712/A", "@DB/4713/A" }, File.ReadAllLines(list));
+
+                    var refile = job.Run("-Action", "RefileTc_2012_01", "-SubAction", "REFILE_PART", "-RfInputList_DPNE", list,
+                        "-JobTemp_DP", "#JobRoot_DP#/JobTemp", "-RfProg_DPNE", RefileJob.Stub_DPNE("NxRefilePart", "refile_part.exe"),
+                        "-RfPara", "%RfPara%", "-u", "infodba", "-g", "dba");
+                    Assert.Equal(0, refile.ExitCode);
+                    var refiled = job.Result("@DB/4711/A/master/4711-A").ProcessData_Obj;
+                    Assert.Equal("0", refiled.ProcessResultCode);
+                    Assert.Contains("[Rf:OK]", refiled.ProcessResultMsg);
+                    Assert.Contains("[Rf.NX.Syslog:LoadUp:OK,LoadDisp:OK,Save:OK,SecEnd:OK]", refiled.ProcessResultMsg);
+                    Assert.Contains("refiled", File.ReadAllText(Path.Combine(db, "4711_A.prt")));
+                    Assert.Equal("Rf-DS", job.Result("@DB/4713/A/master/4713-A").ProcessData_Obj.ProcessResultCode);
+
+                    var evaluate = job.Run("-Action", "RefileTc_2012_01", "-SubAction", "EVALUATE", "-PMonLog_DPNE", "#JobRoot_DP#/zzJFProcessMonitor_log.xml");
+                    Assert.Equal(0, evaluate.ExitCode);
+                    Assert.Equal("0", job.Result("@DB/4712/A/master/4712-A").ProcessData_Obj.ProcessResultCode);
+                    var failed = job.Result("@DB/4713/A/master/4713-A").ProcessData_Obj;
+                    Assert.Equal("641009", failed.ProcessResultCode);
+                    Assert.Contains("Part not found in the database", failed.ProcessResultMsg);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                    Environment.SetEnvironmentVariable("RfPara", null);
+                }
+            }
+        }
+        [Fact]
+        public void TheVolumeMapperWritesARefileListAndRunCmdPerVolume()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "IR", "ItemRevision");
+                string row = "tc10;IR;ItemRevision;{0};;;;;;;;;;;;;;;;;;{1}";
+                File.WriteAllLines(job.File_DPNE("Job_ObjectsListAllDetails.txt"), new[]
+                {
+                    "Site;Class;Type;CliName;...;Volume",
+                    string.Format(row, "@DB/4711/A", "vol_old1"),
+                    string.Format(row, "@DB/4712/A", "vol_old1"),
+                    string.Format(row, "@DB/4713/A", "vol_keep")
+                });
+                File.WriteAllLines(job.File_DPNE("Refile_VolumeMapper.csv"), new[] { "VolFrom;VolTo;TcUser;TcPw", "vol_old1;vol_new1;rfuser;*..*" });
+
+                var controller = job.Run("-Action", "RefileTc_2012_01", "-SubAction", "EXTRACT", "-Refile_VolumeMapperUse",
+                    "-RfStartCmd_DPNE", "#JobRoot_DP#/RfStart.cmd", "-RfExe_DPNE", "ugmanager_refile_program.exe", "-u", "infodba", "-p", "secret",
+                    "-JobTemp1_SO_DP", "#JobRoot_DP#/JobTemp1_SO", "-JobTemp2_RO_DP", "#JobRoot_DP#/JobTemp2_RO");
+
+                Assert.Equal(0, controller.ExitCode);
+                Assert.Equal(new[] { "@DB/4711/A", "@DB/4712/A" }, File.ReadAllLines(job.File_DPNE("JopTemp_RfVol_vol_old1", "RfInput_ObjectsList.txt")));
+                string run = File.ReadAllText(job.File_DPNE("JopTemp_RfVol_vol_old1", "RfRun.cmd"));
+                // a mapped volume is refiled by the mapping's user (password "*..*" = the user) into the new volume
+                Assert.Contains("Call ugmanager_refile_program.exe -keep_volume=no", run);
+                Assert.Contains(" -u=rfuser -p=rfuser -i=", run);
+                string start = File.ReadAllText(job.File_DPNE("RfStart.cmd"));
+                Assert.Contains("Volume Mapper Volume:[vol_old1] KeepVol:[no] TcUser:[rfuser]", start);
+                // an unmapped volume keeps its volume, with the job's user
+                Assert.Contains("@DB/4713/A", Directory.GetFiles(job.Root_DP, "RfInput_ObjectsList.txt", SearchOption.AllDirectories)
+                    .Select(File.ReadAllText).Single(t => !t.Contains("4711")));
+                Assert.Contains("KeepVol:[yes] TcUser:[infodba]", start);
+            }
+        }
+    }
+}
