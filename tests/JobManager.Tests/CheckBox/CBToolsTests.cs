@@ -177,6 +177,27 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
+        [Fact(Skip = CBJob.Pending)]
+        public void TheFileOfAMarkedPartIsExportedAndRemovedFromItsDataset()
+        {
+            using (var job = new CBJob())
+            {
+                job.Part(1, "4711", KnownHistory.Select((h, i) => "History." + (i + 1) + "=" + h).ToArray());
+                job.ExtractAndArchive(1);
+                File.Copy(CBJob.Stub_DPNE("RemoveFileFromDataset", "RemoveFileFromDataset.exe"), job.File_DPNE("RemoveFileFromDataset.exe"));
+                string dataset = job.File_DPNE(Path.Combine("TcVolume", "ds4711A"));
+                Directory.CreateDirectory(dataset);
+                File.WriteAllText(Path.Combine(dataset, "4711-A.prt"), "part 4711/A");
+
+                job.Run("CBCompair_Custom03");
+
+                var result = job.Result("@DB/4711/A/master/4711-A");
+                Assert.Equal("[partHist:equal][prtFileDelete:OK]", result.ProcessResultMsg);
+                Assert.False(File.Exists(Path.Combine(dataset, "4711-A.prt")));
+                Assert.Equal("part 4711/A", File.ReadAllText(Path.Combine(job.ArchiveDir_DP("4711"), "4711-A.prt")));
+            }
+        }
+
         /// <summary>The save history CBCompair_Custom03 looks for (Main_cls's partHistoryMetric), newest first.</summary>
         static readonly string[] KnownHistory =
         {
