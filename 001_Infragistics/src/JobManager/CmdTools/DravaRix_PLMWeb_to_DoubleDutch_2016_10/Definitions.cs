@@ -4,12 +4,8 @@ using System.Web;
 using VALSALOR.Tools.CLA;
 using System.IO;
 using VALSALOR.Tools;
-using VALSALOR.PlmJobManager.Tools.Contracts;
 using Tools = JobManager.CmdTools.Controller.Tools;
-using VALSALOR.GlobalsUtilities;
 using VALSALOR.PlmJobManager;
-using GB_ToolsLib22_CBSettings;
-using JobManager.Plugins.CBSettings.Manager.Control;
 using JobManager.CmdTools.Controller;
 
 namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
@@ -50,7 +46,7 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
             JobManager.CmdTools.DomainModel.CommandLineArguments L_arguments_cl;
 
             // The final false argument is passed on to ReadFromXml unchanged.
-            L_SubActionSettings = VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls.ReadFromXml(VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls.SettingsXmlFileDPNEGet(SubActionSettingsXml_p, VALSALOR.GlobalsUtilities.CLAGlobal.Instance.JobRoot_DP), false);
+            L_SubActionSettings = VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls.ReadFromXml(VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls.SettingsXmlFileDPNEGet(SubActionSettingsXml_p, CLAGlobal.Instance.JobRoot_DP), false);
 
             L_arguments_cl = new JobManager.CmdTools.DomainModel.CommandLineArguments(L_SubActionSettings.ParamListOfStringGet().AsReadOnly());
 
@@ -124,7 +120,7 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
                 D06_LogRoot_DP = VALSALOR.Tools.JF_ToolsFile.DirCheckCreate_DP(Path.Combine(ConferenceRoot_DP, "06-LogFiles"), ref _D06_LogRoot_Cache);
                 // Reading this property also publishes the log folder globally, so MainExecute
                 // reads it first; anything that logs earlier has no log root set.
-                GB_ToolsLib22_CBSettings.CLAGlobal.Instance.LogRoot_DP = D06_LogRoot_DP;
+                CLAGlobal.Instance.LogRoot_DP = D06_LogRoot_DP;
                 return D06_LogRoot_DP;
             }
         }

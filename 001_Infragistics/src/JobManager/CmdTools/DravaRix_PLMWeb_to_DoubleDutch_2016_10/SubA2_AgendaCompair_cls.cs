@@ -99,7 +99,7 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
 
             // Both agendas go into one report file; the Key column says which source each row came
             // from.
-            JF_ToolsFile.JF_FileProcessing_cls RoomTxtAll_fp = new JF_ToolsFile.JF_FileProcessing_cls(Path.Combine(CLAs_Obj.D05_PLMEuropeExportForRooms_DP , "_Report1Issues.csv"));
+            JF_ToolsFile.JF_FileProcessing_cls RoomTxtAll_fp = new JF_ToolsFile.JF_FileProcessing_cls(Path.Combine(CLAs_Obj.D05_ElriZoExportForRooms_DP , "_Report1Issues.csv"));
 
             AgendaDataCompairListIsues(AgendaData1_PLMEurope___Objs, "DravaRixAgenda", RoomTxtAll_fp);
             AgendaDataCompairListIsues(AgendaData2_DoubleDutch_Objs, "DoubleDutch", RoomTxtAll_fp);
@@ -162,7 +162,7 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
             // heading.
             DateTime LastStartDateTime_date = new DateTime(1900,1,1);
 
-            JF_ToolsFile.JF_FileProcessing_cls RoomTxtAll_fp = new JF_ToolsFile.JF_FileProcessing_cls (Path.Combine(CLAs_Obj.D05_PLMEuropeExportForRooms_DP, "_Report2RoomsTxtAll.txt"));
+            JF_ToolsFile.JF_FileProcessing_cls RoomTxtAll_fp = new JF_ToolsFile.JF_FileProcessing_cls (Path.Combine(CLAs_Obj.D05_ElriZoExportForRooms_DP, "_Report2RoomsTxtAll.txt"));
 
             foreach (var AgendaData_TempGr_Obj in AgendaData_TempGr)
             {
@@ -175,10 +175,10 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
                     Tools.PrintLine(Tools.PrintType_enum.DoPrint, '-');
                     JF_ToolsFile.JF_FileProcessing_cls RoomTxt_fp = new JF_ToolsFile.JF_FileProcessing_cls("");
 
-                    JF_ToolsFile.DirCreate(CLAs_Obj.D05_PLMEuropeExportForRooms_DP);
+                    JF_ToolsFile.DirCreate(CLAs_Obj.D05_ElriZoExportForRooms_DP);
                     // Characters that are not allowed in file names are replaced with "_", so two
                     // different room names can end up with the same file name.
-                    RoomTxt_fp.FileDef.File_DPNE = Path.Combine(CLAs_Obj.D05_PLMEuropeExportForRooms_DP , xx.ToString("00") + "_" + JF_ToolsFile.FileNameRemoveForbiddenChars(AgendaData_TempGr_Obj.C07_RoomName, "_") + ".txt");
+                    RoomTxt_fp.FileDef.File_DPNE = Path.Combine(CLAs_Obj.D05_ElriZoExportForRooms_DP , xx.ToString("00") + "_" + JF_ToolsFile.FileNameRemoveForbiddenChars(AgendaData_TempGr_Obj.C07_RoomName, "_") + ".txt");
 
                     Tools.PrintMsg(Tools.PrintType_enum.DoPrint, RoomTxt_fp.FileDef.File_DPNE);
                     Tools.PrintMsg(Tools.PrintType_enum.DoPrint, AgendaData_TempGr_Obj.C07_RoomName);

@@ -53,15 +53,15 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
             // read AgendaData.txt from DoubleDutch_Import dir
             this.AgendaData1_PLMEurope___Objs = Shared.AgendaDataRead(CLAs_Obj.D03_DoubleDutchImport_DP);
             // read Speaker ID from PresenterData.txt from PLMEurope_Export dir
-            this.PresenterData_PLMEurope_Objs = Shared.PresenterDataRead(CLAs_Obj.D02_PLMEuropeExport_DP, ref AgendaData1_PLMEurope___Objs);
+            this.PresenterData_PLMEurope_Objs = Shared.PresenterDataRead(CLAs_Obj.D02_ElriZoExport_DP, ref AgendaData1_PLMEurope___Objs);
             // read Attendees for picture and eMail from Attendee.txt
             // search in Attendees for FirstName and Family Name
             // copy path sessions files to Dir/Presentation dir
-            this.Attendiees_Objs = Shared.AttendeeDataRead(CLAs_Obj.D02_PLMEuropeExport_DP);
+            this.Attendiees_Objs = Shared.AttendeeDataRead(CLAs_Obj.D02_ElriZoExport_DP);
             // copy EMail adress from Attendee
             JobManager.CmdTools.Controller.Tools.PrintLine(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, '=', "");
             JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintMSG, "Action", "Agenda Data Presentaion Dir Create", true);
-            JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintMSG, "ROOT DIR", CLAs_Obj.D02_PLMEuropeExport_DP, true);
+            JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintMSG, "ROOT DIR", CLAs_Obj.D02_ElriZoExport_DP, true);
             JobManager.CmdTools.Controller.Tools.PrintLine(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, '=', "");
             Shared.AgendaDataRow_cls _Row;
             foreach (Shared.AgendaDataRow_cls _Row0 in this.AgendaData1_PLMEurope___Objs.DataList)

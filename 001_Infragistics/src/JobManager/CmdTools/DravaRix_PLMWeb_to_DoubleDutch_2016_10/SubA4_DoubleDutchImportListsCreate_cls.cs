@@ -31,15 +31,15 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
             try
             {
                 // Attendee List
-                this.AttendeeDataPLMEuropeExport_Objs = Shared.AttendeeDataRead(CLAs_Obj.D02_PLMEuropeExport_DP);
+                this.AttendeeDataPLMEuropeExport_Objs = Shared.AttendeeDataRead(CLAs_Obj.D02_ElriZoExport_DP);
                 // Cancelled attendees are read on their own and passed to the writer with the
                 // active list and the DoubleDutch export.
-                this.AttendeeDataPLMEuropeExportStorno_Objs = Shared.AttendeeDataReadStorno(CLAs_Obj.D02_PLMEuropeExport_DP);
+                this.AttendeeDataPLMEuropeExportStorno_Objs = Shared.AttendeeDataReadStorno(CLAs_Obj.D02_ElriZoExport_DP);
                 this.AttendeeDataDoubleDutchExport_Objs = Shared.AttendeeDataRead(CLAs_Obj.D04_DoubleDutchExport_DP);
                 string DoubleDutchImport_DP = CLAs_Obj.D03_DoubleDutchImport_DP;
                 this.AttendeeDataDoubleDutchImport_Objs = Shared.AttendeeDataWrite(ref this.AttendeeDataPLMEuropeExport_Objs, ref this.AttendeeDataPLMEuropeExportStorno_Objs, ref this.AttendeeDataDoubleDutchExport_Objs, ref DoubleDutchImport_DP);
                 // Agenda List
-                this.AgendaData_PLMEuropeExport_Objs = Shared.AgendaDataRead(CLAs_Obj.D02_PLMEuropeExport_DP);
+                this.AgendaData_PLMEuropeExport_Objs = Shared.AgendaDataRead(CLAs_Obj.D02_ElriZoExport_DP);
                 // The agenda is read from the export folder, whereas SubA3 reads it from the
                 // import folder that this step writes to.
                 this.AgendaData_DataDoubleDutchImport_Objs = Shared.DoubleDutchAgendaDataWrite(ref this.AgendaData_PLMEuropeExport_Objs, CLAs_Obj.D03_DoubleDutchImport_DP);
