@@ -21,8 +21,9 @@ namespace JobManager.Tests.Tc
 
         private static ObjectData_cls Compare(JobFolder job, params string[] options)
         {
-            job.Run(new[] { "-Action", "TcMultiSite_2012_02", "-SubAction", "I_IR_BOM_DS_eval", "-ClassOutType", "I",
+            var controller = job.Run(new[] { "-Action", "TcMultiSite_2012_02", "-SubAction", "I_IR_BOM_DS_eval", "-ClassOutType", "I",
                 "-JobMgrDataOrg_Root_DP", job.File_DPNE("DataOrg") }.Concat(options).ToArray());
+            Assert.Equal(0, controller.ExitCode);
             return job.Object(job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml), "@DB/4711");
         }
 

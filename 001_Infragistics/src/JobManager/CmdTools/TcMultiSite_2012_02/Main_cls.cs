@@ -56,7 +56,7 @@ namespace JobManager.CmdTools.TcMultiSite_2012_02
 					return new DataShare_cls(CLAs_Obj, VersionStamp).Run();
 				}
 				if (CLAs_Obj.SubAction.ToUpper().Equals("I_IR_BOM_DS_eval".ToUpper())) {
-					retObj = new TCMultiSite_2012_02_10_I_IR_BOM_DS_eval_cls(ref CLAs_Obj).Run();
+					return new TCMultiSite_2012_02_10_I_IR_BOM_DS_eval_cls(ref CLAs_Obj).Run();
 				}
 				if (CLAs_Obj.SubAction.ToUpper().Equals("FlipTheSwitch".ToUpper())) {
 					// An input list path takes precedence over the report path. If both are empty,
