@@ -1,0 +1,217 @@
+using System;
+using System.IO;
+
+using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX;
+
+namespace Infragistics.Documents.Excel
+{
+	/// <summary>
+	/// A workbook: its worksheets, read from and written to an Excel file.
+	/// </summary>
+	/// <remarks>
+	/// This is the part of the workbook the cell jobs use: worksheets, rows, cell values, and .xlsx files
+	/// read and written through the package and xml part engine (OfficeOpenXml). The rest of the object model
+	/// (formats, styles, names, formulas, shapes, the .xls format) joins with the later stages.
+	/// </remarks>
+	public class Workbook
+	{
+		#region Constants
+
+		// The sheet sizes of the file formats: 65,536 x 256 cells in BIFF8 (.xls) and 1,048,576 x 16,384 in
+		// SpreadsheetML (ECMA-376 Part 1, 18.3.1.73 row r and 18.3.1.4 c r).
+		internal const int MaxExcelRowCount = 65536;
+		internal const int MaxExcelColumnCount = 256;
+		internal const int MaxExcel2007RowCount = 1048576;
+		internal const int MaxExcel2007ColumnCount = 16384;
+
+		#endregion // Constants
+
+		#region Member Variables
+
+		private readonly WorkbookFormat currentFormat;
+		private readonly WorksheetCollection worksheets;
+		private bool isLoading;
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		/// <summary>
+		/// Creates an empty workbook of the given file format.
+		/// </summary>
+		public Workbook( WorkbookFormat format )
+		{
+			this.currentFormat = format;
+			this.worksheets = new WorksheetCollection( this );
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		/// <summary>
+		/// Gets the file format of the workbook.
+		/// </summary>
+		public WorkbookFormat CurrentFormat
+		{
+			get { return this.currentFormat; }
+		}
+
+		internal bool IsLoading
+		{
+			get { return this.isLoading; }
+		}
+
+		/// <summary>
+		/// Gets the number of columns a worksheet of this workbook's format has.
+		/// </summary>
+		public int MaxColumnCount
+		{
+			get { return Workbook.GetMaxColumnCount( this.currentFormat ); }
+		}
+
+		/// <summary>
+		/// Gets the number of rows a worksheet of this workbook's format has.
+		/// </summary>
+		public int MaxRowCount
+		{
+			get { return Workbook.GetMaxRowCount( this.currentFormat ); }
+		}
+
+		/// <summary>
+		/// Gets the worksheets of the workbook.
+		/// </summary>
+		public WorksheetCollection Worksheets
+		{
+			get { return this.worksheets; }
+		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		#region Load
+
+		/// <summary>
+		/// Reads the workbook in the file.
+		/// </summary>
+		public static Workbook Load( string fileName )
+		{
+			using ( FileStream stream = new FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read ) )
+				return Workbook.Load( stream );
+		}
+
+		/// <summary>
+		/// Reads the workbook in the stream.
+		/// </summary>
+		/// <exception cref="ArgumentException">The stream holds no Excel workbook.</exception>
+		/// <exception cref="NotSupportedException">The stream holds a compound file: an .xls workbook or an
+		/// encrypted package, which are later stages.</exception>
+		public static Workbook Load( Stream stream )
+		{
+			if ( stream == null )
+				throw new ArgumentNullException( "stream" );
+
+			WorkbookFormat? format = Workbook.GetFileFormat( stream );
+
+			if ( format == null )
+				throw new ArgumentException( "The stream does not hold an Excel workbook.", "stream" );
+
+			if ( format.Value == WorkbookFormat.Excel97To2003 )
+				throw new NotSupportedException( "Workbooks in compound files (the .xls format, encrypted packages) cannot be read yet." );
+
+			Workbook workbook = new Workbook( format.Value );
+			workbook.isLoading = true;
+			try
+			{
+				CellValuesExcelDocumentManager.Load( workbook, stream, null );
+			}
+			finally
+			{
+				workbook.isLoading = false;
+			}
+
+			return workbook;
+		}
+
+		#endregion // Load
+
+		#region Save
+
+		/// <summary>
+		/// Writes the workbook to the file.
+		/// </summary>
+		public void Save( string fileName )
+		{
+			using ( FileStream stream = new FileStream( fileName, FileMode.Create, FileAccess.ReadWrite, FileShare.None ) )
+				this.Save( stream );
+		}
+
+		/// <summary>
+		/// Writes the workbook to the stream.
+		/// </summary>
+		/// <exception cref="NotSupportedException">The workbook's format is the .xls format, a later stage.</exception>
+		public void Save( Stream stream )
+		{
+			if ( stream == null )
+				throw new ArgumentNullException( "stream" );
+
+			if ( !Workbook.IsXlsxFormat( this.currentFormat ) )
+				throw new NotSupportedException( "Workbooks of the .xls format cannot be written yet." );
+
+			CellValuesExcelDocumentManager.Save( this, stream, null );
+		}
+
+		#endregion // Save
+
+		internal static int GetMaxColumnCount( WorkbookFormat format )
+		{
+			return Workbook.IsXlsxFormat( format ) ? MaxExcel2007ColumnCount : MaxExcelColumnCount;
+		}
+
+		internal static int GetMaxRowCount( WorkbookFormat format )
+		{
+			return Workbook.IsXlsxFormat( format ) ? MaxExcel2007RowCount : MaxExcelRowCount;
+		}
+
+		internal static bool IsXlsxFormat( WorkbookFormat format )
+		{
+			return format != WorkbookFormat.Excel97To2003 && format != WorkbookFormat.Excel97To2003Template;
+		}
+
+		/// <summary>
+		/// The format the first bytes of the stream tell: a zip package (PK 03 04) is an .xlsx workbook, a
+		/// compound file (D0 CF 11 E0 A1 B1 1A E1, MS-CFB 2.2) an .xls workbook or an encrypted package; null
+		/// for anything else. The stream is left at its start.
+		/// </summary>
+		private static WorkbookFormat? GetFileFormat( Stream stream )
+		{
+			long start = stream.Position;
+			byte[] signature = new byte[ 8 ];
+			int count = 0;
+			int read;
+			while ( count < signature.Length && ( read = stream.Read( signature, count, signature.Length - count ) ) > 0 )
+				count += read;
+
+			stream.Position = start;
+
+			if ( count >= 4 && signature[ 0 ] == 0x50 && signature[ 1 ] == 0x4B && signature[ 2 ] == 0x03 && signature[ 3 ] == 0x04 )
+				return WorkbookFormat.Excel2007;
+
+			byte[] compoundFileSignature = { 0xD0, 0xCF, 0x11, 0xE0, 0xA1, 0xB1, 0x1A, 0xE1 };
+			if ( count == compoundFileSignature.Length )
+			{
+				int i = 0;
+				while ( i < count && signature[ i ] == compoundFileSignature[ i ] )
+					i++;
+
+				if ( i == count )
+					return WorkbookFormat.Excel97To2003;
+			}
+
+			return null;
+		}
+
+		#endregion // Methods
+	}
+}

@@ -1,0 +1,127 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Infragistics.Documents.Excel;
+using Xunit;
+
+namespace JobManager.Tests.Documents
+{
+    /// <summary>
+    /// The spreadsheet jobs the command tools run: a workbook made, filled, saved to .xlsx and read back;
+    /// an .xlsx written by LibreOffice Calc read; a file that is no workbook refused.
+    /// </summary>
+    public class WorkbookTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "DocumentsTests_" + Guid.NewGuid().ToString("N"));
+
+        public WorkbookTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        private static string TestDataPath(string fileName, [CallerFilePath] string sourceFile = "")
+        {
+            return Path.Combine(Path.GetDirectoryName(sourceFile), fileName);
+        }
+
+        [Fact]
+        public void SavedWorkbookLoadsWithItsSheetsAndValues()
+        {
+            string path = Path.Combine(folder, "durations.xlsx");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet durations = workbook.Worksheets.Add("Durations");
+            durations.Rows[0].Cells[0].Value = "ID";
+            durations.Rows[0].Cells[2].Value = "Load & <Update>";
+            durations.Rows[1].Cells[0].Value = "4711/A";
+            durations.Rows[1].Cells[1].Value = 3;
+            durations.Rows[1].Cells[2].Value = Math.Round(12.3456, 3);
+            durations.Rows[3].Cells[27].Value = true;
+            durations.Rows[3].Cells[28].Value = false;
+            Worksheet dates = workbook.Worksheets.Add("Dates");
+            dates.Rows[0].Cells[0].Value = new DateTime(2024, 3, 15);
+            dates.Rows[0].Cells[1].Value = new DateTime(1999, 12, 31, 18, 30, 0);
+            dates.Rows[2].Cells[0].Value = "ID";
+            workbook.Save(path);
+
+            Workbook loaded = Workbook.Load(path);
+
+            Assert.Equal(new[] { "Durations", "Dates" }, loaded.Worksheets.Select(w => w.Name).ToArray());
+            Worksheet loadedDurations = loaded.Worksheets["durations"];
+            Assert.Equal(new[] { 0, 1, 3 }, loadedDurations.Rows.Select(r => r.Index).ToArray());
+            Assert.Equal("ID", loadedDurations.Rows[0].Cells[0].Value);
+            Assert.Null(loadedDurations.Rows[0].Cells[1].Value);
+            Assert.Equal("Load & <Update>", loadedDurations.Rows[0].Cells[2].GetText());
+            Assert.Equal("4711/A", loadedDurations.Rows[1].Cells[0].Value);
+            Assert.Equal(3d, loadedDurations.Rows[1].Cells[1].Value);
+            Assert.Equal(12.346, loadedDurations.Rows[1].Cells[2].Value);
+            Assert.Equal(new[] { 27, 28 }, loadedDurations.Rows[3].Cells.Select(c => c.ColumnIndex).ToArray());
+            Assert.Equal(true, loadedDurations.Rows[3].Cells[27].Value);
+            Assert.Equal("FALSE", loadedDurations.Rows[3].Cells[28].GetText());
+            Worksheet loadedDates = loaded.Worksheets[1];
+            Assert.Equal(new DateTime(2024, 3, 15), loadedDates.Rows[0].Cells[0].Value);
+            Assert.Equal(new DateTime(1999, 12, 31, 18, 30, 0), loadedDates.Rows[0].Cells[1].Value);
+            Assert.Equal("ID", loadedDates.Rows[2].Cells[0].Value);
+        }
+
+        [Fact]
+        public void WorkbookWrittenByLibreOfficeLoads()
+        {
+            Workbook workbook = Workbook.Load(TestDataPath("MadeWithLibreOffice.xlsx"));
+
+            Assert.Equal(2, workbook.Worksheets.Count);
+            Worksheet parts = workbook.Worksheets["Parts"];
+            Assert.Equal(new[] { "Name", "Count", "Weight", "Released", "Checked" }, parts.Rows[0].Cells.Select(c => c.GetText()).ToArray());
+            Assert.Equal(3, parts.Rows[0].Cells.First(c => c.GetText() == "Released").ColumnIndex);
+            Assert.Equal("Bracket A-100", parts.Rows[1].Cells[0].Value);
+            Assert.Equal(12d, parts.Rows[1].Cells[1].Value);
+            Assert.Equal(0.375, parts.Rows[1].Cells[2].Value);
+            Assert.Equal(new DateTime(2024, 3, 15), parts.Rows[1].Cells[3].Value);
+            Assert.Equal(1d, parts.Rows[1].Cells[4].Value);
+            Assert.Equal("Schraube M6 & Mutter", parts.Rows[2].Cells[0].GetText());
+            Assert.Equal(-3d, parts.Rows[2].Cells[1].Value);
+            Assert.Equal(1250.5, parts.Rows[2].Cells[2].Value);
+            Assert.Equal(new DateTime(1999, 12, 31), parts.Rows[2].Cells[3].Value);
+            Assert.Equal(0d, parts.Rows[2].Cells[4].Value);
+            Worksheet mapping = workbook.Worksheets[1];
+            Assert.Equal("Mapping", mapping.Name);
+            Assert.Equal("item_id", mapping.Rows[1].Cells[1].GetText());
+        }
+
+        [Fact]
+        public void FileThatIsNoWorkbookIsRefused()
+        {
+            string text = Path.Combine(folder, "notes.xlsx");
+            File.WriteAllText(text, "ID;Category\n4711;Load\n");
+            Assert.Throws<ArgumentException>(() => Workbook.Load(text));
+
+            // A zip package without a workbook part is refused as well.
+            string package = Path.Combine(folder, "package.xlsx");
+            using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.Open(package, System.IO.Compression.ZipArchiveMode.Create))
+            {
+                using (StreamWriter writer = new StreamWriter(zip.CreateEntry("[Content_Types].xml").Open()))
+                    writer.Write("<?xml version=\"1.0\" encoding=\"UTF-8\"?><Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"txt\" ContentType=\"text/plain\"/></Types>");
+                using (StreamWriter writer = new StreamWriter(zip.CreateEntry("notes.txt").Open()))
+                    writer.Write("no workbook");
+            }
+            Assert.Throws<ArgumentException>(() => Workbook.Load(package));
+        }
+
+        [Fact]
+        public void WorksheetNamesAreUniqueAndLookedUp()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            workbook.Worksheets.Add("Result");
+
+            Assert.Throws<ArgumentException>(() => workbook.Worksheets.Add("RESULT"));
+            Assert.Throws<ArgumentException>(() => workbook.Worksheets.Add("a/b"));
+            Assert.Throws<InvalidOperationException>(() => workbook.Worksheets["Missing"]);
+            Assert.Throws<ArgumentOutOfRangeException>(() => workbook.Worksheets[0].Rows[0].Cells[16384]);
+        }
+    }
+}
