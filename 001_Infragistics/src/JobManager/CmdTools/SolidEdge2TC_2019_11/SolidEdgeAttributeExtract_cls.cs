@@ -167,7 +167,7 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
 
             // The job result is written after cleanup, so it includes the codes set in the catch
             // block.
-            Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write(null);
+            Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write();
 
             OleMessageFilter.Revoke();
 

@@ -1,5 +1,6 @@
 using VALSALOR.Tools;
 using JobManager.CmdTools.Controller;
+using JobManager.CmdTools.TcExtractData_2013_10;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -412,7 +413,7 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
                 }
             }
 
-            JobManagerResultSections.ResultSec_cls TCPBDataImportResSec = new JobManagerResultSections.ResultSec_cls("tcpbDataImportExec", "0", "OK");
+            JobManagerResultSections.ResultSec_cls TCPBDataImportResSec = new JobManagerResultSections.ResultSec_cls("tcpbDataImportExec", "0", "OK", false);
             // The input file takes the extension of the template. ParsePath_E supplies it, and it
             // is appended directly after the fixed name.
             string tcpbDataImportInputFile = System.IO.Path.Combine(TCPBDataImport_WorkPath, "01-TCPBDataImport_InputFile" + VALSALOR.Tools.JF_ToolsFile.ParsePath_E(CLAs_Obj.SolidEdgeBOMImportTemplateFile_DPNE));
@@ -593,7 +594,7 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
                             IRBomGX0 = VALSALOR.PlmJobManager.JobServer.I_IR_BOM_DS_Info_cls.ReadFromXml(TCBomCheck_GX0File);
                         }
 
-                        JobManagerResultSections.ResultSec_cls TCBomCheckResSec = new JobManagerResultSections.ResultSec_cls("TCBOMCheck", "0", "OK");
+                        JobManagerResultSections.ResultSec_cls TCBomCheckResSec = new JobManagerResultSections.ResultSec_cls("TCBOMCheck", "0", "OK", false);
                         ObjectData_Obj.ProcessData_Obj.ResGroups.Default.AddResultSection(TCBomCheckResSec);
 
                         // Matches the parent revision in TC by RevID only. If there are several,

@@ -16,6 +16,7 @@ using VALSALOR.Tools;
 using static VALSALOR.Tools.JF_ToolsFile;
 using static JobManager.CmdTools.CLAGlobal;
 using static JobManager.CmdTools.Controller.Tools;
+using JobManager.CmdTools.TcExtractData_2013_10;
 
 namespace JobManager.CmdTools.SolidEdge2TC_2019_11
 {
@@ -52,7 +53,7 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
 
         public SolidEdgeTCImport_cls(ref CLAs_cls CLAs_Obj_p)
         {
-            ResGroupDef = new JobManagerResultSections.ResultSecs_cls("AttrExtract");
+            ResGroupDef = new JobManagerResultSections.ResultSecs_cls("AttrExtract", "0");
             PropsFromDBGetResSec = ResGroupDef.AddNewResultSection("PropsGet");
             InputFileGenResSec = ResGroupDef.AddNewResultSection("InputFileGen");
             TCPBDataImportExecResSec = ResGroupDef.AddNewResultSection("TCPBDataImportExec");
@@ -133,7 +134,7 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
 
             //////////////////////////////////////////////////////////////////////////
             // end function - create result file
-            Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write(null);
+            Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write();
 
             // return finally value
             return Return_Obj_pr;
@@ -531,7 +532,7 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
                 // create csv input file
                 JF_FileProcessing_cls InputFile = new JF_FileProcessing_cls(TCPB_CsvDrop_InputFileDPNE);
                 InputFile.ListOfString_AddRange(CSVInputFileLines);
-                InputFile.FileWriteAllText();
+                InputFile.FileWriteAllText(false);
                 // error handling
                 if (!InputFile.Result.ResultIsEverythingOk)
                 {
@@ -576,7 +577,7 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
                 // the file parsed later, so it must stay in step with
                 // TCPB_CsvDrop_InputFileLogFileDPNE.
                 dataImportShellExecArgs = string.Format("-input={0} -log={1} ", TCPB_CsvDrop_InputFileDPNE, TCPB_CsvDrop_InputFileLogFileDPNE) + dataImportShellExecArgs;
-                dataImportShellExecArgs = dataImportShellExecArgs + string.Format(@" -u=""{0}"" -p=""{1}"" -g=""{2}""", CLAGlobal.Instance.GB_Tc_Usr, CLAGlobal.Instance.GB_Tc_Pwd, CLAGlobal.Instance.GB_Tc_Grp);
+                dataImportShellExecArgs = dataImportShellExecArgs + string.Format(@" -u=""{0}"" -p=""{1}"" -g=""{2}""", CLAGlobal.Instance.u, CLAGlobal.Instance.p, CLAGlobal.Instance.g);
                 // execute
                 string StdOut = "";
                 string ErrOut = "";
