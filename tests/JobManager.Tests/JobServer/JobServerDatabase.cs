@@ -15,6 +15,20 @@ namespace JobManager.Tests.JobServer
     {
         public const string Provider = "Mono.Data.Sqlite";
 
+        /// <summary>
+        /// Two SQLite engines run in this test process: the Teamcenter tools' tests read their site database through
+        /// Microsoft.Data.Sqlite (its own native engine, libe_sqlite3), these tests through Mono.Data.Sqlite (the
+        /// system's libsqlite3). An engine loaded after the system one binds its calls to the system one's exported
+        /// functions and crashes, so the other engine is loaded first.
+        /// </summary>
+        static JobServerDatabase()
+        {
+            using (var connection = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=:memory:"))
+            {
+                connection.Open();
+            }
+        }
+
         public JobServerDatabase(JobServerRoot root_p)
         {
             Database_DPNE = root_p.Path_DPNE("JobMgr.sqlite");
@@ -47,13 +61,25 @@ namespace JobManager.Tests.JobServer
 
         public MyAppl_ServerSettings_cls Settings { get; }
 
+        private readonly System.Collections.Generic.List<MyAppl_DataSource_cls> dataSources = new System.Collections.Generic.List<MyAppl_DataSource_cls>();
+
         public MyAppl_DataSource_cls DataSource(string instanceName_p)
         {
-            return new MyAppl_DataSource_cls(instanceName_p, Settings);
+            var dataSource = new MyAppl_DataSource_cls(instanceName_p, Settings);
+            dataSources.Add(dataSource);
+            return dataSource;
         }
 
+        /// <summary>
+        /// Closes the connections the data sources opened (SQLite handles are not left to the finalizer).
+        /// </summary>
         public void Dispose()
         {
+            foreach (var dataSource in dataSources)
+            {
+                dataSource.Dispose();
+                dataSource.DbConnection_Obj.Dispose();
+            }
         }
     }
 }
