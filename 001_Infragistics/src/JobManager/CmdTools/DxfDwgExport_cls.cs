@@ -70,7 +70,7 @@ namespace JobManager.CmdTools
 
             //######== end =======##############################################
 
-            return CLAGlobal.Instance.JobData2Result_Write(null);
+            return CLAGlobal.Instance.JobData2Result_Write();
         }
 
         public ResultSecs_cls RunForObject(ref ObjectData_cls ObjectData_ObjCur_p, ref JF_Return_cls ugTo2DReturn_obj_p)
@@ -248,7 +248,7 @@ namespace JobManager.CmdTools
                 try
                 {
                     Tools.PrintMsg(Tools.PrintType_enum.DoPrint, "Shell Execute", true);
-                    bool execShellFlag_bool = false;
+                    bool execShellFlag_bool = true;
                     // The timeout is in milliseconds. For example, 5 minutes gives 300000.
                     resultProcessCur_obj = Tools.ShellExecute(string.Format("{0} {1}", "Dxf/Dwg Export of Part", identifySource_ItemName)
                                                         , CLAs_Obj.ShellExecProg_DPNE, CLAs_ShellString_curr,

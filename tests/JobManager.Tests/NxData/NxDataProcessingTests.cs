@@ -1,0 +1,378 @@
+using System;
+using System.IO;
+using System.Linq;
+using JobManager.CmdTools.Controller;
+using JobManager.Tests.Refile;
+using Xunit;
+
+namespace JobManager.Tests.NxData
+{
+    [Collection("CmdTools")]
+    public class NxDataProcessingTests
+    {
+        const string Action = "NxDataProcessing_2013_09";
+
+        static string Master(string item) => string.Format("@DB/{0}/A/master/{0}-A", item);
+
+        /// <summary>
+        /// Runs the controller on the job as the job server hands it over: JobData1ToProcess.xml with no result codes
+        /// yet (writing a package marks objects without one "UNK-01").
+        /// </summary>
+        static MainController RunOnNewJob(RefileJob job, params string[] args)
+        {
+            job.WriteJobData1();
+            string jobData1 = job.File_DPNE("JobData1ToProcess.xml");
+            File.WriteAllText(jobData1, File.ReadAllText(jobData1).Replace("<ProcessResultCode>UNK-01</ProcessResultCode>", "<ProcessResultCode />"));
+            var controller = new MainController();
+            controller.MainExecute(args.Concat(new[] { "-JobRoot_DP", job.Root_DP }).ToList().AsReadOnly());
+            return controller;
+        }
+
+        static void Write(string file_DPNE, params string[] lines)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(file_DPNE));
+            File.WriteAllLines(file_DPNE, lines);
+        }
+
+        [Fact]
+        public void JTInputListGenWritesTheSingleAssemblyAndOtherPartsLists()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A").ObjectUgMaster_Type = "SP";
+                job.AddTcObject("4712", "A", "DS", "UGMASTER", "4712-A").ObjectUgMaster_Type = "AP";
+                job.AddTcObject("4713", "A", "DS", "UGPART", "4713-dwg").ObjectUgMaster_Type = "SP";
+
+                var run = job.Run("-Action", Action, "-SubAction", "JTInputListGen",
+                    "-ObjectList_SP_DPNE", "#JobRoot_DP#/JT/list_sp.txt", "-ObjectList_AP_DPNE", "#JobRoot_DP#/JT/list_ap.txt",
+                    "-ObjectList_NP_DPNE", "#JobRoot_DP#/JT/list_np.txt");
+
+                Assert.Equal(0, run.ExitCode);
+                Assert.Equal(new[] { "@DB/4711/A" }, File.ReadAllLines(job.File_DPNE("JT", "list_sp.txt")));
+                Assert.Equal(new[] { "@DB/4712/A" }, File.ReadAllLines(job.File_DPNE("JT", "list_ap.txt")));
+                Assert.Equal(new[] { "4713;A;@DB/4713/A/UGPART/4713-dwg;SP;UGPART;4713-dwg" }, File.ReadAllLines(job.File_DPNE("JT", "list_np.txt")));
+            }
+        }
+
+        /// <summary>
+        /// The JT log's verdict after its "////" line, then the JT file: found and moved to the archive, or missing.
+        /// </summary>
+        [Fact]
+        public void JTEvaluateResultGradesEachMasterByItsJtLogAndJtFile()
+        {
+            using (var job = new RefileJob())
+            {
+                foreach (var item in new[] { "4711", "4712", "4713", "4714", "4715" })
+                {
+                    job.AddTcObject(item, "A", "DS", "UGMASTER", item + "-A");
+                }
+                string logs = job.File_DPNE("JT", "Logs"), jts = job.File_DPNE("JT", "Files");
+                const string table = "//////////////////////////////////////////";
+                Write(Path.Combine(logs, "4711_x_A.log"), "NX JT translator", table, "Successfully generated jt data for @DB/4711/A");
+                Write(Path.Combine(jts, "4711_A.jt"), "jt of 4711/A");
+                Write(Path.Combine(logs, "4712_x_A.log"), table, "Did not need to generate jt data for @DB/4712/A");
+                Write(Path.Combine(logs, "4713_x_A.log"), table, "Failed to load part: @DB/4713/A [4713_A.prt]");
+                Write(Path.Combine(logs, "4714_x_A.log"), table, "Successfully generated jt data for @DB/4714/A");
+
+                var run = job.Run("-Action", Action, "-SubAction", "JTEvaluateResult", "-JT_DP", jts, "-LogFilesDir", logs,
+                    "-JobMgrDataOrg_Root_DP", "#JobRoot_DP#/Archive");
+
+                Assert.Equal(0, run.ExitCode);
+                var ok = job.Result(Master("4711")).ProcessData_Obj;
+                Assert.Equal("0", ok.ProcessResultCode);
+                Assert.Equal(job.File_DPNE("Archive", "4711.A.jt"), ok.ProcessResultLink);
+                Assert.True(File.Exists(ok.ProcessResultLink));
+                Assert.False(File.Exists(Path.Combine(jts, "4711_A.jt")));
+                var noGeometry = job.Result(Master("4712")).ProcessData_Obj;
+                Assert.Equal("0", noGeometry.ProcessResultCode);
+                Assert.True(noGeometry.ProcessResultHasWarning);
+                var failed = job.Result(Master("4713")).ProcessData_Obj;
+                Assert.Equal("5", failed.ProcessResultCode);
+                Assert.Contains("Failed to load part", failed.ProcessResultMsg);
+                var noJtFile = job.Result(Master("4714")).ProcessData_Obj;
+                Assert.Equal("5", noJtFile.ProcessResultCode);
+                Assert.Contains("[JT:No jt file found]", noJtFile.ProcessResultMsg);
+                var noLog = job.Result(Master("4715")).ProcessData_Obj;
+                Assert.Contains("[JTLog:No JT log file found]", noLog.ProcessResultMsg);
+            }
+        }
+
+        /// <summary>
+        /// The STEP translator's log: every solid written is OK, a solid written as sheet with an error line is a warning,
+        /// a part with no solid (no STEP file) and a part not in the database are errors.
+        /// </summary>
+        [Fact]
+        public void StepExportRunsTheTranslatorPerPartAndGradesItsLog()
+        {
+            using (var job = new RefileJob())
+            {
+                foreach (var item in new[] { "4711", "4712", "4713", "4714" })
+                {
+                    job.AddTcObject(item, "A", "DS", "UGMASTER", item + "-A");
+                }
+                string db = job.File_DPNE("TcDb");
+                Write(Path.Combine(db, "4711_A.prt"), "solid housing", "solid cover");
+                Write(Path.Combine(db, "4712_A.prt"), "solid housing", "solid rib bad");
+                Write(Path.Combine(db, "4713_A.prt"), "sketch outline");
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                try
+                {
+                    var run = job.Run("-Action", Action, "-SubAction", "StepExport", "-JobTemp_DP", "#JobRoot_DP#/JobTemp",
+                        "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("NxTranslators", "NxTranslators.exe"),
+                        "-CustomMoveToArchive_DP", "#JobRoot_DP#/Step");
+
+                    Assert.Equal(0, run.ExitCode);
+                    var ok = job.Result(Master("4711")).ProcessData_Obj;
+                    Assert.Equal("0", ok.ProcessResultCode);
+                    Assert.Equal("[STEP:OK][MtA:OK]", ok.ProcessResultMsg);
+                    Assert.Contains("MANIFOLD_SOLID_BREP('cover'", File.ReadAllText(job.File_DPNE("Step", "4711_A.stp")));
+                    var sheet = job.Result(Master("4712")).ProcessData_Obj;
+                    Assert.Equal("0", sheet.ProcessResultCode);
+                    Assert.True(sheet.ProcessResultHasWarning);
+                    Assert.Equal("STE-0005", job.Result(Master("4713")).ProcessData_Obj.ProcessResultCode);
+                    Assert.False(File.Exists(job.File_DPNE("Step", "4713_A.stp")));
+                    Assert.Equal("STE-0004", job.Result(Master("4714")).ProcessData_Obj.ProcessResultCode);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
+
+        [Fact]
+        public void ParaSolidExportWritesTheBodiesAndMovesTheFileToTheArchive()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A").ObjectUgMaster_Type = "SP";
+                job.AddTcObject("4712", "A", "DS", "UGMASTER", "4712-A").ObjectUgMaster_Type = "SP";
+                string db = job.File_DPNE("TcDb");
+                Write(Path.Combine(db, "4711_A.prt"), "solid housing", "solid cover");
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                try
+                {
+                    var run = job.Run("-Action", Action, "-SubAction", "ParaSolidExport", "-JobTemp_DP", "#JobRoot_DP#/JobTemp",
+                        "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("NxTranslators", "NxTranslators.exe"),
+                        "-JobMgrDataOrg_Root_DP", "#JobRoot_DP#/Archive");
+
+                    Assert.Equal(0, run.ExitCode);
+                    var ok = job.Result(Master("4711")).ProcessData_Obj;
+                    Assert.Equal("[PSE:OK][MtA:OK]", ok.ProcessResultMsg);
+                    Assert.EndsWith("4711_A.x_t", ok.ProcessResultLink);
+                    Assert.Contains("BODY cover", File.ReadAllLines(ok.ProcessResultLink));
+                    Assert.Equal("PSE-0004", job.Result(Master("4712")).ProcessData_Obj.ProcessResultCode);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
+
+        [Fact]
+        public void JTUpdateListsTheMastersAndGradesTheUpdateLogs()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A").ObjectUgMaster_Type = "SP";
+                job.AddTcObject("4712", "A", "DS", "UGMASTER", "4712-A").ObjectUgMaster_Type = "AP";
+
+                var lists = job.Run("-Action", Action, "-SubAction", "JTUpdateInputListGen",
+                    "-ObjectList_SP_DPNE", "#JobRoot_DP#/JT/sp.txt", "-ObjectList_AP_DPNE", "#JobRoot_DP#/JT/ap.txt");
+                Assert.Equal(0, lists.ExitCode);
+                Assert.Equal(new[] { "@DB/4711/A" }, File.ReadAllLines(job.File_DPNE("JT", "sp.txt")));
+                Assert.Equal(new[] { "@DB/4712/A" }, File.ReadAllLines(job.File_DPNE("JT", "ap.txt")));
+
+                // the update writes its log without extension; the evaluation gives it one
+                Write(job.File_DPNE("JT", "Logs", "4711_A_jt_update_log"), "////////////", "JT file could not be Updated in TC");
+                var eval = job.Run("-Action", Action, "-SubAction", "JTUpdateLogFileEval", "-LogFilesDir", "#JobRoot_DP#/JT/Logs");
+                Assert.Equal(0, eval.ExitCode);
+                Assert.Equal("4", job.Result(Master("4711")).ProcessData_Obj.ProcessResultCode);
+                Assert.True(File.Exists(job.File_DPNE("JT", "Logs", "4711_A_jt_update_log.txt")));
+                Assert.Equal("102", job.Result(Master("4712")).ProcessData_Obj.ProcessResultCode);
+            }
+        }
+
+        /// <summary>
+        /// NX's 2D conversion of all parts in one run, then the DXF translator per 2D part: a part that cannot be
+        /// loaded fails in the 2D step.
+        /// </summary>
+        [Fact]
+        public void DxfDwgExportConvertsThePartsTo2DAndTranslatesThemToDxf()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A");
+                job.AddTcObject("4713", "A", "DS", "UGMASTER", "4713-A");
+                string db = job.File_DPNE("TcDb");
+                Write(Path.Combine(db, "4711_A.prt"), "solid housing", "solid cover");
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                try
+                {
+                    string stub = RefileJob.Stub_DPNE("NxTranslators", "NxTranslators.exe");
+                    var run = job.Run("-Action", Action, "-SubAction", "DxfDwgExport", "-JobTemp_DP", "#JobRoot_DP#/JobTemp",
+                        "-ShellExecProg_DPNE_UgTo2D", stub, "-ShellExecProg_DPNE", stub, "-CustomMoveToArchive_DP", "#JobRoot_DP#/Dxf");
+
+                    Assert.Equal(0, run.ExitCode);
+                    var ok = job.Result(Master("4711")).ProcessData_Obj;
+                    Assert.Equal("[UgTo2D:OK][DxfDwg:OK][MtA:OK]", ok.ProcessResultMsg);
+                    Assert.Contains("cover", File.ReadAllLines(job.File_DPNE("Dxf", "4711_A_master_4711-A.dxf")));
+                    Assert.Equal("UgTo2D-0003", job.Result(Master("4713")).ProcessData_Obj.ProcessResultCode);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
+
+        [Fact]
+        public void NXJournalExecuteRunsTheJournalOncePerPart()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A");
+                job.AddTcObject("4713", "A", "DS", "UGMASTER", "4713-A");
+                string db = job.File_DPNE("TcDb");
+                Write(Path.Combine(db, "4711_A.prt"), "solid housing");
+                Write(job.File_DPNE("Journal.vb"), "Module M", "  Sub Main()", "    Session.GetSession().Parts.Open(\"#ObjectCliName#\")", "  End Sub", "End Module");
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                try
+                {
+                    var run = job.Run("-Action", Action, "-SubAction", "NXJournalExecute", "-NXJournalTemplate_DPNE", "#JobRoot_DP#/Journal.vb",
+                        "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("NxTranslators", "NxTranslators.exe"), "-u", "infodba");
+
+                    Assert.Equal(0, run.ExitCode);
+                    var ok = job.Result(Master("4711")).ProcessData_Obj;
+                    Assert.Equal("[JournalExec:OK]", ok.ProcessResultMsg);
+                    Assert.Contains("Open(\"@DB/4711/A\")", File.ReadAllText(job.File_DPNE("_DB_4711_A", "Journal.vb")));
+                    Assert.Equal("100", job.Result(Master("4713")).ProcessData_Obj.ProcessResultCode);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
+
+        /// <summary>
+        /// STEP files to NX parts with NX's step214ug, which the tool copies from the NX installation (UGII_BASE_DIR)
+        /// beside the job: a file of solids is OK, a file with a surface model is graded from the translator's log,
+        /// a missing STEP file is not converted.
+        /// </summary>
+        [Fact]
+        public void StepToNXConvertsEachStepFileAndMovesThePartToTheTarget()
+        {
+            using (var job = new RefileJob())
+            {
+                string nx = job.File_DPNE("UGII"), settings = job.File_DPNE("StepSettings");
+                Directory.CreateDirectory(Path.Combine(nx, "STEP214UG"));
+                File.Copy(RefileJob.Stub_DPNE("NxTranslators", "NxTranslators.exe"), Path.Combine(nx, "STEP214UG", "step214ug.exe"));
+                Write(Path.Combine(nx, "STEP214UG", "step214ugnullnx120_mm.prt"), "NX template mm");
+                Write(Path.Combine(nx, "STEP214UG", "step214ugnullnx120_in.prt"), "NX template in");
+                Write(Path.Combine(settings, "step214ToNxCustom.def"), "! STEP214 to NX", "FILE_FILTER =", "INDIVIDUAL_LIST =", "LOG_FILE =", "BASE_PART_MM =", "BASE_PART_IN =");
+                Write(Path.Combine(settings, "steptoNxCustomTemplate_mm.prt"), "template mm");
+                Write(Path.Combine(settings, "steptoNxCustomTemplate_in.prt"), "template in");
+                foreach (var name in new[] { "bracket", "cover", "missing" })
+                {
+                    var step = job.AddNativePart(name, null);
+                    step.ObjectFs_DPNE = job.File_DPNE("Step", name + ".stp");
+                    step.ObjectFs_NE = name + ".stp";
+                    step.ObjectCliName = "@FS/" + name + ".stp";
+                }
+                Write(job.File_DPNE("Step", "bracket.stp"), "ISO-10303-21;", "DATA;", "#1=MANIFOLD_SOLID_BREP('housing',#0);", "ENDSEC;");
+                Write(job.File_DPNE("Step", "cover.stp"), "ISO-10303-21;", "DATA;", "#1=MANIFOLD_SOLID_BREP('lid',#0);", "#2=SHELL_BASED_SURFACE_MODEL('skin',());", "ENDSEC;");
+                Environment.SetEnvironmentVariable("UGII_BASE_DIR", nx);
+                try
+                {
+                    var run = RunOnNewJob(job, "-Action", Action, "-SubAction", "StepToNX", "-JobTemp_DP", "#JobRoot_DP#/JobTemp",
+                        "-NxTarget_DP", "#JobRoot_DP#/Nx");
+
+                    Assert.Equal(0, run.ExitCode);
+                    var ok = job.Result("@FS/bracket.stp").ProcessData_Obj;
+                    Assert.Equal("0", ok.ProcessResultCode);
+                    Assert.Equal(new[] { "solid housing" }, File.ReadAllLines(job.File_DPNE("Nx", "bracket.prt")));
+                    var sheet = job.Result("@FS/cover.stp").ProcessData_Obj;
+                    Assert.Equal("07", sheet.ProcessResultCode);
+                    Assert.Contains("skin", sheet.ProcessResultExtendedData);
+                    Assert.Equal(new[] { "solid lid", "solid skin bad" }, File.ReadAllLines(job.File_DPNE("Nx", "cover.prt")));
+                    Assert.StartsWith("10", job.Result("@FS/missing.stp").ProcessData_Obj.ProcessResultCode);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("UGII_BASE_DIR", null);
+                    try { Directory.Delete(Path.Combine(job.Root_DP, "..", "BinL", "STEP214UG"), true); } catch (IOException) { }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Custom01Export: Parasolid (and STEP for an assembly) of the master, DXF of the drawing, then one zip of the
+        /// item revision's exports in the archive.
+        /// </summary>
+        [Fact]
+        public void Custom01ExportExportsMasterAndDrawingAndZipsTheItemRevision()
+        {
+            using (var job = new RefileJob())
+            {
+                var master = job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A");
+                master.ObjectUgMaster_Type = "AP";
+                master.ObjectIr.ir_puid = "ir4711A";
+                job.AddTcObject("4711", "A", "DS", "UGPART", "4711-dwg").ObjectIr.ir_puid = "ir4711A";
+                string db = job.File_DPNE("TcDb");
+                Write(Path.Combine(db, "4711_A.prt"), "solid housing", "solid cover");
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                try
+                {
+                    string stub = RefileJob.Stub_DPNE("NxTranslators", "NxTranslators.exe");
+                    var run = job.Run("-Action", Action, "-SubAction", "Custom01Export", "-ShellExecProg_DPNE_ParaSolid", stub,
+                        "-ShellExecProg_DPNE_Step", stub, "-ShellExecProg_DPNE_DxfDwg", stub, "-ShellExecProg_DPNE_UgTo2D", stub,
+                        "-JobMgrDataOrg_Root_DP", "#JobRoot_DP#/Data");
+
+                    Assert.Equal(0, run.ExitCode);
+                    var exported = job.Result(Master("4711")).ProcessData_Obj;
+                    Assert.Equal("0", exported.ProcessResultCode);
+                    Assert.Equal(job.File_DPNE("Data", "4711", "4711_A.zip"), exported.ProcessResultLink);
+                    Assert.Equal("0", job.Result("@DB/4711/A/UGPART/4711-dwg").ProcessData_Obj.ProcessResultCode);
+                    using (var zip = System.IO.Compression.ZipFile.OpenRead(exported.ProcessResultLink))
+                    {
+                        Assert.Equal(new[] { "4711_A.stp", "4711_A.x_t", "4711_A_UGPART_4711-dwg.dxf" }, zip.Entries.Select(e => e.FullName).OrderBy(n => n));
+                    }
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
+
+        /// <summary>
+        /// NXMacroExecute drives an interactive NX session (see README); without NX's ugraf.exe under UGII_ROOT_DIR every
+        /// object gets the job's error code and the run fails.
+        /// </summary>
+        [Fact]
+        public void NXMacroExecuteWithoutNxMarksEveryObject()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A");
+                Write(job.File_DPNE("Macro.macro"), "NX 12.0.0.27 Macro File", "! load part #ObjectCliName#");
+                Directory.CreateDirectory(job.File_DPNE("UGII"));
+                Environment.SetEnvironmentVariable("UGII_ROOT_DIR", job.File_DPNE("UGII"));
+                try
+                {
+                    var run = job.Run("-Action", Action, "-SubAction", "NXMacroExecute", "-NXMacroTemplate_DPNE", "#JobRoot_DP#/Macro.macro",
+                        "-JobManagerCmdTools_Resources_DP", "#JobRoot_DP#/Resources");
+
+                    Assert.Equal(1, run.ExitCode);
+                    Assert.Equal("JM-999002", job.Result(Master("4711")).ProcessData_Obj.ProcessResultCode);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("UGII_ROOT_DIR", null);
+                }
+            }
+        }
+    }
+}
