@@ -15,20 +15,6 @@ namespace JobManager.Tests.JobServer
     {
         public const string Provider = "Mono.Data.Sqlite";
 
-        /// <summary>
-        /// Two SQLite engines run in this test process: the Teamcenter tools' tests read their site database through
-        /// Microsoft.Data.Sqlite (its own native engine, libe_sqlite3), these tests through Mono.Data.Sqlite (the
-        /// system's libsqlite3). An engine loaded after the system one binds its calls to the system one's exported
-        /// functions and crashes, so the other engine is loaded first.
-        /// </summary>
-        static JobServerDatabase()
-        {
-            using (var connection = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=:memory:"))
-            {
-                connection.Open();
-            }
-        }
-
         public JobServerDatabase(JobServerRoot root_p)
         {
             Database_DPNE = root_p.Path_DPNE("JobMgr.sqlite");
