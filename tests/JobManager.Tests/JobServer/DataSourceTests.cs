@@ -56,5 +56,30 @@ namespace JobManager.Tests.JobServer
                 Assert.Null(database.DataSource("JobClient").GlobalConfig_tbl_Get_GlobalConfig_obj_ByClassKey("Other"));
             }
         }
+    
+
+        [Fact]
+        public void AJobScriptSetUpOnTheServerIsFoundByItsName()
+        {
+            using (var root = new JobServerRoot())
+            using (var database = new JobServerDatabase(root))
+            {
+                var server = database.DataSource("JobServer");
+                var script = server.JobScript_tbl.NewRow();
+                script["JobScriptName"] = "Refile";
+                script["JobScript_PPNE"] = "Refile.cmd";
+                script["JobScriptParameters"] = "-action refile";
+                server.JobScript_tbl.Rows.Add(script);
+                server.JobScript_tbl_update();
+
+                var client = database.DataSource("JobClient");
+
+                Assert.True(client.JobScriptGet_by_JobScriptName("Refile", false));
+                Assert.Equal("Refile.cmd", client.JobScript_PPNE);
+                Assert.Equal("-action refile", client.JobScriptParameters);
+                Assert.Equal("", client.JobScriptParametersExtended);
+                Assert.False(client.JobScriptGet_by_JobScriptName("Export", false));
+            }
+        }
     }
 }
