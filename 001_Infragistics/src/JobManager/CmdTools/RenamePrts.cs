@@ -239,7 +239,7 @@ namespace JobManager.CmdTools
                 Object_cur.ProcessData_Obj.ResGroupCopyAdd(ref this.ResGroupDefault, true, false);
                 this.RunForObjects(Object_cur);
             }
-            return CLAGlobal.Instance.JobData2Result_Write(null);
+            return CLAGlobal.Instance.JobData2Result_Write();
         }
 
         public void RunForObjects(VALSALOR.PlmJobManager.JobServer.ObjectData_cls Object_cur)
