@@ -47,13 +47,25 @@ namespace JobManager.Tests.JobServer
 
         public MyAppl_ServerSettings_cls Settings { get; }
 
+        private readonly System.Collections.Generic.List<MyAppl_DataSource_cls> dataSources = new System.Collections.Generic.List<MyAppl_DataSource_cls>();
+
         public MyAppl_DataSource_cls DataSource(string instanceName_p)
         {
-            return new MyAppl_DataSource_cls(instanceName_p, Settings);
+            var dataSource = new MyAppl_DataSource_cls(instanceName_p, Settings);
+            dataSources.Add(dataSource);
+            return dataSource;
         }
 
+        /// <summary>
+        /// Closes the connections the data sources opened (SQLite handles are not left to the finalizer).
+        /// </summary>
         public void Dispose()
         {
+            foreach (var dataSource in dataSources)
+            {
+                dataSource.Dispose();
+                dataSource.DbConnection_Obj.Dispose();
+            }
         }
     }
 }
