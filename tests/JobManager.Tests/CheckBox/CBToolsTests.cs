@@ -198,6 +198,32 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
+        [Fact(Skip = CBJob.Pending)]
+        public void AnItemIsComparedWithTheRevisionOfTheOtherSiteTheCsvNames()
+        {
+            using (var job = new CBJob())
+            using (var cb = new CBFiles())
+            {
+                job.Part(1, "4711", "ATTR.MATERIAL=STEEL");
+                job.Part(1, "4712", "ATTR.MATERIAL=ALU");
+                job.ExtractAndArchive(1);
+                // site tc20's extraction of revision B, archived there under its own site and revision
+                string otherSite = Path.Combine(job.Archive_DP, "tc20", "4711", "4711", "B");
+                Directory.CreateDirectory(otherSite);
+                File.Copy(cb.Extraction("x.xml", "@DB/4711/B", 0m, "MATERIAL=TITAN"), Path.Combine(otherSite, "4711_B_master_4711-B_#CB2.xml"));
+                string jobs = job.File_DPNE(Path.Combine("GeoComp", "ProcessData", "01-Jobs", "inProcess"));
+                Directory.CreateDirectory(jobs);
+                File.WriteAllText(Path.Combine(jobs, "jobs.csv"), "4711;tc10;A;01.01.2020;tc20;B;02.02.2021\n");
+
+                job.Run("CBGeomComp_Custom02", "-CBGeoCompWorkingDirectory_DP", job.File_DPNE("GeoComp"));
+
+                Assert.StartsWith("[PH:WRN:Attr,WRN:Cli]", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
+                string report = File.ReadAllText(job.File_DPNE(Path.Combine("GeoComp", "ResultData", "4711_tc10_RevA_tc20_RevB", "4711_tc10_RevA_tc20_RevB_UGMASTER_4711-A_CBDiv.txt")));
+                Assert.Contains("TITAN", report);
+                Assert.Equal("CB-104", job.Result("@DB/4712/A/master/4712-A").ProcessResultCode);
+            }
+        }
+
         /// <summary>The save history CBCompair_Custom03 looks for (Main_cls's partHistoryMetric), newest first.</summary>
         static readonly string[] KnownHistory =
         {

@@ -45,11 +45,22 @@ namespace JobManager.CmdTools.CBTools_2012_05
             }
 
             /// <summary>
-            /// The archive folder of the object.
+            /// The archive folder of the object, for the revision of its CLI name (CBGeomComp_Custom02 points that
+            /// at the revision of the other site it compares with).
             /// </summary>
             public string this[ObjectData_cls ObjectData_p]
             {
-                get { return Controller.Tools.JobMgrDataOrg_ObjectDataSet_GetRootDir_DP(ObjectData_p, Globals.JobMgrDataOrg_Root_DP); }
+                get
+                {
+                    string dir_l = Controller.Tools.JobMgrDataOrg_ObjectDataSet_GetRootDir_DP(ObjectData_p, Globals.JobMgrDataOrg_Root_DP);
+                    string irRev_l = ObjectData_p.ObjectIr.Rev;
+                    string rev_l = ObjectData_p.ObjectCliNameParse_Obj.Rev;
+                    if (!string.IsNullOrEmpty(irRev_l) && !string.IsNullOrEmpty(rev_l) && rev_l != irRev_l)
+                    {
+                        dir_l = Path.Combine(Path.GetDirectoryName(dir_l), rev_l);
+                    }
+                    return dir_l;
+                }
             }
 
             /// <summary>
