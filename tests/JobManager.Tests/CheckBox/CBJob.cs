@@ -15,11 +15,6 @@ namespace JobManager.Tests.CheckBox
     /// </summary>
     public sealed class CBJob : IDisposable
     {
-        /// <summary>
-        /// CBTools_2012_05 joins the build with the spreadsheet library's Workbook (issue 4); until then these tests wait.
-        /// </summary>
-        public const string Pending = "CBTools_2012_05 (Main_cls) joins the build with the spreadsheet library's Workbook (issue 4)";
-
         readonly JobFolder job_m = new JobFolder();
 
         public CBJob()

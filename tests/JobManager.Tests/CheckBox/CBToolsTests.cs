@@ -13,7 +13,7 @@ namespace JobManager.Tests.CheckBox
     {
         static readonly string[] Sheet1 = { "Sheet.SHT1=LINE 10 10 100 10;LINE 100 10 100 80" };
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TheInputListNamesThePartsOfTheJobsDatasets()
         {
             using (var job = new CBJob())
@@ -25,7 +25,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void AnExtractionIsEvaluatedAndMovedToTheArchive()
         {
             using (var job = new CBJob())
@@ -50,7 +50,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void APartNXCheckBoxCannotLoadHasNoExtraction()
         {
             using (var job = new CBJob())
@@ -66,7 +66,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TheResultOfTwoExtractionsComparesEachPart()
         {
             using (var job = new CBJob())
@@ -93,7 +93,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TwoXmlFilesAreComparedIntoAReportBesideTheSecond()
         {
             using (var job = new CBJob())
@@ -112,7 +112,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TheDrawingsOfTwoExtractionsAreComparedAsImages()
         {
             using (var job = new CBJob())
@@ -133,7 +133,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TheFirstSheetOfReleasedPartsGoesToTheCGMStoreAndThenAsImageToTheArchive()
         {
             using (var job = new CBJob())
@@ -159,7 +159,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void APartWhoseSaveHistoryIsTheKnownOneIsMarkedForDeletion()
         {
             using (var job = new CBJob())
@@ -177,7 +177,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TheFileOfAMarkedPartIsExportedAndRemovedFromItsDataset()
         {
             using (var job = new CBJob())
@@ -198,7 +198,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void AnItemIsComparedWithTheRevisionOfTheOtherSiteTheCsvNames()
         {
             using (var job = new CBJob())
