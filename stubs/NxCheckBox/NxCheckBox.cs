@@ -10,7 +10,7 @@
 // PL, UF, PH, MD, AS, DR, EN or CGM fails with this message).
 // For each part of the list it writes what NX CheckBox writes: the part's sections in the log ("Loading part", the
 // name NX loaded it under, then per section its start line and its end line, or the error line of a failed section),
-// the CheckBox XML (<outdir>/<item>_<rev>.xml) and the
+// the CheckBox XML (<outdir>/<item>_<rev>.xml, with the times it loaded, updated and extracted the part) and the
 // NX syslog named in it, a CGM file per sheet (<xml name>_<sheet>.cgm, holding the sheet's items) when CGM output
 // is asked for, and a line "<part>;<code>;<message>;<xml file>" in the result file. A part that cannot be loaded
 // gets the load error in the log, code 1 in the result file and no XML. Exit code 0 when the list was worked
@@ -70,7 +70,9 @@ namespace NxCheckBox
                     resultLines.Add(part + ";1;ERR:Part not loaded;");
                     continue;
                 }
+                var times = new Dictionary<string, string> { { "StartLoadPartDateTime", Now() } };
                 var data = ReadPart(partFile);
+                times["EndLoadPartDateTime"] = Now();
                 string error;
                 if (data.TryGetValue("Error.PL", out error))
                 {
@@ -81,6 +83,7 @@ namespace NxCheckBox
                 logLines.Add("partname = " + NxPartName(part));
 
                 bool passed = true;
+                times["StartUpdateDateTime"] = Now();
                 foreach (var section in Sections)
                 {
                     logLines.Add(section[1]);
@@ -95,6 +98,7 @@ namespace NxCheckBox
                     }
                 }
 
+                times["EndUpdateDateTime"] = Now();
                 string xml = Path.Combine(outDir, baseName + ".xml");
                 string syslog = Path.Combine(outDir, baseName + ".syslog");
                 if (cgmDir != "")
@@ -115,7 +119,8 @@ namespace NxCheckBox
                     }
                 }
                 WriteSyslog(syslog, part, data);
-                WriteXml(xml, syslog, part, data);
+                times["EndDateTime"] = Now();
+                WriteXml(xml, syslog, part, data, times);
                 logLines.Add("write_xml " + xml);
                 logLines.Add("write_xml_end Section --> passed");
                 resultLines.Add(string.Format("{0};{1};{2};{3}", part, passed ? "0" : "1", passed ? "OK" : "WRN:section failed", xml));
@@ -187,7 +192,10 @@ namespace NxCheckBox
             });
         }
 
-        static void WriteXml(string xml, string syslog, string part, Dictionary<string, string> data)
+        /// <summary>The time stamp NX CheckBox writes into the run data ("yyyy-MM-dd HH:mm:ss").</summary>
+        static string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+
+        static void WriteXml(string xml, string syslog, string part, Dictionary<string, string> data, Dictionary<string, string> times)
         {
             var settings = new XmlWriterSettings { Indent = true, Encoding = new UTF8Encoding(false) };
             using (var w = XmlWriter.Create(xml, settings))
@@ -199,7 +207,11 @@ namespace NxCheckBox
                 w.WriteEndElement();
                 w.WriteStartElement("RunData");
                 w.WriteElementString("Action", "extract");
-                w.WriteElementString("StartDateTime", DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture));
+                w.WriteElementString("StartDateTime", times["StartLoadPartDateTime"]);
+                foreach (string key in new[] { "StartLoadPartDateTime", "EndLoadPartDateTime", "StartUpdateDateTime", "EndUpdateDateTime" })
+                {
+                    w.WriteElementString(key, times[key]);
+                }
                 w.WriteEndElement();
                 w.WriteStartElement("NxData");
                 w.WriteElementString("NXRelease", Value(data, "NXRelease", "NX 12.0.2"));
@@ -242,6 +254,9 @@ namespace NxCheckBox
                     w.WriteEndElement();
                 }
                 w.WriteEndElement();
+                w.WriteEndElement();
+                w.WriteStartElement("RunDataPerformance");
+                w.WriteElementString("EndDateTime", times["EndDateTime"]);
                 w.WriteEndElement();
                 w.WriteEndElement();
             }

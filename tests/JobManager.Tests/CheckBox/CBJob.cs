@@ -17,7 +17,7 @@ namespace JobManager.Tests.CheckBox
     {
         readonly JobFolder job_m = new JobFolder();
 
-        public CBJob()
+        public CBJob(string configElements = "")
         {
             Directory.CreateDirectory(Archive_DP);
             File.WriteAllText(File_DPNE("CBMgrConfig.xml"),
@@ -29,6 +29,7 @@ $@"<?xml version=""1.0"" encoding=""utf-8""?>
   <JobMgrDataOrg_Root_DP>{Archive_DP}</JobMgrDataOrg_Root_DP>
   <JobMgrDataOrg_Root_DP_Unix>{Archive_DP}</JobMgrDataOrg_Root_DP_Unix>
   <CgmToTif_cmdProg>{Stub_DPNE("Cgm2Tiff", "cgm2tiff.exe")}</CgmToTif_cmdProg>
+  {configElements}
 </CBConfig_Settings_cls>
 ");
             File.WriteAllText(File_DPNE("CBExtract_ResultClassification.xml"),

@@ -51,6 +51,28 @@ namespace JobManager.Tests.CheckBox
         }
 
         [Fact]
+        public void TheDurationsOfAnExtractionAreAddedToTheDurationWorkbook()
+        {
+            string workbook = Path.Combine(Path.GetTempPath(), "CBDurations_" + System.Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var job = new CBJob("<CBDurationToExcel>true</CBDurationToExcel><CBDurationToExcelFile_DPNE>" + workbook + "</CBDurationToExcelFile_DPNE>"))
+            {
+                job.Part(1, "4711", "ATTR.MATERIAL=STEEL");
+                job.Part(1, "4712", "ATTR.MATERIAL=ALU");
+
+                job.ExtractAndArchive(1);
+                job.ExtractAndArchive(1);
+
+                var sheet = Infragistics.Documents.Excel.Workbook.Load(workbook).Worksheets["Durations"];
+                var rows = sheet.Rows.Where(r => r.Cells[0].Value != null).ToList();
+                Assert.Equal("ID", rows[0].Cells[0].Value);
+                // one row per extraction of each dataset, numbered as its measure 1, 2
+                Assert.Equal(new[] { "1", "1", "2", "2" }, rows.Skip(1).Select(r => System.Convert.ToString(r.Cells[7].Value)).OrderBy(m => m).ToArray());
+                Assert.All(rows.Skip(1), r => Assert.Equal("tc10_JobDataEdit_Example", r.Cells[1].Value));
+            }
+            File.Delete(workbook);
+        }
+
+        [Fact]
         public void APartNXCheckBoxCannotLoadHasNoExtraction()
         {
             using (var job = new CBJob())
