@@ -15,14 +15,9 @@ namespace JobManager.Tests.CheckBox
     /// </summary>
     public sealed class CBJob : IDisposable
     {
-        /// <summary>
-        /// CBTools_2012_05 joins the build with the spreadsheet library's Workbook (issue 4); until then these tests wait.
-        /// </summary>
-        public const string Pending = "CBTools_2012_05 (Main_cls) joins the build with the spreadsheet library's Workbook (issue 4)";
-
         readonly JobFolder job_m = new JobFolder();
 
-        public CBJob()
+        public CBJob(string configElements = "")
         {
             Directory.CreateDirectory(Archive_DP);
             File.WriteAllText(File_DPNE("CBMgrConfig.xml"),
@@ -34,6 +29,7 @@ $@"<?xml version=""1.0"" encoding=""utf-8""?>
   <JobMgrDataOrg_Root_DP>{Archive_DP}</JobMgrDataOrg_Root_DP>
   <JobMgrDataOrg_Root_DP_Unix>{Archive_DP}</JobMgrDataOrg_Root_DP_Unix>
   <CgmToTif_cmdProg>{Stub_DPNE("Cgm2Tiff", "cgm2tiff.exe")}</CgmToTif_cmdProg>
+  {configElements}
 </CBConfig_Settings_cls>
 ");
             File.WriteAllText(File_DPNE("CBExtract_ResultClassification.xml"),

@@ -13,7 +13,7 @@ namespace JobManager.Tests.CheckBox
     {
         static readonly string[] Sheet1 = { "Sheet.SHT1=LINE 10 10 100 10;LINE 100 10 100 80" };
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TheInputListNamesThePartsOfTheJobsDatasets()
         {
             using (var job = new CBJob())
@@ -25,7 +25,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void AnExtractionIsEvaluatedAndMovedToTheArchive()
         {
             using (var job = new CBJob())
@@ -50,7 +50,29 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
+        public void TheDurationsOfAnExtractionAreAddedToTheDurationWorkbook()
+        {
+            string workbook = Path.Combine(Path.GetTempPath(), "CBDurations_" + System.Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var job = new CBJob("<CBDurationToExcel>true</CBDurationToExcel><CBDurationToExcelFile_DPNE>" + workbook + "</CBDurationToExcelFile_DPNE>"))
+            {
+                job.Part(1, "4711", "ATTR.MATERIAL=STEEL");
+                job.Part(1, "4712", "ATTR.MATERIAL=ALU");
+
+                job.ExtractAndArchive(1);
+                job.ExtractAndArchive(1);
+
+                var sheet = Infragistics.Documents.Excel.Workbook.Load(workbook).Worksheets["Durations"];
+                var rows = sheet.Rows.Where(r => r.Cells[0].Value != null).ToList();
+                Assert.Equal("ID", rows[0].Cells[0].Value);
+                // one row per extraction of each dataset, numbered as its measure 1, 2
+                Assert.Equal(new[] { "1", "1", "2", "2" }, rows.Skip(1).Select(r => System.Convert.ToString(r.Cells[7].Value)).OrderBy(m => m).ToArray());
+                Assert.All(rows.Skip(1), r => Assert.Equal("tc10_JobDataEdit_Example", r.Cells[1].Value));
+            }
+            File.Delete(workbook);
+        }
+
+        [Fact]
         public void APartNXCheckBoxCannotLoadHasNoExtraction()
         {
             using (var job = new CBJob())
@@ -66,7 +88,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TheResultOfTwoExtractionsComparesEachPart()
         {
             using (var job = new CBJob())
@@ -93,7 +115,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TwoXmlFilesAreComparedIntoAReportBesideTheSecond()
         {
             using (var job = new CBJob())
@@ -112,7 +134,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TheDrawingsOfTwoExtractionsAreComparedAsImages()
         {
             using (var job = new CBJob())
@@ -133,7 +155,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TheFirstSheetOfReleasedPartsGoesToTheCGMStoreAndThenAsImageToTheArchive()
         {
             using (var job = new CBJob())
@@ -159,7 +181,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void APartWhoseSaveHistoryIsTheKnownOneIsMarkedForDeletion()
         {
             using (var job = new CBJob())
@@ -177,7 +199,7 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact(Skip = CBJob.Pending)]
+        [Fact]
         public void TheFileOfAMarkedPartIsExportedAndRemovedFromItsDataset()
         {
             using (var job = new CBJob())
@@ -195,6 +217,32 @@ namespace JobManager.Tests.CheckBox
                 Assert.Equal("[partHist:equal][prtFileDelete:OK]", result.ProcessResultMsg);
                 Assert.False(File.Exists(Path.Combine(dataset, "4711-A.prt")));
                 Assert.Equal("part 4711/A", File.ReadAllText(Path.Combine(job.ArchiveDir_DP("4711"), "4711-A.prt")));
+            }
+        }
+
+        [Fact]
+        public void AnItemIsComparedWithTheRevisionOfTheOtherSiteTheCsvNames()
+        {
+            using (var job = new CBJob())
+            using (var cb = new CBFiles())
+            {
+                job.Part(1, "4711", "ATTR.MATERIAL=STEEL");
+                job.Part(1, "4712", "ATTR.MATERIAL=ALU");
+                job.ExtractAndArchive(1);
+                // site tc20's extraction of revision B, archived there under its own site and revision
+                string otherSite = Path.Combine(job.Archive_DP, "tc20", "4711", "4711", "B");
+                Directory.CreateDirectory(otherSite);
+                File.Copy(cb.Extraction("x.xml", "@DB/4711/B", 0m, "MATERIAL=TITAN"), Path.Combine(otherSite, "4711_B_master_4711-B_#CB2.xml"));
+                string jobs = job.File_DPNE(Path.Combine("GeoComp", "ProcessData", "01-Jobs", "inProcess"));
+                Directory.CreateDirectory(jobs);
+                File.WriteAllText(Path.Combine(jobs, "jobs.csv"), "4711;tc10;A;01.01.2020;tc20;B;02.02.2021\n");
+
+                job.Run("CBGeomComp_Custom02", "-CBGeoCompWorkingDirectory_DP", job.File_DPNE("GeoComp"));
+
+                Assert.StartsWith("[PH:WRN:Attr,WRN:Cli]", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
+                string report = File.ReadAllText(job.File_DPNE(Path.Combine("GeoComp", "ResultData", "4711_tc10_RevA_tc20_RevB", "4711_tc10_RevA_tc20_RevB_UGMASTER_4711-A_CBDiv.txt")));
+                Assert.Contains("TITAN", report);
+                Assert.Equal("CB-104", job.Result("@DB/4712/A/master/4712-A").ProcessResultCode);
             }
         }
 
