@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using JobManager.Tests.CmdTools;
+using VALSALOR.PlmJobManager.JobServer;
+using Xunit;
+
+namespace JobManager.Tests.Tc
+{
+    /// <summary>
+    /// TcMultiSite's data share through the program's start: the stand-in of Multi-Site's data_share (stubs/TcDataShare)
+    /// sends the job's items from the site's database and writes the report, the export log and the importing site's
+    /// log, which the tool then compares.
+    /// </summary>
+    [Collection("CmdTools")]
+    public class TcMultiSiteTests
+    {
+        private static JobDataObjectsPackage_cls DataShare(JobFolder job, TcDb db)
+        {
+            Environment.SetEnvironmentVariable("TCSTUB_DB_PROVIDER", TcDb.Provider);
+            Environment.SetEnvironmentVariable("TCSTUB_DB_CONNECTION", "Data Source=" + db.Db_DPNE);
+            Environment.SetEnvironmentVariable("TCSTUB_IDSM_LOG_DP", job.File_DPNE("idsm"));
+            try
+            {
+                var controller = job.Run("-Action", "TcMultiSite_2012_02", "-SubAction", "DataShare", "-ClassOutType", "I",
+                    "-ShellExecProg_DPNE", TcHostTests.Stub_DPNE("TcDataShare", "data_share.exe"), "-ShellExecArguments", "-f=send -site=tc83",
+                    "-ShellMaxDurationSEC", "60", "-u", "infodba", "-p", "secret", "-g", "dba",
+                    "-JobTemp_DP", job.File_DPNE("temp"), "-ImportLogsDir_DP", job.File_DPNE("idsm"));
+                Assert.Equal(0, controller.ExitCode);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TCSTUB_DB_PROVIDER", null);
+                Environment.SetEnvironmentVariable("TCSTUB_DB_CONNECTION", null);
+                Environment.SetEnvironmentVariable("TCSTUB_IDSM_LOG_DP", null);
+            }
+            return job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+        }
+
+        [Fact]
+        public void DataShareSendsTheItemsAndComparesTheExportWithTheImportLog()
+        {
+            using (var job = new JobFolder())
+            {
+                var result = DataShare(job, new TcDb(job));
+
+                foreach (string cli in new[] { "@DB/4711", "@DB/4712" })
+                {
+                    var item = job.Object(result, cli).ProcessData_Obj;
+                    Assert.Equal("0", item.ProcessResultCode);
+                    Assert.Equal("[InpFile:OK][DataShare:OK][ResFile:OK][Syslog:OK][Log:OK]", item.ProcessResultMsg);
+                    Assert.False(item.ProcessResultHasWarning);
+                }
+                // The importing site's log is moved beside the export log.
+                Assert.Empty(Directory.GetFiles(job.File_DPNE("idsm")));
+                Assert.Single(Directory.GetFiles(job.File_DPNE(Path.Combine("temp", "UsersNotMapped")), "idsm_*.log"));
+            }
+        }
+
+        [Fact]
+        public void AnObjectMissingFromTheImportLogGivesTheWarningAndTheListOfMissingObjects()
+        {
+            using (var job = new JobFolder())
+            {
+                var db = new TcDb(job);
+                // The part file of 4712/A is gone from the volume: its dataset is exported, but the importing site cannot take it.
+                File.Delete(Path.Combine(job.File_DPNE("vol1"), "smith_c3d4", "4712_a_0000.prt"));
+
+                var result = DataShare(job, db);
+
+                foreach (string cli in new[] { "@DB/4711", "@DB/4712" })
+                {
+                    var item = job.Object(result, cli).ProcessData_Obj;
+                    Assert.Equal("[InpFile:OK][DataShare:OK][ResFile:OK][Syslog:OK][Log:WRN:Not all objects were imported (look at JobLink)]", item.ProcessResultMsg);
+                    Assert.True(item.ProcessResultHasWarning);
+                    Assert.Equal(Path.Combine("#JobLog_lnk#", "temp", "missing_objects_at_import.log"), item.ProcessResultLink);
+                }
+                Assert.Equal("ds4712A(DatasetImpl) not in import log", File.ReadAllText(job.File_DPNE(Path.Combine("temp", "missing_objects_at_import.log"))).Trim());
+            }
+        }
+    }
+}
