@@ -107,7 +107,7 @@ namespace JobManager.CmdTools
             // Log files left by an earlier run are deleted first. ResultLogParse picks up the
             // first "*_log.txt" in this folder, so a stale file would be read as this run's
             // output.
-            ReadOnlyCollection<string> batchExecutorLogFiles = VALSALOR.Tools.JF_ToolsFile.FileFindAllFilesInSubDir(VALSALOR.Tools.JF_ToolsFile.ParsePath_DP(CLAs_Obj.BatchJobFile_DPNE),"*_log.txt", FileIO.SearchOption.SearchTopLevelOnly);
+            ReadOnlyCollection<string> batchExecutorLogFiles = VALSALOR.Tools.JF_ToolsFile.FileFindAllFilesInSubDir(VALSALOR.Tools.JF_ToolsFile.ParsePath_DP(CLAs_Obj.BatchJobFile_DPNE),"*_log.txt", Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly);
             if(batchExecutorLogFiles!=null) 
             {
                 foreach (string batchExecutorLogFileItem in batchExecutorLogFiles)
@@ -528,7 +528,7 @@ namespace JobManager.CmdTools
             Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrint, "Start log file parsing", true);
 
             string BatchJobFileFolder_DP = VALSALOR.Tools.JF_ToolsFile.ParsePath_DP(CLAs_Obj.BatchJobFile_DPNE);
-            string BatchJobLogFilePath_DPNE = VALSALOR.Tools.JF_ToolsFile.FileFindFirstFileInSubDir(BatchJobFileFolder_DP, "*_log.txt",FileIO.SearchOption.SearchTopLevelOnly);
+            string BatchJobLogFilePath_DPNE = VALSALOR.Tools.JF_ToolsFile.FileFindFirstFileInSubDir(BatchJobFileFolder_DP, "*_log.txt",Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly);
             // Without the tool's log, no drawing can be checked, so every processed drawing gets
             // 301.
             if (BatchJobLogFilePath_DPNE == null)
@@ -888,7 +888,7 @@ namespace JobManager.CmdTools
         private void DataCleanUp()
         {
             //Cleaning up all tif files ...
-            ReadOnlyCollection<string> tiffCopy2TiffTextExtractFolderFiles = VALSALOR.Tools.JF_ToolsFile.FileFindAllFilesInSubDir(CLAs_Obj.TiffTextExtractFolder_DP, "*.tif*", FileIO.SearchOption.SearchTopLevelOnly);
+            ReadOnlyCollection<string> tiffCopy2TiffTextExtractFolderFiles = VALSALOR.Tools.JF_ToolsFile.FileFindAllFilesInSubDir(CLAs_Obj.TiffTextExtractFolder_DP, "*.tif*", Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly);
             if (tiffCopy2TiffTextExtractFolderFiles != null)
             {
                 foreach(string tifFileDPNE_Item in tiffCopy2TiffTextExtractFolderFiles)
@@ -901,7 +901,7 @@ namespace JobManager.CmdTools
             if (CLAs_Obj.CleanUpRVDFiles == true)
             {
                 Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrint, "RVD files will be cleaned up!", true);
-                ReadOnlyCollection<string> rvdFilesFolderFiles = VALSALOR.Tools.JF_ToolsFile.FileFindAllFilesInSubDir(CLAs_Obj.TifRDVDataExportFolder, "*.rvd", FileIO.SearchOption.SearchTopLevelOnly);
+                ReadOnlyCollection<string> rvdFilesFolderFiles = VALSALOR.Tools.JF_ToolsFile.FileFindAllFilesInSubDir(CLAs_Obj.TifRDVDataExportFolder, "*.rvd", Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly);
                 if (rvdFilesFolderFiles != null)
                 {
                     foreach (string rvdFileDPNE_Item in rvdFilesFolderFiles)

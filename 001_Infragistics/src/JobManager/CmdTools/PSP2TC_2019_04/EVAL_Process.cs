@@ -72,7 +72,7 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
             // Inserting in ProcessSettings in the data
             // =========================================
             foreach (ObjectData_cls ObjectData in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values)
-                ObjectData.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault);
+                ObjectData.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault, true, false);
             // Extended import messages from an earlier run are cleared, since the checks below
             // only append to them.
             foreach (ObjectData_cls ObjectData in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values)
@@ -128,7 +128,7 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
                             }
                         }
 
-                    case var case14 when case14 == CLAs_cls.SubAction_Enums.EVAL_TestMetaData:
+                    case var case14 when case14 == CLAs_cls.SubAction_Enums.EVAL_GetMetaDataTest:
                         {
                             RunEvalMetaDataImport();
                             break;
@@ -159,7 +159,7 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
 
             // The result written by the job data replaces any error message or exception set in
             // the switch above.
-            Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write(null);
+            Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write((System.Text.Encoding)null);
             CLAGlobal.Instance.JobData4PostAction_Write();
             Tools.PrintLineWithHeaderText(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "End Import/Export Eval");
             return Return_Obj_pr;
@@ -849,7 +849,7 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
                         PartObj.ObjectUgMaster_Type = "AP";
                     }
 
-                    PartObj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault);
+                    PartObj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault, true, false);
                     if (MetaDataExportResultData.ExportOK)
                     {
                         Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintOK, "Export ", MetaDataExportResultData.PartAimKey);
@@ -924,7 +924,7 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
                     PartObj.ObjectFromSiteID = MetaDataExportObject.PartFromSiteID;
                     PartObj.ObjectClass = MetaDataExportObject.PartObjectClass;
                     PartObj.ObjectType = MetaDataExportObject.PartObjectType;
-                    PartObj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault);
+                    PartObj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault, true, false);
                     if (MetaDataExportObject.ExportOK)
                     {
                         Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintOK, "Export ", MetaDataExportObject.PartAimKey);
@@ -964,7 +964,7 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
                     NDObj.ObjectFromSiteID = NebenDok.FromSiteID;
                     NDObj.ObjectClass = NebenDok.ObjectClass;
                     NDObj.ObjectType = NebenDok.ObjectType;
-                    NDObj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault);
+                    NDObj.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDefault, true, false);
                     if (NebenDok.ExportOK)
                     {
                         Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintOK, "Export ", NebenDok.AIMKEY);
@@ -1536,7 +1536,7 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
                         break;
                     }
 
-                case var case21 when case21 == CLAs_cls.SubAction_Enums.EVAL_TestMetaData:
+                case var case21 when case21 == CLAs_cls.SubAction_Enums.EVAL_GetMetaDataTest:
                     {
                         setMetaDataTestResult(ref ImportResultsAsDict, ImportLog_DPNE);
                         break;
