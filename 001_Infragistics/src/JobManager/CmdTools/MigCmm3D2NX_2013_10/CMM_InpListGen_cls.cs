@@ -93,7 +93,7 @@ public class CMM_InpListGen_cls
             {
                 item.ProcessData_Obj.ProcessResultMsg = "";
                 var item1 = item;
-                Tools.PrintMsg(Tools.PrintType_enum.Verbose, VALSALOR.Tools.JF_ToolsString.StringPadRight(" |-> do process via to CMM:" + item.ObjectCliNameFromSiteIdForOutput, 80, '.', ": ", '~'), DetailedMessage: false);
+                Tools.PrintMsg(Tools.PrintType_enum.Verbose, VALSALOR.Tools.JF_ToolsString.StringPadRight(" |-> do process via to CMM:" + item.ObjectCliNameFromSiteIdForOutput, 80, '.', ": ", '~'), NewLine_p: false);
                 bool itemToNxCap = true;
                 bool forceForCmmItem = false;
                 string msg = "", msgExtendedData = "";
@@ -112,14 +112,14 @@ public class CMM_InpListGen_cls
                     if (item.ObjectUgMaster_Type.Equals("AP") && (item.ObjectUgMaster_CompCount > 0) && tcExtractData_BOMs != null)
                     {
                         // Analyse Bom per Part
-                        Tools.PrintMsg(Tools.PrintType_enum.Verbose, "Start: Get BomView from XML", DetailedMessage: true);
+                        Tools.PrintMsg(Tools.PrintType_enum.Verbose, "Start: Get BomView from XML", NewLine_p: true);
                         TcExtractData_BOM_cls bomView_tcMasterPseudo_curIr = null;
                         foreach (var tcBomViews_item in tcExtractData_BOMs.TcExtractData_BOMs_Obj)
                         {
                             if (tcBomViews_item.BOMObject.ObjectIr.ir_puid.Equals(item.ObjectIr.ir_puid))
                             {
                                 bomView_tcMasterPseudo_curIr = tcBomViews_item;
-                                Tools.PrintMsg(Tools.PrintType_enum.Verbose, "END: Get BomView from XML OK", DetailedMessage: true);
+                                Tools.PrintMsg(Tools.PrintType_enum.Verbose, "END: Get BomView from XML OK", NewLine_p: true);
                                 break;
                             }
                         }
@@ -152,7 +152,7 @@ public class CMM_InpListGen_cls
                         }
                         else
                         {
-                            Tools.PrintMsg(Tools.PrintType_enum.Verbose, $"END: Get BomView from XML ERR [BomAnalyse:ERR:No expected BomView found in {CLAs_Obj.BOM_Datasets_XML_DPNE}]", DetailedMessage: true);
+                            Tools.PrintMsg(Tools.PrintType_enum.Verbose, $"END: Get BomView from XML ERR [BomAnalyse:ERR:No expected BomView found in {CLAs_Obj.BOM_Datasets_XML_DPNE}]", NewLine_p: true);
                             itemToNxCap = false;
                             msg += "[BomAnalyse:ERR:No expected BomView found]";
                             msgExtendedData += $"[BomAnalyse:ERR:No expected BomView found in {CLAs_Obj.BOM_Datasets_XML_DPNE}]";
@@ -193,17 +193,17 @@ public class CMM_InpListGen_cls
                                 VerificationAndEvalTools_cls.ObjectTypeOf(item, UgDataSetTypeNamesTc_Enum.ProPrt) |
                                 VerificationAndEvalTools_cls.ObjectTypeOf(item, UgDataSetTypeNamesTc_Enum.ProCyretix))
                             {
-                                // A result ranked below forCmm means a matching NX master is
+                                // A result ranked below ERR (OK or WRN) means a matching NX master is
                                 // already in TC.DB. The part or assembly is then left out unless
                                 // force is set.
-                                if (VerificationAndEval_Obj.Cmm3DPartHasMatchingNxMaster(datasetOfTc.DS) < VerificationAndEvalTools_cls.CmmType_enum.forCmm)
+                                if (VerificationAndEval_Obj.Cmm3DPartHasMatchingNxMaster(datasetOfTc.DS) < ProcessResult_enum.ERR)
                                 {
                                     msg += "[NxObj:WRN:NX.Dataset exist]";
                                     msgExtendedData += $"[NxObj:WRN:because NX.Dataset(UgMaster) do exist in TC.DB already]";
                                     itemToNxCap = false;
                                 }
                             }
-                            else if (VerificationAndEval_Obj.Cmm2DDrawHasMatchingNxPart(datasetOfTc.DS) < VerificationAndEvalTools_cls.CmmType_enum.forCmm)
+                            else if (VerificationAndEval_Obj.Cmm2DDrawHasMatchingNxPart(datasetOfTc.DS) < ProcessResult_enum.ERR)
                             {
                                 msg += "[NxObj:WRN:NX.Dataset exist]";
                                 msgExtendedData += $"[NxObj:WRN:because NX.Dataset(UgPart) do exist in TC.DB already]";
@@ -242,7 +242,7 @@ public class CMM_InpListGen_cls
                     // special syntax-> see CMM-Doku for details
                     itemtemp.dataset = item.ObjectPuid + Strings.StrDup(13, 'A');
                     selection.items.Add(itemtemp);
-                    Tools.PrintMsg(Tools.PrintType_enum.Verbose, $"YES DS:[{itemtemp.ToString()}]", DetailedMessage: true);
+                    Tools.PrintMsg(Tools.PrintType_enum.Verbose, $"YES DS:[{itemtemp.ToString()}]", NewLine_p: true);
                     if (forceForCmmItem == true)
                     {
                         item.ProcessData_Obj.ProcessResultMsg = "[CMM:DoExecute:YES.force..(!but is not yet done!)]" + msg;
@@ -257,7 +257,7 @@ public class CMM_InpListGen_cls
                 }
                 else
                 {
-                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, $"NO {msgExtendedData}", DetailedMessage: true);
+                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, $"NO {msgExtendedData}", NewLine_p: true);
                     // The extended data is appended, so details already stored on the item are
                     // kept. The short message is replaced.
                     item.ProcessData_Obj.ProcessResultExtendedData += $"[CMM:DoExecute:{"NO"}]{msgExtendedData}";

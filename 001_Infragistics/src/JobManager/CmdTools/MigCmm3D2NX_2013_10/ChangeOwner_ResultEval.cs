@@ -6,6 +6,7 @@ using VALSALOR.Tools;
 using VALSALOR.PlmJobManager.JobServer;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using static JobManager.CmdTools.Controller.Tools;
 using JobManager.CmdTools.TcExtractData_2013_10;
 
 

@@ -323,7 +323,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                         var cmmDatasetNxMatch = verifyAndEval.Cmm3DDatasetHasMatchingNxDataset(cmmDataset);
                         switch (cmmDatasetNxMatch)
                         {
-                            case ProcessResult_enum.isOk:
+                            case ProcessResult_enum.OK:
                                 evalInfo = "NxObj:OK: NX.Dataset exist";
                                 // Only in the final-check sub-action, an existing target dataset
                                 // downgrades every status error to a warning: the code drops to 0
@@ -336,7 +336,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                                     cmmDataset.ProcessData_Obj.ProcessResultMsg = cmmDataset.ProcessData_Obj.ProcessResultMsg.Replace("ERR:", "WRN:");
                                 }
                                 break;
-                            case ProcessResult_enum.isWarning:
+                            case ProcessResult_enum.WRN:
                                 cmmDataset.ProcessData_Obj.ProcessResultHasWarning = true;
                                 evalInfo = "NxObj:WRN: NX.Dataset exist with shortend Dataset name";
                                 // Same downgrade as for an exact match, except that
@@ -348,9 +348,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                                     cmmDataset.ProcessData_Obj.ProcessResultMsg = cmmDataset.ProcessData_Obj.ProcessResultMsg.Replace("ERR:", "WRN:");
                                 }
                                 break;
-                            case ProcessResult_enum.notOk:
-                                break;
-                            case ProcessResult_enum.NotFound:
+                            case ProcessResult_enum.ERR:
                                 cmmDataset.ProcessData_Obj.ProcessResultCodeBinary += 8;
                                 evalInfo = "NxObj:ERR: because NX.Dataset do not exist";
                                 break;

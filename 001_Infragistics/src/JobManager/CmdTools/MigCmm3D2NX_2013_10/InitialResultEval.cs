@@ -194,8 +194,8 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                 {
                     switch (tools.Cmm3DPartHasMatchingNxMaster(cmmPart))
                     {
-                        case ProcessResult_enum.WarningNotFound_Initial:
-                        case ProcessResult_enum.WarningPositive_Exist:
+                        case ProcessResult_enum.WRN:
+                        case ProcessResult_enum.OK:
                             cmmPart.ProcessData_Obj.ProcessResultHasWarning = true;
                             // Case1: both the item revision and the part still have the initial
                             // status.
@@ -221,10 +221,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                             // with the NX existence note.
                             cmmPart.ProcessData_Obj.ProcessResultMsg += "[NxObj:WRN: because NX.Dataset(UgMaster) do already exist]";
                             break;
-                        // ErrorNotFound leaves the counter and message unchanged.
-                        case ProcessResult_enum.ErrorNotFound:
-                            break;
-                        case ProcessResult_enum.OkNotFound:
+                        case ProcessResult_enum.ERR:
                             cmmPart.ProcessData_Obj.ProcessResultMsg += "[NxObj:OK: because NX.Dataset(UgMaster) do not exist]";
                             break;
                     }
@@ -240,14 +237,12 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                     // reset here, so an earlier status error still blocks the run.
                     switch (tools.Cmm2DDrawHasMatchingNxPart(cmm2DDraw))
                     {
-                        case ProcessResult_enum.WarningPositive_Exist:
-                        case ProcessResult_enum.WarningNotFound_Initial:
+                        case ProcessResult_enum.OK:
+                        case ProcessResult_enum.WRN:
                             cmm2DDraw.ProcessData_Obj.ProcessResultHasWarning = true;
                             cmm2DDraw.ProcessData_Obj.ProcessResultMsg += "[NxObj:WRN: because NX.Dataset(UgPart) do already exist]";
                             break;
-                        case ProcessResult_enum.ErrorNotFound:
-                            break;
-                        case ProcessResult_enum.OkNotFound:
+                        case ProcessResult_enum.ERR:
                             cmm2DDraw.ProcessData_Obj.ProcessResultMsg += "[NxObj:OK: because NX.Dataset(UgPart) do not exist]";
                             break;
                     }
