@@ -77,5 +77,47 @@ namespace JobManager.Tests.Tc
                 Assert.Equal("ds4712A(DatasetImpl) not in import log", File.ReadAllText(job.File_DPNE(Path.Combine("temp", "missing_objects_at_import.log"))).Trim());
             }
         }
+
+        [Fact]
+        public void DataSyncReportGivesEachItemItsLineOrNotListed()
+        {
+            using (var job = new JobFolder())
+            {
+                string report = job.File_DPNE("data_sync_report.txt");
+                File.WriteAllLines(report, new[]
+                {
+                    "4711".PadRight(125) + "Item (Item)",
+                    "4712".PadRight(125) + "ERROR: site tc83 not reachable",
+                });
+
+                job.Run("-Action", "TcMultiSite_2012_02", "-SubAction", "DataSync", "-DataSync_Report_DPNE", report);
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                var synced = job.Object(result, "@DB/4711/A").ProcessData_Obj;
+                Assert.Equal("0", synced.ProcessResultCode);
+                Assert.Equal("DataSync.OK: Obj:[4711] Msg:[Item (Item)]", synced.ProcessResultMsg);
+                var failed = job.Object(result, "@DB/4712").ProcessData_Obj;
+                Assert.Equal("2", failed.ProcessResultCode);
+                Assert.Equal("Sync.Err: Obj:[4712] Msg:[ERROR: site tc83 not reachable]", failed.ProcessResultMsg);
+            }
+        }
+
+        [Fact]
+        public void PurgeLogMarksThePurgedRevisionsAndTheOthersAsNotListed()
+        {
+            using (var job = new JobFolder())
+            {
+                string log = job.File_DPNE("purge.log");
+                File.WriteAllLines(log, new[] { "2026/12/13 10:00:00 ItemId [4711] RevId [A] Name [4711] purged" });
+
+                job.Run("-Action", "TcMultiSite_2012_02", "-SubAction", "CustomPurge", "-Purge_Log_DPNE", log);
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("Purge.OK", job.Object(result, "@DB/4711/A").ProcessData_Obj.ProcessResultMsg);
+                var other = job.Object(result, "@DB/4712/A").ProcessData_Obj;
+                Assert.Equal("1", other.ProcessResultCode);
+                Assert.Equal("Err:Object not listed in:purge.log", other.ProcessResultMsg);
+            }
+        }
     }
 }
