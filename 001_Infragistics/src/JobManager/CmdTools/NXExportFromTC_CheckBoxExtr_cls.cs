@@ -86,7 +86,7 @@ namespace JobManager.CmdTools
             }
 
             // Results are written whether or not the try block completed.
-            tmpJF = CLAGlobal.Instance.JobData2Result_Write(null);
+            tmpJF = CLAGlobal.Instance.JobData2Result_Write((System.Text.Encoding)null);
             return tmpJF;
         }
         private void NXExportFromTC_CheckBoxExtr_Execute(ref List<VALSALOR.PlmJobManager.JobServer.ObjectData_cls> ObectDataList_p)
@@ -182,7 +182,7 @@ namespace JobManager.CmdTools
                 CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessEntireTimeEnd = DateTime.Now;
             }
 
-            CLAGlobal.Instance.JobData2Result_Write(null);
+            CLAGlobal.Instance.JobData2Result_Write((System.Text.Encoding)null);
         }
         private void NXPartExportExecute(ref List<VALSALOR.PlmJobManager.JobServer.ObjectData_cls> ObectDataList_p, string InputList_DPNE_p)
         {

@@ -49,16 +49,16 @@ namespace JobManager.CmdTools.CustomCmdTools_2016_04
                 case CLAs_cls.SubAction_Enums.ArrangementsChangeOwnerEval:
                     jfRet = new ArrangementsChangeOwnerEval_cls(ref CLAs_Obj).Run();
                     break;
-                case CLAs_cls.SubAction_Enums.RefileRepairOverwritePrt:
+                case CLAs_cls.SubAction_Enums.RefileRepair_PrtOverwrite:
                     jfRet = new RefileRepair_PrtOverwrite_cls(ref CLAs_Obj).Run();
                     break;
                 case CLAs_cls.SubAction_Enums.ResetOwningSite:
                     jfRet = new ResetOwningSite_cls(ref CLAs_Obj).Run();
                     break;
-                case CLAs_cls.SubAction_Enums.AttributeSync_NX_TC:
+                case CLAs_cls.SubAction_Enums.AttributeSync:
                     jfRet = new AttributeSync_NX_TC_cls(ref CLAs_Obj).Run();
                     break;
-                case CLAs_cls.SubAction_Enums.IrOwnerShipChanger:
+                case CLAs_cls.SubAction_Enums.ChangeOwnerShipIrToI:
                     jfRet = new ChangeOwnerShipIrToItem_cls(ref CLAs_Obj).Run();
                     break;
                 case CLAs_cls.SubAction_Enums.PropertySwap:
@@ -67,16 +67,13 @@ namespace JobManager.CmdTools.CustomCmdTools_2016_04
                 case CLAs_cls.SubAction_Enums.PLMEasyBatchRenameForItem:
                     jfRet = new PLMEasyBatchRenameForItem_cls(ref CLAs_Obj).Run();
                     break;
-                case CLAs_cls.SubAction_Enums.VPMapProTxtExpFromTif:
+                case CLAs_cls.SubAction_Enums.VPMapProTextExportFromTif:
                     jfRet = new VPMapProTextExportFromTif_cls(ref CLAs_Obj).Run();
                     break;
-                case CLAs_cls.SubAction_Enums.TCNX_ExportCheckBox:    
+                case CLAs_cls.SubAction_Enums.ASMLNXPartAndCBExport:
                     jfRet = new NXExportFromTC_CheckBoxExtr_cls(ref CLAs_Obj).Run();
                     break;
 
-                // PLMLinePositionSearch_2015 is deliberately grouped with default, so selecting it
-                // reports the same "no valid value" error instead of running anything.
-                case CLAs_cls.SubAction_Enums.PLMLinePositionSearch_2015:
                 default:
                     // Only ErrMsg is filled on this path; the caller sees the raw -SubAction text
                     // to spot typos.
