@@ -12,14 +12,18 @@ namespace JobManager.Tests.Tc
     [Collection("CmdTools")]
     public class MigCmmTests
     {
-        /// <summary>The example job with its two master datasets as I-deas parts, as CMM migrates them.</summary>
-        private static JobFolder IdeasJob()
+        /// <summary>The example job with its two master datasets as I-deas parts, as CMM migrates them (datasets only, if asked).</summary>
+        private static JobFolder IdeasJob(bool datasetsOnly = false)
         {
             var job = new JobFolder();
             var package = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
             foreach (var dataset in package.ObjectDataSet_Obj.Values.Where(o => o.ObjectClass == "DS"))
             {
                 dataset.ObjectType = "IdeasPart";
+            }
+            foreach (var key in package.ObjectDataSet_Obj.Where(o => datasetsOnly && o.Value.ObjectClass != "DS").Select(o => o.Key).ToList())
+            {
+                package.ObjectDataSet_Obj.Remove(key);
             }
             package.WriteToXml(job.Root_DP, JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
             return job;
@@ -50,6 +54,44 @@ namespace JobManager.Tests.Tc
                 Assert.Equal(Path.Combine("#JobLog_lnk#", "cmm", "Job1_cmm.log"), failed.ProcessResultLink.Replace('\\', Path.DirectorySeparatorChar));
                 var migrated = job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj;
                 Assert.StartsWith("[CMM:DoExecute:YES][CMMLog:100:%]", migrated.ProcessResultMsg);
+            }
+        }
+
+        private static ObjectData_cls Dataset(string puid, string type, string name, string state)
+        {
+            var dataset = new ObjectData_cls();
+            dataset.ObjectPuid = puid;
+            dataset.ObjectType = type;
+            dataset.ObjectName = name;
+            dataset.ObjectReleaseState = state;
+            return dataset;
+        }
+
+        [Fact]
+        public void StatusInitialResultEvalWarnsWhereTheNxMasterExistsAlready()
+        {
+            using (var job = IdeasJob(datasetsOnly: true))
+            {
+                // The extract of Teamcenter's datasets: 4711/A has the I-deas part and its NX master, 4712/A the part only.
+                var extract = new JobManager.CmdTools.TcExtractData_2013_10.TcExtractedData_cls();
+                var ir4711 = new JobManager.CmdTools.TcExtractData_2013_10.ObjectDataSetOfItemRevision { IR_Puid = "ir4711A", ItemRevision = "4711/A", IrReleaseState = "S4_CMMInitial", ObjectDataSets = new System.Collections.Generic.List<ObjectData_cls>() };
+                ir4711.ObjectDataSets.Add(Dataset("ds4711A", "IdeasPart", "/Bracket/Bracket-A", "S4_CMMInitial"));
+                ir4711.ObjectDataSets.Add(Dataset("nx4711A", "UGMASTER", "/Bracket-Bracket-A", ""));
+                var ir4712 = new JobManager.CmdTools.TcExtractData_2013_10.ObjectDataSetOfItemRevision { IR_Puid = "ir4712A", ItemRevision = "4712/A", IrReleaseState = "S4_CMMInitial", ObjectDataSets = new System.Collections.Generic.List<ObjectData_cls>() };
+                ir4712.ObjectDataSets.Add(Dataset("ds4712A", "IdeasPart", "/Housing/Housing-A", "S4_CMMInitial"));
+                extract.ObjectDataSetOfItemRevisions.Add(ir4711);
+                extract.ObjectDataSetOfItemRevisions.Add(ir4712);
+                extract.SaveAsXml(job.File_DPNE("TcExtract.xml"));
+
+                job.Run("-Action", "MigIdeas2NX_2013_10", "-SubAction", "Status_initial_ResultEval", "-TcDataSetExtract_DPNE", job.File_DPNE("TcExtract.xml"));
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                var withMaster = job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj;
+                Assert.Equal("[initial:WRN][Status:OK:Case1:DSrelStat:S4_CMMInitial/IRrelStat:S4_CMMInitial][NxObj:WRN: because NX.Dataset(UgMaster) do already exist][CMM:Skip]", withMaster.ProcessResultMsg);
+                Assert.True(withMaster.ProcessResultHasWarning);
+                var withoutMaster = job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj;
+                Assert.Equal("0", withoutMaster.ProcessResultCode);
+                Assert.Equal("[initial:OK][Status:OK:S4_CMMInitial][NxObj:OK: because NX.Dataset(UgMaster) do not exist][CMM:DoRun]", withoutMaster.ProcessResultMsg);
             }
         }
     }
