@@ -79,6 +79,24 @@ namespace JobManager.Tests.Tc
         }
 
         [Fact]
+        public void AnItemTheSiteDoesNotHoldGetsTheReportsErrorAndIsNotInTheImportLog()
+        {
+            using (var job = new JobFolder())
+            {
+                var db = new TcDb(job);
+                db.Execute("DELETE FROM PITEM WHERE pitem_id = '4712'");
+
+                var result = DataShare(job, db);
+
+                Assert.Equal("[InpFile:OK][DataShare:OK][ResFile:OK][Syslog:OK][Log:OK]", job.Object(result, "@DB/4711").ProcessData_Obj.ProcessResultMsg);
+                var missing = job.Object(result, "@DB/4712").ProcessData_Obj;
+                Assert.Equal("2", missing.ProcessResultCode);
+                Assert.Equal("[InpFile:OK][DataShare:OK][ResFile:ERR:NOT:FOUND:FAILED][Syslog:OK][Log:WRN: Item ID is not listed in import log!]", missing.ProcessResultMsg);
+                Assert.True(missing.ProcessResultHasWarning);
+            }
+        }
+
+        [Fact]
         public void DataSyncReportGivesEachItemItsLineOrNotListed()
         {
             using (var job = new JobFolder())
