@@ -42,6 +42,7 @@ namespace MatrixMql
                 errors.Add("Error: #1500029: command not understood: " + command);
                 return 1;
             }
+            if (words[2] == "SYS_RefilePart") { return RefilePart.Run(site, words, output, errors); }
             if (words[2] != "SYS_RefileMasterModel")
             {
                 errors.Add("Error: #1900068: program '" + words[2] + "' does not exist");
