@@ -49,6 +49,66 @@ namespace JobManager.Tests.Refile
             }
         }
 
+        /// <summary>
+        /// The NX flows on the parts the PDM side checked out (each in its own folder, listed in ProcessedObjectsPackage.xml):
+        /// -NxRefileFiles refiles each part with NX's refile_part (stubs/NxRefilePart, found in %UGII_ROOT_DIR%) and grades
+        /// its refile log; -NxCheckBoxExtract then extracts the CheckBox data of the parts without an error step (stubs/NxCheckBox)
+        /// and archives the XML.
+        /// </summary>
+        [Fact]
+        public void NxRefileAndCheckBoxExtractGradeEachCheckedOutPart()
+        {
+            using (var job = new RefileJob())
+            {
+                foreach (var name in new[] { "bracket", "housing", "shaft" })
+                {
+                    job.AddNativePart(name).Objects_tbl_ID = Guid.NewGuid();
+                }
+                Assert.Equal(0, job.Run("-Action", "QuaneTo_2012_03", "-SubAction", "GenerateCheckoutRequest", "-GenerateCheckoutRequestObjectsPackage").ExitCode);
+                var request = ProcessingObjectsPackage.DeserializeFrom(job.File_DPNE("ProcessingObjectsPackage.xml"));
+
+                // the checkout: each part in its NX process folder; shaft is empty, which NX cannot refile
+                string partRoot = job.File_DPNE("CheckedOut");
+                var package = new ProcessedObjectsPackage();
+                foreach (var processing in request.ToplevelObjects)
+                {
+                    var processed = ProcessedToplevelObject.FromProcessingToplevelObject(processing);
+                    string dir = Path.Combine(partRoot, processed.Name);
+                    string part = Path.Combine(dir, processed.Name + ".prt");
+                    Directory.CreateDirectory(dir);
+                    File.WriteAllText(part, processed.Name == "shaft" ? "" : "Units=mm\nBodies=1\n");
+                    File.WriteAllText(Path.Combine(dir, processed.Name + ".lst"), part);   // NX CheckBox's part list
+                    processed.FilePropertiesCollection.Add(new FileProperties { FileDPNE = part });
+                    package.ToplevelObjects.Add(processed);
+                }
+                string checkout = job.File_DPNE("ProcessedObjectsPackage.xml");
+                package.SerializeTo(checkout);
+                string template = job.File_DPNE("UGII_LOAD_OPTIONS_Template.def");
+                File.WriteAllLines(template, new[] { "Search_Dir = ''#NxProcess_DP#''" });
+                string settings = job.File_DPNE("CBSettings.xml");
+                File.WriteAllText(settings, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Settings_cls />\n");
+
+                // NX's folder (-UGII_ROOT_DIR) holds refile_part.exe
+                Assert.Equal(0, job.Run("-Action", "QuaneTo_2012_03", "-SubAction", "NxRefile", "-NxRefileFiles", "-ProcessedObjectsPackageXml", checkout,
+                    "-PartRoot_DP", partRoot, "-UGII_Load_Options_Template_DPNE", template, "-RfParam", "''#PartFile_DPNE#'' -ll #default#", "-Verbose",
+                    "-UGII_ROOT_DIR", Path.GetDirectoryName(RefileJob.Stub_DPNE("NxRefilePart", "refile_part.exe"))).ExitCode);
+                var bracket = job.Result("@FS/bracket.prt").ProcessData_Obj;
+                Assert.Contains("[RF:OK]", bracket.ProcessResultMsg);
+                Assert.Contains("refiled", File.ReadAllText(Path.Combine(partRoot, "bracket", "bracket.prt")));
+                var shaft = job.Result("@FS/shaft.prt").ProcessData_Obj;
+                Assert.Contains("[RF:ERR", shaft.ProcessResultMsg);
+                Assert.StartsWith("RF-", shaft.ProcessResultCode);
+
+                Assert.Equal(0, job.Run("-Action", "QuaneTo_2012_03", "-SubAction", "NxCheckBox", "-NxCheckBoxExtract", "-ProcessedObjectsPackageXml", checkout,
+                    "-PartRoot_DP", partRoot, "-UGII_Load_Options_Template_DPNE", template, "-CB_Setting_DPNE", settings,
+                    "-NxCBProg_DPNE", RefileJob.Stub_DPNE("NxCheckBox", "NxCheckBox.exe"), "-NxCBParam", " -partList=''#PartFile_DPN#.lst''", "-NxCBProcessKey", "CB1",
+                    "-JobMgrDataOrg_Root_DP", job.File_DPNE("JobMgrData"), "-Verbose").ExitCode);
+                Assert.Contains("[CB1:OK]", job.Result("@FS/bracket.prt").ProcessData_Obj.ProcessResultMsg);
+                Assert.Contains("[CB1:NP]", job.Result("@FS/shaft.prt").ProcessData_Obj.ProcessResultMsg);   // an error step before: not extracted
+                Assert.Single(Directory.GetFiles(job.File_DPNE("JobMgrData"), "bracket*_#CB1*", SearchOption.AllDirectories));
+            }
+        }
+
         static void WriteProcessed(ProcessingObjectsPackage request, string file, string name1, Message message1, string name2, Message message2)
         {
             var package = new ProcessedObjectsPackage();

@@ -165,7 +165,8 @@ namespace JobManager.CmdTools
             // used as it is.
             if (RfBRANELORLog_fp_Obj_p.ListOfString.Count == 0)
             {
-                if (RfBRANELORLog_fp_Obj_p.FileDef.File_Exists)
+                // The file is looked up now: the caller may have named it before the refile run wrote it.
+                if (System.IO.File.Exists(RfBRANELORLog_fp_Obj_p.FileDef.File_DPNE))
                 {
                     RfBRANELORLog_fp_Obj_p.FileReadAllText();
                 }
@@ -484,7 +485,8 @@ namespace JobManager.CmdTools
 
             if (RfLog_fp_Obj_p.nLines == 0)
             {
-                if (RfLog_fp_Obj_p.FileDef.File_Exists)
+                // The file is looked up now: the caller may have named it before the refile run wrote it.
+                if (System.IO.File.Exists(RfLog_fp_Obj_p.FileDef.File_DPNE))
                 {
                     RfLog_fp_Obj_p.FileReadAllText();
                 }
