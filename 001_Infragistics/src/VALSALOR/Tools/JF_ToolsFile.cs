@@ -848,9 +848,9 @@ namespace VALSALOR.Tools
 
             Path_p = JF_ToolsString.StringEnvironValuesGet( Path_p );
 
-            // The expanded search path is split on the platform separator, ";" on Windows. Empty
-            // entries are skipped.
-            var Pathes = Path_p.Split(Path.PathSeparator);
+            // The expanded search path is split on the platform separator, and on ";", which the
+            // callers' own lists use on every platform. Empty entries are skipped.
+            var Pathes = Path_p.Split(Path.PathSeparator, ';');
             string Pathes_one_p;
 
             for (int i = 0; i < Pathes.Length; i++) {

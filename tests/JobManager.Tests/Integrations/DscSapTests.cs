@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using JobManager.Tests.CmdTools;
+using JobManager.Tests.JobServer;
+using Stubs.SAPWebService;
+using VALSALOR.PlmJobManager.JobServer;
+using VALSALOR.PlmJobManager.JobServer.SettingsManager;
+using VALSALOR.Tools;
+using Xunit;
+
+namespace JobManager.Tests.Integrations
+{
+    /// <summary>
+    /// DSC_SAPIntegration_2017_12 against the stand-in of the SAP PLM web service: the job's site names the service,
+    /// the job's two NX datasets carry their SAP document keys as Puid. The tools load the job server's settings
+    /// (a settings file saved in a job server tree, with its licence file).
+    /// </summary>
+    [Collection("JobServer")]
+    public class DscSapTests
+    {
+        const string Key4711 = "D4711 A 01";
+        const string Key4712 = "D4712 A 01";
+
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        static void ServerSettingsSave(JobServerRoot root)
+        {
+            var settings = new Settings_cls();
+            settings.ServerSettings.Licence_Customer_NameShort = "ACME";
+            settings.ServerSettings.JobServer_WorkInstanceNameCurr = "Test";
+            settings.ServerSettings.MSSQL_DB_Dir = root.Path_DPNE("MSSQL");
+            settings.ServerSettings_Save();
+            new JF_ObjectSerialization_cls().WriteToXML_DPNE(new Licence_cls { Licence_Customer_NameShort = "ACME", Licence_validUntil_Date = new DateTime(2030, 12, 31) },
+                root.Path_DPNE("01-BinServer.Custom", "JobMangerV3_Licence-ACME.xml"), System.Text.Encoding.GetEncoding(1252));
+        }
+
+        static void DscJobWrite(JobFolder job, string serviceUrl)
+        {
+            File.Copy(Path.Combine(Stubs.TestData_DP("Job_GB_SAP"), "JobData1ToProcess.xml"), job.File_DPNE("JobData1ToProcess.xml"), true);
+            var package = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
+            var site = new SiteDef_cls { SiteID = "tc10", SiteAktive_bol = true, SiteDefFound_bol = true };
+            site.SAPSystemSettings.URL = serviceUrl;
+            package.SiteDefs_Obj.Add(site);
+            job.Object(package, "@DB/4711/A/master/4711-A").ObjectPuid = Key4711;
+            job.Object(package, "@DB/4712/A/master/4712-A").ObjectPuid = Key4712;
+            package.WriteToXml(job.Root_DP, JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
+        }
+
+        [Fact]
+        public void TheCustomProcessWorksOnTheCheckedOutFilesWhichGoBackToSap()
+        {
+            using (var root = new JobServerRoot())
+            using (var job = new JobFolder())
+            {
+                ServerSettingsSave(root);
+                string store_DP = job.File_DPNE("SAPStore");
+                Directory.CreateDirectory(Path.Combine(store_DP, Key4711));
+                File.WriteAllText(Path.Combine(store_DP, Key4711, "4711-a.prt"), "NX part 4711-A");
+                // SAP knows 4712 too, but holds no file for it: its check-out fails, so it is only unlocked
+                var documents = new Dictionary<string, DateTime> { { Key4711, new DateTime(2024, 5, 17, 8, 30, 0) }, { Key4712, new DateTime(2024, 5, 17, 8, 31, 0) } };
+                using (var sap = new PlmWebFunctionHandlerStandIn(FreePort(), documents, store_DP))
+                {
+                    DscJobWrite(job, sap.Url);
+                    string data_DP = job.File_DPNE("01-DataToProcess");
+                    // the customer's process: updates the part it is given
+                    File.WriteAllText(job.File_DPNE("PartUpdate.sh"), "echo processed >> \"$1\"\n");
+
+                    // -Verbose: the tool passes its console-window flag (on with -Verbose) in ShellExecute's wait slot
+                    var controller = job.Run("-Action", "DSC_SAPIntegration_2017_12", "-SubAction", "DSC_SAPCustomProcess",
+                        "-JM_Setting_DPNE", root.ServerSettingsXML_DPNE, "-JobMgr_Setting_UNIX_DPNE", root.ServerSettingsXML_DPNE,
+                        "-CheckOutStatusSet", "ON", "-TryRun", "OFF", "-Verbose", "-CustomProcessProgram_DPNE", "/bin/sh",
+                        "-CustomProcessProgram_Args", job.File_DPNE("PartUpdate.sh") + " " + Path.Combine(data_DP, "4711-a.prt"));
+
+                    Assert.Equal(0, controller.ExitCode);
+                    Assert.Equal("NX part 4711-Aprocessed\n", File.ReadAllText(Path.Combine(store_DP, Key4711, "4711-a.prt")));
+                    Assert.False(File.Exists(Path.Combine(store_DP, Key4711 + ".lock")));
+                    var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                    Assert.Equal("[PContr:OK][SAPget:OK][CPRes:OK][SAPback:CI:OK]", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
+                    Assert.Equal("[PContr:OK][SAPget:OK][CPRes:OK][SAPback:UL:OK]", job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj.ProcessResultMsg);
+                    Assert.Contains("PlmServiceFunctionDocCheckoutCancel", sap.Requests.Last());
+                }
+            }
+        }
+    }
+}
