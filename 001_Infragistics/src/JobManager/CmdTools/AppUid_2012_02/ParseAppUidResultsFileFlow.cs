@@ -232,13 +232,15 @@ namespace JobManager.CmdTools.AppUid_2012_02
         {
             //udui UGMASTER
             var keys = JobDataObjectsPackage_Obj_p.ObjectDataSet_Obj.Keys;
+            // The package's keys carry no CLI name (they are made from the puid); it is parsed from each key's object.
+            ObjectCliName_cls CLIName(ObjectDataUniqueIdentifier_cls key_p) => JobDataObjectsPackage_Obj_p.ObjectDataSet_Obj[key_p].ObjectCliNameParse_Obj;
 
             // With no revision given, the first master dataset of the item in any revision is
             // taken; otherwise the revision must match too. Only the first match is edited.
             var key = keys
-                .Where(key1 => (key1.CLIName != null) && (key1.CLIName.Item == ProcessedItem_p.Name))
-                .Where(key1 => (processedRevision_p == null) || (key1.CLIName.Rev == processedRevision_p.Name))
-                .Where(key1 => (key1.CLIName.ObjectTypeCLI == NameMapping.UgDataSetTypeNamesCLI_Enum.master.ToString()))
+                .Where(key1 => (CLIName(key1) != null) && (CLIName(key1).Item == ProcessedItem_p.Name))
+                .Where(key1 => (processedRevision_p == null) || (CLIName(key1).Rev == processedRevision_p.Name))
+                .Where(key1 => (CLIName(key1).ObjectTypeCLI == NameMapping.UgDataSetTypeNamesCLI_Enum.master.ToString()))
                 .Select(key1 => key1)
                 .FirstOrDefault();
 
@@ -280,9 +282,9 @@ namespace JobManager.CmdTools.AppUid_2012_02
                 // Finds the dataset named in the report line under the same item and revision.
                 // Only that object is flagged as upgraded.
                 var key2 = keys2
-                    .Where(key1 => (key1.CLIName != null) && (key1.CLIName.Item == ProcessedItem_p.Name))
-                    .Where(key1 => (key1.CLIName.Rev == processedRevision_p.Name))
-                    .Where(key1 => (key1.CLIName.ObjectName == processedRevision_p.Dataset))
+                    .Where(key1 => (CLIName(key1) != null) && (CLIName(key1).Item == ProcessedItem_p.Name))
+                    .Where(key1 => (CLIName(key1).Rev == processedRevision_p.Name))
+                    .Where(key1 => (CLIName(key1).ObjectName == processedRevision_p.Dataset))
                     .Select(key1 => key1)
                     .FirstOrDefault();
 
