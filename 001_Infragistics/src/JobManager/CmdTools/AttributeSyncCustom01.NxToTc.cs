@@ -47,7 +47,7 @@ namespace JobManager.CmdTools {
             CLAGlobal.Instance.HashCodeGenOFF = true;
             foreach(VALSALOR.PlmJobManager.JobServer.ObjectData_cls ObjectData_iv in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values) {
 
-                ObjectData_iv.ProcessData_Obj.ResGroupCopyAdd(ref this.ResGroupDefault,true);
+                ObjectData_iv.ProcessData_Obj.ResGroupCopyAdd(ref this.ResGroupDefault,true,false);
                 if (CLAs_Obj.SetReleaseStateCheck_ON==false) {
                     // Without release state setting, the object's copy of this section is
                     // deactivated, so it does not count in the result.
@@ -125,7 +125,7 @@ namespace JobManager.CmdTools {
             VALSALOR.Tools.JF_ToolsFile.DirCreate(VALSALOR.Tools.JF_ToolsFile.ParsePath_DP(csvInputFile_DPNE));
             // The templates are written only after all objects are processed, because rows are
             // collected in memory.
-            CSV_TemplateFile.FileWriteAllText(csvInputFile_DPNE);
+            CSV_TemplateFile.FileWriteAllText(csvInputFile_DPNE, false);
 
             #endregion
 
@@ -142,7 +142,7 @@ namespace JobManager.CmdTools {
             {
                 string releaseStateInputFile_DPNE = System.IO.Path.Combine(CLAs_Obj.JobTemp_DP, "01-AttributeSyncInputFile", "IB_MIG_SetReleaseStatusInputFile.csv");
                 VALSALOR.Tools.JF_ToolsFile.DirCreate(VALSALOR.Tools.JF_ToolsFile.ParsePath_DP(releaseStateInputFile_DPNE));
-                CSV_ReleaseStateFile.FileWriteAllText(releaseStateInputFile_DPNE);
+                CSV_ReleaseStateFile.FileWriteAllText(releaseStateInputFile_DPNE, false);
                 #endregion
 
                 #region releaseState execution

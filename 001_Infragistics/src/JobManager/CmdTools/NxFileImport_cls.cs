@@ -272,7 +272,7 @@ namespace JobManager.CmdTools
                 metaDataOkResultSec.SetDefaultOk(null);
                 this.RunForObjects(Object_cur, MetaData_Res_r);
             }
-            return CLAGlobal.Instance.JobData2Result_Write(null);
+            return CLAGlobal.Instance.JobData2Result_Write();
         }
 
         

@@ -189,7 +189,7 @@ namespace JobManager.CmdTools
 
             // The file must be on disk before the import tool starts, because the tool reads it
             // through the -l argument.
-            logfile.FileWriteAllText(NxToTc_Log_forJob_DPNE);
+            logfile.FileWriteAllText(NxToTc_Log_forJob_DPNE, false);
             // One tool run covers every object; its result is recorded on all of them alike.
             RunForObjects();
 

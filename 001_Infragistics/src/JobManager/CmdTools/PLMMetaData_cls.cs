@@ -312,7 +312,7 @@ namespace JobManager.CmdTools
 
                 TempRevision = "00";
 
-                var fileListTmp = VALSALOR.Tools.JF_ToolsFile.FileFindAllFilesInSubDir(CLAs_Obj.MetaDataSource_DP, MetaDataName_tmp, FileIO.SearchOption.SearchAllSubDirectories);
+                var fileListTmp = VALSALOR.Tools.JF_ToolsFile.FileFindAllFilesInSubDir(CLAs_Obj.MetaDataSource_DP, MetaDataName_tmp, Microsoft.VisualBasic.FileIO.SearchOption.SearchAllSubDirectories);
                 if (fileListTmp != null && fileListTmp.Count > 0)
                 {
                     MetaDataSource = fileListTmp[0];

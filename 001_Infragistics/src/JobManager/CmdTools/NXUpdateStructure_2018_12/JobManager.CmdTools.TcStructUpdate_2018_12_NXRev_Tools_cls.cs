@@ -158,7 +158,7 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
 
                     // Archiving runs even when the extraction reported a failure, because only
                     // exceptions skip it. The result of the run is evaluated only afterwards.
-                    cb_applic.CBxmlAnlayseAndMoveToCBArchiv(CBResultSec_p, false, ref CBResultObjs_pr);
+                    cb_applic.CBxmlAnlayseAndMoveToCBArchiv(CBResultSec_p, false, ref CBResultObjs_pr, null);
 
                 }
                 catch (Exception exc_p)

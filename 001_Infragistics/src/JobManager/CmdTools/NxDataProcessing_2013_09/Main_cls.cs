@@ -158,7 +158,6 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                         Return_Obj = step_Obj.Run();
                         break;
                     }
-#if EXCEL_WORKBOOK // NX to Teamcenter import and attribute sync read their metadata spreadsheets (Workbook, not in the build yet)
                 case CLAs_cls.SubAction_Enums.NxToTc_UG_Clone:
                     {
                         NxToTc_cls nxToTc_Obj = new NxToTc_cls(ref CLAs_Obj);
@@ -180,7 +179,6 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                         Return_Obj = nxFileImport_Obj.Run();
                         break;
                     }
-#endif
                 case CLAs_cls.SubAction_Enums.DxfDwgExport:
                     {
                         DxfDwgExport_cls dxfDwgExport_Obj = new DxfDwgExport_cls(ref CLAs_Obj);
@@ -199,13 +197,13 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                         Return_Obj = NxJournalExecute_Obj.Run();
                         break;
                     }
-#if EXCEL_WORKBOOK // see above
                 case CLAs_cls.SubAction_Enums.AttrSync_Custom01:
                     {
                         AttributeSyncCustom01_NxToTc_cls AttSyncCustom01_NxToTc_Obj = new AttributeSyncCustom01_NxToTc_cls(ref CLAs_Obj);
                         Return_Obj = AttSyncCustom01_NxToTc_Obj.Run();
                         break;
                     }
+#if EXCEL_LOADOPTIONS // the mapping list (AttributeMappingList) waits for Workbook.Load(path, options)
                 case CLAs_cls.SubAction_Enums.NxToTc_tcin_import:
                     {
                         Custom_NxToTc_cls Custom_NxToTc_Obj = new Custom_NxToTc_cls(ref CLAs_Obj);
