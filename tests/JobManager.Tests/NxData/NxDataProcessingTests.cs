@@ -307,6 +307,60 @@ namespace JobManager.Tests.NxData
             }
         }
 
+        static void WriteMetaData(string file_DPNE, string name, string revision)
+        {
+            var attributes = new[] { "Filename", name + ".stp", "CODE", "OLD-" + name, "DENOM", "part " + name, "MAT", "S235",
+                "PROI_REVISION", revision, "MODIFICADO_POR", "jdoe", "MODIFICADO_EL", "2018-07-17", "PROI_LOCATION", "plant 1", "Name", name,
+                "DENOM_ING", "part " + name, "ACABADO_SUPERFICIAL", "", "MODELO", "", "TRATAMIENTO_TERMICO", "" };
+            Write(file_DPNE, new[] { "<model>", "<attributes>" }
+                .Concat(Enumerable.Range(0, attributes.Length / 2).Select(i => string.Format("<attribute name=\"{0}\">{1}</attribute>", attributes[2 * i], attributes[2 * i + 1])))
+                .Concat(new[] { "</attributes>", "</model>" }).ToArray());
+        }
+
+        /// <summary>
+        /// NxFileImport: each file goes to Teamcenter (import stand-in) under the item and revision of its metadata file
+        /// with the highest revision; a file type without dataset fails the import, a file without metadata is not imported.
+        /// </summary>
+        [Fact]
+        public void NxFileImportImportsEachFileUnderTheRevisionOfItsNewestMetaData()
+        {
+            using (var job = new RefileJob())
+            {
+                foreach (var name in new[] { "bracket.pdf", "cover.stp", "missing.pdf" })
+                {
+                    var file = job.AddNativePart(name, null);
+                    file.ObjectFs_DPNE = job.File_DPNE("Files", name);
+                    file.ObjectFs_NE = name;
+                    file.ObjectCliName = "@FS/" + name;
+                    Write(file.ObjectFs_DPNE, "content of " + name);
+                }
+                WriteMetaData(job.File_DPNE("Meta", "2018", "bracket.xml"), "bracket", "01");
+                WriteMetaData(job.File_DPNE("Meta", "2019", "bracket.xml"), "bracket", "02");
+                WriteMetaData(job.File_DPNE("Meta", "2019", "cover.xml"), "cover", "01");
+                string db = job.File_DPNE("TcDb");
+                Directory.CreateDirectory(db);
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                try
+                {
+                    var run = RunOnNewJob(job, "-Action", Action, "-SubAction", "NxFileImport", "-JobTemp_DP", "#JobRoot_DP#/JobTemp",
+                        "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("TcImportFile", "import_file.exe"), "-MetaDataSource_DP", "#JobRoot_DP#/Meta",
+                        "-u", "infodba", "-Relation", "IMAN_specification");
+
+                    Assert.Equal(0, run.ExitCode);
+                    Assert.Equal("0", job.Result("@FS/bracket.pdf").ProcessData_Obj.ProcessResultCode);
+                    Assert.Equal("content of bracket.pdf", File.ReadAllText(Path.Combine(db, "BRACKET_B", "BRACKET.pdf")).Trim());
+                    Assert.Equal(new[] { "BRACKET.pdf;PDF;PDF_Reference;IMAN_specification;IREV;IREV;IREV" }, File.ReadAllLines(Path.Combine(db, "BRACKET_B", "datasets.txt")));
+                    Assert.Equal("1", job.Result("@FS/cover.stp").ProcessData_Obj.ProcessResultCode);
+                    Assert.False(Directory.Exists(Path.Combine(db, "COVER_A")));
+                    Assert.StartsWith("11,", job.Result("@FS/missing.pdf").ProcessData_Obj.ProcessResultCode);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
+
         /// <summary>
         /// Custom01Export: Parasolid (and STEP for an assembly) of the master, DXF of the drawing, then one zip of the
         /// item revision's exports in the archive.

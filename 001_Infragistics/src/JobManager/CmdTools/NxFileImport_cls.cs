@@ -161,7 +161,7 @@ namespace JobManager.CmdTools
                 NxTcTempVariablesSet(jobTemp_DP);
                 if (!CLAGlobal.Instance.Test)
                 {
-                    bool shellExecFlag = false;
+                    bool shellExecFlag = true;
                     ssFileImport_Res_r = Controller.Tools.ShellExecute(
                                                                         "Nx to Tc FileImport",
                                                                         CLAs_Obj.ShellExecProg_DPNE,
