@@ -161,7 +161,7 @@ namespace JobManager.CmdTools
                 NxTcTempVariablesSet(jobTemp_DP);
                 if (!CLAGlobal.Instance.Test)
                 {
-                    bool shellExecFlag = false;
+                    bool shellExecFlag = true;
                     ssFileImport_Res_r = Controller.Tools.ShellExecute(
                                                                         "Nx to Tc FileImport",
                                                                         CLAs_Obj.ShellExecProg_DPNE,
@@ -272,7 +272,7 @@ namespace JobManager.CmdTools
                 metaDataOkResultSec.SetDefaultOk(null);
                 this.RunForObjects(Object_cur, MetaData_Res_r);
             }
-            return CLAGlobal.Instance.JobData2Result_Write(null);
+            return CLAGlobal.Instance.JobData2Result_Write();
         }
 
         
