@@ -217,18 +217,6 @@ namespace Infragistics.Win.AppStyling.Runtime
     }
 
     /// <summary>
-    /// Categories are spaced by ten, which leaves gaps to insert a category between two existing
-    /// ones.
-    /// </summary>
-    public enum RoleStateCategory : int
-    {
-        Common = 10,
-        Editor = 20,
-        Grid = 30,
-        Other = 40,
-    }
-
-    /// <summary>
     /// AppliesToRoleAndAllDescendants is zero, so it is the default when nothing has been computed.
     /// </summary>
     internal enum StateCommonality : int

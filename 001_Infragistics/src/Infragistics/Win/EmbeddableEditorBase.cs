@@ -1,0 +1,608 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Windows.Automation;
+using System.Windows.Automation.Provider;
+using Infragistics.Shared;
+using Infragistics.Win.UIAutomation.Stubs;
+
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// The base of the editors an owner (grid, tree, list, editor control) embeds: the editor turns an
+	/// owner's value into elements that draw it, and, while one of its elements is in edit mode, edits
+	/// the value and hands it back to the owner. Written from the editors that derive from it and from
+	/// the owners' calls.
+	/// </summary>
+	public abstract class EmbeddableEditorBase : SubObjectBase
+	{
+		#region Private members
+
+		private EmbeddableEditorOwnerBase defaultOwner;
+		private EmbeddableUIElementBase elementBeingEdited;
+		private IEditorDataFilter dataFilter;
+		private bool isInEditMode;
+		private bool inEnterEditMode;
+		private bool inExitEditMode;
+
+		#endregion //Private members
+
+		#region Constructor
+
+		/// <summary>
+		/// Creates an editor without a default owner.
+		/// </summary>
+		protected EmbeddableEditorBase() : this(null)
+		{
+		}
+
+		/// <summary>
+		/// Creates an editor whose default owner answers for elements of owners that do not.
+		/// </summary>
+		protected EmbeddableEditorBase(EmbeddableEditorOwnerBase defaultOwner)
+		{
+			this.defaultOwner = defaultOwner;
+		}
+
+		#endregion //Constructor
+
+		#region Events
+
+		/// <summary>Fired before the editor enters edit mode.</summary>
+		public event CancelEventHandler BeforeEnterEditMode;
+		/// <summary>Fired after the editor entered edit mode.</summary>
+		public event EventHandler AfterEnterEditMode;
+		/// <summary>Fired before the editor leaves edit mode.</summary>
+		public event BeforeExitEditModeEventHandler BeforeExitEditMode;
+		/// <summary>Fired after the editor left edit mode.</summary>
+		public event EventHandler AfterExitEditMode;
+		/// <summary>Fired when the value in edit mode changes.</summary>
+		public event EventHandler ValueChanged;
+		/// <summary>Fired when the text of the editor changes.</summary>
+		public event EventHandler TextChanged;
+		/// <summary>Fired when the mouse is pressed on an element of the editor.</summary>
+		public event EmbeddableMouseDownEventHandler EmbeddableElementMouseDown;
+		/// <summary>Fired when the editor has its drop down shown.</summary>
+		public event EventHandler AfterDropDown;
+		/// <summary>Fired when the drop down of the editor closed.</summary>
+		public event EventHandler AfterCloseUp;
+		/// <summary>Fired before the drop down of the editor shows.</summary>
+		public event CancelEventHandler BeforeDropDown;
+
+		#endregion //Events
+
+		#region Properties
+
+		/// <summary>The owner that answers for elements whose owner does not.</summary>
+		public EmbeddableEditorOwnerBase DefaultOwner
+		{
+			get { return this.defaultOwner; }
+			set { this.defaultOwner = value; }
+		}
+
+		/// <summary>The element in edit mode, or null.</summary>
+		public EmbeddableUIElementBase ElementBeingEdited
+		{
+			get { return this.elementBeingEdited; }
+		}
+
+		/// <summary>True while an element of this editor is in edit mode.</summary>
+		public bool IsInEditMode
+		{
+			get { return this.isInEditMode; }
+		}
+
+		/// <summary>True while the editor enters edit mode.</summary>
+		protected bool IsEnteringEditMode
+		{
+			get { return this.inEnterEditMode; }
+		}
+
+		/// <summary>True while the editor leaves edit mode.</summary>
+		protected bool IsExitingEditMode
+		{
+			get { return this.inExitEditMode; }
+		}
+
+		/// <summary>The filter that converts values between owner, editor and display.</summary>
+		public IEditorDataFilter DataFilter
+		{
+			get { return this.dataFilter; }
+			set { this.dataFilter = value; }
+		}
+
+		/// <summary>The value being edited.</summary>
+		public virtual object Value
+		{
+			get
+			{
+				if (!this.isInEditMode)
+					throw new InvalidOperationException(SR.GetString("LER_EmbeddableEditorBase_NotInEditMode"));
+				return this.GetEditorValue();
+			}
+			set
+			{
+				if (!this.isInEditMode)
+					throw new InvalidOperationException(SR.GetString("LER_EmbeddableEditorBase_NotInEditMode"));
+				this.SetEditorValueInternal(value);
+			}
+		}
+
+		/// <summary>The text being edited.</summary>
+		public virtual string CurrentEditText
+		{
+			get { return this.isInEditMode ? this.DataValueToText(this.GetEditorValue(), this.elementBeingEdited.Owner, this.elementBeingEdited.OwnerContext) : string.Empty; }
+		}
+
+		/// <summary>True if the edited value is valid.</summary>
+		public virtual bool IsValid
+		{
+			get { string message; return this.IsValidValue(out message); }
+		}
+
+		/// <summary>The type of the edited value.</summary>
+		public virtual Type ExpectedType
+		{
+			get
+			{
+				if (this.elementBeingEdited == null)
+					return typeof(object);
+				return this.elementBeingEdited.Owner.GetDataType(this.elementBeingEdited.OwnerContext);
+			}
+		}
+
+		/// <summary>True if the editor can take the focus.</summary>
+		public virtual bool CanFocus { get { return false; } }
+
+		/// <summary>True if the editor has the focus.</summary>
+		public virtual bool Focused { get { return false; } }
+
+		/// <summary>True if the editor has a drop down.</summary>
+		public virtual bool SupportsDropDown { get { return false; } }
+
+		/// <summary>True if the drop down of the editor is shown.</summary>
+		public virtual bool IsDroppedDown { get { return false; } }
+
+		/// <summary>True if the editor edits text that can be selected.</summary>
+		public virtual bool SupportsSelectableText { get { return false; } }
+
+		/// <summary>True if the editor shows a value list.</summary>
+		public virtual bool SupportsValueList { get { return false; } }
+
+		/// <summary>True if the editor's element can size itself to its content while editing.</summary>
+		public virtual bool SupportsAutoSizeEdit { get { return false; } }
+
+		/// <summary>True if the editor wants the owner's key events.</summary>
+		protected virtual bool WantsOwnerKeyEvents { get { return false; } }
+
+		/// <summary>True if all text is selected when the editor gets the focus.</summary>
+		protected internal virtual bool ShouldSelectAllTextOnFocus { get { return true; } }
+
+		/// <summary>The value list of the editor.</summary>
+		public virtual IValueList ValueList
+		{
+			get { return null; }
+			set { }
+		}
+
+		/// <summary>The name the editor's shared objects take in the application style.</summary>
+		internal virtual string SharedObjectName { get { return null; } }
+
+		/// <summary>The text the editor selects.</summary>
+		protected virtual string SelectedTextInternal { get { return string.Empty; } set { } }
+
+		/// <summary>The start of the selection.</summary>
+		protected virtual int SelectionStartInternal { get { return 0; } set { } }
+
+		/// <summary>The length of the selection.</summary>
+		protected virtual int SelectionLengthInternal { get { return 0; } set { } }
+
+		/// <summary>The length of the text.</summary>
+		protected virtual int TextLengthInternal { get { return 0; } }
+
+		/// <summary>True if the editor supports spell checking.</summary>
+		public virtual bool SupportsSpellChecking { get { return false; } }
+
+		#endregion //Properties
+
+		#region Edit mode
+
+		/// <summary>Puts the element in edit mode.</summary>
+		public bool EnterEditMode(EmbeddableUIElementBase element)
+		{
+			if (element == null)
+				throw new ArgumentNullException("element");
+			if (this.isInEditMode)
+				return this.elementBeingEdited == element;
+
+			bool cancel = false;
+			this.inEnterEditMode = true;
+			try
+			{
+				this.OnBeforeEnterEditMode(ref cancel);
+				if (cancel)
+					return false;
+
+				this.elementBeingEdited = element;
+				this.isInEditMode = true;
+				this.OnAfterEnterEditMode();
+			}
+			finally
+			{
+				this.inEnterEditMode = false;
+			}
+			return true;
+		}
+
+		/// <summary>Takes the element being edited out of edit mode.</summary>
+		public bool ExitEditMode(bool forceExit, bool applyChanges)
+		{
+			if (!this.isInEditMode)
+				return true;
+
+			bool cancel = false;
+			this.inExitEditMode = true;
+			try
+			{
+				this.OnBeforeExitEditMode(ref cancel, forceExit, applyChanges);
+				if (cancel && !forceExit)
+					return false;
+
+				if (applyChanges && this.elementBeingEdited != null)
+				{
+					EmbeddableEditorOwnerBase owner = this.elementBeingEdited.Owner;
+					object context = this.elementBeingEdited.OwnerContext;
+					bool isValid;
+					object newValue = this.GetDataFilteredDestinationValue(this.GetEditorValue(), ConversionDirection.EditorToOwner, out isValid, owner, context);
+					if (isValid)
+						owner.SetValue(context, newValue);
+				}
+
+				this.isInEditMode = false;
+				this.elementBeingEdited = null;
+				this.OnAfterExitEditMode();
+			}
+			finally
+			{
+				this.inExitEditMode = false;
+			}
+			return true;
+		}
+
+		/// <summary>Called before the editor enters edit mode.</summary>
+		protected virtual void OnBeforeEnterEditMode(ref bool cancel)
+		{
+			if (this.BeforeEnterEditMode != null)
+			{
+				CancelEventArgs e = new CancelEventArgs(cancel);
+				this.BeforeEnterEditMode(this, e);
+				cancel = e.Cancel;
+			}
+		}
+
+		/// <summary>Called after the editor entered edit mode.</summary>
+		protected virtual void OnAfterEnterEditMode()
+		{
+			if (this.AfterEnterEditMode != null)
+				this.AfterEnterEditMode(this, EventArgs.Empty);
+		}
+
+		/// <summary>Called before the editor leaves edit mode.</summary>
+		protected virtual void OnBeforeExitEditMode(ref bool cancel, bool forceExit, bool applyChanges)
+		{
+			if (this.BeforeExitEditMode != null)
+			{
+				BeforeExitEditModeEventArgs e = new BeforeExitEditModeEventArgs(applyChanges, forceExit);
+				e.Cancel = cancel;
+				this.BeforeExitEditMode(this, e);
+				cancel = e.Cancel;
+			}
+		}
+
+		/// <summary>Called after the editor left edit mode.</summary>
+		protected virtual void OnAfterExitEditMode()
+		{
+			if (this.AfterExitEditMode != null)
+				this.AfterExitEditMode(this, EventArgs.Empty);
+		}
+
+		/// <summary>Raises ValueChanged.</summary>
+		protected virtual void RaiseValueChangedEvent()
+		{
+			if (this.ValueChanged != null)
+				this.ValueChanged(this, EventArgs.Empty);
+		}
+
+		/// <summary>Raises TextChanged.</summary>
+		protected virtual void RaiseTextChangedEvent()
+		{
+			if (this.TextChanged != null)
+				this.TextChanged(this, EventArgs.Empty);
+		}
+
+		#endregion //Edit mode
+
+		#region Values
+
+		/// <summary>The value the editor holds while in edit mode.</summary>
+		protected abstract object GetEditorValue();
+
+		/// <summary>Sets the value the editor holds while in edit mode.</summary>
+		public virtual void SetEditorValueInternal(object newVal)
+		{
+		}
+
+		/// <summary>True if the value being edited is valid.</summary>
+		public virtual bool IsValidValue(out string errorMessage)
+		{
+			errorMessage = null;
+			return true;
+		}
+
+		/// <summary>True if the editor can edit values of the type.</summary>
+		public abstract bool CanEditType(Type type);
+
+		/// <summary>True if the editor can draw values of the type.</summary>
+		public abstract bool CanRenderType(Type type);
+
+		/// <summary>The text for a data value.</summary>
+		public virtual string DataValueToText(object valueToConvert, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			bool isValid;
+			object text = this.GetDataFilteredDestinationValue(valueToConvert, ConversionDirection.OwnerToDisplay, out isValid, owner, ownerContext);
+			return text == null || text is DBNull ? string.Empty : text.ToString();
+		}
+
+		/// <summary>True if the two values are the same value.</summary>
+		public static bool AreValuesEqual(object x, object y)
+		{
+			if (x == null || x is DBNull)
+				return y == null || y is DBNull;
+			return x.Equals(y);
+		}
+
+		/// <summary>
+		/// Converts a value in the given direction: the data filter first, when there is one, and the
+		/// editor's own conversion when the filter does not handle it.
+		/// </summary>
+		public object GetDataFilteredDestinationValue(object sourceVal, ConversionDirection direction, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			Type destinationType = direction == ConversionDirection.EditorToOwner ? owner.GetDataType(ownerContext) : (direction == ConversionDirection.EditorToDisplay ? typeof(string) : null);
+			if (this.dataFilter != null)
+			{
+				EditorDataFilterConvertArgs args = new EditorDataFilterConvertArgs(this, direction, sourceVal, destinationType, owner, ownerContext);
+				object filtered = this.dataFilter.Convert(args);
+				this.dfCache.CanHandle[(int)direction] = args.Handled ? DefaultableBoolean.True : DefaultableBoolean.False;
+				if (args.Handled)
+				{
+					isValidConversion = args.IsValid;
+					return filtered;
+				}
+			}
+			return this.GetAutoConvertedDestinationValue(direction, sourceVal, destinationType, out isValidConversion, owner, ownerContext);
+		}
+
+		/// <summary>
+		/// What the data filter answered for each conversion direction the last time it was asked
+		/// (Default until then).
+		/// </summary>
+		internal sealed class DataFilterCache
+		{
+			internal readonly DefaultableBoolean[] CanHandle = new DefaultableBoolean[4];
+		}
+
+		internal readonly DataFilterCache dfCache = new DataFilterCache();
+
+		/// <summary>Converts a value to the type of the destination.</summary>
+		protected virtual object GetAutoConvertedDestinationValue(ConversionDirection direction, object sourceVal, Type destinationType, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			isValidConversion = true;
+			if (sourceVal == null || destinationType == null || sourceVal is DBNull || destinationType.IsInstanceOfType(sourceVal))
+				return sourceVal;
+			try
+			{
+				if (destinationType == typeof(string))
+					return sourceVal.ToString();
+				return Convert.ChangeType(sourceVal, Nullable.GetUnderlyingType(destinationType) ?? destinationType, System.Globalization.CultureInfo.CurrentCulture);
+			}
+			catch (Exception)
+			{
+				isValidConversion = false;
+				return null;
+			}
+		}
+
+		#endregion //Values
+
+		#region Elements
+
+		/// <summary>The type of the element this editor draws with.</summary>
+		public abstract Type GetEmbeddableElementType();
+
+		/// <summary>
+		/// The element that draws the owner's value: the previous element when it is of this editor's
+		/// type, else a new one.
+		/// </summary>
+		public abstract EmbeddableUIElementBase GetEmbeddableElement(UIElement parentElement, EmbeddableEditorOwnerBase owner, object ownerContext, bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, bool isToolTip, EmbeddableUIElementBase previousElement);
+
+		/// <summary>A copy of this editor with the given default owner.</summary>
+		public abstract EmbeddableEditorBase Clone(EmbeddableEditorOwnerBase defaultOwner);
+
+		/// <summary>Takes over the settings of another editor.</summary>
+		protected virtual void InitializeFrom(EmbeddableEditorBase source)
+		{
+			this.dataFilter = source.dataFilter;
+		}
+
+		/// <summary>The size the element needs for the value.</summary>
+		protected virtual Size GetSize(ref EditorSizeInfo sizeInfo)
+		{
+			return Size.Empty;
+		}
+
+		/// <summary>The accessible object of an element of this editor.</summary>
+		public virtual AccessibleObject CreateAccessibilityInstance(AccessibleObject parent, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return new EmbeddableEditorAccessibleObject(parent, this, owner, ownerContext);
+		}
+
+		/// <summary>The UI automation provider of an element of this editor.</summary>
+		public virtual EmbeddableEditorUIAProviderStub CreateUIAutomationProvider(FragmentUIAProviderStub parent, FragmentRootUIAProviderStub fragmentRoot, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return null;
+		}
+
+		/// <summary>True if the key is one the editor handles itself.</summary>
+		public virtual bool IsInputKey(Keys keyData)
+		{
+			return false;
+		}
+
+		/// <summary>Gives the focus to the editor.</summary>
+		public virtual bool Focus()
+		{
+			return false;
+		}
+
+		/// <summary>Shows the drop down.</summary>
+		public virtual bool DropDown()
+		{
+			return false;
+		}
+
+		/// <summary>Closes the drop down.</summary>
+		public virtual void CloseUp()
+		{
+		}
+
+		/// <summary>Called when the owner gets a key down while the editor is in edit mode.</summary>
+		protected virtual void OnOwnerKeyDown(KeyEventArgs e)
+		{
+		}
+
+		/// <summary>Called when the owner gets a key up while the editor is in edit mode.</summary>
+		protected virtual void OnOwnerKeyUp(KeyEventArgs e)
+		{
+		}
+
+		/// <summary>Called when the owner gets a key press while the editor is in edit mode.</summary>
+		protected virtual void OnOwnerKeyPress(KeyPressEventArgs e)
+		{
+		}
+
+		/// <summary>Called when the object is disposed.</summary>
+		protected override void OnDispose()
+		{
+			if (this.isInEditMode)
+				this.ExitEditMode(true, false);
+		}
+
+		#endregion //Elements
+
+		#region Nested types
+
+		/// <summary>What the owner asks the size of an element for.</summary>
+		public struct EditorSizeInfo
+		{
+			/// <summary>The owner of the element.</summary>
+			public EmbeddableEditorOwnerBase Owner;
+			/// <summary>The owner's context of the element.</summary>
+			public object OwnerContext;
+			/// <summary>The value to size.</summary>
+			public object Value;
+			/// <summary>True to reserve space for the edit elements.</summary>
+			public bool ReserveSpaceForEditElements;
+			/// <summary>The widest the element may be.</summary>
+			public int MaxWidth;
+			/// <summary>The graphics to measure with.</summary>
+			public Graphics Graphics;
+		}
+
+		/// <summary>The accessible object of an element of an editor.</summary>
+		public class EmbeddableEditorAccessibleObject : AccessibleObject
+		{
+			private AccessibleObject parent;
+			private EmbeddableEditorBase editor;
+			private EmbeddableEditorOwnerBase owner;
+			private object ownerContext;
+
+			/// <summary>Creates the accessible object.</summary>
+			public EmbeddableEditorAccessibleObject(AccessibleObject parent, EmbeddableEditorBase editor, EmbeddableEditorOwnerBase owner, object ownerContext)
+			{
+				this.parent = parent;
+				this.editor = editor;
+				this.owner = owner;
+				this.ownerContext = ownerContext;
+			}
+
+			/// <summary>The editor.</summary>
+			public EmbeddableEditorBase Editor { get { return this.editor; } }
+			/// <summary>The owner.</summary>
+			public EmbeddableEditorOwnerBase Owner { get { return this.owner; } }
+			/// <summary>The owner's context.</summary>
+			public object OwnerContext { get { return this.ownerContext; } }
+			/// <summary>The parent.</summary>
+			public override AccessibleObject Parent { get { return this.parent; } }
+		}
+
+		/// <summary>The UI automation provider of an element of an editor.</summary>
+		public abstract class EmbeddableEditorUIAProviderStub : FragmentUIAProviderStub
+		{
+			private FragmentUIAProviderStub parent;
+			private FragmentRootUIAProviderStub fragmentRoot;
+			private EmbeddableEditorBase editor;
+			private EmbeddableEditorOwnerBase editorOwner;
+			private object editorOwnerContext;
+
+			/// <summary>Creates the provider.</summary>
+			protected EmbeddableEditorUIAProviderStub(FragmentUIAProviderStub parent, FragmentRootUIAProviderStub fragmentRoot, EmbeddableEditorBase editor, EmbeddableEditorOwnerBase editorOwner, object editorOwnerContext)
+				: base(editorOwnerContext)
+			{
+				this.parent = parent;
+				this.fragmentRoot = fragmentRoot;
+				this.editor = editor;
+				this.editorOwner = editorOwner;
+				this.editorOwnerContext = editorOwnerContext;
+			}
+
+			/// <summary>The editor.</summary>
+			public EmbeddableEditorBase Editor { get { return this.editor; } }
+			/// <summary>The owner of the editor.</summary>
+			public EmbeddableEditorOwnerBase EditorOwner { get { return this.editorOwner; } }
+			/// <summary>The owner's context.</summary>
+			public object EditorOwnerContext { get { return this.editorOwnerContext; } }
+			/// <summary>The element of the editor for the owner's context.</summary>
+			public EmbeddableUIElementBase UIElement { get { return this.editorOwner != null ? this.editorOwner.GetEditorElement(this.editorOwnerContext) : null; } }
+			/// <summary>True while the element is in edit mode.</summary>
+			public bool IsInEditMode { get { return this.editor.IsInEditMode && this.editor.ElementBeingEdited != null && this.editor.ElementBeingEdited.OwnerContext == this.editorOwnerContext; } }
+
+			/// <summary>Sets the value from text.</summary>
+			public virtual void SetValue(string value)
+			{
+			}
+
+			/// <summary>The parent provider.</summary>
+			public override IRawElementProviderFragment GetParent() { return this.parent as IRawElementProviderFragment; }
+			/// <summary>The root provider.</summary>
+			public override IRawElementProviderFragmentRoot GetFragmentRoot() { return this.fragmentRoot as IRawElementProviderFragmentRoot; }
+			/// <summary>True if the owner enables the element.</summary>
+			protected override bool GetIsEnabled() { return this.editorOwner == null || this.editorOwner.IsEnabled(this.editorOwnerContext); }
+			/// <summary>True if the editor can take the focus.</summary>
+			protected override bool GetIsKeyboardFocusable() { return this.editor.CanFocus; }
+			/// <summary>The control that owns the element.</summary>
+			protected override Control GetMarshallingControl() { return this.editorOwner != null ? this.editorOwner.GetControl(this.editorOwnerContext) : null; }
+			/// <summary>The screen rectangle of the element.</summary>
+			public override Rectangle GetBoundingRectangle()
+			{
+				EmbeddableUIElementBase element = this.UIElement;
+				Control control = this.GetMarshallingControl();
+				if (element == null || control == null)
+					return Rectangle.Empty;
+				return control.RectangleToScreen(element.Rect);
+			}
+		}
+
+		#endregion //Nested types
+	}
+}

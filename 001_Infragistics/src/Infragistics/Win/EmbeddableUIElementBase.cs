@@ -1,0 +1,140 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// The element an embeddable editor draws an owner's value with: it holds the owner, the owner's
+	/// context, the editor and the flags the owner created it with, and answers for its owner's
+	/// context when asked. Written from the elements that derive from it and from their callers.
+	/// </summary>
+	public abstract class EmbeddableUIElementBase : UIElement
+	{
+		#region Private members
+
+		private EmbeddableEditorOwnerBase owner;
+		private EmbeddableEditorBase editor;
+		private object ownerContext;
+		private bool includeEditElements;
+		private bool reserveSpaceForEditElements;
+		private bool drawOuterBorders;
+		private bool isToolTip;
+
+		#endregion //Private members
+
+		#region Constructor
+
+		/// <summary>
+		/// Creates the element of an editor for an owner's context.
+		/// </summary>
+		protected EmbeddableUIElementBase(UIElement parentElement, EmbeddableEditorOwnerBase owner, EmbeddableEditorBase editor, object ownerContext, bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, bool isToolTip)
+			: base(parentElement)
+		{
+			this.Initialize(owner, editor, ownerContext, includeEditElements, reserveSpaceForEditElements, drawOuterBorders, isToolTip);
+		}
+
+		#endregion //Constructor
+
+		#region Initialize
+
+		/// <summary>
+		/// Sets the owner, editor, context and flags the element draws with; an owner calls it when it
+		/// reuses an element for another context.
+		/// </summary>
+		public virtual void Initialize(EmbeddableEditorOwnerBase owner, EmbeddableEditorBase editor, object ownerContext, bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, bool isToolTip)
+		{
+			if (this.owner != owner || this.editor != editor || this.ownerContext != ownerContext
+				|| this.includeEditElements != includeEditElements || this.reserveSpaceForEditElements != reserveSpaceForEditElements
+				|| this.drawOuterBorders != drawOuterBorders || this.isToolTip != isToolTip)
+				this.DirtyChildElements(true);
+
+			this.owner = owner;
+			this.editor = editor;
+			this.ownerContext = ownerContext;
+			this.includeEditElements = includeEditElements;
+			this.reserveSpaceForEditElements = reserveSpaceForEditElements;
+			this.drawOuterBorders = drawOuterBorders;
+			this.isToolTip = isToolTip;
+		}
+
+		#endregion //Initialize
+
+		#region Properties
+
+		/// <summary>The owner of the value.</summary>
+		public EmbeddableEditorOwnerBase Owner { get { return this.owner; } }
+
+		/// <summary>The editor the element belongs to.</summary>
+		public EmbeddableEditorBase Editor { get { return this.editor; } }
+
+		/// <summary>The owner's context of the value.</summary>
+		public object OwnerContext { get { return this.ownerContext; } }
+
+		/// <summary>True if the element shows the elements used while editing (buttons, ...).</summary>
+		public bool IncludeEditElements { get { return this.includeEditElements; } }
+
+		/// <summary>True if the element leaves room for the edit elements even when it does not show them.</summary>
+		public bool ReserveSpaceForEditElements { get { return this.reserveSpaceForEditElements; } }
+
+		/// <summary>True if the element draws its outer borders.</summary>
+		public bool DrawOuterBorders { get { return this.drawOuterBorders; } }
+
+		/// <summary>True if the element draws a tool tip.</summary>
+		public bool IsToolTip { get { return this.isToolTip; } }
+
+		/// <summary>True while the element is the one its editor edits.</summary>
+		public virtual bool IsInEditMode
+		{
+			get { return this.editor != null && this.editor.IsInEditMode && this.editor.ElementBeingEdited == this; }
+		}
+
+		/// <summary>True while the mouse is over the element or one of its children.</summary>
+		public bool IsMouseOver
+		{
+			get
+			{
+				Control control = this.Control;
+				if (control == null || !control.IsHandleCreated)
+					return false;
+				return this.Rect.Contains(control.PointToClient(Control.MousePosition));
+			}
+		}
+
+		/// <summary>True while the drop down of the editor is shown for this element.</summary>
+		public bool IsDroppedDown
+		{
+			get { return this.IsInEditMode && this.editor.IsDroppedDown; }
+		}
+
+		/// <summary>True if the whole value fits in the element.</summary>
+		public virtual bool IsDataFullyVisible { get { return true; } }
+
+		/// <summary>The element's context: the owner's context when asked for its type.</summary>
+		public object ContextContainer { get { return this.ownerContext; } }
+
+		#endregion //Properties
+
+		#region GetContext
+
+		/// <summary>
+		/// The owner's context, the owner or the editor when one of these is of the type asked for,
+		/// else what the base finds.
+		/// </summary>
+		public override object GetContext(Type type, bool checkParentElementContexts)
+		{
+			if (type != null)
+			{
+				if (this.ownerContext != null && type.IsInstanceOfType(this.ownerContext))
+					return this.ownerContext;
+				if (this.owner != null && type.IsInstanceOfType(this.owner))
+					return this.owner;
+				if (this.editor != null && type.IsInstanceOfType(this.editor))
+					return this.editor;
+			}
+			return base.GetContext(type, checkParentElementContexts);
+		}
+
+		#endregion //GetContext
+	}
+}
