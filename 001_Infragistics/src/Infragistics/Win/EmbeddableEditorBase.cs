@@ -220,6 +220,7 @@ namespace Infragistics.Win
 			this.inEnterEditMode = true;
 			try
 			{
+				element.OnBeforeEnterEditMode();
 				this.OnBeforeEnterEditMode(ref cancel);
 				if (cancel)
 					return false;
@@ -465,15 +466,121 @@ namespace Infragistics.Win
 			return false;
 		}
 
-		/// <summary>Shows the drop down.</summary>
-		public virtual bool DropDown()
+		/// <summary>Shows the drop down of the element being edited.</summary>
+		public bool DropDown()
+		{
+			if (!this.isInEditMode || !this.SupportsDropDown || this.IsDroppedDown)
+				return false;
+			bool cancel = false;
+			this.OnBeforeDropDown(ref cancel);
+			if (cancel || !this.DoDropDown())
+				return false;
+			this.OnAfterDropDown();
+			return true;
+		}
+
+		/// <summary>Closes the drop down.</summary>
+		public void CloseUp()
+		{
+			if (!this.IsDroppedDown)
+				return;
+			this.DoCloseUp();
+			this.OnAfterCloseUp();
+		}
+
+		/// <summary>Shows the drop down; false when there is none to show.</summary>
+		protected virtual bool DoDropDown()
 		{
 			return false;
 		}
 
 		/// <summary>Closes the drop down.</summary>
-		public virtual void CloseUp()
+		protected virtual void DoCloseUp()
 		{
+		}
+
+		/// <summary>Called before the drop down shows.</summary>
+		protected virtual void OnBeforeDropDown(ref bool cancel)
+		{
+			if (this.BeforeDropDown != null)
+			{
+				CancelEventArgs e = new CancelEventArgs(cancel);
+				this.BeforeDropDown(this, e);
+				cancel = e.Cancel;
+			}
+		}
+
+		/// <summary>Called after the drop down showed.</summary>
+		protected virtual void OnAfterDropDown()
+		{
+			if (this.AfterDropDown != null)
+				this.AfterDropDown(this, EventArgs.Empty);
+		}
+
+		/// <summary>Called after the drop down closed.</summary>
+		protected virtual void OnAfterCloseUp()
+		{
+			if (this.AfterCloseUp != null)
+				this.AfterCloseUp(this, EventArgs.Empty);
+		}
+
+		/// <summary>Merges the appearance the value calls for (a value list item's, ...); none by default.</summary>
+		public virtual void ApplyValueAppearance(ref AppearanceData appData, ref AppearancePropFlags resolveFlags, object dataVal, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+		}
+
+		/// <summary>True if the editor compares the owner's values by value rather than by text.</summary>
+		public virtual bool ComparesByValue(EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return false;
+		}
+
+		/// <summary>The text for a data value, with or without the owner's format.</summary>
+		public virtual string DataValueToText(object valueToConvert, EmbeddableEditorOwnerBase owner, object ownerContext, bool applyFormatString)
+		{
+			return this.DataValueToText(valueToConvert, owner, ownerContext);
+		}
+
+		/// <summary>The value shown while in edit mode.</summary>
+		protected virtual string GetDisplayValue()
+		{
+			object value = this.isInEditMode ? this.GetEditorValue() : null;
+			return value == null || value is DBNull ? string.Empty : value.ToString();
+		}
+
+		/// <summary>The object a spell checker checks, or null.</summary>
+		public virtual object GetSpellCheckTarget()
+		{
+			return null;
+		}
+
+		/// <summary>True if the converted value is one the destination takes; else the message says why.</summary>
+		protected virtual bool IsDestinationValueValid(ConversionDirection direction, object destinationVal, EmbeddableEditorOwnerBase owner, object ownerContext, out string message)
+		{
+			message = null;
+			return true;
+		}
+
+		/// <summary>Called when the DPI of the editor's control changed.</summary>
+		internal virtual void NotifyDpiChanged()
+		{
+		}
+
+		/// <summary>Handles a key message the owner forwards; false when not handled.</summary>
+		protected internal virtual bool ProcessForwardedKeyMessage(ref Message m)
+		{
+			return false;
+		}
+
+		/// <summary>Merges the appearance the owner gives the null text; none by default.</summary>
+		internal virtual void ResolveOwnerNullTextAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+		}
+
+		/// <summary>True if the editor shows the ink button for the ink provider.</summary>
+		public virtual bool ResolveShowInkButton(IInkProvider inkProvider, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			return false;
 		}
 
 		/// <summary>Called when the owner gets a key down while the editor is in edit mode.</summary>
@@ -520,7 +627,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>The accessible object of an element of an editor.</summary>
-		public class EmbeddableEditorAccessibleObject : AccessibleObject
+		public class EmbeddableEditorAccessibleObject : AccessibleObjectWrapper
 		{
 			private AccessibleObject parent;
 			private EmbeddableEditorBase editor;
@@ -544,6 +651,165 @@ namespace Infragistics.Win
 			public object OwnerContext { get { return this.ownerContext; } }
 			/// <summary>The parent.</summary>
 			public override AccessibleObject Parent { get { return this.parent; } }
+
+			/// <summary>The element of the editor for the owner's context, or null.</summary>
+			public EmbeddableUIElementBase UIElement
+			{
+				get { return this.owner != null ? this.owner.GetEditorElement(this.ownerContext) : null; }
+			}
+
+			/// <summary>The control that shows the element.</summary>
+			protected override Control GetMarshallingControl()
+			{
+				return this.owner != null ? this.owner.GetControl(this.ownerContext) : null;
+			}
+
+			/// <summary>The screen bounds of the element.</summary>
+			public override Rectangle Bounds
+			{
+				get { return this.GetScreenRect(this.UIElement); }
+			}
+
+			/// <summary>The value list the element shows, or null.</summary>
+			protected virtual IValueList ValueList
+			{
+				get { return this.owner != null ? this.owner.GetValueList(this.ownerContext) : null; }
+			}
+
+			/// <summary>The index of a child accessible object among the children, or -1.</summary>
+			protected virtual int IndexOf(AccessibleObjectWrapper child)
+			{
+				int count = this.GetChildCount();
+				for (int i = 0; i < count; i++)
+				{
+					if (this.GetChild(i) == child)
+						return i;
+				}
+				return -1;
+			}
+
+			/// <summary>The child next to a child in the direction, or null.</summary>
+			protected internal virtual AccessibleObject PerformChildNavigation(AccessibleObjectWrapper child, AccessibleNavigation direction)
+			{
+				int index = this.IndexOf(child);
+				if (index < 0)
+					return null;
+				switch (direction)
+				{
+					case AccessibleNavigation.Next:
+					case AccessibleNavigation.Right:
+					case AccessibleNavigation.Down:
+						return index + 1 < this.GetChildCount() ? this.GetChild(index + 1) : null;
+					case AccessibleNavigation.Previous:
+					case AccessibleNavigation.Left:
+					case AccessibleNavigation.Up:
+						return index > 0 ? this.GetChild(index - 1) : null;
+				}
+				return null;
+			}
+
+			/// <summary>The screen rectangle of an element of the owner's control.</summary>
+			internal Rectangle GetScreenRect(UIElement element)
+			{
+				Control control = this.GetMarshallingControl();
+				if (element == null || control == null || control.IsDisposed)
+					return Rectangle.Empty;
+				return control.RectangleToScreen(element.Rect);
+			}
+
+			/// <summary>The accessible object of a part of an editor's element (a button, an item, ...).</summary>
+			public abstract class EditorChildAccessibleObject : AccessibleObjectWrapper
+			{
+				private EmbeddableEditorAccessibleObject parent;
+
+				/// <summary>Creates the accessible object of a part.</summary>
+				protected EditorChildAccessibleObject(EmbeddableEditorAccessibleObject parent)
+				{
+					this.parent = parent;
+				}
+
+				/// <summary>The accessible object of the editor's element.</summary>
+				public override AccessibleObject Parent { get { return this.parent; } }
+
+				/// <summary>The accessible object of the editor's element.</summary>
+				protected EmbeddableEditorAccessibleObject EditorAccessibleObject { get { return this.parent; } }
+
+				/// <summary>The control that shows the editor's element.</summary>
+				protected override Control GetMarshallingControl()
+				{
+					return this.parent.GetMarshallingControl();
+				}
+
+				/// <summary>The screen bounds of the part's element.</summary>
+				public override Rectangle Bounds
+				{
+					get { return this.parent.GetScreenRect(this.parent.GetChildUIElement(this)); }
+				}
+			}
+
+			/// <summary>The accessible object of the drop down button of an editor.</summary>
+			public class DropDownButtonAccessibleObject : EditorChildAccessibleObject
+			{
+				/// <summary>Creates the accessible object.</summary>
+				public DropDownButtonAccessibleObject(EmbeddableEditorAccessibleObject parent) : base(parent)
+				{
+				}
+
+				/// <summary>A push button.</summary>
+				public override AccessibleRole Role { get { return AccessibleRole.PushButton; } }
+
+				/// <summary>Press.</summary>
+				public override string DefaultAction
+				{
+					get { return SR.GetString("DefaultAction_Press"); }
+				}
+
+				/// <summary>Shows or closes the drop down.</summary>
+				public override void DoDefaultAction()
+				{
+					EmbeddableEditorBase editor = this.EditorAccessibleObject.Editor;
+					if (editor.IsDroppedDown)
+						editor.CloseUp();
+					else
+					{
+						EmbeddableUIElementBase element = this.EditorAccessibleObject.UIElement;
+						if (element != null && !editor.IsInEditMode)
+							editor.EnterEditMode(element);
+						editor.DropDown();
+					}
+				}
+			}
+
+			/// <summary>The accessible object of the value list of an editor.</summary>
+			public class ValueListAccessibleObject : EditorChildAccessibleObject
+			{
+				/// <summary>Creates the accessible object.</summary>
+				public ValueListAccessibleObject(EmbeddableEditorAccessibleObject parent) : base(parent)
+				{
+				}
+
+				/// <summary>A list.</summary>
+				public override AccessibleRole Role { get { return AccessibleRole.List; } }
+
+				/// <summary>The number of items.</summary>
+				public override int GetChildCount()
+				{
+					IValueList list = this.EditorAccessibleObject.ValueList;
+					return list != null ? list.ItemCount : 0;
+				}
+			}
+
+			/// <summary>The accessible object of the ink button of an editor.</summary>
+			public class InkPopupButtonAccessibleObject : EditorChildAccessibleObject
+			{
+				/// <summary>Creates the accessible object.</summary>
+				public InkPopupButtonAccessibleObject(EmbeddableEditorAccessibleObject parent) : base(parent)
+				{
+				}
+
+				/// <summary>A push button.</summary>
+				public override AccessibleRole Role { get { return AccessibleRole.PushButton; } }
+			}
 		}
 
 		/// <summary>The UI automation provider of an element of an editor.</summary>
@@ -557,7 +823,7 @@ namespace Infragistics.Win
 
 			/// <summary>Creates the provider.</summary>
 			protected EmbeddableEditorUIAProviderStub(FragmentUIAProviderStub parent, FragmentRootUIAProviderStub fragmentRoot, EmbeddableEditorBase editor, EmbeddableEditorOwnerBase editorOwner, object editorOwnerContext)
-				: base(editorOwnerContext)
+				: base(editorOwnerContext ?? editor)
 			{
 				this.parent = parent;
 				this.fragmentRoot = fragmentRoot;
@@ -572,20 +838,43 @@ namespace Infragistics.Win
 			public EmbeddableEditorOwnerBase EditorOwner { get { return this.editorOwner; } }
 			/// <summary>The owner's context.</summary>
 			public object EditorOwnerContext { get { return this.editorOwnerContext; } }
+			/// <summary>The root provider the element stands under.</summary>
+			public FragmentRootUIAProviderStub FragmentRootStub { get { return this.fragmentRoot; } }
 			/// <summary>The element of the editor for the owner's context.</summary>
 			public EmbeddableUIElementBase UIElement { get { return this.editorOwner != null ? this.editorOwner.GetEditorElement(this.editorOwnerContext) : null; } }
 			/// <summary>True while the element is in edit mode.</summary>
 			public bool IsInEditMode { get { return this.editor.IsInEditMode && this.editor.ElementBeingEdited != null && this.editor.ElementBeingEdited.OwnerContext == this.editorOwnerContext; } }
 
 			/// <summary>Sets the value from text.</summary>
-			public virtual void SetValue(string value)
+			protected virtual void SetValue(string value)
 			{
 			}
 
+			/// <summary>The element that shows a child provider, or null.</summary>
+			protected internal virtual UIElement GetChildUIElement(FragmentUIAProviderStub child)
+			{
+				return null;
+			}
+
+			/// <summary>The child provider that stands for an element, or null.</summary>
+			protected virtual FragmentUIAProviderStub GetChildProviderFromUIElement(UIElement element)
+			{
+				return null;
+			}
+
+			/// <summary>The provider at a point of the control: the child whose element is there, else this one.</summary>
+			public virtual IRawElementProviderFragment ElementProviderFromPoint(Point clientPoint)
+			{
+				EmbeddableUIElementBase element = this.UIElement;
+				UIElement hit = element != null ? element.ElementFromPoint(clientPoint) : null;
+				FragmentUIAProviderStub child = hit != null ? this.GetChildProviderFromUIElement(hit) : null;
+				return child != null ? child.Provider : this.Provider;
+			}
+
 			/// <summary>The parent provider.</summary>
-			public override IRawElementProviderFragment GetParent() { return this.parent as IRawElementProviderFragment; }
+			public override IRawElementProviderFragment GetParent() { return this.parent != null ? this.parent.Provider : null; }
 			/// <summary>The root provider.</summary>
-			public override IRawElementProviderFragmentRoot GetFragmentRoot() { return this.fragmentRoot as IRawElementProviderFragmentRoot; }
+			public override IRawElementProviderFragmentRoot GetFragmentRoot() { return this.fragmentRoot != null ? this.fragmentRoot.Provider as IRawElementProviderFragmentRoot : null; }
 			/// <summary>True if the owner enables the element.</summary>
 			protected override bool GetIsEnabled() { return this.editorOwner == null || this.editorOwner.IsEnabled(this.editorOwnerContext); }
 			/// <summary>True if the editor can take the focus.</summary>
@@ -595,11 +884,140 @@ namespace Infragistics.Win
 			/// <summary>The screen rectangle of the element.</summary>
 			public override Rectangle GetBoundingRectangle()
 			{
-				EmbeddableUIElementBase element = this.UIElement;
+				return this.GetScreenRect(this.UIElement);
+			}
+
+			internal Rectangle GetScreenRect(UIElement element)
+			{
 				Control control = this.GetMarshallingControl();
-				if (element == null || control == null)
+				if (element == null || control == null || control.IsDisposed)
 					return Rectangle.Empty;
 				return control.RectangleToScreen(element.Rect);
+			}
+
+			/// <summary>The parts of an editor's element that have providers of their own.</summary>
+			public enum EditorChildType
+			{
+				EditArea,
+				ButtonsCollection,
+				DropDownButton,
+				InkButton,
+				ValueList,
+				Other
+			}
+
+			/// <summary>A provider of a part of an editor's element.</summary>
+			public interface IEditorChild
+			{
+				/// <summary>Which part the provider stands for.</summary>
+				EditorChildType ChildTypeResolved { get; }
+			}
+
+			/// <summary>The provider of a part of an editor's element.</summary>
+			public abstract class EditorChildUIAProviderStub : FragmentUIAProviderStub, IEditorChild
+			{
+				private FragmentUIAProviderStub parent;
+				private FragmentRootUIAProviderStub fragmentRoot;
+
+				/// <summary>Creates the provider of a part of its parent's element.</summary>
+				protected EditorChildUIAProviderStub(object context, FragmentUIAProviderStub parent, FragmentRootUIAProviderStub fragmentRoot)
+					: base(context)
+				{
+					this.parent = parent;
+					this.fragmentRoot = fragmentRoot;
+				}
+
+				/// <summary>Creates the provider of a part of an editor's element.</summary>
+				protected EditorChildUIAProviderStub(EmbeddableEditorUIAProviderStub parent, FragmentRootUIAProviderStub fragmentRoot)
+					: this(parent, parent, fragmentRoot)
+				{
+				}
+
+				/// <summary>Which part the provider stands for.</summary>
+				protected abstract EditorChildType ChildType { get; }
+
+				EditorChildType IEditorChild.ChildTypeResolved { get { return this.ChildType; } }
+
+				/// <summary>The provider of the editor's element, or null.</summary>
+				protected virtual EmbeddableEditorUIAProviderStub EditorStub { get { return this.parent as EmbeddableEditorUIAProviderStub; } }
+
+				/// <summary>The root provider.</summary>
+				protected FragmentRootUIAProviderStub FragmentRootStub { get { return this.fragmentRoot; } }
+
+				/// <summary>The parent provider.</summary>
+				public override IRawElementProviderFragment GetParent() { return this.parent != null ? this.parent.Provider : null; }
+				/// <summary>The root provider.</summary>
+				public override IRawElementProviderFragmentRoot GetFragmentRoot() { return this.fragmentRoot != null ? this.fragmentRoot.Provider as IRawElementProviderFragmentRoot : null; }
+				/// <summary>Enabled when the editor's element is.</summary>
+				protected override bool GetIsEnabled() { EmbeddableEditorUIAProviderStub stub = this.EditorStub; return stub == null || stub.GetIsEnabled(); }
+				/// <summary>Parts take no focus of their own.</summary>
+				protected override bool GetIsKeyboardFocusable() { return false; }
+				/// <summary>The control of the editor's element.</summary>
+				protected override Control GetMarshallingControl() { EmbeddableEditorUIAProviderStub stub = this.EditorStub; return stub != null ? stub.GetMarshallingControl() : null; }
+				/// <summary>The screen rectangle of the part's element.</summary>
+				public override Rectangle GetBoundingRectangle()
+				{
+					EmbeddableEditorUIAProviderStub stub = this.EditorStub;
+					return stub != null ? stub.GetScreenRect(stub.GetChildUIElement(this)) : Rectangle.Empty;
+				}
+			}
+
+			/// <summary>The provider of the edit area of an editor's element.</summary>
+			public class EditAreaUIAProviderStub : EditorChildUIAProviderStub
+			{
+				/// <summary>Creates the provider.</summary>
+				public EditAreaUIAProviderStub(EmbeddableEditorUIAProviderStub parent, FragmentRootUIAProviderStub fragmentRoot) : base(parent, fragmentRoot)
+				{
+				}
+
+				/// <summary>The edit area.</summary>
+				protected override EditorChildType ChildType { get { return EditorChildType.EditArea; } }
+
+				/// <summary>An edit.</summary>
+				public override ControlType GetControlType() { return ControlType.Edit; }
+			}
+
+			/// <summary>The provider of the drop down button of an editor's element.</summary>
+			public class DropDownButtonUIAProviderStub : EditorChildUIAProviderStub, IInvokeProvider
+			{
+				/// <summary>Creates the provider.</summary>
+				public DropDownButtonUIAProviderStub(EmbeddableEditorUIAProviderStub parent, FragmentRootUIAProviderStub fragmentRoot) : base(parent, fragmentRoot)
+				{
+				}
+
+				/// <summary>The drop down button.</summary>
+				protected override EditorChildType ChildType { get { return EditorChildType.DropDownButton; } }
+
+				/// <summary>A button.</summary>
+				public override ControlType GetControlType() { return ControlType.Button; }
+
+				void IInvokeProvider.Invoke()
+				{
+					EmbeddableEditorUIAProviderStub stub = this.EditorStub;
+					if (stub == null)
+						return;
+					EmbeddableEditorBase editor = stub.Editor;
+					if (editor.IsDroppedDown)
+						editor.CloseUp();
+					else
+					{
+						EmbeddableUIElementBase element = stub.UIElement;
+						if (element != null && !editor.IsInEditMode)
+							editor.EnterEditMode(element);
+						editor.DropDown();
+					}
+				}
+			}
+
+			/// <summary>The provider of the value list of an editor's element.</summary>
+			public class ValueListUIAProviderStub : Infragistics.Win.ValueList.ValueListBaseUIAProviderStub, IEditorChild
+			{
+				/// <summary>Creates the provider.</summary>
+				public ValueListUIAProviderStub(IValueList valueList, EmbeddableEditorUIAProviderStub parent) : base(valueList, parent)
+				{
+				}
+
+				EditorChildType IEditorChild.ChildTypeResolved { get { return EditorChildType.ValueList; } }
 			}
 		}
 

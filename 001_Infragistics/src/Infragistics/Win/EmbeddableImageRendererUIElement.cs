@@ -7,7 +7,6 @@ namespace Infragistics.Win
 	using System.IO;
 
 	using Infragistics.Shared;
-	using Infragistics.Shared.Resources;
 
 	public class EmbeddableImageRendererUIElement : EmbeddableUIElementBase
 	{

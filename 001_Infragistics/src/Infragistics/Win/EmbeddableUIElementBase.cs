@@ -58,6 +58,11 @@ namespace Infragistics.Win
 			this.isToolTip = isToolTip;
 		}
 
+		/// <summary>Called by the editor before it puts the element in edit mode.</summary>
+		internal virtual void OnBeforeEnterEditMode()
+		{
+		}
+
 		#endregion //Initialize
 
 		#region Properties

@@ -10,9 +10,8 @@ namespace Infragistics.Win
 	/// <summary>
 	/// A condition a value is matched against.
 	/// </summary>
-	public interface ICondition
+	public interface ICondition : ICloneable
 	{
 		bool Matches(object value, IConditionContextProvider contextProvider);
-		object Clone();
 	}
 }

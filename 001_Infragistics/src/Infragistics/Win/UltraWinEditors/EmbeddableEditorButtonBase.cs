@@ -934,12 +934,12 @@ namespace Infragistics.Win.UltraWinEditors
             private EditorButtonsCollection.EditorButtonsCollectionUIAProviderStub buttonsLeftStub;
             private EditorButtonsCollection.EditorButtonsCollectionUIAProviderStub buttonsRightStub;
 
-            internal EmbeddableEditorButtonBaseUIAProviderStub(Stubs.FragmentUIAProviderStub parent, Stubs.FragmentRootUIAProviderStub fragmentRoot,
+            internal EmbeddableEditorButtonBaseUIAProviderStub(UIAutomation.Stubs.FragmentUIAProviderStub parent, UIAutomation.Stubs.FragmentRootUIAProviderStub fragmentRoot,
                 EmbeddableEditorBase editor, EmbeddableEditorOwnerBase editorOwner, object editorOwnerContext)
                 : base(parent, fragmentRoot, editor, editorOwner, editorOwnerContext)
             { }
 
-            protected override Stubs.FragmentUIAProviderStub GetChildProviderFromUIElement(UIElement element)
+            protected override UIAutomation.Stubs.FragmentUIAProviderStub GetChildProviderFromUIElement(UIElement element)
             {
                 EditorButtonBase button = element.GetContext(typeof(EditorButtonBase)) as EditorButtonBase;
 
@@ -980,7 +980,7 @@ namespace Infragistics.Win.UltraWinEditors
                 return base.GetChildProviderFromUIElement(element);
             }
 
-            protected internal override UIElement GetChildUIElement(Stubs.FragmentUIAProviderStub child)
+            protected internal override UIElement GetChildUIElement(UIAutomation.Stubs.FragmentUIAProviderStub child)
             {
                 if (child is EditorButtonBase.EditorButtonBaseUIAProviderStub)
                 {

@@ -8,7 +8,6 @@ using System.ComponentModel.Design;
 
 using Infragistics.Win.Layout;
 using System.Reflection;
-using Infragistics.Win.Resources;
 using Microsoft.Win32;
 using System.Security.Permissions;
 using System.Collections.Generic;
