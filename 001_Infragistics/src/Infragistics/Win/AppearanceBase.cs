@@ -8,8 +8,6 @@ using Infragistics.Win.Design;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 
-using Infragistics.Win.UltraWinTree;
-using Infragistics.Win.UltraWinToolbars;
 
 namespace Infragistics.Win
 {

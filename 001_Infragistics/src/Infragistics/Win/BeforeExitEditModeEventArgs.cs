@@ -3,7 +3,6 @@ namespace Infragistics.Win
     using System.ComponentModel;
     using Infragistics.Shared;
     using System.Windows.Forms;
-    using Infragistics.Win.UltraWinToolTip;
 
     /// <summary>
     /// Event arguments for the <see cref="EmbeddableEditorBase.BeforeExitEditMode"/> event.

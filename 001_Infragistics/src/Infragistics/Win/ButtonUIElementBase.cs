@@ -2,7 +2,6 @@ namespace Infragistics.Win
 {
     using Infragistics.Shared;
     using Infragistics.Win.AppStyling;
-    using Infragistics.Win.Misc;
     using Infragistics.Win.UltraWinScrollBar;
     using System;
     using System.Drawing;

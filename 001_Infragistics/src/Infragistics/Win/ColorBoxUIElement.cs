@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.Misc;
 
 namespace Infragistics.Win
 {

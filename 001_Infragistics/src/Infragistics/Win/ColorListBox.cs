@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.Misc;
 using Infragistics.Win.Touch;
 
 namespace Infragistics.Win

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win.UIAutomation;
-using Infragistics.Win.UIAutomation.EditorAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
 
 namespace Infragistics.Win

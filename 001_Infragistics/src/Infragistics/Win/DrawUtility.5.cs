@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using Infragistics.Shared;
 
-using Infragistics.Win.UIElementDrawFilters;
-using Infragistics.Win.TextRenderers.GdiPlus;
 using System.Runtime.InteropServices;
 using Infragistics.Shared.Serialization;
 

@@ -9,11 +9,9 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.UltraWinListView;
 using System.Drawing.Imaging;
 using System.ComponentModel;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.UltraWinPopupControlContainer;
 
 namespace Infragistics.Win
 {

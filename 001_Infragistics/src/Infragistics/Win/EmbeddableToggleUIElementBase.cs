@@ -9,7 +9,6 @@ using System.Security.Permissions;
 using System.Drawing.Imaging;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
-using Infragistics.Win.AppStyling.Drawing;
 
 namespace Infragistics.Win
 {

@@ -3,7 +3,6 @@ using System;
 using Infragistics.Win;
 
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinGrid;
 
 using System.Drawing;
 

@@ -2,7 +2,6 @@ namespace Infragistics.Win {
     using System;
     using System.Drawing;
     using System.Windows.Forms;
-    using Infragistics.Win.UltraWinTabs;
 
     /// <summary>
     /// This class provides a simplified interface

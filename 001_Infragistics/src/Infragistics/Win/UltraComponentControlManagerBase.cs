@@ -6,8 +6,6 @@ using System.ComponentModel.Design;
 using System.Security.Permissions;
 using System.Runtime.CompilerServices;
 using System.Drawing.Drawing2D;
-using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.AppStyling;
 
 

@@ -10,7 +10,6 @@ using System.Globalization;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.ComponentModel;
-using Infragistics.Win.UltraColorPalette;
 using Infragistics.Win.AppStyling.Definitions;
 using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Win.Serialization;

@@ -9,7 +9,6 @@ using Infragistics.Win.AppStyling;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
 using Infragistics.Win.Touch;
-using Infragistics.Win.Internal.Shared;
 using System.Security.Permissions;
 
 namespace Infragistics.Win.UltraWinEditors

@@ -6,7 +6,6 @@ using System.Security.Permissions;
 using Runtime  = System.Runtime;
 
 using Infragistics.Shared;
-using Infragistics.Win.UIElementDrawFilters;
 
 using Infragistics.Win.AppStyling;
 using Infragistics.Shared.Serialization;

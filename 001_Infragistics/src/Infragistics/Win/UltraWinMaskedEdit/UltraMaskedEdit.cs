@@ -10,7 +10,6 @@ using System.Globalization;
 using Infragistics.Shared;
 
 using System.Drawing.Design;
-using Infragistics.Win.UltraWinMaskedEdit.Design;
 using System.Diagnostics.CodeAnalysis;
 using Infragistics.Shared.Serialization;
 

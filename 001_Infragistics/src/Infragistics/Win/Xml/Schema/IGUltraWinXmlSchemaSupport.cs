@@ -1,5 +1,4 @@
 using System;
-using bravemex.Infragistics.Win.Xml.Xsd.Parsing.XsdParser;
 using System.Collections;
 using System.Xml.XPath;
 using System.Xml;
