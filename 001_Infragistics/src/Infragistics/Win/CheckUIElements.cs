@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Infragistics.Shared;
-using XPThemes = Infragistics.Win.Utilities.XPThemes;
+using XPThemes = Infragistics.Win.XPThemes;
 
 namespace Infragistics.Win
 {
