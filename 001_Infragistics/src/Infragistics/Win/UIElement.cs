@@ -1228,12 +1228,12 @@ namespace Infragistics.Win
                 // off, a filter cancelled it or DrawTheme returned false.
                 if (!themeDrawn)
                 {
-                    if (!FilterPhaseHelper(DrawPhase.BeforeDrawBackColor, drawFilter, phasesToFilter, ref drawParams))
+                    if (DrawsBackColor && !FilterPhaseHelper(DrawPhase.BeforeDrawBackColor, drawFilter, phasesToFilter, ref drawParams))
                     {
                         DrawBackColor(ref drawParams);
                     }
                     FilterPhaseHelper(DrawPhase.AfterDrawBackColor, drawFilter, phasesToFilter, ref drawParams);
-                    if (!FilterPhaseHelper(DrawPhase.BeforeDrawImageBackground, drawFilter, phasesToFilter, ref drawParams))
+                    if (DrawsImageBackground && !FilterPhaseHelper(DrawPhase.BeforeDrawImageBackground, drawFilter, phasesToFilter, ref drawParams))
                     {
                         DrawImageBackground(ref drawParams);
                     }
@@ -1324,6 +1324,24 @@ namespace Infragistics.Win
 
         protected virtual void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
+        }
+
+        /// <summary>
+        /// False for an element that leaves its back colour to its parent (a text on its parent's
+        /// background); then DrawBackColor is not called.
+        /// </summary>
+        protected virtual bool DrawsBackColor
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// False for an element that leaves its background image to its parent; then
+        /// DrawImageBackground is not called.
+        /// </summary>
+        protected virtual bool DrawsImageBackground
+        {
+            get { return true; }
         }
 
         protected virtual void DrawBackColor(ref UIElementDrawParams drawParams)
