@@ -1835,7 +1835,7 @@ namespace Infragistics.Win
 
 						// This validates the editor's current value, not the value argument.
 						// Callers on both paths pass values derived from that same editor value.
-						return valueConstraint.Validate(this.EditorValue, serverType, ValueConstraintFlags.All, formatProvider, formatString, ref errorMsg);
+						return valueConstraint.Validate(this.EditorValue, serverType, ValueConstraintFlags.All, formatProvider, formatString, out errorMsg);
 					}
 				}
 			}
