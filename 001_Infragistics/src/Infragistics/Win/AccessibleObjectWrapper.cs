@@ -25,6 +25,12 @@ namespace Infragistics.Win
 			return accessibleObject as AccessibleObjectWrapper;
 		}
 
+		/// <summary>The accessible object handed to the framework: this object.</summary>
+		public AccessibleObject AccessibleObject
+		{
+			get { return this; }
+		}
+
 		/// <summary>The control whose thread the members are read on, or null for the calling thread.</summary>
 		protected virtual Control GetMarshallingControl()
 		{
