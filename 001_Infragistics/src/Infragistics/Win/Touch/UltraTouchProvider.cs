@@ -45,7 +45,7 @@ namespace Infragistics.Win.Touch
 	[System.ComponentModel.ToolboxItemFilter("System.Windows.Forms")]
 	[System.Drawing.ToolboxBitmap(typeof(UltraControlBase), "ToolboxBitmaps.CLR2.UltraTouchProvider.png")]
 	[System.ComponentModel.Designer("Infragistics.Win.Touch.Design.UltraTouchProviderDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-	[UltraResource("LD_UltraTouchProvider")]
+	[LocalizedDescription("LD_UltraTouchProvider")]
 	public class UltraTouchProvider : UltraComponentBase, IUltraLicensedComponent, ITouchProvider, IImageListProvider, System.ComponentModel.ISupportInitialize
 	{
 		private Infragistics.Shared.UltraLicense license;
@@ -83,7 +83,7 @@ namespace Infragistics.Win.Touch
 		/// Displays the info about
 		/// </summary>
 		[DesignOnly(true)]
-		[UltraResource("LD_UltraTouchProvider_P_About")]
+		[LocalizedDescription("LD_UltraTouchProvider_P_About")]
 		[LocalizedCategory("LC_Design")]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -250,7 +250,7 @@ namespace Infragistics.Win.Touch
 		/// <summary>
 		/// Determines whether or not the UltraTouchProvider will supply touch metrics to the controls in the container.
 		/// </summary>
-		[UltraResource("LD_EditorButtonBase_P_Enabled")]
+		[LocalizedDescription("LD_EditorButtonBase_P_Enabled")]
 		[LocalizedCategory("LC_Behavior")]
 		public bool Enabled
 		{

@@ -9,6 +9,9 @@ namespace Infragistics.Win.UltraWinEditors
 	/// <summary>Handles the event that sets the first check state of a state button.</summary>
 	public delegate void InitializeCheckStateEventHandler(object sender, InitializeCheckStateEventArgs e);
 
+	/// <summary>Handles the event before an editor button shows its drop down.</summary>
+	public delegate void BeforeEditorButtonDropDownEventHandler(object sender, BeforeEditorButtonDropDownEventArgs e);
+
 	/// <summary>Handles the event before the check state of a state button changes.</summary>
 	public delegate void BeforeCheckStateChangedEventHandler(object sender, BeforeCheckStateChangedEventArgs e);
 }
