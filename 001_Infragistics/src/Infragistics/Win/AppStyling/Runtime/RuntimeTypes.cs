@@ -226,17 +226,6 @@ namespace Infragistics.Win.AppStyling.Runtime
         DoesNotApply = 2,
     }
 
-    /// <summary>
-    /// All is -1, setting every bit, so it includes any category added later.
-    /// </summary>
-    [Flags]
-    public enum StyleLibraryCategories : int
-    {
-        Resources = 1,
-        StyleSets = 2,
-        All = -1,
-    }
-
     public delegate void StyleLibraryOpenedEventHandler(object sender, StyleLibraryOpenedEventArgs e);
 
     public delegate void StyleLibrarySavedEventHandler(object sender, StyleLibrarySavedEventArgs e);
