@@ -118,7 +118,40 @@ namespace Infragistics.Win
 		/// <summary>The element's context: the owner's context when asked for its type.</summary>
 		public object ContextContainer { get { return this.ownerContext; } }
 
+		/// <summary>
+		/// The outermost embeddable element this one stands in (itself when it stands in none):
+		/// the element an owner knows, when an editor's element holds another editor's element.
+		/// </summary>
+		public EmbeddableUIElementBase HighestLevelEmbeddableElement
+		{
+			get
+			{
+				EmbeddableUIElementBase highest = this;
+				for (UIElement parent = this.Parent; parent != null; parent = parent.Parent)
+				{
+					EmbeddableUIElementBase embeddable = parent as EmbeddableUIElementBase;
+					if (embeddable != null)
+						highest = embeddable;
+				}
+				return highest;
+			}
+		}
+
 		#endregion //Properties
+
+		#region OnMouseDown
+
+		/// <summary>
+		/// Lets the owner act on a mouse down on the element; true when the owner eats the message.
+		/// </summary>
+		protected bool OnMouseDown(EmbeddableMouseDownEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		{
+			if (this.owner != null)
+				this.owner.OnEditorMouseDown(this, e);
+			return e.EatMessage;
+		}
+
+		#endregion //OnMouseDown
 
 		#region GetContext
 
