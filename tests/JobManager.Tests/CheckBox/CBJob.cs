@@ -3,22 +3,41 @@ using System.IO;
 using System.Linq;
 using JobManager.CmdTools.Controller;
 using JobManager.Tests.CmdTools;
+using JobManager.Tests.JobServer;
 using VALSALOR.PlmJobManager.JobServer;
+using VALSALOR.PlmJobManager.JobServer.SettingsManager;
 
 namespace JobManager.Tests.CheckBox
 {
     /// <summary>
     /// A job of CBTools_2012_05 on a copy of the example job folder (items 4711 and 4712, each with its UGMASTER
     /// dataset): the CheckBox configuration (extractions CB1 and CB2, the JobMgrData archive in the job folder, the
-    /// image converter stand-in), the extraction's result classification, the compare settings, the NX CheckBox
-    /// stand-in as the job's start script, and the parts NX CheckBox reads (one folder per extraction).
+    /// image converter stand-in), the extraction's result classification, the compare settings, the job server's
+    /// settings file with the NX CheckBox stand-in in its CheckBox bin folder, and the parts NX CheckBox reads (one
+    /// folder per extraction).
     /// </summary>
     public sealed class CBJob : IDisposable
     {
         readonly JobFolder job_m = new JobFolder();
+        readonly JobServerRoot server_m = new JobServerRoot();
 
         public CBJob(string configElements = "")
         {
+            // the server settings the tool loads (-JM_Setting_DPNE); the drawing index's database is 127.0.0.1 port 1,
+            // where no SQL Server answers
+            var settings_l = new Settings_cls();
+            settings_l.ServerSettings.Licence_Customer_NameShort = "ACME";
+            settings_l.ServerSettings.MSSQL_DB_Server = "127.0.0.1,1";
+            settings_l.ServerSettings.MSSQL_DB_ConnectionTimeout = 2;
+            settings_l.ServerSettings.MSSQL_DB_Dir = server_m.Path_DPNE("MSSQL");
+            settings_l.ServerSettings_Save();
+            // and the licence file beside it, which the load reads (the tools do not check its key)
+            var licence_l = new Licence_cls { Licence_Customer_NameShort = "ACME", Licence_Key = "ACME-000000-000000-000000-000000" };
+            new VALSALOR.Tools.JF_ObjectSerialization_cls().WriteToXML_DPNE(licence_l, server_m.Path_DPNE("01-BinServer.Custom", "JobMangerV3_Licence-ACME.xml"), System.Text.Encoding.GetEncoding(1252));
+            // ..\90-DATA\<customer>_SettingsGlobal\10-JobScripts\CheckBox\Bin, where the tool looks for NxCheckBox_*64*_*11*.exe
+            string bin_l = server_m.Path_DPNE("90-DATA", "ACME_SettingsGlobal", "10-JobScripts", "CheckBox", "Bin");
+            Directory.CreateDirectory(bin_l);
+            File.Copy(Stub_DPNE("NxCheckBox", "NxCheckBox.exe"), Path.Combine(bin_l, "NxCheckBox_64_11.exe"));
             Directory.CreateDirectory(Archive_DP);
             File.WriteAllText(File_DPNE("CBMgrConfig.xml"),
 $@"<?xml version=""1.0"" encoding=""utf-8""?>
@@ -43,8 +62,6 @@ $@"<?xml version=""1.0"" encoding=""utf-8""?>
 </ResultClassiRules_cls>
 ");
             File.WriteAllText(File_DPNE("CBSettings.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Settings_cls />\n");
-            Directory.CreateDirectory(File_DPNE("startup"));
-            File.Copy(Stub_DPNE("NxCheckBox", "NxCheckBox.exe"), File_DPNE(Path.Combine("startup", "NxCheckBox.exe")));
         }
 
         public string Root_DP => job_m.Root_DP;
@@ -70,13 +87,14 @@ $@"<?xml version=""1.0"" encoding=""utf-8""?>
         public MainController Run(string subAction, params string[] args)
         {
             return job_m.Run(new[] { "-Action", "CBTools_2012_05", "-SubAction", subAction, "-CBConfigXml", File_DPNE("CBMgrConfig.xml"),
-                "-CB_Setting_DPNE", File_DPNE("CBSettings.xml") }.Concat(args).ToArray());
+                "-CB_Setting_DPNE", File_DPNE("CBSettings.xml"), "-JM_Setting_DPNE", server_m.ServerSettingsXML_DPNE,
+                "-JobMgr_Setting_UNIX_DPNE", server_m.ServerSettingsXML_DPNE }.Concat(args).ToArray());
         }
 
         /// <summary>Extraction n of the job's parts with NX CheckBox, then its move to the archive.</summary>
         public void ExtractAndArchive(int n)
         {
-            Run("CBExtractExecute", "-NXCB_CustomStart_cmd_NE", "NxCheckBox.exe", "-NXCB_JobParaBase", "''-partsdir=" + File_DPNE("parts" + n) + "''",
+            Run("CBExtractExecute", "-NXCB_JobParaBase", "''-partsdir=" + File_DPNE("parts" + n) + "''",
                 "-NXCB_CBDataAndProcessSubDir_pp", Path.GetFileName(ExtractDir_DP(n)));
             string dir_l = ExtractDir_DP(n);
             Run("CBMoveCBFilesToCBArchiv", "-CBPara_result", Path.Combine(dir_l, "03-NXCBResult.csv"), "-CBPara_outdir", dir_l,
@@ -126,6 +144,7 @@ $@"<?xml version=""1.0"" encoding=""utf-8""?>
         public void Dispose()
         {
             job_m.Dispose();
+            server_m.Dispose();
         }
     }
 }

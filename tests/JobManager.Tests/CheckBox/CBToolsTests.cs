@@ -163,7 +163,7 @@ namespace JobManager.Tests.CheckBox
                 job.JobObjects("DS", "PF13", "@DB/4711/A/master/4711-A");
                 job.Part(1, "4711", Sheet1);
                 job.Part(1, "4712", Sheet1);
-                job.Run("CBExtractExecute", "-NXCB_CustomStart_cmd_NE", "NxCheckBox.exe", "-NXCB_JobParaBase", "''-partsdir=" + job.File_DPNE("parts1") + "''",
+                job.Run("CBExtractExecute", "-NXCB_JobParaBase", "''-partsdir=" + job.File_DPNE("parts1") + "''",
                     "-NXCB_CBDataAndProcessSubDir_pp", Path.GetFileName(job.ExtractDir_DP(1)));
 
                 job.Run("CBDataOrg_CGMToCGMStore_Custom01", "-CBPara_result", Path.Combine(job.ExtractDir_DP(1), "03-NXCBResult.csv"),

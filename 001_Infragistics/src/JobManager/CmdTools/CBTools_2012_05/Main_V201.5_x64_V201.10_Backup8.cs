@@ -189,15 +189,11 @@ namespace JobManager.CmdTools.CBTools_2012_05
                 }
 
 
-#if JOBSERVER_UI // the job server settings and its data access need the UI control library
                 Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "DB Provider", CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBProvider, true);
                 Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "DB Con String", CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.MyAppl_DBConnectionString_PasswordMask, true);
                 Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "JobMgr-Settings File", VALSALOR.PlmJobManager.JobServer.GlobalInststances.MyAppl_CmdArgs.ServerSettingsXML_DPNE, true);
 
                 DompAccess_Result = new VALSALOR.PlmJobManager.JobServer.MyAppl_DataSource_cls("DrwIdxSearchDataSourceConnector", CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings).DrawingIndexingSearchObjectAddToDB(DrawingIndexingSearch_loc);
-#else
-                DompAccess_Result.ErrMsg = "the job server settings and data access are not in this build (JOBSERVER_UI)";
-#endif
             }
             catch (Exception ex)
             {

@@ -309,9 +309,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
                 // bin folder of the job manager root.
                 if (!System.IO.File.Exists(CLAGlobal.Instance.CBConfigXml))
                 {
-#if JOBSERVER_UI // the job server settings need the UI control library
                     CLAGlobal.Instance.CBConfigXml = Path.Combine(VALSALOR.PlmJobManager.JobServer.GlobalInststances.JobMgr_Root_BinCustom_DP, CLAGlobal.Instance.CBConfigXml);
-#endif
                     if (!System.IO.File.Exists(CLAGlobal.Instance.CBConfigXml))
                     {
                         Result_Initialise_r.ErrMsg = String.Format("ERR fnf:CBConfigXml:{0} cannot continue please fix Issue", CLAGlobal.Instance.CBConfigXml);

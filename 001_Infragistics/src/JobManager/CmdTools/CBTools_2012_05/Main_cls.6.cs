@@ -247,11 +247,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
             String CBDir;
             JF_FileDef_cls NXCB_CBDir_Bin_exe_Org = new JF_FileDef_cls("");
             JF_FileDef_cls NXCB_ProgBinL_exe_Org = new JF_FileDef_cls("");
-#if JOBSERVER_UI // the job server settings need the UI control library
             CBDir = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.Dir_DataRoot_DP_Customer_SettingsGlobal_10JobScripts_CheckBox_Bin;
-#else
-            CBDir = "";
-#endif
 
             // Only the first match found in the subdirectories is used; if the name pattern
             // matches several files, which one wins depends on the search order.
