@@ -1,5 +1,6 @@
-// Stand-in for Siemens NX CheckBox (NxCheckBox_64_xx.exe), which CBTools_2012_05 (-SubAction CBExtractExecute) starts
-// through its start script (-NXCB_CustomStart_cmd_NE, searched under the job folder) with:
+// Stand-in for Siemens NX CheckBox (NxCheckBox_64_xx.exe), which CBTools_2012_05 (-SubAction CBExtractExecute) finds
+// in the CheckBox bin folder of the job server's settings (-NXCB_exe_NE), copies to BinL and starts (or starts as the
+// start script -NXCB_CustomStart_cmd_NE, when one is found under the job folder) with:
 //   -partList="<01-NXCBInputList.txt>" -log="<02-NXCBLog.txt>" -result="<03-NXCBResult.csv>" -outdir="<dir>"
 //   <-NXCB_JobParaBase> [<-NXCB_JobParaCgm> -ExtractCGM_toDir="<dir>"]
 // NX parts cannot be had here, so a part is a text file of "key=value" lines: the part named "@DB/<item>/<rev>" is

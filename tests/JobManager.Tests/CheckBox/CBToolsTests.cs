@@ -73,6 +73,23 @@ namespace JobManager.Tests.CheckBox
         }
 
         [Fact]
+        public void ADrawingIndexTheJobManagersDatabaseDoesNotTakeIsAnErrorOfThePart()
+        {
+            using (var job = new CBJob("<CBDrawingDataToJobMgrDB>true</CBDrawingDataToJobMgrDB>"))
+            {
+                job.Part(1, "4711", new[] { "ATTR.MATERIAL=STEEL" }.Concat(Sheet1).ToArray());
+                job.Part(1, "4712", "ATTR.MATERIAL=ALU");
+
+                job.ExtractAndArchive(1);
+
+                // the server settings' database (127.0.0.1 port 1) does not answer: the object's old entries cannot be deleted
+                var result = job.Result("@DB/4711/A/master/4711-A");
+                Assert.Contains("[DIS:ERR]", result.ProcessResultMsg);
+                Assert.Equal("DIS-103", result.ProcessResultCode);
+            }
+        }
+
+        [Fact]
         public void APartNXCheckBoxCannotLoadHasNoExtraction()
         {
             using (var job = new CBJob())
