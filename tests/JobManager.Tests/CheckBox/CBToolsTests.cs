@@ -73,6 +73,23 @@ namespace JobManager.Tests.CheckBox
         }
 
         [Fact]
+        public void ADrawingIndexTheJobManagersDatabaseDoesNotTakeIsAnErrorOfThePart()
+        {
+            using (var job = new CBJob("<CBDrawingDataToJobMgrDB>true</CBDrawingDataToJobMgrDB>"))
+            {
+                job.Part(1, "4711", new[] { "ATTR.MATERIAL=STEEL" }.Concat(Sheet1).ToArray());
+                job.Part(1, "4712", "ATTR.MATERIAL=ALU");
+
+                job.ExtractAndArchive(1);
+
+                // the server settings' database (127.0.0.1 port 1) does not answer: the object's old entries cannot be deleted
+                var result = job.Result("@DB/4711/A/master/4711-A");
+                Assert.Contains("[DIS:ERR]", result.ProcessResultMsg);
+                Assert.Equal("DIS-103", result.ProcessResultCode);
+            }
+        }
+
+        [Fact]
         public void APartNXCheckBoxCannotLoadHasNoExtraction()
         {
             using (var job = new CBJob())
@@ -163,7 +180,7 @@ namespace JobManager.Tests.CheckBox
                 job.JobObjects("DS", "PF13", "@DB/4711/A/master/4711-A");
                 job.Part(1, "4711", Sheet1);
                 job.Part(1, "4712", Sheet1);
-                job.Run("CBExtractExecute", "-NXCB_CustomStart_cmd_NE", "NxCheckBox.exe", "-NXCB_JobParaBase", "''-partsdir=" + job.File_DPNE("parts1") + "''",
+                job.Run("CBExtractExecute", "-NXCB_JobParaBase", "''-partsdir=" + job.File_DPNE("parts1") + "''",
                     "-NXCB_CBDataAndProcessSubDir_pp", Path.GetFileName(job.ExtractDir_DP(1)));
 
                 job.Run("CBDataOrg_CGMToCGMStore_Custom01", "-CBPara_result", Path.Combine(job.ExtractDir_DP(1), "03-NXCBResult.csv"),
