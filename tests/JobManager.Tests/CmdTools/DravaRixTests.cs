@@ -41,9 +41,7 @@ namespace JobManager.Tests.CmdTools
 
         MainController Run(string subAction)
         {
-            var controller = new MainController();
-            controller.MainExecute(new[] { "-Action", "DravaRix_PLMWeb_to_DoubleDutch_2016_10", "-SubAction", subAction, "-ConferenceRoot_DP", Root_DP }.ToList().AsReadOnly());
-            return controller;
+            return ProcessStateKeeper.Run(new[] { "-Action", "DravaRix_PLMWeb_to_DoubleDutch_2016_10", "-SubAction", subAction, "-ConferenceRoot_DP", Root_DP });
         }
 
         string[] Lines(params string[] path) => File.ReadAllLines(Path.Combine(new[] { Root_DP }.Concat(path).ToArray()));

@@ -42,9 +42,7 @@ namespace JobManager.Tests.CmdTools
         /// <summary>Runs JobManagerCmdTools' controller with -JobRoot_DP set to this folder.</summary>
         public MainController Run(params string[] args)
         {
-            var controller = new MainController();
-            controller.MainExecute(args.Concat(new[] { "-JobRoot_DP", Root_DP }).ToList().AsReadOnly());
-            return controller;
+            return ProcessStateKeeper.Run(args.Concat(new[] { "-JobRoot_DP", Root_DP }).ToList());
         }
 
         public JobDataObjectsPackage_cls Read(JobDataObjectsPackage_cls.JobDataXmlFileType type)

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using JobManager.CmdTools.Controller;
+using JobManager.Tests.CmdTools;
 using JobManager.Tests.Refile;
 using Xunit;
 
@@ -23,9 +24,7 @@ namespace JobManager.Tests.NxData
             job.WriteJobData1();
             string jobData1 = job.File_DPNE("JobData1ToProcess.xml");
             File.WriteAllText(jobData1, File.ReadAllText(jobData1).Replace("<ProcessResultCode>UNK-01</ProcessResultCode>", "<ProcessResultCode />"));
-            var controller = new MainController();
-            controller.MainExecute(args.Concat(new[] { "-JobRoot_DP", job.Root_DP }).ToList().AsReadOnly());
-            return controller;
+            return ProcessStateKeeper.Run(args.Concat(new[] { "-JobRoot_DP", job.Root_DP }).ToList());
         }
 
         static void Write(string file_DPNE, params string[] lines)

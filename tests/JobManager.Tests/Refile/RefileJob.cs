@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using JobManager.CmdTools.Controller;
+using JobManager.Tests.CmdTools;
 using VALSALOR.PlmJobManager.JobServer;
 
 namespace JobManager.Tests.Refile
@@ -86,9 +87,7 @@ namespace JobManager.Tests.Refile
         public MainController Run(params string[] args)
         {
             WriteJobData1();
-            var controller = new MainController();
-            controller.MainExecute(args.Concat(new[] { "-JobRoot_DP", Root_DP }).ToList().AsReadOnly());
-            return controller;
+            return ProcessStateKeeper.Run(args.Concat(new[] { "-JobRoot_DP", Root_DP }).ToList());
         }
 
         public ObjectData_cls Result(string cliName)
