@@ -361,6 +361,43 @@ namespace JobManager.Tests.NxData
         }
 
         /// <summary>
+        /// NxToTc_UG_Clone: the clone log names each part with the item and revision of its metadata; NX's ug_clone
+        /// (stand-in) imports it into Teamcenter under that clone name, and its output goes to the job log.
+        /// </summary>
+        [Fact]
+        public void NxToTcUgCloneImportsThePartUnderTheCloneNameOfItsMetaData()
+        {
+            using (var job = new RefileJob())
+            {
+                var part = job.AddNativePart("bracket.prt", null);
+                part.ObjectFs_DPNE = job.File_DPNE("Files", "bracket.prt");
+                part.ObjectFs_NE = "bracket.prt";
+                part.ObjectCliName = "@FS/bracket.prt";
+                Write(part.ObjectFs_DPNE, "solid bracket");
+                WriteMetaData(job.File_DPNE("Files", "bracket.xml"), "bracket", "01");
+                string db = job.File_DPNE("TcDb");
+                Directory.CreateDirectory(db);
+                Directory.CreateDirectory(job.File_DPNE("JobTemp"));
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                try
+                {
+                    var run = RunOnNewJob(job, "-Action", Action, "-SubAction", "NxToTc_UG_Clone", "-JobTemp_DP", "#JobRoot_DP#/JobTemp",
+                        "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("NxUgClone", "ug_clone.exe"),
+                        "-Operation_UG_Clone", "import", "-u", "infodba");
+
+                    Assert.Contains("Clone_Name: @DB/BRACKET/A", File.ReadAllText(job.File_DPNE("JobTemp", "ImportProcess.clone")));
+                    Assert.Equal("solid bracket", File.ReadAllText(Path.Combine(db, "BRACKET_A.prt")).Trim());
+                    Assert.True(job.Result("@FS/bracket.prt").ProcessData_Obj.ResGroups.Default.ResSecGet("Nx2Tc.Imp").ResOk);
+                    Assert.Contains("Imported", File.ReadAllText(job.File_DPNE("JobTemp", "CMDJobLog.txt")));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
+
+        /// <summary>
         /// Custom01Export: Parasolid (and STEP for an assembly) of the master, DXF of the drawing, then one zip of the
         /// item revision's exports in the archive.
         /// </summary>

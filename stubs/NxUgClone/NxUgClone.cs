@@ -1,0 +1,83 @@
+// Stand-in for NX's clone utility ug_clone, which NxDataProcessing_2013_09 -SubAction NxToTc_UG_Clone starts through
+// -ShellExecProg_DPNE with  -pim="yes" -u= -p= -g= -o="<operation>" -l="<clone log>"  (the log the tool writes:
+// "&LOG Default_Cloning_Action: OVERWRITE|USE_EXISTING", then per part "&LOG Part:" or "&LOG TOP_ASSEMBLY Part:"
+// "<file>" and "&LOG Naming_Technique: USER_NAME Clone_Name: @DB/<item>/<rev>").
+// Teamcenter's database stands in the folder named by the environment variable NXSTUB_TC_DB_DP (as for the NX
+// translators stand-in): the master part of <item>/<rev> is <item>_<rev>.prt there. For the import operation each
+// part of the log is copied there under its clone name; an existing part is kept with USE_EXISTING (or a part's own
+// Cloning_Action USE_EXISTING) and replaced with OVERWRITE. One line a part goes to standard output.
+// Without a login (-u, -pim=yes), a log or the database folder, for another operation than import, or for a part
+// file that does not exist, it writes the reason to standard error and ends with exit code 1.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace NxUgClone
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            var options = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (string arg in args)
+            {
+                if (!arg.StartsWith("-")) { continue; }
+                int eq = arg.IndexOf('=');
+                string name = eq < 0 ? arg.Substring(1) : arg.Substring(1, eq - 1);
+                string value = eq < 0 ? "" : arg.Substring(eq + 1).Trim('"');
+                if (!options.ContainsKey(name)) { options[name] = value; }
+            }
+            string Get(string name) => options.TryGetValue(name, out string v) ? v : "";
+
+            string db = Environment.GetEnvironmentVariable("NXSTUB_TC_DB_DP");
+            string error = null;
+            if (Get("u") == "" || !Get("pim").Equals("yes", StringComparison.OrdinalIgnoreCase)) { error = "Login failed: no user given (-u, -pim=yes)"; }
+            else if (!Get("o").Equals("import", StringComparison.OrdinalIgnoreCase)) { error = "Operation not supported: " + Get("o"); }
+            else if (Get("l") == "" || !File.Exists(Get("l"))) { error = "Clone log not found: " + Get("l"); }
+            else if (string.IsNullOrEmpty(db) || !Directory.Exists(db)) { error = "No Teamcenter database (NXSTUB_TC_DB_DP)"; }
+            if (error != null)
+            {
+                Console.Error.WriteLine("ug_clone: " + error);
+                return 1;
+            }
+
+            string defaultAction = "USE_EXISTING";
+            string part = null;
+            string action = null;
+            int failed = 0;
+            foreach (string raw in File.ReadAllLines(Get("l")))
+            {
+                string line = raw.Trim();
+                if (line.StartsWith("&LOG Default_Cloning_Action:")) { defaultAction = line.Substring(line.IndexOf(':') + 1).Trim(); }
+                else if (line.StartsWith("&LOG Part:") || line.StartsWith("&LOG TOP_ASSEMBLY Part:"))
+                {
+                    part = line.Substring(line.IndexOf("Part:") + 5).Trim().Trim('"');
+                    action = null;
+                }
+                else if (line.StartsWith("&LOG Cloning_Action:")) { action = line.Substring(line.IndexOf(':') + 1).Trim(); }
+                else if (part != null && line.Contains("Clone_Name: @DB/"))
+                {
+                    string[] itemRev = line.Substring(line.IndexOf("Clone_Name: @DB/") + 16).Trim().Split('/');
+                    string target = Path.Combine(db, itemRev[0] + "_" + (itemRev.Length > 1 ? itemRev[1] : "") + ".prt");
+                    string use = action == null || action == "DEFAULT_DISP" ? defaultAction : action;
+                    if (!File.Exists(part))
+                    {
+                        Console.Error.WriteLine("ug_clone: part not found: " + part);
+                        failed++;
+                    }
+                    else if (File.Exists(target) && use != "OVERWRITE")
+                    {
+                        Console.WriteLine("Using existing {0} for {1}", itemRev[0] + "/" + itemRev[1], part);
+                    }
+                    else
+                    {
+                        File.Copy(part, target, true);
+                        Console.WriteLine("Imported {0} as @DB/{1}", part, string.Join("/", itemRev));
+                    }
+                    part = null;
+                }
+            }
+            return failed == 0 ? 0 : 1;
+        }
+    }
+}
