@@ -13,6 +13,7 @@ namespace NxPartUtility
     {
         public static int Main(string[] args)
         {
+            if (System.Array.IndexOf(args, "-d") >= 0) { return FolderRun.Run(args); }
             return NxRefilePart.TcPart.Run(args, NxRefilePart.TcPart.PartUtility);
         }
     }

@@ -92,5 +92,37 @@ namespace JobManager.Tests.Integrations
                 }
             }
         }
+
+        [Fact]
+        public void ThePartUpdateRunsThePartUtilityOverTheCheckedOutFolderAndChecksTheUpdatedPartIn()
+        {
+            using (var root = new JobServerRoot())
+            using (var job = new JobFolder())
+            {
+                ServerSettingsSave(root);
+                string store_DP = job.File_DPNE("SAPStore");
+                Directory.CreateDirectory(Path.Combine(store_DP, Key4711));
+                File.WriteAllText(Path.Combine(store_DP, Key4711, "4711-a.prt"), "NX part 4711-A");
+                var documents = new Dictionary<string, DateTime> { { Key4711, new DateTime(2024, 5, 17, 8, 30, 0) }, { Key4712, new DateTime(2024, 5, 17, 8, 31, 0) } };
+                using (var sap = new PlmWebFunctionHandlerStandIn(FreePort(), documents, store_DP))
+                {
+                    DscJobWrite(job, sap.Url);
+                    string partUtility_DPNE = Directory.GetFiles(Path.Combine(Stubs.TestData_DP(""), "..", "..", "..", "..", "stubs", "NxPartUtility", "bin"),
+                        "part_utility.exe", SearchOption.AllDirectories).OrderByDescending(File.GetLastWriteTimeUtc).First();
+
+                    // PUV1 'Part Update only': check-out, the part utility over the check-out folder, check-in
+                    var controller = job.Run("-Action", "DSC_SAPIntegration_2017_12", "-SubAction", "DSC_SAPNxPartProcess",
+                        "-JM_Setting_DPNE", root.ServerSettingsXML_DPNE, "-JobMgr_Setting_UNIX_DPNE", root.ServerSettingsXML_DPNE,
+                        "-PartProcessMethode", "PUV1", "-CheckOutStatusSet", "ON", "-TryRun", "OFF", "-RfProg_DPNE", partUtility_DPNE);
+
+                    Assert.Equal(0, controller.ExitCode);
+                    Assert.StartsWith("NX part 4711-A" + Environment.NewLine + "updated ", File.ReadAllText(Path.Combine(store_DP, Key4711, "4711-a.prt")));
+                    Assert.False(File.Exists(Path.Combine(store_DP, Key4711 + ".lock")));
+                    var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                    Assert.Contains("[Rf:OK]", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
+                    Assert.Contains("[SAPback:CI:OK]", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
+                }
+            }
+        }
     }
 }
