@@ -7,13 +7,14 @@ namespace JobManager.Tests.CmdTools
     public class ShellExecuteTests
     {
         [Fact]
-        public void TheExitCodeIsTheResultCodeAndTheOutputIsReturned()
+        public void TheCallWaitsForTheEndTheExitCodeIsTheResultCodeAndTheOutputIsReturned()
         {
-            bool wait = true;
+            bool wait = false;
             string stdOut = "", errOut = "";
 
             var result = ControllerTools.ShellExecute("exit 3", "/bin/sh", "-c \"echo out; echo err 1>&2; exit 3\"", ref wait, ref stdOut, ref errOut, 10000);
 
+            Assert.True(wait);
             Assert.Equal(3, result.ResultCode);
             Assert.False(result.ResultIsEverythingOk);
             Assert.Equal("out", stdOut.Trim());
@@ -30,6 +31,7 @@ namespace JobManager.Tests.CmdTools
             var result = ControllerTools.ShellExecute("sleep", "/bin/sleep", "30", ref wait, ref stdOut, ref errOut, 500);
 
             Assert.True(watch.Elapsed.TotalSeconds < 20);
+            Assert.False(wait);
             Assert.False(result.ResultIsEverythingOk);
             Assert.Contains("max duration", result.ErrMsg);
         }

@@ -248,7 +248,7 @@ namespace JobManager.CmdTools
                 try
                 {
                     Tools.PrintMsg(Tools.PrintType_enum.DoPrint, "Shell Execute", true);
-                    bool execShellFlag_bool = true;
+                    bool execShellFlag_bool = false;
                     // The timeout is in milliseconds. For example, 5 minutes gives 300000.
                     resultProcessCur_obj = Tools.ShellExecute(string.Format("{0} {1}", "Dxf/Dwg Export of Part", identifySource_ItemName)
                                                         , CLAs_Obj.ShellExecProg_DPNE, CLAs_ShellString_curr,

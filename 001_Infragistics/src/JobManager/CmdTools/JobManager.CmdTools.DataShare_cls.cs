@@ -248,7 +248,6 @@ namespace JobManager.CmdTools
             // Exceptions from the shell call are requested only in verbose mode; any thrown one is
             // logged and recorded as code 201.
             bool ShellExecute_p_throwExceptionIfError = CLAGlobal.Instance.Verbose ? true : false;
-            bool ShellExecute_WaitingForExit = true;
             VALSALOR.Tools.JF_Return_cls Res = new VALSALOR.Tools.JF_Return_cls();
             try
             {
@@ -257,7 +256,7 @@ namespace JobManager.CmdTools
                     "DataShare",
                     CLAGlobal.Instance.ShellExecProg_DPNE,
                     arguments,
-                    blnWaitingForExit: ref ShellExecute_WaitingForExit,
+                    blnWaitingForExit: ref ShellExecute_p_throwExceptionIfError,
                     CMDOut: ref ShellExecute_out_StdOut,
                     CMDError: ref ShellExecute_out_StdErr,
                     ShellDurationMaxInMilliSec: checked((int)Math.Round(Math.Floor(maxDuration_TS.TotalMilliseconds)))

@@ -1213,8 +1213,7 @@ namespace JobManager.CmdTools
                     // successful run.
                     if (CLAs_Obj.CoCi_CiDoAsBool & !CLAGlobal_Obj.Test)
                     {
-                        // The run log is read right after the call, so the run must have ended.
-                        bool ShellRef_Bool_t = true;
+                        bool ShellRef_Bool_t = false;
                         string ShellRef_Str1_t = "";
                         string ShellRef_Str2_t = "";
                         // 1200000 ms gives the check-in call a limit of 20 minutes.
@@ -1400,8 +1399,7 @@ namespace JobManager.CmdTools
                         VB.LogFilesWrite_zzTracActionInfo_logS(string.Format("CuMql: #CuMqlCmd:[{0} {1}]", MxCommand_mql_cmdpath_t, MxCommand_mql_Cmd_t), null);
                         if (!CLAGlobal_Obj.Test)
                         {
-                            // The run log is read right after the call, so the run must have ended.
-                            bool ShellRef_Bool_t = true;
+                            bool ShellRef_Bool_t = false;
                             string ShellRef_Str1_t = "";
                             string ShellRef_Str2_t = "";
                             MxCmd_Return = VB.ShellExecute("MQL CoCiCu:Cu", MxCommand_mql_cmdpath_t, MxCommand_mql_Cmd_t, ref ShellRef_Bool_t, ref ShellRef_Str1_t, ref ShellRef_Str2_t, 1200000, null, null, "", "", "");

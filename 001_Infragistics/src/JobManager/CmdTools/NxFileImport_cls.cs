@@ -161,7 +161,7 @@ namespace JobManager.CmdTools
                 NxTcTempVariablesSet(jobTemp_DP);
                 if (!CLAGlobal.Instance.Test)
                 {
-                    bool shellExecFlag = true;
+                    bool shellExecFlag = false;
                     ssFileImport_Res_r = Controller.Tools.ShellExecute(
                                                                         "Nx to Tc FileImport",
                                                                         CLAs_Obj.ShellExecProg_DPNE,

@@ -644,7 +644,7 @@ namespace JobManager.CmdTools
                 }
                 else
                 {
-                    bool shellExecOption = true;
+                    bool shellExecOption = false;
                     // Blocks until the tool ends or the time limit runs out. The standard and
                     // error output come back through the ref strings.
                     FCSubResult = JobManager.CmdTools.Controller.Tools.ShellExecute("Nx to Tc import", this.CLAs_Obj.ShellExecProg_DPNE,

@@ -204,7 +204,7 @@ namespace JobManager.CmdTools
             try
             {
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrint, "Shell Execute", true, "");
-                bool shellExecOption_Bool = true;
+                bool shellExecOption_Bool = false;
                 result_r = Tools.ShellExecute(string.Format("ParaSolid Export of Part {0}", partName), CLAs_Obj.ShellExecProg_DPNE, myShellExecArg_Str, ref shellExecOption_Bool, ref myShellExecStdOutpuStr_Str, ref myShellExecErrOutpuStr_Str, (int)Math.Round(Math.Floor(tempVar.TotalMilliseconds)));
                 if (result_r.ResultCode != 0)
                 {

@@ -271,8 +271,7 @@ namespace JobManager.CmdTools
             // Done: Execute the UG STEP application of this process
             try
             {
-                // The log and the STEP file are evaluated right after the run, so it waits for the end.
-                bool waitForExit = true;
+                bool waitForExit = false;
                 // The timeout is passed as whole milliseconds. For example, 30 minutes becomes
                 // 1800000.
                 if (ShellExecute("Step Export of Part " + irName_De, CLAs_Obj.ShellExecProg_DPNE, sCmdString, ref waitForExit, ref sStdOut, ref sErrOut, (int)Math.Round(Math.Floor(ShellExecMaxDuration_span.TotalMilliseconds))).ResultCode != 0)

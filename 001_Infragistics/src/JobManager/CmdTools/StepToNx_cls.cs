@@ -510,7 +510,7 @@ namespace JobManager.CmdTools
                     #region "ShellExecute"
 
                     string ShellExecText = string.Format("Step to NX {0}", NxFileTarget_DPNE);
-                    bool ShellStarted = true;
+                    bool ShellStarted = false;
                     // The timeout in minutes is turned into milliseconds. The checked cast throws
                     // OverflowException above int.MaxValue ms (about 24.8 days), and the catch
                     // below records that as code 20.

@@ -232,7 +232,7 @@ namespace JobManager.CmdTools
 
 			JF_Return_cls ShellExec_Parameters_Obj = new JF_Return_cls();
 			try {
-				bool ShellExecFlag = true;
+				bool ShellExecFlag = false;
 				ShellExec_Parameters_Obj = Controller.Tools.ShellExecute(
 					  "UgTo2D Export",
 					  CLAs_Obj_p.ShellExecProg_DPNE_UgTo2D,

@@ -169,8 +169,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
                     {
                         if ((do_TifGen_bool))
                         {
-                            // The image is looked for right after the call, so the conversion must have ended.
-                            bool shellFlag_bool = true;
+                            bool shellFlag_bool = false;
                             string shellOut_str = "";
                             string shellErr_str = "";
                             CgmToTifResItem.Process_Result_Obj_r =

@@ -52,8 +52,7 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
                 string NXPU_Shell_Std_s = "";
                 string NXPU_Shell_Err_s = "";
                 string NXPU_Shell_Params_NodebugString = "";
-                // ShellExecute waits for the part utility: its log and output folder are evaluated right after.
-                bool NXPU_Shell_Opt_bol = true;
+                bool NXPU_Shell_Opt_bol = false;
                 // The shell timeout comes from global settings, not from the per-job arguments.
                 TimeSpan NXPU_Shell_Duration_ss = TimeSpan.FromSeconds(CLAGlobal.Instance.ShellMaxDurationSEC);
                 VALSALOR.Tools.JF_FileDef_cls NXPU_DefaultExe_pNE  = new VALSALOR.Tools.JF_FileDef_cls("") { File_DPNE = CLAs_Obj.CLAs_RfnObj.RfProg_Use_DPNE } ;

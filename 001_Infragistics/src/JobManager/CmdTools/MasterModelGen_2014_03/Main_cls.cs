@@ -95,8 +95,7 @@ namespace JobManager.CmdTools.MasterModelGen_2014_03
                         if ( CLAGlobal.Instance.Test == false)
                         { 
                             // Run the MQL-Tool
-                            // The result log is read right after the call, so the MQL run must have ended.
-                            bool ShellCmd_Flag = true;
+                            bool ShellCmd_Flag = false;
                             string ShellCmd_StdOut = "";
                             string ShellCmd_StdErr = "";
                             JF_Return_Obj = Controller.Tools.ShellExecute(

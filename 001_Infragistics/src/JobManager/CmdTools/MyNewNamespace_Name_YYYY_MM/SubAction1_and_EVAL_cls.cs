@@ -165,8 +165,7 @@ namespace JobManager.CmdTools.MyNewNamespace_Name_YYYY_MM
             VALSALOR.Tools.JF_Return_cls ret = new VALSALOR.Tools.JF_Return_cls();
             try
             {
-                // ShellExecute waits for the program's end (and its exit code) when this flag is set.
-                bool bStdOutputDisplayPrint = true;
+                bool bStdOutputDisplayPrint = false;
                 ret = JobManager.CmdTools.Controller.Tools.ShellExecute(
                             "xx_Action:" + ObjectData_p.ObjectCliNameParse_Obj.ItemRev,
                             CLAGlobal.Instance.ShellExecProg_DPNE,

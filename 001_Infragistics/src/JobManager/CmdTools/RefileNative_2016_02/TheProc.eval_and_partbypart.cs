@@ -366,8 +366,7 @@ namespace JobManager.CmdTools.RefileNative_2016_02
                 string FileName = "Nativ Rf:" + File_Obj.File_DPNE;
                 string ExePath = CLAs_Obj.RfProg_Use_DPNE;
                 string CmdLineArgs = CmdLinePar.Trim();
-                // The target size and the -ll log are read right after the call, so the run must have ended.
-                bool outChild = true;
+                bool outChild = false;
                 // The limit is converted from seconds to whole milliseconds, e.g. 600 s becomes
                 // 600000. A limit above int.MaxValue ms, about 24.8 days, makes Convert.ToInt32
                 // throw, which ends as RUN-0003.

@@ -184,8 +184,7 @@ namespace JobManager.CmdTools.TCTools_2019_07
             VALSALOR.Tools.JF_Return_cls ReturnVar_loc = new VALSALOR.Tools.JF_Return_cls();
             try
             {
-                // The exit code is evaluated right after the call, so the run must have ended.
-                bool shellExecFlag_Loc = true;
+                bool shellExecFlag_Loc = false;
                 // Seconds become whole milliseconds, e.g. 90 s gives 90000; checked throws past
                 // int.MaxValue, about 24.8 days, and that lands in the catch.
                 int xErrorOutputMaxDurationMs = checked((int)System.Math.Floor(shellMaxDuration_Loc.TotalMilliseconds));

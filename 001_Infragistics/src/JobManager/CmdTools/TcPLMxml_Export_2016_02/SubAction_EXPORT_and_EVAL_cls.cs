@@ -176,8 +176,7 @@ namespace JobManager.CmdTools.TcPLMxml_Export_2016_02
             VALSALOR.Tools.JF_Return_cls JF_Return_ExportPLM = new VALSALOR.Tools.JF_Return_cls();
             try
             {
-                // The XML file is looked for right after the call, so the export must have ended.
-                bool ShellExecOption = true;
+                bool ShellExecOption = false;
                 JF_Return_ExportPLM = Controller.Tools.ShellExecute("PLMxml_Export of IR:" + ObjectDataSetCur_Obj_p.ObjectCliNameParse_Obj.ItemRev, CLAGlobal.Instance.ShellExecProg_DPNE, EX_Commands, ref ShellExecOption, ref ProcessStdOut, ref ProcessStdErr, checked((int)Math.Round(Math.Floor(_ExProcessDuration.TotalMilliseconds))), null);
                 // Any non-zero code from the process counts as an export error, and the code is
                 // put into the message.
