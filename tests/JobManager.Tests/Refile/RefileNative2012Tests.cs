@@ -86,5 +86,96 @@ namespace JobManager.Tests.Refile
                 Assert.Empty(Directory.GetFiles(vault, "*.lock"));
             }
         }
+    
+
+        /// <summary>
+        /// The GB evaluation's CheckBox compares: the snapshots taken before (CB1), at (CB2) and after the refile (CB3) of
+        /// each part in -CBData_DP. A CB1-CB2 difference only warns; a CB2-CB3 difference (here a component the refile lost)
+        /// keeps the part from the check-in and unlocks it. Snapshots and compare report go to the part's archive folder.
+        /// </summary>
+        [Fact]
+        public void GbEvaluationComparesTheCheckBoxSnapshotsAndUnlocksAPartTheRefileChanged()
+        {
+            using (var job = new RefileJob())
+            {
+                string done = job.File_DPNE("02-NxDataProcessed"), vault = job.File_DPNE("MxVault"), logs = job.File_DPNE("01-RefileLog");
+                string snapshots = job.File_DPNE("04-CBTemp");
+                foreach (var dir in new[] { done, vault, logs, snapshots }) Directory.CreateDirectory(dir);
+                var rfLog = new System.Collections.Generic.List<string>();
+                foreach (var name in new[] { "bracket", "housing" })
+                {
+                    job.AddNativePart(name);
+                    File.WriteAllText(Path.Combine(done, name + ".prt"), "refiled NX part");
+                    File.WriteAllText(Path.Combine(vault, name + ".prt"), "NX part");
+                    File.WriteAllText(Path.Combine(vault, name + ".prt.lock"), "");
+                    rfLog.AddRange(new[] { "  File Name: " + Path.Combine(done, name + ".prt"), "  Status: PASS" });
+                }
+                File.WriteAllLines(Path.Combine(logs, "_10_CoRun.log"), new[] { "bracket.prt;0;checked out", "housing.prt;0;checked out" });
+                File.WriteAllLines(Path.Combine(logs, "_20_RfLog.txt"), rfLog);
+                // bracket: CB1 still had a component that is gone in CB2 (before the refile); housing: the refile lost one
+                Snapshot(snapshots, "bracket_CB1.xml", "bracket", "screw", "washer");
+                Snapshot(snapshots, "bracket_CB2.xml", "bracket", "screw");
+                Snapshot(snapshots, "bracket_CB3.xml", "bracket", "screw");
+                Snapshot(snapshots, "housing_CB1.xml", "housing", "screw", "washer");
+                Snapshot(snapshots, "housing_CB2.xml", "housing", "screw", "washer");
+                Snapshot(snapshots, "housing_CB3.xml", "housing", "screw");
+                string settings = job.File_DPNE("CBSettings.xml");
+                File.WriteAllText(settings, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Settings_cls />\n");
+
+                Environment.SetEnvironmentVariable("MXSTUB_VAULT_DP", vault);
+                MainController controller;
+                try
+                {
+                    controller = job.Run("-Action", "RefileNative_2012_01", "-SubAction", "RfResultEval", "-RfResultEvalCustom", "GB",
+                        "-mxCoRun_Log_DPNE", Path.Combine(logs, "_10_CoRun.log"), "-RfLog_DPNE", Path.Combine(logs, "_20_RfLog.txt"), "-RfLog_DP", logs,
+                        "-Parts_RfDONE_DP", done, "-Parts_RfNONE_DP", job.File_DPNE("Parts"), "-CoCi_CiDo", "YES", "-MatrixSiteId", "MATRIX-R.test",
+                        "-mql_exe_DPNE", RefileJob.Stub_DPNE("MatrixMql", "mql.exe"), "-CBData_DP", "#JobRoot_DP#/04-CBTemp",
+                        "-CB_Setting_DPNE", settings, "-JobMgrDataOrg_Root_DP", job.File_DPNE("JobMgrData"));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("MXSTUB_VAULT_DP", null);
+                }
+
+                Assert.Equal(0, controller.ExitCode);
+                var bracket = job.Result("@FS/bracket.prt").ProcessData_Obj;
+                Assert.Equal("0", bracket.ProcessResultCode);
+                Assert.True(bracket.ProcessResultHasWarning);
+                Assert.Contains("[CBC1-2:AS.Check:WRN", bracket.ProcessResultMsg);
+                Assert.Contains("[CBC2-3:AS.Check:OK]", bracket.ProcessResultMsg);
+                Assert.EndsWith("[CI:checked in]", bracket.ProcessResultMsg);
+                var housing = job.Result("@FS/housing.prt").ProcessData_Obj;
+                Assert.Contains("[CBC1-2:AS.Check:OK]", housing.ProcessResultMsg);
+                Assert.Contains("[CBC2-3:AS.Check:ERR", housing.ProcessResultMsg);
+                Assert.EndsWith("[CU:unlocked]", housing.ProcessResultMsg);
+                Assert.Equal("GB-CU-911", housing.ProcessResultCode);
+                Assert.Equal("refiled NX part", File.ReadAllText(Path.Combine(vault, "bracket.prt")));
+                Assert.Equal("NX part", File.ReadAllText(Path.Combine(vault, "housing.prt")));
+                // the part's archive: both snapshots of a compare and its report, which the result links
+                string archive = job.File_DPNE("JobMgrData", "housing_", "housing");
+                Assert.True(File.Exists(Path.Combine(archive, "housing_CB3.xml")));
+                Assert.Equal(archive, Path.GetDirectoryName(housing.ProcessResultLink));
+                Assert.Contains("RefDat NOT found for AS.Comp", File.ReadAllText(housing.ProcessResultLink));   // the lost component
+            }
+        }
+
+        /// <summary>A CheckBox snapshot of a part whose assembly holds the given components (level 1).</summary>
+        static void Snapshot(string dir, string file, string part, params string[] components)
+        {
+            string components_l = string.Concat(components.Select(c =>
+                $"<Component><Handle>{part}_{c}</Handle><InstanceHandle>{part}_{c}</InstanceHandle><File>{c}.prt</File><ComponentLevel>1</ComponentLevel><InstanceName>{c.ToUpper()}</InstanceName></Component>"));
+            File.WriteAllText(Path.Combine(dir, file),
+$@"<?xml version=""1.0"" encoding=""utf-8""?>
+<PLMJobManager_CheckBoxData>
+  <ProgramData><ProgramName>NX CheckBox</ProgramName></ProgramData>
+  <RunData><Action>extract</Action></RunData>
+  <NxData><NXRelease>NX 12.0.2</NXRelease></NxData>
+  <CheckBoxData>
+    <PartHeader><Units>mm</Units><CliName>@FS/{part}.prt</CliName></PartHeader>
+    <AssemblyData><Components>{components_l}</Components></AssemblyData>
+  </CheckBoxData>
+</PLMJobManager_CheckBoxData>
+");
+        }
     }
 }

@@ -739,7 +739,7 @@ namespace JobManager.CmdTools
 				
 				try
 				{
-					JobManager.CmdTools.CBTools_2012_05.CheckBox_EvaluateResult_cls CheckBox_EvaluateResult_Obj_t = new JobManager.CmdTools.CBTools_2012_05.CheckBox_EvaluateResult_cls(CLAGlobal_Obj.CB_Setting_DPNE, null, "");
+					JobManager.CmdTools.CBTools_2012_05.CheckBox_EvaluateResult_cls CheckBox_EvaluateResult_Obj_t = new JobManager.CmdTools.CBTools_2012_05.CheckBox_EvaluateResult_cls(CLAGlobal_Obj.CB_Setting_DPNE, new JobManager.CmdTools.CheckBox.CBReportSettings_cls(), "");
                     
 					// An empty path with a non-empty display name adds a "NO" entry for that
 					// snapshot. An empty name leaves that snapshot out of the message. This is how
@@ -767,8 +767,8 @@ namespace JobManager.CmdTools
 						VB.LogFilesWrite_zzTracActionInfo_logS(string.Format("CheckBox_EvaluateResult_Obj.CB_DataFile1_DPNE: [{0}]", CheckBox_EvaluateResult_Obj_t.CB_DataFile1_DPNE), null);
 						VB.LogFilesWrite_zzTracActionInfo_logS(string.Format("CheckBox_EvaluateResult_Obj.CB_DataFile2_DPNE: [{0}]", CheckBox_EvaluateResult_Obj_t.CB_DataFile2_DPNE), null);
 						
-						SData.CheckBoxDataCollection_cls CheckBoxDataCollection_t = null;
-						CheckBoxConfigSettings.CBConfig_Settings_cls CBConfig_Settings_t = null;
+						SData.CheckBoxDataCollection_cls CheckBoxDataCollection_t = new SData.CheckBoxDataCollection_cls();
+						CheckBoxConfigSettings.CBConfig_Settings_cls CBConfig_Settings_t = new CheckBoxConfigSettings.CBConfig_Settings_cls();
 						CheckBox_EvaluateResult_Obj_t.CB_CompareExcute(ObjectDataSetCur_Obj_p, ref CheckBoxDataCollection_t, ref CBConfig_Settings_t);
 						
 						if (CheckBox_EvaluateResult_Obj_t.CB_Tools_Obj.CheckBoxData_CompairResult.AssemblyDataRes.SpecificRes.hasError)

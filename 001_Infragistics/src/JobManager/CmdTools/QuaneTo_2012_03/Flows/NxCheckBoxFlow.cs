@@ -270,7 +270,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03.Flows
                             JF_Return_cls return_F2 = new JF_Return_cls();
                             CBTools_2012_05.CheckBox_EvaluateResult_cls checkBox_EvaluateResult;
 
-                            checkBox_EvaluateResult = new CBTools_2012_05.CheckBox_EvaluateResult_cls(CLAGlobal_Obj_p.CB_Setting_DPNE, null, "");
+                            checkBox_EvaluateResult = new CBTools_2012_05.CheckBox_EvaluateResult_cls(CLAGlobal_Obj_p.CB_Setting_DPNE, new CheckBox.CBReportSettings_cls(), "");
 
                             var CBDataXml = JobDataObject_Obj.ObjectName + ".xml";
                             // GetNameOnly only looks up the archive names. The "_#" + key suffix
@@ -303,8 +303,8 @@ namespace JobManager.CmdTools.QuaneTo_2012_03.Flows
                             checkBox_EvaluateResult.CB_Tools_Obj.CompairEntireResultFile_DPNE = System.IO.Path.Combine(ugii_execname, $"{JobDataObject_Obj.ObjectName}_#{CLAs_Obj_p.NxCBCompKey}.txt");
                             checkBox_EvaluateResult.CB_DataFile1_DPNE = return_F1.ReturnString;
                             checkBox_EvaluateResult.CB_DataFile2_DPNE = return_F2.ReturnString;
-                            CheckBoxDataCollection_cls checkBoxDataCollection = null;
-                            CheckBoxConfigSettings.CBConfig_Settings_cls cbConfigSettings = null;
+                            CheckBoxDataCollection_cls checkBoxDataCollection = new CheckBoxDataCollection_cls();
+                            CheckBoxConfigSettings.CBConfig_Settings_cls cbConfigSettings = new CheckBoxConfigSettings.CBConfig_Settings_cls();
                             checkBox_EvaluateResult.CB_CompareExcute(JobDataObject_Obj, ref checkBoxDataCollection, ref cbConfigSettings);
 
                             //look if every CheckBox was successful run once. (RC as well as Msg could be also TimeOut, IOException, etc.)
