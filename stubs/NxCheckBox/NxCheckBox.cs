@@ -8,7 +8,8 @@
 // path is that file. Keys: Units, Description, NXRelease, Volume, Bodies, ATTR.<titel> (a part attribute),
 // History.<n> (line n, 1 to 15, of the part's save history as NX prints it, e.g. "2 12 Jul 2007 11:59 NT Intel user NX 4.0.3.3"),
 // Sheet.<name> (a drawing sheet: "LINE x1 y1 x2 y2" items separated by ';', in mm), Error.<section> (the section
-// PL, UF, PH, MD, AS, DR, EN or CGM fails with this message).
+// PL, UF, PH, MD, AS, DR, EN or CGM fails with this message), Component.<instance> (a component of the assembly, level 1:
+// its part file; its handle is made from the instance name, so it is the same in each extraction).
 // For each part of the list it writes what NX CheckBox writes: the part's sections in the log ("Loading part", the
 // name NX loaded it under, then per section its start line and its end line, or the error line of a failed section),
 // the CheckBox XML (<outdir>/<item>_<rev>.xml, with the times it loaded, updated and extracted the part) and the
@@ -247,6 +248,23 @@ namespace NxCheckBox
                 w.WriteElementString("VolumeBodies_n", Value(data, "Bodies", "0"));
                 w.WriteEndElement();
                 w.WriteEndElement();
+                var components = data.Where(d => d.Key.StartsWith("Component.")).ToList();
+                if (components.Count > 0)
+                {
+                    w.WriteStartElement("AssemblyData");
+                    w.WriteStartElement("Components");
+                    foreach (var component in components)
+                    {
+                        w.WriteStartElement("Component");
+                        w.WriteElementString("Handle", component.Key.Substring(10) + "001");
+                        w.WriteElementString("InstanceName", component.Key.Substring(10));
+                        w.WriteElementString("File", component.Value);
+                        w.WriteElementString("ComponentLevel", "1");
+                        w.WriteEndElement();
+                    }
+                    w.WriteEndElement();
+                    w.WriteEndElement();
+                }
                 w.WriteStartElement("Drawings");
                 foreach (var sheet in data.Where(d => d.Key.StartsWith("Sheet.")))
                 {
