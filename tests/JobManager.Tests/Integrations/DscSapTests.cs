@@ -124,5 +124,55 @@ namespace JobManager.Tests.Integrations
                 }
             }
         }
+
+        [Fact]
+        public void TheEnhancedPartUpdateExtractsCheckBoxDataBeforeAndAfterTheUpdateComparesItAndChecksThePartIn()
+        {
+            using (var root = new JobServerRoot())
+            using (var job = new JobFolder())
+            {
+                ServerSettingsSave(root);
+                // NX CheckBox in the CheckBox bin folder of the server settings, where CBTools_2012_05 looks for it
+                string bin_DP = root.Path_DPNE("90-DATA", "ACME_SettingsGlobal", "10-JobScripts", "CheckBox", "Bin");
+                Directory.CreateDirectory(bin_DP);
+                File.Copy(Stubs.Exe_DPNE("NxCheckBox"), Path.Combine(bin_DP, "NxCheckBox_64_11.exe"));
+                File.WriteAllText(job.File_DPNE("CBMgrConfig.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<CBConfig_Settings_cls><CBExtractionSuffix1>CB1</CBExtractionSuffix1>" +
+                    "<CBExtractionSuffix2>CB2</CBExtractionSuffix2><JobMgrDataOrg_Root_DP>" + job.File_DPNE("JobMgrData") + "</JobMgrDataOrg_Root_DP><JobMgrDataOrg_Root_DP_Unix>" +
+                    job.File_DPNE("JobMgrData") + "</JobMgrDataOrg_Root_DP_Unix></CBConfig_Settings_cls>\n");
+                File.WriteAllText(job.File_DPNE("CBSettings.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Settings_cls />\n");
+                // the CheckBox extractions before (CB1) and after (CB2) the update, as sub-action settings of CBTools_2012_05
+                foreach (var n in new[] { "1", "2" })
+                {
+                    File.WriteAllText(job.File_DPNE("CB" + n + "Extract.xml"), "<?xml version=\"1.0\"?>\n<SubActionSettings_cls><Name>CB" + n + "</Name><Action>CBTools_2012_05</Action>" +
+                        "<Subaction>CBExtractExecute</Subaction><SerializedParameters>SubAction:CBExtractExecute\nNXCB_CBDataAndProcessSubDir_pp:1" + n + "-NXCB" + n + "Extract\n" +
+                        "CBMgrConfigXml_usesCBVer:VER" + n + "\nCB_Setting_DPNE:" + job.File_DPNE("CBSettings.xml") + "\n</SerializedParameters></SubActionSettings_cls>");
+                }
+                string store_DP = job.File_DPNE("SAPStore");
+                Directory.CreateDirectory(Path.Combine(store_DP, Key4711));
+                File.WriteAllText(Path.Combine(store_DP, Key4711, "4711-a.prt"), "Volume=12.5\nBodies=1\n");
+                // SAP knows 4712 too, but holds no file for it: CheckBox cannot load it, so it is only unlocked
+                var documents = new Dictionary<string, DateTime> { { Key4711, new DateTime(2024, 5, 17, 8, 30, 0) }, { Key4712, new DateTime(2024, 5, 17, 8, 31, 0) } };
+                using (var sap = new PlmWebFunctionHandlerStandIn(FreePort(), documents, store_DP))
+                {
+                    DscJobWrite(job, sap.Url);
+
+                    // PUV2: check-out, CB1 extract, the part utility over the check-out folder, CB2 extract, CB1/CB2 compare, check-in
+                    var controller = job.Run("-Action", "DSC_SAPIntegration_2017_12", "-SubAction", "DSC_SAPNxPartProcess",
+                        "-JM_Setting_DPNE", root.ServerSettingsXML_DPNE, "-JobMgr_Setting_UNIX_DPNE", root.ServerSettingsXML_DPNE,
+                        "-PartProcessMethode", "PUV2", "-CheckOutStatusSet", "ON", "-TryRun", "OFF", "-RfProg_DPNE", Stubs.Exe_DPNE("NxPartUtility", "part_utility"),
+                        "-NXCB12_CBconfigXml", job.File_DPNE("CBMgrConfig.xml"), "-CB_Setting_DPNE", job.File_DPNE("CBSettings.xml"),
+                        "-NXCB12_CB1Extract_SubActionSettingsXml", job.File_DPNE("CB1Extract.xml"), "-NXCB12_CB2Extract_SubActionSettingsXml", job.File_DPNE("CB2Extract.xml"));
+
+                    Assert.Equal(0, controller.ExitCode);
+                    Assert.Contains(Environment.NewLine + "updated ", File.ReadAllText(Path.Combine(store_DP, Key4711, "4711-a.prt")));
+                    var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                    Assert.Equal("[PContr:OK][SAPget:OK][CB1:OK][Rf:OK][Rf.NX.Syslog:OK][CB2:OK][CBC1-2:OK][PISolBody:YES][SAPback:CI:OK]",
+                        job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
+                    var part2 = job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj.ProcessResultMsg;
+                    Assert.Contains("[CB1:ERR]", part2);
+                    Assert.EndsWith("[SAPback:UL:OK]", part2);
+                }
+            }
+        }
     }
 }

@@ -26,7 +26,13 @@ namespace JobManager.Tests.Integrations
         /// <summary>stubs/&lt;Name&gt;/bin/&lt;configuration&gt;/net48/&lt;Name&gt;.exe, the newest build.</summary>
         public static string Exe_DPNE(string name)
         {
-            return Directory.GetFiles(Path.Combine(RepoRoot_DP, "stubs", name, "bin"), name + ".exe", SearchOption.AllDirectories)
+            return Exe_DPNE(name, name);
+        }
+
+        /// <summary>stubs/&lt;project&gt;/bin/&lt;configuration&gt;/net48/&lt;exe&gt;.exe, the newest build.</summary>
+        public static string Exe_DPNE(string project, string exe)
+        {
+            return Directory.GetFiles(Path.Combine(RepoRoot_DP, "stubs", project, "bin"), exe + ".exe", SearchOption.AllDirectories)
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
         }
 

@@ -62,11 +62,12 @@ namespace JobManager.CmdTools.CBTools
                     // In path mode the first line is always skipped as a header.
                     if (LineNumber != 1)
                     {
-                        // An entry starts at a UNC path ("\\...") or a drive path ("C:\...").
+                        // An entry starts at a UNC path ("\\..."), a drive path ("C:\...") or, under
+                        // Mono, a rooted Unix path ("/...").
                         // Because of operator precedence, the Length > 2 check guards only the UNC
                         // test. A line shorter than three characters reaches Substring(1, 2) and
                         // throws.
-                        if (((R_Line.Length > 2) && (R_Line.StartsWith(@"\\")) | (R_Line.Substring(1, 2) == @":\")))
+                        if (((R_Line.Length > 2) && (R_Line.StartsWith(@"\\")) | (R_Line.Substring(1, 2) == @":\") | R_Line.StartsWith("/")))
                         {
                             // FileName Component
                             R_Global_List.Add(R_Line);
