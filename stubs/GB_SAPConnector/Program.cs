@@ -5,10 +5,11 @@
 // The logon file (-logon_to_sap_DPNE) names the SAP system; here its <DocumentVault_DP> element is the folder that
 // holds the documents' original files (<checkout_NE>) and, for a locked document, a <checkout_NE>.lock file. The
 // job file is the JobObj XML of the job manager. Per document (JobData_cls.DIS) and the job's action:
-//   JobUnlock                          removes the lock;
-//   Expo, ExportOnly, CheckoutNotLock  copies the original into the checkout folder (per part: a subfolder);
-//   CheckoutLock                       the same, and locks the document;
-//   CheckinGB                          copies the processed file (fileToProcess_DPNE, else checkin_DPNE) back
+//   JobUnlock, SAP_OLE_PRT_UNLOCK      removes the lock;
+//   Expo, ExportOnly, CheckoutNotLock,
+//   SAP_OLE_PRT_COPY                   copies the original into the checkout folder (per part: a subfolder);
+//   CheckoutLock, SAP_GETDATA          the same, and locks the document;
+//   CheckinGB, SAP_OLE_PRT_CHECKIN     copies the processed file (fileToProcess_DPNE, else checkin_DPNE) back
 //                                      and unlocks it.
 // A document without an original in the store gets SAP result 1, "document not found"; every other gets 0.
 // The answer (the job file with the results and the process times) goes to Params.JobResultFile_DPNE.
@@ -75,6 +76,7 @@ namespace GB_SAPConnector
             switch (param.Action)
             {
                 case Action_enum.JobUnlock:
+                case Action_enum.SAP_OLE_PRT_UNLOCK:
                     bool wasLocked = File.Exists(lock_DPNE);
                     File.Delete(lock_DPNE);
                     return new Result_cls { ResultCode = "0", ResultMsg = wasLocked ? "unlocked" : "was not locked" };
@@ -83,13 +85,15 @@ namespace GB_SAPConnector
                 case Action_enum.ExportOnly:
                 case Action_enum.CheckoutNotLock:
                 case Action_enum.CheckoutLock:
+                case Action_enum.SAP_OLE_PRT_COPY:
+                case Action_enum.SAP_GETDATA:
                     string target_DP = param.IsCheckoutPath_ForEachPart
                         ? Path.Combine(param.CheckoutPath_DP, Path.GetFileNameWithoutExtension(dis.checkout_NE))
                         : param.CheckoutPath_DP;
                     Directory.CreateDirectory(target_DP);
                     File.Copy(original_DPNE, Path.Combine(target_DP, dis.checkout_NE), true);
                     dis.lastCheckin_date = File.GetLastWriteTime(original_DPNE).ToString("yyyy-MM-dd HH:mm:ss");
-                    if (param.Action == Action_enum.CheckoutLock)
+                    if (param.Action == Action_enum.CheckoutLock || param.Action == Action_enum.SAP_GETDATA)
                     {
                         File.WriteAllText(lock_DPNE, param.ProcessMachine);
                         return new Result_cls { ResultCode = "0", ResultMsg = "checked out with lock" };
@@ -97,6 +101,7 @@ namespace GB_SAPConnector
                     return new Result_cls { ResultCode = "0", ResultMsg = "exported" };
 
                 case Action_enum.CheckinGB:
+                case Action_enum.SAP_OLE_PRT_CHECKIN:
                     string processed_DPNE = !string.IsNullOrEmpty(dis.fileToProcess_DPNE) ? dis.fileToProcess_DPNE : dis.checkin_DPNE;
                     if (!File.Exists(processed_DPNE))
                     {

@@ -66,5 +66,26 @@ namespace JobManager.Tests.Integrations
                 }
             }
         }
+
+        [Fact]
+        public void TheRefileVariantChecksThePartsOutAndRefilesTheWholeFolder()
+        {
+            using (var job = GbJob("4711-a.prt"))
+            {
+                // Vari6: check-out with lock, NX's refile over the check-out folder (-d/-o/-ll), evaluation of its log
+                var controller = job.Run("-Action", "GB_SAPIntegration_2017_01", "-SubAction", "GB_SAPRefileProcessVari6",
+                    "-GB_SAPJobMgr_Connector_exe_DPNE", Stubs.Exe_DPNE("GB_SAPConnector"), "-logon_to_sap_DPNE", job.File_DPNE("logon_to_SAP.xml"),
+                    "-RfProg_DPNE", Stubs.Exe_DPNE("NxPartUtility", "part_utility"), "-COLocCiMode", "ActiveMode");
+
+                Assert.Equal(0, controller.ExitCode);
+                Assert.True(File.Exists(job.File_DPNE("SAPVault/4711-a.prt.lock")));
+                Assert.StartsWith("NX part 4711-a.prt" + System.Environment.NewLine + "updated ", File.ReadAllText(job.File_DPNE("02-NxDataProcessed/4711-a.prt")));
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.StartsWith("[CO:OK][CB1:np][CB2:np][CBC1-2:np][RF:OK]", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
+                var part2 = job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj;
+                Assert.Equal("CO-1", part2.ProcessResultCode);
+                Assert.StartsWith("[CO:document not found: 4712-A][CB1:np]", part2.ProcessResultMsg);
+            }
+        }
     }
 }
