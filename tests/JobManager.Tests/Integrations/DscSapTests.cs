@@ -174,5 +174,43 @@ namespace JobManager.Tests.Integrations
                 }
             }
         }
+
+        [Fact]
+        public void TheJtProcessWritesMetaInfoAndJtForEachCheckedOutPartAndChecksItIn()
+        {
+            using (var root = new JobServerRoot())
+            using (var job = new JobFolder())
+            {
+                ServerSettingsSave(root);
+                string store_DP = job.File_DPNE("SAPStore");
+                Directory.CreateDirectory(Path.Combine(store_DP, Key4711));
+                File.WriteAllText(Path.Combine(store_DP, Key4711, "4711-a.prt"), "ATTR.DB_PART_NAME=Bracket\nsolid BODY1\n");
+                // 4712 holds no solid: no JT, which the evaluation takes as a warning
+                Directory.CreateDirectory(Path.Combine(store_DP, Key4712));
+                File.WriteAllText(Path.Combine(store_DP, Key4712, "4712-a.prt"), "ATTR.DB_PART_NAME=Sketch\n");
+                var documents = new Dictionary<string, DateTime> { { Key4711, new DateTime(2024, 5, 17, 8, 30, 0) }, { Key4712, new DateTime(2024, 5, 17, 8, 31, 0) } };
+                using (var sap = new PlmWebFunctionHandlerStandIn(FreePort(), documents, store_DP))
+                {
+                    DscJobWrite(job, sap.Url);
+
+                    // check-out, meta info file and JT per part (in the part's DIS info folder), JT log evaluation, check-in
+                    var controller = job.Run("-Action", "DSC_SAPIntegration_2017_12", "-SubAction", "DSC_SAPJT",
+                        "-JM_Setting_DPNE", root.ServerSettingsXML_DPNE, "-JobMgr_Setting_UNIX_DPNE", root.ServerSettingsXML_DPNE,
+                        "-CheckOutStatusSet", "ON", "-TryRun", "OFF",
+                        "-MetaInfoFileGetProg_DPNE", Stubs.Exe_DPNE("NxMetaInfo"), "-MetaInfoFileGetArguments", "''-part=#ObjectFs_DPNE#''",
+                        "-JTGenProg_DPNE", Stubs.Exe_DPNE("NxCreate3DViewables", "NX_Create3DViewables"));
+
+                    Assert.Equal(0, controller.ExitCode);
+                    string di_DP = job.File_DPNE(Path.Combine("01-NxDataToProcess", "4711-a,prt"));
+                    Assert.Contains("Bracket", File.ReadAllText(Path.Combine(di_DP, "plm_metainf-cad.xml")));
+                    Assert.True(File.Exists(Path.Combine(di_DP, "4711-a.jt")));
+                    var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                    Assert.Equal("[PContr:OK][SAPget:OK][MetaInfGet:OK][JTGen:OK][JTEval:OK][SAPback:CI:OK]", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
+                    Assert.Equal("[PContr:OK][SAPget:OK][MetaInfGet:OK][JTGen:OK][JTEval:WRN: no JT generated (no geometry in part)][SAPback:CI:OK]",
+                        job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj.ProcessResultMsg);
+                    Assert.False(File.Exists(Path.Combine(store_DP, Key4711 + ".lock")));
+                }
+            }
+        }
     }
 }

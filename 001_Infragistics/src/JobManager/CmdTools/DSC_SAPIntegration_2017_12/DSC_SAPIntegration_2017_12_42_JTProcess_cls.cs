@@ -844,7 +844,7 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
         {
             // Default name, used when UGII_D_ATR_FN_CAD is empty or not set.
             String MetaInfoFileNE = "plm_metainf-cad.xml";
-            String UGII_D_ATR_FN_CAD = VALSALOR.Tools.JF_ToolsString.StringEnvironValuesGet("%UGII_D_ATR_FN_CAD%");
+            String UGII_D_ATR_FN_CAD = VALSALOR.Tools.JF_Tools_OS.GetEnvironmentVariable("UGII_D_ATR_FN_CAD", EnvironmentVariableTarget.Process);
             if (!String.IsNullOrEmpty(UGII_D_ATR_FN_CAD))
             {
                 MetaInfoFileNE = UGII_D_ATR_FN_CAD;
