@@ -27,7 +27,7 @@ namespace JobManager.Tests.NxData
             return ProcessStateKeeper.Run(args.Concat(new[] { "-JobRoot_DP", job.Root_DP }).ToList());
         }
 
-        static void Write(string file_DPNE, params string[] lines)
+        internal static void Write(string file_DPNE, params string[] lines)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(file_DPNE));
             File.WriteAllLines(file_DPNE, lines);
@@ -306,7 +306,7 @@ namespace JobManager.Tests.NxData
             }
         }
 
-        static void WriteMetaData(string file_DPNE, string name, string revision)
+        internal static void WriteMetaData(string file_DPNE, string name, string revision)
         {
             var attributes = new[] { "Filename", name + ".stp", "CODE", "OLD-" + name, "DENOM", "part " + name, "MAT", "S235",
                 "PROI_REVISION", revision, "MODIFICADO_POR", "jdoe", "MODIFICADO_EL", "2018-07-17", "PROI_LOCATION", "plant 1", "Name", name,

@@ -469,7 +469,7 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
 
             foreach (DbParameter param_obj in cmd.Parameters)
             {
-                Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "SQL Pram", string.Format("name [{0}], value [{1}]", param_obj.ParameterName, param_obj.Value.ToString()));
+                Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "SQL Pram", string.Format("name [{0}], value [{1}]", param_obj.ParameterName, param_obj.Value));
 
             }
 

@@ -1,0 +1,94 @@
+using System;
+using System.Data.Common;
+using System.IO;
+using Infragistics.Documents.Excel;
+using JobManager.Tests.CmdTools;
+using JobManager.Tests.Refile;
+using JobManager.Tests.Tc;
+using VALSALOR.PlmJobManager.JobServer;
+using Xunit;
+
+namespace JobManager.Tests.NxData
+{
+    [Collection("CmdTools")]
+    public class NxAttrSyncTests
+    {
+        static string Query(TcDb db, string sql)
+        {
+            using (var connection = DbProviderFactories.GetFactory(TcDb.Provider).CreateConnection())
+            {
+                connection.ConnectionString = "Data Source=" + db.Db_DPNE;
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    return Convert.ToString(command.ExecuteScalar());
+                }
+            }
+        }
+
+        /// <summary>
+        /// AttrSync_Custom01: each part's metadata gives its Teamcenter item and revision; a part whose item the site's
+        /// database has goes into the attribute sync input (one without metadata does not, and the run goes on), Teamcenter's data import (stand-in) writes the attributes and
+        /// the release status, and its log grades each part: SUCCESS or a record that failed (420).
+        /// </summary>
+        [Fact]
+        public void AttrSyncCustom01SyncsThePartsWhoseItemIsInTeamcenterAndGradesThemByTheImportLog()
+        {
+            using (var job = new JobFolder())
+            {
+                var db = new TcDb(job);
+                var package = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
+                package.ObjectDataSet_Obj.Clear();
+                foreach (var part in new[] { new[] { "4711", "01" }, new[] { "4712", "02" }, new[] { "4713", null } })
+                {
+                    string file = job.File_DPNE(Path.Combine("Parts", part[0] + ".prt"));
+                    NxDataProcessingTests.Write(file, "solid " + part[0]);
+                    if (part[1] != null)
+                    {
+                        NxDataProcessingTests.WriteMetaData(job.File_DPNE(Path.Combine("Parts", part[0] + ".xml")), part[0], part[1]);
+                    }
+                    package.AddObjectTry(new ObjectData_cls
+                    {
+                        ObjectFromSiteID = "tc10", ObjectCliName = "@FS/" + part[0] + ".prt", ObjectClass = "DS", ObjectType = "UGMASTER",
+                        ObjectName = part[0], ObjectPuid = "fs_" + part[0], ObjectFs_DPNE = file, ObjectFs_NE = part[0] + ".prt", ObjectUgMaster_Type = "SP"
+                    });
+                }
+                package.WriteToXml(job.Root_DP, JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
+                var materials = new Workbook(WorkbookFormat.Excel2007);
+                materials.Worksheets.Add("Materials").Rows[0].Cells[0].Value = "S235";
+                materials.Worksheets[0].Rows[0].Cells[1].Value = "S235JR";
+                materials.Save(job.File_DPNE("Materials.xlsx"));
+                Environment.SetEnvironmentVariable("TCSTUB_DB_PROVIDER", TcDb.Provider);
+                Environment.SetEnvironmentVariable("TCSTUB_DB_CONNECTION", "Data Source=" + db.Db_DPNE);
+                try
+                {
+                    int exitCode = TcDb.RunProgram(job, "-Action", "NxDataProcessing_2013_09", "-SubAction", "AttrSync_Custom01",
+                        "-JobTemp_DP", job.File_DPNE("JobTemp"), "-TcSQL_DP", TcDb.Sql_DP, "-MappingList_DPNE", job.File_DPNE("Materials.xlsx"),
+                        "-ShellExecProg_AttrSync_DPNE", RefileJob.Stub_DPNE("TcpbDataImport", "tcpb_data_import.exe"), "-u", "infodba", "-p", "infodba",
+                        "-AttrSyncDryRun", "False", "-SetReleaseStateCheck", "ON", "-ReleaseStatus", "Released");
+
+                    Assert.Equal(0, exitCode);
+                    var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                    var synced = job.Object(result, "@FS/4711.prt").ProcessData_Obj.ResGroups.Default;
+                    Assert.True(synced.ResSecGet("AttrSync").ResOk);
+                    Assert.True(synced.ResSecGet("RelStatus").ResOk);
+                    Assert.Equal("part 4711", Query(db, "SELECT pobject_desc FROM PWORKSPACEOBJECT WHERE puid = 'i4711'"));
+                    Assert.Equal("Released", Query(db, "SELECT s.pname FROM PRELEASE_STATUS_LIST l JOIN PRELEASESTATUS s ON s.puid = l.pvalu_0 WHERE l.puid = 'ds4711A'"));
+                    // metadata revision 02 is B, which Teamcenter does not have
+                    Assert.Equal("420", job.Object(result, "@FS/4712.prt").ProcessData_Obj.ResGroups.Default.ResSecGet("AttrSync").ResCode);
+                    Assert.Equal("", Query(db, "SELECT pobject_desc FROM PWORKSPACEOBJECT WHERE puid = 'i4712'"));
+                    // no metadata beside the part: no record in the input
+                    var noMetaData = job.Object(result, "@FS/4713.prt").ProcessData_Obj.ResGroups.Default;
+                    Assert.Equal("11", noMetaData.ResSecGet("MetaData").ResCode);
+                    Assert.False(noMetaData.ResSecGet("AttrSync").ResOk);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("TCSTUB_DB_PROVIDER", null);
+                    Environment.SetEnvironmentVariable("TCSTUB_DB_CONNECTION", null);
+                }
+            }
+        }
+    }
+}
