@@ -582,9 +582,9 @@ namespace Infragistics.Win.AppStyling
                         using (TextReader r = new StringReader(resourceXml))
                         {
                             XmlReader reader = new XmlTextReader(r) { XmlResolver = null };
-                            // Paste always parses with the Validate option, regardless of how the
+                            // Paste always parses with validation (keeping the parsed values), regardless of how the
                             // library itself was loaded.
-                            StyleParseInfo info = new StyleParseInfo(StyleLoadOption.Validate, this);
+                            StyleParseInfo info = new StyleParseInfo(StyleLoadOption.ValidateAndStore, this);
 
                             // The reader is advanced to the first element, because
                             // ResourceInfo.Create expects to start on the resource element.

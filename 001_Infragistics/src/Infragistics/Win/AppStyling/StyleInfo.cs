@@ -34,6 +34,16 @@ namespace Infragistics.Win.AppStyling
 
 		internal bool IsEmpty { get { return this.stateFlags == 0 && this.propertyFlags == 0; } }
 
+		/// <summary>A copy whose states' resource lists can change apart from this one's.</summary>
+		internal StyleInfo Clone()
+		{
+			StateInfo[] states = new StateInfo[this.states.Length];
+			for (int i = 0; i < states.Length; i++)
+				states[i] = this.states[i].Clone();
+
+			return new StyleInfo(this.stateFlags, states, this.propertyFlags, (object[])this.propertyValues.Clone());
+		}
+
 		/// <summary>The appearance of one state, or null when the style sets none for it.</summary>
 		internal StateInfo GetState(RoleState state)
 		{

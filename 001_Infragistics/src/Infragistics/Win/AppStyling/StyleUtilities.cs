@@ -38,6 +38,16 @@ namespace Infragistics.Win.AppStyling
             {
             }
 
+            internal StyleHashtable(int capacity, IEqualityComparer<TKey> comparer)
+                : base(capacity, comparer ?? DefaultKeyComparer.Instance)
+            {
+            }
+
+            internal StyleHashtable(IDictionary<TKey, TValue> dictionary, IEqualityComparer<TKey> comparer)
+                : base(dictionary, comparer ?? DefaultKeyComparer.Instance)
+            {
+            }
+
             #region DefaultKeyComparer Class
 
             private class DefaultKeyComparer : IEqualityComparer<TKey>

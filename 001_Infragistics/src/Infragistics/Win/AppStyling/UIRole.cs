@@ -13,6 +13,8 @@ namespace Infragistics.Win.AppStyling
 		private string name;
 		private StyleManager manager;
 		private StyleInfo styleInfo;
+		private bool hasRoleSpecificAppearance;
+		private int styleVersion;
 
 		internal UIRole(string name, StyleManager manager)
 		{
@@ -36,10 +38,35 @@ namespace Infragistics.Win.AppStyling
 		{
 			get
 			{
-				if (this.styleInfo == null)
+				// The manager keeps its roles across style changes: the style is merged again
+				// when the manager's style version has moved since the last merge.
+				if (this.styleInfo == null || (this.manager != null && this.styleVersion != this.manager.StyleVersion))
+				{
 					this.styleInfo = this.manager != null ? (this.manager.CreateStyleInfo(this) ?? StyleInfo.Empty) : StyleInfo.Empty;
+					if (this.manager != null)
+						this.styleVersion = this.manager.StyleVersion;
+				}
 				return this.styleInfo;
 			}
+		}
+
+		/// <summary>
+		/// True when a style set gives this role itself (not only its parent roles) an appearance
+		/// in some state; the style manager sets it as it merges the role's style.
+		/// </summary>
+		internal bool HasRoleSpecificAppearance
+		{
+			get { return this.hasRoleSpecificAppearance; }
+			set { this.hasRoleSpecificAppearance = value; }
+		}
+
+		/// <summary>
+		/// True when the role was handed out by the style manager the component resolves to now,
+		/// so that a cached role is still current for the component.
+		/// </summary>
+		internal bool UsesSameStyleInfo(ComponentRole componentRole)
+		{
+			return componentRole != null && this.manager == componentRole.StyleManager;
 		}
 
 		/// <summary>Drops the merged style so that it is merged again on next use.</summary>

@@ -2,17 +2,6 @@ using System;
 
 namespace Infragistics.Win.AppStyling.Runtime
 {
-    /// <summary>
-    /// Always is zero, so a default-initialized field means styling is applied.
-    /// </summary>
-    public enum ApplyAppStyling : int
-    {
-        Always = 0,
-        Never = 1,
-        UseControlSettingAndDefaultToEnabled = 2,
-        UseControlSettingAndDefaultToDisabled = 3,
-    }
-
     internal delegate void ColorChangedEventHandler(object sender, ColorSelectionCommittedEventArgs e);
 
     internal delegate void ColorSelectionCancelledEventHandler(object sender, ColorSelectionCancelledEventArgs e);
@@ -157,13 +146,6 @@ namespace Infragistics.Win.AppStyling.Runtime
     {
         None = 0,
         File = 1,
-    }
-
-    public enum InboxControlStylerPropertyIds : int
-    {
-        StyleSetName = 0,
-        UseAppStyling = 1,
-        StyleLibraryName = 2,
     }
 
     public delegate void NewStyleSetCreatedEventHandler(object sender, NewStyleSetCreatedEventArgs e);

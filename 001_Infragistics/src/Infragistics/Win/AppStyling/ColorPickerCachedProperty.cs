@@ -1,0 +1,13 @@
+using System;
+
+namespace Infragistics.Win.AppStyling
+{
+	/// <summary>
+	/// The ids of the resolved properties the color picker controls keep in their component
+	/// role's property cache (<see cref="StyleUtilities.GetCachedPropertyVal"/>). No control of
+	/// the tree names one yet.
+	/// </summary>
+	internal enum ColorPickerCachedProperty
+	{
+	}
+}
