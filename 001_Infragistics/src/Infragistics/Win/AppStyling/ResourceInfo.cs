@@ -97,7 +97,10 @@ namespace Infragistics.Win.AppStyling
 		internal ResourceInfo Clone(StyleLibraryInfo library)
 		{
 			ResourceInfo clone = new ResourceInfo(library);
-			clone.InitializeFrom(this, this.AppearanceFlags);
+
+			// Values still held as text are copied as text; the clone parses them on its own
+			// first use.
+			clone.InitializeFrom((AppearanceInfo)this, this.AppearanceFlags);
 
 			if (null != this.unparsedAttributes)
 				clone.unparsedAttributes = new List<KeyValuePair<string, string>>(this.unparsedAttributes);

@@ -387,7 +387,10 @@ namespace Infragistics.Win.AppStyling
 				{
 					object state = info.ParseEnum(RoleState.Normal, stateElement.GetAttribute(StyleUtilities.NameTag));
 
-					if (null == state || states.ContainsKey((long)(RoleState)state))
+					// A state is one bit; a combination of states names no single state.
+					long stateBit = null != state ? (long)(RoleState)state : 0;
+
+					if (0 == stateBit || 0 != (stateBit & (stateBit - 1)) || states.ContainsKey(stateBit))
 						continue;
 
 					StateInfo stateInfo = new StateInfo();
@@ -406,7 +409,7 @@ namespace Infragistics.Win.AppStyling
 							stateInfo.Resources.Add(resourceName);
 					}
 
-					states.Add((long)(RoleState)state, stateInfo);
+					states.Add(stateBit, stateInfo);
 				}
 			}
 
