@@ -34,9 +34,10 @@ namespace Infragistics.Win.AppStyling.Definitions
 	}
 
 	/// <summary>
-	/// Names the <see cref="AssemblyStyleInfo"/> subclass of the assembly it is applied to.
+	/// Names an <see cref="AssemblyStyleInfo"/> subclass of the assembly it is applied to (the
+	/// styling reads every one an assembly carries: the library's folders each declare their own).
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = false)]
+	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 	public sealed class AssemblyStyleInfoAttribute : Attribute
 	{
 		private Type assemblyStyleInfoType;
