@@ -104,6 +104,75 @@ namespace Infragistics.Win.AppStyling
 			});
 		}
 
+		/// <summary>True when a property or the color category is set.</summary>
+		internal virtual bool ShouldSerialize()
+		{
+			return 0 != this.appearanceFlags || null != this.colorCategory;
+		}
+
+		/// <summary>
+		/// Takes the values of the appearance: each property the appearance sets, and none of
+		/// the others.
+		/// </summary>
+		internal void InitializeFrom(AppearanceBase appearance)
+		{
+			AppearancePropFlags nonDefault = appearance.NonDefaultSettings;
+
+			for (long bit = 1; bit <= (long)AppearancePropFlags.Cursor; bit <<= 1)
+			{
+				AppearancePropFlags property = (AppearancePropFlags)bit;
+				object value = (nonDefault & property) != 0 ? GetAppearanceValue(appearance, property) : null;
+
+				this.SetProperty(property, value);
+			}
+		}
+
+		private static object GetAppearanceValue(AppearanceBase data, AppearancePropFlags property)
+		{
+			switch (property)
+			{
+				case AppearancePropFlags.BackColor: return data.BackColor;
+				case AppearancePropFlags.BackColor2: return data.BackColor2;
+				case AppearancePropFlags.BackColorDisabled: return data.BackColorDisabled;
+				case AppearancePropFlags.BackColorDisabled2: return data.BackColorDisabled2;
+				case AppearancePropFlags.BackColorAlpha: return data.BackColorAlpha;
+				case AppearancePropFlags.BackHatchStyle: return data.BackHatchStyle;
+				case AppearancePropFlags.BackGradientStyle: return data.BackGradientStyle;
+				case AppearancePropFlags.BackGradientAlignment: return data.BackGradientAlignment;
+				case AppearancePropFlags.ForeColor: return data.ForeColor;
+				case AppearancePropFlags.ForeColorDisabled: return data.ForeColorDisabled;
+				case AppearancePropFlags.ForegroundAlpha: return data.ForegroundAlpha;
+				case AppearancePropFlags.BorderColor: return data.BorderColor;
+				case AppearancePropFlags.BorderColor2: return data.BorderColor2;
+				case AppearancePropFlags.BorderColor3DBase: return data.BorderColor3DBase;
+				case AppearancePropFlags.BorderAlpha: return data.BorderAlpha;
+				case AppearancePropFlags.TextHAlign: return data.TextHAlign;
+				case AppearancePropFlags.TextVAlign: return data.TextVAlign;
+				case AppearancePropFlags.TextTrimming: return data.TextTrimming;
+				case AppearancePropFlags.ImageHAlign: return data.ImageHAlign;
+				case AppearancePropFlags.ImageVAlign: return data.ImageVAlign;
+				case AppearancePropFlags.Image: return data.Image;
+				case AppearancePropFlags.ImageAlpha: return data.ImageAlpha;
+				case AppearancePropFlags.ImageBackground: return data.ImageBackground;
+				case AppearancePropFlags.ImageBackgroundAlpha: return data.ImageBackgroundAlpha;
+				case AppearancePropFlags.ImageBackgroundOrigin: return data.ImageBackgroundOrigin;
+				case AppearancePropFlags.ImageBackgroundStyle: return data.ImageBackgroundStyle;
+				case AppearancePropFlags.ImageBackgroundStretchMargins: return data.ImageBackgroundStretchMargins;
+				case AppearancePropFlags.ImageBackgroundDisabled: return data.ImageBackgroundDisabled;
+				case AppearancePropFlags.AlphaLevel: return data.AlphaLevel;
+				case AppearancePropFlags.ThemedElementAlpha: return data.ThemedElementAlpha;
+				case AppearancePropFlags.FontName: return data.FontData.Name;
+				case AppearancePropFlags.FontSize: return data.FontData.SizeInPoints;
+				case AppearancePropFlags.FontBold: return data.FontData.Bold;
+				case AppearancePropFlags.FontItalic: return data.FontData.Italic;
+				case AppearancePropFlags.FontStrikeout: return data.FontData.Strikeout;
+				case AppearancePropFlags.FontUnderline: return data.FontData.Underline;
+				case AppearancePropFlags.Cursor: return data.Cursor;
+			}
+
+			return null;
+		}
+
 		/// <summary>
 		/// The values as an appearance (custom named colors resolved to the color they paint
 		/// with).

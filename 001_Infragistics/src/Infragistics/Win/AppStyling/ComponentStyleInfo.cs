@@ -92,6 +92,12 @@ namespace Infragistics.Win.AppStyling
 			}
 		}
 
+		/// <summary>True when any setting is set.</summary>
+		internal override bool ShouldSerialize()
+		{
+			return !this.IsEmpty;
+		}
+
 		/// <summary>
 		/// Takes the settings of the other info that are not set here (the info merged first
 		/// wins).

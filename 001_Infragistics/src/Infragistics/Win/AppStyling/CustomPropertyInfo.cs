@@ -13,6 +13,7 @@ namespace Infragistics.Win.AppStyling
 	internal class CustomPropertyInfo
 	{
 		private StyleUtilities.StyleHashtable<string, string> properties;
+		private StyleUtilities.StyleHashtable<string, string> colorCategories;
 
 		internal CustomPropertyInfo()
 		{
@@ -57,6 +58,60 @@ namespace Infragistics.Win.AppStyling
 			this.properties[propertyName] = value;
 		}
 
+		/// <summary>Clears a property (and its color category).</summary>
+		internal void RemoveProperty(string propertyName)
+		{
+			this.SetProperty(propertyName, null);
+			this.SetColorCategory(propertyName, null);
+		}
+
+		/// <summary>The color category of a property's value, or null.</summary>
+		internal string GetColorCategory(string propertyName)
+		{
+			string category = null;
+
+			if (null != propertyName && null != this.colorCategories)
+				this.colorCategories.TryGetValue(propertyName, out category);
+
+			return category;
+		}
+
+		/// <summary>Sets the color category of a property's value; null or empty clears it.</summary>
+		internal void SetColorCategory(string propertyName, string category)
+		{
+			if (string.IsNullOrEmpty(category))
+			{
+				if (null != this.colorCategories)
+					this.colorCategories.Remove(propertyName);
+
+				return;
+			}
+
+			if (null == this.colorCategories)
+				this.colorCategories = StyleUtilities.CreateHashtable<string, string>();
+
+			this.colorCategories[propertyName] = category;
+		}
+
+		/// <summary>Renames (or, to null, drops) a color category in the properties' categories.</summary>
+		internal void OnColorCategoryChanged(string oldName, string newName)
+		{
+			if (null == this.colorCategories)
+				return;
+
+			foreach (string propertyName in new List<string>(this.colorCategories.Keys))
+			{
+				if (this.colorCategories[propertyName] == oldName)
+					this.SetColorCategory(propertyName, newName);
+			}
+		}
+
+		/// <summary>True when any custom property is set.</summary>
+		internal virtual bool ShouldSerialize()
+		{
+			return this.HasCustomProperties;
+		}
+
 		/// <summary>Takes the properties of the other info that are not set here.</summary>
 		internal void Merge(CustomPropertyInfo other)
 		{
@@ -75,8 +130,13 @@ namespace Infragistics.Win.AppStyling
 		{
 			this.properties = null;
 
+			this.colorCategories = null;
+
 			if (source.HasCustomProperties)
 				this.properties = new StyleUtilities.StyleHashtable<string, string>(source.properties, null);
+
+			if (null != source.colorCategories && source.colorCategories.Count > 0)
+				this.colorCategories = new StyleUtilities.StyleHashtable<string, string>(source.colorCategories, null);
 		}
 
 		/// <summary>Reads the property elements under a properties element.</summary>
@@ -97,6 +157,7 @@ namespace Infragistics.Win.AppStyling
 				string value = property.HasAttribute(StyleUtilities.ValueTag) ? property.GetAttribute(StyleUtilities.ValueTag) : property.InnerText;
 
 				this.SetProperty(name, value);
+				this.SetColorCategory(name, property.GetAttribute(StyleUtilities.CategoryTag));
 			}
 		}
 
@@ -117,6 +178,11 @@ namespace Infragistics.Win.AppStyling
 				writer.WriteStartElement(StyleUtilities.PropertyTag);
 				writer.WriteAttributeString(StyleUtilities.NameTag, name);
 				writer.WriteAttributeString(StyleUtilities.ValueTag, this.properties[name]);
+
+				string category = this.GetColorCategory(name);
+				if (null != category)
+					writer.WriteAttributeString(StyleUtilities.CategoryTag, category);
+
 				writer.WriteEndElement();
 			}
 

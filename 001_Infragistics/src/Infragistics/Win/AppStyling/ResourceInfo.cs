@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
 using System.Xml;
+using Infragistics.Win.AppStyling.Runtime;
 
 namespace Infragistics.Win.AppStyling
 {
@@ -91,6 +94,26 @@ namespace Infragistics.Win.AppStyling
 			}
 
 			writer.WriteEndElement();
+		}
+
+		/// <summary>
+		/// Puts the resource's element (under its name in the library) on the clipboard, in the
+		/// format <see cref="StyleLibraryInfo.PasteResource"/> reads.
+		/// </summary>
+		internal void CopyToClipboard()
+		{
+			string name = null != this.owner ? this.owner.GetResourceName(this) : string.Empty;
+
+			using (StringWriter text = new StringWriter(StyleUtilities.CultureInfo))
+			{
+				XmlTextWriter writer = new XmlTextWriter(text);
+				this.Save(new StyleSaveInfo(writer, false, StyleLibraryCategories.Resources, false), name);
+				writer.Flush();
+
+				DataObject data = new DataObject();
+				data.SetData(DataFormats.GetFormat(StyleUtilities.ClipboardFormat_Resource).Name, text.ToString());
+				Clipboard.SetDataObject(data, true);
+			}
 		}
 
 		/// <summary>A copy owned by the given library.</summary>

@@ -33,6 +33,35 @@ namespace Infragistics.Win.AppStyling
 			}
 		}
 
+		/// <summary>True when the state has values, a color category or resources.</summary>
+		internal override bool ShouldSerialize()
+		{
+			return base.ShouldSerialize() || this.HasResources;
+		}
+
+		/// <summary>
+		/// Adds a resource to the library with the given properties of this state. When the
+		/// state is to use it, the state lists the resource and the properties move into it.
+		/// </summary>
+		internal ResourceInfo CreateResource(StyleLibraryInfo library, string resourceName, AppearancePropFlags properties, bool useResource)
+		{
+			ResourceInfo resource = library.AddResource(resourceName);
+			resource.InitializeFrom((AppearanceInfo)this, properties & this.AppearanceFlags);
+
+			if (useResource)
+			{
+				if (!this.Resources.Contains(resourceName))
+					this.Resources.Add(resourceName);
+
+				StyleUtilities.IterateBitArrayHelper((long)(properties & this.AppearanceFlags), null, delegate(long bit, object context)
+				{
+					this.SetProperty((AppearancePropFlags)bit, null);
+				});
+			}
+
+			return resource;
+		}
+
 		/// <summary>A copy whose resource list can change apart from this one's.</summary>
 		internal StateInfo Clone()
 		{

@@ -59,6 +59,12 @@ namespace Infragistics.Win.AppStyling
 			get { return this.lastModified; }
 		}
 
+		/// <summary>The last-modified date in local time (MinValue when never).</summary>
+		internal DateTime LastModifiedLocal
+		{
+			get { return this.lastModified == DateTime.MinValue ? DateTime.MinValue : this.lastModified.ToLocalTime(); }
+		}
+
 		/// <summary>
 		/// True when the write carries the annotation: it describes the whole library, so a write
 		/// of the resources alone leaves it out.

@@ -148,6 +148,181 @@ namespace Infragistics.Win.AppStyling
 			return this.targetComponents.ToArray();
 		}
 
+		#region Editing
+
+		/// <summary>True when the style set gives anything, is based on a set or targets a component.</summary>
+		internal override bool ShouldSerialize()
+		{
+			return !this.IsEmpty || null != this.basedOn || null != this.GetTargetComponents();
+		}
+
+		internal int GetStyleCount()
+		{
+			return null != this.styles ? this.styles.Count : 0;
+		}
+
+		/// <summary>The styles by role name (key: role name, value: <see cref="StyleInfo"/>).</summary>
+		internal System.Collections.IDictionaryEnumerator GetStyleEnumerator()
+		{
+			return GetEnumerator(this.styles);
+		}
+
+		internal int GetComponentStyleCount()
+		{
+			return null != this.componentStyles ? this.componentStyles.Count : 0;
+		}
+
+		/// <summary>The component settings by component name.</summary>
+		internal System.Collections.IDictionaryEnumerator GetComponentStyleEnumerator()
+		{
+			return GetEnumerator(this.componentStyles);
+		}
+
+		internal int GetSharedObjectCount()
+		{
+			return null != this.sharedObjects ? this.sharedObjects.Count : 0;
+		}
+
+		/// <summary>The shared objects' properties by shared object name.</summary>
+		internal System.Collections.IDictionaryEnumerator GetSharedObjectEnumerator()
+		{
+			return GetEnumerator(this.sharedObjects);
+		}
+
+		private static System.Collections.IDictionaryEnumerator GetEnumerator<T>(StyleUtilities.StyleHashtable<string, T> table)
+		{
+			System.Collections.Hashtable copy = new System.Collections.Hashtable();
+
+			if (null != table)
+			{
+				foreach (KeyValuePair<string, T> pair in table)
+					copy.Add(pair.Key, pair.Value);
+			}
+
+			return copy.GetEnumerator();
+		}
+
+		/// <summary>
+		/// The style of the role; a missing one is created when <paramref name="create"/> is true,
+		/// and kept in the set when <paramref name="add"/> is true as well.
+		/// </summary>
+		internal StyleInfo GetStyle(string roleName, bool create, bool add)
+		{
+			StyleInfo style = this.GetStyle(roleName);
+
+			if (null == style && create)
+			{
+				style = new StyleInfo(0, new StateInfo[0], 0, new object[0]);
+
+				if (add)
+				{
+					if (null == this.styles)
+						this.styles = StyleUtilities.CreateHashtable<string, StyleInfo>();
+
+					this.styles[roleName] = style;
+				}
+			}
+
+			return style;
+		}
+
+		/// <summary>The component's settings, created (and kept) as for <see cref="GetStyle(string, bool, bool)"/>.</summary>
+		internal ComponentStyleInfo GetComponentStyle(string componentName, bool create, bool add)
+		{
+			ComponentStyleInfo componentStyle = this.GetComponentStyle(componentName);
+
+			if (null == componentStyle && create)
+			{
+				componentStyle = new ComponentStyleInfo();
+
+				if (add)
+				{
+					if (null == this.componentStyles)
+						this.componentStyles = StyleUtilities.CreateHashtable<string, ComponentStyleInfo>();
+
+					this.componentStyles[componentName] = componentStyle;
+				}
+			}
+
+			return componentStyle;
+		}
+
+		/// <summary>The shared object's properties, created (and kept) as for <see cref="GetStyle(string, bool, bool)"/>.</summary>
+		internal SharedObjectStyleInfo GetSharedObject(string sharedObjectName, bool create, bool add)
+		{
+			SharedObjectStyleInfo sharedObject = this.GetSharedObject(sharedObjectName);
+
+			if (null == sharedObject && create)
+			{
+				sharedObject = new SharedObjectStyleInfo(sharedObjectName);
+
+				if (add)
+				{
+					if (null == this.sharedObjects)
+						this.sharedObjects = StyleUtilities.CreateHashtable<string, SharedObjectStyleInfo>();
+
+					this.sharedObjects[sharedObjectName] = sharedObject;
+				}
+			}
+
+			return sharedObject;
+		}
+
+		internal void RemoveStyle(string roleName)
+		{
+			if (null != this.styles && null != roleName)
+				this.styles.Remove(roleName);
+		}
+
+		internal void RemoveComponentStyle(string componentName)
+		{
+			if (null != this.componentStyles && null != componentName)
+				this.componentStyles.Remove(componentName);
+		}
+
+		internal void RemoveSharedObject(string sharedObjectName)
+		{
+			if (null != this.sharedObjects && null != sharedObjectName)
+				this.sharedObjects.Remove(sharedObjectName);
+		}
+
+		/// <summary>Makes this the style set of the component (the library refuses a component another set targets).</summary>
+		internal void AddTargetComponent(string componentName)
+		{
+			if (null != this.targetComponents && this.targetComponents.Contains(componentName))
+				return;
+
+			if (null != this.owner)
+				this.owner.AddTargetComponent(this.name, componentName);
+
+			if (null == this.targetComponents)
+				this.targetComponents = new List<string>();
+
+			this.targetComponents.Add(componentName);
+		}
+
+		internal void RemoveTargetComponent(string componentName)
+		{
+			if (null == this.targetComponents || !this.targetComponents.Remove(componentName))
+				return;
+
+			if (null != this.owner && this.owner.GetTargetStyleSet(componentName) == this.name)
+				this.owner.RemoveTargetComponent(componentName);
+		}
+
+		internal void RemoveAllTargetComponents()
+		{
+			string[] components = this.GetTargetComponents();
+
+			if (null == components)
+				return;
+
+			foreach (string component in components)
+				this.RemoveTargetComponent(component);
+		}
+
+		#endregion Editing
+
 		#region Library notifications
 
 		/// <summary>Drops the references to a removed resource (to every resource for null).</summary>
@@ -187,6 +362,9 @@ namespace Infragistics.Win.AppStyling
 				if (state.ColorCategory == oldName)
 					state.ColorCategory = newName;
 			}
+
+			foreach (CustomPropertyInfo properties in this.GetCustomPropertyInfos())
+				properties.OnColorCategoryChanged(oldName, newName);
 		}
 
 		internal void OnColorCategoryRemoved(string categoryName)
@@ -195,6 +373,26 @@ namespace Infragistics.Win.AppStyling
 			{
 				if (state.ColorCategory == categoryName)
 					state.ColorCategory = null;
+			}
+
+			foreach (CustomPropertyInfo properties in this.GetCustomPropertyInfos())
+				properties.OnColorCategoryChanged(categoryName, null);
+		}
+
+		private IEnumerable<CustomPropertyInfo> GetCustomPropertyInfos()
+		{
+			yield return this;
+
+			if (null != this.componentStyles)
+			{
+				foreach (ComponentStyleInfo componentStyle in this.componentStyles.Values)
+					yield return componentStyle;
+			}
+
+			if (null != this.sharedObjects)
+			{
+				foreach (SharedObjectStyleInfo sharedObject in this.sharedObjects.Values)
+					yield return sharedObject;
 			}
 		}
 
