@@ -50,15 +50,25 @@ namespace Infragistics.Win.AppStyling
 		}
 
 		/// <summary>
-		/// The value of the property; for a property not set, its default value when
-		/// <paramref name="returnDefault"/> is true, else null.
+		/// The value of the property (a custom named color as the color it paints with); for a
+		/// property not set, its default value when <paramref name="returnDefault"/> is true, else
+		/// null.
 		/// </summary>
 		internal object GetProperty(AppearancePropFlags property, bool returnDefault)
 		{
 			if ((this.appearanceFlags & property) != 0)
-				return this.appearanceValues[StyleUtilities.IndexOfBit((long)property, (long)this.appearanceFlags)];
+				return NamedColor.GetActualColor(this.GetStoredValue(property));
 
 			return returnDefault ? StyleUtilities.GetDefaultValue(property) : null;
+		}
+
+		/// <summary>The value as the library holds it (a custom named color as the named color), or null.</summary>
+		private object GetStoredValue(AppearancePropFlags property)
+		{
+			if ((this.appearanceFlags & property) != 0)
+				return this.appearanceValues[StyleUtilities.IndexOfBit((long)property, (long)this.appearanceFlags)];
+
+			return null;
 		}
 
 		/// <summary>Sets one property (a single flag); a null value clears it.</summary>
@@ -100,7 +110,7 @@ namespace Infragistics.Win.AppStyling
 
 			StyleUtilities.IterateBitArrayHelper((long)properties, source, delegate(long bit, object context)
 			{
-				this.SetProperty((AppearancePropFlags)bit, source.GetProperty((AppearancePropFlags)bit, false));
+				this.SetProperty((AppearancePropFlags)bit, source.GetStoredValue((AppearancePropFlags)bit));
 			});
 		}
 
@@ -273,7 +283,7 @@ namespace Infragistics.Win.AppStyling
 			foreach (KeyValuePair<string, AppearancePropFlags> pair in AttributeNames)
 			{
 				if ((this.appearanceFlags & pair.Value) != 0)
-					info.WriteAttribute(pair.Key, this.GetProperty(pair.Value, false));
+					info.WriteAttribute(pair.Key, this.GetStoredValue(pair.Value));
 			}
 		}
 
