@@ -162,6 +162,7 @@ namespace Infragistics.Win.AppStyling
         ScenicRibbon = 7,
         Office2010 = 8,
         Office2013 = 9,
+        Office2013_2016 = 10,
     }
 }
 
