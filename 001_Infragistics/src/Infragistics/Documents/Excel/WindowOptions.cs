@@ -338,7 +338,7 @@ internal WindowOptions(Workbook workbook)
 						throw new ArgumentException(Utilities.GetString("LE_ArgumentException_SelectedWorksheetFromOtherWorkbook"), "value");
 
 					DisplayOptionsBase displayOptions = this.GetDisplayOptionsForSheet(value);
-					if (null != displayOptions && Excel.Visibility.Visible != displayOptions.Visibility)
+					if (null != displayOptions && WorksheetVisibility.Visible != displayOptions.Visibility)
 						throw new InvalidOperationException(Utilities.GetString("LE_InvalidOperationException_HiddenWorksheetCannotBeSelected"));
 				}
 
@@ -502,7 +502,7 @@ internal WindowOptions(Workbook workbook)
 
 			// A sheet whose display options are null is treated as visible.
 			DisplayOptionsBase displayOptions = selectedSheet != null ? this.GetDisplayOptionsForSheet(selectedSheet) : null;
-			if (null == displayOptions || Excel.Visibility.Visible == displayOptions.Visibility)
+			if (null == displayOptions || WorksheetVisibility.Visible == displayOptions.Visibility)
 				return;
 
 			// Select the next visible sheet
@@ -525,7 +525,7 @@ internal WindowOptions(Workbook workbook)
 				displayOptions = this.GetDisplayOptionsForSheet(selectedSheet);
 				// Here, unlike at the top of the method, display options are dereferenced without
 				// a null check.
-				if (displayOptions.Visibility == Excel.Visibility.Visible)
+				if (displayOptions.Visibility == WorksheetVisibility.Visible)
 				{
 					this.selectedSheet = selectedSheet;
 					return;
@@ -540,7 +540,7 @@ internal WindowOptions(Workbook workbook)
 				selectedSheet = this.workbook.Sheets[i];
 
 				displayOptions = this.GetDisplayOptionsForSheet(selectedSheet);
-				if (displayOptions.Visibility == Excel.Visibility.Visible)
+				if (displayOptions.Visibility == WorksheetVisibility.Visible)
 				{
 					this.selectedSheet = selectedSheet;
 					return;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX;
@@ -13,7 +14,7 @@ namespace Infragistics.Documents.Excel
 	/// read and written through the package and xml part engine (OfficeOpenXml). The rest of the object model
 	/// (formats, styles, names, formulas, shapes, the .xls format) joins with the later stages.
 	/// </remarks>
-	public class Workbook
+	public partial class Workbook
 	{
 		#region Constants
 
@@ -30,6 +31,8 @@ namespace Infragistics.Documents.Excel
 
 		private readonly WorkbookFormat currentFormat;
 		private readonly WorksheetCollection worksheets;
+		private CellReferenceMode cellReferenceMode = CellReferenceMode.A1;
+		private CultureInfo culture;
 		private bool isLoading;
 
 		#endregion // Member Variables
@@ -48,6 +51,29 @@ namespace Infragistics.Documents.Excel
 		#endregion // Constructor
 
 		#region Properties
+
+		/// <summary>
+		/// Gets or sets how cell references are written in formulas (A1 or R1C1).
+		/// </summary>
+		public CellReferenceMode CellReferenceMode
+		{
+			get { return this.cellReferenceMode; }
+			set { this.cellReferenceMode = value; }
+		}
+
+		/// <summary>
+		/// Gets or sets the culture values of the workbook are parsed and formatted with; null for the current culture.
+		/// </summary>
+		public CultureInfo Culture
+		{
+			get { return this.culture; }
+			set { this.culture = value; }
+		}
+
+		internal CultureInfo CultureResolved
+		{
+			get { return this.culture ?? CultureInfo.CurrentCulture; }
+		}
 
 		/// <summary>
 		/// Gets the file format of the workbook.

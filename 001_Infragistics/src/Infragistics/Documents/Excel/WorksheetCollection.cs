@@ -80,6 +80,14 @@ namespace Infragistics.Documents.Excel
 			foreach ( Worksheet existing in this.worksheets )
 				sheetId = Math.Max( sheetId, (ushort)( existing.SheetId + 1 ) );
 
+			return this.AddWorksheet( name, sheetId );
+		}
+
+		/// <summary>
+		/// Adds a worksheet with the name and sheet id (as read from a file) at the end of the workbook.
+		/// </summary>
+		internal Worksheet AddWorksheet( string name, ushort sheetId )
+		{
 			Worksheet worksheet = new Worksheet( name, this.workbook, sheetId );
 			this.worksheets.Add( worksheet );
 			return worksheet;
@@ -99,6 +107,16 @@ namespace Infragistics.Documents.Excel
 		public int IndexOf( Worksheet worksheet )
 		{
 			return this.worksheets.IndexOf( worksheet );
+		}
+
+		/// <summary>
+		/// Moves the worksheet at one index to another; the worksheets between shift by one.
+		/// </summary>
+		internal void MoveWorksheet( int oldIndex, int newIndex )
+		{
+			Worksheet worksheet = this.worksheets[ oldIndex ];
+			this.worksheets.RemoveAt( oldIndex );
+			this.worksheets.Insert( newIndex, worksheet );
 		}
 
 		/// <summary>

@@ -43,6 +43,22 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// The number of rows made so far.
+		/// </summary>
+		internal int Count
+		{
+			get { return this.items.Count; }
+		}
+
+		/// <summary>
+		/// The number of rows a worksheet of the workbook's format has.
+		/// </summary>
+		internal int MaxCount
+		{
+			get { return this.worksheet.Workbook.MaxRowCount; }
+		}
+
+		/// <summary>
 		/// Gets the worksheet of the rows.
 		/// </summary>
 		public Worksheet Worksheet
@@ -53,6 +69,15 @@ namespace Infragistics.Documents.Excel
 		public IEnumerator<WorksheetRow> GetEnumerator()
 		{
 			return new List<WorksheetRow>( this.items.Values ).GetEnumerator();
+		}
+
+		/// <summary>
+		/// The rows with every row allocated. Here each row is made in full when it is first asked for, so these are
+		/// the rows the collection enumerates.
+		/// </summary>
+		internal IEnumerable<WorksheetRow> GetAllItemsEnumerator()
+		{
+			return new List<WorksheetRow>( this.items.Values );
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()

@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+
+using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX;
+
+namespace Infragistics.Documents.Excel
+{
+	/// <summary>
+	/// The part of the workbook that stands on <see cref="Sheet"/>: all sheets in tab order, the window options, the
+	/// host that records changes, and saving with <see cref="WorkbookSaveOptions"/>. It joins the build with Sheet.cs.
+	/// </summary>
+	public partial class Workbook
+	{
+		#region Member Variables
+
+		private SheetCollection sheets;
+		private WorkbookWindowOptions windowOptions;
+		private IWorkbookOwner owner;
+
+		#endregion // Member Variables
+
+		#region Properties
+
+		internal bool HasOwner
+		{
+			get { return this.owner != null; }
+		}
+
+		/// <summary>
+		/// The host that records the changes of the workbook (undo), when one is attached.
+		/// </summary>
+		internal IWorkbookOwner Owner
+		{
+			get { return this.owner; }
+			set { this.owner = value; }
+		}
+
+		/// <summary>
+		/// All sheets of the workbook in tab order.
+		/// </summary>
+		internal SheetCollection Sheets
+		{
+			get
+			{
+				if ( this.sheets == null )
+					this.sheets = new SheetCollection( this );
+
+				return this.sheets;
+			}
+		}
+
+		/// <summary>
+		/// Gets the options of the workbook's window (the selected sheet, the tab bar, ...).
+		/// </summary>
+		public WorkbookWindowOptions WindowOptions
+		{
+			get
+			{
+				if ( this.windowOptions == null )
+					this.windowOptions = new WorkbookWindowOptions( this );
+
+				return this.windowOptions;
+			}
+		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		/// <summary>
+		/// Called by the workbook's protection when it is protected or unprotected. Nothing of the workbook in the
+		/// build shows the protection state yet (the workbook's Protection and IsProtected come with its protection).
+		/// </summary>
+		internal void OnIsProtectedChanged()
+		{
+		}
+
+		/// <summary>
+		/// Writes the workbook to the file with the options (null for the defaults).
+		/// </summary>
+		public void Save( string fileName, WorkbookSaveOptions saveOptions )
+		{
+			using ( FileStream stream = new FileStream( fileName, FileMode.Create, FileAccess.ReadWrite, FileShare.None ) )
+				this.Save( stream, saveOptions );
+		}
+
+		/// <summary>
+		/// Writes the workbook to the stream with the options (null for the defaults): the package is made by the
+		/// options' package factory.
+		/// </summary>
+		/// <exception cref="NotSupportedException">The workbook's format is the .xls format, a later stage.</exception>
+		public void Save( Stream stream, WorkbookSaveOptions saveOptions )
+		{
+			if ( stream == null )
+				throw new ArgumentNullException( "stream" );
+
+			if ( !Workbook.IsXlsxFormat( this.currentFormat ) )
+				throw new NotSupportedException( "Workbooks of the .xls format cannot be written yet." );
+
+			CellValuesExcelDocumentManager.Save( this, stream, saveOptions == null ? null : saveOptions.PackageFactoryResolved );
+		}
+
+		/// <summary>
+		/// Checks that no other sheet of the workbook has the name (sheet names are compared without regard to case).
+		/// </summary>
+		internal void VerifySheetName( Sheet sheet, string name, string paramName )
+		{
+			foreach ( Sheet other in this.Sheets )
+			{
+				if ( other != sheet && string.Equals( other.Name, name, StringComparison.CurrentCultureIgnoreCase ) )
+					throw new ArgumentException( Utilities.GetString( "LE_ArgumentException_WorksheetNameAlreadyExists", name ), paramName );
+			}
+		}
+
+		#endregion // Methods
+	}
+}
