@@ -1,4 +1,5 @@
 using Infragistics.Documents.Excel.CalcEngine;
+using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
 using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 using Infragistics.Documents.Excel.Serialization;
 using System;
@@ -12,5 +13,9 @@ namespace Infragistics.Documents.Excel.CalcEngine
 	{
 		IExcelCalcFormula Formula { get; }
 		IExcelCalcReferenceCollection References { get; }
+		object Context { get; }
+		bool IsEnumerable { get; }
+		ExcelCalcValue Value { get; }
+		bool IsSubsetReference(IExcelCalcReference inReference);
 	}
 }

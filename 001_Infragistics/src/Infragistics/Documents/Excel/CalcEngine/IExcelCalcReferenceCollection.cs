@@ -1,6 +1,7 @@
 namespace Infragistics.Documents.Excel.CalcEngine
 {
-	internal interface IExcelCalcReferenceCollection
+	// The references of a formula or of a region; callers enumerate it (foreach over IExcelCalcReference).
+	internal interface IExcelCalcReferenceCollection : System.Collections.IEnumerable
 	{
 	}
 }

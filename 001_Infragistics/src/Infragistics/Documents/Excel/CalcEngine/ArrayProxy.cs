@@ -1,0 +1,78 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Infragistics.Documents.Excel.CalcEngine
+{
+	/// <summary>
+	/// A two-dimensional array of calculation values: an array constant, the result of an array operation, or
+	/// (in a derived class) the cells of a region. It is indexed [column, row]; it enumerates row by row.
+	/// </summary>
+	internal class ArrayProxy : IEnumerable<ExcelCalcValue>
+	{
+		#region Member Variables
+
+		private readonly ExcelCalcValue[ , ] values;
+
+		#endregion // Member Variables
+
+		#region Constructors
+
+		protected ArrayProxy()
+		{
+		}
+
+		/// <summary>
+		/// Creates an array over the values, indexed [column, row].
+		/// </summary>
+		public ArrayProxy( ExcelCalcValue[ , ] values )
+		{
+			this.values = values;
+		}
+
+		#endregion // Constructors
+
+		#region Indexer
+
+		/// <summary>
+		/// Gets the value at the column and row of the array.
+		/// </summary>
+		public virtual ExcelCalcValue this[ int x, int y ]
+		{
+			get { return this.values[ x, y ] ?? ExcelCalcValue.Empty; }
+		}
+
+		#endregion // Indexer
+
+		#region GetLength
+
+		/// <summary>
+		/// Gets the number of columns (dimension 0) or rows (dimension 1) of the array.
+		/// </summary>
+		public virtual int GetLength( int dimension )
+		{
+			return this.values.GetLength( dimension );
+		}
+
+		#endregion // GetLength
+
+		#region IEnumerable<ExcelCalcValue> Members
+
+		public IEnumerator<ExcelCalcValue> GetEnumerator()
+		{
+			int columnCount = this.GetLength( 0 );
+			int rowCount = this.GetLength( 1 );
+			for ( int row = 0; row < rowCount; row++ )
+			{
+				for ( int column = 0; column < columnCount; column++ )
+					yield return this[ column, row ];
+			}
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return this.GetEnumerator();
+		}
+
+		#endregion // IEnumerable<ExcelCalcValue> Members
+	}
+}
