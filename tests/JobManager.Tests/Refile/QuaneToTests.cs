@@ -210,7 +210,8 @@ namespace JobManager.Tests.Refile
                 File.Copy(RefileJob.Stub_DPNE("NxCustomTool", "NxCustomTool.exe"), tool);
 
                 Assert.Equal(0, job.Run("-Action", "QuaneTo_2012_03", "-SubAction", "NxCustomTool", "-NxCustomToolExecute", "-ProcessedObjectsPackageXml", checkout,
-                    "-PartRoot_DP", partRoot, "-UGII_Load_Options_Template_DPNE", template, "-NxCustomToolToProcessOneObject_DPNE", tool).ExitCode);
+                    "-PartRoot_DP", partRoot, "-UGII_Load_Options_Template_DPNE", template, "-NxCustomToolToProcessOneObject_DPNE", tool,
+                    "-JobMgrDataOrg_Root_DP", job.File_DPNE("JobMgrData")).ExitCode);
                 var bracket = job.Result("@FS/bracket.prt").ProcessData_Obj;
                 Assert.Equal("0", bracket.ProcessResultCode);
                 Assert.EndsWith("[CT:OK]", bracket.ProcessResultMsg.Split(new[] { "[CB3" }, StringSplitOptions.None)[0]);
