@@ -974,7 +974,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
                 {
                     // Without a wildcard pattern, strings are ordered case-insensitively in the
                     // cell's culture, so "abc" equals "ABC".
-                    return Infragistics.Documents.Core.fa.StringCompare(s, lookupValueString, testValue.Culture, System.Globalization.CompareOptions.IgnoreCase);
+                    return Infragistics.Documents.Core.StringUtilities.StringCompare(s, lookupValueString, testValue.Culture, System.Globalization.CompareOptions.IgnoreCase);
                 }
 
 				System.Text.RegularExpressions.Match m = matchRegex.Match(s);

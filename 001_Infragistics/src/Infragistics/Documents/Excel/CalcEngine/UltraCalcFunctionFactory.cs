@@ -68,7 +68,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 			// Case-insensitive keys let lookups succeed whatever case a formula uses.
 			this.functions = new Dictionary<string, ExcelCalcFunction>(
-				Infragistics.Documents.Core.fa.StringComparerInvariantCultureIgnoreCase
+				Infragistics.Documents.Core.StringUtilities.StringComparerInvariantCultureIgnoreCase
 			);
             this.Add(new UltraCalcFunctionXLIntersect());
             this.Add(new UltraCalcFunctionXLRange());

@@ -66,12 +66,12 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 			if ( result != 0 )
 				return (int)result;
 
-			result = string.Compare( this.name, other.name, Core.fa.StringComparisonInvariantCultureIgnoreCase );
+			result = string.Compare( this.name, other.name, Core.StringUtilities.StringComparisonInvariantCultureIgnoreCase );
 
 			if ( result != 0 )
 				return result;
 
-			return string.Compare( this.workbookPath, other.workbookPath, Core.fa.StringComparisonInvariantCultureIgnoreCase );
+			return string.Compare( this.workbookPath, other.workbookPath, Core.StringUtilities.StringComparisonInvariantCultureIgnoreCase );
 		}
 
 		#endregion CompareTo

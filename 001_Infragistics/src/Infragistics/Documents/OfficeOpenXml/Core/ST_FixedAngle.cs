@@ -43,7 +43,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			#region Preconditions
 			// The check is run on ToDegrees, but its bounds are written as 60000 times 90, so any
 			// degree value within ±5400000 passes.
-			Utilities.VerifyValueInRange<ST_FixedAngle>( value.ToDegrees(), nameof( value ), -90 * 60000, 90 * 60000 );
+			Infragistics.Documents.Core.Utilities.VerifyValueInRange<ST_FixedAngle>( value.ToDegrees(), nameof( value ), -90 * 60000, 90 * 60000 );
 			#endregion // Preconditions
             
 			// The angle is kept unchanged; the check does not clamp it.

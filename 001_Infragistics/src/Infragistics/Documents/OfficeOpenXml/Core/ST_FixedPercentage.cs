@@ -41,7 +41,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			#region Preconditions
 			// Checks the percentage as a double in the range -100 to 100 inclusive; a value
 			// outside throws instead of being clamped.
-			Utilities.VerifyValueInRange<ST_FixedPercentage>( (double)value, nameof( value ), -100d, 100d );
+			Infragistics.Documents.Core.Utilities.VerifyValueInRange<ST_FixedPercentage>( (double)value, nameof( value ), -100d, 100d );
 			#endregion // Preconditions
             
 			_value = value;
