@@ -61,5 +61,6 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		NameXA,
 		Ref3DA,
 		AreaErr3dA,
+		Attr,
 	}
 }
