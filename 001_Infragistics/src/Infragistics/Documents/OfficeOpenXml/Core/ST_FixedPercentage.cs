@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 
+using Infragistics.Documents.Excel;
 using Infragistics.Documents.Core;
 using System.IO.Packaging;
 using System.Diagnostics.Contracts;
