@@ -62,7 +62,7 @@ namespace Infragistics.Documents.Excel
 			private Dictionary<WorksheetCellAddress, WorksheetMergedCellsRegion> cellOwnedAssociatedMergedCellsRegions;
 			private Dictionary<WorksheetCellAddress, WorksheetCellComment> cellOwnedComments;
 
-			private Dictionary<Infragistics.Documents.Core.ValueTuple<WorksheetRow, Int16>, object> cellValues;
+			private Dictionary<System.ValueTuple<WorksheetRow, Int16>, object> cellValues;
 
 			internal bool hasExplicitlyLoadedDefaultColumnWidth;
 

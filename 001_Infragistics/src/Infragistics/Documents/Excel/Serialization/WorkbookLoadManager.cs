@@ -286,10 +286,10 @@ namespace Infragistics.Documents.Excel.Serialization
 				var wb = this.Workbook;
 
 				// The loop walks backwards so that RemoveAt does not shift sheets that are still
-				// to be visited. Only sheets of BiffType.Sheet survive loading.
+				// to be visited. Only sheets of BiffSheetType.Sheet survive loading.
 				for (int i = wb.Worksheets.Count - 1; i >= 0; --i)
 				{
-					if (wb.Worksheets[i].BiffType != BiffType.Sheet)
+					if (wb.Worksheets[i].BiffType != BiffSheetType.Sheet)
 						wb.Worksheets.RemoveAt(i);
 					else if (wb.Worksheets[i].IsProtected)
 						wb.Worksheets[i].Protection.InitializeIsProtectedOfRanges();
