@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using JobManager.Tests.CmdTools;
+using JobManager.Tests.Tc;
+using VALSALOR.PlmJobManager.JobServer;
 using Xunit;
 
 namespace JobManager.Tests.Refile
@@ -68,6 +71,67 @@ namespace JobManager.Tests.Refile
                 }
             }
         }
+        /// <summary>
+        /// The example job (4711/A an assembly with one BOM line to 4712/A) with its site database: TcExtractData extracts
+        /// the BOMs before and after the refile; a BOM line whose quantity changed in between is reported by the
+        /// evaluation's BOM comparison (-TCDataCheck ON -BOMCompair ON).
+        /// </summary>
+        [Fact]
+        public void EvaluateWithTheBomComparisonReportsABomLineChangedSinceThePreRefileExtract()
+        {
+            using (var job = new JobFolder())
+            {
+                var db = new TcDb(job);
+                db.Execute("INSERT INTO PPSBOMVIEWREVISION VALUES ('bvr4711A', 'bv4711', 1, '2014-03-12 10:00:00');" +
+                    "INSERT INTO PSTRUCTURE_REVISIONS VALUES ('ir4711A', 'bvr4711A');" +
+                    "INSERT INTO PPSOCCURRENCE VALUES ('occ1', 'bvr4711A', 'ir4712A', '10', 2, NULL);");
+                string tcData = job.File_DPNE("TcData");
+                Directory.CreateDirectory(tcData);
+                string parts = job.File_DPNE("TcParts");
+                Directory.CreateDirectory(parts);
+                File.WriteAllText(Path.Combine(parts, "4711_A.prt"), "assembly 4711/A");
+                File.WriteAllText(Path.Combine(parts, "4712_A.prt"), "part 4712/A");
+                string[] extract = { "-Action", "TcExtractData_2013_10", "-SubAction", "TCDataExtract", "-NamedRefDataExtract", "OFF",
+                    "-TcSQL_DP", TcDb.Sql_DP, "-TcData_eXtract_DP", tcData, "-extract_PrePost" };
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", parts);
+                try
+                {
+                    Assert.Equal(0, TcDb.RunProgram(job, extract.Concat(new[] { "pre" }).ToArray()));
+                    job.Run("-Action", "RefileTc_2012_01", "-SubAction", "EXTRACT", "-JobTemp1_SO_DP", "#JobRoot_DP#/JobTemp1_SO",
+                        "-JobTemp2_RO_DP", "#JobRoot_DP#/JobTemp2_RO");
+                    job.Run("-Action", "RefileTc_2012_01", "-SubAction", "REFILE_PART", "-RfInputList_DPNE", job.File_DPNE("JobTemp1_SO/_Rf01_RefileIrList.txt"),
+                        "-JobTemp_DP", "#JobRoot_DP#/JobTemp", "-RfProg_DPNE", RefileJob.Stub_DPNE("NxRefilePart", "refile_part.exe"), "-u", "infodba", "-g", "dba");
+                    db.Execute("UPDATE PPSOCCURRENCE SET pqty_value = 3 WHERE puid = 'occ1'");
+                    Assert.Equal(0, TcDb.RunProgram(job, extract.Concat(new[] { "post" }).ToArray()));
+
+                    var evaluate = job.Run("-Action", "RefileTc_2012_01", "-SubAction", "EVALUATE", "-PMonLog_DPNE", "#JobRoot_DP#/zzJFProcessMonitor_log.xml",
+                        "-TCDataCheck", "ON", "-BOMCompair", "ON", "-TcData_eXtract_DP", tcData);
+
+                    Assert.Equal(0, evaluate.ExitCode);
+                    var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                    var assembly = Dataset(result, "@DB/4711/A/master/4711-A");
+                    Assert.Equal("BOM-125", assembly.ProcessResultCode);
+                    Assert.Contains("[Rf:OK]", assembly.ProcessResultMsg);
+                    Assert.Contains("[Tc.BOM.Comp:ERR:125]", assembly.ProcessResultMsg);
+                    Assert.Contains("BL-qty_val", assembly.ProcessResultExtendedData);
+                    Assert.Contains("ERR BOM-125 pre:'2' <> post:'3'", File.ReadAllText(Path.Combine(tcData, "4711_A_#BOM_3result.txt")));
+                    var part = Dataset(result, "@DB/4712/A/master/4712-A");
+                    Assert.Equal("0", part.ProcessResultCode);
+                    Assert.Contains("[Tc.BOM.Comp:OK]", part.ProcessResultMsg);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
+
+        /// <summary>The job's dataset object (the evaluation adds the refile log's objects of the same name beside it).</summary>
+        static ObjectProcessData_cls Dataset(JobDataObjectsPackage_cls result, string cliName)
+        {
+            return result.ObjectDataSet_Obj.Values.Single(o => o.ObjectCliName == cliName && o.ObjectClass == "DS").ProcessData_Obj;
+        }
+
         [Fact]
         public void TheVolumeMapperWritesARefileListAndRunCmdPerVolume()
         {
