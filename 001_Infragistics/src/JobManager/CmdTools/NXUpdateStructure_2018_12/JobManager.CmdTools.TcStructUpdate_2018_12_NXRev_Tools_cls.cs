@@ -475,6 +475,19 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
 
             try
             {
+                // The directory lookup is a method of its own, so that a runtime without the directory services
+                // assembly (Mono) fails inside this try, as any other lookup failure does.
+                return GetRecipientFromDirectory(userName, ADDomain_p);
+            }
+            catch (Exception e)
+            {
+                return null;
+            }
+        }
+
+        private static JobManager.CmdTools.DomainModel.MailCmd.Recipients.Recipient_cls GetRecipientFromDirectory(string userName, string ADDomain_p)
+        {
+            {
                 JobManager.CmdTools.DomainModel.MailCmd.Recipients.Recipient_cls recipientObj = new JobManager.CmdTools.DomainModel.MailCmd.Recipients.Recipient_cls();
                 using (var context = new System.DirectoryServices.AccountManagement.PrincipalContext(System.DirectoryServices.AccountManagement.ContextType.Domain, ADDomain_p))
                 {
@@ -493,10 +506,6 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
                         return recipientObj;
                     }
                 }
-            }
-            catch (Exception e)
-            {
-                return null;
             }
         }
 

@@ -679,7 +679,7 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
                 // metacharacters in them change what matches. Example: item "A1" rev "B" matches a
                 // line starting "@DB/A1/B/UGMASTER/A1/B" followed by ";1;user;desc". Matching
                 // ignores case.
-                Regex COStatusRegExRev_obj = new Regex("^(?<CLIName>@DB[#/]" + ObjectDataSetCur_Obj_p.ObjectIr.ItemName + "[#/]" + ObjectDataSetCur_Obj_p.ObjectIr.Rev + "[#/](ugmaster|master|bomview revision)[#/]" + ObjectDataSetCur_Obj_p.ObjectIr.ItemName + "[-/]" + ObjectDataSetCur_Obj_p.ObjectIr.Rev + ".*?);(?<checkOutFlag>\\d);(?<username>.*?);(?<desc>.*?)", RegexOptions.IgnoreCase);
+                Regex COStatusRegExRev_obj = new Regex("^(?<CLIName>@DB[#/]" + ObjectDataSetCur_Obj_p.ObjectIr.ItemName + "[#/]" + ObjectDataSetCur_Obj_p.ObjectIr.Rev + "[#/](ugmaster|master|bomview revision)[#/]" + ObjectDataSetCur_Obj_p.ObjectIr.ItemName + "[-/]" + ObjectDataSetCur_Obj_p.ObjectIr.Rev + ".*?);(?<checkOutFlag>\\d);(?<username>.*?);(?<desc>.*?)$", RegexOptions.IgnoreCase);
 
                 foreach (string Liste in JF_FileProcessing_obj.ListOfString)
                 {
