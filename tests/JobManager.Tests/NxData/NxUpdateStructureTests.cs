@@ -18,8 +18,8 @@ namespace JobManager.Tests.NxData
     public class NxUpdateStructureTests
     {
         /// <summary>
-        /// A job of NXUpdateStructure_2018_12 on item 4711 of the example job (revision A, its UGMASTER dataset checked out
-        /// to smith): the site's Teamcenter database, the job server's settings with the check-out utility stand-in in its
+        /// A job of NXUpdateStructure_2018_12 on the example job (items 4711 and 4712, revision A, each with its UGMASTER
+        /// dataset; the one of 4711 checked out to smith): the site's Teamcenter database, the job server's settings with the check-out utility stand-in in its
         /// scripts folder (Tools/) and the NX CheckBox stand-in in CheckBox/Bin, the part NX CheckBox reads, the
         /// SubActionSettings of the BOM extract, the two CheckBox runs and the mail, and the SMTP stand-in.
         /// </summary>
@@ -32,10 +32,6 @@ namespace JobManager.Tests.NxData
 
             public UpdateJob()
             {
-                string jobData1 = Job.File_DPNE("JobData1ToProcess.xml");
-                var doc = System.Xml.Linq.XDocument.Load(jobData1);
-                doc.Descendants("item").Where(i => !((string)i.Descendants("ObjectCliName").First()).StartsWith("@DB/4711")).ToList().ForEach(i => i.Remove());
-                doc.Save(jobData1);
                 Db = new TcDb(Job);
                 Db.Execute("CREATE TABLE PIMANRESERVATION (puid TEXT PRIMARY KEY, rreserved_objectu TEXT, ruseru TEXT, preason TEXT);" +
                     "INSERT INTO PIMANRESERVATION VALUES ('res1', 'ds4711A', 'u_smith', 'rework')");
@@ -46,6 +42,7 @@ namespace JobManager.Tests.NxData
                 File.Copy(CBJob.Stub_DPNE("NxCheckBox", "NxCheckBox.exe"), Path.Combine(scripts, "CheckBox", "Bin", "NxCheckBox_64_11.exe"));
                 Directory.CreateDirectory(Job.File_DPNE("parts"));
                 File.WriteAllLines(Job.File_DPNE(Path.Combine("parts", "4711_A.prt")), new[] { "Units=MM", "Bodies=1" });
+                File.WriteAllLines(Job.File_DPNE(Path.Combine("parts", "4712_A.prt")), new[] { "Units=MM", "Bodies=2" });
                 File.WriteAllText(Job.File_DPNE("CBMgrConfig.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<CBConfig_Settings_cls>\n" +
                     "<CBExtractionSuffix1>CB1</CBExtractionSuffix1><CBExtractionSuffix2>CB2</CBExtractionSuffix2>\n" +
                     "<JobMgrDataOrg_Root_DP>" + Job.File_DPNE("JobMgrData") + "</JobMgrDataOrg_Root_DP><JobMgrDataOrg_Root_DP_Unix>" + Job.File_DPNE("JobMgrData") + "</JobMgrDataOrg_Root_DP_Unix>\n</CBConfig_Settings_cls>\n");
@@ -55,7 +52,7 @@ namespace JobManager.Tests.NxData
                 SubActionSettings("CB1.xml", "CBTools_2012_05", "SubAction:CBExtractExecute\n" + cb + "NXCB_CBDataAndProcessSubDir_pp:11-NXCB1Extract\nCBMgrConfigXml_usesCBVer:VER1\n");
                 SubActionSettings("CB2.xml", "CBTools_2012_05", "SubAction:CBExtractExecute\n" + cb + "NXCB_CBDataAndProcessSubDir_pp:12-NXCB2Extract\nCBMgrConfigXml_usesCBVer:VER2\n");
                 Directory.CreateDirectory(Job.File_DPNE("mails"));
-                Receiver = Integrations.Stubs.Start("SmtpReceiver", "\"" + Job.File_DPNE("mails") + "\" 1 0");
+                Receiver = Integrations.Stubs.Start("SmtpReceiver", "\"" + Job.File_DPNE("mails") + "\" 2 0");
                 SubActionSettings("Mail.xml", "Mail", "SubAction:SendMail\nSmtpServer:127.0.0.1\nSmtpPort:" + Receiver.StandardOutput.ReadLine().Split(' ')[1] +
                     "\nSmtpUser:jobmgr\nSmtpPassword:secret\nSender:Job Manager##jobmgr@example.com\nRecToAdd:cad@example.com##CAD Support\n");
             }
@@ -91,13 +88,13 @@ namespace JobManager.Tests.NxData
                 }
             }
 
-            public ResultSecs_cls Sections()
+            public ResultSecs_cls Sections(string item = "4711")
             {
-                return Job.Object(Job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml), "@DB/4711/A/master/4711-A").ProcessData_Obj.ResGroups.Default;
+                return Job.Object(Job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml), string.Format("@DB/{0}/A/master/{0}-A", item)).ProcessData_Obj.ResGroups.Default;
             }
 
             /// <summary>Who holds the dataset's check-out, and why ("user;reason").</summary>
-            public string CheckOut()
+            public string CheckOut(string item = "4711")
             {
                 using (var connection = DbProviderFactories.GetFactory(TcDb.Provider).CreateConnection())
                 {
@@ -105,16 +102,17 @@ namespace JobManager.Tests.NxData
                     connection.Open();
                     using (var command = connection.CreateCommand())
                     {
-                        command.CommandText = "SELECT u.puser_id || ';' || r.preason FROM PIMANRESERVATION r JOIN PPOM_USER u ON u.puid = r.ruseru WHERE r.rreserved_objectu = 'ds4711A'";
+                        command.CommandText = "SELECT u.puser_id || ';' || r.preason FROM PIMANRESERVATION r JOIN PPOM_USER u ON u.puid = r.ruseru WHERE r.rreserved_objectu = 'ds" + item + "A'";
                         return Convert.ToString(command.ExecuteScalar());
                     }
                 }
             }
 
-            public string Mail()
+            /// <summary>The mails, one a dataset, in the order sent.</summary>
+            public string[] Mails()
             {
                 Assert.True(Receiver.WaitForExit(30000));
-                return File.ReadAllText(Path.Combine(Job.File_DPNE("mails"), "mail1.eml"));
+                return new[] { "mail1.eml", "mail2.eml" }.Select(m => File.ReadAllText(Path.Combine(Job.File_DPNE("mails"), m))).ToArray();
             }
 
             public void Dispose()
@@ -127,7 +125,7 @@ namespace JobManager.Tests.NxData
         }
 
         /// <summary>
-        /// UpdateStructure of a dataset checked out to another user: Teamcenter BOM before (TcExtractData), NX CheckBox
+        /// UpdateStructure of a dataset checked out to another user (and of one not checked out): Teamcenter BOM before (TcExtractData), NX CheckBox
         /// extraction (CBTools and its stand-in), the check-out state listed and transferred to the job's user (check-out
         /// utility stand-in), NX CheckBox update and extraction, Teamcenter BOM after, the check-out given back, both BOMs
         /// and the part's named references compared, and the result mail (MailCmd) to the SMTP stand-in.
@@ -151,9 +149,14 @@ namespace JobManager.Tests.NxData
                 Assert.Equal("smith;rework", update.CheckOut());
                 // NX (the CheckBox stand-in) does not save the part, so its named reference shows no update: the mail says ERR
                 Assert.Equal("WRN:Not in Pre/Post", sections.ResSecGet("NXPrt.Saved").ResMsg);
-                string mail = update.Mail();
-                Assert.Contains("\r\nTo: \"CAD Support\" <cad@example.com>\r\n", mail);
-                Assert.Contains("\r\nSubject: Autom. Strukturakt. tc10 - 4711/A - 4711-A - ERR\r\n", mail);
+                // the dataset of 4712 was not checked out: checked out to infodba for the update, checked in afterwards
+                Assert.True(update.Sections("4712").ResSecGet("CoSt.Restore").ResOk);
+                Assert.Contains("checked in (was checked out to infodba)", File.ReadAllText(update.Job.File_DPNE(Path.Combine("4712-A", "CO3_RestoreState_Log.txt"))));
+                Assert.Equal("", update.CheckOut("4712"));
+                string[] mails = update.Mails();
+                Assert.Contains("\r\nTo: \"CAD Support\" <cad@example.com>\r\n", mails[0]);
+                Assert.Contains("\r\nSubject: Autom. Strukturakt. tc10 - 4711/A - 4711-A - ERR\r\n", mails[0]);
+                Assert.Contains("\r\nSubject: Autom. Strukturakt. tc10 - 4712/A - 4712-A - ERR\r\n", mails[1]);
                 Assert.Contains("Update Strukture.: ERR", File.ReadAllText(update.Job.File_DPNE("MailSendContent.txt")));
             }
         }
@@ -176,7 +179,7 @@ namespace JobManager.Tests.NxData
                 Assert.False(sections.ResSecGet("NXData.UpdStrExPost").ResOk);
                 Assert.False(sections.ResSecGet("CoSt.Restore").ResOk);
                 Assert.Equal("smith;rework", update.CheckOut());
-                Assert.Contains("\r\nSubject: Autom. Strukturakt. tc10 - 4711/A - 4711-A - ERR\r\n", update.Mail());
+                Assert.Contains("\r\nSubject: Autom. Strukturakt. tc10 - 4711/A - 4711-A - ERR\r\n", update.Mails()[0]);
             }
         }
     }

@@ -169,8 +169,9 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
                 string JobScripts_DPNE = CLAGlobal.Instance.JobMgr_Settings_Obj.ServerSettings.Dir_DataRoot_DP_Customer_SettingsGlobal_10JobScripts;
 
                 // A leading slash or backslash is stripped. Path.Combine would otherwise treat the
-                // value as rooted and drop the scripts directory.
-                if (CLAs_Obj.ShellExecProg_DPNE.StartsWith("/") | CLAs_Obj.ShellExecProg_DPNE.StartsWith("\\"))
+                // value as rooted and drop the scripts directory. A path already combined by an earlier
+                // object (rooted on Unix too) is kept as it is.
+                if ((CLAs_Obj.ShellExecProg_DPNE.StartsWith("/") | CLAs_Obj.ShellExecProg_DPNE.StartsWith("\\")) & !CLAs_Obj.ShellExecProg_DPNE.StartsWith(JobScripts_DPNE))
                 {
                     CLAs_Obj.ShellExecProg_DPNE = CLAs_Obj.ShellExecProg_DPNE.Remove(0, 1);
                 }
@@ -178,9 +179,8 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
                 JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "DP", JobScripts_DPNE, true);
                 JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "NE", CLAs_Obj.ShellExecProg_DPNE, true);
                 var SPath_DPNE = Path.Combine(JobScripts_DPNE, CLAs_Obj.ShellExecProg_DPNE);
-                // The field is overwritten with the full path. A second call would combine the
-                // scripts directory again onto an already combined path, so each object after the
-                // first gets a longer path.
+                // The field is overwritten with the full path; for the objects after the first,
+                // Path.Combine keeps that rooted path.
                 CLAs_Obj.ShellExecProg_DPNE = SPath_DPNE;
 
                 JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "JobScripts", SPath_DPNE, true);
