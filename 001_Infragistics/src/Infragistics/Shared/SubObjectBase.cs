@@ -37,7 +37,10 @@ namespace Infragistics.Shared
 
 		#region Member Variables
 
-		private object tag;
+		/// <summary>
+		/// The Tag's value (the subclasses copy and deserialize it directly).
+		/// </summary>
+		protected object tagValue;
 		private SubObjectPropChangeEventHandler subObjectPropChangeHandler;
 		private SubObjectPropChangeEventHandler subObjectPropChanged;
 		private SubObjectDisposedEventHandler subObjectDisposed;
@@ -89,12 +92,12 @@ namespace Infragistics.Shared
 		[TypeConverter(typeof(StringConverter))]
 		public virtual object Tag
 		{
-			get { return this.tag; }
+			get { return this.tagValue; }
 			set
 			{
-				if (this.tag != value)
+				if (this.tagValue != value)
 				{
-					this.tag = value;
+					this.tagValue = value;
 					this.NotifyPropChange(NotifyId.Tag);
 				}
 			}
@@ -105,7 +108,7 @@ namespace Infragistics.Shared
 		/// </summary>
 		protected internal virtual bool ShouldSerializeTag()
 		{
-			return this.tag != null;
+			return this.tagValue != null;
 		}
 
 		/// <summary>
@@ -114,6 +117,28 @@ namespace Infragistics.Shared
 		public virtual void ResetTag()
 		{
 			this.Tag = null;
+		}
+
+		/// <summary>
+		/// The name the Tag is serialized under.
+		/// </summary>
+		protected const string TagSerializationName = "Tag";
+
+		/// <summary>
+		/// Adds the Tag to the serialized values when it is set and can be serialized.
+		/// </summary>
+		protected void SerializeTag(System.Runtime.Serialization.SerializationInfo info)
+		{
+			if (this.ShouldSerializeTag() && Infragistics.Shared.Serialization.Utils.IsSafelySerializable(this.tagValue))
+				Infragistics.Shared.Serialization.Utils.SerializeObjectProperty(info, TagSerializationName, this.tagValue);
+		}
+
+		/// <summary>
+		/// Reads the Tag back from its serialized entry.
+		/// </summary>
+		protected void DeserializeTag(System.Runtime.Serialization.SerializationEntry entry)
+		{
+			this.tagValue = Infragistics.Shared.Serialization.Utils.DeserializeObjectProperty(entry);
 		}
 
 		#endregion Tag

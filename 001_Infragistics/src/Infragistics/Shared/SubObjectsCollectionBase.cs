@@ -17,6 +17,58 @@ namespace Infragistics.Shared
 		{
 		}
 
+		#region Tag
+
+		/// <summary>
+		/// The Tag's value (the subclasses copy and deserialize it directly).
+		/// </summary>
+		protected object tagValue;
+
+		/// <summary>
+		/// The name the Tag is serialized under.
+		/// </summary>
+		protected const string TagSerializationName = "Tag";
+
+		/// <summary>
+		/// Gets or sets an object that holds data about this collection.
+		/// </summary>
+		[DefaultValue(null)]
+		[Localizable(false)]
+		[Bindable(true)]
+		[TypeConverter(typeof(StringConverter))]
+		public virtual object Tag
+		{
+			get { return this.tagValue; }
+			set { this.tagValue = value; }
+		}
+
+		/// <summary>
+		/// Returns true when a Tag is set.
+		/// </summary>
+		protected internal virtual bool ShouldSerializeTag()
+		{
+			return this.tagValue != null;
+		}
+
+		/// <summary>
+		/// Adds the Tag to the serialized values when it is set and can be serialized.
+		/// </summary>
+		protected void SerializeTag(System.Runtime.Serialization.SerializationInfo info)
+		{
+			if (this.ShouldSerializeTag() && Infragistics.Shared.Serialization.Utils.IsSafelySerializable(this.tagValue))
+				Infragistics.Shared.Serialization.Utils.SerializeObjectProperty(info, TagSerializationName, this.tagValue);
+		}
+
+		/// <summary>
+		/// Reads the Tag back from its serialized entry.
+		/// </summary>
+		protected void DeserializeTag(System.Runtime.Serialization.SerializationEntry entry)
+		{
+			this.tagValue = Infragistics.Shared.Serialization.Utils.DeserializeObjectProperty(entry);
+		}
+
+		#endregion Tag
+
 		#region All
 
 		/// <summary>
