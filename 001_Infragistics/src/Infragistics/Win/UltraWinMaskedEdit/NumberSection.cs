@@ -46,20 +46,26 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		}
 
 		/// <summary>
-		/// A number laid out as the mask's pattern: 'n' a digit position, any other character (the group
-		/// separator) a literal position between the digits.
+		/// A number laid out as the mask's pattern: each 'n' a digit position, a ',' a group separator
+		/// drawn after the digit before it.
 		/// </summary>
-		internal NumberSection( string pattern, char groupSeparator )
+		internal NumberSection( string pattern )
 		{
+			DigitChar last = null;
+
 			foreach ( char c in pattern )
 			{
-				if ( c == 'n' )
+				if ( c == ',' )
 				{
-					this.DisplayChars.Add( new DigitChar( this ) );
-					this.digits++;
+					if ( null != last )
+						last.HasComma = true;
+
+					continue;
 				}
-				else
-					this.DisplayChars.Add( new LiteralChar( groupSeparator, this ) );
+
+				last = new DigitChar( this );
+				this.DisplayChars.Add( last );
+				this.digits++;
 			}
 
 			this.minValue = 0;
