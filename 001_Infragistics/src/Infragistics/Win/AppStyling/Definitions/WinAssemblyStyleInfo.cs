@@ -52,6 +52,14 @@ namespace Infragistics.Win.AppStyling.Definitions
 			"ScrollBarMaxButtonHorizontal", RoleState.Normal | RoleState.HotTracked | RoleState.Pressed,
 			"ScrollBarButton", RoleState.Normal | RoleState.HotTracked | RoleState.Pressed,
 			"EditorControl", RoleState.Normal,
+			"Button", RoleState.Normal | RoleState.HotTracked | RoleState.Pressed,
+			"ComboDropDownButton", RoleState.Normal | RoleState.HotTracked | RoleState.Pressed,
+			"SpinButton", RoleState.Normal | RoleState.HotTracked | RoleState.Pressed,
+			"InkEditorPopupButton", RoleState.Normal | RoleState.HotTracked | RoleState.Pressed,
+			"DropDownResizeHandle", RoleState.Normal,
+			"ExpansionIndicator", RoleState.Normal | RoleState.Expanded,
+			"ScrollBarIntersection", RoleState.Normal,
+			"SplitterBar", RoleState.Normal,
 		};
 
 		/// <summary>The names of the scroll bar roles (the roles of the "ScrollBar" shared object).</summary>
