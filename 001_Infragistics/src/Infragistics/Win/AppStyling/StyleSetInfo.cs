@@ -83,12 +83,16 @@ namespace Infragistics.Win.AppStyling
 			}
 		}
 
-		/// <summary>True when the style set gives nothing (no role style, component or shared object setting).</summary>
+		/// <summary>
+		/// True when the style set gives nothing: no role style, component or shared object
+		/// setting of its own, and no style set it is based on.
+		/// </summary>
 		internal new bool IsEmpty
 		{
 			get
 			{
 				return base.IsEmpty &&
+					null == this.basedOn &&
 					(null == this.styles || this.styles.Count == 0) &&
 					(null == this.componentStyles || this.componentStyles.Count == 0) &&
 					(null == this.sharedObjects || this.sharedObjects.Count == 0);
@@ -153,7 +157,7 @@ namespace Infragistics.Win.AppStyling
 		/// <summary>True when the style set gives anything, is based on a set or targets a component.</summary>
 		internal override bool ShouldSerialize()
 		{
-			return !this.IsEmpty || null != this.basedOn || null != this.GetTargetComponents();
+			return !this.IsEmpty || null != this.GetTargetComponents();
 		}
 
 		internal int GetStyleCount()
