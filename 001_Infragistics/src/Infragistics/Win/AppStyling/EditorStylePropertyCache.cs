@@ -49,7 +49,9 @@ namespace Infragistics.Win.AppStyling
 			object controlValue, object defaultValue, object defaultResolvedValue)
 		{
 			ComponentRole componentRole = StyleUtilities.GetComponentRole(owner, ownerContext);
-			string sharedObjectName = null != this.editor ? this.editor.SharedObjectName : null;
+			// The editor's shared object is the name the editor gives itself (EditorWithText,
+			// DateTimeEditor, ...).
+			string sharedObjectName = null != this.editor ? this.editor.EditorSharedObjectName : null;
 			object styleValue = null;
 
 			if (null != componentRole && null != sharedObjectName && propertyIndex >= 0 && propertyIndex < this.propertyNames.Length)
