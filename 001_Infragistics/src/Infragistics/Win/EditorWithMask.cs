@@ -210,8 +210,9 @@ namespace Infragistics.Win
 		{
 			get
 			{
+				// the slots follow StylePropertyMask
 				if ( null == this.stylePropertyCache )
-					this.stylePropertyCache = new EditorStylePropertyCache( this );
+					this.stylePropertyCache = new EditorStylePropertyCache( this, new string[] { "SelectedTextBackColor", "SelectedTextForeColor" } );
 
 				return this.stylePropertyCache;
 			}
