@@ -34,7 +34,7 @@ namespace Infragistics.Win
 		{
 
 			// Nothing is drawn when no sides are requested.
-			if ( Border3DSide.None == sides )
+			if ( (Border3DSide)0 == sides )
 				return;
 
 			// None and Default are never drawn. Callers must resolve Default to a real style
@@ -287,7 +287,7 @@ namespace Infragistics.Win
 		{
 			// Same early exits and style adjustment as the colour overload, but the caller
 			// supplies the pens. A null inner left-top pen means a single line.
-			if ( Border3DSide.None == sides )
+			if ( (Border3DSide)0 == sides )
 				return;
 
 			if ( style == UIElementBorderStyle.None || style == UIElementBorderStyle.Default )

@@ -49,6 +49,12 @@ namespace Infragistics.Win
 		/// Specifies whether the themed text rendering should use the DTT_GLOWSIZE to draw the text with a glow
 		/// </summary>
 		ThemedWithGlow = 64,
+
+		ForceGDIPlusUsage = 128,
+
+		ForceGDIUsage = 256,
+
+		DirectionVertical = 512,
 	}
 
 	/// <summary>

@@ -1384,6 +1384,45 @@ namespace Infragistics.Win
 			return buttonStyle;
 		}
 
+		/// <summary>
+		/// The style a button has in flat mode (or when printed): the raised and soft styles draw flat,
+		/// the borderless 3D styles borderless.
+		/// </summary>
+		public static UIElementButtonStyle AdjustedButtonStyle( UIElementButtonStyle buttonStyle, bool isFlatMode )
+		{
+			if ( !isFlatMode )
+				return buttonStyle;
+
+			switch ( buttonStyle )
+			{
+				case UIElementButtonStyle.Button:
+				case UIElementButtonStyle.Button3D:
+				case UIElementButtonStyle.Button3DOldStyle:
+				case UIElementButtonStyle.ButtonSoft:
+				case UIElementButtonStyle.ButtonSoftExtended:
+				case UIElementButtonStyle.ButtonSoftEtched:
+				case UIElementButtonStyle.ButtonSoftInset:
+				case UIElementButtonStyle.ButtonSoftOutline:
+				case UIElementButtonStyle.ButtonSoftRaised:
+				case UIElementButtonStyle.ButtonSoftRounded:
+				case UIElementButtonStyle.ButtonSoftThick:
+				case UIElementButtonStyle.ThreeD:
+					return UIElementButtonStyle.Flat;
+				case UIElementButtonStyle.FlatBorderless3D:
+					return UIElementButtonStyle.FlatBorderless;
+				case UIElementButtonStyle.FlatBorderless3DAlways:
+					return UIElementButtonStyle.FlatBorderlessAlways;
+				case UIElementButtonStyle.Borderless3D:
+					return UIElementButtonStyle.Borderless;
+				case UIElementButtonStyle.PopupSoft:
+					return UIElementButtonStyle.Popup;
+				case UIElementButtonStyle.PopupSoftBorderless:
+					return UIElementButtonStyle.PopupBorderless;
+				default:
+					return buttonStyle;
+			}
+		}
+
 		#endregion Helpers
 	}
 }

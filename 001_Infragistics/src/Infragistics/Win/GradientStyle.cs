@@ -56,6 +56,10 @@ namespace Infragistics.Win
 		RightFrostGlowAlpha37,
 		RightFrostGlowAlpha37Bright,
 		RightFrostGlowAlpha50,
-		RightFrostGlowAlpha50Bright
+		RightFrostGlowAlpha50Bright,
+		SystemDialogFont,
+		SystemMenuFont,
+		SystemIconFont,
+		SystemMessageBoxFont
 	}
 }
