@@ -252,7 +252,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The caret position in edit mode (0 otherwise).
 		/// </summary>
-		public int SelectionStart
+		public override int SelectionStart
 		{
 			get { return this.HasEditInfo ? this.EditInfo.SelectionStart : 0; }
 			set
@@ -265,7 +265,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The length of the selection in edit mode (0 otherwise).
 		/// </summary>
-		public int SelectionLength
+		public override int SelectionLength
 		{
 			get { return this.HasEditInfo ? this.EditInfo.SelectionLength : 0; }
 			set

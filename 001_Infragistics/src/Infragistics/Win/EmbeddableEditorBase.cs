@@ -609,6 +609,177 @@ namespace Infragistics.Win
 
 		#region Nested types
 
+		#region Key events, selection and shared object name
+
+		/// <summary>Raised when a key goes down in the element being edited.</summary>
+		public event KeyEventHandler KeyDown;
+
+		/// <summary>Raised when a key goes up in the element being edited.</summary>
+		public event KeyEventHandler KeyUp;
+
+		/// <summary>Raised when a character is typed in the element being edited.</summary>
+		public event KeyPressEventHandler KeyPress;
+
+		/// <summary>Raises <see cref="KeyDown"/>.</summary>
+		protected internal virtual void RaiseKeyDownEvent(KeyEventArgs e)
+		{
+			KeyEventHandler handler = this.KeyDown;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>Raises <see cref="KeyUp"/>.</summary>
+		protected internal virtual void RaiseKeyUpEvent(KeyEventArgs e)
+		{
+			KeyEventHandler handler = this.KeyUp;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>Raises <see cref="KeyPress"/>.</summary>
+		protected internal virtual void RaiseKeyPressEvent(KeyPressEventArgs e)
+		{
+			KeyPressEventHandler handler = this.KeyPress;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>The start of the selected text while editing (0 for editors without text).</summary>
+		public virtual int SelectionStart
+		{
+			get { return 0; }
+			set { }
+		}
+
+		/// <summary>The length of the selected text while editing (0 for editors without text).</summary>
+		public virtual int SelectionLength
+		{
+			get { return 0; }
+			set { }
+		}
+
+		private string editorSharedObjectName;
+
+		/// <summary>
+		/// The name of the editor's shared object in a style set (e.g. "DateTimeEditor"), which styles
+		/// the editor's own properties.
+		/// </summary>
+		protected internal string EditorSharedObjectName
+		{
+			get { return this.editorSharedObjectName; }
+			set { this.editorSharedObjectName = value; }
+		}
+
+		/// <summary>
+		/// True when the owner's control (or its container) has a touch provider in touch mode, which
+		/// enlarges the editor's buttons.
+		/// </summary>
+		protected internal bool AreTouchMetricsEnabled(EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			Control control = owner != null ? owner.GetControl(ownerContext) : null;
+
+			return control != null && Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled(control);
+		}
+
+		#endregion // Key events, selection and shared object name
+
+		#region Appearance helpers of the elements
+
+		/// <summary>
+		/// The appearance of an element shown as a tool tip: the tool tip colours for what is not set.
+		/// </summary>
+		internal static void ApplyToolTipAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedPropFlags, EmbeddableUIElementBase element)
+		{
+			if ((requestedPropFlags & AppearancePropFlags.BackColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
+			{
+				appearance.BackColor = SystemColors.Info;
+				requestedPropFlags &= ~AppearancePropFlags.BackColor;
+			}
+
+			if ((requestedPropFlags & AppearancePropFlags.ForeColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.ForeColor))
+			{
+				appearance.ForeColor = SystemColors.InfoText;
+				requestedPropFlags &= ~AppearancePropFlags.ForeColor;
+			}
+		}
+
+		/// <summary>
+		/// The colours the element's display style gives its edit area (the Office and Vista styles'
+		/// editor colours from their colour tables) for what is not set.
+		/// </summary>
+		internal static void MergeDisplayStyleAppearance(EmbeddableElementDisplayStyle displayStyle, ref AppearanceData appearance, ref AppearancePropFlags requestedPropFlags, EmbeddableUIElementBase element)
+		{
+			MicrosoftColorTable colors = null;
+
+			switch (displayStyle)
+			{
+				case EmbeddableElementDisplayStyle.Office2003:
+					colors = Office2003ColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.VisualStudio2005:
+					colors = VisualStudio2005ColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.Office2007:
+					colors = Office2007ColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.WindowsVista:
+					colors = WindowsVistaColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.ScenicRibbon:
+					colors = ScenicRibbonColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.Office2010:
+					colors = Office2010ColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.Office2013:
+					colors = Office2013ColorTable.Colors;
+					break;
+			}
+
+			if (colors == null)
+				return;
+
+			bool enabled = element == null || element.Enabled;
+
+			if ((requestedPropFlags & AppearancePropFlags.BackColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
+			{
+				appearance.BackColor = enabled ? colors.EditorBackColor : colors.EditorBackColorDisabled;
+				requestedPropFlags &= ~AppearancePropFlags.BackColor;
+			}
+
+			if ((requestedPropFlags & AppearancePropFlags.ForeColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.ForeColor))
+			{
+				appearance.ForeColor = enabled ? colors.EditorForeColor : colors.EditorForeColorDisabled;
+				requestedPropFlags &= ~AppearancePropFlags.ForeColor;
+			}
+
+			if ((requestedPropFlags & AppearancePropFlags.BorderColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor))
+			{
+				appearance.BorderColor = colors.EditorBorder;
+				requestedPropFlags &= ~AppearancePropFlags.BorderColor;
+			}
+		}
+
+		/// <summary>
+		/// The window colours a themed edit area draws with, for what is not set (themes are used only
+		/// where the system supports them).
+		/// </summary>
+		internal static void MergeThemedEditAreaAppearance(EmbeddableUIElementBase element, ref AppearanceData appearance, ref AppearancePropFlags requestedPropFlags)
+		{
+			if (!XPThemes.ThemesSupported || !XPThemes.IsAppThemed)
+				return;
+
+			bool enabled = element == null || element.Enabled;
+
+			if ((requestedPropFlags & AppearancePropFlags.BackColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
+			{
+				appearance.BackColor = enabled ? SystemColors.Window : SystemColors.Control;
+				requestedPropFlags &= ~AppearancePropFlags.BackColor;
+			}
+		}
+
+		#endregion // Appearance helpers of the elements
+
 		/// <summary>What the owner asks the size of an element for.</summary>
 		public struct EditorSizeInfo
 		{
@@ -624,6 +795,18 @@ namespace Infragistics.Win
 			public int MaxWidth;
 			/// <summary>The graphics to measure with.</summary>
 			public Graphics Graphics;
+			/// <summary>True to size the value alone, without the edit elements.</summary>
+			public bool ValueOnly;
+			/// <summary>True for the full size (the whole text, not only what fits).</summary>
+			public bool Full;
+			/// <summary>True to include the borders.</summary>
+			public bool IncludeBorders;
+			/// <summary>The widest the text may be.</summary>
+			public int MaxTextWidth;
+			/// <summary>The tallest the element may be.</summary>
+			public int MaxHeight;
+			/// <summary>True when the size is for a tool tip.</summary>
+			public bool IsToolTip;
 		}
 
 		/// <summary>The accessible object of an element of an editor.</summary>

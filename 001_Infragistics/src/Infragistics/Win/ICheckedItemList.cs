@@ -15,5 +15,10 @@ namespace Infragistics.Win
 		object Value { get; }
 		string GetText(object value, string listSeparator);
 		string GetText(IList values, string listSeparator);
+		bool Enabled { get; }
+		CheckStyle CheckBoxStyle { get; }
+		CheckState GetCheckState(int index);
+		void SetCheckState(int index, CheckState checkState);
+		event EditorCheckedListSettings.CheckStateChangedHandler CheckStateChanged;
 	}
 }

@@ -14,5 +14,10 @@ namespace Infragistics.Win
 	{
 		Size GetInkEditorPopupButtonSize(Size maxSize);
 		UIElement GetInkEditorPopupButtonUIElement(UIElement parent, UIElement existingElement);
+		bool IsVisible { get; }
+		ShowInkButton ShowInkButton { get; }
+		bool IsInkRecognitionAvailable { get; }
+		bool IsUltraPenInputPanelPoppedUp { get; }
+		void PopupUltraPenInputPanel(UIElement element);
 	}
 }

@@ -35,5 +35,59 @@ namespace Infragistics.Win
 		{
 			get { return this.ImageRect.Size; }
 		}
+
+		private bool renderGrayScaleDisabledImages = true;
+		private bool drawBorderShadow;
+		private Color borderShadowColor = SystemColors.ControlDark;
+		private int borderShadowDepth;
+
+		/// <summary>True draws the image gray when the element is disabled.</summary>
+		public bool RenderGrayScaleDisabledImages
+		{
+			get { return this.renderGrayScaleDisabledImages; }
+			set { this.renderGrayScaleDisabledImages = value; }
+		}
+
+		/// <summary>True draws a shadow below and right of the image.</summary>
+		public bool DrawBorderShadow
+		{
+			get { return this.drawBorderShadow; }
+			set { this.drawBorderShadow = value; }
+		}
+
+		/// <summary>The colour of the image's shadow.</summary>
+		public Color BorderShadowColor
+		{
+			get { return this.borderShadowColor; }
+			set { this.borderShadowColor = value; }
+		}
+
+		/// <summary>How far the shadow is offset, in pixels.</summary>
+		public int BorderShadowDepth
+		{
+			get { return this.borderShadowDepth; }
+			set { this.borderShadowDepth = value; }
+		}
+
+		/// <summary>Draws the shadow (when asked for), then the image.</summary>
+		protected override void DrawImage(ref UIElementDrawParams drawParams)
+		{
+			Image image = this.Image;
+
+			if (this.drawBorderShadow && this.borderShadowDepth > 0 && image != null)
+			{
+				Rectangle rect = this.GetImageRect(image, this.RectInsideBorders);
+
+				if (!rect.IsEmpty)
+				{
+					rect.Offset(this.borderShadowDepth, this.borderShadowDepth);
+
+					using (SolidBrush brush = new SolidBrush(this.borderShadowColor))
+						drawParams.Graphics.FillRectangle(brush, rect);
+				}
+			}
+
+			base.DrawImage(ref drawParams);
+		}
 	}
 }

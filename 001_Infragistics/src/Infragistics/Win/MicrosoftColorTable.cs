@@ -22,6 +22,41 @@ namespace Infragistics.Win
 			get { return SystemColors.Control; }
 		}
 
+		public virtual Color ButtonBorderColor
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color ButtonBorderColorInner
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color ButtonDisabledBackColor
+		{
+			get { return SystemColors.Control; }
+		}
+
+		public virtual Color ButtonHighlightBackColor
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color ButtonHighlightBorderColorInner
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color ButtonPressedBackColor
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color ButtonPressedBorderColorInner
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
 		public virtual Color ButtonCheckedBorderColor
 		{
 			get { return SystemColors.ControlDark; }

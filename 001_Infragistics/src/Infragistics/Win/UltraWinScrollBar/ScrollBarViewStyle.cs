@@ -15,6 +15,16 @@ namespace Infragistics.Win.UltraWinScrollBar
 		WindowsVista,
 		ScenicRibbon,
 		Outlook2007,
-		Windows8
+		Windows8,
+		WindowsXP,
+		Office2003,
+		Office2007Blue,
+		Office2007Black,
+		Office2007Silver,
+		VisualStudio,
+		VisualStudio2005,
+		VisualStudio2012,
+		VisualStudio2013,
+		TaskPane
 	}
 }
