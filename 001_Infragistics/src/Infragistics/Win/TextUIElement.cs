@@ -11,7 +11,7 @@ namespace Infragistics.Win
 	/// hidden or drawn as typed. It can report how much of the text it drew.
 	/// Written from its subclasses and callers.
 	/// </summary>
-	public class TextUIElement : UIElement
+	public class TextUIElementBase : UIElement
 	{
 		private string text;
 		private bool multiLine;
@@ -31,8 +31,13 @@ namespace Infragistics.Win
 		private Size padding;
 		private bool shouldUseTypographicFormatString;
 
+		/// <summary>Creates the element without a text.</summary>
+		public TextUIElementBase(UIElement parent) : base(parent)
+		{
+		}
+
 		/// <summary>Creates the element with its text.</summary>
-		public TextUIElement(UIElement parent, string text) : base(parent)
+		public TextUIElementBase(UIElement parent, string text) : base(parent)
 		{
 			this.text = text;
 		}
@@ -202,6 +207,17 @@ namespace Infragistics.Win
 						g.Restore(state);
 				}
 			}
+		}
+	}
+
+	/// <summary>
+	/// The plain text element: a <see cref="TextUIElementBase"/> with its text.
+	/// </summary>
+	public class TextUIElement : TextUIElementBase
+	{
+		/// <summary>Creates the element with its text.</summary>
+		public TextUIElement(UIElement parent, string text) : base(parent, text)
+		{
 		}
 	}
 }

@@ -1322,6 +1322,15 @@ namespace Infragistics.Win
             get { return false; }
         }
 
+        /// <summary>
+        /// Resolves the element's appearance into the properties not yet set (what InitAppearance
+        /// gives it), for the elements that draw with another element's appearance.
+        /// </summary>
+        public void ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+        {
+            this.InitAppearance(ref appearance, ref requestedProps);
+        }
+
         protected virtual void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
         }
@@ -1621,7 +1630,7 @@ namespace Infragistics.Win
             get { return childElementsCollectionDirty; }
         }
 
-        protected static object ExtractExistingElement(ArrayList existingElements, Type type, bool removeExtractedElement)
+        protected static object ExtractExistingElement(IList existingElements, Type type, bool removeExtractedElement)
         {
             return ExtractExistingElement(existingElements, type, removeExtractedElement, null);
         }
@@ -1631,7 +1640,7 @@ namespace Infragistics.Win
         /// (subclasses do not match), must not be disposed and, if a context is given, must carry
         /// it. Removing sets the slot to null instead of shrinking the list, so indices stay valid.
         /// </summary>
-        protected static object ExtractExistingElement(ArrayList existingElements, Type type, bool removeExtractedElement, object context)
+        protected static object ExtractExistingElement(IList existingElements, Type type, bool removeExtractedElement, object context)
         {
             if (existingElements == null)
             {

@@ -1,0 +1,214 @@
+using System;
+using System.Drawing;
+using System.Drawing.Text;
+
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// An element that shows an image and a text side by side (or the text under the image when
+	/// vertical), the image placed by the appearance's image alignment and the text in the rest.
+	/// The image and the text are its two dependent child elements.
+	/// </summary>
+	public class ImageAndTextUIElement : UIElement
+	{
+		#region Private Members
+
+		private const int IMAGE_TEXT_SPACING = 2;
+
+		private Image image;
+		private string text = string.Empty;
+		private bool vertical;
+		private bool wrapText;
+		private HotkeyPrefix hotkeyPrefix = HotkeyPrefix.None;
+		private ScaleImage scaleImage = ScaleImage.OnlyWhenNeeded;
+		private bool useTextPlacement = true;
+
+		#endregion // Private Members
+
+		#region Constructor
+
+		public ImageAndTextUIElement( UIElement parent ) : base( parent )
+		{
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		public Image Image
+		{
+			get { return this.image; }
+			set { if ( value != this.image ) { this.image = value; this.DirtyChildElements( ); } }
+		}
+
+		public string Text
+		{
+			get { return this.text; }
+			set { value = null != value ? value : string.Empty; if ( value != this.text ) { this.text = value; this.DirtyChildElements( ); } }
+		}
+
+		public bool Vertical
+		{
+			get { return this.vertical; }
+			set { if ( value != this.vertical ) { this.vertical = value; this.DirtyChildElements( ); } }
+		}
+
+		public bool WrapText
+		{
+			get { return this.wrapText; }
+			set { this.wrapText = value; }
+		}
+
+		public HotkeyPrefix HotkeyPrefix
+		{
+			get { return this.hotkeyPrefix; }
+			set { this.hotkeyPrefix = value; }
+		}
+
+		public ScaleImage ScaleImage
+		{
+			get { return this.scaleImage; }
+			set { this.scaleImage = value; }
+		}
+
+		/// <summary>
+		/// True places image and text by the appearance's alignments; false leaves the text to its
+		/// own element's defaults.
+		/// </summary>
+		public bool UseTextPlacement
+		{
+			get { return this.useTextPlacement; }
+			set { this.useTextPlacement = value; }
+		}
+
+		#endregion // Properties
+
+		#region Layout
+
+		protected override void PositionChildElements( )
+		{
+			PositionImageAndText( this, this.RectInsideBorders, this.image, this.text, this.vertical, this.wrapText, this.hotkeyPrefix, this.scaleImage, this.useTextPlacement );
+		}
+
+		/// <summary>
+		/// Lays out the dependent image and text elements of <paramref name="owner"/> in the rectangle
+		/// (reusing the ones it has).
+		/// </summary>
+		internal static void PositionImageAndText( UIElement owner, Rectangle rect, Image image, string text, bool vertical, bool wrapText, HotkeyPrefix hotkeyPrefix, ScaleImage scaleImage, bool useTextPlacement )
+		{
+			ImageAndTextDependentImageUIElement imageElement = null;
+			ImageAndTextDependentTextUIElement textElement = null;
+
+			foreach ( UIElement child in owner.ChildElements )
+			{
+				if ( null == imageElement && child is ImageAndTextDependentImageUIElement )
+					imageElement = (ImageAndTextDependentImageUIElement)child;
+				else if ( null == textElement && child is ImageAndTextDependentTextUIElement )
+					textElement = (ImageAndTextDependentTextUIElement)child;
+			}
+
+			owner.ChildElements.Clear( );
+
+			Rectangle textRect = rect;
+
+			if ( null != image )
+			{
+				Size imageSize = image.Size;
+				bool scale = scaleImage == ScaleImage.Always || scaleImage == ScaleImage.Yes
+					|| ( scaleImage == ScaleImage.OnlyWhenNeeded && ( imageSize.Width > rect.Width || imageSize.Height > rect.Height ) );
+
+				if ( scale )
+				{
+					int side = Math.Min( rect.Width, rect.Height );
+					imageSize = new Size( side, side );
+				}
+
+				AppearanceData appearance = new AppearanceData( );
+				AppearancePropFlags flags = AppearancePropFlags.ImageHAlign | AppearancePropFlags.ImageVAlign;
+				owner.ResolveAppearance( ref appearance, ref flags );
+
+				Rectangle imageRect = new Rectangle( rect.Location, imageSize );
+
+				if ( vertical )
+				{
+					DrawUtility.AdjustHAlign( useTextPlacement ? appearance.ImageHAlign : HAlign.Center, ref imageRect, rect );
+					textRect = Rectangle.FromLTRB( rect.Left, imageRect.Bottom + IMAGE_TEXT_SPACING, rect.Right, rect.Bottom );
+				}
+				else
+				{
+					DrawUtility.AdjustVAlign( useTextPlacement ? appearance.ImageVAlign : VAlign.Middle, ref imageRect, rect );
+
+					if ( useTextPlacement && appearance.ImageHAlign == HAlign.Right )
+					{
+						imageRect.X = rect.Right - imageSize.Width;
+						textRect = Rectangle.FromLTRB( rect.Left, rect.Top, imageRect.Left - IMAGE_TEXT_SPACING, rect.Bottom );
+					}
+					else if ( string.IsNullOrEmpty( text ) && ( !useTextPlacement || appearance.ImageHAlign == HAlign.Center || appearance.ImageHAlign == HAlign.Default ) )
+					{
+						DrawUtility.AdjustHAlign( HAlign.Center, ref imageRect, rect );
+						textRect = Rectangle.Empty;
+					}
+					else
+						textRect = Rectangle.FromLTRB( imageRect.Right + IMAGE_TEXT_SPACING, rect.Top, rect.Right, rect.Bottom );
+				}
+
+				if ( null == imageElement )
+					imageElement = new ImageAndTextDependentImageUIElement( owner );
+
+				imageElement.Image = image;
+				imageElement.Scaled = scale;
+				imageElement.Rect = imageRect;
+				owner.ChildElements.Add( imageElement );
+			}
+
+			if ( !string.IsNullOrEmpty( text ) && textRect.Width > 0 && textRect.Height > 0 )
+			{
+				if ( null == textElement )
+					textElement = new ImageAndTextDependentTextUIElement( owner, text );
+
+				textElement.Text = text;
+				textElement.WrapText = wrapText;
+				textElement.MultiLine = wrapText;
+				textElement.HotkeyPrefix = hotkeyPrefix;
+				textElement.Vertical = vertical && null == image;
+				textElement.UseTextPlacement = useTextPlacement;
+				textElement.Rect = textRect;
+				owner.ChildElements.Add( textElement );
+			}
+		}
+
+		#endregion // Layout
+
+		#region Dependent elements
+
+		/// <summary>
+		/// The image of an image-and-text element.
+		/// </summary>
+		public class ImageAndTextDependentImageUIElement : ImageUIElementBase
+		{
+			private Image image;
+
+			public ImageAndTextDependentImageUIElement( UIElement parent ) : base( parent )
+			{
+			}
+
+			public override Image Image
+			{
+				get { return this.image; }
+				set { if ( value != this.image ) { this.image = value; this.Invalidate( ); } }
+			}
+		}
+
+		/// <summary>
+		/// The text of an image-and-text element.
+		/// </summary>
+		public class ImageAndTextDependentTextUIElement : TextUIElementBase
+		{
+			public ImageAndTextDependentTextUIElement( UIElement parent, string text ) : base( parent, text )
+			{
+			}
+		}
+
+		#endregion // Dependent elements
+	}
+}
