@@ -250,16 +250,6 @@ namespace Infragistics.Win
 				if (cancel && !forceExit)
 					return false;
 
-				if (applyChanges && this.elementBeingEdited != null)
-				{
-					EmbeddableEditorOwnerBase owner = this.elementBeingEdited.Owner;
-					object context = this.elementBeingEdited.OwnerContext;
-					bool isValid;
-					object newValue = this.GetDataFilteredDestinationValue(this.GetEditorValue(), ConversionDirection.EditorToOwner, out isValid, owner, context);
-					if (isValid)
-						owner.SetValue(context, newValue);
-				}
-
 				this.isInEditMode = false;
 				this.elementBeingEdited = null;
 				this.OnAfterExitEditMode();
@@ -351,7 +341,7 @@ namespace Infragistics.Win
 		public virtual string DataValueToText(object valueToConvert, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			bool isValid;
-			object text = this.GetDataFilteredDestinationValue(valueToConvert, ConversionDirection.OwnerToDisplay, out isValid, owner, ownerContext);
+			object text = this.GetDataFilteredDestinationValue(valueToConvert, ConversionDirection.EditorToDisplay, out isValid, owner, ownerContext);
 			return text == null || text is DBNull ? string.Empty : text.ToString();
 		}
 
@@ -619,6 +609,14 @@ namespace Infragistics.Win
 
 		/// <summary>Raised when a character is typed in the element being edited.</summary>
 		public event KeyPressEventHandler KeyPress;
+
+		/// <summary>Raises <see cref="EmbeddableElementMouseDown"/>.</summary>
+		internal void RaiseEmbeddableElementMouseDown(EmbeddableMouseDownEventArgs e)
+		{
+			EmbeddableMouseDownEventHandler handler = this.EmbeddableElementMouseDown;
+			if (handler != null)
+				handler(this, e);
+		}
 
 		/// <summary>Raises <see cref="KeyDown"/>.</summary>
 		protected internal virtual void RaiseKeyDownEvent(KeyEventArgs e)

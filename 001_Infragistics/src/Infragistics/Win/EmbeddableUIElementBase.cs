@@ -137,6 +137,35 @@ namespace Infragistics.Win
 			}
 		}
 
+		/// <summary>True while the mouse is over the element (the form its owner's hot tracking asks).</summary>
+		public bool IsMouseOverElement
+		{
+			get { return this.IsMouseOver; }
+		}
+
+		/// <summary>True while the element is hot tracked: its owner tracks and the mouse is over it.</summary>
+		public bool IsHotTracking
+		{
+			get { return this.owner != null && this.owner.IsHotTrackingEnabled(this.ownerContext) && this.IsMouseOver; }
+		}
+
+		/// <summary>True when the element's text is drawn with GDI+ (the owner's rendering mode, else the default).</summary>
+		public bool UseGdiPlus
+		{
+			get
+			{
+				TextRenderingMode mode = this.owner != null ? this.owner.GetTextRenderingMode(this.ownerContext) : TextRenderingMode.Default;
+
+				if (mode == TextRenderingMode.GDIPlus)
+					return true;
+
+				if (mode == TextRenderingMode.GDI)
+					return false;
+
+				return DrawUtility.UseGDIPlusTextRendering;
+			}
+		}
+
 		#endregion //Properties
 
 		#region OnMouseDown
@@ -152,6 +181,54 @@ namespace Infragistics.Win
 		}
 
 		#endregion //OnMouseDown
+
+		#region Raise owner events
+
+		/// <summary>
+		/// Tells the owner and the editor's listeners of a mouse down on the element (or one of its
+		/// children); true when one of them eats the message.
+		/// </summary>
+		public bool RaiseMouseDownEvent(UIElement element, MouseEventArgs e, bool isButton)
+		{
+			EmbeddableMouseDownEventArgs args = new EmbeddableMouseDownEventArgs(this, isButton, e, false);
+
+			if (this.owner != null)
+				this.owner.OnEditorMouseDown(this, args);
+
+			if (this.editor != null)
+				this.editor.RaiseEmbeddableElementMouseDown(args);
+
+			return args.EatMessage;
+		}
+
+		/// <summary>Tells the owner of a mouse up on the element.</summary>
+		public void RaiseMouseUpEvent(UIElement element, MouseEventArgs e, bool isButton)
+		{
+			if (this.owner != null)
+				this.owner.OnEditorMouseUp(this, new EmbeddableMouseEventArgs(this, isButton, e));
+		}
+
+		/// <summary>Tells the owner of a double click on the element.</summary>
+		public void RaiseDoubleClickEvent(UIElement element, bool isButton)
+		{
+			if (this.owner != null)
+				this.owner.OnEditorDoubleClick(this, new EmbeddableClickEventArgs(this, isButton ? EmbeddableClickEventArgs.EmbeddableElementType.Button : EmbeddableClickEventArgs.EmbeddableElementType.Text));
+		}
+
+		/// <summary>Tells the owner of a click on the element.</summary>
+		internal void ProcessClick()
+		{
+			if (this.owner != null)
+				this.owner.OnEditorClick(this, new EmbeddableClickEventArgs(this, EmbeddableClickEventArgs.EmbeddableElementType.Text));
+		}
+
+		/// <summary>The element's own appearance resolution, for the elements drawn with it.</summary>
+		internal void InitAppearanceInternal(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			this.InitAppearance(ref appearance, ref requestedProps);
+		}
+
+		#endregion //Raise owner events
 
 		#region GetContext
 
