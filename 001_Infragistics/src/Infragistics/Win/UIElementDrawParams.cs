@@ -696,5 +696,147 @@ namespace Infragistics.Win
 		}
 
 		#endregion Drawing
-	}
+	
+		#region Glyphs
+
+		/// <summary>
+		/// The pictures <see cref="DrawControlPaintGlyph"/> draws.
+		/// </summary>
+		public enum ControlPaintGlyph
+		{
+			CheckBox,
+			CheckedCheckBox,
+			MixedCheckBox,
+			RadioButton
+		}
+
+		private static readonly GlyphInfoBase standardCheckBoxGlyphInfo = new StandardGlyphInfo(GlyphType.CheckBox);
+		private static readonly GlyphInfoBase standardRadioButtonGlyphInfo = new StandardGlyphInfo(GlyphType.RadioButton);
+		private static readonly GlyphInfoBase office2007CheckBoxGlyphInfo = new StandardGlyphInfo(GlyphType.CheckBox);
+		private static readonly GlyphInfoBase office2007RadioButtonGlyphInfo = new StandardGlyphInfo(GlyphType.RadioButton);
+		private static readonly GlyphInfoBase scenicRibbonCheckBoxGlyphInfo = new StandardGlyphInfo(GlyphType.CheckBox);
+		private static readonly GlyphInfoBase scenicRibbonRadioButtonGlyphInfo = new StandardGlyphInfo(GlyphType.RadioButton);
+		private static readonly GlyphInfoBase office2010CheckBoxGlyphInfo = new StandardGlyphInfo(GlyphType.CheckBox);
+		private static readonly GlyphInfoBase office2010RadioButtonGlyphInfo = new StandardGlyphInfo(GlyphType.RadioButton);
+		private static readonly GlyphInfoBase office2013CheckBoxGlyphInfo = new StandardGlyphInfo(GlyphType.CheckBox);
+		private static readonly GlyphInfoBase office2013RadioButtonGlyphInfo = new StandardGlyphInfo(GlyphType.RadioButton);
+
+		// The glyphs of the Office and scenic styles have no pictures of their own here (their images
+		// are not in the tree): each style's glyph draws the standard check box or radio button.
+		public static GlyphInfoBase StandardCheckBoxGlyphInfo { get { return standardCheckBoxGlyphInfo; } }
+		public static GlyphInfoBase StandardRadioButtonGlyphInfo { get { return standardRadioButtonGlyphInfo; } }
+		public static GlyphInfoBase Office2007CheckBoxGlyphInfo { get { return office2007CheckBoxGlyphInfo; } }
+		public static GlyphInfoBase Office2007RadioButtonGlyphInfo { get { return office2007RadioButtonGlyphInfo; } }
+		public static GlyphInfoBase ScenicRibbonCheckBoxGlyphInfo { get { return scenicRibbonCheckBoxGlyphInfo; } }
+		public static GlyphInfoBase ScenicRibbonRadioButtonGlyphInfo { get { return scenicRibbonRadioButtonGlyphInfo; } }
+		public static GlyphInfoBase Office2010CheckBoxGlyphInfo { get { return office2010CheckBoxGlyphInfo; } }
+		public static GlyphInfoBase Office2010RadioButtonGlyphInfo { get { return office2010RadioButtonGlyphInfo; } }
+		public static GlyphInfoBase Office2013CheckBoxGlyphInfo { get { return office2013CheckBoxGlyphInfo; } }
+		public static GlyphInfoBase Office2013RadioButtonGlyphInfo { get { return office2013RadioButtonGlyphInfo; } }
+
+		/// <summary>
+		/// The glyph an element draws: the check box or radio button glyph of its component role,
+		/// else the standard one.
+		/// </summary>
+		public static GlyphInfoBase GetGlyphInfo(GlyphType glyphType, UIElement element)
+		{
+			Infragistics.Win.AppStyling.ComponentRole role = element != null ? element.GetComponentRole() : null;
+
+			return GetGlyphInfo(glyphType, role);
+		}
+
+		private static GlyphInfoBase GetGlyphInfo(GlyphType glyphType, Infragistics.Win.AppStyling.ComponentRole role)
+		{
+			bool radio = glyphType != GlyphType.CheckBox;
+			GlyphInfoBase glyph = null;
+
+			if (role != null)
+				glyph = radio ? role.RadioButtonGlyphInfo : role.CheckBoxGlyphInfo;
+
+			if (glyph == null)
+				glyph = radio ? standardRadioButtonGlyphInfo : standardCheckBoxGlyphInfo;
+
+			return glyph;
+		}
+
+		/// <summary>The size of the glyph the element draws.</summary>
+		public static Size GetGlyphSize(GlyphType glyphType, UIElement element)
+		{
+			return GetGlyphInfo(glyphType, element).GlyphSize;
+		}
+
+		/// <summary>The size of the glyph an editor draws for the owner.</summary>
+		public static Size GetGlyphSize(GlyphType glyphType, EmbeddableEditorOwnerBase owner, object ownerContext, UIElement element)
+		{
+			Infragistics.Win.AppStyling.ComponentRole role = owner != null ? owner.GetComponentRole(ownerContext) : null;
+
+			if (role == null && element != null)
+				role = element.GetComponentRole();
+
+			return GetGlyphInfo(glyphType, role).GlyphSize;
+		}
+
+		/// <summary>
+		/// Draws a check box, checked or mixed check box or radio button picture in the rectangle (flat
+		/// in flat mode, disabled, pushed and checked as the button state says).
+		/// </summary>
+		public static void DrawControlPaintGlyph(Graphics graphics, ControlPaintGlyph glyph, Rectangle rect, ButtonState buttonState, short alphaLevel, AlphaBlendMode alphaBlendMode, Rectangle invalidRect, ColorRenderMode colorRenderMode, bool flatMode)
+		{
+			if (rect.Width <= 0 || rect.Height <= 0)
+				return;
+
+			if (flatMode)
+				buttonState |= ButtonState.Flat;
+
+			switch (glyph)
+			{
+				case ControlPaintGlyph.CheckedCheckBox:
+					ControlPaint.DrawCheckBox(graphics, rect, buttonState | ButtonState.Checked);
+					break;
+				case ControlPaintGlyph.MixedCheckBox:
+					ControlPaint.DrawMixedCheckBox(graphics, rect, buttonState | ButtonState.Checked);
+					break;
+				case ControlPaintGlyph.RadioButton:
+					ControlPaint.DrawRadioButton(graphics, rect, buttonState);
+					break;
+				default:
+					ControlPaint.DrawCheckBox(graphics, rect, buttonState);
+					break;
+			}
+		}
+
+		#endregion // Glyphs
+
+		#region Right to left mirroring
+
+		/// <summary>
+		/// Mirrors the point horizontally inside the bounds (for right to left drawing).
+		/// </summary>
+		public static void MirrorPoint(Rectangle bounds, ref Point point)
+		{
+			point.X = bounds.Left + bounds.Right - point.X;
+		}
+
+		/// <summary>
+		/// Mirrors the rectangle horizontally inside the bounds; <paramref name="includeRightEdge"/>
+		/// keeps the right edge pixel inside (mirrors around Right - 1).
+		/// </summary>
+		public static void MirrorRect(Rectangle bounds, ref Rectangle rect, bool includeRightEdge)
+		{
+			int right = includeRightEdge ? bounds.Right - 1 : bounds.Right;
+
+			rect.X = bounds.Left + right - rect.Right;
+		}
+
+		/// <summary>
+		/// The transform that mirrors drawing horizontally inside the rectangle, moved by the
+		/// adjustment.
+		/// </summary>
+		public static Matrix GetRightToLeftMirrorMatrix(float adjustment, Rectangle rect)
+		{
+			return new Matrix(-1f, 0f, 0f, 1f, rect.Left + rect.Right + adjustment, 0f);
+		}
+
+		#endregion // Right to left mirroring
+}
 }
