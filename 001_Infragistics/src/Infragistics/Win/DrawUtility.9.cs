@@ -125,14 +125,20 @@ namespace Infragistics.Win
 			}
 		}
 
-		internal static bool DoesViolateLayoutHeight( RectangleF layoutArea, float y )
+		/// <summary>
+		/// True when the position lies below a layout area of limited height.
+		/// </summary>
+		internal static bool DoesViolateLayoutHeight( SizeF layoutArea, float y )
 		{
-			return layoutArea.Height > 0 && y > layoutArea.Bottom;
+			return layoutArea.Height > 0 && y > layoutArea.Height;
 		}
 
-		internal static bool DoesViolateLayoutWidth( RectangleF layoutArea, float x )
+		/// <summary>
+		/// True when the position lies right of a layout area of limited width.
+		/// </summary>
+		internal static bool DoesViolateLayoutWidth( SizeF layoutArea, float x )
 		{
-			return layoutArea.Width > 0 && x > layoutArea.Right;
+			return layoutArea.Width > 0 && x > layoutArea.Width;
 		}
 
 		#endregion // Alignment
