@@ -337,16 +337,6 @@ namespace Infragistics.Win
 		#region Values and masks
 
 		/// <summary>
-		/// The owner's value as the value the editor edits (through the data filter).
-		/// </summary>
-		internal object ValueToDataValue( object value, EmbeddableEditorOwnerBase owner, object ownerContext )
-		{
-			bool isValidConversion;
-
-			return this.GetDataFilteredDestinationValue( value, ConversionDirection.OwnerToEditor, out isValidConversion, owner, ownerContext );
-		}
-
-		/// <summary>
 		/// The text the base editor gives the value (before the mask).
 		/// </summary>
 		internal string InternalBaseDataValueToText( object value, EmbeddableEditorOwnerBase owner, object ownerContext )

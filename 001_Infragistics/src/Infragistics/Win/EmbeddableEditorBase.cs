@@ -610,6 +610,52 @@ namespace Infragistics.Win
 		/// <summary>Raised when a character is typed in the element being edited.</summary>
 		public event KeyPressEventHandler KeyPress;
 
+		/// <summary>Raised when the selection in the editor's list changes.</summary>
+		public event EventHandler SelectionChanged;
+
+		/// <summary>Raises <see cref="SelectionChanged"/>.</summary>
+		protected virtual void RaiseSelectionChangedEvent()
+		{
+			EventHandler handler = this.SelectionChanged;
+			if (handler != null)
+				handler(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// The owner's value as the value the editor edits (through the data filter).
+		/// </summary>
+		protected internal object ValueToDataValue(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			bool isValidConversion;
+
+			return this.GetDataFilteredDestinationValue(value, ConversionDirection.OwnerToEditor, out isValidConversion, owner, ownerContext);
+		}
+
+		/// <summary>
+		/// Adds the borders the owner draws around the element to the size.
+		/// </summary>
+		protected void AdjustSizeForOwnerBorders(EmbeddableEditorOwnerBase owner, object ownerContext, ref Size size)
+		{
+			UIElementBorderStyle borderStyle;
+
+			if (owner == null || !owner.GetBorderStyle(ownerContext, out borderStyle))
+				return;
+
+			UIElementBorderWidths widths = DrawUtility.CalculateBorderWidths(borderStyle);
+
+			size.Width += widths.Left + widths.Right;
+			size.Height += widths.Top + widths.Bottom;
+		}
+
+		/// <summary>
+		/// Throws when the editor is not in edit mode (the value can only be set while editing).
+		/// </summary>
+		protected void EnsureInEditMode()
+		{
+			if (!this.IsInEditMode || this.ElementBeingEdited == null)
+				throw new InvalidOperationException(Infragistics.Shared.SR.GetString("LE_InvalidOperationException_NotInEditMode"));
+		}
+
 		/// <summary>Raises <see cref="EmbeddableElementMouseDown"/>.</summary>
 		internal void RaiseEmbeddableElementMouseDown(EmbeddableMouseDownEventArgs e)
 		{
@@ -836,7 +882,50 @@ namespace Infragistics.Win
 			/// <summary>The element of the editor for the owner's context, or null.</summary>
 			public EmbeddableUIElementBase UIElement
 			{
-				get { return this.owner != null ? this.owner.GetEditorElement(this.ownerContext) : null; }
+				get
+				{
+					if (this.cachedUIElement != null)
+						return this.cachedUIElement;
+
+					return this.owner != null ? this.owner.GetEditorElement(this.ownerContext) : null;
+				}
+			}
+
+			private EmbeddableUIElementBase cachedUIElement;
+
+			/// <summary>Keeps the owner's element for the calls that follow (until released).</summary>
+			protected void CacheUIElement()
+			{
+				this.cachedUIElement = this.owner != null ? this.owner.GetEditorElement(this.ownerContext) : null;
+			}
+
+			/// <summary>Lets go of the element kept by <see cref="CacheUIElement"/>.</summary>
+			protected void ReleaseCachedUIElement()
+			{
+				this.cachedUIElement = null;
+			}
+
+			/// <summary>True while the editor edits this object's owner context.</summary>
+			public bool IsInEditMode
+			{
+				get { return this.editor.IsInEditMode && this.editor.ElementBeingEdited != null && this.editor.ElementBeingEdited.OwnerContext == this.ownerContext; }
+			}
+
+			/// <summary>Puts the owner's element in edit mode.</summary>
+			public bool EnterEditMode()
+			{
+				if (this.IsInEditMode)
+					return true;
+
+				EmbeddableUIElementBase element = this.UIElement;
+
+				return element != null && this.editor.EnterEditMode(element);
+			}
+
+			/// <summary>True when the focused item can be in this object: its element is being edited.</summary>
+			protected bool CanContainFocusedItem()
+			{
+				return this.IsInEditMode;
 			}
 
 			/// <summary>The control that shows the element.</summary>
@@ -914,6 +1003,9 @@ namespace Infragistics.Win
 
 				/// <summary>The accessible object of the editor's element.</summary>
 				protected EmbeddableEditorAccessibleObject EditorAccessibleObject { get { return this.parent; } }
+
+				/// <summary>The editor's accessible object this child belongs to.</summary>
+				protected internal EmbeddableEditorAccessibleObject InternalParent { get { return this.parent; } }
 
 				/// <summary>The control that shows the editor's element.</summary>
 				protected override Control GetMarshallingControl()
@@ -1025,6 +1117,28 @@ namespace Infragistics.Win
 			public EmbeddableUIElementBase UIElement { get { return this.editorOwner != null ? this.editorOwner.GetEditorElement(this.editorOwnerContext) : null; } }
 			/// <summary>True while the element is in edit mode.</summary>
 			public bool IsInEditMode { get { return this.editor.IsInEditMode && this.editor.ElementBeingEdited != null && this.editor.ElementBeingEdited.OwnerContext == this.editorOwnerContext; } }
+
+			/// <summary>Puts the owner's element in edit mode.</summary>
+			public bool EnterEditMode()
+			{
+				if (this.IsInEditMode)
+					return true;
+
+				EmbeddableUIElementBase element = this.UIElement;
+
+				return element != null && this.editor.EnterEditMode(element);
+			}
+
+			/// <summary>The editor's value (in edit mode) or the owner's.</summary>
+			public object Value
+			{
+				get { return this.IsInEditMode ? this.editor.Value : (this.editorOwner != null ? this.editorOwner.GetValue(this.editorOwnerContext) : null); }
+				set
+				{
+					if (this.EnterEditMode())
+						this.editor.Value = value;
+				}
+			}
 
 			/// <summary>Sets the value from text.</summary>
 			protected virtual void SetValue(string value)
