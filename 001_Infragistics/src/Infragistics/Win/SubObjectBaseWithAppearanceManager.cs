@@ -247,7 +247,7 @@ namespace Infragistics.Win
             {
                 // The handler is hooked here because the deserialization constructor leaves it
                 // unhooked; without this, appearance changes would not propagate.
-                this.appearanceManager.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.appearanceManager.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 // Property ids come from the derived override, which is only safe to call after
                 // construction has finished.
                 this.appearanceManager.Initialize(null, this.AppearanceManagerPropIds);

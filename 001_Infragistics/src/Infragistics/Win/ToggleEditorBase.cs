@@ -483,7 +483,7 @@ namespace Infragistics.Win
                     this.checkedAppearanceHolder = new AppearanceHolder();
                     // Subscribing here lets changes inside the appearance reach
                     // OnSubObjectPropChanged, which reports them under CheckedAppearance.
-                    this.checkedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.checkedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 return this.checkedAppearanceHolder.Appearance;
@@ -499,7 +499,7 @@ namespace Infragistics.Win
                     if (this.checkedAppearanceHolder == null)
                     {
                         this.checkedAppearanceHolder = new AppearanceHolder();
-                        this.checkedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.checkedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                     }
 
                     this.checkedAppearanceHolder.Appearance = value;
@@ -519,7 +519,7 @@ namespace Infragistics.Win
                 if (this.hotTrackingAppearanceHolder == null)
                 {
                     this.hotTrackingAppearanceHolder = new AppearanceHolder();
-                    this.hotTrackingAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.hotTrackingAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 return this.hotTrackingAppearanceHolder.Appearance;
@@ -533,7 +533,7 @@ namespace Infragistics.Win
                     if (this.hotTrackingAppearanceHolder == null)
                     {
                         this.hotTrackingAppearanceHolder = new AppearanceHolder();
-                        this.hotTrackingAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.hotTrackingAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                     }
 
                     this.hotTrackingAppearanceHolder.Appearance = value;
@@ -553,7 +553,7 @@ namespace Infragistics.Win
                 if (this.indeterminateAppearanceHolder == null)
                 {
                     this.indeterminateAppearanceHolder = new AppearanceHolder();
-                    this.indeterminateAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.indeterminateAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 return this.indeterminateAppearanceHolder.Appearance;
@@ -567,7 +567,7 @@ namespace Infragistics.Win
                     if (this.indeterminateAppearanceHolder == null)
                     {
                         this.indeterminateAppearanceHolder = new AppearanceHolder();
-                        this.indeterminateAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.indeterminateAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                     }
 
                     this.indeterminateAppearanceHolder.Appearance = value;

@@ -162,7 +162,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				if ( this.appearanceHolder == null )
 				{
 					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.appearanceHolder.Appearance;
@@ -176,7 +176,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					if ( this.appearanceHolder == null )
 					{
 						this.appearanceHolder = new AppearanceHolder();
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					this.appearanceHolder.Appearance = value;
@@ -231,7 +231,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		{
 			if ( this.appearanceHolder != null )
 			{
-				this.appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.appearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.appearanceHolder.Reset();
 				this.appearanceHolder = null;
 			}
