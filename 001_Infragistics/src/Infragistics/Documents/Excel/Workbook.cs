@@ -13,7 +13,7 @@ namespace Infragistics.Documents.Excel
 	/// read and written through the package and xml part engine (OfficeOpenXml). The rest of the object model
 	/// (formats, styles, names, formulas, shapes, the .xls format) joins with the later stages.
 	/// </remarks>
-	public class Workbook
+	public partial class Workbook
 	{
 		#region Constants
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -54,6 +55,49 @@ namespace Infragistics.Documents.Excel.CalcEngine
 		}
 
 		#endregion // GetLength
+
+		#region IterateValues
+
+		/// <summary>
+		/// Gets whether the values the array gives out are taken back and given out again, so a caller
+		/// that holds one must release it (ExcelCalcNumberStack.OnReusableValueReleased) when done. The
+		/// arrays here make a value for each request and keep none.
+		/// </summary>
+		public virtual bool AreValuesReusable
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Gets the value at the position of the context.
+		/// </summary>
+		public ExcelCalcValue GetValue( ArrayValueContext context )
+		{
+			return this[ context.X, context.Y ];
+		}
+
+		/// <summary>
+		/// Calls the callback with each value of the array and its position, row by row; empty values are left
+		/// out when skipEmptyValues is set.
+		/// </summary>
+		public void IterateValues( bool skipEmptyValues, Action<ExcelCalcValue, ArrayValueContext> callback )
+		{
+			int columnCount = this.GetLength( 0 );
+			int rowCount = this.GetLength( 1 );
+			for ( int row = 0; row < rowCount; row++ )
+			{
+				for ( int column = 0; column < columnCount; column++ )
+				{
+					ExcelCalcValue value = this[ column, row ];
+					if ( skipEmptyValues && value.IsNull )
+						continue;
+
+					callback( value, new ArrayValueContext( column, row ) );
+				}
+			}
+		}
+
+		#endregion // IterateValues
 
 		#region IEnumerable<ExcelCalcValue> Members
 

@@ -136,6 +136,14 @@ namespace Infragistics.Documents.Excel.CalcEngine
 				this.values.RemoveRange( count, this.values.Count - count );
 		}
 
+		/// <summary>
+		/// Releases a value given out by an array whose values are taken back and given out again
+		/// (ArrayProxy.AreValuesReusable). No array here reuses its values, so there is nothing to take back.
+		/// </summary>
+		internal static void OnReusableValueReleased( ExcelCalcValue value )
+		{
+		}
+
 		internal void OnBeforeFunctionEvaluation( ExcelCalcFunction function, int argumentCount )
 		{
 			this.functionsBeingEvaluated.Push( function );
