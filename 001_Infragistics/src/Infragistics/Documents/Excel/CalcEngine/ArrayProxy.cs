@@ -56,6 +56,24 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 		#endregion // GetLength
 
+		#region GetIterator
+
+		/// <summary>
+		/// Gets the values of one line of the array with their positions along it: the dimension given is
+		/// held at the index (GetIterator(0, 0) is the first column, GetIterator(1, 0) the first row).
+		/// </summary>
+		public IEnumerable<KeyValuePair<int, ExcelCalcValue>> GetIterator( int fixedDimension, int fixedIndex )
+		{
+			int length = this.GetLength( fixedDimension == 0 ? 1 : 0 );
+			for ( int i = 0; i < length; i++ )
+			{
+				ExcelCalcValue value = fixedDimension == 0 ? this[ fixedIndex, i ] : this[ i, fixedIndex ];
+				yield return new KeyValuePair<int, ExcelCalcValue>( i, value );
+			}
+		}
+
+		#endregion // GetIterator
+
 		#region IterateValues
 
 		/// <summary>

@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+
+namespace Infragistics.Documents.Excel.CalcEngine
+{
+	/// <summary>
+	/// IMLOG10(inumber): the base-10 logarithm of a complex number; 0 gives #NUM!.
+	/// </summary>
+	internal class UltraCalcFunctionImLog10 : BuiltInFunctionBase
+	{
+		protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
+		{
+			ComplexNumber z;
+			ExcelCalcValue error = ComplexNumber.TryParse(numberStack.Pop(), numberStack.Culture, out z);
+			if (error != null)
+				return error;
+
+			if (z.Real == 0 && z.Imaginary == 0)
+				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
+
+			ComplexNumber ln = z.Ln();
+			return new ExcelCalcValue(new ComplexNumber(ln.Real / Math.Log(10), ln.Imaginary / Math.Log(10), z.Suffix).ToString(numberStack.Culture));
+		}
+
+		public override string Name => "imlog10";
+
+		public override int MinArgs => 1;
+
+		public override int MaxArgs => 1;
+	}
+}
