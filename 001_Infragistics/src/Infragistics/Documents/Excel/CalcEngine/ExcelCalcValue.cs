@@ -707,6 +707,21 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			return ExcelCalcValue.CompareToHelper( this, this.GetResolvedValue(), value, value.GetResolvedValue() );
 		}
 
+		/// <summary>
+		/// Compares two values in Excel's sort order (see the instance <see cref="CompareTo(ExcelCalcValue)"/>);
+		/// a null value comes first.
+		/// </summary>
+		public static int CompareTo( ExcelCalcValue x, ExcelCalcValue y )
+		{
+			if ( object.ReferenceEquals( x, y ) )
+				return 0;
+
+			if ( x == null )
+				return -1;
+
+			return x.CompareTo( y );
+		}
+
 		internal static int CompareToHelper( ExcelCalcValue x, object resolvedXValue, ExcelCalcValue y, object resolvedYValue )
 		{
 			CultureInfo culture = x.Culture;
