@@ -45,6 +45,20 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 		public override int MaxArgs => 4;
 
+		// The probability of from r up to upperBound successes in n trials (BINOM.DIST.RANGE); a count or
+		// probability out of range gives #NUM!.
+		internal static ExcelCalcValue BinomDist(int n, double p, int r, int upperBound)
+		{
+			if (n < 0 || p < 0 || p > 1 || r < 0 || r > n || upperBound < r || upperBound > n)
+				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
+
+			double sum = 0;
+			for (int k = r; k <= upperBound; k++)
+				sum += UltraCalcFunctionBinomDist.Probability(k, n, p);
+
+			return new ExcelCalcValue(Math.Min(sum, 1d));
+		}
+
 		// The probability of k successes in n trials, C(n, k) p^k (1 - p)^(n - k), in logarithms so that
 		// large numbers of trials do not overflow.
 		internal static double Probability(double k, double n, double p)
