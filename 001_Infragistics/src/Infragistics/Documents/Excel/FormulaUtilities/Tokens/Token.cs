@@ -62,5 +62,16 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		Ref3DA,
 		AreaErr3dA,
 		Attr,
+		FuncR,
+		FuncV,
+		FuncA,
+		FuncVarR,
+		FuncVarV,
+		FuncVarA,
+		Int,
+		Num,
+		MemErr,
+		MemNoMem,
+		MemFunc,
 	}
 }
