@@ -107,8 +107,7 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		public void Add( WorksheetRegion region, T item )
 		{
-			WorksheetRegionAddress address = region.Address;
-			this.Add( address.FirstColumnIndex, address.FirstRowIndex, address.LastColumnIndex, address.LastRowIndex, item );
+			this.Add( region.FirstColumn, region.FirstRow, region.LastColumn, region.LastRow, item );
 		}
 
 		/// <summary>
