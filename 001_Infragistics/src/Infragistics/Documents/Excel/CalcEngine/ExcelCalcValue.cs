@@ -221,8 +221,10 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			while ( current.value is IExcelCalcReference )
 			{
 				IExcelCalcReference reference = (IExcelCalcReference)current.value;
+				// The reference is read in the context of the calculation that holds this value (its formula
+				// owner, whether the value is used), so that it can register as a dynamic reference.
 				RefBase refBase = reference as RefBase;
-				if ( refBase != null )
+				if ( refBase != null && this.CalculationContext.NumberStack != null )
 				{
 					CalculationContext context = this.CalculationContext;
 					context.WillUseValueInCalculations = willUseValueInCalculations;
