@@ -39,11 +39,12 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 		}
 
 		/// <summary>
-		/// Gets the cell the address stands for in the context. Offsets are added to the owning cell; with
-		/// wrapAround a position past an edge of the sheet comes in from the other edge, else it gives
-		/// <see cref="WorksheetCellAddress.InvalidReference"/>, as does an offset without an owning cell.
+		/// Gets the cell the address stands for in the context. Offsets are added to the owning cell; a position
+		/// past an edge of the sheet gives <see cref="WorksheetCellAddress.InvalidReference"/> when
+		/// invalidOutsideSheet is set (as does an offset without an owning cell), else it comes in from the
+		/// other edge.
 		/// </summary>
-		public WorksheetCellAddress ToAbsoluteAddress( FormulaContext context, bool areRelativeAddressesOffsets, bool wrapAround )
+		public WorksheetCellAddress ToAbsoluteAddress( FormulaContext context, bool areRelativeAddressesOffsets, bool invalidOutsideSheet )
 		{
 			int newRow = this.row;
 			int newColumn = this.column;
@@ -63,14 +64,13 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 
 			int rowCount = Workbook.GetMaxRowCount( context.CurrentFormat );
 			int columnCount = Workbook.GetMaxColumnCount( context.CurrentFormat );
-			if ( wrapAround )
+			if ( newRow < 0 || newRow >= rowCount || newColumn < 0 || newColumn >= columnCount )
 			{
+				if ( invalidOutsideSheet )
+					return WorksheetCellAddress.InvalidReference;
+
 				newRow = CellAddress.Wrap( newRow, rowCount );
 				newColumn = CellAddress.Wrap( newColumn, columnCount );
-			}
-			else if ( newRow < 0 || newRow >= rowCount || newColumn < 0 || newColumn >= columnCount )
-			{
-				return WorksheetCellAddress.InvalidReference;
 			}
 
 			return new WorksheetCellAddress( newRow, (short)newColumn );
