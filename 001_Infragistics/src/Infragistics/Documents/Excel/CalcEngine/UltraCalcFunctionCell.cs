@@ -222,7 +222,9 @@ namespace Infragistics.Documents.Excel.CalcEngine
 							string content = section.Substring(i + 1, Math.Max(0, end - i - 1));
 							if (content.StartsWith("$", StringComparison.Ordinal))
 							{
-								hasCurrency = true;
+								// [$€-407] names a currency symbol; [$-409] only a locale.
+								if (content.Length > 1 && content[1] != '-')
+									hasCurrency = true;
 							}
 							else if (content.Length > 0)
 							{
