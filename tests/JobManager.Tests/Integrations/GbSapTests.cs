@@ -142,6 +142,8 @@ namespace JobManager.Tests.Integrations
                 finally
                 {
                     Environment.SetEnvironmentVariable("JobMgr_Root_DP", root);
+                    // the link only, before the installation folder is deleted
+                    Process.Start("rm", "\"" + server.Path_DPNE("03-BinPublic.ClientServer") + "\"").WaitForExit();
                 }
                 // the script's CBTools runs: each extraction's result moved into its step folder, read by the evaluation
                 Assert.StartsWith("[PL:OK]", job.Object(StepResult(job, "11-CB1_LoadCompNo"), "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
