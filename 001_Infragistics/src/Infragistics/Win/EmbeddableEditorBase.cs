@@ -357,6 +357,24 @@ namespace Infragistics.Win
 		/// Converts a value in the given direction: the data filter first, when there is one, and the
 		/// editor's own conversion when the filter does not handle it.
 		/// </summary>
+		/// <summary>
+		/// The owner's value (or, in edit mode, the editor's for the editor-side directions) converted in
+		/// the direction through the data filter.
+		/// </summary>
+		public object GetDataFilteredDestinationValue(ConversionDirection direction, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			object sourceVal;
+
+			if ((direction == ConversionDirection.EditorToOwner || direction == ConversionDirection.EditorToDisplay) && this.IsInEditMode)
+				sourceVal = this.GetEditorValue();
+			else
+				sourceVal = owner != null ? owner.GetValue(ownerContext) : null;
+
+			bool isValidConversion;
+
+			return this.GetDataFilteredDestinationValue(sourceVal, direction, out isValidConversion, owner, ownerContext);
+		}
+
 		public object GetDataFilteredDestinationValue(object sourceVal, ConversionDirection direction, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			Type destinationType = direction == ConversionDirection.EditorToOwner ? owner.GetDataType(ownerContext) : (direction == ConversionDirection.EditorToDisplay ? typeof(string) : null);
