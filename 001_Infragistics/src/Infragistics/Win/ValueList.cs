@@ -26,7 +26,7 @@ namespace Infragistics.Win
 	{
 		#region Private members
 
-		private ValueListItemsCollection valueListItems;
+		protected internal ValueListItemsCollection valueListItems;
 		private ValueListsCollection collection;
 		private AppearancesCollection appearances;
 		private AppearanceHolder appearanceHolder;
@@ -47,7 +47,7 @@ namespace Infragistics.Win
 		private int dropDownListMinWidth;
 		private int itemHeight;
 		private DrawMode drawMode = DrawMode.Normal;
-		private DropDownListAlignment dropDownListAlignment = DropDownListAlignment.Default;
+		private DropDownListAlignment dropDownListAlignment = DropDownListAlignment.Left;
 		private DropDownResizeHandleStyle dropDownResizeHandleStyle = DropDownResizeHandleStyle.Default;
 		private CheckStyle checkBoxStyle = CheckStyle.None;
 		private ContentAlignment checkBoxAlignment = ContentAlignment.MiddleLeft;
@@ -155,6 +155,165 @@ namespace Infragistics.Win
 
 		/// <summary>Fired when the check state of an item changes.</summary>
 		public event EventHandler CheckStateChanged;
+
+		/// <summary>Raised before the items are first needed, so a list filled on demand can load them.</summary>
+		public event EventHandler InitializeValueListItems;
+
+		/// <summary>Raised to let the item sizes be measured by the application.</summary>
+		public event MeasureValueListItemEventHandler MeasureValueListItem;
+
+		/// <summary>
+		/// True makes the next load fill the drop down again (a bound list sets it when its source changes).
+		/// </summary>
+		internal bool forceLoadCombo;
+
+		private static int nextInternalID;
+		private readonly int internalID = System.Threading.Interlocked.Increment(ref nextInternalID);
+
+		/// <summary>The list's id, unique in the process (the lists collection finds a list by it).</summary>
+		internal int InternalID
+		{
+			get { return this.internalID; }
+		}
+
+		/// <summary>Raises <see cref="MeasureValueListItem"/>.</summary>
+		internal void FireMeasureValueListItem(MeasureValueListItemEventArgs e)
+		{
+			MeasureValueListItemEventHandler handler = this.MeasureValueListItem;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>Raises <see cref="InitializeValueListItems"/>.</summary>
+		protected virtual void OnInitializeValueListItems(EventArgs e)
+		{
+			EventHandler handler = this.InitializeValueListItems;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>The checked items (of a list with check boxes).</summary>
+		internal CheckedValueListItemsCollection CheckedItems
+		{
+			get { return this.ValueListItems.CheckedItems; }
+		}
+
+		/// <summary>True once the checked items collection was made.</summary>
+		internal bool CheckedItemsCreated
+		{
+			get { return this.valueListItems != null && this.valueListItems.CheckedItemsCreated; }
+		}
+
+		/// <summary>Ties the items' appearances to the list's appearances collection.</summary>
+		internal void InitAppearanceHolders()
+		{
+			if (this.valueListItems != null)
+				this.valueListItems.InitAppearanceHolders();
+		}
+
+		/// <summary>
+		/// The drop down's resize handle: the list's setting, none for its default.
+		/// </summary>
+		public DropDownResizeHandleStyle DropDownResizeHandleStyleResolved
+		{
+			get { return this.dropDownResizeHandleStyle == DropDownResizeHandleStyle.Default ? DropDownResizeHandleStyle.None : this.dropDownResizeHandleStyle; }
+		}
+
+		/// <summary>True while the drop down (or a control in it) has the focus.</summary>
+		internal bool IsDropDownComboFocused
+		{
+			get { return this.dropDown != null && this.dropDown.ContainsFocus; }
+		}
+
+		/// <summary>
+		/// The text of the item selected before the drop down opened, null when there was none.
+		/// </summary>
+		internal string GetPreviouslySelectedText()
+		{
+			int index = this.previouslySelectedIndex;
+
+			return index >= 0 && index < this.ItemCount ? this.GetText(index) : null;
+		}
+
+		private int previouslySelectedIndex = -1;
+
+		/// <summary>
+		/// Scrolls the dropped down list by the wheel: three items a notch, as the system's wheel setting.
+		/// </summary>
+		internal void ProcessOnMouseWheel(System.Windows.Forms.MouseEventArgs e)
+		{
+			if (!this.IsDroppedDown || e.Delta == 0)
+				return;
+
+			bool up = e.Delta > 0;
+			int lines = Math.Max(1, System.Windows.Forms.SystemInformation.MouseWheelScrollLines) * Math.Abs(e.Delta / 120 == 0 ? 1 : e.Delta / 120);
+
+			for (int i = 0; i < lines; i++)
+				this.MoveNextItemPreviousItem(up);
+		}
+
+		/// <summary>
+		/// True when the filtered items show the matched part of their text (a filter that matches
+		/// anywhere in the text).
+		/// </summary>
+		internal bool ShouldFormatFilteredItems(AutoSuggestFilterMode filterMode)
+		{
+			return filterMode == AutoSuggestFilterMode.Contains || filterMode == AutoSuggestFilterMode.StartsWith;
+		}
+
+		/// <summary>
+		/// The index of the first visible item whose text equals the text (ignoring case); -1 for none.
+		/// </summary>
+		internal static int GetIndexOfExactMatch(IFilterableValueList list, string text)
+		{
+			IValueList valueList = list as IValueList;
+
+			if (valueList == null || text == null)
+				return -1;
+
+			for (int i = 0; i < valueList.ItemCount; i++)
+			{
+				if (list.IsItemVisible(i) && string.Compare(valueList.GetText(i), text, StringComparison.CurrentCultureIgnoreCase) == 0)
+					return i;
+			}
+
+			return -1;
+		}
+
+		/// <summary>
+		/// The appearance the matched part of a filtered item is drawn with: bold, in the highlight
+		/// colours when the item is drawn selected, else the list's colours.
+		/// </summary>
+		internal static AppearanceData GetResolvedAutoSuggestHighlightAppearance(ValueList valueList, bool drawAsSelected, ref AppearancePropFlags flags)
+		{
+			AppearanceData appearance = new AppearanceData();
+
+			if (valueList != null && valueList.HasAppearance)
+				valueList.Appearance.MergeData(ref appearance, ref flags);
+
+			if ((flags & AppearancePropFlags.FontBold) != 0)
+			{
+				appearance.FontData.Bold = DefaultableBoolean.True;
+				flags &= ~AppearancePropFlags.FontBold;
+			}
+
+			if (drawAsSelected)
+			{
+				if ((flags & AppearancePropFlags.BackColor) != 0)
+				{
+					appearance.BackColor = System.Drawing.SystemColors.Highlight;
+					flags &= ~AppearancePropFlags.BackColor;
+				}
+
+				if ((flags & AppearancePropFlags.ForeColor) != 0)
+				{
+					appearance.ForeColor = System.Drawing.SystemColors.HighlightText;
+					flags &= ~AppearancePropFlags.ForeColor;
+				}
+			}
+
+			return appearance;
+		}
 
 		#endregion //Events
 
@@ -625,7 +784,7 @@ namespace Infragistics.Win
 					return false;
 				if (matchingMode == ValueListItemMatchingMode.DataValueMustMatchDataType && item.DataValue != null && !(item.DataValue is string))
 					return false;
-				itemText = item.DataValue == null ? null : SerializationUtils.ConvertToString(item.DataValue, formatString, formatProvider);
+				itemText = item.DataValue == null ? null : Infragistics.Shared.Serialization.Utils.ConvertToString(item.DataValue, formatString, formatProvider);
 			}
 			return itemText != null && string.Compare(text, itemText, true, CultureInfo.CurrentCulture) == 0;
 		}
@@ -862,6 +1021,7 @@ namespace Infragistics.Win
 		{
 			if (this.ItemCount == 0 && this.mruListProvider == null)
 				return false;
+			this.previouslySelectedIndex = index;
 			return this.DropDown.DoDropDown(editAreaInScreenCoords, index);
 		}
 

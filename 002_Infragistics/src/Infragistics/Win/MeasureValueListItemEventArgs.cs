@@ -15,7 +15,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The appearance cannot be replaced here, unlike DrawValueListItemEventArgs.
 		/// </summary>
-		private AppearanceData	    resolvedAppearance	 = null;
+		private AppearanceData	    resolvedAppearance;
 		private MeasureItemEventArgs measureItemEventArgs = null;
 		private ValueListItem		valueListItem		 = null;
 		/// <summary>

@@ -1,0 +1,9 @@
+using System;
+
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// Handles the <see cref="ValueList.MeasureValueListItem"/> event.
+	/// </summary>
+	public delegate void MeasureValueListItemEventHandler( object sender, MeasureValueListItemEventArgs e );
+}
