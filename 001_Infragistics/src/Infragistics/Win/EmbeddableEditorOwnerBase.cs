@@ -54,6 +54,30 @@ namespace Infragistics.Win
 			return null;
 		}
 
+
+		/// <summary>Resolves the owner's appearance of the element's default area.</summary>
+		public bool ResolveAppearance(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			return this.ResolveAppearance(ownerContext, ref appearance, ref requestedProps, EmbeddableEditorArea.Default, false, null);
+		}
+
+		/// <summary>Resolves the owner's appearance of the element's default area, hot tracked or not.</summary>
+		public bool ResolveAppearance(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, bool hotTracking)
+		{
+			return this.ResolveAppearance(ownerContext, ref appearance, ref requestedProps, EmbeddableEditorArea.Default, hotTracking, null);
+		}
+
+		/// <summary>Resolves the owner's appearance of an area of the element.</summary>
+		public bool ResolveAppearance(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area)
+		{
+			return this.ResolveAppearance(ownerContext, ref appearance, ref requestedProps, area, false, null);
+		}
+
+		/// <summary>Resolves the owner's appearance of an area of the element, hot tracked or not.</summary>
+		public bool ResolveAppearance(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking)
+		{
+			return this.ResolveAppearance(ownerContext, ref appearance, ref requestedProps, area, hotTracking, null);
+		}
 		public virtual bool ResolveAppearance(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking, string customArea)
 		{
 			return false;
