@@ -532,10 +532,10 @@ namespace Infragistics.Win
                         buttonElements = this.CreateButtonElements(ref rect, this.IncludeEditElements, localDisplayStyle, rect, oldElements );                        
 					}
 
-					UIElement inkBtnElement = UIElement.ExtractExistingElement( (ArrayList)oldElements, typeof(InkEditorPopupButtonUIElement), false, null ) as UIElement;
+					UIElement inkBtnElement = UIElement.ExtractExistingElement( oldElements, typeof(InkEditorPopupButtonUIElement), false, null ) as UIElement;
 
 					EditorWithTextOverflowIndicatorUIElement overflowIndicatorUIElement 
-						= UIElement.ExtractExistingElement( (ArrayList)oldElements, typeof(EditorWithTextOverflowIndicatorUIElement), false, null ) as EditorWithTextOverflowIndicatorUIElement;
+						= UIElement.ExtractExistingElement( oldElements, typeof(EditorWithTextOverflowIndicatorUIElement), false, null ) as EditorWithTextOverflowIndicatorUIElement;
 	
 					ImageUIElement imageUIElement = UIElement.ExtractExistingElement( oldElements, typeof(ImageUIElement), true ) as ImageUIElement;
 

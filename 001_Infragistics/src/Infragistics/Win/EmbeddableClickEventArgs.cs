@@ -15,6 +15,14 @@ namespace Infragistics.Win
         /// <summary>
         /// Both values are stored as given; a null element is not rejected here.
         /// </summary>
+        /// <summary>
+        /// A click on the element's button (<paramref name="isButton"/>) or on its text.
+        /// </summary>
+        public EmbeddableClickEventArgs(EmbeddableUIElementBase embeddableElement, bool isButton)
+            : this(embeddableElement, isButton ? EmbeddableClickEventArgs.EmbeddableElementType.Button : EmbeddableClickEventArgs.EmbeddableElementType.Text)
+        {
+        }
+
         public EmbeddableClickEventArgs(EmbeddableUIElementBase embeddableElement,
             EmbeddableClickEventArgs.EmbeddableElementType elementType)
         {

@@ -94,7 +94,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>True while the editor enters edit mode.</summary>
-		protected bool IsEnteringEditMode
+		protected internal bool IsEnteringEditMode
 		{
 			get { return this.inEnterEditMode; }
 		}
@@ -357,6 +357,34 @@ namespace Infragistics.Win
 		/// Converts a value in the given direction: the data filter first, when there is one, and the
 		/// editor's own conversion when the filter does not handle it.
 		/// </summary>
+		/// <summary>
+		/// The value converted in the direction through the data filter (whatever the conversion's outcome).
+		/// </summary>
+		public object GetDataFilteredDestinationValue(object sourceVal, ConversionDirection direction, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			bool isValidConversion;
+
+			return this.GetDataFilteredDestinationValue(sourceVal, direction, out isValidConversion, owner, ownerContext);
+		}
+
+		/// <summary>
+		/// The owner's or editor's value (as <see cref="GetDataFilteredDestinationValue(ConversionDirection, EmbeddableEditorOwnerBase, object)"/>)
+		/// converted in the direction, and whether the conversion succeeded.
+		/// </summary>
+		public object GetDataFilteredDestinationValue(ConversionDirection direction, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			object sourceVal;
+
+			if ((direction == ConversionDirection.EditorToOwner || direction == ConversionDirection.EditorToDisplay) && this.IsInEditMode)
+				sourceVal = this.GetEditorValue();
+			else if (direction == ConversionDirection.DisplayToEditor && this.IsInEditMode)
+				sourceVal = this.CurrentEditText;
+			else
+				sourceVal = owner != null ? owner.GetValue(ownerContext) : null;
+
+			return this.GetDataFilteredDestinationValue(sourceVal, direction, out isValidConversion, owner, ownerContext);
+		}
+
 		/// <summary>
 		/// The owner's value (or, in edit mode, the editor's for the editor-side directions) converted in
 		/// the direction through the data filter.
@@ -637,6 +665,26 @@ namespace Infragistics.Win
 			EventHandler handler = this.SelectionChanged;
 			if (handler != null)
 				handler(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// The owner's value as the value the editor edits (through the data filter).
+		/// </summary>
+		protected internal object ValueToDataValue(object value, Type destinationType, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			object converted = this.ValueToDataValue(value, owner, ownerContext);
+
+			if (converted == null || converted is DBNull || destinationType == null || destinationType.IsInstanceOfType(converted))
+				return converted;
+
+			try
+			{
+				return Infragistics.Shared.Serialization.Utils.ConvertValue(converted, destinationType);
+			}
+			catch (Exception)
+			{
+				return converted;
+			}
 		}
 
 		/// <summary>

@@ -13,7 +13,7 @@ namespace Infragistics.Win
 	public interface IInkProvider
 	{
 		Size GetInkEditorPopupButtonSize(Size maxSize);
-		UIElement GetInkEditorPopupButtonUIElement(UIElement parent, UIElement existingElement);
+		InkEditorPopupButtonUIElement GetInkEditorPopupButtonUIElement(UIElement parent, UIElement existingElement);
 		bool IsVisible { get; }
 		ShowInkButton ShowInkButton { get; }
 		bool IsInkRecognitionAvailable { get; }
