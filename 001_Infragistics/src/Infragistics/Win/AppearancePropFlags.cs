@@ -46,6 +46,10 @@ namespace Infragistics.Win
 		FontStrikeout = 1L<<34,
 		FontUnderline = 1L<<35,
 		Cursor = 1L<<36,
+		// Flags the elements take off the request for what they draw themselves; no appearance carries them.
+		Border3DColor = 1L<<37,
+		DrawImageBackgroundInBorders = 1L<<38,
+		LightBackGradient = 1L<<39,
 		FontData = FontName|FontSize|FontBold|FontItalic|FontStrikeout|FontUnderline,
 		AllImageBackgroundProps = ImageBackground|ImageBackgroundAlpha|ImageBackgroundOrigin|ImageBackgroundStyle|ImageBackgroundStretchMargins|ImageBackgroundDisabled,
 		AllImageProps = Image|ImageHAlign|ImageVAlign|ImageAlpha,

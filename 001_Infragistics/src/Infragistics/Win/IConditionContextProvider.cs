@@ -12,5 +12,6 @@ namespace Infragistics.Win
 	/// </summary>
 	public interface IConditionContextProvider
 	{
+		object Context { get; }
 	}
 }
