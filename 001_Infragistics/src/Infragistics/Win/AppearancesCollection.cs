@@ -310,7 +310,7 @@ namespace Infragistics.Win
             Appearance appearance = value as Appearance;
 
             if ( null == appearance )
-                throw new System.ArgumentException( bo.GetString( "LE_ArgumentException_3" ) );
+                throw new System.ArgumentException( Infragistics.Shared.SR.GetString( "LE_ArgumentException_3" ) );
 
             return appearance;
         }

@@ -612,7 +612,7 @@ namespace Infragistics.Win
 						// DataValueToText is going to be called on the value retrieved from the owner
 						// so we'll call the GetDataFilteredDestinationValue for the owner since 
 						// we'll use it to get the filtered value for the mask element.
-						object ownerValue = this.MaskedEdit.GetDataFilteredDestinationValue( Infragistics.Win.UltraWinMaskedEdit.ConversionDirection.OwnerToEditor,this.maskInfo.Owner,this.maskInfo.OwnerContext );
+						object ownerValue = this.MaskedEdit.GetDataFilteredDestinationValue( Infragistics.Win.ConversionDirection.OwnerToEditor,this.maskInfo.Owner,this.maskInfo.OwnerContext );
 
 						// pass the owner as the context to use the owner's format info when calling DataValueToText.
 						strValue = this.Editor.DataValueToText( ownerValue, this.Owner, this.OwnerContext );
@@ -846,7 +846,7 @@ namespace Infragistics.Win
                 {
                     if (!maskInfo.DesignMode)
                     {
-                        object destinationValue = this.MaskedEdit.GetDataFilteredDestinationValue(Infragistics.Win.UltraWinMaskedEdit.ConversionDirection.OwnerToEditor, maskInfo.Owner, maskInfo.OwnerContext);
+                        object destinationValue = this.MaskedEdit.GetDataFilteredDestinationValue(Infragistics.Win.ConversionDirection.OwnerToEditor, maskInfo.Owner, maskInfo.OwnerContext);
 
                         // Refresh the mask info's Value from the owner's data.
                         // 

@@ -39,7 +39,7 @@ namespace Infragistics.Win
 			{
 				// Customization lookups go to the shared provider, so string overrides apply
 				// across assemblies.
-				return ResourceCustomizerProvider.Customizer;
+				return ResourceCustomizerLocator.Customizer;
 			}
 		}
 

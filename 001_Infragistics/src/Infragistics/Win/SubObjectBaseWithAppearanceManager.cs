@@ -74,7 +74,7 @@ namespace Infragistics.Win
             // constructed before the first access.
             Enum[] ids = this.AppearanceManagerPropIds;
             this.appearanceManager = new AppearancesManager(ids);
-            this.appearanceManager.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+            this.appearanceManager.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
             this.appearanceManager.Appearances = this.appearances;
         }
 

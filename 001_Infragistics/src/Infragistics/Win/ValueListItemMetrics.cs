@@ -745,7 +745,7 @@ namespace Infragistics.Win
 
 			// validate whether or not the check box will actually be displayed. if it wont
 			// then we are done
-			if (checkBoxInfo.Style == ValueListCheckBoxStyle.None)
+			if (checkBoxInfo.Style == CheckStyle.None)
 				return;
 
 			// calculate the alignment of the checkbox within its cell rect
@@ -798,7 +798,7 @@ namespace Infragistics.Win
 				return ret;
 
 			// if the check style is none, then return empty
-			if (checkBoxInfo.Style == ValueListCheckBoxStyle.None)
+			if (checkBoxInfo.Style == CheckStyle.None)
 				return ret;
 
 			Rectangle checkBoxRect = Rectangle.Empty;

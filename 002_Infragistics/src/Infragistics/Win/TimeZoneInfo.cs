@@ -898,7 +898,7 @@ namespace Infragistics.Win
                 list.TryGetValue( standardName, out result );
 
                 if ( result == null && throwException )
-                    throw new ArgumentOutOfRangeException( "standardName", Infragistics.Shared.SRGeneric.GetString( "TimeZoneInfoList_Exception_StandardNameDoesNotExist", standardName ) );
+                    throw new ArgumentOutOfRangeException( "standardName", Infragistics.Shared.SR.GetString( "TimeZoneInfoList_Exception_StandardNameDoesNotExist", standardName ) );
 
                 return result;
             }

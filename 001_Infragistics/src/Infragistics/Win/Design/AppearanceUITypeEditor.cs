@@ -65,7 +65,7 @@ namespace Infragistics.Win.Design
         {
             if (appearance == null || appearance.Holder == null)
             {
-                throw new ArgumentNullException(Infragistics.Shared.bo.GetString("LE_ArgumentNullException_4"));
+                throw new ArgumentNullException(Infragistics.Shared.SR.GetString("LE_ArgumentNullException_4"));
             }
 
             AppearancesCollection collection = appearance.Holder.Collection;

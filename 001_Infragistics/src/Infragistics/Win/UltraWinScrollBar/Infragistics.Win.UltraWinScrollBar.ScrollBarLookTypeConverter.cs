@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		{
 			if (destinationType == null)
 			{
-				throw new ArgumentNullException(Shared.bo.GetString("LE_ArgumentNullException_173"));
+				throw new ArgumentNullException(Shared.SR.GetString("LE_ArgumentNullException_173"));
 			}
 			if (destinationType == typeof(InstanceDescriptor) && value is ScrollBarLook)
 			{
