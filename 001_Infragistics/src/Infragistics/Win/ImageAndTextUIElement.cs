@@ -179,6 +179,79 @@ namespace Infragistics.Win
 
 		#endregion // Layout
 
+		#region Measuring
+
+		/// <summary>
+		/// Measures strings as the owner draws them (GDI or GDI+ by its text rendering mode).
+		/// </summary>
+		public sealed class MeasureStringCallback
+		{
+			private TextRenderingMode textRenderingMode;
+
+			private MeasureStringCallback( TextRenderingMode textRenderingMode )
+			{
+				this.textRenderingMode = textRenderingMode;
+			}
+
+			/// <summary>
+			/// The callback that measures as the owner's element draws.
+			/// </summary>
+			public static MeasureStringCallback CreateDelegate( EmbeddableEditorOwnerBase owner, object ownerContext )
+			{
+				return new MeasureStringCallback( null != owner ? owner.GetTextRenderingMode( ownerContext ) : TextRenderingMode.Default );
+			}
+
+			internal Size Measure( Graphics graphics, string text, Font font, StringFormat format )
+			{
+				bool gdi = this.textRenderingMode == TextRenderingMode.GDI
+					|| ( this.textRenderingMode == TextRenderingMode.Default && !DrawUtility.UseGDIPlusTextRendering );
+
+				if ( gdi )
+				{
+					System.Windows.Forms.TextFormatFlags flags = System.Windows.Forms.TextFormatFlags.NoPadding;
+
+					if ( format.HotkeyPrefix == HotkeyPrefix.None )
+						flags |= System.Windows.Forms.TextFormatFlags.NoPrefix;
+					else if ( format.HotkeyPrefix == HotkeyPrefix.Hide )
+						flags |= System.Windows.Forms.TextFormatFlags.HidePrefix;
+
+					return System.Windows.Forms.TextRenderer.MeasureText( graphics, text, font, new Size( int.MaxValue, int.MaxValue ), flags );
+				}
+
+				return Size.Ceiling( graphics.MeasureString( text, font, PointF.Empty, format ) );
+			}
+		}
+
+		/// <summary>
+		/// The size of the text in the font on one line (vertical text: the sizes swapped), the hot key
+		/// prefix treated as given; measured by the callback when there is one.
+		/// </summary>
+		public static Size CalculateTextSize( string text, HotkeyPrefix hotkeyPrefix, bool vertical, Graphics graphics, Font font, ref AppearanceData appearance, MeasureStringCallback callback )
+		{
+			if ( string.IsNullOrEmpty( text ) || null == font || null == graphics )
+				return Size.Empty;
+
+			using ( StringFormat format = new StringFormat( StringFormat.GenericDefault ) )
+			{
+				format.HotkeyPrefix = hotkeyPrefix;
+				format.FormatFlags |= StringFormatFlags.NoWrap;
+
+				if ( vertical )
+					format.FormatFlags |= StringFormatFlags.DirectionVertical;
+
+				Size size = null != callback
+					? callback.Measure( graphics, text, font, format )
+					: Size.Ceiling( graphics.MeasureString( text, font, PointF.Empty, format ) );
+
+				if ( vertical && null != callback )
+					size = new Size( size.Height, size.Width );
+
+				return size;
+			}
+		}
+
+		#endregion // Measuring
+
 		#region Dependent elements
 
 		/// <summary>
