@@ -453,7 +453,7 @@ namespace Infragistics.Win
 		#endregion //GetAlphaLevel
 
 		#region DrawImage
-		internal static void DrawImage(Graphics g, System.Drawing.Image image, Rectangle destRect, Rectangle srcRect,
+		private static void DrawImage(Graphics g, System.Drawing.Image image, Rectangle destRect, Rectangle srcRect,
 			short alphaLevel, ImageAttributes imgAttributes, bool tile, ColorRenderMode colorRenderMode)
 		{
 			DrawUtility.DrawImage(g, image, destRect, srcRect, alphaLevel, imgAttributes, tile, colorRenderMode, null);
@@ -464,7 +464,7 @@ namespace Infragistics.Win
 		/// mode. A negative alpha draws nothing, and values above 255 are clamped. A caller's
 		/// ImageAttributes is changed in place and keeps the colour matrix and wrap mode set here.
 		/// </summary>
-		internal static void DrawImage(Graphics g, System.Drawing.Image image, Rectangle destRect, Rectangle srcRect,
+		private static void DrawImage(Graphics g, System.Drawing.Image image, Rectangle destRect, Rectangle srcRect,
 			short alphaLevel, ImageAttributes imgAttributes, bool tile, ColorRenderMode colorRenderMode, ImageBackgroundStretchMargins margins)
 		{
 			if (image == null)

@@ -365,6 +365,49 @@ namespace Infragistics.Win
 
 		#endregion // DrawImageBackground
 
+		#region DrawImage
+
+		/// <summary>
+		/// Draws the source part of the image into the destination rectangle (clipped to the invalid
+		/// rectangle) with the alpha level and colour render mode.
+		/// </summary>
+		public static void DrawImage( Graphics g, Image image, short alphaLevel, Rectangle destRect, Rectangle srcRect, Rectangle invalidRect, ImageAttributes imgAttributes, bool tile, ColorRenderMode colorRenderMode )
+		{
+			if ( null == image || destRect.Width <= 0 || destRect.Height <= 0 )
+				return;
+
+			if ( !invalidRect.IsEmpty && !invalidRect.IntersectsWith( destRect ) )
+				return;
+
+			Region oldClip = null;
+
+			if ( !invalidRect.IsEmpty )
+			{
+				oldClip = g.Clip;
+				g.SetClip( invalidRect, CombineMode.Intersect );
+			}
+
+			try
+			{
+				DrawImage( g, image, destRect, srcRect, alphaLevel, imgAttributes, tile, colorRenderMode );
+			}
+			finally
+			{
+				if ( null != oldClip )
+					g.Clip = oldClip;
+			}
+		}
+
+		/// <summary>
+		/// As the overload with a colour render mode, in colour.
+		/// </summary>
+		public static void DrawImage( Graphics g, Image image, short alphaLevel, Rectangle destRect, Rectangle srcRect, Rectangle invalidRect, ImageAttributes imgAttributes, bool tile )
+		{
+			DrawImage( g, image, alphaLevel, destRect, srcRect, invalidRect, imgAttributes, tile, ColorRenderMode.Color );
+		}
+
+		#endregion // DrawImage
+
 		#region Windows Vista button overlays
 
 		/// <summary>

@@ -151,7 +151,7 @@ namespace Infragistics.Win
 		/// The alpha level (0 to 255) of the phase being drawn, from the appearance's alpha of the
 		/// part the phase draws.
 		/// </summary>
-		public int DrawPhaseAlphaLevel
+		public short DrawPhaseAlphaLevel
 		{
 			get
 			{

@@ -141,7 +141,7 @@ namespace Infragistics.Win
 			{
 				if ((flags & ValueConstraintFlags.Nullable) != 0 && this.nullable == DefaultableBoolean.False)
 				{
-					errorMessage = SR.GetString("ValueConstraint_Nullable");
+					errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_Nullable");
 					return false;
 				}
 				return true;
@@ -151,14 +151,14 @@ namespace Infragistics.Win
 			object typedValue = ValueToDataValue(value, type, formatProvider, format);
 			if (typedValue == null)
 			{
-				errorMessage = SR.GetString("ValueConstraint_DataType");
+				errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_DataType");
 				return false;
 			}
 
 			if ((flags & ValueConstraintFlags.FixedValue) != 0 && this.HasFixedValue
 				&& Compare(typedValue, this.fixedValue, type, formatProvider, format) != 0)
 			{
-				errorMessage = SR.GetString("ValueConstraint_FixedValue");
+				errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_FixedValue");
 				return false;
 			}
 
@@ -169,47 +169,47 @@ namespace Infragistics.Win
 					found = Compare(typedValue, this.enumeration.GetValue(i), type, formatProvider, format) == 0;
 				if (!found)
 				{
-					errorMessage = SR.GetString("ValueConstraint_Enumeration");
+					errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_Enumeration");
 					return false;
 				}
 			}
 
 			if ((flags & ValueConstraintFlags.MinInclusive) != 0 && this.HasMinInclusive && Compare(typedValue, this.minInclusive, type, formatProvider, format) < 0)
 			{
-				errorMessage = SR.GetString("ValueConstraint_MinInclusive");
+				errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_MinInclusive");
 				return false;
 			}
 			if ((flags & ValueConstraintFlags.MinExclusive) != 0 && this.HasMinExclusive && Compare(typedValue, this.minExclusive, type, formatProvider, format) <= 0)
 			{
-				errorMessage = SR.GetString("ValueConstraint_MinExclusive");
+				errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_MinExclusive");
 				return false;
 			}
 			if ((flags & ValueConstraintFlags.MaxInclusive) != 0 && this.HasMaxInclusive && Compare(typedValue, this.maxInclusive, type, formatProvider, format) > 0)
 			{
-				errorMessage = SR.GetString("ValueConstraint_MaxInclusive");
+				errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_MaxInclusive");
 				return false;
 			}
 			if ((flags & ValueConstraintFlags.MaxExclusive) != 0 && this.HasMaxExclusive && Compare(typedValue, this.maxExclusive, type, formatProvider, format) >= 0)
 			{
-				errorMessage = SR.GetString("ValueConstraint_MaxExclusive");
+				errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_MaxExclusive");
 				return false;
 			}
 
 			string text = Convert.ToString(value, formatProvider ?? CultureInfo.CurrentCulture);
 			if ((flags & ValueConstraintFlags.MinLength) != 0 && this.HasMinLength && text.Length < this.minLength)
 			{
-				errorMessage = SR.GetString("ValueConstraint_MinLength");
+				errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_MinLength");
 				return false;
 			}
 			if ((flags & ValueConstraintFlags.MaxLength) != 0 && this.HasMaxLength && text.Length > this.maxLength)
 			{
-				errorMessage = SR.GetString("ValueConstraint_MaxLength");
+				errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_MaxLength");
 				return false;
 			}
 			if ((flags & ValueConstraintFlags.RegexPattern) != 0 && this.HasRegexPattern
 				&& !Regex.IsMatch(text, "^(?:" + this.regexPattern + ")$"))
 			{
-				errorMessage = SR.GetString("ValueConstraint_RegexPattern");
+				errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_RegexPattern");
 				return false;
 			}
 
@@ -222,7 +222,7 @@ namespace Infragistics.Win
 				}
 				catch (OverflowException)
 				{
-					errorMessage = SR.GetString("ValueConstraint_TotalDigits");
+					errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_TotalDigits");
 					return false;
 				}
 				string digits = number.ToString(CultureInfo.InvariantCulture);
@@ -232,12 +232,12 @@ namespace Infragistics.Win
 				integral = integral.TrimStart('0');
 				if ((flags & ValueConstraintFlags.FractionDigits) != 0 && this.HasFractionDigits && fraction.Length > this.fractionDigits)
 				{
-					errorMessage = SR.GetString("ValueConstraint_FractionDigits");
+					errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_FractionDigits");
 					return false;
 				}
 				if ((flags & ValueConstraintFlags.TotalDigits) != 0 && this.HasTotalDigits && integral.Length + fraction.Length > this.totalDigits)
 				{
-					errorMessage = SR.GetString("ValueConstraint_TotalDigits");
+					errorMessage = Infragistics.Shared.SR.GetString("ValueConstraint_TotalDigits");
 					return false;
 				}
 			}

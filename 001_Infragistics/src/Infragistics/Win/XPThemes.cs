@@ -464,10 +464,10 @@ namespace Infragistics.Win
 			public static extern int ExcludeClipRect(IntPtr hdc, int left, int top, int right, int bottom);
 
 			[DllImport("gdi32.dll")]
-			public static extern int GetLayout(IntPtr hdc);
+			public static extern uint GetLayout(IntPtr hdc);
 
 			[DllImport("gdi32.dll")]
-			public static extern int SetLayout(IntPtr hdc, int layout);
+			public static extern uint SetLayout(IntPtr hdc, uint layout);
 
 			[DllImport("gdi32.dll", EntryPoint = "GetObject")]
 			public static extern int GetBitmap(IntPtr hObject, int size, ref BITMAP bitmap);
