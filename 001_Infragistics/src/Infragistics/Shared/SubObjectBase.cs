@@ -213,6 +213,14 @@ namespace Infragistics.Shared
 		}
 
 		/// <summary>
+		/// Passes a change of a child object on to the listeners as it is.
+		/// </summary>
+		public void NotifyPropChange(PropChangeInfo propChange)
+		{
+			this.OnObjectPropChanged(propChange);
+		}
+
+		/// <summary>
 		/// Raises <see cref="SubObjectPropChanged"/>. Overrides should call the base.
 		/// </summary>
 		protected virtual void OnObjectPropChanged(PropChangeInfo propChange)

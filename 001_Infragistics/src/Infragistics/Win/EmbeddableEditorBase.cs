@@ -100,7 +100,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>True while the editor leaves edit mode.</summary>
-		protected bool IsExitingEditMode
+		protected internal bool IsExitingEditMode
 		{
 			get { return this.inExitEditMode; }
 		}
@@ -146,11 +146,16 @@ namespace Infragistics.Win
 		{
 			get
 			{
+				if (this.expectedType != null)
+					return this.expectedType;
 				if (this.elementBeingEdited == null)
 					return typeof(object);
 				return this.elementBeingEdited.Owner.GetDataType(this.elementBeingEdited.OwnerContext);
 			}
+			set { this.expectedType = value; }
 		}
+
+		private Type expectedType;
 
 		/// <summary>True if the editor can take the focus.</summary>
 		public virtual bool CanFocus { get { return false; } }
@@ -660,7 +665,7 @@ namespace Infragistics.Win
 		public event EventHandler SelectionChanged;
 
 		/// <summary>Raises <see cref="SelectionChanged"/>.</summary>
-		protected virtual void RaiseSelectionChangedEvent()
+		protected internal virtual void RaiseSelectionChangedEvent()
 		{
 			EventHandler handler = this.SelectionChanged;
 			if (handler != null)

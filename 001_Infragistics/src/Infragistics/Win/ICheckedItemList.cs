@@ -12,7 +12,7 @@ namespace Infragistics.Win
 	/// </summary>
 	public interface ICheckedItemList
 	{
-		object Value { get; }
+		object Value { get; set; }
 		string GetText(object value, string listSeparator);
 		string GetText(IList values, string listSeparator);
 		bool Enabled { get; }

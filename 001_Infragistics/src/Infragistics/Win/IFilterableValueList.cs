@@ -15,5 +15,6 @@ namespace Infragistics.Win
 		bool IsItemVisible(int index);
 		int ApplyFilter(object value, AutoSuggestFilterMode filterMode);
 		void RemoveFilter();
+		int SelectedItemIndex { get; set; }
 	}
 }

@@ -12,5 +12,7 @@ namespace Infragistics.Win
 	/// </summary>
 	public interface ISelectionStrategy
 	{
+		bool OnMouseMessage(Infragistics.Shared.ISelectableItem item, ref MouseMessageInfo msginfo);
+		void OnCancelMode();
 	}
 }

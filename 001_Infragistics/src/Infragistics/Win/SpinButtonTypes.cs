@@ -16,6 +16,7 @@ namespace Infragistics.Win
 		FirstLast,
 		Dual,
 		Loop,
-		Spin
+		Spin,
+		Numeric
 	}
 }

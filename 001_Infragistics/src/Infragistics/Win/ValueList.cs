@@ -1189,7 +1189,7 @@ namespace Infragistics.Win
 			}
 
 			/// <summary>The provider of the item at the index, or null.</summary>
-			protected IRawElementProviderFragment GetItem(int index)
+			protected internal IRawElementProviderFragment GetItem(int index)
 			{
 				List<FragmentUIAProviderStub> stubs = this.GetOrderedChildStubList();
 				if (index < 0 || index >= stubs.Count)
