@@ -226,7 +226,15 @@ namespace Infragistics.Win
 			try
 			{
 				element.OnBeforeEnterEditMode();
-				this.OnBeforeEnterEditMode(ref cancel);
+				this.isInOnBeforeEnterEditMode = true;
+				try
+				{
+					this.OnBeforeEnterEditMode(ref cancel);
+				}
+				finally
+				{
+					this.isInOnBeforeEnterEditMode = false;
+				}
 				if (cancel)
 					return false;
 
@@ -605,6 +613,36 @@ namespace Infragistics.Win
 		/// <summary>Called when the DPI of the editor's control changed.</summary>
 		internal virtual void NotifyDpiChanged()
 		{
+		}
+
+		/// <summary>True while OnBeforeEnterEditMode runs.</summary>
+		internal bool isInOnBeforeEnterEditMode;
+
+		private int lastDpi;
+
+		/// <summary>
+		/// Tells the editor of a DPI other than the one it last drew for (its cached images are then
+		/// made again).
+		/// </summary>
+		internal void VerifyDpi(int dpi)
+		{
+			if (dpi == this.lastDpi)
+				return;
+
+			bool changed = this.lastDpi != 0;
+
+			this.lastDpi = dpi;
+
+			if (changed)
+				this.NotifyDpiChanged();
+		}
+
+		/// <summary>The ink provider of the owner's control (through its control element).</summary>
+		protected IInkProvider GetInkProvider(EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			Control control = owner != null ? owner.GetControl(ownerContext) : null;
+
+			return control != null ? InkProviderManager.GetInkProvider(control) : null;
 		}
 
 		/// <summary>Handles a key message the owner forwards; false when not handled.</summary>
