@@ -52,7 +52,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Returns the item at the current position of this enumurator.
 		/// </summary>
-		object IEnumerator.Current
+		public object Current
 		{
 			get	
 			{

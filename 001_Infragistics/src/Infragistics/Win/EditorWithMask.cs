@@ -445,6 +445,24 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Resolves the owner's appearance (of the masked edit, its sections and characters).
+		/// </summary>
+		internal static void ResolveAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, EmbeddableEditorOwnerBase owner, object ownerContext )
+		{
+			if ( null != owner )
+				owner.ResolveAppearance( ownerContext, ref appData, ref requestedProps, EmbeddableEditorArea.Default, false, null );
+		}
+
+		/// <summary>
+		/// Resolves the prompt characters' appearance of a masked edit element.
+		/// </summary>
+		internal void ResolvePromptCharAppearance( ref AppearanceData appData, ref AppearancePropFlags propFlags, EditorWithMaskEmbeddableUIElement element )
+		{
+			if ( null != element )
+				this.ResolvePromptCharAppearance( ref appData, ref propFlags, element.Owner, element.OwnerContext );
+		}
+
+		/// <summary>
 		/// Resolves the appearance of a masked edit element from its owner.
 		/// </summary>
 		internal static void ResolveAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, EditorWithMaskEmbeddableUIElement element )

@@ -312,7 +312,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>Raises ValueChanged.</summary>
-		protected virtual void RaiseValueChangedEvent()
+		protected internal virtual void RaiseValueChangedEvent()
 		{
 			if (this.ValueChanged != null)
 				this.ValueChanged(this, EventArgs.Empty);
@@ -1307,6 +1307,8 @@ namespace Infragistics.Win
 				DropDownButton,
 				InkButton,
 				ValueList,
+				EditorButton,
+				SpinButtonItem,
 				Other
 			}
 

@@ -563,7 +563,7 @@ namespace Infragistics.Win
 
 					if ( appear != null )
 					{
-						Image image = appear.Image; 
+						Image image = appear.Image as Image; 
 
 						if ( image != null )
 							return item;

@@ -13,7 +13,7 @@ namespace Infragistics.Win
 		/// Appearance and draw params are captured at construction; ResolvedAppearance can be
 		/// replaced by a handler, DrawParams cannot.
 		/// </summary>
-		private AppearanceData	    resolvedAppearance		= null;
+		private AppearanceData	    resolvedAppearance;
 		private DrawItemEventArgs   drawItemEventArgs		= null;
 		private ValueListItem		valueListItem			= null;
 		private UIElementDrawParams	drawParams;

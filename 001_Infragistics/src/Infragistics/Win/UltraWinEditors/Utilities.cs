@@ -64,6 +64,14 @@ namespace Infragistics.Win.UltraWinEditors
         /// <param name="alignLeft">Align left flag (true = align left, false = align right)</param>
         /// <param name="buttonWidth">The width of the button that needs to be cut out from the client rectangle.</param>
         /// <returns>The rectangle where the button will be drawn.</returns>
+        /// <summary>
+        /// The weak reference's target (null once collected); see Infragistics.Win.Utilities.
+        /// </summary>
+        internal static object GetWeakReferenceTarget(System.WeakReference weakRef)
+        {
+            return Infragistics.Win.Utilities.GetWeakReferenceTarget(weakRef);
+        }
+
         internal static Rectangle CalculateButtonRect(ref Rectangle workRect,
             bool alignLeft,
             int buttonWidth)
