@@ -29,6 +29,11 @@ namespace Infragistics.Documents.Excel
 		/// the cell was moved as a result of the deletion (in the direction specified, Left and Up),
 		/// but the new address from the shift already had a cell, so this cell was deleted.
 		/// </summary>
-		CellWasMovedBecauseItOverlapped
+		CellWasMovedBecauseItOverlapped,
+
+		/// <summary>
+		/// The cell was moved past the last row or column of the worksheet by a shift.
+		/// </summary>
+		ShiftedOffWorksheetBottom
 	}
 }

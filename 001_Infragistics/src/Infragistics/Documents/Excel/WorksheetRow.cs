@@ -82,6 +82,30 @@ namespace Infragistics.Documents.Excel
 				this.cellValues[ column ] = value;
 		}
 
+		/// <summary>
+		/// Takes the contents of a cell out of the row (null when the cell is empty); a shift of cells moves them to
+		/// another cell with <see cref="PutCellData"/>.
+		/// </summary>
+		internal object TakeCellData( short columnIndex )
+		{
+			object data;
+			if ( this.cellValues.TryGetValue( columnIndex, out data ) )
+				this.cellValues.Remove( columnIndex );
+
+			return data;
+		}
+
+		/// <summary>
+		/// Puts contents taken with <see cref="TakeCellData"/> in a cell (null empties it).
+		/// </summary>
+		internal void PutCellData( short columnIndex, object data )
+		{
+			if ( data == null )
+				this.cellValues.Remove( columnIndex );
+			else
+				this.cellValues[ columnIndex ] = data;
+		}
+
 		internal WorksheetCell GetCell( int columnIndex )
 		{
 			return new WorksheetCell( this, this.VerifyColumnIndex( columnIndex ) );

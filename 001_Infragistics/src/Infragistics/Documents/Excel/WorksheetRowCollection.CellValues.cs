@@ -80,6 +80,24 @@ namespace Infragistics.Documents.Excel
 			return new List<WorksheetRow>( this.items.Values );
 		}
 
+		/// <summary>
+		/// The rows made with indexes from startIndex to endIndex, forwards or backwards.
+		/// </summary>
+		internal IEnumerable<WorksheetRow> GetItemsInRange( int startIndex, int endIndex, bool enumerateForwards = true )
+		{
+			List<WorksheetRow> rows = new List<WorksheetRow>();
+			foreach ( KeyValuePair<int, WorksheetRow> pair in this.items )
+			{
+				if ( startIndex <= pair.Key && pair.Key <= endIndex )
+					rows.Add( pair.Value );
+			}
+
+			if ( !enumerateForwards )
+				rows.Reverse();
+
+			return rows;
+		}
+
 		IEnumerator IEnumerable.GetEnumerator()
 		{
 			return this.GetEnumerator();
