@@ -221,8 +221,10 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			while ( current.value is IExcelCalcReference )
 			{
 				IExcelCalcReference reference = (IExcelCalcReference)current.value;
+				// The reference is read in the context of the calculation that holds this value (its formula
+				// owner, whether the value is used), so that it can register as a dynamic reference.
 				RefBase refBase = reference as RefBase;
-				if ( refBase != null )
+				if ( refBase != null && this.CalculationContext.NumberStack != null )
 				{
 					CalculationContext context = this.CalculationContext;
 					context.WillUseValueInCalculations = willUseValueInCalculations;
@@ -705,6 +707,21 @@ namespace Infragistics.Documents.Excel.CalcEngine
 				return 1;
 
 			return ExcelCalcValue.CompareToHelper( this, this.GetResolvedValue(), value, value.GetResolvedValue() );
+		}
+
+		/// <summary>
+		/// Compares two values in Excel's sort order (see the instance <see cref="CompareTo(ExcelCalcValue)"/>);
+		/// a null value comes first.
+		/// </summary>
+		public static int CompareTo( ExcelCalcValue x, ExcelCalcValue y )
+		{
+			if ( object.ReferenceEquals( x, y ) )
+				return 0;
+
+			if ( x == null )
+				return -1;
+
+			return x.CompareTo( y );
 		}
 
 		internal static int CompareToHelper( ExcelCalcValue x, object resolvedXValue, ExcelCalcValue y, object resolvedYValue )
