@@ -118,5 +118,18 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // GetWeakReferenceTarget
+
+		#region VerifyEnumValue
+
+		/// <summary>
+		/// Throws an InvalidEnumArgumentException when the value is not one of the values of its enumeration.
+		/// </summary>
+		internal static void VerifyEnumValue<T>( T value ) where T : struct
+		{
+			if ( !Enum.IsDefined( typeof( T ), value ) )
+				throw new System.ComponentModel.InvalidEnumArgumentException( typeof( T ).Name, Convert.ToInt32( value, CultureInfo.InvariantCulture ), typeof( T ) );
+		}
+
+		#endregion // VerifyEnumValue
 	}
 }

@@ -3,5 +3,8 @@ namespace Infragistics.Documents.Excel.Filtering
 	public enum TopOrBottomFilterType
 	{
 		TopValues,
+		BottomValues,
+		TopPercentage,
+		BottomPercentage,
 	}
 }

@@ -1,0 +1,164 @@
+namespace Infragistics.Documents.Excel.Filtering
+{
+	using System;
+	using Infragistics.Documents.Excel;
+
+	// Written from its callers (the worksheet's filter reapply, the filter settings, the filter classes of this folder
+	// and the .xlsx table part manager): the base of the filters of a column of a filter area.
+
+	/// <summary>
+	/// The base of a filter of a column: which rows of the filter area stay visible.
+	/// </summary>
+	public abstract class Filter
+	{
+		#region Member Variables
+
+		private readonly IFilterable _owner;
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		internal Filter(IFilterable owner)
+		{
+			_owner = owner;
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		/// <summary>
+		/// The column filter the filter belongs to (null for a filter read from a file before it is placed).
+		/// </summary>
+		internal IFilterable Owner
+		{
+			get { return _owner; }
+		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		/// <summary>
+		/// Whether the other filter is of the same kind with the same settings.
+		/// </summary>
+		internal abstract bool HasSameData(Filter filter);
+
+		/// <summary>
+		/// Whether the row stays visible: its cell in the column meets the filter. The row is null when it was
+		/// never made (all its cells are empty).
+		/// </summary>
+		internal abstract bool MeetsCriteria(Worksheet worksheet, WorksheetRow row, int rowIndex, short columnIndex);
+
+		/// <summary>
+		/// Called before the rows from firstRowIndex to lastRowIndex are tested, so a filter that depends on all the
+		/// values of the column (an average, the top values) or on the current date can prepare; false stops the
+		/// reapply.
+		/// </summary>
+		internal virtual bool OnBeforeFilterColumn(Worksheet worksheet, int firstRowIndex, int lastRowIndex, short columnIndex)
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// Reapplies the filters of the sheet after a setting of the filter changed.
+		/// </summary>
+		internal void OnModified()
+		{
+			WorksheetColumnFilter columnFilter = _owner as WorksheetColumnFilter;
+			if (columnFilter != null)
+				columnFilter.OnFilterModified();
+		}
+
+		#region Cell value helpers
+
+		internal static object GetCellValue(WorksheetRow row, short columnIndex)
+		{
+			return row == null ? null : row.GetCellValueInternal(columnIndex);
+		}
+
+		internal static string GetCellText(WorksheetRow row, short columnIndex)
+		{
+			return row == null ? string.Empty : row.Cells[columnIndex].GetText();
+		}
+
+		internal static bool IsBlank(object value)
+		{
+			return value == null || (value is string && ((string)value).Length == 0);
+		}
+
+		/// <summary>
+		/// The number a cell value stands for: a number, or a date as its serial number in the workbook's date
+		/// system.
+		/// </summary>
+		internal static bool TryGetNumber(Workbook workbook, object value, out double number)
+		{
+			if (value is DateTime)
+			{
+				number = DateToSerial(workbook, (DateTime)value);
+				return true;
+			}
+
+			if (value is double || value is float || value is int || value is long || value is short || value is byte ||
+				value is decimal || value is uint || value is ulong || value is ushort || value is sbyte)
+			{
+				number = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+				return true;
+			}
+
+			number = 0;
+			return false;
+		}
+
+		/// <summary>
+		/// The date a cell value stands for: a date, or a number as a serial date of the workbook's date system.
+		/// </summary>
+		internal static bool TryGetDate(Workbook workbook, object value, out DateTime date)
+		{
+			if (value is DateTime)
+			{
+				date = (DateTime)value;
+				return true;
+			}
+
+			double number;
+			if (TryGetNumber(workbook, value, out number))
+				return TrySerialToDate(workbook, number, out date);
+
+			date = DateTime.MinValue;
+			return false;
+		}
+
+		// Serial dates (ECMA-376 Part 1, 18.17.4.1): in the 1900 system day 1 is 1900-01-01 and day 60 is the
+		// 1900-02-29 the system counts; in the 1904 system day 0 is 1904-01-01.
+		internal static double DateToSerial(Workbook workbook, DateTime date)
+		{
+			if (workbook != null && workbook.DateSystem == DateSystem.From1904)
+				return (date - new DateTime(1904, 1, 1)).TotalDays;
+
+			double serial = (date - new DateTime(1899, 12, 30)).TotalDays;
+			return serial < 61 ? serial - 1 : serial;
+		}
+
+		internal static bool TrySerialToDate(Workbook workbook, double serial, out DateTime date)
+		{
+			date = DateTime.MinValue;
+			if (double.IsNaN(serial) || double.IsInfinity(serial) || serial < 0 || serial >= 2958466)
+				return false;
+
+			if (workbook != null && workbook.DateSystem == DateSystem.From1904)
+			{
+				date = new DateTime(1904, 1, 1).AddDays(serial);
+				return true;
+			}
+
+			date = new DateTime(1899, 12, 30).AddDays(serial < 61 ? serial + 1 : serial);
+			return true;
+		}
+
+		#endregion // Cell value helpers
+
+		#endregion // Methods
+	}
+}
