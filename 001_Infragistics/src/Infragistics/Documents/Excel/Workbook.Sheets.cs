@@ -16,10 +16,30 @@ namespace Infragistics.Documents.Excel
 		private SheetCollection sheets;
 		private WorkbookWindowOptions windowOptions;
 		private IWorkbookOwner owner;
+		private CustomViewCollection customViews;
 
 		#endregion // Member Variables
 
 		#region Properties
+
+		/// <summary>
+		/// The custom views of the workbook.
+		/// </summary>
+		public CustomViewCollection CustomViews
+		{
+			get
+			{
+				if ( this.customViews == null )
+					this.customViews = new CustomViewCollection( this );
+
+				return this.customViews;
+			}
+		}
+
+		internal bool HasCustomViews
+		{
+			get { return this.customViews != null && this.customViews.Count > 0; }
+		}
 
 		internal bool HasOwner
 		{

@@ -116,12 +116,11 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
-		/// The display options a custom view keeps for the worksheet. Custom views (CustomViewDisplayOptions and the
-		/// pane and selection model under it) are not in the build, and no <see cref="CustomView"/> can be made yet.
+		/// The display options a custom view keeps for the worksheet.
 		/// </summary>
 		internal override DisplayOptionsBase CreateCustomViewDisplayOptions( CustomView owner )
 		{
-			throw new NotSupportedException( "Custom views are not supported yet." );
+			return new CustomViewDisplayOptions( this, owner );
 		}
 
 		internal override PrintOptionsBase CreateCustomViewPrintOptions()

@@ -5,7 +5,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A rectangular range of cells of a worksheet, from its first to its last row and column (0-based, inclusive).
 	/// </summary>
-	public class WorksheetRegion
+	public partial class WorksheetRegion
 	{
 		#region Member Variables
 

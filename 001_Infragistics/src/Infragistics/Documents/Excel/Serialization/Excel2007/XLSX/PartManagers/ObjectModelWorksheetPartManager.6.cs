@@ -318,7 +318,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             // A custom view that saves neither print options nor row and column settings adds
             // nothing per sheet. If no view saves either, <customSheetViews> is skipped.
-            if (!workbook.CustomViews.Any(cv => cv.SavePrintOptions || cv.SaveRowColumnSettings))
+            if (!workbook.CustomViews.Any(cv => cv.SavePrintOptions || cv.SaveHiddenRowsAndColumns))
                 return;
 
             NamespaceDefinitions.SpreadsheetMLMain.WriteCustomSheetViewsElement(this);

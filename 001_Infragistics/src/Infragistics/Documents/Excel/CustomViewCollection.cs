@@ -1,0 +1,90 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Infragistics.Documents.Excel
+{
+	// Written from its callers (the workbook, the .xlsx workbook part manager, the load and save managers): the custom
+	// views of a workbook in the order they were added, found by their identifier.
+
+	/// <summary>
+	/// The custom views of a workbook.
+	/// </summary>
+	public class CustomViewCollection : IEnumerable<CustomView>
+	{
+		#region Member Variables
+
+		private readonly Workbook workbook;
+		private readonly List<CustomView> items = new List<CustomView>();
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		internal CustomViewCollection( Workbook workbook )
+		{
+			this.workbook = workbook;
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		/// <summary>
+		/// The number of custom views.
+		/// </summary>
+		public int Count
+		{
+			get { return this.items.Count; }
+		}
+
+		/// <summary>
+		/// The custom view with the identifier, or null.
+		/// </summary>
+		public CustomView this[ Guid id ]
+		{
+			get
+			{
+				foreach ( CustomView view in this.items )
+				{
+					if ( view.Id == id )
+						return view;
+				}
+
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// The workbook the custom views belong to.
+		/// </summary>
+		public Workbook Workbook
+		{
+			get { return this.workbook; }
+		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		internal void Add( CustomView customView )
+		{
+			if ( customView == null )
+				throw new ArgumentNullException( "customView" );
+
+			this.items.Add( customView );
+		}
+
+		public IEnumerator<CustomView> GetEnumerator()
+		{
+			return this.items.GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return this.GetEnumerator();
+		}
+
+		#endregion // Methods
+	}
+}
