@@ -864,6 +864,17 @@ namespace Infragistics.Documents.Excel
 			{
 				get { return true; }
 			} 
+
+			int ICellShiftOperationOverride.Count
+			{
+				get { return this.Context._data._count; }
+			}
+
+			bool ICellShiftOperationOverride.PerformShift( CellShiftOperation shiftOperation )
+			{
+				// The cells of the columns move with the shift of the block.
+				return false;
+			}
 			#endregion ICellShiftOperationOverride Members
 
 			#region Worksheet

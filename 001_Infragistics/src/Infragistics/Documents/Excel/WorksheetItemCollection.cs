@@ -76,7 +76,13 @@ namespace Infragistics.Documents.Excel
 
 		#region Abstract and virtual members
 
-		internal abstract LoadOnDemandTree<T> CreateLoadOnDemandTree();
+		/// <summary>
+		/// The tree the items are kept in (a derived collection may make one that knows more about its items).
+		/// </summary>
+		internal virtual LoadOnDemandTree<T> CreateLoadOnDemandTree()
+		{
+			return new LoadOnDemandTree<T>(this, this.MaxCount);
+		}
 
 		internal abstract T CreateValue(int index);
 

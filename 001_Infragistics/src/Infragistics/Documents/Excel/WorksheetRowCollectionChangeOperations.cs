@@ -330,6 +330,22 @@ namespace Infragistics.Documents.Excel
 				get { return (Worksheet)this.Context.Sheet; }
 			}
 
+			int ICellShiftOperationOverride.Count
+			{
+				get { return this.Context._count; }
+			}
+
+			int ICellShiftOperationOverride.Index
+			{
+				get { return this.Context._index; }
+			}
+
+			bool ICellShiftOperationOverride.PerformShift(CellShiftOperation shiftOperation)
+			{
+				// The rows move as row objects with the shift; there are no cells to move here.
+				return false;
+			}
+
 			void ICellShiftOperationOverride.OnBeforeShift(CellShiftOperation shiftOperation)
 			{
 				Worksheet worksheet = (Worksheet)this.Context.Sheet;
