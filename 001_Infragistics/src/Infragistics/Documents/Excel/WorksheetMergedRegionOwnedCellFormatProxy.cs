@@ -9,7 +9,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// Constructor.
 		/// </summary>
-		public WorksheetMergedRegionOwnedCellFormatProxy(Infragistics.Documents.Excel.Internal.GenericCachedCollectionEx<WorksheetCellFormatData> data, IWorksheetCellFormatProxyOwner owner)
+		public WorksheetMergedRegionOwnedCellFormatProxy(GenericCachedCollectionEx<WorksheetCellFormatData> data, IWorksheetCellFormatProxyOwner owner)
             : base(data, owner ) 
         {
         }
