@@ -4,84 +4,49 @@ using System.Collections.Generic;
 namespace Infragistics.Documents.Excel.CalcEngine
 {
 	/// <summary>
-	/// TRIMMEAN(array, percent): the mean of the numbers of array after the given fraction of them is left out,
-	/// half from the top and half from the bottom. The number left out is rounded down to a multiple of 2.
-	/// A percent below 0 or above 1, or nothing left to average, gives #NUM!.
+	/// TRIMMEAN(array, percent): the mean of the numbers of the array without the fraction percent of them,
+	/// half from the top and half from the bottom (the count left out rounded down to an even number); a
+	/// percent below 0 or not below 1, or no number, gives #new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num))!.
 	/// </summary>
 	internal class UltraCalcFunctionTrimMean : BuiltInFunctionBase
 	{
-		#region Evaluate
-
 		protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
 		{
-			ExcelCalcValue percentArgument = numberStack.Pop();
+			ExcelCalcValue percentValue = numberStack.Pop();
+			if (percentValue.IsError)
+				return new ExcelCalcValue(percentValue.ToErrorValue());
 
-			List<double> values = new List<double>();
-			ExcelCalcValue error = UltraCalcFunctionMax.CollectNumbers(numberStack, 1, values);
+			List<double> numbers = new List<double>();
+			ExcelCalcValue error = UltraCalcFunctionMax.CollectNumbers(numberStack, 1, numbers);
 			if (error != null)
 				return error;
 
-			if (percentArgument.IsError)
-				return new ExcelCalcValue(percentArgument.ToErrorValue());
-
 			double percent;
-			if (percentArgument.ToDouble(out percent) == false)
+			if (percentValue.ToDouble(out percent) == false)
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
 
-			if (percent < 0 || percent > 1)
+			if (percent < 0 || percent >= 1 || numbers.Count == 0)
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
 
-			// 20 values with 0.2: 4 are left out, the 2 smallest and the 2 largest.
-			int trimEachSide = (int)Math.Floor(values.Count * percent / 2);
-			int remaining = values.Count - (2 * trimEachSide);
-			if (remaining <= 0)
-				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
-
-			values.Sort();
+			numbers.Sort();
+			int excluded = (int)Math.Floor(numbers.Count * percent / 2);
 
 			double sum = 0;
-			for (int i = trimEachSide; i < values.Count - trimEachSide; i++)
-				sum += values[i];
+			for (int i = excluded; i < numbers.Count - excluded; i++)
+				sum += numbers[i];
 
-			return new ExcelCalcValue(sum / remaining);
+			return new ExcelCalcValue(sum / (numbers.Count - 2 * excluded));
 		}
 
-		#endregion //Evaluate
+		public override string Name => "trimmean";
 
-		#region CanParameterBeEnumerable
+		public override int MinArgs => 2;
 
-		public override bool CanParameterBeEnumerable(int parameterIndex)
-		{
-			return parameterIndex == 0;
-		}
-
-		#endregion //CanParameterBeEnumerable
-
-		#region Name
-
-		public override string Name { get { return "trimmean"; } }
-
-		#endregion //Name
-
-		#region MinArgs
-
-		public override int MinArgs { get { return 2; } }
-
-		#endregion //MinArgs
-
-		#region MaxArgs
-
-		public override int MaxArgs { get { return 2; } }
-
-		#endregion //MaxArgs
-
-		#region DoesParameterAllowIntermediateResultArray
+		public override int MaxArgs => 2;
 
 		protected internal override bool DoesParameterAllowIntermediateResultArray(int parameterIndex, bool isCreatedFromRegionReference)
 		{
 			return parameterIndex == 0;
 		}
-
-		#endregion //DoesParameterAllowIntermediateResultArray
 	}
 }
