@@ -56,6 +56,27 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 		#endregion // GetLength
 
+		#region ToArray
+
+		/// <summary>
+		/// Gets a copy of the values of the array, indexed [column, row].
+		/// </summary>
+		public ExcelCalcValue[ , ] ToArray()
+		{
+			int columnCount = this.GetLength( 0 );
+			int rowCount = this.GetLength( 1 );
+			ExcelCalcValue[ , ] values = new ExcelCalcValue[ columnCount, rowCount ];
+			for ( int column = 0; column < columnCount; column++ )
+			{
+				for ( int row = 0; row < rowCount; row++ )
+					values[ column, row ] = this[ column, row ];
+			}
+
+			return values;
+		}
+
+		#endregion // ToArray
+
 		#region GetIterator
 
 		/// <summary>

@@ -52,9 +52,14 @@ namespace Infragistics.Documents.Excel.CalcEngine
 		/// </summary>
 		public ExcelCalcValue( object value )
 		{
+			// An exception becomes the error it stands for; a two-dimensional array of values (an array
+			// result) is held as an array.
 			Exception exception = value as Exception;
+			ExcelCalcValue[ , ] values = value as ExcelCalcValue[ , ];
 			if ( exception != null )
 				this.value = ExcelCalcValue.GetErrorValue( exception );
+			else if ( values != null )
+				this.value = new ArrayProxy( values );
 			else
 				this.value = value;
 		}
@@ -536,6 +541,34 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			}
 
 			return this.ToDouble() != 0;
+		}
+
+		/// <summary>
+		/// Gets whether the value counts as TRUE, without throwing: a logical value is itself, a number is TRUE
+		/// when not 0, the text TRUE or FALSE (any case) is that value and other text that reads as a number is
+		/// that number; an error, an empty value and other text are FALSE.
+		/// </summary>
+		internal bool IsTrue( IFormatProvider provider )
+		{
+			object resolvedValue = this.GetResolvedValue( true, false );
+
+			if ( resolvedValue is bool )
+				return (bool)resolvedValue;
+
+			if ( ExcelCalcValue.IsErrorHelper( resolvedValue ) || ExcelCalcValue.IsNullHelper( resolvedValue ) )
+				return false;
+
+			string text = resolvedValue as string;
+			if ( text != null )
+			{
+				bool result;
+				if ( bool.TryParse( text, out result ) )
+					return result;
+			}
+
+			double number;
+			Exception exception;
+			return this.ToDoubleHelper( resolvedValue, out number, provider, out exception ) && number != 0;
 		}
 
 		#endregion // ToBoolean

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using Infragistics.Documents.Excel.CalcEngine;
+using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 
 namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 {
@@ -20,6 +21,25 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 				return new ExcelCalcValue( errorValue.ToCalcErrorValue() );
 
 			return new ExcelCalcValue( cellValue );
+		}
+
+		/// <summary>
+		/// Gets the class the result of a formula must have for its target: a defined name takes a reference, a
+		/// cell of an array formula an array, any other cell a value.
+		/// </summary>
+		internal static TokenClass GetExpectedFormulaResultTokenClass( RefBase targetReference )
+		{
+			if ( targetReference == null )
+				return TokenClass.Value;
+
+			if ( targetReference.IsNamedReference )
+				return TokenClass.Reference;
+
+			CellCalcReference cellReference = targetReference as CellCalcReference;
+			if ( cellReference != null && cellReference.HasArrayFormula )
+				return TokenClass.Array;
+
+			return TokenClass.Value;
 		}
 
 		/// <summary>
