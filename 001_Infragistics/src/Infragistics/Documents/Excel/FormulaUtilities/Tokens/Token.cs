@@ -73,5 +73,11 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		MemErr,
 		MemNoMem,
 		MemFunc,
+		RefR,
+		RefV,
+		RefA,
+		AreaR,
+		AreaV,
+		AreaA,
 	}
 }
