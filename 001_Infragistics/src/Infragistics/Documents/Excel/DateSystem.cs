@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
 	/// <summary>
-	/// The date system of a workbook: the day serial number 1 stands for (ECMA-376 Part 1, 18.17.4.1;
+	/// The date system of a workbook: the day serial number 1 stands for (ECMA-376 Part 1;
 	/// workbookPr date1904).
 	/// </summary>
 	public enum DateSystem

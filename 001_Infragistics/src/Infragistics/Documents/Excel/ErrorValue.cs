@@ -4,13 +4,13 @@ namespace Infragistics.Documents.Excel
 {
 	/// <summary>
 	/// An error value of a cell or a formula: #NULL!, #DIV/0!, #VALUE!, #REF!, #NAME?, #NUM!, #N/A
-	/// (ECMA-376 Part 1, 18.17.7), or the circular reference a calculation finds. There is one instance of each.
+	/// (ECMA-376 Part 1), or the circular reference a calculation finds. There is one instance of each.
 	/// </summary>
 	public sealed class ErrorValue
 	{
 		#region Static Instances
 
-		// The values are the BErr codes of the BIFF8 format (MS-XLS 2.5.10).
+		// The values are the BErr codes of the BIFF8 format (MS-XLS).
 
 		/// <summary>#NULL!: the intersection of two ranges is empty.</summary>
 		public static readonly ErrorValue EmptyCellRangeIntersection = new ErrorValue( 0x00, ExcelCalcErrorCode.Null );
@@ -61,7 +61,7 @@ namespace Infragistics.Documents.Excel
 		#region Properties
 
 		/// <summary>
-		/// Gets the BErr code of the error (MS-XLS 2.5.10).
+		/// Gets the BErr code of the error (MS-XLS).
 		/// </summary>
 		internal byte Value
 		{

@@ -7,7 +7,7 @@ namespace Infragistics.Documents.Excel
 
 		/// <summary>
 		/// Gets or sets the date system of the workbook: the day its serial date numbers count from
-		/// (ECMA-376 Part 1, 18.2.28 workbookPr date1904).
+		/// (ECMA-376 Part 1, workbookPr date1904).
 		/// </summary>
 		public DateSystem DateSystem
 		{

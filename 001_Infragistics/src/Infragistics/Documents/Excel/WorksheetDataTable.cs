@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
 namespace Infragistics.Documents.Excel
 {
 	/// <summary>
-	/// A data table of a worksheet (a what-if table, ECMA-376 Part 1, 18.3.1.40 f t="dataTable"): a region
+	/// A data table of a worksheet (a what-if table, ECMA-376 Part 1, f t="dataTable"): a region
 	/// whose first row and first column hold the values put in turn into the row input cell and the column
 	/// input cell, and whose other (interior) cells take the results of the formulas the table is built on.
 	/// </summary>

@@ -1,8 +1,8 @@
 namespace Infragistics.Documents.Excel.CalcEngine
 {
 	/// <summary>
-	/// The kinds of error a calculation gives: the error values of a cell (ECMA-376 Part 1, 18.17.7 "error
-	/// values"; MS-XLS 2.5.10 BErr) and the circular reference the engine detects.
+	/// The kinds of error a calculation gives: the error values of a cell (ECMA-376 Part 1 "error
+	/// values"; MS-XLS BErr) and the circular reference the engine detects.
 	/// </summary>
 	public enum ExcelCalcErrorCode
 	{

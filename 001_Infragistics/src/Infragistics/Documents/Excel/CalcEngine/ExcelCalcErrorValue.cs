@@ -99,7 +99,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			return ExcelCalcErrorValue.GetErrorText( this.errorCode );
 		}
 
-		// The error literals of ECMA-376 Part 1, 18.17.7; a circularity shows as the #VALUE! error.
+		// The error literals of ECMA-376 Part 1; a circularity shows as the #VALUE! error.
 		internal static string GetErrorText( ExcelCalcErrorCode code )
 		{
 			switch ( code )

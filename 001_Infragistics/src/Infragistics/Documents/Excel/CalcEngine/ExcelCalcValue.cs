@@ -11,7 +11,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 	/// </summary>
 	/// <remarks>
 	/// Conversions follow Excel's rules: an empty value is 0, false or empty text; dates are serial numbers
-	/// (ECMA-376 Part 1, 18.17.4, with the 1900 leap-year day that never was); text converts to a number when
+	/// (ECMA-376 Part 1, with the 1900 leap-year day that never was); text converts to a number when
 	/// it parses as one; a boolean is 1 or 0.
 	/// </remarks>
 	public class ExcelCalcValue : IComparable

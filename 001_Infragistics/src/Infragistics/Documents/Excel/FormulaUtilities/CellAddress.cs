@@ -92,7 +92,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 		}
 
 		/// <summary>
-		/// Gets the text of a cell reference (ECMA-376 Part 1, 18.17.2.3): in the A1 mode the column letters and
+		/// Gets the text of a cell reference (ECMA-376 Part 1): in the A1 mode the column letters and
 		/// the row number, each with $ when absolute; in the R1C1 mode R and C with the absolute number, or with
 		/// the offset in brackets from the origin cell when relative (nothing for an offset of 0). With
 		/// areRelativeAddressesOffsets the relative parts are offsets from the origin rather than positions.

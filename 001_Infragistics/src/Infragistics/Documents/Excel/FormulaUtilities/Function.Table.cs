@@ -7,11 +7,11 @@ using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 namespace Infragistics.Documents.Excel.FormulaUtilities
 {
 	// The data of a function and the table of the built-in functions: their numbers in the function table of
-	// the BIFF formula tokens (MS-XLS 2.5.198.17 Ftab; the command functions of the macro sheets count from
-	// 10000, MS-XLS 2.5.198.18 Cetab), their argument counts, and the operand classes (MS-XLS 2.5.198.25) of
+	// the BIFF formula tokens (MS-XLS Ftab; the command functions of the macro sheets count from
+	// 10000, MS-XLS Cetab), their argument counts, and the operand classes (MS-XLS) of
 	// their result and arguments. Functions that came with Excel 2007 and later have no number in the table:
 	// BIFF8 writes them as add-in calls (ptgFuncVar 255 with the name), SpreadsheetML writes those after
-	// Excel 2007 with the _xlfn. prefix (MS-XLSX 2.2.2).
+	// Excel 2007 with the _xlfn. prefix (MS-XLSX).
 	internal partial class Function
 	{
 		#region Constants
@@ -226,7 +226,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 
 		private static IEnumerable<Function> CreateBuiltInFunctions()
 		{
-			// MS-XLS 2.5.198.17 Ftab.
+			// MS-XLS Ftab.
 			yield return F( "COUNT", 0, 0, -1, V, R );
 			yield return F( "IF", 1, 2, 3, R, V, R, R );
 			yield return F( "ISNA", 2, 1, 1, V, V );

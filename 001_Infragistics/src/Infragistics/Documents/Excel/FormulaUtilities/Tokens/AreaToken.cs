@@ -4,7 +4,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// A reference to a rectangle of cells of the formula's worksheet (MS-XLS 2.5.198.27 PtgArea): A1:B2,
+	/// A reference to a rectangle of cells of the formula's worksheet (MS-XLS PtgArea): A1:B2,
 	/// $A:$A, 1:3.
 	/// </summary>
 	internal class AreaToken : CellReferenceToken

@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// A control token of a formula (MS-XLS 2.5.198.31 PtgAttr...): volatility, the jumps of IF and CHOOSE,
+	/// A control token of a formula (MS-XLS PtgAttr...): volatility, the jumps of IF and CHOOSE,
 	/// the short SUM of one argument, white space. It gives no text of its own unless it says otherwise.
 	/// </summary>
 	internal abstract class AttrTokenBase : FormulaToken
@@ -11,7 +11,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		#region AttrType
 
 		/// <summary>
-		/// The kinds of attribute token, the bits of the PtgAttr type byte (MS-XLS 2.5.198.30 - 2.5.198.41).
+		/// The kinds of attribute token, the bits of the PtgAttr type byte (MS-XLS).
 		/// </summary>
 		internal enum AttrType : byte
 		{

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// An operator between two operands (MS-XLS 2.5.198.26 PtgAdd ... PtgRange). The operators are shared
+	/// An operator between two operands (MS-XLS PtgAdd ... PtgRange). The operators are shared
 	/// instances, one of the value class and one of the array class.
 	/// </summary>
 	internal abstract class BinaryOperatorToken : FormulaToken

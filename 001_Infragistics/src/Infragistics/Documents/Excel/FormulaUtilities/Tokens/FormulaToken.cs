@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// A token of a parsed formula (MS-XLS 2.5.198, the Ptg structures): formulas are kept as their tokens in
+	/// A token of a parsed formula (MS-XLS, the Ptg structures): formulas are kept as their tokens in
 	/// postfix order.
 	/// </summary>
 	internal abstract class FormulaToken

@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The call of a function with a fixed number of arguments (MS-XLS 2.5.198.62 PtgFunc); the arguments are
+	/// The call of a function with a fixed number of arguments (MS-XLS PtgFunc); the arguments are
 	/// the operands before it in the postfix tokens.
 	/// </summary>
 	internal class FunctionOperator : FormulaToken, IFunctionToken

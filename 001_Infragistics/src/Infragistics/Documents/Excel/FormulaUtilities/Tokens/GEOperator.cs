@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The comparison operator >= (MS-XLS 2.5.198.64 PtgGe).
+	/// The comparison operator >= (MS-XLS PtgGe).
 	/// </summary>
 	internal class GEOperator : BinaryOperatorToken
 	{

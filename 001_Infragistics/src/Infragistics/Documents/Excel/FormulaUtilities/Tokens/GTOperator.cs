@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The comparison operator > (MS-XLS 2.5.198.65 PtgGt).
+	/// The comparison operator > (MS-XLS PtgGt).
 	/// </summary>
 	internal class GTOperator : BinaryOperatorToken
 	{

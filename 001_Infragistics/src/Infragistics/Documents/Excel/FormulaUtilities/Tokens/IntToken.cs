@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// An integer constant from 0 to 65535 (MS-XLS 2.5.198.69 PtgInt).
+	/// An integer constant from 0 to 65535 (MS-XLS PtgInt).
 	/// </summary>
 	internal class IntToken : OperandToken
 	{

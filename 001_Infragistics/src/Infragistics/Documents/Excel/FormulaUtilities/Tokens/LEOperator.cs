@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The comparison operator <= (MS-XLS 2.5.198.67 PtgLe).
+	/// The comparison operator <= (MS-XLS PtgLe).
 	/// </summary>
 	internal class LEOperator : BinaryOperatorToken
 	{

@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The comparison operator < (MS-XLS 2.5.198.68 PtgLt).
+	/// The comparison operator < (MS-XLS PtgLt).
 	/// </summary>
 	internal class LTOperator : BinaryOperatorToken
 	{

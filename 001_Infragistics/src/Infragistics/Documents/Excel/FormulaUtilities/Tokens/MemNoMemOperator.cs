@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The start of a reference sub-expression whose value was not cached (MS-XLS 2.5.198.72 PtgMemNoMem). It has no value and no text; SizeOfRefSubExpression is the size in bytes of the tokens
+	/// The start of a reference sub-expression whose value was not cached (MS-XLS PtgMemNoMem). It has no value and no text; SizeOfRefSubExpression is the size in bytes of the tokens
 	/// that follow it and belong to it.
 	/// </summary>
 	internal class MemNoMemOperator : FormulaToken

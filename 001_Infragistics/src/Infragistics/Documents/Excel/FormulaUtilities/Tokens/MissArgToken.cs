@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// An argument left out of a function call (MS-XLS 2.5.198.76 PtgMissArg): it gives an empty value and
+	/// An argument left out of a function call (MS-XLS PtgMissArg): it gives an empty value and
 	/// has no text. There is one instance of the value class and one of the array class.
 	/// </summary>
 	internal class MissArgToken : OperandToken

@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The multiplication operator * (MS-XLS 2.5.198.75 PtgMul).
+	/// The multiplication operator * (MS-XLS PtgMul).
 	/// </summary>
 	internal class MulOperator : BinaryOperatorToken
 	{

@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The comparison operator <> (MS-XLS 2.5.198.77 PtgNe).
+	/// The comparison operator <> (MS-XLS PtgNe).
 	/// </summary>
 	internal class NEOperator : BinaryOperatorToken
 	{

@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// A number constant (MS-XLS 2.5.198.79 PtgNum).
+	/// A number constant (MS-XLS PtgNum).
 	/// </summary>
 	internal class NumberToken : OperandToken
 	{

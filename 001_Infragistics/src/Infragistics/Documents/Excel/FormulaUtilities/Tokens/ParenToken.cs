@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The parentheses around the operand before it in the postfix tokens (MS-XLS 2.5.198.73 PtgParen): it
+	/// The parentheses around the operand before it in the postfix tokens (MS-XLS PtgParen): it
 	/// changes nothing in the calculation, only the text of the formula.
 	/// </summary>
 	internal class ParenToken : FormulaToken

@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The percent operator % after its operand (MS-XLS 2.5.198.81 PtgPercent); it binds before ^.
+	/// The percent operator % after its operand (MS-XLS PtgPercent); it binds before ^.
 	/// </summary>
 	internal class PercentOperator : UnaryOperatorToken
 	{

@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The exponent operator ^ (MS-XLS 2.5.198.82 PtgPower); it binds after negation and percent, so -2^2 is 4 and 2^50% is 2^0.5.
+	/// The exponent operator ^ (MS-XLS PtgPower); it binds after negation and percent, so -2^2 is 4 and 2^50% is 2^0.5.
 	/// </summary>
 	internal class PowerOperator : BinaryOperatorToken
 	{

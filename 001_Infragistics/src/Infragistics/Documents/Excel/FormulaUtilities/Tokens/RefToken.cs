@@ -4,7 +4,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// A reference to a cell of the formula's worksheet (MS-XLS 2.5.198.84 PtgRef): A1, $A$1, R1C1, R[1]C.
+	/// A reference to a cell of the formula's worksheet (MS-XLS PtgRef): A1, $A$1, R1C1, R[1]C.
 	/// </summary>
 	internal class RefToken : CellReferenceToken
 	{

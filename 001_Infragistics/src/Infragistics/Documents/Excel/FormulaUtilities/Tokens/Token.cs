@@ -73,6 +73,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		MemErr,
 		MemNoMem,
 		MemFunc,
+		MemArea,
 		RefR,
 		RefV,
 		RefA,

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// Where the white space of a PtgAttrSpace token stands and what it is (MS-XLS 2.5.198.38 PtgAttrSpaceType).
+	/// Where the white space of a PtgAttrSpace token stands and what it is (MS-XLS PtgAttrSpaceType).
 	/// </summary>
 	internal enum WhitespaceType : byte
 	{
