@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The class of a formula token: what its operand gives to the operator that takes it (MS-XLS 
+	/// The class of a formula token: what its operand gives to the operator that takes it (MS-XLS,
 	/// the ptg classes). Control tokens (Exp, Tbl) have no operand class.
 	/// </summary>
 	public enum TokenClass
