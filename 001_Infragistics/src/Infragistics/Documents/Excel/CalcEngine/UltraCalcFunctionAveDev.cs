@@ -4,70 +4,38 @@ using System.Collections.Generic;
 namespace Infragistics.Documents.Excel.CalcEngine
 {
 	/// <summary>
-	/// AVEDEV(number1, ...): the average of the absolute deviations of the numbers from their mean. Numbers,
-	/// logical values and text that reads as a number count when given directly; in references and arrays
-	/// only numbers count. No number at all gives #NUM!.
+	/// AVEDEV(number1, ...): the average of the absolute deviations of the numbers from their mean, the numbers
+	/// taken as MAX takes them; no number gives #new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num))!.
 	/// </summary>
 	internal class UltraCalcFunctionAveDev : BuiltInFunctionBase
 	{
-		#region Evaluate
-
 		protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
 		{
-			List<double> values = new List<double>();
-			ExcelCalcValue error = UltraCalcFunctionMax.CollectNumbers(numberStack, argumentCount, values);
+			List<double> numbers = new List<double>();
+			ExcelCalcValue error = UltraCalcFunctionMax.CollectNumbers(numberStack, argumentCount, numbers);
 			if (error != null)
 				return error;
 
-			if (values.Count == 0)
+			if (numbers.Count == 0)
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
 
-			double mean = CalcFunctionUtilities.Average(values);
-
-			// {4, 5, 6, 7, 5, 4, 3}: mean 34/7, absolute deviations add up to 8, so 8/7.
+			double mean = CalcFunctionUtilities.Average(numbers);
 			double sum = 0;
-			for (int i = 0; i < values.Count; i++)
-				sum += Math.Abs(values[i] - mean);
+			foreach (double number in numbers)
+				sum += Math.Abs(number - mean);
 
-			return new ExcelCalcValue(sum / values.Count);
+			return new ExcelCalcValue(sum / numbers.Count);
 		}
 
-		#endregion //Evaluate
+		public override string Name => "avedev";
 
-		#region CanParameterBeEnumerable
+		public override int MinArgs => 1;
 
-		public override bool CanParameterBeEnumerable(int parameterIndex)
-		{
-			return true;
-		}
-
-		#endregion //CanParameterBeEnumerable
-
-		#region Name
-
-		public override string Name { get { return "avedev"; } }
-
-		#endregion //Name
-
-		#region MinArgs
-
-		public override int MinArgs { get { return 1; } }
-
-		#endregion //MinArgs
-
-		#region MaxArgs
-
-		public override int MaxArgs { get { return 255; } }
-
-		#endregion //MaxArgs
-
-		#region DoesParameterAllowIntermediateResultArray
+		public override int MaxArgs => 255;
 
 		protected internal override bool DoesParameterAllowIntermediateResultArray(int parameterIndex, bool isCreatedFromRegionReference)
 		{
 			return true;
 		}
-
-		#endregion //DoesParameterAllowIntermediateResultArray
 	}
 }
