@@ -73,5 +73,19 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		MemErr,
 		MemNoMem,
 		MemFunc,
+		// MS-XLS PtgRef: 0x24 (reference class), 0x44 (value), 0x64 (array).
+		RefR,
+		RefV,
+		RefA,
+		// MS-XLS PtgArea: 0x25, 0x45, 0x65.
+		AreaR,
+		AreaV,
+		AreaA,
+		// MS-XLS PtgName: 0x23, 0x43, 0x63.
+		NameR,
+		NameV,
+		NameA,
+		// MS-XLS PtgMemArea: 0x26, 0x46, 0x66 (one kind, as MemErr, MemFunc and MemNoMem).
+		MemArea,
 	}
 }
