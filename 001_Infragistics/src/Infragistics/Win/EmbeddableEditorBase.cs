@@ -250,16 +250,6 @@ namespace Infragistics.Win
 				if (cancel && !forceExit)
 					return false;
 
-				if (applyChanges && this.elementBeingEdited != null)
-				{
-					EmbeddableEditorOwnerBase owner = this.elementBeingEdited.Owner;
-					object context = this.elementBeingEdited.OwnerContext;
-					bool isValid;
-					object newValue = this.GetDataFilteredDestinationValue(this.GetEditorValue(), ConversionDirection.EditorToOwner, out isValid, owner, context);
-					if (isValid)
-						owner.SetValue(context, newValue);
-				}
-
 				this.isInEditMode = false;
 				this.elementBeingEdited = null;
 				this.OnAfterExitEditMode();
@@ -351,7 +341,7 @@ namespace Infragistics.Win
 		public virtual string DataValueToText(object valueToConvert, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			bool isValid;
-			object text = this.GetDataFilteredDestinationValue(valueToConvert, ConversionDirection.OwnerToDisplay, out isValid, owner, ownerContext);
+			object text = this.GetDataFilteredDestinationValue(valueToConvert, ConversionDirection.EditorToDisplay, out isValid, owner, ownerContext);
 			return text == null || text is DBNull ? string.Empty : text.ToString();
 		}
 
@@ -609,6 +599,231 @@ namespace Infragistics.Win
 
 		#region Nested types
 
+		#region Key events, selection and shared object name
+
+		/// <summary>Raised when a key goes down in the element being edited.</summary>
+		public event KeyEventHandler KeyDown;
+
+		/// <summary>Raised when a key goes up in the element being edited.</summary>
+		public event KeyEventHandler KeyUp;
+
+		/// <summary>Raised when a character is typed in the element being edited.</summary>
+		public event KeyPressEventHandler KeyPress;
+
+		/// <summary>Raised when the selection in the editor's list changes.</summary>
+		public event EventHandler SelectionChanged;
+
+		/// <summary>Raises <see cref="SelectionChanged"/>.</summary>
+		protected virtual void RaiseSelectionChangedEvent()
+		{
+			EventHandler handler = this.SelectionChanged;
+			if (handler != null)
+				handler(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// The owner's value as the value the editor edits (through the data filter).
+		/// </summary>
+		protected internal object ValueToDataValue(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			bool isValidConversion;
+
+			return this.GetDataFilteredDestinationValue(value, ConversionDirection.OwnerToEditor, out isValidConversion, owner, ownerContext);
+		}
+
+		/// <summary>
+		/// Adds the borders the owner draws around the element to the size.
+		/// </summary>
+		protected void AdjustSizeForOwnerBorders(EmbeddableEditorOwnerBase owner, object ownerContext, ref Size size)
+		{
+			UIElementBorderStyle borderStyle;
+
+			if (owner == null || !owner.GetBorderStyle(ownerContext, out borderStyle))
+				return;
+
+			UIElementBorderWidths widths = DrawUtility.CalculateBorderWidths(borderStyle);
+
+			size.Width += widths.Left + widths.Right;
+			size.Height += widths.Top + widths.Bottom;
+		}
+
+		/// <summary>
+		/// Throws when the editor is not in edit mode (the value can only be set while editing).
+		/// </summary>
+		protected void EnsureInEditMode()
+		{
+			if (!this.IsInEditMode || this.ElementBeingEdited == null)
+				throw new InvalidOperationException(Infragistics.Shared.SR.GetString("LE_InvalidOperationException_NotInEditMode"));
+		}
+
+		/// <summary>Raises <see cref="EmbeddableElementMouseDown"/>.</summary>
+		internal void RaiseEmbeddableElementMouseDown(EmbeddableMouseDownEventArgs e)
+		{
+			EmbeddableMouseDownEventHandler handler = this.EmbeddableElementMouseDown;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>Raises <see cref="KeyDown"/>.</summary>
+		protected internal virtual void RaiseKeyDownEvent(KeyEventArgs e)
+		{
+			KeyEventHandler handler = this.KeyDown;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>Raises <see cref="KeyUp"/>.</summary>
+		protected internal virtual void RaiseKeyUpEvent(KeyEventArgs e)
+		{
+			KeyEventHandler handler = this.KeyUp;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>Raises <see cref="KeyPress"/>.</summary>
+		protected internal virtual void RaiseKeyPressEvent(KeyPressEventArgs e)
+		{
+			KeyPressEventHandler handler = this.KeyPress;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>The start of the selected text while editing (0 for editors without text).</summary>
+		public virtual int SelectionStart
+		{
+			get { return 0; }
+			set { }
+		}
+
+		/// <summary>The length of the selected text while editing (0 for editors without text).</summary>
+		public virtual int SelectionLength
+		{
+			get { return 0; }
+			set { }
+		}
+
+		private string editorSharedObjectName;
+
+		/// <summary>
+		/// The name of the editor's shared object in a style set (e.g. "DateTimeEditor"), which styles
+		/// the editor's own properties.
+		/// </summary>
+		protected internal string EditorSharedObjectName
+		{
+			get { return this.editorSharedObjectName; }
+			set { this.editorSharedObjectName = value; }
+		}
+
+		/// <summary>
+		/// True when the owner's control (or its container) has a touch provider in touch mode, which
+		/// enlarges the editor's buttons.
+		/// </summary>
+		protected internal bool AreTouchMetricsEnabled(EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			Control control = owner != null ? owner.GetControl(ownerContext) : null;
+
+			return control != null && Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled(control);
+		}
+
+		#endregion // Key events, selection and shared object name
+
+		#region Appearance helpers of the elements
+
+		/// <summary>
+		/// The appearance of an element shown as a tool tip: the tool tip colours for what is not set.
+		/// </summary>
+		internal static void ApplyToolTipAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedPropFlags, EmbeddableUIElementBase element)
+		{
+			if ((requestedPropFlags & AppearancePropFlags.BackColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
+			{
+				appearance.BackColor = SystemColors.Info;
+				requestedPropFlags &= ~AppearancePropFlags.BackColor;
+			}
+
+			if ((requestedPropFlags & AppearancePropFlags.ForeColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.ForeColor))
+			{
+				appearance.ForeColor = SystemColors.InfoText;
+				requestedPropFlags &= ~AppearancePropFlags.ForeColor;
+			}
+		}
+
+		/// <summary>
+		/// The colours the element's display style gives its edit area (the Office and Vista styles'
+		/// editor colours from their colour tables) for what is not set.
+		/// </summary>
+		internal static void MergeDisplayStyleAppearance(EmbeddableElementDisplayStyle displayStyle, ref AppearanceData appearance, ref AppearancePropFlags requestedPropFlags, EmbeddableUIElementBase element)
+		{
+			MicrosoftColorTable colors = null;
+
+			switch (displayStyle)
+			{
+				case EmbeddableElementDisplayStyle.Office2003:
+					colors = Office2003ColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.VisualStudio2005:
+					colors = VisualStudio2005ColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.Office2007:
+					colors = Office2007ColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.WindowsVista:
+					colors = WindowsVistaColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.ScenicRibbon:
+					colors = ScenicRibbonColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.Office2010:
+					colors = Office2010ColorTable.Colors;
+					break;
+				case EmbeddableElementDisplayStyle.Office2013:
+					colors = Office2013ColorTable.Colors;
+					break;
+			}
+
+			if (colors == null)
+				return;
+
+			bool enabled = element == null || element.Enabled;
+
+			if ((requestedPropFlags & AppearancePropFlags.BackColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
+			{
+				appearance.BackColor = enabled ? colors.EditorBackColor : colors.EditorBackColorDisabled;
+				requestedPropFlags &= ~AppearancePropFlags.BackColor;
+			}
+
+			if ((requestedPropFlags & AppearancePropFlags.ForeColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.ForeColor))
+			{
+				appearance.ForeColor = enabled ? colors.EditorForeColor : colors.EditorForeColorDisabled;
+				requestedPropFlags &= ~AppearancePropFlags.ForeColor;
+			}
+
+			if ((requestedPropFlags & AppearancePropFlags.BorderColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor))
+			{
+				appearance.BorderColor = colors.EditorBorder;
+				requestedPropFlags &= ~AppearancePropFlags.BorderColor;
+			}
+		}
+
+		/// <summary>
+		/// The window colours a themed edit area draws with, for what is not set (themes are used only
+		/// where the system supports them).
+		/// </summary>
+		internal static void MergeThemedEditAreaAppearance(EmbeddableUIElementBase element, ref AppearanceData appearance, ref AppearancePropFlags requestedPropFlags)
+		{
+			if (!XPThemes.ThemesSupported || !XPThemes.IsAppThemed)
+				return;
+
+			bool enabled = element == null || element.Enabled;
+
+			if ((requestedPropFlags & AppearancePropFlags.BackColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
+			{
+				appearance.BackColor = enabled ? SystemColors.Window : SystemColors.Control;
+				requestedPropFlags &= ~AppearancePropFlags.BackColor;
+			}
+		}
+
+		#endregion // Appearance helpers of the elements
+
 		/// <summary>What the owner asks the size of an element for.</summary>
 		public struct EditorSizeInfo
 		{
@@ -624,6 +839,18 @@ namespace Infragistics.Win
 			public int MaxWidth;
 			/// <summary>The graphics to measure with.</summary>
 			public Graphics Graphics;
+			/// <summary>True to size the value alone, without the edit elements.</summary>
+			public bool ValueOnly;
+			/// <summary>True for the full size (the whole text, not only what fits).</summary>
+			public bool Full;
+			/// <summary>True to include the borders.</summary>
+			public bool IncludeBorders;
+			/// <summary>The widest the text may be.</summary>
+			public int MaxTextWidth;
+			/// <summary>The tallest the element may be.</summary>
+			public int MaxHeight;
+			/// <summary>True when the size is for a tool tip.</summary>
+			public bool IsToolTip;
 		}
 
 		/// <summary>The accessible object of an element of an editor.</summary>
@@ -655,7 +882,50 @@ namespace Infragistics.Win
 			/// <summary>The element of the editor for the owner's context, or null.</summary>
 			public EmbeddableUIElementBase UIElement
 			{
-				get { return this.owner != null ? this.owner.GetEditorElement(this.ownerContext) : null; }
+				get
+				{
+					if (this.cachedUIElement != null)
+						return this.cachedUIElement;
+
+					return this.owner != null ? this.owner.GetEditorElement(this.ownerContext) : null;
+				}
+			}
+
+			private EmbeddableUIElementBase cachedUIElement;
+
+			/// <summary>Keeps the owner's element for the calls that follow (until released).</summary>
+			protected void CacheUIElement()
+			{
+				this.cachedUIElement = this.owner != null ? this.owner.GetEditorElement(this.ownerContext) : null;
+			}
+
+			/// <summary>Lets go of the element kept by <see cref="CacheUIElement"/>.</summary>
+			protected void ReleaseCachedUIElement()
+			{
+				this.cachedUIElement = null;
+			}
+
+			/// <summary>True while the editor edits this object's owner context.</summary>
+			public bool IsInEditMode
+			{
+				get { return this.editor.IsInEditMode && this.editor.ElementBeingEdited != null && this.editor.ElementBeingEdited.OwnerContext == this.ownerContext; }
+			}
+
+			/// <summary>Puts the owner's element in edit mode.</summary>
+			public bool EnterEditMode()
+			{
+				if (this.IsInEditMode)
+					return true;
+
+				EmbeddableUIElementBase element = this.UIElement;
+
+				return element != null && this.editor.EnterEditMode(element);
+			}
+
+			/// <summary>True when the focused item can be in this object: its element is being edited.</summary>
+			protected bool CanContainFocusedItem()
+			{
+				return this.IsInEditMode;
 			}
 
 			/// <summary>The control that shows the element.</summary>
@@ -733,6 +1003,9 @@ namespace Infragistics.Win
 
 				/// <summary>The accessible object of the editor's element.</summary>
 				protected EmbeddableEditorAccessibleObject EditorAccessibleObject { get { return this.parent; } }
+
+				/// <summary>The editor's accessible object this child belongs to.</summary>
+				protected internal EmbeddableEditorAccessibleObject InternalParent { get { return this.parent; } }
 
 				/// <summary>The control that shows the editor's element.</summary>
 				protected override Control GetMarshallingControl()
@@ -844,6 +1117,28 @@ namespace Infragistics.Win
 			public EmbeddableUIElementBase UIElement { get { return this.editorOwner != null ? this.editorOwner.GetEditorElement(this.editorOwnerContext) : null; } }
 			/// <summary>True while the element is in edit mode.</summary>
 			public bool IsInEditMode { get { return this.editor.IsInEditMode && this.editor.ElementBeingEdited != null && this.editor.ElementBeingEdited.OwnerContext == this.editorOwnerContext; } }
+
+			/// <summary>Puts the owner's element in edit mode.</summary>
+			public bool EnterEditMode()
+			{
+				if (this.IsInEditMode)
+					return true;
+
+				EmbeddableUIElementBase element = this.UIElement;
+
+				return element != null && this.editor.EnterEditMode(element);
+			}
+
+			/// <summary>The editor's value (in edit mode) or the owner's.</summary>
+			public object Value
+			{
+				get { return this.IsInEditMode ? this.editor.Value : (this.editorOwner != null ? this.editorOwner.GetValue(this.editorOwnerContext) : null); }
+				set
+				{
+					if (this.EnterEditMode())
+						this.editor.Value = value;
+				}
+			}
 
 			/// <summary>Sets the value from text.</summary>
 			protected virtual void SetValue(string value)

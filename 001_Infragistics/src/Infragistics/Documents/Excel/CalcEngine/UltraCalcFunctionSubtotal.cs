@@ -9,7 +9,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 	/// SUBTOTAL(function_num, ref1, ...): the function the number picks (1 AVERAGE, 2 COUNT, 3 COUNTA, 4 MAX,
 	/// 5 MIN, 6 PRODUCT, 7 STDEV, 8 STDEVP, 9 SUM, 10 VAR, 11 VARP) over the cells of the references, leaving
 	/// out cells whose formulas hold SUBTOTAL themselves, and with 101 to 111 also the cells of hidden rows. A
-	/// number outside these gives #new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value))UE!.
+	/// number outside these gives #VALUE!.
 	/// </summary>
 	internal class UltraCalcFunctionSubtotal : BuiltInFunctionBase
 	{

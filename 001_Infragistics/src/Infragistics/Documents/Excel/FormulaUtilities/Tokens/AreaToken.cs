@@ -4,8 +4,8 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// A reference to a rectangle of cells of the formula's worksheet (MS-XLS PtgArea): A1:B2,
-	/// $A:$A, 1:3.
+	/// A reference to a rectangle of cells of the formula's sheet (MS-XLS PtgArea, 0x25/0x45/0x65): its
+	/// top-left and bottom-right cells, each row and column absolute or relative.
 	/// </summary>
 	internal class AreaToken : CellReferenceToken
 	{
@@ -35,43 +35,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 
 		#endregion // Constructors
 
-		#region Properties
-
-		public CellAddressRange CellAddressRange
-		{
-			get { return this.cellAddressRange; }
-			set { this.cellAddressRange = value; }
-		}
-
-		public override bool AreRelativeAddressesOffsets
-		{
-			get { return false; }
-		}
-
-		public override bool HasRelativeAddresses
-		{
-			get { return this.cellAddressRange != null && this.cellAddressRange.HasRelativeAddresses; }
-		}
-
-		public override Token Token
-		{
-			get
-			{
-				switch ( this.TokenClass )
-				{
-					case TokenClass.Reference:
-						return Token.AreaR;
-					case TokenClass.Array:
-						return Token.AreaA;
-					default:
-						return Token.AreaV;
-				}
-			}
-		}
-
-		#endregion // Properties
-
-		#region Methods
+		#region Base Class Overrides
 
 		public override void Accept( FormulaTokenVisitor visitor )
 		{
@@ -88,72 +52,93 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 			return visitor.VisitAreaToken( this, argument );
 		}
 
+		/// <summary>
+		/// False: the relative parts of the range are positions on the sheet, not offsets (see AreaNToken).
+		/// </summary>
+		public override bool AreRelativeAddressesOffsets
+		{
+			get { return false; }
+		}
+
 		public override CellReferenceToken CreateEquivalentRefErrorToken()
 		{
 			return new AreaErrToken( this.TokenClass );
 		}
 
 		/// <summary>
-		/// Gets the calc reference of the region in the context's worksheet; #REF! when the area leaves the sheet.
+		/// Gets the calc reference of the region on the formula's sheet, or #REF! when the range leaves the
+		/// sheet or the formula has no worksheet.
 		/// </summary>
 		public override object GetCalcValue( FormulaContext context )
 		{
+			WorksheetRegionAddress address = this.CellAddressRange.ToAbsoluteAddress( context, this.AreRelativeAddressesOffsets, true );
+			if ( address.IsValid == false )
+				return ExcelReferenceError.Instance;
+
 			Worksheet worksheet = this.GetWorksheetContainingReference( context );
-			WorksheetRegionAddress address = this.cellAddressRange.ToAbsoluteAddress( context, this.AreRelativeAddressesOffsets, true );
-			if ( worksheet == null || address.IsValid == false )
+			if ( worksheet == null )
 				return ExcelReferenceError.Instance;
 
 			return worksheet.GetCachedRegion( address ).CalcReference;
 		}
 
+		public override bool HasRelativeAddresses
+		{
+			get { return this.cellAddressRange.HasRelativeAddresses; }
+		}
+
+		/// <summary>
+		/// Equivalent when both refer to the same cells of the same sheet, counted from their own formulas.
+		/// </summary>
 		public override bool IsEquivalentTo( FormulaContext sourceContext, FormulaToken comparisonToken, FormulaContext comparisonContext )
 		{
 			if ( base.IsEquivalentTo( sourceContext, comparisonToken, comparisonContext ) == false )
 				return false;
 
 			AreaToken other = (AreaToken)comparisonToken;
-			return this.cellAddressRange.ToAbsolute( sourceContext, this.AreRelativeAddressesOffsets ).ToOffset( sourceContext )
-				.Equals( other.cellAddressRange.ToAbsolute( comparisonContext, other.AreRelativeAddressesOffsets ).ToOffset( comparisonContext ) );
+			if ( this.Is3DReference == false && sourceContext.Worksheet != comparisonContext.Worksheet )
+				return false;
+
+			if ( this.WorksheetReference != other.WorksheetReference )
+				return false;
+
+			return this.CellAddressRange.ToAbsolute( sourceContext, this.AreRelativeAddressesOffsets ).Equals(
+				other.CellAddressRange.ToAbsolute( comparisonContext, other.AreRelativeAddressesOffsets ) );
+		}
+
+		public override Token Token
+		{
+			get
+			{
+				switch ( this.TokenClass )
+				{
+					case TokenClass.Reference: return Token.AreaR;
+					case TokenClass.Array: return Token.AreaA;
+					default: return Token.AreaV;
+				}
+			}
 		}
 
 		/// <summary>
-		/// Writes the two corners joined by a colon; an area of whole columns as the columns alone (A:C), of
-		/// whole rows as the rows alone (1:3).
+		/// The two corners joined by the range operator (A1:B2, or R1C1:R2C2).
 		/// </summary>
 		public override string ToString( FormulaContext context, GetFormulaStringInfo getFormulaStringInfo )
 		{
-			CellAddress topLeft = this.cellAddressRange.TopLeftCellAddress;
-			CellAddress bottomRight = this.cellAddressRange.BottomRightCellAddress;
-			WorksheetCellAddress origin = context.OwningCellAddress;
-			int originRow = origin.IsValid ? origin.RowIndex : -1;
-			int originColumn = origin.IsValid ? origin.ColumnIndex : -1;
-			bool offsets = this.AreRelativeAddressesOffsets;
-
-			int maxRow = Workbook.GetMaxRowCount( context.CurrentFormat ) - 1;
-			int maxColumn = Workbook.GetMaxColumnCount( context.CurrentFormat ) - 1;
-
-			bool wholeColumns = offsets == false && topLeft.RowAddressIsRelative == false && bottomRight.RowAddressIsRelative == false &&
-				topLeft.Row == 0 && bottomRight.Row == maxRow;
-			bool wholeRows = offsets == false && topLeft.ColumnAddressIsRelative == false && bottomRight.ColumnAddressIsRelative == false &&
-				topLeft.Column == 0 && bottomRight.Column == maxColumn;
-
-			if ( wholeColumns && wholeRows == false )
-			{
-				return
-					CellAddress.GetColumnString( topLeft.Column, topLeft.ColumnAddressIsRelative, context.CurrentFormat, originColumn, offsets, context.CellReferenceMode ) + ":" +
-					CellAddress.GetColumnString( bottomRight.Column, bottomRight.ColumnAddressIsRelative, context.CurrentFormat, originColumn, offsets, context.CellReferenceMode );
-			}
-
-			if ( wholeRows && wholeColumns == false )
-			{
-				return
-					CellAddress.GetRowString( topLeft.Row, topLeft.RowAddressIsRelative, context.CurrentFormat, originRow, offsets, context.CellReferenceMode ) + ":" +
-					CellAddress.GetRowString( bottomRight.Row, bottomRight.RowAddressIsRelative, context.CurrentFormat, originRow, offsets, context.CellReferenceMode );
-			}
-
-			return topLeft.ToString( context, offsets ) + ":" + bottomRight.ToString( context, offsets );
+			return
+				this.CellAddressRange.TopLeftCellAddress.ToString( context, this.AreRelativeAddressesOffsets ) + ":" +
+				this.CellAddressRange.BottomRightCellAddress.ToString( context, this.AreRelativeAddressesOffsets );
 		}
 
-		#endregion // Methods
+		#endregion // Base Class Overrides
+
+		#region Properties
+
+		public CellAddressRange CellAddressRange
+		{
+			get { return this.cellAddressRange; }
+			set { this.cellAddressRange = value; }
+		}
+
+		#endregion // Properties
 	}
 }

@@ -3,22 +3,25 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// The start of a reference sub-expression whose value was cached as its areas, Ranges (MS-XLS PtgMemArea). It has no value and no text; SizeOfRefSubExpression is the size in bytes of the tokens
-	/// that follow it and belong to it.
+	/// The start of a reference sub-expression whose value is cached (MS-XLS PtgMemArea, 0x26/0x46/0x66): the
+	/// rectangles of the value are kept in Ranges, SizeOfRefSubExpression is the size in bytes of the tokens that
+	/// follow it and belong to it. It has no value and no text of its own.
 	/// </summary>
 	internal class MemAreaOperator : FormulaToken
 	{
 		private ushort sizeOfRefSubExpression;
+		private CellAddressRange[] ranges;
 
 		public MemAreaOperator( TokenClass tokenClass )
 			: base( tokenClass )
 		{
 		}
 
-		/// <summary>
-		/// Gets or sets the areas the sub-expression gave when it was last calculated.
-		/// </summary>
-		public CellAddressRange[] Ranges { get; set; }
+		public CellAddressRange[] Ranges
+		{
+			get { return this.ranges; }
+			set { this.ranges = value; }
+		}
 
 		public ushort SizeOfRefSubExpression
 		{

@@ -4,7 +4,8 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// A reference to a cell of the formula's worksheet (MS-XLS PtgRef): A1, $A$1, R1C1, R[1]C.
+	/// A reference to one cell of the formula's sheet (MS-XLS PtgRef, 0x24/0x44/0x64): its row and column,
+	/// each absolute or relative.
 	/// </summary>
 	internal class RefToken : CellReferenceToken
 	{
@@ -34,43 +35,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 
 		#endregion // Constructors
 
-		#region Properties
-
-		public CellAddress CellAddress
-		{
-			get { return this.cellAddress; }
-			set { this.cellAddress = value; }
-		}
-
-		public override bool AreRelativeAddressesOffsets
-		{
-			get { return false; }
-		}
-
-		public override bool HasRelativeAddresses
-		{
-			get { return this.cellAddress != null && this.cellAddress.HasRelativeAddresses; }
-		}
-
-		public override Token Token
-		{
-			get
-			{
-				switch ( this.TokenClass )
-				{
-					case TokenClass.Reference:
-						return Token.RefR;
-					case TokenClass.Array:
-						return Token.RefA;
-					default:
-						return Token.RefV;
-				}
-			}
-		}
-
-		#endregion // Properties
-
-		#region Methods
+		#region Base Class Overrides
 
 		public override void Accept( FormulaTokenVisitor visitor )
 		{
@@ -87,27 +52,43 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 			return visitor.VisitRefToken( this, argument );
 		}
 
+		/// <summary>
+		/// False: the relative parts of the address are positions on the sheet, not offsets (see RefNToken).
+		/// </summary>
+		public override bool AreRelativeAddressesOffsets
+		{
+			get { return false; }
+		}
+
 		public override CellReferenceToken CreateEquivalentRefErrorToken()
 		{
 			return new RefErrToken( this.TokenClass );
 		}
 
 		/// <summary>
-		/// Gets the calc reference of the cell in the context's worksheet; #REF! when the address leaves the sheet.
+		/// Gets the calc reference of the cell on the sheet the token refers to, or #REF! when the address
+		/// leaves the sheet or the sheet is not one of this workbook.
 		/// </summary>
 		public override object GetCalcValue( FormulaContext context )
 		{
+			WorksheetCellAddress address = this.CellAddress.ToAbsoluteAddress( context, this.AreRelativeAddressesOffsets, true );
+			if ( address.IsValid == false )
+				return ExcelReferenceError.Instance;
+
 			Worksheet worksheet = this.GetWorksheetContainingReference( context );
-			WorksheetCellAddress address = this.cellAddress.ToAbsoluteAddress( context, this.AreRelativeAddressesOffsets, true );
-			if ( worksheet == null || address.IsValid == false )
+			if ( worksheet == null )
 				return ExcelReferenceError.Instance;
 
 			return worksheet.Rows[ address.RowIndex ].GetCellCalcReference( address.ColumnIndex );
 		}
 
+		public override bool HasRelativeAddresses
+		{
+			get { return this.cellAddress.HasRelativeAddresses; }
+		}
+
 		/// <summary>
-		/// Two references are the same when they stand for the same cells relative to their formulas' owning
-		/// cells (so the cell below in each formula is the same reference).
+		/// Equivalent when both refer to the same cell of the same sheet, counted from their own formulas.
 		/// </summary>
 		public override bool IsEquivalentTo( FormulaContext sourceContext, FormulaToken comparisonToken, FormulaContext comparisonContext )
 		{
@@ -115,15 +96,44 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 				return false;
 
 			RefToken other = (RefToken)comparisonToken;
-			return this.cellAddress.ToAbsolute( sourceContext, this.AreRelativeAddressesOffsets ).ToOffset( sourceContext )
-				.Equals( other.cellAddress.ToAbsolute( comparisonContext, other.AreRelativeAddressesOffsets ).ToOffset( comparisonContext ) );
+			if ( this.Is3DReference == false && sourceContext.Worksheet != comparisonContext.Worksheet )
+				return false;
+
+			if ( this.WorksheetReference != other.WorksheetReference )
+				return false;
+
+			return this.CellAddress.ToAbsolute( sourceContext, this.AreRelativeAddressesOffsets ).Equals(
+				other.CellAddress.ToAbsolute( comparisonContext, other.AreRelativeAddressesOffsets ) );
+		}
+
+		public override Token Token
+		{
+			get
+			{
+				switch ( this.TokenClass )
+				{
+					case TokenClass.Reference: return Token.RefR;
+					case TokenClass.Array: return Token.RefA;
+					default: return Token.RefV;
+				}
+			}
 		}
 
 		public override string ToString( FormulaContext context, GetFormulaStringInfo getFormulaStringInfo )
 		{
-			return this.cellAddress.ToString( context, this.AreRelativeAddressesOffsets );
+			return this.CellAddress.ToString( context, this.AreRelativeAddressesOffsets );
 		}
 
-		#endregion // Methods
+		#endregion // Base Class Overrides
+
+		#region Properties
+
+		public CellAddress CellAddress
+		{
+			get { return this.cellAddress; }
+			set { this.cellAddress = value; }
+		}
+
+		#endregion // Properties
 	}
 }

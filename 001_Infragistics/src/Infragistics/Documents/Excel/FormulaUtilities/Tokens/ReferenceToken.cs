@@ -1,8 +1,13 @@
+using System;
+
+using Infragistics.Documents.Excel.Serialization;
+
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
 	/// <summary>
-	/// An operand that refers to cells: a cell or area reference (of this worksheet or, 3D, of others), a
-	/// name, a table reference.
+	/// An operand token that refers to something in a workbook: a cell, an area, a defined name or a table. A 3D
+	/// reference names the sheet (or sheets) it refers to through its <see cref="WorksheetReference"/>; the others
+	/// refer to the sheet of the formula.
 	/// </summary>
 	internal abstract class ReferenceToken : OperandToken
 	{
@@ -11,8 +16,18 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		{
 		}
 
+		#region Properties
+
 		/// <summary>
-		/// Gets whether some part of the reference counts from the cell that owns the formula.
+		/// Gets whether the token names the sheet it refers to.
+		/// </summary>
+		public bool Is3DReference
+		{
+			get { return this.WorksheetReference != null; }
+		}
+
+		/// <summary>
+		/// Gets whether the reference has a relative part, which moves with the cell that owns the formula.
 		/// </summary>
 		public virtual bool HasRelativeAddresses
 		{
@@ -20,19 +35,33 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		}
 
 		/// <summary>
-		/// Gets whether the reference names its worksheet (or workbook).
-		/// </summary>
-		public virtual bool Is3DReference
-		{
-			get { return this.WorksheetReference != null; }
-		}
-
-		/// <summary>
-		/// Gets the worksheet (and workbook) the reference names; null when it refers to the formula's own worksheet.
+		/// Gets or sets the sheet (or sheets) the token refers to; null for a token that refers to the sheet of
+		/// its formula. Only the tokens that name a sheet can be given one.
 		/// </summary>
 		public virtual WorksheetReference WorksheetReference
 		{
 			get { return null; }
+			set { throw new NotSupportedException(); }
 		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		/// <summary>
+		/// Points the sheet part of a 3D reference at the sheet of the same name in the given workbook (the
+		/// sheets of an external workbook's defined names are read as sheets of that workbook).
+		/// </summary>
+		public void SetWorkbookReference( WorkbookReferenceBase workbookReference )
+		{
+			WorksheetReference worksheetReference = this.WorksheetReference;
+			if ( worksheetReference == null || worksheetReference.WorkbookReference == workbookReference )
+				return;
+
+			string lastWorksheetName = worksheetReference.IsMultiSheet ? worksheetReference.LastWorksheetName : null;
+			this.WorksheetReference = workbookReference.GetWorksheetReference( worksheetReference.Name, lastWorksheetName );
+		}
+
+		#endregion // Methods
 	}
 }
