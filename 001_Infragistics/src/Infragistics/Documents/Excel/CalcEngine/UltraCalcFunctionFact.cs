@@ -23,6 +23,19 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			});
 		}
 
+		/// <summary>
+		/// The product number * (number - step) * (number - 2 step) ... of the terms above 0: the factorial for
+		/// a step of 1, the double factorial for 2; 1 for a number below 1.
+		/// </summary>
+		internal static double Factorial(int number, int step)
+		{
+			double result = 1;
+			for (int i = number; i > 0; i -= step)
+				result *= i;
+
+			return result;
+		}
+
 		public override string Name => "fact";
 
 		public override int MinArgs => 1;

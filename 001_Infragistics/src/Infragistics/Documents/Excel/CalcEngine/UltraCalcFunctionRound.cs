@@ -28,6 +28,19 @@ namespace Infragistics.Documents.Excel.CalcEngine
 		// away from zero, 1 away from zero, -1 toward zero.
 		internal static ExcelCalcValue Round(double number, double digits, int mode)
 		{
+			return new ExcelCalcValue(UltraCalcFunctionRound.RoundNumber(number, digits, mode));
+		}
+
+		/// <summary>
+		/// Rounds the number half away from zero to the digits (FIXED rounds its number so).
+		/// </summary>
+		internal static double Round(double number, int digits)
+		{
+			return UltraCalcFunctionRound.RoundNumber(number, digits, 0);
+		}
+
+		private static double RoundNumber(double number, double digits, int mode)
+		{
 			int places = (int)Math.Truncate(digits);
 			if (places > 15)
 				places = 15;
@@ -41,14 +54,14 @@ namespace Infragistics.Documents.Excel.CalcEngine
 				decimal rounded = mode == 0 ? Math.Round(scaled, MidpointRounding.AwayFromZero)
 					: mode > 0 ? (scaled < 0 ? Math.Floor(scaled) : Math.Ceiling(scaled))
 					: Math.Truncate(scaled);
-				return new ExcelCalcValue((double)(rounded / factor));
+				return (double)(rounded / factor);
 			}
 
 			double s = places >= 0 ? number * scale : number / scale;
 			double r = mode == 0 ? Math.Round(s, MidpointRounding.AwayFromZero)
 				: mode > 0 ? (s < 0 ? Math.Floor(s) : Math.Ceiling(s))
 				: Math.Truncate(s);
-			return new ExcelCalcValue(places >= 0 ? r / scale : r * scale);
+			return places >= 0 ? r / scale : r * scale;
 		}
 	}
 }
