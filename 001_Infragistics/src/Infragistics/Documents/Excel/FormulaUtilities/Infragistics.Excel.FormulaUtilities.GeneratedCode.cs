@@ -704,7 +704,7 @@ internal class TokenReferenceResolver : Infragistics.Documents.Excel.FormulaUtil
     /// Reuses one generator per thread; every call replaces the reference context and
     /// re-initializes it for A1 references in the invariant culture.
     /// </summary>
-    public static XLSXFormulaStringGenerator Initialize(Infragistics.Documents.Excel.FormulaUtilities.Formula formula, Infragistics.Documents.Excel.Serialization.GetFormulaStringInfo getReferenceStringContext)
+    public static XLSXFormulaStringGenerator Initialize(Infragistics.Documents.Excel.Formula formula, Infragistics.Documents.Excel.Serialization.GetFormulaStringInfo getReferenceStringContext)
     {
 		if (_instance == null)
 			_instance = new XLSXFormulaStringGenerator();

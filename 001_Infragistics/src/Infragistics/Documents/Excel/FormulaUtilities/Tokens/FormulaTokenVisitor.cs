@@ -318,9 +318,9 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		#region Methods
 
 		/// <summary>
-		/// Visits the postfix tokens of the context's formula in order. A visitor whose Visit methods give
-		/// bools stops at the first false; the index of the token where it stopped, or where OnError was
-		/// called, comes back in invalidTokenOffset.
+		/// Visits the postfix tokens of the context's formula in order and stops at the first token that makes
+		/// the formula invalid (a Visit method calls OnError); the index of that token comes back in
+		/// invalidTokenOffset. Tokens a visitor does not handle (the attribute and control tokens) pass.
 		/// </summary>
 		protected bool VisitAllHelper( out ushort? invalidTokenOffset )
 		{
@@ -331,11 +331,11 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 
 			for ( this._currentTokenIndex = 0; this._currentTokenIndex < tokens.Length; this._currentTokenIndex++ )
 			{
-				TResult result = tokens[ this._currentTokenIndex ].Accept( this );
+				tokens[ this._currentTokenIndex ].Accept( this );
 
-				if ( this.errorTokenIndex.HasValue || ( result is bool && (bool)(object)result == false ) )
+				if ( this.errorTokenIndex.HasValue )
 				{
-					invalidTokenOffset = this.errorTokenIndex ?? this._currentTokenIndex;
+					invalidTokenOffset = this.errorTokenIndex;
 					return false;
 				}
 			}
