@@ -1,0 +1,94 @@
+using Infragistics.Documents.Excel.CalcEngine;
+
+namespace Infragistics.Documents.Excel.Serialization
+{
+	/// <summary>
+	/// The worksheet, or span of worksheets, a 3D reference of a formula names (Sheet1!A1, Sheet1:Sheet3!A1,
+	/// [1]Sheet1!A1): its workbook, its first and last worksheets, and the calc references to its cells.
+	/// </summary>
+	internal abstract class WorksheetReference
+	{
+		#region Member Variables
+
+		private readonly WorkbookReferenceBase workbookReference;
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		protected WorksheetReference( WorkbookReferenceBase workbookReference )
+		{
+			this.workbookReference = workbookReference;
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		/// <summary>
+		/// Gets the workbook of the worksheets.
+		/// </summary>
+		public WorkbookReferenceBase WorkbookReference
+		{
+			get { return this.workbookReference; }
+		}
+
+		/// <summary>
+		/// Gets the position of the first worksheet in its workbook.
+		/// </summary>
+		public abstract int FirstWorksheetIndex { get; }
+
+		/// <summary>
+		/// Gets the position of the last worksheet in its workbook (the first, when it names one worksheet).
+		/// </summary>
+		public abstract int LastWorksheetIndex { get; }
+
+		/// <summary>
+		/// Gets the name of the first worksheet.
+		/// </summary>
+		public abstract string Name { get; }
+
+		/// <summary>
+		/// Gets the name of the last worksheet (the first, when it names one worksheet).
+		/// </summary>
+		public abstract string LastWorksheetName { get; }
+
+		/// <summary>
+		/// Gets whether the worksheets are of another workbook.
+		/// </summary>
+		public bool IsExternal
+		{
+			get { return ( this.workbookReference is CurrentWorkbookReference ) == false; }
+		}
+
+		/// <summary>
+		/// Gets whether it names a span of several worksheets.
+		/// </summary>
+		public bool IsMultiSheet
+		{
+			get { return this.FirstWorksheetIndex != this.LastWorksheetIndex; }
+		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		/// <summary>
+		/// Gets the calc reference of the cell on the worksheets.
+		/// </summary>
+		public abstract IExcelCalcReference GetCalcReference( WorksheetCellAddress cellAddress );
+
+		/// <summary>
+		/// Gets the calc reference of the cells of the region on the worksheets.
+		/// </summary>
+		public abstract IExcelCalcReference GetCalcReference( WorksheetRegionAddress regionAddress );
+
+		/// <summary>
+		/// Gets the text that names the worksheets in front of a reference, with its exclamation mark
+		/// (Sheet1!, 'My Sheet'!, Sheet1:Sheet3!); with includeWorkbookName an external workbook is named too.
+		/// </summary>
+		public abstract string GetReferenceName( GetFormulaStringInfo getFormulaStringInfo, bool includeWorkbookName );
+
+		#endregion // Methods
+	}
+}
