@@ -1,213 +1,149 @@
 using System;
 using System.Collections.Generic;
 
+using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
+
 namespace Infragistics.Documents.Excel.CalcEngine
 {
 	/// <summary>
-	/// SUBTOTAL(function_num, ref1, ...): one of eleven aggregates over the cells of the references. 1 to 11 are
-	/// AVERAGE, COUNT, COUNTA, MAX, MIN, PRODUCT, STDEV, STDEVP, SUM, VAR and VARP; 101 to 111 are the same
-	/// and leave out the cells of hidden rows. Cells whose own formula calls SUBTOTAL are always left out, so
-	/// nested subtotals are not counted twice. The arguments after the first must be references.
+	/// SUBTOTAL(function_num, ref1, ...): the function the number picks (1 AVERAGE, 2 COUNT, 3 COUNTA, 4 MAX,
+	/// 5 MIN, 6 PRODUCT, 7 STDEV, 8 STDEVP, 9 SUM, 10 VAR, 11 VARP) over the cells of the references, leaving
+	/// out cells whose formulas hold SUBTOTAL themselves, and with 101 to 111 also the cells of hidden rows. A
+	/// number outside these gives #VALUE!.
 	/// </summary>
 	internal class UltraCalcFunctionSubtotal : BuiltInFunctionBase
 	{
-		#region Constants
-
-		private const int Average = 1;
-		private const int Count = 2;
-		private const int CountA = 3;
-		private const int Max = 4;
-		private const int Min = 5;
-		private const int Product = 6;
-		private const int StDev = 7;
-		private const int StDevP = 8;
-		private const int Sum = 9;
-		private const int Var = 10;
-		private const int VarP = 11;
-
-		// function_num above this leaves out the cells of hidden rows.
-		private const int IgnoreHiddenOffset = 100;
-
-		#endregion //Constants
-
-		#region Evaluate
-
 		protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
 		{
-			ExcelCalcValue[] arguments = new ExcelCalcValue[argumentCount];
-			for (int i = argumentCount - 1; i >= 0; i--)
-				arguments[i] = numberStack.Pop();
+			ExcelCalcValue[] references = new ExcelCalcValue[argumentCount - 1];
+			for (int i = references.Length - 1; i >= 0; i--)
+				references[i] = numberStack.Pop();
 
-			ExcelCalcValue functionArgument = arguments[0];
-			if (functionArgument.IsError)
-				return new ExcelCalcValue(functionArgument.ToErrorValue());
+			ExcelCalcValue functionValue = numberStack.Pop();
+			if (functionValue.IsError)
+				return new ExcelCalcValue(functionValue.ToErrorValue());
 
 			double functionNumber;
-			if (functionArgument.ToDouble(out functionNumber) == false)
+			if (functionValue.ToDouble(out functionNumber) == false)
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
 
 			int function = (int)Math.Truncate(functionNumber);
-			bool skipHiddenRows = false;
-			if (function > IgnoreHiddenOffset)
-			{
-				skipHiddenRows = true;
-				function -= IgnoreHiddenOffset;
-			}
+			bool skipHiddenRows = function > 100;
+			if (skipHiddenRows)
+				function -= 100;
 
-			if (function < Average || function > VarP)
+			if (function < 1 || function > 11)
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
 
-			List<ExcelCalcValue> cellValues = new List<ExcelCalcValue>();
-			for (int i = 1; i < argumentCount; i++)
+			List<double> numbers = new List<double>();
+			int nonEmptyCount = 0;
+			foreach (ExcelCalcValue reference in references)
 			{
-				ExcelCalcValue argument = arguments[i];
-				if (argument.IsReference == false)
-				{
-					if (argument.IsError)
-						return new ExcelCalcValue(argument.ToErrorValue());
+				if (reference.IsError)
+					return new ExcelCalcValue(reference.ToErrorValue());
 
-					return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
-				}
-
-				IExcelCalcReference reference = argument.ToReference();
-				if (reference.IsEnumerable)
+				List<ExcelCalcValue> values = new List<ExcelCalcValue>();
+				if (reference.IsReference)
 				{
-					foreach (IExcelCalcReference cell in reference.References)
-						UltraCalcFunctionSubtotal.AddCellValue(cellValues, cell, skipHiddenRows);
+					IExcelCalcReference calcReference = reference.ToReference();
+					List<IExcelCalcReference> cells = new List<IExcelCalcReference>();
+					if (calcReference.IsEnumerable)
+					{
+						foreach (IExcelCalcReference cell in calcReference.References)
+							cells.Add(cell);
+					}
+					else
+					{
+						cells.Add(calcReference);
+					}
+
+					foreach (IExcelCalcReference cell in cells)
+					{
+						if (ExcelCalcFunction.UsesSubtotals(cell))
+							continue;
+
+						if (skipHiddenRows && ExcelCalcFunction.IsHidden(cell, false, true))
+							continue;
+
+						values.Add(cell.Value);
+					}
 				}
 				else
 				{
-					UltraCalcFunctionSubtotal.AddCellValue(cellValues, reference, skipHiddenRows);
-				}
-			}
-
-			if (function == CountA)
-			{
-				int nonEmptyCount = 0;
-				foreach (ExcelCalcValue value in cellValues)
-				{
-					if (value.IsNull == false)
-						nonEmptyCount++;
+					ExcelCalcFunction.GetArguments(values, reference, false, false);
 				}
 
-				return new ExcelCalcValue((double)nonEmptyCount);
-			}
-
-			// The other aggregates take the numbers of the cells; text, logical values and empty cells are
-			// left out. COUNT passes over errors, the others give the first one.
-			List<double> numbers = new List<double>();
-			foreach (ExcelCalcValue value in cellValues)
-			{
-				if (value.IsError)
+				foreach (ExcelCalcValue value in values)
 				{
-					if (function == Count)
+					if (value.IsNull)
 						continue;
 
-					return new ExcelCalcValue(value.ToErrorValue());
-				}
+					nonEmptyCount++;
+					if (value.IsError)
+					{
+						if (function == 3)
+							continue;
 
-				if (value.IsNull || value.IsString || value.IsBoolean)
-					continue;
+						if (function != 2)
+							return new ExcelCalcValue(value.ToErrorValue());
 
-				double number;
-				if (value.ToDouble(out number))
+						continue;
+					}
+
+					double number;
+					if (value.IsString || value.IsBoolean || value.ToDouble(out number) == false)
+						continue;
+
 					numbers.Add(number);
+				}
 			}
 
 			switch (function)
 			{
-				case Average:
-					return UltraCalcFunctionAverage.Evaluate(numbers);
-
-				case Count:
+				case 1:
+					return numbers.Count == 0 ? new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Div)) : new ExcelCalcValue(CalcFunctionUtilities.Average(numbers));
+				case 2:
 					return new ExcelCalcValue((double)numbers.Count);
-
-				case Max:
-				case Min:
-					{
-						if (numbers.Count == 0)
-							return new ExcelCalcValue(0d);
-
-						double result = numbers[0];
-						foreach (double number in numbers)
-							result = function == Max ? Math.Max(result, number) : Math.Min(result, number);
-
-						return new ExcelCalcValue(result);
-					}
-
-				case Product:
+				case 3:
+					return new ExcelCalcValue((double)nonEmptyCount);
+				case 4:
+					return new ExcelCalcValue(numbers.Count == 0 ? 0d : UltraCalcFunctionSubtotal.Extreme(numbers, true));
+				case 5:
+					return new ExcelCalcValue(numbers.Count == 0 ? 0d : UltraCalcFunctionSubtotal.Extreme(numbers, false));
+				case 6:
 					return new ExcelCalcValue(CalcFunctionUtilities.Product(numbers));
-
-				case StDev:
-					return UltraCalcFunctionStdev.Evaluate(numbers, true);
-
-				case StDevP:
-					return UltraCalcFunctionStdev.Evaluate(numbers, false);
-
-				case Sum:
+				case 7:
+					return numbers.Count < 2 ? new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Div)) : new ExcelCalcValue(CalcFunctionUtilities.StDev(CalcFunctionUtilities.DevSq(numbers), numbers.Count, true));
+				case 8:
+					return numbers.Count < 1 ? new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Div)) : new ExcelCalcValue(CalcFunctionUtilities.StDev(CalcFunctionUtilities.DevSq(numbers), numbers.Count, false));
+				case 9:
 					return new ExcelCalcValue(CalcFunctionUtilities.Sum(numbers));
-
-				case Var:
-					return UltraCalcFunctionVar.Evaluate(numbers, true);
-
+				case 10:
+					return numbers.Count < 2 ? new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Div)) : new ExcelCalcValue(CalcFunctionUtilities.Var(numbers, true));
 				default:
-					return UltraCalcFunctionVar.Evaluate(numbers, false);
+					return numbers.Count < 1 ? new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Div)) : new ExcelCalcValue(CalcFunctionUtilities.Var(numbers, false));
 			}
 		}
 
-		// Adds the value of the cell unless its formula calls SUBTOTAL or it is in a hidden row that is to be
-		// left out.
-		private static void AddCellValue(List<ExcelCalcValue> cellValues, IExcelCalcReference cell, bool skipHiddenRows)
+		private static double Extreme(List<double> numbers, bool largest)
 		{
-			if (ExcelCalcFunction.UsesSubtotals(cell))
-				return;
+			double result = numbers[0];
+			foreach (double number in numbers)
+				result = largest ? Math.Max(result, number) : Math.Min(result, number);
 
-			if (skipHiddenRows && ExcelCalcFunction.IsHidden(cell, false, true))
-				return;
-
-			cellValues.Add(cell.Value);
+			return result;
 		}
 
-		#endregion //Evaluate
+		public override string Name => "subtotal";
 
-		#region CanParameterBeEnumerable
+		public override int MinArgs => 2;
 
-		public override bool CanParameterBeEnumerable(int parameterIndex)
-		{
-			return parameterIndex > 0;
-		}
+		public override int MaxArgs => 255;
 
-		#endregion //CanParameterBeEnumerable
-
-		#region WillParameterBeDereferenced
-
-		/// <summary>
-		/// The references are read cell by cell here (their rows and formulas are looked at), so they are
-		/// passed as references; function_num is a value.
-		/// </summary>
+		// The references are read cell by cell, not as their values.
 		internal override bool WillParameterBeDereferenced(int parameterIndex)
 		{
 			return parameterIndex == 0;
 		}
-
-		#endregion //WillParameterBeDereferenced
-
-		#region Name
-
-		public override string Name { get { return "subtotal"; } }
-
-		#endregion //Name
-
-		#region MinArgs
-
-		public override int MinArgs { get { return 2; } }
-
-		#endregion //MinArgs
-
-		#region MaxArgs
-
-		public override int MaxArgs { get { return 255; } }
-
-		#endregion //MaxArgs
 	}
 }
