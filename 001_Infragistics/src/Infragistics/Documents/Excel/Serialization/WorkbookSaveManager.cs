@@ -841,7 +841,7 @@ namespace Infragistics.Documents.Excel.Serialization
 						{
 							for (int i = 0; i < f.PostfixTokenList.Length; i++)
 							{
-								Token t = f.PostfixTokenList[i];
+								FormulaToken t = f.PostfixTokenList[i];
                                 NameXToken xToken = t as NameXToken;
 								if (null != xToken)
 								{
