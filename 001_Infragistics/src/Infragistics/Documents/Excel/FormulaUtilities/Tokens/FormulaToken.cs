@@ -6,7 +6,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 	/// A token of a parsed formula (MS-XLS, the Ptg structures): formulas are kept as their tokens in
 	/// postfix order.
 	/// </summary>
-	internal abstract class FormulaToken
+	internal abstract partial class FormulaToken
 	{
 		#region Member Variables
 
