@@ -313,6 +313,15 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 			set { this._currentTokenIndex = value; }
 		}
 
+		/// <summary>
+		/// Gets the tokens VisitAllHelper walks: the postfix tokens of the context's formula, unless a visitor
+		/// gives other tokens (as the resolver of IF/CHOOSE skips does for a token list being built).
+		/// </summary>
+		protected virtual FormulaToken[] PostfixTokenList
+		{
+			get { return this.context.Formula.PostfixTokenList; }
+		}
+
 		#endregion // Properties
 
 		#region Methods
@@ -327,7 +336,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 			invalidTokenOffset = null;
 			this.errorTokenIndex = null;
 
-			FormulaToken[] tokens = this.context.Formula.PostfixTokenList;
+			FormulaToken[] tokens = this.PostfixTokenList;
 
 			for ( this._currentTokenIndex = 0; this._currentTokenIndex < tokens.Length; this._currentTokenIndex++ )
 			{
