@@ -91,6 +91,17 @@ namespace Infragistics.Documents.Excel
 
 		#region Methods
 
+		/// <summary>
+		/// Gets the formula the interior cells show: =TABLE(row input cell, column input cell), a cell left
+		/// out when the table has none (=TABLE(,A1)).
+		/// </summary>
+		internal string GetDisplayFormula()
+		{
+			return "=TABLE(" +
+				( this.rowInputCell != null ? WorksheetCell.GetCellAddressString( this.rowInputCell.RowIndex, this.rowInputCell.ColumnIndex ) : string.Empty ) + "," +
+				( this.columnInputCell != null ? WorksheetCell.GetCellAddressString( this.columnInputCell.RowIndex, this.columnInputCell.ColumnIndex ) : string.Empty ) + ")";
+		}
+
 		internal CellCalcReference GetColumnInputCellReference()
 		{
 			return WorksheetDataTable.GetCellReference( this.columnInputCell );
