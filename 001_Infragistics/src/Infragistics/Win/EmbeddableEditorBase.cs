@@ -94,13 +94,13 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>True while the editor enters edit mode.</summary>
-		protected bool IsEnteringEditMode
+		protected internal bool IsEnteringEditMode
 		{
 			get { return this.inEnterEditMode; }
 		}
 
 		/// <summary>True while the editor leaves edit mode.</summary>
-		protected bool IsExitingEditMode
+		protected internal bool IsExitingEditMode
 		{
 			get { return this.inExitEditMode; }
 		}
@@ -146,11 +146,16 @@ namespace Infragistics.Win
 		{
 			get
 			{
+				if (this.expectedType != null)
+					return this.expectedType;
 				if (this.elementBeingEdited == null)
 					return typeof(object);
 				return this.elementBeingEdited.Owner.GetDataType(this.elementBeingEdited.OwnerContext);
 			}
+			set { this.expectedType = value; }
 		}
+
+		private Type expectedType;
 
 		/// <summary>True if the editor can take the focus.</summary>
 		public virtual bool CanFocus { get { return false; } }
@@ -221,7 +226,15 @@ namespace Infragistics.Win
 			try
 			{
 				element.OnBeforeEnterEditMode();
-				this.OnBeforeEnterEditMode(ref cancel);
+				this.isInOnBeforeEnterEditMode = true;
+				try
+				{
+					this.OnBeforeEnterEditMode(ref cancel);
+				}
+				finally
+				{
+					this.isInOnBeforeEnterEditMode = false;
+				}
 				if (cancel)
 					return false;
 
@@ -299,7 +312,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>Raises ValueChanged.</summary>
-		protected virtual void RaiseValueChangedEvent()
+		protected internal virtual void RaiseValueChangedEvent()
 		{
 			if (this.ValueChanged != null)
 				this.ValueChanged(this, EventArgs.Empty);
@@ -357,6 +370,52 @@ namespace Infragistics.Win
 		/// Converts a value in the given direction: the data filter first, when there is one, and the
 		/// editor's own conversion when the filter does not handle it.
 		/// </summary>
+		/// <summary>
+		/// The value converted in the direction through the data filter (whatever the conversion's outcome).
+		/// </summary>
+		public object GetDataFilteredDestinationValue(object sourceVal, ConversionDirection direction, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			bool isValidConversion;
+
+			return this.GetDataFilteredDestinationValue(sourceVal, direction, out isValidConversion, owner, ownerContext);
+		}
+
+		/// <summary>
+		/// The owner's or editor's value (as <see cref="GetDataFilteredDestinationValue(ConversionDirection, EmbeddableEditorOwnerBase, object)"/>)
+		/// converted in the direction, and whether the conversion succeeded.
+		/// </summary>
+		public object GetDataFilteredDestinationValue(ConversionDirection direction, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			object sourceVal;
+
+			if ((direction == ConversionDirection.EditorToOwner || direction == ConversionDirection.EditorToDisplay) && this.IsInEditMode)
+				sourceVal = this.GetEditorValue();
+			else if (direction == ConversionDirection.DisplayToEditor && this.IsInEditMode)
+				sourceVal = this.CurrentEditText;
+			else
+				sourceVal = owner != null ? owner.GetValue(ownerContext) : null;
+
+			return this.GetDataFilteredDestinationValue(sourceVal, direction, out isValidConversion, owner, ownerContext);
+		}
+
+		/// <summary>
+		/// The owner's value (or, in edit mode, the editor's for the editor-side directions) converted in
+		/// the direction through the data filter.
+		/// </summary>
+		public object GetDataFilteredDestinationValue(ConversionDirection direction, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			object sourceVal;
+
+			if ((direction == ConversionDirection.EditorToOwner || direction == ConversionDirection.EditorToDisplay) && this.IsInEditMode)
+				sourceVal = this.GetEditorValue();
+			else
+				sourceVal = owner != null ? owner.GetValue(ownerContext) : null;
+
+			bool isValidConversion;
+
+			return this.GetDataFilteredDestinationValue(sourceVal, direction, out isValidConversion, owner, ownerContext);
+		}
+
 		public object GetDataFilteredDestinationValue(object sourceVal, ConversionDirection direction, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			Type destinationType = direction == ConversionDirection.EditorToOwner ? owner.GetDataType(ownerContext) : (direction == ConversionDirection.EditorToDisplay ? typeof(string) : null);
@@ -556,6 +615,36 @@ namespace Infragistics.Win
 		{
 		}
 
+		/// <summary>True while OnBeforeEnterEditMode runs.</summary>
+		internal bool isInOnBeforeEnterEditMode;
+
+		private int lastDpi;
+
+		/// <summary>
+		/// Tells the editor of a DPI other than the one it last drew for (its cached images are then
+		/// made again).
+		/// </summary>
+		internal void VerifyDpi(int dpi)
+		{
+			if (dpi == this.lastDpi)
+				return;
+
+			bool changed = this.lastDpi != 0;
+
+			this.lastDpi = dpi;
+
+			if (changed)
+				this.NotifyDpiChanged();
+		}
+
+		/// <summary>The ink provider of the owner's control (through its control element).</summary>
+		protected IInkProvider GetInkProvider(EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			Control control = owner != null ? owner.GetControl(ownerContext) : null;
+
+			return control != null ? InkProviderManager.GetInkProvider(control) : null;
+		}
+
 		/// <summary>Handles a key message the owner forwards; false when not handled.</summary>
 		protected internal virtual bool ProcessForwardedKeyMessage(ref Message m)
 		{
@@ -614,11 +703,31 @@ namespace Infragistics.Win
 		public event EventHandler SelectionChanged;
 
 		/// <summary>Raises <see cref="SelectionChanged"/>.</summary>
-		protected virtual void RaiseSelectionChangedEvent()
+		protected internal virtual void RaiseSelectionChangedEvent()
 		{
 			EventHandler handler = this.SelectionChanged;
 			if (handler != null)
 				handler(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// The owner's value as the value the editor edits (through the data filter).
+		/// </summary>
+		protected internal object ValueToDataValue(object value, Type destinationType, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			object converted = this.ValueToDataValue(value, owner, ownerContext);
+
+			if (converted == null || converted is DBNull || destinationType == null || destinationType.IsInstanceOfType(converted))
+				return converted;
+
+			try
+			{
+				return Infragistics.Shared.Serialization.Utils.ConvertValue(converted, destinationType);
+			}
+			catch (Exception)
+			{
+				return converted;
+			}
 		}
 
 		/// <summary>
@@ -1198,6 +1307,8 @@ namespace Infragistics.Win
 				DropDownButton,
 				InkButton,
 				ValueList,
+				EditorButton,
+				SpinButtonItem,
 				Other
 			}
 
