@@ -3,7 +3,7 @@ using System;
 namespace Infragistics.Documents.Excel
 {
 	// Written from its callers (Worksheet : Sheet, CustomViewDisplayOptions, the .xlsx worksheet part manager): the
-	// display options of a worksheet, with the view it is shown in and the zoom of each view (ECMA-376 Part 1,
+	// display options of a worksheet, with the zoom of each view (ECMA-376 Part 1,
 	// 18.3.1.87 sheetView: view, zoomScaleNormal, zoomScalePageLayoutView, zoomScaleSheetLayoutView; Excel keeps a zoom
 	// from 10 to 400 percent).
 	public class WorksheetDisplayOptions : DisplayOptions
@@ -13,7 +13,6 @@ namespace Infragistics.Documents.Excel
 		private const int DefaultMagnification = 100;
 
 		private readonly bool _isSheetOptions;
-		private WorksheetView _view = WorksheetView.Normal;
 		private int _magnificationInNormalView = DefaultMagnification;
 		private int _magnificationInPageLayoutView = DefaultMagnification;
 		private int _magnificationInPageBreakView = DefaultMagnification;
@@ -52,15 +51,36 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
-		/// The view the worksheet is shown in.
+		/// The zoom, in percent, of the view the worksheet is shown in.
 		/// </summary>
-		public WorksheetView View
+		internal int CurrentMagnificationLevel
 		{
-			get { return _view; }
+			get
+			{
+				switch ( this.View )
+				{
+					case WorksheetView.PageLayout:
+						return _magnificationInPageLayoutView;
+					case WorksheetView.PageBreakPreview:
+						return _magnificationInPageBreakView;
+					default:
+						return _magnificationInNormalView;
+				}
+			}
 			set
 			{
-				Utilities.VerifyEnumValue( value );
-				_view = value;
+				switch ( this.View )
+				{
+					case WorksheetView.PageLayout:
+						this.MagnificationInPageLayoutView = value;
+						break;
+					case WorksheetView.PageBreakPreview:
+						this.MagnificationInPageBreakView = value;
+						break;
+					default:
+						this.MagnificationInNormalView = value;
+						break;
+				}
 			}
 		}
 
@@ -77,10 +97,17 @@ namespace Infragistics.Documents.Excel
 			if ( source == null )
 				return;
 
-			_view = source._view;
 			_magnificationInNormalView = source._magnificationInNormalView;
 			_magnificationInPageLayoutView = source._magnificationInPageLayoutView;
 			_magnificationInPageBreakView = source._magnificationInPageBreakView;
+		}
+
+		protected override void ResetCore()
+		{
+			base.ResetCore();
+			_magnificationInNormalView = DefaultMagnification;
+			_magnificationInPageLayoutView = DefaultMagnification;
+			_magnificationInPageBreakView = DefaultMagnification;
 		}
 
 		internal override bool IsSheetOptions
