@@ -7,6 +7,14 @@ namespace Infragistics.Documents.Excel
 	public partial class WorksheetRegion
 	{
 		/// <summary>
+		/// The address of the region.
+		/// </summary>
+		internal WorksheetRegionAddress Address
+		{
+			get { return new WorksheetRegionAddress( this.FirstRow, this.LastRow, (short)this.FirstColumn, (short)this.LastColumn ); }
+		}
+
+		/// <summary>
 		/// The region as formula text in the reference mode, with the worksheet's name in front when
 		/// includeWorksheetName is true (quoted when the name is not a plain word), and with relative or absolute rows
 		/// and columns.
@@ -17,7 +25,7 @@ namespace Infragistics.Documents.Excel
 			if ( includeWorksheetName && this.Worksheet != null )
 				sheetName = FormatSheetName( this.Worksheet.Name ) + "!";
 
-			WorksheetRegionAddress address = new WorksheetRegionAddress( this.FirstRow, this.LastRow, (short)this.FirstColumn, (short)this.LastColumn );
+			WorksheetRegionAddress address = this.Address;
 			WorkbookFormat format = this.Worksheet != null && this.Worksheet.Workbook != null ? this.Worksheet.Workbook.CurrentFormat : WorkbookFormat.Excel2007;
 			return address.ToString( useRelativeRow, useRelativeColumn, format, cellReferenceMode, sheetName );
 		}

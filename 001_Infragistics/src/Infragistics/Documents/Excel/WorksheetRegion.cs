@@ -70,9 +70,30 @@ namespace Infragistics.Documents.Excel
 			get { return _firstColumn; }
 		}
 
+		internal short FirstColumnInternal
+		{
+			get { return (short)_firstColumn; }
+		}
+
 		public int FirstRow
 		{
 			get { return _firstRow; }
+		}
+
+		/// <summary>
+		/// The number of rows of the region.
+		/// </summary>
+		internal int Height
+		{
+			get { return _lastRow - _firstRow + 1; }
+		}
+
+		/// <summary>
+		/// Whether the region is one cell.
+		/// </summary>
+		internal bool IsSingleCell
+		{
+			get { return _firstRow == _lastRow && _firstColumn == _lastColumn; }
 		}
 
 		public int LastColumn
@@ -80,9 +101,30 @@ namespace Infragistics.Documents.Excel
 			get { return _lastColumn; }
 		}
 
+		internal short LastColumnInternal
+		{
+			get { return (short)_lastColumn; }
+		}
+
 		public int LastRow
 		{
 			get { return _lastRow; }
+		}
+
+		/// <summary>
+		/// The first row of the region (made when it does not exist yet).
+		/// </summary>
+		internal WorksheetRow TopRow
+		{
+			get { return _worksheet.Rows[ _firstRow ]; }
+		}
+
+		/// <summary>
+		/// The number of columns of the region.
+		/// </summary>
+		internal int Width
+		{
+			get { return _lastColumn - _firstColumn + 1; }
 		}
 
 		public Worksheet Worksheet
@@ -93,6 +135,30 @@ namespace Infragistics.Documents.Excel
 		#endregion // Properties
 
 		#region Methods
+
+		/// <summary>
+		/// Whether the cell is in the region.
+		/// </summary>
+		internal bool Contains( int rowIndex, int columnIndex )
+		{
+			return _firstRow <= rowIndex && rowIndex <= _lastRow && _firstColumn <= columnIndex && columnIndex <= _lastColumn;
+		}
+
+		/// <summary>
+		/// Whether the region and the other region (of any worksheet) have a cell in common.
+		/// </summary>
+		internal bool IntersectsWith( WorksheetRegion region )
+		{
+			return region != null && this.IntersectsWith( region._firstRow, region._firstColumn, region._lastRow, region._lastColumn );
+		}
+
+		/// <summary>
+		/// Whether the region and the rows and columns given have a cell in common.
+		/// </summary>
+		internal bool IntersectsWith( int firstRow, int firstColumn, int lastRow, int lastColumn )
+		{
+			return firstRow <= _lastRow && _firstRow <= lastRow && firstColumn <= _lastColumn && _firstColumn <= lastColumn;
+		}
 
 		/// <summary>
 		/// The A1 reference of the region (one cell: "B2", otherwise "B2:D5").
@@ -114,5 +180,42 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // Methods
+
+		#region HorizontalSorter
+
+		/// <summary>
+		/// Orders regions by first row, then first column, then last row, then last column (the order the worksheet
+		/// keeps its cached regions in).
+		/// </summary>
+		internal class HorizontalSorter : System.Collections.Generic.IComparer<WorksheetRegion>
+		{
+			internal static readonly HorizontalSorter Instance = new HorizontalSorter();
+
+			private HorizontalSorter()
+			{
+			}
+
+			public int Compare( WorksheetRegion x, WorksheetRegion y )
+			{
+				if ( x == y )
+					return 0;
+				if ( x == null )
+					return -1;
+				if ( y == null )
+					return 1;
+
+				int result = x._firstRow.CompareTo( y._firstRow );
+				if ( result == 0 )
+					result = x._firstColumn.CompareTo( y._firstColumn );
+				if ( result == 0 )
+					result = x._lastRow.CompareTo( y._lastRow );
+				if ( result == 0 )
+					result = x._lastColumn.CompareTo( y._lastColumn );
+
+				return result;
+			}
+		}
+
+		#endregion // HorizontalSorter
 	}
 }
