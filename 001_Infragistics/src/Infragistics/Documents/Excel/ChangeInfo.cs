@@ -264,10 +264,11 @@ namespace Infragistics.Documents.Excel
 
 		internal void OnChange( TContext context, bool createUndoUnitIfUndoable, TValue oldValue, TValue newValue )
 		{
-			IWorkbookOwner owner = ChangeInfo.GetOwner( ChangeInfo.GetWorkbook( context ) );
+			Workbook workbook = ChangeInfo.GetWorkbook( context );
+			IWorkbookOwner owner = ChangeInfo.GetOwner( workbook );
 
 			if ( owner != null )
-				owner.OnChange( context, createUndoUnitIfUndoable && this.IsUndoable, oldValue, newValue, this );
+				owner.OnChange( context, createUndoUnitIfUndoable && this.IsUndoable && !workbook.PreventUndoUnitCreation, oldValue, newValue, this );
 
 			ChangeInfo.RaisePropertyChanged( context, this.Name );
 		}

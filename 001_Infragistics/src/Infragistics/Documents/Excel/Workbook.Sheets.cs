@@ -17,6 +17,7 @@ namespace Infragistics.Documents.Excel
 		private WorkbookWindowOptions windowOptions;
 		private IWorkbookOwner owner;
 		private CustomViewCollection customViews;
+		private bool preventUndoUnitCreation;
 
 		#endregion // Member Variables
 
@@ -39,6 +40,16 @@ namespace Infragistics.Documents.Excel
 		internal bool HasCustomViews
 		{
 			get { return this.customViews != null && this.customViews.Count > 0; }
+		}
+
+		/// <summary>
+		/// While true, the changes made are reported to the owner without undo units (set during shifts and loads,
+		/// which record one unit for the whole operation).
+		/// </summary>
+		internal bool PreventUndoUnitCreation
+		{
+			get { return this.preventUndoUnitCreation; }
+			set { this.preventUndoUnitCreation = value; }
 		}
 
 		internal bool HasOwner
@@ -86,6 +97,38 @@ namespace Infragistics.Documents.Excel
 		#endregion // Properties
 
 		#region Methods
+
+		/// <summary>
+		/// The sheet with the identifier (the sheetId of the workbook part), or null.
+		/// </summary>
+		internal Sheet GetSheetById( ushort sheetId )
+		{
+			foreach ( Sheet sheet in this.Sheets )
+			{
+				if ( sheet.SheetId == sheetId )
+					return sheet;
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// Begins a change of several steps on a sheet that the owner records as one (null when no owner records it);
+		/// the value returned goes to <see cref="OnTransactionalChangeEnd"/>.
+		/// </summary>
+		internal object OnTransactionalChangeBegin( Sheet sheet, ExcelChangeAction changeType, string name = null )
+		{
+			if ( this.owner == null )
+				return null;
+
+			return this.owner.OnTransactionalChangeBegin( changeType, name );
+		}
+
+		internal void OnTransactionalChangeEnd( object beginReturnValue )
+		{
+			if ( this.owner != null && beginReturnValue != null )
+				this.owner.OnTransactionalChangeEnd( beginReturnValue );
+		}
 
 		/// <summary>
 		/// Called by the workbook's protection when it is protected or unprotected. Nothing of the workbook in the
