@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Security;
@@ -131,5 +133,107 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // VerifyEnumValue
+
+		#region BinarySearch
+
+		/// <summary>
+		/// Searches a sorted list of weak references (references whose target is gone are dropped first) for the item.
+		/// Returns the index of an equal item (found is set to it), or the complement of the index the item would be
+		/// inserted at; with allowDuplicates an equal item still gives the complement of an insertion index, after the
+		/// equal items.
+		/// </summary>
+		internal static int BinarySearch<T>( List<WeakReference> list, T item, IComparer<T> comparer, bool allowDuplicates, out T found )
+			where T : class
+		{
+			for ( int i = list.Count - 1; i >= 0; i-- )
+			{
+				if ( Utilities.GetWeakReferenceTarget( list[ i ] ) == null )
+					list.RemoveAt( i );
+			}
+
+			found = null;
+			int low = 0;
+			int high = list.Count - 1;
+			while ( low <= high )
+			{
+				int middle = low + ( high - low ) / 2;
+				T current = (T)Utilities.GetWeakReferenceTarget( list[ middle ] );
+				int comparison = comparer.Compare( current, item );
+				if ( comparison == 0 )
+				{
+					found = current;
+					if ( !allowDuplicates )
+						return middle;
+
+					low = middle + 1;
+				}
+				else if ( comparison < 0 )
+				{
+					low = middle + 1;
+				}
+				else
+				{
+					high = middle - 1;
+				}
+			}
+
+			return ~low;
+		}
+
+		#endregion // BinarySearch
+
+		#region ColorFromArgb
+
+		internal static Color ColorFromArgb( int red, int green, int blue )
+		{
+			return Color.FromArgb( red, green, blue );
+		}
+
+		#endregion // ColorFromArgb
+
+		#region ToColorInfo
+
+		internal static WorkbookColorInfo ToColorInfo( Color color )
+		{
+			return new WorkbookColorInfo( color );
+		}
+
+		#endregion // ToColorInfo
+
+		#region VerifyColumnIndex / VerifyRowIndex
+
+		/// <summary>
+		/// Throws an ArgumentOutOfRangeException when the column index is outside the columns of the worksheet's format.
+		/// </summary>
+		internal static void VerifyColumnIndex( Worksheet worksheet, int columnIndex, string paramName )
+		{
+			if ( columnIndex < 0 || Workbook.GetMaxColumnCount( Utilities.GetFormat( worksheet ) ) <= columnIndex )
+				throw Utilities.CreateArgumentOutOfRangeException( paramName, columnIndex, Utilities.GetString( "LE_ArgumentOutOfRangeException_ColumnIndex" ) );
+		}
+
+		/// <summary>
+		/// Throws an ArgumentOutOfRangeException when the row index is outside the rows of the worksheet's format.
+		/// </summary>
+		internal static void VerifyRowIndex( Worksheet worksheet, int rowIndex, string paramName )
+		{
+			if ( rowIndex < 0 || Workbook.GetMaxRowCount( Utilities.GetFormat( worksheet ) ) <= rowIndex )
+				throw Utilities.CreateArgumentOutOfRangeException( paramName, rowIndex, Utilities.GetString( "LE_ArgumentOutOfRangeException_RowIndex" ) );
+		}
+
+		private static WorkbookFormat GetFormat( Worksheet worksheet )
+		{
+			return worksheet.Workbook == null ? WorkbookFormat.Excel2007 : worksheet.Workbook.CurrentFormat;
+		}
+
+		#endregion // VerifyColumnIndex / VerifyRowIndex
+
+		#region VerifyWorksheetColumnWidthUnit
+
+		internal static void VerifyWorksheetColumnWidthUnit( WorksheetColumnWidthUnit units )
+		{
+			Utilities.VerifyEnumValue( units );
+		}
+
+		#endregion // VerifyWorksheetColumnWidthUnit
 	}
 }

@@ -73,7 +73,7 @@ namespace Infragistics.Documents.Excel.Filtering
 		internal override bool MeetsCriteria(Worksheet worksheet, WorksheetRow row, int rowIndex, short columnIndex)
 		{
 			double number;
-			if (!Filter.TryGetNumber(worksheet.Workbook, Filter.GetCellValue(row, columnIndex), out number))
+			if (!Utilities.TryGetNumericValue(worksheet.Workbook, Filter.GetCellValue(row, columnIndex), out number))
 				return false;
 
 			return _type == AverageFilterType.AboveAverage ? number > _average : number < _average;
@@ -86,7 +86,7 @@ namespace Infragistics.Documents.Excel.Filtering
 			foreach (WorksheetRow row in worksheet.Rows.GetItemsInRange(firstRowIndex, lastRowIndex))
 			{
 				double number;
-				if (Filter.TryGetNumber(worksheet.Workbook, Filter.GetCellValue(row, columnIndex), out number))
+				if (Utilities.TryGetNumericValue(worksheet.Workbook, Filter.GetCellValue(row, columnIndex), out number))
 				{
 					sum += number;
 					count++;

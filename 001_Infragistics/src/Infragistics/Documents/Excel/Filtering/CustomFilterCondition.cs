@@ -5,6 +5,7 @@ namespace Infragistics.Documents.Excel.Filtering
 	using System.Text;
 	using System.Text.RegularExpressions;
 	using Infragistics.Documents.Excel;
+	using Infragistics.Documents.Excel.CalcEngine;
 	using Infragistics.Documents.Excel.Serialization;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
@@ -56,7 +57,11 @@ namespace Infragistics.Documents.Excel.Filtering
 			filterOperator = _operator;
 			value = _value;
 			if (_value is DateTime)
-				value = Filter.DateToSerial(saveManager != null ? saveManager.Workbook : null, (DateTime)_value);
+			{
+				double? serial = ExcelCalcValue.DateTimeToExcelDate(saveManager != null ? saveManager.Workbook : null, (DateTime)_value);
+				if (serial.HasValue)
+					value = serial.Value;
+			}
 		}
 
 		internal bool HasSameData(CustomFilterCondition other)
@@ -67,9 +72,9 @@ namespace Infragistics.Documents.Excel.Filtering
 		internal bool MeetsCriteria(Workbook workbook, object cellValue, string cellText)
 		{
 			double conditionNumber, cellNumber;
-			if (Filter.TryGetNumber(workbook, _value, out conditionNumber))
+			if (Utilities.TryGetNumericValue(workbook, _value, out conditionNumber))
 			{
-				if (!Filter.TryGetNumber(workbook, cellValue, out cellNumber))
+				if (!Utilities.TryGetNumericValue(workbook, cellValue, out cellNumber))
 					return _operator == ST_FilterOperator.notEqual;
 
 				return Compare(cellNumber.CompareTo(conditionNumber));

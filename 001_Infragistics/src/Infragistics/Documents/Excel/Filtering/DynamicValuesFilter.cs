@@ -2,6 +2,7 @@ namespace Infragistics.Documents.Excel.Filtering
 {
 	using System;
 	using Infragistics.Documents.Excel;
+	using Infragistics.Documents.Excel.CalcEngine;
 	using Infragistics.Documents.Excel.Serialization;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
@@ -43,11 +44,10 @@ namespace Infragistics.Documents.Excel.Filtering
 			Workbook workbook = loadManager != null ? loadManager.Workbook : null;
 			DateTime? valDate = null;
 			DateTime? maxValDate = null;
-			DateTime date;
-			if (val.HasValue && Filter.TrySerialToDate(workbook, val.Value, out date))
-				valDate = date;
-			if (maxVal.HasValue && Filter.TrySerialToDate(workbook, maxVal.Value, out date))
-				maxValDate = date;
+			if (val.HasValue)
+				valDate = ExcelCalcValue.ExcelDateToDateTime(workbook, val.Value);
+			if (maxVal.HasValue)
+				maxValDate = ExcelCalcValue.ExcelDateToDateTime(workbook, maxVal.Value);
 
 			return CreateDynamicValuesFilter(owner, type, val, valDate, maxValDate);
 		}

@@ -2,6 +2,7 @@ namespace Infragistics.Documents.Excel.Filtering
 {
 	using System;
 	using Infragistics.Documents.Excel;
+	using Infragistics.Documents.Excel.CalcEngine;
 
 	// Written from its callers (the worksheet's filter reapply, the filter settings, the filter classes of this folder
 	// and the .xlsx table part manager): the base of the filters of a column of a filter area.
@@ -89,72 +90,23 @@ namespace Infragistics.Documents.Excel.Filtering
 		}
 
 		/// <summary>
-		/// The number a cell value stands for: a number, or a date as its serial number in the workbook's date
-		/// system.
-		/// </summary>
-		internal static bool TryGetNumber(Workbook workbook, object value, out double number)
-		{
-			if (value is DateTime)
-			{
-				number = DateToSerial(workbook, (DateTime)value);
-				return true;
-			}
-
-			if (value is double || value is float || value is int || value is long || value is short || value is byte ||
-				value is decimal || value is uint || value is ulong || value is ushort || value is sbyte)
-			{
-				number = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
-				return true;
-			}
-
-			number = 0;
-			return false;
-		}
-
-		/// <summary>
 		/// The date a cell value stands for: a date, or a number as a serial date of the workbook's date system.
 		/// </summary>
-		internal static bool TryGetDate(Workbook workbook, object value, out DateTime date)
+		internal static bool TryGetDate( Workbook workbook, object value, out DateTime date )
 		{
-			if (value is DateTime)
+			if ( value is DateTime )
 			{
 				date = (DateTime)value;
 				return true;
 			}
 
 			double number;
-			if (TryGetNumber(workbook, value, out number))
-				return TrySerialToDate(workbook, number, out date);
+			DateTime? converted = null;
+			if ( Utilities.TryGetNumericValue( workbook, value, out number ) )
+				converted = ExcelCalcValue.ExcelDateToDateTime( workbook, number );
 
-			date = DateTime.MinValue;
-			return false;
-		}
-
-		// Serial dates (ECMA-376 Part 1, 18.17.4.1): in the 1900 system day 1 is 1900-01-01 and day 60 is the
-		// 1900-02-29 the system counts; in the 1904 system day 0 is 1904-01-01.
-		internal static double DateToSerial(Workbook workbook, DateTime date)
-		{
-			if (workbook != null && workbook.DateSystem == DateSystem.From1904)
-				return (date - new DateTime(1904, 1, 1)).TotalDays;
-
-			double serial = (date - new DateTime(1899, 12, 30)).TotalDays;
-			return serial < 61 ? serial - 1 : serial;
-		}
-
-		internal static bool TrySerialToDate(Workbook workbook, double serial, out DateTime date)
-		{
-			date = DateTime.MinValue;
-			if (double.IsNaN(serial) || double.IsInfinity(serial) || serial < 0 || serial >= 2958466)
-				return false;
-
-			if (workbook != null && workbook.DateSystem == DateSystem.From1904)
-			{
-				date = new DateTime(1904, 1, 1).AddDays(serial);
-				return true;
-			}
-
-			date = new DateTime(1899, 12, 30).AddDays(serial < 61 ? serial + 1 : serial);
-			return true;
+			date = converted.GetValueOrDefault();
+			return converted.HasValue;
 		}
 
 		#endregion // Cell value helpers

@@ -106,7 +106,7 @@ namespace Infragistics.Documents.Excel.Filtering
 		internal override bool MeetsCriteria(Worksheet worksheet, WorksheetRow row, int rowIndex, short columnIndex)
 		{
 			double number;
-			if (!Filter.TryGetNumber(worksheet.Workbook, Filter.GetCellValue(row, columnIndex), out number))
+			if (!Utilities.TryGetNumericValue(worksheet.Workbook, Filter.GetCellValue(row, columnIndex), out number))
 				return false;
 
 			return this.IsTop ? number >= _referenceValue : number <= _referenceValue;
@@ -118,7 +118,7 @@ namespace Infragistics.Documents.Excel.Filtering
 			foreach (WorksheetRow row in worksheet.Rows.GetItemsInRange(firstRowIndex, lastRowIndex))
 			{
 				double number;
-				if (Filter.TryGetNumber(worksheet.Workbook, Filter.GetCellValue(row, columnIndex), out number))
+				if (Utilities.TryGetNumericValue(worksheet.Workbook, Filter.GetCellValue(row, columnIndex), out number))
 					numbers.Add(number);
 			}
 
