@@ -42,30 +42,30 @@ namespace Infragistics.Documents.Excel
 
             ChangeInfo.PopulateArray(changeInfos, 3,
                 CreateCellCommentChangeInfo<int>("DeleteCellComments", (ExcelChangeAction)WorksheetChangeAction.DeleteCellComments,
-                    delegate(CellCommentDeleteChangeContext a) { return a.Count; },
-                    delegate(CellCommentDeleteChangeContext a, int v) { a.DeleteCellCommentsCore(v); }, null, true, true, WorksheetPermissions.None));
+                    delegate(CellCommentDeleteChangeContext a) { return a._deletedComments.Length; },
+                    delegate(CellCommentDeleteChangeContext a, int v) { UndoCellCommentDelete(a, v); }, null, true, true, WorksheetPermissions.None));
 
             ChangeInfo.PopulateArray(changeInfos, 4,
                 CreateCellChangeInfo<string>("DeleteCells", (ExcelChangeAction)WorksheetChangeAction.DeleteCells,
                     delegate(CellInsertDeleteChangeContext a) {
-                        Workbook workbook = a.Owner.Workbook;
+                        Workbook workbook = a._worksheet.Workbook;
                         return workbook != null
-                            ? workbook.GetFormattedRegionAddress(a.FirstRowIndex, a.FirstColumnIndex, a.LastRowIndex, a.LastColumnIndex)
-                            : Utilities.GetFormattedRegionAddressR1C1(a.FirstRowIndex, a.FirstColumnIndex, a.LastRowIndex, a.LastColumnIndex, a.Owner.Culture);
+                            ? workbook.GetFormattedRegionAddress(a.Address.FirstRowIndex, a.Address.FirstColumnIndex, a.Address.LastRowIndex, a.Address.LastColumnIndex)
+                            : Utilities.GetFormattedRegionAddressR1C1(a.Address.FirstRowIndex, a.Address.FirstColumnIndex, a.Address.LastRowIndex, a.Address.LastColumnIndex, a._worksheet.Culture);
                     },
-                    delegate(CellInsertDeleteChangeContext a, string v) { a.DeleteCellsCore(); }, null, true, true, WorksheetPermissions.None));
+                    delegate(CellInsertDeleteChangeContext a, string v) { UndoCellDelete(a, v); }, null, true, true, WorksheetPermissions.None));
 
             // Hide columns
             ChangeInfo.PopulateArray(changeInfos, 5,
                 CreateHideUnhideRowsAndColumnsChangeInfo<string>("Hidden", (ExcelChangeAction)WorksheetChangeAction.HideUnhideColumns,
                     delegate(HideUnhideChangeContext a) { return a.GetAddress(); },
-                    delegate(HideUnhideChangeContext a, string v) { a.SetHidden(); }, null, true, true, WorksheetPermissions.None));
+                    delegate(HideUnhideChangeContext a, string v) { UndoHideColumns(a, v); }, null, true, true, WorksheetPermissions.None));
 
             // Hide rows
             ChangeInfo.PopulateArray(changeInfos, 6,
                 CreateHideUnhideRowsAndColumnsChangeInfo<string>("Hidden", (ExcelChangeAction)WorksheetChangeAction.HideUnhideRows,
                     delegate(HideUnhideChangeContext a) { return a.GetAddress(); },
-                    delegate(HideUnhideChangeContext a, string v) { a.SetHidden(); }, null, true, true, WorksheetPermissions.None));
+                    delegate(HideUnhideChangeContext a, string v) { UndoHideRows(a, v); }, null, true, true, WorksheetPermissions.None));
 
             ChangeInfo.PopulateArray(changeInfos, 7,
                 SheetChangeInfoContext.Create<Worksheet, Bitmap>("ImageBackground", ExcelChangeAction.MaintainHistory,
@@ -76,24 +76,24 @@ namespace Infragistics.Documents.Excel
             ChangeInfo.PopulateArray(changeInfos, 8,
                 CreateCellChangeInfo<string>("InsertCells", (ExcelChangeAction)WorksheetChangeAction.InsertCells,
                     delegate(CellInsertDeleteChangeContext a) {
-                        Workbook workbook = a.Owner.Workbook;
+                        Workbook workbook = a._worksheet.Workbook;
                         return workbook != null
-                            ? workbook.GetFormattedRegionAddress(a.FirstRowIndex, a.FirstColumnIndex, a.LastRowIndex, a.LastColumnIndex)
-                            : Utilities.GetFormattedRegionAddressR1C1(a.FirstRowIndex, a.FirstColumnIndex, a.LastRowIndex, a.LastColumnIndex, a.Owner.Culture);
+                            ? workbook.GetFormattedRegionAddress(a.Address.FirstRowIndex, a.Address.FirstColumnIndex, a.Address.LastRowIndex, a.Address.LastColumnIndex)
+                            : Utilities.GetFormattedRegionAddressR1C1(a.Address.FirstRowIndex, a.Address.FirstColumnIndex, a.Address.LastRowIndex, a.Address.LastColumnIndex, a._worksheet.Culture);
                     },
-                    delegate(CellInsertDeleteChangeContext a, string v) { a.InsertCellsCore(); }, null, true, true, WorksheetPermissions.None));
+                    delegate(CellInsertDeleteChangeContext a, string v) { UndoCellInsert(a, v); }, null, true, true, WorksheetPermissions.None));
             
             // Unhide columns
             ChangeInfo.PopulateArray(changeInfos, 9,
                 CreateHideUnhideRowsAndColumnsChangeInfo<string>("Hidden", (ExcelChangeAction)WorksheetChangeAction.HideUnhideColumns,
                     delegate(HideUnhideChangeContext a) { return a.GetAddress(); },
-                    delegate(HideUnhideChangeContext a, string v) { a.SetUnhidden(); }, null, true, true, WorksheetPermissions.None));
+                    delegate(HideUnhideChangeContext a, string v) { UndoUnhideColumns(a, v); }, null, true, true, WorksheetPermissions.None));
 
             // Unhide rows
             ChangeInfo.PopulateArray(changeInfos, UnhideRowsID,
                 CreateHideUnhideRowsAndColumnsChangeInfo<string>("Hidden", (ExcelChangeAction)WorksheetChangeAction.HideUnhideRows,
                     delegate(HideUnhideChangeContext a) { return a.GetAddress(); },
-                    delegate(HideUnhideChangeContext a, string v) { a.SetUnhidden(); }, null, true, true, WorksheetPermissions.None));
+                    delegate(HideUnhideChangeContext a, string v) { UndoUnhideRows(a, v); }, null, true, true, WorksheetPermissions.None));
 
             ChangeInfo.PopulateArray(changeInfos, ValidationInputMessagePositionID,
                 SheetChangeInfoContext.Create<Worksheet, PointF?>("ValidationInputMessagePosition", ExcelChangeAction.MaintainHistory,
@@ -104,23 +104,23 @@ namespace Infragistics.Documents.Excel
             ChangeInfo.PopulateArray(changeInfos, SharedFormulaGroupRemovedID,
                 CreateSharedFormulaGroupChangeInfo<object>("SharedFormulaGroupRemoved",
                     delegate(SharedFormulaGroupChangeContext a) { return null; },
-                    delegate(SharedFormulaGroupChangeContext a, object v) { a.RemoveSharedFormulasCore(); }, null, true, true, WorksheetPermissions.None));
+                    delegate(SharedFormulaGroupChangeContext a, object v) { a.Undo(); }, null, true, true, WorksheetPermissions.None));
             
             ChangeInfo.PopulateArray(changeInfos, SharedFormulasShiftID,
                 CreateSharedFormulasShiftChangeInfo<object>("SharedFormulasShift",
                     delegate(SharedFormulasShiftChangeContext a) { return null; },
-                    delegate(SharedFormulasShiftChangeContext a, object v) { a.ShiftCore(); }, null, true, false, WorksheetPermissions.None));
+                    delegate(SharedFormulasShiftChangeContext a, object v) { a.Undo(); }, null, true, false, WorksheetPermissions.None));
 
             ChangeInfo.PopulateArray(changeInfos, ResizeColumnsID,
                 CreateResizeItemsChangeInfo<object>("ResizeColumns",
                     delegate(ResizeItemChangeContext a) { return null; },
-                    delegate(ResizeItemChangeContext a, object value) { a.ResizeColumnsCore(); },
+                    delegate(ResizeItemChangeContext a, object value) { a.Undo(); },
 					null, WorksheetPermissions.None));
 
             ChangeInfo.PopulateArray(changeInfos, ResizeRowsID,
                 CreateResizeItemsChangeInfo<object>("ResizeRows",
                     delegate(ResizeItemChangeContext a) { return null; },
-                    delegate(ResizeItemChangeContext a, object value) { a.ResizeRowsCore(); },
+                    delegate(ResizeItemChangeContext a, object value) { a.Undo(); },
 					null, WorksheetPermissions.None));
 
             ChangeInfo.PopulateArray(changeInfos, ResizeInfoID,
