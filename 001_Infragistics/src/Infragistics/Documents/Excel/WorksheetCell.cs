@@ -35,6 +35,11 @@ namespace Infragistics.Documents.Excel
 			get { return this.columnIndex; }
 		}
 
+		internal short ColumnIndexInternal
+		{
+			get { return this.columnIndex; }
+		}
+
 		/// <summary>
 		/// Gets the row of the cell.
 		/// </summary>

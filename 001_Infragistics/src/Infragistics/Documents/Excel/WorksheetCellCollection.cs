@@ -21,6 +21,14 @@ namespace Infragistics.Documents.Excel
 		/// Gets the cell at the 0-based column index.
 		/// </summary>
 		/// <exception cref="ArgumentOutOfRangeException">The index is negative or not below the column count of the workbook's format.</exception>
+		/// <summary>
+		/// The number of cells of the row that hold a value.
+		/// </summary>
+		public int Count
+		{
+			get { return this.row.GetColumnIndexesWithValues().Count; }
+		}
+
 		public WorksheetCell this[ int index ]
 		{
 			get { return this.row.GetCell( index ); }

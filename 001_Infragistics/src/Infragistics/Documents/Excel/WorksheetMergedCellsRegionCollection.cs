@@ -22,6 +22,23 @@ namespace Infragistics.Documents.Excel
 			get { return _regions.Count; }
 		}
 
+		/// <summary>
+		/// Merges the cells of the region; a region that overlaps a merged region already there is refused.
+		/// </summary>
+		public WorksheetMergedCellsRegion Add( int firstRow, int firstColumn, int lastRow, int lastColumn )
+		{
+			WorksheetMergedCellsRegion region = new WorksheetMergedCellsRegion( _worksheet, firstRow, firstColumn, lastRow, lastColumn );
+
+			foreach ( WorksheetMergedCellsRegion existing in _regions )
+			{
+				if ( existing.IntersectsWith( region ) )
+					throw new InvalidOperationException( Utilities.GetString( "LE_InvalidOperationException_MergedRegionsOverlap" ) );
+			}
+
+			_regions.Add( region );
+			return region;
+		}
+
 		public IEnumerator<WorksheetMergedCellsRegion> GetEnumerator()
 		{
 			return _regions.GetEnumerator();
@@ -30,6 +47,29 @@ namespace Infragistics.Documents.Excel
 		IEnumerator IEnumerable.GetEnumerator()
 		{
 			return this.GetEnumerator();
+		}
+
+		/// <summary>
+		/// Unmerges the region at the index.
+		/// </summary>
+		public void RemoveAt( int index )
+		{
+			_regions.RemoveAt( index );
+		}
+
+		/// <summary>
+		/// Adds an error for each merged region that lies outside the rows and columns of the format.
+		/// </summary>
+		internal void VerifyFormatLimits( FormatLimitErrors limitErrors, WorkbookFormat testFormat )
+		{
+			int maxRowCount = Workbook.GetMaxRowCount( testFormat );
+			int maxColumnCount = Workbook.GetMaxColumnCount( testFormat );
+
+			foreach ( WorksheetMergedCellsRegion region in _regions )
+			{
+				if ( maxRowCount <= region.LastRow || maxColumnCount <= region.LastColumn )
+					limitErrors.AddError( Utilities.GetString( "LE_FormatLimitError_MergedRegion", region.ToString(), _worksheet.Name ) );
+			}
 		}
 	}
 }
