@@ -7,7 +7,7 @@ namespace Infragistics.Documents.Excel
 	/// whose first row and first column hold the values put in turn into the row input cell and the column
 	/// input cell, and whose other (interior) cells take the results of the formulas the table is built on.
 	/// </summary>
-	public class WorksheetDataTable
+	public class WorksheetDataTable : IRegionBlockingValue
 	{
 		#region Member Variables
 

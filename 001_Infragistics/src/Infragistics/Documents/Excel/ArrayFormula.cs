@@ -1,0 +1,123 @@
+using System;
+
+namespace Infragistics.Documents.Excel
+{
+	/// <summary>
+	/// A formula applied to a region of cells as one (an array formula, entered in Excel with Ctrl+Shift+Enter): each
+	/// cell of the region owns an <see cref="ArrayInteriorFormula"/>, which evaluates the tokens of this formula; the
+	/// region is blocked for other values as a whole.
+	/// </summary>
+	public class ArrayFormula : Formula, IRegionBlockingValue
+	{
+		#region Member Variables
+
+		private WorksheetRegion cellRange;
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		internal ArrayFormula( byte creationCellReferenceModeEncoded )
+			: base( creationCellReferenceModeEncoded, FormulaType.ArrayFormula )
+		{
+		}
+
+		internal ArrayFormula( ArrayFormula formula, bool forceCloneTokenArray )
+			: base( formula, forceCloneTokenArray )
+		{
+		}
+
+		#endregion // Constructor
+
+		#region Base Class Overrides
+
+		internal override Formula Clone()
+		{
+			return new ArrayFormula( this, false );
+		}
+
+		internal override Workbook Workbook
+		{
+			get
+			{
+				Worksheet worksheet = this.cellRange != null ? this.cellRange.Worksheet : null;
+				return worksheet != null ? worksheet.Workbook : null;
+			}
+		}
+
+		internal override Sheet Sheet
+		{
+			get { return this.cellRange != null ? this.cellRange.Worksheet : null; }
+		}
+
+		internal override WorkbookFormat CurrentFormat
+		{
+			get
+			{
+				Workbook workbook = this.Workbook;
+				return workbook != null ? workbook.CurrentFormat : base.CurrentFormat;
+			}
+		}
+
+		internal override WorksheetRow OwningCellRow
+		{
+			get { return this.cellRange != null ? this.cellRange.Worksheet.Rows[ this.cellRange.FirstRow ] : null; }
+		}
+
+		internal override short OwningCellColumnIndex
+		{
+			get { return this.cellRange != null ? (short)this.cellRange.FirstColumn : (short)-1; }
+		}
+
+		/// <summary>
+		/// The relative references of an array formula are read from the top-left cell of its region.
+		/// </summary>
+		internal override WorksheetCellAddress OwningCellAddress
+		{
+			get
+			{
+				return this.cellRange != null
+					? new WorksheetCellAddress( this.cellRange.FirstRow, (short)this.cellRange.FirstColumn )
+					: WorksheetCellAddress.InvalidReference;
+			}
+		}
+
+		#endregion // Base Class Overrides
+
+		#region Methods
+
+		/// <summary>
+		/// Applies the formula to a region of cells: each cell of the region gets the part of the formula it owns.
+		/// </summary>
+		internal void ApplyTo( WorksheetRegion region )
+		{
+			if ( region == null )
+				throw new ArgumentNullException( "region" );
+
+			this.cellRange = region;
+
+			Worksheet worksheet = region.Worksheet;
+			for ( int rowIndex = region.FirstRow; rowIndex <= region.LastRow; rowIndex++ )
+			{
+				WorksheetRow row = worksheet.Rows[ rowIndex ];
+
+				for ( int columnIndex = region.FirstColumn; columnIndex <= region.LastColumn; columnIndex++ )
+					row.SetCellValue( columnIndex, new ArrayInteriorFormula( this ) );
+			}
+		}
+
+		#endregion // Methods
+
+		#region Properties
+
+		/// <summary>
+		/// Gets the region of cells the formula is applied to (null before it is applied).
+		/// </summary>
+		public WorksheetRegion CellRange
+		{
+			get { return this.cellRange; }
+		}
+
+		#endregion // Properties
+	}
+}
