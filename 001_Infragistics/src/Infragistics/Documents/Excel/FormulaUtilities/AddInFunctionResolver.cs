@@ -35,7 +35,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
                 {
                     token.Function = Function.GetFunction(token2.Name);
                     NamedReferenceBase namedReference = token2.NamedReference;
-                    if (namedReference.Type == NamedReferenceType.Normal)
+                    if (namedReference.Type == NameType.Normal)
                     {
                         // Plain named references are re-pointed at the add-in functions workbook
                         // reference, keeping their name and scope.

@@ -1,0 +1,18 @@
+namespace Infragistics.Documents.Excel
+{
+	/// <summary>
+	/// What a name of a workbook (or of an external workbook) stands for (MS-XLS EXTERNNAME: a defined name, a function
+	/// of an add-in, an OLE object link).
+	/// </summary>
+	internal enum NameType
+	{
+		/// <summary>A defined name: a formula or reference.</summary>
+		Normal,
+
+		/// <summary>A function of an add-in (or a function of a later Excel version), called by name.</summary>
+		AddInFunctionName,
+
+		/// <summary>An object of an OLE link.</summary>
+		OleObject,
+	}
+}

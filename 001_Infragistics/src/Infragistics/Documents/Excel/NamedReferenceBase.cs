@@ -1,0 +1,111 @@
+using System;
+
+using Infragistics.Documents.Excel.CalcEngine;
+
+namespace Infragistics.Documents.Excel
+{
+	/// <summary>
+	/// A name formulas can use: its text, its scope (the workbook, or one worksheet for a local name), what it stands
+	/// for, and the calc reference the calculation engine resolves it through.
+	/// </summary>
+	public abstract class NamedReferenceBase
+	{
+		#region Member Variables
+
+		private readonly string name;
+		private readonly object scope;
+		private readonly bool isBuiltIn;
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		internal NamedReferenceBase( string name, object scope, bool isBuiltIn )
+		{
+			if ( name == null )
+				throw new ArgumentNullException( "name" );
+
+			this.name = name;
+			this.scope = scope;
+			this.isBuiltIn = isBuiltIn;
+		}
+
+		#endregion // Constructor
+
+		#region Base Class Overrides
+
+		public override string ToString()
+		{
+			return this.name;
+		}
+
+		#endregion // Base Class Overrides
+
+		#region Methods
+
+		/// <summary>
+		/// Gets the text of a built-in name (as Excel writes it, e.g. "Print_Area"; ECMA-376 Part 1 §18.2.5, the
+		/// "_xlnm." prefix is added where the name is written).
+		/// </summary>
+		internal static string NameFromBuiltInName( BuiltInName builtInName )
+		{
+			switch ( builtInName )
+			{
+				case BuiltInName.ConsolidateArea: return "Consolidate_Area";
+				case BuiltInName.AutoOpen: return "Auto_Open";
+				case BuiltInName.AutoClose: return "Auto_Close";
+				case BuiltInName.Extract: return "Extract";
+				case BuiltInName.Database: return "Database";
+				case BuiltInName.Criteria: return "Criteria";
+				case BuiltInName.PrintArea: return "Print_Area";
+				case BuiltInName.PrintTitles: return "Print_Titles";
+				case BuiltInName.Recorder: return "Recorder";
+				case BuiltInName.DataForm: return "Data_Form";
+				case BuiltInName.AutoActivate: return "Auto_Activate";
+				case BuiltInName.AutoDeactivate: return "Auto_Deactivate";
+				case BuiltInName.SheetTitle: return "Sheet_Title";
+				case BuiltInName.FilterDatabase: return "_FilterDatabase";
+			}
+
+			throw new ArgumentOutOfRangeException( "builtInName" );
+		}
+
+		#endregion // Methods
+
+		#region Properties
+
+		/// <summary>
+		/// Gets the text of the name.
+		/// </summary>
+		public string Name
+		{
+			get { return this.name; }
+		}
+
+		/// <summary>
+		/// Gets the scope of the name: the workbook (or workbook reference) for a global name, the worksheet for a
+		/// local one.
+		/// </summary>
+		public object Scope
+		{
+			get { return this.scope; }
+		}
+
+		internal bool IsBuiltIn
+		{
+			get { return this.isBuiltIn; }
+		}
+
+		internal virtual NameType Type
+		{
+			get { return NameType.Normal; }
+		}
+
+		/// <summary>
+		/// Gets the calc reference the calculation engine resolves the name through.
+		/// </summary>
+		internal abstract IExcelCalcReference CalcReference { get; }
+
+		#endregion // Properties
+	}
+}
