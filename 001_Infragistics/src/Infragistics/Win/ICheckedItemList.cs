@@ -12,8 +12,13 @@ namespace Infragistics.Win
 	/// </summary>
 	public interface ICheckedItemList
 	{
-		object Value { get; }
+		object Value { get; set; }
 		string GetText(object value, string listSeparator);
 		string GetText(IList values, string listSeparator);
+		bool Enabled { get; }
+		CheckStyle CheckBoxStyle { get; }
+		CheckState GetCheckState(int index);
+		void SetCheckState(int index, CheckState checkState);
+		event EditorCheckedListSettings.CheckStateChangedHandler CheckStateChanged;
 	}
 }

@@ -74,7 +74,7 @@ namespace Infragistics.Win
             // constructed before the first access.
             Enum[] ids = this.AppearanceManagerPropIds;
             this.appearanceManager = new AppearancesManager(ids);
-            this.appearanceManager.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+            this.appearanceManager.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
             this.appearanceManager.Appearances = this.appearances;
         }
 
@@ -247,7 +247,7 @@ namespace Infragistics.Win
             {
                 // The handler is hooked here because the deserialization constructor leaves it
                 // unhooked; without this, appearance changes would not propagate.
-                this.appearanceManager.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.appearanceManager.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 // Property ids come from the derived override, which is only safe to call after
                 // construction has finished.
                 this.appearanceManager.Initialize(null, this.AppearanceManagerPropIds);
