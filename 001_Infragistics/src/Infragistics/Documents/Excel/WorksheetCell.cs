@@ -6,7 +6,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A cell of a worksheet: a column of a <see cref="WorksheetRow"/>. The value itself is kept by the row.
 	/// </summary>
-	public class WorksheetCell
+	public partial class WorksheetCell
 	{
 		#region Member Variables
 
