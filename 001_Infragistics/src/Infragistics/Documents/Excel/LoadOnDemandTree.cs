@@ -278,6 +278,7 @@ namespace Infragistics.Documents.Excel
 				if (node.FirstItemIndex + ValuesPerNode <= index)
 					continue;
 
+				bool changed = false;
 				for (int i = 0; i < ValuesPerNode; i++)
 				{
 					int itemIndex = node.FirstItemIndex + i;
@@ -287,11 +288,15 @@ namespace Infragistics.Documents.Excel
 
 					node.Values[i] = null;
 					this.valueCount--;
+					changed = true;
 
 					// Removed items are dropped.
 					if (itemIndex >= firstMovedIndex)
 						moved.Add(new KeyValuePair<int, T>(itemIndex + shiftAmount, value));
 				}
+
+				if (changed)
+					node.OnValuesChanged();
 			}
 
 			if (insertedItems != null)
