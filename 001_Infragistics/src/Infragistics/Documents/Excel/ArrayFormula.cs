@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Infragistics.Documents.Excel
 {
@@ -85,6 +86,15 @@ namespace Infragistics.Documents.Excel
 		#endregion // Base Class Overrides
 
 		#region Methods
+
+		/// <summary>
+		/// Reads the text of an array formula (which starts with an equals sign).
+		/// </summary>
+		/// <exception cref="FormulaParseException">The text is no formula.</exception>
+		public static new ArrayFormula Parse( string value, CellReferenceMode cellReferenceMode, WorkbookFormat format, CultureInfo culture )
+		{
+			return (ArrayFormula)Formula.Parse( value, cellReferenceMode, FormulaType.ArrayFormula, format, culture, null );
+		}
 
 		/// <summary>
 		/// Applies the formula to a region of cells: each cell of the region gets the part of the formula it owns.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 
 using Infragistics.Documents.Excel.FormulaUtilities;
@@ -124,6 +125,68 @@ namespace Infragistics.Documents.Excel
 			return result.Result;
 		}
 
+		/// <summary>
+		/// Reads the text of a formula (which starts with an equals sign) in the given cell reference mode and the
+		/// current culture.
+		/// </summary>
+		/// <exception cref="FormulaParseException">The text is no formula.</exception>
+		public static Formula Parse( string value, CellReferenceMode cellReferenceMode )
+		{
+			return Formula.Parse( value, cellReferenceMode, WorkbookFormat.Excel2007, CultureInfo.CurrentCulture );
+		}
+
+		/// <summary>
+		/// Reads the text of a formula in the given cell reference mode, file format (its numbers of rows and columns)
+		/// and culture (its decimal and list separators).
+		/// </summary>
+		/// <exception cref="FormulaParseException">The text is no formula.</exception>
+		public static Formula Parse( string value, CellReferenceMode cellReferenceMode, WorkbookFormat format, CultureInfo culture )
+		{
+			return Formula.Parse( value, cellReferenceMode, FormulaType.Formula, format, culture, null );
+		}
+
+		public static bool TryParse( string value, CellReferenceMode cellReferenceMode, out Formula formula )
+		{
+			return Formula.TryParse( value, cellReferenceMode, WorkbookFormat.Excel2007, CultureInfo.CurrentCulture, out formula );
+		}
+
+		public static bool TryParse( string value, CellReferenceMode cellReferenceMode, WorkbookFormat format, CultureInfo culture, out Formula formula )
+		{
+			FormulaParseException exception;
+			return Formula.TryParse( value, cellReferenceMode, FormulaType.Formula, format, culture, null, out formula, out exception );
+		}
+
+		internal static Formula Parse( string value, CellReferenceMode cellReferenceMode, FormulaType type, WorkbookFormat format,
+			CultureInfo culture, List<WorkbookReferenceBase> externalReferences )
+		{
+			Formula formula;
+			FormulaParseException exception;
+			if ( Formula.TryParse( value, cellReferenceMode, type, format, culture, externalReferences, out formula, out exception ) == false )
+				throw exception;
+
+			return formula;
+		}
+
+		internal static bool TryParse( string value, CellReferenceMode cellReferenceMode, FormulaType type, WorkbookFormat format,
+			CultureInfo culture, List<WorkbookReferenceBase> externalReferences, out Formula formula, out FormulaParseException exception )
+		{
+			formula = FormulaParser.ParseFormula( value, cellReferenceMode, type, format, culture, externalReferences, -1, -1, out exception );
+			return formula != null;
+		}
+
+		/// <summary>
+		/// Reads the text of a formula in a context (a workbook, and the sheet and cell the formula will stand in).
+		/// </summary>
+		internal static Formula Parse( string value, FormulaType type, FormulaContext context, List<WorkbookReferenceBase> externalReferences )
+		{
+			FormulaParseException exception;
+			Formula formula = FormulaParser.ParseFormula( value, type, context, out exception );
+			if ( formula == null )
+				throw exception;
+
+			return formula;
+		}
+
 		#endregion // Public Methods
 
 		#region Internal Methods
@@ -181,6 +244,7 @@ namespace Infragistics.Documents.Excel
 
 				case FormulaType.ArrayFormula:
 				case FormulaType.SharedArrayFormula:
+				case FormulaType.Array:
 					return new ArrayFormula( (byte)cellReferenceMode );
 
 				default:

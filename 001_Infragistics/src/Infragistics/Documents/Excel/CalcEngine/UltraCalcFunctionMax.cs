@@ -38,7 +38,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 		// Collects the numbers of the arguments by Excel's rules for SUM, MAX, MIN and PRODUCT: an argument
 		// given directly counts when it is a number, a date, a logical value or text that reads as a number
-		// (other text gives #new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value))UE!, an empty argument is skipped); in references and arrays only numbers and
+		// (other text gives #VALUE!, an empty argument is skipped); in references and arrays only numbers and
 		// dates count. An error anywhere is the result. Gives null when the numbers were collected.
 		internal static ExcelCalcValue CollectNumbers(ExcelCalcNumberStack numberStack, int argumentCount, List<double> numbers)
 		{

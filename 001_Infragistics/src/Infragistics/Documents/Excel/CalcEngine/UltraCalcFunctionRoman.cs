@@ -6,7 +6,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 	/// <summary>
 	/// ROMAN(number, [form]): the number (0 to 3999, integer part) as a Roman numeral text. Form 0 (or TRUE, or
 	/// left out) is the classic form; forms 1 to 4 (FALSE is 4) allow ever wider subtractive pairs, so that
-	/// 499 is CDXCIX, LDVLIV, XDIX, VDIV and ID. A number or form out of range gives #new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value))UE!.
+	/// 499 is CDXCIX, LDVLIV, XDIX, VDIV and ID. A number or form out of range gives #VALUE!.
 	/// </summary>
 	internal class UltraCalcFunctionRoman : BuiltInFunctionBase
 	{

@@ -5,7 +5,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 {
 	/// <summary>
 	/// SERIESSUM(x, n, m, coefficients): the power series a1*x^n + a2*x^(n+m) + a3*x^(n+2m) + ... over the
-	/// coefficients; a coefficient that is no number gives #new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value))UE!.
+	/// coefficients; a coefficient that is no number gives #VALUE!.
 	/// </summary>
 	internal class UltraCalcFunctionSeriesSum : BuiltInFunctionBase
 	{
