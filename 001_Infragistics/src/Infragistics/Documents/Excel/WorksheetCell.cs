@@ -6,7 +6,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A cell of a worksheet: a column of a <see cref="WorksheetRow"/>. The value itself is kept by the row.
 	/// </summary>
-	public class WorksheetCell
+	public partial class WorksheetCell
 	{
 		#region Member Variables
 
@@ -31,6 +31,11 @@ namespace Infragistics.Documents.Excel
 		/// Gets the 0-based index of the column of the cell.
 		/// </summary>
 		public int ColumnIndex
+		{
+			get { return this.columnIndex; }
+		}
+
+		internal short ColumnIndexInternal
 		{
 			get { return this.columnIndex; }
 		}
