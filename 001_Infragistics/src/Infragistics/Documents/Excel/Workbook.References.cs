@@ -1,4 +1,5 @@
 using Infragistics.Documents.Excel.CalcEngine;
+using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
 using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel
@@ -35,6 +36,30 @@ namespace Infragistics.Documents.Excel
 
 				return this.calcEngine;
 			}
+		}
+
+		/// <summary>
+		/// Puts a formula a cell (or name) now owns in the calculation network.
+		/// </summary>
+		internal void AddFormula( SingleTargetFormula formula )
+		{
+			this.CalcEngine.AddFormula( formula );
+		}
+
+		/// <summary>
+		/// Takes a formula out of the calculation network.
+		/// </summary>
+		internal void RemoveFormula( SingleTargetFormula formula )
+		{
+			this.CalcEngine.RemoveFormula( formula );
+		}
+
+		/// <summary>
+		/// Calculates the reference (and what it depends on, data tables included) if it is not calculated.
+		/// </summary>
+		internal void EnsureCalculated( RefBase reference )
+		{
+			this.CalcEngine.EnsureCalculated( reference, true );
 		}
 	}
 }
