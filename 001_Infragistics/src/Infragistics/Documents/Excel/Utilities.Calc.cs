@@ -10,5 +10,13 @@ namespace Infragistics.Documents.Excel
 		{
 			return Workbook.IsXlsxFormat( format ) == false;
 		}
+
+		/// <summary>
+		/// Gets whether a resolved value of a calculation (a cell's value, a reference's value) is empty.
+		/// </summary>
+		internal static bool IsNullResolved( object value )
+		{
+			return value == null || value is System.DBNull;
+		}
 	}
 }

@@ -57,5 +57,34 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 
 			return CalcUtilities.EmptyRegionGroup;
 		}
+
+		/// <summary>
+		/// Gets the calc reference a text names (A1, Sheet1!A1:B3, a name; as INDIRECT reads it), read in the cell
+		/// reference mode of the workbook from the given cell; #REF! for text that names no reference.
+		/// </summary>
+		internal static IExcelCalcReference GetReference( string referenceString, WorksheetRow row, short columnIndex, Worksheet worksheet, Workbook workbook )
+		{
+			return CalcUtilities.GetReference( referenceString, row, columnIndex, worksheet, workbook,
+				workbook != null ? workbook.CellReferenceMode : CellReferenceMode.A1 );
+		}
+
+		internal static IExcelCalcReference GetReference( string referenceString, WorksheetRow row, short columnIndex, Worksheet worksheet, Workbook workbook,
+			CellReferenceMode cellReferenceMode )
+		{
+			if ( string.IsNullOrEmpty( referenceString ) )
+				return ExcelReferenceError.Instance;
+
+			FormulaContext context = FormulaParser.CreateFormulaContext( workbook, worksheet, row, columnIndex,
+				workbook != null ? workbook.CultureResolved : null, cellReferenceMode, FormulaType.SingleCellRef );
+
+			FormulaParseException exception;
+			Formula formula = FormulaParser.ParseFormula( "=" + referenceString, FormulaType.SingleCellRef, context, out exception );
+			if ( formula == null || formula.PostfixTokenList.Length != 1 )
+				return ExcelReferenceError.Instance;
+
+			ReferenceToken token = formula.PostfixTokenList[ 0 ] as ReferenceToken;
+			IExcelCalcReference reference = token != null ? token.GetCalcValue( context ) as IExcelCalcReference : null;
+			return reference ?? ExcelReferenceError.Instance;
+		}
 	}
 }
