@@ -12,7 +12,7 @@ namespace Infragistics.Documents.Excel
 	{
 		#region Member Variables
 
-		private readonly string name;
+		private string name;
 		private readonly object scope;
 		private readonly bool isBuiltIn;
 
@@ -21,11 +21,16 @@ namespace Infragistics.Documents.Excel
 		#region Constructor
 
 		internal NamedReferenceBase( string name, object scope, bool isBuiltIn )
+			: this( scope, isBuiltIn )
 		{
-			if ( name == null )
-				throw new ArgumentNullException( "name" );
+			this.Name = name;
+		}
 
-			this.name = name;
+		/// <summary>
+		/// A name whose text is set after it is made (through <see cref="Name"/>).
+		/// </summary>
+		internal NamedReferenceBase( object scope, bool isBuiltIn )
+		{
 			this.scope = scope;
 			this.isBuiltIn = isBuiltIn;
 		}
@@ -75,11 +80,18 @@ namespace Infragistics.Documents.Excel
 		#region Properties
 
 		/// <summary>
-		/// Gets the text of the name.
+		/// Gets or sets the text of the name.
 		/// </summary>
 		public string Name
 		{
 			get { return this.name; }
+			set
+			{
+				if ( value == null )
+					throw new ArgumentNullException( "value" );
+
+				this.name = value;
+			}
 		}
 
 		/// <summary>
