@@ -221,7 +221,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 
 				int start = this.tokens.Count;
 				this.ParseComparison();
-				this.SetOperandClass( start, resultClass );
+				this.SetOperandClass( start, this.tokens.Count, resultClass );
 
 				this.SkipWhiteSpace();
 				if ( this.position < this.text.Length )
@@ -456,7 +456,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 					return;
 
 				this.position = start + word.Length;
-				NameToken nameToken = new NameToken( TokenClass.Reference, true );
+				NameToken nameToken = new NameToken( TokenClass.Value, true );
 				nameToken.NamedReference = new NamedReferenceUnconnected( word, (object)this.context.Workbook ?? this.context.Sheet );
 				this.tokens.Add( nameToken );
 			}
@@ -497,6 +497,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 			{
 				Function function = Function.GetFunction( name );
 				List<int> argumentStarts = new List<int>();
+				List<int> argumentEnds = new List<int>();
 
 				bool isAddIn = function == null;
 				if ( isAddIn )
@@ -523,6 +524,8 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 						else
 							this.ParseComparison();
 
+						argumentEnds.Add( this.tokens.Count );
+
 						this.SkipWhiteSpace();
 						if ( this.TryRead( ")" ) )
 							break;
@@ -542,7 +545,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 				}
 
 				for ( int i = 0; i < argumentStarts.Count; i++ )
-					this.SetOperandClass( argumentStarts[ i ], function.GetExpectedParameterClass( i ) );
+					this.SetOperandClass( argumentStarts[ i ], argumentEnds[ i ], function.GetExpectedParameterClass( i ) );
 
 				if ( function.IsVolatile )
 					this.formula.RecalculateAlways = true;
@@ -558,12 +561,12 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 			}
 
 			/// <summary>
-			/// A reference that is the whole of an operand takes the class its place expects (a function argument that
-			/// is a reference stays a reference); everything else is read as a value.
+			/// A reference that is the whole of an operand (tokens start to end) takes the class its place expects (a
+			/// function argument that is a reference stays a reference); references are read as values elsewhere.
 			/// </summary>
-			private void SetOperandClass( int start, TokenClass expectedClass )
+			private void SetOperandClass( int start, int end, TokenClass expectedClass )
 			{
-				if ( this.tokens.Count != start + 1 )
+				if ( end != start + 1 )
 					return;
 
 				ReferenceToken reference = this.tokens[ start ] as ReferenceToken;
@@ -624,8 +627,8 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 					}
 
 					this.tokens.Add( worksheetReference == null
-						? (FormulaToken)new RefToken( first, TokenClass.Reference )
-						: new Ref3DToken( worksheetReference, first, TokenClass.Reference ) );
+						? (FormulaToken)new RefToken( first, TokenClass.Value )
+						: new Ref3DToken( worksheetReference, first, TokenClass.Value ) );
 					return true;
 				}
 
@@ -649,8 +652,8 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 
 				CellAddressRange range = new CellAddressRange( first, last );
 				this.tokens.Add( worksheetReference == null
-					? (FormulaToken)new AreaToken( range, TokenClass.Reference )
-					: new Area3DToken( worksheetReference, range, TokenClass.Reference ) );
+					? (FormulaToken)new AreaToken( range, TokenClass.Value )
+					: new Area3DToken( worksheetReference, range, TokenClass.Value ) );
 				return true;
 			}
 
