@@ -5,7 +5,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 {
 	/// <summary>
 	/// AVEDEV(number1, ...): the average of the absolute deviations of the numbers from their mean, the numbers
-	/// taken as MAX takes them; no number gives #new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num))!.
+	/// taken as MAX takes them; no number gives #NUM!.
 	/// </summary>
 	internal class UltraCalcFunctionAveDev : BuiltInFunctionBase
 	{

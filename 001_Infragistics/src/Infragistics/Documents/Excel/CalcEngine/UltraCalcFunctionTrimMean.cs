@@ -6,7 +6,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 	/// <summary>
 	/// TRIMMEAN(array, percent): the mean of the numbers of the array without the fraction percent of them,
 	/// half from the top and half from the bottom (the count left out rounded down to an even number); a
-	/// percent below 0 or not below 1, or no number, gives #new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num))!.
+	/// percent below 0 or not below 1, or no number, gives #NUM!.
 	/// </summary>
 	internal class UltraCalcFunctionTrimMean : BuiltInFunctionBase
 	{
