@@ -1617,7 +1617,7 @@ namespace Infragistics.Win
 
 				if ( element is EditorWithTextUIElement )
 				{
-					System.Globalization.IFormatProvider formatter = null;
+					System.IFormatProvider formatter = null;
 					string formatString = null;
 					element.Owner.GetFormatInfo( element.OwnerContext, out formatString, out formatter );
 
