@@ -15,6 +15,15 @@ namespace Infragistics.Win
 		{
 		}
 
+		private int textIndentation;
+
+		/// <summary>The space between the glyph (or image) and the text, in pixels.</summary>
+		public int TextIndentation
+		{
+			get { return this.textIndentation; }
+			set { this.textIndentation = value; }
+		}
+
 		/// <summary>Checks an unchecked button; a checked one stays checked.</summary>
 		protected internal override void OnClick()
 		{

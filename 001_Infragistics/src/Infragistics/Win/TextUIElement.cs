@@ -126,6 +126,29 @@ namespace Infragistics.Win
 			return line;
 		}
 
+		private System.Windows.Forms.MouseButtons focusableMouseButtons = System.Windows.Forms.MouseButtons.Left | System.Windows.Forms.MouseButtons.Right | System.Windows.Forms.MouseButtons.Middle;
+		private float firstTabOffset;
+		private float[] tabStops;
+
+		/// <summary>The mouse buttons that give the control the focus when they press on the text.</summary>
+		public System.Windows.Forms.MouseButtons FocusableMouseButtons { get { return this.focusableMouseButtons; } set { this.focusableMouseButtons = value; } }
+		/// <summary>Where the first tab stop starts (with <see cref="TabStops"/>).</summary>
+		public float FirstTabOffset { get { return this.firstTabOffset; } set { this.firstTabOffset = value; } }
+		/// <summary>The distances between the tab stops, or null for the default ones.</summary>
+		public float[] TabStops { get { return this.tabStops; } set { this.tabStops = value; } }
+
+		/// <summary>The rectangle inside the borders less the padding.</summary>
+		public Rectangle RectInsidePadding
+		{
+			get
+			{
+				Rectangle rect = this.RectInsideBorders;
+				if (!this.NoPadding)
+					rect.Inflate(-this.padding.Width, -this.padding.Height);
+				return rect;
+			}
+		}
+
 		/// <summary>The string format the text is drawn with.</summary>
 		protected StringFormat CreateStringFormat(AppearanceData appearance)
 		{
@@ -135,6 +158,8 @@ namespace Infragistics.Win
 			if (this.vertical)
 				format.FormatFlags |= StringFormatFlags.DirectionVertical;
 			format.HotkeyPrefix = this.hotkeyPrefix;
+			if (this.tabStops != null)
+				format.SetTabStops(this.firstTabOffset, this.tabStops);
 			format.Trimming = StringTrimming.EllipsisCharacter;
 			HAlign hAlign = this.textHAlign != HAlign.Default || !this.useTextPlacement ? this.textHAlign : appearance.TextHAlign;
 			VAlign vAlign = this.textVAlign != VAlign.Default || !this.useTextPlacement ? this.textVAlign : appearance.TextVAlign;
