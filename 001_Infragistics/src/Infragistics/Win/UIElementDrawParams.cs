@@ -444,6 +444,13 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>Draws borders of <paramref name="borderStyle"/> round the element in the appearance's border colors.</summary>
+		/// <summary>Draws the element's borders (its border style on its sides).</summary>
+		public void DrawBorders()
+		{
+			if (this.element != null)
+				this.DrawBorders(this.element.BorderStyle, this.element.BorderSides);
+		}
+
 		public void DrawBorders(UIElementBorderStyle borderStyle, Border3DSide sides)
 		{
 			this.DrawBorders(borderStyle, sides, this.ElementDrawingRect);

@@ -51,7 +51,7 @@ namespace Infragistics.Win
 		private DropDownResizeHandleStyle dropDownResizeHandleStyle = DropDownResizeHandleStyle.Default;
 		private CheckStyle checkBoxStyle = CheckStyle.None;
 		private ContentAlignment checkBoxAlignment = ContentAlignment.MiddleLeft;
-		private DefaultableBoolean scaleItemImage = DefaultableBoolean.Default;
+		private ScaleImage scaleItemImage = ScaleImage.OnlyWhenNeeded;
 		private int id;
 
 		private int contentsVersion;
@@ -155,6 +155,26 @@ namespace Infragistics.Win
 
 		/// <summary>Fired when the check state of an item changes.</summary>
 		public event EventHandler CheckStateChanged;
+
+		/// <summary>
+		/// Says whether a control's value lists may be bound to a data source (the value list editor
+		/// offers binding only for controls that allow it).
+		/// </summary>
+		[AttributeUsage(AttributeTargets.Class, Inherited = true)]
+		public sealed class ValueListBindableAttribute : Attribute
+		{
+			private bool bindable;
+
+			public ValueListBindableAttribute(bool bindable)
+			{
+				this.bindable = bindable;
+			}
+
+			public bool Bindable
+			{
+				get { return this.bindable; }
+			}
+		}
 
 		/// <summary>Raised before the items are first needed, so a list filled on demand can load them.</summary>
 		public event EventHandler InitializeValueListItems;
@@ -648,7 +668,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>Whether item pictures are scaled to the item height.</summary>
-		public DefaultableBoolean ScaleItemImage
+		public ScaleImage ScaleItemImage
 		{
 			get { return this.scaleItemImage; }
 			set { this.scaleItemImage = value; }
