@@ -22,7 +22,7 @@ namespace Infragistics.Win
 	/// appearances and the drop down. Written from its callers.
 	/// </summary>
 	[Serializable()]
-	public class ValueList : KeyedSubObjectBase, IValueList, ISerializable
+	public class ValueList : KeyedSubObjectBase, IValueList, ISerializable, IDropDownResizeHandleOwner
 	{
 		#region Private members
 
@@ -175,6 +175,54 @@ namespace Infragistics.Win
 				get { return this.bindable; }
 			}
 		}
+
+		#region IDropDownResizeHandleOwner
+
+		/// <summary>Raised when the user starts resizing the drop down.</summary>
+		public event EventHandler BeforeDropDownResizeStart;
+
+		/// <summary>Raised after the user resized the drop down.</summary>
+		public event EventHandler AfterDropDownResize;
+
+		private Size preferredDropDownSize = Size.Empty;
+
+		/// <summary>The size the drop down opens with (empty: as its items need).</summary>
+		public Size PreferredDropDownSize
+		{
+			get { return this.preferredDropDownSize; }
+			set { this.preferredDropDownSize = value; }
+		}
+
+		// A value list has no appearance of its own for the resize handle: the handle keeps its defaults.
+		void IDropDownResizeHandleOwner.ResolveDropDownResizeHandleAppearance(ref AppearanceData appearanceData, ref AppearancePropFlags appearancePropFlags)
+		{
+		}
+
+		EmbeddableElementDisplayStyle IDropDownResizeHandleOwner.DisplayStyle
+		{
+			get { return EmbeddableElementDisplayStyle.Default; }
+		}
+
+		void IDropDownResizeHandleOwner.FireBeforeDropDownResizeStart()
+		{
+			EventHandler handler = this.BeforeDropDownResizeStart;
+			if (handler != null)
+				handler(this, EventArgs.Empty);
+		}
+
+		void IDropDownResizeHandleOwner.FireAfterDropDownResize()
+		{
+			EventHandler handler = this.AfterDropDownResize;
+			if (handler != null)
+				handler(this, EventArgs.Empty);
+		}
+
+		Size IDropDownResizeHandleOwner.GetScaledSize(Size originalSize, bool scaleDown)
+		{
+			return originalSize;
+		}
+
+		#endregion // IDropDownResizeHandleOwner
 
 		/// <summary>Raised before the items are first needed, so a list filled on demand can load them.</summary>
 		public event EventHandler InitializeValueListItems;
