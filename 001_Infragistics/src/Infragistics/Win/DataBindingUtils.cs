@@ -1,0 +1,56 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// Helpers of the bound lists: the properties of a data source's items, where items that are plain
+	/// values (strings, numbers, dates, ...) have a single "Value" property made by the caller.
+	/// </summary>
+	internal static class DataBindingUtils
+	{
+		/// <summary>
+		/// Makes the property descriptor of a list of plain values.
+		/// </summary>
+		internal delegate PropertyDescriptor ValuePropertyDescriptorCreator( Type type, string name );
+
+		/// <summary>
+		/// The name of the one property of plain value items.
+		/// </summary>
+		internal const string ValuePropertyName = "Value";
+
+		/// <summary>
+		/// The item properties of the currency manager's list; for a list of plain values, the one
+		/// "Value" property the creator makes for the item type.
+		/// </summary>
+		internal static PropertyDescriptorCollection GetItemProperties( CurrencyManager currencyManager, ValuePropertyDescriptorCreator valuePropertyCreator )
+		{
+			if ( null == currencyManager )
+				return new PropertyDescriptorCollection( new PropertyDescriptor[0] );
+
+			Type itemType = ListBindingHelper.GetListItemType( currencyManager.List );
+
+			if ( null != itemType && IsKnownType( itemType ) && null != valuePropertyCreator )
+				return new PropertyDescriptorCollection( new PropertyDescriptor[] { valuePropertyCreator( itemType, ValuePropertyName ) } );
+
+			return currencyManager.GetItemProperties( );
+		}
+
+		/// <summary>
+		/// True for the types a list holds as plain values: primitives, enums, strings, decimals, dates,
+		/// time spans, guids and their nullable forms.
+		/// </summary>
+		internal static bool IsKnownType( Type type )
+		{
+			type = Utilities.GetUnderlyingType( type );
+
+			if ( null == type )
+				return false;
+
+			return type.IsPrimitive || type.IsEnum || type == typeof( string ) || type == typeof( decimal )
+				|| type == typeof( DateTime ) || type == typeof( TimeSpan ) || type == typeof( Guid );
+		}
+	}
+}
