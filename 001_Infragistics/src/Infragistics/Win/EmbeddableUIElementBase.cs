@@ -190,15 +190,29 @@ namespace Infragistics.Win
 		/// </summary>
 		public bool RaiseMouseDownEvent(UIElement element, MouseEventArgs e, bool isButton)
 		{
-			EmbeddableMouseDownEventArgs args = new EmbeddableMouseDownEventArgs(this, isButton, e, false);
+			return this.RaiseMouseDownEvent(new EmbeddableMouseDownEventArgs(this, isButton, e, false));
+		}
 
+		/// <summary>Raised when the mouse goes down on the element (after the owner heard of it).</summary>
+		public event EmbeddableMouseDownEventHandler MouseDown;
+
+		/// <summary>
+		/// Tells the owner, the editor's listeners and the element's own listeners of a mouse down;
+		/// true when one of them eats the message.
+		/// </summary>
+		public bool RaiseMouseDownEvent(EmbeddableMouseDownEventArgs e)
+		{
 			if (this.owner != null)
-				this.owner.OnEditorMouseDown(this, args);
+				this.owner.OnEditorMouseDown(this, e);
 
 			if (this.editor != null)
-				this.editor.RaiseEmbeddableElementMouseDown(args);
+				this.editor.RaiseEmbeddableElementMouseDown(e);
 
-			return args.EatMessage;
+			EmbeddableMouseDownEventHandler handler = this.MouseDown;
+			if (handler != null)
+				handler(this, e);
+
+			return e.EatMessage;
 		}
 
 		/// <summary>Tells the owner of a mouse up on the element.</summary>

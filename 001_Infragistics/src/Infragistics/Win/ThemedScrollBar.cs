@@ -31,6 +31,12 @@ namespace Infragistics.Win {
 			return this.DrawThemeBackground(ref drawParams, 1, offset + GetState(buttonState), rect, clipRect);
 		}
 
+		/// <summary>Draws the thumb with its gripper.</summary>
+		public bool DrawScrollThumb(Orientation orientation, ref UIElementDrawParams drawParams, Rectangle rect, Rectangle clipRect, UIElementButtonState buttonState)
+		{
+			return this.DrawScrollThumb(orientation, ref drawParams, rect, clipRect, buttonState, true);
+		}
+
 		public bool DrawScrollThumb(Orientation orientation, ref UIElementDrawParams drawParams, Rectangle rect, Rectangle clipRect, UIElementButtonState buttonState, bool drawGripper) {
 			int stateId = GetState(buttonState);
 			bool horizontal = orientation == Orientation.Horizontal;

@@ -490,6 +490,22 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Shows the tip under the mouse.
+		/// </summary>
+		public void Show( )
+		{
+			this.Show( new Rectangle( Cursor.Position, Size.Empty ), 0, true, true, true, Rectangle.Empty, false, false, Point.Empty, false );
+		}
+
+		/// <summary>
+		/// Shows the tip at the rectangle (see the overload with a target point), left aligned.
+		/// </summary>
+		public void Show( Rectangle rect, int maxWidth, bool adjustLeft, bool adjustTop, bool adjustWidth, Rectangle exclusionRect, bool excludeX, bool excludeY )
+		{
+			this.Show( rect, maxWidth, adjustLeft, adjustTop, adjustWidth, exclusionRect, excludeX, excludeY, rect.Location, false );
+		}
+
+		/// <summary>
 		/// Shows the text the editor gives the owner's value.
 		/// </summary>
 		public void Show( Rectangle rect, bool calcEmbeddableEditorSize, bool adjustLeft, bool adjustTop, Rectangle exclusionRect, bool excludeX, bool excludeY, EmbeddableEditorBase editor, EmbeddableEditorOwnerBase editorOwner, object editorOwnerContext, bool alignRight )
