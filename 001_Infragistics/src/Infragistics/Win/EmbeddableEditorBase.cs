@@ -1415,6 +1415,58 @@ namespace Infragistics.Win
 				}
 			}
 
+			/// <summary>The provider of the ink (pen input) button of an editor's element.</summary>
+			public class InkButtonUIAProviderStub : EditorChildUIAProviderStub, IInvokeProvider
+			{
+				/// <summary>Creates the provider.</summary>
+				public InkButtonUIAProviderStub(EmbeddableEditorUIAProviderStub parent, FragmentRootUIAProviderStub fragmentRoot) : base(parent, fragmentRoot)
+				{
+				}
+
+				/// <summary>The ink button.</summary>
+				protected override EditorChildType ChildType { get { return EditorChildType.InkButton; } }
+
+				/// <summary>A button.</summary>
+				public override ControlType GetControlType() { return ControlType.Button; }
+
+				/// <summary>Pops up the pen input panel of the element's ink button.</summary>
+				void IInvokeProvider.Invoke()
+				{
+					EmbeddableEditorUIAProviderStub stub = this.EditorStub;
+					EmbeddableUIElementBase element = stub != null ? stub.UIElement : null;
+					InkEditorPopupButtonUIElement button = element != null ? element.GetDescendant(typeof(InkEditorPopupButtonUIElement)) as InkEditorPopupButtonUIElement : null;
+					IInkProvider provider = element != null && element.ControlElement != null ? element.ControlElement.GetInkProvider() : null;
+
+					if (button != null && provider != null)
+						provider.PopupUltraPenInputPanel(button);
+				}
+			}
+
+			private InkButtonUIAProviderStub inkButton;
+
+			/// <summary>The provider of the element's ink button.</summary>
+			protected InkButtonUIAProviderStub InkButton
+			{
+				get
+				{
+					if (this.inkButton == null)
+						this.inkButton = new InkButtonUIAProviderStub(this, this.FragmentRootStub);
+					return this.inkButton;
+				}
+			}
+
+			/// <summary>True when the element shows its ink button.</summary>
+			protected bool ShowInkButtonResolved
+			{
+				get
+				{
+					EmbeddableUIElementBase element = this.UIElement;
+					IInkProvider provider = element != null && element.ControlElement != null ? element.ControlElement.GetInkProvider() : null;
+
+					return provider != null && this.editor.ResolveShowInkButton(provider, this.editorOwner, this.editorOwnerContext);
+				}
+			}
+
 			/// <summary>The provider of the value list of an editor's element.</summary>
 			public class ValueListUIAProviderStub : Infragistics.Win.ValueList.ValueListBaseUIAProviderStub, IEditorChild
 			{
