@@ -1680,7 +1680,7 @@ namespace Infragistics.Win
 					// A password character takes precedence: masked text is never cased. Casing
 					// applies only when no mask is set.
 					if ( !ApplyPasswordChar( element, ref returnVal ) )
-						this.ApplyCharacterCasing( element, ref returnVal );
+						EditorWithText.ApplyCharacterCasing( element, ref returnVal );
 					return returnVal;
 				}
 			}
@@ -1715,10 +1715,10 @@ namespace Infragistics.Win
 			if ( !ignorePasswordChar )
 			{
 				if ( !ApplyPasswordChar( element, ref val3 ) )
-					this.ApplyCharacterCasing( element, ref val3 );
+					EditorWithText.ApplyCharacterCasing( element, ref val3 );
 			}
 			else
-				this.ApplyCharacterCasing( element, ref val3 );
+				EditorWithText.ApplyCharacterCasing( element, ref val3 );
 			return val3;
         }
 		#endregion Methods
@@ -2041,6 +2041,43 @@ namespace Infragistics.Win
 				return false;
 
 			return true;
+		}
+
+		/// <summary>
+		/// The size of the owner's value as the editor shows it, in the owner's font: on one line, or
+		/// wrapped to the constraining width when several lines are allowed (no limit for 0).
+		/// </summary>
+		private Size GetTextSizeOfValue( EmbeddableEditorOwnerBase owner, object ownerContext, bool allowMultiline, int constrainingWidth, bool isTooltip )
+		{
+			if ( null == owner )
+				return Size.Empty;
+
+			string text = this.DataValueToText( owner.GetValue( ownerContext ), owner, ownerContext );
+
+			if ( string.IsNullOrEmpty( text ) )
+				return Size.Empty;
+
+			AppearanceData appData = new AppearanceData( );
+			AppearancePropFlags flags = AppearancePropFlags.FontData;
+			owner.ResolveAppearance( ownerContext, ref appData, ref flags );
+
+			Control control = owner.GetControl( ownerContext );
+			Font baseFont = null != control ? control.Font : Control.DefaultFont;
+
+			using ( Font font = appData.CreateFont( baseFont ) )
+			using ( Bitmap bitmap = new Bitmap( 1, 1 ) )
+			using ( Graphics graphics = Graphics.FromImage( bitmap ) )
+			using ( StringFormat format = new StringFormat( StringFormat.GenericDefault ) )
+			{
+				Font measureFont = null != font ? font : baseFont;
+
+				if ( !allowMultiline )
+					format.FormatFlags |= StringFormatFlags.NoWrap;
+
+				int width = allowMultiline && constrainingWidth > 0 ? constrainingWidth : int.MaxValue;
+
+				return Size.Ceiling( graphics.MeasureString( text, measureFont, width, format ) );
+			}
 		}
 
 		internal static bool ApplyCharacterCasing( EmbeddableUIElementBase element,  ref string text )
