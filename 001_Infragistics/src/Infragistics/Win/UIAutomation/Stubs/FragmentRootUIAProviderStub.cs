@@ -2,6 +2,7 @@ using System;
 using System.Drawing;       // Point, Rectangle
 using System.Windows;
 using System.Windows.Automation.Provider;
+using Infragistics.Win.UIAutomation.Proxies;
 
 namespace Infragistics.Win.UIAutomation.Stubs
 {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 using System.Windows.Forms;              // Control
+using Infragistics.Win.UIAutomation.Proxies;
 using InterfaceType = System.Type;
 
 namespace Infragistics.Win.UIAutomation.Stubs
