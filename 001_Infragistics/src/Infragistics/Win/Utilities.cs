@@ -486,6 +486,16 @@ namespace Infragistics.Win
 			return roundDown ? (int)Math.Floor( zoomed ) : (int)Math.Round( zoomed );
 		}
 
+		/// <summary>
+		/// The value zoomed by the control's zoom factor (unzoomed for controls without one).
+		/// </summary>
+		internal static int GetZoomedValue( int value, Control control, bool roundDown )
+		{
+			UltraControlBase ultraControl = control as UltraControlBase;
+
+			return GetZoomedValue( value, null != ultraControl ? ultraControl.ZoomFactor : 1f, roundDown );
+		}
+
 		internal static Rectangle GetRectangleForZoomFactor( Rectangle rect, float zoomFactor, bool roundDown )
 		{
 			if ( zoomFactor == 1f )
