@@ -37,6 +37,12 @@ namespace Infragistics.Win
 			return null;
 		}
 
+		/// <summary>The control whose thread the members are read on (<see cref="GetMarshallingControl"/>).</summary>
+		protected internal Control MarshallingControl
+		{
+			get { return this.GetMarshallingControl(); }
+		}
+
 		/// <summary>True if the object has a default action to perform.</summary>
 		protected virtual bool CanPerformDefaultAction
 		{

@@ -1127,6 +1127,12 @@ namespace Infragistics.Win
 				{
 					get { return this.parent.GetScreenRect(this.parent.GetChildUIElement(this)); }
 				}
+
+				/// <summary>The element of the part, as the editor's accessible object finds it, or null.</summary>
+				protected internal UIElement UIElement
+				{
+					get { return this.parent.GetChildUIElement(this); }
+				}
 			}
 
 			/// <summary>The accessible object of the drop down button of an editor.</summary>
@@ -1365,6 +1371,12 @@ namespace Infragistics.Win
 				{
 					EmbeddableEditorUIAProviderStub stub = this.EditorStub;
 					return stub != null ? stub.GetScreenRect(stub.GetChildUIElement(this)) : Rectangle.Empty;
+				}
+
+				/// <summary>The element of the part, as the editor's provider finds it, or null.</summary>
+				protected internal UIElement UIElement
+				{
+					get { EmbeddableEditorUIAProviderStub stub = this.EditorStub; return stub != null ? stub.GetChildUIElement(this) : null; }
 				}
 			}
 
