@@ -264,7 +264,7 @@ namespace Infragistics.Win
 					// ----------------------------------------------------------------------------------------------------
 					bool pushed = this.IsStateButtonDown || this.IsMouseDownAndOver;
 
-					UltraControlBase ctrl = embeddableParentElement.Owner.GetControl( embeddableParentElement.OwnerContext );
+					System.Windows.Forms.Control ctrl = embeddableParentElement.Owner.GetControl( embeddableParentElement.OwnerContext );
 					// Focus counts only while the top-level embeddable element is in edit mode and
 					// its control contains focus. A focused control whose editor is not editing is
 					// treated as unfocused.
@@ -418,7 +418,7 @@ namespace Infragistics.Win
 					// ----------------------------------------------------------------------------------------------------
 					bool pushed = this.IsStateButtonDown || this.IsMouseDownAndOver;
 
-					UltraControlBase ctrl = embeddableParentElement.Owner.GetControl( embeddableParentElement.OwnerContext );
+					System.Windows.Forms.Control ctrl = embeddableParentElement.Owner.GetControl( embeddableParentElement.OwnerContext );
 					bool hasFocus = embeddableParentElement.HighestLevelEmbeddableElement.IsInEditMode && null != ctrl && ctrl.ContainsFocus;
 					// Hovering this button counts the same as the editor having focus for every
 					// colour in this style.
@@ -537,7 +537,7 @@ namespace Infragistics.Win
 					// ----------------------------------------------------------------------------------------------------
 					bool pushed = this.IsStateButtonDown || this.IsMouseDownAndOver;
 
-					UltraControlBase ctrl = embeddableParentElement.Owner.GetControl( embeddableParentElement.OwnerContext );
+					System.Windows.Forms.Control ctrl = embeddableParentElement.Owner.GetControl( embeddableParentElement.OwnerContext );
 					bool hasFocus = embeddableParentElement.HighestLevelEmbeddableElement.IsInEditMode && null != ctrl && ctrl.ContainsFocus;
 
 					bool mouseOver = this.IsMouseOver;
@@ -653,7 +653,7 @@ namespace Infragistics.Win
 					// ----------------------------------------------------------------------------------------------------
 					bool pushed = this.IsStateButtonDown || this.IsMouseDownAndOver;
 
-					UltraControlBase ctrl = embeddableParentElement.Owner.GetControl( embeddableParentElement.OwnerContext );
+					System.Windows.Forms.Control ctrl = embeddableParentElement.Owner.GetControl( embeddableParentElement.OwnerContext );
 					bool hasFocus = embeddableParentElement.HighestLevelEmbeddableElement.IsInEditMode && null != ctrl && ctrl.ContainsFocus;
 
 					bool mouseOver = this.IsMouseOver;

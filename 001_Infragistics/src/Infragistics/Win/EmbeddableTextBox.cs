@@ -91,7 +91,7 @@ namespace Infragistics.Win
 
 			// When an auto complete mode is set, remember that the TAB key is pending so
 			// that the key up processing can perform the leave logic.
-			if ( this.AutoCompleteMode != AutoCompleteMode.None )
+			if ( this.AutoCompleteMode != System.Windows.Forms.AutoCompleteMode.None )
 			{
 				// Check for Tab or Shift-Tab keys
 				if ( keyData == Keys.Tab || keyData == ( Keys.Tab | Keys.Shift ) )

@@ -118,6 +118,12 @@ namespace Infragistics.Win
 		/// <summary>The element's context: the owner's context when asked for its type.</summary>
 		public object ContextContainer { get { return this.ownerContext; } }
 
+		/// <summary>The validator registry whose error appearance the element merges.</summary>
+		protected internal ValidatorManager ValidatorManager
+		{
+			get { return ValidatorManager.Instance; }
+		}
+
 		/// <summary>
 		/// The outermost embeddable element this one stands in (itself when it stands in none):
 		/// the element an owner knows, when an editor's element holds another editor's element.

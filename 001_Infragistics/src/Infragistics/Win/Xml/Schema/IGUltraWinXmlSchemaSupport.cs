@@ -200,7 +200,7 @@ namespace Infragistics.Win.Xml.Schema
 			// Builds an XPath to the top-level simpleType or complexType with that name, for
 			// example //xsd:schema/xsd:simpleType[@name="T"] when the prefix is "xsd".
 			string xpathStringFormat = "//{0}:schema/{0}:{1}[@name=\"{2}\"]";
-			string prefix = XsdConstraintBase.XsdNamespacePrefix;
+			string prefix = this.XsdNamespacePrefix;
 			string typeLocalName = isSimpleType ? "simpleType" : "complexType";
 
 			return string.Format(xpathStringFormat, prefix, typeLocalName, typeName);
@@ -899,7 +899,7 @@ namespace Infragistics.Win.Xml.Schema
 
 				// When no inline declaration is found inside the group, the search follows the
 				// group's ref to its global definition and looks again there.
-				XsdConstraintBase.MoveToReferencedObject(ref result, groupingNodeType);
+				this.MoveToReferencedObject(ref result, groupingNodeType);
 
 				// The result of this recursive search is not checked. Success is decided only by
 				// the name test below, which compares the node the navigator ends on.
@@ -985,7 +985,7 @@ namespace Infragistics.Win.Xml.Schema
 			{
 				// The name is inserted into the XPath unescaped, so a name containing a double
 				// quote makes the expression invalid.
-				string xpath = string.Format("//*/{0}:element[@name=\"{1}\"] | //*/{0}:attribute[@name=\"{1}\"]", XsdConstraintBase.XsdNamespacePrefix, this.targetValueName);
+				string xpath = string.Format("//*/{0}:element[@name=\"{1}\"] | //*/{0}:attribute[@name=\"{1}\"]", this.XsdNamespacePrefix, this.targetValueName);
 				XPathNodeIterator valueIter = this.SelectNodeSet(xpath);
 
 				return valueIter.Count > 0;
