@@ -22,7 +22,7 @@ namespace Infragistics.Win
 	/// appearances and the drop down. Written from its callers.
 	/// </summary>
 	[Serializable()]
-	public class ValueList : KeyedSubObjectBase, IValueList, ISerializable
+	public class ValueList : KeyedSubObjectBase, IValueList, ISerializable, IDropDownResizeHandleOwner
 	{
 		#region Private members
 
@@ -51,7 +51,7 @@ namespace Infragistics.Win
 		private DropDownResizeHandleStyle dropDownResizeHandleStyle = DropDownResizeHandleStyle.Default;
 		private CheckStyle checkBoxStyle = CheckStyle.None;
 		private ContentAlignment checkBoxAlignment = ContentAlignment.MiddleLeft;
-		private DefaultableBoolean scaleItemImage = DefaultableBoolean.Default;
+		private ScaleImage scaleItemImage = ScaleImage.OnlyWhenNeeded;
 		private int id;
 
 		private int contentsVersion;
@@ -155,6 +155,74 @@ namespace Infragistics.Win
 
 		/// <summary>Fired when the check state of an item changes.</summary>
 		public event EventHandler CheckStateChanged;
+
+		/// <summary>
+		/// Says whether a control's value lists may be bound to a data source (the value list editor
+		/// offers binding only for controls that allow it).
+		/// </summary>
+		[AttributeUsage(AttributeTargets.Class, Inherited = true)]
+		public sealed class ValueListBindableAttribute : Attribute
+		{
+			private bool bindable;
+
+			public ValueListBindableAttribute(bool bindable)
+			{
+				this.bindable = bindable;
+			}
+
+			public bool Bindable
+			{
+				get { return this.bindable; }
+			}
+		}
+
+		#region IDropDownResizeHandleOwner
+
+		/// <summary>Raised when the user starts resizing the drop down.</summary>
+		public event EventHandler BeforeDropDownResizeStart;
+
+		/// <summary>Raised after the user resized the drop down.</summary>
+		public event EventHandler AfterDropDownResize;
+
+		private Size preferredDropDownSize = Size.Empty;
+
+		/// <summary>The size the drop down opens with (empty: as its items need).</summary>
+		public Size PreferredDropDownSize
+		{
+			get { return this.preferredDropDownSize; }
+			set { this.preferredDropDownSize = value; }
+		}
+
+		// A value list has no appearance of its own for the resize handle: the handle keeps its defaults.
+		void IDropDownResizeHandleOwner.ResolveDropDownResizeHandleAppearance(ref AppearanceData appearanceData, ref AppearancePropFlags appearancePropFlags)
+		{
+		}
+
+		EmbeddableElementDisplayStyle IDropDownResizeHandleOwner.DisplayStyle
+		{
+			get { return EmbeddableElementDisplayStyle.Default; }
+		}
+
+		void IDropDownResizeHandleOwner.FireBeforeDropDownResizeStart()
+		{
+			EventHandler handler = this.BeforeDropDownResizeStart;
+			if (handler != null)
+				handler(this, EventArgs.Empty);
+		}
+
+		void IDropDownResizeHandleOwner.FireAfterDropDownResize()
+		{
+			EventHandler handler = this.AfterDropDownResize;
+			if (handler != null)
+				handler(this, EventArgs.Empty);
+		}
+
+		Size IDropDownResizeHandleOwner.GetScaledSize(Size originalSize, bool scaleDown)
+		{
+			return originalSize;
+		}
+
+		#endregion // IDropDownResizeHandleOwner
 
 		/// <summary>Raised before the items are first needed, so a list filled on demand can load them.</summary>
 		public event EventHandler InitializeValueListItems;
@@ -648,7 +716,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>Whether item pictures are scaled to the item height.</summary>
-		public DefaultableBoolean ScaleItemImage
+		public ScaleImage ScaleItemImage
 		{
 			get { return this.scaleItemImage; }
 			set { this.scaleItemImage = value; }
