@@ -35,6 +35,14 @@ namespace Infragistics.Win
 		{		
 			this.buttonDrawStateSource = buttonDrawStateSource;
 		}
+
+		/// <summary>
+		/// Creates an indicator that draws the given glyph whatever its parent is.
+		/// </summary>
+		internal CheckIndicatorUIElement( UIElement parent, IButtonDrawStateSource buttonDrawStateSource, GlyphType glyphType ) : this( parent, buttonDrawStateSource )
+		{
+			this.glyphType = glyphType;
+		}
 				
 		#region DrawBackColor
 		/// <summary>

@@ -177,6 +177,54 @@ namespace Infragistics.Win
 			}
 		}
 
+		/// <summary>
+		/// The size of a button that shows an image and a text: the parts with the offsets a pressed
+		/// button moves them by, their paddings, the button's borders and the outer padding. The
+		/// image alignment places the text beside, above or below the image; centred, the two
+		/// overlap. A vertical button stacks the text below the image.
+		/// </summary>
+		public static Size CalculateButtonImageAndTextSize( Size imgSize, Size textSize, Size imagePadding, Size textPadding, Size padding, bool vertical,
+			UIElementButtonStyle buttonStyle, UIElementButtonType buttonType, System.Windows.Forms.Border3DSide borderSides, ContentAlignment imageAlignment )
+		{
+			if ( textSize.Width > 0 && textSize.Height > 0 )
+			{
+				Size offset = DrawCache.GetButtonTextOffset( default( UIElementButtonState ), buttonStyle, buttonType );
+				textSize.Width += offset.Width;
+				textSize.Height += offset.Height;
+
+				if ( !textPadding.IsEmpty )
+					textSize += new Size( textPadding.Width * 2, textPadding.Height * 2 );
+			}
+
+			if ( imgSize.Width > 0 && imgSize.Height > 0 )
+			{
+				Size offset = DrawCache.GetButtonImageOffset( default( UIElementButtonState ), buttonStyle, buttonType );
+				imgSize.Width += offset.Width;
+				imgSize.Height += offset.Height;
+
+				if ( !imagePadding.IsEmpty )
+					imgSize += new Size( imagePadding.Width * 2, imagePadding.Height * 2 );
+			}
+
+			Size total;
+
+			if ( vertical || imageAlignment == ContentAlignment.TopCenter || imageAlignment == ContentAlignment.BottomCenter )
+				total = new Size( Math.Max( imgSize.Width, textSize.Width ), imgSize.Height + textSize.Height );
+			else if ( imageAlignment == ContentAlignment.MiddleCenter )
+				total = new Size( Math.Max( imgSize.Width, textSize.Width ), Math.Max( imgSize.Height, textSize.Height ) );
+			else
+				total = new Size( imgSize.Width + textSize.Width, Math.Max( imgSize.Height, textSize.Height ) );
+
+			UIElementBorderWidths borders = DrawUtility.CalculateButtonBorderWidths( buttonStyle, default( UIElementButtonState ), borderSides, null, true );
+			total.Width += (int)( borders.Left + borders.Right );
+			total.Height += (int)( borders.Top + borders.Bottom );
+
+			if ( !padding.IsEmpty )
+				total += new Size( padding.Width * 2, padding.Height * 2 );
+
+			return total;
+		}
+
 		#endregion // Layout
 
 		#region Measuring

@@ -607,6 +607,12 @@ namespace Infragistics.Win
 			this.DrawArrowIndicator(direction, rect, baseSize, buttonState, buttonStyle, buttonType, baseArrowSizeOnSystemSize, allowDisabled, false);
 		}
 
+		/// <summary>Draws the arrow of a push button's drop down part, sized from <paramref name="rect"/>.</summary>
+		public void DrawArrowIndicator(ScrollButton direction, Rectangle rect, UIElementButtonState buttonState)
+		{
+			this.DrawArrowIndicator(direction, rect, rect.Size, buttonState, UIElementButtonStyle.Button, UIElementButtonType.PushButton, false, true);
+		}
+
 		/// <summary>As the overload; <paramref name="outline"/> draws the arrow as an outline instead of filled.</summary>
 		public void DrawArrowIndicator(ScrollButton direction, Rectangle rect, Size baseSize, UIElementButtonState buttonState,
 			UIElementButtonStyle buttonStyle, UIElementButtonType buttonType, bool baseArrowSizeOnSystemSize, bool allowDisabled, bool outline)

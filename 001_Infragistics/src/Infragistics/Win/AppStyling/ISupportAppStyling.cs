@@ -12,5 +12,9 @@ namespace Infragistics.Win.AppStyling
 	/// </summary>
 	public interface ISupportAppStyling
 	{
+		/// <summary>
+		/// The component role that resolves the object's appearances from the application style.
+		/// </summary>
+		ComponentRole ComponentRole { get; }
 	}
 }

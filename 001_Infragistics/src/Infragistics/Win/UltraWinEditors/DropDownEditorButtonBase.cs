@@ -6,7 +6,7 @@ namespace Infragistics.Win.UltraWinEditors
 	/// The base of the editor buttons that drop something down: they open and close it and say
 	/// whether it is open.
 	/// </summary>
-	public abstract class DropDownEditorButtonBase : EditorButtonBase
+	public abstract class DropDownEditorButtonBase : EditorButton
 	{
 		protected DropDownEditorButtonBase( )
 		{
@@ -14,6 +14,18 @@ namespace Infragistics.Win.UltraWinEditors
 
 		protected DropDownEditorButtonBase( string key ) : base( key )
 		{
+		}
+
+		private DefaultableBoolean rightAlignDropDown = DefaultableBoolean.Default;
+
+		/// <summary>
+		/// Whether the drop down opens aligned with the right edge of the button; Default aligns it
+		/// right when the button stands on the editor's right side.
+		/// </summary>
+		public DefaultableBoolean RightAlignDropDown
+		{
+			get { return this.rightAlignDropDown; }
+			set { this.rightAlignDropDown = value; }
 		}
 
 		/// <summary>

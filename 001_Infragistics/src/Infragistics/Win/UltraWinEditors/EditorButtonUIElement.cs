@@ -530,7 +530,7 @@ namespace Infragistics.Win.UltraWinEditors
 							if ( !highlight && this.Button is DropDownEditorButtonBase && ((DropDownEditorButtonBase)this.Button).IsDroppedDown )
 								highlight = true;
 
-							if ( Infragistics.Win.Utilities.DrawAsActive( editorElement ) )
+							if ( Infragistics.Win.UltraWinEditors.Utilities.DrawAsActive( editorElement ) )
 							{
 								if ( !highlight )
 									appearance.BackColor = XPItemColor.HighlightMouseOver;
@@ -587,7 +587,7 @@ namespace Infragistics.Win.UltraWinEditors
 							if ( !highlight && this.Button is DropDownEditorButtonBase && ((DropDownEditorButtonBase)this.Button).IsDroppedDown )
 								highlight = true;
 
-							if ( Infragistics.Win.Utilities.DrawAsActive( editorElement, buttonStyle ) )
+							if ( Infragistics.Win.UltraWinEditors.Utilities.DrawAsActive( editorElement, buttonStyle ) )
 							{
 								if ( !highlight )
 								{
@@ -659,7 +659,7 @@ namespace Infragistics.Win.UltraWinEditors
 						bool highlight = this.IsStateButtonDown || this.IsMouseDownAndOver || 
 							isInEditMode && this.Button is DropDownEditorButtonBase && 
 							((DropDownEditorButtonBase)this.Button).IsDroppedDown;
-						bool drawAsActive = Infragistics.Win.Utilities.DrawAsActive( editorElement, buttonStyle );
+						bool drawAsActive = Infragistics.Win.UltraWinEditors.Utilities.DrawAsActive( editorElement, buttonStyle );
 
 						if ( isInEditMode )
 						{
@@ -773,7 +773,7 @@ namespace Infragistics.Win.UltraWinEditors
 					{
 						bool isInEditMode = editorElement.IsInEditMode;
 						bool highlight = this.IsStateButtonDown || this.IsMouseDownAndOver || isInEditMode && this.Button is DropDownEditorButtonBase && ( (DropDownEditorButtonBase)this.Button).IsDroppedDown;
-						bool drawAsActive = Infragistics.Win.Utilities.DrawAsActive( editorElement, buttonStyle );
+						bool drawAsActive = Infragistics.Win.UltraWinEditors.Utilities.DrawAsActive( editorElement, buttonStyle );
 
 						if ( isInEditMode )
 						{
@@ -864,7 +864,7 @@ namespace Infragistics.Win.UltraWinEditors
 					{
 						bool isInEditMode = editorElement.IsInEditMode;
 						bool highlight = this.IsStateButtonDown || this.IsMouseDownAndOver || isInEditMode && this.Button is DropDownEditorButtonBase && ( (DropDownEditorButtonBase)this.Button).IsDroppedDown;
-						bool drawAsActive = Infragistics.Win.Utilities.DrawAsActive( editorElement, buttonStyle );
+						bool drawAsActive = Infragistics.Win.UltraWinEditors.Utilities.DrawAsActive( editorElement, buttonStyle );
 
 						if ( isInEditMode )
 						{
@@ -955,7 +955,7 @@ namespace Infragistics.Win.UltraWinEditors
 						{
 							bool isInEditMode = editorElement.IsInEditMode;
 							bool highlight = this.IsStateButtonDown || this.IsMouseDownAndOver || isInEditMode && this.Button is DropDownEditorButtonBase && ( (DropDownEditorButtonBase)this.Button).IsDroppedDown;
-							bool drawAsActive = Infragistics.Win.Utilities.DrawAsActive( editorElement, buttonStyle );
+							bool drawAsActive = Infragistics.Win.UltraWinEditors.Utilities.DrawAsActive( editorElement, buttonStyle );
 
 							// This style ignores keyboard focus. Only hovering counts as focused.
 							bool focused = this.IsMouseOver;

@@ -217,7 +217,7 @@ namespace Infragistics.Win.UltraWinEditors
 					this.dropdownResizeHandleAppearanceHolder = new AppearanceHolder();
 					// The holder is created on first access and forwards changes to this button.
 					// OnDispose removes this handler.
-					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.dropdownResizeHandleAppearanceHolder.Appearance;
@@ -228,7 +228,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.dropdownResizeHandleAppearanceHolder == null)
 				{
 					this.dropdownResizeHandleAppearanceHolder = new AppearanceHolder();
-					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				this.dropdownResizeHandleAppearanceHolder.Appearance = value;
@@ -654,7 +654,7 @@ namespace Infragistics.Win.UltraWinEditors
 			// disposes.
 			if (this.dropdownResizeHandleAppearanceHolder != null)
 			{
-				this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.dropdownResizeHandleAppearanceHolder = null;
 			}
 

@@ -1,0 +1,179 @@
+using System;
+using System.Drawing;
+
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// An <see cref="ImageAndTextUIElement"/> whose owner sets the alignments of the image and of
+	/// the text itself (rather than leaving them to the appearance), the size a scaled image takes
+	/// and whether the text runs over several lines. The image sits at its alignment in the
+	/// element; the text takes the side left free (beside the image, or above or below it when the
+	/// image is centred horizontally, over it when centred both ways).
+	/// </summary>
+	public class ImageAndTextUIElementEx : ImageAndTextUIElement
+	{
+		#region Private Members
+
+		private const int IMAGE_TEXT_SPACING = 2;
+
+		private ImageAndTextDependentImageUIElement imageElement;
+		private ImageAndTextDependentTextUIElement textElement;
+		private Size scaledImageSize = Size.Empty;
+		private bool multiLine;
+		private HAlign imageHAlign = HAlign.Default;
+		private VAlign imageVAlign = VAlign.Default;
+		private HAlign textHAlign = HAlign.Default;
+		private VAlign textVAlign = VAlign.Default;
+
+		#endregion // Private Members
+
+		#region Constructor
+
+		/// <summary>
+		/// Creates a new instance of an <see cref="ImageAndTextUIElementEx"/>
+		/// </summary>
+		/// <param name="parent">The parent <see cref="UIElement"/></param>
+		public ImageAndTextUIElementEx( UIElement parent ) : base( parent )
+		{
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		/// <summary>The element that draws the image (its colour maps are set by the owner).</summary>
+		public ImageAndTextDependentImageUIElement ImageElement
+		{
+			get
+			{
+				if ( null == this.imageElement )
+					this.imageElement = new ImageAndTextDependentImageUIElement( this );
+
+				return this.imageElement;
+			}
+		}
+
+		/// <summary>The size of the image when it is scaled; empty scales it to the element's smaller side.</summary>
+		public Size ScaledImageSize
+		{
+			get { return this.scaledImageSize; }
+			set { if ( value != this.scaledImageSize ) { this.scaledImageSize = value; this.DirtyChildElements( ); } }
+		}
+
+		/// <summary>True lets the text run over several lines.</summary>
+		public bool MultiLine
+		{
+			get { return this.multiLine; }
+			set { this.multiLine = value; }
+		}
+
+		/// <summary>The horizontal alignment of the image (Default is left).</summary>
+		public HAlign ImageHAlign
+		{
+			get { return this.imageHAlign; }
+			set { if ( value != this.imageHAlign ) { this.imageHAlign = value; this.DirtyChildElements( ); } }
+		}
+
+		/// <summary>The vertical alignment of the image (Default is middle).</summary>
+		public VAlign ImageVAlign
+		{
+			get { return this.imageVAlign; }
+			set { if ( value != this.imageVAlign ) { this.imageVAlign = value; this.DirtyChildElements( ); } }
+		}
+
+		/// <summary>The horizontal alignment of the text.</summary>
+		public HAlign TextHAlign
+		{
+			get { return this.textHAlign; }
+			set { this.textHAlign = value; }
+		}
+
+		/// <summary>The vertical alignment of the text.</summary>
+		public VAlign TextVAlign
+		{
+			get { return this.textVAlign; }
+			set { this.textVAlign = value; }
+		}
+
+		#endregion // Properties
+
+		#region Layout
+
+		/// <summary>
+		/// Places the image at its alignment and the text in the room the image leaves.
+		/// </summary>
+		protected override void PositionChildElements( )
+		{
+			this.ChildElements.Clear( );
+
+			Rectangle rect = this.RectInsideBorders;
+			Rectangle textRect = rect;
+			Image image = this.Image;
+
+			if ( null != image )
+			{
+				Size imageSize = image.Size;
+				ScaleImage scaleImage = this.ScaleImage;
+				bool scale = scaleImage == ScaleImage.Always || scaleImage == ScaleImage.Yes
+					|| ( scaleImage == ScaleImage.OnlyWhenNeeded && ( imageSize.Width > rect.Width || imageSize.Height > rect.Height ) );
+
+				if ( scale )
+				{
+					if ( !this.scaledImageSize.IsEmpty )
+						imageSize = this.scaledImageSize;
+					else
+					{
+						int side = Math.Min( rect.Width, rect.Height );
+						imageSize = new Size( side, side );
+					}
+				}
+
+				Rectangle imageRect = new Rectangle( rect.Location, imageSize );
+				HAlign hAlign = this.imageHAlign == HAlign.Default ? HAlign.Left : this.imageHAlign;
+				VAlign vAlign = this.imageVAlign == VAlign.Default ? VAlign.Middle : this.imageVAlign;
+
+				if ( string.IsNullOrEmpty( this.Text ) && this.imageHAlign == HAlign.Default )
+					hAlign = HAlign.Center;
+
+				DrawUtility.AdjustHAlign( hAlign, ref imageRect, rect );
+				DrawUtility.AdjustVAlign( vAlign, ref imageRect, rect );
+
+				if ( hAlign == HAlign.Left )
+					textRect = Rectangle.FromLTRB( imageRect.Right + IMAGE_TEXT_SPACING, rect.Top, rect.Right, rect.Bottom );
+				else if ( hAlign == HAlign.Right )
+					textRect = Rectangle.FromLTRB( rect.Left, rect.Top, imageRect.Left - IMAGE_TEXT_SPACING, rect.Bottom );
+				else if ( vAlign == VAlign.Top )
+					textRect = Rectangle.FromLTRB( rect.Left, imageRect.Bottom + IMAGE_TEXT_SPACING, rect.Right, rect.Bottom );
+				else if ( vAlign == VAlign.Bottom )
+					textRect = Rectangle.FromLTRB( rect.Left, rect.Top, rect.Right, imageRect.Top - IMAGE_TEXT_SPACING );
+
+				ImageAndTextDependentImageUIElement imageElement = this.ImageElement;
+				imageElement.Image = image;
+				imageElement.Scaled = scale;
+				imageElement.Rect = imageRect;
+				this.ChildElements.Add( imageElement );
+			}
+
+			string text = this.Text;
+
+			if ( !string.IsNullOrEmpty( text ) && textRect.Width > 0 && textRect.Height > 0 )
+			{
+				if ( null == this.textElement )
+					this.textElement = new ImageAndTextDependentTextUIElement( this, text );
+
+				this.textElement.Text = text;
+				this.textElement.WrapText = this.WrapText;
+				this.textElement.MultiLine = this.multiLine;
+				this.textElement.HotkeyPrefix = this.HotkeyPrefix;
+				this.textElement.Vertical = this.Vertical;
+				this.textElement.UseTextPlacement = this.UseTextPlacement;
+				this.textElement.TextHAlign = this.textHAlign;
+				this.textElement.TextVAlign = this.textVAlign;
+				this.textElement.Rect = textRect;
+				this.ChildElements.Add( this.textElement );
+			}
+		}
+
+		#endregion // Layout
+	}
+}
