@@ -9,6 +9,9 @@ namespace Infragistics.Documents.Excel
 	{
 		private CurrentWorkbookReference currentWorkbookReference;
 		private ExcelCalcEngine calcEngine;
+		private int calculationSuspensionCount;
+		private string openPassword;
+		private System.Security.SecureString openPasswordSecure;
 
 		/// <summary>
 		/// Gets the reference formulas use for this workbook (its worksheets by position and by name).
@@ -60,6 +63,46 @@ namespace Infragistics.Documents.Excel
 		internal void EnsureCalculated( RefBase reference )
 		{
 			this.CalcEngine.EnsureCalculated( reference, true );
+		}
+
+		/// <summary>
+		/// Gets whether the calculations of the workbook are suspended (while the count of suspensions is above 0).
+		/// </summary>
+		internal bool AreCalculationsSuspended
+		{
+			get { return this.calculationSuspensionCount > 0; }
+		}
+
+		/// <summary>
+		/// Called by the engine when the volatile formulas become dirty (they are calculated again when their values
+		/// are next read); the workbook keeps no state of its own for it.
+		/// </summary>
+		internal void OnVolatileFormulasDirtied()
+		{
+		}
+
+		/// <summary>
+		/// Tells the workbook's owner, when one is attached, that the engine gave a cell a new value.
+		/// </summary>
+		internal void RaiseCellChangeNotification( WorksheetRow row, short columnIndex )
+		{
+			if ( this.owner != null )
+				this.owner.OnCellValueChange( row, columnIndex );
+		}
+
+		/// <summary>
+		/// Keeps the password the workbook was opened with (from the load options).
+		/// </summary>
+		internal void SetOpenPassword( string password )
+		{
+			this.openPassword = password;
+			this.openPasswordSecure = null;
+		}
+
+		internal void SetOpenPassword( System.Security.SecureString password )
+		{
+			this.openPasswordSecure = password;
+			this.openPassword = null;
 		}
 	}
 }

@@ -32,7 +32,7 @@ namespace Infragistics.Documents.Excel
 
 		// A sheet name in a formula is put in single quotes (a quote in it doubled) unless it is made of letters,
 		// digits, underscores and periods and does not start with a digit.
-		private static string FormatSheetName( string name )
+		internal static string FormatSheetName( string name )
 		{
 			bool needsQuotes = name.Length == 0 || char.IsDigit( name[ 0 ] );
 			foreach ( char c in name )

@@ -7,7 +7,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A row of a worksheet. It holds the values of its cells by column index.
 	/// </summary>
-	public class WorksheetRow
+	public partial class WorksheetRow
 	{
 		#region Member Variables
 

@@ -11,7 +11,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			System.Collections.Generic.List<ExcelCalcValue> valueList = CalcFunctionUtilities.GetValueList(argumentCount);
 			try
 			{
-				GetArgumentsInOrder(valueList, numberStack, argumentCount, ignoreEmptyCells: true);
+				GetArgumentsInOrder(valueList, numberStack, argumentCount, skipEmptyValues: true);
 				// If every argument is an empty cell, no values remain and the result is #VALUE!.
 				if (valueList.Count == 0)
 				{

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+
+using Infragistics.Documents.Excel.FormulaUtilities;
+using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
+
+namespace Infragistics.Documents.Excel
+{
+	// The part of the row the calc engine uses: one calc reference per cell, made when the engine first asks for
+	// it and kept, so that the dependency graph finds the same reference again; the row's hidden state, which the
+	// functions that skip hidden rows read; the cell's address as the engine names it.
+	public partial class WorksheetRow
+	{
+		private Dictionary<short, CellCalcReference> cellCalcReferences;
+		private bool hidden;
+
+		/// <summary>
+		/// Gets or sets whether the row is hidden.
+		/// </summary>
+		public bool Hidden
+		{
+			get { return this.hidden; }
+			set { this.hidden = value; }
+		}
+
+		internal CellCalcReference GetCellCalcReference( short columnIndex )
+		{
+			if ( this.cellCalcReferences == null )
+				this.cellCalcReferences = new Dictionary<short, CellCalcReference>();
+
+			CellCalcReference reference;
+			if ( this.cellCalcReferences.TryGetValue( columnIndex, out reference ) == false )
+			{
+				reference = new CellCalcReference( this, columnIndex );
+				this.cellCalcReferences.Add( columnIndex, reference );
+			}
+
+			return reference;
+		}
+
+		internal object GetCellValue( short columnIndex )
+		{
+			return this.GetCellValueInternal( columnIndex );
+		}
+
+		internal string GetCellAddressString( short columnIndex, CellReferenceMode cellReferenceMode, bool includeWorksheetName, bool useRelativeColumn, bool useRelativeRow )
+		{
+			string address = CellAddress.GetCellReferenceString( this.index, columnIndex, this.worksheet.Workbook.CurrentFormat,
+				useRelativeRow, useRelativeColumn, -1, -1, false, cellReferenceMode );
+
+			if ( includeWorksheetName )
+				address = WorksheetRegion.FormatSheetName( this.worksheet.Name ) + "!" + address;
+
+			return address;
+		}
+	}
+}
