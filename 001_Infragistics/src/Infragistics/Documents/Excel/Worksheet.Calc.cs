@@ -2,12 +2,33 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// The regions of the worksheet the calc engine uses, one object per address (the calc references of regions
-	// compare regions as objects). Worksheet.2.cs declares GetCachedRegion over the worksheet's region cache, which
-	// waits for the rest of the object model; when it joins the build, this part goes (as Worksheet.CellValues.cs).
+	// The members of the worksheet the calc engine uses: the regions, one object per address (the calc references of
+	// regions compare regions as objects), and the data tables. Worksheet.2.cs and Worksheet.8.cs declare them
+	// (GetCachedRegion over the worksheet's region cache, DataTables), waiting for the rest of the object model; when
+	// they join the build, this part goes (as Worksheet.CellValues.cs).
 	public partial class Worksheet
 	{
 		private Dictionary<System.ValueTuple<int, int, int, int>, WorksheetRegion> cachedRegions;
+		private WorksheetDataTableCollection dataTables;
+
+		/// <summary>
+		/// Gets the data tables (what-if tables) of the worksheet.
+		/// </summary>
+		public WorksheetDataTableCollection DataTables
+		{
+			get
+			{
+				if ( this.dataTables == null )
+					this.dataTables = new WorksheetDataTableCollection( this );
+
+				return this.dataTables;
+			}
+		}
+
+		internal bool HasDataTables
+		{
+			get { return this.dataTables != null && 0 < this.dataTables.Count; }
+		}
 
 		internal WorksheetRegion GetCachedRegion( WorksheetRegionAddress regionAddress )
 		{

@@ -52,5 +52,45 @@ namespace Infragistics.Documents.Excel
 
 			return address;
 		}
+
+		/// <summary>
+		/// The data table whose interior cells hold the cell (null when none does).
+		/// </summary>
+		internal WorksheetDataTable GetCellAssociatedDataTableInternal( short columnIndex )
+		{
+			if ( this.worksheet.HasDataTables == false )
+				return null;
+
+			foreach ( WorksheetDataTable dataTable in this.worksheet.DataTables )
+			{
+				if ( dataTable.InteriorCells.Contains( this.index, columnIndex ) )
+					return dataTable;
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// The data table the cell is an input cell of (its row or column input cell; null when it is none's).
+		/// </summary>
+		internal WorksheetDataTable GetDataTableFromExternalCellInternal( short columnIndex )
+		{
+			if ( this.worksheet.HasDataTables == false )
+				return null;
+
+			foreach ( WorksheetDataTable dataTable in this.worksheet.DataTables )
+			{
+				if ( WorksheetRow.IsCell( dataTable.RowInputCell, this.index, columnIndex ) ||
+					WorksheetRow.IsCell( dataTable.ColumnInputCell, this.index, columnIndex ) )
+					return dataTable;
+			}
+
+			return null;
+		}
+
+		private static bool IsCell( WorksheetCell cell, int rowIndex, short columnIndex )
+		{
+			return cell != null && cell.RowIndex == rowIndex && cell.ColumnIndex == columnIndex;
+		}
 	}
 }

@@ -33,6 +33,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		Paren = 0x15,
 		MissArg = 0x16,
 		Str = 0x17,
+		Extend = 0x18,
 		Attr = 0x19,
 		Err = 0x1C,
 		Bool = 0x1D,
