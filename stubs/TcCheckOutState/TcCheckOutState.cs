@@ -31,15 +31,7 @@ namespace TcCheckOutState
 
         public static int Main(string[] args)
         {
-            var options = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            foreach (string arg in args)
-            {
-                if (!arg.StartsWith("-")) { continue; }
-                int eq = arg.IndexOf('=');
-                string name = eq < 0 ? arg.Substring(1) : arg.Substring(1, eq - 1);
-                string value = eq < 0 ? "" : arg.Substring(eq + 1).Trim('"');
-                if (!options.ContainsKey(name)) { options[name] = value; }
-            }
+            var options = UtilityArguments.Parse(args);
             string Get(string name) => options.TryGetValue(name, out string v) ? v : "";
 
             string action = Get("Action"), error = null;
@@ -57,10 +49,8 @@ namespace TcCheckOutState
 
             var log = new List<string> { string.Format("{0:yyyy/MM/dd HH:mm:ss} {1} user {2} group {3} role {4}", DateTime.Now, action, Get("u"), Get("g"), Get("r")) };
             var report = new List<string>();
-            using (Db = DbProviderFactories.GetFactory(Environment.GetEnvironmentVariable("TCSTUB_DB_PROVIDER")).CreateConnection())
+            using (Db = TcSiteDatabase.Open())
             {
-                Db.ConnectionString = Environment.GetEnvironmentVariable("TCSTUB_DB_CONNECTION");
-                Db.Open();
                 Execute("CREATE TABLE IF NOT EXISTS PIMANRESERVATION (puid TEXT PRIMARY KEY, rreserved_objectu TEXT, ruseru TEXT, preason TEXT)");
                 if (action == "ListOnly")
                 {
@@ -169,42 +159,8 @@ namespace TcCheckOutState
             return holder.Count == 0 ? cliName + ";0;;" : string.Format("{0};1;{1};{2}", cliName, holder[0][0], holder[0][1]);
         }
 
-        static List<string[]> Query(string sql, params string[] p)
-        {
-            var rows = new List<string[]>();
-            using (var command = Command(sql, p))
-            using (var reader = command.ExecuteReader())
-            {
-                while (reader.Read())
-                {
-                    var row = new string[reader.FieldCount];
-                    for (int i = 0; i < row.Length; i++) { row[i] = reader.IsDBNull(i) ? "" : reader.GetValue(i).ToString(); }
-                    rows.Add(row);
-                }
-            }
-            return rows;
-        }
+        static List<string[]> Query(string sql, params string[] p) => TcSiteDatabase.Query(Db, sql, p);
 
-        static void Execute(string sql, params string[] p)
-        {
-            using (var command = Command(sql, p))
-            {
-                command.ExecuteNonQuery();
-            }
-        }
-
-        static DbCommand Command(string sql, string[] p)
-        {
-            var command = Db.CreateCommand();
-            command.CommandText = sql;
-            for (int i = 0; i < p.Length; i++)
-            {
-                var parameter = command.CreateParameter();
-                parameter.ParameterName = "@p" + i;
-                parameter.Value = p[i];
-                command.Parameters.Add(parameter);
-            }
-            return command;
-        }
+        static void Execute(string sql, params string[] p) => TcSiteDatabase.Execute(Db, sql, p);
     }
 }

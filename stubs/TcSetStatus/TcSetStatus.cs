@@ -15,15 +15,7 @@ namespace TcSetStatus
     {
         public static int Main(string[] args)
         {
-            var options = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            foreach (string arg in args)
-            {
-                if (!arg.StartsWith("-")) { continue; }
-                int eq = arg.IndexOf('=');
-                string name = eq < 0 ? arg.Substring(1) : arg.Substring(1, eq - 1);
-                // The first occurrence counts, as with the utilities' argument lookup.
-                if (!options.ContainsKey(name)) { options[name] = eq < 0 ? "" : arg.Substring(eq + 1).Trim('"'); }
-            }
+            var options = UtilityArguments.Parse(args);
             string Get(string name) => options.TryGetValue(name, out string v) ? v : "";
 
             if (Get("u") == "" || (Get("p") == "" && Get("pf") == ""))

@@ -18,15 +18,7 @@ namespace TcXmlImport
     {
         public static int Main(string[] args)
         {
-            var options = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            foreach (string arg in args)
-            {
-                if (!arg.StartsWith("-")) { continue; }
-                int eq = arg.IndexOf('=');
-                string name = eq < 0 ? arg.Substring(1) : arg.Substring(1, eq - 1);
-                string value = eq < 0 ? "" : arg.Substring(eq + 1).Trim('"');
-                if (!options.ContainsKey(name)) { options[name] = value; }
-            }
+            var options = UtilityArguments.Parse(args);
             string Get(string name) => options.TryGetValue(name, out string v) ? v : "";
 
             string error = null;

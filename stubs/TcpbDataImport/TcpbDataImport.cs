@@ -28,15 +28,7 @@ namespace TcpbDataImport
     {
         public static int Main(string[] args)
         {
-            var options = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            foreach (string arg in args)
-            {
-                if (!arg.StartsWith("-")) { continue; }
-                int eq = arg.IndexOf('=');
-                string name = eq < 0 ? arg.Substring(1) : arg.Substring(1, eq - 1);
-                string value = eq < 0 ? "" : arg.Substring(eq + 1).Trim('"');
-                if (!options.ContainsKey(name)) { options[name] = value; }
-            }
+            var options = UtilityArguments.Parse(args);
             string Get(string name) => options.TryGetValue(name, out string v) ? v : "";
 
             string error = null;
@@ -70,10 +62,8 @@ namespace TcpbDataImport
             string[] columns = body[0].Split(sep).Select(c => c.Trim()).ToArray();
             string[] types = body[2].Split(sep).Select(c => c.Trim()).ToArray();
 
-            using (var db = DbProviderFactories.GetFactory(Environment.GetEnvironmentVariable("TCSTUB_DB_PROVIDER")).CreateConnection())
+            using (var db = TcSiteDatabase.Open())
             {
-                db.ConnectionString = Environment.GetEnvironmentVariable("TCSTUB_DB_CONNECTION");
-                db.Open();
                 int record = 0;
                 foreach (string line in body.Skip(3))
                 {
@@ -97,9 +87,9 @@ namespace TcpbDataImport
 
                     string item = V("ITEM.item_id"), rev = V("REV.item_revision_id");
                     string head = string.Format("Record {0}: {1}/{2}", record, item, rev);
-                    var itemRow = Query(db, "SELECT puid FROM PITEM WHERE pitem_id = @p0", item);
+                    var itemRow = TcSiteDatabase.Query(db, "SELECT puid FROM PITEM WHERE pitem_id = @p0", item);
                     if (itemRow.Count == 0) { log.Add(head + " - item not found - FAILED"); continue; }
-                    var revRow = Query(db, "SELECT puid FROM PITEMREVISION WHERE ritems_tagu = @p0 AND pitem_revision_id = @p1", itemRow[0][0], rev);
+                    var revRow = TcSiteDatabase.Query(db, "SELECT puid FROM PITEMREVISION WHERE ritems_tagu = @p0 AND pitem_revision_id = @p1", itemRow[0][0], rev);
                     if (revRow.Count == 0) { log.Add(head + " - item revision not found - FAILED"); continue; }
                     var targets = new Dictionary<string, string> { { "ITEM", itemRow[0][0] }, { "REV", revRow[0][0] } };
 
@@ -107,7 +97,7 @@ namespace TcpbDataImport
                     {
                         string sql = "SELECT d.puid, w.pobject_name FROM PIMANRELATION r JOIN PIMANTYPE t ON t.puid = r.rrelation_typeu JOIN PDATASET d ON d.puid = r.rsecondary_objectu " +
                             "JOIN PWORKSPACEOBJECT w ON w.puid = d.puid WHERE r.rprimary_objectu = @p0 AND t.ptype_name = @p1 AND " + (typeOnly ? "w.pobject_type = @p2" : "w.pobject_name = @p2");
-                        var dataset = Query(db, sql, revRow[0][0], V("DS1.relation"), typeOnly ? V("DS1.object_type") : V("DS1.object_name"));
+                        var dataset = TcSiteDatabase.Query(db, sql, revRow[0][0], V("DS1.relation"), typeOnly ? V("DS1.object_type") : V("DS1.object_name"));
                         if (dataset.Count == 0)
                         {
                             log.Add(string.Format("{0} dataset {1} ({2}, {3}) - dataset not found - FAILED", head, V("DS1.object_name"), V("DS1.object_type"), V("DS1.relation")));
@@ -137,14 +127,14 @@ namespace TcpbDataImport
                         if (attribute == "release_status")
                         {
                             string date = DateOf(target + ".date_released");
-                            var has = Query(db, "SELECT s.puid FROM PRELEASE_STATUS_LIST l JOIN PRELEASESTATUS s ON s.puid = l.pvalu_0 WHERE l.puid = @p0 AND s.pname = @p1", puid, V(column));
+                            var has = TcSiteDatabase.Query(db, "SELECT s.puid FROM PRELEASE_STATUS_LIST l JOIN PRELEASESTATUS s ON s.puid = l.pvalu_0 WHERE l.puid = @p0 AND s.pname = @p1", puid, V(column));
                             if (has.Count > 0) { done.Add(string.Format("{0} already {1}", target, V(column))); continue; }
                             if (write)
                             {
                                 string status = "rs_" + Guid.NewGuid().ToString("N").Substring(0, 12);
-                                Execute(db, "INSERT INTO PRELEASESTATUS (puid, pname, pdate_released) VALUES (@p0, @p1, @p2)", status, V(column), date);
-                                string seq = Query(db, "SELECT COUNT(*) FROM PRELEASE_STATUS_LIST WHERE puid = @p0", puid)[0][0];
-                                Execute(db, "INSERT INTO PRELEASE_STATUS_LIST (puid, pseq, pvalu_0) VALUES (@p0, @p1, @p2)", puid, seq, status);
+                                TcSiteDatabase.Execute(db, "INSERT INTO PRELEASESTATUS (puid, pname, pdate_released) VALUES (@p0, @p1, @p2)", status, V(column), date);
+                                string seq = TcSiteDatabase.Query(db, "SELECT COUNT(*) FROM PRELEASE_STATUS_LIST WHERE puid = @p0", puid)[0][0];
+                                TcSiteDatabase.Execute(db, "INSERT INTO PRELEASE_STATUS_LIST (puid, pseq, pvalu_0) VALUES (@p0, @p1, @p2)", puid, seq, status);
                             }
                             done.Add(string.Format("{0} status {1} {2}", target, V(column), date));
                         }
@@ -152,7 +142,7 @@ namespace TcpbDataImport
                         {
                             if (write)
                             {
-                                Execute(db, "UPDATE PWORKSPACEOBJECT SET p" + attribute + " = @p0 WHERE puid = @p1", V(column), puid);
+                                TcSiteDatabase.Execute(db, "UPDATE PWORKSPACEOBJECT SET p" + attribute + " = @p0 WHERE puid = @p1", V(column), puid);
                             }
                             done.Add(string.Format("{0}.{1}='{2}'", target, attribute, V(column)));
                         }
@@ -164,44 +154,6 @@ namespace TcpbDataImport
             File.WriteAllLines(Get("log"), log);
             Console.WriteLine(string.Join(Environment.NewLine, log));
             return 0;
-        }
-
-        private static List<string[]> Query(DbConnection db, string sql, params string[] p)
-        {
-            var rows = new List<string[]>();
-            using (var command = Command(db, sql, p))
-            using (var reader = command.ExecuteReader())
-            {
-                while (reader.Read())
-                {
-                    var row = new string[reader.FieldCount];
-                    for (int i = 0; i < row.Length; i++) { row[i] = reader.IsDBNull(i) ? "" : reader.GetValue(i).ToString(); }
-                    rows.Add(row);
-                }
-            }
-            return rows;
-        }
-
-        private static void Execute(DbConnection db, string sql, params string[] p)
-        {
-            using (var command = Command(db, sql, p))
-            {
-                command.ExecuteNonQuery();
-            }
-        }
-
-        private static DbCommand Command(DbConnection db, string sql, string[] p)
-        {
-            var command = db.CreateCommand();
-            command.CommandText = sql;
-            for (int i = 0; i < p.Length; i++)
-            {
-                var parameter = command.CreateParameter();
-                parameter.ParameterName = "@p" + i;
-                parameter.Value = p[i];
-                command.Parameters.Add(parameter);
-            }
-            return command;
         }
     }
 }

@@ -1,0 +1,55 @@
+// Shared by the stand-ins for Teamcenter's check-out and data import utilities (linked into their projects): the
+// site's database named by TCSTUB_DB_PROVIDER and TCSTUB_DB_CONNECTION (as for the data_share stand-in), and its
+// queries with their values as parameters @p0, @p1, ...
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+
+internal static class TcSiteDatabase
+{
+    public static DbConnection Open()
+    {
+        var db = DbProviderFactories.GetFactory(Environment.GetEnvironmentVariable("TCSTUB_DB_PROVIDER")).CreateConnection();
+        db.ConnectionString = Environment.GetEnvironmentVariable("TCSTUB_DB_CONNECTION");
+        db.Open();
+        return db;
+    }
+
+    public static List<string[]> Query(DbConnection db, string sql, params string[] p)
+    {
+        var rows = new List<string[]>();
+        using (var command = Command(db, sql, p))
+        using (var reader = command.ExecuteReader())
+        {
+            while (reader.Read())
+            {
+                var row = new string[reader.FieldCount];
+                for (int i = 0; i < row.Length; i++) { row[i] = reader.IsDBNull(i) ? "" : reader.GetValue(i).ToString(); }
+                rows.Add(row);
+            }
+        }
+        return rows;
+    }
+
+    public static void Execute(DbConnection db, string sql, params string[] p)
+    {
+        using (var command = Command(db, sql, p))
+        {
+            command.ExecuteNonQuery();
+        }
+    }
+
+    static DbCommand Command(DbConnection db, string sql, string[] p)
+    {
+        var command = db.CreateCommand();
+        command.CommandText = sql;
+        for (int i = 0; i < p.Length; i++)
+        {
+            var parameter = command.CreateParameter();
+            parameter.ParameterName = "@p" + i;
+            parameter.Value = p[i];
+            command.Parameters.Add(parameter);
+        }
+        return command;
+    }
+}
