@@ -6,6 +6,7 @@ using JobManager.Tests.CmdTools;
 using JobManager.Tests.JobServer;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.PlmJobManager.JobServer.SettingsManager;
+using JobManager.Tests.Refile;
 
 namespace JobManager.Tests.CheckBox
 {
@@ -37,7 +38,7 @@ namespace JobManager.Tests.CheckBox
             // ..\90-DATA\<customer>_SettingsGlobal\10-JobScripts\CheckBox\Bin, where the tool looks for NxCheckBox_*64*_*11*.exe
             string bin_l = server_m.Path_DPNE("90-DATA", "ACME_SettingsGlobal", "10-JobScripts", "CheckBox", "Bin");
             Directory.CreateDirectory(bin_l);
-            File.Copy(Stub_DPNE("NxCheckBox", "NxCheckBox.exe"), Path.Combine(bin_l, "NxCheckBox_64_11.exe"));
+            File.Copy(RefileJob.Stub_DPNE("NxCheckBox", "NxCheckBox.exe"), Path.Combine(bin_l, "NxCheckBox_64_11.exe"));
             Directory.CreateDirectory(Archive_DP);
             File.WriteAllText(File_DPNE("CBMgrConfig.xml"),
 $@"<?xml version=""1.0"" encoding=""utf-8""?>
@@ -47,7 +48,7 @@ $@"<?xml version=""1.0"" encoding=""utf-8""?>
   <CBExtractionResultClassification_DPNE>{File_DPNE("CBExtract_ResultClassification.xml")}</CBExtractionResultClassification_DPNE>
   <JobMgrDataOrg_Root_DP>{Archive_DP}</JobMgrDataOrg_Root_DP>
   <JobMgrDataOrg_Root_DP_Unix>{Archive_DP}</JobMgrDataOrg_Root_DP_Unix>
-  <CgmToTif_cmdProg>{Stub_DPNE("Cgm2Tiff", "cgm2tiff.exe")}</CgmToTif_cmdProg>
+  <CgmToTif_cmdProg>{RefileJob.Stub_DPNE("Cgm2Tiff", "cgm2tiff.exe")}</CgmToTif_cmdProg>
   {configElements}
 </CBConfig_Settings_cls>
 ");
@@ -128,17 +129,6 @@ $@"<?xml version=""1.0"" encoding=""utf-8""?>
         {
             var result_l = job_m.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
             return job_m.Object(result_l, cliName).ProcessData_Obj;
-        }
-
-        /// <summary>The path of a stand-in program built beside the tests (stubs/&lt;project&gt;).</summary>
-        public static string Stub_DPNE(string project, string exe)
-        {
-            var dir_l = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (dir_l != null && !Directory.Exists(Path.Combine(dir_l.FullName, "stubs")))
-            {
-                dir_l = dir_l.Parent;
-            }
-            return Path.Combine(dir_l.FullName, "stubs", project, "bin", "Debug", "net48", exe);
         }
 
         public void Dispose()

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Xunit;
+using JobManager.Tests.Refile;
 
 namespace JobManager.Tests.CheckBox
 {
@@ -223,7 +224,7 @@ namespace JobManager.Tests.CheckBox
             {
                 job.Part(1, "4711", KnownHistory.Select((h, i) => "History." + (i + 1) + "=" + h).ToArray());
                 job.ExtractAndArchive(1);
-                File.Copy(CBJob.Stub_DPNE("RemoveFileFromDataset", "RemoveFileFromDataset.exe"), job.File_DPNE("RemoveFileFromDataset.exe"));
+                File.Copy(RefileJob.Stub_DPNE("RemoveFileFromDataset", "RemoveFileFromDataset.exe"), job.File_DPNE("RemoveFileFromDataset.exe"));
                 string dataset = job.File_DPNE(Path.Combine("TcVolume", "ds4711A"));
                 Directory.CreateDirectory(dataset);
                 File.WriteAllText(Path.Combine(dataset, "4711-A.prt"), "part 4711/A");

@@ -76,7 +76,6 @@ namespace JobManager.Tests.Integrations
                     // the customer's process: updates the part it is given
                     File.WriteAllText(job.File_DPNE("PartUpdate.sh"), "echo processed >> \"$1\"\n");
 
-                    // -Verbose: the tool passes its console-window flag (on with -Verbose) in ShellExecute's wait slot
                     var controller = job.Run("-Action", "DSC_SAPIntegration_2017_12", "-SubAction", "DSC_SAPCustomProcess",
                         "-JM_Setting_DPNE", root.ServerSettingsXML_DPNE, "-JobMgr_Setting_UNIX_DPNE", root.ServerSettingsXML_DPNE,
                         "-CheckOutStatusSet", "ON", "-TryRun", "OFF", "-Verbose", "-CustomProcessProgram_DPNE", "/bin/sh",
@@ -107,8 +106,7 @@ namespace JobManager.Tests.Integrations
                 using (var sap = new PlmWebFunctionHandlerStandIn(FreePort(), documents, store_DP))
                 {
                     DscJobWrite(job, sap.Url);
-                    string partUtility_DPNE = Directory.GetFiles(Path.Combine(Stubs.TestData_DP(""), "..", "..", "..", "..", "stubs", "NxPartUtility", "bin"),
-                        "part_utility.exe", SearchOption.AllDirectories).OrderByDescending(File.GetLastWriteTimeUtc).First();
+                    string partUtility_DPNE = Stubs.Exe_DPNE("NxPartUtility", "part_utility");
 
                     // PUV1 'Part Update only': check-out, the part utility over the check-out folder, check-in
                     var controller = job.Run("-Action", "DSC_SAPIntegration_2017_12", "-SubAction", "DSC_SAPNxPartProcess",

@@ -9,6 +9,7 @@ using System.Xml.Linq;
 using JobManager.Tests.CmdTools;
 using VALSALOR.PlmJobManager.JobServer;
 using Xunit;
+using JobManager.Tests.Refile;
 
 namespace JobManager.Tests.Lotar
 {
@@ -33,7 +34,7 @@ namespace JobManager.Tests.Lotar
             run.Step("MoveToArchive", "-InputList", job.File_DPNE("list.txt"));
             File.Delete(job.File_DPNE("JobData2Result.xml"));
             run.Step("LTIngestTC_ZipGen", "-LtPiTemplate_DPNE", LotarJob.TestData("LtPiTemplate.txt"),
-                "-ZipTool_DPNE", LotarJob.Stub_DPNE("ZipTool", "7za.exe"));
+                "-ZipTool_DPNE", RefileJob.Stub_DPNE("ZipTool", "7za.exe"));
             return run;
         }
 
@@ -140,7 +141,7 @@ namespace JobManager.Tests.Lotar
                 probe.Stop();
                 Url = string.Format("http://127.0.0.1:{0}/httpconnector/", port);
 
-                var start = new ProcessStartInfo(LotarJob.Stub_DPNE("LtArchiveService", "LtArchiveService.exe"),
+                var start = new ProcessStartInfo(RefileJob.Stub_DPNE("LtArchiveService", "LtArchiveService.exe"),
                     string.Format("-Url {0} -Ingest_DP \"{1}\" -Retrieval_DP \"{2}\" -Store_DP \"{3}\"", Url, ingest_DP, retrieval_DP, store_DP))
                 { UseShellExecute = false, RedirectStandardOutput = true };
                 process = Process.Start(start);

@@ -77,12 +77,5 @@ namespace JobManager.Tests.Lotar
             System.Array.Sort(logs);
             return File.ReadAllText(logs[logs.Length - 1]);
         }
-
-        /// <summary>A stand-in program of stubs/ as the test project's build left it.</summary>
-        public static string Stub_DPNE(string project, string exe_NE)
-        {
-            string bin_DP = Path.GetFullPath(Path.Combine(JobFolder.ExampleJob_DP, "..", "..", "stubs", project, "bin"));
-            return Directory.GetFiles(bin_DP, exe_NE, SearchOption.AllDirectories)[0];
-        }
     }
 }

@@ -11,6 +11,7 @@ using JobManager.Tests.Tc;
 using JobManagerResultSections;
 using VALSALOR.PlmJobManager.JobServer;
 using Xunit;
+using JobManager.Tests.Refile;
 
 namespace JobManager.Tests.NxData
 {
@@ -37,9 +38,9 @@ namespace JobManager.Tests.NxData
                     "INSERT INTO PIMANRESERVATION VALUES ('res1', 'ds4711A', 'u_smith', 'rework')");
                 string scripts = Server.Path_DPNE("90-DATA", "ACME_SettingsGlobal", "10-JobScripts");
                 Directory.CreateDirectory(Path.Combine(scripts, "Tools"));
-                File.Copy(CBJob.Stub_DPNE("TcCheckOutState", "tc_co_state.exe"), Path.Combine(scripts, "Tools", "tc_co_state.exe"));
+                File.Copy(RefileJob.Stub_DPNE("TcCheckOutState", "tc_co_state.exe"), Path.Combine(scripts, "Tools", "tc_co_state.exe"));
                 Directory.CreateDirectory(Path.Combine(scripts, "CheckBox", "Bin"));
-                File.Copy(CBJob.Stub_DPNE("NxCheckBox", "NxCheckBox.exe"), Path.Combine(scripts, "CheckBox", "Bin", "NxCheckBox_64_11.exe"));
+                File.Copy(RefileJob.Stub_DPNE("NxCheckBox", "NxCheckBox.exe"), Path.Combine(scripts, "CheckBox", "Bin", "NxCheckBox_64_11.exe"));
                 Directory.CreateDirectory(Job.File_DPNE("parts"));
                 File.WriteAllLines(Job.File_DPNE(Path.Combine("parts", "4711_A.prt")), new[] { "Units=MM", "Bodies=1" });
                 File.WriteAllLines(Job.File_DPNE(Path.Combine("parts", "4712_A.prt")), new[] { "Units=MM", "Bodies=2" });

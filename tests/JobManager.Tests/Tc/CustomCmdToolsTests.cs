@@ -5,6 +5,7 @@ using System.IO;
 using JobManager.Tests.CmdTools;
 using VALSALOR.PlmJobManager.JobServer;
 using Xunit;
+using JobManager.Tests.Refile;
 
 namespace JobManager.Tests.Tc
 {
@@ -28,7 +29,7 @@ namespace JobManager.Tests.Tc
                 try
                 {
                     job.Run("-Action", "CustomCmdTools_2016_04", "-SubAction", "ChangeOwnerShipIrToI",
-                        "-ChangeOwnerShipProg_DPNE", TcHostTests.Stub_DPNE("TcChangeOwner", "change_owner.exe"),
+                        "-ChangeOwnerShipProg_DPNE", RefileJob.Stub_DPNE("TcChangeOwner", "change_owner.exe"),
                         "-JobTemp_DP", job.File_DPNE("temp"), "-u", "infodba", "-p", "secret", "-g", "dba");
                 }
                 finally

@@ -3,6 +3,7 @@ using System.IO;
 using JobManager.Tests.CmdTools;
 using VALSALOR.PlmJobManager.JobServer;
 using Xunit;
+using JobManager.Tests.Refile;
 
 namespace JobManager.Tests.Tc
 {
@@ -13,17 +14,6 @@ namespace JobManager.Tests.Tc
     [Collection("CmdTools")]
     public class TcHostTests
     {
-        /// <summary>The path of a stand-in program built beside the tests (stubs/&lt;project&gt;).</summary>
-        internal static string Stub_DPNE(string project, string exe)
-        {
-            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "stubs")))
-            {
-                dir = dir.Parent;
-            }
-            return Path.Combine(dir.FullName, "stubs", project, "bin", "Debug", "net48", exe);
-        }
-
         [Fact]
         public void PlmxmlExportExportsEachObjectAndMovesTheXmlToTheArchive()
         {
@@ -31,7 +21,7 @@ namespace JobManager.Tests.Tc
             {
                 string archive = job.File_DPNE("archive");
                 var controller = job.Run("-Action", "TcPLMxml_Export_2016_02", "-SubAction", "EXPORT",
-                    "-ShellExecProg_DPNE", Stub_DPNE("TcPlmxmlExport", "plmxml_export.exe"),
+                    "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("TcPlmxmlExport", "plmxml_export.exe"),
                     "-CustomMoveToArchive_DP", archive, "-u", "infodba", "-p", "secret", "-g", "dba");
 
                 Assert.Equal(0, controller.ExitCode);
@@ -52,7 +42,7 @@ namespace JobManager.Tests.Tc
             using (var job = new JobFolder())
             {
                 job.Run("-Action", "TcPLMxml_Export_2016_02", "-SubAction", "EXPORT",
-                    "-ShellExecProg_DPNE", Stub_DPNE("TcPlmxmlExport", "plmxml_export.exe"),
+                    "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("TcPlmxmlExport", "plmxml_export.exe"),
                     "-CustomMoveToArchive_DP", job.File_DPNE("archive"), "-g", "dba");
 
                 var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
@@ -71,7 +61,7 @@ namespace JobManager.Tests.Tc
             using (var job = new JobFolder())
             {
                 job.Run("-Action", "TCTools_2019_07", "-SubAction", "SetStatus",
-                    "-ShellExecProg_DPNE", Stub_DPNE("TcSetStatus", "tc_set_status.exe"),
+                    "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("TcSetStatus", "tc_set_status.exe"),
                     "-ShellExecArguments", " -status=\"TCM Released\"", "-u", "infodba", "-p", "secret", "-g", "dba");
 
                 var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
@@ -92,7 +82,7 @@ namespace JobManager.Tests.Tc
             using (var job = new JobFolder())
             {
                 job.Run("-Action", "MasterModelGen_2014_03", "-SubAction", "PROCESS_and_EVALUATE",
-                    "-mql_exe_DPNE", Stub_DPNE("MatrixMql", "mql.exe"), "-MatrixSiteId", "MATRIX-R.test",
+                    "-mql_exe_DPNE", RefileJob.Stub_DPNE("MatrixMql", "mql.exe"), "-MatrixSiteId", "MATRIX-R.test",
                     "-JobTemp_DP", job.File_DPNE("temp"));
 
                 var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
@@ -109,7 +99,7 @@ namespace JobManager.Tests.Tc
             using (var job = new JobFolder())
             {
                 job.Run("-Action", "MasterModelGen_2014_03", "-SubAction", "PROCESS_and_EVALUATE",
-                    "-mql_exe_DPNE", Stub_DPNE("MatrixMql", "mql.exe"), "-JobTemp_DP", job.File_DPNE("temp"));
+                    "-mql_exe_DPNE", RefileJob.Stub_DPNE("MatrixMql", "mql.exe"), "-JobTemp_DP", job.File_DPNE("temp"));
 
                 var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
                 var master = job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj;

@@ -3,6 +3,7 @@ using System.IO;
 using JobManager.Tests.CmdTools;
 using VALSALOR.PlmJobManager.JobServer;
 using Xunit;
+using JobManager.Tests.Refile;
 
 namespace JobManager.Tests.Tc
 {
@@ -22,7 +23,7 @@ namespace JobManager.Tests.Tc
             try
             {
                 var controller = job.Run("-Action", "TcMultiSite_2012_02", "-SubAction", "DataShare", "-ClassOutType", "I",
-                    "-ShellExecProg_DPNE", TcHostTests.Stub_DPNE("TcDataShare", "data_share.exe"), "-ShellExecArguments", "-f=send -site=tc83",
+                    "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("TcDataShare", "data_share.exe"), "-ShellExecArguments", "-f=send -site=tc83",
                     "-ShellMaxDurationSEC", "60", "-u", "infodba", "-p", "secret", "-g", "dba",
                     "-JobTemp_DP", job.File_DPNE("temp"), "-ImportLogsDir_DP", job.File_DPNE("idsm"));
                 Assert.Equal(0, controller.ExitCode);

@@ -3,6 +3,7 @@ using System.Linq;
 using JobManager.Tests.CmdTools;
 using VALSALOR.PlmJobManager.JobServer;
 using Xunit;
+using JobManager.Tests.Refile;
 
 namespace JobManager.Tests.Tc
 {
@@ -15,7 +16,7 @@ namespace JobManager.Tests.Tc
     {
         private static ObjectData_cls Run(JobFolder job, string subAction, string stub, string exe)
         {
-            job.Run("-Action", "TcPLMxml_Export_2016_02", "-SubAction", subAction, "-ShellExecProg_DPNE", TcHostTests.Stub_DPNE(stub, exe),
+            job.Run("-Action", "TcPLMxml_Export_2016_02", "-SubAction", subAction, "-ShellExecProg_DPNE", RefileJob.Stub_DPNE(stub, exe),
                 "-JobMgrDataOrg_Root_DP", job.File_DPNE("DataOrg"), "-u", "infodba", "-p", "secret", "-g", "dba");
             return job.Object(job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml), "@DB/4711/A");
         }
