@@ -1,5 +1,5 @@
-// Shared by the stand-ins for Teamcenter's check-out and data import utilities (linked into their projects): the
-// site's database named by TCSTUB_DB_PROVIDER and TCSTUB_DB_CONNECTION (as for the data_share stand-in), and its
+// Shared by the stand-ins for Teamcenter's data_share, change_owner, check-out and data import utilities (linked into
+// their projects): the site's database named by TCSTUB_DB_PROVIDER and TCSTUB_DB_CONNECTION, and its
 // queries with their values as parameters @p0, @p1, ...
 using System;
 using System.Collections.Generic;

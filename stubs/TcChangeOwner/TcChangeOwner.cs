@@ -38,10 +38,8 @@ namespace TcChangeOwner
             var repeat = new List<string>();
             string[] lines = File.ReadAllLines(Get("i"));
             string[] columns = null;
-            using (var db = DbProviderFactories.GetFactory(Environment.GetEnvironmentVariable("TCSTUB_DB_PROVIDER")).CreateConnection())
+            using (var db = TcSiteDatabase.Open())
             {
-                db.ConnectionString = Environment.GetEnvironmentVariable("TCSTUB_DB_CONNECTION");
-                db.Open();
                 for (int n = 0; n < lines.Length; n++)
                 {
                     string line = lines[n].Trim();
@@ -60,7 +58,7 @@ namespace TcChangeOwner
                     }
                     string record = string.Format("({0:D4})", n + 1);
                     string itemId = Value("ItemID"), rev = Value("RevID");
-                    string item = Scalar(db, "SELECT puid FROM PITEM WHERE pitem_id = @p", itemId);
+                    string item = Scalar(db, "SELECT puid FROM PITEM WHERE pitem_id = @p0", itemId);
                     if (item == null)
                     {
                         log.Add(string.Format("{0} ITEM NOT FOUND {1}", record, itemId));
@@ -69,7 +67,7 @@ namespace TcChangeOwner
                         continue;
                     }
                     log.Add(string.Format("{0} ITEM FOUND {1}", record, itemId));
-                    string revision = Scalar(db, "SELECT puid FROM PITEMREVISION WHERE ritems_tagu = @p AND pitem_revision_id = @q", item, rev);
+                    string revision = Scalar(db, "SELECT puid FROM PITEMREVISION WHERE ritems_tagu = @p0 AND pitem_revision_id = @p1", item, rev);
                     if (revision == null)
                     {
                         log.Add(string.Format("{0} {1} / {2} REV NOT FOUND", record, itemId, rev));
@@ -77,8 +75,8 @@ namespace TcChangeOwner
                         repeat.Add(line);
                         continue;
                     }
-                    string user = Scalar(db, "SELECT puid FROM PPOM_USER WHERE puser_id = @p", Value("Owner"));
-                    string group = Scalar(db, "SELECT puid FROM PPOM_GROUP WHERE pname = @p", Value("Group"));
+                    string user = Scalar(db, "SELECT puid FROM PPOM_USER WHERE puser_id = @p0", Value("Owner"));
+                    string group = Scalar(db, "SELECT puid FROM PPOM_GROUP WHERE pname = @p0", Value("Group"));
                     if (user == null || group == null)
                     {
                         log.Add(string.Format("{0} {1} / {2} REV UPDATE Failed", record, itemId, rev));
@@ -87,7 +85,7 @@ namespace TcChangeOwner
                         repeat.Add(line);
                         continue;
                     }
-                    Scalar(db, "UPDATE PPOM_APPLICATION_OBJECT SET rowning_useru = @p, rowning_groupu = @q WHERE puid = @r", user, group, revision);
+                    TcSiteDatabase.Execute(db, "UPDATE PPOM_APPLICATION_OBJECT SET rowning_useru = @p0, rowning_groupu = @p1 WHERE puid = @p2", user, group, revision);
                     log.Add(string.Format("{0} {1} / {2} REV UPDATED", record, itemId, rev));
                 }
             }
@@ -108,20 +106,8 @@ namespace TcChangeOwner
 
         private static string Scalar(DbConnection db, string sql, params string[] values)
         {
-            using (var command = db.CreateCommand())
-            {
-                command.CommandText = sql;
-                string[] names = { "@p", "@q", "@r" };
-                for (int k = 0; k < values.Length; k++)
-                {
-                    var parameter = command.CreateParameter();
-                    parameter.ParameterName = names[k];
-                    parameter.Value = values[k];
-                    command.Parameters.Add(parameter);
-                }
-                object result = command.ExecuteScalar();
-                return result == null || result is DBNull ? null : Convert.ToString(result);
-            }
+            var rows = TcSiteDatabase.Query(db, sql, values);
+            return rows.Count == 0 || rows[0][0] == "" ? null : rows[0][0];
         }
     }
 }

@@ -14,7 +14,6 @@
 // Without a login (user and password) it logs the reason, writes no report and ends with exit code 1.
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
 using System.IO;
 
 namespace TcDataShare
@@ -45,17 +44,15 @@ namespace TcDataShare
             var report = new List<string>();
             var exported = new List<string>();
             var imported = new List<string>();
-            using (var db = DbProviderFactories.GetFactory(Environment.GetEnvironmentVariable("TCSTUB_DB_PROVIDER")).CreateConnection())
+            using (var db = TcSiteDatabase.Open())
             {
-                db.ConnectionString = Environment.GetEnvironmentVariable("TCSTUB_DB_CONNECTION");
-                db.Open();
                 foreach (string line in File.ReadAllLines(Get("filename")))
                 {
                     string id = line.Trim();
                     if (id == "") { continue; }
                     string itemId = id.Split('/')[0];
                     string rev = id.Contains("/") ? id.Substring(id.IndexOf('/') + 1) : null;
-                    var item = Query(db, "SELECT i.puid, w.pobject_name FROM PITEM i JOIN PWORKSPACEOBJECT w ON w.puid = i.puid WHERE i.pitem_id = @p", itemId);
+                    var item = TcSiteDatabase.Query(db, "SELECT i.puid, w.pobject_name FROM PITEM i JOIN PWORKSPACEOBJECT w ON w.puid = i.puid WHERE i.pitem_id = @p0", itemId);
                     if (item.Count == 0)
                     {
                         report.Add(string.Format("{0,-30} not found FAILED", id));
@@ -64,14 +61,14 @@ namespace TcDataShare
                     }
                     string time = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
                     Send(exported, imported, time, item[0][0], itemId + " " + item[0][1], "Item", true);
-                    foreach (var ir in Query(db, "SELECT r.puid, r.pitem_revision_id, w.pobject_name FROM PITEMREVISION r JOIN PWORKSPACEOBJECT w ON w.puid = r.puid WHERE r.ritems_tagu = @p", item[0][0]))
+                    foreach (var ir in TcSiteDatabase.Query(db, "SELECT r.puid, r.pitem_revision_id, w.pobject_name FROM PITEMREVISION r JOIN PWORKSPACEOBJECT w ON w.puid = r.puid WHERE r.ritems_tagu = @p0", item[0][0]))
                     {
                         if (rev != null && !rev.Equals(ir[1])) { continue; }
                         Send(exported, imported, time, ir[0], itemId + "/" + ir[1] + " " + ir[2], "ItemRevision", true);
-                        foreach (var ds in Query(db, "SELECT d.puid, w.pobject_name FROM PIMANRELATION r JOIN PDATASET d ON d.puid = r.rsecondary_objectu JOIN PWORKSPACEOBJECT w ON w.puid = d.puid WHERE r.rprimary_objectu = @p", ir[0]))
+                        foreach (var ds in TcSiteDatabase.Query(db, "SELECT d.puid, w.pobject_name FROM PIMANRELATION r JOIN PDATASET d ON d.puid = r.rsecondary_objectu JOIN PWORKSPACEOBJECT w ON w.puid = d.puid WHERE r.rprimary_objectu = @p0", ir[0]))
                         {
                             string missing = null;
-                            foreach (var file in Query(db, "SELECT v.punix_path_name, f.psd_path_name, f.pfile_name FROM PREF_LIST_0 l JOIN PIMANFILE f ON f.puid = l.pvalu_0 JOIN PIMANVOLUME v ON v.puid = f.rvolume_tagu WHERE l.puid = @p", ds[0]))
+                            foreach (var file in TcSiteDatabase.Query(db, "SELECT v.punix_path_name, f.psd_path_name, f.pfile_name FROM PREF_LIST_0 l JOIN PIMANFILE f ON f.puid = l.pvalu_0 JOIN PIMANVOLUME v ON v.puid = f.rvolume_tagu WHERE l.puid = @p0", ds[0]))
                             {
                                 string file_DPNE = Path.Combine(file[0], file[1], file[2]);
                                 if (!File.Exists(file_DPNE)) { missing = file_DPNE; }
@@ -107,29 +104,6 @@ namespace TcDataShare
             {
                 imported.Add(string.Format("{0} - imported {1}, {2} ({3}Impl)", time, puid, text, type));
             }
-        }
-
-        private static List<string[]> Query(DbConnection db, string sql, string p)
-        {
-            var rows = new List<string[]>();
-            using (var command = db.CreateCommand())
-            {
-                command.CommandText = sql;
-                var parameter = command.CreateParameter();
-                parameter.ParameterName = "@p";
-                parameter.Value = p;
-                command.Parameters.Add(parameter);
-                using (var reader = command.ExecuteReader())
-                {
-                    while (reader.Read())
-                    {
-                        var row = new string[reader.FieldCount];
-                        for (int i = 0; i < row.Length; i++) { row[i] = reader.IsDBNull(i) ? "" : reader.GetValue(i).ToString(); }
-                        rows.Add(row);
-                    }
-                }
-            }
-            return rows;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 
 namespace JobManager.Tests.Integrations
 {
@@ -23,17 +22,16 @@ namespace JobManager.Tests.Integrations
             }
         }
 
-        /// <summary>stubs/&lt;Name&gt;/bin/&lt;configuration&gt;/net48/&lt;Name&gt;.exe, the newest build.</summary>
+        /// <summary>stubs/&lt;Name&gt;/bin/Debug/net48/&lt;Name&gt;.exe.</summary>
         public static string Exe_DPNE(string name)
         {
             return Exe_DPNE(name, name);
         }
 
-        /// <summary>stubs/&lt;project&gt;/bin/&lt;configuration&gt;/net48/&lt;exe&gt;.exe, the newest build.</summary>
+        /// <summary>stubs/&lt;project&gt;/bin/Debug/net48/&lt;exe&gt;.exe (see RefileJob.Stub_DPNE).</summary>
         public static string Exe_DPNE(string project, string exe)
         {
-            return Directory.GetFiles(Path.Combine(RepoRoot_DP, "stubs", project, "bin"), exe + ".exe", SearchOption.AllDirectories)
-                .OrderByDescending(File.GetLastWriteTimeUtc).First();
+            return Refile.RefileJob.Stub_DPNE(project, exe + ".exe");
         }
 
         public static string TestData_DP(string name)
