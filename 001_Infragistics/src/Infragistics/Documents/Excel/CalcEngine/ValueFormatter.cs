@@ -216,14 +216,6 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			get { return this.isValid; }
 		}
 
-		/// <summary>
-		/// The format code.
-		/// </summary>
-		public string FormatString
-		{
-			get { return this.formatString; }
-		}
-
 		#endregion //Properties
 
 		#region Methods
@@ -1000,7 +992,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 			while (true)
 			{
-				exponent = ValueFormatter.GetExponent(section, magnitude, integerDigits);
+				exponent = value == 0 ? 0 : ValueFormatter.GetExponent(section, magnitude, integerDigits);
 
 				double scaled = value / ValueFormatter.Pow10(exponent);
 				mantissa = Math.Round((decimal)scaled, Math.Min(section.DecimalDigits, 28), MidpointRounding.AwayFromZero);
