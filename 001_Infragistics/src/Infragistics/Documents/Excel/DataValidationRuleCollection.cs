@@ -68,6 +68,8 @@ namespace Infragistics.Documents.Excel
 				this.rules[ index ] = entry;
 			else
 				this.rules.Add( entry );
+
+			rule.OnAddedToCollection( this );
 		}
 
 		/// <summary>

@@ -8,19 +8,21 @@ namespace Infragistics.Documents.Excel
 	/// and a totals row. As a name in formulas it stands for its data rows.
 	/// </summary>
 	/// <remarks>
-	/// Written from its callers in the calc stage (the engine keeps the formulas that name a table, by table) and the
-	/// .xlsx table part reader (its constructor and the header and totals rows); the rest of the table model comes with
-	/// the worksheet's tables.
+	/// Written from its callers in the calc stage (the engine keeps the formulas that name a table, by table), the
+	/// .xlsx table part reader (its constructor and the header and totals rows) and the worksheet (the cells of the
+	/// table and of its areas, the shift of cells across it, the table leaving the workbook).
 	/// </remarks>
 	public sealed class WorksheetTable : NamedReferenceBase
 	{
 		#region Member Variables
 
 		private readonly uint id;
-		private readonly int firstRowIndex;
-		private readonly int lastRowIndex;
-		private readonly short firstColumnIndex;
-		private readonly short lastColumnIndex;
+		private int firstRowIndex;
+		private int lastRowIndex;
+		private short firstColumnIndex;
+		private short lastColumnIndex;
+		private string comment;
+		private bool isResizing;
 
 		// ECMA-376: headerRowCount defaults to 1, totalsRowCount to 0.
 		private bool isHeaderRowVisible = true;
@@ -71,6 +73,78 @@ namespace Infragistics.Documents.Excel
 
 		#endregion // Base Class Overrides
 
+		#region Methods
+
+		/// <summary>
+		/// Whether the cell is in the table.
+		/// </summary>
+		internal bool Contains( int rowIndex, short columnIndex )
+		{
+			return this.WholeTableAddress.Contains( rowIndex, columnIndex );
+		}
+
+		/// <summary>
+		/// Before a shift of cells: a table all in the cells the shift moves over (deletedAddress) is lost and leaves
+		/// the worksheet's tables; true then, so the table is not shifted.
+		/// </summary>
+		internal bool OnBeforeShift( CellShiftOperation shiftOperation, WorksheetRegionAddress deletedAddress )
+		{
+			if ( deletedAddress.Contains( this.WholeTableAddress ) == false )
+				return false;
+
+			if ( this.worksheet != null )
+			{
+				Workbook workbook = this.worksheet.Workbook;
+				this.worksheet.Tables.InternalRemove( this );
+
+				if ( workbook != null )
+					workbook.CalcEngine.NotifyTableRemoved( this );
+			}
+
+			return true;
+		}
+
+		/// <summary>
+		/// Called when the table's worksheet leaves the workbook: the workbook's calculation forgets the formulas that
+		/// name the table.
+		/// </summary>
+		internal void OnRemovedFromWorkbook( Workbook workbook )
+		{
+			if ( workbook != null )
+				workbook.CalcEngine.NotifyTableRemoved( this );
+		}
+
+		/// <summary>
+		/// Moves the table as the shift moves its cells (the table is whole across the block, which the shift verified
+		/// before); the result tells whether it moved.
+		/// </summary>
+		internal ShiftAddressResult ShiftTable( CellShiftOperation shiftOperation, ICellShiftOperationOverride operationOverride, bool shiftContents )
+		{
+			WorksheetRegionAddress address = this.WholeTableAddress;
+			ShiftAddressResult result = shiftOperation.ShiftRegionAddress( ref address, false );
+
+			if ( result.DidShift && result.IsDeleted == false )
+			{
+				this.SetAddress( address );
+
+				Workbook workbook = this.worksheet != null ? this.worksheet.Workbook : null;
+				if ( workbook != null )
+					workbook.CalcEngine.NotifyTableDirtied( this );
+			}
+
+			return result;
+		}
+
+		private void SetAddress( WorksheetRegionAddress address )
+		{
+			this.firstRowIndex = address.FirstRowIndex;
+			this.lastRowIndex = address.LastRowIndex;
+			this.firstColumnIndex = address.FirstColumnIndex;
+			this.lastColumnIndex = address.LastColumnIndex;
+		}
+
+		#endregion // Methods
+
 		#region Properties
 
 		internal uint Id
@@ -103,6 +177,101 @@ namespace Infragistics.Documents.Excel
 		{
 			get { return this.worksheet; }
 			internal set { this.worksheet = value; }
+		}
+
+		/// <summary>
+		/// Gets or sets the comment of the table.
+		/// </summary>
+		public string Comment
+		{
+			get { return this.comment; }
+			set { this.comment = value; }
+		}
+
+		/// <summary>
+		/// Gets the data rows of the table (without the header and totals rows).
+		/// </summary>
+		public WorksheetRegion DataAreaRegion
+		{
+			get
+			{
+				int firstDataRow = this.isHeaderRowVisible ? this.firstRowIndex + 1 : this.firstRowIndex;
+				int lastDataRow = this.isTotalsRowVisible ? this.lastRowIndex - 1 : this.lastRowIndex;
+				return this.GetRegion( firstDataRow, lastDataRow );
+			}
+		}
+
+		/// <summary>
+		/// Gets the header row of the table; null when it is hidden.
+		/// </summary>
+		public WorksheetRegion HeaderRowRegion
+		{
+			get
+			{
+				if ( this.isHeaderRowVisible == false )
+					return null;
+
+				return this.GetRegion( this.firstRowIndex, this.firstRowIndex );
+			}
+		}
+
+		/// <summary>
+		/// Whether the table is being resized (its cells then shift without the check that keeps it whole).
+		/// </summary>
+		internal bool IsResizing
+		{
+			get { return this.isResizing; }
+			set { this.isResizing = value; }
+		}
+
+		/// <summary>
+		/// Gets the header row and the data rows: the cells a sort of the table covers.
+		/// </summary>
+		internal WorksheetRegion SortAndHeadersRegion
+		{
+			get
+			{
+				int lastRow = this.isTotalsRowVisible ? this.lastRowIndex - 1 : this.lastRowIndex;
+				return this.GetRegion( this.firstRowIndex, lastRow );
+			}
+		}
+
+		/// <summary>
+		/// Gets the totals row of the table; null when it is hidden.
+		/// </summary>
+		public WorksheetRegion TotalsRowRegion
+		{
+			get
+			{
+				if ( this.isTotalsRowVisible == false )
+					return null;
+
+				return this.GetRegion( this.lastRowIndex, this.lastRowIndex );
+			}
+		}
+
+		/// <summary>
+		/// Gets the address of all the cells of the table.
+		/// </summary>
+		internal WorksheetRegionAddress WholeTableAddress
+		{
+			get { return new WorksheetRegionAddress( this.firstRowIndex, this.lastRowIndex, this.firstColumnIndex, this.lastColumnIndex ); }
+		}
+
+		/// <summary>
+		/// Gets all the cells of the table (null while it is on no worksheet).
+		/// </summary>
+		public WorksheetRegion WholeTableRegion
+		{
+			get { return this.GetRegion( this.firstRowIndex, this.lastRowIndex ); }
+		}
+
+		private WorksheetRegion GetRegion( int firstRow, int lastRow )
+		{
+			if ( this.worksheet == null )
+				return null;
+
+			return this.worksheet.GetCachedRegion( firstRow, this.firstColumnIndex, lastRow, this.lastColumnIndex );
 		}
 
 		#endregion // Properties
