@@ -165,7 +165,7 @@ namespace Infragistics.Documents.Excel
 				: base( name, workbook, sheetId )
 			{
 				_filterSettings = new WorksheetFilterSettings( this );
-				_sortSettings = new WorksheetSortSettings( this, new Action<RelativeIndex>( this.OnSortedItemMoved ) );
+				_sortSettings = new WorksheetSortSettings( this, new Action<RelativeIndex>( this.ValidateSortIndex ) );
 				// A row height of -1 marks the default row height as not yet set.
 				this.defaultRowHeight = -1;
 				// A default column block starting at column 0 must exist before the default width

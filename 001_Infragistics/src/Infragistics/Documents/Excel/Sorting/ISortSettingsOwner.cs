@@ -1,6 +1,24 @@
+using System.Globalization;
+
 namespace Infragistics.Documents.Excel.Sorting
 {
-	internal interface ISortSettingsOwner
+	// Members written from the owners' explicit implementations (the worksheet and the filter settings) and the sort
+	// settings that call them.
+	internal interface ISortSettingsOwner : IWorkbookProvider
 	{
+		/// <summary>
+		/// The culture text is compared in when the cells are sorted.
+		/// </summary>
+		CultureInfo Culture { get; }
+
+		/// <summary>
+		/// The cells the sort conditions apply to (null when there are none).
+		/// </summary>
+		WorksheetRegion SortRegion { get; }
+
+		/// <summary>
+		/// Called when the sort conditions changed: the owner sorts its cells again.
+		/// </summary>
+		void OnSortSettingsModified();
 	}
 }
