@@ -107,9 +107,24 @@ namespace Infragistics.Documents.Excel
 		internal abstract bool IsValueValid( Worksheet worksheet, WorksheetRow row, short columnIndex, object value );
 
 		/// <summary>
-		/// Evaluates the formula (the first or second of the rule) for the cell.
+		/// Evaluates the first formula for the cell (null when there is none).
 		/// </summary>
-		internal ExcelCalcValue EvaluateFormula( Formula formula, WorksheetRow row, short columnIndex, bool requiresScalar )
+		internal ExcelCalcValue EvaluateFormula1( WorksheetRow row, short columnIndex, bool requiresScalar )
+		{
+			return DataValidationRule.EvaluateFormula( this.formula1, row, columnIndex, requiresScalar );
+		}
+
+		/// <summary>
+		/// Evaluates the second formula for the cell (null when there is none).
+		/// </summary>
+		internal ExcelCalcValue EvaluateFormula2( WorksheetRow row, short columnIndex, bool requiresScalar )
+		{
+			return DataValidationRule.EvaluateFormula( this.formula2, row, columnIndex, requiresScalar );
+		}
+
+		// The formula's offsets are read from the cell it is evaluated for (a reference of its own, outside the
+		// calculation network).
+		private static ExcelCalcValue EvaluateFormula( Formula formula, WorksheetRow row, short columnIndex, bool requiresScalar )
 		{
 			if ( formula == null )
 				return null;
@@ -131,6 +146,65 @@ namespace Infragistics.Documents.Excel
 		internal void OnAddedToCollection( DataValidationRuleCollection collection )
 		{
 			this.collection = collection;
+		}
+
+		/// <summary>
+		/// The number a constraint compares for the value of a cell: the value for numbers, dates and times (a whole
+		/// number for WholeNumber), the length of its text for TextLength; false when the value cannot meet the
+		/// criteria (e.g. text where a number is asked for).
+		/// </summary>
+		internal static bool TryGetCriteriaValue( DataValidationCriteria criteria, object value, Workbook workbook, out double result )
+		{
+			result = 0;
+
+			if ( criteria == DataValidationCriteria.TextLength )
+			{
+				string text = value is IFormattable
+					? ( (IFormattable)value ).ToString( null, CultureInfo.CurrentCulture )
+					: value.ToString();
+
+				result = text.Length;
+				return true;
+			}
+
+			if ( value is DateTime )
+			{
+				double? date = ExcelCalcValue.DateTimeToExcelDate( workbook, (DateTime)value );
+				if ( date == null )
+					return false;
+
+				result = date.Value;
+			}
+			else if ( value is TimeSpan )
+			{
+				result = ( (TimeSpan)value ).TotalDays;
+			}
+			else if ( value is string || value is bool || value is ErrorValue || ( value is IConvertible ) == false )
+			{
+				return false;
+			}
+			else
+			{
+				result = Convert.ToDouble( value, CultureInfo.InvariantCulture );
+			}
+
+			if ( criteria == DataValidationCriteria.WholeNumber && Math.Floor( result ) != result )
+				return false;
+
+			return true;
+		}
+
+		/// <summary>
+		/// The number a constraint formula gives (false for an error or a value that is no number).
+		/// </summary>
+		internal static bool TryGetConstraintValue( ExcelCalcValue constraint, out double result )
+		{
+			result = 0;
+
+			if ( constraint == null || constraint.IsError )
+				return false;
+
+			return constraint.ToDouble( out result );
 		}
 
 		#endregion // Internal
