@@ -23,6 +23,7 @@ namespace Infragistics.Documents.Excel
 		private short lastColumnIndex;
 		private string comment;
 		private bool isResizing;
+		private WorksheetTableColumnCollection columns;
 
 		// ECMA-376: headerRowCount defaults to 1, totalsRowCount to 0.
 		private bool isHeaderRowVisible = true;
@@ -74,6 +75,16 @@ namespace Infragistics.Documents.Excel
 		#endregion // Base Class Overrides
 
 		#region Methods
+
+		/// <summary>
+		/// Adds a column with the id (as read from a file, from left to right) after the columns there are.
+		/// </summary>
+		internal WorksheetTableColumn InsertColumn( uint id )
+		{
+			WorksheetTableColumn column = new WorksheetTableColumn( this, id );
+			this.Columns.InternalInsert( this.Columns.Count, column );
+			return column;
+		}
 
 		/// <summary>
 		/// Whether the cell is in the table.
@@ -177,6 +188,20 @@ namespace Infragistics.Documents.Excel
 		{
 			get { return this.worksheet; }
 			internal set { this.worksheet = value; }
+		}
+
+		/// <summary>
+		/// Gets the columns of the table, from left to right.
+		/// </summary>
+		public WorksheetTableColumnCollection Columns
+		{
+			get
+			{
+				if ( this.columns == null )
+					this.columns = new WorksheetTableColumnCollection( this );
+
+				return this.columns;
+			}
 		}
 
 		/// <summary>
