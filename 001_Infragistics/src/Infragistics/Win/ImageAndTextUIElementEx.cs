@@ -100,13 +100,14 @@ namespace Infragistics.Win
 		#region Layout
 
 		/// <summary>
-		/// Places the image at its alignment and the text in the room the image leaves.
+		/// Places the image at its alignment and the text in the room the image leaves, inside
+		/// the <see cref="UIElement.ChildElementRect"/>.
 		/// </summary>
 		protected override void PositionChildElements( )
 		{
 			this.ChildElements.Clear( );
 
-			Rectangle rect = this.RectInsideBorders;
+			Rectangle rect = this.ChildElementRect;
 			Rectangle textRect = rect;
 			Image image = this.Image;
 

@@ -1389,6 +1389,14 @@ namespace Infragistics.Win
             }
         }
 
+        /// <summary>
+        /// The rectangle the child elements are positioned in: the rectangle inside the borders.
+        /// </summary>
+        protected virtual Rectangle ChildElementRect
+        {
+            get { return RectInsideBorders; }
+        }
+
         public bool PointInElement(Point point)
         {
             return PointInElement(point, true);

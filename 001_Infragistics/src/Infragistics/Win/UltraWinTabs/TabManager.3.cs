@@ -9,7 +9,6 @@ namespace Infragistics.Win.UltraWinTabs
 	using Infragistics.Shared;
 	using Infragistics.Win;
 	using Infragistics.Win.UltraWinScrollBar;
-	using Infragistics.Win.UltraWinToolTip;
 	using Infragistics.Win.AppStyling;
 
 	public partial class TabManager : Infragistics.Shared.SubObjectBase, IToolTipItem

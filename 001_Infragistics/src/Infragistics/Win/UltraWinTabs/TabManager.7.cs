@@ -11,10 +11,8 @@ using Infragistics.Win.UltraWinTabs;
 using Infragistics.Shared;
 using Infragistics.Win.Layout;
 using Infragistics.Win.IGControls;
-using Infragistics.Win.TipInfo;
 using Infragistics.Win.Touch;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.UltraWinTabControl;
 
 namespace Infragistics.Win.UltraWinTabs
 {

@@ -598,30 +598,6 @@ namespace Infragistics.Win.UltraWinTabs
 
 		#endregion TabManagerScrollProvider
 
-		#region Delegates
-
-		/// <summary>
-		/// Handler for the SelectedTabItemChanged notification.
-		/// </summary>
-		public delegate void SelectedTabItemChangedEventHandler( object sender, SelectedTabItemChangedEventArgs e );
-
-		/// <summary>
-		/// Handler for the SelectedTabItemChanging notification.
-		/// </summary>
-		public delegate void SelectedTabItemChangingEventHandler( object sender, SelectedTabItemChangingEventArgs e );
-
-		/// <summary>
-		/// Handler for the TabItemMoved notification.
-		/// </summary>
-		public delegate void TabItemMovedEventHandler( object sender, TabItemMovedEventArgs e );
-
-		/// <summary>
-		/// Handler for the TabItemMoving notification.
-		/// </summary>
-		public delegate void TabItemMovingEventHandler( object sender, TabItemMovingEventArgs e );
-
-		#endregion Delegates
-
 		#region TabButtonImage
 
 		/// <summary>
