@@ -55,6 +55,8 @@ namespace Infragistics.Win
 		ForceGDIUsage = 256,
 
 		DirectionVertical = 512,
+
+		RTL = 1024,
 	}
 
 	/// <summary>

@@ -22,6 +22,8 @@ namespace Infragistics.Win
 		private HotkeyPrefix hotkeyPrefix = HotkeyPrefix.None;
 		private ScaleImage scaleImage = ScaleImage.OnlyWhenNeeded;
 		private bool useTextPlacement = true;
+		private bool drawsBackColor = true;
+		private bool drawsImageBackground = true;
 
 		#endregion // Private Members
 
@@ -81,7 +83,47 @@ namespace Infragistics.Win
 			set { this.useTextPlacement = value; }
 		}
 
+		/// <summary>
+		/// Whether the element draws its back colour (false leaves it to its parent).
+		/// </summary>
+		public new bool DrawsBackColor
+		{
+			get { return this.drawsBackColor; }
+			set { this.drawsBackColor = value; }
+		}
+
+		/// <summary>
+		/// Whether the element draws its background image (false leaves it to its parent).
+		/// </summary>
+		public new bool DrawsImageBackground
+		{
+			get { return this.drawsImageBackground; }
+			set { this.drawsImageBackground = value; }
+		}
+
 		#endregion // Properties
+
+		#region Drawing
+
+		/// <summary>
+		/// Draws the back colour when <see cref="DrawsBackColor"/> is true.
+		/// </summary>
+		protected override void DrawBackColor( ref UIElementDrawParams drawParams )
+		{
+			if ( this.drawsBackColor )
+				base.DrawBackColor( ref drawParams );
+		}
+
+		/// <summary>
+		/// Draws the background image when <see cref="DrawsImageBackground"/> is true.
+		/// </summary>
+		protected override void DrawImageBackground( ref UIElementDrawParams drawParams )
+		{
+			if ( this.drawsImageBackground )
+				base.DrawImageBackground( ref drawParams );
+		}
+
+		#endregion // Drawing
 
 		#region Layout
 
@@ -225,6 +267,39 @@ namespace Infragistics.Win
 			return total;
 		}
 
+		/// <summary>
+		/// The size of an element that shows an image and a text: the parts with their paddings, the
+		/// element's borders and the outer padding, the parts arranged as in
+		/// <see cref="CalculateButtonImageAndTextSize"/>.
+		/// </summary>
+		public static Size CalculateImageAndTextSize( Size imgSize, Size textSize, Size imagePadding, Size textPadding, Size padding, bool vertical,
+			UIElementBorderStyle borderStyle, System.Windows.Forms.Border3DSide borderSides, ContentAlignment imageAlignment )
+		{
+			if ( textSize.Width > 0 && textSize.Height > 0 && !textPadding.IsEmpty )
+				textSize += new Size( textPadding.Width * 2, textPadding.Height * 2 );
+
+			if ( imgSize.Width > 0 && imgSize.Height > 0 && !imagePadding.IsEmpty )
+				imgSize += new Size( imagePadding.Width * 2, imagePadding.Height * 2 );
+
+			Size total;
+
+			if ( vertical || imageAlignment == ContentAlignment.TopCenter || imageAlignment == ContentAlignment.BottomCenter )
+				total = new Size( Math.Max( imgSize.Width, textSize.Width ), imgSize.Height + textSize.Height );
+			else if ( imageAlignment == ContentAlignment.MiddleCenter )
+				total = new Size( Math.Max( imgSize.Width, textSize.Width ), Math.Max( imgSize.Height, textSize.Height ) );
+			else
+				total = new Size( imgSize.Width + textSize.Width, Math.Max( imgSize.Height, textSize.Height ) );
+
+			UIElementBorderWidths borders = DrawUtility.CalculateBorderWidths( borderStyle, borderSides );
+			total.Width += (int)( borders.Left + borders.Right );
+			total.Height += (int)( borders.Top + borders.Bottom );
+
+			if ( !padding.IsEmpty )
+				total += new Size( padding.Width * 2, padding.Height * 2 );
+
+			return total;
+		}
+
 		#endregion // Layout
 
 		#region Measuring
@@ -295,6 +370,35 @@ namespace Infragistics.Win
 					size = new Size( size.Height, size.Width );
 
 				return size;
+			}
+		}
+
+		/// <summary>
+		/// The size of the text measured with the draw string flags (GDI or GDI+, right to left, ...)
+		/// the text is drawn with: on one line, or, for an icon title, wrapped within the available
+		/// width and centred. Measured by the callback when there is one.
+		/// </summary>
+		public static Size CalculateTextSize( string text, HotkeyPrefix hotkeyPrefix, bool vertical, Graphics graphics, Font font, ref AppearanceData appearance, MeasureStringCallback callback,
+			bool isIconTitle, GdiDrawStringFlags gdiDrawStringFlags, Size availableSize = default( Size ) )
+		{
+			if ( null != callback || string.IsNullOrEmpty( text ) || null == font || null == graphics )
+				return CalculateTextSize( text, hotkeyPrefix, vertical, graphics, font, ref appearance, callback );
+
+			using ( StringFormat format = new StringFormat( StringFormat.GenericDefault ) )
+			{
+				format.HotkeyPrefix = hotkeyPrefix;
+
+				if ( vertical )
+					format.FormatFlags |= StringFormatFlags.DirectionVertical;
+
+				if ( isIconTitle && availableSize.Width > 0 )
+				{
+					format.Alignment = StringAlignment.Center;
+					return Size.Ceiling( DrawUtility.MeasureString( graphics, text, font, availableSize.Width, format, gdiDrawStringFlags ) );
+				}
+
+				format.FormatFlags |= StringFormatFlags.NoWrap;
+				return Size.Ceiling( DrawUtility.MeasureString( graphics, text, font, PointF.Empty, format, gdiDrawStringFlags ) );
 			}
 		}
 

@@ -20,6 +20,8 @@ namespace Infragistics.Win
 		private ImageAndTextDependentTextUIElement textElement;
 		private Size scaledImageSize = Size.Empty;
 		private bool multiLine;
+		private bool rotateText;
+		private bool shouldUseTypographicFormatString;
 		private HAlign imageHAlign = HAlign.Default;
 		private VAlign imageVAlign = VAlign.Default;
 		private HAlign textHAlign = HAlign.Default;
@@ -58,6 +60,32 @@ namespace Infragistics.Win
 		{
 			get { return this.scaledImageSize; }
 			set { if ( value != this.scaledImageSize ) { this.scaledImageSize = value; this.DirtyChildElements( ); } }
+		}
+
+		/// <summary>The element that draws the text (the owner sets its tracking and focus options).</summary>
+		public ImageAndTextDependentTextUIElement TextElement
+		{
+			get
+			{
+				if ( null == this.textElement )
+					this.textElement = new ImageAndTextDependentTextUIElement( this, this.Text );
+
+				return this.textElement;
+			}
+		}
+
+		/// <summary>True turns the text (see TextUIElementBase.RotateText).</summary>
+		public bool RotateText
+		{
+			get { return this.rotateText; }
+			set { this.rotateText = value; }
+		}
+
+		/// <summary>True draws the text with the typographic string format (see TextUIElementBase).</summary>
+		public bool ShouldUseTypographicFormatString
+		{
+			get { return this.shouldUseTypographicFormatString; }
+			set { this.shouldUseTypographicFormatString = value; }
 		}
 
 		/// <summary>True lets the text run over several lines.</summary>
@@ -159,19 +187,20 @@ namespace Infragistics.Win
 
 			if ( !string.IsNullOrEmpty( text ) && textRect.Width > 0 && textRect.Height > 0 )
 			{
-				if ( null == this.textElement )
-					this.textElement = new ImageAndTextDependentTextUIElement( this, text );
+				ImageAndTextDependentTextUIElement textElement = this.TextElement;
 
-				this.textElement.Text = text;
-				this.textElement.WrapText = this.WrapText;
-				this.textElement.MultiLine = this.multiLine;
-				this.textElement.HotkeyPrefix = this.HotkeyPrefix;
-				this.textElement.Vertical = this.Vertical;
-				this.textElement.UseTextPlacement = this.UseTextPlacement;
-				this.textElement.TextHAlign = this.textHAlign;
-				this.textElement.TextVAlign = this.textVAlign;
-				this.textElement.Rect = textRect;
-				this.ChildElements.Add( this.textElement );
+				textElement.Text = text;
+				textElement.WrapText = this.WrapText;
+				textElement.MultiLine = this.multiLine;
+				textElement.RotateText = this.rotateText;
+				textElement.ShouldUseTypographicFormatString = this.shouldUseTypographicFormatString;
+				textElement.HotkeyPrefix = this.HotkeyPrefix;
+				textElement.Vertical = this.Vertical;
+				textElement.UseTextPlacement = this.UseTextPlacement;
+				textElement.TextHAlign = this.textHAlign;
+				textElement.TextVAlign = this.textVAlign;
+				textElement.Rect = textRect;
+				this.ChildElements.Add( textElement );
 			}
 		}
 

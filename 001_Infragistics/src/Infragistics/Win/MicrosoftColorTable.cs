@@ -887,6 +887,41 @@ namespace Infragistics.Win
 			get { return SystemColors.ControlDark; }
 		}
 
+		public virtual Color RibbonTabAreaBackColorGradientLight
+		{
+			get { return SystemColors.Control; }
+		}
+
+		public virtual Color TabBorderColor
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color TabHotTrackedBorderColor1
+		{
+			get { return SystemColors.Highlight; }
+		}
+
+		public virtual Color TabItemSeparatorColor
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color TabItemSeparatorColor2
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color TabNonSelectedInnerGlowBorderColor
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color TabSelectedInnerBorderColorLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
 		public virtual Color ToolForecolor
 		{
 			get { return SystemColors.ControlText; }

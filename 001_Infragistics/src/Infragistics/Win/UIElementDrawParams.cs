@@ -33,6 +33,9 @@ namespace Infragistics.Win
 		private int rightToLeftSwitchesCount;
 		private bool drawingTransition;
 		private int mirroringThemes;
+		private int mirroringBackground;
+		private GraphicsState mirroredBackgroundState;
+		private Rectangle unmirroredInvalidRect;
 
 		/// <summary>
 		/// Creates the parameters of a paint that starts at <paramref name="element"/>.
@@ -354,6 +357,60 @@ namespace Infragistics.Win
 				this.AdjustForDrawing(ref rect);
 		}
 
+		/// <summary>
+		/// Starts drawing the background mirrored (a right-to-left element's gradients and images run
+		/// the other way): the graphics are flipped about the middle of the element's drawing rectangle
+		/// and the invalid rectangle with them. Nothing changes for a left-to-right element.
+		/// </summary>
+		public void BeginMirroringBackground()
+		{
+			if (this.mirroringBackground++ > 0 || !this.RightToLeft || this.Graphics == null)
+				return;
+
+			Rectangle rect = this.ElementDrawingRect;
+			this.mirroredBackgroundState = this.Graphics.Save();
+			this.Graphics.TranslateTransform(rect.Left + rect.Right, 0);
+			this.Graphics.ScaleTransform(-1, 1);
+
+			this.unmirroredInvalidRect = this.invalidRect;
+			this.MirrorRectIfNeeded(rect, ref this.invalidRect, false);
+		}
+
+		/// <summary>Ends what <see cref="BeginMirroringBackground"/> started.</summary>
+		public void EndMirroringBackground()
+		{
+			if (this.mirroringBackground == 0 || --this.mirroringBackground > 0 || this.mirroredBackgroundState == null)
+				return;
+
+			this.Graphics.Restore(this.mirroredBackgroundState);
+			this.mirroredBackgroundState = null;
+			this.invalidRect = this.unmirroredInvalidRect;
+		}
+
+		/// <summary>
+		/// Mirrors <paramref name="point"/> inside the element's rectangle when the element is
+		/// drawn right to left.
+		/// </summary>
+		public void MirrorPointIfNeeded(ref Point point)
+		{
+			if (!this.RightToLeft)
+				return;
+			Rectangle rect = this.element.Rect;
+			point.X = rect.Right - 1 - (point.X - rect.Left);
+		}
+
+		/// <summary>Moves a point of the element by the right-to-left offset into drawing coordinates.</summary>
+		public void AdjustForRightToLeft(ref Point point)
+		{
+			point.X += this.rightToLeftXOffset;
+		}
+
+		/// <summary>Moves a point of the element by the right-to-left offset into drawing coordinates.</summary>
+		public void AdjustForRightToLeft(ref PointF point)
+		{
+			point.X += this.rightToLeftXOffset;
+		}
+
 		/// <summary>Swaps the left and right sides when the element is drawn right to left.</summary>
 		public void MirrorBorderSidesIfNeeded(ref Border3DSide sides)
 		{
@@ -549,6 +606,20 @@ namespace Infragistics.Win
 				if (ownAttributes)
 					attributes.Dispose();
 			}
+		}
+
+		/// <summary>
+		/// Draws the <paramref name="srcRect"/> part of <paramref name="image"/> (pixels) into
+		/// <paramref name="destRect"/> (drawing coordinates) with the image attributes (colour remaps), if any.
+		/// </summary>
+		public void DrawImage(Image image, Rectangle destRect, Rectangle srcRect, ImageAttributes imageAttributes)
+		{
+			if (image == null)
+				return;
+			if (imageAttributes == null)
+				this.Graphics.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
+			else
+				this.Graphics.DrawImage(image, destRect, srcRect.X, srcRect.Y, srcRect.Width, srcRect.Height, GraphicsUnit.Pixel, imageAttributes);
 		}
 
 		/// <summary>As the overload, drawn grayed when the element is disabled.</summary>

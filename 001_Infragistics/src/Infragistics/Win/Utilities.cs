@@ -1050,5 +1050,23 @@ namespace Infragistics.Win
 		}
 
 		#endregion //Time zones
+
+		#region Lists
+
+		/// <summary>
+		/// The items of <paramref name="list"/> copied into a new generic list (empty for null).
+		/// </summary>
+		internal static IList<T> ToGenericIList<T>(IList list)
+		{
+			List<T> items = new List<T>(list != null ? list.Count : 0);
+			if (list != null)
+			{
+				foreach (object item in list)
+					items.Add((T)item);
+			}
+			return items;
+		}
+
+		#endregion //Lists
 	}
 }

@@ -671,7 +671,7 @@ namespace Infragistics.Win.UltraWinTabs
                 case SpinButtonTypes.FirstLast:
                     return scrollBack ? ScrollType.First : ScrollType.Last;
 
-                case SpinButtonTypes.PageUpPageDown:
+                case SpinButtonTypes.NextOrPreviousPage:
                     return scrollBack ? ScrollType.PreviousPage : ScrollType.NextPage;
             }
 

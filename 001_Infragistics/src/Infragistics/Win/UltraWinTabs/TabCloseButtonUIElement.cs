@@ -112,7 +112,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 				// This line assumes a TabManager exists, unlike the other members that check it
 				// for null first.
-				return this.TabManager.GetRole( selected ? TabManager.TabRole.CloseButtonSelected : TabManager.TabRole.CloseButton );
+				return this.TabManager.GetRole( selected ? TabManager.TabRole.SelectedTabItemCloseButton : TabManager.TabRole.CloseButton );
 			}
 		}
 

@@ -316,15 +316,15 @@ namespace Infragistics.Win.UltraWinTabs
 					{
 						switch ( spinButtonType )
 						{
-							case SpinButtonTypes.SpinButtons:
+							case SpinButtonTypes.FirstOrLast:
 							{
 								if ( isScrollBackButton )
 									return 1 != this.GetTabItemRowNumber( this.FirstDisplayedTabItem );
 								else
 									return this.TabRowCount != this.GetTabItemRowNumber( this.FirstDisplayedTabItem );
 							}
-							case SpinButtonTypes.PreviousSpinButton:
-							case SpinButtonTypes.NextSpinButton:
+							case SpinButtonTypes.NextOrPreviousItem:
+							case SpinButtonTypes.NextOrPreviousPage:
 							{
 								// The previous and next buttons wrap around, so they work whenever
 								// some rows are hidden.
@@ -912,7 +912,7 @@ namespace Infragistics.Win.UltraWinTabs
 							}
 						}
 
-						this.DrawBorderForVS2005Tab( ref rect, ref drawParams, ref borderSides );
+						TabManager.DrawBorderForVS2005Tab( ref rect, ref drawParams, ref borderSides );
 					}
 
 					return true;

@@ -261,7 +261,7 @@ namespace Infragistics.Win.UltraWinTabs
 				return;
 			}
 			else if ( cachedScrollButtonsRequired &&
-						this.AreScrollButtonsRequired == ScrollButtonsRequired.None && 
+						this.AreScrollButtonsRequired == DefaultableBoolean.False && 
 						firstVisibleTabItem != this.firstDisplayedTabItem	&&
 						this.IsMultiRowTabStyle == false &&
 						cachedCanFitAllTabsInView == true )
@@ -546,15 +546,15 @@ namespace Infragistics.Win.UltraWinTabs
             
             switch (buttonType)
             {
-                case (SpinButtonTypes.Next):
-                    imageIndex = xpTheme ? TabButtonImage.RightArrowXP : TabButtonImage.RightArrow;
+                case (SpinButtonTypes.NextOrPreviousPage):
+                    imageIndex = xpTheme ? TabButtonImage.ScrollPageXp : TabButtonImage.ScrollPage;
                     break;
-                case(SpinButtonTypes.EndNext):
-                    imageIndex = xpTheme ? TabButtonImage.DownArrowXP : TabButtonImage.DownArrow;
+                case(SpinButtonTypes.FirstOrLast):
+                    imageIndex = xpTheme ? TabButtonImage.ScrollMaxXp : TabButtonImage.ScrollMax;
                     break;
-                case (SpinButtonTypes.Previous):
+                case (SpinButtonTypes.NextOrPreviousItem):
                 default:
-                    imageIndex = xpTheme ? TabButtonImage.LeftArrowXP : TabButtonImage.LeftArrow;
+                    imageIndex = xpTheme ? TabButtonImage.ScrollItemXp : TabButtonImage.ScrollItem;
                     break;
             }
 
@@ -702,7 +702,7 @@ namespace Infragistics.Win.UltraWinTabs
 			
 				// Get the source rect from the cached image.
 				//
-				Rectangle imgSourceRect = this.GetTabButtonImageRect(imageIndex);
+				Rectangle imgSourceRect = TabManager.GetTabButtonImageRect(imageIndex);
 				Rectangle tempImageRect = imgSourceRect;
 
 				DrawUtility.AdjustHAlign(HAlign.Center, ref tempImageRect, rect);
