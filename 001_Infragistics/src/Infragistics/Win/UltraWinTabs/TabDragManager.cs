@@ -44,27 +44,11 @@ namespace Infragistics.Win.UltraWinTabs
 		#region Properties
 
 		/// <summary>
-		/// The tab manager whose tabs are dragged.
-		/// </summary>
-		public TabManager TabManager
-		{
-			get { return this.tabManager; }
-		}
-
-		/// <summary>
 		/// True while a tab is being dragged.
 		/// </summary>
 		public bool IsDragging
 		{
 			get { return this.isDragging; }
-		}
-
-		/// <summary>
-		/// The tab being dragged, null when none is.
-		/// </summary>
-		public ITabItem DragTab
-		{
-			get { return this.dragTab; }
 		}
 
 		/// <summary>

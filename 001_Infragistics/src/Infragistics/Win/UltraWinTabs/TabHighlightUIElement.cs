@@ -41,18 +41,6 @@ namespace Infragistics.Win.UltraWinTabs
 
 		#endregion // Constructor
 
-		#region Properties
-
-		/// <summary>
-		/// The highlighted tab.
-		/// </summary>
-		public ITabItem Tab
-		{
-			get { return this.tab; }
-		}
-
-		#endregion // Properties
-
 		#region Base Class Overrides
 
 		/// <summary>
