@@ -8,5 +8,6 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 	/// </summary>
 	internal class CT_GroupShapeProperties : CT_ShapePropertiesBase
 	{
+		public CT_GroupTransform2D Xfrm { get; set; }
 	}
 }

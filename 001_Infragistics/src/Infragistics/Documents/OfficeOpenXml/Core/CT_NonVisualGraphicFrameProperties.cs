@@ -6,5 +6,6 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 	/// </summary>
 	internal class CT_NonVisualGraphicFrameProperties
 	{
+		public CT_GraphicalObjectFrameLocking GraphicFrameLocks { get; set; }
 	}
 }

@@ -6,9 +6,9 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 	/// </summary>
 	internal class CT_RelativeRect
 	{
-		public ST_Percentage? L { get; set; }
-		public ST_Percentage? T { get; set; }
-		public ST_Percentage? R { get; set; }
-		public ST_Percentage? B { get; set; }
+		public ST_Percentage L { get; set; }
+		public ST_Percentage T { get; set; }
+		public ST_Percentage R { get; set; }
+		public ST_Percentage B { get; set; }
 	}
 }

@@ -5,7 +5,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 	/// <summary>
 	/// A shape of a drawing (ECMA-376 CT_Shape, the sp element).
 	/// </summary>
-	internal class CT_Shape : IGraphicalObjectContent
+	internal class CT_Shape : IGraphicalObjectContent, ICT_ShapePropertiesOwner, ICT_ShapeStyleOwner
 	{
 		TResult IGraphicalObjectContent.Accept<TArg, TResult>(IGraphicalObjectContentVisitor<TArg, TResult> visitor, TArg argument)
 		{
@@ -16,5 +16,14 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		{
 			return manager.DrawingPropertiesNamespace.sp;
 		}
+
+		public bool FLocksText { get; set; }
+		public bool FPublished { get; set; }
+		public string Macro { get; set; }
+		public string Textlink { get; set; }
+		public CT_ShapeNonVisual NvSpPr { get; set; }
+		public CT_ShapeProperties SpPr { get; set; }
+		public CT_ShapeStyle Style { get; set; }
+		public CT_TextBody TxBody { get; set; }
 	}
 }

@@ -10,5 +10,6 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 	{
 		public IEG_Geometry Geom { get; set; }
 		public CT_LineProperties Ln { get; set; }
+		public CT_Transform2D Xfrm { get; set; }
 	}
 }

@@ -10,6 +10,5 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 	{
 		public IEG_FillProperties Fill { get; set; }
 		public ST_BlackWhiteMode? BwMode { get; set; }
-		public CT_Transform2D Xfrm { get; set; }
 	}
 }

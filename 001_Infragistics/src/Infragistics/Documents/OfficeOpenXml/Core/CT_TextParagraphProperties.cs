@@ -20,5 +20,40 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		public ST_TextFontAlignType? FontAlgn { get; set; }
 		public bool? LatinLnBrk { get; set; }
 		public bool? HangingPunct { get; set; }
+
+		/// <summary>
+		/// The paragraph properties of the current element (pPr or a list style level such as
+		/// lvl1pPr, all of type CT_TextParagraphProperties).
+		/// </summary>
+		public static CT_TextParagraphProperties Read_CT_TextParagraphProperties(XmlPartManagerBase partManager)
+		{
+			ST_TextMargin? marL;
+			ST_TextMargin? marR;
+			ST_TextIndentLevelType? lvl;
+			ST_TextIndent? indent;
+			ST_TextAlignType? algn;
+			ST_Coordinate32? defTabSz;
+			bool? rtl;
+			bool? eaLnBrk;
+			ST_TextFontAlignType? fontAlgn;
+			bool? latinLnBrk;
+			bool? hangingPunct;
+			NamespaceDefinitions.DrawingMLMain.ReadPPrElement(partManager, out marL, out marR, out lvl, out indent, out algn, out defTabSz, out rtl, out eaLnBrk, out fontAlgn, out latinLnBrk, out hangingPunct);
+
+			return new CT_TextParagraphProperties()
+			{
+				MarL = marL,
+				MarR = marR,
+				Lvl = lvl,
+				Indent = indent,
+				Algn = algn,
+				DefTabSz = defTabSz,
+				Rtl = rtl,
+				EaLnBrk = eaLnBrk,
+				FontAlgn = fontAlgn,
+				LatinLnBrk = latinLnBrk,
+				HangingPunct = hangingPunct,
+			};
+		}
 	}
 }

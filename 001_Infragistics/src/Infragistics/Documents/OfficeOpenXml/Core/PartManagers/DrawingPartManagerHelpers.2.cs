@@ -1,0 +1,77 @@
+using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
+
+namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
+{
+  /// <summary>
+  /// The writers DrawingPartManagerHelpers calls for a shape's text body, a graphic frame's data and a
+  /// preset geometry's adjust values (ECMA-376 Part 1, 20.1.2.2.17, 20.1.9.5, 21.1.2.1.2).
+  /// </summary>
+  internal static partial class DrawingPartManagerHelpers
+  {
+    /// <summary>
+    /// The adjust values are written in list order. A null list writes nothing.
+    /// </summary>
+    private static void SaveAvLstElement(this XmlPartManagerBase partManager, CT_GeomGuideList geomGuideList)
+    {
+      if (geomGuideList == null)
+        return;
+
+      DrawingMLMain.WriteAvLstElement(partManager);
+      geomGuideList.Gd.ForEach(gd => SaveGdElement(partManager, gd));
+      partManager.XmlWriteManager.WriteEndElement();
+    }
+
+    /// <summary>
+    /// The contents are written in the order they were loaded, each by SaveGraphicDataContent.
+    /// </summary>
+    private static void SaveGraphicDataElement(this XmlPartManagerBase partManager, CT_GraphicalObjectData graphicalObjectData)
+    {
+      if (graphicalObjectData == null)
+        return;
+
+      DrawingMLMain.WriteGraphicDataElement(partManager, graphicalObjectData.Uri);
+      graphicalObjectData.ContentByStrictElementName.ForEach(c => SaveGraphicDataContent(partManager, c));
+      partManager.XmlWriteManager.WriteEndElement();
+    }
+
+    /// <summary>
+    /// The text body goes through the drawing-properties namespace writer. Inside it the order is
+    /// bodyPr (required, so an empty one is written when the body has none), lstStyle, then the
+    /// paragraphs.
+    /// </summary>
+    private static void SaveTxBodyElement(this XmlPartManagerBase partManager, CT_TextBody textBody)
+    {
+      if (textBody == null)
+        return;
+
+      partManager.DocumentManager.DrawingPropertiesNamespace.WriteTxBodyElement(partManager);
+
+      SaveBodyPrElement(partManager, textBody.BodyProperties ?? new CT_TextBodyProperties());
+      SaveLstStyleElement(partManager, textBody.LstStyle);
+      textBody.P.ForEach(p => SavePElement(partManager, p));
+
+      partManager.XmlWriteManager.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Of the list styles only the first level is kept (LoadLvl1pPrElement); its paragraph
+    /// properties are written as pPr's are.
+    /// </summary>
+    private static void SaveLstStyleElement(this XmlPartManagerBase partManager, CT_TextListStyle textListStyle)
+    {
+      if (textListStyle == null)
+        return;
+
+      DrawingMLMain.WriteLstStyleElement(partManager);
+
+      CT_TextParagraphProperties lvl1pPr = textListStyle.Lvl1pPr;
+      if (lvl1pPr != null)
+      {
+        DrawingMLMain.WriteLvl1pPrElement(partManager, lvl1pPr.MarL, lvl1pPr.MarR, lvl1pPr.Lvl, lvl1pPr.Indent, lvl1pPr.Algn, lvl1pPr.DefTabSz, lvl1pPr.Rtl, lvl1pPr.EaLnBrk, lvl1pPr.FontAlgn, lvl1pPr.LatinLnBrk, lvl1pPr.HangingPunct);
+        partManager.XmlWriteManager.WriteEndElement();
+      }
+
+      partManager.XmlWriteManager.WriteEndElement();
+    }
+  }
+}
