@@ -149,6 +149,11 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			this.RegisterNamespace(OfficeDocumentRelationships.Instance);
 			this.RegisterNamespace(VmlNamespace.Instance);
 			this.RegisterNamespace(OfficeNamespace.Instance);
+			// DrawingML: themes and the shapes of drawings (DrawingPartManagerHelpers reads and writes
+			// their elements, charts and slicers of graphic frames included, by their strict names).
+			this.RegisterNamespace(DrawingMLMain.Instance);
+			this.RegisterNamespace(DrawingMLChart.Instance);
+			this.RegisterNamespace(Drawing2010Slicer.Instance);
 		}
 
 		/// <summary>

@@ -29,6 +29,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 		private const string comp_Element = StrictNamespace + "/comp";
 		private const string cs_Element = StrictNamespace + "/cs";
 		private const string cxnSpLocks_Element = StrictNamespace + "/cxnSpLocks";
+		private const string defRPr_Element = StrictNamespace + "/defRPr";
 		private const string ea_Element = StrictNamespace + "/ea";
 		private const string effectRef_Element = StrictNamespace + "/effectRef";
 		private const string endCxn_Element = StrictNamespace + "/endCxn";
@@ -1487,8 +1488,21 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 
 		public static void WriteRPrElement(XmlPartManagerBase partManager, bool? kumimojiValue, string langValue, string altLangValue, ST_TextFontSize? szValue, bool? bValue, bool? iValue, ST_TextUnderlineType? uValue, ST_TextStrikeType? strikeValue, int? kernValue, ST_TextCapsType? capValue, ST_TextPoint? spcValue, bool? normalizeHValue, ST_Percentage? baselineValue, bool? noProofValue, bool? dirtyValue, bool? errValue, bool? smtCleanValue, uint? smtIdValue, string bmkValue)
 		{
+			WriteCT_TextCharacterPropertiesElement(partManager, rPr_Element, kumimojiValue, langValue, altLangValue, szValue, bValue, iValue, uValue, strikeValue, kernValue, capValue, spcValue, normalizeHValue, baselineValue, noProofValue, dirtyValue, errValue, smtCleanValue, smtIdValue, bmkValue);
+		}
+
+		/// <summary>
+		/// The default run properties of a list style level (defRPr, 21.1.2.3.2).
+		/// </summary>
+		public static void WriteDefRPrElement(XmlPartManagerBase partManager, bool? kumimojiValue, string langValue, string altLangValue, ST_TextFontSize? szValue, bool? bValue, bool? iValue, ST_TextUnderlineType? uValue, ST_TextStrikeType? strikeValue, int? kernValue, ST_TextCapsType? capValue, ST_TextPoint? spcValue, bool? normalizeHValue, ST_Percentage? baselineValue, bool? noProofValue, bool? dirtyValue, bool? errValue, bool? smtCleanValue, uint? smtIdValue, string bmkValue)
+		{
+			WriteCT_TextCharacterPropertiesElement(partManager, defRPr_Element, kumimojiValue, langValue, altLangValue, szValue, bValue, iValue, uValue, strikeValue, kernValue, capValue, spcValue, normalizeHValue, baselineValue, noProofValue, dirtyValue, errValue, smtCleanValue, smtIdValue, bmkValue);
+		}
+
+		private static void WriteCT_TextCharacterPropertiesElement(XmlPartManagerBase partManager, string strictElementName, bool? kumimojiValue, string langValue, string altLangValue, ST_TextFontSize? szValue, bool? bValue, bool? iValue, ST_TextUnderlineType? uValue, ST_TextStrikeType? strikeValue, int? kernValue, ST_TextCapsType? capValue, ST_TextPoint? spcValue, bool? normalizeHValue, ST_Percentage? baselineValue, bool? noProofValue, bool? dirtyValue, bool? errValue, bool? smtCleanValue, uint? smtIdValue, string bmkValue)
+		{
 			XmlWriteManager writeManager = partManager.XmlWriteManager;
-			WriteStart(partManager, rPr_Element);
+			WriteStart(partManager, strictElementName);
 			WriteBooleanAttribute(partManager, kumimoji_Attribute, kumimojiValue);
 			writeManager.WriteAttribute(lang_Attribute, langValue);
 			writeManager.WriteAttribute(altLang_Attribute, altLangValue);

@@ -55,7 +55,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 
     /// <summary>
     /// Of the list styles only the first level is kept (LoadLvl1pPrElement); its paragraph
-    /// properties are written as pPr's are.
+    /// properties are written as pPr's are, followed by its default run properties.
     /// </summary>
     private static void SaveLstStyleElement(this XmlPartManagerBase partManager, CT_TextListStyle textListStyle)
     {
@@ -68,9 +68,31 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
       if (lvl1pPr != null)
       {
         DrawingMLMain.WriteLvl1pPrElement(partManager, lvl1pPr.MarL, lvl1pPr.MarR, lvl1pPr.Lvl, lvl1pPr.Indent, lvl1pPr.Algn, lvl1pPr.DefTabSz, lvl1pPr.Rtl, lvl1pPr.EaLnBrk, lvl1pPr.FontAlgn, lvl1pPr.LatinLnBrk, lvl1pPr.HangingPunct);
+        SaveDefRPrElement(partManager, lvl1pPr.DefRPr);
         partManager.XmlWriteManager.WriteEndElement();
       }
 
+      partManager.XmlWriteManager.WriteEndElement();
+    }
+
+    /// <summary>
+    /// The default run properties are written as rPr is: attributes, then line, fill and the latin,
+    /// ea and cs fonts.
+    /// </summary>
+    private static void SaveDefRPrElement(this XmlPartManagerBase partManager, CT_TextCharacterProperties textCharacterProperties)
+    {
+      if (textCharacterProperties == null)
+        return;
+
+      DrawingMLMain.WriteDefRPrElement(partManager, textCharacterProperties.Kumimoji, textCharacterProperties.Lang, textCharacterProperties.AltLang, textCharacterProperties.Sz == null ? null : (ST_TextFontSize?)textCharacterProperties.Sz.GetValueOrDefault(), textCharacterProperties.B, textCharacterProperties.I, textCharacterProperties.U, textCharacterProperties.Strike, textCharacterProperties.Kern, textCharacterProperties.Cap, textCharacterProperties.Spc, textCharacterProperties.NormalizeH, textCharacterProperties.Baseline, textCharacterProperties.NoProof, textCharacterProperties.Dirty, textCharacterProperties.Err, textCharacterProperties.SmtClean, textCharacterProperties.SmtId, textCharacterProperties.Bmk);
+      SaveLnElement(partManager, textCharacterProperties.Ln);
+
+      if (textCharacterProperties.Fill != null)
+        textCharacterProperties.Fill.Accept(DrawingSerializationHelper.Instance, partManager);
+
+      SaveLatinElement(partManager, textCharacterProperties.Latin);
+      SaveEaElement(partManager, textCharacterProperties.Ea);
+      SaveCsElement(partManager, textCharacterProperties.Cs);
       partManager.XmlWriteManager.WriteEndElement();
     }
   }
