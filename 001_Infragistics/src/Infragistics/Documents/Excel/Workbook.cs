@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 
+using Infragistics.Documents.Core.Packaging;
 using Infragistics.Documents.Excel.Serialization.Excel2007.XLSX;
 
 namespace Infragistics.Documents.Excel
@@ -135,6 +136,15 @@ namespace Infragistics.Documents.Excel
 		/// encrypted package, which are later stages.</exception>
 		public static Workbook Load( Stream stream )
 		{
+			return Workbook.Load( stream, (IPackageFactory)null, null );
+		}
+
+		/// <summary>
+		/// Reads the workbook in the stream, with the package made by the factory (null for the default) and the
+		/// culture of the workbook (null for the current culture).
+		/// </summary>
+		private static Workbook Load( Stream stream, IPackageFactory packageFactory, CultureInfo culture )
+		{
 			if ( stream == null )
 				throw new ArgumentNullException( "stream" );
 
@@ -147,10 +157,11 @@ namespace Infragistics.Documents.Excel
 				throw new NotSupportedException( "Workbooks in compound files (the .xls format, encrypted packages) cannot be read yet." );
 
 			Workbook workbook = new Workbook( format.Value );
+			workbook.culture = culture;
 			workbook.isLoading = true;
 			try
 			{
-				CellValuesExcelDocumentManager.Load( workbook, stream, null );
+				CellValuesExcelDocumentManager.Load( workbook, stream, packageFactory );
 			}
 			finally
 			{

@@ -37,6 +37,14 @@ namespace Infragistics.Documents.Excel
 			return reference;
 		}
 
+		/// <summary>
+		/// The formula of the cell (null when the cell holds none).
+		/// </summary>
+		internal Formula GetCellFormula( int columnIndex )
+		{
+			return this.GetCellValueInternal( (short)columnIndex ) as Formula;
+		}
+
 		internal object GetCellValue( short columnIndex )
 		{
 			return this.GetCellValueInternal( columnIndex );

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+
+namespace Infragistics.Documents.Excel
+{
+	// Written from its callers (StringElement, the shared strings and worksheet part managers, the BIFF8 string
+	// records, the save manager's string visitor): a string of the shared string table with formatting runs (rich
+	// text).
+
+	/// <summary>
+	/// A string element with formatting runs.
+	/// </summary>
+	internal class FormattedStringElement : StringElement
+	{
+		#region Member Variables
+
+		private readonly List<FormattingRunBase> formattingRuns = new List<FormattingRunBase>();
+
+		#endregion // Member Variables
+
+		#region Constructors
+
+		public FormattedStringElement()
+			: base( StringElement.EmptyStringUTF8 )
+		{
+		}
+
+		public FormattedStringElement( string unformattedString )
+			: base( unformattedString )
+		{
+		}
+
+		#endregion // Constructors
+
+		#region Properties
+
+		/// <summary>
+		/// The formatting runs of the string, in the order of their first characters.
+		/// </summary>
+		internal List<FormattingRunBase> FormattingRuns
+		{
+			get { return this.formattingRuns; }
+		}
+
+		/// <summary>
+		/// Whether any portion of the text has formatting: the string has at least one formatting run.
+		/// </summary>
+		public override bool HasFormatting
+		{
+			get { return this.formattingRuns.Count > 0; }
+		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		internal override TResult Accept<TArg, TResult>( IStringElementVisitor<TArg, TResult> visitor, TArg argument = default( TArg ) )
+		{
+			return visitor.VisitFormattedStringElement( this, argument );
+		}
+
+		#endregion // Methods
+	}
+}
