@@ -19,6 +19,7 @@ namespace Infragistics.Documents.Excel
 		internal Worksheet( string name, Workbook workbook, ushort sheetId )
 			: base( name, workbook, sheetId )
 		{
+			this.InitializeColumns();
 			this.rows = new WorksheetRowCollection( this );
 			_protection = new WorksheetProtection( this );
 		}

@@ -1,0 +1,79 @@
+namespace Infragistics.Documents.Excel
+{
+	// Written from its callers (the column collection, the column format proxy, the worksheet, the hidden columns of
+	// custom views): a column of a worksheet. The column object is made when it is first asked for through
+	// Worksheet.Columns[index] and is kept by the column collection; its settings stand in the worksheet's column
+	// block that covers its index, so a change to one column splits that block around it and merges the blocks
+	// again afterwards.
+
+	/// <summary>
+	/// A column of a worksheet.
+	/// </summary>
+	/// <seealso cref="WorksheetColumnCollection"/>
+	public class WorksheetColumn : RowColumnBase
+	{
+		#region Constructor
+
+		internal WorksheetColumn( Worksheet worksheet, short index )
+			: base( worksheet, index )
+		{
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		/// <summary>
+		/// Gets or sets whether the column is hidden.
+		/// </summary>
+		public override bool Hidden
+		{
+			get { return this.Worksheet.IsColumnHidden( this.IndexInternal ); }
+			set
+			{
+				if ( this.Hidden == value )
+					return;
+
+				this.OnBeforeColumnChange().Hidden = value;
+				this.OnAfterColumnChange();
+			}
+		}
+
+		internal short IndexInternal
+		{
+			get { return (short)this.Index; }
+		}
+
+		/// <summary>
+		/// True when the column is no longer the column of its index in the worksheet (its columns were removed).
+		/// </summary>
+		internal bool WasRemoved
+		{
+			get { return this.Worksheet.Columns.GetItem( this.Index, false ) != this; }
+		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		/// <summary>
+		/// Called after a setting of the column changed: its block is merged with the blocks beside it where their
+		/// settings are the same; returns the block that now covers the column.
+		/// </summary>
+		internal WorksheetColumnBlock OnAfterColumnChange()
+		{
+			return this.Worksheet.TryMergeColumnBlock( this.IndexInternal );
+		}
+
+		/// <summary>
+		/// Called before a setting of the column changes: returns a block that covers this column only, split from
+		/// the block that covered it.
+		/// </summary>
+		internal WorksheetColumnBlock OnBeforeColumnChange()
+		{
+			return this.Worksheet.SplitColumnBlock( this.IndexInternal, this.IndexInternal );
+		}
+
+		#endregion // Methods
+	}
+}
