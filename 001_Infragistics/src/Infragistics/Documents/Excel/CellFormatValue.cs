@@ -1,16 +1,23 @@
 namespace Infragistics.Documents.Excel
 {
+	// Written from its callers: the values of a cell format, one bit each - the callers walk all of them from
+	// Alignment, shifting the bit left, up to _EndValue (Worksheet.cs, the load manager, the styles part manager), and
+	// pass several at once to the owners of a format proxy (IWorksheetCellFormatProxyOwner). FormatString and Locked are
+	// the values of a format the CELL function and the .xlsx styles read.
+	[System.Flags]
 	public enum CellFormatValue
 	{
-		Alignment,
-		BottomBorderColorInfo,
-		BottomBorderStyle,
-		LeftBorderColorInfo,
-		LeftBorderStyle,
-		TopBorderColorInfo,
-		TopBorderStyle,
-		RightBorderColorInfo,
-		RightBorderStyle,
-		_EndValue,
+		Alignment = 1 << 0,
+		BottomBorderColorInfo = 1 << 1,
+		BottomBorderStyle = 1 << 2,
+		LeftBorderColorInfo = 1 << 3,
+		LeftBorderStyle = 1 << 4,
+		TopBorderColorInfo = 1 << 5,
+		TopBorderStyle = 1 << 6,
+		RightBorderColorInfo = 1 << 7,
+		RightBorderStyle = 1 << 8,
+		FormatString = 1 << 9,
+		Locked = 1 << 10,
+		_EndValue = 1 << 11,
 	}
 }

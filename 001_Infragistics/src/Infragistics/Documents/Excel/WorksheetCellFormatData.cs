@@ -4,10 +4,13 @@ namespace Infragistics.Documents.Excel
 {
 	// Written from its callers (the column blocks and the cell formats the worksheet resolves, the CELL function, the
 	// load and save managers): the data of a cell format - an element of the workbook's cache of cell formats, shared
-	// by every cell, row, column or style that has the same format. Only the values its callers read are here: the
-	// horizontal alignment, the locked state and the number format. A value not set (Default, or no format string)
-	// resolves to the value of the Normal style of ECMA-376 Part 1 (18.8.1 alignment: general; 18.8.33 protection:
-	// locked; 18.8.30 numFmtId 0: General), which is what a cell without a format of its own shows.
+	// by every cell, row, column or style that has the same format. The values are those of CellFormatValue (the
+	// horizontal alignment, the borders, the number format, the locked state), read and set one by one or through
+	// GetValue/SetValue as the callers copy them; a value not set is its default (Default, or null). The resolved
+	// values the CELL function reads give, for a value not set, the value of the Normal style of ECMA-376 Part 1
+	// (18.8.1 alignment: general; 18.8.33 protection: locked; 18.8.30 numFmtId 0: General), which is what a cell
+	// without a format of its own shows; the font, fill and style of a format come with the style model (Styles.cs,
+	// WorkbookStyle.cs).
 
 	/// <summary>
 	/// The data of a cell format (the element the workbook keeps once for all its users).
@@ -28,11 +31,16 @@ namespace Infragistics.Documents.Excel
 		private Workbook workbook;
 		private readonly WorksheetCellFormatType type;
 
-		private HorizontalCellAlignment alignment = HorizontalCellAlignment.Default;
-		private ExcelDefaultableBoolean locked = ExcelDefaultableBoolean.Default;
-		private string formatString;
+		// The values set on the format, by the bit index of their CellFormatValue; null: not set (the default).
+		private readonly object[] values = new object[WorksheetCellFormatData.ValueCount];
 
 		#endregion // Member Variables
+
+		#region Static Variables
+
+		private static readonly int ValueCount = WorksheetCellFormatData.GetValueIndex( CellFormatValue._EndValue );
+
+		#endregion // Static Variables
 
 		#region Constructor
 
@@ -51,11 +59,11 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal HorizontalCellAlignment Alignment
 		{
-			get { return this.alignment; }
+			get { return (HorizontalCellAlignment)this.GetValue( CellFormatValue.Alignment ); }
 			set
 			{
 				Utilities.VerifyEnumValue( value );
-				this.alignment = value;
+				this.SetValue( CellFormatValue.Alignment, value );
 			}
 		}
 
@@ -64,7 +72,11 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal HorizontalCellAlignment AlignmentResolved
 		{
-			get { return this.alignment == HorizontalCellAlignment.Default ? HorizontalCellAlignment.General : this.alignment; }
+			get
+			{
+				HorizontalCellAlignment alignment = this.Alignment;
+				return alignment == HorizontalCellAlignment.Default ? HorizontalCellAlignment.General : alignment;
+			}
 		}
 
 		/// <summary>
@@ -72,8 +84,8 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal string FormatString
 		{
-			get { return this.formatString; }
-			set { this.formatString = value; }
+			get { return (string)this.GetValue( CellFormatValue.FormatString ); }
+			set { this.SetValue( CellFormatValue.FormatString, value ); }
 		}
 
 		/// <summary>
@@ -81,7 +93,7 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal string FormatStringResolved
 		{
-			get { return this.formatString ?? WorksheetCellFormatData.GeneralFormatString; }
+			get { return this.FormatString ?? WorksheetCellFormatData.GeneralFormatString; }
 		}
 
 		/// <summary>
@@ -91,9 +103,13 @@ namespace Infragistics.Documents.Excel
 		{
 			get
 			{
-				return this.alignment == HorizontalCellAlignment.Default
-					&& this.locked == ExcelDefaultableBoolean.Default
-					&& this.formatString == null;
+				for ( int i = 0; i < this.values.Length; i++ )
+				{
+					if ( this.values[ i ] != null )
+						return false;
+				}
+
+				return true;
 			}
 		}
 
@@ -102,11 +118,11 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal ExcelDefaultableBoolean Locked
 		{
-			get { return this.locked; }
+			get { return (ExcelDefaultableBoolean)this.GetValue( CellFormatValue.Locked ); }
 			set
 			{
 				Utilities.VerifyEnumValue( value );
-				this.locked = value;
+				this.SetValue( CellFormatValue.Locked, value );
 			}
 		}
 
@@ -115,7 +131,11 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal ExcelDefaultableBoolean LockedResolved
 		{
-			get { return this.locked == ExcelDefaultableBoolean.Default ? ExcelDefaultableBoolean.True : this.locked; }
+			get
+			{
+				ExcelDefaultableBoolean locked = this.Locked;
+				return locked == ExcelDefaultableBoolean.Default ? ExcelDefaultableBoolean.True : locked;
+			}
 		}
 
 		/// <summary>
@@ -141,9 +161,7 @@ namespace Infragistics.Documents.Excel
 		public override object Clone( Workbook workbook )
 		{
 			WorksheetCellFormatData clone = new WorksheetCellFormatData( workbook, this.type );
-			clone.alignment = this.alignment;
-			clone.locked = this.locked;
-			clone.formatString = this.formatString;
+			Array.Copy( this.values, clone.values, this.values.Length );
 			return clone;
 		}
 
@@ -155,30 +173,115 @@ namespace Infragistics.Documents.Excel
 			return (WorksheetCellFormatData)this.Clone( this.workbook );
 		}
 
+		/// <summary>
+		/// The value a format has when the value is not set.
+		/// </summary>
+		internal static object GetDefaultValue( CellFormatValue value )
+		{
+			switch ( value )
+			{
+				case CellFormatValue.Alignment:
+					return HorizontalCellAlignment.Default;
+
+				case CellFormatValue.BottomBorderStyle:
+				case CellFormatValue.LeftBorderStyle:
+				case CellFormatValue.TopBorderStyle:
+				case CellFormatValue.RightBorderStyle:
+					return CellBorderLineStyle.Default;
+
+				case CellFormatValue.Locked:
+					return ExcelDefaultableBoolean.Default;
+
+				case CellFormatValue.BottomBorderColorInfo:
+				case CellFormatValue.LeftBorderColorInfo:
+				case CellFormatValue.TopBorderColorInfo:
+				case CellFormatValue.RightBorderColorInfo:
+				case CellFormatValue.FormatString:
+					return null;
+
+				default:
+					throw new ArgumentOutOfRangeException( "value" );
+			}
+		}
+
+		/// <summary>
+		/// The value of the format (its default when not set).
+		/// </summary>
+		internal object GetValue( CellFormatValue value )
+		{
+			return this.values[ WorksheetCellFormatData.GetValueIndex( value ) ] ?? WorksheetCellFormatData.GetDefaultValue( value );
+		}
+
+		// The bit index of a value (one bit each).
+		private static int GetValueIndex( CellFormatValue value )
+		{
+			int bits = (int)value;
+			int index = 0;
+			while ( bits > 1 )
+			{
+				bits >>= 1;
+				index++;
+			}
+
+			return index;
+		}
+
 		public override bool HasSameData( GenericCacheElement otherElement )
 		{
 			if ( object.ReferenceEquals( this, otherElement ) )
 				return true;
 
 			WorksheetCellFormatData other = otherElement as WorksheetCellFormatData;
-			if ( other == null )
+			if ( other == null || this.type != other.type )
 				return false;
 
-			return this.type == other.type
-				&& this.alignment == other.alignment
-				&& this.locked == other.locked
-				&& string.Equals( this.formatString, other.formatString, StringComparison.Ordinal );
+			for ( int i = 0; i < this.values.Length; i++ )
+			{
+				if ( !object.Equals( this.values[ i ], other.values[ i ] ) )
+					return false;
+			}
+
+			return true;
 		}
 
 		public override int GetHashCode()
 		{
 			int hash = (int)this.type;
-			hash = ( hash * 31 ) ^ (int)this.alignment;
-			hash = ( hash * 31 ) ^ (int)this.locked;
-			if ( this.formatString != null )
-				hash = ( hash * 31 ) ^ this.formatString.GetHashCode();
+			for ( int i = 0; i < this.values.Length; i++ )
+			{
+				if ( this.values[ i ] != null )
+					hash = ( hash * 31 ) ^ this.values[ i ].GetHashCode();
+			}
 
 			return hash;
+		}
+
+		/// <summary>
+		/// Whether the value is the value of a format that does not set it.
+		/// </summary>
+		internal static bool IsValueDefault( CellFormatValue formatValue, object value )
+		{
+			return object.Equals( value, WorksheetCellFormatData.GetDefaultValue( formatValue ) );
+		}
+
+		/// <summary>
+		/// Makes the value not set.
+		/// </summary>
+		internal void ResetValue( CellFormatValue value )
+		{
+			this.values[ WorksheetCellFormatData.GetValueIndex( value ) ] = null;
+		}
+
+		/// <summary>
+		/// Sets the value of the format (the default value: not set).
+		/// </summary>
+		internal void SetValue( CellFormatValue formatValue, object value )
+		{
+			object defaultValue = WorksheetCellFormatData.GetDefaultValue( formatValue );
+			if ( value != null && defaultValue != null && value.GetType() != defaultValue.GetType() )
+				throw new ArgumentException( "value" );
+
+			this.values[ WorksheetCellFormatData.GetValueIndex( formatValue ) ] = object.Equals( value, defaultValue ) ? null : value;
 		}
 
 		#endregion // Methods

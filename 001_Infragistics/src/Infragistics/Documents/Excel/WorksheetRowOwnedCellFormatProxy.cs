@@ -10,7 +10,7 @@ namespace Infragistics.Documents.Excel
 		#region Private members
 
 		// Cached because of high frequency of use
-		private static readonly WorksheetCellFormatProxy.ChangeInfo[] _ChangeInfos = WorksheetCellFormatProxy.CreateChangeInfos(
+		private static readonly ChangeInfo[] _ChangeInfos = WorksheetCellFormatProxy.CreateChangeInfos(
 			ExcelChangeAction.RowFormat,
 			WorksheetPermissions.FormatCells | WorksheetPermissions.FormatColumns);
 
