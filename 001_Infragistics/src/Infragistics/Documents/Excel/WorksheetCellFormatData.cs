@@ -80,9 +80,22 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// The style of the bottom border (Default: not set).
+		/// </summary>
+		public CellBorderLineStyle BottomBorderStyle
+		{
+			get { return (CellBorderLineStyle)this.GetValue( CellFormatValue.BottomBorderStyle ); }
+			set
+			{
+				Utilities.VerifyEnumValue( value );
+				this.SetValue( CellFormatValue.BottomBorderStyle, value );
+			}
+		}
+
+		/// <summary>
 		/// The number format code set on the format (null: not set).
 		/// </summary>
-		internal string FormatString
+		public string FormatString
 		{
 			get { return (string)this.GetValue( CellFormatValue.FormatString ); }
 			set { this.SetValue( CellFormatValue.FormatString, value ); }
@@ -135,6 +148,19 @@ namespace Infragistics.Documents.Excel
 			{
 				ExcelDefaultableBoolean locked = this.Locked;
 				return locked == ExcelDefaultableBoolean.Default ? ExcelDefaultableBoolean.True : locked;
+			}
+		}
+
+		/// <summary>
+		/// The style of the top border (Default: not set).
+		/// </summary>
+		public CellBorderLineStyle TopBorderStyle
+		{
+			get { return (CellBorderLineStyle)this.GetValue( CellFormatValue.TopBorderStyle ); }
+			set
+			{
+				Utilities.VerifyEnumValue( value );
+				this.SetValue( CellFormatValue.TopBorderStyle, value );
 			}
 		}
 

@@ -67,6 +67,19 @@ namespace Infragistics.Documents.Excel
 		protected internal abstract ExcelChangeAction ChangeType { get; }
 
 		/// <summary>
+		/// Gets or sets the style of the bottom border (Default: not set).
+		/// </summary>
+		public CellBorderLineStyle BottomBorderStyle
+		{
+			get { return (CellBorderLineStyle)this.GetValue( CellFormatValue.BottomBorderStyle ); }
+			set
+			{
+				Utilities.VerifyEnumValue( value );
+				this.SetValue( CellFormatValue.BottomBorderStyle, value );
+			}
+		}
+
+		/// <summary>
 		/// The format data.
 		/// </summary>
 		public virtual WorksheetCellFormatData Element
@@ -94,6 +107,19 @@ namespace Infragistics.Documents.Excel
 		internal IWorksheetCellFormatProxyOwner Owner
 		{
 			get { return this.owner; }
+		}
+
+		/// <summary>
+		/// Gets or sets the style of the top border (Default: not set).
+		/// </summary>
+		public CellBorderLineStyle TopBorderStyle
+		{
+			get { return (CellBorderLineStyle)this.GetValue( CellFormatValue.TopBorderStyle ); }
+			set
+			{
+				Utilities.VerifyEnumValue( value );
+				this.SetValue( CellFormatValue.TopBorderStyle, value );
+			}
 		}
 
 		/// <summary>

@@ -9,7 +9,9 @@ namespace Infragistics.Documents.Excel
 	// format without gaps, sorted by first column; a change to some columns splits their block, and blocks that end
 	// up with equal settings are merged again. A block holds only the settings (width, hidden, outline level, cell
 	// format); the column objects are kept by the column collection (WorksheetColumnCollection), so a split, merge or
-	// clone of blocks never moves a column object.
+	// clone of blocks never moves a column object. The blocks the column collection gives for a range of columns
+	// (GetBlocksForRange) are views of the worksheet's blocks cut to the range, which know the collection and give
+	// its columns through ColumnInternalIfCreated.
 
 	/// <summary>
 	/// A run of adjacent columns of a worksheet with the same width, visibility, outline level and cell format.
@@ -27,6 +29,9 @@ namespace Infragistics.Documents.Excel
 		private bool hidden;
 		private byte outlineLevel;
 		private WorksheetCellFormatData cellFormat;
+
+		// Set on the views GetBlocksForRange gives: the collection the columns are in.
+		private readonly WorksheetColumnCollection columns;
 
 		#endregion // Member Variables
 
@@ -57,6 +62,20 @@ namespace Infragistics.Documents.Excel
 				this.cellFormat.IncrementReferenceCount();
 		}
 
+		/// <summary>
+		/// A view of the columns firstColumnIndex to lastColumnIndex of a block of the worksheet (the columns of the
+		/// collection); it shares the block's format without being one of its users.
+		/// </summary>
+		internal WorksheetColumnBlock( WorksheetColumnCollection columns, short firstColumnIndex, short lastColumnIndex, WorksheetColumnBlock source )
+			: this( firstColumnIndex, lastColumnIndex, source.cellFormat )
+		{
+			this.columns = columns;
+			this.width = source.width;
+			this.isCustomWidth = source.isCustomWidth;
+			this.hidden = source.hidden;
+			this.outlineLevel = source.outlineLevel;
+		}
+
 		#endregion // Constructors
 
 		#region Properties
@@ -68,6 +87,15 @@ namespace Infragistics.Documents.Excel
 		{
 			get { return this.cellFormat; }
 			set { this.cellFormat = value; }
+		}
+
+		/// <summary>
+		/// The column objects of the block's columns that exist (by column index; null where none was made), for a
+		/// block the column collection gave.
+		/// </summary>
+		internal ColumnLookup ColumnInternalIfCreated
+		{
+			get { return new ColumnLookup( this.columns ); }
 		}
 
 		internal int CountOfColumns
@@ -213,5 +241,27 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // Methods
+
+		#region ColumnLookup
+
+		/// <summary>
+		/// The columns that exist in a column collection, by index (none are made).
+		/// </summary>
+		internal struct ColumnLookup
+		{
+			private readonly WorksheetColumnCollection columns;
+
+			internal ColumnLookup( WorksheetColumnCollection columns )
+			{
+				this.columns = columns;
+			}
+
+			internal WorksheetColumn this[ short columnIndex ]
+			{
+				get { return this.columns == null ? null : this.columns.GetItem( columnIndex, false ); }
+			}
+		}
+
+		#endregion // ColumnLookup
 	}
 }
