@@ -2,10 +2,19 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its caller (Worksheet.GetColumnsInRange, Worksheet.2.cs): the column blocks of a range of columns,
-	// through which the worksheet reads the column objects of the range.
+	// Written from its callers (Worksheet.GetColumnsInRange, Worksheet.2.cs; the shift of cells, Worksheet.6.cs): the
+	// column blocks of a range of columns, through which the worksheet reads the column objects of the range, and the
+	// kind of the items the shift of whole columns moves.
 	public partial class WorksheetColumnCollection
 	{
+		/// <summary>
+		/// The items are columns (a horizontal shift of whole columns moves them).
+		/// </summary>
+		internal override bool AreItemsColumns
+		{
+			get { return true; }
+		}
+
 		/// <summary>
 		/// The worksheet's column blocks that cover columns startIndex to endIndex, in column order, each cut to the
 		/// range; their ColumnInternalIfCreated gives the columns of this collection.

@@ -84,6 +84,15 @@ namespace Infragistics.Documents.Excel
 			return new LoadOnDemandTree<T>(this, this.MaxCount);
 		}
 
+		/// <summary>
+		/// Whether the items are columns (false: rows); a horizontal shift of whole columns moves columns, a vertical
+		/// shift of whole rows moves rows.
+		/// </summary>
+		internal virtual bool AreItemsColumns
+		{
+			get { return false; }
+		}
+
 		internal abstract T CreateValue(int index);
 
 		internal virtual IEnumerator<T> GetEnumeratorHelper()
@@ -133,7 +142,8 @@ namespace Infragistics.Documents.Excel
 
 		/// <summary>
 		/// Moves the items themselves when a shift moves whole rows (or whole columns): the items of the indexes
-		/// shifted over are removed and the items after them move with the shift.
+		/// shifted over are removed and the items after them move with the shift. A shift of only some cells of the
+		/// items, or along the other direction, moves no item.
 		/// </summary>
 		internal void ApplyChangeHistoryIfNecessary(CellShiftOperation shiftOperation)
 		{
@@ -142,6 +152,21 @@ namespace Infragistics.Documents.Excel
 				return;
 
 			WorksheetRegionAddress region = shiftOperation.RegionAddressBeforeShift;
+
+			bool itemsAreColumns = this.AreItemsColumns;
+			if (shiftOperation.IsVertical == itemsAreColumns)
+				return;
+
+			if (itemsAreColumns)
+			{
+				if (region.FirstRowIndex != 0 || region.LastRowIndex != Workbook.GetMaxRowCount(this.worksheet.CurrentFormat) - 1)
+					return;
+			}
+			else
+			{
+				if (region.FirstColumnIndex != 0 || region.LastColumnIndex != Workbook.GetMaxColumnCount(this.worksheet.CurrentFormat) - 1)
+					return;
+			}
 			int firstIndex = shiftOperation.IsVertical ? region.FirstRowIndex : region.FirstColumnIndex;
 
 			this.changeVersion++;
