@@ -13,7 +13,7 @@ namespace Infragistics.Documents.Excel
 	/// </summary>
 	public partial class Worksheet : Sheet, IWorksheetShapeOwner, ISheetProvider, ISortSettingsOwner, IWorkbookProvider, IWorksheetProvider
 	{
-		private static int GetColumnWidthPadding( double zeroCharacterWidth )
+		private int GetColumnWidthPadding( double zeroCharacterWidth )
 		{
 			return (int)Math.Ceiling( zeroCharacterWidth / 4.0 ) * 2 + 1;
 		}

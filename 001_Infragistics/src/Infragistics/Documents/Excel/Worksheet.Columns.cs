@@ -398,8 +398,8 @@ namespace Infragistics.Documents.Excel
 			return this.GetColumnWidthPadding( (double)this.ZeroCharacterWidth );
 		}
 
-		// Worksheet.7.cs declares it static while its callers call it on the instance (this.GetColumnWidthPadding(x)),
-		// which does not compile: an instance method here (drop 'static' in Worksheet.7.cs when it joins).
+		// Worksheet.7.cs declared it static while its callers call it on the instance (this.GetColumnWidthPadding(x)),
+		// which does not compile; it is an instance method there now, as here.
 		private int GetColumnWidthPadding( double zeroCharacterWidth )
 		{
 			return (int)Math.Ceiling( zeroCharacterWidth / 4.0 ) * 2 + 1;

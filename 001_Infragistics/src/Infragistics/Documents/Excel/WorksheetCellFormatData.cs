@@ -200,6 +200,16 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// A copy of the format for the workbook (null: none), not in any cache. The values set on the format are
+		/// copied either way; keepSourceFormatting is about the values the source shows through its style, which come
+		/// with the style model (WorkbookStyle).
+		/// </summary>
+		internal WorksheetCellFormatData CloneInternal( Workbook workbook, bool keepSourceFormatting )
+		{
+			return (WorksheetCellFormatData)this.Clone( workbook );
+		}
+
+		/// <summary>
 		/// The value a format has when the value is not set.
 		/// </summary>
 		internal static object GetDefaultValue( CellFormatValue value )
