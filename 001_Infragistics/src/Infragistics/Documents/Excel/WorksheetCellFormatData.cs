@@ -15,7 +15,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The data of a cell format (the element the workbook keeps once for all its users).
 	/// </summary>
-	internal sealed class WorksheetCellFormatData : GenericCacheElementEx, IWorksheetCellFormat
+	internal class WorksheetCellFormatData : GenericCacheElementEx, IWorksheetCellFormat
 	{
 		#region Constants
 
@@ -28,7 +28,7 @@ namespace Infragistics.Documents.Excel
 
 		#region Member Variables
 
-		private Workbook workbook;
+		private readonly Workbook workbook;
 		private readonly WorksheetCellFormatType type;
 
 		// The values set on the format, by the bit index of their CellFormatValue; null: not set (the default).
