@@ -15,7 +15,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The data of a cell format (the element the workbook keeps once for all its users).
 	/// </summary>
-	internal sealed class WorksheetCellFormatData : GenericCacheElementEx, IWorksheetCellFormat
+	internal class WorksheetCellFormatData : GenericCacheElementEx, IWorksheetCellFormat
 	{
 		#region Constants
 
@@ -28,7 +28,7 @@ namespace Infragistics.Documents.Excel
 
 		#region Member Variables
 
-		private Workbook workbook;
+		private readonly Workbook workbook;
 		private readonly WorksheetCellFormatType type;
 
 		// The values set on the format, by the bit index of their CellFormatValue; null: not set (the default).
@@ -197,6 +197,16 @@ namespace Infragistics.Documents.Excel
 		internal WorksheetCellFormatData CloneInternal()
 		{
 			return (WorksheetCellFormatData)this.Clone( this.workbook );
+		}
+
+		/// <summary>
+		/// A copy of the format for the workbook (null: none), not in any cache. The values set on the format are
+		/// copied either way; keepSourceFormatting is about the values the source shows through its style, which come
+		/// with the style model (WorkbookStyle).
+		/// </summary>
+		internal WorksheetCellFormatData CloneInternal( Workbook workbook, bool keepSourceFormatting )
+		{
+			return (WorksheetCellFormatData)this.Clone( workbook );
 		}
 
 		/// <summary>
