@@ -6,21 +6,11 @@ using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
 namespace Infragistics.Documents.Excel
 {
 	// The part of the row the calc engine uses: one calc reference per cell, made when the engine first asks for
-	// it and kept, so that the dependency graph finds the same reference again; the row's hidden state, which the
-	// functions that skip hidden rows read; the cell's address as the engine names it.
+	// it and kept, so that the dependency graph finds the same reference again; the cell's address as the engine
+	// names it. The row's hidden state, which the functions that skip hidden rows read, stands in WorksheetRow.cs.
 	public partial class WorksheetRow
 	{
 		private Dictionary<short, CellCalcReference> cellCalcReferences;
-		private bool hidden;
-
-		/// <summary>
-		/// Gets or sets whether the row is hidden.
-		/// </summary>
-		public bool Hidden
-		{
-			get { return this.hidden; }
-			set { this.hidden = value; }
-		}
 
 		internal CellCalcReference GetCellCalcReference( short columnIndex )
 		{
@@ -44,11 +34,11 @@ namespace Infragistics.Documents.Excel
 
 		internal string GetCellAddressString( short columnIndex, CellReferenceMode cellReferenceMode, bool includeWorksheetName, bool useRelativeColumn, bool useRelativeRow )
 		{
-			string address = CellAddress.GetCellReferenceString( this.index, columnIndex, this.worksheet.Workbook.CurrentFormat,
+			string address = CellAddress.GetCellReferenceString( this.Index, columnIndex, this.Worksheet.Workbook.CurrentFormat,
 				useRelativeRow, useRelativeColumn, -1, -1, false, cellReferenceMode );
 
 			if ( includeWorksheetName )
-				address = WorksheetRegion.FormatSheetName( this.worksheet.Name ) + "!" + address;
+				address = WorksheetRegion.FormatSheetName( this.Worksheet.Name ) + "!" + address;
 
 			return address;
 		}
@@ -58,12 +48,12 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal WorksheetDataTable GetCellAssociatedDataTableInternal( short columnIndex )
 		{
-			if ( this.worksheet.HasDataTables == false )
+			if ( this.Worksheet.HasDataTables == false )
 				return null;
 
-			foreach ( WorksheetDataTable dataTable in this.worksheet.DataTables )
+			foreach ( WorksheetDataTable dataTable in this.Worksheet.DataTables )
 			{
-				if ( dataTable.InteriorCells.Contains( this.index, columnIndex ) )
+				if ( dataTable.InteriorCells.Contains( this.Index, columnIndex ) )
 					return dataTable;
 			}
 
@@ -75,13 +65,13 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal WorksheetDataTable GetDataTableFromExternalCellInternal( short columnIndex )
 		{
-			if ( this.worksheet.HasDataTables == false )
+			if ( this.Worksheet.HasDataTables == false )
 				return null;
 
-			foreach ( WorksheetDataTable dataTable in this.worksheet.DataTables )
+			foreach ( WorksheetDataTable dataTable in this.Worksheet.DataTables )
 			{
-				if ( WorksheetRow.IsCell( dataTable.RowInputCell, this.index, columnIndex ) ||
-					WorksheetRow.IsCell( dataTable.ColumnInputCell, this.index, columnIndex ) )
+				if ( WorksheetRow.IsCell( dataTable.RowInputCell, this.Index, columnIndex ) ||
+					WorksheetRow.IsCell( dataTable.ColumnInputCell, this.Index, columnIndex ) )
 					return dataTable;
 			}
 

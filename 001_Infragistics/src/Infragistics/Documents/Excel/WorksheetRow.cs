@@ -5,25 +5,24 @@ using System.Globalization;
 namespace Infragistics.Documents.Excel
 {
 	/// <summary>
-	/// A row of a worksheet. It holds the values of its cells by column index.
+	/// A row of a worksheet. It holds the values of its cells in blocks of adjacent columns (<see cref="WorksheetCellBlock"/>).
 	/// </summary>
-	public partial class WorksheetRow
+	public partial class WorksheetRow : RowColumnBase
 	{
 		#region Member Variables
 
-		private readonly Worksheet worksheet;
-		private readonly int index;
-		private readonly SortedList<short, object> cellValues = new SortedList<short, object>();
+		// The blocks of the row that hold a value, by their first column.
+		private readonly SortedList<short, WorksheetCellBlock> cellBlocks = new SortedList<short, WorksheetCellBlock>();
 		private WorksheetCellCollection cells;
+		private bool hidden;
 
 		#endregion // Member Variables
 
 		#region Constructor
 
 		internal WorksheetRow( Worksheet worksheet, int index )
+			: base( worksheet, index )
 		{
-			this.worksheet = worksheet;
-			this.index = index;
 		}
 
 		#endregion // Constructor
@@ -45,27 +44,37 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
-		/// Gets the 0-based index of the row in its worksheet.
+		/// Gets or sets whether the row is hidden.
 		/// </summary>
-		public int Index
+		public override bool Hidden
 		{
-			get { return this.index; }
-		}
+			get { return this.hidden; }
+			set
+			{
+				if ( this.hidden == value )
+					return;
 
-		/// <summary>
-		/// Gets the worksheet of the row.
-		/// </summary>
-		public Worksheet Worksheet
-		{
-			get { return this.worksheet; }
+				// With the worksheet step the change goes through the worksheet (undo, shapes, row heights).
+				bool handled = false;
+				this.SetHiddenThroughWorksheet( value, ref handled );
+
+				if ( handled == false )
+					this.hidden = value;
+			}
 		}
 
 		internal bool HasCellValues
 		{
-			get { return this.cellValues.Count > 0; }
+			get { return this.cellBlocks.Count > 0; }
 		}
 
 		#endregion // Properties
+
+		#region Partial Methods
+
+		partial void SetHiddenThroughWorksheet( bool value, ref bool handled );
+
+		#endregion // Partial Methods
 
 		#region Methods
 
@@ -74,12 +83,7 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		public void SetCellValue( int columnIndex, object value )
 		{
-			short column = this.VerifyColumnIndex( columnIndex );
-
-			if ( value == null || value is DBNull )
-				this.cellValues.Remove( column );
-			else
-				this.cellValues[ column ] = value;
+			this.PutCellData( this.VerifyColumnIndex( columnIndex ), value );
 		}
 
 		/// <summary>
@@ -88,9 +92,9 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal object TakeCellData( short columnIndex )
 		{
-			object data;
-			if ( this.cellValues.TryGetValue( columnIndex, out data ) )
-				this.cellValues.Remove( columnIndex );
+			object data = this.GetCellValueInternal( columnIndex );
+			if ( data != null )
+				this.PutCellData( columnIndex, null );
 
 			return data;
 		}
@@ -100,10 +104,20 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal void PutCellData( short columnIndex, object data )
 		{
-			if ( data == null )
-				this.cellValues.Remove( columnIndex );
+			if ( data == null || data is DBNull )
+			{
+				WorksheetCellBlock block = this.TryGetCellBlock( columnIndex );
+				if ( block == null )
+					return;
+
+				block.SetValue( columnIndex, null );
+				if ( block.IsEmpty )
+					this.cellBlocks.Remove( block.FirstColumnIndex );
+			}
 			else
-				this.cellValues[ columnIndex ] = data;
+			{
+				this.GetCellBlock( columnIndex ).SetValue( columnIndex, data );
+			}
 		}
 
 		internal WorksheetCell GetCell( int columnIndex )
@@ -113,14 +127,44 @@ namespace Infragistics.Documents.Excel
 
 		internal object GetCellValueInternal( short columnIndex )
 		{
-			object value;
-			this.cellValues.TryGetValue( columnIndex, out value );
-			return value;
+			WorksheetCellBlock block = this.TryGetCellBlock( columnIndex );
+			return block != null ? block.GetValue( columnIndex ) : null;
 		}
 
 		internal IList<short> GetColumnIndexesWithValues()
 		{
-			return new List<short>( this.cellValues.Keys );
+			List<short> columnIndexes = new List<short>();
+			foreach ( WorksheetCellBlock block in this.cellBlocks.Values )
+				columnIndexes.AddRange( block.GetColumnIndexesWithValues() );
+
+			return columnIndexes;
+		}
+
+		/// <summary>
+		/// The block that covers the column, made when there is none.
+		/// </summary>
+		internal WorksheetCellBlock GetCellBlock( short columnIndex )
+		{
+			short firstColumnIndex = WorksheetCellBlock.GetBlockFirstColumnIndex( columnIndex );
+
+			WorksheetCellBlock block;
+			if ( this.cellBlocks.TryGetValue( firstColumnIndex, out block ) == false )
+			{
+				block = new WorksheetCellBlock( firstColumnIndex );
+				this.cellBlocks.Add( firstColumnIndex, block );
+			}
+
+			return block;
+		}
+
+		/// <summary>
+		/// The block that covers the column; null when no cell of its columns holds a value.
+		/// </summary>
+		internal WorksheetCellBlock TryGetCellBlock( short columnIndex )
+		{
+			WorksheetCellBlock block;
+			this.cellBlocks.TryGetValue( WorksheetCellBlock.GetBlockFirstColumnIndex( columnIndex ), out block );
+			return block;
 		}
 
 		/// <summary>
@@ -155,7 +199,7 @@ namespace Infragistics.Documents.Excel
 
 		private short VerifyColumnIndex( int columnIndex )
 		{
-			if ( columnIndex < 0 || columnIndex >= this.worksheet.Workbook.MaxColumnCount )
+			if ( columnIndex < 0 || columnIndex >= this.Worksheet.Workbook.MaxColumnCount )
 				throw new ArgumentOutOfRangeException( "columnIndex", columnIndex, "The column index is outside the columns of the workbook's format." );
 
 			return (short)columnIndex;
