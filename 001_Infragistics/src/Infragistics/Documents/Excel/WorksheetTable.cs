@@ -12,7 +12,7 @@ namespace Infragistics.Documents.Excel
 	/// .xlsx table part reader (its constructor and the header and totals rows) and the worksheet (the cells of the
 	/// table and of its areas, the shift of cells across it, the table leaving the workbook).
 	/// </remarks>
-	public sealed class WorksheetTable : NamedReferenceBase
+	public sealed partial class WorksheetTable : NamedReferenceBase
 	{
 		#region Member Variables
 
@@ -92,27 +92,6 @@ namespace Infragistics.Documents.Excel
 		internal bool Contains( int rowIndex, short columnIndex )
 		{
 			return this.WholeTableAddress.Contains( rowIndex, columnIndex );
-		}
-
-		/// <summary>
-		/// Before a shift of cells: a table all in the cells the shift moves over (deletedAddress) is lost and leaves
-		/// the worksheet's tables; true then, so the table is not shifted.
-		/// </summary>
-		internal bool OnBeforeShift( CellShiftOperation shiftOperation, WorksheetRegionAddress deletedAddress )
-		{
-			if ( deletedAddress.Contains( this.WholeTableAddress ) == false )
-				return false;
-
-			if ( this.worksheet != null )
-			{
-				Workbook workbook = this.worksheet.Workbook;
-				this.worksheet.Tables.InternalRemove( this );
-
-				if ( workbook != null )
-					workbook.CalcEngine.NotifyTableRemoved( this );
-			}
-
-			return true;
 		}
 
 		/// <summary>
