@@ -3,7 +3,8 @@ namespace Infragistics.Documents.Excel
 	// Written from its callers: the values of a cell format, one bit each - the callers walk all of them from
 	// Alignment, shifting the bit left, up to _EndValue (Worksheet.cs, the load manager, the styles part manager), and
 	// pass several at once to the owners of a format proxy (IWorksheetCellFormatProxyOwner). FormatString and Locked are
-	// the values of a format the CELL function and the .xlsx styles read.
+	// the values of a format the CELL function and the .xlsx styles read, FontName and FontHeight those the worksheet
+	// measures its default row height with.
 	[System.Flags]
 	public enum CellFormatValue
 	{
@@ -18,6 +19,8 @@ namespace Infragistics.Documents.Excel
 		RightBorderStyle = 1 << 8,
 		FormatString = 1 << 9,
 		Locked = 1 << 10,
-		_EndValue = 1 << 11,
+		FontName = 1 << 11,
+		FontHeight = 1 << 12,
+		_EndValue = 1 << 13,
 	}
 }

@@ -3,8 +3,9 @@ using System;
 namespace Infragistics.Documents.Excel
 {
 	// Written from their callers (the worksheet's column blocks, cell formats and column widths, Styles.cs, the
-	// conditional formats, the load and save managers): the workbook's cache of cell formats and the width of a
-	// digit of its default font, the unit column widths are counted in.
+	// conditional formats, the load and save managers): the workbook's cache of cell formats, its number formats by
+	// index, its default font and
+	// the width of a digit of that font, the unit column widths are counted in.
 	public partial class Workbook
 	{
 		#region Constants
@@ -12,6 +13,8 @@ namespace Infragistics.Documents.Excel
 		// ECMA-376 Part 1, 18.3.1.13 (col, width): the maximum digit width of the default font, Calibri 11 pt, is 7
 		// pixels at 96 dpi.
 		private const int DefaultFontMaxDigitWidthAt96Dpi = 7;
+		private const string DefaultFontName = "Calibri";
+		private const int DefaultFontHeight = 220;      // twips: 11 pt
 
 		#endregion // Constants
 
@@ -20,6 +23,8 @@ namespace Infragistics.Documents.Excel
 		// Styles.cs (WorksheetCellFormatCollection, a GenericCachedCollectionEx<WorksheetCellFormatData> with
 		// AddDirect) waits for the rest of the style model; this field takes that type when it joins.
 		private GenericCachedCollectionEx<WorksheetCellFormatData> cellFormats;
+		private GenericCachedCollectionEx<WorksheetCellFormatData> differentialCellFormats;
+		private WorkbookFormatCollection formats;
 
 		#endregion // Member Variables
 
@@ -40,6 +45,46 @@ namespace Infragistics.Documents.Excel
 
 				return this.cellFormats;
 			}
+		}
+
+		/// <summary>
+		/// The differential formats of the workbook (those of conditional formats: only the values they change), each
+		/// distinct format once.
+		/// </summary>
+		internal GenericCachedCollectionEx<WorksheetCellFormatData> DifferentialCellFormats
+		{
+			get
+			{
+				if ( this.differentialCellFormats == null )
+				{
+					this.differentialCellFormats = new GenericCachedCollectionEx<WorksheetCellFormatData>(
+						this.CreateNewWorksheetCellFormatInternal( WorksheetCellFormatType.DifferentialFormat ), this, 0 );
+				}
+
+				return this.differentialCellFormats;
+			}
+		}
+
+		/// <summary>
+		/// The number formats of the workbook by index.
+		/// </summary>
+		internal WorkbookFormatCollection Formats
+		{
+			get
+			{
+				if ( this.formats == null )
+					this.formats = new WorkbookFormatCollection( this );
+
+				return this.formats;
+			}
+		}
+
+		/// <summary>
+		/// True when the number formats of the workbook were asked for or loaded.
+		/// </summary>
+		internal bool HasFormats
+		{
+			get { return this.formats != null; }
 		}
 
 		/// <summary>
@@ -74,6 +119,25 @@ namespace Infragistics.Documents.Excel
 		internal WorksheetCellFormatData CreateNewWorksheetCellFormatInternal( WorksheetCellFormatType type )
 		{
 			return new WorksheetCellFormatData( this, type );
+		}
+
+		/// <summary>
+		/// The height in twips of the workbook's default font (the first font of a loaded file), Calibri 11 pt when
+		/// none is set.
+		/// </summary>
+		internal static int GetDefaultFontHeight( Workbook workbook )
+		{
+			WorkbookFontData font = workbook == null ? null : workbook.Fonts.DefaultElement;
+			return font != null && font.Height >= 0 ? font.Height : DefaultFontHeight;
+		}
+
+		/// <summary>
+		/// The name of the workbook's default font (the first font of a loaded file), Calibri when none is set.
+		/// </summary>
+		internal static string GetDefaultFontName( Workbook workbook )
+		{
+			WorkbookFontData font = workbook == null ? null : workbook.Fonts.DefaultElement;
+			return font != null && font.Name != null ? font.Name : DefaultFontName;
 		}
 
 		#endregion // Methods

@@ -9,8 +9,8 @@ namespace Infragistics.Documents.Excel
 	// GetValue/SetValue as the callers copy them; a value not set is its default (Default, or null). The resolved
 	// values the CELL function reads give, for a value not set, the value of the Normal style of ECMA-376 Part 1
 	// (18.8.1 alignment: general; 18.8.33 protection: locked; 18.8.30 numFmtId 0: General), which is what a cell
-	// without a format of its own shows; the font, fill and style of a format come with the style model (Styles.cs,
-	// WorkbookStyle.cs).
+	// without a format of its own shows, and the workbook's default font for the font name and height; the other font
+	// values, the fill and the style of a format come with the style model (Styles.cs, WorkbookStyle.cs).
 
 	/// <summary>
 	/// The data of a cell format (the element the workbook keeps once for all its users).
@@ -93,6 +93,44 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// The height of the font in twips (1/20 point) set on the format (negative: not set).
+		/// </summary>
+		internal int FontHeight
+		{
+			get { return (int)this.GetValue( CellFormatValue.FontHeight ); }
+			set { this.SetValue( CellFormatValue.FontHeight, value < 0 ? -1 : value ); }
+		}
+
+		/// <summary>
+		/// The height of the font in twips of a cell with this format: the workbook's default font where not set.
+		/// </summary>
+		internal int FontHeightResolved
+		{
+			get
+			{
+				int height = this.FontHeight;
+				return height < 0 ? Workbook.GetDefaultFontHeight( this.workbook ) : height;
+			}
+		}
+
+		/// <summary>
+		/// The name of the font set on the format (null: not set).
+		/// </summary>
+		internal string FontName
+		{
+			get { return (string)this.GetValue( CellFormatValue.FontName ); }
+			set { this.SetValue( CellFormatValue.FontName, value ); }
+		}
+
+		/// <summary>
+		/// The name of the font of a cell with this format: the workbook's default font where not set.
+		/// </summary>
+		internal string FontNameResolved
+		{
+			get { return this.FontName ?? Workbook.GetDefaultFontName( this.workbook ); }
+		}
+
+		/// <summary>
 		/// The number format code set on the format (null: not set).
 		/// </summary>
 		public string FormatString
@@ -107,6 +145,23 @@ namespace Infragistics.Documents.Excel
 		internal string FormatStringResolved
 		{
 			get { return this.FormatString ?? WorksheetCellFormatData.GeneralFormatString; }
+		}
+
+		/// <summary>
+		/// The index of the number format a cell with this format shows among the workbook's number formats (a custom
+		/// format code gets its index when first asked for); without a workbook, the built-in index or -1.
+		/// </summary>
+		internal int FormatStringIndexResolved
+		{
+			get
+			{
+				string formatString = this.FormatStringResolved;
+
+				if ( this.workbook == null )
+					return WorkbookFormatCollection.GetBuiltInFormatIndex( formatString );
+
+				return this.workbook.Formats.GetFormatIndex( formatString );
+			}
 		}
 
 		/// <summary>
@@ -228,11 +283,15 @@ namespace Infragistics.Documents.Excel
 				case CellFormatValue.Locked:
 					return ExcelDefaultableBoolean.Default;
 
+				case CellFormatValue.FontHeight:
+					return -1;
+
 				case CellFormatValue.BottomBorderColorInfo:
 				case CellFormatValue.LeftBorderColorInfo:
 				case CellFormatValue.TopBorderColorInfo:
 				case CellFormatValue.RightBorderColorInfo:
 				case CellFormatValue.FormatString:
+				case CellFormatValue.FontName:
 					return null;
 
 				default:
