@@ -3,9 +3,10 @@
 // "&LOG Default_Cloning_Action: OVERWRITE|USE_EXISTING", then per part "&LOG Part:" or "&LOG TOP_ASSEMBLY Part:"
 // "<file>" and "&LOG Naming_Technique: USER_NAME Clone_Name: @DB/<item>/<rev>").
 // Teamcenter's database stands in the folder named by the environment variable NXSTUB_TC_DB_DP (as for the NX
-// translators stand-in): the master part of <item>/<rev> is <item>_<rev>.prt there. For the import operation each
-// part of the log is copied there under its clone name; an existing part is kept with USE_EXISTING (or a part's own
-// Cloning_Action USE_EXISTING) and replaced with OVERWRITE. One line a part goes to standard output.
+// translators stand-in): the master part of <item>/<rev> is <item>_<rev>.prt there; with TCSTUB_DB_PROVIDER and
+// TCSTUB_DB_CONNECTION also in the site's database. For the import operation each part of the log is imported under
+// its clone name (CloneImport.cs: part file, item, revision and dataset); an existing part is kept with USE_EXISTING
+// (or a part's own Cloning_Action USE_EXISTING) and replaced with OVERWRITE. One line a part goes to standard output.
 // Without a login (-u, -pim=yes), a log or the database folder, for another operation than import, or for a part
 // file that does not exist, it writes the reason to standard error and ends with exit code 1.
 using System;
@@ -33,43 +34,7 @@ namespace NxUgClone
                 return 1;
             }
 
-            string defaultAction = "USE_EXISTING";
-            string part = null;
-            string action = null;
-            int failed = 0;
-            foreach (string raw in File.ReadAllLines(Get("l")))
-            {
-                string line = raw.Trim();
-                if (line.StartsWith("&LOG Default_Cloning_Action:")) { defaultAction = line.Substring(line.IndexOf(':') + 1).Trim(); }
-                else if (line.StartsWith("&LOG Part:") || line.StartsWith("&LOG TOP_ASSEMBLY Part:"))
-                {
-                    part = line.Substring(line.IndexOf("Part:") + 5).Trim().Trim('"');
-                    action = null;
-                }
-                else if (line.StartsWith("&LOG Cloning_Action:")) { action = line.Substring(line.IndexOf(':') + 1).Trim(); }
-                else if (part != null && line.Contains("Clone_Name: @DB/"))
-                {
-                    string[] itemRev = line.Substring(line.IndexOf("Clone_Name: @DB/") + 16).Trim().Split('/');
-                    string target = Path.Combine(db, itemRev[0] + "_" + (itemRev.Length > 1 ? itemRev[1] : "") + ".prt");
-                    string use = action == null || action == "DEFAULT_DISP" ? defaultAction : action;
-                    if (!File.Exists(part))
-                    {
-                        Console.Error.WriteLine("ug_clone: part not found: " + part);
-                        failed++;
-                    }
-                    else if (File.Exists(target) && use != "OVERWRITE")
-                    {
-                        Console.WriteLine("Using existing {0} for {1}", itemRev[0] + "/" + itemRev[1], part);
-                    }
-                    else
-                    {
-                        File.Copy(part, target, true);
-                        Console.WriteLine("Imported {0} as @DB/{1}", part, string.Join("/", itemRev));
-                    }
-                    part = null;
-                }
-            }
-            return failed == 0 ? 0 : 1;
+            return CloneImport.Run(Get("l"), db, Get("u"), Get("g"));
         }
     }
 }

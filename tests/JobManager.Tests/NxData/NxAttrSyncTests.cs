@@ -15,7 +15,7 @@ namespace JobManager.Tests.NxData
     [Collection("CmdTools")]
     public class NxAttrSyncTests
     {
-        static string Query(TcDb db, string sql)
+        internal static string Query(TcDb db, string sql)
         {
             using (var connection = DbProviderFactories.GetFactory(TcDb.Provider).CreateConnection())
             {

@@ -4,6 +4,9 @@ using System.Linq;
 using JobManager.CmdTools.Controller;
 using JobManager.Tests.CmdTools;
 using JobManager.Tests.Refile;
+using JobManager.Tests.Tc;
+using JobManagerResultSections;
+using VALSALOR.PlmJobManager.JobServer;
 using Xunit;
 
 namespace JobManager.Tests.NxData
@@ -361,39 +364,106 @@ namespace JobManager.Tests.NxData
         }
 
         /// <summary>
+        /// A job of native parts (Parts/&lt;name&gt;.prt, each with its metadata file beside it where a revision is given)
+        /// on the site's Teamcenter database; the NX database folder TcDb.
+        /// </summary>
+        internal static TcDb NativePartsJob(JobFolder job, params string[][] parts)
+        {
+            var db = new TcDb(job);
+            var package = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
+            package.ObjectDataSet_Obj.Clear();
+            foreach (var part in parts)
+            {
+                string file = job.File_DPNE(Path.Combine("Parts", part[0] + ".prt"));
+                Write(file, "solid " + part[0]);
+                if (part.Length > 1)
+                {
+                    WriteMetaData(job.File_DPNE(Path.Combine("Parts", part[0] + ".xml")), part[0], part[1]);
+                }
+                package.AddObjectTry(new ObjectData_cls
+                {
+                    ObjectFromSiteID = "tc10", ObjectCliName = "@FS/" + part[0] + ".prt", ObjectClass = "DS", ObjectType = "UGMASTER",
+                    ObjectName = part[0], ObjectPuid = "fs_" + part[0], ObjectFs_DPNE = file, ObjectFs_NE = part[0] + ".prt", ObjectUgMaster_Type = "SP"
+                });
+            }
+            package.WriteToXml(job.Root_DP, JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
+            Directory.CreateDirectory(job.File_DPNE("TcDb"));
+            Directory.CreateDirectory(job.File_DPNE("JobTemp"));
+            return db;
+        }
+
+        /// <summary>Runs the program on the job with NX's database folder and the site's database named for the stand-ins.</summary>
+        internal static int RunWithTcDb(JobFolder job, TcDb db, params string[] args)
+        {
+            Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", job.File_DPNE("TcDb"));
+            Environment.SetEnvironmentVariable("TCSTUB_DB_PROVIDER", TcDb.Provider);
+            Environment.SetEnvironmentVariable("TCSTUB_DB_CONNECTION", "Data Source=" + db.Db_DPNE);
+            try
+            {
+                return TcDb.RunProgram(job, new[] { "-Action", Action, "-JobTemp_DP", job.File_DPNE("JobTemp"), "-TcSQL_DP", TcDb.Sql_DP }.Concat(args).ToArray());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                Environment.SetEnvironmentVariable("TCSTUB_DB_PROVIDER", null);
+                Environment.SetEnvironmentVariable("TCSTUB_DB_CONNECTION", null);
+            }
+        }
+
+        internal static ResultSecs_cls Sections(JobFolder job, string part)
+        {
+            return job.Object(job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml), "@FS/" + part + ".prt").ProcessData_Obj.ResGroups.Default;
+        }
+
+        static string[] UgCloneArgs => new[] { "-SubAction", "NxToTc_UG_Clone", "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("NxUgClone", "ug_clone.exe"),
+            "-Operation_UG_Clone", "import", "-u", "infodba", "-g", "dba" };
+
+        /// <summary>
         /// NxToTc_UG_Clone: the clone log names each part with the item and revision of its metadata; NX's ug_clone
-        /// (stand-in) imports it into Teamcenter under that clone name, and its output goes to the job log.
+        /// (stand-in) imports it into Teamcenter under that clone name, its output goes to the job log, and the check
+        /// afterwards finds the item revision and its master dataset in the site's database.
         /// </summary>
         [Fact]
-        public void NxToTcUgCloneImportsThePartUnderTheCloneNameOfItsMetaData()
+        public void NxToTcUgCloneImportsThePartUnderTheCloneNameOfItsMetaDataAndFindsItInTeamcenter()
         {
-            using (var job = new RefileJob())
+            using (var job = new JobFolder())
             {
-                var part = job.AddNativePart("bracket.prt", null);
-                part.ObjectFs_DPNE = job.File_DPNE("Files", "bracket.prt");
-                part.ObjectFs_NE = "bracket.prt";
-                part.ObjectCliName = "@FS/bracket.prt";
-                Write(part.ObjectFs_DPNE, "solid bracket");
-                WriteMetaData(job.File_DPNE("Files", "bracket.xml"), "bracket", "01");
-                string db = job.File_DPNE("TcDb");
-                Directory.CreateDirectory(db);
-                Directory.CreateDirectory(job.File_DPNE("JobTemp"));
-                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
-                try
-                {
-                    var run = RunOnNewJob(job, "-Action", Action, "-SubAction", "NxToTc_UG_Clone", "-JobTemp_DP", "#JobRoot_DP#/JobTemp",
-                        "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("NxUgClone", "ug_clone.exe"),
-                        "-Operation_UG_Clone", "import", "-u", "infodba");
+                var db = NativePartsJob(job, new[] { "bracket", "01" });
 
-                    Assert.Contains("Clone_Name: @DB/BRACKET/A", File.ReadAllText(job.File_DPNE("JobTemp", "ImportProcess.clone")));
-                    Assert.Equal("solid bracket", File.ReadAllText(Path.Combine(db, "BRACKET_A.prt")).Trim());
-                    Assert.True(job.Result("@FS/bracket.prt").ProcessData_Obj.ResGroups.Default.ResSecGet("Nx2Tc.Imp").ResOk);
-                    Assert.Contains("Imported", File.ReadAllText(job.File_DPNE("JobTemp", "CMDJobLog.txt")));
-                }
-                finally
-                {
-                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
-                }
+                Assert.Equal(0, RunWithTcDb(job, db, UgCloneArgs));
+
+                Assert.Contains("Clone_Name: @DB/BRACKET/A", File.ReadAllText(job.File_DPNE(Path.Combine("JobTemp", "ImportProcess.clone"))));
+                Assert.Equal("solid bracket", File.ReadAllText(job.File_DPNE(Path.Combine("TcDb", "BRACKET_A.prt"))).Trim());
+                Assert.Contains("Imported", File.ReadAllText(job.File_DPNE(Path.Combine("JobTemp", "CMDJobLog.txt"))));
+                var imported = Sections(job, "bracket");
+                Assert.True(imported.ResSecGet("Nx2Tc.Imp").ResOk);
+                Assert.True(imported.ResSecGet("Nx2Tc.Res").ResOk);
+                Assert.Equal("0", imported.ResSecGet("Nx2Tc.Res").ResCode);
+                Assert.Equal("UGMASTER", NxAttrSyncTests.Query(db, "SELECT w.pobject_type FROM PITEM i JOIN PITEMREVISION r ON r.ritems_tagu = i.puid " +
+                    "JOIN PIMANRELATION l ON l.rprimary_objectu = r.puid JOIN PWORKSPACEOBJECT w ON w.puid = l.rsecondary_objectu " +
+                    "WHERE i.pitem_id = 'BRACKET' AND r.pitem_revision_id = 'A' AND w.pobject_name = 'BRACKET-A'"));
+            }
+        }
+
+        /// <summary>
+        /// A part without metadata keeps ug_clone from running for the whole job: the other parts' items are not made,
+        /// and the check afterwards does not find their item revision in Teamcenter (31).
+        /// </summary>
+        [Fact]
+        public void NxToTcUgCloneWithAPartWithoutMetaDataImportsNothing()
+        {
+            using (var job = new JobFolder())
+            {
+                var db = NativePartsJob(job, new[] { "bracket", "01" }, new[] { "cover" });
+
+                RunWithTcDb(job, db, UgCloneArgs);
+
+                Assert.False(File.Exists(job.File_DPNE(Path.Combine("TcDb", "BRACKET_A.prt"))));
+                Assert.Equal("11", Sections(job, "cover").ResSecGet("Src.MetaData").ResCode);
+                var notImported = Sections(job, "bracket").ResSecGet("Nx2Tc.Res");
+                Assert.Equal("31", notImported.ResCode);
+                Assert.Equal("ItemRev not found in TCDB", notImported.ResMsg);
+                Assert.Equal("0", NxAttrSyncTests.Query(db, "SELECT COUNT(*) FROM PITEM WHERE pitem_id = 'BRACKET'"));
             }
         }
 
