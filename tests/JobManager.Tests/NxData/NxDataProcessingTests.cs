@@ -439,6 +439,7 @@ namespace JobManager.Tests.NxData
                 Assert.True(imported.ResSecGet("Nx2Tc.Imp").ResOk);
                 Assert.True(imported.ResSecGet("Nx2Tc.Res").ResOk);
                 Assert.Equal("0", imported.ResSecGet("Nx2Tc.Res").ResCode);
+                Assert.Equal("OK", imported.ResSecGet("Nx2Tc.Res").ResMsg);
                 Assert.Equal("UGMASTER", NxAttrSyncTests.Query(db, "SELECT w.pobject_type FROM PITEM i JOIN PITEMREVISION r ON r.ritems_tagu = i.puid " +
                     "JOIN PIMANRELATION l ON l.rprimary_objectu = r.puid JOIN PWORKSPACEOBJECT w ON w.puid = l.rsecondary_objectu " +
                     "WHERE i.pitem_id = 'BRACKET' AND r.pitem_revision_id = 'A' AND w.pobject_name = 'BRACKET-A'"));
