@@ -1,5 +1,5 @@
 // Stand-in for Teamcenter's data import utility tcpb_data_import (the attribute sync), which NxDataProcessing_2013_09
-// -SubAction AttrSync_Custom01 starts through -ShellExecProg_AttrSync_DPNE with
+// -SubAction AttrSync_Custom01 (and AttrSync_Custom02, without -dataset) starts through -ShellExecProg_AttrSync_DPNE with
 //   -u="<user>" -p="<pw>" -g="<group>" -input="<csv>" -update_mode=MatchOnly -log="<log>" -dataset=TypeOnlyEnabled [-nodryrun]
 // The input file: first line "#<sep>#" names the field separator, "#..." lines are comments, then the attribute line
 // (<object>.<attribute>: ITEM, REV, IRM, BVR or DS1 and Teamcenter's attribute name), its repeat, the types line
