@@ -11,10 +11,8 @@ using Infragistics.Win.UltraWinTabs;
 using Infragistics.Shared;
 using Infragistics.Win.Layout;
 using Infragistics.Win.IGControls;
-using Infragistics.Win.TipInfo;
 using Infragistics.Win.Touch;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.UltraWinTabControl;
 
 namespace Infragistics.Win.UltraWinTabs
 {
@@ -263,7 +261,7 @@ namespace Infragistics.Win.UltraWinTabs
 				return;
 			}
 			else if ( cachedScrollButtonsRequired &&
-						this.AreScrollButtonsRequired == ScrollButtonsRequired.None && 
+						this.AreScrollButtonsRequired == DefaultableBoolean.False && 
 						firstVisibleTabItem != this.firstDisplayedTabItem	&&
 						this.IsMultiRowTabStyle == false &&
 						cachedCanFitAllTabsInView == true )
@@ -548,15 +546,15 @@ namespace Infragistics.Win.UltraWinTabs
             
             switch (buttonType)
             {
-                case (SpinButtonTypes.Next):
-                    imageIndex = xpTheme ? TabButtonImage.RightArrowXP : TabButtonImage.RightArrow;
+                case (SpinButtonTypes.NextOrPreviousPage):
+                    imageIndex = xpTheme ? TabButtonImage.ScrollPageXp : TabButtonImage.ScrollPage;
                     break;
-                case(SpinButtonTypes.EndNext):
-                    imageIndex = xpTheme ? TabButtonImage.DownArrowXP : TabButtonImage.DownArrow;
+                case(SpinButtonTypes.FirstOrLast):
+                    imageIndex = xpTheme ? TabButtonImage.ScrollMaxXp : TabButtonImage.ScrollMax;
                     break;
-                case (SpinButtonTypes.Previous):
+                case (SpinButtonTypes.NextOrPreviousItem):
                 default:
-                    imageIndex = xpTheme ? TabButtonImage.LeftArrowXP : TabButtonImage.LeftArrow;
+                    imageIndex = xpTheme ? TabButtonImage.ScrollItemXp : TabButtonImage.ScrollItem;
                     break;
             }
 
@@ -704,7 +702,7 @@ namespace Infragistics.Win.UltraWinTabs
 			
 				// Get the source rect from the cached image.
 				//
-				Rectangle imgSourceRect = this.GetTabButtonImageRect(imageIndex);
+				Rectangle imgSourceRect = TabManager.GetTabButtonImageRect(imageIndex);
 				Rectangle tempImageRect = imgSourceRect;
 
 				DrawUtility.AdjustHAlign(HAlign.Center, ref tempImageRect, rect);
