@@ -1,4 +1,3 @@
-#if EXCEL_LOADOPTIONS // the mapping list (AttributeMappingList) waits for the spreadsheet library's Workbook.Load(path, options)
 using System.IO;
 using System.Linq;
 using JobManager.Tests.CmdTools;
@@ -82,4 +81,3 @@ namespace JobManager.Tests.NxData
         }
     }
 }
-#endif

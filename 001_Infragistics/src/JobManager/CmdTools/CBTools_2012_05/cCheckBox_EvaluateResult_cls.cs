@@ -463,7 +463,7 @@ public class CheckBox_EvaluateResult_cls
           {
 
 
-              Infragistics.Documents.Excel.Workbook OpenWorkbook = Infragistics.Documents.Excel.Workbook.Load(CheckBoxDataColl_obj_p.AttributeDataCollFile_DPNE);
+              Infragistics.Documents.Excel.Workbook OpenWorkbook = Infragistics.Documents.Excel.Workbook.Load(CheckBoxDataColl_obj_p.AttributeDataCollFile_DPNE, null);
 
               Infragistics.Documents.Excel.Worksheet OpenWorksheet = OpenWorkbook.Worksheets[sheetName_lv];
 
@@ -597,7 +597,7 @@ public class CheckBox_EvaluateResult_cls
 
 
 
-              OpenWorkbook.Save(CheckBoxDataColl_obj_p.AttributeDataCollFile_DPNE);
+              OpenWorkbook.Save(CheckBoxDataColl_obj_p.AttributeDataCollFile_DPNE, null);
 
 
           }
@@ -724,7 +724,7 @@ public class CheckBox_EvaluateResult_cls
           {
 
 
-              Infragistics.Documents.Excel.Workbook OpenWorkbook = Infragistics.Documents.Excel.Workbook.Load(CheckBoxDataColl_obj_p.PrototypeVolumeDataCollFile_DPNE);
+              Infragistics.Documents.Excel.Workbook OpenWorkbook = Infragistics.Documents.Excel.Workbook.Load(CheckBoxDataColl_obj_p.PrototypeVolumeDataCollFile_DPNE, null);
 
               Infragistics.Documents.Excel.Worksheet OpenWorksheet = OpenWorkbook.Worksheets[sheetName_lv];
 
@@ -853,7 +853,7 @@ public class CheckBox_EvaluateResult_cls
 
 
 
-              OpenWorkbook.Save(CheckBoxDataColl_obj_p.PrototypeVolumeDataCollFile_DPNE);
+              OpenWorkbook.Save(CheckBoxDataColl_obj_p.PrototypeVolumeDataCollFile_DPNE, null);
 
 
           }

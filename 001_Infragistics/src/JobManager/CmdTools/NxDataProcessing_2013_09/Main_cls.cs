@@ -203,7 +203,6 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                         Return_Obj = AttSyncCustom01_NxToTc_Obj.Run();
                         break;
                     }
-#if EXCEL_LOADOPTIONS // the mapping list (AttributeMappingList) waits for Workbook.Load(path, options)
                 case CLAs_cls.SubAction_Enums.NxToTc_tcin_import:
                     {
                         Custom_NxToTc_cls Custom_NxToTc_Obj = new Custom_NxToTc_cls(ref CLAs_Obj);
@@ -216,7 +215,6 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                         Return_Obj = AttSyncCustom02_NxToTc_Obj.Run();
                         break;
                     }
-#endif
             }
             return Return_Obj;
         }
