@@ -450,14 +450,14 @@ namespace Infragistics.Win
                 value, 
                 format,
                 TimeSpanDaysPerWeek.Seven,
-                Shared.bo.GetString("TimeSpanEditor_WeekDisplayStringSingular"),
-                Shared.bo.GetString("TimeSpanEditor_WeekDisplayStringPlural"),
-                Shared.bo.GetString("TimeSpanEditor_DayDisplayStringSingular"),
-                Shared.bo.GetString("TimeSpanEditor_DayDisplayStringPlural"),
-                Shared.bo.GetString("TimeSpanEditor_HourDisplayStringSingular"),
-                Shared.bo.GetString("TimeSpanEditor_HourDisplayStringPlural"),
-                Shared.bo.GetString("TimeSpanEditor_MinuteDisplayStringSingular"),
-                Shared.bo.GetString("TimeSpanEditor_MinuteDisplayStringPlural"));
+                Shared.SR.GetString("TimeSpanEditor_WeekDisplayStringSingular"),
+                Shared.SR.GetString("TimeSpanEditor_WeekDisplayStringPlural"),
+                Shared.SR.GetString("TimeSpanEditor_DayDisplayStringSingular"),
+                Shared.SR.GetString("TimeSpanEditor_DayDisplayStringPlural"),
+                Shared.SR.GetString("TimeSpanEditor_HourDisplayStringSingular"),
+                Shared.SR.GetString("TimeSpanEditor_HourDisplayStringPlural"),
+                Shared.SR.GetString("TimeSpanEditor_MinuteDisplayStringSingular"),
+                Shared.SR.GetString("TimeSpanEditor_MinuteDisplayStringPlural"));
         }
 
         /// <summary>
@@ -565,10 +565,10 @@ namespace Infragistics.Win
             TimeSpanFormat format = TimeSpanFormat.Standard;
             return Parse(value,
                 TimeSpanDaysPerWeek.Seven,
-                Shared.bo.GetString("TimeSpanEditor_WeekDisplayStringSingular"),
-                Shared.bo.GetString("TimeSpanEditor_DayDisplayStringSingular"),
-                Shared.bo.GetString("TimeSpanEditor_HourDisplayStringSingular"),
-                Shared.bo.GetString("TimeSpanEditor_MinuteDisplayStringSingular"),
+                Shared.SR.GetString("TimeSpanEditor_WeekDisplayStringSingular"),
+                Shared.SR.GetString("TimeSpanEditor_DayDisplayStringSingular"),
+                Shared.SR.GetString("TimeSpanEditor_HourDisplayStringSingular"),
+                Shared.SR.GetString("TimeSpanEditor_MinuteDisplayStringSingular"),
                 out format);
         }
 
@@ -1091,7 +1091,7 @@ namespace Infragistics.Win
                 if (allowNull)
                     return invalidReason;
 
-                errorMessage = Shared.bo.GetString("TimeSpanEditor_InvalidValue_ValueIsNull");
+                errorMessage = Shared.SR.GetString("TimeSpanEditor_InvalidValue_ValueIsNull");
 
                 return TimeSpanEditorInvalidValueReason.ValueIsNull;
             }
@@ -1104,7 +1104,7 @@ namespace Infragistics.Win
             {
                 // value is not a TimeSpan
                 invalidReason = TimeSpanEditorInvalidValueReason.CouldNotParse;
-                errorMessage = Shared.bo.GetString("TimeSpanEditor_InvalidValue_CouldNotParse", text);
+                errorMessage = Shared.SR.GetString("TimeSpanEditor_InvalidValue_CouldNotParse", text);
             }
             else
             {
@@ -1123,12 +1123,12 @@ namespace Infragistics.Win
                     if (validValue < minValue)
                     {
                         invalidReason = TimeSpanEditorInvalidValueReason.LessThanMin;
-                        errorMessage = Shared.bo.GetString("TimeSpanEditor_InvalidValue_LessThanMin", validStr, minStr);
+                        errorMessage = Shared.SR.GetString("TimeSpanEditor_InvalidValue_LessThanMin", validStr, minStr);
 			        }
                     else
                     {
                         invalidReason = TimeSpanEditorInvalidValueReason.GreaterThanMax;
-                        errorMessage = Shared.bo.GetString("TimeSpanEditor_InvalidValue_GreaterThanMax", validStr, minStr);
+                        errorMessage = Shared.SR.GetString("TimeSpanEditor_InvalidValue_GreaterThanMax", validStr, minStr);
                     }
                 }
             }

@@ -25,10 +25,10 @@ namespace Infragistics.Win.UltraWinEditors
 	[ToolboxBitmap(typeof(UltraControlBase), "ToolboxBitmaps.CLR2.UltraControlContainerEditor.png")]
 	[DefaultProperty("RenderingControl")]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
-    [UltraLicense("UltraControlContainerEditor")]
+    [Infragistics.Shared.UltraLicense("UltraControlContainerEditor")]
 	[LocalizedDescription("LD_UltraControlContainerEditor")]
 	[System.Diagnostics.CodeAnalysis.SuppressMessage( "Naming", "CA1724:TypeNamesShouldNotMatchNamespaces", Justification = "Type name chosen to match name in design-time and documentation" )]
-	public class UltraControlContainerEditor : Infragistics.Win.UltraWinEditors.UltraComponentBase, Infragistics.Shared.IUltraLicensedComponent, IProvidesEmbeddableEditor, ISupportInitialize, Infragistics.Win.INamedComponent
+	public class UltraControlContainerEditor : Infragistics.Win.UltraComponentBase, Infragistics.Shared.IUltraLicensedComponent, IProvidesEmbeddableEditor, ISupportInitialize, Infragistics.Win.INamedComponent
 	{
 		#region Private Members
 
@@ -977,7 +977,7 @@ namespace Infragistics.Win.UltraWinEditors
 					ctl.Update();
 
 					long lParam = EmbeddableTextBoxWithUIPermissions.ConvertPointToLParam( simulatePoint );
-					NativeWindowMethods.SendMessage(simulateCtl.Handle, (int)Msg.WM_LBUTTONDOWN, IntPtr.Zero, (IntPtr)lParam );
+					NativeWindowMethods.SendMessage(simulateCtl.Handle, WindowsMessages.WM_LBUTTONDOWN, IntPtr.Zero, (IntPtr)lParam );
 				}
 			}
 			catch
