@@ -115,6 +115,13 @@ namespace Infragistics.Win
 		/// <summary>True if the whole value fits in the element.</summary>
 		public virtual bool IsDataFullyVisible { get { return true; } }
 
+		/// <summary>
+		/// True when a mouse action over <paramref name="p"/> acts at once (e.g. a link is
+		/// clicked), so an owner passes the mouse down on to the element without entering edit
+		/// mode first. A plain element has none.
+		/// </summary>
+		public virtual bool HasImmediateMouseActionAtPoint(Point p) { return false; }
+
 		/// <summary>The element's context: the owner's context when asked for its type.</summary>
 		public object ContextContainer { get { return this.ownerContext; } }
 

@@ -164,6 +164,25 @@ namespace Infragistics.Win
 			return ImmSetCompositionFontW(this.himc, logFont);
 		}
 
+		/// <summary>
+		/// Passes a mouse operation on the composition to the IME window (the IME's
+		/// "MSIMEMouseOperation" message): <paramref name="mouseOperation"/> carries the character
+		/// offset in the composition (high word) and the buttons down (low word). Returns the
+		/// IME's answer, or zero when the IME does not take mouse operations.
+		/// </summary>
+		public IntPtr SendMouseMessageToIMEWindow(IntPtr mouseOperation)
+		{
+			if (!this.IsValid)
+				return IntPtr.Zero;
+
+			IntPtr imeWindow = ImmGetDefaultIMEWnd(this.hwnd);
+			int message = RegisterWindowMessage("MSIMEMouseOperation");
+			if (imeWindow == IntPtr.Zero || message == 0)
+				return IntPtr.Zero;
+
+			return SendMessage(imeWindow, message, mouseOperation, this.himc);
+		}
+
 		private string ReadString(int index)
 		{
 			byte[] bytes = this.ReadBytes(index);
@@ -224,5 +243,11 @@ namespace Infragistics.Win
 		private static extern bool ImmNotifyIME(IntPtr hIMC, int dwAction, int dwIndex, int dwValue);
 		[DllImport("imm32.dll", CharSet = CharSet.Unicode)]
 		private static extern bool ImmSetCompositionFontW(IntPtr hIMC, LOGFONT lplf);
+		[DllImport("imm32.dll")]
+		private static extern IntPtr ImmGetDefaultIMEWnd(IntPtr hWnd);
+		[DllImport("user32.dll", CharSet = CharSet.Unicode)]
+		private static extern int RegisterWindowMessage(string lpString);
+		[DllImport("user32.dll")]
+		private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
 	}
 }

@@ -190,6 +190,14 @@ namespace Infragistics.Win
 			}
 		}
 
+		/// <summary>
+		/// <paramref name="color"/> blended with the alpha level of the current draw phase.
+		/// </summary>
+		public Color GetAlphaBlendColor(Color color)
+		{
+			return DrawUtility.GetAlphaBlendColor(color, this.DrawPhaseAlphaLevel);
+		}
+
 		/// <summary>The font of the resolved appearance, made from the control's font.</summary>
 		public Font Font
 		{

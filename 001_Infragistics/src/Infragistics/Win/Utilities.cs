@@ -202,9 +202,37 @@ namespace Infragistics.Win
 			return TypeDescriptor.GetConverter( typeof( Keys ) ).ConvertToString( null, CultureInfo.CurrentCulture, (Keys)shortcut );
 		}
 
+		/// <summary>
+		/// True for the trimming modes that show no line which would end below the layout area.
+		/// </summary>
+		internal static bool IsLineLimit( TextTrimming textTrimming )
+		{
+			switch ( textTrimming )
+			{
+				case TextTrimming.NoneWithLineLimit:
+				case TextTrimming.CharacterWithLineLimit:
+				case TextTrimming.WordWithLineLimit:
+				case TextTrimming.EllipsisCharacterWithLineLimit:
+				case TextTrimming.EllipsisWordWithLineLimit:
+				case TextTrimming.EllipsisPathWithLineLimit:
+					return true;
+			}
+
+			return false;
+		}
+
 		#endregion //Strings
 
 		#region Types and values
+
+		/// <summary>
+		/// Throws an ArgumentNullException when <paramref name="value"/> is null.
+		/// </summary>
+		internal static void VerifyNonNull( object value )
+		{
+			if ( null == value )
+				throw new ArgumentNullException( );
+		}
 
 		internal static Type GetUnderlyingType( Type type )
 		{
@@ -524,6 +552,23 @@ namespace Infragistics.Win
 		}
 
 		#endregion //Zooming
+
+		#region Clipboard
+
+		/// <summary>
+		/// Places <paramref name="data"/> on the clipboard (kept there after the application
+		/// exits when <paramref name="copy"/> is true), asserting the clipboard permission where it
+		/// can.
+		/// </summary>
+		internal static void CopyToClipboard( object data, bool copy )
+		{
+			if ( CanAssert )
+				new UIPermission( UIPermissionClipboard.AllClipboard ).Assert( );
+
+			Clipboard.SetDataObject( data, copy );
+		}
+
+		#endregion //Clipboard
 
 		#region GDI objects
 

@@ -4,7 +4,6 @@ using Infragistics.Shared;
 using Infragistics.Win.IGControls;
 using Infragistics.Win.UltraWinSpellChecker;
 using System.Collections;
-using Infragistics.Win.SupportDialogs.FormattedTextEditor;
 
 namespace Infragistics.Win.FormattedLinkLabel
 {
@@ -266,7 +265,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				}
 
 				menuItemName = "FormattedTextEditor_EditContextMenu_" + menuItemNamePrefx + menuItemName;
-				string menuItemCaption = bo.GetString(menuItemName);
+				string menuItemCaption = SR.GetString(menuItemName);
 				// A missing or empty caption resource drops the item silently rather than showing
 				// a blank entry, and a separator waiting in front of it stays pending for the next
 				// item.
@@ -680,31 +679,23 @@ namespace Infragistics.Win.FormattedLinkLabel
 			{
 				// Check against block elem where menu drop took place.
 				//
-				blockNodeToMatch = FormattedTextUtils.GetItemNode
-								(editInfo.GetNodeFromPoint(menuDropLocation, typeof(NodeBlock))
-								, editInfo.Document, editInfo.Source, typeof(NodeBlock)) as NodeBlock;
+				blockNodeToMatch = editInfo.GetNodeFromPoint(menuDropLocation, typeof(NodeBlock)) as NodeBlock;
 
 				// Only get the image from the location that the menu was dropped, since even if
 				// the user has multiple IMG nodes selected, we still operate on the node where the menu
 				// was dropped.
 				//
-				imageNodeToUpdate = FormattedTextUtils.GetItemNode
-								(editInfo.GetNodeFromPoint(menuDropLocation, typeof(NodeImage))
-								, editInfo.Document, editInfo.Source, typeof(NodeBase)) as NodeImage;
+				imageNodeToUpdate = editInfo.GetNodeFromPoint(menuDropLocation, typeof(NodeImage)) as NodeImage;
 
 				// Only get the anchor from the location that the menu was dropped, since they could have
 				// a selection that spans multiple nodes.
 				//
-				anchorNodeToMatch = FormattedTextUtils.GetItemNode
-								(editInfo.GetNodeFromPoint(menuDropLocation, typeof(NodeAnchor))
-								, editInfo.Document, editInfo.Source, typeof(NodeBase)) as NodeAnchor;
+				anchorNodeToMatch = editInfo.GetNodeFromPoint(menuDropLocation, typeof(NodeAnchor)) as NodeAnchor;
 
 				// Only get the HR from the location that the menu was dropped, since they could have
 				// a selection that spans multiple nodes.
 				//
-				hrNodeToMatch = FormattedTextUtils.GetItemNode
-								(editInfo.GetNodeFromPoint(menuDropLocation, typeof(NodeHR))
-								, editInfo.Document, editInfo.Source, typeof(NodeBase)) as NodeHR;
+				hrNodeToMatch = editInfo.GetNodeFromPoint(menuDropLocation, typeof(NodeHR)) as NodeHR;
 			}
 			else
 			{
@@ -720,7 +711,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				{
 					// Formatting-only nodes are skipped so that the common ancestor reflects the
 					// content that is really selected.
-					selectedNodes = ExtendedEnumerable.Where(selectedNodes, t => t.IsFormattingNode == false);
+					selectedNodes = System.Linq.Enumerable.Where(selectedNodes, t => t.IsFormattingNode == false);
 				}
 
 				NodeBase ancestorNode = null != selectedNodes ? NodeBase.GetCommonAncestor(selectedNodes) : null;
@@ -764,7 +755,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					ISupportDialog dlg;
 					// In check mode this only confirms that the dialog type can be loaded; no
 					// instance is created.
-					bool result = CreateDialogHelper(FontDialog.ClassName
+					bool result = CreateDialogHelper("FontDialog"
 						, justCheckIfActionCanBePerformed
 						, out dlg);
 
@@ -827,7 +818,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					// Create image dialog
 					//
 					ISupportDialog dlg;
-					bool result = CreateDialogHelper(ImageDialog.ClassName
+					bool result = CreateDialogHelper("ImageDialog"
 						, justCheckIfActionCanBePerformed
 						, out dlg);
 
@@ -897,7 +888,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					// Create image dialog
 					//
 					ISupportDialog dlg;
-					bool result = CreateDialogHelper(ImageDialog.ClassName
+					bool result = CreateDialogHelper("ImageDialog"
 						, justCheckIfActionCanBePerformed
 						, out dlg);
 
@@ -963,7 +954,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					// Create hyperlink dialog
 					//
 					ISupportDialog dlg;
-					bool result = CreateDialogHelper(HyperLinkDialog.ClassName
+					bool result = CreateDialogHelper("HyperLinkDialog"
 						, justCheckIfActionCanBePerformed
 						, out dlg);
 
@@ -1013,7 +1004,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					// Create hyperlink dialog
 					//
 					ISupportDialog dlg;
-					bool result = CreateDialogHelper(HyperLinkDialog.ClassName
+					bool result = CreateDialogHelper("HyperLinkDialog"
 						, justCheckIfActionCanBePerformed
 						, out dlg);
 
@@ -1061,7 +1052,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					// Create hyperlink dialog
 					//
 					ISupportDialog dlg;
-					bool result = CreateDialogHelper(HyperLinkDialog.ClassName
+					bool result = CreateDialogHelper("HyperLinkDialog"
 						, justCheckIfActionCanBePerformed
 						, out dlg);
 
@@ -1140,7 +1131,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					// Create paragraph dialog
 					//
 					ISupportDialog dlg;
-					bool result = CreateDialogHelper(ParagraphDialog.ClassName
+					bool result = CreateDialogHelper("ParagraphDialog"
 						, justCheckIfActionCanBePerformed
 						, out dlg);
 

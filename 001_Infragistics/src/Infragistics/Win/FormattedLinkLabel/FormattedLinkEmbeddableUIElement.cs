@@ -366,7 +366,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				    // if it should display when needed, check if the current layout requires
 				    // a scrollbar and if so, layout again
 				    //
-				    if ( ScrollBarDisplayStyle.WhenNeeded == scrollBarDisplayStyle )
+				    if ( ScrollBarDisplayStyle.Automatic == scrollBarDisplayStyle )
 				    {
 					    Rectangle rectInsideBorders = scrollElem.RectInsideBorders;
 					    

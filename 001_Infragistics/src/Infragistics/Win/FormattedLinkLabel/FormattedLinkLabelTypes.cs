@@ -169,6 +169,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         Strikeout = 131072,
         Superscript = 262144,
         Subscript = 524288,
+        SpellCheckerItems = SpellingSuggestions,
         Reserved = 15728640,
         /// <summary>
         /// All is 16777214, bits 1 to 23, the item bits plus Reserved, and leaves out Default,
@@ -236,6 +237,28 @@ namespace Infragistics.Win.FormattedLinkLabel
         System.Collections.Hashtable Result { get; }
         void Dispose();
         System.Windows.Forms.DialogResult ShowDialog(System.Windows.Forms.IWin32Window owner);
+
+        /// <summary>
+        /// The keys of the initialization data and of the result a dialog and its caller exchange.
+        /// </summary>
+        public static class ParameterNames
+        {
+            public const string SourceEditor = "SourceEditor";
+            public const string PreviewVisible = "PreviewVisible";
+            public const string AdvancedSettingsVisible = "AdvancedSettingsVisible";
+            public const string DisplayTextVisible = "DisplayTextVisible";
+            public const string Modified = "Modified";
+            public const string Style = "Style";
+            public const string ClearStyleAttributes = "ClearStyleAttributes";
+            public const string WrapText = "WrapText";
+            public const string URL = "URL";
+            public const string ToolTipText = "ToolTipText";
+            public const string DisplayText = "DisplayText";
+            public const string AnchorTag = "AnchorTag";
+            public const string Image = "Image";
+            public const string ImageTag = "ImageTag";
+            public const string Embedded = "Embedded";
+        }
     }
 
     /// <summary>
@@ -256,6 +279,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         Right = 3,
         Justify = 4,
         Distributed = 5,
+        Middle = 6,
     }
 
     public delegate void LinkClickedEventHandler(object sender, LinkClickedEventArgs e);

@@ -1025,7 +1025,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				// Either surround nodesList with a NodeSpan node having the style, or apply the style to each 
 				// descendant node directly.
 
-				if(style.IMETextStyle == DefaultableBoolean.Default)
+				if(style.IMETextStyle == IMETextStyle.None)
 				{
 					var span = new NodeSpan();
 					// Each use gets a clone so later edits to one node's style cannot change
@@ -4444,7 +4444,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				// over the built-in menu.
 				if (cms != null && cms is IGEmptyContextMenuStrip == false)
 					return;
-				else if (this.Editor.ContextMenuItems != EditContextMenuItems.None)
+				else if (this.Editor.ContextMenuItems != FormattedTextMenuItems.None)
 					this.ContextMenu.Show(control, point);
 			}
 		}
@@ -5217,11 +5217,11 @@ namespace Infragistics.Win.FormattedLinkLabel
 							}
 							else if (FormattedLinkEditorAction.ToggleSubscript == actionCode)
 							{
-								newStyle.VerticalAlignment = VerticalAlignment.Sub != styleInfo.VerticalAlignment ? VerticalAlignment.Sub : VerticalAlignment.Baseline;
+								newStyle.VerticalAlignment = VerticalAlignment.Sub != styleInfo.VerticalAlignment ? VerticalAlignment.Sub : VerticalAlignment.BaseLine;
 							}
 							else if (FormattedLinkEditorAction.ToggleSuperscript == actionCode)
 							{
-								newStyle.VerticalAlignment = VerticalAlignment.Super != styleInfo.VerticalAlignment ? VerticalAlignment.Super : VerticalAlignment.Baseline;
+								newStyle.VerticalAlignment = VerticalAlignment.Super != styleInfo.VerticalAlignment ? VerticalAlignment.Super : VerticalAlignment.BaseLine;
 							}
 
 							#region Specific formatting actions
@@ -5514,6 +5514,18 @@ namespace Infragistics.Win.FormattedLinkLabel
 			get { return this.Owner.IsReadOnly(this.OwnerContext); }
 		}
 		#endregion // ReadOnly
+
+		#region CanInsertValues
+
+		/// <summary>
+		/// True when values (text, images, links) can be inserted: the editor is not read-only.
+		/// </summary>
+		internal bool CanInsertValues
+		{
+			get { return false == this.ReadOnly; }
+		}
+
+		#endregion // CanInsertValues
 
 		#region Editor
 		/// <summary>

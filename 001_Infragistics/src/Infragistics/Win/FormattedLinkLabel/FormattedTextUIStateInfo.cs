@@ -85,6 +85,17 @@ namespace Infragistics.Win.FormattedLinkLabel
             return this.cachedStringFormat;
         }
 
+        /// <summary>
+        /// Takes back a format lent by <see cref="GetCachedStringFormat"/> after drawing. The
+        /// cached format stays for the next draw; a format that is no longer the cached one
+        /// (the alignment changed meanwhile) is disposed.
+        /// </summary>
+        internal void ReturnCachedStringFormat(StringFormat sf)
+        {
+            if (sf != null && sf != this.cachedStringFormat)
+                sf.Dispose();
+        }
+
         internal void InitializeTextSmoothingMode(NodeText n) {
             this.formattedTextElem.InitializeTextSmoothingMode(n);
         }

@@ -396,15 +396,15 @@ namespace Infragistics.Win.FormattedLinkLabel
                         else
                             elem.Offset(viewOffsetX, viewOffsetY);
 
-                        SectionUIElement section = elem as SectionUIElement;
-                        if (section != null)
+                        SectionUIElement cachedSection = elem as SectionUIElement;
+                        if (cachedSection != null)
                         {
-                            section.ResetSelectedPortion();
-                            section.LineNumber = lineNumber;
+                            cachedSection.ResetSelectedPortion();
+                            cachedSection.LineNumber = lineNumber;
 
                             // Reset so that a section drawn with a selection background earlier
                             // uses the default again.
-                            section.InternalSetShouldDrawBackColor(DefaultableBoolean.Default);
+                            cachedSection.InternalSetShouldDrawBackColor(DefaultableBoolean.Default);
                         }
                         lastSpaceElem = lineItem.IsSpace ? elem : null;
 

@@ -943,7 +943,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                     {
                         //vert align
                         int topOffsetY = 0;
-                        VAlign verticalAlignment = info.DefaultAppearanceData.TextVAlign;
+                        VAlign verticalAlignment = info.Cache.DefaultAppearanceData.TextVAlign;
                         if (VAlign.Middle == verticalAlignment)
                             topOffsetY = (excessVerticalSpace / 2);
                         else if (VAlign.Bottom == verticalAlignment)
@@ -1616,7 +1616,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 				if ( borderSides != BorderSides.None )
 				{
-					Border3DSides border3DSide = StyleInfo.ToBorder3DSide( borderSides );
+					Border3DSide border3DSide = StyleInfo.ToBorder3DSide( borderSides );
 
 					UIElementBorderWidths borderWidths = DrawUtility.CalculateBorderWidths( borderStyle, border3DSide );
 
@@ -2093,7 +2093,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// </summary>
 		public virtual LineItem.LineItemOffsetType DefaultLineItemOffsetType
 		{
-			get { return LineItem.LineItemOffsetType.FromBottomBaseLine; }
+			get { return LineItem.LineItemOffsetType.BottomBaseLine; }
 		}
 
 		#endregion //DefaultLineItemOffsetType

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinScrollBar;
-using Infragistics.Win.FormattedLinkLabel.Rendering;
 using System.Drawing.Text;
 using System.Windows.Forms.VisualStyles;
 using System.Linq;
@@ -35,7 +34,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		internal AppearanceData DefaultAppearanceData;
         private FormattedTextEditInfo editInfo;
         private TextSmoothingModeSetter textSmoothingModeSetter;
-		internal Infragistics.Win.PositionElementsInfo.TextTrimmingInfo textTrimmingInfo;
+		internal PositionElementsInfo.TextTrimmingInfo textTrimmingInfo;
 
 		/// <summary>
 		/// Applies the text smoothing mode of the nodes to the graphics and restores the original rendering hint.
@@ -273,7 +272,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 			if (TextTrimming.None != tt)
 			{
-				this.textTrimmingInfo = new Infragistics.Win.PositionElementsInfo.TextTrimmingInfo(tt);
+				this.textTrimmingInfo = new PositionElementsInfo.TextTrimmingInfo(tt);
 			}
 		}
 
@@ -620,7 +619,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         /// </summary>
         internal bool UseGDIOrThemedHelper(StringFormat sf)
         {
-            return this.UseGDIOrThemedHelper(this.GetGDIDrawStringFlags(), sf);
+            return UseGDIOrThemedHelper(this.GetGDIDrawStringFlags(), sf);
         }
 
         /// <summary>

@@ -8,9 +8,7 @@ using Infragistics.Win.UltraWinSpellChecker;
 using System.Windows.Forms;
 using Infragistics.Win.FormattedLinkLabel;
 using System.Diagnostics;
-using Infragistics.Win.TextHandling;
 using Infragistics.Win.Layout;
-using Infragistics.Win.TextHandling.Elements;
 using System.Collections;
 using Infragistics.Shared;
 using Infragistics.Win.Design;
@@ -304,7 +302,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 						 || !cache.CachedFontDimensions.TryGetValue( font, out descentAndHeight ) )
 					{
 						NodeText.TextLayoutInfo.GetDescentAndHeight(
-							ref p, font, out height, out descent, out ascent );
+							ref p, font, out descent, out height, out ascent );
 
 						if ( cache.IsCreatedForEditInfoCaching )
 						{

@@ -712,7 +712,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                 // HasAppearance.
                 if (this.appearance == null)
                 {
-                    this.appearance = new Appearance();
+                    this.appearance = new Infragistics.Win.Appearance();
                 }
                 return this.appearance; 
             }

@@ -133,7 +133,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			float zoomFactor = controlElement != null ? controlElement.ZoomFactor : 1;
 			// Measurements are in unzoomed units, so the width and height used for padding and
 			// caret placement must be unzoomed too.
-			currentRect = Utilities.GetRectangleForZoomFactor(currentRect, zoomFactor);
+			currentRect = Utilities.GetRectangleForZoomFactor(currentRect, zoomFactor, false);
 
 			string text = this.Text;
 
@@ -695,7 +695,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			// The rectangle is widened by 2 so glyph overhang, such as italic, is repainted.
 			r.Width += 2; // some fonts (italic for example) are wider than rectangle
 			
-			return Rectangle.Intersect( Utilities.GetRectangleForZoomFactor( r, zoomFactor ), invalidRect );
+			return Rectangle.Intersect( Utilities.GetRectangleForZoomFactor( r, zoomFactor, false ), invalidRect );
 		}
 
 		#endregion // IntersectInvalidRect
