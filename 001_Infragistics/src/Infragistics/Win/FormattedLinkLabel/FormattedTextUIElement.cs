@@ -273,7 +273,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         /// <param name="e"></param>
         protected virtual void OnLinkClicked(LinkClickedEventArgs e)
         {
-            this.LinkEditorInfo.ProcessLinkClickedEvent(e, FormattedLinkEditor.VisitedLinks, this.InternalOwner);
+            LinkEditorInfo.ProcessLinkClickedEvent(e, FormattedLinkEditor.VisitedLinks, this.InternalOwner);
         }
 
 

@@ -313,7 +313,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         private void LoadHelper(Stream stream, IFormatter formatter)
         {
-            formatter.Binder = new Binder();
+            formatter.Binder = new Infragistics.Win.Serialization.Binder();
 
 			ObjectStreamer os = formatter.Deserialize(stream) as ObjectStreamer;
 
