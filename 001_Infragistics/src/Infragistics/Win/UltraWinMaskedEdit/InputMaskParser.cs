@@ -233,8 +233,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					continue;
 				}
 
-				// literals
-				if ( c == '\\' && i + 1 < mask.Length )
+				// literals; an escaped one stays as written
+				bool escaped = c == '\\' && i + 1 < mask.Length;
+
+				if ( escaped )
 					c = mask[++i];
 
 				i++;
@@ -246,7 +248,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					this.sections.Add( literalSection );
 				}
 
-				string literal = localized ? this.LocalizeLiteral( c ) : c.ToString( );
+				string literal = localized && !escaped ? this.LocalizeLiteral( c ) : c.ToString( );
 
 				foreach ( char lc in literal )
 					literalSection.DisplayChars.Add( new LiteralChar( lc, literalSection ) );
@@ -445,11 +447,11 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					case '\'':
 						int end = pattern.IndexOf( '\'', i + 1 );
 						end = end < 0 ? pattern.Length : end;
-						sb.Append( pattern.Substring( i + 1, end - i - 1 ) );
+						AppendPatternLiteral( sb, pattern.Substring( i + 1, end - i - 1 ) );
 						run = end - i + 1;
 						break;
 					default:
-						sb.Append( c, run );
+						AppendPatternLiteral( sb, new string( c, run ) );
 						break;
 				}
 
@@ -457,6 +459,21 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			}
 
 			return sb.ToString( ).Trim( );
+		}
+
+		/// <summary>
+		/// A literal of a date/time pattern: its '/' and ':' are the culture's separators, any other
+		/// character is escaped so that it shows as the pattern writes it.
+		/// </summary>
+		private static void AppendPatternLiteral( StringBuilder sb, string literal )
+		{
+			foreach ( char c in literal )
+			{
+				if ( c != '/' && c != ':' && !char.IsWhiteSpace( c ) )
+					sb.Append( '\\' );
+
+				sb.Append( c );
+			}
 		}
 
 		/// <summary>

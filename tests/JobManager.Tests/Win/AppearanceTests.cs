@@ -1,0 +1,74 @@
+#if WIN_CORE_CYCLE
+using System.Drawing;
+using Infragistics.Win;
+using Xunit;
+
+namespace JobManager.Tests.Win
+{
+    // The Win core's appearance resolution (the Win core cycle: the guard goes when the cycle joins the build).
+    public class AppearanceTests
+    {
+        [Fact]
+        public void AnItemsAppearanceWinsOverItsListsAndOnlyTheRequestedPropertiesStayUnresolved()
+        {
+            ValueList list = new ValueList();
+            list.ValueListItems.Add(1, "one");
+            list.ValueListItems.Add(2, "two");
+            list.ValueListItems[1].Appearance.BackColor = Color.Red;
+            list.Appearance.BackColor = Color.Blue;
+            list.Appearance.ForeColor = Color.Green;
+            list.Appearance.FontData.Bold = DefaultableBoolean.True;
+
+            AppearanceData appData = new AppearanceData();
+            AppearancePropFlags flags = AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor | AppearancePropFlags.FontBold | AppearancePropFlags.TextHAlign;
+            list.ResolveItemAppearance(1, ref appData, ref flags, null);
+
+            Assert.Equal(Color.Red, appData.BackColor);
+            Assert.Equal(Color.Green, appData.ForeColor);
+            Assert.Equal(DefaultableBoolean.True, appData.FontData.Bold);
+            Assert.Equal(AppearancePropFlags.TextHAlign, flags);
+
+            // An item without an appearance of its own takes the list's.
+            AppearanceData other = new AppearanceData();
+            AppearancePropFlags otherFlags = AppearancePropFlags.BackColor;
+            list.ResolveItemAppearance(0, ref other, ref otherFlags, null);
+            Assert.Equal(Color.Blue, other.BackColor);
+            Assert.Equal((AppearancePropFlags)0, otherFlags);
+        }
+
+        [Fact]
+        public void MergingKeepsWhatTheTargetHoldsAndLeavesExcludedPropertiesRequested()
+        {
+            Appearance sourceAppearance = new Appearance();
+            sourceAppearance.BackColor = Color.Blue;
+            sourceAppearance.ForeColor = Color.Green;
+            sourceAppearance.TextHAlign = HAlign.Right;
+            sourceAppearance.FontData.Italic = DefaultableBoolean.True;
+            AppearanceData source = sourceAppearance.Data;
+
+            // Into an empty target: the source's settings are taken whole, and only the requested bits the source
+            // supplied are cleared; the merged font data is the target's own.
+            AppearanceData empty = new AppearanceData();
+            AppearancePropFlags all = AppearancePropFlags.AllRenderAndCursor;
+            AppearanceData.Merge(ref empty, ref source, ref all);
+            Assert.Equal(Color.Blue, empty.BackColor);
+            Assert.Equal(DefaultableBoolean.True, empty.FontData.Italic);
+            Assert.Equal(AppearancePropFlags.AllRenderAndCursor & ~(AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor | AppearancePropFlags.TextHAlign | AppearancePropFlags.FontItalic), all);
+            empty.FontData.Italic = DefaultableBoolean.False;
+            Assert.Equal(DefaultableBoolean.True, source.FontData.Italic);
+
+            // Into a target that holds a fore colour: it keeps it, takes the requested rest, and the excluded
+            // alignment is neither merged nor taken off the request.
+            AppearanceData target = new AppearanceData();
+            target.ForeColor = Color.Black;
+            AppearancePropFlags requested = AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor | AppearancePropFlags.TextHAlign;
+            AppearancePropFlags excluded = AppearancePropFlags.TextHAlign;
+            AppearanceData.MergeExclude(ref target, ref source, ref requested, ref excluded);
+            Assert.Equal(Color.Blue, target.BackColor);
+            Assert.Equal(Color.Black, target.ForeColor);
+            Assert.Equal(HAlign.Default, target.TextHAlign);
+            Assert.Equal(AppearancePropFlags.TextHAlign, requested);
+        }
+    }
+}
+#endif
