@@ -4,9 +4,10 @@ namespace Infragistics.Win.FormattedLinkLabel
     using System.Collections.Generic;
 
     /// <summary>
-    /// The element a layout pass creates the nodes' elements in. The elements it held before the
-    /// pass are taken out and handed back to the nodes that made them (so an element is reused
-    /// from pass to pass); those no node asked for again are disposed at the end.
+    /// The element a layout pass creates the nodes' elements in. The node elements it held before
+    /// the pass are taken out and handed back to the nodes that made them (so an element is reused
+    /// from pass to pass); those no node asked for again are disposed at the end. Other children
+    /// (the edit caret, which its owner adds again after the pass) are only taken out.
     /// </summary>
     internal class ContainerElemInfo
     {
@@ -22,7 +23,10 @@ namespace Infragistics.Win.FormattedLinkLabel
             {
                 this.oldElems = new List<UIElement>(children.Count);
                 for (int i = 0; i < children.Count; i++)
-                    this.oldElems.Add(children[i]);
+                {
+                    if (children[i] is SectionUIElement)
+                        this.oldElems.Add(children[i]);
+                }
                 children.Clear();
             }
         }

@@ -32,6 +32,16 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         #region Base overrides
 
+        /// <summary>
+        /// Positions the block's content, then ends its last line: a block's lines end with it.
+        /// </summary>
+        protected override void PositionChildNodes(ref PositionElementsInfo info)
+        {
+            base.PositionChildNodes(ref info);
+
+            info.FinishCurrentLine();
+        }
+
         public override DefaultableBoolean WrapTextResolved
         {
             get

@@ -28,8 +28,9 @@ namespace Infragistics.Win.FormattedLinkLabel
         }
 
         /// <summary>
-        /// Adds the break's item to the current line and wraps the line after it. The wrap is
-        /// recorded in the node's cache as a null item, so a replay from the cache wraps too.
+        /// Adds the break's item to the current line, lets the line break after it and wraps the
+        /// line. The wrap is recorded in the node's cache as a null item, so a replay from the
+        /// cache wraps too.
         /// </summary>
         protected override void PositionSelf(ref PositionElementsInfo info)
         {
@@ -39,8 +40,9 @@ namespace Infragistics.Win.FormattedLinkLabel
             int height = info.Cache.GetFontHeight(this);
             LineItem item = new LineItem(this, new Size(0, height), null);
             info.AddLineItem(item);
+            info.AddLineBreakPoint();
 
-            info.WrapLine(false);
+            info.WrapLine(info.WrapTextEnabled);
             this.CachedLineItems.Add(null);
         }
 

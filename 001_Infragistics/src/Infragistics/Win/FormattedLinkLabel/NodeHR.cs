@@ -36,8 +36,9 @@ namespace Infragistics.Win.FormattedLinkLabel
             if (null != style)
                 size = style.CalcSizeHelper(size, ref info);
 
+            // not kept in the node's cache: the rule is laid out again on every pass
             LineItem item = new LineItem(this, size, null);
-            info.AddLineItem(item);
+            info.AddLineItem(item, false);
             info.FinishCurrentLine();
         }
 

@@ -91,27 +91,30 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             /// <summary>
             /// The line height of <paramref name="font"/> and how it divides at the base line:
-            /// <paramref name="ascent"/> above it, <paramref name="descent"/> below it.
+            /// <paramref name="ascent"/> above it, <paramref name="descent"/> below it (the font
+            /// family's cell descent in proportion to its line spacing; a family that reports no
+            /// metrics stands wholly above the base line).
             /// </summary>
             internal static void GetDescentAndHeight(ref PositionElementsInfo info, Font font, out int descent, out int height, out int ascent)
             {
                 height = info.Cache.GetFontHeight(font);
+                descent = 0;
 
-                FontFamily family = font.FontFamily;
-                FontStyle style = font.Style;
-                int lineSpacing = family.IsStyleAvailable(style) ? family.GetLineSpacing(style) : 0;
-                if (lineSpacing <= 0)
+                try
                 {
-                    descent = 0;
-                    ascent = height;
-                    return;
+                    FontFamily family = font.FontFamily;
+                    FontStyle style = font.Style;
+                    int lineSpacing = family.GetLineSpacing(style);
+                    if (lineSpacing > 0)
+                        descent = (int)Math.Ceiling(height * family.GetCellDescent(style) / (double)lineSpacing);
+                }
+                catch (ArgumentException)
+                {
+                    // the family reports no metrics for this style
                 }
 
-                ascent = (int)Math.Ceiling(height * family.GetCellAscent(style) / (double)lineSpacing);
-                if (ascent > height)
-                    ascent = height;
-
-                descent = height - ascent;
+                descent = Math.Max(0, Math.Min(descent, height));
+                ascent = height - descent;
             }
         }
 
