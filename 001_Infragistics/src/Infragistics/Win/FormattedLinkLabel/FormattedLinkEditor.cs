@@ -377,6 +377,40 @@ namespace Infragistics.Win.FormattedLinkLabel
             return true;
         }
 
+        /// <summary>
+        /// The text of the editor can be selected (and a system caret follows the drawn one).
+        /// </summary>
+        public override bool SupportsSelectableText
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// The start of the selection in edit mode (0 otherwise).
+        /// </summary>
+        public override int SelectionStart
+        {
+            get { return this.editInfo != null ? this.editInfo.SelectionStart : 0; }
+            set
+            {
+                if (this.editInfo != null)
+                    this.editInfo.SelectionStart = value;
+            }
+        }
+
+        /// <summary>
+        /// The length of the selection in edit mode (0 otherwise).
+        /// </summary>
+        public override int SelectionLength
+        {
+            get { return this.editInfo != null ? this.editInfo.SelectionLength : 0; }
+            set
+            {
+                if (this.editInfo != null)
+                    this.editInfo.SelectionLength = value;
+            }
+        }
+
         public override Type GetEmbeddableElementType()
         {
             return typeof(FormattedLinkEmbeddableUIElement);
