@@ -208,7 +208,10 @@ namespace Infragistics.Win
 			{
 				ControlUIElementBase controlElement = this.ControlElement;
 				Font baseFont = controlElement != null && controlElement.Control != null ? controlElement.Control.Font : Control.DefaultFont;
-				return this.AppearanceData.CreateFont(baseFont, this.zoomFactor);
+				// a font of its own for every read (callers dispose it), also when the appearance
+				// sets no font and the base font is used as it is
+				Font font = this.AppearanceData.CreateFont(baseFont, this.zoomFactor);
+				return font != null ? font : (Font)baseFont.Clone();
 			}
 		}
 

@@ -37,8 +37,11 @@ namespace Infragistics.Win.FormattedLinkLabel
             if (this.PositionSelfFromCache(ref info))
                 return;
 
-            int height = info.Cache.GetFontHeight(this);
+            // as tall as the text of its font, standing on the base line as the text does
+            int descent, height, ascent;
+            NodeText.TextLayoutInfo.GetDescentAndHeight(ref info, info.Cache.GetFont(this, true), out descent, out height, out ascent);
             LineItem item = new LineItem(this, new Size(0, height), null);
+            item.Offset = descent;
             info.AddLineItem(item);
             info.AddLineBreakPoint();
 
