@@ -42,6 +42,29 @@ namespace Infragistics.Win.FormattedLinkLabel
             info.FinishCurrentLine();
         }
 
+        /// <summary>
+        /// A block takes one caret position of its own, at its end (where the caret stands in an
+        /// empty block, and what deleting merges the next block into this one).
+        /// </summary>
+        internal override int PostfixCaretPositionCount
+        {
+            get { return 1; }
+        }
+
+        /// <summary>
+        /// Removing the block's end position joins the next block to it: that block's content
+        /// moves into this one and the emptied block goes.
+        /// </summary>
+        internal override void RemovePostfixCaretPositions(FormattedTextEditInfo.Range range)
+        {
+            NodeBlock next = this.NextSiblingNode as NodeBlock;
+            if (next == null)
+                return;
+
+            NodeBase.MoveChildren(this, next);
+            next.Remove();
+        }
+
         public override DefaultableBoolean WrapTextResolved
         {
             get
