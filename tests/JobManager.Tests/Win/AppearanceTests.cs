@@ -1,11 +1,10 @@
-#if WIN_CORE_CYCLE
 using System.Drawing;
 using Infragistics.Win;
 using Xunit;
 
 namespace JobManager.Tests.Win
 {
-    // The Win core's appearance resolution (the Win core cycle: the guard goes when the cycle joins the build).
+    // The Win core's appearance resolution.
     public class AppearanceTests
     {
         [Fact]
@@ -71,4 +70,3 @@ namespace JobManager.Tests.Win
         }
     }
 }
-#endif

@@ -5,8 +5,7 @@ using Xunit;
 namespace JobManager.Tests.Win
 {
     /// <summary>
-    /// The Win core's jobs as the program joins them: appearances resolved from value conditions and merged,
-    /// and a value list's items and lookup.
+    /// Appearances resolved from value conditions, as the job server colours its result code column.
     /// </summary>
     public class CoreJobsTests
     {
@@ -39,7 +38,7 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
-        public void AppearancesResolveFromTheMatchingConditionAndMergeOnlyWhatIsStillRequested()
+        public void AResultCodeTakesTheColourOfTheFirstMatchingConditionAndKeepsWhatIsAlreadyResolved()
         {
             ConditionValueAppearance colours = ResultCodeColours();
             Assert.Equal(Color.GreenYellow.ToArgb(), ResolvedBackColor(colours, 0).ToArgb());
@@ -54,40 +53,6 @@ namespace JobManager.Tests.Win
             Assert.Equal(Color.Red.ToArgb(), target.BackColor.ToArgb());
             Assert.Equal(Color.Blue.ToArgb(), target.ForeColor.ToArgb());
             Assert.Equal(AppearancePropFlags.FontBold, requested);
-
-            // Merging data into data: the source's set properties fill what is requested and unset.
-            AppearanceData source = new AppearanceData();
-            source.FontData.Bold = DefaultableBoolean.True;
-            source.BackColor = Color.White;
-            AppearanceData.Merge(ref target, ref source, ref requested);
-            Assert.Equal(DefaultableBoolean.True, target.FontData.Bold);
-            Assert.Equal(Color.Red.ToArgb(), target.BackColor.ToArgb());
-            Assert.Equal((AppearancePropFlags)0, requested);
-        }
-
-        [Fact]
-        public void AValueListLooksUpTextsByValueAndValuesByText()
-        {
-            ValueList list = new ValueList();
-            list.ValueListItems.Add(1, "Open");
-            list.ValueListItems.Add(2, "Running");
-            list.ValueListItems.Add(3, "Done");
-
-            int index = -1;
-            Assert.Equal("Running", list.GetText(2, ref index));
-            Assert.Equal(1, index);
-
-            index = -1;
-            Assert.Null(list.GetText(9, ref index));
-            Assert.Equal(-1, index);
-
-            index = -1;
-            Assert.Equal(3, list.GetValue("done", ref index));
-            Assert.Equal(2, index);
-
-            Assert.Equal(1, list.FindString("Ru"));
-            Assert.Equal(-1, list.FindStringExact("Run"));
-            Assert.Equal(0, list.FindStringExact("Open"));
         }
     }
 }

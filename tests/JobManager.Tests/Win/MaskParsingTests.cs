@@ -1,12 +1,10 @@
-#if WIN_CORE_CYCLE
 using System.Globalization;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Xunit;
 
 namespace JobManager.Tests.Win
 {
-    // The masked edit's parsing of an input mask, through ParsedMask (the Win core cycle: the guard goes when the
-    // cycle joins the build).
+    // The masked edit's parsing of an input mask, through ParsedMask.
     public class MaskParsingTests
     {
         private static string Apply(string mask, CultureInfo culture, string input, MaskMode mode)
@@ -58,4 +56,3 @@ namespace JobManager.Tests.Win
         }
     }
 }
-#endif

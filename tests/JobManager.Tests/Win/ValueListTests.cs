@@ -1,11 +1,9 @@
-#if WIN_CORE_CYCLE
 using Infragistics.Win;
 using Xunit;
 
 namespace JobManager.Tests.Win
 {
-    // A value list's items and lookup as the editors ask for them through IValueList (the Win core cycle: the
-    // guard goes when the cycle joins the build).
+    // A value list's items and lookup as the editors ask for them through IValueList.
     public class ValueListTests
     {
         [Fact]
@@ -89,4 +87,3 @@ namespace JobManager.Tests.Win
         }
     }
 }
-#endif
