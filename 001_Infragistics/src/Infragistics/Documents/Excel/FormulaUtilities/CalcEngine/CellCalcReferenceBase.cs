@@ -226,6 +226,14 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 			}
 		}
 
+		/// <summary>
+		/// Forgets the cached element name (the cell's row moved, so its address changed).
+		/// </summary>
+		internal void DirtyCachedElementName()
+		{
+			this._cachedElementName = null;
+		}
+
 		protected void Initialize(WorksheetRow row, Int16 columnIndex)
 		{
 			// The cached name belongs to the previous cell, so it is cleared.
