@@ -145,5 +145,14 @@ namespace Infragistics.Documents.Core
 
 			writer.Write((ushort)0);
 		}
+
+		/// <summary>
+		/// Throws an ArgumentNullException for the parameter when the value is null.
+		/// </summary>
+		public static void VerifyNotNull(object value, string paramName)
+		{
+			if (value == null)
+				throw new ArgumentNullException(paramName);
+		}
 	}
 }

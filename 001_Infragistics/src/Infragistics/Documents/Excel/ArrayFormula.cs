@@ -129,5 +129,19 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // Properties
+
+		#region IRegionBlockingValue Members
+
+		WorksheetRegion IRegionBlockingValue.BlockedRegion
+		{
+			get { return this.cellRange; }
+		}
+
+		void IRegionBlockingValue.ThrowBlockingException()
+		{
+			throw new InvalidOperationException( Utilities.GetString( "LE_InvalidOperationException_ChangePartOfArrayFormula" ) );
+		}
+
+		#endregion // IRegionBlockingValue Members
 	}
 }

@@ -121,5 +121,20 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // Methods
+
+		#region IRegionBlockingValue Members
+
+		// The results of a data table (its interior cells) change only together.
+		WorksheetRegion IRegionBlockingValue.BlockedRegion
+		{
+			get { return this.InteriorCells; }
+		}
+
+		void IRegionBlockingValue.ThrowBlockingException()
+		{
+			throw new System.InvalidOperationException( Utilities.GetString( "LE_InvalidOperationException_ChangePartOfDataTable" ) );
+		}
+
+		#endregion // IRegionBlockingValue Members
 	}
 }

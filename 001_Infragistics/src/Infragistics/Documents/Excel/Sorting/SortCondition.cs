@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 
 using Infragistics.Documents.Excel.CalcEngine;
+using Infragistics.Documents.OfficeOpenXml.Excel;
 
 namespace Infragistics.Documents.Excel.Sorting
 {
@@ -33,9 +34,10 @@ namespace Infragistics.Documents.Excel.Sorting
 
 		/// <summary>
 		/// Compares two cells of the column (or row) the condition is on: less than 0 when the first comes first. Blank
-		/// cells come last in either direction, as in Excel.
+		/// cells come last in either direction, as in Excel. The icon and colour conditions compare the cells by their
+		/// icon or colour instead.
 		/// </summary>
-		internal int CompareCells( WorksheetRow rowX, short columnX, WorksheetRow rowY, short columnY, CultureInfo culture, bool caseSensitive )
+		internal virtual int CompareCells( WorksheetRow rowX, short columnX, WorksheetRow rowY, short columnY, CultureInfo culture, bool caseSensitive )
 		{
 			object x = SortCondition.GetCellValue( rowX, columnX );
 			object y = SortCondition.GetCellValue( rowY, columnY );
@@ -103,6 +105,19 @@ namespace Infragistics.Documents.Excel.Sorting
 			return value;
 		}
 
+		/// <summary>
+		/// Compares two cells by whether they match a colour or icon condition: the matching cell comes first
+		/// (Ascending) or last (Descending); two cells that both match or both do not keep their order.
+		/// </summary>
+		internal static int CompareByMatch( bool matchesX, bool matchesY, SortDirection sortDirection )
+		{
+			if ( matchesX == matchesY )
+				return 0;
+
+			int result = matchesX ? -1 : 1;
+			return sortDirection == SortDirection.Descending ? -result : result;
+		}
+
 		private static int GetRank( object value )
 		{
 			if ( value is bool )
@@ -139,6 +154,14 @@ namespace Infragistics.Documents.Excel.Sorting
 		#endregion // Methods
 
 		#region Properties
+
+		/// <summary>
+		/// What the condition sorts by, as the sortCondition element names it (ECMA-376 Part 1, 18.3.1.92).
+		/// </summary>
+		internal virtual ST_SortBy SortByValue
+		{
+			get { return ST_SortBy.value; }
+		}
 
 		/// <summary>
 		/// Gets the order the condition puts the cells in.

@@ -1,0 +1,72 @@
+using System.Globalization;
+
+using Infragistics.Documents.Excel.Serialization;
+using Infragistics.Documents.OfficeOpenXml.Excel;
+
+namespace Infragistics.Documents.Excel.Sorting
+{
+	// Written from its callers (the .xlsx sortCondition readers, which make it from the differential format the
+	// condition names, and the save managers): the sort by the font colour of the cells (ECMA-376 Part 1, 18.3.1.92,
+	// sortBy="fontColor"). The cells with the colour come first (Ascending) or last (Descending); the others keep their
+	// order among themselves.
+
+	/// <summary>
+	/// A sort condition that orders the cells by whether their font has a colour.
+	/// </summary>
+	public class FontColorSortCondition : SortCondition, IColorSortCondition
+	{
+		private readonly WorkbookColorInfo fontColorInfo;
+
+		/// <summary>
+		/// A condition that puts the cells whose font has the colour first (Ascending) or last (Descending).
+		/// </summary>
+		public FontColorSortCondition( WorkbookColorInfo fontColorInfo, SortDirection sortDirection = SortDirection.Ascending )
+			: base( sortDirection )
+		{
+			Infragistics.Documents.Core.Utilities.VerifyNotNull( fontColorInfo, "fontColorInfo" );
+			this.fontColorInfo = fontColorInfo;
+		}
+
+		/// <summary>
+		/// Gets the font colour the cells are sorted by.
+		/// </summary>
+		public WorkbookColorInfo FontColorInfo
+		{
+			get { return this.fontColorInfo; }
+		}
+
+		internal override ST_SortBy SortByValue
+		{
+			get { return ST_SortBy.fontColor; }
+		}
+
+		/// <summary>
+		/// The condition of a sortCondition element: the font colour of the differential format with the id.
+		/// </summary>
+		internal static FontColorSortCondition CreateFontColorSortCondition( WorkbookLoadManager loadManager, uint? dxfId, SortDirection sortDirection )
+		{
+			WorksheetCellFormatData dxf = FillSortCondition.GetDxf( loadManager, dxfId );
+			WorkbookColorInfo colorInfo = dxf != null ? dxf.Font.ColorInfo : null;
+			return colorInfo != null ? new FontColorSortCondition( colorInfo, sortDirection ) : null;
+		}
+
+		internal override int CompareCells( WorksheetRow rowX, short columnX, WorksheetRow rowY, short columnY, CultureInfo culture, bool caseSensitive )
+		{
+			return SortCondition.CompareByMatch(
+				object.Equals( rowX.GetResolvedCellFormat( columnX ).Font.ColorInfo, this.fontColorInfo ),
+				object.Equals( rowY.GetResolvedCellFormat( columnY ).Font.ColorInfo, this.fontColorInfo ),
+				this.SortDirection );
+		}
+
+		// The cells are compared by their font colour, not by their values.
+		internal override int CompareValues( object x, object y, CultureInfo culture, bool caseSensitive )
+		{
+			return 0;
+		}
+
+		TResult IColorSortCondition.Accept<TArg, TResult>( IColorSortConditionVisitor<TArg, TResult> visitor, TArg arg )
+		{
+			return visitor.VisitFontColorSortCondition( this, arg );
+		}
+	}
+}

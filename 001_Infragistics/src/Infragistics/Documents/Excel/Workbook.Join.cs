@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+
+using Infragistics.Documents.Excel.FormulaUtilities;
+
+namespace Infragistics.Documents.Excel
+{
+	// Written from their callers (the worksheet's shift of cells and change infos, the insert and remove of rows and
+	// columns): a visit of the formulas of the workbook, a region's address as text in the workbook's reference mode.
+	// Joins with the worksheet step.
+	public partial class Workbook
+	{
+		/// <summary>
+		/// Calls the callback with each formula of the workbook and the sheet it stands on: the formulas of the cells
+		/// (an array formula once, not each of its cells) and of the defined names (a name of the workbook's scope
+		/// with a null sheet); with includeOwnedFormulas also the formulas of the conditional formats, which a shift
+		/// of cells moves through their own collection.
+		/// </summary>
+		internal void IterateFormulas( Action<Sheet, Formula> callback, bool includeOwnedFormulas )
+		{
+			HashSet<ArrayFormula> visitedArrayFormulas = new HashSet<ArrayFormula>();
+
+			foreach ( Worksheet worksheet in this.Worksheets )
+			{
+				foreach ( WorksheetRow row in worksheet.Rows )
+				{
+					foreach ( short columnIndex in row.GetColumnIndexesWithValues() )
+					{
+						Formula formula = row.GetCellFormulaInternal( columnIndex );
+						if ( formula == null )
+							continue;
+
+						ArrayInteriorFormula interiorFormula = formula as ArrayInteriorFormula;
+						if ( interiorFormula != null )
+						{
+							if ( visitedArrayFormulas.Add( interiorFormula.ArrayFormula ) )
+								callback( worksheet, interiorFormula.ArrayFormula );
+
+							continue;
+						}
+
+						callback( worksheet, formula );
+					}
+				}
+
+				if ( includeOwnedFormulas )
+					worksheet.ConditionalFormats.IterateFormulas( ( sheet, formula ) => callback( sheet, formula ) );
+			}
+
+			foreach ( NamedReference namedReference in this.NamedReferences )
+				Workbook.IterateFormula( namedReference, callback );
+
+			if ( this.HasHiddenNamedReferences )
+			{
+				foreach ( NamedReference namedReference in this.HiddenNamedReferences )
+					Workbook.IterateFormula( namedReference, callback );
+			}
+		}
+
+		private static void IterateFormula( NamedReference namedReference, Action<Sheet, Formula> callback )
+		{
+			if ( namedReference.FormulaInternal != null )
+				callback( namedReference.Scope as Sheet, namedReference.FormulaInternal );
+		}
+
+		/// <summary>
+		/// The text of a region (a cell alone, or its first and last cells) in the workbook's cell reference mode, with
+		/// absolute references.
+		/// </summary>
+		internal string GetFormattedRegionAddress( int firstRowIndex, short firstColumnIndex, int lastRowIndex, short lastColumnIndex )
+		{
+			if ( this.CellReferenceMode == CellReferenceMode.R1C1 )
+				return Utilities.GetFormattedRegionAddressR1C1( firstRowIndex, firstColumnIndex, lastRowIndex, lastColumnIndex, this.CultureResolved );
+
+			string address = CellAddress.GetCellReferenceString( firstRowIndex, firstColumnIndex, this.CurrentFormat, false, false, -1, -1, false, CellReferenceMode.A1 );
+
+			if ( firstRowIndex == lastRowIndex && firstColumnIndex == lastColumnIndex )
+				return address;
+
+			return address + ":" + CellAddress.GetCellReferenceString( lastRowIndex, lastColumnIndex, this.CurrentFormat, false, false, -1, -1, false, CellReferenceMode.A1 );
+		}
+	}
+}
