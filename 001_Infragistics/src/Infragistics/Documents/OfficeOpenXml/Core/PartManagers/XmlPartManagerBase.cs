@@ -115,6 +115,18 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 
 		#endregion // Callback registration
 
+		#region LoadSubElements
+
+		/// <summary>
+		/// The callback of an element that holds nothing of its own: the reader goes on into its children (their
+		/// callbacks run as usual), and the element is neither cached nor skipped as an unknown one.
+		/// </summary>
+		public void LoadSubElements()
+		{
+		}
+
+		#endregion // LoadSubElements
+
 		#region PartManagerBase overrides
 
 		protected override void InitializeForSerialization()
