@@ -1,6 +1,28 @@
 namespace Infragistics.Documents.Excel
 {
+	// Written from its callers (the .xlsx font and run-property records, which read into and write from a font value or
+	// the font of an owner, the chart text, the formatted string owners' default font): the values of a font. A value
+	// not set holds its "unset" marker: Default for the defaultable values, null for the colour and the name, a negative
+	// height.
 	internal interface IWorkbookFont
 	{
+		ExcelDefaultableBoolean Bold { get; set; }
+
+		WorkbookColorInfo ColorInfo { get; set; }
+
+		/// <summary>
+		/// The height of the font in twips (1/20 point).
+		/// </summary>
+		int Height { get; set; }
+
+		ExcelDefaultableBoolean Italic { get; set; }
+
+		string Name { get; set; }
+
+		ExcelDefaultableBoolean Strikeout { get; set; }
+
+		FontSuperscriptSubscriptStyle SuperscriptSubscriptStyle { get; set; }
+
+		FontUnderlineStyle UnderlineStyle { get; set; }
 	}
 }

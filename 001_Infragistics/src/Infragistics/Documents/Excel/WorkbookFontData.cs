@@ -10,7 +10,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The value of a font of the workbook, an element of the workbook's font cache.
 	/// </summary>
-	internal class WorkbookFontData : GenericCacheElement
+	internal class WorkbookFontData : GenericCacheElement, IWorkbookFont
 	{
 		#region Member Variables
 
@@ -111,6 +111,41 @@ namespace Infragistics.Documents.Excel
 			return clone;
 		}
 
+		/// <summary>
+		/// A copy of the font with the values not set resolved: first by the resolver (the defaults of the text the font
+		/// belongs to), then to the workbook's default font name and height.
+		/// </summary>
+		internal WorkbookFontData ResolvedFontData( Serialization.IWorkbookFontDefaultsResolver resolver )
+		{
+			WorkbookFontData resolved = (WorkbookFontData)this.Clone( this.workbook );
+
+			if ( resolver != null )
+				resolver.ResolveDefaults( resolved );
+
+			if ( resolved.name == null )
+				resolved.name = Workbook.GetDefaultFontName( this.workbook );
+
+			if ( resolved.height < 0 )
+				resolved.height = Workbook.GetDefaultFontHeight( this.workbook );
+
+			return resolved;
+		}
+
+		/// <summary>
+		/// Takes the values of the other font.
+		/// </summary>
+		internal void SetFontFormatting( IWorkbookFont source )
+		{
+			this.bold = source.Bold;
+			this.colorInfo = source.ColorInfo;
+			this.height = source.Height;
+			this.italic = source.Italic;
+			this.name = source.Name;
+			this.strikeout = source.Strikeout;
+			this.superscriptSubscriptStyle = source.SuperscriptSubscriptStyle;
+			this.underlineStyle = source.UnderlineStyle;
+		}
+
 		public override bool Equals( object obj )
 		{
 			return this.HasSameData( obj as GenericCacheElement );
@@ -151,5 +186,18 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // Methods
+
+		#region IWorkbookFont
+
+		ExcelDefaultableBoolean IWorkbookFont.Bold { get { return this.Bold; } set { this.Bold = value; } }
+		WorkbookColorInfo IWorkbookFont.ColorInfo { get { return this.ColorInfo; } set { this.ColorInfo = value; } }
+		int IWorkbookFont.Height { get { return this.Height; } set { this.Height = value; } }
+		ExcelDefaultableBoolean IWorkbookFont.Italic { get { return this.Italic; } set { this.Italic = value; } }
+		string IWorkbookFont.Name { get { return this.Name; } set { this.Name = value; } }
+		ExcelDefaultableBoolean IWorkbookFont.Strikeout { get { return this.Strikeout; } set { this.Strikeout = value; } }
+		FontSuperscriptSubscriptStyle IWorkbookFont.SuperscriptSubscriptStyle { get { return this.SuperscriptSubscriptStyle; } set { this.SuperscriptSubscriptStyle = value; } }
+		FontUnderlineStyle IWorkbookFont.UnderlineStyle { get { return this.UnderlineStyle; } set { this.UnderlineStyle = value; } }
+
+		#endregion // IWorkbookFont
 	}
 }

@@ -10,12 +10,13 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The font of an owner, over a <see cref="WorkbookFontData"/> shared through the workbook's font cache.
 	/// </summary>
-	internal class WorkbookFontProxy
+	internal class WorkbookFontProxy : IWorkbookFont
 	{
 		#region Member Variables
 
 		private GenericCachedCollection<WorkbookFontData> collection;
 		private WorkbookFontData element;
+		private ushort? saveIndex;
 
 		#endregion // Member Variables
 
@@ -38,6 +39,63 @@ namespace Infragistics.Documents.Excel
 			get { return this.element; }
 		}
 
+		/// <summary>
+		/// The index of the font in the font table of the file being saved (set by the save manager).
+		/// </summary>
+		internal ushort? SaveIndex
+		{
+			get { return this.saveIndex; }
+			set { this.saveIndex = value; }
+		}
+
+		public ExcelDefaultableBoolean Bold
+		{
+			get { return this.element.Bold; }
+			set { this.Change( font => font.Bold = value ); }
+		}
+
+		public WorkbookColorInfo ColorInfo
+		{
+			get { return this.element.ColorInfo; }
+			set { this.Change( font => font.ColorInfo = value ); }
+		}
+
+		public int Height
+		{
+			get { return this.element.Height; }
+			set { this.Change( font => font.Height = value ); }
+		}
+
+		public ExcelDefaultableBoolean Italic
+		{
+			get { return this.element.Italic; }
+			set { this.Change( font => font.Italic = value ); }
+		}
+
+		public string Name
+		{
+			get { return this.element.Name; }
+			set { this.Change( font => font.Name = value ); }
+		}
+
+		public ExcelDefaultableBoolean Strikeout
+		{
+			get { return this.element.Strikeout; }
+			set { this.Change( font => font.Strikeout = value ); }
+		}
+
+		public FontSuperscriptSubscriptStyle SuperscriptSubscriptStyle
+		{
+			get { return this.element.SuperscriptSubscriptStyle; }
+			set { this.Change( font => font.SuperscriptSubscriptStyle = value ); }
+		}
+
+		public FontUnderlineStyle UnderlineStyle
+		{
+			get { return this.element.UnderlineStyle; }
+			set { this.Change( font => font.UnderlineStyle = value ); }
+		}
+
 		#endregion // Properties
 
 		#region Methods
@@ -49,6 +107,34 @@ namespace Infragistics.Documents.Excel
 		internal void OnRooted( GenericCachedCollection<WorkbookFontData> fonts )
 		{
 			GenericCacheElement.SetCollection( fonts, ref this.collection, ref this.element );
+		}
+
+		/// <summary>
+		/// Takes the values of the other font.
+		/// </summary>
+		internal void SetFontFormatting( IWorkbookFont source )
+		{
+			this.Change( font => font.SetFontFormatting( source ) );
+		}
+
+		// Changes the font's value: in place while the font is not in a cache, else on a copy that then takes the
+		// element's place in the cache.
+		private void Change( Action<WorkbookFontData> change )
+		{
+			if ( this.collection == null )
+			{
+				change( this.element );
+				return;
+			}
+
+			this.collection.Release( this.element );
+
+			WorkbookFontData changed = this.element;
+			if ( changed.ReferenceCount > 0 || changed == this.collection.DefaultElement )
+				changed = (WorkbookFontData)changed.Clone( this.collection.Workbook );
+
+			change( changed );
+			this.element = this.collection.FindExistingOrAdd( changed );
 		}
 
 		#endregion // Methods
