@@ -3,5 +3,6 @@ namespace Infragistics.Documents.Excel
 	public enum StyleCategory
 	{
 		Custom,
+		BuiltIn,
 	}
 }

@@ -309,7 +309,7 @@ namespace Infragistics.Documents.Excel
                 // Validation runs only when the name differs ignoring case under the workbook
                 // culture. A change of case alone skips validation but still raises the rename.
                 // This setter needs a non-null Workbook.
-                if (CoreUtilities.StringCompare(this._name, value, this.Workbook.CultureResolved, System.Globalization.CompareOptions.IgnoreCase) != 0)
+                if (StringUtilities.StringCompare(this._name, value, this.Workbook.CultureResolved, System.Globalization.CompareOptions.IgnoreCase) != 0)
                     this.Workbook.Styles.ValidateNewStyleName(value, "value");
 
                 // The old name is kept so the collection can find the entry stored under it.

@@ -13,7 +13,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The cell format of a row, column, merged region or conditional format over an element of the workbook's cache.
 	/// </summary>
-	internal abstract class WorksheetCellFormatProxy : IWorksheetCellFormat, IWorkbookProvider, IChangeInfoContext
+	internal abstract partial class WorksheetCellFormatProxy : IWorksheetCellFormat, IWorkbookProvider, IChangeInfoContext
 	{
 		#region Member Variables
 
@@ -225,6 +225,28 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // OnUnrooted
+
+		#region SetFormatting
+
+		/// <summary>
+		/// Takes every value of the other format (reported to the owner as a change of all values).
+		/// </summary>
+		internal void SetFormatting( IWorksheetCellFormat source )
+		{
+			CellFormatValue allValues = (CellFormatValue)( (int)CellFormatValue._EndValue - 1 );
+
+			if ( this.owner != null )
+				this.owner.OnCellFormatValueChanging( this, allValues );
+
+			GenericCachedCollection<WorksheetCellFormatData> oldCollection = this.BeforeSet( true );
+			this.element.SetFormatting( source );
+			this.AfterSet( oldCollection );
+
+			if ( this.owner != null )
+				this.owner.OnCellFormatValueChanged( this, allValues, CellFormatValueChangedOptions.None );
+		}
+
+		#endregion // SetFormatting
 
 		#region SetValue
 

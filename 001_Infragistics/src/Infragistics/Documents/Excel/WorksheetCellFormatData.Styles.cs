@@ -1,0 +1,61 @@
+namespace Infragistics.Documents.Excel
+{
+	// The style part of the cell format data (with the style model, WorkbookStyle.cs, which joins with the worksheet
+	// step): a cell or differential format is based on a style - a value the format does not set shows the style's
+	// value; a format without a style shows the workbook's Normal style. A style's own format has no style.
+	internal partial class WorksheetCellFormatData
+	{
+		private WorkbookStyle style;
+
+		/// <summary>
+		/// The style the format is based on (null: the Normal style for a cell format, none for a style's format).
+		/// </summary>
+		internal WorkbookStyle Style
+		{
+			get { return this.style; }
+			set { this.style = value; }
+		}
+
+		/// <summary>
+		/// Bases the format on the style without changing its values (a table area's differential format).
+		/// </summary>
+		internal void SetStyleInternal( WorkbookStyle style )
+		{
+			this.style = style;
+		}
+
+		// The style whose values show where the format sets none.
+		private WorkbookStyle StyleResolved
+		{
+			get
+			{
+				if ( this.style != null )
+					return this.style;
+
+				if ( this.Type == WorksheetCellFormatType.StyleFormat || this.Workbook == null )
+					return null;
+
+				return this.Workbook.Styles.NormalStyle;
+			}
+		}
+
+		partial void GetStyleValue( CellFormatValue value, ref object styleValue )
+		{
+			WorkbookStyle resolvedStyle = this.StyleResolved;
+			if ( resolvedStyle != null && resolvedStyle.StyleFormatInternal != this )
+				styleValue = resolvedStyle.StyleFormatInternal.GetValue( value );
+		}
+
+		partial void HasSameStyle( WorksheetCellFormatData other, ref bool isSameStyle )
+		{
+			isSameStyle = this.style == other.style;
+		}
+
+		partial void CopyStyleTo( WorksheetCellFormatData clone )
+		{
+			// A style of another workbook is not taken over.
+			if ( this.style != null && this.style.Workbook == clone.Workbook )
+				clone.style = this.style;
+		}
+	}
+}
