@@ -23,5 +23,10 @@ namespace Infragistics.Documents.Excel
 		/// Gets or sets the style of the top border (Default: not set).
 		/// </summary>
 		CellBorderLineStyle TopBorderStyle { get; set; }
+
+		/// <summary>
+		/// Takes every value of the other format.
+		/// </summary>
+		void SetFormatting( IWorksheetCellFormat source );
 	}
 }

@@ -102,6 +102,25 @@ namespace Infragistics.Documents.Excel
 		#region Methods
 
 		/// <summary>
+		/// The index of the workbook's number format a differential format's numFmt element names. A dxf's numFmt
+		/// (ECMA-376 Part 1, 18.8.17 dxf, 18.8.30 numFmt) carries a numFmtId of the same id space as the cell formats'
+		/// number formats, so the id is the index.
+		/// </summary>
+		internal static uint FromDxfIndex( uint dxfFormatId )
+		{
+			return dxfFormatId;
+		}
+
+		/// <summary>
+		/// The numFmtId a differential format's numFmt element is written with for the workbook's number format index
+		/// (the same id space, see <see cref="FromDxfIndex"/>).
+		/// </summary>
+		internal static uint ToDxfIndex( uint formatIndex )
+		{
+			return formatIndex;
+		}
+
+		/// <summary>
 		/// Adds a number format a file lists with its id (a custom format; a built-in id keeps its built-in code).
 		/// </summary>
 		internal void AddLoadedFormat( int index, string formatString )

@@ -763,7 +763,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// Takes every value and the groups applied of the other format.
 		/// </summary>
-		internal void SetFormatting( IWorksheetCellFormat source )
+		public void SetFormatting( IWorksheetCellFormat source )
 		{
 			WorksheetCellFormatData sourceData = source as WorksheetCellFormatData;
 			if ( sourceData == null )

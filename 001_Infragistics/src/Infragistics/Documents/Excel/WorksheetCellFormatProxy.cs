@@ -231,7 +231,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// Takes every value of the other format (reported to the owner as a change of all values).
 		/// </summary>
-		internal void SetFormatting( IWorksheetCellFormat source )
+		public void SetFormatting( IWorksheetCellFormat source )
 		{
 			CellFormatValue allValues = (CellFormatValue)( (int)CellFormatValue._EndValue - 1 );
 

@@ -8,7 +8,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A column of a worksheet table: its name, which the table's header cell shows, and its totals.
 	/// </summary>
-	public sealed class WorksheetTableColumn : ISortable
+	public sealed partial class WorksheetTableColumn : ISortable
 	{
 		#region Member Variables
 

@@ -1,0 +1,117 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Infragistics.Documents.Core;
+
+namespace Infragistics.Documents.Excel
+{
+	// Written from its callers (the .xlsx load manager, which reads the preset table styles - the "Table*" styles of
+	// ECMA-376's presetTableStyles document - through _InitializeStandardTableStyles; the worksheet's table copy): the
+	// standard table styles, read once and shared by every workbook.
+
+	/// <summary>
+	/// The standard table styles.
+	/// </summary>
+	public sealed class StandardTableStyleCollection : IEnumerable<WorksheetTableStyle>
+	{
+		#region Static Variables
+
+		/// <summary>
+		/// Reads the preset table styles into the list (set by the .xlsx load manager).
+		/// </summary>
+		internal static Func<List<WorksheetTableStyle>, WorkItem> _InitializeStandardTableStyles;
+
+		private static StandardTableStyleCollection instance;
+		private static readonly object instanceLock = new object();
+
+		#endregion // Static Variables
+
+		#region Member Variables
+
+		private readonly List<WorksheetTableStyle> styles;
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		private StandardTableStyleCollection( List<WorksheetTableStyle> styles )
+		{
+			this.styles = styles;
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		/// <summary>
+		/// The standard styles (read when first asked for).
+		/// </summary>
+		internal static StandardTableStyleCollection Instance
+		{
+			get
+			{
+				lock ( instanceLock )
+				{
+					if ( instance == null )
+					{
+						List<WorksheetTableStyle> styles = new List<WorksheetTableStyle>();
+
+						if ( _InitializeStandardTableStyles != null )
+						{
+							WorkItem workItem = _InitializeStandardTableStyles( styles );
+							if ( workItem != null )
+								WorkItemScheduler.Synchronous().Execute( workItem );
+						}
+
+						instance = new StandardTableStyleCollection( styles );
+					}
+
+					return instance;
+				}
+			}
+		}
+
+		public int Count
+		{
+			get { return this.styles.Count; }
+		}
+
+		public WorksheetTableStyle this[ int index ]
+		{
+			get { return this.styles[ index ]; }
+		}
+
+		/// <summary>
+		/// The standard style of the name (without regard to case); null when there is none.
+		/// </summary>
+		public WorksheetTableStyle this[ string name ]
+		{
+			get
+			{
+				foreach ( WorksheetTableStyle style in this.styles )
+				{
+					if ( string.Equals( style.Name, name, StringComparison.OrdinalIgnoreCase ) )
+						return style;
+				}
+
+				return null;
+			}
+		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		public IEnumerator<WorksheetTableStyle> GetEnumerator()
+		{
+			return this.styles.GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return this.GetEnumerator();
+		}
+
+		#endregion // Methods
+	}
+}

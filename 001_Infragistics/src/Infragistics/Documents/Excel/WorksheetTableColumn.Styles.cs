@@ -1,0 +1,36 @@
+namespace Infragistics.Documents.Excel
+{
+	// The style part of a table column (written from its callers: the .xlsx table part - a tableColumn's
+	// headerRowDxfId/dataDxfId/totalsRowDxfId with their cell style names, ECMA-376 Part 1 18.5.1.3 -, the table's
+	// resolution of a cell's format): the formats of the column's header cell, data cells and total cell.
+	public sealed partial class WorksheetTableColumn
+	{
+		private WorksheetTableAreaFormatsCollection<WorksheetTableColumnArea> areaFormats;
+
+		/// <summary>
+		/// The formats of the column's areas.
+		/// </summary>
+		public WorksheetTableAreaFormatsCollection<WorksheetTableColumnArea> AreaFormats
+		{
+			get
+			{
+				if ( this.areaFormats == null )
+				{
+					this.areaFormats = new WorksheetTableAreaFormatsCollection<WorksheetTableColumnArea>(
+						() => this.table.Worksheet == null ? null : this.table.Worksheet.Workbook,
+						() => this.table.Worksheet );
+				}
+
+				return this.areaFormats;
+			}
+		}
+
+		/// <summary>
+		/// Whether a column area can have the value (any value).
+		/// </summary>
+		internal static bool CanAreaFormatValueBeSet( WorksheetTableColumnArea area, CellFormatValue value )
+		{
+			return true;
+		}
+	}
+}
