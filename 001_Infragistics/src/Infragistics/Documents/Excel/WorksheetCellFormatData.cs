@@ -18,7 +18,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The data of a cell format (the element the workbook keeps once for all its users).
 	/// </summary>
-	internal partial class WorksheetCellFormatData : GenericCacheElementEx, IWorksheetCellFormat
+	internal partial class WorksheetCellFormatData : GenericCacheElementEx, IWorksheetCellFormat, Serialization.IWorkbookFontDefaultsResolver
 	{
 		#region Constants
 
@@ -885,6 +885,30 @@ namespace Infragistics.Documents.Excel
 					// The colours: automatic.
 					return null;
 			}
+		}
+
+		/// <summary>
+		/// Gives the values a font does not set the values a cell with this format shows (the font of a string in a
+		/// cell of the format, the format's own font when it is saved).
+		/// </summary>
+		void Serialization.IWorkbookFontDefaultsResolver.ResolveDefaults( WorkbookFontData font )
+		{
+			if ( font.Name == null )
+				font.Name = (string)this.GetResolvedValue( CellFormatValue.FontName );
+			if ( font.Height < 0 )
+				font.Height = (int)this.GetResolvedValue( CellFormatValue.FontHeight );
+			if ( font.Bold == ExcelDefaultableBoolean.Default )
+				font.Bold = (ExcelDefaultableBoolean)this.GetResolvedValue( CellFormatValue.FontBold );
+			if ( font.Italic == ExcelDefaultableBoolean.Default )
+				font.Italic = (ExcelDefaultableBoolean)this.GetResolvedValue( CellFormatValue.FontItalic );
+			if ( font.Strikeout == ExcelDefaultableBoolean.Default )
+				font.Strikeout = (ExcelDefaultableBoolean)this.GetResolvedValue( CellFormatValue.FontStrikeout );
+			if ( font.ColorInfo == null )
+				font.ColorInfo = (WorkbookColorInfo)this.GetResolvedValue( CellFormatValue.FontColorInfo );
+			if ( font.SuperscriptSubscriptStyle == FontSuperscriptSubscriptStyle.Default )
+				font.SuperscriptSubscriptStyle = (FontSuperscriptSubscriptStyle)this.GetResolvedValue( CellFormatValue.FontSuperscriptSubscriptStyle );
+			if ( font.UnderlineStyle == FontUnderlineStyle.Default )
+				font.UnderlineStyle = (FontUnderlineStyle)this.GetResolvedValue( CellFormatValue.FontUnderlineStyle );
 		}
 
 		// Whether the value stands in the format's font.
