@@ -5,7 +5,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A region of a worksheet whose cells are merged into one (see <see cref="Worksheet.MergedCellsRegions"/>).
 	/// </summary>
-	public class WorksheetMergedCellsRegion : WorksheetRegion
+	public partial class WorksheetMergedCellsRegion : WorksheetRegion
 	{
 		internal WorksheetMergedCellsRegion( Worksheet worksheet, int firstRow, int firstColumn, int lastRow, int lastColumn )
 			: base( worksheet, firstRow, firstColumn, lastRow, lastColumn, true )
