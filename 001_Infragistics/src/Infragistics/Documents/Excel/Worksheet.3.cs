@@ -48,7 +48,7 @@ namespace Infragistics.Documents.Excel
 				if (cl.HasCellFormat)
 					cl.CellFormatInternal.OnUnrooted();
 
-			this.UnrootStringsInShapes(this);
+			Worksheet.UnrootStringsInShapes(this);
 
 			foreach (WorksheetTable table in Tables)
 				table.OnRemovedFromWorkbook(workbook);
