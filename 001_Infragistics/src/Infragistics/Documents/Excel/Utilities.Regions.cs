@@ -113,14 +113,24 @@ namespace Infragistics.Documents.Excel
 			List<Tuple<Worksheet, WorksheetRegionAddress, string>> referencedRegions,
 			List<WorkbookReferenceBase> externalReferences = null, FormulaType formulaType = FormulaType.Formula )
 		{
-			Workbook workbook = worksheet.Workbook;
+			return Utilities.ParseRegionAddressAsFormula( text, (Sheet)worksheet, rowIndex, columnIndex, cellReferenceMode, paramName, errorKey,
+				referencedRegions, formulaType );
+		}
+
+		// As above on any sheet: a region without a sheet name is on the sheet when it is a worksheet, else on no
+		// worksheet (null).
+		private static Formula ParseRegionAddressAsFormula( string text, Sheet sheet, int rowIndex, short columnIndex,
+			CellReferenceMode cellReferenceMode, string paramName, string errorKey,
+			List<Tuple<Worksheet, WorksheetRegionAddress, string>> referencedRegions, FormulaType formulaType )
+		{
+			Workbook workbook = sheet.Workbook;
 			WorkbookFormat format = workbook != null ? workbook.CurrentFormat : WorkbookFormat.Excel2007;
 			CultureInfo culture = workbook != null ? workbook.CultureResolved : CultureInfo.CurrentCulture;
 
 			Formula formula = Formula.CreateFormula( cellReferenceMode, formulaType );
 			formula.SetCurrentFormat( format );
 
-			FormulaContext context = new FormulaContext( worksheet, rowIndex, columnIndex, format, formula, culture, cellReferenceMode );
+			FormulaContext context = new FormulaContext( sheet, rowIndex, columnIndex, format, formula, culture, cellReferenceMode );
 
 			FormulaParseException exception;
 			if ( FormulaParser.ParseFormula( text, formulaType, context, out exception ) == null )
@@ -135,7 +145,7 @@ namespace Infragistics.Documents.Excel
 				if ( ( reference is RefToken || reference is AreaToken ) == false )
 					throw new ArgumentException( Utilities.GetString( errorKey ), paramName );
 
-				Worksheet regionWorksheet = worksheet;
+				Worksheet regionWorksheet = sheet as Worksheet;
 				string sheetName = null;
 				if ( reference.Is3DReference )
 				{
@@ -168,5 +178,78 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // ParseRegionAddressAsFormula
+
+		#region SplitRegions
+
+		/// <summary>
+		/// Splits the regions of the text (read on the target sheet in the reference mode) into lines - the rows of each
+		/// region (plotByRows) or its columns -, as the sparklines and the chart series are made of: first the number of
+		/// lines goes to extentCallback, then each line to splitCallback with its worksheet (null when the text names none
+		/// of the workbook's), the cell of the location it is for (the k-th cell of the location, along its longer side;
+		/// an invalid address without a location), its address and the sheet name as written. A target that is no
+		/// worksheet is reported to throwIfTargetIsNotWorksheet first (its regions then need a sheet name). Text that is
+		/// no union of regions gives an ArgumentException.
+		/// </summary>
+		internal static void SplitRegions( Sheet target, string regionsString, bool plotByRows, bool innerMostDirection,
+			WorksheetRegion locale, CellReferenceMode defaultReferenceMode,
+			Action<int> extentCallback, Action throwIfTargetIsNotWorksheet,
+			Action<Worksheet, WorksheetRegionAddress, WorksheetRegionAddress, string> splitCallback )
+		{
+			if ( target is Worksheet == false )
+				throwIfTargetIsNotWorksheet();
+
+			List<Tuple<Worksheet, WorksheetRegionAddress, string>> regions = new List<Tuple<Worksheet, WorksheetRegionAddress, string>>();
+			if ( Utilities.ParseRegionAddressAsFormula( regionsString, target, 0, 0, defaultReferenceMode, "regionsString", "LE_InvalidRegion",
+				regions, FormulaType.Formula ) == null || regions.Count == 0 )
+				throw new ArgumentException( Utilities.GetString( "LE_InvalidRegion" ), "regionsString" );
+
+			int extent = 0;
+			foreach ( Tuple<Worksheet, WorksheetRegionAddress, string> region in regions )
+			{
+				WorksheetRegionAddress address = region.Item2;
+				extent += plotByRows
+					? address.LastRowIndex - address.FirstRowIndex + 1
+					: address.LastColumnIndex - address.FirstColumnIndex + 1;
+			}
+
+			extentCallback( extent );
+
+			int lineIndex = 0;
+			foreach ( Tuple<Worksheet, WorksheetRegionAddress, string> region in regions )
+			{
+				WorksheetRegionAddress address = region.Item2;
+				int lineCount = plotByRows
+					? address.LastRowIndex - address.FirstRowIndex + 1
+					: address.LastColumnIndex - address.FirstColumnIndex + 1;
+
+				for ( int i = 0; i < lineCount; i++, lineIndex++ )
+				{
+					WorksheetRegionAddress lineAddress = plotByRows
+						? new WorksheetRegionAddress( address.FirstRowIndex + i, address.FirstRowIndex + i, address.FirstColumnIndex, address.LastColumnIndex )
+						: new WorksheetRegionAddress( address.FirstRowIndex, address.LastRowIndex, (short)( address.FirstColumnIndex + i ), (short)( address.FirstColumnIndex + i ) );
+
+					splitCallback( region.Item1, Utilities.GetLocationCell( locale, lineIndex ), lineAddress, region.Item3 );
+				}
+			}
+		}
+
+		// The k-th cell of the location along its longer side (down a column, else along a row); an invalid address
+		// without a location or past its end.
+		private static WorksheetRegionAddress GetLocationCell( WorksheetRegion location, int index )
+		{
+			if ( location == null )
+				return WorksheetRegionAddress.InvalidReference;
+
+			bool down = location.Width == 1 && location.Height > 1;
+			int rowIndex = location.FirstRow + ( down ? index : 0 );
+			int columnIndex = location.FirstColumn + ( down ? 0 : index );
+
+			if ( location.LastRow < rowIndex || location.LastColumn < columnIndex )
+				return WorksheetRegionAddress.InvalidReference;
+
+			return new WorksheetRegionAddress( rowIndex, rowIndex, (short)columnIndex, (short)columnIndex );
+		}
+
+		#endregion // SplitRegions
 	}
 }
