@@ -104,7 +104,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// Reads the text of one region or a union of regions (on the worksheet or, with a sheet name, on another sheet)
 		/// as the formula the sparklines keep, read from the cell rowIndex/columnIndex of the worksheet; each region it
-		/// names is added to referencedRegions (its worksheet - null for a sheet the workbook does not have -, its
+		/// names is added to referencedRegions (its worksheet - null when it is on no worksheet of this workbook -, its
 		/// address, and the sheet name as written - null for the formula's own sheet). Null when the text is no formula;
 		/// an ArgumentException (the text of the error key) when it is a formula of something else than regions.
 		/// </summary>
