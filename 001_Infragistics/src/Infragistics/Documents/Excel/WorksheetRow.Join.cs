@@ -814,7 +814,7 @@ namespace Infragistics.Documents.Excel
 			foreach ( CellDataContext context in this.GetCellsWithData( maxColumnCount, int.MaxValue, true ) )
 			{
 				limitErrors.AddError( Utilities.GetString( "LE_FormatLimitError_Cell",
-					this.GetCellAddressString( context.ColumnIndex, CellReferenceMode.A1, false, false, false ), this.Worksheet.Name ) );
+					this.GetCellAddressString( context.ColumnIndex, CellReferenceMode.A1, false, true, true ), this.Worksheet.Name ) );
 				break;
 			}
 		}
