@@ -6,7 +6,8 @@ using Infragistics.Documents.Excel.FormulaUtilities;
 namespace Infragistics.Documents.Excel
 {
 	// Written from their callers (the worksheet's shift of cells and change infos, the insert and remove of rows and
-	// columns): a visit of the formulas of the workbook, a region's address as text in the workbook's reference mode.
+	// columns): a visit of the formulas of the workbook, a region's address as text in the workbook's reference mode,
+	// an action whose changes record undo units.
 	// Joins with the worksheet step.
 	public partial class Workbook
 	{
@@ -78,6 +79,25 @@ namespace Infragistics.Documents.Excel
 				return address;
 
 			return address + ":" + CellAddress.GetCellReferenceString( lastRowIndex, lastColumnIndex, this.CurrentFormat, false, false, -1, -1, false, CellReferenceMode.A1 );
+		}
+
+		/// <summary>
+		/// Runs the action with undo units allowed (a shift of cells, which records one unit for itself, runs with them
+		/// prevented), so that the changes the action makes through their change infos are undone and redone with it.
+		/// </summary>
+		internal void PerformActionWithUndo( Action action )
+		{
+			bool oldPreventUndoUnitCreation = this.PreventUndoUnitCreation;
+			this.PreventUndoUnitCreation = false;
+
+			try
+			{
+				action();
+			}
+			finally
+			{
+				this.PreventUndoUnitCreation = oldPreventUndoUnitCreation;
+			}
 		}
 	}
 }

@@ -1229,6 +1229,7 @@ namespace Infragistics.Documents.Excel
         internal bool DisableColumnResizeNotifications
         {
             get { return this._disableColumnResizeNotifications; }
+            set { this.SetDisableColumnResizeNotifications(value, true); }
         }
 
         internal void SetDisableColumnResizeNotifications(bool value, bool useUndo)
@@ -1250,6 +1251,7 @@ namespace Infragistics.Documents.Excel
         internal bool DisableRowResizeNotifications
         {
             get { return this._disableRowResizeNotifications; }
+            set { this.SetDisableRowResizeNotifications(value, true); }
         }
 
         internal void SetDisableRowResizeNotifications(bool value, bool useUndo)
