@@ -426,11 +426,14 @@ namespace Infragistics.Documents.Excel
 
 		#region SetWorksheet
 
-		internal void SetWorksheet(Worksheet value, bool changeStyle = true, bool applyCellValue = true)
+		internal void SetWorksheet(Worksheet value, bool removeStyle = true, bool applyCellValue = true, bool allowSheetToBeNull = false, bool updateSourceRegionAddressSnapshot = true)
 		{
+			if (value == null && allowSheetToBeNull == false)
+				throw new ArgumentNullException("value");
+
 			// The link style is taken off the old cells before the worksheet is dropped;
 			// afterwards the range can no longer be reached.
-			if (changeStyle && value == null && _worksheet != null)
+			if (removeStyle && value == null && _worksheet != null)
 				this.RemoveStyleFromSourceRange();
 
 			// If the source address was specified as a string, that is the truth. If it is changed, we should respect that.
@@ -452,7 +455,10 @@ namespace Infragistics.Documents.Excel
 			// The worksheet is assigned before ApplyToSourceRegion, which does nothing without
 			// one.
 			_worksheet = value;
-			this.ApplyToSourceRegion(applyCellValue, changeStyle);
+			this.ApplyToSourceRegion(applyCellValue, removeStyle);
+
+			if (updateSourceRegionAddressSnapshot)
+				this.SnapshotSourceRegionAddress();
 		}
 
 		private void RemoveStyleFromSourceRange()
