@@ -23,6 +23,14 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// Gets the merged region at the index.
+		/// </summary>
+		public WorksheetMergedCellsRegion this[ int index ]
+		{
+			get { return _regions[ index ]; }
+		}
+
+		/// <summary>
 		/// Merges the cells of the region; a region that overlaps a merged region already there is refused.
 		/// </summary>
 		public WorksheetMergedCellsRegion Add( int firstRow, int firstColumn, int lastRow, int lastColumn )
