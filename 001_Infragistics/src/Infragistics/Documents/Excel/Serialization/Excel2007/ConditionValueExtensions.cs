@@ -3,6 +3,7 @@ using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.ConditionalFormatting;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Excel;
+using NamespaceDefinitions = Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Infragistics.Documents.Core;
 using Infragistics.Documents.Excel.ConditionalFormatting;
 using Infragistics.Documents.OfficeOpenXml.Excel;
+using NamespaceDefinitions = Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007
 {

@@ -88,29 +88,43 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 		#region Callback registration
 
 		/// <summary>
-		/// Registers the callback that runs when the element with the given strict qualified name starts.
-		/// An existing callback for the name is replaced only when <paramref name="overwriteExisting"/> is true.
+		/// Registers the callback that runs when the element with the given strict qualified name starts. A callback
+		/// registered before for the name (by a shared helper, or the one a later registration wraps after reading it
+		/// with <see cref="GetElementLoadCallbacks"/>) is replaced; <paramref name="initialRegistration"/> tells the
+		/// first registration of the part manager from such a later one.
 		/// </summary>
-		public void RegisterOnElementLoadedCallback(string strictElementName, Action<XmlPartManagerBase> callback, bool overwriteExisting)
+		public void RegisterOnElementLoadedCallback(string strictElementName, Action<XmlPartManagerBase> callback, bool initialRegistration)
 		{
-			RegisterCallback(_elementLoadedCallbacks, strictElementName, callback, overwriteExisting);
+			_elementLoadedCallbacks[strictElementName] = callback;
 		}
 
 		/// <summary>
 		/// Registers the callback that runs when all children of the element with the given strict
-		/// qualified name have been read.
+		/// qualified name have been read, as <see cref="RegisterOnElementLoadedCallback"/> does.
 		/// </summary>
-		public void RegisterOnChildrenLoadedCallback(string strictElementName, Action<XmlPartManagerBase> callback, bool overwriteExisting)
+		public void RegisterOnChildrenLoadedCallback(string strictElementName, Action<XmlPartManagerBase> callback, bool initialRegistration)
 		{
-			RegisterCallback(_childrenLoadedCallbacks, strictElementName, callback, overwriteExisting);
+			_childrenLoadedCallbacks[strictElementName] = callback;
 		}
 
-		private static void RegisterCallback(Dictionary<string, Action<XmlPartManagerBase>> callbacks, string strictElementName, Action<XmlPartManagerBase> callback, bool overwriteExisting)
+		/// <summary>
+		/// The callbacks registered for the element with the given strict qualified name (null where none is).
+		/// </summary>
+		public ElementLoadCallbacks GetElementLoadCallbacks(string strictElementName)
 		{
-			if (overwriteExisting == false && callbacks.ContainsKey(strictElementName))
-				return;
+			ElementLoadCallbacks callbacks = new ElementLoadCallbacks();
+			_elementLoadedCallbacks.TryGetValue(strictElementName, out callbacks.OnElementLoaded);
+			_childrenLoadedCallbacks.TryGetValue(strictElementName, out callbacks.OnChildrenLoaded);
+			return callbacks;
+		}
 
-			callbacks[strictElementName] = callback;
+		/// <summary>
+		/// The callbacks of an element: when it starts, and when its children have been read.
+		/// </summary>
+		public struct ElementLoadCallbacks
+		{
+			public Action<XmlPartManagerBase> OnElementLoaded;
+			public Action<XmlPartManagerBase> OnChildrenLoaded;
 		}
 
 		#endregion // Callback registration

@@ -13,6 +13,7 @@ using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 using Infragistics.Documents.OfficeOpenXml.Excel.PartManagers;
 using ST_CellFormulaType = Infragistics.Documents.OfficeOpenXml.Excel.ST_CellFormulaType;
 using ST_PaneState = Infragistics.Documents.OfficeOpenXml.Excel.ST_PaneState;
+using NamespaceDefinitions = Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {
