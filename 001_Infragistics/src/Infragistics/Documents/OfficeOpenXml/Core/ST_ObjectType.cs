@@ -1,4 +1,4 @@
-namespace Infragistics.Documents.OfficeOpenXml.Core
+namespace Infragistics.Documents.OfficeOpenXml.Excel
 {
 	// The kind of a legacy (VML) shape's spreadsheet object (the ObjectType of x:ClientData, ECMA-376 Part 4,
 	// ST_ObjectType); the value names are written as they stand.

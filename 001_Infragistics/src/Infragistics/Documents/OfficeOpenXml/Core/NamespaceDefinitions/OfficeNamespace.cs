@@ -5,7 +5,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 	/// <summary>
 	/// The Office namespace of legacy drawings (ECMA-376 Part 4, VML Office extensions).
 	/// </summary>
-	internal sealed class OfficeNamespace : XmlNamespaceDefinitionBase
+	internal sealed partial class OfficeNamespace : XmlNamespaceDefinitionBase
 	{
 		public const string StrictNamespace = "urn:schemas-microsoft-com:office:office";
 		public const string TransitionalNamespace = "urn:schemas-microsoft-com:office:office";

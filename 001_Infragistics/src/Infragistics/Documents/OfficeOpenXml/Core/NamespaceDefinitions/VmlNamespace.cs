@@ -5,7 +5,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 	/// <summary>
 	/// The Vector Markup Language namespace of legacy drawings (ECMA-376 Part 4, VML).
 	/// </summary>
-	internal sealed class VmlNamespace : XmlNamespaceDefinitionBase
+	internal sealed partial class VmlNamespace : XmlNamespaceDefinitionBase
 	{
 		public const string StrictNamespace = "urn:schemas-microsoft-com:vml";
 		public const string TransitionalNamespace = "urn:schemas-microsoft-com:vml";

@@ -166,9 +166,14 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 			settings.Encoding = new UTF8Encoding(false);
 			settings.CloseOutput = false;
 
+			bool writeXmlDeclaration = this.ShouldWriteXmlDeclaration;
+			settings.OmitXmlDeclaration = writeXmlDeclaration == false;
+
 			XmlWriter writer = XmlWriter.Create(this.PartStream, settings);
 			_xmlWriteManager = new XmlWriteManager(this, writer);
-			writer.WriteStartDocument(true);
+
+			if (writeXmlDeclaration)
+				writer.WriteStartDocument(true);
 
 			return Async.Try(() => this.SaveCore(context), () =>
 			{
@@ -179,6 +184,19 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 		}
 
 		#endregion // PartManagerBase overrides
+
+		#region ShouldWriteXmlDeclaration
+
+		/// <summary>
+		/// Whether the part starts with an XML declaration (standalone); parts read by lenient readers, such as legacy
+		/// VML drawings, are written without one.
+		/// </summary>
+		protected virtual bool ShouldWriteXmlDeclaration
+		{
+			get { return true; }
+		}
+
+		#endregion // ShouldWriteXmlDeclaration
 
 		#region Load
 
