@@ -154,6 +154,8 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			this.RegisterNamespace(DrawingMLMain.Instance);
 			this.RegisterNamespace(DrawingMLChart.Instance);
 			this.RegisterNamespace(Drawing2010Slicer.Instance);
+			// The document properties parts (docProps/app.xml names its elements by the transitional URI).
+			this.RegisterNamespace(OfficeDocumentExtendedProperties.Instance);
 		}
 
 		/// <summary>

@@ -1,0 +1,14 @@
+using System.Drawing;
+
+namespace Infragistics.Documents.Excel
+{
+	// Written from its callers (the fills of sort and filter conditions, gradient stops, drawing colours): the fixed
+	// colours the serialization uses.
+	internal static class ColorsInternal
+	{
+		public static readonly Color Black = Color.Black;
+		public static readonly Color Empty = Color.Empty;
+		public static readonly Color Green = Color.Green;
+		public static readonly Color White = Color.White;
+	}
+}
