@@ -808,7 +808,7 @@ namespace Infragistics.Documents.Excel.Serialization
 			}
 
 			memoryStream.Position = 0;
-			return ObjectModelStylesPartManager.Instance.CloneForSerialization( manager, memoryStream );
+			return ( XmlPartManagerBase )ObjectModelStylesPartManager.Instance.CloneForSerialization( manager, memoryStream );
 		}
 
 		#endregion // LoadGzippedDocumentAndInitializeManager
@@ -850,7 +850,7 @@ namespace Infragistics.Documents.Excel.Serialization
 			}
 
 			memoryStream.Position = 0;
-			return new PresetTableStylesPartManager( standardTableStyles ).CloneForSerialization( manager, memoryStream );
+			return ( XmlPartManagerBase )new PresetTableStylesPartManager( standardTableStyles ).CloneForSerialization( manager, memoryStream );
 		}
 
 		#endregion // PresetTableStyles

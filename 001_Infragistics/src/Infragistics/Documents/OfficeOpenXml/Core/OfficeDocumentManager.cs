@@ -428,7 +428,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		/// when no part is active), and has the part manager write it from <paramref name="context"/>.
 		/// The result is the part name and the relationship id.
 		/// </summary>
-		public WorkItem<Tuple<Uri, string>> CreatePart(PartManagerBase partManager, object context, string preferredRelationshipId = null)
+		public WorkItem<Tuple<Uri, string>> CreatePart(PartManagerBase partManager, object context = null, string preferredRelationshipId = null)
 		{
 			Uri partUri = this.GetNewPartUri(partManager);
 			IPackagePart part = _zipPackage.CreatePart(partUri, partManager.ContentType);

@@ -110,7 +110,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 					? this.patternFill.ForegroundColor.ResolveColorInfo(loadManager)
 					: null;
 
-				return new CellFillPattern(backgroundColorInfo, foregroundColorInfo, this.patternFill.PatternStyle, formatData, true);
+				return new CellFillPattern(backgroundColorInfo, foregroundColorInfo, this.patternFill.PatternStyle ?? FillPatternStyle.None, formatData, true);
 			}
 
 			return null;
@@ -172,7 +172,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			}
 
 			// No fill: the pattern none.
-			fillInfo.PatternFill = new PatternFillInfo();
+			fillInfo.PatternFill = new PatternFillInfo() { PatternStyle = FillPatternStyle.None };
 			return fillInfo;
 		}
 

@@ -10,7 +10,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 	{
 		#region Member Variables
 
-		private FillPatternStyle patternStyle = FillPatternStyle.None;
+		private FillPatternStyle? patternStyle;
 		private ColorInfo foregroundColor;
 		private ColorInfo backgroundColor;
 
@@ -30,7 +30,10 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			set { this.foregroundColor = value; }
 		}
 
-		public FillPatternStyle PatternStyle
+		/// <summary>
+		/// The pattern, or null when the patternFill element has no patternType.
+		/// </summary>
+		public FillPatternStyle? PatternStyle
 		{
 			get { return this.patternStyle; }
 			set { this.patternStyle = value; }
@@ -57,7 +60,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 		public override int GetHashCode()
 		{
-			int hash = (int)this.patternStyle;
+			int hash = this.patternStyle.GetHashCode();
 
 			if (this.foregroundColor != null)
 				hash ^= this.foregroundColor.GetHashCode() << 1;

@@ -32,7 +32,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
         public override WorkItem<object> Load()
         {
-            BinaryData xmlPartData = new BinaryData(Utilities.StreamToArray(this.PartStream));
+            BinaryData xmlPartData = new BinaryData(Infragistics.Documents.Core.Utilities.StreamToArray(this.PartStream));
             this.ExcelDocumentManager.Workbook.AddCustomXmlPart(xmlPartData);
 
             return WorkItem.FromResult<object>(xmlPartData);

@@ -33,7 +33,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
         {
             // The whole stream is copied into memory, so the stored bytes do not depend on the
             // package stream after load.
-            BinaryData xmlPropData = new BinaryData(Utilities.StreamToArray(this.PartStream));
+            BinaryData xmlPropData = new BinaryData(Infragistics.Documents.Core.Utilities.StreamToArray(this.PartStream));
             this.ExcelDocumentManager.Workbook.AddCustomXmlPropertiesPart(xmlPropData);
 
             return WorkItem.FromResult<object>(xmlPropData);
