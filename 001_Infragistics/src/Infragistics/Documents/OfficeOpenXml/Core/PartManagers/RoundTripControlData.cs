@@ -46,6 +46,11 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 		{
 			get { return _relationships; }
 		}
+
+		/// <summary>
+		/// Whether an owner (a control of a sheet) has taken the data while the package was read.
+		/// </summary>
+		public bool HasBeenConsumed { get; set; }
 	}
 
 	/// <summary>

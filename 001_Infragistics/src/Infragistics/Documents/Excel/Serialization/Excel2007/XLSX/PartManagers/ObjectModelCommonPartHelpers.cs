@@ -819,6 +819,19 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 			partManager.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/spreadsheetml/main/scheme",     p => LoadSchemeElement(p), true);
 		}
 
+		/// <summary>
+		/// The callbacks of the rich text of a string (CT_Rst: shared strings, inline strings, comments): the runs (r),
+		/// their properties (rPr, whose font name is rFont) with the font elements, and the text (t).
+		/// </summary>
+		public static void RegisterFormattedStringElementCallbacks(XmlPartManagerBase partManager)
+		{
+			partManager.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/spreadsheetml/main/r",          p => LoadRElement(p), true);
+			partManager.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/spreadsheetml/main/rPr",        p => LoadRPrElement(p), true);
+			partManager.RegisterOnChildrenLoadedCallback("http://purl.oclc.org/ooxml/spreadsheetml/main/rPr",       p => LoadRPrEndElement(p), true);
+			partManager.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/spreadsheetml/main/t",          p => LoadTElement(p), true);
+			RegisterFontPropertyElementCallbacks(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/rFont", SpreadsheetMLMain.ReadRFontElement);
+		}
+
 		public static void RegisterShapeAnchorElementCallbacks(XmlPartManagerBase partManager)
 		{	
 			partManager.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/spreadsheetml/main/anchor",                        p => LoadAnchorElement(p), true);
