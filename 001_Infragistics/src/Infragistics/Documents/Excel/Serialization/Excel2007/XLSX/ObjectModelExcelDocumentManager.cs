@@ -238,6 +238,30 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX
         }
 
         /// <summary>
+        /// Writes the background picture of a worksheet as an image part of the worksheet part (in the preferred
+        /// format, else the worksheet's) and keeps the relationship id in the worksheet's serialization cache, where
+        /// the picture element reads it.
+        /// </summary>
+        public WorkItem GetImageRelationshipForFormat(Image image, ImageFormat preferredFormat, SheetRelationships relationships, Worksheet worksheet)
+        {
+            WorksheetSerializationCache cache = this.SaveManager.GetSerializationCache(worksheet);
+
+            return this.CreateImagePart(image, preferredFormat ?? worksheet.PreferredImageBackgroundFormat)
+                .Then(t => { cache.ImageBackgroundId = t.GetResult().Item2; });
+        }
+
+        /// <summary>
+        /// The relationship type of an external hyperlink target (ECMA-376 Part 1, 15.3), in the conformance of the
+        /// document.
+        /// </summary>
+        public string GetHyperlinkRelationshipType()
+        {
+            return this.Conformance == ST_ConformanceClass.strict
+                ? "http://purl.oclc.org/ooxml/officeDocument/relationships/hyperlink"
+                : "http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink";
+        }
+
+        /// <summary>
         /// Same mapping for data that is already encoded. Unlike the Image overload, BMP and DIB
         /// keep their own part managers and the bytes are never re-encoded.
         /// </summary>

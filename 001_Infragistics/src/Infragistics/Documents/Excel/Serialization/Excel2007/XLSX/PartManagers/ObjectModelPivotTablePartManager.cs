@@ -79,7 +79,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 			
 			// get the pivot cache definition part relationship
 			var pivotCacheDefinitionRelationship = documentManager.ActivePart.GetRelationships().Where(
-				r => r.TargetMode == PackageRelationshipTargetMode.Internal &&
+				r => r.TargetMode == RelationshipTargetMode.Internal &&
 				 	 r.RelationshipType == pivotCacheDefinitionRelationshipType ).FirstOrDefault();
 
 			if ( pivotCacheDefinitionRelationship == null ) {

@@ -13,7 +13,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
         public override WorkItem<object> Load() {
             // The whole part stream is read into memory as one byte array.
-            return WorkItem.FromResult<object>( new BinaryData( Utilities.StreamToArray( this.PartStream ) ) );
+            return WorkItem.FromResult<object>( new BinaryData( Infragistics.Documents.Core.Utilities.StreamToArray( this.PartStream ) ) );
         }
 
         public override WorkItem Save(object context) {

@@ -610,7 +610,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
 			IPackageRelationship vmlRelationship = documentManager.ActivePart.GetRelationship( relationshipId );
 			if ( vmlRelationship == null ||
-				vmlRelationship.TargetMode != PackageRelationshipTargetMode.Internal )
+				vmlRelationship.TargetMode != RelationshipTargetMode.Internal )
 			{
 				return;
 			}
@@ -735,7 +735,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
 			IPackageRelationship vmlRelationship = documentManager.ActivePart.GetRelationship( relationshipId );
 			if ( vmlRelationship == null ||
-				vmlRelationship.TargetMode != PackageRelationshipTargetMode.Internal )
+				vmlRelationship.TargetMode != RelationshipTargetMode.Internal )
 			{
 				return;
 			}
