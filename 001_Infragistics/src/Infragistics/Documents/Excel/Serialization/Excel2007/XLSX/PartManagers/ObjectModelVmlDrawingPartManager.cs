@@ -191,7 +191,11 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                 });
             }
 
-            // Normal save
+            // Normal save: the shapes to write are the list the sheet's part manager passed (SaveXmlElement takes
+            // them from the context stack).
+            if ( context != null )
+                this.ContextStack.Push( context );
+
             this.SaveXmlElement(excelManager.SaveManager);
 
             return null;

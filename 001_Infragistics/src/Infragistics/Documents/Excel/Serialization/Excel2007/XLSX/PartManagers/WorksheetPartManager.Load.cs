@@ -96,8 +96,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             this._currentFormatDuringSave = _worksheet.Workbook.CurrentFormat;
 
             ObjectModelExcelDocumentManager documentManager = this.ExcelDocumentManager;
-            SaveManager dsManager = documentManager.SaveManager;            
-            SerializationCache cache = dsManager.GetSerializationCache(worksheet);
+            WorkbookSaveManagerExcel2007 dsManager = documentManager.SaveManager;            
+            WorksheetSerializationCache cache = dsManager.GetSerializationCache(worksheet);
 
             this.PopulateLegacyShapeAndControlCollections(worksheet, cache);
 
