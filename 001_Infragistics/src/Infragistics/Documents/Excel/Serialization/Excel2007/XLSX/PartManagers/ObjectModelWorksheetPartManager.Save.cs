@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using Infragistics.Documents.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Excel.PartManagers;
+using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {
@@ -146,5 +148,97 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 		}
 
 		#endregion // PrepareHyperlinkRelationships
+
+		#region ExternalReferencePreventsFullRecalc
+
+		/// <summary>
+		/// Whether a workbook the formulas refer to keeps the sheet from asking for a full calculation on load: every
+		/// external workbook does (its values are the ones cached in the file); the workbook itself does not.
+		/// </summary>
+		private static bool ExternalReferencePreventsFullRecalc(KeyValuePair<WorkbookReferenceBase, int> reference)
+		{
+			return (reference.Key is CurrentWorkbookReference) == false;
+		}
+
+		#endregion // ExternalReferencePreventsFullRecalc
+
+		#region FinishSheetDataElement
+
+		/// <summary>
+		/// Ends the sheetData element once its last row is written.
+		/// </summary>
+		private void FinishSheetDataElement()
+		{
+			this.XmlWriteManager.WriteEndElement();
+		}
+
+		#endregion // FinishSheetDataElement
+
+		#region IsEmptyColumnBlock
+
+		/// <summary>
+		/// Whether a column block has nothing of its own to write (as the save manager decides which blocks are
+		/// written): no width, outline level, hidden state or format.
+		/// </summary>
+		private static bool IsEmptyColumnBlock(WorksheetColumnBlock columnBlock)
+		{
+			return columnBlock.Width < 0 &&
+				columnBlock.OutlineLevel == 0 &&
+				columnBlock.Hidden == false &&
+				columnBlock.CellFormat.IsEmpty;
+		}
+
+		#endregion // IsEmptyColumnBlock
+
+		#region SaveLegacyDrawingHFChoice
+
+		/// <summary>
+		/// The legacyDrawingHF element inside the choice of the alternate content that needs the VML namespace.
+		/// </summary>
+		private static void SaveLegacyDrawingHFChoice(XmlPartManagerBase partManager, string relationshipIdLegacy)
+		{
+			SpreadsheetMLMain.WriteLegacyDrawingHFElement(partManager, relationshipIdLegacy);
+			partManager.XmlWriteManager.WriteEndElement();
+		}
+
+		#endregion // SaveLegacyDrawingHFChoice
+
+		#region SaveSheetDataRow
+
+		/// <summary>
+		/// Writes a row that has something to write (the save manager made a serialization cache for it) and adds its
+		/// cells to the running count; returns false after more than 1000 cells, so that the rows are written in
+		/// slices (as RowSaver does).
+		/// </summary>
+		private bool SaveSheetDataRow(WorkbookSaveManagerExcel2007 saveManager, WorksheetRow row, ref int cellCount)
+		{
+			WorksheetRowSerializationCache rowSerializationCache = saveManager.GetSerializationCache(row);
+			if (rowSerializationCache == null)
+				return true;
+
+			cellCount += this.SaveRowElement(saveManager, row, rowSerializationCache);
+			if (cellCount > 1000)
+			{
+				cellCount = 0;
+				return false;
+			}
+
+			return true;
+		}
+
+		#endregion // SaveSheetDataRow
+
+		#region aet
+
+		/// <summary>
+		/// The writer of a data validation of the extension list and the part manager and save manager it writes with.
+		/// </summary>
+		private sealed partial class aet
+		{
+			public WorkbookSaveManagerExcel2007 saveManager;
+			public ObjectModelWorksheetPartManager iir;
+		}
+
+		#endregion // aet
 	}
 }
