@@ -527,7 +527,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             // Transitional files store dynamic filter bounds as numbers, while the strict format
             // stores dates, so the two read paths differ; the save path mirrors this.
-            if (partManager.DocumentManager.Conformance == Infragistics.Documents.Excel.Serialization.ExcelFileFormat.Excel2007XLSX)
+            if (partManager.DocumentManager.Conformance == Infragistics.Documents.OfficeOpenXml.Core.ST_ConformanceClass.transitional)
             {
                 ST_DynamicFilterType dynamicFilterType;
                 double? val;
@@ -896,7 +896,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                 val = avgFilter.Average;
             }
 
-            if (excelDocManager.Conformance == Infragistics.Documents.Excel.Serialization.ExcelFileFormat.Excel2007XLSX)
+            if (excelDocManager.Conformance == Infragistics.Documents.OfficeOpenXml.Core.ST_ConformanceClass.transitional)
             {
                 // Transitional output needs numbers, so dates are turned into Excel serial dates
                 // for this workbook; an average value takes precedence over a range start.

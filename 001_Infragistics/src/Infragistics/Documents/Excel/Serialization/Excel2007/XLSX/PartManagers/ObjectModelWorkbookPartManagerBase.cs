@@ -901,7 +901,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
 			// Transitional output gets the 16-bit XOR verifier. Strict output gets a salted hash
 			// with its algorithm name and spin count.
-			if ( this.DocumentManager.Conformance == OOXMLConformance.Transitional )
+			if ( this.DocumentManager.Conformance == Infragistics.Documents.OfficeOpenXml.Core.ST_ConformanceClass.transitional )
 			{
 				SpreadsheetMLMain.WriteFileSharingElement( this, workbook.FileWriteProtectedByResolved, false,
 					ProtectionValidationInfo.GetXorObfuscationVerifier( unicodeWorkbookPassword ) );
@@ -1146,7 +1146,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
 			// The algorithm to hash the password as part of a strict operation differs from non-strict.
 			//
-			if ( this.DocumentManager.Conformance == OOXMLConformance.Transitional )
+			if ( this.DocumentManager.Conformance == Infragistics.Documents.OfficeOpenXml.Core.ST_ConformanceClass.transitional )
 			{
 				SpreadsheetMLMain.WriteWorkbookProtectionElement( this,
 					!wbProt.AllowEditStructure,

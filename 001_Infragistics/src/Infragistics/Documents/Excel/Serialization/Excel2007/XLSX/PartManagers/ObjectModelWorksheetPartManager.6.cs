@@ -709,7 +709,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // Transitional files write <legacyDrawing> directly. Other conformance levels wrap it
             // in an AlternateContent choice that requires the VML namespace, so readers without
             // VML support can skip it.
-            if (partManager.DocumentManager.Conformance == ExcelConformance.Transitional)
+            if (partManager.DocumentManager.Conformance == Infragistics.Documents.OfficeOpenXml.Core.ST_ConformanceClass.transitional)
             {
                 NamespaceDefinitions.SpreadsheetMLMain.WriteLegacyDrawingElement(partManager, relationshipId);
                 partManager.XmlWriteManager.WriteEndElement();
