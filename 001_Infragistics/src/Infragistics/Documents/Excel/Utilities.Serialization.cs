@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using Infragistics.Documents.Core.Packaging;
+
+namespace Infragistics.Documents.Excel
+{
+	// Written from their callers (the .xlsx and .xls load and save managers and part managers): the helpers of the
+	// serialization in the object model's Utilities.
+	internal static partial class Utilities
+	{
+		#region _GetXlsxWorkbookFormatFunc
+
+		/// <summary>
+		/// The format of the workbook an .xlsx package holds (Excel2007, Excel2007Template, macro-enabled, strict...),
+		/// installed by the .xlsx load manager when it is first used; null when the package holds no workbook.
+		/// </summary>
+		internal static Func<IPackage, WorkbookFormat?> _GetXlsxWorkbookFormatFunc;
+
+		#endregion // _GetXlsxWorkbookFormatFunc
+
+		#region ForEach
+
+		/// <summary>
+		/// Runs the action on each item in order.
+		/// </summary>
+		internal static void ForEach<T>(IEnumerable<T> items, Action<T> action)
+		{
+			foreach (T item in items)
+				action(item);
+		}
+
+		#endregion // ForEach
+
+		#region GetFileName
+
+		/// <summary>
+		/// The path of the file a stream reads or writes, or null when it is no file stream.
+		/// </summary>
+		internal static string GetFileName(Stream stream)
+		{
+			FileStream fileStream = stream as FileStream;
+			return fileStream != null ? fileStream.Name : null;
+		}
+
+		#endregion // GetFileName
+
+		#region IsCurrentCultureJapanese
+
+		/// <summary>
+		/// Whether the current culture is Japanese (the theme fonts have a script font for it).
+		/// </summary>
+		internal static bool IsCurrentCultureJapanese
+		{
+			get { return CultureInfo.CurrentCulture.TwoLetterISOLanguageName == "ja"; }
+		}
+
+		#endregion // IsCurrentCultureJapanese
+
+		#region PathDirectorySeparatorChar
+
+		internal static char PathDirectorySeparatorChar
+		{
+			get { return Path.DirectorySeparatorChar; }
+		}
+
+		#endregion // PathDirectorySeparatorChar
+
+		#region TestFlag
+
+		/// <summary>
+		/// Whether every bit of <paramref name="flag"/> is set in <paramref name="value"/>.
+		/// </summary>
+		internal static bool TestFlag<T>(T value, T flag) where T : struct, IConvertible
+		{
+			long flagBits = flag.ToInt64(CultureInfo.InvariantCulture);
+			return (value.ToInt64(CultureInfo.InvariantCulture) & flagBits) == flagBits;
+		}
+
+		#endregion // TestFlag
+	}
+}
