@@ -161,6 +161,26 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 		#endregion // CreateColorInfo
 
+		#region InitializeFrom
+
+		/// <summary>
+		/// Takes the attributes of a colour read for this one (a color element inside the structure that owns this
+		/// colour); the workbook the colour belongs to is the same, so nothing is resolved yet.
+		/// </summary>
+		public void InitializeFrom(ColorInfo other, Workbook workbook)
+		{
+			if (other == null)
+				return;
+
+			this.auto = other.auto;
+			this.indexed = other.indexed;
+			this.rgb = other.rgb;
+			this.theme = other.theme;
+			this.tint = other.tint;
+		}
+
+		#endregion // InitializeFrom
+
 		#region ResolveColorInfo
 
 		/// <summary>

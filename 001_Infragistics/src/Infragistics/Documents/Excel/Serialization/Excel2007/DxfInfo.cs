@@ -44,7 +44,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 			this.alignment = AlignmentInfo.CreateAlignmentInfo(dxf);
 
-			if (dxf.IsAnyBorderPropertySet)
+			if (dxf.IsAnyBorderPropertySet())
 				this.border = BorderInfo.CreateBorderInfo(saveManager, dxf);
 
 			if (dxf.Locked != ExcelDefaultableBoolean.Default)
