@@ -30,7 +30,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             return X14Serialization.None;
         }
 
-        public static bool HasX14Content(ConditionBase condition)
+        public static bool HasX14Content(this ConditionBase condition)
         {
             return X14SerializationType(condition) != X14Serialization.None;
         }

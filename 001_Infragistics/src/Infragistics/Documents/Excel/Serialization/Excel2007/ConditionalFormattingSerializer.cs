@@ -377,7 +377,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			if (condition.IsPercent)
 				percent = true;
 
-			if (condition.TopBottom == TopBottomType.Bottom)
+			if (condition.TopBottom == FormatConditionTopBottom.Bottom)
 				bottom = true;
 
 			SpreadsheetMLMain.WriteCfRuleElement(partManager, "http://purl.oclc.org/ooxml/spreadsheetml/main/cfRule", ST_CfType.top10, dxfId, condition.Priority,

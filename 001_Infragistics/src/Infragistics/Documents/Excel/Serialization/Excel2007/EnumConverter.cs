@@ -79,7 +79,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         /// operator produces a text rule type even if value is not TextString, and an unrecognised
         /// operator value falls back to containsText.
         /// </summary>
-        public static ST_CfType FromFormatConditionType(FormatConditionType value, FormatConditionTextOperator? textOperator)
+        public static ST_CfType FromFormatConditionType(FormatConditionType value, FormatConditionTextOperator? textOperator = null)
         {
             if (textOperator != null)
             {
