@@ -22,6 +22,14 @@ namespace Infragistics.Documents.Core
 		}
 
 		/// <summary>
+		/// The character that separates the folders of a path on this system (relative paths of external links).
+		/// </summary>
+		public static char PathDirectorySeparatorChar
+		{
+			get { return Path.DirectorySeparatorChar; }
+		}
+
+		/// <summary>
 		/// The bytes of the stream from its current position to its end.
 		/// </summary>
 		public static byte[] StreamToArray(this Stream stream)

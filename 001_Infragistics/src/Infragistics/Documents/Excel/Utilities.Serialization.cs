@@ -58,15 +58,6 @@ namespace Infragistics.Documents.Excel
 
 		#endregion // IsCurrentCultureJapanese
 
-		#region PathDirectorySeparatorChar
-
-		internal static char PathDirectorySeparatorChar
-		{
-			get { return Path.DirectorySeparatorChar; }
-		}
-
-		#endregion // PathDirectorySeparatorChar
-
 		#region TestFlag
 
 		/// <summary>
