@@ -1,8 +1,6 @@
 namespace Infragistics.Documents.OfficeOpenXml.Excel
 {
-	/// <summary>
-	/// What a sort condition sorts by (ECMA-376 Part 1, 18.18.73 ST_SortBy).
-	/// </summary>
+	// The key of a sort condition (ECMA-376 Part 1, 18.18.73); the value names are written as they stand.
 	internal enum ST_SortBy
 	{
 		value,
