@@ -25,6 +25,11 @@ namespace Infragistics.Documents.Excel
 		private readonly int maxCount;
 		private T defaultElement;
 
+		// While a save runs, elements no user holds any more stay in the cache (the save manager has given them their
+		// indexes); they leave when the save ends.
+		private bool isSaving;
+		private List<T> releasedWhileSaving;
+
 		#endregion // Member Variables
 
 		#region Constructor
@@ -137,8 +142,64 @@ namespace Infragistics.Documents.Excel
 		internal void Release( T element )
 		{
 			element.DecrementReferenceCount();
-			if ( element.ReferenceCount == 0 && element != this.defaultElement && this.cache.Remove( element ) )
+			if ( element.ReferenceCount != 0 || element == this.defaultElement )
+				return;
+
+			if ( this.isSaving )
+			{
+				if ( this.releasedWhileSaving == null )
+					this.releasedWhileSaving = new List<T>();
+
+				this.releasedWhileSaving.Add( element );
+				return;
+			}
+
+			if ( this.cache.Remove( element ) )
 				this.OnElementRemoved( element );
+		}
+
+		/// <summary>
+		/// Called before a save reads the cache: with removeUnusedElements the elements no user holds leave first (the
+		/// file gets only the elements in use); until <see cref="OnSaved"/> no element leaves the cache.
+		/// </summary>
+		internal void OnSaving( bool removeUnusedElements )
+		{
+			if ( removeUnusedElements )
+			{
+				List<T> unused = new List<T>();
+				foreach ( T element in this.cache.Items )
+				{
+					if ( element.ReferenceCount == 0 && element != this.defaultElement )
+						unused.Add( element );
+				}
+
+				foreach ( T element in unused )
+				{
+					if ( this.cache.Remove( element ) )
+						this.OnElementRemoved( element );
+				}
+			}
+
+			this.isSaving = true;
+		}
+
+		/// <summary>
+		/// Called when the save ended: the elements released during the save that no user holds leave the cache.
+		/// </summary>
+		internal void OnSaved()
+		{
+			this.isSaving = false;
+
+			List<T> released = this.releasedWhileSaving;
+			this.releasedWhileSaving = null;
+			if ( released == null )
+				return;
+
+			foreach ( T element in released )
+			{
+				if ( element.ReferenceCount == 0 && element != this.defaultElement && this.cache.Remove( element ) )
+					this.OnElementRemoved( element );
+			}
 		}
 
 		#endregion // Methods
