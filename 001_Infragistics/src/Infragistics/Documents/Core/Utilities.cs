@@ -30,6 +30,63 @@ namespace Infragistics.Documents.Core
 		}
 
 		/// <summary>
+		/// The file name of an external link as a URI path: the characters a URI does not allow (RFC 3986 2.2, 2.3;
+		/// the separators '/', '\\' and ':' stay) are percent-encoded as UTF-8 bytes.
+		/// </summary>
+		public static string EscapeFileName(string fileName)
+		{
+			if (fileName == null)
+				return null;
+
+			StringBuilder builder = new StringBuilder(fileName.Length);
+			foreach (char c in fileName)
+			{
+				if (IsUriPathChar(c))
+				{
+					builder.Append(c);
+					continue;
+				}
+
+				foreach (byte b in Encoding.UTF8.GetBytes(c.ToString()))
+					builder.Append('%').Append(b.ToString("X2", CultureInfo.InvariantCulture));
+			}
+
+			return builder.ToString();
+		}
+
+		private static bool IsUriPathChar(char c)
+		{
+			if (('a' <= c && c <= 'z') || ('A' <= c && c <= 'Z') || ('0' <= c && c <= '9'))
+				return true;
+
+			return "-._~!$&'()*+,;=:@/\\".IndexOf(c) >= 0;
+		}
+
+		/// <summary>
+		/// The file name of a URI path (the percent-encoded characters decoded).
+		/// </summary>
+		public static string UnescapeFileName(string fileName)
+		{
+			if (fileName == null)
+				return null;
+
+			return Uri.UnescapeDataString(fileName);
+		}
+
+		/// <summary>
+		/// The target of an external relationship as the package read it, without the surrounding blanks and with the
+		/// Windows folder separators some writers put in file URIs turned into '/'.
+		/// </summary>
+		public static Uri CleanUri(Uri uri)
+		{
+			if (uri == null)
+				return null;
+
+			string value = uri.OriginalString.Trim().Replace('\\', '/');
+			return new Uri(value, UriKind.RelativeOrAbsolute);
+		}
+
+		/// <summary>
 		/// The bytes of the stream from its current position to its end.
 		/// </summary>
 		public static byte[] StreamToArray(this Stream stream)

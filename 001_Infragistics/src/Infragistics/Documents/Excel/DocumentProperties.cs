@@ -65,7 +65,7 @@ namespace Infragistics.Documents.Excel {
         /// come from SummaryInformation; Category, Company, Manager and Status come from
         /// DocumentSummaryInformation. A stored value that is not a string makes its cast throw.
         /// </summary>
-        internal void Load(Infragistics.Documents.Core.StructuredStorage.FileTypes.SummaryInformation summaryInformation, Infragistics.Documents.Core.StructuredStorage.FileTypes.DocumentSummaryInformation documentSummaryInformation) {
+        internal void Load(SummaryInformation summaryInformation, DocumentSummaryInformation documentSummaryInformation) {
             string author = (string) summaryInformation.Properties[SummaryPropertyType.Author];
             string category = (string) documentSummaryInformation.Properties[DocumentSummaryPropertyType.Category];
             string comments = (string) summaryInformation.Properties[SummaryPropertyType.Comments];

@@ -70,5 +70,40 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // TestFlag
+
+		#region ParseA1RegionAddress
+
+		/// <summary>
+		/// The region of the worksheet an A1 address names (one cell, or two cells around a ':' in either order); null
+		/// when the text is no such address.
+		/// </summary>
+		internal static WorksheetRegion ParseA1RegionAddress(string address, Worksheet worksheet, CultureInfo culture)
+		{
+			if (string.IsNullOrEmpty(address))
+				return null;
+
+			string[] cells = address.Split(':');
+			if (cells.Length > 2)
+				return null;
+
+			WorkbookFormat format = worksheet.CurrentFormat;
+
+			short firstColumn, lastColumn;
+			int firstRow, lastRow;
+			if (Utilities.ParseA1CellAddress(cells[0], format, culture, out firstColumn, out firstRow) == false)
+				return null;
+
+			lastColumn = firstColumn;
+			lastRow = firstRow;
+			if (cells.Length == 2 &&
+				Utilities.ParseA1CellAddress(cells[1], format, culture, out lastColumn, out lastRow) == false)
+				return null;
+
+			return worksheet.GetCachedRegion(
+				Math.Min(firstRow, lastRow), Math.Min(firstColumn, lastColumn),
+				Math.Max(firstRow, lastRow), Math.Max(firstColumn, lastColumn));
+		}
+
+		#endregion // ParseA1RegionAddress
 	}
 }

@@ -112,7 +112,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             int unusedRowIndex;
             // The row comes from the enclosing row element, so the row part of the address is
             // thrown away here.
-            Utilities.ParseA1CellAddress(cellRef, WorkbookFormat.Excel2007, CultureInfo.InvariantCulture, out thisPartManager._currentColumnIndex, out unusedRowIndex);
+            Excel.Utilities.ParseA1CellAddress(cellRef, WorkbookFormat.Excel2007, CultureInfo.InvariantCulture, out thisPartManager._currentColumnIndex, out unusedRowIndex);
 
             // Push the current cell type onto the context stack.
             partManager.ContextStack.Push(cellType);

@@ -1,0 +1,123 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+
+namespace Infragistics.Documents.Excel
+{
+	// Written from their callers (the .xlsx part managers - cells, comments, panes, selections, external links -, the
+	// load and save managers, the BIFF8 window records, the shape anchors): the A1 address of one cell, the rectangle
+	// of bounds read from a file, distances in twips as EMUs, and the copy of one cell format value.
+	internal static partial class Utilities
+	{
+		#region ParseA1CellAddress
+
+		/// <summary>
+		/// Reads an A1 address of one cell (column letters then the row number, each optionally after a '$'). False,
+		/// with both indexes -1, when the text is no such address or names a cell outside the format's sheets.
+		/// </summary>
+		internal static bool ParseA1CellAddress( string address, WorkbookFormat format, CultureInfo culture, out short columnIndex, out int rowIndex )
+		{
+			columnIndex = -1;
+			rowIndex = -1;
+
+			if ( string.IsNullOrEmpty( address ) )
+				return false;
+
+			int position = 0;
+			int length = address.Length;
+
+			if ( address[ position ] == '$' )
+				position++;
+
+			int column = 0;
+			int columnStart = position;
+			int maxColumnCount = Workbook.GetMaxColumnCount( format );
+			for ( ; position < length; position++ )
+			{
+				char letter = address[ position ];
+				if ( 'a' <= letter && letter <= 'z' )
+					letter = (char)( letter - 'a' + 'A' );
+
+				if ( letter < 'A' || 'Z' < letter )
+					break;
+
+				column = ( column * 26 ) + ( letter - 'A' + 1 );
+				if ( column > maxColumnCount )
+					return false;
+			}
+
+			if ( position == columnStart )
+				return false;
+
+			if ( position < length && address[ position ] == '$' )
+				position++;
+
+			int row = 0;
+			int rowStart = position;
+			int maxRowCount = Workbook.GetMaxRowCount( format );
+			for ( ; position < length; position++ )
+			{
+				char digit = address[ position ];
+				if ( digit < '0' || '9' < digit )
+					return false;
+
+				row = ( row * 10 ) + ( digit - '0' );
+				if ( row > maxRowCount )
+					return false;
+			}
+
+			if ( position == rowStart || row == 0 )
+				return false;
+
+			columnIndex = (short)( column - 1 );
+			rowIndex = row - 1;
+			return true;
+		}
+
+		#endregion // ParseA1CellAddress
+
+		#region CreateRectangle
+
+		/// <summary>
+		/// The rectangle of bounds given by their left, top, width and height.
+		/// </summary>
+		internal static Rectangle CreateRectangle( int x, int y, int width, int height )
+		{
+			return new Rectangle( x, y, width, height );
+		}
+
+		#endregion // CreateRectangle
+
+		#region TwipsToEMU
+
+		/// <summary>
+		/// A distance in twips as English Metric Units (the DrawingML coordinates).
+		/// </summary>
+		internal static long TwipsToEMU( double twips )
+		{
+			return Infragistics.Documents.Core.Utilities.TwipsToEMU( twips );
+		}
+
+		#endregion // TwipsToEMU
+
+		#region CopyCellFormatValue
+
+		/// <summary>
+		/// Sets one value of the target format to the source format's value.
+		/// </summary>
+		internal static void CopyCellFormatValue( WorksheetCellFormatData source, WorksheetCellFormatData target, CellFormatValue value )
+		{
+			target.SetValue( value, source.GetValue( value ) );
+		}
+
+		/// <summary>
+		/// Sets one value of the target format (a proxy: a table area's or a style's format) to the source format's value.
+		/// </summary>
+		internal static void CopyCellFormatValue( WorksheetCellFormatData source, WorksheetCellFormatProxy target, CellFormatValue value )
+		{
+			target.SetValue( value, source.GetValue( value ) );
+		}
+
+		#endregion // CopyCellFormatValue
+	}
+}
