@@ -25,6 +25,8 @@ namespace Infragistics.Documents.Excel
 		private List<PivotCacheInfo> pivotCaches;
 		private List<PivotCacheInfo> pivotCaches2009;
 		private List<BinaryData> slicerCaches;
+		private List<BinaryData> customXmlParts;
+		private List<BinaryData> customXmlPropertiesParts;
 
 		#endregion // Member Variables
 
@@ -229,5 +231,70 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // Slicer caches
+
+		#region Custom XML parts
+
+		/// <summary>
+		/// The custom XML data parts (customXml/item#.xml), kept as loaded; null when the workbook has none.
+		/// </summary>
+		internal List<BinaryData> CustomXmlParts
+		{
+			get { return this.customXmlParts; }
+		}
+
+		/// <summary>
+		/// The properties parts of the custom XML data parts (customXml/itemProps#.xml), in the same order; null when
+		/// the workbook has none.
+		/// </summary>
+		internal List<BinaryData> CustomXmlPropertiesParts
+		{
+			get { return this.customXmlPropertiesParts; }
+		}
+
+		internal void AddCustomXmlPart( BinaryData customXmlPart )
+		{
+			if ( this.customXmlParts == null )
+				this.customXmlParts = new List<BinaryData>();
+
+			this.customXmlParts.Add( customXmlPart );
+		}
+
+		internal void AddCustomXmlPropertiesPart( BinaryData customXmlPropertiesPart )
+		{
+			if ( this.customXmlPropertiesParts == null )
+				this.customXmlPropertiesParts = new List<BinaryData>();
+
+			this.customXmlPropertiesParts.Add( customXmlPropertiesPart );
+		}
+
+		#endregion // Custom XML parts
+
+		#region Open password
+
+		/// <summary>
+		/// Whether the workbook has the password it was opened with (the load options'), with which a save encrypts it.
+		/// </summary>
+		internal bool HasOpenPassword
+		{
+			get { return this.openPassword != null || this.openPasswordSecure != null; }
+		}
+
+		/// <summary>
+		/// The open password as UTF-16 bytes; null when there is none.
+		/// </summary>
+		internal byte[] GetOpenPasswordUnicode()
+		{
+			if ( this.HasOpenPassword == false )
+				return null;
+
+			return Utilities.GetPasswordUnicode( this.openPassword, this.openPasswordSecure );
+		}
+
+		/// <summary>
+		/// The encryption an .xlsx file saved with an open password gets.
+		/// </summary>
+		internal Infragistics.Documents.Core.MsoCrypto.OleDataSpacesEncryptionMode Preferred2007EncryptionMode { get; set; }
+
+		#endregion // Open password
 	}
 }
