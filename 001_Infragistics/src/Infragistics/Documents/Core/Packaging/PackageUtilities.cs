@@ -32,5 +32,28 @@ namespace Infragistics.Documents.Core.Packaging
 			Uri resolved = new Uri(baseUri, targetUri);
 			return new Uri(Uri.UnescapeDataString(resolved.AbsolutePath), UriKind.Relative);
 		}
+
+		/// <summary>
+		/// The path of <paramref name="toPath"/> relative to <paramref name="fromPath"/> (to the folder of that file
+		/// when <paramref name="fromPathIsFile"/>), with its folders separated by <paramref name="separator"/>; a path
+		/// on another root stays absolute. Relative paths are taken from the current directory.
+		/// </summary>
+		public static string GetRelativePath(string fromPath, string toPath, char separator, bool fromPathIsFile)
+		{
+			string fromFolder = System.IO.Path.GetFullPath(fromPath);
+			if (fromPathIsFile)
+				fromFolder = System.IO.Path.GetDirectoryName(fromFolder);
+
+			char[] separators = { System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar };
+			Uri fromUri = new Uri(fromFolder.TrimEnd(separators) + System.IO.Path.DirectorySeparatorChar, UriKind.Absolute);
+			Uri toUri = new Uri(System.IO.Path.GetFullPath(toPath), UriKind.Absolute);
+
+			Uri relativeUri = fromUri.MakeRelativeUri(toUri);
+			string relativePath = Uri.UnescapeDataString(relativeUri.OriginalString);
+			if (relativeUri.IsAbsoluteUri)
+				return toPath;
+
+			return relativePath.Replace('/', separator);
+		}
 	}
 }

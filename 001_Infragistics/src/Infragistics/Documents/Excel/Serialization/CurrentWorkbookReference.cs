@@ -7,7 +7,7 @@ namespace Infragistics.Documents.Excel.Serialization
 	/// The workbook itself as formulas refer to it: a reference per worksheet (made once and kept) and per span
 	/// of worksheets.
 	/// </summary>
-	internal sealed class CurrentWorkbookReference : WorkbookReferenceBase
+	internal sealed partial class CurrentWorkbookReference : WorkbookReferenceBase
 	{
 		#region Member Variables
 

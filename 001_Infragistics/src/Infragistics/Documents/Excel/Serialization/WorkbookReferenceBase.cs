@@ -4,7 +4,7 @@ namespace Infragistics.Documents.Excel.Serialization
 	/// A workbook formulas refer to: the workbook itself (<see cref="CurrentWorkbookReference"/>) or an external
 	/// one. It gives the references to its worksheets, by position or by name.
 	/// </summary>
-	internal abstract class WorkbookReferenceBase
+	internal abstract partial class WorkbookReferenceBase
 	{
 		/// <summary>
 		/// Gets the reference to the worksheet at the position; null when there is none.

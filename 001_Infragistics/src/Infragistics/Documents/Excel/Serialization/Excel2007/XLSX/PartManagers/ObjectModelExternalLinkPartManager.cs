@@ -265,7 +265,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             // This uses the sheetId attribute as the index into the sheets. The save below writes
             // the loop index as that id, so the two must stay zero-based and in the same order.
-            WorksheetReferenceSingle singleWorksheetReference = workbookReference.GetWorksheetReference((int)sheetId);
+            WorksheetReference singleWorksheetReference = workbookReference.GetWorksheetReference((int)sheetId);
 
             partManager.ContextStack.Push(singleWorksheetReference);
         }

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+
+namespace Infragistics.Documents.Excel.Serialization
+{
+	/// <summary>
+	/// An OLE object that formulas link to (oleLink of an external link part): its program id, the link to the object
+	/// and the items of it that are linked. It has no worksheets.
+	/// </summary>
+	internal sealed class OleLinkWorkbookReference : WorkbookReferenceBase
+	{
+		#region Member Variables
+
+		private readonly string progId;
+		private readonly Uri objectLink;
+		private readonly Workbook targetWorkbook;
+		private readonly List<OleItem> items = new List<OleItem>();
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		public OleLinkWorkbookReference( string progId, Uri objectLink, Workbook targetWorkbook )
+		{
+			this.progId = progId;
+			this.objectLink = objectLink;
+			this.targetWorkbook = targetWorkbook;
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		public string ProgId
+		{
+			get { return this.progId; }
+		}
+
+		public Uri ObjectLink
+		{
+			get { return this.objectLink; }
+		}
+
+		public List<OleItem> Items
+		{
+			get { return this.items; }
+		}
+
+		public override Workbook TargetWorkbook
+		{
+			get { return this.targetWorkbook; }
+		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		public override WorksheetReference GetWorksheetReference( int worksheetIndex )
+		{
+			return null;
+		}
+
+		public override WorksheetReference GetWorksheetReference( string firstWorksheetName, string lastWorksheetName )
+		{
+			return null;
+		}
+
+		public override string GetWorksheetName( int worksheetIndex )
+		{
+			return null;
+		}
+
+		#endregion // Methods
+	}
+
+	/// <summary>
+	/// A linked item of an OLE object (oleItem).
+	/// </summary>
+	internal sealed class OleItem
+	{
+		public OleItem( string name, bool icon, bool advise, bool preferPic )
+		{
+			this.Name = name;
+			this.Icon = icon;
+			this.Advise = advise;
+			this.PreferPic = preferPic;
+		}
+
+		public string Name { get; private set; }
+		public bool Icon { get; private set; }
+		public bool Advise { get; private set; }
+		public bool PreferPic { get; private set; }
+	}
+}
