@@ -6,7 +6,7 @@ namespace Infragistics.Documents.Excel
 	// manager): the print options of a worksheet beyond those of every sheet - centering, gridlines and headings
 	// (ECMA-376 Part 1, 18.3.1.70 printOptions), the page order and scaling (18.3.1.63 pageSetup: scale 10-400,
 	// fitToWidth and fitToHeight 1 by default), the rows and columns repeated on each page.
-	public class PrintOptions : PrintOptionsBase
+	public partial class PrintOptions : PrintOptionsBase
 	{
 		private const int MinScalingFactor = 10;
 		private const int MaxScalingFactor = 400;
@@ -149,6 +149,7 @@ namespace Infragistics.Documents.Excel
 			this.scalingType = source.scalingType;
 			this.rowsToRepeatAtTop = source.rowsToRepeatAtTop;
 			this.columnsToRepeatAtLeft = source.columnsToRepeatAtLeft;
+			this.InitializePageBreaksFrom( source );
 		}
 
 		public override void Reset()
@@ -164,6 +165,7 @@ namespace Infragistics.Documents.Excel
 			this.scalingType = ScalingType.UseScalingFactor;
 			this.rowsToRepeatAtTop = null;
 			this.columnsToRepeatAtLeft = null;
+			this.ResetPageBreaks();
 
 			base.Reset();
 		}

@@ -58,6 +58,33 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// Moves the merged regions the shift moves (shiftedRegions, in the order the worksheet sorted them so that
+		/// none lands on one not moved yet) and drops those whose cells the shift loses: a region moved off the sheet
+		/// or lying in the cells the moved block covers.
+		/// </summary>
+		internal void OnShiftRegion( CellShiftOperation shiftOperation, ICellShiftOperationOverride operationOverride, List<WorksheetMergedCellsRegion> shiftedRegions )
+		{
+			foreach ( WorksheetMergedCellsRegion region in shiftedRegions )
+			{
+				ShiftAddressResult result = region.ShiftRegion( shiftOperation, false );
+
+				if ( result.IsDeleted )
+					_regions.Remove( region );
+			}
+
+			WorksheetRegionAddress? deletedAddress = shiftOperation.DeletedRegionAddress;
+			if ( deletedAddress.HasValue == false )
+				return;
+
+			for ( int i = _regions.Count - 1; i >= 0; i-- )
+			{
+				WorksheetMergedCellsRegion region = _regions[ i ];
+				if ( shiftedRegions.Contains( region ) == false && deletedAddress.Value.Contains( region.Address ) )
+					_regions.RemoveAt( i );
+			}
+		}
+
+		/// <summary>
 		/// Unmerges the region at the index.
 		/// </summary>
 		public void RemoveAt( int index )

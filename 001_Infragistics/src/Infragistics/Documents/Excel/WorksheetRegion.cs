@@ -9,11 +9,12 @@ namespace Infragistics.Documents.Excel
 	{
 		#region Member Variables
 
-		private readonly Worksheet _worksheet;
-		private readonly int _firstRow;
-		private readonly int _firstColumn;
-		private readonly int _lastRow;
-		private readonly int _lastColumn;
+		// Not readonly: a shift of the worksheet's cells moves the region with them (WorksheetRegion.Shift.cs).
+		private Worksheet _worksheet;
+		private int _firstRow;
+		private int _firstColumn;
+		private int _lastRow;
+		private int _lastColumn;
 
 		#endregion // Member Variables
 

@@ -1,0 +1,12 @@
+namespace Infragistics.Documents.Excel
+{
+	/// <summary>
+	/// The page breaks between columns of a worksheet's print options.
+	/// </summary>
+	public class VerticalPageBreakCollection : PageBreakCollection<VerticalPageBreak>
+	{
+		internal VerticalPageBreakCollection()
+		{
+		}
+	}
+}
