@@ -8,7 +8,6 @@ using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Excel;
 using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 using NamespaceDefinitions = Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
-using NamespaceDefinitions = Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {
@@ -710,7 +709,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // Transitional files write <legacyDrawing> directly. Other conformance levels wrap it
             // in an AlternateContent choice that requires the VML namespace, so readers without
             // VML support can skip it.
-            if (partManager.DocumentManager.Conformance == ExcelConformance.Transitional)
+            if (partManager.DocumentManager.Conformance == Infragistics.Documents.OfficeOpenXml.Core.ST_ConformanceClass.transitional)
             {
                 NamespaceDefinitions.SpreadsheetMLMain.WriteLegacyDrawingElement(partManager, relationshipId);
                 partManager.XmlWriteManager.WriteEndElement();
