@@ -1,4 +1,8 @@
+using System;
 using System.Drawing;
+using System.IO;
+using Infragistics.Documents.Core;
+using Infragistics.Documents.Core.Packaging;
 
 namespace Infragistics.Documents.Excel
 {
@@ -19,6 +23,12 @@ namespace Infragistics.Documents.Excel
 
 		private const string DefaultMajorFontName = "Cambria";
 		private const string DefaultMinorFontName = "Calibri";
+
+		/// <summary>
+		/// Reads a theme (an Office theme package) into the workbook's theme colors and fonts; the .xlsx load manager
+		/// sets it, the .xls THEME record calls it with the theme it carries.
+		/// </summary>
+		internal static Func<Workbook, Stream, IPackageFactory, WorkItem> _LoadCustomThemeAction;
 
 		private WorkbookColorPalette palette;
 		private Color[] themeColors;

@@ -10,7 +10,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The tables of a worksheet, in the order they were added.
 	/// </summary>
-	public sealed class WorksheetTableCollection : IEnumerable<WorksheetTable>
+	public sealed partial class WorksheetTableCollection : IEnumerable<WorksheetTable>
 	{
 		#region Member Variables
 
