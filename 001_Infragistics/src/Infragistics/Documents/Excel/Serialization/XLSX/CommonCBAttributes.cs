@@ -6,6 +6,8 @@ using System.Linq;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX
 {
+	using Core = Infragistics.Documents.OfficeOpenXml.Core;
+
 	internal class CT_CommonTypeBase
 	{
 		#region Constructor
