@@ -13,6 +13,20 @@ namespace Infragistics.Documents.Excel
 	// they were loaded so that a save writes them back.
 	public partial class Workbook
 	{
+		#region Static Variables
+
+		/// <summary>
+		/// Reads an .xlsx file into the workbook; set by the .xlsx load manager when its type is initialized.
+		/// </summary>
+		internal static Func<Workbook, System.IO.Stream, WorkbookLoadOptions, WorkItem> _LoadXLSXFunc;
+
+		/// <summary>
+		/// Writes the workbook as an .xlsx file; set by the .xlsx save manager when its type is initialized.
+		/// </summary>
+		internal static Func<Workbook, System.IO.Stream, WorkbookSaveOptions, WorkItem> _SaveXLSXFunc;
+
+		#endregion // Static Variables
+
 		#region Member Variables
 
 		private DocumentProperties documentProperties;

@@ -48,6 +48,16 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 
         #endregion // Base Class Overrides
 
+        #region Names
+        /// <summary>
+        /// The names of the extension attributes, as the theme manager part compares them.
+        /// </summary>
+        public static class Names
+        {
+            public static readonly ElementName IsSupported = new ElementName(Namespace, "isSupported");
+        }
+        #endregion // Names
+
         #region Static Instance
         /// <summary>
         /// Static "singleton" instance of the IGOfficeExtensions class.

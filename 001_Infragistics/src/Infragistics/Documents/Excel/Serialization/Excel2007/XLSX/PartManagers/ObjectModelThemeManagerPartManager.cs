@@ -38,7 +38,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 		/// </summary>
 		public override void OnUnknownStructureLoaded(UnknownStructure unknownStructure)
 		{
-            AttributeValue ourAttribute = unknownStructure.RootElement.Attributes.FirstOrDefault( v => v.AttributeName.GetStrictQualifiedName(this.DocumentManager) == NamespaceDefinitions.OfficeExtensions.Names.IsSupported.StrictQualifiedName );
+            AttributeValue ourAttribute = unknownStructure.RootElement.Attributes.FirstOrDefault( v => v.AttributeName.GetStrictQualifiedName(this.DocumentManager) == NamespaceDefinitions.IGOfficeExtensions.Names.IsSupported.StrictQualifiedName );
             
             // FirstOrDefault yields a default AttributeValue when the attribute is absent, so the
             // null Value check covers a missing attribute too.
