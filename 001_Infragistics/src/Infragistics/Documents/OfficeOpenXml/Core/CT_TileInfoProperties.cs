@@ -13,5 +13,27 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			return visitor.VisitCT_TileInfoProperties(this, argument);
 		}
 
+		/// <summary>
+		/// The algn attribute: where the tiles are aligned.
+		/// </summary>
+		public ST_RectAlignment? Algn { get; set; }
+
+		/// <summary>
+		/// The flip attribute: how alternate tiles are flipped.
+		/// </summary>
+		public ST_TileFlipMode? Flip { get; set; }
+
+		/// <summary>
+		/// The sx and sy attributes: the horizontal and vertical scale of the tiles.
+		/// </summary>
+		public ST_Percentage? Sx { get; set; }
+		public ST_Percentage? Sy { get; set; }
+
+		/// <summary>
+		/// The tx and ty attributes: the horizontal and vertical offset of the tiles.
+		/// </summary>
+		public ST_Coordinate? Tx { get; set; }
+		public ST_Coordinate? Ty { get; set; }
+
 	}
 }
