@@ -16,6 +16,8 @@ using XmlPartManagerBase = Infragistics.Documents.OfficeOpenXml.Core.PartManager
 
 using ST_BlackWhiteMode = Infragistics.Documents.OfficeOpenXml.Core.ST_BlackWhiteMode;
 
+using NamespaceDefinitions = Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
+
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 {
 	/// CT_ShapeProperties (Shape Visual Properties) DrawingML Shapes
