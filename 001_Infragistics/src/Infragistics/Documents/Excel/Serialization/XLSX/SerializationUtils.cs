@@ -731,7 +731,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX
 			if (data == null)
 				return;
 
-			Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_PathShadeType? path;
+			Infragistics.Documents.OfficeOpenXml.Core.ST_PathShadeType? path;
 			Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_PathShadeProperties.Read(pm, out path);
 			var value = new Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_PathShadeProperties() { Path = path };
 			data.Group.Path = value;
@@ -823,7 +823,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX
 		/// </summary>
 		public static void LoadEffectDag(Infragistics.Documents.OfficeOpenXml.Core.PartManagers.XmlPartManagerBase pm)
 		{
-			Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_EffectContainerType? type = null;
+			Infragistics.Documents.OfficeOpenXml.Core.ST_EffectContainerType? type = null;
 			string name = null;
 			Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_EffectContainer.Read(pm, out type, out name);
 			var value = new Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_EffectContainer() { Type = type, Name = name };
@@ -1332,7 +1332,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX
 				return;
 
 			// The initial preset is overwritten by the out parameter.
-			Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_PresetCameraType prst = Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_PresetCameraType.legacyObliqueTopLeft;
+			Infragistics.Documents.OfficeOpenXml.Core.ST_PresetCameraType prst = Infragistics.Documents.OfficeOpenXml.Core.ST_PresetCameraType.legacyObliqueTopLeft;
 			int? fov, zoom;
 			Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_Camera.Read(pm, out prst, out fov, out zoom);
 			var value = new Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_Camera()
@@ -1355,8 +1355,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX
 				return;
 
 			// The initial rig and direction are overwritten by the Read call.
-			Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_LightRigType rig = Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_LightRigType.legacyFlat1;
-			Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_LightRigDirection dir = Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_LightRigDirection.tl;
+			Infragistics.Documents.OfficeOpenXml.Core.ST_LightRigType rig = Infragistics.Documents.OfficeOpenXml.Core.ST_LightRigType.legacyFlat1;
+			Infragistics.Documents.OfficeOpenXml.Core.ST_LightRigDirection dir = Infragistics.Documents.OfficeOpenXml.Core.ST_LightRigDirection.tl;
 			Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_LightRig.Read(pm, out rig, out dir);
 			var value = new Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_LightRig()
 			{

@@ -23,8 +23,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         }
         
         /// <remarks/>
-        [global::System.Xml.Serialization.XmlElementAttribute("effectLst", typeof(Infragistics.Documents.OfficeOpenXml.Core.CT_EffectList), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
-        [global::System.Xml.Serialization.XmlElementAttribute("effectDag", typeof(Infragistics.Documents.OfficeOpenXml.Core.CT_EffectContainer), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
+        [global::System.Xml.Serialization.XmlElementAttribute("effectLst", typeof(Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_EffectList), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
+        [global::System.Xml.Serialization.XmlElementAttribute("effectDag", typeof(Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_EffectContainer), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
         public EG_EffectProperties Group
         {
             get

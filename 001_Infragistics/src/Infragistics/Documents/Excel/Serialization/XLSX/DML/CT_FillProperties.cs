@@ -23,10 +23,10 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         
         /// <remarks/>
         [global::System.Xml.Serialization.XmlElementAttribute("noFill", typeof(Infragistics.Documents.OfficeOpenXml.Core.CT_NoFillProperties), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
-        [global::System.Xml.Serialization.XmlElementAttribute("solidFill", typeof(Infragistics.Documents.OfficeOpenXml.Core.CT_SolidColorFillProperties), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
-        [global::System.Xml.Serialization.XmlElementAttribute("gradFill", typeof(Infragistics.Documents.OfficeOpenXml.Core.CT_GradientFillProperties), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
+        [global::System.Xml.Serialization.XmlElementAttribute("solidFill", typeof(Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_SolidColorFillProperties), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
+        [global::System.Xml.Serialization.XmlElementAttribute("gradFill", typeof(Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_GradientFillProperties), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
         [global::System.Xml.Serialization.XmlElementAttribute("blipFill", typeof(Infragistics.Documents.OfficeOpenXml.Core.CT_BlipFillProperties), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
-        [global::System.Xml.Serialization.XmlElementAttribute("pattFill", typeof(Infragistics.Documents.OfficeOpenXml.Core.CT_PatternFillProperties), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
+        [global::System.Xml.Serialization.XmlElementAttribute("pattFill", typeof(Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_PatternFillProperties), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
         [global::System.Xml.Serialization.XmlElementAttribute("grpFill", typeof(Infragistics.Documents.OfficeOpenXml.Core.CT_GroupFillProperties), Namespace="http://schemas.openxmlformats.org/drawingml/2006/main")]
         public EG_FillProperties Group
         {

@@ -75,7 +75,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 					case DMLAttributes.type:
 						// An unrecognized scheme string also falls back to alphaLcParenBoth rather
 						// than throwing.
-						type = Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions.XmlNamespaceDefinitionBase.ParseAttributeEnumValue<Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_TextAutonumberScheme>(attribute.Value, Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_TextAutonumberScheme.alphaLcParenBoth);
+						type = Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions.XmlNamespaceDefinitionBase.ParseAttributeEnumValue<Infragistics.Documents.OfficeOpenXml.Core.ST_TextAutonumberScheme>(attribute.Value, Infragistics.Documents.OfficeOpenXml.Core.ST_TextAutonumberScheme.alphaLcParenBoth);
 						break;
 
 					case DMLAttributes.startAt:

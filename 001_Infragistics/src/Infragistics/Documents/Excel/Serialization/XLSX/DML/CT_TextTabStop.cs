@@ -71,7 +71,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 					case DMLAttributes.algn:
 						// An unrecognized alignment string becomes l (left) rather than null, so
 						// only a missing attribute leaves Algn unset.
-						algn = new System.Nullable<Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_TextTabAlignType>(Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions.XmlNamespaceDefinitionBase.ParseAttributeEnumValue<Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_TextTabAlignType>(attribute.Value, Infragistics.Documents.Excel.Serialization.XLSX.DML.ST_TextTabAlignType.l));
+						algn = new System.Nullable<Infragistics.Documents.OfficeOpenXml.Core.ST_TextTabAlignType>(Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions.XmlNamespaceDefinitionBase.ParseAttributeEnumValue<Infragistics.Documents.OfficeOpenXml.Core.ST_TextTabAlignType>(attribute.Value, Infragistics.Documents.OfficeOpenXml.Core.ST_TextTabAlignType.l));
 						break;
 				}
 			}
