@@ -226,6 +226,11 @@ namespace Infragistics.Win
 			try
 			{
 				element.OnBeforeEnterEditMode();
+
+				// The editors read the element being edited (its owner and context) in
+				// OnBeforeEnterEditMode, so it is set first and taken back when they cancel.
+				this.elementBeingEdited = element;
+				this.isInEditMode = true;
 				this.isInOnBeforeEnterEditMode = true;
 				try
 				{
@@ -234,12 +239,15 @@ namespace Infragistics.Win
 				finally
 				{
 					this.isInOnBeforeEnterEditMode = false;
+					if (cancel)
+					{
+						this.isInEditMode = false;
+						this.elementBeingEdited = null;
+					}
 				}
 				if (cancel)
 					return false;
 
-				this.elementBeingEdited = element;
-				this.isInEditMode = true;
 				this.OnAfterEnterEditMode();
 			}
 			finally
@@ -350,12 +358,10 @@ namespace Infragistics.Win
 		/// <summary>True if the editor can draw values of the type.</summary>
 		public abstract bool CanRenderType(Type type);
 
-		/// <summary>The text for a data value.</summary>
+		/// <summary>The text for a data value, with the owner's format.</summary>
 		public virtual string DataValueToText(object valueToConvert, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
-			bool isValid;
-			object text = this.GetDataFilteredDestinationValue(valueToConvert, ConversionDirection.EditorToDisplay, out isValid, owner, ownerContext);
-			return text == null || text is DBNull ? string.Empty : text.ToString();
+			return this.DataValueToText(valueToConvert, owner, ownerContext, true);
 		}
 
 		/// <summary>True if the two values are the same value.</summary>
@@ -584,10 +590,15 @@ namespace Infragistics.Win
 			return false;
 		}
 
-		/// <summary>The text for a data value, with or without the owner's format.</summary>
+		/// <summary>
+		/// The text for a data value, with or without the owner's format: the value converted for display (the
+		/// editors that override the short form call this one, so it converts rather than calls back).
+		/// </summary>
 		public virtual string DataValueToText(object valueToConvert, EmbeddableEditorOwnerBase owner, object ownerContext, bool applyFormatString)
 		{
-			return this.DataValueToText(valueToConvert, owner, ownerContext);
+			bool isValid;
+			object text = this.GetDataFilteredDestinationValue(valueToConvert, ConversionDirection.EditorToDisplay, out isValid, owner, ownerContext);
+			return text == null || text is DBNull ? string.Empty : text.ToString();
 		}
 
 		/// <summary>The value shown while in edit mode.</summary>

@@ -340,11 +340,24 @@ namespace Infragistics.Win.UltraWinEditors
 		}
 
 		/// <summary>
-		/// Passes the click that entered edit mode on to the editing control when the mouse behaviour asks for it.
+		/// Enters edit mode as the text editors do, but the editing control, not the text box, stands over the element.
+		/// </summary>
+		protected override void OnBeforeEnterEditMode( ref bool cancel )
+		{
+			base.OnBeforeEnterEditMode( ref cancel );
+
+			if ( !cancel && this.TextBox.Visible )
+				this.TextBox.Hide( );
+		}
+
+		/// <summary>
+		/// Passes the click that entered edit mode on to the editing control when the mouse behaviour asks for it
+		/// (not to the text box, as the text editors do).
 		/// </summary>
 		protected override void OnAfterEnterEditMode( )
 		{
 			bool fromMouseClick = this.EnteringEditFromMouseClick;
+			this.EnteringEditFromMouseClick = false;
 
 			base.OnAfterEnterEditMode( );
 

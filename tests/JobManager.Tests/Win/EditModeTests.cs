@@ -1,0 +1,81 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.AppStyling;
+using Infragistics.Win.UltraWinEditors;
+using Xunit;
+
+namespace JobManager.Tests.Win
+{
+    /// <summary>
+    /// An editor put in edit mode over an owner's value: it takes the owner's value, and the control container
+    /// editor edits it in its editing control.
+    /// </summary>
+    public class EditModeTests
+    {
+        private class Owner : EmbeddableEditorOwnerBase
+        {
+            public Control Control;
+            public object Value;
+            public override Control GetControl(object ownerContext) { return this.Control; }
+            public override object GetValue(object ownerContext) { return this.Value; }
+            public override Type GetDataType(object ownerContext) { return typeof(string); }
+        }
+
+        private class Host : IUltraControl
+        {
+            public ISelectionManager SelectionManager { get { return null; } }
+            public bool IsFlatMode { get { return false; } }
+            public bool SupportThemes { get { return false; } }
+            public Cursor DefaultCursor { get { return Cursors.Default; } }
+            public void FireMouseEnterElement(UIElementEventArgs e) { }
+            public void FireMouseLeaveElement(UIElementEventArgs e) { }
+            public IUIElementDrawFilter DrawFilter { get { return null; } }
+            public IUIElementCreationFilter CreationFilter { get { return null; } }
+            public IUIElementCursorFilter CursorFilter { get { return null; } }
+            public ComponentRole ComponentRole { get { return null; } }
+        }
+
+        private class ControlElement : ControlUIElementBase
+        {
+            public ControlElement(Control control) : base(control, new Host(), false) { }
+        }
+
+        private static EmbeddableUIElementBase ElementOf(EmbeddableEditorBase editor, Owner owner)
+        {
+            ControlElement parent = new ControlElement(owner.Control);
+            parent.Rect = new Rectangle(0, 0, 200, 100);
+            EmbeddableUIElementBase element = editor.GetEmbeddableElement(parent, owner, null, true, true, true, false, null);
+            element.Rect = new Rectangle(0, 0, 100, 20);
+            return element;
+        }
+
+        [Fact]
+        public void AnEditorTakesTheOwnersValueInEditModeAndTheContainerEditsItInItsControl()
+        {
+            using (Form form = new Form())
+            using (TextBox editingControl = new TextBox())
+            {
+                form.Show();
+                Owner owner = new Owner { Control = form, Value = "abc" };
+
+                EditorWithText text = new EditorWithText();
+                Assert.True(text.EnterEditMode(ElementOf(text, owner)));
+                Assert.Equal("abc", text.Value);
+                Assert.Equal("abc", text.DataValueToText("abc", owner, null));
+                Assert.True(text.ExitEditMode(true, true));
+
+                ControlContainerEditor container = new ControlContainerEditor();
+                container.EditingControl = editingControl;
+                Assert.True(container.EnterEditMode(ElementOf(container, owner)));
+                Assert.Equal("abc", editingControl.Text);
+                Assert.True(editingControl.Visible);
+                editingControl.Text = "xyz";
+                Assert.Equal("xyz", container.Value);
+                Assert.True(container.ExitEditMode(true, true));
+                Assert.False(container.IsInEditMode);
+            }
+        }
+    }
+}
