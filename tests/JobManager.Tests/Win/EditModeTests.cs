@@ -4,13 +4,14 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinMaskedEdit;
 using Xunit;
 
 namespace JobManager.Tests.Win
 {
     /// <summary>
-    /// An editor put in edit mode over an owner's value: it takes the owner's value, and the control container
-    /// editor edits it in its editing control.
+    /// An editor put in edit mode over an owner's value: the text and masked editors take the owner's value, and
+    /// the control container editor edits it in its editing control.
     /// </summary>
     public class EditModeTests
     {
@@ -21,6 +22,15 @@ namespace JobManager.Tests.Win
             public override Control GetControl(object ownerContext) { return this.Control; }
             public override object GetValue(object ownerContext) { return this.Value; }
             public override Type GetDataType(object ownerContext) { return typeof(string); }
+            public string Mask;
+            public override bool GetMaskInfo(object ownerContext, out string mask, out MaskMode dataMode, out MaskMode displayMode, out MaskMode clipMode)
+            {
+                mask = this.Mask;
+                dataMode = MaskMode.Raw;
+                displayMode = MaskMode.IncludeLiterals;
+                clipMode = MaskMode.Raw;
+                return this.Mask != null;
+            }
         }
 
         private class Host : IUltraControl
@@ -65,6 +75,12 @@ namespace JobManager.Tests.Win
                 Assert.Equal("abc", text.Value);
                 Assert.Equal("abc", text.DataValueToText("abc", owner, null));
                 Assert.True(text.ExitEditMode(true, true));
+
+                EditorWithMask masked = new EditorWithMask();
+                Owner maskOwner = new Owner { Control = form, Value = "12345", Mask = "###-##" };
+                Assert.True(masked.EnterEditMode(ElementOf(masked, maskOwner)));
+                Assert.Equal("12345", masked.Value);
+                Assert.True(masked.ExitEditMode(true, true));
 
                 ControlContainerEditor container = new ControlContainerEditor();
                 container.EditingControl = editingControl;

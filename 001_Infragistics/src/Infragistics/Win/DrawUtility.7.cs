@@ -1081,9 +1081,10 @@ namespace Infragistics.Win
 						int vertRes = NativeWindowMethods.GetDeviceCaps( dc, 90 );
 						screenDpi = new SizeF( horzRes, vertRes );
 					}
-					catch ( System.Security.SecurityException )
+					catch ( Exception e ) when ( e is System.Security.SecurityException || e is EntryPointNotFoundException || e is DllNotFoundException )
 					{
-						// If the native calls are not permitted, use the screen graphics.
+						// If the native calls are not permitted, or the platform has none (Mono off
+						// Windows), use the screen graphics.
 						Bitmap bmp = new Bitmap( 1, 1 );
 						// This fallback measures the DPI through GDI+ on a 1x1 bitmap instead of
 						// the desktop device context.

@@ -238,15 +238,43 @@ namespace Infragistics.Win
 
 		internal bool HasEditInfo
 		{
-			get { return null != this.MaskedEditElementBeingEdited && null != this.MaskedEditElementBeingEdited.EditInfo; }
+			get { return null != this.editInfo && null != this.MaskedEditElementBeingEdited; }
 		}
 
 		/// <summary>
-		/// The edit state of the element in edit mode.
+		/// The edit state of the element in edit mode (the element asks the editor for it): made over the
+		/// element's mask when edit mode begins, with the owner's value, and dropped when it ends.
 		/// </summary>
 		internal EditInfo EditInfo
 		{
-			get { return this.HasEditInfo ? this.MaskedEditElementBeingEdited.EditInfo : null; }
+			get { return this.HasEditInfo ? this.editInfo : null; }
+		}
+
+		private EditInfo editInfo;
+
+		/// <summary>
+		/// Makes the edit state of the element entering edit mode and puts the owner's value in it.
+		/// </summary>
+		protected override void OnBeforeEnterEditMode( ref bool cancel )
+		{
+			base.OnBeforeEnterEditMode( ref cancel );
+
+			EditorWithMaskEmbeddableUIElement element = this.MaskedEditElementBeingEdited;
+			if ( cancel || null == element )
+				return;
+
+			this.editInfo = new EditInfo( element.MaskInfo, element );
+			this.editInfo.Value = this.GetDataFilteredDestinationValue( ConversionDirection.OwnerToEditor, element.Owner, element.OwnerContext );
+		}
+
+		/// <summary>
+		/// Drops the edit state once edit mode has ended.
+		/// </summary>
+		protected override void OnAfterExitEditMode( )
+		{
+			this.editInfo = null;
+
+			base.OnAfterExitEditMode( );
 		}
 
 		/// <summary>
