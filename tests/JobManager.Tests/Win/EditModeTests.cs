@@ -10,8 +10,8 @@ using Xunit;
 namespace JobManager.Tests.Win
 {
     /// <summary>
-    /// An editor put in edit mode over an owner's value: the text and masked editors take the owner's value, and
-    /// the control container editor edits it in its editing control.
+    /// An editor drawn and put in edit mode over an owner's value: the text, combo and masked editors take the
+    /// owner's value, and the control container editor edits it in its editing control.
     /// </summary>
     public class EditModeTests
     {
@@ -58,6 +58,12 @@ namespace JobManager.Tests.Win
             parent.Rect = new Rectangle(0, 0, 200, 100);
             EmbeddableUIElementBase element = editor.GetEmbeddableElement(parent, owner, null, true, true, true, false, null);
             element.Rect = new Rectangle(0, 0, 100, 20);
+            parent.ChildElements.Add(element);
+
+            // The element draws before it is edited.
+            using (Bitmap bitmap = new Bitmap(200, 100))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+                parent.Draw(graphics, parent.Rect, false, AlphaBlendMode.Standard);
             return element;
         }
 
@@ -75,6 +81,11 @@ namespace JobManager.Tests.Win
                 Assert.Equal("abc", text.Value);
                 Assert.Equal("abc", text.DataValueToText("abc", owner, null));
                 Assert.True(text.ExitEditMode(true, true));
+
+                EditorWithCombo combo = new EditorWithCombo();
+                Assert.True(combo.EnterEditMode(ElementOf(combo, owner)));
+                Assert.Equal("abc", combo.Value);
+                Assert.True(combo.ExitEditMode(true, true));
 
                 EditorWithMask masked = new EditorWithMask();
                 Owner maskOwner = new Owner { Control = form, Value = "12345", Mask = "###-##" };

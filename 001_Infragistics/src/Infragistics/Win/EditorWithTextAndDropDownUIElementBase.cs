@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
@@ -10,7 +11,7 @@ namespace Infragistics.Win
 	/// with a drop down button at the side the editor aligns its button to, when the element shows
 	/// it, and (for a subclass that asks) elements of its own placed before the text.
 	/// </summary>
-	public class EditorWithTextAndDropDownUIElementBase : EditorWithTextUIElement
+	public class EditorWithTextAndDropDownUIElementBase : EditorWithTextUIElement, ISupportsActiveBorders
 	{
 		/// <summary>When a subclass's own elements are placed: before the text element takes the rest.</summary>
 		protected enum ChildElementPhase
@@ -55,6 +56,55 @@ namespace Infragistics.Win
 		protected virtual void ApplyDefaultButtonAppearance(ref AppearanceData appData, ref AppearancePropFlags requestedProps)
 		{
 		}
+
+		#region ISupportsActiveBorders Members
+
+		// The drop down button draws by these (its style by the display style, its borders active while the
+		// mouse is over the editor, its appearance resolved through the editor element).
+
+		EmbeddableElementDisplayStyle ISupportsActiveBorders.DisplayStyle
+		{
+			get { return this.Owner.GetDisplayStyle(this.OwnerContext); }
+		}
+
+		bool ISupportsActiveBorders.IsMouseOver
+		{
+			get { return this.IsMouseOver; }
+		}
+
+		Color ISupportsActiveBorders.BackColor
+		{
+			get
+			{
+				AppearanceData appData = new AppearanceData();
+				AppearancePropFlags requestedProps = AppearancePropFlags.BackColor;
+				this.InitAppearance(ref appData, ref requestedProps);
+				return appData.BackColor;
+			}
+		}
+
+		/// <summary>
+		/// The button's appearance: the role's defaults, the owner's button appearance, the role, and the default
+		/// button appearance where the owner set none.
+		/// </summary>
+		void ISupportsActiveBorders.ResolveButtonAppearance(ref AppearanceData appData, ref AppearancePropFlags requestedProps, UIRole role, RoleState roleState)
+		{
+			EmbeddableEditorOwnerBase owner = this.Owner;
+			object ownerContext = this.OwnerContext;
+
+			ResolutionOrderInfo resInfo = StyleUtilities.GetResolutionOrder(owner, ownerContext);
+
+			StyleUtilities.ResolveAppearance(true, resInfo, role, ref appData, ref requestedProps, roleState);
+
+			bool customizedAppearance = owner.ResolveAppearance(ownerContext, ref appData, ref requestedProps, EmbeddableEditorArea.Button, this.IsHotTracking);
+
+			StyleUtilities.ResolveAppearance(false, resInfo, role, ref appData, ref requestedProps, roleState);
+
+			if (!customizedAppearance)
+				this.ApplyDefaultButtonAppearance(ref appData, ref requestedProps);
+		}
+
+		#endregion // ISupportsActiveBorders Members
 
 		/// <summary>
 		/// Places the subclass's own elements in the work area for the phase and returns what is
