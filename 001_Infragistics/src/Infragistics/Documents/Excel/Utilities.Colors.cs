@@ -145,6 +145,23 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// The color lightened (tint above 0) or darkened (below 0) in its luminance as a cell color's tint does
+		/// (ECMA-376 Part 1, 18.8.19); a DrawingML tint of n percent is the tint 1 - n/100.
+		/// </summary>
+		internal static Color ApplyTint( Color color, double tint )
+		{
+			return WorkbookColorInfo.ApplyTint( color, tint );
+		}
+
+		/// <summary>
+		/// The color mixed with black, the part of the color kept given from 0 to 1 (DrawingML shade, 20.1.2.3.31).
+		/// </summary>
+		internal static Color ApplyShade( Color color, double shade )
+		{
+			return WorkbookColorInfo.ApplyShade( color, shade );
+		}
+
+		/// <summary>
 		/// The color as the RGB color it shows in the workbook (theme, transform and tint applied), as a copy that keeps
 		/// its source's look takes it; null and the automatic color stay.
 		/// </summary>
