@@ -8,7 +8,7 @@ namespace Infragistics.Documents.Excel
 	/// A name formulas can use: its text, its scope (the workbook, or one worksheet for a local name), what it stands
 	/// for, and the calc reference the calculation engine resolves it through.
 	/// </summary>
-	public abstract class NamedReferenceBase
+	public abstract partial class NamedReferenceBase
 	{
 		#region Member Variables
 
