@@ -30,7 +30,7 @@ namespace Infragistics.Documents.Excel
 
 		#region Member Variables
 
-		private readonly WorkbookFormat currentFormat;
+		private WorkbookFormat currentFormat;
 		private readonly WorksheetCollection worksheets;
 		private CellReferenceMode cellReferenceMode = CellReferenceMode.A1;
 		private CultureInfo culture;

@@ -110,6 +110,16 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// Removes the worksheet at the index from the workbook.
+		/// </summary>
+		internal void RemoveAt( int index )
+		{
+			Worksheet worksheet = this.worksheets[ index ];
+			this.worksheets.RemoveAt( index );
+			worksheet.OnRemovedFromCollection();
+		}
+
+		/// <summary>
 		/// Moves the worksheet at one index to another; the worksheets between shift by one.
 		/// </summary>
 		internal void MoveWorksheet( int oldIndex, int newIndex )
