@@ -119,5 +119,60 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // CopyCellFormatValue
+
+		#region Booleans
+
+		/// <summary>
+		/// The defaultable boolean of a value read from a file.
+		/// </summary>
+		internal static ExcelDefaultableBoolean ToDefaultableBoolean( bool value )
+		{
+			return value ? ExcelDefaultableBoolean.True : ExcelDefaultableBoolean.False;
+		}
+
+		/// <summary>
+		/// The boolean of a defaultable boolean; null for Default (the attribute is left out).
+		/// </summary>
+		internal static bool? ToBoolean( ExcelDefaultableBoolean value )
+		{
+			switch ( value )
+			{
+				case ExcelDefaultableBoolean.True:
+					return true;
+
+				case ExcelDefaultableBoolean.False:
+					return false;
+
+				default:
+					return null;
+			}
+		}
+
+		#endregion // Booleans
+
+		#region EnsureMagnificationIsValid
+
+		/// <summary>
+		/// Brings a zoom read from a file into the range a worksheet's display options take (10 to 400 percent).
+		/// </summary>
+		internal static void EnsureMagnificationIsValid( ref int magnification )
+		{
+			magnification = Math.Max( 10, Math.Min( 400, magnification ) );
+		}
+
+		#endregion // EnsureMagnificationIsValid
+
+		#region RoundUpToMultiple
+
+		/// <summary>
+		/// The smallest multiple of <paramref name="multiple"/> that is not below <paramref name="value"/>.
+		/// </summary>
+		internal static int RoundUpToMultiple( int value, int multiple )
+		{
+			int remainder = value % multiple;
+			return remainder == 0 ? value : value + multiple - remainder;
+		}
+
+		#endregion // RoundUpToMultiple
 	}
 }
