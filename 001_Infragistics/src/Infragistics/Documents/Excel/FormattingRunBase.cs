@@ -41,6 +41,15 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// Whether the run's font has been made.
 		/// </summary>
+		/// <summary>
+		/// The index of the run's first character in the whole text (a run of a part of a text counts from the
+		/// part's start).
+		/// </summary>
+		internal virtual int FirstFormattedCharAbsolute
+		{
+			get { return this.firstFormattedCharInOwner; }
+		}
+
 		internal bool HasFont
 		{
 			get { return this.font != null; }
