@@ -150,18 +150,6 @@ namespace Infragistics.Documents.Excel
 
 		#endregion // Booleans
 
-		#region EnsureMagnificationIsValid
-
-		/// <summary>
-		/// Brings a zoom read from a file into the range a worksheet's display options take (10 to 400 percent).
-		/// </summary>
-		internal static void EnsureMagnificationIsValid( ref int magnification )
-		{
-			magnification = Math.Max( 10, Math.Min( 400, magnification ) );
-		}
-
-		#endregion // EnsureMagnificationIsValid
-
 		#region RoundUpToMultiple
 
 		/// <summary>
