@@ -150,6 +150,62 @@ namespace Infragistics.Documents.Excel
 
 		#endregion // Booleans
 
+		#region CreatePointF
+
+		/// <summary>
+		/// The point of an anchor position (percentages of the anchor cell).
+		/// </summary>
+		internal static PointF CreatePointF( float x, float y )
+		{
+			return new PointF( x, y );
+		}
+
+		#endregion // CreatePointF
+
+		#region GetCurrentAssembly
+
+		/// <summary>
+		/// The library's assembly (its embedded resources: the preset styles, themes and shapes).
+		/// </summary>
+		internal static System.Reflection.Assembly GetCurrentAssembly()
+		{
+			return typeof( Utilities ).Assembly;
+		}
+
+		#endregion // GetCurrentAssembly
+
+		#region IsNumericType
+
+		/// <summary>
+		/// Whether the value is of a numeric type (a cell writes it as a number).
+		/// </summary>
+		internal static bool IsNumericType( object value )
+		{
+			if ( value == null || value is Enum )
+				return false;
+
+			switch ( Type.GetTypeCode( value.GetType() ) )
+			{
+				case TypeCode.Byte:
+				case TypeCode.SByte:
+				case TypeCode.Int16:
+				case TypeCode.UInt16:
+				case TypeCode.Int32:
+				case TypeCode.UInt32:
+				case TypeCode.Int64:
+				case TypeCode.UInt64:
+				case TypeCode.Single:
+				case TypeCode.Double:
+				case TypeCode.Decimal:
+					return true;
+
+				default:
+					return false;
+			}
+		}
+
+		#endregion // IsNumericType
+
 		#region RoundUpToMultiple
 
 		/// <summary>
