@@ -183,7 +183,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                 case null:
                     font.Strikeout = ExcelDefaultableBoolean.Default;
                     break;
-                case Ig.ST_TextStrikeType.noStrike:
+                case ST_TextStrikeType.noStrike:
                     font.Strikeout = ExcelDefaultableBoolean.False;
                     break;
                 default:
