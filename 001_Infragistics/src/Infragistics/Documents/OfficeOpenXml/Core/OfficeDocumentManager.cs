@@ -502,6 +502,15 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			return this.CreateRelationshipFromActivePart(targetPartUri, RelationshipTargetMode.Internal, partManager.GetRelationshipType(this.Conformance), null).Id;
 		}
 
+		/// <summary>
+		/// Relates the active part to an existing part with a relationship of the given type (an image part that
+		/// several drawings show).
+		/// </summary>
+		public string CreateInternalRelationship(Uri targetPartUri, string relationshipType)
+		{
+			return this.CreateRelationshipFromActivePart(targetPartUri, RelationshipTargetMode.Internal, relationshipType, null).Id;
+		}
+
 		public string CreateExternalRelationship(string target, string relationshipType)
 		{
 			return this.CreateExternalRelationship(new Uri(target, UriKind.RelativeOrAbsolute), relationshipType);
