@@ -375,6 +375,10 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			if (relationship == null)
 				return null;
 
+			// An external relationship points outside the package: its data is its target.
+			if (relationship.TargetMode == RelationshipTargetMode.External)
+				return new ExternalRelationshipTarget(relationship.TargetUri);
+
 			object data;
 			if (_loadedPartData.TryGetValue(relationship.GetTargetPartPath().OriginalString, out data))
 				return data;
