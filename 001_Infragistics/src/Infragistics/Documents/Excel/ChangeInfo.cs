@@ -119,6 +119,14 @@ namespace Infragistics.Documents.Excel
 				ChangeInfo.RaisePropertyChanged( context, _name );
 		}
 
+		/// <summary>
+		/// Reports a change already made by the caller that has no old value to record (the new value only).
+		/// </summary>
+		internal void OnChangeProcessed<TContext, TValue>( TContext context, TValue newValue )
+		{
+			this.OnChangeProcessed( context, default( TValue ), newValue );
+		}
+
 		#endregion // OnChangeProcessed
 
 		#region PopulateArray

@@ -434,7 +434,7 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 		}
 
 		internal static double GetCellValueForComparision(
-			Workbook workbook, object cellValue, RefBase cellRef, SingleTargetFormula formula)
+			Workbook workbook, object cellValue, RefBase cellRef, SingleTargetFormula formula = null)
 		{
 			if (cellValue == null && formula == null)
 				return Double.NaN;

@@ -685,7 +685,7 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 				IconCriterion criterion = criteria[cn1];
 				double resolvedConditionValue = criterionThresholds[cn1];
 
-				bool meetsCondition = criterion.Comparison == FormatConditionComparisonOperator.GreaterThanOrEqualTo
+				bool meetsCondition = criterion.Comparison == ThresholdComparison.GreaterOrEqual
 					? actualValue >= resolvedConditionValue
 					: actualValue > resolvedConditionValue;
 
