@@ -6,8 +6,9 @@ namespace Infragistics.Documents.Excel
 {
 	// Written from its caller (the text metrics provider): the Windows GDI calls that read the metrics of the font
 	// selected into a device context (gdi32 SelectObject, DeleteObject, GetTextMetricsW, GetOutlineTextMetricsW) with the
-	// TEXTMETRICW and OUTLINETEXTMETRICW layouts of the Windows API. Where gdi32 is not there the calls throw and the
-	// provider measures with the managed font metrics instead.
+	// TEXTMETRICW and OUTLINETEXTMETRICW layouts of the Windows API. Where gdi32 or its functions are not there (Mono
+	// maps the library but not these functions) the calls throw DllNotFoundException, on which the provider measures
+	// with the managed font metrics instead; deleting a font handle then does nothing (none was made by gdi32).
 	internal static class NativeWindowMethods
 	{
 		[StructLayout( LayoutKind.Sequential, CharSet = CharSet.Unicode )]
@@ -120,19 +121,44 @@ namespace Infragistics.Documents.Excel
 		[SecurityCritical]
 		internal static IntPtr SelectObjectApi( IntPtr hdc, IntPtr hgdiobj )
 		{
-			return SelectObject( hdc, hgdiobj );
+			try
+			{
+				return SelectObject( hdc, hgdiobj );
+			}
+			catch ( EntryPointNotFoundException e )
+			{
+				throw new DllNotFoundException( e.Message, e );
+			}
 		}
 
 		[SecurityCritical]
 		internal static bool DeleteObjectApi( IntPtr hObject )
 		{
-			return DeleteObject( hObject );
+			try
+			{
+				return DeleteObject( hObject );
+			}
+			catch ( EntryPointNotFoundException )
+			{
+				return false;
+			}
+			catch ( DllNotFoundException )
+			{
+				return false;
+			}
 		}
 
 		[SecurityCritical]
 		internal static bool GetTextMetricsApi( IntPtr hdc, out TEXTMETRIC lptm )
 		{
-			return GetTextMetrics( hdc, out lptm );
+			try
+			{
+				return GetTextMetrics( hdc, out lptm );
+			}
+			catch ( EntryPointNotFoundException e )
+			{
+				throw new DllNotFoundException( e.Message, e );
+			}
 		}
 
 		/// <summary>
@@ -144,7 +170,15 @@ namespace Infragistics.Documents.Excel
 			lpOTM = new OUTLINETEXTMETRIC();
 			uint size = (uint)Marshal.SizeOf( typeof( OUTLINETEXTMETRIC ) );
 			lpOTM.otmSize = size;
-			return GetOutlineTextMetrics( hdc, size, ref lpOTM ) != 0;
+
+			try
+			{
+				return GetOutlineTextMetrics( hdc, size, ref lpOTM ) != 0;
+			}
+			catch ( EntryPointNotFoundException e )
+			{
+				throw new DllNotFoundException( e.Message, e );
+			}
 		}
 	}
 }

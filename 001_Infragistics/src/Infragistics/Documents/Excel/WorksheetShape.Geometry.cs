@@ -31,6 +31,14 @@ namespace Infragistics.Documents.Excel
 			get { return null; }
 		}
 
+		/// <summary>
+		/// The worksheet the shape's corners are anchored on (null when it is not placed).
+		/// </summary>
+		internal Worksheet AnchorWorksheet
+		{
+			get { return this.anchorWorksheet; }
+		}
+
 		#endregion // Properties
 
 		#region Methods

@@ -90,7 +90,7 @@ namespace Infragistics.Documents.Excel
 			if ( this.isLoading || this.shapes == null || this.shapes.Count == 0 )
 				return;
 
-			Sheet sheet = childShape.TopLeftCornerCell == null ? null : childShape.TopLeftCornerCell.Worksheet;
+			Sheet sheet = childShape.AnchorWorksheet;
 			if ( sheet == null )
 				return;
 
