@@ -206,6 +206,24 @@ namespace Infragistics.Documents.Excel
 
 		#endregion // IsNumericType
 
+		#region EnsureMagnificationIsValid
+
+		/// <summary>
+		/// A zoom percentage read from a file brought into the range the display options take (10 to 400); 0, which a
+		/// file writes for a zoom it does not set, is 100.
+		/// </summary>
+		internal static void EnsureMagnificationIsValid( ref int magnification )
+		{
+			if ( magnification == 0 )
+				magnification = 100;
+			else if ( magnification < 10 )
+				magnification = 10;
+			else if ( magnification > 400 )
+				magnification = 400;
+		}
+
+		#endregion // EnsureMagnificationIsValid
+
 		#region RoundUpToMultiple
 
 		/// <summary>
