@@ -10,8 +10,8 @@ using Xunit;
 namespace JobManager.Tests.Win
 {
     /// <summary>
-    /// An editor drawn and put in edit mode over an owner's value: the text, combo and masked editors take the
-    /// owner's value, and the control container editor edits it in its editing control.
+    /// An editor drawn and put in edit mode over an owner's value: the text, combo, masked and date editors take
+    /// the owner's value, and the control container editor edits it in its editing control.
     /// </summary>
     public class EditModeTests
     {
@@ -21,7 +21,7 @@ namespace JobManager.Tests.Win
             public object Value;
             public override Control GetControl(object ownerContext) { return this.Control; }
             public override object GetValue(object ownerContext) { return this.Value; }
-            public override Type GetDataType(object ownerContext) { return typeof(string); }
+            public override Type GetDataType(object ownerContext) { return this.Value == null ? typeof(string) : this.Value.GetType(); }
             public string Mask;
             public override bool GetMaskInfo(object ownerContext, out string mask, out MaskMode dataMode, out MaskMode displayMode, out MaskMode clipMode)
             {
@@ -92,6 +92,12 @@ namespace JobManager.Tests.Win
                 Assert.True(masked.EnterEditMode(ElementOf(masked, maskOwner)));
                 Assert.Equal("12345", masked.Value);
                 Assert.True(masked.ExitEditMode(true, true));
+
+                DateTimeEditor dates = new DateTimeEditor();
+                Owner dateOwner = new Owner { Control = form, Value = new DateTime(2026, 1, 5) };
+                Assert.True(dates.EnterEditMode(ElementOf(dates, dateOwner)));
+                Assert.Equal(new DateTime(2026, 1, 5), dates.Value);
+                Assert.True(dates.ExitEditMode(true, true));
 
                 ControlContainerEditor container = new ControlContainerEditor();
                 container.EditingControl = editingControl;

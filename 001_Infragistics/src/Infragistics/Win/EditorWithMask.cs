@@ -229,11 +229,20 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// The element in edit mode, when it is a masked edit element.
+		/// The masked edit element in edit mode: the element being edited, or the masked edit element inside it
+		/// (DateTimeEditor's element holds one).
 		/// </summary>
 		internal EditorWithMaskEmbeddableUIElement MaskedEditElementBeingEdited
 		{
-			get { return this.ElementBeingEdited as EditorWithMaskEmbeddableUIElement; }
+			get
+			{
+				EmbeddableUIElementBase element = this.ElementBeingEdited;
+				EditorWithMaskEmbeddableUIElement maskElement = element as EditorWithMaskEmbeddableUIElement;
+				if ( null == maskElement && null != element )
+					maskElement = element.GetDescendant( typeof( EditorWithMaskEmbeddableUIElement ) ) as EditorWithMaskEmbeddableUIElement;
+
+				return maskElement;
+			}
 		}
 
 		internal bool HasEditInfo
@@ -259,8 +268,14 @@ namespace Infragistics.Win
 		{
 			base.OnBeforeEnterEditMode( ref cancel );
 
+			if ( cancel || null == this.ElementBeingEdited )
+				return;
+
+			// An element that holds the masked edit element (DateTimeEditor's) makes it when it positions its children.
+			this.ElementBeingEdited.VerifyChildElements( );
+
 			EditorWithMaskEmbeddableUIElement element = this.MaskedEditElementBeingEdited;
-			if ( cancel || null == element )
+			if ( null == element )
 				return;
 
 			this.editInfo = new EditInfo( element.MaskInfo, element );
