@@ -154,6 +154,8 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			this.RegisterNamespace(DrawingMLMain.Instance);
 			this.RegisterNamespace(DrawingMLChart.Instance);
 			this.RegisterNamespace(Drawing2010Slicer.Instance);
+			// The document properties parts (docProps/app.xml names its elements by the transitional URI).
+			this.RegisterNamespace(OfficeDocumentExtendedProperties.Instance);
 		}
 
 		/// <summary>
@@ -426,7 +428,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		/// when no part is active), and has the part manager write it from <paramref name="context"/>.
 		/// The result is the part name and the relationship id.
 		/// </summary>
-		public WorkItem<Tuple<Uri, string>> CreatePart(PartManagerBase partManager, object context, string preferredRelationshipId = null)
+		public WorkItem<Tuple<Uri, string>> CreatePart(PartManagerBase partManager, object context = null, string preferredRelationshipId = null)
 		{
 			Uri partUri = this.GetNewPartUri(partManager);
 			IPackagePart part = _zipPackage.CreatePart(partUri, partManager.ContentType);

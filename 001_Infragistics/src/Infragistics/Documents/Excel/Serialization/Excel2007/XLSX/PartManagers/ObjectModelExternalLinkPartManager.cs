@@ -112,7 +112,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             int unusedRowIndex;
             // The row comes from the enclosing row element, so the row part of the address is
             // thrown away here.
-            Utilities.ParseA1CellAddress(cellRef, WorkbookFormat.Excel2007, CultureInfo.InvariantCulture, out thisPartManager._currentColumnIndex, out unusedRowIndex);
+            Excel.Utilities.ParseA1CellAddress(cellRef, WorkbookFormat.Excel2007, CultureInfo.InvariantCulture, out thisPartManager._currentColumnIndex, out unusedRowIndex);
 
             // Push the current cell type onto the context stack.
             partManager.ContextStack.Push(cellType);
@@ -265,7 +265,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             // This uses the sheetId attribute as the index into the sheets. The save below writes
             // the loop index as that id, so the two must stay zero-based and in the same order.
-            WorksheetReferenceSingle singleWorksheetReference = workbookReference.GetWorksheetReference((int)sheetId);
+            WorksheetReference singleWorksheetReference = workbookReference.GetWorksheetReference((int)sheetId);
 
             partManager.ContextStack.Push(singleWorksheetReference);
         }

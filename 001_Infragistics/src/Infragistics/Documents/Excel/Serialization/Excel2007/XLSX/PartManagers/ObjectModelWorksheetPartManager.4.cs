@@ -13,6 +13,7 @@ using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 using Infragistics.Documents.OfficeOpenXml.Excel.PartManagers;
 using ST_CellFormulaType = Infragistics.Documents.OfficeOpenXml.Excel.ST_CellFormulaType;
 using ST_PaneState = Infragistics.Documents.OfficeOpenXml.Excel.ST_PaneState;
+using NamespaceDefinitions = Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {
@@ -609,7 +610,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
 			IPackageRelationship vmlRelationship = documentManager.ActivePart.GetRelationship( relationshipId );
 			if ( vmlRelationship == null ||
-				vmlRelationship.TargetMode != PackageRelationshipTargetMode.Internal )
+				vmlRelationship.TargetMode != RelationshipTargetMode.Internal )
 			{
 				return;
 			}
@@ -734,7 +735,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
 			IPackageRelationship vmlRelationship = documentManager.ActivePart.GetRelationship( relationshipId );
 			if ( vmlRelationship == null ||
-				vmlRelationship.TargetMode != PackageRelationshipTargetMode.Internal )
+				vmlRelationship.TargetMode != RelationshipTargetMode.Internal )
 			{
 				return;
 			}
