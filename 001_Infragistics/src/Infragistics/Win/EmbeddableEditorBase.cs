@@ -228,18 +228,20 @@ namespace Infragistics.Win
 				element.OnBeforeEnterEditMode();
 
 				// The editors read the element being edited (its owner and context) in
-				// OnBeforeEnterEditMode, so it is set first and taken back when they cancel.
+				// OnBeforeEnterEditMode, so it is set first and taken back when they cancel or fail.
 				this.elementBeingEdited = element;
 				this.isInEditMode = true;
 				this.isInOnBeforeEnterEditMode = true;
+				bool entered = false;
 				try
 				{
 					this.OnBeforeEnterEditMode(ref cancel);
+					entered = !cancel;
 				}
 				finally
 				{
 					this.isInOnBeforeEnterEditMode = false;
-					if (cancel)
+					if (!entered)
 					{
 						this.isInEditMode = false;
 						this.elementBeingEdited = null;
