@@ -4,15 +4,14 @@ namespace Infragistics.Documents.Excel.Serialization
 {
 	/// <summary>
 	/// A DDE conversation that formulas link to (ddeLink of an external link part): its service and topic and the
-	/// items of it that are linked. It has no worksheets.
+	/// items of it that are linked.
 	/// </summary>
-	internal sealed class DdeLinkWorkbookReference : WorkbookReferenceBase
+	internal sealed class DdeLinkWorkbookReference : LinkWorkbookReferenceBase
 	{
 		#region Member Variables
 
 		private readonly string service;
 		private readonly string topic;
-		private readonly Workbook targetWorkbook;
 		private readonly List<DdeItem> items = new List<DdeItem>();
 
 		#endregion // Member Variables
@@ -20,10 +19,10 @@ namespace Infragistics.Documents.Excel.Serialization
 		#region Constructor
 
 		public DdeLinkWorkbookReference( string service, string topic, Workbook targetWorkbook )
+			: base( targetWorkbook )
 		{
 			this.service = service;
 			this.topic = topic;
-			this.targetWorkbook = targetWorkbook;
 		}
 
 		#endregion // Constructor
@@ -45,31 +44,7 @@ namespace Infragistics.Documents.Excel.Serialization
 			get { return this.items; }
 		}
 
-		public override Workbook TargetWorkbook
-		{
-			get { return this.targetWorkbook; }
-		}
-
 		#endregion // Properties
-
-		#region Methods
-
-		public override WorksheetReference GetWorksheetReference( int worksheetIndex )
-		{
-			return null;
-		}
-
-		public override WorksheetReference GetWorksheetReference( string firstWorksheetName, string lastWorksheetName )
-		{
-			return null;
-		}
-
-		public override string GetWorksheetName( int worksheetIndex )
-		{
-			return null;
-		}
-
-		#endregion // Methods
 	}
 
 	/// <summary>

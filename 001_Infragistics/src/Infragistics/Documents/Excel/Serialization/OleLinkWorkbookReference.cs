@@ -5,15 +5,14 @@ namespace Infragistics.Documents.Excel.Serialization
 {
 	/// <summary>
 	/// An OLE object that formulas link to (oleLink of an external link part): its program id, the link to the object
-	/// and the items of it that are linked. It has no worksheets.
+	/// and the items of it that are linked.
 	/// </summary>
-	internal sealed class OleLinkWorkbookReference : WorkbookReferenceBase
+	internal sealed class OleLinkWorkbookReference : LinkWorkbookReferenceBase
 	{
 		#region Member Variables
 
 		private readonly string progId;
 		private readonly Uri objectLink;
-		private readonly Workbook targetWorkbook;
 		private readonly List<OleItem> items = new List<OleItem>();
 
 		#endregion // Member Variables
@@ -21,10 +20,10 @@ namespace Infragistics.Documents.Excel.Serialization
 		#region Constructor
 
 		public OleLinkWorkbookReference( string progId, Uri objectLink, Workbook targetWorkbook )
+			: base( targetWorkbook )
 		{
 			this.progId = progId;
 			this.objectLink = objectLink;
-			this.targetWorkbook = targetWorkbook;
 		}
 
 		#endregion // Constructor
@@ -46,31 +45,7 @@ namespace Infragistics.Documents.Excel.Serialization
 			get { return this.items; }
 		}
 
-		public override Workbook TargetWorkbook
-		{
-			get { return this.targetWorkbook; }
-		}
-
 		#endregion // Properties
-
-		#region Methods
-
-		public override WorksheetReference GetWorksheetReference( int worksheetIndex )
-		{
-			return null;
-		}
-
-		public override WorksheetReference GetWorksheetReference( string firstWorksheetName, string lastWorksheetName )
-		{
-			return null;
-		}
-
-		public override string GetWorksheetName( int worksheetIndex )
-		{
-			return null;
-		}
-
-		#endregion // Methods
 	}
 
 	/// <summary>
