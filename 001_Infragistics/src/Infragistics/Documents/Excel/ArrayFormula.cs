@@ -116,6 +116,66 @@ namespace Infragistics.Documents.Excel
 			}
 		}
 
+		#region OnBeforeShift, OnAfterShift
+
+		/// <summary>
+		/// Called before the cells of the array's worksheet are shifted (the shift moves the array as a whole: one that
+		/// would split it is refused before). Returns true when the shift deletes the array's cells; else shiftInfo
+		/// keeps what the array needs to be applied again to its cells after the shift.
+		/// </summary>
+		internal bool OnBeforeShift( CellShiftOperation shiftOperation, WorksheetRegionAddress? deletedRegionAddress, out ShiftingArrayFormulaInfo shiftInfo )
+		{
+			shiftInfo = null;
+
+			if ( this.cellRange == null )
+				return false;
+
+			WorksheetRegionAddress address = this.cellRange.Address;
+			if ( deletedRegionAddress.HasValue && deletedRegionAddress.Value.Contains( address ) )
+				return true;
+
+			if ( shiftOperation.ShiftRegionAddress( ref address, true ).IsDeleted )
+				return true;
+
+			shiftInfo = new ShiftingArrayFormulaInfo( this );
+			return false;
+		}
+
+		/// <summary>
+		/// Called after the cells were shifted: the array is applied again to its cells where they are now (with the
+		/// values calculated before, in manual calculation).
+		/// </summary>
+		internal void OnAfterShift( CellShiftOperation shiftOperation, ICellShiftOperationOverride operationOverride, ShiftingArrayFormulaInfo shiftInfo )
+		{
+			if ( shiftInfo != null )
+				shiftInfo.Reapply( shiftOperation, this );
+		}
+
+		/// <summary>
+		/// The references of the array changed in a shift: each cell of the array takes them into the calculation
+		/// network.
+		/// </summary>
+		internal override void OnReferencesShifted()
+		{
+			if ( this.cellRange == null )
+				return;
+
+			Worksheet worksheet = this.cellRange.Worksheet;
+			for ( int rowIndex = this.cellRange.FirstRow; rowIndex <= this.cellRange.LastRow; rowIndex++ )
+			{
+				WorksheetRow row = worksheet.Rows[ rowIndex ];
+
+				for ( int columnIndex = this.cellRange.FirstColumn; columnIndex <= this.cellRange.LastColumn; columnIndex++ )
+				{
+					ArrayInteriorFormula formula = row.GetCellValueInternal( (short)columnIndex ) as ArrayInteriorFormula;
+					if ( formula != null && formula.ArrayFormula == this )
+						formula.OnReferencesShifted();
+				}
+			}
+		}
+
+		#endregion // OnBeforeShift, OnAfterShift
+
 		#endregion // Methods
 
 		#region Properties

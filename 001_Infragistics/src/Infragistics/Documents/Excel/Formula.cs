@@ -16,7 +16,7 @@ namespace Infragistics.Documents.Excel
 	/// its workbook, sheet and cell; a formula of a shared formula group keeps its relative references as offsets
 	/// (the N tokens) and the key of its group.
 	/// </summary>
-	public class Formula
+	public partial class Formula
 	{
 		#region Member Variables
 
@@ -305,7 +305,14 @@ namespace Infragistics.Documents.Excel
 						continue;
 
 					WorksheetReference worksheetReference = referenceToken.WorksheetReference;
-					if ( worksheetReference != null && worksheetReference.IsExternal == false )
+					if ( worksheetReference == null )
+						continue;
+
+					// A worksheet known only by its name (a formula read outside a workbook) is connected to the
+					// worksheet of the name.
+					if ( worksheetReference.IsConnected == false )
+						referenceToken.WorksheetReference = worksheetReference.Connect( workbookReference );
+					else if ( worksheetReference.IsExternal == false )
 						referenceToken.SetWorkbookReference( workbookReference );
 				}
 			}

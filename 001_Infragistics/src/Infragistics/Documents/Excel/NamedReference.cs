@@ -187,7 +187,7 @@ namespace Infragistics.Documents.Excel
 			get { return this.formula; }
 		}
 
-		internal SingleTargetFormula FormulaInternal
+		internal override SingleTargetFormula FormulaInternal
 		{
 			get { return this.formula; }
 			set { this.SetFormulaInternal( value, true ); }

@@ -1,6 +1,7 @@
 using System;
 
 using Infragistics.Documents.Excel.CalcEngine;
+using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel
 {
@@ -15,6 +16,7 @@ namespace Infragistics.Documents.Excel
 		private string name;
 		private readonly object scope;
 		private readonly bool isBuiltIn;
+		private SingleTargetFormula formulaInternal;
 
 		#endregion // Member Variables
 
@@ -117,6 +119,44 @@ namespace Infragistics.Documents.Excel
 		/// Gets the calc reference the calculation engine resolves the name through.
 		/// </summary>
 		internal abstract IExcelCalcReference CalcReference { get; }
+
+		/// <summary>
+		/// Gets or sets the formula of the name (a name of another workbook keeps the formula its link part gives;
+		/// <see cref="NamedReference"/> sets its own in the calculation network).
+		/// </summary>
+		internal virtual SingleTargetFormula FormulaInternal
+		{
+			get { return this.formulaInternal; }
+			set { this.formulaInternal = value; }
+		}
+
+		/// <summary>
+		/// Gets the workbook the name is defined in: the workbook reference (or a worksheet reference of it) that is
+		/// its scope for a name of another workbook, this workbook's own reference for a name of the workbook or one of
+		/// its worksheets; null for a name in no workbook.
+		/// </summary>
+		internal WorkbookReferenceBase WorkbookReference
+		{
+			get
+			{
+				WorkbookReferenceBase workbookReference = this.scope as WorkbookReferenceBase;
+				if ( workbookReference != null )
+					return workbookReference;
+
+				WorksheetReference worksheetReference = this.scope as WorksheetReference;
+				if ( worksheetReference != null )
+					return worksheetReference.WorkbookReference;
+
+				Workbook workbook = this.scope as Workbook;
+				if ( workbook == null )
+				{
+					Sheet sheet = this.scope as Sheet;
+					workbook = sheet != null ? sheet.Workbook : null;
+				}
+
+				return workbook != null ? workbook.CurrentWorkbookReference : null;
+			}
+		}
 
 		#endregion // Properties
 	}

@@ -14,7 +14,7 @@ namespace Infragistics.Documents.Excel
     /// found by parsing, and everything after them is dynamic. Dynamic cell references sit in a
     /// block sorted by CompareCells, and other dynamic references are appended after that block.
     /// </summary>
-    internal class SingleTargetFormula : Formula, IExcelCalcFormula, IExcelCalcReferenceCollectionEx, IExcelCalcReferenceCollection, IEnumerable, IEnumerable<IExcelCalcReference>
+    internal partial class SingleTargetFormula : Formula, IExcelCalcFormula, IExcelCalcReferenceCollectionEx, IExcelCalcReferenceCollection, IEnumerable, IEnumerable<IExcelCalcReference>
     {
         private Infragistics.Documents.Excel.CalcEngine.ExcelCalcValue _calculatedValue;
         /// <summary>

@@ -9,7 +9,7 @@ namespace Infragistics.Documents.Excel
 	public partial class Workbook
 	{
 		private GenericCachedCollection<WorkbookFontData> fonts;
-		private GenericCachedCollection<StringElement> sharedStringTable;
+		private SharedStringTable sharedStringTable;
 
 		/// <summary>
 		/// The fonts of the workbook, one element per distinct font value.
@@ -28,12 +28,12 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// The shared string table of the workbook, one element per distinct string.
 		/// </summary>
-		internal GenericCachedCollection<StringElement> SharedStringTable
+		internal SharedStringTable SharedStringTable
 		{
 			get
 			{
 				if ( this.sharedStringTable == null )
-					this.sharedStringTable = new GenericCachedCollection<StringElement>( null, this, 0 );
+					this.sharedStringTable = new SharedStringTable( this );
 
 				return this.sharedStringTable;
 			}

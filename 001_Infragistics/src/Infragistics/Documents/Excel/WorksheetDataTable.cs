@@ -12,9 +12,14 @@ namespace Infragistics.Documents.Excel
 		#region Member Variables
 
 		private readonly Worksheet worksheet;
-		private readonly WorksheetRegion cellsInTable;
-		private readonly WorksheetCell columnInputCell;
-		private readonly WorksheetCell rowInputCell;
+		private WorksheetRegion cellsInTable;
+		private WorksheetCell columnInputCell;
+		private WorksheetCell rowInputCell;
+
+		// The places of the table and its input cells before a shift of cells, which OnCellsShifted moves.
+		private WorksheetRegionAddress cellsInTableAddressBeforeShift;
+		private WorksheetCellAddress columnInputCellAddressBeforeShift;
+		private WorksheetCellAddress rowInputCellAddressBeforeShift;
 
 		#endregion // Member Variables
 
@@ -77,6 +82,14 @@ namespace Infragistics.Documents.Excel
 			get { return this.rowInputCell; }
 		}
 
+		/// <summary>
+		/// Gets the address of the cells in the table (not valid when the table has none).
+		/// </summary>
+		internal WorksheetRegionAddress CellsInTableAddress
+		{
+			get { return this.cellsInTable != null ? this.cellsInTable.Address : WorksheetRegionAddress.InvalidReference; }
+		}
+
 		internal bool HasColumnInputCell
 		{
 			get { return this.columnInputCell != null; }
@@ -95,6 +108,63 @@ namespace Infragistics.Documents.Excel
 		/// Gets the formula the interior cells show: =TABLE(row input cell, column input cell), a cell left
 		/// out when the table has none (=TABLE(,A1)).
 		/// </summary>
+		/// <summary>
+		/// Called before the cells of the worksheet are shifted (a shift that would split the table is refused before):
+		/// a table whose cells the shift deletes leaves the worksheet's data tables (returns true); else the places of
+		/// the table and its input cells are kept for <see cref="OnCellsShifted"/>.
+		/// </summary>
+		internal bool OnCellsShifting( CellShiftOperation shiftOperation, WorksheetRegionAddress? deletedRegionAddress )
+		{
+			WorksheetRegionAddress address = this.CellsInTableAddress;
+
+			if ( address.IsValid && deletedRegionAddress.HasValue && deletedRegionAddress.Value.IntersectsWith( address ) )
+			{
+				this.worksheet.DataTables.Remove( this );
+
+				Workbook workbook = this.worksheet.Workbook;
+				if ( workbook != null )
+					workbook.CalcEngine.NotifyDataTableRemoved( this );
+
+				return true;
+			}
+
+			this.cellsInTableAddressBeforeShift = address;
+			this.columnInputCellAddressBeforeShift = this.columnInputCell != null ? this.columnInputCell.Address : WorksheetCellAddress.InvalidReference;
+			this.rowInputCellAddressBeforeShift = this.rowInputCell != null ? this.rowInputCell.Address : WorksheetCellAddress.InvalidReference;
+			return false;
+		}
+
+		/// <summary>
+		/// Called after the cells of the worksheet were shifted: the table and its input cells are where the shift took
+		/// their cells (an input cell the shift deleted stays where it was), and the table is calculated again.
+		/// </summary>
+		internal void OnCellsShifted( CellShiftOperation shiftOperation )
+		{
+			WorksheetRegionAddress address = this.cellsInTableAddressBeforeShift;
+			if ( address.IsValid && shiftOperation.ShiftRegionAddress( ref address, false ).IsDeleted == false )
+				this.cellsInTable = this.worksheet.GetCachedRegion( address );
+
+			this.columnInputCell = this.GetShiftedCell( shiftOperation, this.columnInputCell, this.columnInputCellAddressBeforeShift );
+			this.rowInputCell = this.GetShiftedCell( shiftOperation, this.rowInputCell, this.rowInputCellAddressBeforeShift );
+
+			Workbook workbook = this.worksheet.Workbook;
+			if ( workbook != null )
+				workbook.CalcEngine.NotifyDataTableModified( this );
+		}
+
+		private WorksheetCell GetShiftedCell( CellShiftOperation shiftOperation, WorksheetCell cell, WorksheetCellAddress addressBeforeShift )
+		{
+			if ( cell == null || addressBeforeShift.IsValid == false || cell.Worksheet != shiftOperation.Worksheet )
+				return cell;
+
+			WorksheetCellAddress address = addressBeforeShift;
+			ShiftAddressResult result = shiftOperation.ShiftCellAddress( ref address );
+			if ( result.IsDeleted || address == addressBeforeShift )
+				return cell;
+
+			return cell.Worksheet.Rows[ address.RowIndex ].Cells[ address.ColumnIndex ];
+		}
+
 		internal string GetDisplayFormula()
 		{
 			return "=TABLE(" +

@@ -53,6 +53,15 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// Takes the data table out of the worksheet's data tables (a shift of cells deleted its cells); returns whether
+		/// it was one of them.
+		/// </summary>
+		internal bool Remove( WorksheetDataTable dataTable )
+		{
+			return this.dataTables.Remove( dataTable );
+		}
+
+		/// <summary>
 		/// Gets an enumerator of the data tables.
 		/// </summary>
 		public IEnumerator<WorksheetDataTable> GetEnumerator()

@@ -318,11 +318,11 @@ namespace Infragistics.Documents.Excel.CalcEngine
             _volatileReferences.Remove(targetReference);
         }
 
-        public void Verify()
+        public void Verify(bool verifyLinksOnly = false)
         {
             VerifyWithoutUpdatingPendingVolatileFormulas();
 
-            if (_shouldDirtyVolatileFormulas)
+            if (_shouldDirtyVolatileFormulas && verifyLinksOnly == false)
                 DirtyVolatileFormulas();
         }
 

@@ -317,11 +317,12 @@ namespace Infragistics.Documents.Excel.CalcEngine
 		}
 
 		/// <summary>
-		/// Verifies the validity of all links in the network
+		/// Verifies the validity of all links in the network; with verifyLinksOnly the volatile formulas waiting to be
+		/// dirtied stay waiting (the caller only reads the links, e.g. whether a cell is referenced).
 		/// </summary>
-		public void VerifyCalcNetwork()
+		public void VerifyCalcNetwork(bool verifyLinksOnly = false)
 		{
-			this._dependencyGraph.Verify();
+			this._dependencyGraph.Verify(verifyLinksOnly);
 		}
 
 		private void AfterFormulaEvaluationCompleted(RefBase reference, ExcelCalcValue evaluatedValue)

@@ -482,10 +482,14 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 					throw this.Error( "'!' expected after the sheet name." );
 
 				Workbook workbook = this.context.Workbook;
-				if ( workbook == null )
-					throw this.Error( "A reference to a sheet needs the formula's workbook." );
+				if ( workbook == null && lastName != null )
+					throw this.Error( "A reference to a span of sheets needs the formula's workbook." );
 
-				WorksheetReference worksheetReference = workbook.CurrentWorkbookReference.GetWorksheetReference( firstName, lastName );
+				// Outside a workbook a sheet is known by its name; the formula connects it to the sheet of the name in
+				// the workbook it is applied in.
+				WorksheetReference worksheetReference = workbook == null
+					? new WorksheetReferenceSingleUnconnected( firstName )
+					: workbook.CurrentWorkbookReference.GetWorksheetReference( firstName, lastName );
 				if ( worksheetReference == null )
 					throw this.Error( string.Format( CultureInfo.InvariantCulture, "There is no worksheet named '{0}'.", lastName == null ? firstName : firstName + ":" + lastName ) );
 

@@ -71,6 +71,14 @@ namespace Infragistics.Documents.Excel.Serialization
 			return new WorksheetReferenceLocal( this, first, last );
 		}
 
+		/// <summary>
+		/// The names of the workbook itself have the workbook as their scope.
+		/// </summary>
+		public override object WorkbookScope
+		{
+			get { return this.workbook; }
+		}
+
 		public override string GetWorksheetName( int worksheetIndex )
 		{
 			WorksheetCollection worksheets = this.workbook.Worksheets;

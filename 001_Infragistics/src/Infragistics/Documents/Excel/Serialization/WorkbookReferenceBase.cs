@@ -21,5 +21,14 @@ namespace Infragistics.Documents.Excel.Serialization
 		/// Gets the name of the worksheet at the position; null when there is none.
 		/// </summary>
 		public abstract string GetWorksheetName( int worksheetIndex );
+
+		/// <summary>
+		/// Gets the scope of the names defined for the whole workbook (as the names' Scope holds it): the workbook
+		/// reference itself for another workbook.
+		/// </summary>
+		public virtual object WorkbookScope
+		{
+			get { return this; }
+		}
 	}
 }

@@ -62,6 +62,15 @@ namespace Infragistics.Documents.Excel.Serialization
 		}
 
 		/// <summary>
+		/// Gets whether the reference is connected to the worksheets of a workbook (a worksheet known only by its name
+		/// is not).
+		/// </summary>
+		public virtual bool IsConnected
+		{
+			get { return true; }
+		}
+
+		/// <summary>
 		/// Gets whether it names a span of several worksheets.
 		/// </summary>
 		public bool IsMultiSheet
@@ -88,6 +97,19 @@ namespace Infragistics.Documents.Excel.Serialization
 		/// (Sheet1!, 'My Sheet'!, Sheet1:Sheet3!); with includeWorkbookName an external workbook is named too.
 		/// </summary>
 		public abstract string GetReferenceName( GetFormulaStringInfo getFormulaStringInfo, bool includeWorkbookName );
+
+		/// <summary>
+		/// Gets the reference to the worksheets of the same names in the workbook; this reference when the workbook has
+		/// no worksheet of the name.
+		/// </summary>
+		public WorksheetReference Connect( WorkbookReferenceBase workbookReference )
+		{
+			if ( workbookReference == null || workbookReference == this.workbookReference )
+				return this;
+
+			WorksheetReference connected = workbookReference.GetWorksheetReference( this.Name, this.IsMultiSheet ? this.LastWorksheetName : null );
+			return connected ?? this;
+		}
 
 		#endregion // Methods
 	}

@@ -87,6 +87,14 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 			get { return this.tableReference; }
 		}
 
+		/// <summary>
+		/// Gets the workbook of the table.
+		/// </summary>
+		public WorkbookReferenceBase WorkbookReference
+		{
+			get { return this.tableReference.WorkbookReference; }
+		}
+
 		#endregion // Properties
 	}
 }

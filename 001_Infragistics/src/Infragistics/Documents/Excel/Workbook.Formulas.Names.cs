@@ -1,0 +1,16 @@
+namespace Infragistics.Documents.Excel
+{
+	// The defined names ParseReference reads (Workbook.Formulas.cs), through the workbook's names (Workbook.Names.cs);
+	// this part joins the build with the names, at the worksheet step.
+	public partial class Workbook
+	{
+		partial void FindNamedReference( string name, Worksheet worksheet, ref NamedReferenceBase namedReference )
+		{
+			if ( worksheet != null )
+				namedReference = this.GetNormalNamedItem( name, worksheet );
+
+			if ( namedReference == null )
+				namedReference = this.GetNormalNamedItem( name, this );
+		}
+	}
+}
