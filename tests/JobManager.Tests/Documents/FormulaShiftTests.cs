@@ -1,0 +1,94 @@
+using System;
+using System.Reflection;
+using Infragistics.Documents.Excel;
+using Xunit;
+
+namespace JobManager.Tests.Documents
+{
+    /// <summary>
+    /// The references of a formula follow the cells of a worksheet when cells are inserted, deleted or moved (the
+    /// rule the worksheet's shift of cells, conditional formats, sparklines and charts rest on): a reference moves
+    /// with its cells, an area grows or shrinks, a reference whose cells are deleted becomes #REF!. The shift and
+    /// the formula members are internal; they are reached through reflection.
+    /// </summary>
+    public class FormulaShiftTests
+    {
+        private const int MaxRows = 1048576;
+        private const int MaxColumns = 16384;
+
+        private static readonly Assembly Documents = typeof(Workbook).Assembly;
+
+        private static object CreateShift(Worksheet worksheet, CellShiftType type, int firstRow, int lastRow, int firstColumn, int lastColumn, int amount)
+        {
+            Type shiftType = Documents.GetType("Infragistics.Documents.Excel.CellShiftOperation", true);
+            return Activator.CreateInstance(shiftType, worksheet, type, firstRow, lastRow, (short)firstColumn, (short)lastColumn, amount);
+        }
+
+        private static bool OnCellsShifted(Formula formula, Worksheet sheet, object shift)
+        {
+            Type referenceShiftType = Documents.GetType("Infragistics.Documents.Excel.ReferenceShiftType", true);
+            MethodInfo method = typeof(Formula).GetMethod("OnCellsShifted", BindingFlags.Instance | BindingFlags.NonPublic);
+            return (bool)method.Invoke(formula, new object[] { sheet, shift, Enum.ToObject(referenceShiftType, 0) });
+        }
+
+        private static Formula ParseInWorkbook(string text, Workbook workbook)
+        {
+            Formula formula = Formula.Parse(text, CellReferenceMode.A1);
+            typeof(Formula).GetMethod("ReconnectReferences", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(Workbook) }, null)
+                .Invoke(formula, new object[] { workbook });
+            return formula;
+        }
+
+        [Theory]
+        // Two rows inserted before row 4: what lies below moves down, an area across the insertion grows.
+        [InlineData("=A5+SUM(A2:A10)+$B$1+C20", CellShiftType.VerticalShift, 3, MaxRows - 3, 0, MaxColumns - 1, 2, "=A7+SUM(A2:A12)+$B$1+C22")]
+        // Rows 5 and 6 deleted: references to them become #REF!, an area loses them, what lies below moves up.
+        [InlineData("=A5+A6+SUM(A2:A10)+SUM(A5:A6)+C20", CellShiftType.VerticalShift, 6, MaxRows - 1, 0, MaxColumns - 1, -2, "=#REF!+#REF!+SUM(A2:A8)+SUM(#REF!)+C18")]
+        // A cell inserted at A5 shifting column A down: only column A moves; an area wider than the shifted cells stays.
+        [InlineData("=A5+B5+SUM(A1:B10)", CellShiftType.VerticalShift, 4, MaxRows - 2, 0, 0, 1, "=A6+B5+SUM(A1:B10)")]
+        // Column C deleted: the columns after it move left.
+        [InlineData("=SUM(A1:E1)+C1+D1", CellShiftType.Horizontal, 0, MaxRows - 1, 3, MaxColumns - 1, -1, "=SUM(A1:D1)+#REF!+C1")]
+        public void ReferencesFollowTheShiftedCells(string text, CellShiftType type, int firstRow, int lastRow, int firstColumn, int lastColumn, int amount, string expected)
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet = workbook.Worksheets.Add("Sheet1");
+            Formula formula = Formula.Parse(text, CellReferenceMode.A1);
+
+            bool changed = OnCellsShifted(formula, sheet, CreateShift(sheet, type, firstRow, lastRow, firstColumn, lastColumn, amount));
+
+            Assert.True(changed);
+            Assert.Equal(expected, formula.ToString(CellReferenceMode.A1));
+        }
+
+        [Fact]
+        public void OnlyReferencesToTheShiftedSheetMove()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet1 = workbook.Worksheets.Add("Sheet1");
+            Worksheet sheet2 = workbook.Worksheets.Add("Sheet2");
+
+            // A row inserted before row 3 of Sheet1 moves A5 of the formula's own sheet, not Sheet2!A5.
+            Formula formula = ParseInWorkbook("=Sheet2!A5+A5", workbook);
+            Assert.True(OnCellsShifted(formula, sheet1, CreateShift(sheet1, CellShiftType.VerticalShift, 2, MaxRows - 2, 0, MaxColumns - 1, 1)));
+            Assert.Equal("=Sheet2!A5+A6", formula.ToString(CellReferenceMode.A1));
+
+            // The same on Sheet2 moves the 3D reference only.
+            Assert.True(OnCellsShifted(formula, sheet1, CreateShift(sheet2, CellShiftType.VerticalShift, 2, MaxRows - 2, 0, MaxColumns - 1, 1)));
+            Assert.Equal("=Sheet2!A6+A6", formula.ToString(CellReferenceMode.A1));
+
+            // A shift below every reference changes nothing and says so (the callers record an undo step only on a change).
+            Assert.False(OnCellsShifted(formula, sheet1, CreateShift(sheet1, CellShiftType.VerticalShift, 100, MaxRows - 2, 0, MaxColumns - 1, 1)));
+            Assert.Equal("=Sheet2!A6+A6", formula.ToString(CellReferenceMode.A1));
+
+            // The shift of cells converts the shared formulas that refer to the shifted cells: the sheet decides.
+            MethodInfo isReferencing = typeof(Formula).GetMethod("IsReferencingAnythingInRegion", BindingFlags.Instance | BindingFlags.NonPublic);
+            Type regionAddressType = Documents.GetType("Infragistics.Documents.Excel.WorksheetRegionAddress", true);
+            object rowsFrom6 = Activator.CreateInstance(regionAddressType, 5, MaxRows - 1, (short)0, (short)(MaxColumns - 1));
+            object rowsFrom7 = Activator.CreateInstance(regionAddressType, 6, MaxRows - 1, (short)0, (short)(MaxColumns - 1));
+            Formula onSheet2 = ParseInWorkbook("=Sheet2!A6", workbook);
+            Assert.True((bool)isReferencing.Invoke(onSheet2, new object[] { workbook, sheet2, rowsFrom6 }));
+            Assert.False((bool)isReferencing.Invoke(onSheet2, new object[] { workbook, sheet1, rowsFrom6 }));
+            Assert.False((bool)isReferencing.Invoke(onSheet2, new object[] { workbook, sheet2, rowsFrom7 }));
+        }
+    }
+}
