@@ -61,6 +61,33 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void DataTableFollowsTheShiftAndLeavesWhenItsCellsAreDeleted()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet = workbook.Worksheets.Add("Sheet1");
+            MethodInfo getCachedRegion = typeof(Worksheet).GetMethod("GetCachedRegion", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(int), typeof(int), typeof(int), typeof(int) }, null);
+            WorksheetRegion cells = (WorksheetRegion)getCachedRegion.Invoke(sheet, new object[] { 1, 0, 3, 2 });
+            WorksheetDataTable table = sheet.DataTables.Add(cells, sheet.Rows[0].Cells[4], null);
+
+            MethodInfo onCellsShifting = typeof(WorksheetDataTable).GetMethod("OnCellsShifting", BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo onCellsShifted = typeof(WorksheetDataTable).GetMethod("OnCellsShifted", BindingFlags.Instance | BindingFlags.NonPublic);
+            PropertyInfo deletedRegion = Documents.GetType("Infragistics.Documents.Excel.CellShiftOperation", true).GetProperty("DeletedRegionAddress");
+
+            // Two rows inserted at the top: the table (A2:C4) and its column input cell (E1) move down two rows.
+            object insert = CreateShift(sheet, CellShiftType.VerticalShift, 0, MaxRows - 3, 0, MaxColumns - 1, 2);
+            Assert.False((bool)onCellsShifting.Invoke(table, new[] { insert, deletedRegion.GetValue(insert) }));
+            onCellsShifted.Invoke(table, new[] { insert });
+            Assert.Equal(new[] { 3, 0, 5, 2 }, new[] { table.CellsInTable.FirstRow, table.CellsInTable.FirstColumn, table.CellsInTable.LastRow, table.CellsInTable.LastColumn });
+            Assert.Equal(new[] { 2, 4 }, new[] { table.ColumnInputCell.RowIndex, table.ColumnInputCell.ColumnIndex });
+
+            // Rows 4 to 6 deleted: the table's cells are gone and it leaves the worksheet's data tables.
+            object delete = CreateShift(sheet, CellShiftType.VerticalShift, 6, MaxRows - 1, 0, MaxColumns - 1, -3);
+            Assert.True((bool)onCellsShifting.Invoke(table, new[] { delete, deletedRegion.GetValue(delete) }));
+            Assert.Equal(0, sheet.DataTables.Count);
+        }
+
+        [Fact]
         public void OnlyReferencesToTheShiftedSheetMove()
         {
             Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
