@@ -91,7 +91,8 @@ namespace Infragistics.Documents.Excel
 			WorksheetCellAddress ownerBefore = this.OwningCellAddress;
 			WorksheetCellAddress ownerAfter = ownerBefore;
 
-			if ( ownerBefore.IsValid && sheet == shiftOperation.Worksheet && this.OwningCellRow != null )
+			// Only the formulas of shared formula groups have offsets from the cell that owns them (the N tokens).
+			if ( this.IsSharedFormula && ownerBefore.IsValid && sheet == shiftOperation.Worksheet && this.OwningCellRow != null )
 			{
 				if ( shiftOperation.RowInstancesShift )
 				{
