@@ -1,9 +1,13 @@
 namespace Infragistics.Documents.Excel
 {
-	internal interface IWorksheetShapeVisitor<TArg, TResult>
+	// The visit of each kind of shape (the shapes' Accept overrides call these). The visit of a chart stands in
+	// IWorksheetShapeVisitor.Charts.cs and joins with the charts.
+	internal partial interface IWorksheetShapeVisitor<TArg, TResult>
 	{
-		TResult VisitWorksheetChart(WorksheetChart value, TArg argument);
 		TResult VisitWorksheetImage(WorksheetImage value, TArg argument);
+		TResult VisitWorksheetCellComment(WorksheetCellComment value, TArg argument);
+		TResult VisitWorksheetShapeGroup(WorksheetShapeGroupBase value, TArg argument);
+		TResult VisitUnknownShape(UnknownShape value, TArg argument);
 		TResult VisitPentagonShape(Infragistics.Documents.Excel.PredefinedShapes.PentagonShape value, TArg argument);
 		TResult VisitIrregularSeal2Shape(Infragistics.Documents.Excel.PredefinedShapes.IrregularSeal2Shape value, TArg argument);
 		TResult VisitIrregularSeal1Shape(Infragistics.Documents.Excel.PredefinedShapes.IrregularSeal1Shape value, TArg argument);

@@ -9,7 +9,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A comment of a cell: a shape owned by the cell, shown (or shown when the cell is pointed at) with its author.
 	/// </summary>
-	public class WorksheetCellComment : WorksheetShape
+	public partial class WorksheetCellComment : WorksheetShape
 	{
 		#region Member Variables
 

@@ -70,9 +70,48 @@ namespace Infragistics.Documents.Excel
 			set { this.topLeftCornerPosition = WorksheetShape.VerifyPosition( value ); }
 		}
 
+		/// <summary>
+		/// Gets the worksheet the shape is placed on (null while it is placed nowhere).
+		/// </summary>
+		public Worksheet Worksheet
+		{
+			get { return this.anchorWorksheet; }
+		}
+
 		#endregion // Properties
 
 		#region Methods
+
+		/// <summary>
+		/// Places the shape by its anchors: the cells of its corners on the worksheet and the points in them (in percent
+		/// of the cells' width and height). With notifyOwner, the worksheet or group holding the shape is told of its
+		/// new cells (a shape being read is placed before it is added).
+		/// </summary>
+		internal void SetAnchors( Worksheet worksheet, WorksheetCellAddress topLeftCornerCell, PointF topLeftCornerPosition,
+			WorksheetCellAddress bottomRightCornerCell, PointF bottomRightCornerPosition, bool notifyOwner )
+		{
+			WorksheetCellAddress oldTopLeftCornerCell = this.topLeftCornerCell;
+			WorksheetCellAddress oldBottomRightCornerCell = this.bottomRightCornerCell;
+
+			this.anchorWorksheet = worksheet;
+			this.topLeftCornerCell = topLeftCornerCell;
+			this.TopLeftCornerPosition = topLeftCornerPosition;
+			this.bottomRightCornerCell = bottomRightCornerCell;
+			this.BottomRightCornerPosition = bottomRightCornerPosition;
+
+			if ( notifyOwner && this.Owner != null )
+				this.Owner.OnChildShapeBoundsChanged( this, oldTopLeftCornerCell, oldBottomRightCornerCell, false );
+		}
+
+		// The anchors of a shape taken over (the WorksheetShape(WorksheetShape) constructor).
+		partial void CopyAnchorsFrom( WorksheetShape shape )
+		{
+			this.anchorWorksheet = shape.anchorWorksheet;
+			this.topLeftCornerCell = shape.topLeftCornerCell;
+			this.topLeftCornerPosition = shape.topLeftCornerPosition;
+			this.bottomRightCornerCell = shape.bottomRightCornerCell;
+			this.bottomRightCornerPosition = shape.bottomRightCornerPosition;
+		}
 
 		private WorksheetCellAddress GetAddress( WorksheetCell cell )
 		{

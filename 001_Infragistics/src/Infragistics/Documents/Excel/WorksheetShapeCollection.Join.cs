@@ -2,8 +2,9 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// The members of the shape collection the worksheet step calls that need the shapes' geometry part
-	// (WorksheetShape.Geometry.cs: the shapes a group holds); they join with that step.
+	// The members of the shape collection the worksheet step and the load managers call that need the shapes'
+	// anchors and geometry parts (WorksheetShape.Anchors.cs, WorksheetShape.Geometry.cs: the shapes a group holds);
+	// they join with that step.
 	public partial class WorksheetShapeCollection
 	{
 		/// <summary>
@@ -17,6 +18,27 @@ namespace Infragistics.Documents.Excel
 
 				if ( shape.ShapesInternal != null )
 					shape.ShapesInternal.EnumerateShapes( action );
+			}
+		}
+
+		/// <summary>
+		/// Removes the shapes a file placed nowhere (a corner cell was never set: the shape cannot be shown or written
+		/// back), those of the groups too (called when a worksheet has been read).
+		/// </summary>
+		internal void RemoveInvalidShapes()
+		{
+			for ( int i = _shapes.Count - 1; i >= 0; i-- )
+			{
+				WorksheetShape shape = _shapes[ i ];
+
+				if ( shape.TopLeftCornerCellInternal.IsValid == false || shape.BottomRightCornerCellInternal.IsValid == false )
+				{
+					this.Remove( shape );
+					continue;
+				}
+
+				if ( shape.ShapesInternal != null )
+					shape.ShapesInternal.RemoveInvalidShapes();
 			}
 		}
 	}

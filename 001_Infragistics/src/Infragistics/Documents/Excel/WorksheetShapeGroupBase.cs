@@ -59,6 +59,11 @@ namespace Infragistics.Documents.Excel
 
 		#region Methods
 
+		internal override TResult Accept<TArg, TResult>( IWorksheetShapeVisitor<TArg, TResult> visitor, TArg argument = default( TArg ) )
+		{
+			return visitor.VisitWorksheetShapeGroup( this, argument );
+		}
+
 		/// <summary>
 		/// The shape of the group (at any depth) with the drawing id, and the collection that holds it; null when
 		/// there is none.

@@ -4,13 +4,30 @@ namespace Infragistics.Documents.Excel
 	/// A shape that shows text (the predefined shapes but lines).
 	/// </summary>
 	// Written from its callers (the worksheet detaching the text of its shapes, the .xlsx drawing part reading and
-	// writing the text body of a shape).
+	// writing the text body of a shape, the shapes made from a preset geometry, the save manager resolving the fonts of
+	// the text).
 	public abstract class WorksheetShapeWithText : WorksheetShape
 	{
 		private FormattedText text;
 
 		internal WorksheetShapeWithText()
 		{
+		}
+
+		internal WorksheetShapeWithText( bool initializeDefaults )
+			: base( initializeDefaults )
+		{
+		}
+
+		/// <summary>
+		/// Takes over the shape (see WorksheetShape), its text too when it has text.
+		/// </summary>
+		internal WorksheetShapeWithText( WorksheetShape shape )
+			: base( shape )
+		{
+			WorksheetShapeWithText shapeWithText = shape as WorksheetShapeWithText;
+			if ( shapeWithText != null )
+				this.text = shapeWithText.text;
 		}
 
 		/// <summary>
@@ -20,6 +37,20 @@ namespace Infragistics.Documents.Excel
 		{
 			get { return this.text; }
 			set { this.text = value; }
+		}
+
+		/// <summary>
+		/// The text of a shape is written with the shape style the .xlsx drawing writer gives shapes (its font
+		/// reference: the theme's minor font in the theme's first light colour): a font of the text that sets no name or
+		/// colour takes those.
+		/// </summary>
+		internal override void ResolveFontDefaults( WorkbookFontData font )
+		{
+			if ( font.Name == null && font.Workbook != null )
+				font.Name = font.Workbook.MinorFontName;
+
+			if ( font.ColorInfo == null )
+				font.ColorInfo = new WorkbookColorInfo( WorkbookThemeColorType.Light1 );
 		}
 	}
 }

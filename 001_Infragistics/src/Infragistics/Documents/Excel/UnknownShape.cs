@@ -1,0 +1,103 @@
+using Infragistics.Documents.Excel.Serialization.Excel2007;
+using Infragistics.Documents.OfficeOpenXml.Core;
+using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
+
+namespace Infragistics.Documents.Excel
+{
+	/// <summary>
+	/// A shape of a kind the object model does not make: it is kept as it was read and written back so.
+	/// </summary>
+	// Written from its callers (the .xlsx drawing reader for preset geometries without a predefined shape and custom
+	// geometries, the legacy (VML) drawing reader and writer, the form controls of the worksheet part, the save
+	// managers dropping what cannot be written back).
+	public class UnknownShape : WorksheetShapeWithText
+	{
+		#region Member Variables
+
+		private ShapeType? type2003;
+		private ST_ShapeType? type2007;
+		private object customGeometry2D;
+		private ILegacyShapeData shapeData2007;
+		private RoundTripControlData controlData2007;
+
+		#endregion // Member Variables
+
+		#region Constructors
+
+		internal UnknownShape()
+			: base( false )
+		{
+		}
+
+		/// <summary>
+		/// An unknown shape that takes over the shape (the legacy drawing reader found VML data for it).
+		/// </summary>
+		internal UnknownShape( WorksheetShape shape )
+			: base( shape )
+		{
+			this.type2003 = shape.Type2003;
+			this.type2007 = shape.Type2007;
+		}
+
+		#endregion // Constructors
+
+		#region Properties
+
+		/// <summary>
+		/// The custom geometry of the shape as read from an .xlsx drawing (written back as it was), or null.
+		/// </summary>
+		internal object CustomGeometry2D
+		{
+			get { return this.customGeometry2D; }
+			set { this.customGeometry2D = value; }
+		}
+
+		/// <summary>
+		/// The VML data of the shape read from a legacy drawing part (written back into it), or null.
+		/// </summary>
+		internal ILegacyShapeData ShapeData2007
+		{
+			get { return this.shapeData2007; }
+			set { this.shapeData2007 = value; }
+		}
+
+		/// <summary>
+		/// The control part of the shape (a form or ActiveX control of the worksheet), or null.
+		/// </summary>
+		internal RoundTripControlData ControlData2007
+		{
+			get { return this.controlData2007; }
+			set { this.controlData2007 = value; }
+		}
+
+		internal override ShapeType? Type2003
+		{
+			get { return this.type2003; }
+		}
+
+		internal override ST_ShapeType? Type2007
+		{
+			get { return this.type2007; }
+		}
+
+		#endregion // Properties
+
+		#region Methods
+
+		internal override TResult Accept<TArg, TResult>( IWorksheetShapeVisitor<TArg, TResult> visitor, TArg argument = default( TArg ) )
+		{
+			return visitor.VisitUnknownShape( this, argument );
+		}
+
+		/// <summary>
+		/// Sets the kind of the shape: its .xls shape type (null when none stands for it) and its preset geometry.
+		/// </summary>
+		internal void SetType( ShapeType? type2003, ST_ShapeType type2007 )
+		{
+			this.type2003 = type2003;
+			this.type2007 = type2007;
+		}
+
+		#endregion // Methods
+	}
+}
