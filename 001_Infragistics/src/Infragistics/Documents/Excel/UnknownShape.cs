@@ -19,6 +19,7 @@ namespace Infragistics.Documents.Excel
 		private object customGeometry2D;
 		private ILegacyShapeData shapeData2007;
 		private RoundTripControlData controlData2007;
+		private string classId;
 
 		#endregion // Member Variables
 
@@ -68,6 +69,23 @@ namespace Infragistics.Documents.Excel
 		{
 			get { return this.controlData2007; }
 			set { this.controlData2007 = value; }
+		}
+
+		/// <summary>
+		/// The name of the control (the control element's name attribute), or null.
+		/// </summary>
+		internal string ClassId
+		{
+			get { return this.classId; }
+			set { this.classId = value; }
+		}
+
+		/// <summary>
+		/// The drawing object id of the control (the control element's shapeId attribute): the shape's id.
+		/// </summary>
+		internal uint DrawingObjectId
+		{
+			get { return this.ShapeId; }
 		}
 
 		internal override ShapeType? Type2003
