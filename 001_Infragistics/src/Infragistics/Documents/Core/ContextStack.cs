@@ -56,6 +56,20 @@ namespace Infragistics.Documents.Core
 		}
 
 		/// <summary>
+		/// The innermost object that <paramref name="match"/> accepts, or null when there is none.
+		/// </summary>
+		public object Get(System.Func<object, bool> match)
+		{
+			for (int i = _items.Count - 1; i >= 0; i--)
+			{
+				if (match(_items[i]))
+					return _items[i];
+			}
+
+			return null;
+		}
+
+		/// <summary>
 		/// Removes the innermost occurrence of <paramref name="item"/>.
 		/// </summary>
 		public void Remove(object item)

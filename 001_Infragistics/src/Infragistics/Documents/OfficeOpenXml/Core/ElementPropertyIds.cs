@@ -622,5 +622,21 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		Diagonal,
 		Horizontal,
 		Vertical,
+
+		// DrawingML (docs-dml): the children of the group shape, text shape, table, colour mapping override and
+		// animation choice elements.
+		NvGrpSpPr,
+		GrpSpPr,
+		UseSpRect,
+		TblPr,
+		TblGrid,
+		Tr,
+		TableStyle,
+		TableStyleId,
+		MasterClrMapping,
+		OverrideClrMapping,
+		BldDgm,
+		BldChart,
+		Dgm,
 	}
 }

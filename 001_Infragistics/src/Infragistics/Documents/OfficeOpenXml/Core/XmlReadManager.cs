@@ -120,6 +120,32 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			}
 		}
 
+		/// <summary>
+		/// True when the innermost markup-compatibility branch that encloses the current element is an mc:Choice
+		/// (not the Fallback).
+		/// </summary>
+		public bool IsInAlternateContentChoice
+		{
+			get
+			{
+				for (int i = _openElements.Count - 1; i >= 0; i--)
+				{
+					ElementInfo element = _openElements[i];
+					if (element == _currentElement)
+						continue;
+
+					if (element.StrictName == NamespaceDefinitions.MarkupCompatibility2006.Choice)
+						return true;
+
+					if (element.StrictName == NamespaceDefinitions.MarkupCompatibility2006.Fallback ||
+						element.StrictName == NamespaceDefinitions.MarkupCompatibility2006.AlternateContent)
+						return false;
+				}
+
+				return false;
+			}
+		}
+
 		#endregion // Properties
 
 		#region Methods
@@ -137,6 +163,17 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			}
 
 			return false;
+		}
+
+		/// <summary>
+		/// The content of the mc:Choice being read cannot be used: the mc:AlternateContent element counts as having
+		/// no branch taken, so its next Choice whose namespaces are known, or else its Fallback, is read too.
+		/// </summary>
+		public void MarkCurrentAlternateContentChoiceUnsupported()
+		{
+			XmlPartManagerBase.AlternateContentState state = _partManager.ContextStack.Get<XmlPartManagerBase.AlternateContentState>();
+			if (state != null)
+				state.IsBranchTaken = false;
 		}
 
 		/// <summary>

@@ -1221,6 +1221,15 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 			ReadCT_TextFontAttributes(partManager, isForCT_TextFont ? (sbyte?)null : 1, out typefaceValue, out panoseValue, out pitchFamilyValue, out charsetValue);
 		}
 
+		/// <summary>
+		/// Any element of the CT_TextFont type (latin, ea, cs, sym, font, buFont, ...; 20.1.4.2.24), the current
+		/// one; in the text font's form an absent character set is null, otherwise 1, the schema's default.
+		/// </summary>
+		public static void ReadCT_TextFontElement(XmlPartManagerBase partManager, string strictElementName, out string typefaceValue, out ST_Panose panoseValue, out sbyte? pitchFamilyValue, out sbyte? charsetValue, bool isForCT_TextFont = false)
+		{
+			ReadCT_TextFontAttributes(partManager, isForCT_TextFont ? (sbyte?)null : 1, out typefaceValue, out panoseValue, out pitchFamilyValue, out charsetValue);
+		}
+
 		public static void WriteCsElement(XmlPartManagerBase partManager, string typefaceValue, ST_Panose panoseValue, sbyte? pitchFamilyValue, sbyte charsetValue)
 		{
 			WriteCT_TextFontElement(partManager, cs_Element, typefaceValue, panoseValue, pitchFamilyValue, charsetValue);

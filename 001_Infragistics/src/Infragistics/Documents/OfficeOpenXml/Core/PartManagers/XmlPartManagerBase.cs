@@ -318,7 +318,12 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 			return true;
 		}
 
-		private sealed class AlternateContentState
+		/// <summary>
+		/// Whether a branch of the mc:AlternateContent element was taken; the reader of a Choice whose content
+		/// turns out unsupported clears it (<see cref="XmlReadManager.MarkCurrentAlternateContentChoiceUnsupported"/>),
+		/// so that the next Choice or the Fallback is read.
+		/// </summary>
+		internal sealed class AlternateContentState
 		{
 			public bool IsBranchTaken;
 		}
