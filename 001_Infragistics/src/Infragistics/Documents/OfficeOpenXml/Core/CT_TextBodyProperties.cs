@@ -27,5 +27,14 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		public bool? ForceAntiAlias { get; set; }
 		public bool? TextUpright { get; set; }
 		public bool? CompatibleLineSpacing { get; set; }
+
+		/// <summary>
+		/// The body properties a text keeps from the file it was loaded from, or new (all attributes absent) for
+		/// a text that has none.
+		/// </summary>
+		public static CT_TextBodyProperties GetOrCreate(CT_TextBodyProperties properties)
+		{
+			return properties ?? new CT_TextBodyProperties();
+		}
 	}
 }

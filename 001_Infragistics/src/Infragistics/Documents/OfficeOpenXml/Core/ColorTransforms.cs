@@ -4,7 +4,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 	/// A transform applied to a DrawingML color (ECMA-376 Part 1, 20.1.2.3, EG_ColorTransform): each
 	/// kind is its own class, visited through <see cref="IEG_ColorTransformVisitor{TArg, TResult}"/>.
 	/// </summary>
-	internal abstract class ColorTransformBase
+	internal abstract class ColorTransformBase : IEG_ColorTransform
 	{
 		public abstract TResult Accept<TArg, TResult>(IEG_ColorTransformVisitor<TArg, TResult> visitor, TArg argument);
 	}

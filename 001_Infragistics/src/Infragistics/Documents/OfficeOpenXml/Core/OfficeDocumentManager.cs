@@ -154,6 +154,9 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			this.RegisterNamespace(DrawingMLMain.Instance);
 			this.RegisterNamespace(DrawingMLChart.Instance);
 			this.RegisterNamespace(Drawing2010Slicer.Instance);
+			// The Office 2010 DrawingML namespace: an mc:Choice that requires it (a slicer's graphic frame) is read,
+			// and its Fallback when the drawing reader marks the choice unsupported.
+			this.RegisterNamespace(Drawing2010Main.Instance);
 			// The document properties parts (docProps/app.xml names its elements by the transitional URI).
 			this.RegisterNamespace(OfficeDocumentExtendedProperties.Instance);
 		}

@@ -3807,6 +3807,14 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
       }
     }
 
+    /// <summary>
+    /// The form the drawing part managers call, with their own type: the same callbacks.
+    /// </summary>
+    public static void RegisterLoadCallbacks<TPartManager>(TPartManager partManager) where TPartManager : XmlPartManagerBase
+    {
+      RegisterLoadCallbacks((XmlPartManagerBase)partManager);
+    }
+
     #endregion // RegisterLoadCallbacks
   }
 }
