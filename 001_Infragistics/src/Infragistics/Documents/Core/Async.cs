@@ -54,7 +54,7 @@ namespace Infragistics.Documents.Core
 		/// The specified <paramref name="itemAction"/> is invoked each iteration with the next available item in the <paramref name="collection"/> and returns true while the current slice may go on.
 		/// If the specified <paramref name="itemAction"/> returns false, the rest of the loop is performed in a subsequent iteration of the scheduler pump.
 		/// </summary>
-		public static WorkItem ForEachSlice<T>(IEnumerable<T> collection, Func<T, bool> itemAction)
+		public static WorkItem ForEachSlice<T>(this IEnumerable<T> collection, Func<T, bool> itemAction)
 		{
 			return new ForEachSliceHelper<T>(collection.GetEnumerator(), itemAction).Execute();
 		}

@@ -11,7 +11,7 @@ namespace Infragistics.Documents.Core
 	/// <summary>
 	/// Helpers shared by the Core and Office Open XML parts of the library.
 	/// </summary>
-	internal static class Utilities
+	internal static partial class Utilities
 	{
 		/// <summary>
 		/// The system's ANSI code page.

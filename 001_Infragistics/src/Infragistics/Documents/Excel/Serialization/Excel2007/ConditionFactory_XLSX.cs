@@ -346,7 +346,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
             // The icon set type and the percentile, reverse and show-value flags are read through
             // .Value, so Resolve has to fill each of them in.
-            FormatConditionIconSet iconSet = wrapper.Type.Value.ToFormatConditionIconSet();
+            FormatConditionIconSet iconSet = Utilities.ToFormatConditionIconSet(wrapper.Type.Value);
 
             IconSetConditionalFormat toReturn = new IconSetConditionalFormat( rule.Regions, iconSet );
 

@@ -470,7 +470,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             // The conditions in the worksheet have to be in the same order as in the exported file.
             // There was an issue with XLSX where the conditions loaded out of order since they're loaded
             // into a Dictionary so the index doesn't increase the way it should. Now we sort them by the priority.
-            Utilities.SortMergeGeneric(list, new ConditionSortContextComparer());
+            Infragistics.Documents.Core.Utilities.SortMergeGeneric(list, new ConditionSortContextComparer());
 
             // Priorities ascend after the sort. For example, rules with priorities 3, 1, 2 reach
             // the worksheet as 1, 2, 3.

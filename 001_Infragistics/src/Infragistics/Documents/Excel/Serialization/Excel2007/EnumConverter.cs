@@ -139,7 +139,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         /// Maps an optional file time period to the object model; a missing value or an unlisted
         /// period both yield Today.
         /// </summary>
-        public static FormatConditionTimePeriod ToFormatConditionTimePeriod(ST_TimePeriod? value)
+        public static FormatConditionTimePeriod ToFormatConditionTimePeriod(this ST_TimePeriod? value)
         {
             var timePeroid = FormatConditionTimePeriod.Today;
             if (value != null)
@@ -389,7 +389,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         /// <summary>
         /// Any direction other than the two explicit ones, including context, maps to Context.
         /// </summary>
-        public static DataBarDirection ToDataBarDirection(ST_DataBarDirection value)
+        public static DataBarDirection ToDataBarDirection(this ST_DataBarDirection value)
         {
             switch (value)
             {
@@ -417,7 +417,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         /// <summary>
         /// Any axis position other than middle and none, including automatic, maps to Automatic.
         /// </summary>
-        public static DataBarAxisPosition ToDataBarAxisPosition(ST_DataBarAxisPosition value)
+        public static DataBarAxisPosition ToDataBarAxisPosition(this ST_DataBarAxisPosition value)
         {
             switch (value)
             {
@@ -449,7 +449,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         /// The file format stores only a gradient flag, so fill type is limited to Gradient or
         /// SolidColor on read.
         /// </summary>
-        public static DataBarFillType ToDataBarFillType(bool hasGradient)
+        public static DataBarFillType ToDataBarFillType(this bool hasGradient)
         {
             return hasGradient ? DataBarFillType.Gradient : DataBarFillType.SolidColor;
         }

@@ -35,7 +35,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
         /// <param name="context"></param>
         public override Infragistics.Documents.Core.WorkItem Save(Object context)
         {
-            Infragistics.Documents.Core.RoundTripControlData controlData = context as Infragistics.Documents.Core.RoundTripControlData;
+            Infragistics.Documents.OfficeOpenXml.Core.PartManagers.RoundTripControlData controlData = context as Infragistics.Documents.OfficeOpenXml.Core.PartManagers.RoundTripControlData;
             // Contexts that are not RoundTripControlData produce no output for this part.
             if (controlData == null)
                 return null;

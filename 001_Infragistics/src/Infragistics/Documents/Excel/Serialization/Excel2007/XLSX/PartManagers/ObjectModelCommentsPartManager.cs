@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Infragistics.Documents.Core;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {

@@ -13,7 +13,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
     internal sealed class ObjectModelMacroEnabledTemplatePartManager : ObjectModelWorkbookPartManagerBase {
         public override string ContentType {
             get {
-                return this.MacroEnabledTemplateContentTypeValue;
+                return MacroEnabledTemplateContentTypeValue;
             }
         }
         public static readonly ObjectModelMacroEnabledTemplatePartManager Instance = new ObjectModelMacroEnabledTemplatePartManager();

@@ -13,7 +13,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
     internal sealed class ObjectModelMacroEnabledWorkbookPartManager : ObjectModelWorkbookPartManagerBase {
         public override string ContentType {
             get {
-                return this.MacroEnabledWorkbookContentTypeValue;
+                return MacroEnabledWorkbookContentTypeValue;
             }
         }
         public static readonly ObjectModelMacroEnabledWorkbookPartManager Instance = new ObjectModelMacroEnabledWorkbookPartManager();

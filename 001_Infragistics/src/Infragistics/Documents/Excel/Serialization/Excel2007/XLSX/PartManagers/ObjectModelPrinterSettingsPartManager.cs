@@ -13,7 +13,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 		public override string ContentType {
 			// Reports the content type Excel itself uses for this part rather than the base
 			// default.
-			get { return this.ContentTypeValueInExcel; }
+			get { return ContentTypeValueInExcel; }
 		}
 	}
 }

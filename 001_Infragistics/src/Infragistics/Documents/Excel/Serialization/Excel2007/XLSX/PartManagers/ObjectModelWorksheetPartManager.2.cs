@@ -55,7 +55,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // processed. Filter columns, sort state and similar children can then attach to the
             // auto filter that the first call set up.
             this.RegisterOnElementLoadedCallback(StrictMainNamespacePrefix + "autoFilter", LoadAutoFilterElement, true);
-            this.RegisterOnChildrenLoadedCallback(StrictMainNamespacePrefix + "autoFilter", this.LoadAutoFilterEndElement, true);
+            this.RegisterOnChildrenLoadedCallback(StrictMainNamespacePrefix + "autoFilter", LoadAutoFilterEndElement, true);
 
             #endregion // autoFilter
 
@@ -104,7 +104,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // The end callback runs only after all "cfRule" children have been read. Work that
             // needs the complete set of rules for this conditional formatting belongs there, not
             // in the start handler.
-            this.RegisterOnChildrenLoadedCallback(StrictMainNamespacePrefix + "conditionalFormatting", this.LoadConditionalFormattingEndElement, true);
+            this.RegisterOnChildrenLoadedCallback(StrictMainNamespacePrefix + "conditionalFormatting", LoadConditionalFormattingEndElement, true);
 
             #endregion // conditionalFormatting
 
@@ -113,7 +113,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             this.RegisterOnElementLoadedCallback(StrictMainNamespacePrefix + "cfRule", LoadCfRuleElement, true);
             // The rule's end handler runs after its child elements ("formula", "cfvo", "color",
             // "dxf" and the others registered below) have all been loaded.
-            this.RegisterOnChildrenLoadedCallback(StrictMainNamespacePrefix + "cfRule", this.LoadCfRuleEndElement, true);
+            this.RegisterOnChildrenLoadedCallback(StrictMainNamespacePrefix + "cfRule", LoadCfRuleEndElement, true);
 
             #endregion // cfRule
 
@@ -121,7 +121,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             // This "formula" is the child of a conditional format rule. The cell formula is the
             // separate "f" element, registered further down.
-            this.RegisterOnElementLoadedCallback(StrictMainNamespacePrefix + "formula", this.LoadFormulaElement, true);
+            this.RegisterOnElementLoadedCallback(StrictMainNamespacePrefix + "formula", LoadFormulaElement, true);
 
             #endregion // formula
 
@@ -198,7 +198,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             #region protection
 
-            this.RegisterOnElementLoadedCallback(StrictMainNamespacePrefix + "protection", this.LoadProtectionElement, true);
+            this.RegisterOnElementLoadedCallback(StrictMainNamespacePrefix + "protection", LoadProtectionElement, true);
 
             #endregion // protection
 
@@ -312,8 +312,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // This is the extension-list rule, not the main "cfRule". It has its own start and end
             // handlers, and its end handler runs after its "cfvo", "dxf" and color children are
             // loaded.
-            this.RegisterOnElementLoadedCallback(SpreadsheetML2009NamespacePrefix + "cfRule", this.LoadCfRuleElement2009, true);
-            this.RegisterOnChildrenLoadedCallback(SpreadsheetML2009NamespacePrefix + "cfRule", this.LoadCfRuleEndElement2009, true);
+            this.RegisterOnElementLoadedCallback(SpreadsheetML2009NamespacePrefix + "cfRule", LoadCfRuleElement2009, true);
+            this.RegisterOnChildrenLoadedCallback(SpreadsheetML2009NamespacePrefix + "cfRule", LoadCfRuleEndElement2009, true);
 
             #endregion // cfRule/2009 -- This is the one in the extLst
 
@@ -334,7 +334,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             this.RegisterOnElementLoadedCallback(SpreadsheetML2009NamespacePrefix + "cfvo", LoadCfvoElement2009, true);
             // The 2009 "cfvo" needs an end handler, unlike the main one. Its value can come from a
             // child element, which is only available once the children have been read.
-            this.RegisterOnChildrenLoadedCallback(SpreadsheetML2009NamespacePrefix + "cfvo", this.LoadCfvoEndElement2009, true);
+            this.RegisterOnChildrenLoadedCallback(SpreadsheetML2009NamespacePrefix + "cfvo", LoadCfvoEndElement2009, true);
 
             #endregion // cfvo/2009
 
@@ -392,16 +392,16 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             // The end handler for the 2009 "conditionalFormatting", whose start handler is
             // registered above.
-            this.RegisterOnChildrenLoadedCallback(SpreadsheetML2009NamespacePrefix + "conditionalFormatting", this.LoadConditionalFormattingEndElement2009, true);
+            this.RegisterOnChildrenLoadedCallback(SpreadsheetML2009NamespacePrefix + "conditionalFormatting", LoadConditionalFormattingEndElement2009, true);
 
             #endregion // conditionalFormatting/2009
 
             #region dxf/2009
 
-            this.RegisterOnElementLoadedCallback(SpreadsheetML2009NamespacePrefix + "dxf", this.LoadDxfElement2009, true);
+            this.RegisterOnElementLoadedCallback(SpreadsheetML2009NamespacePrefix + "dxf", LoadDxfElement2009, true);
             // The 2009 "dxf" is closed by an end handler, so the formatting children registered
             // above are collected before the format is used.
-            this.RegisterOnChildrenLoadedCallback(SpreadsheetML2009NamespacePrefix + "dxf", this.LoadDxfEndElement2009, true);
+            this.RegisterOnChildrenLoadedCallback(SpreadsheetML2009NamespacePrefix + "dxf", LoadDxfEndElement2009, true);
 
             #endregion // dxf/2009
 
@@ -523,7 +523,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // The filter column start handler is the table part manager's, but the end handler is
             // this class's own. Finishing a column for a worksheet auto filter therefore follows
             // worksheet-specific steps.
-            this.RegisterOnChildrenLoadedCallback(StrictMainNamespacePrefix + "filterColumn", this.LoadFilterColumnEndElement, true);
+            this.RegisterOnChildrenLoadedCallback(StrictMainNamespacePrefix + "filterColumn", LoadFilterColumnEndElement, true);
 
             #endregion // filterColumn
 
@@ -573,7 +573,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             this.RegisterOnElementLoadedCallback(StrictMainNamespacePrefix + "is", LoadIsElement, true);
             // An inline string ("is") collects its text children before its end handler runs.
-            this.RegisterOnChildrenLoadedCallback(StrictMainNamespacePrefix + "is", this.LoadIsEndElement, true);
+            this.RegisterOnChildrenLoadedCallback(StrictMainNamespacePrefix + "is", LoadIsEndElement, true);
 
             #endregion // is
 

@@ -868,7 +868,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                     {
                         legacyShapesInCurrentWorksheet.Add(unknownShape);
 
-                        ControlData2007 controlData = unknownShape.ControlData2007;
+                        RoundTripControlData controlData = unknownShape.ControlData2007;
                         if (controlData != null && controlData.ContentType == "application/vnd.ms-office.activeX+xml")
                             controlShapesInCurrentWorksheet.Add(unknownShape);
                     }

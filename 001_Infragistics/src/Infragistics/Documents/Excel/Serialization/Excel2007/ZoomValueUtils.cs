@@ -1,0 +1,16 @@
+namespace Infragistics.Documents.Excel.Serialization.Excel2007
+{
+	// Written from its caller (the .xlsx writer of a custom view's sheet view, customSheetView@scale).
+	internal static class ZoomValueUtils
+	{
+		/// <summary>
+		/// The zoom percentage a file takes for the magnification of a view: 10 to 400 (ECMA-376 Part 1, 18.3.1.25
+		/// scale); a magnification never set (0) is 100.
+		/// </summary>
+		internal static int GetZoomPercent( int magnification )
+		{
+			Utilities.EnsureMagnificationIsValid( ref magnification );
+			return magnification;
+		}
+	}
+}
