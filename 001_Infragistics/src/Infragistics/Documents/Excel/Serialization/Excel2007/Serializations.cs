@@ -16,12 +16,12 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 		public Worksheet Worksheet { get; private set; }
 
-		public static void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XLSX.DML.CT_StyleMatrix fmtScheme)
+		public static void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, Serialization.XLSX.DML.CT_StyleMatrix fmtScheme)
 		{
 			XmlWriteManager writer = partManager.XmlWriteManager;
 			// The format scheme element is written in the DrawingML main namespace through the
 			// part manager's writer.
-			XLSX.DML.DMLExtensions.Save(fmtScheme, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/fmtScheme");
+			Serialization.XLSX.DML.DMLExtensions.Save(fmtScheme, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/fmtScheme");
 		}
 	}
 

@@ -111,7 +111,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                 // The count attribute matches the number of tableParts written below; nothing is
                 // written for a sheet without tables.
                 SpreadsheetMLMain.WriteTablePartsElement(this, new uint?((uint) this._worksheet.Tables.Count));
-                this._worksheet.Tables.ForEach(new Action<WorksheetTable>(this.SaveTablePartElement));
+                Excel.Utilities.ForEach(this._worksheet.Tables, new Action<WorksheetTable>(this.SaveTablePartElement));
                 base.XmlWriteManager.WriteEndElement();
             }
         }
@@ -196,7 +196,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // Sheet data may complete asynchronously, so every later element is chained after it,
             // and the final call closes the worksheet element last.
             return this.SaveSheetDataElement(saveManager)
-                .Then(() => { this.SavePageMarginsElement(); })
+                .Then(() => { SavePageMarginsElement(this, this._worksheet.PrintOptions); })
                 .Then(() => this.SaveControlsElement())
                 .Then(() => { this.SaveTablePartsElement(); })
                 .Then(() => this.SaveExtLstElement(saveManager, dataValidations3d))
