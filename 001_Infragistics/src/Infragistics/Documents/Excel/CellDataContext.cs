@@ -131,7 +131,7 @@ namespace Infragistics.Documents.Excel
 			if (this.cellBlock.DoesCellUseCalculations(dataType, this.cellValue))
 				return this.cellBlock.GetCalculatedValue(row, this.columnIndex, true);
 
-			object val = this.cellBlock.GetCellValueRaw(row, this.columnIndex, (WorkbookSaveManager)null, dataType, cellValue);
+			object val = this.cellBlock.GetCellValueRaw(row, this.columnIndex, dataType, cellValue);
 
 			// Stored string wrappers are unwrapped to plain string values.
 			StringElement se = val as StringElement;
@@ -156,7 +156,7 @@ namespace Infragistics.Documents.Excel
 			if (WorksheetCellBlock.DataType.None == dataType || this.cellBlock == null)
 				return null;
 
-			return this.cellBlock.GetCellValueRaw(row, this.columnIndex, (WorkbookSaveManager)null, dataType, cellValue);
+			return this.cellBlock.GetCellValueRaw(row, this.columnIndex, dataType, cellValue);
 		}
 
 		#region Caching

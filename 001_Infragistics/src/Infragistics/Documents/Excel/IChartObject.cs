@@ -4,13 +4,9 @@ namespace Infragistics.Documents.Excel
 {
 	// Written from its implementations (WorksheetChart's explicit members, the chart parts' *Impl members) and its
 	// callers (the shape collection's shift of cells, the chart parts reporting a change): an object of a chart.
-	internal interface IChartObject
+	// The chart the object belongs to stands in IChartObject.Charts.cs (it names WorksheetChart, the chart stage).
+	internal partial interface IChartObject
 	{
-		/// <summary>
-		/// The chart the object belongs to.
-		/// </summary>
-		WorksheetChart Chart { get; }
-
 		/// <summary>
 		/// Whether a formula of the object refers to a cell of the region of the worksheet.
 		/// </summary>

@@ -1,5 +1,4 @@
 using Infragistics.Documents;
-using Infragistics.Documents.Excel.Serialization.BIFF8;
 
 namespace Infragistics.Documents.Excel
 {

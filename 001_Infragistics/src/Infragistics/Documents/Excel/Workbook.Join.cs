@@ -99,5 +99,15 @@ namespace Infragistics.Documents.Excel
 				this.PreventUndoUnitCreation = oldPreventUndoUnitCreation;
 			}
 		}
+
+		/// <summary>
+		/// A conditional format over the region changed (its rule, its format or a value in its region): the owner of
+		/// the workbook is told, as it is of a changed cell value.
+		/// </summary>
+		internal void OnConditonalFormatChanged( WorksheetRegion region )
+		{
+			if ( this.owner != null )
+				this.owner.OnConditionalFormatChange( region );
+		}
 	}
 }

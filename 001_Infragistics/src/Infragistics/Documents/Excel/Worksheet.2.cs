@@ -1,7 +1,5 @@
 using Infragistics.Documents.Core;
 using Infragistics.Documents.Excel.Serialization;
-using Infragistics.Documents.Excel.Serialization.BIFF8;
-using Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -43,17 +43,9 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
-		/// The value of the cell as it is stored.
-		/// </summary>
-		internal object GetCellValueRaw( WorksheetRow row, short columnIndex, WorkbookSaveManager saveManager )
-		{
-			return this.GetValue( columnIndex );
-		}
-
-		/// <summary>
 		/// The value a data type and cell value of the block stand for (as CellDataContext keeps them).
 		/// </summary>
-		internal object GetCellValueRaw( WorksheetRow row, short columnIndex, WorkbookSaveManager saveManager, DataType dataType, CellValue cellValue )
+		internal object GetCellValueRaw( WorksheetRow row, short columnIndex, DataType dataType, CellValue cellValue )
 		{
 			return WorksheetCellBlock.GetValue( dataType, cellValue );
 		}

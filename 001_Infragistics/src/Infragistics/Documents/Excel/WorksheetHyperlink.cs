@@ -15,7 +15,7 @@ namespace Infragistics.Documents.Excel
 	/// <seealso cref="Worksheet"/>
 	/// <seealso cref="Worksheet.Hyperlinks"/>
 	/// <seealso cref="WorksheetHyperlinkCollection"/>
-	public sealed class WorksheetHyperlink : IChangeInfoContext, IWorkbookProvider, ISheetProvider
+	public sealed partial class WorksheetHyperlink : IChangeInfoContext, IWorkbookProvider, ISheetProvider
 	{
 
 
@@ -214,6 +214,9 @@ namespace Infragistics.Documents.Excel
 		#endregion // Base Class Overrides
 
 		#region Methods
+
+		// Implemented in WorksheetHyperlink.Xlsx.cs, which joins with the load managers.
+		partial void ResolveInvalidTargetLocation();
 
 		#region ApplyToSourceRange
 
@@ -950,18 +953,8 @@ namespace Infragistics.Documents.Excel
 		{
 			get
 			{
-				// A target whose location could not be resolved is combined again with the
-				// workbook each time it is read, and is replaced once that gives a different
-				// object.
-				if (this.IsInvalidTargetLocation && _worksheet != null && _worksheet.Workbook != null)
-				{
-					string target = _target as string;
-
-					object newTarget = WorkbookLoadManager.CombineHyperlinkTargetAndLocation(_worksheet.Workbook, null, target);
-
-					if (_target != newTarget)
-						this.Target = newTarget;
-				}
+				// A target whose location could not be resolved (WorksheetHyperlink.Xlsx.cs).
+				this.ResolveInvalidTargetLocation();
 
 				return _target;
 			}

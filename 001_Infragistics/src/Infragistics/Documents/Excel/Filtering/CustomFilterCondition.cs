@@ -16,7 +16,7 @@ namespace Infragistics.Documents.Excel.Filtering
 	/// <summary>
 	/// A condition of a custom filter: an operator and the value the cells are compared with.
 	/// </summary>
-	public class CustomFilterCondition
+	public partial class CustomFilterCondition
 	{
 		#region Member Variables
 
@@ -47,21 +47,6 @@ namespace Infragistics.Documents.Excel.Filtering
 				return null;
 
 			return new CustomFilterCondition(filterOperator, value);
-		}
-
-		/// <summary>
-		/// The operator and the value the customFilter element is written with (a date as its serial number).
-		/// </summary>
-		internal void GetSaveValues(WorkbookSaveManagerExcel2007 saveManager, out ST_FilterOperator filterOperator, out object value)
-		{
-			filterOperator = _operator;
-			value = _value;
-			if (_value is DateTime)
-			{
-				double? serial = ExcelCalcValue.DateTimeToExcelDate(saveManager != null ? saveManager.Workbook : null, (DateTime)_value);
-				if (serial.HasValue)
-					value = serial.Value;
-			}
 		}
 
 		internal bool HasSameData(CustomFilterCondition other)

@@ -13,7 +13,7 @@ namespace Infragistics.Documents.Excel.Filtering
 	/// <summary>
 	/// The base of the filters whose criteria depend on the data or the current date.
 	/// </summary>
-	public abstract class DynamicValuesFilter : Filter
+	public abstract partial class DynamicValuesFilter : Filter
 	{
 		#region Constructor
 
@@ -34,23 +34,6 @@ namespace Infragistics.Documents.Excel.Filtering
 		#endregion // Properties
 
 		#region Methods
-
-		/// <summary>
-		/// The filter of a dynamicFilter element of a transitional file, whose dates are serial numbers of the loaded
-		/// workbook's date system.
-		/// </summary>
-		internal static DynamicValuesFilter CreateDynamicValuesFilter(WorkbookLoadManagerExcel2007 loadManager, IFilterable owner, ST_DynamicFilterType type, double? val, double? maxVal)
-		{
-			Workbook workbook = loadManager != null ? loadManager.Workbook : null;
-			DateTime? valDate = null;
-			DateTime? maxValDate = null;
-			if (val.HasValue)
-				valDate = ExcelCalcValue.ExcelDateToDateTime(workbook, val.Value);
-			if (maxVal.HasValue)
-				maxValDate = ExcelCalcValue.ExcelDateToDateTime(workbook, maxVal.Value);
-
-			return CreateDynamicValuesFilter(owner, type, val, valDate, maxValDate);
-		}
 
 		/// <summary>
 		/// The filter of a dynamicFilter element: val is the average an average filter was last applied with,

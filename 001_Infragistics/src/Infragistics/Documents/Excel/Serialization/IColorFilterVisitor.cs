@@ -3,8 +3,6 @@ using Infragistics.Documents.Excel.Charts;
 using Infragistics.Documents.Excel.Filtering;
 using Infragistics.Documents.Excel.FormulaUtilities;
 using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
-using Infragistics.Documents.Excel.Serialization.BIFF8;
-using Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords;
 using Infragistics.Documents.Excel.Sorting;
 using System;
 using System.Collections;

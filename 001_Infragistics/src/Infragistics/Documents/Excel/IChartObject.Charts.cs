@@ -1,0 +1,11 @@
+namespace Infragistics.Documents.Excel
+{
+	// The member of IChartObject that names the chart model (WorksheetChart); it joins with the chart stage.
+	internal partial interface IChartObject
+	{
+		/// <summary>
+		/// The chart the object belongs to.
+		/// </summary>
+		WorksheetChart Chart { get; }
+	}
+}
