@@ -3,7 +3,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The page breaks between rows of a worksheet's print options.
 	/// </summary>
-	public class HorizontalPageBreakCollection : PageBreakCollection<HorizontalPageBreak>
+	public partial class HorizontalPageBreakCollection : PageBreakCollection<HorizontalPageBreak>
 	{
 		internal HorizontalPageBreakCollection()
 		{

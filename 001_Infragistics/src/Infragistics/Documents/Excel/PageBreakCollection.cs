@@ -8,7 +8,7 @@ namespace Infragistics.Documents.Excel
 	/// <see cref="PageBreak.Id"/>.
 	/// </summary>
 	// Written from its callers (the .xlsx and .xls load and save of breaks, the worksheet's shift of cells).
-	public abstract class PageBreakCollection<T> : IEnumerable<T> where T : PageBreak
+	public abstract partial class PageBreakCollection<T> : IEnumerable<T> where T : PageBreak
 	{
 		private readonly List<T> breaks = new List<T>();
 

@@ -3,7 +3,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The page breaks between columns of a worksheet's print options.
 	/// </summary>
-	public class VerticalPageBreakCollection : PageBreakCollection<VerticalPageBreak>
+	public partial class VerticalPageBreakCollection : PageBreakCollection<VerticalPageBreak>
 	{
 		internal VerticalPageBreakCollection()
 		{

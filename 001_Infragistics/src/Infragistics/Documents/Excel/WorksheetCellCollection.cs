@@ -8,7 +8,7 @@ namespace Infragistics.Documents.Excel
 	/// The cells of a <see cref="WorksheetRow"/>. The indexer gives the cell of any column; enumerating gives
 	/// the cells that hold a value, in column order.
 	/// </summary>
-	public class WorksheetCellCollection : IEnumerable<WorksheetCell>
+	public partial class WorksheetCellCollection : IEnumerable<WorksheetCell>
 	{
 		private readonly WorksheetRow row;
 

@@ -14,7 +14,7 @@ namespace Infragistics.Documents.Excel.Filtering
 	{
 		#region Member Variables
 
-		private readonly IFilterable _owner;
+		private IFilterable _owner;
 
 		#endregion // Member Variables
 
@@ -40,6 +40,14 @@ namespace Infragistics.Documents.Excel.Filtering
 		#endregion // Properties
 
 		#region Methods
+
+		/// <summary>
+		/// Places the filter in its owner (the load managers make a filter before the column it belongs to).
+		/// </summary>
+		internal void SetOwner(IFilterable owner)
+		{
+			_owner = owner;
+		}
 
 		/// <summary>
 		/// Whether the other filter is of the same kind with the same settings.

@@ -13,7 +13,7 @@ namespace Infragistics.Documents.Excel.Sorting
 	/// <summary>
 	/// A sort condition that orders the cells by whether they have a fill.
 	/// </summary>
-	public class FillSortCondition : SortCondition, IColorSortCondition
+	public partial class FillSortCondition : SortCondition, IColorSortCondition
 	{
 		private readonly CellFill fill;
 
@@ -38,26 +38,6 @@ namespace Infragistics.Documents.Excel.Sorting
 		internal override ST_SortBy SortByValue
 		{
 			get { return ST_SortBy.cellColor; }
-		}
-
-		/// <summary>
-		/// The condition of a sortCondition element: the fill of the differential format with the id.
-		/// </summary>
-		internal static FillSortCondition CreateFillSortCondition( WorkbookLoadManager loadManager, uint? dxfId, SortDirection sortDirection )
-		{
-			WorksheetCellFormatData dxf = FillSortCondition.GetDxf( loadManager, dxfId );
-			return dxf != null && dxf.Fill != null ? new FillSortCondition( dxf.Fill, sortDirection ) : null;
-		}
-
-		/// <summary>
-		/// The differential format a file's sort condition names by its id (null for none or an id out of range).
-		/// </summary>
-		internal static WorksheetCellFormatData GetDxf( WorkbookLoadManager loadManager, uint? dxfId )
-		{
-			if ( dxfId.HasValue == false || loadManager.Dxfs.Count <= dxfId.Value )
-				return null;
-
-			return loadManager.Dxfs[ (int)dxfId.Value ];
 		}
 
 		internal override int CompareCells( WorksheetRow rowX, short columnX, WorksheetRow rowY, short columnY, CultureInfo culture, bool caseSensitive )

@@ -13,7 +13,7 @@ namespace Infragistics.Documents.Excel.Sorting
 	/// <summary>
 	/// A sort condition that orders the cells by whether their font has a colour.
 	/// </summary>
-	public class FontColorSortCondition : SortCondition, IColorSortCondition
+	public partial class FontColorSortCondition : SortCondition, IColorSortCondition
 	{
 		private readonly WorkbookColorInfo fontColorInfo;
 
@@ -38,16 +38,6 @@ namespace Infragistics.Documents.Excel.Sorting
 		internal override ST_SortBy SortByValue
 		{
 			get { return ST_SortBy.fontColor; }
-		}
-
-		/// <summary>
-		/// The condition of a sortCondition element: the font colour of the differential format with the id.
-		/// </summary>
-		internal static FontColorSortCondition CreateFontColorSortCondition( WorkbookLoadManager loadManager, uint? dxfId, SortDirection sortDirection )
-		{
-			WorksheetCellFormatData dxf = FillSortCondition.GetDxf( loadManager, dxfId );
-			WorkbookColorInfo colorInfo = dxf != null ? dxf.Font.ColorInfo : null;
-			return colorInfo != null ? new FontColorSortCondition( colorInfo, sortDirection ) : null;
 		}
 
 		internal override int CompareCells( WorksheetRow rowX, short columnX, WorksheetRow rowY, short columnY, CultureInfo culture, bool caseSensitive )
