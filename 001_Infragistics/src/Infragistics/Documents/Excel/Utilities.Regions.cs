@@ -81,7 +81,7 @@ namespace Infragistics.Documents.Excel
 			bool hasOrigin = originRow != null && 0 <= originColumnIndex;
 
 			FormulaParseException exception;
-			Formula formula = FormulaParser.ParseFormula( text, cellReferenceMode, FormulaType.Formula, format, culture, null,
+			Formula formula = FormulaParser.ParseFormula( Utilities.ToFormulaText( text ), cellReferenceMode, FormulaType.Formula, format, culture, null,
 				hasOrigin ? originRow.Index : 0, hasOrigin ? originColumnIndex : 0, out exception );
 
 			if ( formula == null || formula.PostfixTokenList == null || formula.PostfixTokenList.Length != 1 )
@@ -95,6 +95,13 @@ namespace Infragistics.Documents.Excel
 				return null;
 
 			return reference;
+		}
+
+		// The formula parser reads formula text, which starts with an equals sign; an address (A1:B3, Sheet1!A1, as the
+		// worksheet's API and the files give it) is read as the formula of that reference.
+		private static string ToFormulaText( string text )
+		{
+			return text.StartsWith( "=", StringComparison.Ordinal ) ? text : "=" + text;
 		}
 
 		#endregion // ParseRegionAddress
@@ -133,7 +140,7 @@ namespace Infragistics.Documents.Excel
 			FormulaContext context = new FormulaContext( sheet, rowIndex, columnIndex, format, formula, culture, cellReferenceMode );
 
 			FormulaParseException exception;
-			if ( FormulaParser.ParseFormula( text, formulaType, context, out exception ) == null )
+			if ( FormulaParser.ParseFormula( Utilities.ToFormulaText( text ), formulaType, context, out exception ) == null )
 				return null;
 
 			foreach ( FormulaToken token in formula.PostfixTokenList )
