@@ -44,6 +44,24 @@ namespace Infragistics.Documents.Excel
         }
 
         #endregion // AddDirect
+
+        #region OnElementAdded/OnElementRemoved
+
+        // A cell format based on a style is a user of the style while it is in the cache (a built-in style is saved
+        // while formats use it).
+        internal override void OnElementAdded(WorksheetCellFormatData element)
+        {
+            base.OnElementAdded(element);
+            element.OnAddedToCellFormats();
+        }
+
+        internal override void OnElementRemoved(WorksheetCellFormatData element)
+        {
+            base.OnElementRemoved(element);
+            element.OnRemovedFromCellFormats();
+        }
+
+        #endregion // OnElementAdded/OnElementRemoved
     }
 
     #endregion

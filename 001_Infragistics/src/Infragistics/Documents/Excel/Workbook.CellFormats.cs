@@ -20,32 +20,15 @@ namespace Infragistics.Documents.Excel
 
 		#region Member Variables
 
-		// Styles.cs (WorksheetCellFormatCollection, a GenericCachedCollectionEx<WorksheetCellFormatData> with
-		// AddDirect) waits for the rest of the style model; this field takes that type when it joins.
-		private GenericCachedCollectionEx<WorksheetCellFormatData> cellFormats;
+		// The cell formats (CellFormats) stand in Workbook.CellFormatCollection.cs: the type of Styles.cs
+		// (WorksheetCellFormatCollection), which joins with the worksheet step (Workbook.CellFormatCollection.Interim.cs
+		// until then).
 		private GenericCachedCollectionEx<WorksheetCellFormatData> differentialCellFormats;
 		private WorkbookFormatCollection formats;
 
 		#endregion // Member Variables
 
 		#region Properties
-
-		/// <summary>
-		/// The cell formats of the workbook, each distinct format once; the default element is the empty format.
-		/// </summary>
-		internal GenericCachedCollectionEx<WorksheetCellFormatData> CellFormats
-		{
-			get
-			{
-				if ( this.cellFormats == null )
-				{
-					this.cellFormats = new GenericCachedCollectionEx<WorksheetCellFormatData>(
-						this.CreateNewWorksheetCellFormatInternal( WorksheetCellFormatType.CellFormat ), this, this.MaxCellFormats );
-				}
-
-				return this.cellFormats;
-			}
-		}
 
 		/// <summary>
 		/// The differential formats of the workbook (those of conditional formats: only the values they change), each

@@ -13,7 +13,8 @@ namespace Infragistics.Documents.Excel
 	// brings (kept to be saved again, not listed). The names of the built-in styles are those of ECMA-376 Part 1 18.8.7
 	// (cellStyle builtinId); RowLevel_n and ColLevel_n are the row and column outline styles of level n (iLevel n-1).
 	// The preset cell styles (their formats) are read once by the .xlsx load manager from its preset styles document
-	// through _InitializePresetCellStyles.
+	// through _InitializePresetCellStyles; that document is not in the tree, so the styles the workbook applies itself
+	// (Normal, Hyperlink, Followed Hyperlink) and Percent take their preset formats from the specification's values.
 
 	/// <summary>
 	/// The cell styles of a workbook.
@@ -122,6 +123,10 @@ namespace Infragistics.Documents.Excel
 						List<WorkbookBuiltInStyle> list = new List<WorkbookBuiltInStyle>();
 						if ( _InitializePresetCellStyles != null )
 							_InitializePresetCellStyles( list );
+
+						// The preset styles document is not shipped: the styles the code applies get their preset
+						// formats from the specification.
+						WorkbookStyleCollection.AddSpecPresetCellStyles( list );
 
 						_presetCellStyles = new ReadOnlyCollection<WorkbookBuiltInStyle>( list );
 					}
@@ -310,6 +315,53 @@ namespace Infragistics.Documents.Excel
 
 			if ( _stylesByName.ContainsKey( name ) )
 				throw new ArgumentException( Utilities.GetString( "LE_ArgumentException_StyleNameAlreadyExists", name ), paramName );
+		}
+
+		/// <summary>
+		/// Adds the preset formats of the built-in styles the workbook applies itself (the Normal style, the hyperlink
+		/// styles) and of the Percent style where the list has none of their type: the values of ECMA-376 Part 1's
+		/// preset cell styles - Normal: Calibri 11 pt in the theme's text colour (theme index 1), every group applied;
+		/// Hyperlink and Followed Hyperlink: Calibri 11 pt, single underline, the theme's hyperlink or followed hyperlink
+		/// colour (theme index 10, 11), the font group only; Percent: number format 9 (0%), the number group only.
+		/// </summary>
+		private static void AddSpecPresetCellStyles( List<WorkbookBuiltInStyle> list )
+		{
+			WorksheetCellFormatData normal = WorkbookStyleCollection.CreatePresetFont( WorkbookThemeColorType.Dark1, FontUnderlineStyle.None );
+			normal.FormatOptions = WorkbookStyleCollection.AllFormatOptions;
+			WorkbookStyleCollection.AddSpecPresetCellStyle( list, BuiltInStyleType.Normal, normal );
+
+			WorkbookStyleCollection.AddSpecPresetCellStyle( list, BuiltInStyleType.Hyperlink,
+				WorkbookStyleCollection.CreatePresetFont( WorkbookThemeColorType.Hyperlink, FontUnderlineStyle.Single ) );
+			WorkbookStyleCollection.AddSpecPresetCellStyle( list, BuiltInStyleType.FollowedHyperlink,
+				WorkbookStyleCollection.CreatePresetFont( WorkbookThemeColorType.FollowedHyperlink, FontUnderlineStyle.Single ) );
+
+			WorksheetCellFormatData percent = new WorksheetCellFormatData( null, WorksheetCellFormatType.StyleFormat );
+			percent.FormatString = "0%";
+			WorkbookStyleCollection.AddSpecPresetCellStyle( list, BuiltInStyleType.Percent, percent );
+		}
+
+		private static void AddSpecPresetCellStyle( List<WorkbookBuiltInStyle> list, BuiltInStyleType type, WorksheetCellFormatData format )
+		{
+			foreach ( WorkbookBuiltInStyle preset in list )
+			{
+				if ( preset.Type == type )
+					return;
+			}
+
+			list.Add( new WorkbookBuiltInStyle( null, format, type, 0 ) );
+		}
+
+		// The font of the preset styles: Calibri 11 pt (220 twips) in a colour of the theme.
+		private static WorksheetCellFormatData CreatePresetFont( WorkbookThemeColorType color, FontUnderlineStyle underline )
+		{
+			WorksheetCellFormatData format = new WorksheetCellFormatData( null, WorksheetCellFormatType.StyleFormat );
+			format.SetValue( CellFormatValue.FontName, "Calibri" );
+			format.SetValue( CellFormatValue.FontHeight, 220 );
+			format.SetValue( CellFormatValue.FontColorInfo, new WorkbookColorInfo( color ) );
+			if ( underline != FontUnderlineStyle.None )
+				format.SetValue( CellFormatValue.FontUnderlineStyle, underline );
+
+			return format;
 		}
 
 		private static Dictionary<BuiltInStyleType, string> CreateBuiltInStyleNames()

@@ -168,7 +168,7 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
-		/// True when no value of the format is set.
+		/// True when no value of the format is set and it is based on no style but the Normal style.
 		/// </summary>
 		internal bool IsEmpty
 		{
@@ -180,7 +180,13 @@ namespace Infragistics.Documents.Excel
 						return false;
 				}
 
-				return WorksheetCellFormatData.IsFontEmpty( this.fontData );
+				if ( WorksheetCellFormatData.IsFontEmpty( this.fontData ) == false )
+					return false;
+
+				// A format based on a style other than the Normal style shows that style's values.
+				bool hasStyle = false;
+				this.HasOwnStyle( ref hasStyle );
+				return hasStyle == false;
 			}
 		}
 
@@ -959,12 +965,15 @@ namespace Infragistics.Documents.Excel
 		}
 
 		// The style's part (WorksheetCellFormatData.Styles.cs, with the style model): the value of the format's style,
-		// whether two formats have the same style, and the style a copy takes.
+		// whether two formats have the same style, the style a copy takes, and whether the format is based on a style
+		// other than the Normal style.
 		partial void GetStyleValue( CellFormatValue value, ref object styleValue );
 
 		partial void HasSameStyle( WorksheetCellFormatData other, ref bool isSameStyle );
 
 		partial void CopyStyleTo( WorksheetCellFormatData clone );
+
+		partial void HasOwnStyle( ref bool hasStyle );
 
 		#endregion // Values of the format model
 
