@@ -89,7 +89,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             this._shapeLoader = new ShapeLoader(this);
 
-            DrawingPartManagerHelpers.RegisterLoadCallbacks(this);
+            DrawingPartManagerHelpers.RegisterLoadCallbacks<ObjectModelDrawingPartManager>(this);
 
             // register load callbacks for the graphical object content elements
             this.RegisterGraphicalObjectContentLoadCallbacks("http://purl.oclc.org/ooxml/drawingml/spreadsheetDrawing/cxnSp");

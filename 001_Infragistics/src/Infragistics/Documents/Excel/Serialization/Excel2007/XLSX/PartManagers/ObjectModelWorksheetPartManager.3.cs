@@ -363,6 +363,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                 excelPackageManager.LoadManager.LoadedLegacyShapesByShapeId.Add(shapeId, shape);
             }
             shape.ControlData2007 = controlData;
+            shape.ClassId = name;
 
             // The shape is pushed so that nested elements such as controlPr can reach it from the
             // context stack.
