@@ -20,9 +20,7 @@ namespace Infragistics.Documents.Excel
 
 		#region Member Variables
 
-		// The cell formats (CellFormats) stand in Workbook.CellFormatCollection.cs: the type of Styles.cs
-		// (WorksheetCellFormatCollection), which joins with the worksheet step (Workbook.CellFormatCollection.Interim.cs
-		// until then).
+		// The cell formats (CellFormats) stand in Workbook.CellFormatCollection.cs (WorksheetCellFormatCollection).
 		private GenericCachedCollectionEx<WorksheetCellFormatData> differentialCellFormats;
 		private WorkbookFormatCollection formats;
 
