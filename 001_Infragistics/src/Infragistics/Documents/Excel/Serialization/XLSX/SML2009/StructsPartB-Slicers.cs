@@ -912,7 +912,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML2009
     {
         private Infragistics.Documents.Excel.Serialization.XLSX.SML2009.CT_OlapSlicerCacheLevelsData levelsField = null;
         private Infragistics.Documents.Excel.Serialization.XLSX.SML2009.CT_OlapSlicerCacheSelections selectionsField = null;
-        private Infragistics.Documents.Excel.Serialization.XLSX.SML2009.CT_ExtensionList extLstField = null;
+        private Infragistics.Documents.Excel.Serialization.XLSX.CT_ExtensionList extLstField = null;
         private uint pivotCacheIdField;
         
         /// <summary>
@@ -951,7 +951,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML2009
         /// <summary>
         /// Gets or sets the <see cref="CT_ExtensionList"/> for this instance.
         /// </summary>
-        public Infragistics.Documents.Excel.Serialization.XLSX.SML2009.CT_ExtensionList ExtLst
+        public Infragistics.Documents.Excel.Serialization.XLSX.CT_ExtensionList ExtLst
         {
             get {
                 return this.extLstField;
