@@ -1,0 +1,97 @@
+using System.Drawing;
+using Infragistics.Documents.Excel;
+using Infragistics.Documents.Excel.PredefinedShapes;
+using Xunit;
+
+namespace JobManager.Tests.Documents
+{
+    /// <summary>
+    /// Shapes on a worksheet: placed by bounds in twips they are anchored to the cells their corners fall in (and
+    /// where in them); they move with their rows and go when all their rows are deleted; a group's bounds hold its
+    /// shapes; an image placed keeping its aspect ratio is fitted and centred in the bounds.
+    /// </summary>
+    public class ShapeTests
+    {
+        // Rows of 400 twips: a distance from the top is row (distance / 400) at (distance % 400) / 4 percent.
+        private static Worksheet NewWorksheet()
+        {
+            Worksheet worksheet = new Workbook(WorkbookFormat.Excel2007).Worksheets.Add("Shapes");
+            worksheet.DefaultRowHeight = 400;
+            return worksheet;
+        }
+
+        [Fact]
+        public void ShapePlacedByBoundsIsAnchoredToTheCellsItsCornersFallIn()
+        {
+            Worksheet worksheet = NewWorksheet();
+            RectangleShape shape = new RectangleShape();
+
+            shape.SetBoundsInTwips(worksheet, new Rectangle(0, 600, 0, 400));
+
+            Assert.Same(worksheet, shape.Worksheet);
+            Assert.Equal(1, shape.TopLeftCornerCell.RowIndex);
+            Assert.Equal(50f, shape.TopLeftCornerPosition.Y);
+            Assert.Equal(2, shape.BottomRightCornerCell.RowIndex);
+            Assert.Equal(50f, shape.BottomRightCornerPosition.Y);
+        }
+
+        [Fact]
+        public void ShapeMovesWithItsRowsAndGoesWithThemWhenTheyAreDeleted()
+        {
+            Worksheet worksheet = NewWorksheet();
+            DiamondShape shape = new DiamondShape();
+            shape.SetBoundsInTwips(worksheet, new Rectangle(0, 1300, 0, 900));    // rows 3 (25%) to 5 (50%)
+            worksheet.Shapes.Add(shape);
+
+            worksheet.Rows.Insert(1, 2);
+
+            Assert.Equal(5, shape.TopLeftCornerCell.RowIndex);
+            Assert.Equal(25f, shape.TopLeftCornerPosition.Y);
+            Assert.Equal(7, shape.BottomRightCornerCell.RowIndex);
+
+            worksheet.Rows.Remove(4, 5);
+
+            Assert.Empty(worksheet.Shapes);
+        }
+
+        [Fact]
+        public void GroupBoundsHoldItsShapesAndShrinkWhenOneLeaves()
+        {
+            Worksheet worksheet = NewWorksheet();
+            EllipseShape upper = new EllipseShape();
+            upper.SetBoundsInTwips(worksheet, new Rectangle(0, 500, 0, 300));     // rows 1 (25%) to 2 (0%)
+            HeartShape lower = new HeartShape();
+            lower.SetBoundsInTwips(worksheet, new Rectangle(0, 1300, 0, 900));    // rows 3 (25%) to 5 (50%)
+
+            WorksheetShapeGroup group = new WorksheetShapeGroup();
+            group.Shapes.Add(upper);
+            group.Shapes.Add(lower);
+
+            Assert.Equal(1, group.TopLeftCornerCell.RowIndex);
+            Assert.Equal(25f, group.TopLeftCornerPosition.Y);
+            Assert.Equal(5, group.BottomRightCornerCell.RowIndex);
+            Assert.Equal(50f, group.BottomRightCornerPosition.Y);
+
+            group.Shapes.Remove(lower);
+
+            Assert.Equal(1, group.TopLeftCornerCell.RowIndex);
+            Assert.Equal(2, group.BottomRightCornerCell.RowIndex);
+            Assert.Equal(0f, group.BottomRightCornerPosition.Y);
+        }
+
+        [Fact]
+        public void ImageKeepingItsAspectRatioIsFittedAndCentredInTheBounds()
+        {
+            Worksheet worksheet = NewWorksheet();
+            WorksheetImage image = new WorksheetImage(new Bitmap(100, 200));
+
+            // 300 x 1200 twips: the image (twice as high as wide) fits 300 x 600, centred 300 twips down.
+            image.SetBoundsInTwips(worksheet, new Rectangle(0, 0, 300, 1200), true);
+
+            Assert.Equal(0, image.TopLeftCornerCell.RowIndex);
+            Assert.Equal(75f, image.TopLeftCornerPosition.Y);
+            Assert.Equal(2, image.BottomRightCornerCell.RowIndex);
+            Assert.Equal(25f, image.BottomRightCornerPosition.Y);
+        }
+    }
+}
