@@ -263,11 +263,6 @@ namespace Infragistics.Documents.Excel
 			return this.GetEnumerator();
 		}
 
-		public int IndexOf( WorkbookStyle style )
-		{
-			return _styles.IndexOf( style );
-		}
-
 		/// <summary>
 		/// Called by a user-defined style after its name changed.
 		/// </summary>
