@@ -43,8 +43,8 @@ namespace Infragistics.Documents.Excel.Sorting
 		internal override int CompareCells( WorksheetRow rowX, short columnX, WorksheetRow rowY, short columnY, CultureInfo culture, bool caseSensitive )
 		{
 			return SortCondition.CompareByMatch(
-				object.Equals( rowX.GetResolvedCellFormat( columnX ).Fill, this.fill ),
-				object.Equals( rowY.GetResolvedCellFormat( columnY ).Fill, this.fill ),
+				object.Equals( rowX.GetResolvedCellFormat( columnX ).FillResolved, this.fill ),
+				object.Equals( rowY.GetResolvedCellFormat( columnY ).FillResolved, this.fill ),
 				this.SortDirection );
 		}
 

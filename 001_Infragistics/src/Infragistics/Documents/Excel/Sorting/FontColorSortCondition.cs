@@ -43,8 +43,8 @@ namespace Infragistics.Documents.Excel.Sorting
 		internal override int CompareCells( WorksheetRow rowX, short columnX, WorksheetRow rowY, short columnY, CultureInfo culture, bool caseSensitive )
 		{
 			return SortCondition.CompareByMatch(
-				object.Equals( rowX.GetResolvedCellFormat( columnX ).Font.ColorInfo, this.fontColorInfo ),
-				object.Equals( rowY.GetResolvedCellFormat( columnY ).Font.ColorInfo, this.fontColorInfo ),
+				object.Equals( rowX.GetResolvedCellFormat( columnX ).FontColorInfoResolved ?? WorkbookColorInfo.Automatic, this.fontColorInfo ),
+				object.Equals( rowY.GetResolvedCellFormat( columnY ).FontColorInfoResolved ?? WorkbookColorInfo.Automatic, this.fontColorInfo ),
 				this.SortDirection );
 		}
 
