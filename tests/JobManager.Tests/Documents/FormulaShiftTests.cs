@@ -9,7 +9,8 @@ namespace JobManager.Tests.Documents
     /// The references of a formula follow the cells of a worksheet when cells are inserted, deleted or moved (the
     /// rule the worksheet's shift of cells, conditional formats, sparklines and charts rest on): a reference moves
     /// with its cells, an area grows or shrinks, a reference whose cells are deleted becomes #REF!. The shift and
-    /// the formula members are internal; they are reached through reflection.
+    /// the formula members are internal; beyond the job (rows inserted and removed through the worksheet), the rules
+    /// are reached through reflection.
     /// </summary>
     public class FormulaShiftTests
     {
@@ -39,11 +40,25 @@ namespace JobManager.Tests.Documents
             return formula;
         }
 
+        [Fact]
+        public void InsertedAndRemovedRowsMoveTheFormulasOfTheWorkbook()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet1 = workbook.Worksheets.Add("Sheet1");
+            Worksheet sheet2 = workbook.Worksheets.Add("Sheet2");
+            sheet1.Rows[0].Cells[1].Value = Formula.Parse("=A5+SUM(A2:A10)", CellReferenceMode.A1);
+            sheet2.Rows[0].Cells[0].Value = ParseInWorkbook("=Sheet1!A5*2", workbook);
+
+            sheet1.Rows.Insert(2, 2);
+            Assert.Equal("=A7+SUM(A2:A12)", ((Formula)sheet1.Rows[0].Cells[1].Value).ToString(CellReferenceMode.A1));
+            Assert.Equal("=Sheet1!A7*2", ((Formula)sheet2.Rows[0].Cells[0].Value).ToString(CellReferenceMode.A1));
+
+            sheet1.Rows.Remove(6);
+            Assert.Equal("=#REF!+SUM(A2:A11)", ((Formula)sheet1.Rows[0].Cells[1].Value).ToString(CellReferenceMode.A1));
+            Assert.Equal("=Sheet1!#REF!*2", ((Formula)sheet2.Rows[0].Cells[0].Value).ToString(CellReferenceMode.A1));
+        }
+
         [Theory]
-        // Two rows inserted before row 4: what lies below moves down, an area across the insertion grows.
-        [InlineData("=A5+SUM(A2:A10)+$B$1+C20", CellShiftType.VerticalShift, 3, MaxRows - 3, 0, MaxColumns - 1, 2, "=A7+SUM(A2:A12)+$B$1+C22")]
-        // Rows 5 and 6 deleted: references to them become #REF!, an area loses them, what lies below moves up.
-        [InlineData("=A5+A6+SUM(A2:A10)+SUM(A5:A6)+C20", CellShiftType.VerticalShift, 6, MaxRows - 1, 0, MaxColumns - 1, -2, "=#REF!+#REF!+SUM(A2:A8)+SUM(#REF!)+C18")]
         // A cell inserted at A5 shifting column A down: only column A moves; an area wider than the shifted cells stays.
         [InlineData("=A5+B5+SUM(A1:B10)", CellShiftType.VerticalShift, 4, MaxRows - 2, 0, 0, 1, "=A6+B5+SUM(A1:B10)")]
         // Column C deleted: the columns after it move left.
@@ -70,20 +85,13 @@ namespace JobManager.Tests.Documents
             WorksheetRegion cells = (WorksheetRegion)getCachedRegion.Invoke(sheet, new object[] { 1, 0, 3, 2 });
             WorksheetDataTable table = sheet.DataTables.Add(cells, sheet.Rows[0].Cells[4], null);
 
-            MethodInfo onCellsShifting = typeof(WorksheetDataTable).GetMethod("OnCellsShifting", BindingFlags.Instance | BindingFlags.NonPublic);
-            MethodInfo onCellsShifted = typeof(WorksheetDataTable).GetMethod("OnCellsShifted", BindingFlags.Instance | BindingFlags.NonPublic);
-            PropertyInfo deletedRegion = Documents.GetType("Infragistics.Documents.Excel.CellShiftOperation", true).GetProperty("DeletedRegionAddress");
-
             // Two rows inserted at the top: the table (A2:C4) and its column input cell (E1) move down two rows.
-            object insert = CreateShift(sheet, CellShiftType.VerticalShift, 0, MaxRows - 3, 0, MaxColumns - 1, 2);
-            Assert.False((bool)onCellsShifting.Invoke(table, new[] { insert, deletedRegion.GetValue(insert) }));
-            onCellsShifted.Invoke(table, new[] { insert });
+            sheet.Rows.Insert(0, 2);
             Assert.Equal(new[] { 3, 0, 5, 2 }, new[] { table.CellsInTable.FirstRow, table.CellsInTable.FirstColumn, table.CellsInTable.LastRow, table.CellsInTable.LastColumn });
             Assert.Equal(new[] { 2, 4 }, new[] { table.ColumnInputCell.RowIndex, table.ColumnInputCell.ColumnIndex });
 
-            // Rows 4 to 6 deleted: the table's cells are gone and it leaves the worksheet's data tables.
-            object delete = CreateShift(sheet, CellShiftType.VerticalShift, 6, MaxRows - 1, 0, MaxColumns - 1, -3);
-            Assert.True((bool)onCellsShifting.Invoke(table, new[] { delete, deletedRegion.GetValue(delete) }));
+            // Rows 4 to 6 removed: the table's cells are gone and it leaves the worksheet's data tables.
+            sheet.Rows.Remove(3, 3);
             Assert.Equal(0, sheet.DataTables.Count);
         }
 

@@ -154,7 +154,8 @@ namespace Infragistics.Documents.Excel
 
 		private WorksheetCell GetShiftedCell( CellShiftOperation shiftOperation, WorksheetCell cell, WorksheetCellAddress addressBeforeShift )
 		{
-			if ( cell == null || addressBeforeShift.IsValid == false || cell.Worksheet != shiftOperation.Worksheet )
+			// When whole rows move, the cell moves with its row.
+			if ( cell == null || addressBeforeShift.IsValid == false || cell.Worksheet != shiftOperation.Worksheet || shiftOperation.RowInstancesShift )
 				return cell;
 
 			WorksheetCellAddress address = addressBeforeShift;

@@ -84,12 +84,20 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
         /// <returns>The calculation value associated with this token.</returns>
         public override object GetCalcValue( FormulaContext context )
         {
-            // Always #REF!, whatever the worksheet reference and range hold. ToString is
-            // inherited, though, so the formula text still shows the sheet and range.
+            // Always #REF!, whatever the worksheet reference and range hold.
             return ErrorValue.InvalidCellReference.ToCalcErrorValue();
         }
 
         #endregion	// GetCalcValue
+
+        /// <summary>
+        /// The sheet part and #REF! (Sheet1!#REF!): the range the token keeps is no reference any more.
+        /// </summary>
+        public override string ToString( FormulaContext context, GetFormulaStringInfo getFormulaStringInfo )
+        {
+            string worksheetReferenceString = this.WorksheetReference.GetReferenceName( getFormulaStringInfo, false );
+            return worksheetReferenceString == "#REF!" ? worksheetReferenceString : worksheetReferenceString + "#REF!";
+        }
 
         /// <summary>
         /// Returns true

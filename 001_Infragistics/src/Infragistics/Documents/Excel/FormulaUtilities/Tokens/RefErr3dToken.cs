@@ -62,6 +62,15 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
       get { return true; }
     }
 
+    /// <summary>
+    /// The sheet part and #REF! (Sheet1!#REF!): the cell the token keeps is no reference any more.
+    /// </summary>
+    public override string ToString( FormulaContext context, GetFormulaStringInfo getFormulaStringInfo )
+    {
+      string worksheetReferenceString = this.WorksheetReference.GetReferenceName( getFormulaStringInfo, false );
+      return worksheetReferenceString == "#REF!" ? worksheetReferenceString : worksheetReferenceString + "#REF!";
+    }
+
 
     public override Token Token
     {
