@@ -437,7 +437,31 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		/// </summary>
 		public WorkItem<Tuple<Uri, string>> CreatePart(PartManagerBase partManager, object context = null, string preferredRelationshipId = null)
 		{
-			Uri partUri = this.GetNewPartUri(partManager);
+			return this.CreatePart(this.GetNewPartUri(partManager), partManager, context, preferredRelationshipId);
+		}
+
+		/// <summary>
+		/// Creates a part of the given content type (a part kept as it was loaded, as an ActiveX control's) under the
+		/// name it was loaded with - a new name when the package has that one already -, related from the active part,
+		/// and has the part manager registered for the content type write it from <paramref name="context"/>. The
+		/// result is the part name and the relationship id; null when no part manager is registered for the content
+		/// type.
+		/// </summary>
+		public WorkItem<Tuple<Uri, string>> CreatePart(string contentType, string partPath, object context)
+		{
+			PartManagerBase prototype;
+			if (contentType == null || _prototypesByContentType.TryGetValue(contentType, out prototype) == false)
+				return WorkItem.FromResultCompleted<Tuple<Uri, string>>(null);
+
+			Uri partUri = partPath != null ? new Uri(partPath, UriKind.Relative) : null;
+			if (partUri == null || _zipPackage.PartExists(partUri))
+				partUri = this.GetNewPartUri(prototype);
+
+			return this.CreatePart(partUri, prototype, context, null);
+		}
+
+		private WorkItem<Tuple<Uri, string>> CreatePart(Uri partUri, PartManagerBase partManager, object context, string preferredRelationshipId)
+		{
 			IPackagePart part = _zipPackage.CreatePart(partUri, partManager.ContentType);
 			IPackageRelationship relationship = this.CreateRelationshipFromActivePart(partUri, RelationshipTargetMode.Internal, partManager.GetRelationshipType(this.Conformance), preferredRelationshipId);
 

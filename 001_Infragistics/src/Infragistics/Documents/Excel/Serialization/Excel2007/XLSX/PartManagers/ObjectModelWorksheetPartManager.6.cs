@@ -184,7 +184,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                 {
                     // A null result leaves the control element without a relationship id instead
                     // of throwing.
-                    string relId = createPartItem.Result == null ? null : createPartItem.Result.Item2;
+                    string relId = createPartItem.GetResult() == null ? null : createPartItem.GetResult().Item2;
                     NamespaceDefinitions.SpreadsheetMLMain.WriteControlElement(this, control.DrawingObjectId, control.ClassId, relId);
                     Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.ActiveXCommon.ControlCommonSerializerBase.SaveControlAttributes(control, this);
                     XmlWriteManager.WriteEndElement();
