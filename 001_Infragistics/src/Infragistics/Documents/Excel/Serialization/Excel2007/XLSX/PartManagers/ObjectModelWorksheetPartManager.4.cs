@@ -151,7 +151,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 						// then breaks and the formula is dropped.
 						if ( formulaRegion != null )
 						{
-							formula.ApplyTo( formulaRegion );
+							( (ArrayFormula)formula ).ApplyTo( formulaRegion );
 							return;
 						}
 					}
