@@ -58,6 +58,32 @@ namespace JobManager.Tests.Documents
             Assert.Equal("=Sheet1!#REF!*2", ((Formula)sheet2.Rows[0].Cells[0].Value).ToString(CellReferenceMode.A1));
         }
 
+        [Fact]
+        public void FormulaAppliedToACellIsCalculatedAndGivesRefErrorWhenTheRowItReadsIsRemoved()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet = workbook.Worksheets.Add("Sheet1");
+            sheet.Rows[1].Cells[0].Value = 21d;
+            MethodInfo applyTo = typeof(Formula).GetMethod("ApplyTo", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(WorksheetRow), typeof(short), Documents.GetType("Infragistics.Documents.Excel.ApplyFormulaFlags", true) }, null);
+            applyTo.Invoke(Formula.Parse("=A2*2", CellReferenceMode.A1), new object[] { sheet.Rows[0], (short)1, 0 });
+
+            Func<object> calculated = () =>
+            {
+                workbook.Recalculate();
+                object reference = typeof(WorksheetRow).GetMethod("GetCellCalcReference", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(sheet.Rows[0], new object[] { (short)1 });
+                return ((Infragistics.Documents.Excel.CalcEngine.ExcelCalcValue)reference.GetType().GetProperty("Value").GetValue(reference)).Value;
+            };
+            Assert.Equal(42d, calculated());
+
+            // The row of A2 removed: the formula reads #REF! and is calculated again to that error.
+            sheet.Rows.Remove(1);
+            Assert.Equal("=#REF!*2", ((Formula)sheet.Rows[0].Cells[1].Value).ToString(CellReferenceMode.A1));
+            var error = Assert.IsType<Infragistics.Documents.Excel.CalcEngine.ExcelCalcErrorValue>(calculated());
+            Assert.Equal(Infragistics.Documents.Excel.CalcEngine.ExcelCalcErrorCode.Reference, error.Code);
+        }
+
         [Theory]
         // A cell inserted at A5 shifting column A down: only column A moves; an area wider than the shifted cells stays.
         [InlineData("=A5+B5+SUM(A1:B10)", CellShiftType.VerticalShift, 4, MaxRows - 2, 0, 0, 1, "=A6+B5+SUM(A1:B10)")]

@@ -112,7 +112,12 @@ namespace Infragistics.Documents.Excel
 				WorksheetRow row = worksheet.Rows[ rowIndex ];
 
 				for ( int columnIndex = region.FirstColumn; columnIndex <= region.LastColumn; columnIndex++ )
-					row.SetCellValue( columnIndex, new ArrayInteriorFormula( this ) );
+				{
+					ArrayInteriorFormula interiorFormula = new ArrayInteriorFormula( this );
+					row.OnCellValueReplaced( (short)columnIndex, row.GetCellValueInternal( (short)columnIndex ), interiorFormula );
+					row.SetCellValue( columnIndex, interiorFormula );
+					row.SetCellFormulaTarget( (short)columnIndex, interiorFormula );
+				}
 			}
 		}
 

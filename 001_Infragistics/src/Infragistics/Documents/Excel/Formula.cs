@@ -199,7 +199,10 @@ namespace Infragistics.Documents.Excel
 			if ( row == null )
 				throw new ArgumentNullException( "row" );
 
-			row.SetCellValue( columnIndex, this.CreateCellFormula() );
+			Formula cellFormula = this.CreateCellFormula();
+			row.OnCellValueReplaced( columnIndex, row.GetCellValueInternal( columnIndex ), cellFormula );
+			row.SetCellValue( columnIndex, cellFormula );
+			row.SetCellFormulaTarget( columnIndex, cellFormula as SingleTargetFormula );
 		}
 
 		/// <summary>

@@ -12,6 +12,40 @@ namespace Infragistics.Documents.Excel
 	{
 		private Dictionary<short, CellCalcReference> cellCalcReferences;
 
+		/// <summary>
+		/// Connects the formula a cell of the row holds to the cell: the cell's calc reference owns it and puts it in
+		/// the calculation network (a formula the reference owned before leaves it). A row of no workbook keeps the
+		/// formula as it is.
+		/// </summary>
+		internal void SetCellFormulaTarget( short columnIndex, SingleTargetFormula formula )
+		{
+			Worksheet worksheet = this.Worksheet;
+			if ( formula == null || worksheet == null || worksheet.Workbook == null )
+				return;
+
+			this.GetCellCalcReference( columnIndex ).SetFormula( formula, true );
+		}
+
+		/// <summary>
+		/// Called when a value is put in a cell in place of another (not when a shift moves the cell's contents): a
+		/// formula that leaves the cell leaves the calculation network, and the formulas that refer to the cell are
+		/// calculated again with its new value.
+		/// </summary>
+		internal void OnCellValueReplaced( short columnIndex, object oldValue, object newValue )
+		{
+			CellCalcReference reference;
+			if ( oldValue == newValue || this.cellCalcReferences == null || this.cellCalcReferences.TryGetValue( columnIndex, out reference ) == false )
+				return;
+
+			SingleTargetFormula oldFormula = oldValue as SingleTargetFormula;
+			if ( oldFormula != null && reference.Formula == oldFormula )
+				reference.SetFormula( null, true );
+
+			Workbook workbook = this.Worksheet.Workbook;
+			if ( workbook != null )
+				workbook.CalcEngine.NotifyValueChanged( reference );
+		}
+
 		internal CellCalcReference GetCellCalcReference( short columnIndex )
 		{
 			if ( this.cellCalcReferences == null )
