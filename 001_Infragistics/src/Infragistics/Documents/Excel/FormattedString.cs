@@ -13,7 +13,7 @@ namespace Infragistics.Documents.Excel
 	{
 		#region Member Variables
 
-		private readonly StringElement element;
+		private StringElement element;
 
 		#endregion // Member Variables
 
@@ -31,6 +31,18 @@ namespace Infragistics.Documents.Excel
 			this.element = new StringElement( unformattedString );
 		}
 
+		/// <summary>
+		/// Creates a formatted string over a formatted string element read from a file (a rich text cell value of the
+		/// shared string table); the fonts of its runs are the workbook's.
+		/// </summary>
+		internal FormattedString( Workbook workbook, FormattedStringElement element )
+		{
+			if ( element == null )
+				throw new ArgumentNullException( "element" );
+
+			this.element = element;
+		}
+
 		#endregion // Constructor
 
 		#region Properties
@@ -43,9 +55,29 @@ namespace Infragistics.Documents.Excel
 			get { return this.element.UnformattedString; }
 		}
 
+		/// <summary>
+		/// Gets the string element that holds the text (and the formatting runs, once it is a formatted string element).
+		/// </summary>
+		internal StringElement Element
+		{
+			get { return this.element; }
+		}
+
 		#endregion // Properties
 
 		#region Methods
+
+		/// <summary>
+		/// Makes the element that holds the text a formatted string element with the same text, so formatting runs can
+		/// be added to it (the readers fill a comment's text run by run).
+		/// </summary>
+		internal void ConvertToFormattedStringElement()
+		{
+			if ( this.element is FormattedStringElement )
+				return;
+
+			this.element = new FormattedStringElement( this.element.UnformattedString );
+		}
 
 		/// <summary>
 		/// Returns the text of the string without its formatting.
