@@ -906,7 +906,7 @@ namespace Infragistics.Documents.Excel.Serialization
                     sheet.ShapesInternal.EnumerateShapes(onShape);
             }
 
-            NamedReferenceCollection nc = Workbook.NamedReferences;
+            Collections.NamedReferenceCollection nc = Workbook.NamedReferences;
             var wb = this.Workbook;
 
             foreach (Formula f in formulas)
