@@ -8,7 +8,8 @@ namespace JobManager.Tests.Documents
 {
     /// <summary>
     /// The worksheet's own shift of cells (the first commit's Worksheet and row collection): cells inserted at a region
-    /// address and a row inserted move the cells after them, and the workbook is saved with the cells where they moved.
+    /// address (with or without the sheet name) and a row inserted move the cells after them, and the workbook is saved
+    /// with the cells where they moved.
     /// </summary>
     public class WorksheetTests : IDisposable
     {
@@ -24,8 +25,10 @@ namespace JobManager.Tests.Documents
             Directory.Delete(folder, true);
         }
 
-        [Fact]
-        public void InsertedCellsAndRowsMoveTheCellsAndAreSavedThere()
+        [Theory]
+        [InlineData("A1:A2")]
+        [InlineData("Parts!A1:A2")]
+        public void InsertedCellsAndRowsMoveTheCellsAndAreSavedThere(string address)
         {
             string path = Path.Combine(folder, "parts.xlsx");
             Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
@@ -35,7 +38,7 @@ namespace JobManager.Tests.Documents
             parts.Rows[1].Cells[0].Value = "Bracket";
             parts.Rows[1].Cells[1].Value = 12d;
 
-            parts.InsertCells("A1:A2", true);
+            parts.InsertCells(address, true);
             parts.Rows.Insert(1);
             workbook.Save(path);
 

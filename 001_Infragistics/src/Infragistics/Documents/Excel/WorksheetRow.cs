@@ -83,7 +83,11 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		public void SetCellValue( int columnIndex, object value )
 		{
-			this.PutCellData( this.VerifyColumnIndex( columnIndex ), value );
+			short index = this.VerifyColumnIndex( columnIndex );
+
+			// A formula the value replaces leaves the calculation; the formulas that read the cell are dirtied.
+			this.OnCellValueReplaced( index, this.GetCellValueInternal( index ), value );
+			this.PutCellData( index, value );
 		}
 
 		/// <summary>
