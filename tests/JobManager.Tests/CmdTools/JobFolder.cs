@@ -16,7 +16,9 @@ namespace JobManager.Tests.CmdTools
 
         public JobFolder()
         {
-            Root_DP = Path.Combine(Path.GetTempPath(), "JobManagerTests_" + Guid.NewGuid().ToString("N"));
+            // in a folder of its own: the tools keep programs in BinL beside the job root, which must not be shared
+            // with the jobs of other test runs on this machine
+            Root_DP = Path.Combine(Path.GetTempPath(), "JobManagerTests_" + Guid.NewGuid().ToString("N"), "Job");
             Directory.CreateDirectory(Root_DP);
             foreach (var file in Directory.GetFiles(ExampleJob_DP))
             {
@@ -57,7 +59,7 @@ namespace JobManager.Tests.CmdTools
 
         public void Dispose()
         {
-            try { Directory.Delete(Root_DP, true); } catch (IOException) { }
+            try { Directory.Delete(Path.GetDirectoryName(Root_DP), true); } catch (IOException) { }
         }
     }
 }

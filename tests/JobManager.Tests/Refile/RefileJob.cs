@@ -20,7 +20,9 @@ namespace JobManager.Tests.Refile
 
         public RefileJob()
         {
-            Root_DP = Path.Combine(Path.GetTempPath(), "RefileTests_" + Guid.NewGuid().ToString("N"));
+            // in a folder of its own: the tools keep programs in BinL beside the job root, which must not be shared
+            // with the jobs of other test runs on this machine
+            Root_DP = Path.Combine(Path.GetTempPath(), "RefileTests_" + Guid.NewGuid().ToString("N"), "Job");
             Directory.CreateDirectory(Root_DP);
             package_l.JobData_Obj = new JobData_cls();
             package_l.JobData_Obj.ProcessPacketName = "tc10_Refile_Test";
@@ -128,11 +130,11 @@ namespace JobManager.Tests.Refile
             if (Environment.GetEnvironmentVariable("REFILE_KEEP") == "1") return;
             try
             {
-                foreach (var file in Directory.GetFiles(Root_DP, "*", SearchOption.AllDirectories))
+                foreach (var file in Directory.GetFiles(Path.GetDirectoryName(Root_DP), "*", SearchOption.AllDirectories))
                 {
                     File.SetAttributes(file, FileAttributes.Normal);
                 }
-                Directory.Delete(Root_DP, true);
+                Directory.Delete(Path.GetDirectoryName(Root_DP), true);
             }
             catch (IOException) { }
             catch (UnauthorizedAccessException) { }
