@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using Infragistics.Documents.Excel;
+using Infragistics.Documents.Excel.ConditionalFormatting;
 using Xunit;
 
 namespace JobManager.Tests.Documents
@@ -56,6 +57,20 @@ namespace JobManager.Tests.Documents
             sheet1.Rows.Remove(6);
             Assert.Equal("=#REF!+SUM(A2:A11)", ((Formula)sheet1.Rows[0].Cells[1].Value).ToString(CellReferenceMode.A1));
             Assert.Equal("=Sheet1!#REF!*2", ((Formula)sheet2.Rows[0].Cells[0].Value).ToString(CellReferenceMode.A1));
+        }
+
+        [Fact]
+        public void ConditionalFormatFormulaFollowsInsertedAndRemovedRows()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet = workbook.Worksheets.Add("Sheet1");
+            FormulaConditionalFormat condition = sheet.ConditionalFormats.AddFormulaCondition("C1:C10", "=$A$20>5");
+
+            sheet.Rows.Insert(0);
+            Assert.Equal("=$A$21>5", condition.Formula.ToString(CellReferenceMode.A1));
+
+            sheet.Rows.Remove(20);
+            Assert.Equal("=#REF!>5", condition.Formula.ToString(CellReferenceMode.A1));
         }
 
         [Fact]
