@@ -99,6 +99,25 @@ namespace JobManager.Tests.Documents
             Assert.Equal(Infragistics.Documents.Excel.CalcEngine.ExcelCalcErrorCode.Reference, error.Code);
         }
 
+        [Fact]
+        public void ReferenceTextWithASheetOrANameGivesItsRegion()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet1 = workbook.Worksheets.Add("Sheet1");
+            workbook.Worksheets.Add("Sheet2");
+            workbook.NamedReferences.Add("Totals", "=Sheet1!$B$2:$C$4", workbook);
+
+            WorksheetRegion region = sheet1.GetRegion("Sheet1!A1:A5");
+            Assert.Equal(new[] { 0, 0, 4, 0 }, new[] { region.FirstRow, region.FirstColumn, region.LastRow, region.LastColumn });
+
+            WorksheetRegion named = sheet1.GetRegion("Totals");
+            Assert.Equal(new[] { 1, 1, 3, 2 }, new[] { named.FirstRow, named.FirstColumn, named.LastRow, named.LastColumn });
+
+            // A region of another sheet is no region of this one; an undefined name gives none, without an error.
+            Assert.Throws<ArgumentException>(() => sheet1.GetRegion("Sheet2!A1:A5"));
+            Assert.Null(sheet1.GetRegion("NoSuchName"));
+        }
+
         [Theory]
         // A cell inserted at A5 shifting column A down: only column A moves; an area wider than the shifted cells stays.
         [InlineData("=A5+B5+SUM(A1:B10)", CellShiftType.VerticalShift, 4, MaxRows - 2, 0, 0, 1, "=A6+B5+SUM(A1:B10)")]

@@ -50,6 +50,15 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 		/// </summary>
 		public abstract WorksheetRegion Region { get; }
 
+		/// <summary>
+		/// Gets the region the reference stands for (what the callers of a reference's context read: the worksheet's
+		/// look-up of regions by text, the static references of array formulas and their implicit intersection).
+		/// </summary>
+		public override object Context
+		{
+			get { return this.Region; }
+		}
+
 		public sealed override short ColumnIndex
 		{
 			get { return this.Region.Address.FirstColumnIndex; }
