@@ -508,8 +508,10 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		}
 
 		/// <summary>
-		/// Creates a part with the given bytes. The relationship to it is part of the xml its source
-		/// writes as it was read, so none is created here; the result carries the given id.
+		/// Creates a part with the given bytes, kept as it was loaded (a part a round-tripped part relates to). The
+		/// xml of the active part names it by the relationship id it was read with, so the relationship is made again
+		/// with that id, of the type of the part manager registered for the content type (a part of a content type
+		/// no part manager is registered for gets none); the result carries the id.
 		/// </summary>
 		public WorkItem<Tuple<Uri, string>> CreatePart(string contentType, string partPath, BinaryData data, string relationshipId)
 		{
@@ -521,6 +523,10 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 				using (Stream partStream = part.GetStream(FileMode.Create, FileAccess.ReadWrite))
 					partStream.Write(data.Buffer, 0, data.Buffer.Length);
 			}
+
+			PartManagerBase prototype;
+			if (relationshipId != null && contentType != null && _prototypesByContentType.TryGetValue(contentType, out prototype))
+				relationshipId = this.CreateRelationshipFromActivePart(partUri, RelationshipTargetMode.Internal, prototype.GetRelationshipType(this.Conformance), relationshipId).Id;
 
 			return WorkItem.FromResultCompleted(Tuple.Create(partUri, relationshipId));
 		}
