@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using Infragistics.Documents.Excel;
+using Infragistics.Documents.Excel.ConditionalFormatting;
 using Xunit;
 
 namespace JobManager.Tests.Documents
@@ -59,6 +60,20 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void ConditionalFormatFormulaFollowsInsertedAndRemovedRows()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet = workbook.Worksheets.Add("Sheet1");
+            FormulaConditionalFormat condition = sheet.ConditionalFormats.AddFormulaCondition("C1:C10", "=$A$20>5");
+
+            sheet.Rows.Insert(0);
+            Assert.Equal("=$A$21>5", condition.Formula.ToString(CellReferenceMode.A1));
+
+            sheet.Rows.Remove(20);
+            Assert.Equal("=#REF!>5", condition.Formula.ToString(CellReferenceMode.A1));
+        }
+
+        [Fact]
         public void FormulaAppliedToACellIsCalculatedAndGivesRefErrorWhenTheRowItReadsIsRemoved()
         {
             Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
@@ -82,6 +97,25 @@ namespace JobManager.Tests.Documents
             Assert.Equal("=#REF!*2", ((Formula)sheet.Rows[0].Cells[1].Value).ToString(CellReferenceMode.A1));
             var error = Assert.IsType<Infragistics.Documents.Excel.CalcEngine.ExcelCalcErrorValue>(calculated());
             Assert.Equal(Infragistics.Documents.Excel.CalcEngine.ExcelCalcErrorCode.Reference, error.Code);
+        }
+
+        [Fact]
+        public void ReferenceTextWithASheetOrANameGivesItsRegion()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet1 = workbook.Worksheets.Add("Sheet1");
+            workbook.Worksheets.Add("Sheet2");
+            workbook.NamedReferences.Add("Totals", "=Sheet1!$B$2:$C$4", workbook);
+
+            WorksheetRegion region = sheet1.GetRegion("Sheet1!A1:A5");
+            Assert.Equal(new[] { 0, 0, 4, 0 }, new[] { region.FirstRow, region.FirstColumn, region.LastRow, region.LastColumn });
+
+            WorksheetRegion named = sheet1.GetRegion("Totals");
+            Assert.Equal(new[] { 1, 1, 3, 2 }, new[] { named.FirstRow, named.FirstColumn, named.LastRow, named.LastColumn });
+
+            // A region of another sheet is no region of this one; an undefined name gives none, without an error.
+            Assert.Throws<ArgumentException>(() => sheet1.GetRegion("Sheet2!A1:A5"));
+            Assert.Null(sheet1.GetRegion("NoSuchName"));
         }
 
         [Theory]
