@@ -10,8 +10,7 @@ namespace JobManager.Tests.Documents
     /// The references of a formula follow the cells of a worksheet when cells are inserted, deleted or moved (the
     /// rule the worksheet's shift of cells, conditional formats, sparklines and charts rest on): a reference moves
     /// with its cells, an area grows or shrinks, a reference whose cells are deleted becomes #REF!. The shift and
-    /// the formula members are internal; beyond the job (rows inserted and removed through the worksheet), the rules
-    /// are reached through reflection.
+    /// the formula members are internal; where the worksheet does not reach a rule, it is reached through reflection.
     /// </summary>
     public class FormulaShiftTests
     {
@@ -118,21 +117,21 @@ namespace JobManager.Tests.Documents
             Assert.Null(sheet1.GetRegion("NoSuchName"));
         }
 
-        [Theory]
-        // A cell inserted at A5 shifting column A down: only column A moves; an area wider than the shifted cells stays.
-        [InlineData("=A5+B5+SUM(A1:B10)", CellShiftType.VerticalShift, 4, MaxRows - 2, 0, 0, 1, "=A6+B5+SUM(A1:B10)")]
-        // Column C deleted: the columns after it move left.
-        [InlineData("=SUM(A1:E1)+C1+D1", CellShiftType.Horizontal, 0, MaxRows - 1, 3, MaxColumns - 1, -1, "=SUM(A1:D1)+#REF!+C1")]
-        public void ReferencesFollowTheShiftedCells(string text, CellShiftType type, int firstRow, int lastRow, int firstColumn, int lastColumn, int amount, string expected)
+        [Fact]
+        public void InsertedCellsAndRemovedColumnsMoveOnlyTheReferencesTheyShift()
         {
             Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
             Worksheet sheet = workbook.Worksheets.Add("Sheet1");
-            Formula formula = Formula.Parse(text, CellReferenceMode.A1);
+            sheet.Rows[0].Cells[3].Value = Formula.Parse("=A5+B5+SUM(A1:B10)", CellReferenceMode.A1);
+            sheet.Rows[19].Cells[0].Value = Formula.Parse("=SUM(A1:E1)+C1+D1", CellReferenceMode.A1);
 
-            bool changed = OnCellsShifted(formula, sheet, CreateShift(sheet, type, firstRow, lastRow, firstColumn, lastColumn, amount));
+            // A cell inserted at A5 shifting column A down: only column A moves; an area wider than the shifted cells stays.
+            sheet.InsertCells("A5", false);
+            Assert.Equal("=A6+B5+SUM(A1:B10)", ((Formula)sheet.Rows[0].Cells[3].Value).ToString(CellReferenceMode.A1));
 
-            Assert.True(changed);
-            Assert.Equal(expected, formula.ToString(CellReferenceMode.A1));
+            // Column C removed: the columns after it move left, a reference to it becomes #REF!, the area shrinks.
+            sheet.Columns.Remove(2);
+            Assert.Equal("=SUM(A1:D1)+#REF!+C1", ((Formula)sheet.Rows[20].Cells[0].Value).ToString(CellReferenceMode.A1));
         }
 
         [Fact]
