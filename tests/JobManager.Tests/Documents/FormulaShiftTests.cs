@@ -118,6 +118,26 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void CalculatedFormulaMovesWithItsCellWhenCellsAreInserted()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet = workbook.Worksheets.Add("Sheet1");
+            sheet.Rows[0].Cells[0].Value = 21d;
+            MethodInfo applyTo = typeof(Formula).GetMethod("ApplyTo", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(WorksheetRow), typeof(short), Documents.GetType("Infragistics.Documents.Excel.ApplyFormulaFlags", true) }, null);
+            applyTo.Invoke(Formula.Parse("=A1*2", CellReferenceMode.A1), new object[] { sheet.Rows[2], (short)0, 0 });
+
+            // A cell inserted at A2 shifting column A down: the formula goes from A3 to A4, whose cell now owns it.
+            sheet.InsertCells("A2", false);
+            workbook.Recalculate();
+            MethodInfo getReference = typeof(WorksheetRow).GetMethod("GetCellCalcReference", BindingFlags.Instance | BindingFlags.NonPublic);
+            object moved = getReference.Invoke(sheet.Rows[3], new object[] { (short)0 });
+            object left = getReference.Invoke(sheet.Rows[2], new object[] { (short)0 });
+            Assert.Equal(42d, ((Infragistics.Documents.Excel.CalcEngine.ExcelCalcValue)moved.GetType().GetProperty("Value").GetValue(moved)).Value);
+            Assert.Null(left.GetType().GetProperty("Formula").GetValue(left));
+        }
+
+        [Fact]
         public void InsertedCellsAndRemovedColumnsMoveOnlyTheReferencesTheyShift()
         {
             Workbook workbook = new Workbook(WorkbookFormat.Excel2007);

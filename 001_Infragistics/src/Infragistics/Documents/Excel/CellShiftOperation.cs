@@ -3,6 +3,8 @@ namespace Infragistics.Documents.Excel
 	using System;
 	using System.Collections.Generic;
 
+	using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
+
 	// Written from its callers (the worksheet's cell shifting, the row and column collections, the regions, formulas,
 	// filters, sort settings, hyperlinks, sparklines and shapes that follow a shift): one shift of a block of cells of a
 	// worksheet, vertical or horizontal, by a number of rows or columns. The block is RegionAddressBeforeShift; a
@@ -256,11 +258,12 @@ namespace Infragistics.Documents.Excel
 
 			// Take the contents of the block out first, so no cell is written before it was read.
 			List<KeyValuePair<WorksheetCellAddress, object>> moved = new List<KeyValuePair<WorksheetCellAddress, object>>();
+			HashSet<SingleTargetFormula> calculatedFormulas = new HashSet<SingleTargetFormula>();
 			foreach (WorksheetRow row in rows.GetItemsInRange(block.FirstRowIndex, block.LastRowIndex))
 			{
 				for (int column = block.FirstColumnIndex; column <= block.LastColumnIndex; column++)
 				{
-					object data = row.TakeCellData((short)column);
+					object data = CellShiftOperation.TakeCellData(row, (short)column, calculatedFormulas);
 					if (data == null)
 						continue;
 
@@ -279,12 +282,39 @@ namespace Infragistics.Documents.Excel
 				foreach (WorksheetRow row in rows.GetItemsInRange(address.FirstRowIndex, address.LastRowIndex))
 				{
 					for (int column = address.FirstColumnIndex; column <= address.LastColumnIndex; column++)
-						row.TakeCellData((short)column);
+						CellShiftOperation.TakeCellData(row, (short)column, null);
 				}
 			}
 
 			foreach (KeyValuePair<WorksheetCellAddress, object> pair in moved)
-				rows[pair.Key.RowIndex].PutCellData(pair.Key.ColumnIndex, pair.Value);
+			{
+				WorksheetRow row = rows[pair.Key.RowIndex];
+				row.PutCellData(pair.Key.ColumnIndex, pair.Value);
+
+				// A formula of the calculation network is owned by the calc reference of its new cell.
+				SingleTargetFormula formula = pair.Value as SingleTargetFormula;
+				if (formula != null && calculatedFormulas.Contains(formula))
+					row.SetCellFormulaTarget(pair.Key.ColumnIndex, formula);
+			}
+		}
+
+		// Takes the contents of a cell; a formula the cell's calc reference owned leaves it (it is kept in
+		// calculatedFormulas, when given, to be owned by its new cell's reference).
+		private static object TakeCellData(WorksheetRow row, short columnIndex, HashSet<SingleTargetFormula> calculatedFormulas)
+		{
+			object data = row.TakeCellData(columnIndex);
+
+			SingleTargetFormula formula = data as SingleTargetFormula;
+			CellCalcReference reference = formula != null ? formula.TargetReference as CellCalcReference : null;
+			if (reference != null && reference.Formula == formula)
+			{
+				reference.SetFormula(null, false, false, true);
+
+				if (calculatedFormulas != null)
+					calculatedFormulas.Add(formula);
+			}
+
+			return data;
 		}
 
 		#endregion // ProcessCellShift

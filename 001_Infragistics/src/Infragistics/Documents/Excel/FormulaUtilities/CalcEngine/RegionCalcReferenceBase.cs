@@ -64,14 +64,6 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 			get { return this.Region.Address.FirstColumnIndex; }
 		}
 
-		/// <summary>
-		/// The region (the worksheet's address look-up and the array formulas' implicit intersection read it).
-		/// </summary>
-		public override object Context
-		{
-			get { return this.Region; }
-		}
-
 		public sealed override bool IsEnumerable
 		{
 			get { return true; }
