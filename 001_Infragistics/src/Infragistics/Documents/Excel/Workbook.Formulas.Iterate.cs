@@ -5,8 +5,8 @@ namespace Infragistics.Documents.Excel
 {
 	// Written from its callers (the .xlsx load manager connects the references of the loaded formulas to the workbook
 	// references; the save manager gathers the workbook and worksheet references of the formulas it writes): the
-	// formulas of the given sheets and names. It joins the build with the worksheet step (the worksheets' conditional
-	// formats), beside the two-argument form in Workbook.Join.cs, which goes over all the workbook's worksheets and names.
+	// formulas of the given sheets and names; the two-argument form in Workbook.Join.cs gives it all the workbook's
+	// worksheets and names.
 	public partial class Workbook
 	{
 		/// <summary>

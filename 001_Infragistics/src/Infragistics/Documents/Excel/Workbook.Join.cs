@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using Infragistics.Documents.Excel.FormulaUtilities;
 
@@ -8,7 +9,6 @@ namespace Infragistics.Documents.Excel
 	// Written from their callers (the worksheet's shift of cells and change infos, the insert and remove of rows and
 	// columns): a visit of the formulas of the workbook, a region's address as text in the workbook's reference mode,
 	// an action whose changes record undo units.
-	// Joins with the worksheet step.
 	public partial class Workbook
 	{
 		/// <summary>
@@ -19,49 +19,11 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal void IterateFormulas( Action<Sheet, Formula> callback, bool includeOwnedFormulas )
 		{
-			HashSet<ArrayFormula> visitedArrayFormulas = new HashSet<ArrayFormula>();
-
-			foreach ( Worksheet worksheet in this.Worksheets )
-			{
-				foreach ( WorksheetRow row in worksheet.Rows )
-				{
-					foreach ( short columnIndex in row.GetColumnIndexesWithValues() )
-					{
-						Formula formula = row.GetCellFormulaInternal( columnIndex );
-						if ( formula == null )
-							continue;
-
-						ArrayInteriorFormula interiorFormula = formula as ArrayInteriorFormula;
-						if ( interiorFormula != null )
-						{
-							if ( visitedArrayFormulas.Add( interiorFormula.ArrayFormula ) )
-								callback( worksheet, interiorFormula.ArrayFormula );
-
-							continue;
-						}
-
-						callback( worksheet, formula );
-					}
-				}
-
-				if ( includeOwnedFormulas )
-					worksheet.ConditionalFormats.IterateFormulas( ( sheet, formula ) => callback( sheet, formula ) );
-			}
-
-			foreach ( NamedReference namedReference in this.NamedReferences )
-				Workbook.IterateFormula( namedReference, callback );
-
+			IEnumerable<NamedReferenceBase> namedReferences = this.NamedReferences;
 			if ( this.HasHiddenNamedReferences )
-			{
-				foreach ( NamedReference namedReference in this.HiddenNamedReferences )
-					Workbook.IterateFormula( namedReference, callback );
-			}
-		}
+				namedReferences = namedReferences.Concat( this.HiddenNamedReferences );
 
-		private static void IterateFormula( NamedReference namedReference, Action<Sheet, Formula> callback )
-		{
-			if ( namedReference.FormulaInternal != null )
-				callback( namedReference.Scope as Sheet, namedReference.FormulaInternal );
+			this.IterateFormulas( callback, namedReferences, this.Worksheets, includeOwnedFormulas );
 		}
 
 		/// <summary>
