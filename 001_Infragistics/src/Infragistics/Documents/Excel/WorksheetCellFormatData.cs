@@ -381,7 +381,7 @@ namespace Infragistics.Documents.Excel
 		}
 
 		// The bit index of a value (one bit each).
-		private static int GetValueIndex( CellFormatValue value )
+		internal static int GetValueIndex( CellFormatValue value )
 		{
 			int bits = (int)value;
 			int index = 0;

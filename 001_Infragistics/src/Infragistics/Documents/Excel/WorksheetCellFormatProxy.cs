@@ -178,14 +178,14 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal static ChangeInfo[] CreateChangeInfos( ExcelChangeAction changeType, WorksheetPermissions permissionsRequired )
 		{
-			int count = WorksheetCellFormatProxy.GetValueIndex( CellFormatValue._EndValue );
+			int count = WorksheetCellFormatData.GetValueIndex( CellFormatValue._EndValue );
 			ChangeInfo[] changeInfos = new ChangeInfo[ count ];
 
 			for ( CellFormatValue value = CellFormatValue.Alignment; value != CellFormatValue._EndValue; value = (CellFormatValue)( (int)value << 1 ) )
 			{
 				CellFormatValue formatValue = value;
 
-				ChangeInfo.PopulateArray( changeInfos, WorksheetCellFormatProxy.GetValueIndex( formatValue ),
+				ChangeInfo.PopulateArray( changeInfos, WorksheetCellFormatData.GetValueIndex( formatValue ),
 					new ChangeInfo<WorksheetCellFormatProxy, object>(
 						formatValue.ToString(),
 						changeType,
@@ -260,7 +260,7 @@ namespace Infragistics.Documents.Excel
 			if ( changeInfos == null )
 				this.SetValueCore( value, newValue );
 			else
-				changeInfos[ WorksheetCellFormatProxy.GetValueIndex( value ) ].UpdateProperty( this, newValue );
+				changeInfos[ WorksheetCellFormatData.GetValueIndex( value ) ].UpdateProperty( this, newValue );
 		}
 
 		private void SetValueCore( CellFormatValue value, object newValue )
@@ -280,20 +280,6 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // SetValue
-
-		// The bit index of a value (one bit each).
-		private static int GetValueIndex( CellFormatValue value )
-		{
-			int bits = (int)value;
-			int index = 0;
-			while ( bits > 1 )
-			{
-				bits >>= 1;
-				index++;
-			}
-
-			return index;
-		}
 
 		#endregion // Methods
 

@@ -85,6 +85,15 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
         return;
 
       DrawingMLMain.WriteDefRPrElement(partManager, textCharacterProperties.Kumimoji, textCharacterProperties.Lang, textCharacterProperties.AltLang, textCharacterProperties.Sz == null ? null : (ST_TextFontSize?)textCharacterProperties.Sz.GetValueOrDefault(), textCharacterProperties.B, textCharacterProperties.I, textCharacterProperties.U, textCharacterProperties.Strike, textCharacterProperties.Kern, textCharacterProperties.Cap, textCharacterProperties.Spc, textCharacterProperties.NormalizeH, textCharacterProperties.Baseline, textCharacterProperties.NoProof, textCharacterProperties.Dirty, textCharacterProperties.Err, textCharacterProperties.SmtClean, textCharacterProperties.SmtId, textCharacterProperties.Bmk);
+      SaveTextCharacterPropertiesContent(partManager, textCharacterProperties);
+    }
+
+    /// <summary>
+    /// The children of an rPr or defRPr element, in their order - line, fill, then the latin, ea and cs fonts - and
+    /// the end of the element.
+    /// </summary>
+    private static void SaveTextCharacterPropertiesContent(XmlPartManagerBase partManager, CT_TextCharacterProperties textCharacterProperties)
+    {
       SaveLnElement(partManager, textCharacterProperties.Ln);
 
       if (textCharacterProperties.Fill != null)

@@ -3446,16 +3446,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
       // The int size is converted back to ST_TextFontSize, and null is kept as null so the
       // attribute can be omitted.
       DrawingMLMain.WriteRPrElement(partManager, textCharacterProperties.Kumimoji, textCharacterProperties.Lang, textCharacterProperties.AltLang, textCharacterProperties.Sz == null ? null : (ST_TextFontSize?)textCharacterProperties.Sz.GetValueOrDefault(), textCharacterProperties.B, textCharacterProperties.I, textCharacterProperties.U, textCharacterProperties.Strike, textCharacterProperties.Kern, textCharacterProperties.Cap, textCharacterProperties.Spc, textCharacterProperties.NormalizeH, textCharacterProperties.Baseline, textCharacterProperties.NoProof, textCharacterProperties.Dirty, textCharacterProperties.Err, textCharacterProperties.SmtClean, textCharacterProperties.SmtId, textCharacterProperties.Bmk);
-      SaveLnElement(partManager, textCharacterProperties.Ln);
-
-      // Inside rPr the order is line, fill, then the latin, ea and cs fonts.
-      if (textCharacterProperties.Fill != null)
-        textCharacterProperties.Fill.Accept(DrawingSerializationHelper.Instance, partManager);
-
-      SaveLatinElement(partManager, textCharacterProperties.Latin);
-      SaveEaElement(partManager, textCharacterProperties.Ea);
-      SaveCsElement(partManager, textCharacterProperties.Cs);
-      partManager.XmlWriteManager.WriteEndElement();
+      SaveTextCharacterPropertiesContent(partManager, textCharacterProperties);
     }
 
     private static void SaveSatElement(this XmlPartManagerBase partManager, ColorTransform_Sat sat)
