@@ -24,5 +24,19 @@ namespace JobManager.Tests.Build
                 Assert.All(result.ObjectDataSet_Obj.Values, o => Assert.Equal("done", o.ProcessData_Obj.ProcessResultMsg));
             }
         }
+
+        [Fact]
+        public void TheProgramRunsItsToolsOnASingleThreadedApartment()
+        {
+            using (var job = new JobFolder())
+            {
+                // the Solid Edge reading registers its COM message filter first, which needs an STA thread
+                JobManager.Tests.Tc.TcDb.RunProgram(job, "-Action", "SolidEdge2TC_2019_11", "-SubAction", "SolidEdgeAttributeExtract");
+
+                string output = File.ReadAllText(Directory.GetFiles(job.Root_DP, "program-output-*.txt").Single());
+                Assert.Contains("Tool [SolidEdge2TC_2019_11]", output);
+                Assert.DoesNotContain("apartment state is not STA", output);
+            }
+        }
     }
 }

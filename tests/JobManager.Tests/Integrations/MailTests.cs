@@ -8,7 +8,7 @@ using Xunit;
 namespace JobManager.Tests.Integrations
 {
     /// <summary>
-    /// MailCmd ("-Action Mail") sending to the SMTP stand-in on 127.0.0.1 through the server and port it reads.
+    /// MailCmd ("-Action MailCmd") sending to the SMTP stand-in on 127.0.0.1 through the server and port it reads.
     /// </summary>
     [Collection("CmdTools")]
     public class MailTests
@@ -58,7 +58,7 @@ namespace JobManager.Tests.Integrations
             using (var job = new JobFolder())
             {
                 File.WriteAllText(job.File_DPNE("Body.txt"), "Objects: 6\r\n\r\n");
-                var controller = job.Run("-Action", "Mail", "-SubAction", "SendMail",
+                var controller = job.Run("-Action", "MailCmd", "-SubAction", "SendMail",
                     "-SmtpServer", "127.0.0.1", "-SmtpPort", receiver.Port, "-SmtpUser", "jobmgr", "-SmtpPassword", "secret",
                     "-Sender", "Job Manager##jobmgr@example.com",
                     "-RecToAdd", "anna@example.com##Anna Muster;bob@example.com", "-RecCcAdd", "carl@example.com##Carl",
@@ -87,7 +87,7 @@ namespace JobManager.Tests.Integrations
             {
                 string xml_DPNE = job.File_DPNE("MailData.xml");
                 File.Copy(Stubs.TestData_DP("MailData.xml"), xml_DPNE);
-                var controller = job.Run("-Action", "Mail", "-SubAction", "SendMail", "-MailDataXMLFile", xml_DPNE,
+                var controller = job.Run("-Action", "MailCmd", "-SubAction", "SendMail", "-MailDataXMLFile", xml_DPNE,
                     "-SmtpServer", "127.0.0.1", "-SmtpPort", receiver.Port, "-SmtpUser", "jobmgr",
                     "-RecToAdd", "eva@example.com##Eva", "-MailBodyIsHTML");
 
@@ -99,6 +99,26 @@ namespace JobManager.Tests.Integrations
                 Assert.StartsWith("text/html", Header(mail, "Content-Type"));
                 Assert.Equal("<b>12 parts refiled</b>", Body(mail));
                 Assert.Contains("eva@example.com", File.ReadAllText(xml_DPNE));
+            }
+        }
+
+        [Fact]
+        public void AMailThatCannotBeSentEndsTheRunWithTheSendError()
+        {
+            using (var job = new JobFolder())
+            {
+                // a port of this machine where nothing listens
+                var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                probe.Start();
+                string port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port.ToString();
+                probe.Stop();
+
+                var controller = job.Run("-Action", "MailCmd", "-SubAction", "SendMail",
+                    "-SmtpServer", "127.0.0.1", "-SmtpPort", port, "-SmtpUser", "jobmgr",
+                    "-Sender", "jobmgr@example.com", "-RecToAdd", "anna@example.com", "-Subject", "Job 4711 done");
+
+                Assert.Equal(1, controller.ExitCode);
+                Assert.StartsWith("Mail send unsuccesfull", controller.Result.ErrMsg);
             }
         }
 

@@ -44,6 +44,9 @@ namespace JobManager.Tests.JobServer
                 Assert.Equal(new[] { "UnKown", "ControlActivStatus" }, SubActionSettingsFactory_cls.GetSubactions("JobControl_2018_10", binPublic_DP));
                 var parameters = SubActionSettingsFactory_cls.SubActionParametersGet("JobControl_2018_10", "ControlActivStatus").Select(p => p.ParameterName).ToList();
                 Assert.Equal(new[] { "JobRoot_DP", "Type", "Name", "Status", "Description" }, parameters);
+                // each action found is one the program's start runs (the mail tool under its namespace's name)
+                Assert.Contains("MailCmd", SubActionSettingsFactory_cls.GetActions(binPublic_DP));
+                Assert.Empty(SubActionSettingsFactory_cls.GetActions(binPublic_DP).Where(a => !JobManager.CmdTools.Controller.MainController.CmdToolsGet().ContainsKey(a)));
             }
         }
     }

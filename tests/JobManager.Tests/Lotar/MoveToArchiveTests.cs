@@ -51,5 +51,18 @@ namespace JobManager.Tests.Lotar
                 Assert.True(File.Exists(Path.Combine(archive_DP, "tc10", "4712", "4712", "A", "LOTAR", "report.txt")));
             }
         }
+
+        [Fact]
+        public void MoveToArchiveWithAnInputListThatDoesNotExistEndsWithItsError()
+        {
+            using (var job = new JobFolder())
+            {
+                var controller = job.Run("-Action", LotarJob.Action, "-SubAction", "MoveToArchive", "-InputList", job.File_DPNE("list.txt"),
+                    "-JobMgrDataOrg_Root_DP", job.File_DPNE("archive"), "-SubDir", "LOTAR");
+
+                Assert.Equal(1, controller.ExitCode);
+                Assert.StartsWith("Parameter -InputList '" + job.File_DPNE("list.txt") + "' does not exist.", controller.Result.ErrMsg);
+            }
+        }
     }
 }

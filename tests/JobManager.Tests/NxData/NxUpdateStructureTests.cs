@@ -54,7 +54,7 @@ namespace JobManager.Tests.NxData
                 SubActionSettings("CB2.xml", "CBTools_2012_05", "SubAction:CBExtractExecute\n" + cb + "NXCB_CBDataAndProcessSubDir_pp:12-NXCB2Extract\nCBMgrConfigXml_usesCBVer:VER2\n");
                 Directory.CreateDirectory(Job.File_DPNE("mails"));
                 Receiver = Integrations.Stubs.Start("SmtpReceiver", "\"" + Job.File_DPNE("mails") + "\" 2 0");
-                SubActionSettings("Mail.xml", "Mail", "SubAction:SendMail\nSmtpServer:127.0.0.1\nSmtpPort:" + Receiver.StandardOutput.ReadLine().Split(' ')[1] +
+                SubActionSettings("Mail.xml", "MailCmd", "SubAction:SendMail\nSmtpServer:127.0.0.1\nSmtpPort:" + Receiver.StandardOutput.ReadLine().Split(' ')[1] +
                     "\nSmtpUser:jobmgr\nSmtpPassword:secret\nSender:Job Manager##jobmgr@example.com\nRecToAdd:cad@example.com##CAD Support\n");
             }
 
@@ -159,6 +159,25 @@ namespace JobManager.Tests.NxData
                 Assert.Contains("\r\nSubject: Autom. Strukturakt. tc10 - 4711/A - 4711-A - ERR\r\n", mails[0]);
                 Assert.Contains("\r\nSubject: Autom. Strukturakt. tc10 - 4712/A - 4712-A - ERR\r\n", mails[1]);
                 Assert.Contains("Update Strukture.: ERR", File.ReadAllText(update.Job.File_DPNE("MailSendContent.txt")));
+            }
+        }
+
+        [Fact]
+        public void UpdateStructureReadsTheCheckOutStateOfADatasetWhoseRevisionIsNotInTheJob()
+        {
+            using (var update = new UpdateJob())
+            {
+                var package = update.Job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
+                foreach (var key in package.ObjectDataSet_Obj.Where(o => o.Value.ObjectClass != "DS").Select(o => o.Key).ToList())
+                {
+                    package.ObjectDataSet_Obj.Remove(key);
+                }
+                package.WriteToXml(update.Job.Root_DP, JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
+
+                update.Run("infodba");
+
+                Assert.True(update.Sections().ResSecGet("CoSt.GetPre").ResOk);
+                Assert.Equal("smith;rework", update.CheckOut());
             }
         }
 

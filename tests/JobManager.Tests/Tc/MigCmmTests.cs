@@ -57,6 +57,18 @@ namespace JobManager.Tests.Tc
             }
         }
 
+        [Fact]
+        public void CmmResultEvalWithoutACmmLogEndsWithThatError()
+        {
+            using (var job = IdeasJob())
+            {
+                var controller = job.Run("-Action", "MigIdeas2NX_2013_10", "-SubAction", "CMM_ResultEval");
+
+                Assert.Equal(1, controller.ExitCode);
+                Assert.StartsWith("NO Job*_cmm.log", controller.Result.ErrMsg);
+            }
+        }
+
         private static ObjectData_cls Dataset(string puid, string type, string name, string state)
         {
             var dataset = new ObjectData_cls();

@@ -37,7 +37,7 @@ namespace JobManager.CmdTools.LongTermArchivement_2014_02
                     // list.
                     if (!CLAs_Obj.InputList.Equals("") && !File.Exists(CLAs_Obj.InputList))
                     {
-                        aReturn_obj.ResultMsg = "Parameter -InputList '" + CLAs_Obj.InputList + "' does not exist. Please check parameter InputList!";
+                        aReturn_obj.ErrMsg = "Parameter -InputList '" + CLAs_Obj.InputList + "' does not exist. Please check parameter InputList!";
                         return aReturn_obj; 
                     }
 

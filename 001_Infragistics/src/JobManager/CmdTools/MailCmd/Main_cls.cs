@@ -20,7 +20,7 @@ namespace JobManager.CmdTools.MailCmd
         readonly ICLAGlobal CLAGlobal;
 
         public string VersionStamp { get { return "(V2013-28-01.01/K.Dev)"; } }
-        public string CmdToolName { get { return "Mail"; } }
+        public string CmdToolName { get { return "MailCmd"; } }
 
         public VALSALOR.Tools.CLA.CLA_Base_cls LocalCLAs => CLAs_Obj;
 
@@ -164,7 +164,7 @@ namespace JobManager.CmdTools.MailCmd
 
 
             _CLAs = null;
-            return new VALSALOR.Tools.JF_Return_cls();
+            return MailAction_Interf.Result_Last_MailAction;
         }
 
 

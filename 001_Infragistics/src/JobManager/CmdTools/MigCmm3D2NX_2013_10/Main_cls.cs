@@ -45,13 +45,14 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                     Return_Obj = CMM_InpListGen_cls.Run(CLAs_Obj); break;
                 case CLAs_cls.SubAction_Enums.CMM_ResultEval:
                     // This case runs three evaluations in a fixed order: CMM results, then the BOM
-                    // comparison, then the migration report. Each assignment replaces Return_Obj,
-                    // so the value returned comes from the report step.
+                    // comparison, then the migration report. The first result that is not OK is
+                    // returned, else the one of the report step.
                     Return_Obj = CMM_ResultEval.Run(MigCmm3D2NX_2013_10.Main_cls.CLAs_Obj);
                     // BomView-Analyse ########################
-                    Return_Obj = BOMCompair_cls.RunShared(false);
+                    JF_Return_cls BomCompair_Obj = BOMCompair_cls.RunShared(false);
                     // ########################################
-                    Return_Obj = MigrationReportEval_cls.Run(CLAs_Obj);
+                    JF_Return_cls Report_Obj = MigrationReportEval_cls.Run(CLAs_Obj);
+                    if (Return_Obj.ResultIsEverythingOk) Return_Obj = BomCompair_Obj.ResultIsEverythingOk ? Report_Obj : BomCompair_Obj;
                     break;
                 case CLAs_cls.SubAction_Enums.Status_final_InpListGen:
                     Return_Obj = Status_cls.Final_InpListGen(Main_cls.CLAs_Obj); break;

@@ -665,9 +665,9 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
             JF_FileProcessing_obj.FileReadAllText();
             string ir_puid = CiCo_p.ObjectData.ObjectIr.ir_puid;
 
-            // FirstOrDefault gives null when no item revision with this puid is in the job. The
-            // UGMASTER branch then throws on ObjectIr.
-            VALSALOR.PlmJobManager.JobServer.ObjectData_cls ObjectDataSetCur_Obj_p = CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values.Where(obj => { return obj.ObjectClass == "IR" && obj.ObjectPuid == ir_puid; }).FirstOrDefault();
+            // When no item revision with this puid is in the job, the dataset's own item and
+            // revision (its ObjectIr) are used.
+            VALSALOR.PlmJobManager.JobServer.ObjectData_cls ObjectDataSetCur_Obj_p = CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values.Where(obj => { return obj.ObjectClass == "IR" && obj.ObjectPuid == ir_puid; }).FirstOrDefault() ?? CiCo_p.ObjectData;
 
             string BomViewName = "BOMView Revision";
             CiCo_Obj BomViewState_obj = new CiCo_Obj();

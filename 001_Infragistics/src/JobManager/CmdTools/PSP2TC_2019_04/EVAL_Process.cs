@@ -157,9 +157,10 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
                 PD.ProcessTimeStart = CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessEntireTimeStart;
             }
 
-            // The result written by the job data replaces any error message or exception set in
-            // the switch above.
-            Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write((System.Text.Encoding)null);
+            // The result of writing the job data is returned only when the switch above set no
+            // error message or exception.
+            JF_Return_cls Write_Obj = CLAGlobal.Instance.JobData2Result_Write((System.Text.Encoding)null);
+            if (Return_Obj_pr.ResultIsEverythingOk) Return_Obj_pr = Write_Obj;
             CLAGlobal.Instance.JobData4PostAction_Write();
             Tools.PrintLineWithHeaderText(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "End Import/Export Eval");
             return Return_Obj_pr;

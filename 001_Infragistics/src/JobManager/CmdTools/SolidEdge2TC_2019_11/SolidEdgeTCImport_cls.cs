@@ -54,10 +54,10 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
         public SolidEdgeTCImport_cls(ref CLAs_cls CLAs_Obj_p)
         {
             ResGroupDef = new JobManagerResultSections.ResultSecs_cls("AttrExtract", "0");
-            PropsFromDBGetResSec = ResGroupDef.AddNewResultSection("PropsGet");
-            InputFileGenResSec = ResGroupDef.AddNewResultSection("InputFileGen");
-            TCPBDataImportExecResSec = ResGroupDef.AddNewResultSection("TCPBDataImportExec");
-            TCPBDataImportEvalResSec = ResGroupDef.AddNewResultSection("TCPBDataImportEval");
+            PropsFromDBGetResSec = ResGroupDef.AddNewResultSection("PropsGet", "0", "np", false);
+            InputFileGenResSec = ResGroupDef.AddNewResultSection("InputFileGen", "0", "np", false);
+            TCPBDataImportExecResSec = ResGroupDef.AddNewResultSection("TCPBDataImportExec", "0", "np", false);
+            TCPBDataImportEvalResSec = ResGroupDef.AddNewResultSection("TCPBDataImportEval", "0", "np", false);
 
             Datasource_Obj = null;
 
