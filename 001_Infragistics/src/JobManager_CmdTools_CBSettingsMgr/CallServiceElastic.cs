@@ -1,5 +1,4 @@
 using Infragistics.Win;
-using Infragistics.Win.UltraWinGrid;
 using JobManager_CmdTools_CBSettingsMgr;
 using Nest;
 using System;
