@@ -21,7 +21,7 @@ namespace ElasticClientLib
         /// <summary>
         /// The most records one search returns.
         /// </summary>
-        public int MaxRecords { get; set; } = 1000;
+        private const int MaxRecords = 1000;
 
         /// <summary>
         /// The records of indexName whose fieldName matches value; none when the index is missing or the search

@@ -3,8 +3,10 @@ using System.Data;
 using System.Diagnostics;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using Domain.DataModels;
 using GettingSettingsFromElastic;
+using GettingSettingsFromElastic.ExportToTree;
 using JobManager_CmdTools_CBSettingsMgr;
 using JobManager_CmdTools_CBSettingsMgr.Entities.DataModels.JobDetailsXml;
 using Nest;
@@ -104,6 +106,32 @@ namespace JobManager.Tests.Elastic
             Assert.Same(table, service.bindingTbl);
             Assert.Equal(new[] {"TRAD_77.txt=D:\\MIMEVANTestFileLocation\\Clearing\\input\\YYYY\\MM\\DD\\"},
                 table.Rows.Cast<DataRow>().Select(r => r["name"] + "=" + r["value"]));
+        }
+
+        [Fact]
+        public void AJobsSettingsFillTheSettingsTree()
+        {
+            Index("talreria_tbl_scheduler_plant5", Input("99", "FlowName", "CheckBox"));
+            var settings = JobSettingsRetriever.GetSettings(client, "plant5", 99);
+            var top = new TreeView().Nodes.Add("settings");
+            top.Nodes.Add(new cbXMLExport.UIControlElement(ServerParams.intNativeEasyFlowKeyID.ToString()));
+            SchedulerMethods.globalTopNode = top;
+            SchedulerMethods.globalBGridColsetTree = new[]
+                {new cbXMLExport.UIColumn {colGuide = new[] {"SCH", "FUP", "SCHEDULE_FLOW"}, headerText = "Flow"}};
+            var job = new cbXMLExport.XMLJobDetails
+            {
+                Id_Scheduler = "99", Id_Type = new[] {settings.Application}, Id_ComponentType = new[] {settings.Component},
+                Id_ComponentAssembly = new[] {settings.Subcomponent},
+                forTreenodeMap1 = {{"SchInputPathType_SCHEDULE_FLOW", "SCHEDULE_FLOW"}}
+            };
+
+            Assert.Equal(0, SchedulerMethods.setTree(SchedulerMethods.GetFieldMaps(""), job, "export"));
+
+            var path = new System.Collections.Generic.List<string>();
+            for (var node = top.Nodes[0]; node != null; node = node.Nodes.Count == 1 ? node.Nodes[0] : null)
+                path.Add(node.Text);
+            Assert.Equal(new[] {"0", "NX", "CB_", "CB_FUP", "SCHEDULE_FLOW"}, path);
+            Assert.Same(job, SchedulerMethods.globalTreenodeMap["SCHEDULE_FLOW"].Tag);
         }
 
         [Fact]
