@@ -1,5 +1,5 @@
-// Shared by the stand-ins for Teamcenter's data_share, change_owner, check-out and data import utilities (linked into
-// their projects): the site's database named by TCSTUB_DB_PROVIDER and TCSTUB_DB_CONNECTION, and its
+// Shared by the stand-ins for Teamcenter's data_share, change_owner, check-out, data import, set status and export
+// utilities (linked into their projects): the site's database named by TCSTUB_DB_PROVIDER and TCSTUB_DB_CONNECTION, and its
 // queries with their values as parameters @p0, @p1, ...
 using System;
 using System.Collections.Generic;
@@ -29,6 +29,15 @@ internal static class TcSiteDatabase
             }
         }
         return rows;
+    }
+
+    /// <summary>The puid of the item (no revision given) or of its revision; null when the site does not hold it.</summary>
+    public static string ItemOrRevision(DbConnection db, string item, string rev)
+    {
+        var rows = rev == ""
+            ? Query(db, "SELECT puid FROM PITEM WHERE pitem_id = @p0", item)
+            : Query(db, "SELECT r.puid FROM PITEM i JOIN PITEMREVISION r ON r.ritems_tagu = i.puid WHERE i.pitem_id = @p0 AND r.pitem_revision_id = @p1", item, rev);
+        return rows.Count == 0 ? null : rows[0][0];
     }
 
     public static void Execute(DbConnection db, string sql, params string[] p)

@@ -14,8 +14,7 @@ namespace Quiksoft.FreeSMTP
 
     public enum BodyPartFormat
     {
-        Plain,
-        HTML
+        Plain
     }
 
     public enum RecipientType
@@ -117,7 +116,6 @@ namespace Quiksoft.FreeSMTP
                 message_l.SubjectEncoding = Message_p.CharsetEncoding;
                 message_l.BodyEncoding = Message_p.CharsetEncoding;
                 message_l.Body = string.Concat(Message_p.BodyParts.Select(b => b.Text));
-                message_l.IsBodyHtml = Message_p.BodyParts.Any(b => b.Format == BodyPartFormat.HTML);
                 foreach (var recipient_l in Message_p.Recipients)
                 {
                     var address_l = new System.Net.Mail.MailAddress(recipient_l.Email, recipient_l.Name);

@@ -1,10 +1,12 @@
 // Stand-in for Matrix's (ENOVIA) command-line program mql.exe (MasterModelGen_2014_03 -SubAction PROCESS_and_EVALUATE
 // starts it by -mql_exe_DPNE).
 // Called as: mql -b <bootstrap/site> -t -v -c "exec prog <program> <args...>" -stdout:<file> -stderr:<file>
-// It runs the one program the tool calls, SYS_RefileMasterModel <part> <work dir> <result log> <process log>: it makes
-// the master model of the part in the work folder (<part>_master.prt, a text file naming the part and the site), writes
-// "<part>;0;Master model generated: <file>" to the result log and the steps to the process log. Another program, or
-// missing arguments, gives an error on the error output and exit code 1, as mql does; -stdout/-stderr receive the output.
+// It runs the program the tool calls, SYS_RefileMasterModel <part> <work dir> <result log> <process log>, on Matrix's
+// vault, the folder named by MXSTUB_VAULT_DP (a part known to Matrix is <part>.prt there): it makes the master model of
+// the part in the work folder (<part>_master.prt, the part's content under a line naming the part and the site), writes
+// "<part>;0;Master model generated: <file>" to the result log and the steps to the process log; a part the vault does
+// not hold gets "<part>;1;ERR: part <part> not found in Matrix". Another program, missing arguments or no vault give an
+// error on the error output and exit code 1, as mql does; -stdout/-stderr receive the output.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,9 +55,23 @@ namespace MatrixMql
                 errors.Add("Error: SYS_RefileMasterModel: part, work dir, result log and process log expected");
                 return 1;
             }
+            string vault = Environment.GetEnvironmentVariable("MXSTUB_VAULT_DP");
+            if (string.IsNullOrEmpty(vault) || !Directory.Exists(vault))
+            {
+                errors.Add("Error: #1900068: SYS_RefileMasterModel: no connection to the vault of site " + site);
+                return 1;
+            }
             string part = words[3], workDir = words[4], resultLog = words[5], processLog = words[6];
+            string stored = Path.Combine(vault, part + ".prt");
+            if (!File.Exists(stored))
+            {
+                File.WriteAllLines(processLog, new[] { "connect " + site, "refile master model of " + part, "part not found in " + vault });
+                File.WriteAllText(resultLog, string.Format("{0};1;ERR: part {0} not found in Matrix\r\n", part));
+                output.Add("SYS_RefileMasterModel " + part + ": not found");
+                return 0;
+            }
             string master = Path.Combine(workDir, part + "_master.prt");
-            File.WriteAllText(master, string.Format("master model of {0} (site {1})\r\n", part, site));
+            File.WriteAllText(master, string.Format("master model of {0} (site {1})\r\n{2}", part, site, File.ReadAllText(stored)));
             File.WriteAllLines(processLog, new[] { "connect " + site, "refile master model of " + part, "written " + master });
             File.WriteAllText(resultLog, string.Format("{0};0;Master model generated: {1}\r\n", part, master));
             output.Add("SYS_RefileMasterModel " + part + ": OK");

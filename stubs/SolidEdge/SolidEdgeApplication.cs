@@ -42,28 +42,21 @@ namespace Stubs.SolidEdge
 
             public Document(string fullName_p, XElement root_p, List<Document> open_p)
             {
-                FullName = fullName_p;
+                fullName = fullName_p;
                 root = root_p;
                 open = open_p;
             }
 
-            public string FullName { get; }
+            private readonly string fullName;
 
             public object Properties => this;
 
             public void Close(object SaveChanges) => open.Remove(this);
 
-            public object Item(object Index)
-            {
-                XElement set = root.Elements("PropertySet").FirstOrDefault(s => (string)s.Attribute("Name") == (string)Index);
-                if (set == null) throw new COMException("No property set " + Index);
-                return new PropertySet(set);
-            }
-
             IEnumerator IEnumerable.GetEnumerator() => root.Elements("PropertySet").Select(s => new PropertySet(s)).GetEnumerator();
 
             public SolidEdgeAssembly.Occurrences Occurrences => new OccurrenceList(root.Elements("Occurrence")
-                .Select(o => (SolidEdgeAssembly.Occurrence)new Occurrence(Path.Combine(Path.GetDirectoryName(FullName), (string)o.Attribute("FileName")))).ToList());
+                .Select(o => (SolidEdgeAssembly.Occurrence)new Occurrence(Path.Combine(Path.GetDirectoryName(fullName), (string)o.Attribute("FileName")))).ToList());
         }
 
         private sealed class OccurrenceList : SolidEdgeAssembly.Occurrences
@@ -71,8 +64,6 @@ namespace Stubs.SolidEdge
             private readonly List<SolidEdgeAssembly.Occurrence> occurrences;
 
             public OccurrenceList(List<SolidEdgeAssembly.Occurrence> occurrences_p) { occurrences = occurrences_p; }
-
-            public int Count => occurrences.Count;
 
             public IEnumerator GetEnumerator() => occurrences.GetEnumerator();
         }

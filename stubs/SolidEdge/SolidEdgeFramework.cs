@@ -20,16 +20,14 @@ namespace SolidEdgeFramework
 
     public interface SolidEdgeDocument
     {
-        string FullName { get; }
         /// <summary>The document's property sets (PropertySets).</summary>
         object Properties { get; }
         void Close(object SaveChanges);
     }
 
+    /// <summary>The property sets of a document, each a Properties.</summary>
     public interface PropertySets : IEnumerable
     {
-        /// <summary>The property set of that name (Properties).</summary>
-        object Item(object Index);
     }
 
     public interface Properties : IEnumerable
@@ -53,7 +51,6 @@ namespace SolidEdgeAssembly
 
     public interface Occurrences : IEnumerable
     {
-        int Count { get; }
     }
 
     public interface Occurrence

@@ -3,7 +3,8 @@
 //            -xml_file="<file.xml>" -log="<log>" [more options] -u="<user>" -p="<password>" | -pf="<file>" -g="<group>"
 // It exports the item (and the revision, when one is given) as a PLM XML file (Product and ProductRevision, written with
 // the transfer mode and revision rule it was given) and writes the export log. Like the utility it refuses to run without
-// a login (user and password or password file), without an item, or without a transfer mode: then it writes the
+// a login (user and password or password file), without an item, or without a transfer mode, and for an item (or
+// revision) the site's database (TCSTUB_DB_PROVIDER, TCSTUB_DB_CONNECTION) does not hold: then it writes the
 // reason to the log and to the error output, writes no XML file and ends with exit code 1.
 using System;
 using System.Collections.Generic;
@@ -25,6 +26,16 @@ namespace TcPlmxmlExport
             else if (Get("item") == "") { error = "No item given (-item)"; }
             else if (Get("transfermode") == "") { error = "No transfer mode given (-transfermode)"; }
             else if (Get("xml_file") == "") { error = "No output file given (-xml_file)"; }
+            else
+            {
+                using (var db = TcSiteDatabase.Open())
+                {
+                    if (TcSiteDatabase.ItemOrRevision(db, Get("item"), Get("rev")) == null)
+                    {
+                        error = string.Format("Item {0}{1} not found", Get("item"), Get("rev") == "" ? "" : "/" + Get("rev"));
+                    }
+                }
+            }
 
             if (error == null)
             {

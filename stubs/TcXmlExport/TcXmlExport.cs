@@ -3,7 +3,8 @@
 // Called as: tcxml_export -item="<id>" [-rev="<rev>"] -low_level -file="<file.tcxml>" -u="<user>" -g="<group>" [-p="<pw>"]
 // It exports the item (and the revision, when one is given) as a TCXML file: an Item element and an ItemRevision
 // element that refers to it (items_tag="#<elemId>"), and writes the export log beside the file (<file>.log).
-// Like the utility it refuses to run without a user, an item or a file: then it writes the reason to the error output,
+// Like the utility it refuses to run without a user, an item or a file, and for an item (or revision) the site's database
+// (TCSTUB_DB_PROVIDER, TCSTUB_DB_CONNECTION) does not hold: then it writes the reason to the error output,
 // writes no file and ends with exit code 1.
 using System;
 using System.Collections.Generic;
@@ -24,6 +25,16 @@ namespace TcXmlExport
             if (Get("u") == "") { error = "Login failed: no user given"; }
             else if (Get("item") == "") { error = "No item given (-item)"; }
             else if (Get("file") == "") { error = "No output file given (-file)"; }
+            else
+            {
+                using (var db = TcSiteDatabase.Open())
+                {
+                    if (TcSiteDatabase.ItemOrRevision(db, Get("item"), Get("rev")) == null)
+                    {
+                        error = string.Format("Item {0}{1} not found", Get("item"), Get("rev") == "" ? "" : "/" + Get("rev"));
+                    }
+                }
+            }
             if (error != null)
             {
                 Console.Error.WriteLine("tcxml_export: " + error);

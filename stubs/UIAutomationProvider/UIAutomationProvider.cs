@@ -5,7 +5,6 @@
 using System;
 using System.Windows;
 using System.Windows.Automation;
-using System.Windows.Automation.Text;
 
 [assembly: System.Reflection.AssemblyVersion("4.0.0.0")]
 
@@ -165,8 +164,6 @@ namespace System.Windows.Automation.Provider
 
 	public interface ISynchronizedInputProvider
 	{
-		void StartListening(SynchronizedInputType inputType);
-		void Cancel();
 	}
 
 	public interface ITableItemProvider : IGridItemProvider
@@ -184,12 +181,6 @@ namespace System.Windows.Automation.Provider
 
 	public interface ITextProvider
 	{
-		ITextRangeProvider[] GetSelection();
-		ITextRangeProvider[] GetVisibleRanges();
-		ITextRangeProvider RangeFromChild(IRawElementProviderSimple childElement);
-		ITextRangeProvider RangeFromPoint(Point screenLocation);
-		ITextRangeProvider DocumentRange { get; }
-		SupportedTextSelection SupportedTextSelection { get; }
 	}
 
 	public interface IToggleProvider
@@ -217,7 +208,6 @@ namespace System.Windows.Automation.Provider
 
 	public interface IVirtualizedItemProvider
 	{
-		void Realize();
 	}
 
 	public interface IWindowProvider
@@ -251,28 +241,6 @@ namespace System.Windows.Automation.Provider
 		OverrideProvider = 8,
 		ProviderOwnsSetFocus = 16,
 		UseComThreading = 32
-	}
-
-	public interface ITextRangeProvider
-	{
-		ITextRangeProvider Clone();
-		bool Compare(ITextRangeProvider range);
-		int CompareEndpoints(TextPatternRangeEndpoint endpoint, ITextRangeProvider targetRange, TextPatternRangeEndpoint targetEndpoint);
-		void ExpandToEnclosingUnit(TextUnit unit);
-		ITextRangeProvider FindAttribute(int attribute, object value, bool backward);
-		ITextRangeProvider FindText(string text, bool backward, bool ignoreCase);
-		object GetAttributeValue(int attribute);
-		double[] GetBoundingRectangles();
-		IRawElementProviderSimple GetEnclosingElement();
-		string GetText(int maxLength);
-		int Move(TextUnit unit, int count);
-		int MoveEndpointByUnit(TextPatternRangeEndpoint endpoint, TextUnit unit, int count);
-		void MoveEndpointByRange(TextPatternRangeEndpoint endpoint, ITextRangeProvider targetRange, TextPatternRangeEndpoint targetEndpoint);
-		void Select();
-		void AddToSelection();
-		void RemoveFromSelection();
-		void ScrollIntoView(bool alignToTop);
-		IRawElementProviderSimple[] GetChildren();
 	}
 }
 

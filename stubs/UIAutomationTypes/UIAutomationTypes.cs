@@ -400,49 +400,10 @@ namespace System.Windows.Automation
 		Minimized = 2
 	}
 
-	public enum SynchronizedInputType
-	{
-		KeyUp = 1,
-		KeyDown = 2,
-		MouseLeftButtonUp = 4,
-		MouseLeftButtonDown = 8,
-		MouseRightButtonUp = 16,
-		MouseRightButtonDown = 32
-	}
-
 	public enum RowOrColumnMajor
 	{
 		RowMajor = 0,
 		ColumnMajor = 1,
 		Indeterminate = 2
 	}
-
-	[Flags]
-	public enum SupportedTextSelection
-	{
-		None = 0,
-		Single = 1,
-		Multiple = 2
-	}
 }
-
-namespace System.Windows.Automation.Text
-{
-	public enum TextPatternRangeEndpoint
-	{
-		Start = 0,
-		End = 1
-	}
-
-	public enum TextUnit
-	{
-		Character = 0,
-		Format = 1,
-		Word = 2,
-		Line = 3,
-		Paragraph = 4,
-		Page = 5,
-		Document = 6
-	}
-}
-

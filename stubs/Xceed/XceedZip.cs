@@ -71,7 +71,10 @@ namespace Xceed.FileSystem
             throw new NotSupportedException(GetType().Name + " cannot be a source folder");
         }
 
-        internal abstract void AddFiles(IList<KeyValuePair<string, string>> files, bool replaceExistingFiles);
+        internal virtual void AddFiles(IList<KeyValuePair<string, string>> files, bool replaceExistingFiles)
+        {
+            throw new NotSupportedException(GetType().Name + " cannot be a destination folder");
+        }
 
         /// <summary>Copies the files of this folder (and of its subfolders when recursive) into the destination; the
         /// filters are not applied (the callers pass none).</summary>
@@ -98,17 +101,6 @@ namespace Xceed.FileSystem
                 files.Add(new KeyValuePair<string, string>(file.Substring(fullName.Length).TrimStart(Path.DirectorySeparatorChar, '/'), file));
             }
             return files;
-        }
-
-        internal override void AddFiles(IList<KeyValuePair<string, string>> files, bool replaceExistingFiles)
-        {
-            foreach (var file in files)
-            {
-                string target = Path.Combine(fullName, file.Key);
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                if (File.Exists(target) && !replaceExistingFiles) continue;
-                File.Copy(file.Value, target, true);
-            }
         }
     }
 }

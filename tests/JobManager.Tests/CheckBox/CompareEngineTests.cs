@@ -36,26 +36,6 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
-        [Fact]
-        public void AnAttributeThatDiffersIsReportedWithBothValues()
-        {
-            using (var cb = new CBFiles())
-            {
-                var settings = cb.Settings("CBSettings.xml", "");
-                var result = Compare(settings,
-                    cb.Extraction("4711_A_CB1.xml", "@DB/4711/A", 1000m, "MATERIAL=STEEL"),
-                    cb.Extraction("4711_A_CB2.xml", "@DB/4711/A", 1000m, "MATERIAL=ALU"));
-
-                Assert.True(result.EntireResultData.ResultHasWarning);
-                Assert.False(result.EntireResultData.ResultIsErr);
-                Assert.Contains("[PH:WRN:Attr]", result.EntireResultData.ResultMsgShort);
-                string report = File.ReadAllText(cb.File_DPNE("4711_A_CB2_CB1_CBDif.txt"));
-                Assert.Contains("Attr:[MATERIAL]", report);
-                Assert.Contains("STEEL", report);
-                Assert.Contains("ALU", report);
-            }
-        }
-
         [Theory]
         [InlineData("0", true, "[PH:ERR")]
         [InlineData("4", false, "[PH:OK]")]

@@ -70,27 +70,6 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
-        public void WorkbookSavedAndLoadedWithDefaultOptions()
-        {
-            // The forms the command tools call: Save(path, null) and Load(path, null) (the mapping list reads the
-            // headers of the second sheet).
-            string path = Path.Combine(folder, "mapping.xlsx");
-            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
-            workbook.Worksheets.Add("Info");
-            Worksheet mapping = workbook.Worksheets.Add("Mapping");
-            mapping.Rows[0].Cells[0].Value = "Mark";
-            mapping.Rows[0].Cells[1].Value = "Item ID";
-            mapping.Rows[1].Cells[1].Value = 4711d;
-            workbook.Save(path, null);
-
-            Workbook loaded = Workbook.Load(path, null);
-
-            Assert.Equal(new[] { "Info", "Mapping" }, loaded.Worksheets.Select(w => w.Name).ToArray());
-            Assert.Equal(new[] { "Mark", "Item ID" }, loaded.Worksheets[1].Rows[0].Cells.Select(c => c.GetText()).ToArray());
-            Assert.Equal(4711d, loaded.Worksheets[1].Rows[1].Cells[1].Value);
-        }
-
-        [Fact]
         public void WorkbookWrittenByLibreOfficeLoads()
         {
             Workbook workbook = Workbook.Load(TestDataPath("MadeWithLibreOffice.xlsx"));

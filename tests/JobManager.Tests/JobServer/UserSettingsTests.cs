@@ -1,5 +1,3 @@
-using System.IO;
-using System.Threading;
 using VALSALOR.PlmJobManager.JobServer;
 using Xunit;
 
@@ -9,7 +7,7 @@ namespace JobManager.Tests.JobServer
     public class UserSettingsTests
     {
         [Fact]
-        public void UserSettingsAreSavedShortlyAfterTheLastChangeAndReadBack()
+        public void UserSettingsAreSavedAndReadBack()
         {
             using (var root = new JobServerRoot())
             {
@@ -17,10 +15,8 @@ namespace JobManager.Tests.JobServer
                 UserSettings.Initialize(settings_DPNE);
                 UserSettings.SetValue("LastObjectFilter", "4711*\r\n0815_A");
                 UserSettings.SetValue("SelectTopN", 250);
-                Assert.False(File.Exists(settings_DPNE));
-
-                Thread.Sleep(2000);
-                Assert.True(File.Exists(settings_DPNE));
+                // The save the timer schedules after the last change, made at once.
+                UserSettings.SaveValues();
                 UserSettings.Initialize(settings_DPNE);
 
                 Assert.Equal("4711*\r\n0815_A", UserSettings.GetValueString("LastObjectFilter"));

@@ -15,17 +15,23 @@ namespace JobManager.Tests.Tc
     public class TcHostTests
     {
         [Fact]
-        public void PlmxmlExportExportsEachObjectAndMovesTheXmlToTheArchive()
+        public void PlmxmlExportExportsEachObjectTheSiteHoldsAndMovesTheXmlToTheArchive()
         {
             using (var job = new JobFolder())
             {
+                var db = new TcDb(job);
+                db.Execute("DELETE FROM PITEM WHERE pitem_id = '4712'");
                 string archive = job.File_DPNE("archive");
-                var controller = job.Run("-Action", "TcPLMxml_Export_2016_02", "-SubAction", "EXPORT",
-                    "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("TcPlmxmlExport", "plmxml_export.exe"),
-                    "-CustomMoveToArchive_DP", archive, "-u", "infodba", "-p", "secret", "-g", "dba");
+                using (db.ForStandIns())
+                {
+                    job.Run("-Action", "TcPLMxml_Export_2016_02", "-SubAction", "EXPORT",
+                        "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("TcPlmxmlExport", "plmxml_export.exe"),
+                        "-CustomMoveToArchive_DP", archive, "-u", "infodba", "-p", "secret", "-g", "dba");
+                }
 
-                Assert.Equal(0, controller.ExitCode);
                 var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                // An item the site does not hold is refused by the utility.
+                Assert.Contains("PLMxml_Expo-0004", job.Object(result, "@DB/4712/A").ProcessData_Obj.ProcessResultCode);
                 var revision = job.Object(result, "@DB/4711/A").ProcessData_Obj;
                 Assert.Equal(Path.Combine(archive, "4711_A.xml"), revision.ProcessResultLink);
                 Assert.DoesNotContain("ERR", revision.ProcessResultMsg);
@@ -56,19 +62,28 @@ namespace JobManager.Tests.Tc
         }
 
         [Fact]
-        public void SetStatusRunsTheUtilityPerObjectAndTakesItsExitCode()
+        public void SetStatusSetsTheStatusOfEachRevisionTheSiteHoldsAndTakesTheUtilitysExitCode()
         {
             using (var job = new JobFolder())
             {
-                job.Run("-Action", "TCTools_2019_07", "-SubAction", "SetStatus",
-                    "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("TcSetStatus", "tc_set_status.exe"),
-                    "-ShellExecArguments", " -status=\"TCM Released\"", "-u", "infodba", "-p", "secret", "-g", "dba");
+                var db = new TcDb(job);
+                db.Execute("DELETE FROM PITEM WHERE pitem_id = '4712'");
+                using (db.ForStandIns())
+                {
+                    job.Run("-Action", "TCTools_2019_07", "-SubAction", "SetStatus",
+                        "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("TcSetStatus", "tc_set_status.exe"),
+                        "-ShellExecArguments", " -status=\"Frozen\"", "-u", "infodba", "-p", "secret", "-g", "dba");
+                }
 
                 var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
                 var revision = job.Object(result, "@DB/4711/A");
                 Assert.Equal("0", revision.ProcessData_Obj.ResGroups.Default.ResSecGet("KEY1").ResCode);
+                // Set once for the revision and once for its dataset, which names the same item revision.
+                Assert.Equal("2", db.Scalar("SELECT COUNT(*) FROM PRELEASE_STATUS_LIST l JOIN PRELEASESTATUS s ON s.puid = l.pvalu_0 WHERE l.puid = 'ir4711A' AND s.pname = $p", "Frozen"));
                 string objectDir = Directory.GetDirectories(job.Root_DP, "4711_A_*")[0];
-                Assert.Contains("4711/A;TCM Released;infodba;dba", File.ReadAllText(Path.Combine(objectDir, "set_status.log")));
+                Assert.Contains("4711/A;Frozen;infodba;dba", File.ReadAllText(Path.Combine(objectDir, "set_status.log")));
+                // A revision the site does not hold is refused.
+                Assert.Equal("ERR:1", job.Object(result, "@DB/4712/A").ProcessData_Obj.ResGroups.Default.ResSecGet("KEY1").ResMsg);
                 // The item itself has no revision: the utility refuses it with exit code 1.
                 var item = job.Object(result, "@DB/4711").ProcessData_Obj.ResGroups.Default.ResSecGet("KEY1");
                 Assert.Equal("0001", item.ResCode);
@@ -81,15 +96,30 @@ namespace JobManager.Tests.Tc
         {
             using (var job = new JobFolder())
             {
-                job.Run("-Action", "MasterModelGen_2014_03", "-SubAction", "PROCESS_and_EVALUATE",
-                    "-mql_exe_DPNE", RefileJob.Stub_DPNE("MatrixMql", "mql.exe"), "-MatrixSiteId", "MATRIX-R.test",
-                    "-JobTemp_DP", job.File_DPNE("temp"));
+                // Matrix's vault holds the part 4712-A only.
+                string vault = job.File_DPNE("vault");
+                Directory.CreateDirectory(vault);
+                File.WriteAllText(Path.Combine(vault, "4712-A.prt"), "part 4712-A");
+                Environment.SetEnvironmentVariable("MXSTUB_VAULT_DP", vault);
+                try
+                {
+                    job.Run("-Action", "MasterModelGen_2014_03", "-SubAction", "PROCESS_and_EVALUATE",
+                        "-mql_exe_DPNE", RefileJob.Stub_DPNE("MatrixMql", "mql.exe"), "-MatrixSiteId", "MATRIX-R.test",
+                        "-JobTemp_DP", job.File_DPNE("temp"));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("MXSTUB_VAULT_DP", null);
+                }
 
                 var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
                 var master = job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj;
                 Assert.Equal("0", master.ProcessResultCode);
                 Assert.StartsWith("Master model generated:", master.ProcessResultMsg);
-                Assert.True(File.Exists(job.File_DPNE(Path.Combine("temp", "4712-A", "4712-A_master.prt"))));
+                Assert.Contains("part 4712-A", File.ReadAllText(job.File_DPNE(Path.Combine("temp", "4712-A", "4712-A_master.prt"))));
+                var unknown = job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj;
+                Assert.Equal("1", unknown.ProcessResultCode);
+                Assert.Contains("not found", unknown.ProcessResultMsg);
             }
         }
 

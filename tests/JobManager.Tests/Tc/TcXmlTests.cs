@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using JobManager.Tests.CmdTools;
@@ -16,15 +17,27 @@ namespace JobManager.Tests.Tc
     {
         private static ObjectData_cls Run(JobFolder job, string subAction, string stub, string exe)
         {
-            job.Run("-Action", "TcPLMxml_Export_2016_02", "-SubAction", subAction, "-ShellExecProg_DPNE", RefileJob.Stub_DPNE(stub, exe),
-                "-JobMgrDataOrg_Root_DP", job.File_DPNE("DataOrg"), "-u", "infodba", "-p", "secret", "-g", "dba");
+            Environment.SetEnvironmentVariable("TCSTUB_DB_PROVIDER", TcDb.Provider);
+            Environment.SetEnvironmentVariable("TCSTUB_DB_CONNECTION", "Data Source=" + job.File_DPNE("tc10.db"));
+            try
+            {
+                job.Run("-Action", "TcPLMxml_Export_2016_02", "-SubAction", subAction, "-ShellExecProg_DPNE", RefileJob.Stub_DPNE(stub, exe),
+                    "-JobMgrDataOrg_Root_DP", job.File_DPNE("DataOrg"), "-u", "infodba", "-p", "secret", "-g", "dba");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TCSTUB_DB_PROVIDER", null);
+                Environment.SetEnvironmentVariable("TCSTUB_DB_CONNECTION", null);
+            }
             return job.Object(job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml), "@DB/4711/A");
         }
 
-        /// <summary>The example job with its items and revisions only (the utilities export items and revisions).</summary>
+        /// <summary>The example job with its items and revisions only (the utilities export items and revisions), and the
+        /// site's database, which the export looks them up in.</summary>
         private static JobFolder ItemsJob()
         {
             var job = new JobFolder();
+            new TcDb(job);
             var package = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
             foreach (var key in package.ObjectDataSet_Obj.Where(o => o.Value.ObjectClass == "DS").Select(o => o.Key).ToList())
             {

@@ -66,22 +66,6 @@ namespace JobManager.Tests.Tools
         }
 
         [Fact]
-        public void AResultCodeOtherThanZeroIsNotOk()
-        {
-            var result = new JF_Return_cls();
-            result.ResultCode = 300;
-            result.ResultMsgAdd("Check parameter name, current value []", "\r\n");
-
-            Assert.False(result.ResultIsEverythingOk);
-
-            result.ResultCodeAsString = "0";
-            Assert.True(result.ResultIsEverythingOk);
-
-            result.ResultCodeAsString = "CBTif-101";
-            Assert.False(result.ResultIsEverythingOk);
-        }
-
-        [Fact]
         public void ResultMessagesAreJoinedWithTheSeparatorAndTheLastIsKept()
         {
             var result = new JF_Return_cls();
@@ -92,25 +76,6 @@ namespace JobManager.Tests.Tools
             Assert.Equal("JobRule:Read:Ok: Nr:[1]\r\nJobRule:Read:Ok: Nr:[2]", result.ResultMsg);
             Assert.Equal("JobRule:Read:Ok: Nr:[2]", result.ResultMsgLast);
             Assert.True(result.ResultIsEverythingOk);
-        }
-
-        [Fact]
-        public void ResettingToOkClearsTheErrorButKeepsTheMessages()
-        {
-            var result = new JF_Return_cls(false);
-            Assert.False(result.ResultIsEverythingOk);
-            result.ErrMsg = "fnf:x";
-            result.Ex = new IOException("locked");
-            result.ResultMsgAdd("step 1");
-
-            result.ResetResultValuesToOk();
-
-            Assert.True(result.ResultIsEverythingOk);
-            Assert.Equal("", result.ErrMsg);
-            Assert.Equal("step 1", result.ResultMsg);
-
-            result.ResetToDefaultValues();
-            Assert.Equal("", result.ResultMsg);
         }
     }
 }

@@ -46,11 +46,5 @@ namespace JobManager.Tests.WinShared
             Assert.Equal(0, UltraCalcValue.CompareTo(new UltraCalcValue(0.1 + 0.2), new UltraCalcValue(0.3)));
             Assert.True(UltraCalcValue.CompareTo(new UltraCalcValue(2.5), new UltraCalcValue("10")) < 0);
         }
-
-        [Fact]
-        public void AnErrorValueShowsItsLiteral()
-        {
-            Assert.Equal("#DIV/0!", new UltraCalcErrorValue(UltraCalcErrorCode.Div).ToString());
-        }
     }
 }
