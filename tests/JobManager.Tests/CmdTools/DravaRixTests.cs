@@ -76,6 +76,7 @@ namespace JobManager.Tests.CmdTools
             }, Lines("05-ElriZoAgendaForRooms", "_Report1Issues.csv"));
             Assert.Equal(new[] { "Room 1", "", "Monday, 2016-10-24", "10:00 PLM in the cloud", "", "Tuesday, 2016-10-25", "09:00 Data migration" },
                 Lines("05-ElriZoAgendaForRooms", "02_Room_1.txt"));
+            Assert.Equal("Reffy__OK;2016-10-24 09:00;Hall A;Opening;S01", Lines("05-ElriZoAgendaForRooms", "_Report2RoomsTxtAll.txt")[1]);
         }
 
         [Fact]
@@ -121,6 +122,19 @@ namespace JobManager.Tests.CmdTools
             Assert.Equal(new[] { "Hall A", "", "Monday, 2016-10-24", "09:00 Opening", "", "Tuesday, 2016-10-25", "16:00 Closing" },
                 Lines("05-ElriZoAgendaForRooms", "01_Hall_A.txt"));
             Assert.Equal("Reffn_ERR;2016-10-24 10:00;Room 1;PLM in the cloud;S02", Lines("05-ElriZoAgendaForRooms", "_Report2RoomsTxtAll.txt")[4]);
+        }
+
+        [Fact]
+        public void TheCoreAppsStepsLeaveOutASessionWithoutAValidStart()
+        {
+            string agenda = Path.Combine(Root_DP, "02-ElriZoExport", "AgendaData.txt");
+            File.WriteAllText(agenda, File.ReadAllText(agenda).Replace("Data migration;Talk;2016-10-25 09:00", "Data migration;Talk;someday"));
+
+            Assert.Equal(0, Run("SubA5_coreAppsAgendaDirCreate").ExitCode);
+            Assert.Equal(0, Run("SubA5_coreAppsAgendaForRooms").ExitCode);
+
+            Assert.False(Directory.Exists(Path.Combine(Root_DP, "11-PDocs", "Room_1", "000000_0000_Data_migration")));
+            Assert.Equal(new[] { "Room 1", "", "Monday, 2016-10-24", "10:00 PLM in the cloud" }, Lines("05-ElriZoAgendaForRooms", "02_Room_1.txt"));
         }
 
         [Fact]

@@ -78,6 +78,29 @@ namespace JobManager.Tests.CmdTools
         }
 
         [Fact]
+        public void SystemToolsDeletesTheSelectedFilesOverTheSizeAndKeepsTheOthers()
+        {
+            using (var job = new JobFolder())
+            {
+                string selector = job.File_DPNE("CleanJobDef.xml");
+                File.WriteAllText(selector, "<FileCleanSelector_cls><FileIdentifications><fileSearchMasks><FileIdentification_cls>" +
+                    "<FiAction>FiAc01_Delete</FiAction><DirRoot>#JobRoot_DP#</DirRoot><fileNE_SearchMasks>*.syslog</fileNE_SearchMasks>" +
+                    "<SizeGreaterThenByte>100</SizeGreaterThenByte></FileIdentification_cls></fileSearchMasks></FileIdentifications></FileCleanSelector_cls>");
+                Directory.CreateDirectory(job.File_DPNE("sub"));
+                File.WriteAllText(job.File_DPNE(Path.Combine("sub", "big.syslog")), new string('x', 500));
+                File.WriteAllText(job.File_DPNE("small.syslog"), "x");
+                File.WriteAllText(job.File_DPNE("big.log"), new string('x', 500));
+
+                var controller = job.Run("-Action", "SystemTools_2017_07", "-SubAction", "CleanJobFiles", "-CleanJobSettings_DPNE", selector);
+
+                Assert.Equal(0, controller.ExitCode);
+                Assert.False(File.Exists(job.File_DPNE(Path.Combine("sub", "big.syslog"))));
+                Assert.True(File.Exists(job.File_DPNE("small.syslog")));
+                Assert.True(File.Exists(job.File_DPNE("big.log")));
+            }
+        }
+
+        [Fact]
         public void N11NcInputListGenListsTheItemsAndMarksAllObjectsUnknown()
         {
             using (var job = new JobFolder())
@@ -108,7 +131,35 @@ namespace JobManager.Tests.CmdTools
                 Assert.Equal("D.OK", renamedDs.ObjectProcStateColStatusCur);
                 Assert.Equal("100", job.Object(result, "@DB/4712/A").ProcessData_Obj.ProcessResultCode);
                 var postActions = JobData4PostAction_cls.ReadFromXml(job.File_DPNE("JobData4PostAction.xml"));
-                Assert.Equal(3, postActions.PostActions.Count);
+                Assert.Equal(new[] { "@DB/12-4711", "@DB/12-4711/01", "@DB/12-4711/01/master/12-4711-01" },
+                    postActions.PostActions.Select(p => (string)p.ObjectDataToUpdate.Single(u => u.SQLColumnName == "ObjectCliName").Value).ToArray());
+            }
+        }
+
+        [Fact]
+        public void N11NcResultEvalWithoutAResultFileMarksTheItemsNotFound()
+        {
+            using (var job = new JobFolder())
+            {
+                var controller = job.Run("-Action", "N11NcTo12NcRename_2014_10", "-SubAction", "ResultEval",
+                    "-ResultXml_DPNE", job.File_DPNE("Missing.xml"), "-LogFile_DPNE", job.File_DPNE("Missing.txt"));
+
+                Assert.Equal(0, controller.ExitCode);
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.All(result.ObjectDataSet_Obj.Values, o => Assert.Equal("[11NcTo12Nc:ERR:not found in result file]", o.ProcessData_Obj.ProcessResultMsg));
+            }
+        }
+
+        [Fact]
+        public void N11NcInputListGenWithoutAListPathEndsInError()
+        {
+            using (var job = new JobFolder())
+            {
+                var controller = job.Run("-Action", "N11NcTo12NcRename_2014_10", "-SubAction", "InputListGen");
+
+                Assert.Equal(1, controller.ExitCode);
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.All(result.ObjectDataSet_Obj.Values, o => Assert.Equal("100", o.ProcessData_Obj.ProcessResultCode));
             }
         }
     }

@@ -35,11 +35,30 @@ namespace JobManager.Tests.CmdTools
         {
             using (var job = new JobFolder())
             {
+                job.Run("-Action", "JobDataEdit_2012_09", "-SubAction", "JobData2ResultsSetProcessValue", "-ObjProcessResultCode", "17");
+
                 var controller = job.Run("-Action", "JobDataEdit_2012_09", "-SubAction", "EditObjects", "-EditResults",
                         "-JobDataXml", "Missing.xml");
 
                 Assert.Equal(1, controller.ExitCode);
                 Assert.Contains("does not exist", controller.Result.ErrMsg);
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.All(result.ObjectDataSet_Obj.Values, o => Assert.Equal("17", o.ProcessData_Obj.ProcessResultCode));
+            }
+        }
+
+        [Fact]
+        public void EditObjectsWithResultCodeIncreaseOnlyKeepsAHigherCode()
+        {
+            using (var job = new JobFolder())
+            {
+                job.Run("-Action", "JobDataEdit_2012_09", "-SubAction", "JobData2ResultsSetProcessValue", "-ObjProcessResultCode", "17");
+
+                job.Run("-Action", "JobDataEdit_2012_09", "-SubAction", "EditObjects", "-EditResults",
+                        "-ObjectPUIDs", "ds4711A", "-ResultCode", "5", "-ResultCodeIncreaseOnly");
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("17", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultCode);
             }
         }
 
@@ -76,6 +95,19 @@ namespace JobManager.Tests.CmdTools
                 Assert.Equal("checked", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
                 Assert.Equal("E-7", job.Object(result, "@DB/4712/A").ProcessData_Obj.ProcessResultCode);
                 Assert.Equal("UNK-01", job.Object(result, "@DB/4711").ProcessData_Obj.ProcessResultCode);
+            }
+        }
+
+        [Fact]
+        public void JobData4ResultsReadFromFileWithAMissingFileEndsInError()
+        {
+            using (var job = new JobFolder())
+            {
+                var controller = job.Run("-Action", "JobDataEdit_2012_09", "-SubAction", "JobData4ResultsReadFromFile",
+                        "-JobDataResultFile_DPNE", job.File_DPNE("Missing.csv"));
+
+                Assert.Equal(1, controller.ExitCode);
+                Assert.IsType<System.IO.FileNotFoundException>(controller.Result.Ex);
             }
         }
     }

@@ -83,7 +83,11 @@ namespace JobManager.CmdTools
         /// </summary>
         private static void EditObject(ObjectProcessData_cls ObjectProcessData_Obj_p, CLAs_cls cla)
         {
-            if (!string.IsNullOrEmpty(cla.ResultCode.Trim()))
+            if (cla.ResultCodeValue != null)
+            {
+                EditObjectResultCode(ObjectProcessData_Obj_p, cla.ResultCodeValue.Value, cla.ResultCodeIncreaseOnly, cla);
+            }
+            else if (!string.IsNullOrEmpty(cla.ResultCode.Trim()))
             {
                 EditObjectResultCode(ObjectProcessData_Obj_p, cla.ResultCode);
             }

@@ -43,11 +43,11 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
                 AgendaData1_PLMEurope___Objs = Shared.AgendaDataRead (CLAs_Obj.D03_DoubleDutchImport_DP);
                 AgendaData2_DoubleDutch_Objs = Shared.AgendaDataRead (CLAs_Obj.D04_DoubleDutchExport_DP);
 
-                // Room files are written before the compare runs, so the status column in the
-                // combined room file shows each row's status before matching.
-                AgendaForRoomsCreateAsTextFiles();
-
+                // Room files are written after the compare, so the status column in the
+                // combined room file shows each row's compare status.
                 AgendaDataCompair();
+
+                AgendaForRoomsCreateAsTextFiles();
             }
             catch (Exception Ex)
             {

@@ -71,9 +71,10 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
         {
 
 
-            // Sessions are grouped by room name and ordered by name. The position in this order
-            // gives each room file its number.
+            // Sessions without error (e.g. no valid start) are grouped by room name and ordered by
+            // name. The position in this order gives each room file its number.
             var Q2 = (from x in AgendaData1_ElriZo___Objs.DataList
+                      where x.ResStatus.ResultIsEverythingOk
                       group x by x.C07_RoomName into a
                       orderby a.Key
                       select new

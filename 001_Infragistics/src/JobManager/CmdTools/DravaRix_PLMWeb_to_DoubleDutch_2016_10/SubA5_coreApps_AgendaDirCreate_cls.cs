@@ -134,10 +134,9 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
                     if (FLAG_Work == true)
                     {
                         // The indexer builds the session's own folder path under the rooms export
-                        // root.
+                        // root. A session with an error from reading (no valid start) gets no folder.
                         path1 = ae[CLAs_Obj.D07_PresentationsExportForRooms_DP];
-                        ae.ResStatus = JF_ToolsFile.DirCreate(path1);
-                        if (ae.ResStatus.ResultIsEverythingOk)
+                        if (ae.ResStatus.ResultIsEverythingOk && JF_ToolsFile.DirCreate(path1).ResultIsEverythingOk)
                         {
                             // A failed folder creation only sets ErrMsg. That session is kept out
                             // of both the OK list and the ERR list, so it is missing from the

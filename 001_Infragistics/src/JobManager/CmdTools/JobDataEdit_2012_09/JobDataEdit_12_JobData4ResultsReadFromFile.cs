@@ -210,8 +210,11 @@ namespace JobManager.CmdTools.JobDataEdit_2012_09
                 }
             }
             else
+            {
                 JobManager.CmdTools.Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintEXC,
                     JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0001_NotSpec, fileProcessing.Result.Ex, "ERR on reading file [" + this.CLAs_Obj.JobDataResultFile_DPNE + "]"), true, "");
+                return fileProcessing.Result;
+            }
 
             // The holder is assigned back before writing, so JobData1ToProcess then refers to the
             // updated package even when it was JobData2Result.

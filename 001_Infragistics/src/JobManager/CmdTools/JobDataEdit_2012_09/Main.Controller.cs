@@ -71,8 +71,8 @@ namespace JobManager.CmdTools.JobDataEdit_2012_09
             try
             {
                 // This existence check runs before the SubAction switch, so even the UnKown and
-                // EditObjects paths may create the target file as a side effect.
-                if (File.Exists(CLAs_Obj.JobData_xml_FileInfo.FullName) == false)
+                // EditObjects paths may create JobData2Result.xml as a side effect.
+                if (File.Exists(VALSALOR.PlmJobManager.JobServer.JobDataObjectsPackage_cls.get_JobDataXml_DPNE(CLAGlobal.Instance.JobRoot_DP, VALSALOR.PlmJobManager.JobServer.JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml)) == false)
                 {
                     // Empty code, state and message are passed, so the file is created without
                     // setting a process value. Its return value is discarded, so a failed creation

@@ -24,8 +24,8 @@ namespace JobManager.CmdTools.N11NcTo12NcRename_2014_10
         /// </summary>
         private JF_Return_cls InputListGen()
         {
-            // The returned value is the result of JobData2Result_Write, not this object, which
-            // stays unused.
+            // This object is returned when the input list cannot be written, else the result of
+            // JobData2Result_Write.
             JF_Return_cls return_Obj = new JF_Return_cls();
 
 
@@ -69,6 +69,7 @@ namespace JobManager.CmdTools.N11NcTo12NcRename_2014_10
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, "Error on writing the inputList to file [" + CLAs_Obj.InputList_DPNE + "]", true);
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex.Message, true);
                 isErrorWhileWritingFile = true;
+                return_Obj.Ex = ex;
             }
             #endregion write file (InputList_DPNE)
 
@@ -111,7 +112,7 @@ namespace JobManager.CmdTools.N11NcTo12NcRename_2014_10
             var jobsOutPersistMsg_objStr = CLAGlobal.Instance.JobData2Result_Write();
             #endregion  persist data
 
-            return jobsOutPersistMsg_objStr;
+            return isErrorWhileWritingFile ? return_Obj : jobsOutPersistMsg_objStr;
         }
 
         /// <summary>
@@ -124,9 +125,9 @@ namespace JobManager.CmdTools.N11NcTo12NcRename_2014_10
             JF_Return_cls return_Obj = new JF_Return_cls();
 
 
-            // Read before the log. Whatever ReadFromXml does with a missing file is not caught
-            // here.
-            ResultLog_cls refreshedPartsLog = ResultLog_cls.ReadFromXml(CLAs_Obj.ResultXml_DPNE);
+            // Read before the log. A missing or unreadable result file gives an empty log, so every
+            // item is then marked as not found in the result file.
+            ResultLog_cls refreshedPartsLog = ResultLog_cls.ReadFromXml(CLAs_Obj.ResultXml_DPNE) ?? new ResultLog_cls();
             bool dryRun = false;
             string procLogFile_str = "";
             try
@@ -188,9 +189,10 @@ namespace JobManager.CmdTools.N11NcTo12NcRename_2014_10
                             #region check which file are fine and write post activty execution commands
                             if (objectData_Obj.ProcessData_Obj.ProcessResultCode.Equals("0"))
                             {
-                                // The clone is used only to read the parsed CLI item id. The live
+                                // The clone takes the new item id to give its CLI item id. The live
                                 // object itself is left unchanged.
                                 var objectData_clone_Obj = (ObjectData_cls)CloneObject(objectData_Obj);
+                                objectData_clone_Obj.ObjectCliNameParse_Obj.Item = item.ItemIDProcessed;
                                 var postAction_Obj = new PostAction_cls(objectData_Obj.Objects_tbl_ID, objectData_Obj.ObjectCliNameForOutput, PostActionEnum.Update);
                                 postAction_Obj.ObjectDataToUpdate.Add(new ObjectDataToUpdate_cls("ObjectName", item.ItemIDProcessed));
                                 postAction_Obj.ObjectDataToUpdate.Add(new ObjectDataToUpdate_cls("ObjectCliName", objectData_clone_Obj.ObjectCliNameParse_Obj.ItemIdCLI));
@@ -245,7 +247,7 @@ namespace JobManager.CmdTools.N11NcTo12NcRename_2014_10
                                                 objectDataDs_clone_Obj.ObjectId = objectId;
                                                 objectDataDs_clone_Obj.ObjectCliNameParse_Obj.Rev = rev.RevIDProcessed;
                                                 objectDataDs_clone_Obj.ObjectCliNameParse_Obj.Item = item.ItemIDProcessed;
-                                                objectDataDs_clone_Obj.ObjectCliNameParse_Obj.ObjectName = objectId;
+                                                objectDataDs_clone_Obj.ObjectCliNameParse_Obj.ObjectId = objectId;
                                                 objectDataDs_clone_Obj.ObjectCliName = objectDataDs_clone_Obj.ObjectCliNameParse_Obj.DefaultObjectCliName;
                                                 postActionDs_Obj.ObjectDataToUpdate.Add(new ObjectDataToUpdate_cls("ObjectCliName", objectDataDs_clone_Obj.ObjectCliNameParse_Obj.DefaultObjectCliName));
                                                 CLAGlobal_Obj.JobData4PostAction.PostActions.Add(postActionDs_Obj);
@@ -258,7 +260,7 @@ namespace JobManager.CmdTools.N11NcTo12NcRename_2014_10
                                                 objectDataDs_clone_Obj.ObjectId = objectId;
                                                 objectDataDs_clone_Obj.ObjectCliNameParse_Obj.Rev = objectDataIr_Obj.ObjectIr.Rev;
                                                 objectDataDs_clone_Obj.ObjectCliNameParse_Obj.Item = item.ItemIDProcessed;
-                                                objectDataDs_clone_Obj.ObjectCliNameParse_Obj.ObjectName = objectId;
+                                                objectDataDs_clone_Obj.ObjectCliNameParse_Obj.ObjectId = objectId;
                                                 objectDataDs_clone_Obj.ObjectCliName = objectDataDs_clone_Obj.ObjectCliNameParse_Obj.DefaultObjectCliName;
                                                 postActionDs_Obj.ObjectDataToUpdate.Add(new ObjectDataToUpdate_cls("ObjectCliName", objectDataDs_clone_Obj.ObjectCliNameParse_Obj.DefaultObjectCliName));
                                                 CLAGlobal_Obj.JobData4PostAction.PostActions.Add(postActionDs_Obj);
@@ -355,16 +357,15 @@ namespace JobManager.CmdTools.N11NcTo12NcRename_2014_10
 
         public JF_Return_cls MainExecute()
         {
-            // Sub action results are discarded. Only an unknown sub action puts an error message
-            // on the returned object.
+            // An unknown sub action puts an error message on the returned object.
             JF_Return_cls return_Obj = new JF_Return_cls();
             switch (CLAs_Obj.SubAction_Enum)
             {
                 case CLAs_cls.SubAction_Enums.InputListGen:
-                    InputListGen();
+                    return_Obj = InputListGen();
                     break;
                 case CLAs_cls.SubAction_Enums.ResultEval:
-                    ResutEvaluation();
+                    return_Obj = ResutEvaluation();
                     break;
                 // Reached when SubAction is missing, does not parse, or is "UnKown".
                 default:

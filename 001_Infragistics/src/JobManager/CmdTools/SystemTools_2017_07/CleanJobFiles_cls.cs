@@ -166,6 +166,7 @@ namespace JobManager.CmdTools.SystemTools_2017_07
                    
                     this.FileCleanSelector_Obj =
                        Controller.Tools.ObjectSerialization.ReadFromXML_DPNE<FileCleanSelector_cls>(this.CLAs_Obj.CleanJobSettings_DPNE);
+                    this.FilesClean(ref Return_Obj_pr);
                 }
 
 
@@ -182,6 +183,65 @@ namespace JobManager.CmdTools.SystemTools_2017_07
         #endregion
 
         #region Implementation
+
+        /// <summary>
+        /// Sucht die Dateien jeder FileIdentification (Suchmasken durch ';' getrennt, unter DirRoot samt Unterverzeichnissen,
+        /// größer als SizeGreaterThenByte, wo gesetzt) und führt ihre FiAction aus. Dateien einer Keep-Identifikation bleiben.
+        /// </summary>
+        private void FilesClean(ref VALSALOR.Tools.JF_Return_cls Return_Obj_pr)
+        {
+            var FileIds_l = this.FileCleanSelector_Obj.FileIdentifications.fileSearchMasks;
+            var Keep_l = new HashSet<string>();
+            foreach (FileIdentification_cls FileId_l in FileIds_l.FindAll(f => f.FiAction == FileIdentification_cls.FiActions_Enum.FiAc03_Keep))
+            {
+                Keep_l.UnionWith(this.FilesFind(FileId_l));
+            }
+            foreach (FileIdentification_cls FileId_l in FileIds_l)
+            {
+                if (FileId_l.FiAction == FileIdentification_cls.FiActions_Enum.FiAc02_Move)
+                {
+                    Return_Obj_pr.ErrMsg = string.Format("ERR:{0}: the action Move is not supported", FileId_l);
+                }
+                if (FileId_l.FiAction != FileIdentification_cls.FiActions_Enum.FiAc01_Delete)
+                {
+                    continue;
+                }
+                int Count_l = 0;
+                foreach (string File_DPNE_l in this.FilesFind(FileId_l))
+                {
+                    if (Keep_l.Contains(File_DPNE_l))
+                    {
+                        continue;
+                    }
+                    Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.Verbose, "Delete:" + File_DPNE_l);
+                    File.Delete(File_DPNE_l);
+                    Count_l++;
+                }
+                Return_Obj_pr.ResultMsgAdd(string.Format("{0}: {1} files deleted", FileId_l, Count_l));
+            }
+        }
+
+        private List<string> FilesFind(FileIdentification_cls FileId_p)
+        {
+            var Files_l = new List<string>();
+            string DirRoot_DP_l = Path.GetFullPath(FileId_p.DirRoot.Replace("#JobRoot_DP#", this.CLAs_Obj.Globals.JobRoot_DP));
+            if (!Directory.Exists(DirRoot_DP_l))
+            {
+                return Files_l;
+            }
+            foreach (string Mask_l in (FileId_p.fileNE_SearchMasks ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                foreach (string File_DPNE_l in Directory.GetFiles(DirRoot_DP_l, Mask_l.Trim(), SearchOption.AllDirectories))
+                {
+                    if (FileId_p.SizeGreaterThenByte == null || new FileInfo(File_DPNE_l).Length > FileId_p.SizeGreaterThenByte)
+                    {
+                        Files_l.Add(File_DPNE_l);
+                    }
+                }
+            }
+            return Files_l;
+        }
+
         #endregion Implementation
     }
 
