@@ -35,5 +35,24 @@ namespace JobManager.Tests.Refile
                 Assert.Contains("[nRfLog:64:Refiled Part File not found]", missing.ProcessResultMsg);
             }
         }
+
+        [Fact]
+        public void PartByPartRefilesThePartsAfterAFailingOne()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddNativePart("missing", null);
+                job.AddNativePart("bracket");
+                string target = job.File_DPNE("Refiled");
+                Directory.CreateDirectory(target);
+
+                job.Run("-Action", "RefileNative_2016_02", "-SubAction", "PartByPart",
+                    "-RfProg_DPNE", RefileJob.Stub_DPNE("NxRefilePart", "refile_part.exe"), "-RfTarget_DP", target);
+
+                Assert.Equal("64,RUN-0002", job.Result("@FS/missing.prt").ProcessData_Obj.ProcessResultCode);
+                Assert.Equal("0", job.Result("@FS/bracket.prt").ProcessData_Obj.ProcessResultCode);
+                Assert.True(File.Exists(Path.Combine(target, "bracket.prt")));
+            }
+        }
     }
 }

@@ -22,8 +22,8 @@ namespace JobManager.CmdTools.RefileNative_2016_02
 {
     /// <summary>
     /// Runs the external re-file converter for every part of the job, one after another, and grades
-    /// each run from the converter's log. The result sections live in this instance, so one set of
-    /// sections is reused for every part. Each part overwrites the messages and codes it sets.
+    /// each run from the converter's log. The result sections live in this instance and are made
+    /// anew for every part, so one part's failure does not stop the next.
     /// </summary>
     public class PartByPart_and_EVAL_cls
     {
@@ -49,7 +49,7 @@ namespace JobManager.CmdTools.RefileNative_2016_02
 
         /// <summary>
         /// Empties the section list and adds the six sections again. The fields below then point at
-        /// the new objects, so this must run before any part is processed.
+        /// the new objects, so this runs before each part is processed.
         /// </summary>
         public void ResetToDefaultValues()
         {
@@ -127,6 +127,7 @@ namespace JobManager.CmdTools.RefileNative_2016_02
         public JobManagerResultSections.ResultSecs_cls nRfRunEvalForObject(ref VALSALOR.PlmJobManager.JobServer.ObjectData_cls ObjectDataSetCur_Obj_p, int PartNinProcess_p, int PartsNToProcess_p)
         {
             nRfFiles_cls nRfFiles_Obj = new nRfFiles_cls();
+            this.ResetToDefaultValues();
 
             // The separator lines only go between parts, not before the first one.
             if (PartNinProcess_p > 1)
@@ -151,9 +152,8 @@ namespace JobManager.CmdTools.RefileNative_2016_02
             }
             else
             {
-                // EntireResOK reflects every section as it currently stands, including values left
-                // over from earlier steps. The converter only runs while no section reports a
-                // failure.
+                // EntireResOK reflects every section of this part as it currently stands. The
+                // converter only runs while no section reports a failure.
                 if (ResultSecs_Obj.EntireResOK() == true)
                 {
                     GlobalTools_PLM.NXOS_TMP_DIR_SET(nRfFiles_Obj.nRfPartTemp_DP_p);
