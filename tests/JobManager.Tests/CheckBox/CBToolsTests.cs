@@ -153,6 +153,20 @@ namespace JobManager.Tests.CheckBox
         }
 
         [Fact]
+        public void TwoXmlFilesWithOneMissingEndInError()
+        {
+            using (var job = new CBJob())
+            using (var cb = new CBFiles())
+            {
+                string cb1 = cb.Extraction("4711_A_#CB1.xml", "@DB/4711/A", 1000m, "MATERIAL=STEEL");
+
+                var controller = job.Run("Compair2XmlFiles", "-InFile1", cb1, "-InFile2", cb.File_DPNE("4711_A_#CB2.xml"));
+
+                Assert.Equal(1, controller.ExitCode);
+            }
+        }
+
+        [Fact]
         public void TheDrawingsOfTwoExtractionsAreComparedAsImages()
         {
             using (var job = new CBJob())

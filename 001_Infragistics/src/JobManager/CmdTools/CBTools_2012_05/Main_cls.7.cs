@@ -636,7 +636,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 						bool reverseList = true;
 						CheckBoxDataCollection_cls lDataStorage = null;
 
-                        cBTools.Compair(xmlExtractOne, xmlExtractTwo, reverseList, ref lDataStorage, CBConfig_Settings_Obj);
+                        result = cBTools.Compair(xmlExtractOne, xmlExtractTwo, reverseList, ref lDataStorage, CBConfig_Settings_Obj).EntireResultData.ExecutionReturn;
 
 
 						return result;
