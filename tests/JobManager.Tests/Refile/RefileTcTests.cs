@@ -126,6 +126,42 @@ namespace JobManager.Tests.Refile
             }
         }
 
+        /// <summary>
+        /// The example job holds items beside their revisions and datasets: the list names each revision once, each
+        /// master is refiled once, and the refile's JobTemp goes below the job root.
+        /// </summary>
+        [Fact]
+        public void ExtractListsTheRevisionsOfAJobWithItemsAndRefilePartRefilesEachMasterOnce()
+        {
+            using (var job = new JobFolder())
+            {
+                string parts = job.File_DPNE("TcParts");
+                Directory.CreateDirectory(parts);
+                File.WriteAllText(Path.Combine(parts, "4711_A.prt"), "assembly 4711/A");
+                string placeholderDir = Path.Combine(Environment.CurrentDirectory, "#JobRoot_DP#");
+                if (Directory.Exists(placeholderDir)) Directory.Delete(placeholderDir, true);
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", parts);
+                try
+                {
+                    job.Run("-Action", "RefileTc_2012_01", "-SubAction", "EXTRACT", "-JobTemp1_SO_DP", "#JobRoot_DP#/JobTemp1_SO",
+                        "-JobTemp2_RO_DP", "#JobRoot_DP#/JobTemp2_RO");
+                    string list = job.File_DPNE("JobTemp1_SO/_Rf01_RefileIrList.txt");
+                    Assert.Equal(new[] { "@DB/4711/A", "@DB/4712/A" }, File.ReadAllLines(list));
+
+                    job.Run("-Action", "RefileTc_2012_01", "-SubAction", "REFILE_PART", "-RfInputList_DPNE", list,
+                        "-JobTemp_DP", "#JobRoot_DP#/JobTemp", "-RfProg_DPNE", RefileJob.Stub_DPNE("NxRefilePart", "refile_part.exe"), "-u", "infodba", "-g", "dba");
+
+                    Assert.Single(File.ReadAllLines(Path.Combine(parts, "4711_A.prt")).Where(l => l.StartsWith("refiled")));
+                    Assert.True(Directory.Exists(job.File_DPNE("JobTemp")));
+                    Assert.False(Directory.Exists(placeholderDir));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
+
         /// <summary>The job's dataset object (the evaluation adds the refile log's objects of the same name beside it).</summary>
         static ObjectProcessData_cls Dataset(JobDataObjectsPackage_cls result, string cliName)
         {

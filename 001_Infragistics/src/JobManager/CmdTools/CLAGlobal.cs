@@ -647,7 +647,7 @@ Env:JobRoot_DP (Prio1) + JobMgr_JobRoot_DP (Prio2)", "Job Root dir")]
 			get
 			{
 
-				DirCheckCreate_DP(JobTemp_DP_lp, ref JobTemp_DP_ErrMsg_lp);
+				DirCheckCreate_DP(GitterVarReplace(ref JobTemp_DP_lp), ref JobTemp_DP_ErrMsg_lp);
 
 				return JobTemp_DP_lp;
 			}

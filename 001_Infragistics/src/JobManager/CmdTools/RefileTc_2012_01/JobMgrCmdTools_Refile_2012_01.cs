@@ -190,7 +190,8 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                     switch (this.CLAs_Obj.RfListContent.ToUpper())
                     {
                         case "IR":
-                            InputListItemCur.NameForRfInputList = ObjectDataSetCur_Obj.ObjectCliNameParse_Obj.IrNameCLI;
+                            // An item has no revision and adds no line; its revisions name its parts.
+                            InputListItemCur.NameForRfInputList = string.IsNullOrEmpty(InputListItemCur.rev) ? "" : ObjectDataSetCur_Obj.ObjectCliNameParse_Obj.IrNameCLI;
                             break;
                         case "DS":
                             // In DS mode a UGMASTER dataset is listed by its item revision name,
