@@ -7,7 +7,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// The base of the accessible objects of the library's elements, objects and editors: it names
 	/// the control that shows the object (<see cref="GetMarshallingControl"/>) and finds the element
-	/// that shows a child object. Written from its subclasses and callers.
+	/// that shows a child object.
 	/// </summary>
 	public abstract class AccessibleObjectWrapper : AccessibleObject
 	{

@@ -62,7 +62,7 @@ namespace Infragistics.Win
 			set { this.imageRight = value; this.NotifyPropChange(PropertyIds.Image); }
 		}
 
-		// The images the custom image indicator draws (the default arrow images are not in the tree).
+		// The images the custom image indicator draws; no default arrow images are kept.
 		internal Image ImageTopResolved { get { return this.imageTop; } }
 		internal Image ImageBottomResolved { get { return this.imageBottom; } }
 		internal Image ImageLeftResolved { get { return this.imageLeft; } }

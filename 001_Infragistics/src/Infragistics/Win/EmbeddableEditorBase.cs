@@ -12,8 +12,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// The base of the editors an owner (grid, tree, list, editor control) embeds: the editor turns an
 	/// owner's value into elements that draw it, and, while one of its elements is in edit mode, edits
-	/// the value and hands it back to the owner. Written from the editors that derive from it and from
-	/// the owners' calls.
+	/// the value and hands it back to the owner.
 	/// </summary>
 	public abstract class EmbeddableEditorBase : SubObjectBase
 	{

@@ -7,7 +7,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// The element an embeddable editor draws an owner's value with: it holds the owner, the owner's
 	/// context, the editor and the flags the owner created it with, and answers for its owner's
-	/// context when asked. Written from the elements that derive from it and from their callers.
+	/// context when asked.
 	/// </summary>
 	public abstract class EmbeddableUIElementBase : UIElement
 	{

@@ -8,7 +8,6 @@ namespace Infragistics.Win
 	/// The base of the elements that draw one image: the image of the element's appearance unless
 	/// a subclass gives another, drawn at its size (or scaled into the element), placed by the
 	/// appearance's image alignment or centred, with an optional colour remap table.
-	/// Written from its subclasses and callers.
 	/// </summary>
 	public abstract class ImageUIElementBase : UIElement
 	{

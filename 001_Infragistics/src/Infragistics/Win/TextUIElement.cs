@@ -9,7 +9,6 @@ namespace Infragistics.Win
 	/// An element that draws a text: on one line or several, wrapped or not, aligned by the
 	/// appearance or by its own alignment, vertical or rotated, with the hot key prefix shown,
 	/// hidden or drawn as typed. It can report how much of the text it drew.
-	/// Written from its subclasses and callers.
 	/// </summary>
 	public class TextUIElementBase : UIElement
 	{

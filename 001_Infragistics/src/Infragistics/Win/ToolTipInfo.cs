@@ -7,8 +7,7 @@ namespace Infragistics.Win
 	/// What an element's tool tip shows and where: the text and title, colours, font, image and
 	/// style, the area it covers and avoids, how it may move to stay on the screen, and, for a tool
 	/// tip that shows a value through an editor, the editor with its owner and context. The control
-	/// element fills the defaults and the element's tool tip item completes it. Written from its
-	/// callers.
+	/// element fills the defaults and the element's tool tip item completes it.
 	/// </summary>
 	public struct ToolTipInfo
 	{

@@ -7,7 +7,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// The accessible object of an element: its role, name and description as given, its screen
 	/// bounds, its state from the element (visible, enabled) and, as parent, the accessible object
-	/// of the control that shows it. Written from its subclasses and callers.
+	/// of the control that shows it.
 	/// </summary>
 	public class UIElementAccessibleObject : AccessibleObjectWrapper
 	{

@@ -816,8 +816,8 @@ namespace Infragistics.Win
 		private static readonly GlyphInfoBase office2013CheckBoxGlyphInfo = new StandardGlyphInfo(GlyphType.CheckBox);
 		private static readonly GlyphInfoBase office2013RadioButtonGlyphInfo = new StandardGlyphInfo(GlyphType.RadioButton);
 
-		// The glyphs of the Office and scenic styles have no pictures of their own here (their images
-		// are not in the tree): each style's glyph draws the standard check box or radio button.
+		// The glyphs of the Office and scenic styles have no pictures of their own: each style's glyph
+		// draws the standard check box or radio button.
 		public static GlyphInfoBase StandardCheckBoxGlyphInfo { get { return standardCheckBoxGlyphInfo; } }
 		public static GlyphInfoBase StandardRadioButtonGlyphInfo { get { return standardRadioButtonGlyphInfo; } }
 		public static GlyphInfoBase Office2007CheckBoxGlyphInfo { get { return office2007CheckBoxGlyphInfo; } }

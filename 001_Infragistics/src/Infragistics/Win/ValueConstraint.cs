@@ -8,8 +8,7 @@ namespace Infragistics.Win
 	/// The restrictions a value must meet (the facets of an XML schema simple type): a list of
 	/// allowed values, a fixed value, inclusive and exclusive bounds, a least and greatest length,
 	/// a pattern, the number of digits, and whether a null is allowed. <see cref="Validate(object, Type, ValueConstraintFlags, IFormatProvider, string, out string)"/>
-	/// checks a value against the restrictions set. Written from its callers (the schema support,
-	/// the owners and editors that merge and check constraints).
+	/// checks a value against the restrictions set.
 	/// </summary>
 	public class ValueConstraint
 	{

@@ -19,7 +19,7 @@ namespace Infragistics.Win
 	/// a grid column looks values up in and drops down for the user to pick from. The items, their
 	/// matching and sorting live in <see cref="ValueListItemsCollection"/>; the list holds the
 	/// settings they read (display and sort style, format, matching mode), the selection, the
-	/// appearances and the drop down. Written from its callers.
+	/// appearances and the drop down.
 	/// </summary>
 	[Serializable()]
 	public class ValueList : KeyedSubObjectBase, IValueList, ISerializable, IDropDownResizeHandleOwner

@@ -12,7 +12,7 @@ namespace Infragistics.Win
 	/// The operating system's visual styles (themes): whether they can be used and are on, the
 	/// themed item of each control class the elements draw with, and the theme API the items call.
 	/// Themes are supported only on Windows XP and later with the theme library present; elsewhere
-	/// every element draws itself without them. Written from its callers.
+	/// every element draws itself without them.
 	/// </summary>
 	public static class XPThemes
 	{

@@ -4,8 +4,7 @@ namespace Infragistics.Win.AppStyling
 {
 	/// <summary>
 	/// The ids of the resolved properties the color picker controls keep in their component
-	/// role's property cache (<see cref="StyleUtilities.GetCachedPropertyVal"/>). No control of
-	/// the tree names one yet.
+	/// role's property cache (<see cref="StyleUtilities.GetCachedPropertyVal"/>).
 	/// </summary>
 	internal enum ColorPickerCachedProperty
 	{

@@ -13,8 +13,7 @@ namespace Infragistics.Win.UltraWinEditors
 	/// (drawn into the cell as an image) and edited by an editing control that is placed over the
 	/// cell while in edit mode. Without a rendering control the value is shown as text. The values
 	/// go in and out of the controls through the named properties (Value, else Text, when no name is
-	/// given). Written from its callers (ControlContainerEmbeddableUIElement, UltraControlContainerEditor,
-	/// ControlContainerEditorHost).
+	/// given).
 	/// </summary>
 	public class ControlContainerEditor : EditorWithText
 	{

@@ -9,7 +9,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 	/// <summary>
 	/// A scroll bar control: a <see cref="ScrollBarInfo"/> drawn by its control element, whose
 	/// value, range, steps and look it exposes, and whose scroll and value change it passes on as
-	/// its own events (when its event manager lets them fire). Written from its callers.
+	/// its own events (when its event manager lets them fire).
 	/// </summary>
 	[ToolboxItem(true)]
 	[DefaultEvent("ValueChanged")]

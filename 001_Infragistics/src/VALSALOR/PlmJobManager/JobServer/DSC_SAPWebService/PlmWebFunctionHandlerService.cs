@@ -8,8 +8,8 @@ namespace VALSALOR.PlmJobManager.JobServer.DSC_SAPWebService
 
     /// <summary>
     /// Client proxy of the SAP PLM web service ("plmservicefunction"): one operation, execute, that takes a
-    /// DSCData request document and returns the service's DSCData answer. The WSDL is not in the tree; the
-    /// namespace is the one a web service of the package the requests name (addplm.proc.service) publishes.
+    /// DSCData request document and returns the service's DSCData answer. The namespace is the one a web
+    /// service of the package the requests name (addplm.proc.service) publishes.
     /// The address comes from the site's SAP settings (Url).
     /// </summary>
     [DebuggerStepThrough()]
