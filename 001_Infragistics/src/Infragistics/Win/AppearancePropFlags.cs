@@ -14,10 +14,12 @@ namespace Infragistics.Win
 		BackColorDisabled = 1L<<2,
 		BackColorDisabled2 = 1L<<3,
 		BackColorAlpha = 1L<<4,
-		BackHatchStyle = 1L<<5,
+		// Bit 8 is one of the background properties the masked edit sections and the group-by row's expansion indicator
+		// take off a request by value; the fore colour is not.
+		BackHatchStyle = 1L<<8,
 		BackGradientStyle = 1L<<6,
 		BackGradientAlignment = 1L<<7,
-		ForeColor = 1L<<8,
+		ForeColor = 1L<<5,
 		ForeColorDisabled = 1L<<9,
 		ForegroundAlpha = 1L<<10,
 		BorderColor = 1L<<11,

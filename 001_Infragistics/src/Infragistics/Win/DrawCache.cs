@@ -234,15 +234,26 @@ namespace Infragistics.Win
 
 		private Color GetNearestColor(Color color)
 		{
+			return GetNearestColor(this.graphics, color);
+		}
+
+		/// <summary>
+		/// The color <paramref name="graphics"/> draws for <paramref name="color"/>; system colors are resolved
+		/// first. A graphics that answers an opaque color with no color (empty or fully transparent) draws the
+		/// color as it is.
+		/// </summary>
+		internal static Color GetNearestColor(Graphics graphics, Color color)
+		{
 			if (color.IsEmpty || color == Color.Transparent)
 				return color;
 
 			Color resolved = color.IsSystemColor ? Color.FromArgb(color.ToArgb()) : color;
 
-			if (this.graphics == null || resolved.A < 255)
+			if (graphics == null || resolved.A < 255)
 				return resolved;
 
-			return this.graphics.GetNearestColor(resolved);
+			Color nearest = graphics.GetNearestColor(resolved);
+			return nearest.A == 0 ? resolved : nearest;
 		}
 
 		/// <summary>

@@ -713,7 +713,7 @@ namespace Infragistics.Win
 			else if ( color == Color.Transparent )
 				backBrush = new SolidBrush( Color.Transparent );
 			else
-				backBrush = new SolidBrush( graphics.GetNearestColor( Utilities.GetNonSystemColor( color ) ) );
+				backBrush = new SolidBrush( DrawCache.GetNearestColor( graphics, Utilities.GetNonSystemColor( color ) ) );
 
 			return backBrush;
 		}
@@ -731,7 +731,7 @@ namespace Infragistics.Win
 			else if ( drawCache != null )
 				hatchColor1 = drawCache.GetNearestBackColor( color1 );
 			else
-				hatchColor1 = graphics.GetNearestColor( Utilities.GetNonSystemColor( color1 ) );
+				hatchColor1 = DrawCache.GetNearestColor( graphics, Utilities.GetNonSystemColor( color1 ) );
 
 			Color hatchColor2;
 			if ( color2 == Color.Transparent )
@@ -739,7 +739,7 @@ namespace Infragistics.Win
 			else if ( drawCache != null )
 				hatchColor2 = drawCache.GetNearestBackColor( color2 );
 			else
-				hatchColor2 = graphics.GetNearestColor( Utilities.GetNonSystemColor( color2 ) );
+				hatchColor2 = DrawCache.GetNearestColor( graphics, Utilities.GetNonSystemColor( color2 ) );
 
 			// As with solid brushes, a cached hatch brush belongs to the cache, and a new one must
 			// be disposed by the caller.
@@ -807,10 +807,10 @@ namespace Infragistics.Win
 			else
 			{
 				if ( color1 != Color.Transparent )
-					color1 = graphics.GetNearestColor( Utilities.GetNonSystemColor( color1 ) );
+					color1 = DrawCache.GetNearestColor( graphics, Utilities.GetNonSystemColor( color1 ) );
 
 				if ( color2 != Color.Transparent )
-					color2 = graphics.GetNearestColor( Utilities.GetNonSystemColor( color2 ) );
+					color2 = DrawCache.GetNearestColor( graphics, Utilities.GetNonSystemColor( color2 ) );
 			}
 		}
 

@@ -422,6 +422,10 @@ namespace Infragistics.Win
 				NumberSection numberSection = GetSection( sections, typeof( NumberSection ) ) as NumberSection;
 				FractionPart fraction = GetSection( sections, typeof( FractionPart ) ) as FractionPart;
 
+				// A mask of digit characters without a number section (###-##) holds the number's digits as text.
+				if ( null == numberSection && null == fraction )
+					return Convert.ChangeType( raw, type, CultureInfo.InvariantCulture );
+
 				if ( null != numberSection )
 				{
 					decimal value;
@@ -496,7 +500,8 @@ namespace Infragistics.Win
 				return;
 			}
 
-			if ( Utilities.IsNumericType( value.GetType( ) ) )
+			if ( Utilities.IsNumericType( value.GetType( ) ) &&
+				( null != GetSection( sections, typeof( NumberSection ) ) || null != GetSection( sections, typeof( FractionPart ) ) ) )
 			{
 				decimal number = Convert.ToDecimal( value, CultureInfo.InvariantCulture );
 				NumberSection numberSection = GetSection( sections, typeof( NumberSection ) ) as NumberSection;

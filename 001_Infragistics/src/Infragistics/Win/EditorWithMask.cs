@@ -256,7 +256,19 @@ namespace Infragistics.Win
 		/// </summary>
 		internal EditInfo EditInfo
 		{
-			get { return this.HasEditInfo ? this.editInfo : null; }
+			get
+			{
+				if ( !this.HasEditInfo )
+					return null;
+
+				// The element makes a new mask when its owner's mask, type or format changes; the edit state
+				// follows it, and the element puts the value being edited back into it.
+				EditorWithMaskEmbeddableUIElement element = this.MaskedEditElementBeingEdited;
+				if ( this.editInfo.MaskInfo != element.MaskInfo )
+					this.editInfo = new EditInfo( element.MaskInfo, element );
+
+				return this.editInfo;
+			}
 		}
 
 		private EditInfo editInfo;

@@ -141,17 +141,10 @@ namespace Infragistics.Win
 			get { string message; return this.IsValidValue(out message); }
 		}
 
-		/// <summary>The type of the edited value.</summary>
+		/// <summary>The type of the edited value; null when it is the owner's data type.</summary>
 		public virtual Type ExpectedType
 		{
-			get
-			{
-				if (this.expectedType != null)
-					return this.expectedType;
-				if (this.elementBeingEdited == null)
-					return typeof(object);
-				return this.elementBeingEdited.Owner.GetDataType(this.elementBeingEdited.OwnerContext);
-			}
+			get { return this.expectedType; }
 			set { this.expectedType = value; }
 		}
 

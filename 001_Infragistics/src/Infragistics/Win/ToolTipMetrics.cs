@@ -335,7 +335,7 @@ namespace Infragistics.Win
 					{
 						titleFont = this.toolTip.GetToolTipFont( true, ref toolTipTitleAppData, out fontDisposable );
 
-						using (SolidBrush foreColorBrush = new SolidBrush(graphics.GetNearestColor(Utilities.GetNonSystemColor(toolTipTitleAppData.ForeColor))))
+						using (SolidBrush foreColorBrush = new SolidBrush(DrawCache.GetNearestColor(graphics, Utilities.GetNonSystemColor(toolTipTitleAppData.ForeColor))))
 						{
 							StringFormat titleStringFormat = this.toolTip.TitleStringFormat;
 							SetStringFormat(titleStringFormat, toolTipTitleAppData.TextHAlign);
@@ -383,7 +383,7 @@ namespace Infragistics.Win
 					//
 					textFont = this.toolTip.GetToolTipFont( false, ref toolTipAppData, out fontDisposable );
 
-					using (SolidBrush foreColorBrush = new SolidBrush(graphics.GetNearestColor(Utilities.GetNonSystemColor(toolTipAppData.ForeColor))))
+					using (SolidBrush foreColorBrush = new SolidBrush(DrawCache.GetNearestColor(graphics, Utilities.GetNonSystemColor(toolTipAppData.ForeColor))))
 					{
 						StringFormat textStringFormat = this.toolTip.StringFormat;
 						SetStringFormat(textStringFormat, toolTipAppData.TextHAlign);
