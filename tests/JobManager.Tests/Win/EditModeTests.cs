@@ -1,70 +1,141 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Text;
 using System.Windows.Forms;
 using Infragistics.Win;
-using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinMaskedEdit;
+using Infragistics.Win.UltraWinScrollBar;
 using Xunit;
 
 namespace JobManager.Tests.Win
 {
     /// <summary>
-    /// An editor drawn and put in edit mode over an owner's value: the text, combo, masked and date editors take
-    /// the owner's value, and the control container editor edits it in its editing control.
+    /// The library's controls and editors drawn, and an editor put in edit mode over an owner's value: the text,
+    /// combo, masked and date editors take the owner's value, and the control container editor edits it in its
+    /// editing control. The editors are drawn in a scroll bar's control element.
     /// </summary>
     public class EditModeTests
     {
-        private class Owner : EmbeddableEditorOwnerBase
+        // The library's default owner with the control and the value, which it leaves to the owner that uses it.
+        private class Owner : DefaultEditorOwner
         {
             public Control Control;
             public object Value;
+            public Owner(DefaultEditorOwnerSettings settings) : base(settings) { }
             public override Control GetControl(object ownerContext) { return this.Control; }
             public override object GetValue(object ownerContext) { return this.Value; }
-            public override Type GetDataType(object ownerContext) { return this.Value == null ? typeof(string) : this.Value.GetType(); }
-            public string Mask;
-            public override bool GetMaskInfo(object ownerContext, out string mask, out MaskMode dataMode, out MaskMode displayMode, out MaskMode clipMode)
+        }
+
+        private static Owner OwnerOf(Control control, object value, string mask = null)
+        {
+            DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+            settings.MaskInput = mask;
+            settings.MaskDisplayMode = MaskMode.IncludeLiterals;
+            return new Owner(settings) { Control = control, Value = value };
+        }
+
+        private static Bitmap Draw(UIElement element)
+        {
+            Bitmap bitmap = new Bitmap(200, 40);
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+                element.Draw(graphics, element.Rect, false, AlphaBlendMode.Standard);
+            return bitmap;
+        }
+
+        private static EmbeddableUIElementBase ElementOf(EmbeddableEditorBase editor, Owner owner, UltraScrollBar host)
+        {
+            EmbeddableUIElementBase element = editor.GetEmbeddableElement(host.UIElement, owner, null, true, true, true, false, null);
+            element.Rect = new Rectangle(0, 0, 150, 20);
+
+            // The element draws before it is edited.
+            Draw(element).Dispose();
+            return element;
+        }
+
+        private static bool HasPixel(Bitmap bitmap, Rectangle rect, Color color)
+        {
+            for (int x = rect.Left; x < rect.Right; x++)
+                for (int y = rect.Top; y < rect.Bottom; y++)
+                    if (bitmap.GetPixel(x, y).ToArgb() == color.ToArgb())
+                        return true;
+            return false;
+        }
+
+        private static void AddDisplayChars(UIElement element, List<DisplayCharUIElement> chars)
+        {
+            foreach (UIElement child in element.ChildElements)
             {
-                mask = this.Mask;
-                dataMode = MaskMode.Raw;
-                displayMode = MaskMode.IncludeLiterals;
-                clipMode = MaskMode.Raw;
-                return this.Mask != null;
+                if (child is DisplayCharUIElement)
+                    chars.Add((DisplayCharUIElement)child);
+                AddDisplayChars(child, chars);
             }
         }
 
-        private class Host : IUltraControl
+        private static UltraScrollBar ScrollBarOn(Form form)
         {
-            public ISelectionManager SelectionManager { get { return null; } }
-            public bool IsFlatMode { get { return false; } }
-            public bool SupportThemes { get { return false; } }
-            public Cursor DefaultCursor { get { return Cursors.Default; } }
-            public void FireMouseEnterElement(UIElementEventArgs e) { }
-            public void FireMouseLeaveElement(UIElementEventArgs e) { }
-            public IUIElementDrawFilter DrawFilter { get { return null; } }
-            public IUIElementCreationFilter CreationFilter { get { return null; } }
-            public IUIElementCursorFilter CursorFilter { get { return null; } }
-            public ComponentRole ComponentRole { get { return null; } }
+            UltraScrollBar scrollBar = new UltraScrollBar();
+            scrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            scrollBar.Bounds = new Rectangle(0, 0, 200, 20);
+            scrollBar.Maximum = 100;
+            scrollBar.Value = 40;
+            form.Controls.Add(scrollBar);
+            form.Show();
+            return scrollBar;
         }
 
-        private class ControlElement : ControlUIElementBase
+        [Fact]
+        public void AScrollBarDrawsItsButtonsAndArrowsAndAnEditorItsBackAndText()
         {
-            public ControlElement(Control control) : base(control, new Host(), false) { }
+            using (Form form = new Form())
+            {
+                UltraScrollBar scrollBar = ScrollBarOn(form);
+                using (Bitmap bitmap = new Bitmap(200, 20))
+                {
+                    Rectangle bar = new Rectangle(0, 0, 200, 20);
+                    scrollBar.DrawToBitmap(bitmap, bar);
+                    Assert.True(HasPixel(bitmap, bar, SystemColors.Control));
+                    Assert.True(HasPixel(bitmap, bar, SystemColors.ControlText));
+                }
+
+                ValueList parts = new ValueList();
+                parts.ValueListItems.Add(9301, "9301 Housing");
+                parts.ValueListItems.Add(9302, "9302 Cover");
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.ValueList = parts;
+                EditorWithCombo combo = new EditorWithCombo();
+                using (Bitmap bitmap = Draw(ElementOf(combo, new Owner(settings) { Control = scrollBar, Value = 9302 }, scrollBar)))
+                {
+                    Rectangle text = new Rectangle(2, 2, 120, 16);
+                    Assert.True(HasPixel(bitmap, text, SystemColors.Window));
+                    Assert.True(HasPixel(bitmap, text, SystemColors.WindowText));
+                }
+            }
         }
 
-        private static EmbeddableUIElementBase ElementOf(EmbeddableEditorBase editor, Owner owner)
+        [Fact]
+        public void AMaskedEditorInEditModeShowsItsValuesText()
         {
-            ControlElement parent = new ControlElement(owner.Control);
-            parent.Rect = new Rectangle(0, 0, 200, 100);
-            EmbeddableUIElementBase element = editor.GetEmbeddableElement(parent, owner, null, true, true, true, false, null);
-            element.Rect = new Rectangle(0, 0, 100, 20);
-            parent.ChildElements.Add(element);
+            using (Form form = new Form())
+            {
+                UltraScrollBar scrollBar = ScrollBarOn(form);
+                EditorWithMask masked = new EditorWithMask();
+                EmbeddableUIElementBase element = ElementOf(masked, OwnerOf(scrollBar, 98765, "###-##"), scrollBar);
+                Assert.True(masked.EnterEditMode(element));
+                Draw(element).Dispose();
 
-            // The element draws before it is edited.
-            using (Bitmap bitmap = new Bitmap(200, 100))
-            using (Graphics graphics = Graphics.FromImage(bitmap))
-                parent.Draw(graphics, parent.Rect, false, AlphaBlendMode.Standard);
-            return element;
+                // The characters the element draws, from left to right.
+                List<DisplayCharUIElement> chars = new List<DisplayCharUIElement>();
+                AddDisplayChars(element, chars);
+                chars.Sort((a, b) => a.Rect.X.CompareTo(b.Rect.X));
+                StringBuilder shown = new StringBuilder();
+                foreach (DisplayCharUIElement charElement in chars)
+                    shown.Append(charElement.DisplayChar.Char);
+                Assert.Equal("987-65", shown.ToString());
+                Assert.Equal(98765, masked.Value);
+                Assert.True(masked.ExitEditMode(true, true));
+            }
         }
 
         [Fact]
@@ -73,35 +144,33 @@ namespace JobManager.Tests.Win
             using (Form form = new Form())
             using (TextBox editingControl = new TextBox())
             {
-                form.Show();
-                Owner owner = new Owner { Control = form, Value = "abc" };
+                UltraScrollBar scrollBar = ScrollBarOn(form);
+                Owner owner = OwnerOf(scrollBar, "abc");
 
                 EditorWithText text = new EditorWithText();
-                Assert.True(text.EnterEditMode(ElementOf(text, owner)));
+                Assert.True(text.EnterEditMode(ElementOf(text, owner, scrollBar)));
                 Assert.Equal("abc", text.Value);
                 Assert.Equal("abc", text.DataValueToText("abc", owner, null));
                 Assert.True(text.ExitEditMode(true, true));
 
                 EditorWithCombo combo = new EditorWithCombo();
-                Assert.True(combo.EnterEditMode(ElementOf(combo, owner)));
+                Assert.True(combo.EnterEditMode(ElementOf(combo, owner, scrollBar)));
                 Assert.Equal("abc", combo.Value);
                 Assert.True(combo.ExitEditMode(true, true));
 
                 EditorWithMask masked = new EditorWithMask();
-                Owner maskOwner = new Owner { Control = form, Value = "12345", Mask = "###-##" };
-                Assert.True(masked.EnterEditMode(ElementOf(masked, maskOwner)));
+                Assert.True(masked.EnterEditMode(ElementOf(masked, OwnerOf(scrollBar, "12345", "###-##"), scrollBar)));
                 Assert.Equal("12345", masked.Value);
                 Assert.True(masked.ExitEditMode(true, true));
 
                 DateTimeEditor dates = new DateTimeEditor();
-                Owner dateOwner = new Owner { Control = form, Value = new DateTime(2026, 1, 5) };
-                Assert.True(dates.EnterEditMode(ElementOf(dates, dateOwner)));
+                Assert.True(dates.EnterEditMode(ElementOf(dates, OwnerOf(scrollBar, new DateTime(2026, 1, 5)), scrollBar)));
                 Assert.Equal(new DateTime(2026, 1, 5), dates.Value);
                 Assert.True(dates.ExitEditMode(true, true));
 
                 ControlContainerEditor container = new ControlContainerEditor();
                 container.EditingControl = editingControl;
-                Assert.True(container.EnterEditMode(ElementOf(container, owner)));
+                Assert.True(container.EnterEditMode(ElementOf(container, owner, scrollBar)));
                 Assert.Equal("abc", editingControl.Text);
                 Assert.True(editingControl.Visible);
                 editingControl.Text = "xyz";
