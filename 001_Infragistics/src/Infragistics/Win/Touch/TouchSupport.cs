@@ -103,8 +103,15 @@ namespace Infragistics.Win.Touch
 			pt.x = point.X;
 			pt.y = point.Y;
 
-			if (PhysicalToLogicalPoint(hwnd, ref pt))
-				point = new Point(pt.x, pt.y);
+			try
+			{
+				if (PhysicalToLogicalPoint(hwnd, ref pt))
+					point = new Point(pt.x, pt.y);
+			}
+			catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+			{
+				// A user32 without the call keeps the point as it is.
+			}
 		}
 
 		/// <summary>
@@ -112,7 +119,15 @@ namespace Infragistics.Win.Touch
 		/// </summary>
 		internal static IntPtr GetMessageExtraInfo()
 		{
-			return GetMessageExtraInfoApi();
+			try
+			{
+				return GetMessageExtraInfoApi();
+			}
+			catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+			{
+				// A user32 without the call has no extra information for a message.
+				return IntPtr.Zero;
+			}
 		}
 
 		/// <summary>

@@ -53,7 +53,8 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			if ( null != maskedElement && null != maskedElement.EditInfo )
 				offset = maskedElement.EditInfo.editAreaElementOffset;
 
-			int x = offset == int.MinValue ? clip.Right - size.Width : clip.X + offset;
+			// int.MinValue scrolls as far right as the text goes: its end at the clip's right, or its start at the left when it fits.
+			int x = offset == int.MinValue ? Math.Min( clip.X, clip.Right - size.Width ) : clip.X + offset;
 
 			editArea.Rect = new Rectangle( x, clip.Y, Math.Max( size.Width, clip.Width ), clip.Height );
 
