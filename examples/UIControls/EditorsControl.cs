@@ -22,7 +22,8 @@ namespace UIControls
 		private EditorsControlUIElement element;
 
 		/// <summary>
-		/// The owner of one editor: the settings of the library's default owner, with the control and the value.
+		/// The owner of one editor: the settings of the library's default owner, with the control, the value, and the
+		/// display style, border and appearance a control gives its editors.
 		/// </summary>
 		internal class EditorOwner : DefaultEditorOwner
 		{
