@@ -134,6 +134,18 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void FailedSaveLeavesTheFileAsItWas()
+        {
+            string path = Path.Combine(folder, "result.xls");
+            File.WriteAllText(path, "earlier result");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            workbook.Worksheets.Add("Result").Rows[0].Cells[0].Value = "new";
+
+            Assert.Throws<NotSupportedException>(() => workbook.Save(path));
+            Assert.Equal("earlier result", File.ReadAllText(path));
+        }
+
+        [Fact]
         public void WorksheetNamesAreUniqueAndLookedUp()
         {
             Workbook workbook = new Workbook(WorkbookFormat.Excel2007);

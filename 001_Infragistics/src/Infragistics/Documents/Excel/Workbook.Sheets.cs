@@ -143,8 +143,12 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		public void Save( string fileName, WorkbookSaveOptions saveOptions )
 		{
-			using ( FileStream stream = new FileStream( fileName, FileMode.Create, FileAccess.ReadWrite, FileShare.None ) )
-				this.Save( stream, saveOptions );
+			// The workbook is written in memory first, so a save that fails leaves the file at the path as it was.
+			MemoryStream memory = new MemoryStream();
+			this.Save( memory, saveOptions );
+
+			using ( FileStream stream = new FileStream( fileName, FileMode.Create, FileAccess.Write, FileShare.None ) )
+				memory.WriteTo( stream );
 		}
 
 		/// <summary>

@@ -180,8 +180,7 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		public void Save( string fileName )
 		{
-			using ( FileStream stream = new FileStream( fileName, FileMode.Create, FileAccess.ReadWrite, FileShare.None ) )
-				this.Save( stream );
+			this.Save( fileName, null );
 		}
 
 		/// <summary>
@@ -190,13 +189,7 @@ namespace Infragistics.Documents.Excel
 		/// <exception cref="NotSupportedException">The workbook's format is the .xls format, a later stage.</exception>
 		public void Save( Stream stream )
 		{
-			if ( stream == null )
-				throw new ArgumentNullException( "stream" );
-
-			if ( !Workbook.IsXlsxFormat( this.currentFormat ) )
-				throw new NotSupportedException( "Workbooks of the .xls format cannot be written yet." );
-
-			CellValuesExcelDocumentManager.Save( this, stream, null );
+			this.Save( stream, null );
 		}
 
 		#endregion // Save
