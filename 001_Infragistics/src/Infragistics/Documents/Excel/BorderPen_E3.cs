@@ -99,7 +99,7 @@ namespace Infragistics.Documents.Excel
 			// Writes the base flags without the 0x8 that the solid outline adds, and writes no
 			// color or opacity.
 			uint defaultLineStyleNoLineDrawDash = ShapeOutline.GetDefaultLineStyleNoLineDrawDash( shape );
-			shape.DrawingProperties1.Add( new PropertyTableBase.PropertyValue(
+			shape.DrawingProperties1.Add( new PropertyTableBase_PropertyValue(
 				Serialization.BIFF8.EscherRecords.PropertyType.LineStyleBooleanProperties,
 				defaultLineStyleNoLineDrawDash
 				) );
@@ -166,7 +166,7 @@ namespace Infragistics.Documents.Excel
 			shape.PopulateColorProperties( _colorInfo, Serialization.BIFF8.EscherRecords.PropertyType.LineStyleColor, Serialization.BIFF8.EscherRecords.PropertyType.LineStyleOpacity );
 
 			// Add the border style
-			shape.DrawingProperties1.Add( new PropertyTableBase.PropertyValue(
+			shape.DrawingProperties1.Add( new PropertyTableBase_PropertyValue(
 				Serialization.BIFF8.EscherRecords.PropertyType.LineStyleBooleanProperties,
 				transformedBorderStyle ) );
 		}

@@ -91,7 +91,7 @@ namespace Infragistics.Documents.Excel
 		{
 			// Only bit 20 is set here (0x100000). The solid fill also sets bit 4.
 			uint fillStyleBooleanProperties = 1 << 20;
-			shape.DrawingProperties1.Add( new PropertyTableBase.PropertyValue(
+			shape.DrawingProperties1.Add( new PropertyTableBase_PropertyValue(
 				PropertyType.FillStyleBooleanProperties,
 				fillStyleBooleanProperties ) );
 		}
@@ -160,7 +160,7 @@ namespace Infragistics.Documents.Excel
 			// (1 << 20) | (1 << 4) = 0x100000 | 0x10 = 0x100010. It is added after the color and
 			// opacity entries.
 			uint fillStyleBooleanProperties = ( 1 << 20 ) | ( 1 << 4 );
-			shape.DrawingProperties1.Add( new PropertyTableBase.PropertyValue(
+			shape.DrawingProperties1.Add( new PropertyTableBase_PropertyValue(
 				PropertyType.FillStyleBooleanProperties,
 				fillStyleBooleanProperties ) );
 		}
@@ -243,7 +243,7 @@ namespace Infragistics.Documents.Excel
 		internal override void PopulateDrawingProperties2003( WorksheetShape shape )
 		{
 			uint fillStyleBooleanProperties = 1 << 20;
-			shape.DrawingProperties1.Add( new PropertyTableBase.PropertyValue(
+			shape.DrawingProperties1.Add( new PropertyTableBase_PropertyValue(
 				PropertyType.FillStyleBooleanProperties,
 				fillStyleBooleanProperties ) );
 
