@@ -3,8 +3,8 @@ using Infragistics.Documents.Excel.Serialization.BIFF8;
 
 namespace Infragistics.Documents.Excel
 {
-	// The colours of the extended cell formats of an .xls file ([MS-XLS] 2.5.285 XFPropColor, 2.5.155 FullColorExt,
-	// 2.5.287 XFExtGradient with its 2.5.134 GradStop), resolved against the workbook once it is loaded.
+	// The colours of the extended cell formats of an .xls file ([MS-XLS] XFPropColor, FullColorExt,
+	// XFExtGradient with its GradStop), resolved against the workbook once it is loaded.
 	internal static partial class Utilities
 	{
 		/// <summary>

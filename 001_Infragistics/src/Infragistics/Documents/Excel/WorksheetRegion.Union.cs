@@ -6,7 +6,7 @@ namespace Infragistics.Documents.Excel
 	{
 		/// <summary>
 		/// The smallest region of the first region's worksheet that holds both regions (the bounding range of the ranges
-		/// of a conditional format, [MS-XLS] 2.4.56 CondFmt refBound).
+		/// of a conditional format, [MS-XLS] CondFmt refBound).
 		/// </summary>
 		internal static WorksheetRegion Union( WorksheetRegion first, WorksheetRegion second )
 		{

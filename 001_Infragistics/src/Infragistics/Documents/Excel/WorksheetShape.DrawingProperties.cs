@@ -27,7 +27,7 @@ namespace Infragistics.Documents.Excel
 		#region PopulateColorProperties
 
 		/// <summary>
-		/// Adds the colour as an Office Art colour ([MS-ODRAW] 2.2.2 OfficeArtCOLORREF: red, green and blue in the low
+		/// Adds the colour as an Office Art colour ([MS-ODRAW] OfficeArtCOLORREF: red, green and blue in the low
 		/// three bytes) under the colour property and, for a colour that is not opaque, its alpha as a 16.16 fixed-point
 		/// fraction under the opacity property. Theme colours and tints are resolved against the shape's workbook.
 		/// </summary>

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization
 {
 	/// <summary>
-	/// The reference of the add-in functions a workbook's formulas call ([MS-XLS] 2.4.271 SupBook, the add-in form): it
+	/// The reference of the add-in functions a workbook's formulas call ([MS-XLS] SupBook, the add-in form): it
 	/// holds no worksheets, only the names of the functions.
 	/// </summary>
 	internal sealed class AddInFunctionsWorkbookReference : WorkbookReferenceBase

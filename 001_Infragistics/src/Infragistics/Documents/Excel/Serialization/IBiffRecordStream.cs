@@ -31,10 +31,10 @@ namespace Infragistics.Documents.Excel.Serialization
 		/// <summary>The manager of the save that writes the stream (its workbook resolves the colours written).</summary>
 		WorkbookSerializationManager SaveManager { get; }
 
-		/// <summary>Writes a colour of an extended format as a FullColorExt ([MS-XLS] 2.5.155) for the item it colours.</summary>
+		/// <summary>Writes a colour of an extended format as a FullColorExt ([MS-XLS]) for the item it colours.</summary>
 		void WriteFullColorExt( WorkbookColorInfo colorInfo, ColorableItem item );
 
-		/// <summary>Writes a gradient fill as an XFExtGradient ([MS-XLS] 2.5.287).</summary>
+		/// <summary>Writes a gradient fill as an XFExtGradient ([MS-XLS]).</summary>
 		void WriteXFExtGradient( CellFillGradient gradient );
 	}
 }

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
 	/// <summary>
-	/// The type of a record of a BIFF8 workbook stream: the value of the record header's type field ([MS-XLS] 2.3,
+	/// The type of a record of a BIFF8 workbook stream: the value of the record header's type field ([MS-XLS]
 	/// Record Enumeration). Where the specification gives a record another name, it follows the member.
 	/// </summary>
 	internal enum BIFF8RecordType : ushort

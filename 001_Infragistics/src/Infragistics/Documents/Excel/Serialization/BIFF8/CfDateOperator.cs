@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
 	/// <summary>
-	/// The period of a date rule: the parameters of the date templates ([MS-XLS] 2.5.14 CFDateTemplateParams).
+	/// The period of a date rule: the parameters of the date templates ([MS-XLS] CFDateTemplateParams).
 	/// </summary>
 	internal enum CfDateOperator : ushort
 	{

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
 	/// <summary>
-	/// The comparison of a cell value rule of a CF or CF12 record: its cp field ([MS-XLS] 2.4.42 CF).
+	/// The comparison of a cell value rule of a CF or CF12 record: its cp field ([MS-XLS] CF).
 	/// </summary>
 	internal enum CfOperator : byte
 	{

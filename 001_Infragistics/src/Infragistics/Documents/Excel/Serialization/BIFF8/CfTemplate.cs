@@ -2,7 +2,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
 	/// <summary>
 	/// The template a conditional formatting rule of a CF12 or CFEX record was made from: its icfTemplate field
-	/// ([MS-XLS] 2.4.43 CF12, 2.4.44 CFEx).
+	/// ([MS-XLS] CF12, CFEx).
 	/// </summary>
 	internal enum CfTemplate : ushort
 	{

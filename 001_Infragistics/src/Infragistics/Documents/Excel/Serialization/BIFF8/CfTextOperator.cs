@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
 	/// <summary>
-	/// The comparison of a "contains text" rule: the parameters of the template ([MS-XLS] 2.5.18 CFTextTemplateParams).
+	/// The comparison of a "contains text" rule: the parameters of the template ([MS-XLS] CFTextTemplateParams).
 	/// </summary>
 	internal enum CfTextOperator : ushort
 	{

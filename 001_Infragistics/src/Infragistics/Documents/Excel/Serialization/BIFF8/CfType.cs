@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
 	/// <summary>
-	/// The type of a conditional formatting rule of a CF or CF12 record: its ct field ([MS-XLS] 2.4.42 CF, 2.4.43 CF12).
+	/// The type of a conditional formatting rule of a CF or CF12 record: its ct field ([MS-XLS] CF, CF12).
 	/// </summary>
 	internal enum CfType : byte
 	{

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
 	/// <summary>
-	/// The kind of a threshold of a colour scale, data bar or icon set rule: its cfvoType field ([MS-XLS] 2.5.10 CFVO).
+	/// The kind of a threshold of a colour scale, data bar or icon set rule: its cfvoType field ([MS-XLS] CFVO).
 	/// Zero and Zero2 are the values the specification leaves unused.
 	/// </summary>
 	internal enum CfValueType : byte

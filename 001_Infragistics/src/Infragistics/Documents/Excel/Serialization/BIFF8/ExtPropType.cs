@@ -2,7 +2,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
 	/// <summary>
 	/// The type of an extended formatting property of an XFEXT record: the extType field of an ExtProp
-	/// ([MS-XLS] 2.5.108).
+	/// ([MS-XLS] ExtProp).
 	/// </summary>
 	internal enum ExtPropType : ushort
 	{

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
 	/// <summary>
-	/// The icon set of an icon set rule: the iconSet field of its CFMultistate ([MS-XLS] 2.5.13), in the order of
+	/// The icon set of an icon set rule: the iconSet field of its CFMultistate ([MS-XLS] CFMultistate), in the order of
 	/// ECMA-376's ST_IconSetType.
 	/// </summary>
 	internal enum IconSet : byte

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
 	/// <summary>
-	/// How a colour of the extended formats is given: the xclrType field ([MS-XLS] 2.5.279 XColorType).
+	/// How a colour of the extended formats is given: the xclrType field ([MS-XLS] XColorType).
 	/// </summary>
 	internal enum XColorType : uint
 	{

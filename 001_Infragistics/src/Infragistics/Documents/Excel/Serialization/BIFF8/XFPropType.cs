@@ -2,7 +2,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
 	/// <summary>
 	/// The type of a formatting property of a differential format or a cell style's extension: the xfPropType field of
-	/// an XFProp ([MS-XLS] 2.5.282). A border property holds the colour and the line style of its side together, so
+	/// an XFProp ([MS-XLS] XFProp). A border property holds the colour and the line style of its side together, so
 	/// its two names stand for one value.
 	/// </summary>
 	internal enum XFPropType : ushort

@@ -2,7 +2,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 {
 	/// <summary>
 	/// The type of an Office Art record of the drawing records of a BIFF8 workbook: the recType of the record header
-	/// ([MS-ODRAW] 2.1.3, OfficeArtRecordHeader). The specification's name of each record follows its member.
+	/// ([MS-ODRAW] OfficeArtRecordHeader). The specification's name of each record follows its member.
 	/// </summary>
 	internal enum EscherRecordType : ushort
 	{

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 {
 	/// <summary>
-	/// The system colour an Office Art colour names when its fSysIndex bit is set ([MS-ODRAW] 2.2.2 OfficeArtCOLORREF):
+	/// The system colour an Office Art colour names when its fSysIndex bit is set ([MS-ODRAW] OfficeArtCOLORREF):
 	/// the index of the colour in the system's colour table.
 	/// </summary>
 	internal enum EscherSysIndex : byte

@@ -3,7 +3,7 @@ using System;
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 {
 	/// <summary>
-	/// One property of an Office Art property table ([MS-ODRAW] 2.2.7 OfficeArtFOPTE): its identifier, whether it is a
+	/// One property of an Office Art property table ([MS-ODRAW] OfficeArtFOPTE): its identifier, whether it is a
 	/// BLIP identifier or a complex property, and its value - the 32-bit value, or for a complex property the
 	/// <see cref="Infragistics.Documents.Core.BinaryData"/> of its data once that is read (before, the data's length).
 	/// Properties order by their identifier, the order in which a table holds them.
@@ -60,7 +60,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 		}
 
 		/// <summary>
-		/// True for the complex properties whose data is an IMsoArray ([MS-ODRAW] 2.2.51: a count, the count allocated
+		/// True for the complex properties whose data is an IMsoArray ([MS-ODRAW] IMsoArray: a count, the count allocated
 		/// and the size of an element, then the elements): the vertices, segments, handles, guides, inscribed rectangles
 		/// and connection sites of a geometry, the shade colours of a fill, the dash style of a line, the wrap polygon
 		/// and the relation table of a shape.

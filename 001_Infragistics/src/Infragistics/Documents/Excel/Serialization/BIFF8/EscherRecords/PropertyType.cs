@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 {
 	/// <summary>
-	/// The property identifier (opid) of a property of an Office Art property table ([MS-ODRAW] 2.2.7 OfficeArtFOPTEOPID
+	/// The property identifier (opid) of a property of an Office Art property table ([MS-ODRAW] OfficeArtFOPTEOPID
 	/// and the property sets of 2.3). The specification's name of each property follows its member.
 	/// </summary>
 	internal enum PropertyType : ushort

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords
 {
 	/// <summary>
-	/// The ft field that starts each sub-record of an OBJ record ([MS-XLS] 2.4.181 Obj and the Ft* structures of 2.5).
+	/// The ft field that starts each sub-record of an OBJ record ([MS-XLS] Obj and its Ft* structures).
 	/// </summary>
 	internal enum OBJRecordType : ushort
 	{

@@ -1,11 +1,15 @@
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords
 {
 	/// <summary>
-	/// The type of the object an OBJ record describes: the ot field of its FtCmo ([MS-XLS] 2.5.143).
+	/// The type of the object an OBJ record describes: the ot field of its FtCmo ([MS-XLS] FtCmo).
 	/// </summary>
 	internal enum ObjectType : ushort
 	{
 		Group = 0x0000,
+		Line = 0x0001,
+		Rectangle = 0x0002,
+		Oval = 0x0003,
+		Text = 0x0006,
 		Picture = 0x0008,
 		CheckBox = 0x000B,
 		OptionButton = 0x000C,
@@ -16,5 +20,6 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords
 		GroupBox = 0x0013,
 		ComboBox = 0x0014,
 		Comment = 0x0019,
+		OfficeArtObject = 0x001E,			// a shape of another kind
 	}
 }
