@@ -28,6 +28,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		PRINTHEADERS = 0x002A,				// PrintRowCol
 		PRINTGRIDLINES = 0x002B,			// PrintGrid
 		FILEPASS = 0x002F,
+		WINDOW1 = 0x003D,
 		BACKUP = 0x0040,
 		PANE = 0x0041,
 		PLS = 0x004D,
@@ -40,6 +41,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		PALETTE = 0x0092,
 		AUTOFILTERINFO = 0x009D,
 		AUTOFILTER = 0x009E,
+		STANDARDWIDTH = 0x0099,			// DxGCol
 		SCL = 0x00A0,
 		SETUP = 0x00A1,
 		MULRK = 0x00BD,
@@ -85,7 +87,6 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		INDEX = 0x020B,
 		ARRAY = 0x0221,
 		TABLE = 0x0236,
-		WINDOW1 = 0x003D,
 		WINDOW2 = 0x023E,
 		RK = 0x027E,
 		STYLE = 0x0293,
