@@ -4,8 +4,8 @@ using Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords;
 
 namespace Infragistics.Documents.Excel
 {
-	// The primary Office Art properties of a shape in an .xls drawing (the OfficeArtFOPT of its shape container): those
-	// read from the file, or those a save gathers from the shape's fill and outline.
+	// The Office Art properties of a shape in an .xls drawing (the property tables of its shape container): the primary
+	// ones read from the file or gathered by a save from the shape's fill and outline, the others as read.
 	public abstract partial class WorksheetShape
 	{
 		#region Member Variables
@@ -23,6 +23,18 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // DrawingProperties1
+
+		#region DrawingProperties2, DrawingProperties3
+
+		/// <summary>
+		/// The secondary and tertiary Office Art properties of the shape as read (OfficeArtSecondaryFOPT,
+		/// OfficeArtTertiaryFOPT), written back as they are.
+		/// </summary>
+		internal List<PropertyTableBase_PropertyValue> DrawingProperties2 { get; set; }
+
+		internal List<PropertyTableBase_PropertyValue> DrawingProperties3 { get; set; }
+
+		#endregion // DrawingProperties2, DrawingProperties3
 
 		#region PopulateColorProperties
 

@@ -3,7 +3,8 @@ using Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords;
 
 namespace Infragistics.Documents.Excel
 {
-	// The object of a shape in an .xls file (the sub-records of its OBJ record, [MS-XLS] Obj).
+	// The object of a shape in an .xls file (the sub-records of its OBJ record, [MS-XLS] Obj) and the settings of its
+	// text record.
 	public abstract partial class WorksheetShape
 	{
 		#region Obj
@@ -14,6 +15,18 @@ namespace Infragistics.Documents.Excel
 		internal Obj Obj { get; set; }
 
 		#endregion // Obj
+
+		#region TxoOptionFlags, TxoRotation
+
+		/// <summary>
+		/// The option flags and the text rotation of the shape's TXO record as read ([MS-XLS] TxO): a save writes the
+		/// bits the model does not set back as they were.
+		/// </summary>
+		internal ushort TxoOptionFlags { get; set; }
+
+		internal ushort TxoRotation { get; set; }
+
+		#endregion // TxoOptionFlags, TxoRotation
 
 		#region PopulateObjRecords
 

@@ -848,7 +848,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords
 			// idRadNext is recomputed at save time from the linked shape's current cmo id. If
 			// there is no linked shape, or the shape has no sheet, it is written as 0, so a value
 			// read on load is never reused.
-			if (data.idRadNextShape != null && data.idRadNextShape.Sheet != null)
+			if (data.idRadNextShape != null && data.idRadNextShape.Worksheet != null)
 			{
 				data.idRadNext = data.idRadNextShape.Obj.Cmo.Id;
 			}
