@@ -70,6 +70,13 @@ namespace Infragistics.Documents.Excel
 			return data[ index++ ];
 		}
 
+		internal static ushort GetUInt16( byte[] data, ref int index )
+		{
+			ushort value = BitConverter.ToUInt16( data, index );
+			index += 2;
+			return value;
+		}
+
 		internal static uint GetUInt32( byte[] data, ref int index )
 		{
 			uint value = BitConverter.ToUInt32( data, index );
@@ -132,6 +139,40 @@ namespace Infragistics.Documents.Excel
 		#endregion // RK numbers
 
 		#region Other values
+
+		/// <summary>
+		/// Divides the numerator and the denominator by their greatest common divisor (150/100 becomes 3/2).
+		/// </summary>
+		internal static void ReduceFraction( ref int numerator, ref int denominator )
+		{
+			int a = Math.Abs( numerator );
+			int b = Math.Abs( denominator );
+			while ( b != 0 )
+			{
+				int rest = a % b;
+				a = b;
+				b = rest;
+			}
+
+			if ( a > 1 )
+			{
+				numerator /= a;
+				denominator /= a;
+			}
+		}
+
+		internal static System.Collections.Generic.HashSet<System.Drawing.Rectangle> CreateRectangleHashSet()
+		{
+			return new System.Collections.Generic.HashSet<System.Drawing.Rectangle>();
+		}
+
+		/// <summary>
+		/// The code page of the encoding (1200 for UTF-16), as the CODEPAGE record holds it.
+		/// </summary>
+		internal static int EncodingGetCodePage( System.Text.Encoding encoding )
+		{
+			return encoding.CodePage;
+		}
 
 		internal static short ConstrainShort( int value )
 		{
