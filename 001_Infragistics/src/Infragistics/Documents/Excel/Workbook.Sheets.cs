@@ -155,14 +155,14 @@ namespace Infragistics.Documents.Excel
 		/// Writes the workbook to the stream with the options (null for the defaults): the package is made by the
 		/// options' package factory.
 		/// </summary>
-		/// <exception cref="NotSupportedException">The workbook's format is the .xls format, a later stage.</exception>
+		/// <exception cref="NotSupportedException">The workbook is of the .xls format, which is not supported.</exception>
 		public void Save( Stream stream, WorkbookSaveOptions saveOptions )
 		{
 			if ( stream == null )
 				throw new ArgumentNullException( "stream" );
 
 			if ( !Workbook.IsXlsxFormat( this.currentFormat ) )
-				throw new NotSupportedException( "Workbooks of the .xls format cannot be written yet." );
+				throw new NotSupportedException( "Workbooks of the .xls format are not supported." );
 
 			CellValuesExcelDocumentManager.Save( this, stream, saveOptions == null ? null : saveOptions.PackageFactoryResolved );
 		}

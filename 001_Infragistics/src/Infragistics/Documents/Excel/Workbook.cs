@@ -154,7 +154,7 @@ namespace Infragistics.Documents.Excel
 				throw new ArgumentException( "The stream does not hold an Excel workbook.", "stream" );
 
 			if ( format.Value == WorkbookFormat.Excel97To2003 )
-				throw new NotSupportedException( "Workbooks in compound files (the .xls format, encrypted packages) cannot be read yet." );
+				throw new NotSupportedException( "Workbooks in compound files (the .xls format, encrypted packages) are not supported." );
 
 			Workbook workbook = new Workbook( format.Value );
 			workbook.culture = culture;
@@ -186,7 +186,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// Writes the workbook to the stream.
 		/// </summary>
-		/// <exception cref="NotSupportedException">The workbook's format is the .xls format, a later stage.</exception>
+		/// <exception cref="NotSupportedException">The workbook is of the .xls format, which is not supported.</exception>
 		public void Save( Stream stream )
 		{
 			this.Save( stream, null );
