@@ -1,4 +1,4 @@
-using Infragistics.Documents.Excel.Serialization.BIFF8;
+using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 {
@@ -12,7 +12,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		/// Gets the token of a ptg id whose kind the id tells alone (all but PtgAttr, 0x19); null for an id the
 		/// library has no token for (the extended ptgs of 0x18, reserved ids).
 		/// </summary>
-		public static FormulaToken CreateSimpleToken( Biff8RecordStream stream, byte tokenType )
+		public static FormulaToken CreateSimpleToken( IBiffRecordStream stream, byte tokenType )
 		{
 			// Ids 0x01 - 0x1F have no class; from 0x20 on, bits 5-6 give the class and bits 0-4 the kind.
 			if ( tokenType < 0x20 )
@@ -95,7 +95,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 		/// <see cref="AttrTokenBase.AttrType"/>), read here; the loader's visitor reads the rest. Null for a kind the
 		/// library has no token for (PtgAttrBaxcel).
 		/// </summary>
-		public static FormulaToken CreateComplexToken( Biff8RecordStream stream, byte tokenType, ref byte[] data, ref int dataIndex )
+		public static FormulaToken CreateComplexToken( IBiffRecordStream stream, byte tokenType, ref byte[] data, ref int dataIndex )
 		{
 			AttrTokenBase.AttrType attrType = (AttrTokenBase.AttrType)stream.ReadByteFromBuffer( ref data, ref dataIndex );
 
