@@ -143,22 +143,26 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		public void Save( string fileName, WorkbookSaveOptions saveOptions )
 		{
-			using ( FileStream stream = new FileStream( fileName, FileMode.Create, FileAccess.ReadWrite, FileShare.None ) )
-				this.Save( stream, saveOptions );
+			// The workbook is written in memory first, so a save that fails leaves the file at the path as it was.
+			MemoryStream memory = new MemoryStream();
+			this.Save( memory, saveOptions );
+
+			using ( FileStream stream = new FileStream( fileName, FileMode.Create, FileAccess.Write, FileShare.None ) )
+				memory.WriteTo( stream );
 		}
 
 		/// <summary>
 		/// Writes the workbook to the stream with the options (null for the defaults): the package is made by the
 		/// options' package factory.
 		/// </summary>
-		/// <exception cref="NotSupportedException">The workbook's format is the .xls format, a later stage.</exception>
+		/// <exception cref="NotSupportedException">The workbook is of the .xls format, which is not supported.</exception>
 		public void Save( Stream stream, WorkbookSaveOptions saveOptions )
 		{
 			if ( stream == null )
 				throw new ArgumentNullException( "stream" );
 
 			if ( !Workbook.IsXlsxFormat( this.currentFormat ) )
-				throw new NotSupportedException( "Workbooks of the .xls format cannot be written yet." );
+				throw new NotSupportedException( "Workbooks of the .xls format are not supported." );
 
 			CellValuesExcelDocumentManager.Save( this, stream, saveOptions == null ? null : saveOptions.PackageFactoryResolved );
 		}
