@@ -9,7 +9,7 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A string that may carry formatting on portions of its text.
 	/// </summary>
-	public class FormattedString
+	public partial class FormattedString
 	{
 		#region Member Variables
 

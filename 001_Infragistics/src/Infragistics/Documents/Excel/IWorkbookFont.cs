@@ -4,7 +4,7 @@ namespace Infragistics.Documents.Excel
 	// the font of an owner, the chart text, the formatted string owners' default font): the values of a font. A value
 	// not set holds its "unset" marker: Default for the defaultable values, null for the colour and the name, a negative
 	// height.
-	internal interface IWorkbookFont
+	public interface IWorkbookFont
 	{
 		ExcelDefaultableBoolean Bold { get; set; }
 

@@ -45,6 +45,11 @@ namespace Infragistics.Documents.Excel
 		#region Properties
 
 		/// <summary>
+		/// The option flags of the shape's record in an .xls drawing, kept for a chart made of the shape.
+		/// </summary>
+		internal uint ShapeRecordOptionFlags { get; set; }
+
+		/// <summary>
 		/// The custom geometry of the shape as read from an .xlsx drawing (written back as it was), or null.
 		/// </summary>
 		internal object CustomGeometry2D

@@ -110,6 +110,21 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// Whether the font sets any value (a font that sets none is not written).
+		/// </summary>
+		internal bool ShouldSerialize()
+		{
+			return this.Bold != ExcelDefaultableBoolean.Default
+				|| this.ColorInfo != null
+				|| this.Height >= 0
+				|| this.Italic != ExcelDefaultableBoolean.Default
+				|| string.IsNullOrEmpty( this.Name ) == false
+				|| this.Strikeout != ExcelDefaultableBoolean.Default
+				|| this.SuperscriptSubscriptStyle != FontSuperscriptSubscriptStyle.Default
+				|| this.UnderlineStyle != FontUnderlineStyle.Default;
+		}
+
+		/// <summary>
 		/// Takes the values of the other font.
 		/// </summary>
 		internal void SetFontFormatting( IWorkbookFont source )

@@ -1306,7 +1306,7 @@ namespace Infragistics.Documents.Excel
 				if ( !WorksheetChart.IsValidForComboChart( seriesChartTypes, out invalidChartTypes ) )
 					throw new Exception( Utilities.GetString( "LE_WorksheetChart_SetComboChartSourceData_InvalidChartTypes", Utilities.StringifyChartTypes( invalidChartTypes, ", " ) ) );
 
-				validationResult = ComboChartGroupValidator.Analyze( seriesChartTypes, requireSecondaryCategoryAxis: true );
+				validationResult = ComboChartGroupValidator.Analyze( seriesChartTypes );
 
 				if ( !validationResult.IsValid )
 					throw new NotSupportedException( Utilities.GetString( "LE_WorksheetChart_SetSourceData_TooManyAxes" ) );
@@ -3014,7 +3014,7 @@ namespace Infragistics.Documents.Excel
 			while ( fr <= lr && fc <= lc)
 			{
 				var row = ws.Rows[ fr ];
-				var cell = row.GetCellValue( fc );
+				var cell = row.GetCellValue( (short)fc );
 
 				if ( (null != cell) && 
 					 (!(cell is string) || 
@@ -3047,7 +3047,7 @@ namespace Infragistics.Documents.Excel
 			while ( fr <= lr && fc <= lc)
 			{
 				var row = ws.Rows[ fr ];
-				var cell = row.GetCellValue( fc );
+				var cell = row.GetCellValue( (short)fc );
 
 				if ( ( cell as string != null ) &&
 					 ( !string.IsNullOrEmpty( cell as string ) ) )
@@ -3073,7 +3073,7 @@ namespace Infragistics.Documents.Excel
 			var rowNum = first ? fr : lr;
 			var row = sheet.Rows[ rowNum ];
 
-			var cell = row.GetCellValue( fc );
+			var cell = row.GetCellValue( (short)fc );
 			return cell;
 		}
 
@@ -3094,7 +3094,7 @@ namespace Infragistics.Documents.Excel
 			// A null cell or any non-numeric value is classed as String, so blank cells count as
 			// text here.
 			if ( null == cell || 
-				!Utilities.IsNumber( cell ) )
+				!Utilities.IsNumericType( cell ) )
 				return SeriesValuesType.String;
 
 			return SeriesValuesType.Numeric;

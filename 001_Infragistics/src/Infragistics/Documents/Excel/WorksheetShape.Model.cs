@@ -112,7 +112,11 @@ namespace Infragistics.Documents.Excel
 		public float Rotation
 		{
 			get { return this.rotation; }
-			set { this.rotation = value; }
+			set
+			{
+				this.VerifyOrientationChange();
+				this.rotation = value;
+			}
 		}
 
 		/// <summary>
@@ -121,7 +125,11 @@ namespace Infragistics.Documents.Excel
 		public bool FlippedHorizontally
 		{
 			get { return this.flippedHorizontally; }
-			set { this.flippedHorizontally = value; }
+			set
+			{
+				this.VerifyOrientationChange();
+				this.flippedHorizontally = value;
+			}
 		}
 
 		/// <summary>
@@ -130,7 +138,11 @@ namespace Infragistics.Documents.Excel
 		public bool FlippedVertically
 		{
 			get { return this.flippedVertically; }
-			set { this.flippedVertically = value; }
+			set
+			{
+				this.VerifyOrientationChange();
+				this.flippedVertically = value;
+			}
 		}
 
 		/// <summary>

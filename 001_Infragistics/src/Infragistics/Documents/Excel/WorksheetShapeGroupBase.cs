@@ -32,6 +32,11 @@ namespace Infragistics.Documents.Excel
 			this.isLoading = loading;
 		}
 
+		internal WorksheetShapeGroupBase( WorksheetShape shape )
+			: base( shape )
+		{
+		}
+
 		#endregion // Constructor
 
 		#region Properties

@@ -397,7 +397,7 @@ namespace Infragistics.Documents.Excel.Charts
 		/// Captures the collection and the affected axis so undo can act on them later. The change
 		/// source reported is the owning chart.
 		/// </summary>
-		private struct CollectionChangeContext : IChangeInfoContext
+		private struct CollectionChangeContext : IChangeInfoContext, IWorkbookProvider, ISheetProvider
 		{
 			internal readonly AxisCollection _collection;
 			internal readonly Axis _axis;

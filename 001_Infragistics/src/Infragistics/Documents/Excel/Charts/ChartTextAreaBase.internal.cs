@@ -909,7 +909,7 @@ namespace Infragistics.Documents.Excel.Charts
 			if (workbook == null)
 				return null;
 
-			_defaultFont = this.GetWorkbookFont(workbook, true);
+			_defaultFont = GetWorkbookFont(workbook, true);
 			return _defaultFont;
 		}
 		#endregion //CreateFont

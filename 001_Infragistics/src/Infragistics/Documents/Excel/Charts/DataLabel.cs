@@ -83,7 +83,7 @@ namespace Infragistics.Documents.Excel.Charts
 		/// slot 27 - 17 = 10 of _ChangeInfos. An ID of NextDataLabelID or higher falls outside the
 		/// array.
 		/// </summary>
-		internal override Charts.ChangeInfo GetChangeInfo(int index)
+		internal override ChangeInfo GetChangeInfo(int index)
 		{
 			if (index < DataLabel.HeightID)
 				return base.GetChangeInfo(index);

@@ -14,12 +14,12 @@ namespace Infragistics.Documents.Excel.Charts {
         internal const int NextChartLabelBaseID = 17;
         private string _numberFormat;
         private bool _numberFormatLinked;
-        private static readonly Infragistics.Documents.Excel.Serialization.ChangeInfo[] _ChangeInfos;
+        private static readonly Infragistics.Documents.Excel.ChangeInfo[] _ChangeInfos;
         
         /// <summary>
         /// Initializes a new <see cref="ChartLabelBase"/>
         /// </summary>
-        internal ChartLabelBase(Infragistics.Documents.Excel.Charts.IChartObject owner) : 
+        internal ChartLabelBase(Infragistics.Documents.Excel.IChartObject owner) : 
                 base(owner) {
         }
         
@@ -57,7 +57,7 @@ namespace Infragistics.Documents.Excel.Charts {
             _ChangeInfos = CreateChangeInfos();
         }
 
-        internal override Infragistics.Documents.Excel.Serialization.ChangeInfo GetChangeInfo(int index) {
+        internal override Infragistics.Documents.Excel.ChangeInfo GetChangeInfo(int index) {
                 if (index < NumberFormatID) {
                     return base.GetChangeInfo(index);
                 }
@@ -67,16 +67,16 @@ namespace Infragistics.Documents.Excel.Charts {
             
         }
 
-        private static Infragistics.Documents.Excel.Serialization.ChangeInfo CreateChangeInfo<TValue>(string name, Infragistics.Documents.Excel.ExcelChangeAction changeType, System.Func<Infragistics.Documents.Excel.Charts.ChartLabelBase, TValue> getter, System.Action<Infragistics.Documents.Excel.Charts.ChartLabelBase, TValue> setter, System.Action<Infragistics.Documents.Excel.Charts.ChartLabelBase, TValue> setterCore = null, bool isUndoable = true, WorksheetPermissions permissionsRequired = WorksheetPermissions.FormatCells) {
-                return new Infragistics.Documents.Excel.Serialization.ChangeInfo<ChartLabelBase, TValue>(name, changeType, getter, setter, setterCore, isUndoable, permissionsRequired);
+        private static Infragistics.Documents.Excel.ChangeInfo CreateChangeInfo<TValue>(string name, Infragistics.Documents.Excel.ExcelChangeAction changeType, System.Func<Infragistics.Documents.Excel.Charts.ChartLabelBase, TValue> getter, System.Action<Infragistics.Documents.Excel.Charts.ChartLabelBase, TValue> setter, System.Action<Infragistics.Documents.Excel.Charts.ChartLabelBase, TValue> setterCore = null, bool isUndoable = true, WorksheetPermissions permissionsRequired = WorksheetPermissions.FormatCells) {
+                return new Infragistics.Documents.Excel.ChangeInfo<ChartLabelBase, TValue>(name, changeType, getter, setter, setterCore, isUndoable, permissionsRequired);
             
         }
 
-        private static Infragistics.Documents.Excel.Serialization.ChangeInfo[] CreateChangeInfos() {
+        private static Infragistics.Documents.Excel.ChangeInfo[] CreateChangeInfos() {
                 System.Func<Infragistics.Documents.Excel.Charts.ChartLabelBase, string> getterNumberFormat;
                 System.Action<Infragistics.Documents.Excel.Charts.ChartLabelBase,string> setterNumberFormat;
                 const int startID = NumberFormatID;
-                Infragistics.Documents.Excel.Serialization.ChangeInfo[] result = new Infragistics.Documents.Excel.Serialization.ChangeInfo[NextChartLabelBaseID - startID];
+                Infragistics.Documents.Excel.ChangeInfo[] result = new Infragistics.Documents.Excel.ChangeInfo[NextChartLabelBaseID - startID];
 
                 // Initialize getter callsite
                 getterNumberFormat = delegate (ChartLabelBase d) { return d.NumberFormat; };
@@ -84,7 +84,7 @@ namespace Infragistics.Documents.Excel.Charts {
                 // Initialize setter callsite
                 setterNumberFormat = delegate(ChartLabelBase d, string v) { d.NumberFormat = v;};
 
-                Infragistics.Documents.Excel.Serialization.ChangeInfo.PopulateArray(result, NumberFormatID - startID, CreateChangeInfo<string>("NumberFormat", Infragistics.Documents.Excel.ExcelChangeAction.UpdateLabel, getterNumberFormat, setterNumberFormat));
+                Infragistics.Documents.Excel.ChangeInfo.PopulateArray(result, NumberFormatID - startID, CreateChangeInfo<string>("NumberFormat", Infragistics.Documents.Excel.ExcelChangeAction.UpdateLabel, getterNumberFormat, setterNumberFormat));
                 System.Func<Infragistics.Documents.Excel.Charts.ChartLabelBase, bool> getterNumberFormatLinked;
                 System.Action<Infragistics.Documents.Excel.Charts.ChartLabelBase,bool> setterNumberFormatLinked;
 
@@ -94,7 +94,7 @@ namespace Infragistics.Documents.Excel.Charts {
                 // Initialize setter callsite
                 setterNumberFormatLinked = delegate(ChartLabelBase d, bool v) { d.NumberFormatLinked = v;};
 
-                Infragistics.Documents.Excel.Serialization.ChangeInfo.PopulateArray(result, NumberFormatLinkedID - startID, CreateChangeInfo<bool>("NumberFormatLinked", Infragistics.Documents.Excel.ExcelChangeAction.UpdateLabel, getterNumberFormatLinked, setterNumberFormatLinked));
+                Infragistics.Documents.Excel.ChangeInfo.PopulateArray(result, NumberFormatLinkedID - startID, CreateChangeInfo<bool>("NumberFormatLinked", Infragistics.Documents.Excel.ExcelChangeAction.UpdateLabel, getterNumberFormatLinked, setterNumberFormatLinked));
                 return result;
             
         }

@@ -295,7 +295,7 @@ namespace Infragistics.Documents.Excel.Charts
 
             if (_stops == null || _stops.Count < 1)
             {
-                throw new Exception(Infragistics.Documents.Core.Utilities.GetString("LE_ChartGradientFill_EmptyStops"));
+                throw new Exception(Utilities.GetString("LE_ChartGradientFill_EmptyStops"));
             }
 
             // Sorts the stops by Position so consumers see them in ascending order whatever order

@@ -1132,27 +1132,27 @@ namespace Infragistics.Documents.Excel.Charts
 
 		private void InitializeDefaultLabelProps(DataLabel label)
 		{
-			// Only flags still set to UseDefault are replaced. Value is shown, and every other
+			// Only flags still set to Default are replaced. Value is shown, and every other
 			// part of a new label is hidden.
-			if (label.ShowBubbleSize == ExcelDefaultableBoolean.UseDefault)
+			if (label.ShowBubbleSize == ExcelDefaultableBoolean.Default)
 				label.ShowBubbleSize = ExcelDefaultableBoolean.False;
 
-			if (label.ShowCategoryName == ExcelDefaultableBoolean.UseDefault)
+			if (label.ShowCategoryName == ExcelDefaultableBoolean.Default)
 				label.ShowCategoryName = ExcelDefaultableBoolean.False;
 
-			if (label.ShowLegendKey == ExcelDefaultableBoolean.UseDefault)
+			if (label.ShowLegendKey == ExcelDefaultableBoolean.Default)
 				label.ShowLegendKey = ExcelDefaultableBoolean.False;
 
-			if (label.ShowPercentage == ExcelDefaultableBoolean.UseDefault)
+			if (label.ShowPercentage == ExcelDefaultableBoolean.Default)
 				label.ShowPercentage = ExcelDefaultableBoolean.False;
 
-			if (label.ShowRange == ExcelDefaultableBoolean.UseDefault)
+			if (label.ShowRange == ExcelDefaultableBoolean.Default)
 				label.ShowRange = ExcelDefaultableBoolean.False;
 
-			if (label.ShowSeriesName == ExcelDefaultableBoolean.UseDefault)
+			if (label.ShowSeriesName == ExcelDefaultableBoolean.Default)
 				label.ShowSeriesName = ExcelDefaultableBoolean.False;
 
-			if (label.ShowValue == ExcelDefaultableBoolean.UseDefault)
+			if (label.ShowValue == ExcelDefaultableBoolean.Default)
 				label.ShowValue = ExcelDefaultableBoolean.True;
 		}
 

@@ -195,7 +195,7 @@ namespace Infragistics.Documents.Excel.Charts
                 {
                     var row = cellRef.Row;
                     if (row != null)
-                        return row.GetCellText((int)cellRef.ColumnIndex, TextFormatMode.IgnoreCellWidth);
+                        return row.GetCellTextInternal((short)cellRef.ColumnIndex, TextFormatMode.IgnoreCellWidth);
                 }
             }
 

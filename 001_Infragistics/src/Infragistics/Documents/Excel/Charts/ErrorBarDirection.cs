@@ -1,0 +1,12 @@
+namespace Infragistics.Documents.Excel.Charts
+{
+	/// <summary>
+	/// The directions error bars extend in.
+	/// </summary>
+	public enum ErrorBarDirection
+	{
+		Both,
+		Minus,
+		Plus,
+	}
+}

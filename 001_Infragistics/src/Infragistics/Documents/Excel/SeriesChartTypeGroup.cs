@@ -1,0 +1,51 @@
+namespace Infragistics.Documents.Excel
+{
+	/// <summary>
+	/// The group of chart types a series of a combination chart belongs to.
+	/// </summary>
+	internal enum SeriesChartTypeGroup
+	{
+		None,
+		Unsupported,
+		Combination,
+		Area,
+		AreaRegular,
+		AreaStacked,
+		AreaStacked100,
+		Area100,
+		BarClustered,
+		BarRegular,
+		BarStacked,
+		BarStacked100,
+		BarOfPie,
+		ColClustered,
+		ColStacked,
+		ColStacked100,
+		ColumnClustered,
+		ColumnRegular,
+		ColumnStacked,
+		ColumnStacked100,
+		CustomDoughnut,
+		CustomPie,
+		Doughnut,
+		DoughnutChart,
+		Line,
+		LineMarkers,
+		LineMarkers100,
+		LineMarkersStacked,
+		LineRegular,
+		LineStacked,
+		LineStacked100,
+		Pie,
+		PieChart,
+		PieExploded,
+		PieOfPie,
+		Radar,
+		RadarFilled,
+		RadarMarkers,
+		ScatterLine,
+		ScatterMarkersNoLine,
+		ScatterSmooth,
+		ScatterStraight,
+	}
+}

@@ -1,0 +1,105 @@
+using System.Drawing;
+using Infragistics.Documents.Excel;
+using Infragistics.Documents.Excel.Charts;
+using Xunit;
+
+namespace JobManager.Tests.Documents
+{
+    /// <summary>
+    /// Charts over the cells of a worksheet: the series take their names and values from the cells of the chart's
+    /// source range and follow the cells when they change; a title can show the text of a cell; removing the rows a
+    /// series reads leaves it with no values.
+    /// </summary>
+    public class ChartTests
+    {
+        // A1:C4 - the series names in the first row, the categories in the first column.
+        private static Worksheet NewWorksheetWithData()
+        {
+            Worksheet worksheet = new Workbook(WorkbookFormat.Excel2007).Worksheets.Add("Data");
+            object[,] cells =
+            {
+                { null, "North", "South" },
+                { "Q1", 10d, 4d },
+                { "Q2", 12d, 5d },
+                { "Q3", 15d, 7d },
+            };
+
+            for (int row = 0; row < cells.GetLength(0); row++)
+                for (int column = 0; column < cells.GetLength(1); column++)
+                    if (cells[row, column] != null)
+                        worksheet.Rows[row].Cells[column].Value = cells[row, column];
+
+            return worksheet;
+        }
+
+        private static WorksheetChart AddChart(Worksheet worksheet, ChartType chartType)
+        {
+            WorksheetChart chart = worksheet.Shapes.AddChart(chartType, new Rectangle(0, 2000, 6000, 4000), null);
+            chart.SetSourceData("A1:C4");
+            return chart;
+        }
+
+        [Theory]
+        [InlineData(ChartType.ColumnClustered)]
+        [InlineData(ChartType.Line)]
+        [InlineData(ChartType.XYScatter)]
+        [InlineData(ChartType.Pie)]
+        public void ChartOverARangeTakesItsSeriesNamesAndValuesFromTheCells(ChartType chartType)
+        {
+            Worksheet worksheet = NewWorksheetWithData();
+
+            WorksheetChart chart = AddChart(worksheet, chartType);
+
+            Assert.Same(worksheet, chart.Sheet);
+            Assert.Equal(chartType, chart.ChartType);
+            Assert.Equal(2, chart.SeriesCollection.Count);
+            Assert.Equal("North", chart.SeriesCollection[0].Name.ToString());
+            Assert.Equal("South", chart.SeriesCollection[1].Name.ToString());
+            Assert.Equal(new object[] { 10d, 12d, 15d }, chart.SeriesCollection[0].Values.GetValues());
+            Assert.Equal(new object[] { 4d, 5d, 7d }, chart.SeriesCollection[1].Values.GetValues());
+        }
+
+        [Fact]
+        public void AxisTitleShowsTheTextOfItsCell()
+        {
+            Worksheet worksheet = NewWorksheetWithData();
+            worksheet.Rows[6].Cells[0].Value = "Sales";
+            WorksheetChart chart = AddChart(worksheet, ChartType.ColumnClustered);
+
+            Axis valueAxis = chart.AxisCollection[AxisType.Value];
+            valueAxis.AxisTitle = new ChartTitle();
+            valueAxis.AxisTitle.SetFormula("=Data!A7");
+
+            Assert.Equal("Sales", valueAxis.AxisTitle.Text.ToString());
+            worksheet.Rows[6].Cells[0].Value = "Revenue";
+            Assert.Equal("Revenue", valueAxis.AxisTitle.Text.ToString());
+        }
+
+        [Fact]
+        public void ChangingACellOfASeriesRangeChangesTheSeriesValues()
+        {
+            Worksheet worksheet = NewWorksheetWithData();
+            WorksheetChart chart = AddChart(worksheet, ChartType.ColumnClustered);
+
+            worksheet.Rows[2].Cells[1].Value = 20d;
+
+            Assert.Equal(new object[] { 10d, 20d, 15d }, chart.SeriesCollection[0].Values.GetValues());
+        }
+
+        [Fact]
+        public void RemovingTheRowsASeriesReadsLeavesItWithNoValues()
+        {
+            Worksheet worksheet = NewWorksheetWithData();
+            WorksheetChart chart = AddChart(worksheet, ChartType.ColumnClustered);
+
+            worksheet.Rows.Remove(2, 3);
+
+            Assert.Equal(new object[] { 10d }, chart.SeriesCollection[0].Values.GetValues());
+
+            worksheet.Rows.Remove(0, 2);
+
+            // The series' formula refers to no cell now (#REF!): its values are the empty array the chart checks for.
+            Assert.Empty(chart.SeriesCollection[0].Values.GetValues());
+        }
+    }
+}
