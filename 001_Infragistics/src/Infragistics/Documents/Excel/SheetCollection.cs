@@ -5,14 +5,17 @@ using System.Collections.Generic;
 namespace Infragistics.Documents.Excel
 {
 	/// <summary>
-	/// All sheets of a workbook in tab order. While chartsheets are out of the build (charts are a later stage) the
-	/// sheets are the workbook's worksheets, kept by <see cref="WorksheetCollection"/>.
+	/// All sheets of a workbook in tab order: the workbook's worksheets, kept by <see cref="WorksheetCollection"/>, and
+	/// the chartsheets the readers add, each after the worksheets that were there when it was added.
 	/// </summary>
-	internal sealed class SheetCollection : IList<Sheet>
+	internal sealed partial class SheetCollection : IList<Sheet>
 	{
 		#region Member Variables
 
 		private readonly Workbook _workbook;
+
+		// The chartsheets with the number of worksheets before each in tab order.
+		private readonly List<KeyValuePair<Sheet, int>> _chartsheets = new List<KeyValuePair<Sheet, int>>();
 
 		#endregion // Member Variables
 
@@ -38,7 +41,16 @@ namespace Infragistics.Documents.Excel
 			_workbook.VerifySheetName( null, name, "name" );
 
 			if ( type != SheetType.Worksheet )
-				throw new NotSupportedException( "Chartsheets cannot be made yet." );
+			{
+				Sheet chartsheet = null;
+				this.CreateChartsheet( name, sheetId != 0 ? sheetId : this.GetNextSheetId(), ref chartsheet );
+
+				if ( chartsheet == null )
+					throw new NotSupportedException( "Chartsheets are not supported." );
+
+				_chartsheets.Add( new KeyValuePair<Sheet, int>( chartsheet, _workbook.Worksheets.Count ) );
+				return chartsheet;
+			}
 
 			if ( sheetId == 0 )
 				return _workbook.Worksheets.Add( name );
@@ -51,8 +63,27 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal void MoveSheet( int oldIndex, int newIndex )
 		{
-			if ( oldIndex != newIndex )
-				_workbook.Worksheets.MoveWorksheet( oldIndex, newIndex );
+			if ( oldIndex == newIndex )
+				return;
+
+			if ( _chartsheets.Count != 0 )
+				throw new NotSupportedException( "Moving the sheets of a workbook with chartsheets is not supported." );
+
+			_workbook.Worksheets.MoveWorksheet( oldIndex, newIndex );
+		}
+
+		/// <summary>
+		/// Makes the chartsheet (with its chart) when the chart model is in the build; leaves it null otherwise.
+		/// </summary>
+		partial void CreateChartsheet( string name, ushort sheetId, ref Sheet chartsheet );
+
+		private ushort GetNextSheetId()
+		{
+			ushort sheetId = 1;
+			foreach ( Sheet sheet in this )
+				sheetId = Math.Max( sheetId, (ushort)( sheet.SheetId + 1 ) );
+
+			return sheetId;
 		}
 
 		#endregion // Methods
@@ -61,19 +92,39 @@ namespace Infragistics.Documents.Excel
 
 		public int Count
 		{
-			get { return _workbook.Worksheets.Count; }
+			get { return _workbook.Worksheets.Count + _chartsheets.Count; }
 		}
 
 		public Sheet this[ int index ]
 		{
-			get { return _workbook.Worksheets[ index ]; }
+			get
+			{
+				if ( _chartsheets.Count == 0 )
+					return _workbook.Worksheets[ index ];
+
+				foreach ( Sheet sheet in this )
+				{
+					if ( index-- == 0 )
+						return sheet;
+				}
+
+				throw new ArgumentOutOfRangeException( "index" );
+			}
 			set { throw new NotSupportedException(); }
 		}
 
 		public int IndexOf( Sheet item )
 		{
-			Worksheet worksheet = item as Worksheet;
-			return worksheet == null ? -1 : _workbook.Worksheets.IndexOf( worksheet );
+			int index = 0;
+			foreach ( Sheet sheet in this )
+			{
+				if ( sheet == item )
+					return index;
+
+				index++;
+			}
+
+			return -1;
 		}
 
 		public bool Contains( Sheet item )
@@ -89,8 +140,20 @@ namespace Infragistics.Documents.Excel
 
 		public IEnumerator<Sheet> GetEnumerator()
 		{
+			int worksheetIndex = 0;
+			int chartsheetIndex = 0;
+
 			foreach ( Worksheet worksheet in _workbook.Worksheets )
+			{
+				for ( ; chartsheetIndex < _chartsheets.Count && _chartsheets[ chartsheetIndex ].Value <= worksheetIndex; chartsheetIndex++ )
+					yield return _chartsheets[ chartsheetIndex ].Key;
+
 				yield return worksheet;
+				worksheetIndex++;
+			}
+
+			for ( ; chartsheetIndex < _chartsheets.Count; chartsheetIndex++ )
+				yield return _chartsheets[ chartsheetIndex ].Key;
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()
