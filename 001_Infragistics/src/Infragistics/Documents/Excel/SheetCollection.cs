@@ -73,7 +73,7 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
-		/// Makes the chartsheet (with its chart) when the chart model is in the build; leaves it null otherwise.
+		/// Makes the chartsheet with its chart (SheetCollection.Charts.cs); without that part it stays null.
 		/// </summary>
 		partial void CreateChartsheet( string name, ushort sheetId, ref Sheet chartsheet );
 
