@@ -183,7 +183,7 @@ namespace Infragistics.Documents.Excel.Charts
 
 		/// <summary>
 		/// Sets the field of a property through the change info of the property's ID, after the validation when one is
-		/// given, and tells the chart that it changed.
+		/// given, and tells the chart that it changed; no undo is recorded while the chart is initializing.
 		/// </summary>
 		internal void SetProperty<TContext, TValue>( TContext context, int propertyId, ref TValue field, TValue value, Action<TValue> validate = null )
 		{
@@ -192,7 +192,7 @@ namespace Infragistics.Documents.Excel.Charts
 			if ( validate != null )
 				validate( value );
 
-			this.GetChangeInfo( propertyId ).UpdateField( context, ref field, value );
+			this.GetChangeInfo( propertyId ).UpdateField( context, ref field, value, !this.IsInitializing );
 
 			( (IChartObject)this ).OnPropertyChanged();
 		}
