@@ -42,6 +42,19 @@ namespace Infragistics.Documents.Excel
 
 		#endregion // Constructors
 
+		#region IsOleShape
+
+		/// <summary>
+		/// True for the shape of an OLE object's viewer: a shape of an .xls drawing without an OBJ record of its own.
+		/// Its object id is the OLE object's and stays as it is.
+		/// </summary>
+		internal bool IsOleShape
+		{
+			get { return this.Obj == null || this.Obj.Cmo == null; }
+		}
+
+		#endregion // IsOleShape
+
 		#region Properties
 
 		/// <summary>
