@@ -34,7 +34,6 @@ namespace Infragistics.Documents.Excel
 		/// Adds a new sheet of the type at the end. The name must be valid and unused; a sheet id of 0 takes the next
 		/// free id.
 		/// </summary>
-		/// <exception cref="NotSupportedException">A chartsheet: charts are a later stage.</exception>
 		internal Sheet Add( string name, ushort sheetId, SheetType type )
 		{
 			Sheet.VerifyNameIsValid( name, "name" );
@@ -42,12 +41,7 @@ namespace Infragistics.Documents.Excel
 
 			if ( type != SheetType.Worksheet )
 			{
-				Sheet chartsheet = null;
-				this.CreateChartsheet( name, sheetId != 0 ? sheetId : this.GetNextSheetId(), ref chartsheet );
-
-				if ( chartsheet == null )
-					throw new NotSupportedException( "Chartsheets are not supported." );
-
+				Sheet chartsheet = new Chartsheet( name, _workbook, sheetId != 0 ? sheetId : this.GetNextSheetId() );
 				_chartsheets.Add( new KeyValuePair<Sheet, int>( chartsheet, _workbook.Worksheets.Count ) );
 				return chartsheet;
 			}
@@ -71,11 +65,6 @@ namespace Infragistics.Documents.Excel
 
 			_workbook.Worksheets.MoveWorksheet( oldIndex, newIndex );
 		}
-
-		/// <summary>
-		/// Makes the chartsheet with its chart (SheetCollection.Charts.cs); without that part it stays null.
-		/// </summary>
-		partial void CreateChartsheet( string name, ushort sheetId, ref Sheet chartsheet );
 
 		private ushort GetNextSheetId()
 		{
