@@ -279,6 +279,11 @@ namespace Infragistics.Win
 
 		#region DrawImageBackground
 
+		public static void DrawImageBackground( Graphics graphics, ref AppearanceData appearanceData, AlphaBlendMode alphaBlendMode, Rectangle rect, UIElement element )
+		{
+			DrawImageBackground( graphics, ref appearanceData, alphaBlendMode, rect, element, null );
+		}
+
 		public static void DrawImageBackground( Graphics graphics, ref AppearanceData appearanceData, AlphaBlendMode alphaBlendMode, Rectangle rect, UIElement element, IDrawCache drawCache )
 		{
 			Control control = null != element && null != element.Control ? element.Control : null;

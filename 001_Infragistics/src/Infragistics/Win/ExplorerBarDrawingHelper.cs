@@ -44,7 +44,7 @@ namespace Infragistics.Win {
             Point[] lastArrow = ExplorerBarDrawingHelper.GetExplorerBarExpansionIndicatorArrowPoints(arrowSize);
 
             Point shift = new Point(0, arrowSize.Height);
-            jf.OffsetPoints(lastArrow, ref shift);
+            GeometryUtilities.OffsetPoints(lastArrow, ref shift);
 
             // The two arrows stack vertically, so the drawn block is one arrow wide and two arrow
             // heights tall.
@@ -56,8 +56,8 @@ namespace Infragistics.Win {
             Point imagePoint = new Point((bitmapSize.Width - width) / 2,
                 (bitmapSize.Height - height) / 2);
 
-            jf.OffsetPoints(firstArrow, ref imagePoint);
-            jf.OffsetPoints(lastArrow, ref imagePoint);
+            GeometryUtilities.OffsetPoints(firstArrow, ref imagePoint);
+            GeometryUtilities.OffsetPoints(lastArrow, ref imagePoint);
 
             // The caller owns the returned bitmap and must dispose it.
             Bitmap image = new Bitmap(bitmapSize.Width, bitmapSize.Height);
@@ -306,11 +306,11 @@ namespace Infragistics.Win {
 
                 // The turn the bottom-right shaded point into the top-left lightest point
                 // we've rotated 180 degrees.
-                jf.RotatePoints180Degrees(highlightDotRect, ref lightDot);
+                GeometryUtilities.RotatePoints180Degrees(highlightDotRect, ref lightDot);
 
                 Point offsetPoint = new Point(advance * i, 0);
-                jf.OffsetPoints(darkDot, ref offsetPoint);
-                jf.OffsetPoints(lightDot, ref offsetPoint);
+                GeometryUtilities.OffsetPoints(darkDot, ref offsetPoint);
+                GeometryUtilities.OffsetPoints(lightDot, ref offsetPoint);
 
                 darkDots.Add(darkDot);
                 lightDots.Add(lightDot);
@@ -328,10 +328,10 @@ namespace Infragistics.Win {
             Point startPoint = new Point(contentRect.Left + xOffsetToCenter, contentRect.Top + yOffsetToCenter);
 
             foreach (Point[] dotPoints in darkDots)
-                jf.OffsetPoints(dotPoints, ref startPoint);
+                GeometryUtilities.OffsetPoints(dotPoints, ref startPoint);
 
             foreach (Point[] lightPoints in lightDots)
-                jf.OffsetPoints(lightPoints, ref startPoint);
+                GeometryUtilities.OffsetPoints(lightPoints, ref startPoint);
 
             Graphics g = drawParams.Graphics;
             Color  highlightColor = bar.NavigationSplitterBarGrabHandleLightShadingColor;
@@ -396,11 +396,11 @@ namespace Infragistics.Win {
             // The second arrow overlaps the first by the chamfer height so the pair reads as one
             // double arrow once rotated.
             Point shift = new Point(0, arrowSize.Height - heightOfChamferedCorner);
-            jf.OffsetPoints(lastArrow, ref shift);
+            GeometryUtilities.OffsetPoints(lastArrow, ref shift);
 
             Rectangle rect = new Rectangle(Point.Empty, arrowSize);
-            jf.RotatePoints90DegreesLeft(rect, ref firstArrow);
-            jf.RotatePoints90DegreesLeft(rect, ref lastArrow);
+            GeometryUtilities.RotatePoints90DegreesLeft(rect, ref firstArrow);
+            GeometryUtilities.RotatePoints90DegreesLeft(rect, ref lastArrow);
             // After the left rotation the arrows lie on their side, so width and height swap for
             // the layout that follows.
             arrowSize = new Size(arrowSize.Height, arrowSize.Width);
@@ -417,8 +417,8 @@ namespace Infragistics.Win {
             Point arrowAreafirstPopint = new Point((bitmapSize.Width - arrowWidth) / 2,
                 pixelsToCenterArrows);
 
-            jf.OffsetPoints(firstArrow, ref arrowAreafirstPopint);
-            jf.OffsetPoints(lastArrow, ref arrowAreafirstPopint);
+            GeometryUtilities.OffsetPoints(firstArrow, ref arrowAreafirstPopint);
+            GeometryUtilities.OffsetPoints(lastArrow, ref arrowAreafirstPopint);
 
 
             int chamferedCornerWidht = arrowWidth - sizeOfRectangleBelowArrows;
@@ -447,7 +447,7 @@ namespace Infragistics.Win {
 
             Point cutomizeArrowLocation = new Point(xOffsetFromRight, yEndOfCustomizeArrow - (yOffsetOfArrow + pixelsToCenterArrows));
 
-            jf.OffsetPoints(customizeArrow, ref cutomizeArrowLocation);
+            GeometryUtilities.OffsetPoints(customizeArrow, ref cutomizeArrowLocation);
 
 
             Bitmap image = new Bitmap(bitmapSize.Width, bitmapSize.Height);

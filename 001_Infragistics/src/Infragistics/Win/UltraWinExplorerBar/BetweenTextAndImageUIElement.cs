@@ -8,12 +8,9 @@ using Infragistics.Win.UltraWinTabs;
 using System.Security.Permissions;
 using System.Drawing.Design;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.UltraWinToolbars;
 using System.Runtime.CompilerServices;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.ScriptedStyling.Internals;
 using System.Security;
-using Infragistics.Win.DirectUI;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 namespace Infragistics.Win.UltraWinExplorerBar

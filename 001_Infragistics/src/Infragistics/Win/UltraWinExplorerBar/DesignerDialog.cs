@@ -1442,7 +1442,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		#region FormatControlNodeText
 		private string FormatControlNodeText()
 		{
-			return Shared.jh.GetString("DesignerDialog_tv_Root");
+			return Shared.SR.GetString("DesignerDialog_tv_Root");
 		}
 		#endregion
 
@@ -1467,7 +1467,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 			else
 			{
-                itemText = Shared.jh.GetString("DesignerDialog_Separator_Text");
+                itemText = Shared.SR.GetString("DesignerDialog_Separator_Text");
 			}
 			
 			return "[" + item.Index + "] - " + itemText;
@@ -1631,9 +1631,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		#region InitializeSpacingAndMarginsPage
 		private void InitializeSpacingAndMarginsPage()
 		{
-			this.coMargins.Items.Add(Shared.jh.GetString("DesignerDialog_cbo_Margins_Groups"));
-			this.coMargins.Items.Add(Shared.jh.GetString("DesignerDialog_cbo_Margins_ItemAreaOuter"));
-			this.coMargins.Items.Add(Shared.jh.GetString("DesignerDialog_cbo_Margins_ItemAreaInner"));
+			this.coMargins.Items.Add(Shared.SR.GetString("DesignerDialog_cbo_Margins_Groups"));
+			this.coMargins.Items.Add(Shared.SR.GetString("DesignerDialog_cbo_Margins_ItemAreaOuter"));
+			this.coMargins.Items.Add(Shared.SR.GetString("DesignerDialog_cbo_Margins_ItemAreaInner"));
 			this.coMargins.SelectedIndex = 0;
 
 			LoadLayoutGroups();
@@ -1672,69 +1672,69 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		#region InitializeDialogStrings
 		private void InitializeDialogStrings()
 		{
-			this.Text								= Shared.jh.GetString("DesignerDialog_Title");
+			this.Text								= Shared.SR.GetString("DesignerDialog_Title");
 
 			// common
-			this.cmdClose.Text						= Shared.jh.GetString("DesignerDialog_cmd_Close");
+			this.cmdClose.Text						= Shared.SR.GetString("DesignerDialog_cmd_Close");
 					
-			this.tabMain.TabPages[0].Text			= Shared.jh.GetString("DesignerDialog_tab_ControlStyles");
-			this.tabMain.TabPages[1].Text			= Shared.jh.GetString("DesignerDialog_tab_GroupsAndItems");
-			this.tabMain.TabPages[2].Text			= Shared.jh.GetString("DesignerDialog_tab_MarginsAndSpacing");
-			this.tabMain.TabPages[3].Text			= Shared.jh.GetString("DesignerDialog_tab_LoadSaveLayout");
-			this.tabMain.TabPages[4].Text			= Shared.jh.GetString("DesignerDialog_tab_Import");
+			this.tabMain.TabPages[0].Text			= Shared.SR.GetString("DesignerDialog_tab_ControlStyles");
+			this.tabMain.TabPages[1].Text			= Shared.SR.GetString("DesignerDialog_tab_GroupsAndItems");
+			this.tabMain.TabPages[2].Text			= Shared.SR.GetString("DesignerDialog_tab_MarginsAndSpacing");
+			this.tabMain.TabPages[3].Text			= Shared.SR.GetString("DesignerDialog_tab_LoadSaveLayout");
+			this.tabMain.TabPages[4].Text			= Shared.SR.GetString("DesignerDialog_tab_Import");
 					
 			// Control Styles Tab
-			this.lblControlStyle.Text				= Shared.jh.GetString("DesignerDialog_lbl_ControlStyle");
-			this.lblViewStyle.Text					= Shared.jh.GetString("DesignerDialog_lbl_ViewStyle");
-			this.lblAcceptsFocus.Text				= Shared.jh.GetString("DesignerDialog_lbl_AcceptsFocus");
-			this.grpGroupStyle.Text					= Shared.jh.GetString("DesignerDialog_grp_GroupStyle");
-			this.lblGroupStyle1.Text				= Shared.jh.GetString("DesignerDialog_lbl_GroupStyle1");
-			this.lblGroupStyle2.Text				= Shared.jh.GetString("DesignerDialog_lbl_GroupStyle2");
+			this.lblControlStyle.Text				= Shared.SR.GetString("DesignerDialog_lbl_ControlStyle");
+			this.lblViewStyle.Text					= Shared.SR.GetString("DesignerDialog_lbl_ViewStyle");
+			this.lblAcceptsFocus.Text				= Shared.SR.GetString("DesignerDialog_lbl_AcceptsFocus");
+			this.grpGroupStyle.Text					= Shared.SR.GetString("DesignerDialog_grp_GroupStyle");
+			this.lblGroupStyle1.Text				= Shared.SR.GetString("DesignerDialog_lbl_GroupStyle1");
+			this.lblGroupStyle2.Text				= Shared.SR.GetString("DesignerDialog_lbl_GroupStyle2");
 
 			// Spacing and Margins Tab		
-			this.grpMargins.Text					= Shared.jh.GetString("DesignerDialog_grp_Margins");
-			this.lblTopMargin.Text					= Shared.jh.GetString("DesignerDialog_lbl_TopMargin");
-			this.lblLeftMargin.Text					= Shared.jh.GetString("DesignerDialog_lbl_LeftMargin");
-			this.lblBottomMargin.Text				= Shared.jh.GetString("DesignerDialog_lbl_BottomMargin");
-			this.lblRightMargin.Text				= Shared.jh.GetString("DesignerDialog_lbl_RightMargin");
-			this.cmdResetMarginsToDefaults.Text		= Shared.jh.GetString("DesignerDialog_cmd_ResetMargins");			
-			this.grpExplorerBarLayout.Text			= Shared.jh.GetString("DesignerDialog_grp_ExplorerBarLayout");
-			this.lblColumnCount.Text				= Shared.jh.GetString("DesignerDialog_lbl_ColumnCount");
-			this.grpColumnSpanning.Text				= Shared.jh.GetString("DesignerDialog_grp_ColumnSpanning");
-			this.lblGroupLayout.Text				= Shared.jh.GetString("DesignerDialog_lbl_GroupLayout");
-			this.lblColumnsSpanned.Text				= Shared.jh.GetString("DesignerDialog_lblColumnsSpanned");
-			this.lblColumnSpacing.Text				= Shared.jh.GetString("DesignerDialog_lblColumnSpacing");
-			this.lblGroupSpacing.Text				= Shared.jh.GetString("DesignerDialog_lblGroupSpacing");
-			this.lblMarginGroup.Text				= Shared.jh.GetString("DesignerDialog_lbl_MarginGroup");
+			this.grpMargins.Text					= Shared.SR.GetString("DesignerDialog_grp_Margins");
+			this.lblTopMargin.Text					= Shared.SR.GetString("DesignerDialog_lbl_TopMargin");
+			this.lblLeftMargin.Text					= Shared.SR.GetString("DesignerDialog_lbl_LeftMargin");
+			this.lblBottomMargin.Text				= Shared.SR.GetString("DesignerDialog_lbl_BottomMargin");
+			this.lblRightMargin.Text				= Shared.SR.GetString("DesignerDialog_lbl_RightMargin");
+			this.cmdResetMarginsToDefaults.Text		= Shared.SR.GetString("DesignerDialog_cmd_ResetMargins");			
+			this.grpExplorerBarLayout.Text			= Shared.SR.GetString("DesignerDialog_grp_ExplorerBarLayout");
+			this.lblColumnCount.Text				= Shared.SR.GetString("DesignerDialog_lbl_ColumnCount");
+			this.grpColumnSpanning.Text				= Shared.SR.GetString("DesignerDialog_grp_ColumnSpanning");
+			this.lblGroupLayout.Text				= Shared.SR.GetString("DesignerDialog_lbl_GroupLayout");
+			this.lblColumnsSpanned.Text				= Shared.SR.GetString("DesignerDialog_lblColumnsSpanned");
+			this.lblColumnSpacing.Text				= Shared.SR.GetString("DesignerDialog_lblColumnSpacing");
+			this.lblGroupSpacing.Text				= Shared.SR.GetString("DesignerDialog_lblGroupSpacing");
+			this.lblMarginGroup.Text				= Shared.SR.GetString("DesignerDialog_lbl_MarginGroup");
 			
 			// Groups and Items Tab
-			this.cmdAddGroup.Text					= Shared.jh.GetString("DesignerDialog_cmd_AddGroup");
-			this.cmdAddItem.Text					= Shared.jh.GetString("DesignerDialog_cmd_AddItem");
-			this.cmdRemoveGroup.Text				= Shared.jh.GetString("DesignerDialog_cmd_RemoveGroup");
-			this.cmdRemoveItem.Text					= Shared.jh.GetString("DesignerDialog_cmd_RemoveItem");
+			this.cmdAddGroup.Text					= Shared.SR.GetString("DesignerDialog_cmd_AddGroup");
+			this.cmdAddItem.Text					= Shared.SR.GetString("DesignerDialog_cmd_AddItem");
+			this.cmdRemoveGroup.Text				= Shared.SR.GetString("DesignerDialog_cmd_RemoveGroup");
+			this.cmdRemoveItem.Text					= Shared.SR.GetString("DesignerDialog_cmd_RemoveItem");
 
 			// Import Tab
-			this.lblImportDesc1.Text				= Shared.jh.GetString("DesignerDialog_lbl_ImportDesc1");
-			this.lblImportDesc2.Text				= Shared.jh.GetString("DesignerDialog_lbl_ImportDesc2");
-			this.lblImportStep1.Text				= Shared.jh.GetString("DesignerDialog_lbl_ImportStep1");
-			this.lblImportStep2.Text				= Shared.jh.GetString("DesignerDialog_lbl_ImportStep2");
-			this.lblImportStep3.Text				= Shared.jh.GetString("DesignerDialog_lbl_ImportStep3");
-			this.opClearGroups.Text					= Shared.jh.GetString("DesignerDialog_op_ClearGroups");
-			this.opRetainGroups.Text				= Shared.jh.GetString("DesignerDialog_op_RetainGroups");
-			this.cmdStartImport.Text				= Shared.jh.GetString("DesignerDialog_cmd_StartImport");
+			this.lblImportDesc1.Text				= Shared.SR.GetString("DesignerDialog_lbl_ImportDesc1");
+			this.lblImportDesc2.Text				= Shared.SR.GetString("DesignerDialog_lbl_ImportDesc2");
+			this.lblImportStep1.Text				= Shared.SR.GetString("DesignerDialog_lbl_ImportStep1");
+			this.lblImportStep2.Text				= Shared.SR.GetString("DesignerDialog_lbl_ImportStep2");
+			this.lblImportStep3.Text				= Shared.SR.GetString("DesignerDialog_lbl_ImportStep3");
+			this.opClearGroups.Text					= Shared.SR.GetString("DesignerDialog_op_ClearGroups");
+			this.opRetainGroups.Text				= Shared.SR.GetString("DesignerDialog_op_RetainGroups");
+			this.cmdStartImport.Text				= Shared.SR.GetString("DesignerDialog_cmd_StartImport");
 
 
 			// Load/Save Layout Tab
-			this.grpLoadControlLayout.Text			= Shared.jh.GetString("DesignerDialog_grp_LoadLayout");
-			this.lblLoadControlLayout.Text			= Shared.jh.GetString("DesignerDialog_lbl_LoadLayout");
-			this.cmdLoadLayout.Text					= Shared.jh.GetString("DesignerDialog_cmd_LoadLayout");
+			this.grpLoadControlLayout.Text			= Shared.SR.GetString("DesignerDialog_grp_LoadLayout");
+			this.lblLoadControlLayout.Text			= Shared.SR.GetString("DesignerDialog_lbl_LoadLayout");
+			this.cmdLoadLayout.Text					= Shared.SR.GetString("DesignerDialog_cmd_LoadLayout");
 
-			this.grpSaveControlLayout.Text			= Shared.jh.GetString("DesignerDialog_grp_SaveLayout");
-			this.lblSaveControlLayout.Text			= Shared.jh.GetString("DesignerDialog_lbl_SaveLayout");
-			this.cmdSaveLayout.Text					= Shared.jh.GetString("DesignerDialog_cmd_SaveLayout");
+			this.grpSaveControlLayout.Text			= Shared.SR.GetString("DesignerDialog_grp_SaveLayout");
+			this.lblSaveControlLayout.Text			= Shared.SR.GetString("DesignerDialog_lbl_SaveLayout");
+			this.cmdSaveLayout.Text					= Shared.SR.GetString("DesignerDialog_cmd_SaveLayout");
 
 			// XP themes
-			this.chSupportsThemes.Text				= Shared.jh.GetString("DesignerDialog_ch_SupportThemes");
+			this.chSupportsThemes.Text				= Shared.SR.GetString("DesignerDialog_ch_SupportThemes");
 		}
 		#endregion
 
@@ -1742,19 +1742,19 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		private void LocalizeDialog()
 		{
 			// Groups and Items Tab
-			this.cmdAddGroup.Location		=	(Point)Shared.jh.GetObject("DesignerDialog_cmdAddGroup_Location");
-			this.cmdAddGroup.Size			=	(Size)Shared.jh.GetObject("DesignerDialog_cmdAddGroup_Size");
-			this.cmdAddItem.Location		=	(Point)Shared.jh.GetObject("DesignerDialog_cmdAddItem_Location");
-			this.cmdAddItem.Size			=	(Size)Shared.jh.GetObject("DesignerDialog_cmdAddItem_Size");
-			this.cmdRemoveGroup.Location	=	(Point)Shared.jh.GetObject("DesignerDialog_cmdRemoveGroup_Location");
-			this.cmdRemoveGroup.Size		=	(Size)Shared.jh.GetObject("DesignerDialog_cmdRemoveGroup_Size");
-			this.cmdRemoveItem.Location		=	(Point)Shared.jh.GetObject("DesignerDialog_cmdRemoveItem_Location");
-			this.cmdRemoveItem.Size			=	(Size)Shared.jh.GetObject("DesignerDialog_cmdRemoveItem_Size");
-			this.label1.Location			=	(Point)Shared.jh.GetObject("DesignerDialog_label1_Location");
-			this.label2.Location			=	(Point)Shared.jh.GetObject("DesignerDialog_label2_Location");
-			this.picMoveUp.Location			=	(Point)Shared.jh.GetObject("DesignerDialog_picMoveUp_Location");
-			this.picMoveDown.Location		=	(Point)Shared.jh.GetObject("DesignerDialog_picMoveDown_Location");
-			this.MinimumSize				=	(Size)Shared.jh.GetObject("DesignerDialog_MinimumSize");
+			this.cmdAddGroup.Location		=	(Point)Shared.SR.GetObject("DesignerDialog_cmdAddGroup_Location");
+			this.cmdAddGroup.Size			=	(Size)Shared.SR.GetObject("DesignerDialog_cmdAddGroup_Size");
+			this.cmdAddItem.Location		=	(Point)Shared.SR.GetObject("DesignerDialog_cmdAddItem_Location");
+			this.cmdAddItem.Size			=	(Size)Shared.SR.GetObject("DesignerDialog_cmdAddItem_Size");
+			this.cmdRemoveGroup.Location	=	(Point)Shared.SR.GetObject("DesignerDialog_cmdRemoveGroup_Location");
+			this.cmdRemoveGroup.Size		=	(Size)Shared.SR.GetObject("DesignerDialog_cmdRemoveGroup_Size");
+			this.cmdRemoveItem.Location		=	(Point)Shared.SR.GetObject("DesignerDialog_cmdRemoveItem_Location");
+			this.cmdRemoveItem.Size			=	(Size)Shared.SR.GetObject("DesignerDialog_cmdRemoveItem_Size");
+			this.label1.Location			=	(Point)Shared.SR.GetObject("DesignerDialog_label1_Location");
+			this.label2.Location			=	(Point)Shared.SR.GetObject("DesignerDialog_label2_Location");
+			this.picMoveUp.Location			=	(Point)Shared.SR.GetObject("DesignerDialog_picMoveUp_Location");
+			this.picMoveDown.Location		=	(Point)Shared.SR.GetObject("DesignerDialog_picMoveDown_Location");
+			this.MinimumSize				=	(Size)Shared.SR.GetObject("DesignerDialog_MinimumSize");
 		}
 		#endregion
 
@@ -1775,7 +1775,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 			// This first entry stands for all groups. GetSelectedMarginsObject offsets group
 			// indices by one because of it.
-			this.coMarginGroups.Items.Add(Shared.jh.GetString("DesignerDialog_cbo_Margins_AllGroups"));
+			this.coMarginGroups.Items.Add(Shared.SR.GetString("DesignerDialog_cbo_Margins_AllGroups"));
 
 			foreach(UltraExplorerBarGroup group in explorerBar.Groups)	
 			{
@@ -2015,39 +2015,39 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			if (te.EntryType == TreeEntryType.Group)
 			{
 				if (bMoveUp)					
-					toolTip1.SetToolTip(picMoveUp, Shared.jh.GetString("DesignerDialog_Tooltip_MoveGroupUp"));
+					toolTip1.SetToolTip(picMoveUp, Shared.SR.GetString("DesignerDialog_Tooltip_MoveGroupUp"));
 				else					
-					toolTip1.SetToolTip(picMoveUp, Shared.jh.GetString("DesignerDialog_Tooltip_CantMoveGroupUp"));
+					toolTip1.SetToolTip(picMoveUp, Shared.SR.GetString("DesignerDialog_Tooltip_CantMoveGroupUp"));
 			}
 			else if (te.EntryType == TreeEntryType.Item)
 			{
 				if (bMoveUp)					
-					toolTip1.SetToolTip(picMoveUp, Shared.jh.GetString("DesignerDialog_Tooltip_MoveItemUp"));
+					toolTip1.SetToolTip(picMoveUp, Shared.SR.GetString("DesignerDialog_Tooltip_MoveItemUp"));
 				else					
-					toolTip1.SetToolTip(picMoveUp, Shared.jh.GetString("DesignerDialog_Tooltip_CantMoveItemUp"));
+					toolTip1.SetToolTip(picMoveUp, Shared.SR.GetString("DesignerDialog_Tooltip_CantMoveItemUp"));
 			}
 			else
 			{
-				toolTip1.SetToolTip(picMoveUp, Shared.jh.GetString("DesignerDialog_Tooltip_CantMoveEntry"));
+				toolTip1.SetToolTip(picMoveUp, Shared.SR.GetString("DesignerDialog_Tooltip_CantMoveEntry"));
 			}
 
 			if (te.EntryType == TreeEntryType.Group)
 			{
 				if (bMoveDown)					
-					toolTip1.SetToolTip(picMoveDown, Shared.jh.GetString("DesignerDialog_Tooltip_MoveGroupDown"));
+					toolTip1.SetToolTip(picMoveDown, Shared.SR.GetString("DesignerDialog_Tooltip_MoveGroupDown"));
 				else					
-					toolTip1.SetToolTip(picMoveDown, Shared.jh.GetString("DesignerDialog_Tooltip_CantMoveGroupDown"));
+					toolTip1.SetToolTip(picMoveDown, Shared.SR.GetString("DesignerDialog_Tooltip_CantMoveGroupDown"));
 			}
 			else if (te.EntryType == TreeEntryType.Item)
 			{
 				if (bMoveDown)					
-					toolTip1.SetToolTip(picMoveDown, Shared.jh.GetString("DesignerDialog_Tooltip_MoveItemDown"));
+					toolTip1.SetToolTip(picMoveDown, Shared.SR.GetString("DesignerDialog_Tooltip_MoveItemDown"));
 				else					
-					toolTip1.SetToolTip(picMoveDown, Shared.jh.GetString("DesignerDialog_Tooltip_CantMoveItemDown"));
+					toolTip1.SetToolTip(picMoveDown, Shared.SR.GetString("DesignerDialog_Tooltip_CantMoveItemDown"));
 			}
 			else
 			{
-				toolTip1.SetToolTip(picMoveDown, Shared.jh.GetString("DesignerDialog_Tooltip_CantMoveEntry"));
+				toolTip1.SetToolTip(picMoveDown, Shared.SR.GetString("DesignerDialog_Tooltip_CantMoveEntry"));
 			}
 			
 		}
@@ -2056,10 +2056,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		#region RefreshMarginLabelValues
 		private void RefreshMarginLabelValues()
 		{
-			lblLeftMargin.Text = Shared.jh.GetString("DesignerDialog_lbl_LeftMargin") + " [" + tbLeftMargin.Value + "]";
-			lblTopMargin.Text = Shared.jh.GetString("DesignerDialog_lbl_TopMargin") + " [" + tbTopMargin.Value + "]";
-			lblRightMargin.Text = Shared.jh.GetString("DesignerDialog_lbl_RightMargin") + " [" + tbRightMargin.Value + "]";
-			lblBottomMargin.Text = Shared.jh.GetString("DesignerDialog_lbl_BottomMargin") + " [" + tbBottomMargin.Value + "]";
+			lblLeftMargin.Text = Shared.SR.GetString("DesignerDialog_lbl_LeftMargin") + " [" + tbLeftMargin.Value + "]";
+			lblTopMargin.Text = Shared.SR.GetString("DesignerDialog_lbl_TopMargin") + " [" + tbTopMargin.Value + "]";
+			lblRightMargin.Text = Shared.SR.GetString("DesignerDialog_lbl_RightMargin") + " [" + tbRightMargin.Value + "]";
+			lblBottomMargin.Text = Shared.SR.GetString("DesignerDialog_lbl_BottomMargin") + " [" + tbBottomMargin.Value + "]";
 		}
 		#endregion
 
@@ -2565,10 +2565,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// check the orientation
 				if (UltraListbarTypeInfo.GetOrientation(listbar) == (int)UltraWinListBar.Orientation.Horizontal)
 				{
-					DialogResult result = Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(this, Shared.jh.GetString("ListbarImportOrientationError"), Shared.jh.GetString("ListbarImportOrientationErrorTitle"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+					DialogResult result = Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(this, Shared.SR.GetString("ListbarImportOrientationError"), Shared.SR.GetString("ListbarImportOrientationErrorTitle"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 					if (result == DialogResult.No)
 					{
-						Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(this, Shared.jh.GetString("ListbarImportCancelled"), Shared.jh.GetString("ListbarImportCancelledTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+						Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(this, Shared.SR.GetString("ListbarImportCancelled"), Shared.SR.GetString("ListbarImportCancelledTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 						return;
 					}
 				}
@@ -2727,17 +2727,17 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				LoadLayoutGroups();				
 
 				if (errorEncountered)
-					Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(this, Shared.jh.GetString("Import_Error", errorMessage), Shared.jh.GetString("Import_CompletedTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+					Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(this, Shared.SR.GetString("Import_Error", errorMessage), Shared.SR.GetString("Import_CompletedTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				else
 				{
 					System.Text.StringBuilder sb = new System.Text.StringBuilder(100);
-					sb.Append(Shared.jh.GetString("Import_Successful"));
+					sb.Append(Shared.SR.GetString("Import_Successful"));
 					if (keyReplaced)
 					{
 						sb.Append("  ");
-						sb.Append(Shared.jh.GetString("Import_Note"));
+						sb.Append(Shared.SR.GetString("Import_Note"));
 					}
-					Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(this, sb.ToString(), Shared.jh.GetString("Import_CompletedTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+					Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(this, sb.ToString(), Shared.SR.GetString("Import_CompletedTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
 
 

@@ -1,5 +1,6 @@
 using System;
 using Infragistics.Win.Touch;
+using Infragistics.Win.UltraWinScrollBar;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
@@ -217,14 +218,14 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 			switch ( gestureEventId )
 			{
-				case GestureEventIds.QueryGestureStatus: eventId = UltraExplorerBarEventIds.GestureQueryStatus; break;
+				case GestureEventIds.GestureQueryStatus: eventId = UltraExplorerBarEventIds.GestureQueryStatus; break;
 				case GestureEventIds.GestureStarting:	eventId = UltraExplorerBarEventIds.GestureStarting; break;
-				case GestureEventIds.Pan:				eventId = UltraExplorerBarEventIds.PanGesture; break;
-				case GestureEventIds.Zoom:				eventId = UltraExplorerBarEventIds.ZoomGesture; break;
-				case GestureEventIds.Rotate:			eventId = UltraExplorerBarEventIds.RotateGesture; break;
-				case GestureEventIds.PressAndTap:		eventId = UltraExplorerBarEventIds.PressAndTapGesture; break;
-				case GestureEventIds.TwoFingerTap:		eventId = UltraExplorerBarEventIds.TwoFingerTapGesture; break;
-				case GestureEventIds.PressAndHold:		eventId = UltraExplorerBarEventIds.PressAndHoldGesture; break;
+				case GestureEventIds.PanGesture:				eventId = UltraExplorerBarEventIds.PanGesture; break;
+				case GestureEventIds.ZoomGesture:				eventId = UltraExplorerBarEventIds.ZoomGesture; break;
+				case GestureEventIds.RotateGesture:			eventId = UltraExplorerBarEventIds.RotateGesture; break;
+				case GestureEventIds.PressAndTapGesture:		eventId = UltraExplorerBarEventIds.PressAndTapGesture; break;
+				case GestureEventIds.TwoFingerTapGesture:		eventId = UltraExplorerBarEventIds.TwoFingerTapGesture; break;
+				case GestureEventIds.PressAndHoldGesture:		eventId = UltraExplorerBarEventIds.PressAndHoldGesture; break;
 				case GestureEventIds.GestureCompleted: eventId = UltraExplorerBarEventIds.GestureCompleted; break;
 			}
 

@@ -5,12 +5,10 @@ using System.Drawing;
 
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
-using Infragistics.Win.AppStyling.Editors;
 
 using System.Windows.Automation.Provider;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
-using Infragistics.Win.UltraWinExplorerBar.WorkItems;
 using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinExplorerBar

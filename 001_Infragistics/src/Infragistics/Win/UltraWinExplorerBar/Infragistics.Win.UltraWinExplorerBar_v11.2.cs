@@ -12,7 +12,6 @@ using System.Windows.Forms.Design;
 using System.Drawing.Drawing2D;
 using Infragistics.Win;
 using Infragistics.Win.CalcEngine;
-using Infragistics.Win.Printing;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 namespace Infragistics.Win.UltraWinExplorerBar

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Infragistics.Win;
-using Infragistics.Win.UIElementSupport;
 using Infragistics.Win.AppStyling;
 #endregion Using directives
 

@@ -75,7 +75,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// Image, back pattern and border color are never resolved for this area, so the group
 			// cannot supply them here. Removing the flags before resolving keeps them requested,
 			// and they stay open for later resolution steps.
-			requestedProps &= ~(AppearancePropFlags.Image | AppearancePropFlags.BackPattern | AppearancePropFlags.BorderColor);
+			requestedProps &= ~(AppearancePropFlags.Image | AppearancePropFlags.BackHatchStyle | AppearancePropFlags.BorderColor);
 
 			this.Group.ResolveOuterItemAreaAppearance(ref appearance, ref requestedProps);
 		}

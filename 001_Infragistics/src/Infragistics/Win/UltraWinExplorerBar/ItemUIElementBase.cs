@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabs;
 using System.Security.Permissions;
-using Infragistics.Win.UltraWinToolbars;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 namespace Infragistics.Win.UltraWinExplorerBar
@@ -226,7 +225,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			get
 			{
-				return Infragistics.Win.AppStyling.StyleUtils.GetRole( this.ExplorerBar, Infragistics.Win.AppStyling.StyleUtils.Role.Item );
+				return StyleUtils.GetRole( this.ExplorerBar, StyleUtils.Role.Item );
 			}
 		}
 

@@ -309,7 +309,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         {
             get
             {
-                StyleUtils.Role role = this.Expanded ? StyleUtils.Role.NavigationPaneExpansionButtonChecked
+                StyleUtils.Role role = this.Expanded ? StyleUtils.Role.NavigationPaneExpansionButtonExpanded
                     : StyleUtils.Role.NavigationPaneExpansionButton;
 
                 return StyleUtils.GetRole(this.ExplorerBar, role);

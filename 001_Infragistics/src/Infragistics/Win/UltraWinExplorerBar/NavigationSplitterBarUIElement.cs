@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// </summary>
         protected override void DrawForeground( ref UIElementDrawParams drawParams )
         {
-            Utilities.DrawExplorerBarSplitterIndicator( ref drawParams );
+            ExplorerBarDrawingHelper.DrawExplorerBarSplitterIndicator( ref drawParams );
         }
         #endregion  // DrawForeground
 
@@ -197,7 +197,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         {
             // Uses the NavigationSplitter role for this explorer bar, so app styling can target
             // the splitter separately from the rest of the control.
-            get { return Infragistics.Win.StyleUtils.GetRole( this.ExplorerBar, StyleUtils.Role.NavigationSplitter ); }
+            get { return StyleUtils.GetRole( this.ExplorerBar, StyleUtils.Role.NavigationSplitter ); }
         }
         #endregion	//UIRole
         #endregion  // Base Class Overrides

@@ -20,7 +20,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// </summary>
         public static Infragistics.Shared.ResourceCustomizer Customizer
         {
-            get { return ExplorerBarResources.Customizer; }
+            get { return ResourceCustomizerLocator.Customizer; }
         }
 
         #endregion

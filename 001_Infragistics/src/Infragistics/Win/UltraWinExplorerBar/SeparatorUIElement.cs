@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using System.Security.Permissions;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.ScriptedStyling.Internals;
 namespace Infragistics.Win.UltraWinExplorerBar
 {
 	#region SeparatorUIElement
@@ -53,7 +51,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		protected override void DrawForeground( ref Infragistics.Win.UIElementDrawParams drawParams )
 		{
 			// Drawing the separator line is delegated entirely to jg with this element's item.
-			jg.DrawExplorerBarSeparator( ref drawParams, this.Item );
+			ExplorerBarDrawingHelper.DrawExplorerBarSeparator( ref drawParams, this.Item );
 		}
 
 		#endregion // DrawForeground

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Infragistics.Win.UIElementSupport;
 
 namespace Infragistics.Win.UltraWinExplorerBar
 {

@@ -7,7 +7,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
     using System.ComponentModel.Design.Serialization;
     using System.Configuration;
     using System.Drawing;
-    using Infragistics.Drawing;
     using System.IO;
     using System.Runtime.CompilerServices;
     using System.Runtime.Serialization;
@@ -22,8 +21,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
     using Infragistics.Win.Touch;
     using Infragistics.Win.UltraWinExplorerBar.Serialization;
     using Infragistics.Win.UltraWinScrollBar;
-    using Infragistics.Win.UltraWinToolTip;
-    using Misc = Infragistics.Shared.Misc;
 
     /// <summary>
 	/// UltraWinExplorerBar replicates the Outlook® 98 and Outlook® 2000 UI metaphors.
@@ -72,7 +69,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
         internal void VerifyDefaultContextMenusStyle()
         {
-            ResolutionOrderInfo order = Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder(this);
+            ResolutionOrderInfo order = StyleUtils.GetResolutionOrder(this);
             Infragistics.Win.AppStyling.ViewStyle globalViewStyle = this.ComponentRole.ViewStyle;
             UltraExplorerBarViewStyle controlViewStyle = this.ViewStyleResolved;
 
@@ -339,25 +336,25 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
             if (large)
             {
-                if (UltraExplorerBar.defaultItemImageLarge == null)
+                if (this.defaultItemImageLarge == null)
                 {
                     Type t = typeof(UltraExplorerBar);
 
-                    UltraExplorerBar.defaultItemImageStreamLarge = t.Module.Assembly.GetManifestResourceStream(t, "DefaultLarge.ico");
-                    UltraExplorerBar.defaultItemImageLarge = Image.FromStream(UltraExplorerBar.defaultItemImageStreamLarge);
+                    this.defaultItemImageStreamLarge = t.Module.Assembly.GetManifestResourceStream(t, "DefaultLarge.ico");
+                    this.defaultItemImageLarge = Image.FromStream(this.defaultItemImageStreamLarge);
                 }
-                return UltraExplorerBar.defaultItemImageLarge;
+                return this.defaultItemImageLarge;
             }
             else
             {
-                if (UltraExplorerBar.defaultItemImageSmall == null)
+                if (this.defaultItemImageSmall == null)
                 {
                     Type t = typeof(UltraExplorerBar);
 
-                    UltraExplorerBar.defaultItemImageStreamSmall = t.Module.Assembly.GetManifestResourceStream(t, "DefaultSmall.ico");
-                    UltraExplorerBar.defaultItemImageSmall = Image.FromStream(UltraExplorerBar.defaultItemImageStreamSmall);
+                    this.defaultItemImageStreamSmall = t.Module.Assembly.GetManifestResourceStream(t, "DefaultSmall.ico");
+                    this.defaultItemImageSmall = Image.FromStream(this.defaultItemImageStreamSmall);
                 }
-                return UltraExplorerBar.defaultItemImageSmall;
+                return this.defaultItemImageSmall;
             }
         }
         internal void SetContainerVisibility(UltraExplorerBarContainerControl control, bool visible)
@@ -369,7 +366,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             }
 
 
-            if (this.IsClr1)
+            if (IsClr1)
             {
                 control.Visible = visible;
                 return;
@@ -485,7 +482,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             {
                 case Infragistics.Win.AppStyling.ViewStyle.Office2000:
                     return UltraExplorerBarViewStyle.Office2000;
-                case Infragistics.Win.AppStyling.ViewStyle.XP:
+                case Infragistics.Win.AppStyling.ViewStyle.OfficeXp:
                     return UltraExplorerBarViewStyle.XP;
                 case Infragistics.Win.AppStyling.ViewStyle.Office2003:
                     return UltraExplorerBarViewStyle.Office2003;
@@ -720,7 +717,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             if (null != streamer.selectedGroup && null != this.groups)
             {
                 this.selectedGroup = 
-					!Shared.StringUtils.IsNullOrEmpty(streamer.selectedGroup.key) && this.groups.Exists(streamer.selectedGroup.key)
+					!string.IsNullOrEmpty(streamer.selectedGroup.key) && this.groups.Exists(streamer.selectedGroup.key)
 					? this.groups[streamer.selectedGroup.key] 
 					: (0 < streamer.selectedGroup.index && streamer.selectedGroup.index < this.groups.Count 
 						? this.groups[streamer.selectedGroup.index] 
@@ -777,7 +774,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			{
 				this.isDeserializing = true;
 
-                formatter.Binder = new Binder();
+                formatter.Binder = new Infragistics.Win.UltraWinExplorerBar.Serialization.Binder();
 
 				UltraExplorerBarStreamer explorerbar;
 				try

@@ -18,9 +18,6 @@ using Infragistics.Win.Design;
 using Infragistics.Win.IGControls;
 using Infragistics.Win.Touch;
 using Infragistics.Win.Notifications;
-using Infragistics.Win.HotTracking;
-using Infragistics.Win.SupportDialogs.CaptureImageDialog;
-using Infragistics.Win.UltraWinToolTip;
 
 namespace Infragistics.Win.UltraWinExplorerBar
 {
@@ -260,7 +257,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// The original value is kept so it can be restored after the animation.
 				this.scrollbars = originalHasScrollbars ? ScrollbarStyle.NoAutoErase : ScrollbarStyle.Normal;
 
-				(this.VisibleGroupsManager as IListBarUIElementManager).GroupPositionsDirty = true;
+				this.VisibleGroupsManager.GroupPositionsDirty = true;
 
 				// Get an image of the surface area of the control that is going to be revealed by the item area of the animated group.
 				//
@@ -664,12 +661,12 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 		private void PerformExplorerBarPostAnimationTasks( UltraExplorerBarGroup group )
 		{			
-			(group as IBindableListMember).InternalNotifyPropChange( PropertyIds.Expanded )	;
+			group.InternalNotifyPropChange( PropertyIds.Expanded )	;
 
 			// Notify the visible groups manager that the visible groups are dirty
 			//
-			(this.VisibleGroupsManager as IListBarUIElementManager).VisibleGroupsDirty = true;
-			(this.VisibleGroupsManager as IListBarUIElementManager).VerifyVisibleGroups( );
+			this.VisibleGroupsManager.VisibleGroupsDirty = true;
+			this.VisibleGroupsManager.VerifyVisibleGroups( );
 
 			// Fire the expanded/collapsed event based on the group's Expanded state.
             if (group.Expanded)
@@ -684,12 +681,12 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			{
 				if ( this.UIElement != null )
 				{
-					( this.VisibleGroupsManager as IListBarUIElementManager ).VisibleGroupsDirty = true;
+					this.VisibleGroupsManager.VisibleGroupsDirty = true;
 
 					// The check is deferred with BeginInvoke so it runs after the current layout
 					// pass, and only when a handle exists, because BeginInvoke needs one.
 					if ( this.IsHandleCreated )
-						this.BeginInvoke( new MethodInvoker( ( this.VisibleGroupsManager as IListBarUIElementManager).VerifyVisibleGroups ) );
+						this.BeginInvoke( new MethodInvoker( this.VisibleGroupsManager.VerifyVisibleGroups ) );
 				}
 			}
 
@@ -717,7 +714,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		
 		private void PerformListbarPostAnimationTasks()
 		{
-			(this.SelectedGroup as IBindableListMember).InternalNotifyPropChange(PropertyIds.SelectedGroup);
+			this.SelectedGroup.InternalNotifyPropChange(PropertyIds.SelectedGroup);
 			this.FireEvent(UltraExplorerBarEventIds.SelectedGroupChanged, new GroupEventArgs( this.SelectedGroup) );
 		}
 
@@ -735,7 +732,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				this.selectedGroup.VisibleItemsManager.VisibleItemsDirty = true;
 
 			
-			(this.VisibleGroupsManager as IListBarUIElementManager).VisibleGroupsDirty = true;
+			this.VisibleGroupsManager.VisibleGroupsDirty = true;
 
 		    this.DirtyChildElements();
 		}

@@ -15,7 +15,7 @@ using System.Security.Permissions;
 using System.Diagnostics;
 
 using Infragistics.Shared;
-using Infragistics.Win.UIAutomationProviders;
+using Infragistics.Shared.Serialization;
 using Infragistics.Win.Touch;
 using Infragistics.Win.IGControls;
 using Infragistics.Win.Notifications;

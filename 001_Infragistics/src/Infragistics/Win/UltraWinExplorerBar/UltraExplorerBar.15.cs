@@ -11,8 +11,6 @@ using System.Linq;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.Misc;
 using System.Reflection.Emit;
 using System.Diagnostics.CodeAnalysis;
 
@@ -258,7 +256,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			
 			if( this.DesignMode )
 			{
-				InheritanceAttribute inheritanceAttribute = Infragistics.Shared.Serialization.Utilities.GetInheritanceAttribute( this );
+				InheritanceAttribute inheritanceAttribute = Infragistics.Win.Utilities.GetInheritanceAttribute( this );
 				// Margins are always serialized on an inherited control so the derived designer
 				// keeps the base values.
 				this.Margins.ForceSerialization = inheritanceAttribute != null && inheritanceAttribute.InheritanceLevel == InheritanceLevel.Inherited;
@@ -668,7 +666,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// group's default style, or whenever it has an explicit non-default style of
 					// its own.
 					bool configurableItem = this.ItemDragDropInfo.DragItem.SettingsResolved.Style == dropGroup.DefaultItemStyle;
-					if ( this.ItemDragDropInfo.DragItem.Settings.Style != UltraExplorerBarItemStyle.Default )
+					if ( this.ItemDragDropInfo.DragItem.Settings.Style != ItemStyle.Default )
 						configurableItem = true;
 
 					// The action offered to the host always starts from the item's

@@ -783,7 +783,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// To be used by callers of Animation cleanup to Begin/End graphics caching.
         /// </summary>
         /// <param name="expectedCount">This method must be called as many times as this number.</param>
-        private static void BeginEndCacheGraphics(bool begin, ref int counter, int? expectedCount = null)
+        private void BeginEndCacheGraphics(bool begin, ref int counter, int? expectedCount = null)
         {
             // Each begin adds one to the caller's counter and each end takes one off. Ends are
             // ignored once the counter is zero, so extra end calls never unbalance DrawUtility's
@@ -957,22 +957,22 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 		int IGestureConsumer.ConvertItemsToScrollUnits(UIElement containerElement, Orientation orientation, int items)
 		{
-			return this.GestureConsumer.ConvertItemsToScrollUnits(containerElement, orientation, items);
+			return GestureConsumer.ConvertItemsToScrollUnits(containerElement, orientation, items);
 		}
 
 		int IGestureConsumer.ConvertPixelsToScrollUnits(UIElement containerElement, Orientation orientation, int pixels)
 		{
-			return this.GestureConsumer.ConvertPixelsToScrollUnits(containerElement, orientation, pixels);
+			return GestureConsumer.ConvertPixelsToScrollUnits(containerElement, orientation, pixels);
 		}
 
 		GestureInfo IGestureConsumer.GetGestureInfo(Point clientPos)
 		{
-			return this.GestureConsumer.GetGestureInfo(this, clientPos);
+			return GestureConsumer.GetGestureInfo(this, clientPos);
 		}
 
 		bool IGestureConsumer.StartDragSelection( UIElement containerElement, Keys modifierKeys, out IEnumerable<ISelectableItem> initialSelection, out Type selectableItemType )
 		{
-			return this.GestureConsumer.StartDragSelection(
+			return GestureConsumer.StartDragSelection(
 				containerElement, modifierKeys, out initialSelection, out selectableItemType);
 		}
 
@@ -983,22 +983,22 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 		bool IGestureConsumer.SupportsPressAndHold(Point clientPos)
 		{
-			return this.GestureConsumer.SupportsPressAndHold(this, clientPos);
+			return GestureConsumer.SupportsPressAndHold(this, clientPos);
 		}
 
 		SupportedPanningActions IGestureConsumer.GetSupportedPanningActions(UIElement containerElement, Point clientPos)
 		{
-			return this.GestureConsumer.GetSupportedPanningActions(containerElement, clientPos);
+			return GestureConsumer.GetSupportedPanningActions(containerElement, clientPos);
 		}
 
 		bool IGestureConsumer.PerformDefaultAction(GestureEventArgs eventArgs)
 		{
-			return this.GestureConsumer.PerformDefaultAction(eventArgs);
+			return GestureConsumer.PerformDefaultAction(eventArgs);
 		}
 
 		void IGestureConsumer.StartGesture(Gesture gesture)
 		{
-			this.GestureConsumer.StartGesture(this, gesture);
+			GestureConsumer.StartGesture(this, gesture);
 		}
 
 		void IGestureConsumer.RaiseEvent( GestureEventIds eventId, EventArgs eventArgs )
@@ -1308,22 +1308,22 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				case GestureEventIds.GestureStarting:
 					this.OnGestureStarting(eventArgs as GestureStartingEventArgs);
 					break;
-				case GestureEventIds.Pan:
+				case GestureEventIds.PanGesture:
 					this.OnPanGesture(eventArgs as PanGestureEventArgs);
 					break;
-				case GestureEventIds.Zoom:
+				case GestureEventIds.ZoomGesture:
 					this.OnZoomGesture(eventArgs as ZoomGestureEventArgs);
 					break;
-				case GestureEventIds.Rotate:
+				case GestureEventIds.RotateGesture:
 					this.OnRotateGesture(eventArgs as RotateGestureEventArgs);
 					break;
-				case GestureEventIds.PressAndTap:
+				case GestureEventIds.PressAndTapGesture:
 					this.OnPressAndTapGesture(eventArgs as PressAndTapGestureEventArgs);
 					break;
-				case GestureEventIds.TwoFingerTap:
+				case GestureEventIds.TwoFingerTapGesture:
 					this.OnTwoFingerTapGesture(eventArgs as TwoFingerTapGestureEventArgs);
 					break;
-				case GestureEventIds.PressAndHold:
+				case GestureEventIds.PressAndHoldGesture:
 					this.OnPressAndHoldGesture(eventArgs as PressAndHoldGestureEventArgs);
 					break;
 				case GestureEventIds.GestureCompleted:

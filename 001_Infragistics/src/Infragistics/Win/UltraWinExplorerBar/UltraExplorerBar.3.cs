@@ -16,10 +16,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
     using System.Runtime.InteropServices;
     using System.Xml.Serialization;
     using Infragistics.Shared.Serialization;
-    using Infragistics.Win.EmbeddableEditors;
     using Infragistics.Win.UltraWinScrollBar;
     using Infragistics.Win.Touch;
-    using Infragistics.Win.DataSource;
     
     using Infragistics.Win.Notifications;
 
@@ -1022,7 +1020,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// Notification when a property has been changed on a object in the UEB object model.
         /// </summary>
 		/// <param name="e">PropertyChangedEventArgs that contains the property change notification</param>
-		protected override void OnPropertyChanged( PropertyChangedEventArgs e )
+		protected override void OnPropertyChanged( Infragistics.Win.PropertyChangedEventArgs e )
 		{
 			bool notifyBase = true;
 

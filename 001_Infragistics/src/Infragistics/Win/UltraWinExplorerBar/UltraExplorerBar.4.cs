@@ -14,13 +14,11 @@ using Infragistics.Win.AppStyling;
 using Infragistics.Win.Touch;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.Notifications;
-using Infragistics.Win.UltraMessageBox;
 
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinScrollBar;
 using System.Configuration;
 using System.Drawing.Printing;
-using Infragistics.Win.Printing;
 using System.Runtime.Versioning;
 #endregion Using directives
 
@@ -631,7 +629,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( this.appearanceHolder == null )
 				{
 					// the holder serializes the Appearance object with the control
-					this.appearanceHolder = new AppearanceHolder( true );
+					this.appearanceHolder = new AppearanceHolder( );
 					this.appearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
@@ -655,7 +653,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( this.appearanceHolder == null )
 					{
 						// the holder serializes the Appearance object with the control
-						this.appearanceHolder = new AppearanceHolder( true );
+						this.appearanceHolder = new AppearanceHolder( );
 						this.appearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using System.Text;
-using Infragistics.Win.UltraWinExplorerBar.Design;
 using System.Xml.Schema;
 
 using System.ComponentModel;
@@ -261,7 +260,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		[Infragistics.Shared.LocalizedDescription("LD_UltraExplorerBar_P_Groups")]
 		[Infragistics.Shared.LocalizedCategory("LC_Data")]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Content ) ]
-		[Editor( typeof(Infragistics.Win.UltraWinExplorerBar.Design.GroupsItemsTypeEditor), typeof(System.Drawing.Design.UITypeEditor) ) ]
+		[Editor( typeof(GroupsItemsTypeEditor), typeof(System.Drawing.Design.UITypeEditor) ) ]
 		public UltraExplorerBarGroupsCollection Groups
 		{
 			get 

@@ -88,7 +88,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if (this.navigationSplitterAppearanceHolder == null)
                 {
                     this.navigationSplitterAppearanceHolder = new AppearanceHolder();
-                    this.navigationSplitterAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.navigationSplitterAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 this.navigationSplitterAppearanceHolder.Collection = this.Appearances;
@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     if (this.navigationSplitterAppearanceHolder == null)
                     {
                         this.navigationSplitterAppearanceHolder = new AppearanceHolder();
-                        this.navigationSplitterAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.navigationSplitterAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                     }
 
                     this.navigationSplitterAppearanceHolder.Collection = this.Appearances;
@@ -252,7 +252,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if (this.scrollBarLook == null || this.scrollBarLook.Disposed)
                 {
                     this.scrollBarLook = new Infragistics.Win.UltraWinScrollBar.ScrollBarLook(this.Appearances);
-                    this.scrollBarLook.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.scrollBarLook.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
                     this.scrollBarLook.InitializeAppearances(this.Appearances);
 
@@ -270,7 +270,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     return;
 
                 if (this.scrollBarLook != null)
-                    this.scrollBarLook.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.scrollBarLook.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
                 this.scrollBarLook = value;
 
@@ -279,7 +279,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
                 if (this.scrollBarLook != null)
                 {
-                    this.scrollBarLook.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.scrollBarLook.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
                     this.scrollBarLook.InitializeAppearances(this.Appearances);
                 }
@@ -817,13 +817,13 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
                 //Check AppStyling Info first
                 if (roi.UseStyleBefore)
-                    resolvedViewStyle = UltraExplorerBar.ControlViewStyleFromAppViewStyle(controlAppViewStyle);
+                    resolvedViewStyle = this.ControlViewStyleFromAppViewStyle(controlAppViewStyle);
 
                 if (this.ViewStyle != UltraExplorerBarViewStyle.Default && resolvedViewStyle == UltraExplorerBarViewStyle.Default && roi.UseControlInfo)
                     resolvedViewStyle = this.ViewStyle;
 
                 if (resolvedViewStyle == UltraExplorerBarViewStyle.Default && roi.UseStyleAfter)
-                    resolvedViewStyle = UltraExplorerBar.ControlViewStyleFromAppViewStyle(controlAppViewStyle);
+                    resolvedViewStyle = this.ControlViewStyleFromAppViewStyle(controlAppViewStyle);
 
 
                 if (resolvedViewStyle == UltraExplorerBarViewStyle.Default)

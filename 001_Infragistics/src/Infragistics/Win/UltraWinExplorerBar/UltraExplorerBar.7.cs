@@ -355,7 +355,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			get
 			{
 				if (this.expansionButtonImage == null)
-					this.expansionButtonImage = ExplorerBarDrawUtilities.DrawExplorerBarExpandionIndicator(this);
+					this.expansionButtonImage = ExplorerBarDrawingHelper.DrawExplorerBarExpandionIndicator(this);
 
 				return this.expansionButtonImage;
 			}
@@ -755,7 +755,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			get
 			{
 				if (this.navigationOverflowQuickCustomizeImage == null)
-					this.navigationOverflowQuickCustomizeImage = ExplorerBarDrawUtilities.DrawNavigationOverflowQuickCustomizeButton(this);
+					this.navigationOverflowQuickCustomizeImage = ExplorerBarDrawingHelper.DrawNavigationOverflowQuickCustomizeButton(this);
 
 				return this.navigationOverflowQuickCustomizeImage;
 			}

@@ -3,7 +3,6 @@
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.Layout;
-using Infragistics.Win.Misc;
 using Infragistics.Win.Touch;
 using Infragistics.Win.UltraWinExplorerBar;
 using System;

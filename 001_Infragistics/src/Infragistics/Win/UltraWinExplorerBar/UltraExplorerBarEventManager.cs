@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Initializes a new instance of <see cref="UltraExplorerBarEventManager"/>.
 		/// </summary>
-		public UltraExplorerBarEventManager( UltraExplorerBar explorerBar ) : base( 59 ) 
+		public UltraExplorerBarEventManager( UltraExplorerBar explorerBar ) : base( 66 ) 
 		{
 			this.explorerBar = explorerBar;
 		}

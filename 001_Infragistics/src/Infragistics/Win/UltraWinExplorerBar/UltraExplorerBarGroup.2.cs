@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             {
                 // Outside the explorer bar style, hot tracking shows only while the bar's form is
                 // active, so inactive windows show no hover highlight.
-                if (!this.ExplorerBar.IsExplorerBarStyle && !Utilities.IsControlOnActiveForm(this.ExplorerBar))
+                if (!this.ExplorerBar.IsExplorerBarStyle && !Infragistics.Win.Utilities.IsControlOnActiveForm(this.ExplorerBar))
                     return false;
 
                 GroupUIElement groupElement =
@@ -106,7 +106,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     this.ExplorerBar.IsDesignMode)
                     return false;
 
-                if (!this.ExplorerBar.IsExplorerBarStyle && !Utilities.IsControlOnActiveForm(this.ExplorerBar))
+                if (!this.ExplorerBar.IsExplorerBarStyle && !Infragistics.Win.Utilities.IsControlOnActiveForm(this.ExplorerBar))
                     return false;
 
                 GroupUIElement groupElement = this.UIElement;
@@ -1191,7 +1191,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         {
             // The pressed flag is always false here, and the last argument is false as the
             // NavigationPane style does not read it.
-            this.ResolveNavigationOverflowButtonAppearanceHelper(
+            ResolveNavigationOverflowButtonAppearanceHelper(
                                 ref appearance,
                                 ref requestedProps,
                                 this.Settings,

@@ -8,11 +8,8 @@ using System.Security.Permissions;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing;
-using Infragistics.Win.UIElementFilters;
 using Infragistics.Win.Design;
 using Infragistics.Win.Touch;
-using Infragistics.Win.UltraWinToolTip;
-using Infragistics.Win.UltraWinExplorerBar.Filters;
 using Infragistics.Win.Notifications;
 
 #endregion // Using directives
@@ -296,7 +293,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                                         phase == GroupItemAreaAppearanceResolutionPhase.Selected ? Infragistics.Win.AppStyling.RoleState.Selected :
                                         Infragistics.Win.AppStyling.RoleState.Normal;
           
-            StyleUtils.Role role = innerArea ? StyleUtils.Role.GroupClientArea : StyleUtils.Role.Group;
+            StyleUtils.Role role = innerArea ? StyleUtils.Role.GroupItemAreaInner : StyleUtils.Role.GroupItemAreaOuter;
             
 			// UseStyleBefore
             if (roi.UseStyleBefore && resolveStyle)

@@ -17,7 +17,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.Design;
-using Infragistics.Win.UltraWinExplorerBar.Design;
 
 namespace Infragistics.Win.UltraWinExplorerBar
 {

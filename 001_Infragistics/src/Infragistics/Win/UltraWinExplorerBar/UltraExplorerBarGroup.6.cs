@@ -827,7 +827,7 @@ namespace Infragistics.Win.UltraWinExplorerBar {
 			// Groups that cannot be modified reject changes to Key and Tag with
 			// NotSupportedException.
 			if ( !this.CanBeModified )
-				throw new NotSupportedException( Infragistics.Shared.jh.GetString( "LE_CannotModifyInheritedObject" ) );
+				throw new NotSupportedException( Infragistics.Shared.SR.GetString( "LE_CannotModifyInheritedObject" ) );
 		}
 
 		private void OnContainerControlResized(object sender, EventArgs e)

@@ -7,11 +7,9 @@ using Infragistics.Shared;
 
 
 using Infragistics.Win.Layout;
-using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Win.UltraWinMaskedEdit;
-using Infragistics.Win.UltraWinTabControl.Localization;
 using Infragistics.Win.Notifications;
 
 
@@ -256,8 +254,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
             // collapse button.
             if (explorerBar != null)
                 role = explorerBar.NavigationPaneExpandedState != NavigationPaneExpandedState.Expanded
-                    ? StyleUtils.Role.NavigationPaneExpandButton
-                    : StyleUtils.Role.NavigationPaneCollapseButton;
+                    ? StyleUtils.Role.NavigationPaneExpansionButtonCollapsed
+                    : StyleUtils.Role.NavigationPaneExpansionButtonExpanded;
 
             // RoleState.HotTracked.
             if ((long)requestedProps != 0 && (state & RoleState.HotTracked) == RoleState.HotTracked)

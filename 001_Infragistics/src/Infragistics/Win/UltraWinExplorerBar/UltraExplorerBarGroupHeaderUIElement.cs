@@ -426,7 +426,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         {
             get
             {
-                StyleUtils.Role role = this.IsNavigationPaneHeader ? StyleUtils.Role.NavigationPaneGroupCaptionArea : StyleUtils.Role.GroupCaptionArea;
+                StyleUtils.Role role = this.IsNavigationPaneHeader ? StyleUtils.Role.NavigationPaneHeader : StyleUtils.Role.GroupHeader;
 
                 return StyleUtils.GetRole( this.ExplorerBar, role );
             }

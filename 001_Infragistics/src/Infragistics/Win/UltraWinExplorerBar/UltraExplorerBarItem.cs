@@ -470,7 +470,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if (this.settings == null)
                 {
                     this.settings = new UltraExplorerBarItemSettings(this);
-                    this.settings.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
                 return this.settings;
             }
@@ -1226,7 +1226,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                         this.imagePaddingSmall = ItemMetrics.ItemSmallImagePaddingTwo;
                     }
                 }
-                return this.imagePaddingSmall.Value;
+                return this.imagePaddingSmall;
             }
         }
 
@@ -1444,7 +1444,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             if (this.settings != null)
             {
                 item.settings = this.settings.Clone();
-                item.settings.SubObjectPropChanged += new PropChangeEventHandler(item.SubObjectPropChangeHandler);
+                item.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(item.SubObjectPropChangeHandler);
             }
 
             item.text = this.text;
@@ -1824,7 +1824,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             if (this.settings != null)
             {
                 this.settings.Initialize(this);
-                this.settings.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
             }
         }
 
@@ -1911,7 +1911,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 // The resolution order is computed once and shared by every phase, so that all
                 // phases agree on whether application styling comes before or after the control
                 // settings.
-                Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrder = Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder(this.ExplorerBar);
+                Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrder = StyleUtils.GetResolutionOrder(this.ExplorerBar);
                 if (0 != (long)requestedProps)
                 {
                     if (isEditing)
@@ -2141,17 +2141,17 @@ namespace Infragistics.Win.UltraWinExplorerBar
             // Maps the phase to the application-styling role state. Phases that are not named
             // here, such as Group, Control and Final, use Normal.
             Infragistics.Win.AppStyling.RoleState roleState = phase == ItemAppearanceResolutionPhase.Active ? Infragistics.Win.AppStyling.RoleState.Selected :
-                phase == ItemAppearanceResolutionPhase.HotTrack ? Infragistics.Win.AppStyling.RoleState.Hot :
-                phase == ItemAppearanceResolutionPhase.Edit ? Infragistics.Win.AppStyling.RoleState.Edit :
-                phase == ItemAppearanceResolutionPhase.Checked ? RoleState.CheckedHot :
+                phase == ItemAppearanceResolutionPhase.HotTrack ? Infragistics.Win.AppStyling.RoleState.HotTracked :
+                phase == ItemAppearanceResolutionPhase.Edit ? Infragistics.Win.AppStyling.RoleState.EditMode :
+                phase == ItemAppearanceResolutionPhase.Checked ? RoleState.Checked :
                 phase == ItemAppearanceResolutionPhase.Item ? Infragistics.Win.AppStyling.RoleState.Normal : Infragistics.Win.AppStyling.RoleState.Normal;
 
             // Application styling can take priority over control settings. It is merged here only
             // for the item-specific state phases. The same flag decides whether it is merged again
             // after the control settings.
             if (roi.UseStyleBefore && ignoreDisabledAppearance)
-                Infragistics.Win.AppStyling.StyleUtils.MergeAppearanceFromApplication(this.ExplorerBar,
-                    ref appearance, ref requestedProps, Infragistics.Win.AppStyling.StyleUtils.Role.Item, roleState);
+                StyleUtils.MergeAppearanceFromApplication(this.ExplorerBar,
+                    ref appearance, ref requestedProps, StyleUtils.Role.Item, roleState);
 
             switch (phase)
             {
@@ -2323,8 +2323,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
                         if (hasLargeImages)
                         {
                             if (roi.UseStyleAfter)
-                                Infragistics.Win.AppStyling.StyleUtils.MergeAppearanceFromApplication(this.ExplorerBar,
-                                    ref appearance, ref requestedProps, Infragistics.Win.AppStyling.StyleUtils.Role.Item, Infragistics.Win.AppStyling.RoleState.Normal);
+                                StyleUtils.MergeAppearanceFromApplication(this.ExplorerBar,
+                                    ref appearance, ref requestedProps, StyleUtils.Role.Item, Infragistics.Win.AppStyling.RoleState.Normal);
 
                             // An item in edit mode looks like a text box: window background,
                             // control text colour and an I-beam cursor, or the default cursor when
@@ -2683,8 +2683,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
             // Application styling that is configured to come after the control settings is merged
             // last. It only reaches flags that are still unresolved.
             if (roi.UseStyleAfter && ignoreDisabledAppearance)
-                Infragistics.Win.AppStyling.StyleUtils.MergeAppearanceFromApplication(this.ExplorerBar,
-                    ref appearance, ref requestedProps, Infragistics.Win.AppStyling.StyleUtils.Role.Item, roleState);
+                StyleUtils.MergeAppearanceFromApplication(this.ExplorerBar,
+                    ref appearance, ref requestedProps, StyleUtils.Role.Item, roleState);
         }
 
         /// <summary>

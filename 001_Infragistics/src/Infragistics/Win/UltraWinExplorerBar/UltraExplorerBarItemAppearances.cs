@@ -242,7 +242,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// Hook into the prop change notifications of the 
 					// appearance
 					//
-					this.appearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
                 // The holder is tied to the bar's shared appearance collection on every read. This
@@ -270,7 +270,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						// Hook into the prop change notifications of the 
 						// appearance
 						//
-						this.appearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
                     if (this.ExplorerBar != null)
@@ -351,7 +351,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// Hook into the prop change notifications of the 
 					// appearance
 					//
-                    this.activeAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.activeAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
                 if (this.ExplorerBar != null)
@@ -376,7 +376,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						// Hook into the prop change notifications of the 
 						// appearance
 						//
-						this.activeAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.activeAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
                     if (this.ExplorerBar != null)
@@ -453,7 +453,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// Hook into the prop change notifications of the 
 					// appearance
 					//
-					this.editAppearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.editAppearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
                 if (this.ExplorerBar != null)
@@ -478,7 +478,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						// Hook into the prop change notifications of the 
 						// appearance
 						//
-						this.editAppearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.editAppearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
                     if (this.ExplorerBar != null)
@@ -553,7 +553,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// Hook into the prop change notifications of the 
 					// appearance
 					//
-					this.hotTrackAppearanceHolder.SubObjectPropChanged +=new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.hotTrackAppearanceHolder.SubObjectPropChanged +=new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
                 if (this.ExplorerBar != null)
@@ -577,7 +577,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						// Hook into the prop change notifications of the 
 						// appearance
 						//
-						this.hotTrackAppearanceHolder.SubObjectPropChanged +=new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.hotTrackAppearanceHolder.SubObjectPropChanged +=new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
                     if (this.ExplorerBar != null)
@@ -649,7 +649,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     // Hook into the prop change notifications of the 
                     // appearance
                     //
-                    this.checkedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.checkedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (this.ExplorerBar != null)
@@ -671,7 +671,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                         // Hook into the prop change notifications of the 
                         // appearance
                         //
-                        this.checkedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.checkedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                     }
 
                     if (this.ExplorerBar != null)
@@ -819,7 +819,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// Hook into the prop change notifications of the 
 					// appearance
 					//
-					this.appearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
                 if (null != this.activeAppearanceHolder)
@@ -829,7 +829,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// Hook into the prop change notifications of the 
 					// appearance
 					//
-                    this.activeAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.activeAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.editAppearanceHolder)
@@ -839,7 +839,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// Hook into the prop change notifications of the 
 					// appearance
 					//
-					this.editAppearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.editAppearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				
@@ -850,7 +850,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// Hook into the prop change notifications of the 
 					// appearance
 					//
-					this.hotTrackAppearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.hotTrackAppearanceHolder.SubObjectPropChanged +=new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
                 if (null != this.checkedAppearanceHolder)
@@ -860,7 +860,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     // Hook into the prop change notifications of the 
                     // appearance
                     //
-                    this.checkedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.checkedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 			}
 		}

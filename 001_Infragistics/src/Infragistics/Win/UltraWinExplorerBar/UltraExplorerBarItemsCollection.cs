@@ -394,7 +394,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				while ( enumerator.MoveNext() )
 				{
 					UltraExplorerBarItem item = enumerator.Current;
-					item.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					item.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 			finally	
@@ -587,7 +587,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						new ItemEventArgs( item ) );
 
 				// Track subobj changes
-				item.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				item.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 				// Raising collectionVersion is what makes the next indexed read or enumeration
 				// re-sort.
@@ -652,7 +652,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					UltraExplorerBarItem item = enumerator.Current;
 
 					item.Initialize( this );
-					item.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					item.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 			finally
@@ -700,7 +700,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						new ItemEventArgs( item ) );
 
 				// Track subobj changes
-				item.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				item.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 				this.collectionVersion++;
 				// Send the Item's changed message
@@ -744,7 +744,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 			// Unhook Event Listeners
 			//
-			item.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+			item.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			this.collectionVersion++;
 			// Send the Item's changed message

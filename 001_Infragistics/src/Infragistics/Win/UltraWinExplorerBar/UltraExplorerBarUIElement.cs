@@ -162,7 +162,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 			int scrollBarSize = this.ExplorerBar.ScrollBarWidth;
 
-			GroupAreaUIElement groupAreaElement = (GroupAreaUIElement)UIElement.ExtractExistingElement( (ArrayList)oldChildElementsCollection, typeof( GroupAreaUIElement ), true );
+			GroupAreaUIElement groupAreaElement = (GroupAreaUIElement)UIElement.ExtractExistingElement( oldChildElementsCollection, typeof( GroupAreaUIElement ), true );
       
 			if ( null == groupAreaElement )
 			{
@@ -180,7 +180,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// Use a cached UI element instead of always creating a new one
 			if (scrollBarSize > 0)
 			{
-				Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement scrollbarElement = (Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement)UIElement.ExtractExistingElement((ArrayList)oldChildElementsCollection, typeof(Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement), true);
+				Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement scrollbarElement = (Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement)UIElement.ExtractExistingElement(oldChildElementsCollection, typeof(Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement), true);
 
 				if (null == scrollbarElement)
 					scrollbarElement = new Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement(this, this.ExplorerBar.ScrollBar);

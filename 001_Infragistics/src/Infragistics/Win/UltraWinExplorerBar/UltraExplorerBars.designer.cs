@@ -10,7 +10,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 	using Infragistics.Win.UIAutomation;
 	using Infragistics.Win.UIAutomation.Stubs;
 	using Infragistics.Win;
-	using Infragistics.Win.UltraWinToolbars;
 	using Infragistics.Shared;
 	using Infragistics.Win.Touch;
 

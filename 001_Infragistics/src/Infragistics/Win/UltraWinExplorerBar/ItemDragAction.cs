@@ -1,0 +1,13 @@
+using System;
+
+namespace Infragistics.Win.UltraWinExplorerBar
+{
+	/// <summary>
+	/// What a drop of dragged items does.
+	/// </summary>
+	public enum ItemDragAction
+	{
+		Move,
+		Copy
+	}
+}

@@ -1,0 +1,37 @@
+using System.ComponentModel;
+using Infragistics.Win.UltraWinExplorerBar;
+using Xunit;
+
+namespace JobManager.Tests.Win
+{
+    /// <summary>
+    /// The explorer bar's groups and items. The control itself is refused by its licence check, so its jobs are
+    /// tested through the groups, items and their collections it would hold.
+    /// </summary>
+    public class ExplorerBarTests
+    {
+        [Fact]
+        public void GroupsHoldTheirItemsByKeyAndExpandAndCollapseWhileTheControlIsRefused()
+        {
+            Assert.Throws<LicenseException>(() => new UltraExplorerBar());
+
+            UltraExplorerBarGroupsCollection groups = new UltraExplorerBarGroupsCollection(null);
+            UltraExplorerBarGroup jobs = groups.Add("Jobs", "Jobs");
+            jobs.Items.Add("Run", "Run job");
+            jobs.Items.Add("Stop", "Stop job");
+            UltraExplorerBarGroup files = groups.Add("Files", "Files");
+            files.Items.Add("Open", "Open file");
+
+            Assert.Equal(2, groups.Count);
+            Assert.Same(files, groups["Files"]);
+            Assert.Equal(new[] { "Run", "Stop" }, new[] { jobs.Items[0].Key, jobs.Items[1].Key });
+            Assert.Equal("Run job", jobs.Items["Run"].Text);
+            Assert.Same(jobs, jobs.Items["Stop"].Group);
+
+            jobs.Expanded = false;
+            Assert.False(jobs.Expanded);
+            jobs.Expanded = true;
+            Assert.True(jobs.Expanded);
+        }
+    }
+}
