@@ -493,23 +493,6 @@ namespace Infragistics.Win
 			this.dataFilter = source.dataFilter;
 		}
 
-		/// <summary>
-		/// The size an element of the editor needs to show the owner's value, no wider than the
-		/// maximum width (0 for no limit).
-		/// </summary>
-		public Size GetSize(EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool full, bool includeBorders, int maxWidth)
-		{
-			EditorSizeInfo sizeInfo = new EditorSizeInfo();
-			sizeInfo.Owner = owner;
-			sizeInfo.OwnerContext = ownerContext;
-			sizeInfo.Value = null != owner ? owner.GetValue(ownerContext) : null;
-			sizeInfo.ValueOnly = valueOnly;
-			sizeInfo.Full = full;
-			sizeInfo.IncludeBorders = includeBorders;
-			sizeInfo.MaxWidth = maxWidth;
-			return this.GetSize(ref sizeInfo);
-		}
-
 		/// <summary>The size the element needs for the value.</summary>
 		protected virtual Size GetSize(ref EditorSizeInfo sizeInfo)
 		{
@@ -1518,42 +1501,6 @@ namespace Infragistics.Win
 				}
 
 				EditorChildType IEditorChild.ChildTypeResolved { get { return EditorChildType.ValueList; } }
-			}
-		}
-
-		/// <summary>
-		/// The type converter of an owner's editor control property: offers the controls of the
-		/// container that provide an embeddable editor.
-		/// </summary>
-		public class EmbeddableEditorControlConverter : ReferenceConverter
-		{
-			/// <summary>Creates the converter.</summary>
-			public EmbeddableEditorControlConverter() : base(typeof(Control))
-			{
-			}
-
-			/// <summary>Only a control that provides an embeddable editor is offered.</summary>
-			protected override bool IsValueAllowed(ITypeDescriptorContext context, object value)
-			{
-				return value is IProvidesEmbeddableEditor && base.IsValueAllowed(context, value);
-			}
-		}
-
-		/// <summary>
-		/// The type converter of an owner's editor component property: offers the components of the
-		/// container that provide an embeddable editor.
-		/// </summary>
-		public class EmbeddableEditorComponentConverter : ReferenceConverter
-		{
-			/// <summary>Creates the converter.</summary>
-			public EmbeddableEditorComponentConverter() : base(typeof(Component))
-			{
-			}
-
-			/// <summary>Only a component that provides an embeddable editor is offered.</summary>
-			protected override bool IsValueAllowed(ITypeDescriptorContext context, object value)
-			{
-				return value is IProvidesEmbeddableEditor && base.IsValueAllowed(context, value);
 			}
 		}
 

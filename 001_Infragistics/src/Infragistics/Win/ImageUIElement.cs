@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
 
 namespace Infragistics.Win
 {
@@ -70,50 +69,10 @@ namespace Infragistics.Win
 			set { this.borderShadowDepth = value; }
 		}
 
-		private bool shadowed;
-		private bool reserveShadowSpace;
-
-		/// <summary>True draws the image's silhouette as a shadow two pixels below and right of it.</summary>
-		public bool Shadowed
-		{
-			get { return this.shadowed; }
-			set { this.shadowed = value; }
-		}
-
-		/// <summary>True when the element's owner sized it with room for the image's shadow.</summary>
-		public bool ReserveShadowSpace
-		{
-			get { return this.reserveShadowSpace; }
-			set { this.reserveShadowSpace = value; }
-		}
-
-		/// <summary>Draws the shadows (when asked for), then the image.</summary>
+		/// <summary>Draws the shadow (when asked for), then the image.</summary>
 		protected override void DrawImage(ref UIElementDrawParams drawParams)
 		{
 			Image image = this.Image;
-
-			if (this.shadowed && this.Enabled && image != null)
-			{
-				Rectangle rect = this.GetImageRect(image, this.RectInsideBorders);
-
-				if (!rect.IsEmpty)
-				{
-					rect.Offset(2, 2);
-
-					ColorMatrix silhouette = new ColorMatrix(new float[][] {
-						new float[] { 0, 0, 0, 0, 0 },
-						new float[] { 0, 0, 0, 0, 0 },
-						new float[] { 0, 0, 0, 0, 0 },
-						new float[] { 0, 0, 0, 0.3f, 0 },
-						new float[] { 0.5f, 0.5f, 0.5f, 0, 1 } });
-
-					using (ImageAttributes attributes = new ImageAttributes())
-					{
-						attributes.SetColorMatrix(silhouette);
-						drawParams.Graphics.DrawImage(image, rect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
-					}
-				}
-			}
 
 			if (this.drawBorderShadow && this.borderShadowDepth > 0 && image != null)
 			{

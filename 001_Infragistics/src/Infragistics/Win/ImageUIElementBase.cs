@@ -111,20 +111,6 @@ namespace Infragistics.Win
 			return new Rectangle(x, y, size.Width, size.Height);
 		}
 
-		/// <summary>
-		/// The attributes the image is drawn with: the element's color maps, if any; null draws the
-		/// image as it is. The caller disposes them.
-		/// </summary>
-		protected internal virtual ImageAttributes GetImageAttributes(ref UIElementDrawParams drawParams)
-		{
-			if (this.colorMaps == null || this.colorMaps.Length == 0)
-				return null;
-
-			ImageAttributes attributes = new ImageAttributes();
-			attributes.SetRemapTable(this.colorMaps);
-			return attributes;
-		}
-
 		/// <summary>Draws the image.</summary>
 		protected override void DrawImage(ref UIElementDrawParams drawParams)
 		{
@@ -134,9 +120,14 @@ namespace Infragistics.Win
 			Rectangle rect = this.GetImageRect(image, this.RectInsideBorders);
 			if (rect.IsEmpty)
 				return;
-			ImageAttributes attributes = this.GetImageAttributes(ref drawParams);
+			ImageAttributes attributes = null;
 			try
 			{
+				if (this.colorMaps != null && this.colorMaps.Length > 0)
+				{
+					attributes = new ImageAttributes();
+					attributes.SetRemapTable(this.colorMaps);
+				}
 				drawParams.DrawImage(image, rect, this.scaled, attributes, !this.Enabled);
 			}
 			finally

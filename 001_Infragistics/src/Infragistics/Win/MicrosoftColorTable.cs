@@ -17,6 +17,246 @@ namespace Infragistics.Win
 		{
 		}
 
+		public virtual Color ExplorerBarBorderColor
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color OutlookNavPaneBorder
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color OutlookNavPaneCollapsedGroupAreaBackColor
+		{
+			get { return SystemColors.Control; }
+		}
+
+		public virtual Color OutlookNavPaneCollapsedGroupAreaPressedBackColor
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color OutlookNavPaneCollapsedGroupAreaSelectedBackColor
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color OutlookNavPaneCurrentGroupHeaderForecolor
+		{
+			get { return SystemColors.ControlText; }
+		}
+
+		public virtual Color OutlookNavPaneCurrentGroupHeaderGradientDark
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color OutlookNavPaneCurrentGroupHeaderGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color OutlookNavPaneExpansionButtonForeColor
+		{
+			get { return SystemColors.ControlText; }
+		}
+
+		public virtual Color OutlookNavPaneExpansionButtonHotGradientDark
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color OutlookNavPaneExpansionButtonHotGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color OutlookNavPaneExpansionButtonPressedGradientDark
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color OutlookNavPaneExpansionButtonPressedGradientLight
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color OutlookNavPaneGroupHeaderForecolor
+		{
+			get { return SystemColors.ControlText; }
+		}
+
+		public virtual Color OutlookNavPaneGroupHeaderGradientDark
+		{
+			get { return SystemColors.Control; }
+		}
+
+		public virtual Color OutlookNavPaneGroupHeaderGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color OutlookNavPaneHotGroupHeaderForecolor
+		{
+			get { return SystemColors.ControlText; }
+		}
+
+		public virtual Color OutlookNavPaneHotGroupHeaderGradientDark
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color OutlookNavPaneHotGroupHeaderGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color OutlookNavPaneHotOverflowButtonGradientDark
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color OutlookNavPaneHotOverflowButtonGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color OutlookNavPaneItemAreaBackcolor
+		{
+			get { return SystemColors.Window; }
+		}
+
+		public virtual Color OutlookNavPaneItemWithNoImageForeColor
+		{
+			get { return SystemColors.ControlText; }
+		}
+
+		public virtual Color OutlookNavPaneLabelItemGradientDark
+		{
+			get { return SystemColors.Control; }
+		}
+
+		public virtual Color OutlookNavPaneLabelItemGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color OutlookNavPaneOverflowButtonBackcolor
+		{
+			get { return SystemColors.Control; }
+		}
+
+		public virtual Color OutlookNavPanePressedGroupHeaderForecolor
+		{
+			get { return SystemColors.ControlText; }
+		}
+
+		public virtual Color OutlookNavPanePressedGroupHeaderGradientDark
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color OutlookNavPanePressedGroupHeaderGradientLight
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color OutlookNavPanePressedOverflowButtonGradientDark
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color OutlookNavPanePressedOverflowButtonGradientLight
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color OutlookNavPaneSelectedGroupHeaderForecolor
+		{
+			get { return SystemColors.ControlText; }
+		}
+
+		public virtual Color OutlookNavPaneSelectedGroupHeaderGradientDark
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color OutlookNavPaneSelectedGroupHeaderGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color OutlookNavPaneSelectedOverflowButtonGradientDark
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color OutlookNavPaneSelectedOverflowButtonGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color OutlookNavPaneSplitterDarkSquare
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color OutlookNavPaneSplitterGradientDark
+		{
+			get { return SystemColors.Control; }
+		}
+
+		public virtual Color OutlookNavPaneSplitterGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color OutlookNavPaneSplitterLightSquare
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color ToolboxGroupHeaderBackColor
+		{
+			get { return SystemColors.Control; }
+		}
+
+		public virtual Color ToolboxGroupHeaderGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color ToolboxItemAreaGradientDark
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color ToolboxItemAreaGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color ToolboxItemBorderColor
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color ToolboxItemCheckedBackColor
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color ToolboxItemHotTrackingAndCheckedBackColor
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color ToolboxItemHotTrackingBackColor
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
 		public virtual Color ButtonBackColor
 		{
 			get { return SystemColors.Control; }
@@ -935,246 +1175,6 @@ namespace Infragistics.Win
 		public virtual Color ToolbarGradientLight
 		{
 			get { return SystemColors.Control; }
-		}
-
-		public virtual Color ExplorerBarBorderColor
-		{
-			get { return SystemColors.ControlDark; }
-		}
-
-		public virtual Color OutlookNavPaneBorder
-		{
-			get { return SystemColors.ControlDark; }
-		}
-
-		public virtual Color OutlookNavPaneCollapsedGroupAreaBackColor
-		{
-			get { return SystemColors.Control; }
-		}
-
-		public virtual Color OutlookNavPaneCollapsedGroupAreaPressedBackColor
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color OutlookNavPaneCollapsedGroupAreaSelectedBackColor
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color OutlookNavPaneCurrentGroupHeaderForecolor
-		{
-			get { return SystemColors.ControlText; }
-		}
-
-		public virtual Color OutlookNavPaneCurrentGroupHeaderGradientDark
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color OutlookNavPaneCurrentGroupHeaderGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color OutlookNavPaneExpansionButtonForeColor
-		{
-			get { return SystemColors.ControlText; }
-		}
-
-		public virtual Color OutlookNavPaneExpansionButtonHotGradientDark
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color OutlookNavPaneExpansionButtonHotGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color OutlookNavPaneExpansionButtonPressedGradientDark
-		{
-			get { return SystemColors.ControlDark; }
-		}
-
-		public virtual Color OutlookNavPaneExpansionButtonPressedGradientLight
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color OutlookNavPaneGroupHeaderForecolor
-		{
-			get { return SystemColors.ControlText; }
-		}
-
-		public virtual Color OutlookNavPaneGroupHeaderGradientDark
-		{
-			get { return SystemColors.Control; }
-		}
-
-		public virtual Color OutlookNavPaneGroupHeaderGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color OutlookNavPaneHotGroupHeaderForecolor
-		{
-			get { return SystemColors.ControlText; }
-		}
-
-		public virtual Color OutlookNavPaneHotGroupHeaderGradientDark
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color OutlookNavPaneHotGroupHeaderGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color OutlookNavPaneHotOverflowButtonGradientDark
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color OutlookNavPaneHotOverflowButtonGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color OutlookNavPaneItemAreaBackcolor
-		{
-			get { return SystemColors.Window; }
-		}
-
-		public virtual Color OutlookNavPaneItemWithNoImageForeColor
-		{
-			get { return SystemColors.ControlText; }
-		}
-
-		public virtual Color OutlookNavPaneLabelItemGradientDark
-		{
-			get { return SystemColors.Control; }
-		}
-
-		public virtual Color OutlookNavPaneLabelItemGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color OutlookNavPaneOverflowButtonBackcolor
-		{
-			get { return SystemColors.Control; }
-		}
-
-		public virtual Color OutlookNavPanePressedGroupHeaderForecolor
-		{
-			get { return SystemColors.ControlText; }
-		}
-
-		public virtual Color OutlookNavPanePressedGroupHeaderGradientDark
-		{
-			get { return SystemColors.ControlDark; }
-		}
-
-		public virtual Color OutlookNavPanePressedGroupHeaderGradientLight
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color OutlookNavPanePressedOverflowButtonGradientDark
-		{
-			get { return SystemColors.ControlDark; }
-		}
-
-		public virtual Color OutlookNavPanePressedOverflowButtonGradientLight
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color OutlookNavPaneSelectedGroupHeaderForecolor
-		{
-			get { return SystemColors.ControlText; }
-		}
-
-		public virtual Color OutlookNavPaneSelectedGroupHeaderGradientDark
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color OutlookNavPaneSelectedGroupHeaderGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color OutlookNavPaneSelectedOverflowButtonGradientDark
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color OutlookNavPaneSelectedOverflowButtonGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color OutlookNavPaneSplitterDarkSquare
-		{
-			get { return SystemColors.ControlDark; }
-		}
-
-		public virtual Color OutlookNavPaneSplitterGradientDark
-		{
-			get { return SystemColors.Control; }
-		}
-
-		public virtual Color OutlookNavPaneSplitterGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color OutlookNavPaneSplitterLightSquare
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color ToolboxGroupHeaderBackColor
-		{
-			get { return SystemColors.Control; }
-		}
-
-		public virtual Color ToolboxGroupHeaderGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color ToolboxItemAreaGradientDark
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color ToolboxItemAreaGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color ToolboxItemBorderColor
-		{
-			get { return SystemColors.ControlDark; }
-		}
-
-		public virtual Color ToolboxItemCheckedBackColor
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color ToolboxItemHotTrackingAndCheckedBackColor
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color ToolboxItemHotTrackingBackColor
-		{
-			get { return SystemColors.ControlLight; }
 		}
 	}
 }

@@ -5,10 +5,10 @@ using System.Windows.Forms;
 namespace Infragistics.Win
 {
 	/// <summary>
-	/// The drop shadow of the drop down windows: the room it takes right of and below a window, and
-	/// the window that draws it there, owned by the form it shadows.
+	/// The drop shadow of the drop down windows: the room it takes right of and below a window, and the
+	/// half transparent windows that show it there.
 	/// </summary>
-	internal class ShadowManager : IDisposable
+	internal sealed class ShadowManager : IDisposable
 	{
 		/// <summary>
 		/// How far the shadow reaches beyond the window, in pixels.
@@ -16,19 +16,25 @@ namespace Infragistics.Win
 		internal const int ShadowDepth = 4;
 
 		private Form formToShadow;
-		private ShadowForm shadowForm;
+		private Rectangle bounds;
+		private readonly bool rightShadow;
+		private readonly bool bottomShadow;
+		private Form rightShadowForm;
+		private Form bottomShadowForm;
 
 		/// <summary>
-		/// Creates the shadow of the form; it shows once <see cref="Show"/> is called.
+		/// Creates the shadow of a form with the given bounds, right of and below them as asked.
 		/// </summary>
-		internal ShadowManager(Form formToShadow, Rectangle shadowRect, Rectangle exclusionRect, bool shadowRight, bool shadowBottom)
+		internal ShadowManager( Form formToShadow, Rectangle bounds, Rectangle parentRect, bool rightShadow, bool bottomShadow )
 		{
 			this.formToShadow = formToShadow;
-			this.shadowForm = new ShadowForm(shadowRight, shadowBottom);
+			this.bounds = bounds;
+			this.rightShadow = rightShadow;
+			this.bottomShadow = bottomShadow;
 		}
 
 		/// <summary>
-		/// The form the shadow belongs to.
+		/// Returns the form whose shadow this is.
 		/// </summary>
 		internal Form FormToShadow
 		{
@@ -36,21 +42,24 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// Shows the shadow right of and below the rectangle, in screen coordinates, leaving out the
-		/// excluded rectangle.
+		/// Shows the shadow beside the bounds given at creation.
 		/// </summary>
-		internal void Show(Rectangle shadowRect, Rectangle exclusionRect)
+		internal void Show()
 		{
-			if (null == this.shadowForm || this.shadowForm.IsDisposed)
-				return;
+			if ( this.rightShadow )
+				ShowShadowForm( ref this.rightShadowForm, new Rectangle( this.bounds.Right, this.bounds.Top + ShadowDepth, ShadowDepth, this.bounds.Height ) );
 
-			this.shadowForm.Place(shadowRect, exclusionRect);
+			if ( this.bottomShadow )
+				ShowShadowForm( ref this.bottomShadowForm, new Rectangle( this.bounds.Left + ShadowDepth, this.bounds.Bottom, this.bounds.Width - ShadowDepth, ShadowDepth ) );
+		}
 
-			if (null != this.formToShadow && !this.formToShadow.IsDisposed)
-				this.shadowForm.Owner = this.formToShadow;
-
-			if (!this.shadowForm.Visible)
-				this.shadowForm.Show();
+		/// <summary>
+		/// Shows the shadow beside new bounds (the form's bounds when it moved or was resized).
+		/// </summary>
+		internal void Show( Rectangle bounds, Rectangle parentRect )
+		{
+			this.bounds = bounds;
+			this.Show();
 		}
 
 		/// <summary>
@@ -58,68 +67,47 @@ namespace Infragistics.Win
 		/// </summary>
 		internal void Hide()
 		{
-			if (null != this.shadowForm && !this.shadowForm.IsDisposed)
-				this.shadowForm.Hide();
+			if ( this.rightShadowForm != null )
+				this.rightShadowForm.Hide();
+
+			if ( this.bottomShadowForm != null )
+				this.bottomShadowForm.Hide();
 		}
 
 		/// <summary>
-		/// Closes the shadow window.
+		/// Hides the shadow and releases its windows.
 		/// </summary>
 		public void Dispose()
 		{
-			if (null != this.shadowForm)
-			{
-				this.shadowForm.Dispose();
-				this.shadowForm = null;
-			}
+			if ( this.rightShadowForm != null )
+				this.rightShadowForm.Dispose();
 
+			if ( this.bottomShadowForm != null )
+				this.bottomShadowForm.Dispose();
+
+			this.rightShadowForm = null;
+			this.bottomShadowForm = null;
 			this.formToShadow = null;
 		}
 
-		/// <summary>
-		/// A borderless, half transparent window that never takes the focus, cut to the strips of
-		/// the shadow.
-		/// </summary>
-		private class ShadowForm : Form
+		private void ShowShadowForm( ref Form shadowForm, Rectangle rect )
 		{
-			private bool shadowRight;
-			private bool shadowBottom;
-
-			internal ShadowForm(bool shadowRight, bool shadowBottom)
+			if ( shadowForm == null )
 			{
-				this.shadowRight = shadowRight;
-				this.shadowBottom = shadowBottom;
-				this.FormBorderStyle = FormBorderStyle.None;
-				this.ShowInTaskbar = false;
-				this.StartPosition = FormStartPosition.Manual;
-				this.BackColor = Color.Black;
-				this.Opacity = 0.3;
+				shadowForm = new Form();
+				shadowForm.FormBorderStyle = FormBorderStyle.None;
+				shadowForm.ShowInTaskbar = false;
+				shadowForm.StartPosition = FormStartPosition.Manual;
+				shadowForm.BackColor = Color.Black;
+				shadowForm.Opacity = 0.25;
+				shadowForm.Enabled = false;
 			}
 
-			protected override bool ShowWithoutActivation
-			{
-				get { return true; }
-			}
+			shadowForm.Bounds = rect;
+			if ( this.formToShadow != null && this.formToShadow.TopMost )
+				shadowForm.TopMost = true;
 
-			internal void Place(Rectangle shadowRect, Rectangle exclusionRect)
-			{
-				Rectangle bounds = shadowRect;
-				bounds.Offset(ShadowDepth, ShadowDepth);
-
-				Region region = new Region(new Rectangle(Point.Empty, bounds.Size));
-				Rectangle excluded = exclusionRect;
-				excluded.Offset(-bounds.X, -bounds.Y);
-				region.Exclude(excluded);
-
-				if (!this.shadowRight)
-					region.Exclude(new Rectangle(bounds.Width - ShadowDepth, 0, ShadowDepth, bounds.Height));
-
-				if (!this.shadowBottom)
-					region.Exclude(new Rectangle(0, bounds.Height - ShadowDepth, bounds.Width, ShadowDepth));
-
-				this.Bounds = bounds;
-				this.Region = region;
-			}
+			shadowForm.Show();
 		}
 	}
 }

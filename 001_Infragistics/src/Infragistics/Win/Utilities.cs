@@ -580,43 +580,12 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The inheritance attribute of a component on a form derived in the designer, or null.
 		/// </summary>
-		internal static System.ComponentModel.InheritanceAttribute GetInheritanceAttribute( System.ComponentModel.IComponent component )
+		internal static InheritanceAttribute GetInheritanceAttribute( IComponent component )
 		{
 			if ( null == component )
 				return null;
 
-			return System.ComponentModel.TypeDescriptor.GetAttributes( component )[ typeof( System.ComponentModel.InheritanceAttribute ) ] as System.ComponentModel.InheritanceAttribute;
-		}
-
-		/// <summary>
-		/// The component of a form or user control with the name: the sited component of that name
-		/// in its container, else the field of that name the designer code stores it in; null when
-		/// there is none.
-		/// </summary>
-		internal static System.ComponentModel.Component FindContainedComponentByName( Control containerControl, string name )
-		{
-			if ( null == containerControl || string.IsNullOrEmpty( name ) )
-				return null;
-
-			System.ComponentModel.ISite site = containerControl.Site;
-
-			if ( null != site && null != site.Container )
-			{
-				System.ComponentModel.Component sited = site.Container.Components[ name ] as System.ComponentModel.Component;
-
-				if ( null != sited )
-					return sited;
-			}
-
-			for ( System.Type type = containerControl.GetType( ); null != type && type != typeof( Control ); type = type.BaseType )
-			{
-				System.Reflection.FieldInfo field = type.GetField( name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly );
-
-				if ( null != field )
-					return field.GetValue( containerControl ) as System.ComponentModel.Component;
-			}
-
-			return null;
+			return TypeDescriptor.GetAttributes( component )[ typeof( InheritanceAttribute ) ] as InheritanceAttribute;
 		}
 
 		internal static Pen CreatePen( Color color )
