@@ -27,6 +27,5 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 			this.Settings.Save();
 		}
-
 	}
 }
