@@ -577,6 +577,22 @@ namespace Infragistics.Win
 			return new SolidBrush( color );
 		}
 
+		/// <summary>
+		/// The inheritance attribute of a component on a form derived in the designer, or null.
+		/// </summary>
+		internal static InheritanceAttribute GetInheritanceAttribute( IComponent component )
+		{
+			if ( null == component )
+				return null;
+
+			return TypeDescriptor.GetAttributes( component )[ typeof( InheritanceAttribute ) ] as InheritanceAttribute;
+		}
+
+		internal static Pen CreatePen( Color color )
+		{
+			return CreatePen( color, 1f );
+		}
+
 		internal static Pen CreatePen( Color color, float width )
 		{
 			return new Pen( color, width );
