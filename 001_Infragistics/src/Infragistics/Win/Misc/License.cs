@@ -20,7 +20,7 @@ namespace Infragistics.Win.Misc
     [ToolboxBitmap(typeof(ControlBase), "ToolboxBitmaps.CLR2.UltraLabel.png")]
     [Designer("Infragistics.Win.Misc.Design.UltraLabelDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
     [LocalizedDescription("LD_UltraLabel")]
-    [Infragistics.Shared.LicensedComponent("UltraLabel")]
+    [Infragistics.Shared.LicensedProducts("UltraLabel")]
     [DefaultBindingProperty("Text")]
     public class UltraLabel : Infragistics.Win.Misc.AutoSizeControlBase, Infragistics.Shared.IUltraLicensedComponent
     {

@@ -4,7 +4,6 @@ using System.Collections;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Definitions;
 
-using Infragistics.Win.Printing;
 using Infragistics.Win.FormattedLinkLabel;
 using Infragistics.Win.Misc.UltraWinDesktopAlert; 
 using Infragistics.Win.Misc.UltraWinNavigationBar;

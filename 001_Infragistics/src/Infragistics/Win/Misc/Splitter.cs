@@ -297,7 +297,7 @@ namespace Infragistics.Win.Misc
         {
             if (this.ultraSplitterMessageFilter != null)
             {
-                Utilities.RemoveMessageFilter(this.ultraSplitterMessageFilter);
+                Infragistics.Win.Utilities.RemoveMessageFilter(this.ultraSplitterMessageFilter);
                 this.ultraSplitterMessageFilter = null;
             }
         }

@@ -11,7 +11,6 @@ using Infragistics.Win.FormattedLinkLabel;
 using Infragistics.Win.Layout;
 using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.UltraWinTabbedMdi;
 
 namespace Infragistics.Win.Misc
 {

@@ -190,7 +190,7 @@ namespace Infragistics.Win.Misc
         /// This defaults to the primary screen when the instance is built, not when it is shown, so
         /// a change to the primary screen afterwards is not picked up unless Reset runs again.
         /// </summary>
-        private Screen screen = Utilities.GetPrimaryScreen();
+        private Screen screen = Infragistics.Win.Utilities.GetPrimaryScreen();
         /// <summary>
         /// Returns or sets the screen that the desktop alert window should appear on.
         /// </summary>
@@ -416,7 +416,7 @@ namespace Infragistics.Win.Misc
             this.image = null;
             this.pinned = false;
             this.pinButtonVisible = false;
-            this.screen = Utilities.GetPrimaryScreen();
+            this.screen = Infragistics.Win.Utilities.GetPrimaryScreen();
             this.screenLocation = Point.Empty;
             this.screenPosition = ScreenPosition.Default;
             // Reset sets sound to an empty string, not to the constructor's null, so a reset

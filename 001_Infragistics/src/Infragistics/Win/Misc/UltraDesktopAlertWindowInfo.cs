@@ -53,7 +53,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Default screen; InitializeFrom overwrites it with the screen from the show arguments.
         /// </summary>
-        private Screen screen = Utilities.GetPrimaryScreen();
+        private Screen screen = Infragistics.Win.Utilities.GetPrimaryScreen();
         private ScreenPosition screenPosition;
         private Point screenLocation = Point.Empty;
         /// <summary>

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.AppStyling;
 using Infragistics.Shared;
+using Infragistics.Win.UltraWinToolbars;
 namespace Infragistics.Win.Misc
 {
     /// <summary>

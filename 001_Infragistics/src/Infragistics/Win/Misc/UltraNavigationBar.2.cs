@@ -23,10 +23,10 @@ namespace Infragistics.Win.Misc
 	[DefaultProperty("RootLocation")]
 	[DefaultEvent("SelectedLocationChanged")]
 	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
-	[ToolboxBitmap(typeof(Infragistics.Win.ControlBase), "ToolboxBitmaps.CLR2.UltraNavigationBar.png"),]
+	[ToolboxBitmap(typeof(Infragistics.Win.Misc.ControlBase), "ToolboxBitmaps.CLR2.UltraNavigationBar.png"),]
 	[Designer("Infragistics.Win.Misc.UltraWinNavigationBar.Design.UltraNavigationBarDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-	[Infragistics.Shared.ResDescription("UltraNavigationBar_ClassDescription")]
-	[Infragistics.Shared.Zuped("UltraNavigationBar")]
+	[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_ClassDescription")]
+	[Infragistics.Shared.LicensedProducts("UltraNavigationBar")]
 	public class UltraNavigationBar
 		: UltraControlBase, ISupportInitialize, IUltraLicensedComponent, ISubObjectOwner
 	{
@@ -113,7 +113,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when an action button is clicked.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_ActionButtonClicked")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_ActionButtonClicked")]
 		public event ActionButtonClickedHandler ActionButtonClicked
 		{
 			add 
@@ -130,7 +130,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when the location is entering in edit mode.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_EnteringEditMode")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_EnteringEditMode")]
 		public event EnteringEditModeHandler EnteringEditMode
 		{
 			add 
@@ -147,7 +147,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when the location has entered in edit mode.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_EnteredEditMode")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_EnteredEditMode")]
 		public event EnteredEditModeHandler EnteredEditMode
 		{
 			add 
@@ -164,7 +164,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when the location is about to exit edit mode.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_ExitingEditMode")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_ExitingEditMode")]
 		public event ExitingEditModeHandler ExitingEditMode
 		{
 			add 
@@ -181,7 +181,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when the location has exited edit mode.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_ExitedEditMode")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_ExitedEditMode")]
 		public event ExitedEditModeHandler ExitedEditMode
 		{
 			add 
@@ -198,7 +198,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when a location is being initialized.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_InitializeLocations")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_InitializeLocations")]
 		public event InitializeLocationsHandler InitializeLocations
 		{
 			add 
@@ -215,7 +215,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when the active location is about to be changed.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_ActiveLocationChanging")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_ActiveLocationChanging")]
 		public event ActiveLocationChangingHandler ActiveLocationChanging
 		{
 			add 
@@ -232,7 +232,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when the active location has changed.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_ActiveLocationChanged")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_ActiveLocationChanged")]
 		public event ActiveLocationChangedHandler ActiveLocationChanged
 		{
 			add 
@@ -249,7 +249,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when a location is about to be expanded.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_LocationExpanding")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_LocationExpanding")]
 		public event LocationExpandingHandler LocationExpanding
 		{
 			add 
@@ -266,7 +266,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when a location has been expanded.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_LocationExpanded")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_LocationExpanded")]
 		public event LocationExpandedHandler LocationExpanded
 		{
 			add 
@@ -283,7 +283,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when the selected location is about to be changed.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_SelectedLocationChanging")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_SelectedLocationChanging")]
 		public event SelectedLocationChangingHandler SelectedLocationChanging
 		{
 			add 
@@ -300,7 +300,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when the selected location has changed.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_SelectedLocationChanged")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_SelectedLocationChanged")]
 		public event SelectedLocationChangedHandler SelectedLocationChanged
 		{
 			add 
@@ -317,7 +317,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when there was an error in parsing a path from the <see cref="FromFullPath(string)"/> method or the <see cref="NavigateTo(string,bool)"/> method.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_NavigationPathParseError")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_NavigationPathParseError")]
 		public event NavigationPathParseErrorHandler NavigationPathParseError
 		{
 			add 
@@ -334,7 +334,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when a location has been collapsed.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_LocationCollapsed")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_LocationCollapsed")]
 		public event LocationCollapsedHandler LocationCollapsed
 		{
 			add 
@@ -351,7 +351,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Occurs when a location is about to display its tooltip text.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_LocationToolTipDisplaying")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_LocationToolTipDisplaying")]
 		public event LocationToolTipDisplayingHandler LocationToolTipDisplaying
 		{
 			add 
@@ -369,7 +369,7 @@ namespace Infragistics.Win.Misc
 		/// Occurs when an action button is about to display its 
 		/// tooltip text.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_ActionButtonToolTipDisplaying")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_ActionButtonToolTipDisplaying")]
 		public event ActionButtonToolTipDisplayingHandler ActionButtonToolTipDisplaying
 		{
 			add 
@@ -387,7 +387,7 @@ namespace Infragistics.Win.Misc
 		/// Occurs when the Previous Locations dropdown button is about to display its
 		/// tooltip text.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_E_PreviousLocationsDropDownButtonToolTipDisplaying")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_E_PreviousLocationsDropDownButtonToolTipDisplaying")]
 		public event ToolTipDisplayingHandler PreviousLocationsDropDownButtonToolTipDisplaying
 		{
 			add 
@@ -411,7 +411,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Returns the action buttons collection.
 		/// </summary>
-		[ Infragistics.Shared.ResDescription( "UltraNavigationBar_P_ActionButtons" ) ]
+		[ Infragistics.Shared.MiscLocalizedDescription( "UltraNavigationBar_P_ActionButtons" ) ]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public NavigationBarActionButtonsCollection ActionButtons
 		{
@@ -459,8 +459,8 @@ namespace Infragistics.Win.Misc
 		/// Provides access to settings for the action buttons
 		/// within this navigation bar.
 		/// </summary>
-		[ Infragistics.Shared.ResDescription("UltraNavigationBar_P_ActionButtonSettings") ]
-		[ Infragistics.Shared.ResCategory("LC_Behavior")]
+		[ Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_ActionButtonSettings") ]
+		[ Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public UltraNavigationBarActionButtonSettings ActionButtonSettings
 		{
@@ -512,8 +512,8 @@ namespace Infragistics.Win.Misc
 		/// Custom appearance settings for this navigation bar
 		/// and the various elements it contains
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_P_Appearances")]
-		[Infragistics.Shared.ResCategory("LC_Appearance")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_Appearances")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Appearance")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public AppearancesCollection Appearances
 		{
@@ -554,8 +554,8 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Custom appearance settings for the elements that comprise this navigation bar.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_P_Appearance")]
-		[Infragistics.Shared.ResCategory("LC_Appearance")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_Appearance")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Appearance")]
 		public AppearanceBase Appearance
 		{
 			get
@@ -610,8 +610,8 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Specifies whether the control automatically adjusts the height of its display area based on the height of the rows of locations within it.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_P_AutoSize")]
-		[Infragistics.Shared.ResCategory("LC_Behavior")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_AutoSize")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		[Browsable(true)]
 		[DefaultValue(true)]
@@ -738,8 +738,8 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Returns the appearance in edit mode.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_P_EditModeAppearance")]
-		[Infragistics.Shared.ResCategory("LC_Appearance")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_EditModeAppearance")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Appearance")]
 		public AppearanceBase EditModeAppearance
 		{
 			get
@@ -792,8 +792,8 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Custom appearance settings for the appearance used to show hot tracking text.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_P_HotTrackAppearance")]
-		[Infragistics.Shared.ResCategory("LC_Appearance")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_HotTrackAppearance")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Appearance")]
 		public AppearanceBase HotTrackAppearance
 		{
 			get
@@ -986,8 +986,8 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Specifies whether focus rect should be displayed for locations.
 		/// </summary>
-		[ Infragistics.Shared.ResDescription("UltraNavigationBar_P_DrawsFocusRect") ]
-		[ Infragistics.Shared.ResCategory("LC_Behavior")]
+		[ Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_DrawsFocusRect") ]
+		[ Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
 		public DefaultableBoolean DrawsFocusRect
 		{
 			get
@@ -1096,8 +1096,8 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Returns or sets the image size to use for every location.
 		/// </summary>
-		[ Infragistics.Shared.ResDescription("UltraNavigationBar_P_ImageSize") ]
-		[ Infragistics.Shared.ResCategory("LC_Behavior")]
+		[ Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_ImageSize") ]
+		[ Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
 		public Size ImageSize
 		{
 			get
@@ -1154,8 +1154,8 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// The character string that is expected between items in a path.
 		/// </summary>
-		[ Infragistics.Shared.ResDescription("UltraNavigationBar_P_PathSeparator") ]
-		[ Infragistics.Shared.ResCategory("LC_Behavior")]
+		[ Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_PathSeparator") ]
+		[ Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
 		public string PathSeparator
 		{
 			get
@@ -1218,8 +1218,8 @@ namespace Infragistics.Win.Misc
 		/// Provides access to settings for all of the locations
 		/// within this navigation bar.
 		/// </summary>
-		[ Infragistics.Shared.ResDescription("UltraNavigationBar_P_LocationSettings") ]
-		[ Infragistics.Shared.ResCategory("LC_Behavior")]
+		[ Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_LocationSettings") ]
+		[ Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public UltraNavigationBarLocationSettings LocationSettings
 		{
@@ -1330,8 +1330,8 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Provides programmatic access to a number of UI attributes on a per-element basis.
 		/// </summary>
-		[ Infragistics.Shared.ResDescription("UltraNavigationBar_P_PreviousLocationsSettings") ]
-		[ Infragistics.Shared.ResCategory("LC_PreviousLocations")]
+		[ Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_PreviousLocationsSettings") ]
+		[ Infragistics.Shared.MiscLocalizedCategory("LC_PreviousLocations")]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Content ) ]
 		public UltraNavigationBarPreviousLocationsSettings PreviousLocationsSettings
 		{
@@ -1425,8 +1425,8 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Specifies whether the Image is visible on the selected location.
 		/// </summary>
-		[ Infragistics.Shared.ResDescription("UltraNavigationBar_P_SelectedLocationImageVisible") ]
-		[ Infragistics.Shared.ResCategory("LC_Behavior")]
+		[ Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_SelectedLocationImageVisible") ]
+		[ Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
 		public DefaultableBoolean SelectedLocationImageVisible
 		{
 			get
@@ -1490,8 +1490,8 @@ namespace Infragistics.Win.Misc
 		/// collection of navigation elements that contains a text description 
 		/// and an image.
 		/// </summary>
-		[Infragistics.Shared.ResDescription("UltraNavigationBar_P_RootLocation")]
-		[Infragistics.Shared.ResCategory("LC_Behavior")]
+		[Infragistics.Shared.MiscLocalizedDescription("UltraNavigationBar_P_RootLocation")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public UltraNavigationBarRootLocation RootLocation
 		{
@@ -3642,8 +3642,8 @@ namespace Infragistics.Win.Misc
 		/// (for internal use only)
 		/// </summary>		
 		[DesignOnly(true)]
-		[ Infragistics.Shared.ResDescription( "LD_UltraNavigationBar_About" ) ]
-		[ Infragistics.Shared.ResCategory( "LC_Design" ) ]		
+		[ Infragistics.Shared.MiscLocalizedDescription( "LD_UltraNavigationBar_About" ) ]
+		[ Infragistics.Shared.MiscLocalizedCategory( "LC_Design" ) ]		
 		[ EditorBrowsable( EditorBrowsableState.Never) ]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[ParenthesizePropertyName(true)]

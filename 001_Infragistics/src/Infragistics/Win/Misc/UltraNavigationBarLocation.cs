@@ -18,7 +18,7 @@ namespace Infragistics.Win.Misc
     /// </summary>
     [Serializable]
     [TypeConverter(typeof(UltraNavigationBarLocation.UltraNavigationBarLocationTypeConverter))]
-    [AppStylistDescription("UltraNavigationBarLocation_ClassDescription")]
+    [MiscLocalizedDescription("UltraNavigationBarLocation_ClassDescription")]
     public class UltraNavigationBarLocation : KeyedSubObjectBase, ISerializable, ISubObjectOwner
     {
 
@@ -234,7 +234,7 @@ namespace Infragistics.Win.Misc
         /// 
         /// <para class="body">Changing the <b>DisplayText</b> of a <see cref="UltraNavigationBarLocation"/> will not change the FullPath of that <see cref="UltraNavigationBarLocation"/>.</para>
         /// </remarks>
-        [AppStylistDescription("UltraNavigationBarLocation_P_DisplayText")]
+        [MiscLocalizedDescription("UltraNavigationBarLocation_P_DisplayText")]
         [AppStylistCategory(AppStylistCategory.LC_Behavior)]
         public string DisplayText
         {
@@ -375,7 +375,7 @@ namespace Infragistics.Win.Misc
         /// <remarks>
         /// <para class="body">This property, combined with the <see cref="UltraNavigationBar.PathSeparator"/> property, determines how an <see cref="UltraNavigationBarLocation"/> is represented at runtime.</para>
         /// </remarks>
-        [AppStylistDescription("UltraNavigationBarLocation_P_IncludeTextInFullPath")]
+        [MiscLocalizedDescription("UltraNavigationBarLocation_P_IncludeTextInFullPath")]
         [AppStylistCategory(AppStylistCategory.LC_Behavior)]
         public bool IncludeTextInFullPath
         {
@@ -726,7 +726,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Gets or sets the settings to apply to this <see cref="UltraNavigationBarLocation"/>.
         /// </summary>
-        [AppStylistDescription("UltraNavigationBarLocation_P_Settings")]
+        [MiscLocalizedDescription("UltraNavigationBarLocation_P_Settings")]
         [AppStylistCategory(AppStylistCategory.LC_Behavior)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public UltraNavigationBarLocationSettings Settings
@@ -782,7 +782,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Gets or sets the text associated with this location.
         /// </summary>
-        [AppStylistDescription("UltraNavigationBarLocation_P_Text")]
+        [MiscLocalizedDescription("UltraNavigationBarLocation_P_Text")]
         [AppStylistCategory(AppStylistCategory.LC_Behavior)]
         public string Text
         {
@@ -941,7 +941,7 @@ namespace Infragistics.Win.Misc
         /// <remarks>
         /// The <see cref="ToolTipText"/> property determines the tool tip displayed when the mouse hovers over this location.
         /// </remarks>
-        [AppStylistDescription("UltraNavigationBarLocation_P_ToolTipText")]
+        [MiscLocalizedDescription("UltraNavigationBarLocation_P_ToolTipText")]
         [AppStylistCategory(AppStylistCategory.LC_Behavior)]
         public string ToolTipText
         {
@@ -986,7 +986,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Gets or sets a value indicating whether this location will be visible in the <see cref="UltraNavigationBar"/> display area.
         /// </summary>
-        [AppStylistDescription("UltraNavigationBarLocation_P_Visible")]
+        [MiscLocalizedDescription("UltraNavigationBarLocation_P_Visible")]
         [AppStylistCategory(AppStylistCategory.LC_Behavior)]
         public virtual bool Visible
         {

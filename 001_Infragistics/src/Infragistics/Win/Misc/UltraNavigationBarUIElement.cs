@@ -13,7 +13,7 @@ namespace Infragistics.Win.Misc
     using Infragistics.Win.Layout;
     using Infragistics.Win.AppStyling;
     using Infragistics.Win.Misc;
-    using Infragistics.Win.UltraWinNavigationBar;
+    using Infragistics.Win.Misc.UltraWinNavigationBar;
     using System.Runtime.Serialization.Formatters.Soap;
     using Infragistics.Shared.Serialization;
 

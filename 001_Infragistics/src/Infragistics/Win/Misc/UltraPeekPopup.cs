@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
 using Infragistics.Win;
+using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.Misc.PeekPopup.Internal;
 using Infragistics.Win.Peek;
@@ -30,7 +31,7 @@ namespace Infragistics.Win.Misc
     /// </remarks>
     /// <seealso cref="UltraPeekPopup.AutoHideDelay"/>      
     [ToolboxBitmap(typeof(ControlBase), "ToolboxBitmaps.CLR2.UltraPeekPopup.png")]
-    [InfragisticsFeature("UltraPeekPopup")]
+    [InfragisticsFeature(FeatureName = "UltraPeekPopup")]
     [LicenseProvider(typeof(UltraLicenseProvider))]
     [DefaultEvent("Opening")]
     [DefaultProperty("Content")]

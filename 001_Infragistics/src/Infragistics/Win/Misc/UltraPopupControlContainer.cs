@@ -10,6 +10,7 @@ using System.Reflection;
 using Infragistics.Shared;
 using Infragistics.Win.Misc;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinToolbars;
 
 namespace Infragistics.Win.Misc
 {

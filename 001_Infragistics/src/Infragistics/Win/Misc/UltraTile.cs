@@ -387,7 +387,7 @@ namespace Infragistics.Win.Misc {
         public UltraTile()
         {
             // The license is validated before any style or state is set up.
-            this.license = Infragistics.Win.Utilities.ValidateLicense( typeof( UltraTile ), this );
+            this.license = Infragistics.Win.Misc.Utilities.ValidateLicense( typeof( UltraTile ), this );
 
             // If the tile doesn't fill the whole width or height, then it was scrolling
             // around by itself.
@@ -1477,8 +1477,8 @@ namespace Infragistics.Win.Misc {
         /// <summary>
         /// Provides notification of a property change.
         /// </summary>
-        /// <param name="e">A <see cref="Infragistics.Shared.PropertyChangedEventArgs"/> that contains information about the property change.</param>
-        protected override void OnPropertyChanged(Infragistics.Shared.PropertyChangedEventArgs e)
+        /// <param name="e">A <see cref="Infragistics.Win.PropertyChangedEventArgs"/> that contains information about the property change.</param>
+        protected override void OnPropertyChanged(Infragistics.Win.PropertyChangedEventArgs e)
         {
 			if ( e.ChangeInfo.PropId is TilePanelPropertyIds )
 			{

@@ -21,7 +21,7 @@ namespace Infragistics.Win.Misc
 	[ToolboxItem( true )]
 	[DefaultProperty( "NotificationSettings" )]
 	[DefaultEvent("ValidationError")]
-	[Infragistics.Shared.LicensedProduct( "UltraValidator" )]
+	[Infragistics.Shared.LicensedProducts( "UltraValidator" )]
 	[LicenseProvider( typeof( UltraLicenseProvider ) )]
 	[Infragistics.Shared.LocalizedDescription( "UltraValidator_Class_Description" )]   
 	[ProvideProperty( "ValidationSettings", typeof( Control ) )]

@@ -24,6 +24,18 @@ namespace Infragistics.Win.Misc
 
 		#endregion //Constructor (made private for a static class)
 
+		#region IsFlagSet
+
+		/// <summary>
+		/// Whether every bit of the flag is set in the value.
+		/// </summary>
+		internal static bool IsFlagSet( long value, long flag )
+		{
+			return ( value & flag ) == flag;
+		}
+
+		#endregion //IsFlagSet
+
 		#region License Methods
 
 		internal static Infragistics.Shared.UltraLicense ValidateLicense(Type type, object instance)
@@ -68,7 +80,7 @@ namespace Infragistics.Win.Misc
 			if ( null == propChangeInfo )
 				return false;
 
-			if ( propChangeInfo.PropId is Infragistics.Win.Misc.FontDataPropIds )
+			if ( propChangeInfo.PropId is Infragistics.Win.FontDataPropIds )
 				return true;
 
 			// this is what makes the UltraControlContainer so complicated 

@@ -9,7 +9,7 @@ namespace Infragistics.Win.Misc
 
     using Infragistics.Win;
     using Infragistics.Win.Misc;
-    using Infragistics.Win.UltraWinNavigationBar;
+    using Infragistics.Win.Misc.UltraWinNavigationBar;
     using Infragistics.Shared;
 
     #endregion // Using directives

@@ -199,8 +199,8 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Returns or sets a value indicating whether the validation group is enabled.
         /// </summary>
-        [Infragistics.Shared.SRCategory("LC_Misc")]
-        [Infragistics.Shared.SRDescription("ValidationGroup_P_Enabled")]
+        [Infragistics.Shared.MiscLocalizedCategory("LC_Misc")]
+        [Infragistics.Shared.MiscLocalizedDescription("ValidationGroup_P_Enabled")]
         public bool Enabled
         {
             get
@@ -239,8 +239,8 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Returns or sets the key of the instance of the ValidationGroup class instance.
         /// </summary>
-        [SRCategory("LC_Misc")]
-        [SRDescription("ValidationGroup_P_Key")]      
+        [MiscLocalizedCategory("LC_Misc")]
+        [MiscLocalizedDescription("ValidationGroup_P_Key")]      
 		public override string Key
 		{
             get

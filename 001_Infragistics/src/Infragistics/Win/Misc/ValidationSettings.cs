@@ -82,7 +82,7 @@ namespace Infragistics.Win.Misc
 
 		[ Infragistics.Shared.LocalizedDescription("ValidationSettings_P_Condition"),
 			Infragistics.Shared.LocalizedCategory("LC_ValidatorValidationCriteria"),
-			TypeConverter( typeof(Infragistics.Win.Misc.IConditionTypeConverter) ),
+			TypeConverter( typeof(Infragistics.Win.IConditionTypeConverter) ),
 			Editor( typeof(Infragistics.Win.Design.IConditionUITypeEditor), typeof(UITypeEditor) )
 		]
 		public ICondition Condition

@@ -13,8 +13,6 @@ using Infragistics.Shared;
 using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win;
 using Infragistics.Win.Design;
-using Infragistics.Win.Design.Collections;
-using Infragistics.Win.UltraWinTabControl.Design;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 

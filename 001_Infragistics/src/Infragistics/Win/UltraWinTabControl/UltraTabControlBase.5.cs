@@ -2,11 +2,8 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinTabControlHelpers;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.Printing;
 using Infragistics.Win.Layout;
-using Infragistics.Shared.Localization;
 
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolTip;

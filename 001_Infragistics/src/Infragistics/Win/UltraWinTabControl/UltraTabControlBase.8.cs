@@ -22,8 +22,6 @@ using Infragistics.Win;
 using Infragistics.Win.Design;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.Touch;
-using Infragistics.Win.UltraWinTabControl.AutoLayoutManager;
-using Infragistics.Win.UltraWinTabControl.Serialization;
 using Infragistics.Win.UltraWinTabs;
 
 #endregion

@@ -14,7 +14,6 @@ using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Win.IGControls;
 using Infragistics.Win.Misc;
 using Infragistics.Win.Notifications;
-using Infragistics.Win.Transitions;
 using Infragistics.Win.UltraWinTabs;
 
 using ImageList = System.Windows.Forms.ImageList;
@@ -1198,7 +1197,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		/// Adapts the control's properties to the ITabProvider interface used by the shared tab
 		/// engine. It holds no state of its own beyond the control reference.
 		/// </summary>
-		private class TabControlTabProvider : ITabProvider
+		private partial class TabControlTabProvider : ITabProvider
 		{
 			#region Member Variables
 

@@ -20,8 +20,6 @@ namespace Infragistics.Win.UltraWinTabControl
     /// A control that displays pages where each page is associated with a tab.
     /// </summary>
     [Designer("Infragistics.Win.UltraWinTabControl.Design.UltraTabControlBaseDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-    [DefaultProperty("Tabs")]
-    [DefaultEvent("SelectedTabChanged")]
     [DesignerSerializer("Infragistics.Win.UltraWinTabControl.TabControlCodeDomSerializer, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
     public abstract partial class UltraTabControlBase
         : UltraControlBase, IImageListProvider, ISupportInitialize

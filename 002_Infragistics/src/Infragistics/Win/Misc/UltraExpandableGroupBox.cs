@@ -1890,7 +1890,7 @@ namespace Infragistics.Win.Misc
         /// Called when the control handles the PropertyChanged event.
         /// </summary>
         /// <param name="e">Event args.</param>
-        protected override void OnPropertyChanged(Infragistics.Shared.PropertyChangedEventArgs e)
+        protected override void OnPropertyChanged(Infragistics.Win.PropertyChangedEventArgs e)
         {
             if (e.ChangeInfo.PropId is GroupBoxPropertyIds)
             {

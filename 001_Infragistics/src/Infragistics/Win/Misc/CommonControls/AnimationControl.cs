@@ -19,9 +19,9 @@ namespace Infragistics.Win.Misc.CommonControls
 	[ToolboxBitmap(typeof(ControlBase), "ToolboxBitmaps.CLR2.AnimationControl.png")]
 	[DefaultProperty("FileName")]
 	[DefaultEvent("StateChanged")]
-	[Infragistics.Shared.ResDisplayName("AnimationControl")]
+	[LocalizedDesignerName("AnimationControl")]
 	[Designer("Infragistics.Win.Misc.CommonControls.Design.AnimationControlDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
-	[Infragistics.Shared.ResDescription("LD_AnimationControl")]
+	[Infragistics.Shared.MiscLocalizedDescription("LD_AnimationControl")]
 	public class AnimationControl : CommonControlBase, Infragistics.Shared.IUltraLicensedComponent
 	{
 
@@ -79,7 +79,7 @@ namespace Infragistics.Win.Misc.CommonControls
 		{
 			// Validates whether the user has the right license to use the control
 			// if not throws an Exception
-			this.license = Infragistics.Win.Misc.CommonControls.Utilities.ValidateLicense(typeof(AnimationControl), this);
+			this.license = Infragistics.Win.Misc.Utilities.ValidateLicense(typeof(AnimationControl), this);
 
 			// The control cannot be selected, so it never takes focus.
 			this.SetStyle(ControlStyles.Selectable, false);
@@ -475,8 +475,8 @@ namespace Infragistics.Win.Misc.CommonControls
 		/// </summary>
 		[Editor("Infragistics.Win.Misc.CommonControls.Design.AVIFileEditor, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		[DefaultValue("")]
-		[Infragistics.Shared.ResCategory("LC_Behavior")]
-		[Infragistics.Shared.ResDescription("LD_AnimationControl_P_FileName")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
+		[Infragistics.Shared.MiscLocalizedDescription("LD_AnimationControl_P_FileName")]
 		public string FileName
 		{
 			get
@@ -519,8 +519,8 @@ namespace Infragistics.Win.Misc.CommonControls
 		/// AutoPlay
 		/// </summary>
 		[DefaultValue(false)]
-		[Infragistics.Shared.ResCategory("LC_Behavior")]
-		[Infragistics.Shared.ResDescription("LD_AnimationControl_P_AutoPlay")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
+		[Infragistics.Shared.MiscLocalizedDescription("LD_AnimationControl_P_AutoPlay")]
 		public bool AutoPlay
 		{
 			get
@@ -547,8 +547,8 @@ namespace Infragistics.Win.Misc.CommonControls
 		/// AutoCenter
 		/// </summary>
 		[DefaultValue(false)]
-		[Infragistics.Shared.ResCategory("LC_Appearance")]
-		[Infragistics.Shared.ResDescription("LD_AnimationControl_P_AutoCenter")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Appearance")]
+		[Infragistics.Shared.MiscLocalizedDescription("LD_AnimationControl_P_AutoCenter")]
 		public bool AutoCenter 
 		{
 			get
@@ -575,8 +575,8 @@ namespace Infragistics.Win.Misc.CommonControls
 		/// UseTimer
 		/// </summary>
 		[DefaultValue(false)]
-		[Infragistics.Shared.ResCategory("LC_Behavior")]
-		[Infragistics.Shared.ResDescription("LD_AnimationControl_P_UseTimer")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
+		[Infragistics.Shared.MiscLocalizedDescription("LD_AnimationControl_P_UseTimer")]
 		public bool UseTimer 
 		{
 			get
@@ -603,8 +603,8 @@ namespace Infragistics.Win.Misc.CommonControls
 		/// Transparent
 		/// </summary>
 		[DefaultValue(true)]
-		[Infragistics.Shared.ResCategory("LC_Behavior")]
-		[Infragistics.Shared.ResDescription("LD_AnimationControl_P_Transparent")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Behavior")]
+		[Infragistics.Shared.MiscLocalizedDescription("LD_AnimationControl_P_Transparent")]
 		public bool Transparent
 		{
 			get
@@ -627,9 +627,9 @@ namespace Infragistics.Win.Misc.CommonControls
 
 		#region BorderStyle
 
-		[Infragistics.Shared.ResCategory("LC_Appearance")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Appearance")]
 		[DefaultValue(AnimationControl.BorderStyleDefault)]
-		[Infragistics.Shared.ResDescription("LD_AnimationControl_P_BorderStyle")]
+		[Infragistics.Shared.MiscLocalizedDescription("LD_AnimationControl_P_BorderStyle")]
 		public BorderStyle BorderStyle
 		{
 			get
@@ -666,8 +666,8 @@ namespace Infragistics.Win.Misc.CommonControls
 		#region AnimationSource
 
 		[DefaultValue(AnimationControl.AnimationSourceDefault)]
-		[Infragistics.Shared.ResCategory("LC_Appearance")]
-		[Infragistics.Shared.ResDescription("LD_AnimationControl_P_AnimationSource")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Appearance")]
+		[Infragistics.Shared.MiscLocalizedDescription("LD_AnimationControl_P_AnimationSource")]
 		public AnimationType AnimationSource
 		{
 			get
@@ -1017,8 +1017,8 @@ namespace Infragistics.Win.Misc.CommonControls
 		/// <summary>
 		/// StateChanged Event. Indicates that the starting or stopping of the animation.
 		/// </summary>
-		[Infragistics.Shared.ResCategory("LC_Property Changed")]
-		[Infragistics.Shared.ResDescription("LD_AnimationControl_E_StateChanged")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Property Changed")]
+		[Infragistics.Shared.MiscLocalizedDescription("LD_AnimationControl_E_StateChanged")]
 		public event EventHandler StateChanged
 		{
 			add
@@ -1067,8 +1067,8 @@ namespace Infragistics.Win.Misc.CommonControls
 		/// <summary>
 		/// Returns/sets information about the control. To get design time UI associated with the <b>About</b> property, choose the down arrow in the <b>Value</b> column of the Properties window in Visual Studio .NET.
 		/// </summary>
-		[Infragistics.Shared.ResCategory("LC_Design")]
-		[Infragistics.Shared.ResDescription("LD_AnimationControl_P_About")]
+		[Infragistics.Shared.MiscLocalizedCategory("LC_Design")]
+		[Infragistics.Shared.MiscLocalizedDescription("LD_AnimationControl_P_About")]
 		[DesignOnly(true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

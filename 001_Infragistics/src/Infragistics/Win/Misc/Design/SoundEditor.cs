@@ -24,10 +24,10 @@ namespace Infragistics.Win.Misc.Design
 		private bool removeSound;
 
 		private System.ComponentModel.IContainer components;
-		private GroupBox grpSystemSounds;
+		private System.Windows.Forms.GroupBox grpSystemSounds;
 		private CheckBox chkUseSystemSounds;
 		private ComboBox cboSystemSounds;
-		private GroupBox grpFileOrURL;
+		private System.Windows.Forms.GroupBox grpFileOrURL;
 		private TextBox txtFileOrURL;
 		private CheckBox chkUseFileOrURL;
 		private Button cmdPlay;
@@ -382,10 +382,10 @@ namespace Infragistics.Win.Misc.Design
 
 		private void InitializeComponent()
 		{
-			this.grpSystemSounds = new GroupBox();
+			this.grpSystemSounds = new System.Windows.Forms.GroupBox();
 			this.cboSystemSounds = new ComboBox();
 			this.chkUseSystemSounds = new CheckBox();
-			this.grpFileOrURL = new GroupBox();
+			this.grpFileOrURL = new System.Windows.Forms.GroupBox();
 			this.cmdBrowse = new Button();
 			this.txtFileOrURL = new TextBox();
 			this.chkUseFileOrURL = new CheckBox();

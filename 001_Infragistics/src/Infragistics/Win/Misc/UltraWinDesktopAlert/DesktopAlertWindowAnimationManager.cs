@@ -8,7 +8,6 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
 	using Statics = System.Windows.Forms.Control;
     using Infragistics.Win.Misc;
-    using Infragistics.Win.Misc.Internal;
     using Infragistics.Win.Misc.UltraWinDesktopAlert;
 
     /// <summary>

@@ -31,7 +31,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 ScreenPosition screenPosition, Size windowSize)
             {
                 return DesktopAlertWindowLocationManager.GetScreenLocation(windowInfo, screenPosition,
-                    windowSize, Utilities.GetPrimaryScreen());
+                    windowSize, Infragistics.Win.Utilities.GetPrimaryScreen());
             }
 
             /// <summary>
@@ -45,7 +45,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 ScreenPosition screenPosition, Size windowSize, Screen screen)
             {
                 // A null screen falls back to the primary screen.
-                screen = screen ?? Utilities.GetPrimaryScreen();
+                screen = screen ?? Infragistics.Win.Utilities.GetPrimaryScreen();
                 Rectangle workingArea = screen.WorkingArea;
 				Point screenLocation = Point.Empty;
 

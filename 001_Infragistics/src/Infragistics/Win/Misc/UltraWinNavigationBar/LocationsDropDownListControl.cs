@@ -7,7 +7,6 @@ using System.Drawing;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.UltraWinToolTip;
-using Infragistics.Win.Misc.DropDownManager;
 using Infragistics.Shared.Serialization;
 
 namespace Infragistics.Win.Misc.UltraWinNavigationBar

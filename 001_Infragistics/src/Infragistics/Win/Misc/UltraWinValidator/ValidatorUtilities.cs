@@ -12,11 +12,9 @@ using System.Collections.Generic;
 using Infragistics.Shared;
 using Infragistics.Win.Design;
 using System.Drawing.Design;
-using Infragistics.Win.Editors;
 using System.ComponentModel.Design;
 using System.Diagnostics;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.Misc.Design.SoundEditor;
 
 using Debug = System.Diagnostics.Debug;
 using DialogResult = System.Windows.Forms.DialogResult;
