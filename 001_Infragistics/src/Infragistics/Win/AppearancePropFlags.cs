@@ -9,6 +9,7 @@ namespace Infragistics.Win
 	public enum AppearancePropFlags : long
 	{
 		None = 0,
+		Empty = None,
 		BackColor = 1L<<0,
 		BackColor2 = 1L<<1,
 		BackColorDisabled = 1L<<2,

@@ -31,6 +31,14 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>The size the image takes.</summary>
+		/// <summary>
+		/// Sets the image the element draws.
+		/// </summary>
+		protected void InitImageElement(Image image)
+		{
+			this.Image = image;
+		}
+
 		public Size ScaledImageSize
 		{
 			get { return this.ImageRect.Size; }

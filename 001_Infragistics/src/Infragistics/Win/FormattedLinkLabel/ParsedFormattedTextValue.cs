@@ -221,6 +221,97 @@ namespace Infragistics.Win.FormattedLinkLabel
             return this.GetText(false);
         }
 
+        /// <summary>
+        /// Whether the value is one link: it holds one anchor and all of its text is in it.
+        /// </summary>
+        public bool IsLink
+        {
+            get
+            {
+                int anchors = 0;
+                foreach (NodeBase node in new NodeBase.NodeEnumerable(this.rootNode, false))
+                {
+                    if (node is NodeAnchor)
+                        anchors++;
+                    else if (node is NodeText && !IsInAnchor(node))
+                        return false;
+                }
+
+                return anchors == 1;
+            }
+        }
+
+        /// <summary>
+        /// Whether the value holds a link.
+        /// </summary>
+        public bool ContainsLink
+        {
+            get
+            {
+                foreach (NodeBase node in new NodeBase.NodeEnumerable(this.rootNode, false))
+                {
+                    if (node is NodeAnchor)
+                        return true;
+                }
+
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Measures the value as the control shows it with the given appearance, wrapped at the constraining
+        /// width when it is constrained (True), else on unwrapped lines.
+        /// </summary>
+        public Size CalcSize(Control control, ref AppearanceData appearance, int constrainingWidth, DefaultableBoolean constrained)
+        {
+            Graphics graphics = DrawUtility.GetCachedGraphics(control);
+            try
+            {
+                AppearanceOwner owner = new AppearanceOwner(control, appearance);
+                return this.rootNode.CalcSize(owner, graphics, constrained == DefaultableBoolean.True ? constrainingWidth : int.MaxValue);
+            }
+            finally
+            {
+                DrawUtility.ReleaseCachedGraphics(graphics);
+            }
+        }
+
+        private static bool IsInAnchor(NodeBase node)
+        {
+            for (NodeBase parent = node.Parent; parent != null; parent = parent.Parent)
+            {
+                if (parent is NodeAnchor)
+                    return true;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// The owner a value is measured for: the control's font and the given appearance.
+        /// </summary>
+        private class AppearanceOwner : LinkLabelOwnerAdapter
+        {
+            private readonly Control control;
+            private AppearanceData appearance;
+
+            internal AppearanceOwner(Control control, AppearanceData appearance)
+            {
+                this.control = control;
+                this.appearance = appearance;
+            }
+
+            public override void ResolveAppearance(ref AppearanceData appData, ref ResolveAppearanceContext info)
+            {
+                AppearanceData.MergeAppearance(ref appData, this.appearance, ref info.flags);
+            }
+
+            public override Font BaseFont
+            {
+                get { return this.control != null ? this.control.Font : Control.DefaultFont; }
+            }
+        }
+
         #endregion Methods
     }
 }

@@ -369,7 +369,7 @@ namespace Infragistics.Win.Misc
 		{
 			get
 			{
-				return Shared.ax.GetString("ActionButtonUIElementAccessibleObject_DisplayName");
+				return Shared.MiscResourceLoader.GetString("ActionButtonUIElementAccessibleObject_DisplayName");
 			}
 		}
 
@@ -392,7 +392,7 @@ namespace Infragistics.Win.Misc
 		{
 			get
 			{
-				return Shared.ax.GetString("ActionButtonUIElementAccessibleObject_Description");
+				return Shared.MiscResourceLoader.GetString("ActionButtonUIElementAccessibleObject_Description");
 			}
 		}
 
@@ -400,7 +400,7 @@ namespace Infragistics.Win.Misc
 		{
 			get
 			{
-				return Shared.ax.GetString("NavigationBarButtonElementAccessibleObject_DefaultAction");
+				return Shared.MiscResourceLoader.GetString("NavigationBarButtonElementAccessibleObject_DefaultAction");
 			}
 		}
 

@@ -149,7 +149,7 @@ namespace Infragistics.Win.Misc
             if (toolTipText != null && toolTipText.Length > 0)
             {
                 // Lets the tooltip show while the alert's form is not active.
-                toolTipInfo.ShowWhenOwningFormInactive = DefaultableBoolean.True;
+                toolTipInfo.ShowWhenOwningFormInactive = true;
                 toolTipInfo.ToolTipText = toolTipText;
 
                 UltraDesktopAlertWindowInfo windowInfo = this.WindowInfo;

@@ -521,7 +521,7 @@ namespace Infragistics.Win.Misc
                 if (desktopAlert != null)
                 {
                     appearance.BorderColor = desktopAlert.MainImageAreaBorderColorResolved;
-                    requestedProps = requestedProps & ~AppearancePropFlags.BorderColorInner;
+                    requestedProps = requestedProps & ~AppearancePropFlags.BorderColor;
                 }
             }
 

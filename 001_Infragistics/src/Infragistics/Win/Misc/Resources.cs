@@ -25,7 +25,7 @@ namespace Infragistics.Win.Misc
 		{
 			// Returns the shared customizer, so a customization made here also affects every other
 			// user of the shared string resources.
-			get { return SR.Customizer; }
+			get { return ResourceCustomizerLocator.Customizer; }
 		}
 
 		/// <summary>

@@ -397,7 +397,7 @@ namespace Infragistics.Win.Misc
             // The Escape filter is installed only for the duration of the drag and is removed by
             // DisposeDragResources.
             this.ultraSplitterMessageFilter = new UltraSplitterMessageFilter(this);
-            Utilities.AddMessageFilter(this.ultraSplitterMessageFilter);
+            Infragistics.Win.Utilities.AddMessageFilter(this.ultraSplitterMessageFilter);
 
 
             this.SplitterOwner.OnSplitterDragStart(new UltraSplitterUIElement.UltraSplitterUIElementDragStartInfo(this.SplitterOrientation));

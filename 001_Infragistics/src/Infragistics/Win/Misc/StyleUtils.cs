@@ -539,7 +539,7 @@ namespace Infragistics.Win.Misc
 
 					// A null or empty resource key leaves the description unset.
 					if ( resString != null && resString.Length > 0 )
-						prop.Description = Shared.ax.GetString( resString );
+						prop.Description = Shared.MiscResourceLoader.GetString( resString );
 
 					props.Add( prop );
 				}

@@ -161,7 +161,7 @@ namespace Infragistics.Win.Misc
 				if ( pressedAppearanceHolder == null)
 				{
 					pressedAppearanceHolder = new AppearanceHolder();
-					pressedAppearanceHolder.SubObjectPropChanged += new  PropChangeEventHandler( SubObjectPropChangeHandler );
+					pressedAppearanceHolder.SubObjectPropChanged += new  SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 				}
 
 				// The collection is reassigned on every access so the holder follows the control's
@@ -181,7 +181,7 @@ namespace Infragistics.Win.Misc
 					if ( pressedAppearanceHolder == null)
 					{
 						pressedAppearanceHolder = new AppearanceHolder();
-						pressedAppearanceHolder.SubObjectPropChanged += new  PropChangeEventHandler( SubObjectPropChangeHandler );
+						pressedAppearanceHolder.SubObjectPropChanged += new  SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 					}
 
 					pressedAppearanceHolder.Collection = this.Appearances;
@@ -782,7 +782,7 @@ namespace Infragistics.Win.Misc
 				{
 					// Unhooking the handler keeps the appearance from holding a reference back to
 					// this disposed control.
-					this.pressedAppearanceHolder.SubObjectPropChanged -= new  PropChangeEventHandler( SubObjectPropChangeHandler );
+					this.pressedAppearanceHolder.SubObjectPropChanged -= new  SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 					this.pressedAppearanceHolder = null;
 				}
 			}

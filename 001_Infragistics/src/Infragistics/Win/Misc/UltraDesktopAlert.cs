@@ -1762,7 +1762,7 @@ namespace Infragistics.Win.Misc
 
         protected override void OnPropertyChanged(PropertyChangedEventArgs e)
         {
-            OnPropertyChanged(e.ChangeInfo);
+            OnSubObjectPropChanged(e.ChangeInfo);
             base.OnPropertyChanged(e);
         }
 

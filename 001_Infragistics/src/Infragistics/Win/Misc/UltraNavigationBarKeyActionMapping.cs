@@ -50,7 +50,7 @@ namespace Infragistics.Win.Misc
 				// Rejects values not named in the enumeration, so combined or out-of-range values
 				// throw ArgumentException.
 				if ( !Enum.IsDefined( typeof( UltraNavigationBarAction ), value ) )
-					throw new System.ArgumentException(Shared.ax.GetString("LE_ArgumentException_13"));
+					throw new System.ArgumentException(Shared.MiscResourceLoader.GetString("LE_ArgumentException_13"));
 
 				base.ActionCode = value;
 			}

@@ -534,11 +534,11 @@ namespace Infragistics.Win.Misc.CommonControls
 				int horizontalScrollBarHeight = container != null ?
 					Infragistics.Win.UltraWinScrollBar.ScrollBarLook.GetHorizontalScrollBarHeightResolved( 
 					control, scrollBarLook, componentRole ) :
-					Infragistics.Win.Misc.CommonControls.ScaledSystemInformation.GetHorizontalScrollBarHeight( control );
+					Infragistics.Win.ScaledSystemInformation.GetHorizontalScrollBarHeight( control );
 				int verticalScrollBarWidth = container != null ?
 					Infragistics.Win.UltraWinScrollBar.ScrollBarLook.GetVerticalScrollBarWidthResolved( 
 					control, scrollBarLook, componentRole ) :
-					Infragistics.Win.Misc.CommonControls.ScaledSystemInformation.GetVerticalScrollBarWidth( control );
+					Infragistics.Win.ScaledSystemInformation.GetVerticalScrollBarWidth( control );
 				// ------------------------------------------------------------------------
 
 				System.Drawing.Rectangle rect = new Rectangle(

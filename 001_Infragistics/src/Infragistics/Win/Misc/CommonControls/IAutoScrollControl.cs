@@ -16,6 +16,7 @@ namespace Infragistics.Win.Misc.CommonControls
 		ControlUIElementBase ControlElement { get; }
 		bool HasMultipleScrollRegions { get; }
 		bool HasScrollBarLook { get; }
+		Infragistics.Win.UltraWinScrollBar.ScrollBarLook ScrollBarLook { get; }
 		string Name { get; }
 		RightToLeft RightToLeft { get; }
 	}

@@ -69,24 +69,24 @@ namespace Infragistics.Win.Misc.Design
 			IList<Button> buttons = new Button[] { this.cmdPlay, this.cmdOk, this.cmdCancel, this.cmdBrowse, this.cmdRemoveSound };
 			IList<CheckBox> checkBoxes = new CheckBox[] { this.chkUseSystemSounds, this.chkUseFileOrURL };
 
-			this.Text = ax.GetString( "SoundEditor_Title" );
+			this.Text = MiscResourceLoader.GetString( "SoundEditor_Title" );
 
 			for ( int i = 0; i < buttons.Count; i++ )
 			{
 				Button button = buttons[ i ];
 				string resourceName = string.Format( "SoundEditor_{0}_Text", button.Name );
-				button.Text = ax.GetString( resourceName );
+				button.Text = MiscResourceLoader.GetString( resourceName );
 			}
 
 			for ( int i = 0; i < checkBoxes.Count; i++ )
 			{
 				CheckBox checkBox = checkBoxes[ i ];
 				string resourceName = string.Format( "SoundEditor_{0}_Text", checkBox.Name );
-				checkBox.Text = ax.GetString( resourceName );
+				checkBox.Text = MiscResourceLoader.GetString( resourceName );
 			}
 
-			this.grpSystemSounds.Text = ax.GetString( "SoundEditor_grpSystemSounds_Text" );
-			this.grpFileOrURL.Text = ax.GetString( "SoundEditor_grpFileOrURL_Text" );
+			this.grpSystemSounds.Text = MiscResourceLoader.GetString( "SoundEditor_grpSystemSounds_Text" );
+			this.grpFileOrURL.Text = MiscResourceLoader.GetString( "SoundEditor_grpFileOrURL_Text" );
 
 			this.AcceptButton = this.cmdOk;
 			this.CancelButton = this.cmdCancel;
@@ -219,10 +219,10 @@ namespace Infragistics.Win.Misc.Design
 			{
 				using ( OpenFileDialog dialog = new OpenFileDialog() )
 				{
-					dialog.Title = ax.GetString( "SoundEditor_OpenFileDialog_Text" );
+					dialog.Title = MiscResourceLoader.GetString( "SoundEditor_OpenFileDialog_Text" );
 					dialog.DefaultExt = ".WAV";
 
-					string filterText = ax.GetString( "SoundEditor_OpenFileDialog_Filter" );
+					string filterText = MiscResourceLoader.GetString( "SoundEditor_OpenFileDialog_Filter" );
 					dialog.Filter = string.Format( "{0}|*.WAV", filterText );
 
 					string currentFile = this.txtFileOrURL.Text;

@@ -1,0 +1,9 @@
+using System;
+
+namespace Infragistics.Win.UltraWinTabControl
+{
+	/// <summary>
+	/// Handles the <see cref="UltraTabControlBase.TabClosing"/> event.
+	/// </summary>
+	public delegate void TabClosingEventHandler( object sender, TabClosingEventArgs e );
+}
