@@ -1,43 +1,32 @@
 using System;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Drawing.Design;
-using System.Windows.Forms;
-using System.Windows.Forms.Design;
 
 namespace Infragistics.Win.Design
 {
 	/// <summary>
-	/// Edits a string property in a drop down multi-line text box.
+	/// The design time editor of a text property that may span several lines: a drop down text box, as the
+	/// framework's multi-line string editor shows it.
 	/// </summary>
 	public class MultiLineTextEditor : UITypeEditor
 	{
+		private readonly MultilineStringEditor editor = new MultilineStringEditor();
+
 		/// <summary>
-		/// The editor drops down.
+		/// The text is edited in a drop down.
 		/// </summary>
-		public override UITypeEditorEditStyle GetEditStyle( ITypeDescriptorContext context )
+		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
 		{
-			return UITypeEditorEditStyle.DropDown;
+			return this.editor.GetEditStyle(context);
 		}
 
 		/// <summary>
-		/// Shows the value in a multi-line text box and returns what was typed there.
+		/// Edits the text in the drop down and returns it.
 		/// </summary>
-		public override object EditValue( ITypeDescriptorContext context, IServiceProvider provider, object value )
+		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
-			IWindowsFormsEditorService editorService = provider == null ? null : provider.GetService( typeof( IWindowsFormsEditorService ) ) as IWindowsFormsEditorService;
-			if ( editorService == null )
-				return value;
-
-			using ( TextBox textBox = new TextBox() )
-			{
-				textBox.Multiline = true;
-				textBox.AcceptsReturn = true;
-				textBox.ScrollBars = ScrollBars.Vertical;
-				textBox.Height = 100;
-				textBox.Text = value as string;
-				editorService.DropDownControl( textBox );
-				return textBox.Text;
-			}
+			return this.editor.EditValue(context, provider, value);
 		}
 	}
 }
