@@ -402,6 +402,41 @@ namespace Infragistics.Win
 			}
 		}
 
+		/// <summary>
+		/// The size of the text as the control draws it with the appearance's font: wrapped within the available
+		/// width when <paramref name="wrapText"/> (and the width is given), else on one line.
+		/// </summary>
+		public static Size CalculateTextSize( string text, HotkeyPrefix hotkeyPrefix, bool vertical, System.Windows.Forms.Control control, ref AppearanceData appearance, bool wrapText, Size availableSize )
+		{
+			if ( string.IsNullOrEmpty( text ) || null == control )
+				return Size.Empty;
+
+			Graphics graphics = DrawUtility.GetCachedGraphics( control );
+			try
+			{
+				Font createdFont = appearance.CreateFont( control.Font );
+				Font font = createdFont ?? control.Font;
+				using ( createdFont )
+				using ( StringFormat format = new StringFormat( StringFormat.GenericDefault ) )
+				{
+					format.HotkeyPrefix = hotkeyPrefix;
+
+					if ( vertical )
+						format.FormatFlags |= StringFormatFlags.DirectionVertical;
+
+					if ( wrapText && availableSize.Width > 0 )
+						return Size.Ceiling( graphics.MeasureString( text, font, availableSize.Width, format ) );
+
+					format.FormatFlags |= StringFormatFlags.NoWrap;
+					return Size.Ceiling( graphics.MeasureString( text, font, PointF.Empty, format ) );
+				}
+			}
+			finally
+			{
+				DrawUtility.ReleaseCachedGraphics( graphics );
+			}
+		}
+
 		#endregion // Measuring
 
 		#region Dependent elements

@@ -16,6 +16,9 @@ namespace Infragistics.Win
 
 		private const int IMAGE_TEXT_SPACING = 2;
 
+		// The offset of the shadow DrawUtility.CreateShadowImage draws under an image.
+		private const int IMAGE_SHADOW_DEPTH = 2;
+
 		private ImageAndTextDependentImageUIElement imageElement;
 		private ImageAndTextDependentTextUIElement textElement;
 		private Size scaledImageSize = Size.Empty;
@@ -26,6 +29,11 @@ namespace Infragistics.Win
 		private VAlign imageVAlign = VAlign.Default;
 		private HAlign textHAlign = HAlign.Default;
 		private VAlign textVAlign = VAlign.Default;
+		private Size padding = Size.Empty;
+		private bool reserveShadowSpace;
+		private bool shadowImage;
+		private Image shadowSource;
+		private Image shadowedImage;
 
 		#endregion // Private Members
 
@@ -123,6 +131,34 @@ namespace Infragistics.Win
 			set { this.textVAlign = value; }
 		}
 
+		/// <summary>
+		/// The room left free inside the element's edges: its width on the left and right, its height above and below.
+		/// </summary>
+		public Size Padding
+		{
+			get { return this.padding; }
+			set { if ( value != this.padding ) { this.padding = value; this.DirtyChildElements( ); } }
+		}
+
+		/// <summary>
+		/// Whether the image takes the room of its shadow whether or not the shadow is drawn, so the content does not
+		/// move when it is.
+		/// </summary>
+		public bool ReserveShadowSpace
+		{
+			get { return this.reserveShadowSpace; }
+			set { if ( value != this.reserveShadowSpace ) { this.reserveShadowSpace = value; this.DirtyChildElements( ); } }
+		}
+
+		/// <summary>
+		/// Whether the image is drawn over a shadow.
+		/// </summary>
+		public bool ShadowImage
+		{
+			get { return this.shadowImage; }
+			set { if ( value != this.shadowImage ) { this.shadowImage = value; this.DirtyChildElements( ); } }
+		}
+
 		#endregion // Properties
 
 		#region Layout
@@ -136,12 +172,18 @@ namespace Infragistics.Win
 			this.ChildElements.Clear( );
 
 			Rectangle rect = this.ChildElementRect;
+			rect.Inflate( -this.padding.Width, -this.padding.Height );
 			Rectangle textRect = rect;
 			Image image = this.Image;
 
 			if ( null != image )
 			{
+				if ( this.shadowImage )
+					image = this.GetShadowedImage( image );
+
 				Size imageSize = image.Size;
+				if ( this.reserveShadowSpace && !this.shadowImage )
+					imageSize += new Size( IMAGE_SHADOW_DEPTH, IMAGE_SHADOW_DEPTH );
 				ScaleImage scaleImage = this.ScaleImage;
 				bool scale = scaleImage == ScaleImage.Always || scaleImage == ScaleImage.Yes
 					|| ( scaleImage == ScaleImage.OnlyWhenNeeded && ( imageSize.Width > rect.Width || imageSize.Height > rect.Height ) );
@@ -202,6 +244,20 @@ namespace Infragistics.Win
 				textElement.Rect = textRect;
 				this.ChildElements.Add( textElement );
 			}
+		}
+
+		private Image GetShadowedImage( Image image )
+		{
+			if ( image != this.shadowSource || this.shadowedImage == null )
+			{
+				if ( this.shadowedImage != null )
+					this.shadowedImage.Dispose( );
+
+				this.shadowSource = image;
+				this.shadowedImage = DrawUtility.CreateShadowImage( image, Color.Transparent, null );
+			}
+
+			return this.shadowedImage;
 		}
 
 		#endregion // Layout

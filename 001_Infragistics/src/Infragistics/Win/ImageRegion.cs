@@ -14,6 +14,8 @@ namespace Infragistics.Win
 		private Image shapeImage;
 		private bool[,] mask;
 		private Region region;
+		private Color transparentColor;
+		private Size shapeSize;
 
 		/// <summary>
 		/// The shape of <paramref name="image"/>, leaving out the pixels of <paramref name="transparentColor"/>;
@@ -38,6 +40,15 @@ namespace Infragistics.Win
 		public ImageRegion(Image image, Color transparentColor, Size size)
 		{
 			this.shapeImage = image;
+			this.transparentColor = transparentColor;
+			this.shapeSize = size;
+			this.Build();
+		}
+
+		private void Build()
+		{
+			Image image = this.shapeImage;
+			Size size = this.shapeSize;
 
 			if (image == null || size.Width <= 0 || size.Height <= 0)
 			{
@@ -55,8 +66,8 @@ namespace Infragistics.Win
 				}
 
 				this.mask = new bool[size.Width, size.Height];
-				bool byAlpha = transparentColor.A == 0;
-				int transparentArgb = transparentColor.ToArgb();
+				bool byAlpha = this.transparentColor.A == 0;
+				int transparentArgb = this.transparentColor.ToArgb();
 
 				for (int y = 0; y < size.Height; y++)
 				{
@@ -71,12 +82,55 @@ namespace Infragistics.Win
 			this.region = RegionFromMask(this.mask);
 		}
 
+		// Drops the region (RegionDestroyed), builds it again from the shape image and size, and raises RegionCreated.
+		private void Rebuild()
+		{
+			if (this.RegionDestroyed != null)
+				this.RegionDestroyed(this, EventArgs.Empty);
+
+			if (this.region != null)
+				this.region.Dispose();
+
+			this.Build();
+
+			if (this.RegionCreated != null)
+				this.RegionCreated(this, EventArgs.Empty);
+		}
+
+		/// <summary>Raised after the region is built again for a new shape image or size.</summary>
+		public event EventHandler RegionCreated;
+
+		/// <summary>Raised before the region is dropped for a new shape image or size.</summary>
+		public event EventHandler RegionDestroyed;
+
+		/// <summary>The size the shape image is stretched to; setting it builds the region again.</summary>
+		public Size ShapeSize
+		{
+			get { return this.shapeSize; }
+			set
+			{
+				if (value != this.shapeSize)
+				{
+					this.shapeSize = value;
+					this.Rebuild();
+				}
+			}
+		}
+
 		/// <summary>
 		/// The image the shape was taken from.
 		/// </summary>
 		public Image ShapeImage
 		{
 			get { return this.shapeImage; }
+			set
+			{
+				if (value != this.shapeImage)
+				{
+					this.shapeImage = value;
+					this.Rebuild();
+				}
+			}
 		}
 
 		/// <summary>

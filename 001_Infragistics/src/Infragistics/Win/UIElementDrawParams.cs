@@ -495,6 +495,17 @@ namespace Infragistics.Win
 				rect, this.invalidRect, this.IsElementEnabled, this.AlphaBlendMode, false);
 		}
 
+		/// <summary>
+		/// Fills <paramref name="rect"/> (drawing coordinates) with the given appearance's back color and gradient,
+		/// painting only what falls in <paramref name="invalidRect"/>.
+		/// </summary>
+		public void DrawBackColor(ref AppearanceData appearance, Rectangle rect, Rectangle invalidRect, bool enabled)
+		{
+			ControlUIElementBase controlElement = this.ControlElement;
+			DrawUtility.DrawBackColor(controlElement != null ? controlElement.Control : null, this.Graphics, ref appearance,
+				rect, invalidRect, enabled, this.AlphaBlendMode, false);
+		}
+
 		/// <summary>Draws the appearance's background image into the element's rectangle.</summary>
 		public void DrawImageBackground()
 		{
@@ -687,6 +698,25 @@ namespace Infragistics.Win
 			UIElementButtonStyle buttonStyle, UIElementButtonType buttonType, bool baseArrowSizeOnSystemSize, bool allowDisabled)
 		{
 			this.DrawArrowIndicator(direction, rect, baseSize, buttonState, buttonStyle, buttonType, baseArrowSizeOnSystemSize, allowDisabled, false);
+		}
+
+		/// <summary>
+		/// Draws the arrow of a scroll button into <paramref name="rect"/> (drawing coordinates), shifted by
+		/// <paramref name="offset"/> (a pressed button's image offset).
+		/// </summary>
+		public void DrawArrowIndicator(ScrollButton direction, Rectangle rect, Size baseSize, Size offset,
+			bool baseArrowSizeOnSystemSize, bool allowDisabled, bool outline)
+		{
+			if (baseArrowSizeOnSystemSize)
+				baseSize = SystemInformation.VerticalScrollBarArrowHeight > 0
+					? new Size(SystemInformation.VerticalScrollBarWidth, SystemInformation.VerticalScrollBarArrowHeight)
+					: baseSize;
+			rect.Offset(offset.Width, offset.Height);
+			bool enabled = !allowDisabled || this.IsElementEnabled;
+			Color color = enabled ? this.AppearanceData.GetForeColor(true) : SystemColors.GrayText;
+			if (color.IsEmpty)
+				color = SystemColors.ControlText;
+			this.DrawArrow(direction, rect, baseSize, color, outline);
 		}
 
 		/// <summary>Draws the arrow of a push button's drop down part, sized from <paramref name="rect"/>.</summary>

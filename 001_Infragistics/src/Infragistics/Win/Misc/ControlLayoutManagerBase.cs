@@ -729,7 +729,7 @@ namespace Infragistics.Win.Misc
 			if ( control is UltraGridBagLayoutPanel )
 				return false;
 
-			if ( control is Form || control is Panel || control is GroupBox )
+			if ( control is Form || control is Panel || control is System.Windows.Forms.GroupBox )
 				return true;
 			
 			if ( control is TabControl )

@@ -327,8 +327,8 @@ namespace Infragistics.Win.Misc
             get
             {
                 return StyleUtils.GetRole(this, this.IsDefault
-                    ? StyleUtils.Role.DefaultButton
-                    : StyleUtils.Role.Button);
+                    ? StyleUtils.Role.UltraButtonDefault
+                    : StyleUtils.Role.UltraButton);
             }
         }
 

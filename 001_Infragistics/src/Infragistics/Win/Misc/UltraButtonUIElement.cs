@@ -1506,7 +1506,7 @@ namespace Infragistics.Win.Misc
 			// and BackColorInternal. The result is written to base BackColor through the override,
 			// which also stores it in BackColorInternal. That store is reached only through the
 			// public setter, not from here.
-			this.BackColor = Utilities.ResolveControlBackColor(
+			this.BackColor = Infragistics.Win.Utilities.ResolveControlBackColor(
 				this.MainRole, StyleUtils.GetResolutionOrder( this ), this.HasAppearance ? this.Appearance : null, 
 				this.backColorInternal );
 		}

@@ -53,7 +53,7 @@ namespace Infragistics.Win.Misc
                 {
                     CreateParams cParams = base.CreateParams;
                     // The flag is ORed in so the styles the base Form already sets are kept.
-                    cParams.ExStyle |= (int)Win32.WS_EX.TOOLWINDOW;
+                    cParams.ExStyle |= (int)WS_EX.TOOLWINDOW;
                     return cParams;
                 }
             } 
