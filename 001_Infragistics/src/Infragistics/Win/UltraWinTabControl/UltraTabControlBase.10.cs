@@ -13,6 +13,7 @@ using Infragistics.Shared;
 using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win;
 using Infragistics.Win.Design;
+using Infragistics.Win.UltraWinTabControl.Design;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 
