@@ -100,6 +100,49 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         #endregion LinkLabelOwnerAdapter class
 
+        #region MeasuringOwner class
+
+        /// <summary>
+        /// The owner a value is measured for: the given font, appearance, wrapping and text rendering.
+        /// </summary>
+        private class MeasuringOwner : LinkLabelOwnerAdapter
+        {
+            private readonly Font font;
+            private readonly AppearanceData appearance;
+            private readonly DefaultableBoolean wrapText;
+            private readonly GdiDrawStringFlags drawStringFlags;
+
+            internal MeasuringOwner(Font font, AppearanceData appearance, DefaultableBoolean wrapText, GdiDrawStringFlags drawStringFlags)
+            {
+                this.font = font;
+                this.appearance = appearance;
+                this.wrapText = wrapText;
+                this.drawStringFlags = drawStringFlags;
+            }
+
+            public override void ResolveAppearance(ref AppearanceData appData, ref ResolveAppearanceContext info)
+            {
+                AppearanceData.MergeAppearance(ref appData, this.appearance, ref info.flags);
+            }
+
+            public override Font BaseFont
+            {
+                get { return this.font ?? base.BaseFont; }
+            }
+
+            public override DefaultableBoolean WrapText
+            {
+                get { return this.wrapText; }
+            }
+
+            public override GdiDrawStringFlags GdiDrawStringFlags
+            {
+                get { return this.drawStringFlags; }
+            }
+        }
+
+        #endregion MeasuringOwner class
+
         #region Member Variables
 
         private NodeRoot rootNode;
@@ -198,6 +241,17 @@ namespace Infragistics.Win.FormattedLinkLabel
         }
 
         /// <summary>
+        /// The size the value takes drawn in the font and appearance, wrapped within <paramref name="maxWidth"/> unless
+        /// <paramref name="wrapText"/> is False.
+        /// </summary>
+        internal Size CalcSize(Graphics graphics, Font font, ref AppearanceData appearance, int maxWidth, DefaultableBoolean wrapText, GdiDrawStringFlags drawStringFlags)
+        {
+            MeasuringOwner owner = new MeasuringOwner(font, appearance, wrapText, drawStringFlags);
+
+            return this.rootNode.CalcSize(owner, graphics, wrapText == DefaultableBoolean.False ? int.MaxValue : maxWidth);
+        }
+
+        /// <summary>
         /// A copy with its own node tree.
         /// </summary>
         public ParsedFormattedTextValue Clone()
@@ -219,6 +273,72 @@ namespace Infragistics.Win.FormattedLinkLabel
         public override string ToString()
         {
             return this.GetText(false);
+        }
+
+        /// <summary>
+        /// Whether the value is one link: it holds one anchor and all of its text is in it.
+        /// </summary>
+        public bool IsLink
+        {
+            get
+            {
+                int anchors = 0;
+                foreach (NodeBase node in new NodeBase.NodeEnumerable(this.rootNode, false))
+                {
+                    if (node is NodeAnchor)
+                        anchors++;
+                    else if (node is NodeText && !IsInAnchor(node))
+                        return false;
+                }
+
+                return anchors == 1;
+            }
+        }
+
+        /// <summary>
+        /// Whether the value holds a link.
+        /// </summary>
+        public bool ContainsLink
+        {
+            get
+            {
+                foreach (NodeBase node in new NodeBase.NodeEnumerable(this.rootNode, false))
+                {
+                    if (node is NodeAnchor)
+                        return true;
+                }
+
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Measures the value as the control shows it with the given appearance, wrapped at the constraining
+        /// width when it is constrained (True), else on unwrapped lines.
+        /// </summary>
+        public Size CalcSize(Control control, ref AppearanceData appearance, int constrainingWidth, DefaultableBoolean constrained)
+        {
+            Graphics graphics = DrawUtility.GetCachedGraphics(control);
+            try
+            {
+                DefaultableBoolean wrapText = constrained == DefaultableBoolean.True ? DefaultableBoolean.True : DefaultableBoolean.False;
+                return this.CalcSize(graphics, control != null ? control.Font : null, ref appearance, constrainingWidth, wrapText, GdiDrawStringFlags.None);
+            }
+            finally
+            {
+                DrawUtility.ReleaseCachedGraphics(graphics);
+            }
+        }
+
+        private static bool IsInAnchor(NodeBase node)
+        {
+            for (NodeBase parent = node.Parent; parent != null; parent = parent.Parent)
+            {
+                if (parent is NodeAnchor)
+                    return true;
+            }
+
+            return false;
         }
 
         #endregion Methods
