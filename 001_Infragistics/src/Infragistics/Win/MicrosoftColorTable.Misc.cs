@@ -49,16 +49,6 @@ namespace Infragistics.Win
 			get { return SystemColors.Window; }
 		}
 
-		public virtual Color OutlookNavPaneBorder
-		{
-			get { return SystemColors.ControlDark; }
-		}
-
-		public virtual Color OutlookNavPaneCollapsedGroupAreaSelectedBackColor
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
 		public virtual Color PagerButtonBorderColor
 		{
 			get { return SystemColors.ControlDark; }
