@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using JobManager.CmdTools.DomainModel.ConfigSettings;
 using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic;
@@ -59,7 +60,7 @@ namespace CBSettingsMgr
                 // customer name.
                 this.shTxtColumns[1].Text = CBSettingObj.SAPSystem;
                 this.shTxtColumns[0].Text = CBSettingObj.CustomerName;
-                this.txtOSTableName.Text = CBSettingObj.OSTableName;
+                this.txtOSTableName.Text = CBSettingObj.JobserverTableName;
                 this.txtSchemaName.Text = CBSettingObj.SchemaName;
                 this.lblID.Text = CBSettingObj.ID.ToString();
                 this.txtPrinterName.Text = CBSettingObj.PrinterName;
@@ -86,7 +87,7 @@ namespace CBSettingsMgr
             this.chkUseBatchPriority.Checked = CBSettingObj.UseBatchPriority == "1" ;
             this.chkUseJobQueue.Checked = CBSettingObj.UseJobQueue == "1" ;
             this.chkUsePrinterNameFromSystemFile.Checked = CBSettingObj.UsePrinterNameFromSystemFile == "1" ;
-            this.chkUseSOSPrefixFromConnectionManager.Checked = CBSettingObj.UseSOSPrefixFromConnectionManager =="1" ;
+            this.chkUseSOSPrefixFromConnectionManager.Checked = CBSettingObj.UseSosPrefix =="1" ;
             // Only "4" selects the 4-digit option; any other value leaves rb4Digit unchecked and
             // does not check another button here.
             this.rb4Digit.Checked = CBSettingObj.ReplaceableRcDigits =="4" ;
@@ -103,13 +104,13 @@ namespace CBSettingsMgr
             this.txtCloudBridgePrinterName.Text =CBSettingObj.PrinterName;
             this.txtConfirmText.Text =CBSettingObj.ConfirmText;
             this.txtCustomer.Text =CBSettingObj.CustomerName;
-            this.txtEmailCC.Text = CBSettingObj.EmailCC;
+            this.txtEmailCC.Text = CBSettingObj.EmailsInCC;
             this.txtEmailRecipient.Text = CBSettingObj.EmailRecipient;
             this.txtHourlyReport.Text =CBSettingObj.HourlyReport;
             this.txtHourlyReportRecipient.Text = CBSettingObj.HourlyReportRecipient;
             this.txtJobsCustomText.Text =CBSettingObj.JobsCustomText;
             this.txtJobServer.Text = CBSettingObj.JobServer;
-            this.txtJobserverTableName.Text =CBSettingObj.OSTableName;
+            this.txtJobserverTableName.Text =CBSettingObj.JobserverTableName;
             this.txtJobStartedCount.Text =CBSettingObj.JobStartCount;
             this.txtLogFileLocation.Text =CBSettingObj.LogFileLocation;
             this.txtLogHistoryDays.Text =CBSettingObj.LogHistoryDays;

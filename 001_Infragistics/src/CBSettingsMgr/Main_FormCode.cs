@@ -4,9 +4,8 @@ using System.Management;
 
 
 using Microsoft.Win32;
-using GB_SAPJobMgr21_JobObjects;
 using System.ServiceModel;
-using GBUtilsLib;
+using JobManager.CmdTools.DomainModel.ConfigSettings;
 
 namespace CBSettingsMgr
 {
@@ -18,7 +17,7 @@ partial class Main
     //      Function that returns the CBSettings
     //
 
-    public CBSetting CBSettingsObj
+    public clsCBSetting CBSettingsObj
     {
         // Returns the settings object loaded by the last grid row entry; it stays at its previous
         // value while the grid is being filled or when a row index is out of range.

@@ -24,6 +24,8 @@ namespace JobManager.CmdTools.DomainModel.ConfigSettings
 
         public string JobLogIDformat { get; set; }
 
+        public string JARequestProcessing { get; set; }
+
         public string SAPSystem { get; set; }
 
         public string ProcessOnlyTheseJobsSwitch { get; set; }
@@ -177,6 +179,8 @@ namespace JobManager.CmdTools.DomainModel.ConfigSettings
         public string EmailJobOutputWarningJobcountIsNotDivided { get; set; }
 
         public string EmailsInCC { get; set; }
+
+        public string EmailRecipient { get; set; }
 
         public string RG { get; set; }
 
