@@ -1,3 +1,8 @@
+using System.Runtime.CompilerServices;
+
+// the settings manager's start (build/CheckBoxSettingsManager) runs Main.RunSettingsManager and shows the form's default instance
+[assembly: InternalsVisibleTo("CheckBoxSettingsManager")]
+
 namespace JobManager.CmdTools.CheckBox.SettingsManager.My
 {
     internal static partial class MyProject
