@@ -1,8 +1,6 @@
 using CheckBoxConfigSettings;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTabControl;
-using VALSALOR.CheckBox;
-using VALSALOR.Compare;
 using VALSALOR.PlmJobManager.JobServer.SettingsManager;
 using VALSALOR.Tools;
 using JobManager.CmdTools.CBTools_2012_05;
