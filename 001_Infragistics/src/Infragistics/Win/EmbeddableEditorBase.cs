@@ -1257,8 +1257,15 @@ namespace Infragistics.Win
 				return element != null && this.editor.EnterEditMode(element);
 			}
 
+			/// <summary>The text the element shows: the edit text in edit mode, else the owner's value as the editor shows it.</summary>
+			public virtual string DisplayText
+			{
+				get { return this.IsInEditMode ? this.editor.CurrentEditText : this.editor.DataValueToText(this.editorOwner != null ? this.editorOwner.GetValue(this.editorOwnerContext) : null, this.editorOwner, this.editorOwnerContext); }
+				set { this.SetValue(value); }
+			}
+
 			/// <summary>The editor's value (in edit mode) or the owner's.</summary>
-			public object Value
+			public virtual object Value
 			{
 				get { return this.IsInEditMode ? this.editor.Value : (this.editorOwner != null ? this.editorOwner.GetValue(this.editorOwnerContext) : null); }
 				set

@@ -50,6 +50,8 @@ namespace Infragistics.Win
 		private bool showWhenOwningFormInactive;
 		private double opacity = 1.0;
 		private bool disposed;
+		private ResolveToolTipAppearanceCallback appearanceResolutionCallback;
+		private ResolveToolTipAppearanceCallback toolTipTitleAppearanceResolutionCallback;
 
 		/// <summary>
 		/// The width the text is wrapped to while measuring (0: no limit).
@@ -353,6 +355,9 @@ namespace Infragistics.Win
 		{
 			AppearancePropFlags flags = AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor | AppearancePropFlags.BorderColor;
 
+			if ( null != this.appearanceResolutionCallback )
+				this.appearanceResolutionCallback( ref appearance, ref flags, this.owningControl );
+
 			this.ResolveRole( ref appearance, ref flags );
 
 			if ( !appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
@@ -370,7 +375,31 @@ namespace Infragistics.Win
 		/// </summary>
 		internal void GetResolvedToolTipTitleAppearance( ref AppearanceData appearance )
 		{
+			if ( null != this.toolTipTitleAppearanceResolutionCallback )
+			{
+				AppearancePropFlags flags = AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor | AppearancePropFlags.BorderColor;
+				this.toolTipTitleAppearanceResolutionCallback( ref appearance, ref flags, this.owningControl );
+			}
+
 			this.GetResolvedToolTipAppearance( ref appearance );
+		}
+
+		/// <summary>
+		/// Resolves the tip's appearance before its role and colours (the tool tip manager's appearances).
+		/// </summary>
+		public ResolveToolTipAppearanceCallback AppearanceResolutionCallback
+		{
+			get { return this.appearanceResolutionCallback; }
+			set { this.appearanceResolutionCallback = value; }
+		}
+
+		/// <summary>
+		/// Resolves the title's appearance before the tip's.
+		/// </summary>
+		public ResolveToolTipAppearanceCallback ToolTipTitleAppearanceResolutionCallback
+		{
+			get { return this.toolTipTitleAppearanceResolutionCallback; }
+			set { this.toolTipTitleAppearanceResolutionCallback = value; }
 		}
 
 		private void ResolveRole( ref AppearanceData appearance, ref AppearancePropFlags flags )
@@ -506,6 +535,14 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Shows the tip at the point (see the rectangle overloads), measured up to <paramref name="maxWidth"/>.
+		/// </summary>
+		public void Show( Point point, int maxWidth, bool adjustLeft, bool adjustTop, bool adjustWidth, Rectangle exclusionRect, bool excludeX, bool excludeY )
+		{
+			this.Show( new Rectangle( point, Size.Empty ), maxWidth, adjustLeft, adjustTop, adjustWidth, exclusionRect, excludeX, excludeY, point, false );
+		}
+
+		/// <summary>
 		/// Shows the text the editor gives the owner's value.
 		/// </summary>
 		public void Show( Rectangle rect, bool calcEmbeddableEditorSize, bool adjustLeft, bool adjustTop, Rectangle exclusionRect, bool excludeX, bool excludeY, EmbeddableEditorBase editor, EmbeddableEditorOwnerBase editorOwner, object editorOwnerContext, bool alignRight )
@@ -574,7 +611,15 @@ namespace Infragistics.Win
 			NativeWindowMethods.ShowWindow( this.form.Handle, NativeWindowMethods.SW.SHOWNA );
 			this.form.Visible = true;
 			this.form.Invalidate( );
+
+			if ( null != this.ToolTipDisplayed )
+				this.ToolTipDisplayed( this, EventArgs.Empty );
 		}
+
+		/// <summary>
+		/// Raised when the tip has been shown.
+		/// </summary>
+		public event EventHandler ToolTipDisplayed;
 
 		/// <summary>
 		/// Hides the tip.

@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraMessageBox
 	[ ToolboxItemFilter("System.Windows.Forms") ]
 	[ LicenseProvider( typeof(Infragistics.Shared.UltraLicenseProvider) ) ]
 	[ Designer("Infragistics.Shared.UltraComponentDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner)) ]
-	[Infragistics.Shared.ParentingPropertyAttribute("UltraMessageBoxManager")]
+	[Infragistics.Shared.ProductLicense("UltraMessageBoxManager")]
 	[Infragistics.Shared.LocalizedDescriptionAttribute("LD_UltraMessageBoxManager")]
 	public class UltraMessageBoxManager : UltraComponentControlManagerBase, Infragistics.Shared.IUltraLicensedComponent, ISupportTouchMetrics
 	{	

@@ -26,7 +26,7 @@ namespace Infragistics.Win.UltraWinEditors
             // A null control is rejected here, although base(control) has already run with that
             // value.
             if (control == null)
-                throw new System.ArgumentException(Infragistics.Shared.il.GetString("LE_V2_Exception_3"));
+                throw new System.ArgumentException(Infragistics.Shared.SR.GetString("LE_V2_Exception_3"));
 
             this.control = control;
             this.editor = control.ControlEditor;

@@ -16,8 +16,8 @@ namespace Infragistics.Win.UltraWinEditors
 	[Designer("Infragistics.Win.UltraWinEditors.UltraColorPickerDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
 	[DefaultEvent("ColorChanged")]
 	[DefaultProperty("Color")]
-	[ir("UltraColorPicker")]
-	[io("LD_UltraColorPicker")]
+	[ProductLicense("UltraColorPicker")]
+	[LocalizedDescription("LD_UltraColorPicker")]
 	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
 	public class UltraColorPicker : EditorWithTextDropDownControlBase, Infragistics.Win.IProvidesEmbeddableEditor, Infragistics.Shared.IUltraLicensedComponent
 	{
@@ -49,8 +49,8 @@ namespace Infragistics.Win.UltraWinEditors
 
         #region About
 
-		[io("LD_UltraColorPicker_P_About")]
-		[im("LC_Design")]
+		[LocalizedDescription("LD_UltraColorPicker_P_About")]
+		[LocalizedCategory("LC_Design")]
 		[ParenthesizePropertyName(true)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -92,8 +92,8 @@ namespace Infragistics.Win.UltraWinEditors
 
         #region Color
 		[Bindable(true)]
-		[io("LD_UltraColorPicker_P_Color")]
-		[im("LC_Behavior")]
+		[LocalizedDescription("LD_UltraColorPicker_P_Color")]
+		[LocalizedCategory("LC_Behavior")]
 		public System.Drawing.Color Color
 		{
 			get 
@@ -204,8 +204,8 @@ namespace Infragistics.Win.UltraWinEditors
         #endregion
 
         #region DefaultColor
-		[io("LD_UltraColorPicker_P_DefaultColor")]
-		[im("LC_Behavior")]
+		[LocalizedDescription("LD_UltraColorPicker_P_DefaultColor")]
+		[LocalizedCategory("LC_Behavior")]
 		public System.Drawing.Color DefaultColor 
 		{
 			get 
@@ -230,8 +230,8 @@ namespace Infragistics.Win.UltraWinEditors
         #endregion
 
         #region AllowEmpty
-		[io("LD_UltraColorPicker_P_AllowEmpty")]
-		[im("LC_Behavior")]
+		[LocalizedDescription("LD_UltraColorPicker_P_AllowEmpty")]
+		[LocalizedCategory("LC_Behavior")]
 		public bool AllowEmpty 
 		{
 			get 
@@ -269,8 +269,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Gets the UI element that is responsible for the rendering of the editor element.
 		/// </summary>
-		[io("LD_UltraTextEditor_P_UIElement")]
-		[im("LC_Misc")]
+		[LocalizedDescription("LD_UltraTextEditor_P_UIElement")]
+		[LocalizedCategory("LC_Misc")]
 		[Browsable(false)]
 		public Infragistics.Win.UIElement UIElement 
 		{
@@ -457,8 +457,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Occurs when the Value of the ColorWin32 property changes. 
 		/// </summary>
-		[im("LC_Action")]
-		[io("LD_UltraColorPicker_E_ColorChanged")]
+		[LocalizedCategory("LC_Action")]
+		[LocalizedDescription("LD_UltraColorPicker_E_ColorChanged")]
 		public event System.EventHandler ColorWin32Changed
 		{
 			add{ this.Events.AddHandler( EVENT_COLORWIN32CHANGED, value ); }
@@ -470,8 +470,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Occurs when the Value of the ColorOle property changes. 
 		/// </summary>
-		[im("LC_Action")]
-		[io("LD_UltraColorPicker_E_ColorChanged")]
+		[LocalizedCategory("LC_Action")]
+		[LocalizedDescription("LD_UltraColorPicker_E_ColorChanged")]
 		public event System.EventHandler ColorOleChanged
 		{
 			add { this.Events.AddHandler( EVENT_COLOROLECHANGED, value ); }
@@ -483,8 +483,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Occurs when the Value of the ColorHtml property changes. 
 		/// </summary>
-		[im("LC_Action")]
-		[io("LD_UltraColorPicker_E_ColorChanged")]
+		[LocalizedCategory("LC_Action")]
+		[LocalizedDescription("LD_UltraColorPicker_E_ColorChanged")]
 		public event System.EventHandler ColorHtmlChanged
 		{
 			add { this.Events.AddHandler( EVENT_COLORHTMLCHANGED, value ); }
@@ -496,8 +496,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Occurs when the Value of the Color property changes. 
 		/// </summary>
-		[im("LC_Action")]
-		[io("LD_UltraColorPicker_E_ColorChanged")]
+		[LocalizedCategory("LC_Action")]
+		[LocalizedDescription("LD_UltraColorPicker_E_ColorChanged")]
 		public event System.EventHandler ColorChanged 
 		{
 			add { this.Events.AddHandler( EVENT_COLORCOLORCHANGED, value ); }
@@ -993,8 +993,8 @@ namespace Infragistics.Win.UltraWinEditors
 		#region Style
 
 		//-------------------------------------------------------------------
-		[io("LD_UltraColorPicker_P_Style")]
-		[im("LC_Behavior")]
+		[LocalizedDescription("LD_UltraColorPicker_P_Style")]
+		[LocalizedCategory("LC_Behavior")]
 		public ColorPickerEditorStyle Style
 		{
 			get { return this.style; }
@@ -1032,9 +1032,9 @@ namespace Infragistics.Win.UltraWinEditors
 
         #region PaletteInfo
 
-		[io("LD_UltraColorPicker_P_PaletteInfo")]
+		[LocalizedDescription("LD_UltraColorPicker_P_PaletteInfo")]
         [TypeConverter(typeof(Infragistics.Win.UltraColorPalette.UltraColorPalette.PaletteInfoConverter))]
-        [im("LC_Appearance")]
+        [LocalizedCategory("LC_Appearance")]
 		public Infragistics.Win.UltraColorPalette.UltraPaletteInfo PaletteInfo
         {
             get

@@ -27,9 +27,9 @@ namespace Infragistics.Win.UltraWinEditors
     [DefaultProperty("Items")]
     [DefaultEvent("ValueChanged")]
     [LicenseProvider(typeof(UltraLicenseProvider))]
-	[Infragistics.Shared.ir("UltraOptionSet")]
+	[Infragistics.Shared.ProductLicense("UltraOptionSet")]
     [ToolboxBitmap(typeof(UltraTextEditor), "ToolboxBitmaps.CLR2.UltraOptionSet.png")]
-    [Infragistics.Shared.io("LD_UltraOptionSet")]
+    [Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet")]
     [DefaultBindingProperty("Value")]
     [LookupBindingProperties("DataSource", "DisplayMember", "ValueMember", "Value")]    
     public class UltraOptionSet : UltraControlBase, Infragistics.Win.IProvidesEmbeddableEditor
@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// <summary>
         /// Occurs when the value of the control changes.
         /// </summary>
-        [Infragistics.Shared.io("LD_UltraOptionEditor_E_ValueChanged")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraOptionEditor_E_ValueChanged")]
         public event EventHandler ValueChanged
         {
             add { this.Events.AddHandler(EVENT_VALUECHANGED, value); }
@@ -498,8 +498,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// <remarks>
         /// <para class="body">This value works in conjunction with the <see cref="System.Windows.Forms.Control.BackColor"/>. If the image drawn in this control has a transparent area in it, use the ImageTransparentColor to indicate to the control how to draw the image when it is disabled and the other color to change the background color.</para>
         /// </remarks>
-        [Infragistics.Shared.io("LD_UltraTextEditor_P_ImageTransparentColor")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraTextEditor_P_ImageTransparentColor")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         public Color ImageTransparentColor
         {
             get
@@ -662,8 +662,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <remarks>
 		/// <p class="body">This is the same index as the CheckedIndex of the ValueList property.</p>
 		/// </remarks>
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_CheckedIndex")]
-		[Infragistics.Shared.im("LC_Data")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_CheckedIndex")]
+		[Infragistics.Shared.LocalizedCategory("LC_Data")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		public int CheckedIndex
 		{
@@ -764,8 +764,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <remarks>
 		/// <p class="body">Items represents the ValueListItems collection of the UltraOptionSet's ValueList.</p>
 		/// </remarks>
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_Items")]
-		[Infragistics.Shared.im("LC_Appearance")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_Items")]
+		[Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [Editor("Infragistics.Win.UltraWinEditors.ItemsUITypeEditor, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public ValueListItemsCollection Items
@@ -819,7 +819,7 @@ namespace Infragistics.Win.UltraWinEditors
                 // Throw an exception if the control is currently bound
                 //
 				if ( this.IsBound )
-					throw new System.InvalidOperationException( Infragistics.Shared.il.GetString("LE_UltraOptionSet_ValueList_NotWhenBound") );
+					throw new System.InvalidOperationException( Infragistics.Shared.SR.GetString("LE_UltraOptionSet_ValueList_NotWhenBound") );
 
 				// Only if the valuelist is changing
 				//
@@ -883,8 +883,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// Returns/Sets the appearance of the displayed items in the UltraOptionSet.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_ItemAppearance")]
-		[Infragistics.Shared.im("LC_Appearance")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_ItemAppearance")]
+		[Infragistics.Shared.LocalizedCategory("LC_Appearance")]
 		public AppearanceBase ItemAppearance
 		{
 			get{ return this.ValueList.Appearance; }
@@ -910,8 +910,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// An AppearanceHolder which holds and resolves the actual Appearance. Only valid for Appearance that are collection owners.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_Appearance")]
-		[Infragistics.Shared.im("LC_Appearance")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_Appearance")]
+		[Infragistics.Shared.LocalizedCategory("LC_Appearance")]
 		public AppearanceBase Appearance
 		{
 			get 
@@ -967,8 +967,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Returns/sets the border style for the UltraOptionSet
 		/// </summary>
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_BorderStyle")]
-		[Infragistics.Shared.im("LC_Appearance")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_BorderStyle")]
+		[Infragistics.Shared.LocalizedCategory("LC_Appearance")]
 		public UIElementBorderStyle BorderStyle
 		{
 			get  
@@ -1019,8 +1019,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <p>If this property is true, then the control is aware that its text may contain an ampersand that is to be interpreted as a Windows mnemonic character and that it should handle processing the keys associated with the mnemonic by forcing focus to a specified location.</p>
 		/// <seealso cref="UltraCheckEditor.Text"/>
 		/// </remarks>
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_UseMnemonics")]
-		[Infragistics.Shared.im("LC_Behavior")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_UseMnemonics")]
+		[Infragistics.Shared.LocalizedCategory("LC_Behavior")]
         public bool UseMnemonics
 		{
 			get
@@ -1490,8 +1490,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// Returns the current version of the assembly.
 		/// </summary>
 		[System.ComponentModel.DesignOnly(true),
-		Infragistics.Shared.io("LD_UltraOptionSet_P_About"),
-		Infragistics.Shared.im("LC_Design"),
+		Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_About"),
+		Infragistics.Shared.LocalizedCategory("LC_Design"),
 		EditorBrowsable( EditorBrowsableState.Never),
 		DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ),
 		ParenthesizePropertyName( true ),      
@@ -1643,8 +1643,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <seealso cref="MaxColumnWidth"/>
 		/// <seealso cref="TextIndentation"/>
 		/// </remarks>
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_ItemSpaceHorizontal")]
-		[Infragistics.Shared.im("LC_Appearance")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_ItemSpaceHorizontal")]
+		[Infragistics.Shared.LocalizedCategory("LC_Appearance")]
 		public int ItemSpacingHorizontal
 		{
 			get{ return this.OptionSetEditor.HorizontalItemSpacing; }
@@ -1686,8 +1686,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <seealso cref="MaxColumnWidth"/>
 		/// <seealso cref="TextIndentation"/>
 		/// </remarks>
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_ItemSpacingVertical")]
-		[Infragistics.Shared.im("LC_Appearance")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_ItemSpacingVertical")]
+		[Infragistics.Shared.LocalizedCategory("LC_Appearance")]
 		public int ItemSpacingVertical
 		{
 			get{ return this.OptionSetEditor.VerticalItemSpacing; }
@@ -1716,8 +1716,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <seealso cref="MaxColumnWidth"/>
 		/// <seealso cref="TextIndentation"/>
 		/// </remarks>
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_TextIndentation")]
-		[Infragistics.Shared.im("LC_Appearance")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_TextIndentation")]
+		[Infragistics.Shared.LocalizedCategory("LC_Appearance")]
 		public int TextIndentation
 		{
 			get{ return this.OptionSetEditor.TextIndentation; }
@@ -1759,8 +1759,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <seealso cref="MaxColumnWidth"/>
 		/// <seealso cref="TextIndentation"/>
 		/// </remarks>
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_ItemOrigin")]
-		[Infragistics.Shared.im("LC_Appearance")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_ItemOrigin")]
+		[Infragistics.Shared.LocalizedCategory("LC_Appearance")]
 		public Point ItemOrigin
 		{
 			get{ return this.OptionSetEditor.ItemOrigin; }
@@ -1793,8 +1793,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <seealso cref="MaxColumnWidth"/>
 		/// <seealso cref="TextIndentation"/>
 		/// </remarks>
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_MinColumnWidth")]
-		[Infragistics.Shared.im("LC_Appearance")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_MinColumnWidth")]
+		[Infragistics.Shared.LocalizedCategory("LC_Appearance")]
 		[DefaultValue( 0 )]
 		public int MinColumnWidth
 		{
@@ -1830,8 +1830,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <seealso cref="MaxColumnWidth"/>
 		/// <seealso cref="TextIndentation"/>
 		/// </remarks>
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_MaxColumnWidth")]
-		[Infragistics.Shared.im("LC_Appearance")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_MaxColumnWidth")]
+		[Infragistics.Shared.LocalizedCategory("LC_Appearance")]
 		[DefaultValue( 0 )]
 		public int MaxColumnWidth
 		{
@@ -2023,7 +2023,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <p class="body">See the IDataFilter Interface for more information about implementing the functionality.</p>		
 		/// </remarks>
 		[DefaultValue( null ) ]
-		[ Infragistics.Shared.io("LD_UltraEditorControl_P_DataFilter") ]        
+		[ Infragistics.Shared.LocalizedDescription("LD_UltraEditorControl_P_DataFilter") ]        
 		public Infragistics.Win.IEditorDataFilter DataFilter
 		{
 			get
@@ -2117,7 +2117,7 @@ namespace Infragistics.Win.UltraWinEditors
 		public void DataBind()
 		{
 			if ( !this.ShouldSerializeDataSource() )
-				throw new InvalidOperationException( Infragistics.Shared.il.GetString("LE_UltraOptionSet_M_DataBind_NotBound") );
+				throw new InvalidOperationException( Infragistics.Shared.SR.GetString("LE_UltraOptionSet_M_DataBind_NotBound") );
 
 			this.BindableValueList.RefreshDataItems( );
 			
@@ -2152,8 +2152,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </remarks>
 		[AttributeProvider(typeof(IListSource))]
 		[RefreshProperties( RefreshProperties.All )]
-		[Infragistics.Shared.im("LC_Data")]		
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_DataSource")]
+		[Infragistics.Shared.LocalizedCategory("LC_Data")]		
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_DataSource")]
 		public object DataSource
 		{
 			get
@@ -2219,8 +2219,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </remarks>
 		[Editor("System.Windows.Forms.Design.DataMemberListEditor, System.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
 		[RefreshProperties( RefreshProperties.All )]
-		[Infragistics.Shared.im("LC_Data")]		
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_DataMember")]
+		[Infragistics.Shared.LocalizedCategory("LC_Data")]		
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_DataMember")]
 		public string DataMember
 		{
 			get
@@ -2278,9 +2278,9 @@ namespace Infragistics.Win.UltraWinEditors
 		/// A string representing the data from a data-bound UltraOptionSet that should be displayed to the end user.
 		/// </summary>
 		[DefaultValue( null ) ]
-		[Infragistics.Shared.im("LC_Data")]		
+		[Infragistics.Shared.LocalizedCategory("LC_Data")]		
 		[Editor("System.Windows.Forms.Design.DataMemberFieldEditor, System.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]        
-		[Infragistics.Shared.io("LD_UltraOptionSet_P_DisplayMember")]
+		[Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_DisplayMember")]
 		public string DisplayMember
 		{
 			get
@@ -2322,7 +2322,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <p class="body">An event that fires after the record is loaded and a chance to modify the data based on conditional criteria.</p>
 		/// <p class="body">An application can intercept this event and programmatically 'calculate' a value based on complex rules before the display is filled. This event will fire for every field in the recordset which is displayed.</p>
 		/// </remarks>
-		[ Infragistics.Shared.io("LD_UltraOptionSet_E_InitializeDataItem") ]
+		[ Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_E_InitializeDataItem") ]
 		public event InitializeDataItemHandler InitializeDataItem
 		{
 			add	{ this.Events.AddHandler(EVENT_INITIALIZEDATAITEM, value); }
@@ -2351,9 +2351,9 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <p class="body">The value which should be returned from a data-bound UltraOptionSetControl.</p>
 		/// </remarks>
 		[ DefaultValue( null ) ]
-		[ Infragistics.Shared.im("LC_Data") ]		
+		[ Infragistics.Shared.LocalizedCategory("LC_Data") ]		
 		[ Editor("System.Windows.Forms.Design.DataMemberFieldEditor, System.Design", "System.Drawing.Design.UITypeEditor, System.Drawing") ]
-		[ Infragistics.Shared.io("LD_UltraOptionSet_P_ValueMember") ]        
+		[ Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_ValueMember") ]        
 		public string ValueMember
 		{
 			get
@@ -2432,8 +2432,8 @@ namespace Infragistics.Win.UltraWinEditors
 
 		#region GlyphStyle
 
-        [Infragistics.Shared.io("LD_UltraOptionSet_P_GlyphStyle")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraOptionSet_P_GlyphStyle")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [Obsolete("The GlyphStyle property has been replaced by the GlyphInfo property.")]
         [EditorBrowsable(EditorBrowsableState.Never)]
         [Browsable(false)]

@@ -21,12 +21,12 @@ namespace Infragistics.Win.UltraWinEditors
     /// <seealso cref="EditorWithTextAppearance"/>
     /// <seealso cref="Infragistics.Win.UltraWinSpellChecker.UltraSpellChecker"/>
     [ToolboxBitmap(typeof(UltraTextEditor), "ToolboxBitmaps.CLR2.UltraTextEditor.png")]
-    [Infragistics.Shared.ir("UltraTextEditor")]
+    [Infragistics.Shared.ProductLicense("UltraTextEditor")]
     [LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
     [Designer("Infragistics.Win.UltraWinEditors.UltraTextEditorDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
     [DefaultProperty("Text")]
     [DefaultEvent("ValueChanged")]
-    [Infragistics.Shared.io("LD_UltraTextEditor")]
+    [Infragistics.Shared.LocalizedDescription("LD_UltraTextEditor")]
     [DefaultBindingProperty("Value")]
     public partial class UltraTextEditor : TextEditorControlBase, IProvidesEmbeddableEditor, Infragistics.Shared.IUltraLicensedComponent
     {
@@ -110,8 +110,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        [Infragistics.Shared.io("LD_UltraTextEditor_P_UIElement")]
-        [Infragistics.Shared.im("LC_Misc")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraTextEditor_P_UIElement")]
+        [Infragistics.Shared.LocalizedCategory("LC_Misc")]
         public new UltraTextEditorUIElement UIElement
         {
             get
@@ -146,8 +146,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// To disable password masking set .PasswordChar property to Nothing. You can set the PasswordChar property to any character.</p>
         /// <p class="note"><b>Note:</b> If the Multiline property is set to true, setting the PasswordChar property has no effect.</p>
         /// </remarks>
-        [Infragistics.Shared.io("LD_UltraTextEditor_P_PasswordChar")]
-        [Infragistics.Shared.im("LC_Behavior")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraTextEditor_P_PasswordChar")]
+        [Infragistics.Shared.LocalizedCategory("LC_Behavior")]
         public virtual char PasswordChar
         {
             get { return this.passwordChar; }
@@ -181,8 +181,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// <summary>
         /// Determines whether multiple lines of text can be entered into the control. 
         /// </summary>
-        [Infragistics.Shared.io("LD_UltraTextEditor_P_Multiline")]
-        [Infragistics.Shared.im("LC_Behavior")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraTextEditor_P_Multiline")]
+        [Infragistics.Shared.LocalizedCategory("LC_Behavior")]
         [Localizable(true)]
         public virtual bool Multiline
         {
@@ -218,8 +218,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// Specifies whether multi line text box should wrap the words (true) or automatically scroll
         /// to the right (false).
         /// </summary>
-        [Infragistics.Shared.io("LD_UltraTextEditor_P_WordWrap")]
-        [Infragistics.Shared.im("LC_Behavior")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraTextEditor_P_WordWrap")]
+        [Infragistics.Shared.LocalizedCategory("LC_Behavior")]
         public virtual bool WordWrap
         {
             get { return this.wordWrap; }
@@ -329,8 +329,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// </remarks>
         /// <seealso cref="Infragistics.Win.UltraWinSpellChecker.UltraSpellChecker"/>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        [Infragistics.Shared.io("LD_UltraTextEditor_P_SpellChecker")]
-        [Infragistics.Shared.im("LC_Behavior")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraTextEditor_P_SpellChecker")]
+        [Infragistics.Shared.LocalizedCategory("LC_Behavior")]
         [DefaultValue(null)]
         public virtual Infragistics.Win.UltraWinSpellChecker.IUltraSpellChecker SpellChecker
         {
@@ -386,8 +386,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// </para>
         /// </remarks>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        [Infragistics.Shared.io("LD_UltraTextEditor_P_AcceptsReturn")]
-        [Infragistics.Shared.im("LC_Behavior")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraTextEditor_P_AcceptsReturn")]
+        [Infragistics.Shared.LocalizedCategory("LC_Behavior")]
         public virtual bool AcceptsReturn
         {
             get
@@ -433,8 +433,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// </para>
         /// </remarks>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        [Infragistics.Shared.io("LD_UltraTextEditor_P_AcceptsTab")]
-        [Infragistics.Shared.im("LC_Behavior")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraTextEditor_P_AcceptsTab")]
+        [Infragistics.Shared.LocalizedCategory("LC_Behavior")]
         public virtual bool AcceptsTab
         {
             get
@@ -464,8 +464,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// <summary>
         /// Gets or sets which scroll bars should appear on the TextBox control when needed.
         /// </summary>
-        [Infragistics.Shared.io("LD_UltraTextEditor_P_Scrollbars")]
-        [Infragistics.Shared.im("LC_Behavior")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraTextEditor_P_Scrollbars")]
+        [Infragistics.Shared.LocalizedCategory("LC_Behavior")]
         public virtual ScrollBars Scrollbars
         {
             get { return this.scrollBars; }
@@ -780,8 +780,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// Returns information on the current version of the Infragistics WinForms product.
         /// </summary>
         [DesignOnly(true)]
-        [Infragistics.Shared.io("LD_UltraTextEditor_P_About")]
-        [Infragistics.Shared.im("LC_Design")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraTextEditor_P_About")]
+        [Infragistics.Shared.LocalizedCategory("LC_Design")]
         [EditorBrowsable(EditorBrowsableState.Never)]
         [ParenthesizePropertyName(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 				if ( this.appearanceHolder == null )
 				{
 					this.appearanceHolder = new AppearanceHolder( );
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// The collection is reassigned on every read so that a holder created before
@@ -109,7 +109,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 					if ( this.appearanceHolder == null )
 					{
 						this.appearanceHolder = new AppearanceHolder( );
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 					
 
@@ -167,7 +167,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 				if ( this.fillAppearanceHolder == null )
 				{
 					this.fillAppearanceHolder = new AppearanceHolder( );
-					this.fillAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler);
+					this.fillAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler);
 				}
 
 				this.fillAppearanceHolder.Collection = this.appearances;
@@ -183,7 +183,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 					if ( this.fillAppearanceHolder == null )
 					{
 						this.fillAppearanceHolder = new AppearanceHolder( );
-						this.fillAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler);
+						this.fillAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler);
 					}
 					
 

@@ -13,7 +13,6 @@ using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Win.UIAutomation.Stubs; 
-using Infragistics.Win.UIAutomation.MapperStubs;
 
 namespace Infragistics.Win.UltraWinProgressBar
 {

@@ -950,7 +950,7 @@ namespace Infragistics.Win.UltraWinToolTip
 			if (this.tooltip == null)
 			{
 				this.tooltip = new ToolTip(control, ComponentRole);
-				this.tooltip.OwnerInternal = GetOwningForm(control);
+				this.tooltip.Owner = GetOwningForm(control);
 
 				this.tooltip.ToolTipDisplayed += new EventHandler(this.OnToolTipDisplayed);
 			}
@@ -1037,8 +1037,8 @@ namespace Infragistics.Win.UltraWinToolTip
 				// because we can't change which control it's bound to.
 				// 
 				if (this.tooltip.OwningControl != newOwner ||
-					(this.tooltip.OwnerInternal != null &&
-					(this.tooltip.OwnerInternal.IsDisposed || this.tooltip.OwnerInternal != GetOwningForm(newOwner))))
+					(this.tooltip.Owner != null &&
+					(this.tooltip.Owner.IsDisposed || this.tooltip.Owner != GetOwningForm(newOwner))))
 				{
 					this.DisposeToolTip();
 				}
@@ -1386,7 +1386,7 @@ namespace Infragistics.Win.UltraWinToolTip
 			// The style is set before the text because the text is resolved with the style just
 			// stored.
 			tooltip.ToolTipTextStyle = this.GetResolvedToolTipTextStyle(toolTipInfo);
-			tooltip.ToolTipText = this.GetResolvedToolTipText(toolTipInfo, tooltip.ToolTipTextStyle);
+			tooltip.ToolTipText = GetResolvedToolTipText(toolTipInfo, tooltip.ToolTipTextStyle);
 
 			tooltip.ToolTipImage = this.GetResolvedToolTipImage(toolTipInfo);
 			tooltip.ToolTipTitle = this.GetResolvedToolTipTitle(toolTipInfo);

@@ -7,11 +7,11 @@ using System.Windows.Forms;
 namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 {
     [ToolboxBitmap(typeof(UltraTextEditor), "ToolboxBitmaps.CLR2.UltraCalculator.png")]
-    [Infragistics.Shared.ir("UltraCalculator")]
+    [Infragistics.Shared.ProductLicense("UltraCalculator")]
     [LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
     [DefaultEvent("AfterCalculationComplete")]
     [DefaultProperty("Buttons")]
-    [Infragistics.Shared.io("LD_UltraCalculator")]
+    [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator")]
     [Designer("Infragistics.Win.UltraWinEditors.UltraWinCalc.UltraCalculatorDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
     public class UltraCalculator : UltraControlBase, Infragistics.Shared.IUltraLicensedComponent, ISupportInitialize
     {
@@ -136,8 +136,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             Text = DefaultCalculatorEngine.DisplayString;
         }
 
-        [Infragistics.Shared.io("LDR_UltraCalculator_P_ShowFocus")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LDR_UltraCalculator_P_ShowFocus")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         public bool ShowFocus
         {
             get { return showFocus; }
@@ -195,8 +195,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             set { base.Font = value; }
         }
 
-        [Infragistics.Shared.io("LDR_UltraCalculator_P_DisplayValue")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LDR_UltraCalculator_P_DisplayValue")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [RefreshProperties(RefreshProperties.All)]
         [Browsable(false)]
         public decimal DisplayValue
@@ -204,8 +204,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             get { return DefaultCalculatorEngine.DisplayValue; }
         }
 
-        [Infragistics.Shared.io("LDR_UltraCalculator_P_DisplayValue")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LDR_UltraCalculator_P_DisplayValue")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [Browsable(false)]
         public string DisplayString
         {
@@ -213,8 +213,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
         }
 
         [RefreshProperties(RefreshProperties.All)]
-        [Infragistics.Shared.io("LDR_UltraCalculator_P_Text")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LDR_UltraCalculator_P_Text")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [Browsable(false)]
         public override string Text
         {
@@ -231,8 +231,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             }
         }
 
-        [Infragistics.Shared.io("LDR_UltraCalculator_P_MemoryText")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LDR_UltraCalculator_P_MemoryText")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         public string MemoryDisplayText
         {
             get { return memoryText; }
@@ -243,8 +243,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_P_AutoDetectDecimalSymbol")]
-        [Infragistics.Shared.im("LC_Behavior")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_AutoDetectDecimalSymbol")]
+        [Infragistics.Shared.LocalizedCategory("LC_Behavior")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public bool AutoDetectDecimalSymbol
         {
@@ -264,8 +264,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             DefaultCalculatorEngine.ResetAutoDetectDecimalSymbol();
         }
 
-        [Infragistics.Shared.io("LDR_UltraCalculator_P_DecimalSymbol")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LDR_UltraCalculator_P_DecimalSymbol")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         public string DecimalSymbol
         {
             // In the designer with auto-detect on, a manual symbol is rejected. During
@@ -277,7 +277,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 {
                     // The condition needs all three: auto-detect on, design mode, and not
                     // initializing. At run time the symbol can always be set.
-                    throw new Exception(Infragistics.Shared.il.GetString("LE_UltraCalculator_Exception_DecimalSymbol"));
+                    throw new Exception(Infragistics.Shared.SR.GetString("LE_UltraCalculator_Exception_DecimalSymbol"));
                 }
                 DefaultCalculatorEngine.DecimalSymbol = value;
                 Text = DefaultCalculatorEngine.DisplayString;
@@ -296,8 +296,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             DefaultCalculatorEngine.ResetDecimalSymbol();
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_P_AutoDetectGroupSymbol")]
-        [Infragistics.Shared.im("LC_Behavior")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_AutoDetectGroupSymbol")]
+        [Infragistics.Shared.LocalizedCategory("LC_Behavior")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public bool AutoDetectGroupSymbol
         {
@@ -317,8 +317,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             DefaultCalculatorEngine.ResetAutoDetectGroupSymbol();
         }
 
-        [Infragistics.Shared.io("LDR_UltraCalculator_P_DecimalSymbol")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LDR_UltraCalculator_P_DecimalSymbol")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         public string GroupSymbol
         {
             get { return DefaultCalculatorEngine.GroupSymbol; }
@@ -326,7 +326,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             {
                 if (AutoDetectGroupSymbol && this.DesignMode && !isInitializing)
                 {
-                    throw new Exception(Infragistics.Shared.il.GetString("LE_UltraCalculator_Exception_GroupSymbol"));
+                    throw new Exception(Infragistics.Shared.SR.GetString("LE_UltraCalculator_Exception_GroupSymbol"));
                 }
                 DefaultCalculatorEngine.GroupSymbol = value;
             }
@@ -344,8 +344,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             DefaultCalculatorEngine.ResetGroupSymbol();
         }
 
-        [Infragistics.Shared.io("LDR_UltraCalculator_P_DigitGrouping")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LDR_UltraCalculator_P_DigitGrouping")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         public bool DigitGrouping
         {
             get { return DefaultCalculatorEngine.DigitGrouping; }
@@ -364,8 +364,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             DefaultCalculatorEngine.ResetDigitGrouping();
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_P_GroupSize")]
-        [Infragistics.Shared.im("LC_Behavior")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_GroupSize")]
+        [Infragistics.Shared.LocalizedCategory("LC_Behavior")]
         public int GroupSize
         {
             // Changing the group size reformats the current value, so the display is refreshed
@@ -398,8 +398,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 
         [Editor(typeof(System.Drawing.Design.UITypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [Infragistics.Shared.io("LDR_UltraCalculator_P_Buttons")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LDR_UltraCalculator_P_Buttons")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         public CalculatorButtonCollection Buttons
         {
             get
@@ -417,8 +417,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_P_CalculatorStyle")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_CalculatorStyle")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         [Browsable(false)]
@@ -429,8 +429,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             set { calculatorStyle = value; }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_P_BorderStyle")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_BorderStyle")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public UIElementBorderStyle BorderStyle
         {
@@ -447,8 +447,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_P_ShowMemoryButtons")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_ShowMemoryButtons")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public bool ShowMemoryButtons
         {
@@ -460,8 +460,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_P_ShowCustomButtons")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_ShowCustomButtons")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public bool ShowCustomButtons
         {
@@ -613,8 +613,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_P_Appearance")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_Appearance")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public AppearanceBase Appearance
         {
@@ -645,8 +645,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_P_ButtonHotTrackingAppearance")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_ButtonHotTrackingAppearance")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public AppearanceBase ButtonHotTrackingAppearance
         {
@@ -674,8 +674,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_P_ButtonAppearance")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_ButtonAppearance")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public AppearanceBase ButtonAppearance
         {
@@ -703,8 +703,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_P_EditAppearance")]
-        [Infragistics.Shared.im("LC_Appearance")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_EditAppearance")]
+        [Infragistics.Shared.LocalizedCategory("LC_Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public AppearanceBase EditAppearance
         {
@@ -732,80 +732,80 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_E_BeforeButtonClicked")]
-        [Infragistics.Shared.im("LC_Action")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_E_BeforeButtonClicked")]
+        [Infragistics.Shared.LocalizedCategory("LC_Action")]
         public event BeforeButtonClickedEventHandler BeforeButtonClicked
         {
             add { this.Events.AddHandler(EVENT_BEFOREBUTTONCLICKED, value); }
             remove { this.Events.RemoveHandler(EVENT_BEFOREBUTTONCLICKED, value); }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_E_AfterCalculationComplete")]
-        [Infragistics.Shared.im("LC_Action")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_E_AfterCalculationComplete")]
+        [Infragistics.Shared.LocalizedCategory("LC_Action")]
         public event EventHandler AfterCalculationComplete
         {
             add { this.Events.AddHandler(EVENT_AFTERCALCULATIONCOMPLETE, value); }
             remove { this.Events.RemoveHandler(EVENT_AFTERCALCULATIONCOMPLETE, value); }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_E_BeforeCalculatePending")]
-        [Infragistics.Shared.im("LC_Action")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_E_BeforeCalculatePending")]
+        [Infragistics.Shared.LocalizedCategory("LC_Action")]
         public event BeforeCalculatePendingEventHandler BeforeCalculatePending
         {
             add { this.Events.AddHandler(EVENT_BEFORECALCULATEPENDING, value); }
             remove { this.Events.RemoveHandler(EVENT_BEFORECALCULATEPENDING, value); }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_E_AfterCalculatePending")]
-        [Infragistics.Shared.im("LC_Action")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_E_AfterCalculatePending")]
+        [Infragistics.Shared.LocalizedCategory("LC_Action")]
         public event EventHandler AfterCalculatePending
         {
             add { this.Events.AddHandler(EVENT_AFTERCALCULATEPENDING, value); }
             remove { this.Events.RemoveHandler(EVENT_AFTERCALCULATEPENDING, value); }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_E_BeforeCalculateImmediate")]
-        [Infragistics.Shared.im("LC_Action")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_E_BeforeCalculateImmediate")]
+        [Infragistics.Shared.LocalizedCategory("LC_Action")]
         public event BeforeCalculateImmediateEventHandler BeforeCalculateImmediate
         {
             add { this.Events.AddHandler(EVENT_BEFORECALCULATEIMMEDIATE, value); }
             remove { this.Events.RemoveHandler(EVENT_BEFORECALCULATEIMMEDIATE, value); }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_E_AfterCalculateImmediate")]
-        [Infragistics.Shared.im("LC_Action")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_E_AfterCalculateImmediate")]
+        [Infragistics.Shared.LocalizedCategory("LC_Action")]
         public event EventHandler AfterCalculateImmediate
         {
             add { this.Events.AddHandler(EVENT_AFTERCALCULATEIMMEDIATE, value); }
             remove { this.Events.RemoveHandler(EVENT_AFTERCALCULATEIMMEDIATE, value); }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_E_DefaultCalculationFail")]
-        [Infragistics.Shared.im("LC_Action")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_E_DefaultCalculationFail")]
+        [Infragistics.Shared.LocalizedCategory("LC_Action")]
         public event BeforeDefaultCalculationFailEventHandler DefaultCalculationFail
         {
             add { this.Events.AddHandler(EVENT_DEFAULTCALCULATIONFAIL, value); }
             remove { this.Events.RemoveHandler(EVENT_DEFAULTCALCULATIONFAIL, value); }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_E_BeforeActionButtonPressed")]
-        [Infragistics.Shared.im("LC_Action")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_E_BeforeActionButtonPressed")]
+        [Infragistics.Shared.LocalizedCategory("LC_Action")]
         public event BeforeCalculateImmediateEventHandler BeforeActionButtonPressed
         {
             add { this.Events.AddHandler(EVENT_BEFOREACTIONBUTTONPRESSED, value); }
             remove { this.Events.RemoveHandler(EVENT_BEFOREACTIONBUTTONPRESSED, value); }
         }
 
-        [Infragistics.Shared.io("LD_UltraCalculator_E_AfterActionButtonPressed")]
-        [Infragistics.Shared.im("LC_Action")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_E_AfterActionButtonPressed")]
+        [Infragistics.Shared.LocalizedCategory("LC_Action")]
         public event EventHandler AfterActionButtonPressed
         {
             add { this.Events.AddHandler(EVENT_AFTERACTIONBUTTONPRESSED, value); }
             remove { this.Events.RemoveHandler(EVENT_AFTERACTIONBUTTONPRESSED, value); }
         }
 
-        [Infragistics.Shared.im("LC_Action")]
-        [Infragistics.Shared.io("LD_UltraCalculator_E_AfterButtonClicked")]
+        [Infragistics.Shared.LocalizedCategory("LC_Action")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_E_AfterButtonClicked")]
         public event CalculatorButtonEventHandler AfterButtonClicked
         {
             add { this.Events.AddHandler(EVENT_AFTERBUTTONCLICKED, value); }
@@ -1199,10 +1199,10 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
         /// </summary>
         private void InitializeBasicButtonCollection()
         {
-            AddBasicButton(0, Infragistics.Shared.il.GetString("CalcMemClear"));
-            AddBasicButton(1, Infragistics.Shared.il.GetString("CalcMemRestore"));
-            AddBasicButton(2, Infragistics.Shared.il.GetString("CalcMemStore"));
-            AddBasicButton(BasicMemoryButtonLast, Infragistics.Shared.il.GetString("CalcMemAdd"));
+            AddBasicButton(0, Infragistics.Shared.SR.GetString("CalcMemClear"));
+            AddBasicButton(1, Infragistics.Shared.SR.GetString("CalcMemRestore"));
+            AddBasicButton(2, Infragistics.Shared.SR.GetString("CalcMemStore"));
+            AddBasicButton(BasicMemoryButtonLast, Infragistics.Shared.SR.GetString("CalcMemAdd"));
 
             for (int index = BasicStandardButtonFirst; index <= 14; index++)
             {
@@ -1219,9 +1219,9 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 Buttons.Add(CalculatorButton.GetBasicInitInfoFromIndex(index), true);
             }
 
-            AddBasicButton(20, Infragistics.Shared.il.GetString("CalcFuncSqrt"));
-            AddBasicButton(21, Infragistics.Shared.il.GetString("CalcFuncPercent"));
-            AddBasicButton(22, Infragistics.Shared.il.GetString("CalcFuncInverse"));
+            AddBasicButton(20, Infragistics.Shared.SR.GetString("CalcFuncSqrt"));
+            AddBasicButton(21, Infragistics.Shared.SR.GetString("CalcFuncPercent"));
+            AddBasicButton(22, Infragistics.Shared.SR.GetString("CalcFuncInverse"));
 
             // This loop starts at 23, the last standard button, and also adds all the custom
             // buttons 24 to 31. Only the three special buttons are left for the calls below.
@@ -1232,9 +1232,9 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 
             // The special buttons must be added in index order, 32, 33, 34, even though the
             // constants are declared in the reverse order.
-            AddBasicButton(BasicBackspaceButton, Infragistics.Shared.il.GetString("CalcBackspace"));
-            AddBasicButton(BasicClearEntryButton, Infragistics.Shared.il.GetString("CalcClearEntry"));
-            AddBasicButton(BasicClearButton, Infragistics.Shared.il.GetString("CalcClear"));
+            AddBasicButton(BasicBackspaceButton, Infragistics.Shared.SR.GetString("CalcBackspace"));
+            AddBasicButton(BasicClearEntryButton, Infragistics.Shared.SR.GetString("CalcClearEntry"));
+            AddBasicButton(BasicClearButton, Infragistics.Shared.SR.GetString("CalcClear"));
         }
 
         private void AddBasicButton(int index, string text)
@@ -1458,7 +1458,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 }
                 if (e == null)
                 {
-                    throw new ArgumentNullException(Infragistics.Shared.il.GetString("LE_V2_Exception_9"), Infragistics.Shared.il.GetString("LE_V2_Exception_10"));
+                    throw new ArgumentNullException(Infragistics.Shared.SR.GetString("LE_V2_Exception_9"), Infragistics.Shared.SR.GetString("LE_V2_Exception_10"));
                 }
                 handler(this, e);
             }
@@ -1480,7 +1480,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 }
                 if (e == null)
                 {
-                    throw new ArgumentNullException(Infragistics.Shared.il.GetString("LE_V2_Exception_9"), Infragistics.Shared.il.GetString("LE_V2_Exception_10"));
+                    throw new ArgumentNullException(Infragistics.Shared.SR.GetString("LE_V2_Exception_9"), Infragistics.Shared.SR.GetString("LE_V2_Exception_10"));
                 }
                 handler(this, e);
             }
@@ -1502,7 +1502,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 }
                 if (e == null)
                 {
-                    throw new ArgumentNullException(Infragistics.Shared.il.GetString("LE_V2_Exception_9"), Infragistics.Shared.il.GetString("LE_V2_Exception_10"));
+                    throw new ArgumentNullException(Infragistics.Shared.SR.GetString("LE_V2_Exception_9"), Infragistics.Shared.SR.GetString("LE_V2_Exception_10"));
                 }
                 handler(this, e);
             }
@@ -1524,7 +1524,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 }
                 if (e == null)
                 {
-                    throw new ArgumentNullException(Infragistics.Shared.il.GetString("LE_V2_Exception_9"), Infragistics.Shared.il.GetString("LE_V2_Exception_10"));
+                    throw new ArgumentNullException(Infragistics.Shared.SR.GetString("LE_V2_Exception_9"), Infragistics.Shared.SR.GetString("LE_V2_Exception_10"));
                 }
                 handler(this, e);
             }
@@ -1546,7 +1546,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 }
                 if (e == null)
                 {
-                    throw new ArgumentNullException(Infragistics.Shared.il.GetString("LE_V2_Exception_9"), Infragistics.Shared.il.GetString("LE_V2_Exception_10"));
+                    throw new ArgumentNullException(Infragistics.Shared.SR.GetString("LE_V2_Exception_9"), Infragistics.Shared.SR.GetString("LE_V2_Exception_10"));
                 }
                 handler(this, e);
             }
@@ -1568,7 +1568,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 }
                 if (e == null)
                 {
-                    throw new ArgumentNullException(Infragistics.Shared.il.GetString("LE_V2_Exception_9"), Infragistics.Shared.il.GetString("LE_V2_Exception_10"));
+                    throw new ArgumentNullException(Infragistics.Shared.SR.GetString("LE_V2_Exception_9"), Infragistics.Shared.SR.GetString("LE_V2_Exception_10"));
                 }
                 handler(this, e);
             }
@@ -1590,7 +1590,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 }
                 if (e == null)
                 {
-                    throw new ArgumentNullException(Infragistics.Shared.il.GetString("LE_V2_Exception_9"), Infragistics.Shared.il.GetString("LE_V2_Exception_10"));
+                    throw new ArgumentNullException(Infragistics.Shared.SR.GetString("LE_V2_Exception_9"), Infragistics.Shared.SR.GetString("LE_V2_Exception_10"));
                 }
                 handler(this, e);
             }
@@ -1612,7 +1612,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 }
                 if (e == null)
                 {
-                    throw new ArgumentNullException(Infragistics.Shared.il.GetString("LE_V2_Exception_9"), Infragistics.Shared.il.GetString("LE_V2_Exception_10"));
+                    throw new ArgumentNullException(Infragistics.Shared.SR.GetString("LE_V2_Exception_9"), Infragistics.Shared.SR.GetString("LE_V2_Exception_10"));
                 }
                 handler(this, e);
             }
@@ -1634,7 +1634,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 }
                 if (e == null)
                 {
-                    throw new ArgumentNullException(Infragistics.Shared.il.GetString("LE_V2_Exception_9"), Infragistics.Shared.il.GetString("LE_V2_Exception_10"));
+                    throw new ArgumentNullException(Infragistics.Shared.SR.GetString("LE_V2_Exception_9"), Infragistics.Shared.SR.GetString("LE_V2_Exception_10"));
                 }
                 handler(this, e);
             }
@@ -1855,8 +1855,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
         }
 
         [DesignOnly(true)]
-        [Infragistics.Shared.io("LD_UltraCalculator_P_About")]
-        [Infragistics.Shared.im("LC_Design")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraCalculator_P_About")]
+        [Infragistics.Shared.LocalizedCategory("LC_Design")]
         [EditorBrowsable(EditorBrowsableState.Never)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [ParenthesizePropertyName(true)]
