@@ -74,7 +74,7 @@ namespace Infragistics.Win
 		/// <summary>True to draw the text turned a quarter turn.</summary>
 		public bool RotateText { get { return this.rotateText; } set { this.rotateText = value; } }
 		/// <summary>True when the text is drawn vertical or rotated.</summary>
-		public bool Rotated { get { return this.vertical || this.rotateText; } }
+		public bool Rotated { get { return this.vertical || this.rotateText; } set { this.rotateText = value; } }
 		/// <summary>True to draw a shadow under the text.</summary>
 		public bool Shadowed { get { return this.shadowed; } set { this.shadowed = value; } }
 		/// <summary>True to leave room for a shadow even when none is drawn.</summary>

@@ -13,6 +13,20 @@ namespace Infragistics.Win
 	/// </summary>
 	public class ValueConstraint
 	{
+		#region GetPercentSymbol
+
+		/// <summary>
+		/// The percent symbol of the provider's number format (the current culture's when it gives none).
+		/// </summary>
+		internal static string GetPercentSymbol(IFormatProvider provider)
+		{
+			NumberFormatInfo numberFormat = null != provider ? provider.GetFormat(typeof(NumberFormatInfo)) as NumberFormatInfo : null;
+
+			return (numberFormat ?? NumberFormatInfo.CurrentInfo).PercentSymbol;
+		}
+
+		#endregion // GetPercentSymbol
+
 		#region Private members
 
 		private IValueList enumeration;
