@@ -68,7 +68,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// </summary>
         [ LocalizedDescription("LD_CheckedListSettings_P_CheckBoxStyle") ]
         [ LocalizedCategory("LC_Behavior") ]
-        public Infragistics.Win.UltraWinEditors.CheckStyle CheckBoxStyle
+        public CheckStyle CheckBoxStyle
         {
             get
             {

@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinEditors
 		private UltraDateTimeEditor control = null;
 
 		// This is a pointer to the embeddeable editors.
-		private Infragistics.Win.UltraWinEditors.DateTimeEditor embeddableEditor = null;
+		private Infragistics.Win.DateTimeEditor embeddableEditor = null;
 
 		/// <summary>
 		/// Constructor for the DateTimeEditorOwner.

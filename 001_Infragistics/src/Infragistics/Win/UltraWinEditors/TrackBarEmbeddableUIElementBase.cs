@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinEditors
         #region Private Vars
 
         private TrackBarEmbeddableUIElement embeddableElement;
-        private Infragistics.Win.UltraWinEditors.TickmarkType tickmarkType;
+        private TickmarkType tickmarkType;
 
         #endregion //Private Vars	
 
@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// </summary>
         /// <param name="parent">The embeddable ui element.</param>
         /// <param name="tickmarkType">The type of tickmark.</param>
-        public TickmarkAreaUIElement( TrackBarEmbeddableUIElement parent, Infragistics.Win.UltraWinEditors.TickmarkType tickmarkType ) : base( parent )
+        public TickmarkAreaUIElement( TrackBarEmbeddableUIElement parent, TickmarkType tickmarkType ) : base( parent )
         {
             this.embeddableElement = parent;
             this.tickmarkType = tickmarkType;
@@ -46,14 +46,14 @@ namespace Infragistics.Win.UltraWinEditors
 
         #region Private Methods
 
-        private void DrawOffice2007MidpointTickmark( ref UIElementDrawParams drawParams, ref Rectangle rect, Infragistics.Win.UltraWinEditors.TickmarkLocation location )
+        private void DrawOffice2007MidpointTickmark( ref UIElementDrawParams drawParams, ref Rectangle rect, TickmarkLocation location )
         {
             Rectangle edgeRect = Rectangle.Empty;
             Rectangle edgeRect2 = Rectangle.Empty;
             Rectangle innerRect = Rectangle.Empty;
 
             // a centered tickmark is split into two edges
-            if ( Infragistics.Win.UltraWinEditors.TickmarkLocation.Center == location )
+            if ( TickmarkLocation.Center == location )
             {
                 if ( System.Windows.Forms.Orientation.Horizontal == this.TrackBarEditor.Orientation )
                 {
@@ -241,13 +241,13 @@ namespace Infragistics.Win.UltraWinEditors
         }
 
         private void DrawTickmark( ref UIElementDrawParams drawParams, Rectangle tickRect, Image image,
-            Infragistics.Win.UltraWinEditors.TickmarkType type, TrackBarViewStyle viewStyle,
+            TickmarkType type, TrackBarViewStyle viewStyle,
             TickmarkLocation tickmarkLocation, bool mirror )
         {
             // Office 2007 midpoints with no image use their own two-tone drawing and skip
             // mirroring and the normal fill.
             if ( image == null &&
-                type == Infragistics.Win.UltraWinEditors.TickmarkType.Midpoint &&
+                type == TickmarkType.Midpoint &&
                 viewStyle == TrackBarViewStyle.Office2007 )
             {
                 this.DrawOffice2007MidpointTickmark( ref drawParams, ref tickRect, tickmarkLocation );
@@ -279,7 +279,7 @@ namespace Infragistics.Win.UltraWinEditors
             int trackOffset,
             int extent,
             int thickness,
-            Infragistics.Win.UltraWinEditors.TickmarkType type,
+            TickmarkType type,
             bool shouldOffset )
         {
             // A null list means the tick type is hidden or has no valid frequency, so nothing is
@@ -383,7 +383,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// Which tick mark element this is (major, minor, midpoint).
         /// </summary>
         
-        public Infragistics.Win.UltraWinEditors.TickmarkType TickmarkType
+        public TickmarkType TickmarkType
         {
             get
             {
@@ -411,7 +411,7 @@ namespace Infragistics.Win.UltraWinEditors
         {
             // A midpoint element draws a single tick at its own rect position. The major and minor
             // lists are not computed for it.
-            if ( this.tickmarkType == Infragistics.Win.UltraWinEditors.TickmarkType.Midpoint &&
+            if ( this.tickmarkType == TickmarkType.Midpoint &&
                 this.TrackBarEditor.MidpointSettings.VisibleResolved )
             {
                 int location;
@@ -440,7 +440,7 @@ namespace Infragistics.Win.UltraWinEditors
             // can be suppressed.
             List<int> majorList = this.GetMajorTickmarkPositions();
 
-            if ( Infragistics.Win.UltraWinEditors.TickmarkType.Major == this.tickmarkType )
+            if ( TickmarkType.Major == this.tickmarkType )
             {
                 TickmarkLocation effectiveLocation = this.TrackBarEditor.TickmarkSettingsMajor.LocationResolved;
 
@@ -462,7 +462,7 @@ namespace Infragistics.Win.UltraWinEditors
                     true
                 );
             }
-            else if ( Infragistics.Win.UltraWinEditors.TickmarkType.Minor == this.tickmarkType )
+            else if ( TickmarkType.Minor == this.tickmarkType )
             {
                 TickmarkLocation effectiveLocation = this.TrackBarEditor.TickmarkSettingsMinor.LocationResolved;
 
@@ -570,7 +570,7 @@ namespace Infragistics.Win.UltraWinEditors
     /// </summary>
     public class TrackBarButtonUIElement : ScrollButtonUIElement
     {
-        private Infragistics.Win.UltraWinEditors.TrackBarButtonType buttonType;
+        private TrackBarButtonType buttonType;
 
         private const int DefaultAutoRepeatDelay = 100; // milliseconds
 
@@ -580,7 +580,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// <param name="buttonType">The type of the button.</param>
         /// <param name="parent">The embeddable ui element.</param>
         public TrackBarButtonUIElement( 
-			Infragistics.Win.UltraWinEditors.TrackBarButtonType buttonType, 
+			TrackBarButtonType buttonType, 
 			TrackBarEmbeddableUIElement parent ) : 
             base ( parent, System.Windows.Forms.ScrollButton.Down )
         {

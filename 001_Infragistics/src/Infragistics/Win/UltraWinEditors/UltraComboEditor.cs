@@ -35,9 +35,9 @@ namespace Infragistics.Win.UltraWinEditors
 
 		private const UIElementBorderStyle defaultBorderStyle = UIElementBorderStyle.Default;
 		private const int defaultMaxLength = 32767;
-		private const ButtonAlignment defaultDropDownButtonAlignment = Infragistics.Win.UltraWinEditors.ButtonAlignment.Right;
+		private const ButtonAlignment defaultDropDownButtonAlignment = ButtonAlignment.Right;
 		private const DropDownListAlignment defaultDropDownListAlignment = Infragistics.Win.DropDownListAlignment.Left;
-		private const ButtonDisplayStyle defaultDropDownButtonDisplayStyle = Infragistics.Win.UltraWinEditors.ButtonDisplayStyle.Always;
+		private const ButtonDisplayStyle defaultDropDownButtonDisplayStyle = ButtonDisplayStyle.Always;
 		private const ValueListSortStyle defaultSortStyle = ValueListSortStyle.None;
 		private const DropDownStyle defaultDropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		private const UIElementButtonStyle defaultButtonStyle = UIElementButtonStyle.Default;
@@ -2440,7 +2440,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)] 
 		public void ResetDropDownButtonAlignment( )
 		{
-			this.DropDownButtonAlignment = Infragistics.Win.UltraWinEditors.ButtonAlignment.Right;
+			this.DropDownButtonAlignment = ButtonAlignment.Right;
 		}
 
 		
@@ -2460,7 +2460,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
 		public void ResetDropDownButtonDisplayStyle( )
 		{
-			this.DropDownButtonDisplayStyle = Infragistics.Win.UltraWinEditors.ButtonDisplayStyle.Always;
+			this.DropDownButtonDisplayStyle = ButtonDisplayStyle.Always;
 			this.SafeDirtyChildElements( );
 		}
 		
@@ -2550,7 +2550,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns><b>True</b> if the value of the property is not the default; otherwise, <b>false</b>.</returns>
 		protected bool ShouldSerializeDropDownButtonAlignment()
 		{
-			return this.dropdownButtonAlignment != Infragistics.Win.UltraWinEditors.ButtonAlignment.Right;
+			return this.dropdownButtonAlignment != ButtonAlignment.Right;
 		}
 		
 		

@@ -1,0 +1,7 @@
+namespace Infragistics.Win.UltraWinEditors
+{
+    public enum AutoFillDate
+    {
+        None = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Win.UltraWinEditors
+{
+    public enum AutoFillTime
+    {
+        None = 0,
+    }
+}
