@@ -31,6 +31,12 @@ namespace JobManager.Tests.Win
                 clipMode = MaskMode.Raw;
                 return this.Mask != null;
             }
+            public string Format;
+            public override void GetFormatInfo(object ownerContext, out string format, out IFormatProvider provider)
+            {
+                format = this.Format;
+                provider = System.Globalization.CultureInfo.InvariantCulture;
+            }
         }
 
         private class Host : IUltraControl
@@ -108,6 +114,28 @@ namespace JobManager.Tests.Win
                 Assert.Equal("xyz", container.Value);
                 Assert.True(container.ExitEditMode(true, true));
                 Assert.False(container.IsInEditMode);
+            }
+        }
+
+        [Fact]
+        public void EditorsShowTheValueByTheOwnersFormat()
+        {
+            using (Form form = new Form())
+            {
+                form.Show();
+
+                // A number by the owner's format; the element in edit mode takes typed text.
+                Owner numberOwner = new Owner { Control = form, Value = 3.14159, Format = "0.00" };
+                EditorWithText text = new EditorWithText();
+                Assert.Equal("3.14", text.DataValueToText(3.14159, numberOwner, null, true));
+                Assert.True(text.EnterEditMode(ElementOf(text, numberOwner)));
+                text.TextBox.Text = "2.5";
+                Assert.Equal("2.5", text.CurrentEditText);
+                Assert.True(text.ExitEditMode(true, true));
+
+                // A date by its format.
+                Owner dateOwner = new Owner { Control = form, Value = new DateTime(2026, 1, 5), Format = "yyyy-MM-dd" };
+                Assert.Equal("2026-01-05", new DateTimeEditor().DataValueToText(new DateTime(2026, 1, 5), dateOwner, null, true));
             }
         }
     }

@@ -598,6 +598,17 @@ namespace Infragistics.Win
 		/// </summary>
 		public virtual string DataValueToText(object valueToConvert, EmbeddableEditorOwnerBase owner, object ownerContext, bool applyFormatString)
 		{
+			// Without a data filter, the owner's format applies to a value that formats itself (numbers, dates).
+			if (applyFormatString && null == this.dataFilter && null != owner && valueToConvert is IFormattable)
+			{
+				string format;
+				IFormatProvider provider;
+				owner.GetFormatInfo(ownerContext, out format, out provider);
+
+				if (!string.IsNullOrEmpty(format))
+					return ((IFormattable)valueToConvert).ToString(format, provider);
+			}
+
 			bool isValid;
 			object text = this.GetDataFilteredDestinationValue(valueToConvert, ConversionDirection.EditorToDisplay, out isValid, owner, ownerContext);
 			return text == null || text is DBNull ? string.Empty : text.ToString();

@@ -608,7 +608,18 @@ namespace Infragistics.Win
 				}
 			}
 
-			NativeWindowMethods.ShowWindow( this.form.Handle, NativeWindowMethods.SW.SHOWNA );
+			try
+			{
+				// Shown without taking the focus where user32 is at hand.
+				NativeWindowMethods.ShowWindow( this.form.Handle, NativeWindowMethods.SW.SHOWNA );
+			}
+			catch ( EntryPointNotFoundException )
+			{
+			}
+			catch ( DllNotFoundException )
+			{
+			}
+
 			this.form.Visible = true;
 			this.form.Invalidate( );
 

@@ -28,7 +28,6 @@ namespace Infragistics.Win.UltraWinProgressBar
 		private int minimum;
 		private int maximum = 100;
 		private int value;
-		private string label = string.Empty;
 		private string percentFormat = string.Empty;
 		private IFormatProvider formatInfo;
 		private Orientation orientation = Orientation.Horizontal;
@@ -122,15 +121,27 @@ namespace Infragistics.Win.UltraWinProgressBar
 
 		#region Label and format
 
-		/// <summary>The text shown in the bar; its tokens are replaced by the progress (see <see cref="FormatText"/>).</summary>
+		/// <summary>The text shown in the bar (the editor's); its tokens are replaced by the progress (see <see cref="FormatText"/>).</summary>
 		[DefaultValue("")]
 		[TypeConverter(typeof(ProgressBarLabelTypeConverter))]
 		public string Label
 		{
-			get { return this.label; }
+			get { return this.ProgressEditor.Label; }
 			set
 			{
-				this.label = value ?? string.Empty;
+				this.ProgressEditor.Label = value ?? string.Empty;
+				this.Invalidate();
+			}
+		}
+
+		/// <summary>True to show the label.</summary>
+		[DefaultValue(true)]
+		public bool LabelVisible
+		{
+			get { return this.ProgressEditor.LabelVisible; }
+			set
+			{
+				this.ProgressEditor.LabelVisible = value;
 				this.Invalidate();
 			}
 		}
