@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.UltraMessageBox;
 using Infragistics.Win.UltraWinProgressBar;
 using Infragistics.Win.UltraWinToolTip;
 using Xunit;
@@ -9,7 +10,7 @@ using Xunit;
 namespace JobManager.Tests.Win
 {
     /// <summary>
-    /// The small controls: the progress bar's label and range, the tool tip manager's formatted tips.
+    /// The small controls: the progress bar's label and range, the tool tip manager's formatted tips, the message box.
     /// </summary>
     public class SmallControlsTests
     {
@@ -46,6 +47,50 @@ namespace JobManager.Tests.Win
                 Assert.Throws<ArgumentOutOfRangeException>(() => bar.Value = 301);
                 Assert.Equal(150, bar.Value);
             }
+        }
+
+        [Fact]
+        public void AMessageBoxShowsCaptionTextAndButtonsAndReturnsTheButtonPressed()
+        {
+            string caption = null, text = null;
+            int buttons = 0;
+            EventHandler idle = null;
+            idle = (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                    foreach (Control child in form.Controls)
+                    {
+                        MessageBoxControl box = child as MessageBoxControl;
+                        if (box == null || !box.IsHandleCreated)
+                            continue;
+                        Application.Idle -= idle;
+                        caption = form.Text;
+                        text = box.MessageBoxInfo.Text;
+                        box.Refresh();
+                        AccessibleObject accessible = box.AccessibilityObject;
+                        for (int i = 0; i < accessible.GetChildCount(); i++)
+                            if (accessible.GetChild(i).Role == AccessibleRole.PushButton)
+                                buttons++;
+                        // The default button (the second, No) is pressed.
+                        box.AccessibilityObject.DoDefaultAction();
+                        return;
+                    }
+            };
+            Application.Idle += idle;
+            DialogResult result;
+            try
+            {
+                result = UltraMessageBoxManager.Show("Delete the job?", "Job manager", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
+
+            Assert.Equal(DialogResult.No, result);
+            Assert.Equal("Job manager", caption);
+            Assert.Equal("Delete the job?", text);
+            Assert.Equal(2, buttons);
         }
 
         [Fact]

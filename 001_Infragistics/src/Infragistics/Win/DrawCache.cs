@@ -11,7 +11,7 @@ namespace Infragistics.Win
 	/// disposed with the cache. Pens and brushes handed out by the cache belong to it;
 	/// the ones made by <see cref="CreatePen"/> belong to the caller.
 	/// </summary>
-	public class DrawCache : IDrawCache, IDisposable
+	public partial class DrawCache : IDrawCache, IDisposable
 	{
 		/// <summary>
 		/// The back color drawn in monochrome mode.

@@ -374,6 +374,16 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// The size of the text measured with the draw string flags (see the overload with a callback), measured
+		/// without one.
+		/// </summary>
+		public static Size CalculateTextSize( string text, HotkeyPrefix hotkeyPrefix, bool vertical, Graphics graphics, Font font, ref AppearanceData appearance,
+			bool isIconTitle = false, GdiDrawStringFlags gdiDrawStringFlags = GdiDrawStringFlags.None, Size availableSize = default( Size ) )
+		{
+			return CalculateTextSize( text, hotkeyPrefix, vertical, graphics, font, ref appearance, null, isIconTitle, gdiDrawStringFlags, availableSize );
+		}
+
+		/// <summary>
 		/// The size of the text measured with the draw string flags (GDI or GDI+, right to left, ...)
 		/// the text is drawn with: on one line, or, for an icon title, wrapped within the available
 		/// width and centred. Measured by the callback when there is one.

@@ -19,6 +19,7 @@ namespace Infragistics.Win
 		private ImageAndTextDependentImageUIElement imageElement;
 		private ImageAndTextDependentTextUIElement textElement;
 		private Size scaledImageSize = Size.Empty;
+		private Size imagePadding = Size.Empty;
 		private bool multiLine;
 		private bool rotateText;
 		private bool shouldUseTypographicFormatString;
@@ -60,6 +61,13 @@ namespace Infragistics.Win
 		{
 			get { return this.scaledImageSize; }
 			set { if ( value != this.scaledImageSize ) { this.scaledImageSize = value; this.DirtyChildElements( ); } }
+		}
+
+		/// <summary>The space left round the image, on each side.</summary>
+		public Size ImagePadding
+		{
+			get { return this.imagePadding; }
+			set { if ( value != this.imagePadding ) { this.imagePadding = value; this.DirtyChildElements( ); } }
 		}
 
 		/// <summary>The element that draws the text (the owner sets its tracking and focus options).</summary>
@@ -157,7 +165,7 @@ namespace Infragistics.Win
 					}
 				}
 
-				Rectangle imageRect = new Rectangle( rect.Location, imageSize );
+				Rectangle imageRect = new Rectangle( rect.Location, new Size( imageSize.Width + 2 * this.imagePadding.Width, imageSize.Height + 2 * this.imagePadding.Height ) );
 				HAlign hAlign = this.imageHAlign == HAlign.Default ? HAlign.Left : this.imageHAlign;
 				VAlign vAlign = this.imageVAlign == VAlign.Default ? VAlign.Middle : this.imageVAlign;
 
@@ -179,6 +187,7 @@ namespace Infragistics.Win
 				ImageAndTextDependentImageUIElement imageElement = this.ImageElement;
 				imageElement.Image = image;
 				imageElement.Scaled = scale;
+				imageRect.Inflate( -this.imagePadding.Width, -this.imagePadding.Height );
 				imageElement.Rect = imageRect;
 				this.ChildElements.Add( imageElement );
 			}

@@ -16,6 +16,11 @@ namespace Infragistics.Win
 		private bool centerImage;
 		private bool maintainAspectRatio = true;
 		private ColorMap[] colorMaps;
+		private bool shadowed;
+		private bool reserveShadowSpace;
+
+		/// <summary>How far the shadow of a shadowed image stands below and right of it.</summary>
+		internal const int ShadowDepth = 2;
 
 		/// <summary>Creates the element.</summary>
 		protected ImageUIElementBase(UIElement parent) : base(parent)
@@ -61,6 +66,20 @@ namespace Infragistics.Win
 		{
 			get { return this.colorMaps; }
 			set { this.colorMaps = value; this.Invalidate(); }
+		}
+
+		/// <summary>True to draw a shadow below and right of the image.</summary>
+		public bool Shadowed
+		{
+			get { return this.shadowed; }
+			set { if (value != this.shadowed) { this.shadowed = value; this.Invalidate(); } }
+		}
+
+		/// <summary>True to keep room for the shadow even when none is drawn, so shadowed and plain images line up.</summary>
+		public bool ReserveShadowSpace
+		{
+			get { return this.reserveShadowSpace; }
+			set { this.reserveShadowSpace = value; }
 		}
 
 		/// <summary>True if the element is larger than the image in both directions.</summary>
@@ -111,23 +130,61 @@ namespace Infragistics.Win
 			return new Rectangle(x, y, size.Width, size.Height);
 		}
 
+		/// <summary>Lets a subclass move or resize the rectangle the image is drawn in.</summary>
+		protected virtual void AdjustImageDisplayRect(ref Rectangle displayRect)
+		{
+		}
+
+		/// <summary>The attributes the image is drawn with (the colour remap table); the caller disposes them.</summary>
+		protected internal virtual ImageAttributes GetImageAttributes(ref UIElementDrawParams drawParams)
+		{
+			ImageAttributes attributes = new ImageAttributes();
+
+			if (this.colorMaps != null && this.colorMaps.Length > 0)
+				attributes.SetRemapTable(this.colorMaps);
+
+			return attributes;
+		}
+
 		/// <summary>Draws the image.</summary>
 		protected override void DrawImage(ref UIElementDrawParams drawParams)
 		{
 			Image image = this.Image;
 			if (image == null)
 				return;
-			Rectangle rect = this.GetImageRect(image, this.RectInsideBorders);
+			Rectangle area = this.RectInsideBorders;
+			if (this.shadowed || this.reserveShadowSpace)
+			{
+				area.Width -= ShadowDepth;
+				area.Height -= ShadowDepth;
+			}
+			Rectangle rect = this.GetImageRect(image, area);
+			this.AdjustImageDisplayRect(ref rect);
 			if (rect.IsEmpty)
 				return;
 			ImageAttributes attributes = null;
 			try
 			{
-				if (this.colorMaps != null && this.colorMaps.Length > 0)
+				if (this.shadowed)
 				{
-					attributes = new ImageAttributes();
-					attributes.SetRemapTable(this.colorMaps);
+					// The image's shape in a translucent grey, offset below and right.
+					using (ImageAttributes shadow = new ImageAttributes())
+					{
+						shadow.SetColorMatrix(new ColorMatrix(new float[][]
+						{
+							new float[] { 0, 0, 0, 0, 0 },
+							new float[] { 0, 0, 0, 0, 0 },
+							new float[] { 0, 0, 0, 0, 0 },
+							new float[] { 0, 0, 0, 0.3f, 0 },
+							new float[] { 0.3f, 0.3f, 0.3f, 0, 1 },
+						}));
+						Rectangle shadowRect = rect;
+						shadowRect.Offset(ShadowDepth, ShadowDepth);
+						drawParams.DrawImage(image, shadowRect, this.scaled, shadow, false);
+					}
 				}
+
+				attributes = this.GetImageAttributes(ref drawParams);
 				drawParams.DrawImage(image, rect, this.scaled, attributes, !this.Enabled);
 			}
 			finally

@@ -615,6 +615,22 @@ namespace Infragistics.Win
 		#region Timers
 
 		/// <summary>
+		/// Enables or greys the close command of the form's window menu (and with it the close box of its title bar).
+		/// </summary>
+		internal static void EnableFormCloseButton( Form form, bool enable )
+		{
+			const uint SC_CLOSE = 0xF060;
+			const uint MF_ENABLED = 0x0;
+			const uint MF_GRAYED = 0x1;
+
+			if ( null == form || !form.IsHandleCreated )
+				return;
+
+			IntPtr systemMenu = NativeWindowMethods.GetSystemMenuApi( form.Handle, false );
+			NativeWindowMethods.EnableMenuItemApi( systemMenu, SC_CLOSE, enable ? MF_ENABLED : MF_GRAYED );
+		}
+
+		/// <summary>
 		/// Counts the WinTimer Enabled setters in progress.
 		/// </summary>
 		internal static int inWinTimerSetEnabled;

@@ -100,6 +100,49 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         #endregion LinkLabelOwnerAdapter class
 
+        #region MeasuringOwner class
+
+        /// <summary>
+        /// The owner a value is measured for: the given font, appearance, wrapping and text rendering.
+        /// </summary>
+        private class MeasuringOwner : LinkLabelOwnerAdapter
+        {
+            private readonly Font font;
+            private readonly AppearanceData appearance;
+            private readonly DefaultableBoolean wrapText;
+            private readonly GdiDrawStringFlags drawStringFlags;
+
+            internal MeasuringOwner(Font font, AppearanceData appearance, DefaultableBoolean wrapText, GdiDrawStringFlags drawStringFlags)
+            {
+                this.font = font;
+                this.appearance = appearance;
+                this.wrapText = wrapText;
+                this.drawStringFlags = drawStringFlags;
+            }
+
+            public override void ResolveAppearance(ref AppearanceData appData, ref ResolveAppearanceContext info)
+            {
+                AppearanceData.MergeAppearance(ref appData, this.appearance, ref info.flags);
+            }
+
+            public override Font BaseFont
+            {
+                get { return this.font ?? base.BaseFont; }
+            }
+
+            public override DefaultableBoolean WrapText
+            {
+                get { return this.wrapText; }
+            }
+
+            public override GdiDrawStringFlags GdiDrawStringFlags
+            {
+                get { return this.drawStringFlags; }
+            }
+        }
+
+        #endregion MeasuringOwner class
+
         #region Member Variables
 
         private NodeRoot rootNode;
@@ -195,6 +238,17 @@ namespace Infragistics.Win.FormattedLinkLabel
             }
 
             return new ParsedFormattedTextValue(root);
+        }
+
+        /// <summary>
+        /// The size the value takes drawn in the font and appearance, wrapped within <paramref name="maxWidth"/> unless
+        /// <paramref name="wrapText"/> is False.
+        /// </summary>
+        internal Size CalcSize(Graphics graphics, Font font, ref AppearanceData appearance, int maxWidth, DefaultableBoolean wrapText, GdiDrawStringFlags drawStringFlags)
+        {
+            MeasuringOwner owner = new MeasuringOwner(font, appearance, wrapText, drawStringFlags);
+
+            return this.rootNode.CalcSize(owner, graphics, wrapText == DefaultableBoolean.False ? int.MaxValue : maxWidth);
         }
 
         /// <summary>

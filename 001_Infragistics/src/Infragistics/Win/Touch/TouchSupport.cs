@@ -103,16 +103,37 @@ namespace Infragistics.Win.Touch
 			pt.x = point.X;
 			pt.y = point.Y;
 
-			if (PhysicalToLogicalPoint(hwnd, ref pt))
-				point = new Point(pt.x, pt.y);
+			try
+			{
+				if (PhysicalToLogicalPoint(hwnd, ref pt))
+					point = new Point(pt.x, pt.y);
+			}
+			catch (EntryPointNotFoundException)
+			{
+				// Where user32 stands nowhere, physical and logical points are the same.
+			}
+			catch (DllNotFoundException)
+			{
+			}
 		}
 
 		/// <summary>
-		/// The extra information of the message being processed.
+		/// The extra information of the message being processed; none where user32 stands nowhere.
 		/// </summary>
 		internal static IntPtr GetMessageExtraInfo()
 		{
-			return GetMessageExtraInfoApi();
+			try
+			{
+				return GetMessageExtraInfoApi();
+			}
+			catch (EntryPointNotFoundException)
+			{
+				return IntPtr.Zero;
+			}
+			catch (DllNotFoundException)
+			{
+				return IntPtr.Zero;
+			}
 		}
 
 		/// <summary>

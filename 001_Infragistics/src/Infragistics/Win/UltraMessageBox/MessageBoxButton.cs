@@ -177,28 +177,28 @@ namespace Infragistics.Win.UltraMessageBox
 			switch (buttonType)
 			{
 				case MessageBoxButtonType.OK:
-					buttonText = bo.GetString("MessageBoxButtonOK");
+					buttonText = SR.GetString("MessageBoxButtonOK");
 					break;
 				case MessageBoxButtonType.CANCEL:
-					buttonText = bo.GetString("MessageBoxButtonCancel");
+					buttonText = SR.GetString("MessageBoxButtonCancel");
 					break;
 				case MessageBoxButtonType.ABORT:
-					buttonText = bo.GetString("MessageBoxButtonAbort");
+					buttonText = SR.GetString("MessageBoxButtonAbort");
 					break;
 				case MessageBoxButtonType.RETRY:
-					buttonText = bo.GetString("MessageBoxButtonRetry");
+					buttonText = SR.GetString("MessageBoxButtonRetry");
 					break;
 				case MessageBoxButtonType.IGNORE:
-					buttonText = bo.GetString("MessageBoxButtonIgnore");
+					buttonText = SR.GetString("MessageBoxButtonIgnore");
 					break;
 				case MessageBoxButtonType.YES:
-					buttonText = bo.GetString("MessageBoxButtonYes");
+					buttonText = SR.GetString("MessageBoxButtonYes");
 					break;
 				case MessageBoxButtonType.NO:
-					buttonText = bo.GetString("MessageBoxButtonNo");
+					buttonText = SR.GetString("MessageBoxButtonNo");
 					break;
 				case MessageBoxButtonType.HELP:
-					buttonText = bo.GetString("MessageBoxButtonHelp");
+					buttonText = SR.GetString("MessageBoxButtonHelp");
 					break;
 			}
 

@@ -267,7 +267,7 @@ namespace Infragistics.Win.UltraMessageBox
 					// NOTE: Was not sure if we could just put null below, as IgnoreExternalImageSize calls HasPropertyBeenSet(AppearancePropFlags.Image) 
 					// and thereby eventually calls appearance.GetImage(owner), but not sure if it will ever be null.
 					//
-					areaInfo.imageSize = ImageAndTextUIElement.CalculateImageSize(image, scaleImage, image.Size, false);
+					areaInfo.imageSize = ImageAndFormattedTextUIElement.CalculateImageSize(image, scaleImage, image.Size, false);
 				}
 			}
 
@@ -295,7 +295,7 @@ namespace Infragistics.Win.UltraMessageBox
 					outerAlign = false;
 
 				TextRenderingMode textRenderingMode = this.messageBoxInfo.Manager == null ? TextRenderingMode.Default : this.messageBoxInfo.Manager.TextRenderingMode;
-				GdiDrawStringFlags gdiDrawStringFlags = textRenderingMode == TextRenderingMode.GDI || ( textRenderingMode == TextRenderingMode.Default && !DrawUtility.UseGDIPlusTextRendering ) ? GdiDrawStringFlags.UseGdiTextRendering : GdiDrawStringFlags.UseGdiPlusTextRendering;
+				GdiDrawStringFlags gdiDrawStringFlags = textRenderingMode == TextRenderingMode.GDI || ( textRenderingMode == TextRenderingMode.Default && !DrawUtility.UseGDIPlusTextRendering ) ? GdiDrawStringFlags.GDI : GdiDrawStringFlags.GDIPlus;
 
 				// Get a graphics object for the control so we can measure the string.
 				Graphics g = null;

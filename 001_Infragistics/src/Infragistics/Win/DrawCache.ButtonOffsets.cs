@@ -1,0 +1,31 @@
+using System.Drawing;
+
+namespace Infragistics.Win
+{
+	public partial class DrawCache
+	{
+		/// <summary>
+		/// How far the image of a button moves in its state, or, with <paramref name="asPressed"/>, as if it were
+		/// pressed (the room a button's content needs for its pressed position).
+		/// </summary>
+		public static Size GetButtonImageOffset(UIElementButtonState buttonState, UIElementButtonStyle buttonStyle, UIElementButtonType buttonType, bool asPressed)
+		{
+			if (asPressed)
+				buttonState |= UIElementButtonState.MouseDownAndOver;
+
+			return GetButtonImageOffset(buttonState, buttonStyle, buttonType);
+		}
+
+		/// <summary>
+		/// How far the text of a button moves in its state, or, with <paramref name="asPressed"/>, as if it were
+		/// pressed.
+		/// </summary>
+		public static Size GetButtonTextOffset(UIElementButtonState buttonState, UIElementButtonStyle buttonStyle, UIElementButtonType buttonType, bool asPressed)
+		{
+			if (asPressed)
+				buttonState |= UIElementButtonState.MouseDownAndOver;
+
+			return GetButtonTextOffset(buttonState, buttonStyle, buttonType);
+		}
+	}
+}

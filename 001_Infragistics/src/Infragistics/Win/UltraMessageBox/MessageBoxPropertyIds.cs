@@ -1,0 +1,35 @@
+namespace Infragistics.Win.UltraMessageBox
+{
+    public enum MessageBoxPropertyIds
+    {
+        Appearance = 0,
+        Appearances = 1,
+        ButtonAlignment = 2,
+        ButtonAppearance = 3,
+        ButtonAreaAppearance = 4,
+        ButtonHotTrackAppearance = 5,
+        ButtonPressedAppearance = 6,
+        Buttons = 7,
+        Caption = 8,
+        ContentAreaAppearance = 9,
+        DefaultButton = 10,
+        EnableSounds = 11,
+        Footer = 12,
+        FooterAppearance = 13,
+        FooterFormatted = 14,
+        Header = 15,
+        HeaderAppearance = 16,
+        HeaderFormatted = 17,
+        HelpInfo = 18,
+        Icon = 19,
+        MaximumWidth = 20,
+        MinimumWidth = 21,
+        Owner = 22,
+        ShowHelpButton = 23,
+        StartLocation = 24,
+        StartPosition = 25,
+        Style = 26,
+        Text = 27,
+        TextFormatted = 28,
+    }
+}
