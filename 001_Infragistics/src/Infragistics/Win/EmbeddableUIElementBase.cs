@@ -228,11 +228,20 @@ namespace Infragistics.Win
 			return e.EatMessage;
 		}
 
-		/// <summary>Tells the owner of a mouse up on the element.</summary>
+		/// <summary>Raised when the mouse goes up on the element (after the owner heard of it).</summary>
+		public event EmbeddableMouseEventHandler MouseUp;
+
+		/// <summary>Tells the owner and the element's listeners of a mouse up on the element.</summary>
 		public void RaiseMouseUpEvent(UIElement element, MouseEventArgs e, bool isButton)
 		{
+			EmbeddableMouseEventArgs args = new EmbeddableMouseEventArgs(this, isButton, e);
+
 			if (this.owner != null)
-				this.owner.OnEditorMouseUp(this, new EmbeddableMouseEventArgs(this, isButton, e));
+				this.owner.OnEditorMouseUp(this, args);
+
+			EmbeddableMouseEventHandler handler = this.MouseUp;
+			if (handler != null)
+				handler(this, args);
 		}
 
 		/// <summary>Tells the owner of a double click on the element.</summary>

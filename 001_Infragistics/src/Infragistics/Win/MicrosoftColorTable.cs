@@ -936,5 +936,25 @@ namespace Infragistics.Win
 		{
 			get { return SystemColors.Control; }
 		}
+
+		public virtual Color TaskPaneScrollButton
+		{
+			get { return SystemColors.Control; }
+		}
+
+		public virtual Color TaskPaneScrollButtonBorder
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		public virtual Color HighlightTaskPaneScrollButton
+		{
+			get { return SystemColors.ControlLight; }
+		}
+
+		public virtual Color HighlightTaskPaneScrollButtonBorder
+		{
+			get { return SystemColors.ControlDarkDark; }
+		}
 	}
 }

@@ -5,12 +5,7 @@ using System.Windows.Forms;
 
 using Infragistics.Shared;
 
-using CurrentTheme = Infragistics.Win.AppStyling.Runtime.CurrentTheme;
-using CurrentThemeData = Infragistics.Win.AppStyling.Runtime.CurrentThemeData;
-using Role = Infragistics.Win.AppStyling.Role;
-using RoleResolutionProxy = Infragistics.Win.AppStyling.Runtime.RoleResolutionProxy;
 using RoleState = Infragistics.Win.AppStyling.RoleState;
-using StyleUtils = Infragistics.Win.AppStyling.StyleUtils;
 
 #endregion // Using directives
 

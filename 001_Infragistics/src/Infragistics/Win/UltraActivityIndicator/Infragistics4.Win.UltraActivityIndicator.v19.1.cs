@@ -8,7 +8,7 @@ namespace Infragistics.Win.UltraActivityIndicator
 	/// Represents a control that presents immediate feedback to the user that an operation might take a while to complete.
 	/// </summary>
 	[System.Drawing.ToolboxBitmap(typeof(UltraControlBase), "ToolboxBitmaps.CLR2.UltraActivityIndicator.png")]
-	[Infragistics.Shared.UltraClassInfo("UltraActivityIndicator")]
+	[Infragistics.Shared.ProductLicense("UltraActivityIndicator")]
 	[System.ComponentModel.LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
 	[System.ComponentModel.Designer("Infragistics.Win.UltraActivityIndicator.UltraActivityIndicatorDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
 	[System.ComponentModel.DefaultProperty("AnimationEnabled")]
@@ -368,7 +368,7 @@ namespace Infragistics.Win.UltraActivityIndicator
 
         #region OnPropertyChanged
 
-        protected override void OnPropertyChanged(Infragistics.Shared.PropertyChangedEventArgs e)
+        protected override void OnPropertyChanged(Infragistics.Win.PropertyChangedEventArgs e)
         {
             bool updateAnimation = false;
 

@@ -195,7 +195,7 @@ namespace Infragistics.Win.UltraActivityIndicator {
                 // Zero is allowed and means the width comes from the style or the view-style
                 // default.
                 if (value < 0)
-                    throw new ArgumentOutOfRangeException(SR.GetString("LE_ArgumentOutOfRangeException_188"));
+                    throw new ArgumentOutOfRangeException(Infragistics.Shared.SR.GetString("LE_ArgumentOutOfRangeException_188"));
 
                 this.marqueeMarkerWidth = value;
 				// The resolved marker width may be cached by the role, so the cache is cleared for

@@ -31,7 +31,7 @@ namespace Infragistics.Win.UltraWinEditors
     /// </remarks>
 
 	[ToolboxBitmap(typeof(UltraTextEditor), "ToolboxBitmaps.CLR2.UltraDateTimeEditor.png")]
-	[LocalizedDisplayName("UltraDateTimeEditor")]
+	[ProductLicense("UltraDateTimeEditor")]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
 	[Designer("Infragistics.Win.UltraWinEditors.UltraDateTimeEditorDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
 	[DefaultProperty("DateTime")]

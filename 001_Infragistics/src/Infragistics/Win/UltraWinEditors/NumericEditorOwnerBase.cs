@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinMaskedEdit;
-using il = Infragistics.Shared.il;
+using il = Infragistics.Shared.SR;
 
 namespace Infragistics.Win.UltraWinEditors
 {

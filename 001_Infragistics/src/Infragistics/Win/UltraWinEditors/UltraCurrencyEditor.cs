@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinEditors
     /// <seealso cref="Infragistics.Win.UltraWinMaskedEdit.UltraMaskedEdit"/>
     [ ToolboxItem(true) ]
 	[ ToolboxBitmap(typeof(Infragistics.Win.UltraWinEditors.UltraTextEditor), "ToolboxBitmaps.CLR2.UltraCurrencyEditor.png") ]
-    [ Infragistics.Shared.UltraResourceItemDescription("UltraCurrencyEditor") ]
+    [ Infragistics.Shared.ProductLicense("UltraCurrencyEditor") ]
     [ LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider)) ]
 	[Designer("Infragistics.Win.UltraWinEditors.UltraNumericEditorDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
     [ DefaultProperty("Value") ]

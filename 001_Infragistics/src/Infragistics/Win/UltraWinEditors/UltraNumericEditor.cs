@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinEditors
 	/// </remarks>
 	[ToolboxItem(true)]
 	[ToolboxBitmap(typeof(UltraTextEditor), "ToolboxBitmaps.CLR2.UltraNumericEditor.png")]
-	[Infragistics.Shared.ToolboxItemFilter( "UltraNumericEditor" )]
+	[Infragistics.Shared.ProductLicense( "UltraNumericEditor" )]
 	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
 	[Designer("Infragistics.Win.UltraWinEditors.UltraNumericEditorDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
 	[DefaultProperty("Value")]

@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinEditors
 {
 	[DefaultProperty("Image")]
 	[ToolboxBitmap(typeof(UltraTextEditor), "ToolboxBitmaps.CLR2.UltraPictureBox.png")]
-	[IconResource("UltraPictureBox")]
+	[ProductLicense("UltraPictureBox")]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
 	[Designer("Infragistics.Win.UltraWinEditors.UltraPictureBoxDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
 	[LocalizedDescription("LD_UltraPictureBox")]

@@ -144,7 +144,7 @@ namespace Infragistics.Win.UltraWinEditors
 #if !WebAspNetDesigner
 	[ToolboxBitmapAttribute(typeof(UltraTextEditor), "ToolboxBitmaps.CLR2.UltraRadioButton.png")]
 #endif
-	[ComponentRoleForDesign(StyleUtils.ComponentRole.UltraRadioButton)]
+	[ComponentRoleForDesign(StyleUtils.ComponentType.UltraRadioButton)]
 	[Designer("Infragistics.Win.UltraWinEditors.UltraRadioButtonDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
 	public class UltraRadioButton : UltraToggleEditorBase,
 		IProvidesEmbeddableEditor,

@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinEditors
     [LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
     [ToolboxBitmap(typeof(UltraTimeSpanEditor), "ToolboxBitmaps.CLR2.UltraTimeSpanEditor.png")]
     [Designer("Infragistics.Win.UltraWinEditors.UltraTimeSpanEditorDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
-    [IR("UltraTimeSpanEditor")]
+    [ProductLicense("UltraTimeSpanEditor")]
     [LocalizedDescription("LD_UltraTimeSpanEditor")]
     [DefaultProperty("Value")]
     [DefaultBindingProperty("Value")]

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace Infragistics.Win
 {
@@ -26,6 +27,14 @@ namespace Infragistics.Win
 				buttonState |= UIElementButtonState.MouseDownAndOver;
 
 			return GetButtonTextOffset(buttonState, buttonStyle, buttonType);
+		}
+
+		/// <summary>
+		/// Fills the rectangle with the appearance's back colour (see <see cref="DrawUtility.DrawBackColor(Control, Graphics, ref AppearanceData, Rectangle, Rectangle, bool, AlphaBlendMode, bool)"/>).
+		/// </summary>
+		public void DrawBackColor(Control control, Graphics graphics, ref AppearanceData appearanceData, Rectangle rect, Rectangle invalidRect, bool enabled, AlphaBlendMode alphaBlendMode, bool isPrint)
+		{
+			DrawUtility.DrawBackColor(control, graphics, ref appearanceData, rect, invalidRect, enabled, alphaBlendMode, isPrint);
 		}
 	}
 }

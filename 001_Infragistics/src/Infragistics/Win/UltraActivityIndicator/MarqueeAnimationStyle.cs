@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraActivityIndicator
+{
+    public enum MarqueeAnimationStyle
+    {
+        BounceBack = 0,
+        Continuous = 1,
+        Wrap = 2,
+    }
+}
