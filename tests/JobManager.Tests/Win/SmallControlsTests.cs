@@ -4,13 +4,14 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraMessageBox;
 using Infragistics.Win.UltraWinProgressBar;
+using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolTip;
 using Xunit;
 
 namespace JobManager.Tests.Win
 {
     /// <summary>
-    /// The small controls: the progress bar's label and range, the tool tip manager's formatted tips, the message box.
+    /// The small controls: the status bar's panels, the progress bar's label and range, the tool tip manager's formatted tips, the message box.
     /// </summary>
     public class SmallControlsTests
     {
@@ -26,6 +27,39 @@ namespace JobManager.Tests.Win
                         return found;
                 }
             return null;
+        }
+
+        [Fact]
+        public void TheStatusBarShowsTextPanelsAndAProgressPanelWithItsValue()
+        {
+            using (Form form = new Form())
+            using (UltraStatusBar bar = new UltraStatusBar())
+            {
+                form.ClientSize = new Size(400, 100);
+                UltraStatusPanel caption = new UltraStatusPanel { Text = "Action:", SizingMode = PanelSizingMode.Automatic };
+                UltraStatusPanel info = new UltraStatusPanel("Info") { Text = "Copying", SizingMode = PanelSizingMode.Spring, Width = 50 };
+                UltraStatusPanel progress = new UltraStatusPanel("Progress") { Style = PanelStyle.Progress, Width = 120 };
+                bar.Panels.AddRange(new[] { caption, info, progress });
+                progress.ProgressBarInfo.Maximum = 200;
+                progress.ProgressBarInfo.Label = "[Value] of [Maximum]";
+                bar.Panels["Progress"].ProgressBarInfo.Value = 50;
+                form.Controls.Add(bar);
+                form.Show();
+                using (Bitmap bitmap = new Bitmap(bar.Width, bar.Height))
+                    bar.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bar.Size));
+
+                var panels = new System.Collections.Generic.List<StatusPanelUIElement>();
+                foreach (UIElement child in bar.UIElement.ChildElements)
+                    panels.Add((StatusPanelUIElement)child);
+                Assert.Equal(3, panels.Count);
+                Assert.Equal("Action:", Find<StatusPanelTextUIElement>(panels[0]).Text);
+                Assert.Equal("Copying", Find<StatusPanelTextUIElement>(panels[1]).Text);
+                Assert.Equal("50 of 200", Find<ProgressFillTextUIElement>(panels[2]).Text);
+                // The spring panel takes the width the others leave.
+                Assert.True(panels[1].Rect.Width > 50);
+                Assert.Equal(120, panels[2].Rect.Width);
+                Assert.Throws<ArgumentOutOfRangeException>(() => progress.ProgressBarInfo.Value = 201);
+            }
         }
 
         [Fact]
