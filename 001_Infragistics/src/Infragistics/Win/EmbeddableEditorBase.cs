@@ -848,6 +848,18 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Tells the editor that its control's touch metrics were turned on or off: the element being edited lays
+		/// its parts out again at the new sizes.
+		/// </summary>
+		internal virtual void OnTouchMetricsChanged(bool touchMetricsEnabled)
+		{
+			EmbeddableUIElementBase element = this.ElementBeingEdited;
+
+			if (null != element)
+				element.DirtyChildElements();
+		}
+
+		/// <summary>
 		/// True when the owner's control (or its container) has a touch provider in touch mode, which
 		/// enlarges the editor's buttons.
 		/// </summary>

@@ -136,7 +136,7 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				SecurityPermission perm = new SecurityPermission( SecurityPermissionFlag.UnmanagedCode );
 
-				if (Utilities.CanAssert)
+				if (Infragistics.Win.Utilities.CanAssert)
 					perm.Assert();
 
 				this.CreateSubclasserUnsafe();
