@@ -12,7 +12,7 @@ namespace Infragistics.Win.FormattedLinkLabel
     /// (<see cref="EditInfo"/>), a system caret follows the drawn one, and the control's IME window
     /// messages reach the editor.
     /// </summary>
-    public class FormattedLinkEditor : EmbeddableEditorBase
+    public class FormattedLinkEditor : Infragistics.Win.UltraWinEditors.EmbeddableEditorButtonBase
     {
         #region AccessibleTextManager
 
@@ -74,6 +74,9 @@ namespace Infragistics.Win.FormattedLinkLabel
         // The element whose formatted text element is handling a mouse down, and where; its
         // embeddable element does not raise the mouse down a second time.
         internal EmbeddableUIElementBase processingMouseDownOnFormattedTextElem;
+
+        /// <summary>True for the read-only display of formatted text, which does not enter edit mode.</summary>
+        private bool isReadOnly;
         internal Point processingMouseDownOnFormattedTextElem_MousePoint;
 
         #endregion Member Variables
@@ -89,6 +92,25 @@ namespace Infragistics.Win.FormattedLinkLabel
             : base(defaultOwner)
         {
             this.caretManager = new EditorCaretManager(this);
+        }
+
+        /// <summary>
+        /// An editor of formatted text (<paramref name="isEditable"/> true) or a read-only display of it, as the
+        /// link label uses it: a read-only editor does not enter edit mode.
+        /// </summary>
+        public FormattedLinkEditor(bool isEditable)
+            : this(isEditable, null)
+        {
+        }
+
+        /// <summary>
+        /// An editor of formatted text or a read-only display of it (see <see cref="FormattedLinkEditor(bool)"/>),
+        /// with its default owner.
+        /// </summary>
+        public FormattedLinkEditor(bool isEditable, EmbeddableEditorOwnerBase defaultOwner)
+            : this(defaultOwner)
+        {
+            this.isReadOnly = !isEditable;
         }
 
         #endregion Constructor(s)
@@ -455,6 +477,18 @@ namespace Infragistics.Win.FormattedLinkLabel
             this.shouldIncludeSpaceAfterParagraph = editor.shouldIncludeSpaceAfterParagraph;
             this.baseURL = editor.baseURL;
             this.visitedLinksManager = editor.visitedLinksManager;
+            this.isReadOnly = editor.isReadOnly;
+        }
+
+        /// <summary>
+        /// A read-only editor refuses edit mode.
+        /// </summary>
+        protected override void OnBeforeEnterEditMode(ref bool cancel)
+        {
+            if (this.isReadOnly)
+                cancel = true;
+
+            base.OnBeforeEnterEditMode(ref cancel);
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ namespace Infragistics.Win.Peek
     using Infragistics.Win.UltraWinEditors;
     using Infragistics.Win.FormattedLinkLabel;
     using Infragistics.Win.Peek.UIElements;
+    using Utilities = Infragistics.Win.Utilities;
     using System;
     using System.ComponentModel;
     using System.Drawing;
