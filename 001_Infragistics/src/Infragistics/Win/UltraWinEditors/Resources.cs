@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{ 
 			// Hands back the shared customizer, so changes made through it affect every lookup
 			// that goes through Shared.SR.
-			get { return SR.Customizer; } 
+			get { return ResourceCustomizerLocator.Customizer; } 
 		}
 		#endregion Customizer
 
