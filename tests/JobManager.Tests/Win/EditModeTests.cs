@@ -32,11 +32,15 @@ namespace JobManager.Tests.Win
                 return this.Mask != null;
             }
             public string Format;
+            public object Min, Max;
             public override void GetFormatInfo(object ownerContext, out string format, out IFormatProvider provider)
             {
                 format = this.Format;
                 provider = System.Globalization.CultureInfo.InvariantCulture;
             }
+            public override object GetMinValue(object ownerContext) { return this.Min; }
+            public override object GetMaxValue(object ownerContext) { return this.Max; }
+            public override bool IsNullable(object ownerContext) { return false; }
         }
 
         private class Host : IUltraControl
@@ -118,20 +122,33 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
-        public void EditorsShowTheValueByTheOwnersFormat()
+        public void EditorsShowTheValueByFormatParseTypedTextAndRefuseWhatTheyRefuse()
         {
             using (Form form = new Form())
             {
                 form.Show();
 
-                // A number by the owner's format; the element in edit mode takes typed text.
+                // A number by the owner's format; typed text parsed back to the owner's type; a non-number refused.
                 Owner numberOwner = new Owner { Control = form, Value = 3.14159, Format = "0.00" };
                 EditorWithText text = new EditorWithText();
                 Assert.Equal("3.14", text.DataValueToText(3.14159, numberOwner, null, true));
                 Assert.True(text.EnterEditMode(ElementOf(text, numberOwner)));
                 text.TextBox.Text = "2.5";
-                Assert.Equal("2.5", text.CurrentEditText);
+                Assert.True(text.IsValid);
+                Assert.Equal(2.5, text.GetDataFilteredDestinationValue(ConversionDirection.EditorToOwner, numberOwner, null));
+                text.TextBox.Text = "abc";
+                Assert.False(text.IsValid);
                 Assert.True(text.ExitEditMode(true, true));
+
+                // A number above the owner's maximum is refused, one inside its range taken.
+                Owner rangeOwner = new Owner { Control = form, Value = 42, Min = 0, Max = 100 };
+                EditorWithText range = new EditorWithText();
+                Assert.True(range.EnterEditMode(ElementOf(range, rangeOwner)));
+                range.TextBox.Text = "420";
+                Assert.False(range.IsValid);
+                range.TextBox.Text = "42";
+                Assert.True(range.IsValid);
+                Assert.True(range.ExitEditMode(true, true));
 
                 // A date by its format.
                 Owner dateOwner = new Owner { Control = form, Value = new DateTime(2026, 1, 5), Format = "yyyy-MM-dd" };

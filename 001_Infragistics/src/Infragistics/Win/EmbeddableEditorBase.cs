@@ -351,6 +351,54 @@ namespace Infragistics.Win
 		public virtual bool IsValidValue(out string errorMessage)
 		{
 			errorMessage = null;
+
+			EmbeddableUIElementBase element = this.ElementBeingEdited;
+
+			if (!this.IsInEditMode || element == null || element.Owner == null)
+				return true;
+
+			// The edited value must convert to the owner's data type and meet the owner's constraints.
+			bool isValidConversion;
+			object converted = this.GetDataFilteredDestinationValue(ConversionDirection.EditorToOwner, out isValidConversion, element.Owner, element.OwnerContext);
+
+			if (!isValidConversion)
+			{
+				errorMessage = string.Format(System.Globalization.CultureInfo.CurrentCulture, "The value is not a valid {0}.", element.Owner.GetDataType(element.OwnerContext).Name);
+				return false;
+			}
+
+			return this.EditorToOwnerValueSatisfiesConstraints(converted, out errorMessage, element.Owner, element.OwnerContext);
+		}
+
+		/// <summary>
+		/// True if a value converted for the owner lies within the owner's minimum and maximum; else the message
+		/// says which bound it passes.
+		/// </summary>
+		internal virtual bool EditorToOwnerValueSatisfiesConstraints(object convertedVal, out string errorMsg, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			errorMsg = null;
+
+			IComparable value = convertedVal as IComparable;
+
+			if (value == null || owner == null)
+				return true;
+
+			Type type = convertedVal.GetType();
+			object min = this.ValueToDataValue(owner.GetMinValue(ownerContext), type, owner, ownerContext);
+			object max = this.ValueToDataValue(owner.GetMaxValue(ownerContext), type, owner, ownerContext);
+
+			if (min != null && !(min is DBNull) && value.CompareTo(min) < 0)
+			{
+				errorMsg = string.Format(System.Globalization.CultureInfo.CurrentCulture, "The value is less than the minimum {0}.", min);
+				return false;
+			}
+
+			if (max != null && !(max is DBNull) && value.CompareTo(max) > 0)
+			{
+				errorMsg = string.Format(System.Globalization.CultureInfo.CurrentCulture, "The value is greater than the maximum {0}.", max);
+				return false;
+			}
+
 			return true;
 		}
 
@@ -752,33 +800,26 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// The owner's value as the value the editor edits (through the data filter).
+		/// The value as a data value of the type: converted (typed text parsed) with the owner's format provider;
+		/// null when it does not convert.
 		/// </summary>
 		protected internal object ValueToDataValue(object value, Type destinationType, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
-			object converted = this.ValueToDataValue(value, owner, ownerContext);
+			string format = null;
+			IFormatProvider provider = null;
 
-			if (converted == null || converted is DBNull || destinationType == null || destinationType.IsInstanceOfType(converted))
-				return converted;
+			if (owner != null)
+				owner.GetFormatInfo(ownerContext, out format, out provider);
 
-			try
-			{
-				return Infragistics.Shared.Serialization.Utils.ConvertValue(converted, destinationType);
-			}
-			catch (Exception)
-			{
-				return converted;
-			}
+			return ValueConstraint.ValueToDataValue(value, destinationType, provider, null);
 		}
 
 		/// <summary>
-		/// The owner's value as the value the editor edits (through the data filter).
+		/// The value as a data value of the owner's data type (see the overload with a type).
 		/// </summary>
 		protected internal object ValueToDataValue(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
-			bool isValidConversion;
-
-			return this.GetDataFilteredDestinationValue(value, ConversionDirection.OwnerToEditor, out isValidConversion, owner, ownerContext);
+			return this.ValueToDataValue(value, owner != null ? owner.GetDataType(ownerContext) : null, owner, ownerContext);
 		}
 
 		/// <summary>
