@@ -343,6 +343,54 @@ namespace Infragistics.Win
 		public virtual bool IsValidValue(out string errorMessage)
 		{
 			errorMessage = null;
+
+			EmbeddableUIElementBase element = this.ElementBeingEdited;
+
+			if (!this.IsInEditMode || element == null || element.Owner == null)
+				return true;
+
+			// The edited value must convert to the owner's data type and meet the owner's constraints.
+			bool isValidConversion;
+			object converted = this.GetDataFilteredDestinationValue(ConversionDirection.EditorToOwner, out isValidConversion, element.Owner, element.OwnerContext);
+
+			if (!isValidConversion)
+			{
+				errorMessage = string.Format(System.Globalization.CultureInfo.CurrentCulture, "The value is not a valid {0}.", element.Owner.GetDataType(element.OwnerContext).Name);
+				return false;
+			}
+
+			return this.EditorToOwnerValueSatisfiesConstraints(converted, out errorMessage, element.Owner, element.OwnerContext);
+		}
+
+		/// <summary>
+		/// True if a value converted for the owner lies within the owner's minimum and maximum; else the message
+		/// says which bound it passes.
+		/// </summary>
+		internal virtual bool EditorToOwnerValueSatisfiesConstraints(object convertedVal, out string errorMsg, EmbeddableEditorOwnerBase owner, object ownerContext)
+		{
+			errorMsg = null;
+
+			IComparable value = convertedVal as IComparable;
+
+			if (value == null || owner == null)
+				return true;
+
+			Type type = convertedVal.GetType();
+			object min = this.ValueToDataValue(owner.GetMinValue(ownerContext), type, owner, ownerContext);
+			object max = this.ValueToDataValue(owner.GetMaxValue(ownerContext), type, owner, ownerContext);
+
+			if (min != null && !(min is DBNull) && value.CompareTo(min) < 0)
+			{
+				errorMsg = string.Format(System.Globalization.CultureInfo.CurrentCulture, "The value is less than the minimum {0}.", min);
+				return false;
+			}
+
+			if (max != null && !(max is DBNull) && value.CompareTo(max) > 0)
+			{
+				errorMsg = string.Format(System.Globalization.CultureInfo.CurrentCulture, "The value is greater than the maximum {0}.", max);
+				return false;
+			}
+
 			return true;
 		}
 
@@ -491,6 +539,23 @@ namespace Infragistics.Win
 			return Size.Empty;
 		}
 
+		/// <summary>
+		/// The size an element needs for the owner's value: the value alone, or with the edit elements, and with
+		/// or without the borders.
+		/// </summary>
+		public Size GetSize(EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool full, bool includeBorders)
+		{
+			EditorSizeInfo sizeInfo = new EditorSizeInfo();
+			sizeInfo.Owner = owner;
+			sizeInfo.OwnerContext = ownerContext;
+			sizeInfo.Value = owner != null ? owner.GetValue(ownerContext) : null;
+			sizeInfo.ValueOnly = valueOnly;
+			sizeInfo.Full = full;
+			sizeInfo.IncludeBorders = includeBorders;
+
+			return this.GetSize(ref sizeInfo);
+		}
+
 		/// <summary>The accessible object of an element of this editor.</summary>
 		public virtual AccessibleObject CreateAccessibilityInstance(AccessibleObject parent, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
@@ -590,6 +655,17 @@ namespace Infragistics.Win
 		/// </summary>
 		public virtual string DataValueToText(object valueToConvert, EmbeddableEditorOwnerBase owner, object ownerContext, bool applyFormatString)
 		{
+			// Without a data filter, the owner's format applies to a value that formats itself (numbers, dates).
+			if (applyFormatString && null == this.dataFilter && null != owner && valueToConvert is IFormattable)
+			{
+				string format;
+				IFormatProvider provider;
+				owner.GetFormatInfo(ownerContext, out format, out provider);
+
+				if (!string.IsNullOrEmpty(format))
+					return ((IFormattable)valueToConvert).ToString(format, provider);
+			}
+
 			bool isValid;
 			object text = this.GetDataFilteredDestinationValue(valueToConvert, ConversionDirection.EditorToDisplay, out isValid, owner, ownerContext);
 			return text == null || text is DBNull ? string.Empty : text.ToString();
@@ -716,33 +792,26 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// The owner's value as the value the editor edits (through the data filter).
+		/// The value as a data value of the type: converted (typed text parsed) with the owner's format provider;
+		/// null when it does not convert.
 		/// </summary>
 		protected internal object ValueToDataValue(object value, Type destinationType, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
-			object converted = this.ValueToDataValue(value, owner, ownerContext);
+			string format = null;
+			IFormatProvider provider = null;
 
-			if (converted == null || converted is DBNull || destinationType == null || destinationType.IsInstanceOfType(converted))
-				return converted;
+			if (owner != null)
+				owner.GetFormatInfo(ownerContext, out format, out provider);
 
-			try
-			{
-				return Infragistics.Shared.Serialization.Utils.ConvertValue(converted, destinationType);
-			}
-			catch (Exception)
-			{
-				return converted;
-			}
+			return ValueConstraint.ValueToDataValue(value, destinationType, provider, null);
 		}
 
 		/// <summary>
-		/// The owner's value as the value the editor edits (through the data filter).
+		/// The value as a data value of the owner's data type (see the overload with a type).
 		/// </summary>
 		protected internal object ValueToDataValue(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
-			bool isValidConversion;
-
-			return this.GetDataFilteredDestinationValue(value, ConversionDirection.OwnerToEditor, out isValidConversion, owner, ownerContext);
+			return this.ValueToDataValue(value, owner != null ? owner.GetDataType(ownerContext) : null, owner, ownerContext);
 		}
 
 		/// <summary>
@@ -826,6 +895,18 @@ namespace Infragistics.Win
 		{
 			get { return this.editorSharedObjectName; }
 			set { this.editorSharedObjectName = value; }
+		}
+
+		/// <summary>
+		/// Tells the editor that its control's touch metrics were turned on or off: the element being edited lays
+		/// its parts out again at the new sizes.
+		/// </summary>
+		internal virtual void OnTouchMetricsChanged(bool touchMetricsEnabled)
+		{
+			EmbeddableUIElementBase element = this.ElementBeingEdited;
+
+			if (null != element)
+				element.DirtyChildElements();
 		}
 
 		/// <summary>
@@ -1249,8 +1330,15 @@ namespace Infragistics.Win
 				return element != null && this.editor.EnterEditMode(element);
 			}
 
+			/// <summary>The text the element shows: the edit text in edit mode, else the owner's value as the editor shows it.</summary>
+			public virtual string DisplayText
+			{
+				get { return this.IsInEditMode ? this.editor.CurrentEditText : this.editor.DataValueToText(this.editorOwner != null ? this.editorOwner.GetValue(this.editorOwnerContext) : null, this.editorOwner, this.editorOwnerContext); }
+				set { this.SetValue(value); }
+			}
+
 			/// <summary>The editor's value (in edit mode) or the owner's.</summary>
-			public object Value
+			public virtual object Value
 			{
 				get { return this.IsInEditMode ? this.editor.Value : (this.editorOwner != null ? this.editorOwner.GetValue(this.editorOwnerContext) : null); }
 				set
