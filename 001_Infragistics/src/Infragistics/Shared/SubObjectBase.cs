@@ -141,6 +141,23 @@ namespace Infragistics.Shared
 			this.tagValue = Infragistics.Shared.Serialization.Utils.DeserializeObjectProperty(entry);
 		}
 
+		/// <summary>
+		/// Adds the Tag under the name to the serialized values when it is set and can be serialized.
+		/// </summary>
+		protected void SerializeTag(System.Runtime.Serialization.SerializationInfo info, string name)
+		{
+			if (this.ShouldSerializeTag() && Infragistics.Shared.Serialization.Utils.IsSafelySerializable(this.tagValue))
+				Infragistics.Shared.Serialization.Utils.SerializeObjectProperty(info, name, this.tagValue);
+		}
+
+		/// <summary>
+		/// Reads the Tag back from the serialized value of the name.
+		/// </summary>
+		protected void DeserializeTag(System.Runtime.Serialization.SerializationInfo info, string name)
+		{
+			this.tagValue = info.GetValue(name, typeof(object));
+		}
+
 		#endregion Tag
 
 		#region ShouldSerialize / Reset

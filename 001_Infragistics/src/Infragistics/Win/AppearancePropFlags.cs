@@ -50,6 +50,7 @@ namespace Infragistics.Win
 		Border3DColor = 1L<<37,
 		DrawImageBackgroundInBorders = 1L<<38,
 		LightBackGradient = 1L<<39,
+		ImageAnimate = 1L<<42,
 		// Framework-only properties of the editor buttons (their appearance and display style), which no appearance carries.
 		ButtonAppearance = 1L<<40,
 		ButtonDisplayStyle = 1L<<41,

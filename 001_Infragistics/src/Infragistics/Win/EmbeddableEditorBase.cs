@@ -15,7 +15,7 @@ namespace Infragistics.Win
 	/// the value and hands it back to the owner. Written from the editors that derive from it and from
 	/// the owners' calls.
 	/// </summary>
-	public abstract class EmbeddableEditorBase : SubObjectBase
+	public abstract partial class EmbeddableEditorBase : SubObjectBase
 	{
 		#region Private members
 

@@ -150,6 +150,21 @@ namespace Infragistics.Win
 			return false;
 		}
 
+		/// <summary>Hands a key the control received to the owner's editor while it is in edit mode without the focus.</summary>
+		public virtual void RaiseKeyDown(System.Windows.Forms.KeyEventArgs e)
+		{
+		}
+
+		/// <summary>Hands a character the control received to the owner's editor while it is in edit mode without the focus.</summary>
+		public virtual void RaiseKeyPress(System.Windows.Forms.KeyPressEventArgs e)
+		{
+		}
+
+		/// <summary>Hands a key release the control received to the owner's editor while it is in edit mode without the focus.</summary>
+		public virtual void RaiseKeyUp(System.Windows.Forms.KeyEventArgs e)
+		{
+		}
+
 		public virtual bool IsReadOnly(object ownerContext)
 		{
 			return false;

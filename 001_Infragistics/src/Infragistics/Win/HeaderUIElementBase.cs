@@ -19,5 +19,52 @@ namespace Infragistics.Win
 			: base( parent, supportsLeftRightAdjustments, supportsUpDownAdjustments )
 		{
 		}
+
+		/// <summary>
+		/// True when the header is drawn again as the mouse enters and leaves it (a themed header shows
+		/// its hot tracked state).
+		/// </summary>
+		protected virtual bool ActiveThemeMouseTracking
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// True when the header draws a separator line on its side.
+		/// </summary>
+		protected virtual bool RequiresSeparator
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// The style the header is drawn in.
+		/// </summary>
+		protected virtual HeaderStyle HeaderStyle
+		{
+			get { return HeaderStyle.Default; }
+		}
+
+		/// <summary>
+		/// Draws the header again for its hot tracked state.
+		/// </summary>
+		protected internal override void OnMouseEnter( )
+		{
+			base.OnMouseEnter( );
+
+			if ( this.ActiveThemeMouseTracking )
+				this.Invalidate( );
+		}
+
+		/// <summary>
+		/// Draws the header again without its hot tracked state.
+		/// </summary>
+		protected internal override void OnMouseLeave( )
+		{
+			base.OnMouseLeave( );
+
+			if ( this.ActiveThemeMouseTracking )
+				this.Invalidate( );
+		}
 	}
 }

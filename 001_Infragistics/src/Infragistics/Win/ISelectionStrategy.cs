@@ -14,5 +14,10 @@ namespace Infragistics.Win
 	{
 		bool OnMouseMessage(Infragistics.Shared.ISelectableItem item, ref MouseMessageInfo msginfo);
 		void OnCancelMode();
+
+		/// <summary>
+		/// True when the strategy lets several items be selected.
+		/// </summary>
+		bool IsMultiSelect { get; }
 	}
 }

@@ -31,5 +31,22 @@ namespace Infragistics.Win
 				components.Remove(component);
 			}
 		}
+
+		/// <summary>
+		/// The registered component of the name whose containing control is the container, or null.
+		/// </summary>
+		internal static INamedComponent FindNamedComponent(System.Windows.Forms.Control container, string name)
+		{
+			lock (components)
+			{
+				foreach (INamedComponent component in components)
+				{
+					if (component.ContainingControl == container && component.Name == name)
+						return component;
+				}
+			}
+
+			return null;
+		}
 	}
 }

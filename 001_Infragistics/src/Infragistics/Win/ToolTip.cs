@@ -498,6 +498,14 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Shows the tip at the screen location.
+		/// </summary>
+		public void Show( Point location )
+		{
+			this.Show( new Rectangle( location, Size.Empty ), 0, true, true, true, Rectangle.Empty, false, false, Point.Empty, false );
+		}
+
+		/// <summary>
 		/// Shows the tip at the rectangle (see the overload with a target point), left aligned.
 		/// </summary>
 		public void Show( Rectangle rect, int maxWidth, bool adjustLeft, bool adjustTop, bool adjustWidth, Rectangle exclusionRect, bool excludeX, bool excludeY )

@@ -20,6 +20,27 @@ namespace Infragistics.Win
 	/// </summary>
 	internal class Utilities
 	{
+		#region FindContainedComponentByName
+
+		/// <summary>
+		/// The component of the name that the container holds: a registered named component whose containing
+		/// control is the container, else a control of that name within it; null when there is none.
+		/// </summary>
+		internal static Component FindContainedComponentByName( Control container, string name )
+		{
+			if ( null == container || string.IsNullOrEmpty( name ) )
+				return null;
+
+			INamedComponent named = NamedComponentManager.FindNamedComponent( container, name );
+			if ( named is Component )
+				return (Component)named;
+
+			Control[] controls = container.Controls.Find( name, true );
+			return controls.Length > 0 ? controls[0] : null;
+		}
+
+		#endregion FindContainedComponentByName
+
 		#region Constructor (made private for a static class)
 
 		private Utilities() {}

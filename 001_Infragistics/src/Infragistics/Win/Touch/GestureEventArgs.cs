@@ -49,6 +49,14 @@ namespace Infragistics.Win.Touch
 		}
 
 		/// <summary>
+		/// The gesture the arguments are for.
+		/// </summary>
+		public virtual Gesture Gesture
+		{
+			get { return Gesture.None; }
+		}
+
+		/// <summary>
 		/// Whether this message begins the gesture.
 		/// </summary>
 		public bool IsBeginning
@@ -241,6 +249,14 @@ namespace Infragistics.Win.Touch
 	/// </summary>
 	public class PanGestureEventArgs : GestureEventArgs
 	{
+		/// <summary>
+		/// The pan gesture.
+		/// </summary>
+		public override Gesture Gesture
+		{
+			get { return Gesture.Pan; }
+		}
+
 		private readonly Size delta;
 
 		internal PanGestureEventArgs(Point location, Size delta, uint flags) : base(location, flags)
@@ -259,6 +275,14 @@ namespace Infragistics.Win.Touch
 	/// </summary>
 	public class ZoomGestureEventArgs : GestureEventArgs
 	{
+		/// <summary>
+		/// The zoom gesture.
+		/// </summary>
+		public override Gesture Gesture
+		{
+			get { return Gesture.Zoom; }
+		}
+
 		private readonly long distance;
 
 		internal ZoomGestureEventArgs(Point location, long distance, uint flags) : base(location, flags)
@@ -277,6 +301,14 @@ namespace Infragistics.Win.Touch
 	/// </summary>
 	public class RotateGestureEventArgs : GestureEventArgs
 	{
+		/// <summary>
+		/// The rotate gesture.
+		/// </summary>
+		public override Gesture Gesture
+		{
+			get { return Gesture.Rotate; }
+		}
+
 		private readonly double angle;
 
 		internal RotateGestureEventArgs(Point location, double angle, uint flags) : base(location, flags)
@@ -295,6 +327,14 @@ namespace Infragistics.Win.Touch
 	/// </summary>
 	public class TwoFingerTapGestureEventArgs : GestureEventArgs
 	{
+		/// <summary>
+		/// The two finger tap gesture.
+		/// </summary>
+		public override Gesture Gesture
+		{
+			get { return Gesture.TwoFingerTap; }
+		}
+
 		private readonly long distance;
 
 		internal TwoFingerTapGestureEventArgs(Point location, long distance, uint flags) : base(location, flags)
@@ -313,6 +353,14 @@ namespace Infragistics.Win.Touch
 	/// </summary>
 	public class PressAndTapGestureEventArgs : GestureEventArgs
 	{
+		/// <summary>
+		/// The press and tap gesture.
+		/// </summary>
+		public override Gesture Gesture
+		{
+			get { return Gesture.PressAndTap; }
+		}
+
 		private readonly Size delta;
 
 		internal PressAndTapGestureEventArgs(Point location, Size delta, uint flags) : base(location, flags)
@@ -331,6 +379,14 @@ namespace Infragistics.Win.Touch
 	/// </summary>
 	public class PressAndHoldGestureEventArgs : GestureEventArgs
 	{
+		/// <summary>
+		/// The press and hold gesture.
+		/// </summary>
+		public override Gesture Gesture
+		{
+			get { return Gesture.PressAndHold; }
+		}
+
 		public PressAndHoldGestureEventArgs(Point location) : base(location)
 		{
 		}

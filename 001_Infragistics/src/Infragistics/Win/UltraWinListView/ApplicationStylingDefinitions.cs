@@ -8,7 +8,6 @@ using Infragistics.Win.AppStyling.Definitions;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Win;
-using Infragistics.Win.Printing;
 
 #endregion // Using directives
 

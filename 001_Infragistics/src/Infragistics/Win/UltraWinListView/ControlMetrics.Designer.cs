@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinShadows;
 using Infragistics.Win;
 namespace Infragistics.Win.UltraWinListView
 {

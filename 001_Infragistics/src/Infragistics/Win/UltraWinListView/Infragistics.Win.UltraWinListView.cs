@@ -4,7 +4,6 @@ using Infragistics.Shared.Serialization;
 using System.ComponentModel;
 using System.Collections;
 using System.Runtime.Serialization;
-using Infragistics.Shared.CategorySerialization;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
@@ -12,9 +11,7 @@ using System.Security.Permissions;
 using Infragistics.Win.Serialization;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.Notifications;
-using Infragistics.Win.Specialized;
 using Infragistics.Win;
-using Infragistics.Win.ComponentUtilities;
 using Infragistics.Win.Layout;
 using Infragistics.Win.AppStyling;
 namespace Infragistics.Win.UltraWinListView

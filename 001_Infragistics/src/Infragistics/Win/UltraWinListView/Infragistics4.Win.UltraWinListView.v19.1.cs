@@ -21,12 +21,9 @@ using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinListView;
-using Infragistics.Win.UltraWinListView.Design;
-using Infragistics.Win.UltraWinListView.Serialization;
 using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.Touch;
-using Infragistics.Win.UltraWinToolTip;
 namespace Infragistics.Win.UltraWinListView
 {
     [DefaultProperty("View")]
@@ -35,7 +32,7 @@ namespace Infragistics.Win.UltraWinListView
     [Designer("Infragistics.Win.UltraWinListView.Design.UltraListViewDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
     [LicenseProvider(typeof(UltraLicenseProvider))]
     [DesignerSerializer("Infragistics.Win.UltraWinListView.ListViewCodeDomSerializer, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
-    [el("UltraListView")]
+    [ProductLicense("UltraListView")]
     public class UltraListView : UltraControlBase, IUltraLicensedComponent, ISupportInitialize, IListViewDesignInfo, ISelectionManager, IValidatorClient, IGestureConsumer, INotificationBadgeSettingsOwner
     {
         protected class ListViewAccessibleObject : UltraControlBase.UltraControlAccessibleObject
@@ -462,11 +459,11 @@ namespace Infragistics.Win.UltraWinListView
             }
             catch (Exception ex)
             {
-                throw new ApplicationException(ef.GetString("LE_V2_Exception_43"), ex);
+                throw new ApplicationException(SR.GetString("LE_V2_Exception_43"), ex);
             }
         }
 
-        [eh("UltraListView_E_ItemActivating")]
+        [LocalizedDescription("UltraListView_E_ItemActivating")]
         public event ItemActivatingEventHandler ItemActivating
         {
             add
@@ -479,7 +476,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ItemActivated")]
+        [LocalizedDescription("UltraListView_E_ItemActivated")]
         public event ItemActivatedEventHandler ItemActivated
         {
             add
@@ -492,7 +489,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ItemCheckStateChanging")]
+        [LocalizedDescription("UltraListView_E_ItemCheckStateChanging")]
         public event ItemCheckStateChangingEventHandler ItemCheckStateChanging
         {
             add
@@ -505,7 +502,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ItemCheckStateChanged")]
+        [LocalizedDescription("UltraListView_E_ItemCheckStateChanged")]
         public event ItemCheckStateChangedEventHandler ItemCheckStateChanged
         {
             add
@@ -518,7 +515,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ItemDoubleClick")]
+        [LocalizedDescription("UltraListView_E_ItemDoubleClick")]
         public event ItemDoubleClickEventHandler ItemDoubleClick
         {
             add
@@ -531,7 +528,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ItemSelectionChanging")]
+        [LocalizedDescription("UltraListView_E_ItemSelectionChanging")]
         public event ItemSelectionChangingEventHandler ItemSelectionChanging
         {
             add
@@ -544,7 +541,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ItemSelectionChanged")]
+        [LocalizedDescription("UltraListView_E_ItemSelectionChanged")]
         public event ItemSelectionChangedEventHandler ItemSelectionChanged
         {
             add
@@ -557,7 +554,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ItemEnteringEditMode")]
+        [LocalizedDescription("UltraListView_E_ItemEnteringEditMode")]
         public event ItemEnteringEditModeEventHandler ItemEnteringEditMode
         {
             add
@@ -570,7 +567,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ItemEnteredEditMode")]
+        [LocalizedDescription("UltraListView_E_ItemEnteredEditMode")]
         public event ItemEnteredEditModeEventHandler ItemEnteredEditMode
         {
             add
@@ -583,7 +580,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ItemExitingEditMode")]
+        [LocalizedDescription("UltraListView_E_ItemExitingEditMode")]
         public event ItemExitingEditModeEventHandler ItemExitingEditMode
         {
             add
@@ -596,7 +593,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ItemExitedEditMode")]
+        [LocalizedDescription("UltraListView_E_ItemExitedEditMode")]
         public event ItemExitedEditModeEventHandler ItemExitedEditMode
         {
             add
@@ -609,7 +606,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ToolTipDisplaying")]
+        [LocalizedDescription("UltraListView_E_ToolTipDisplaying")]
         public event ToolTipDisplayingEventHandler ToolTipDisplaying
         {
             add
@@ -622,7 +619,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ViewChanged")]
+        [LocalizedDescription("UltraListView_E_ViewChanged")]
         public event EventHandler ViewChanged
         {
             add
@@ -635,7 +632,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ColumnMoving")]
+        [LocalizedDescription("UltraListView_E_ColumnMoving")]
         public event ColumnMovingEventHandler ColumnMoving
         {
             add
@@ -648,7 +645,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ColumnMoved")]
+        [LocalizedDescription("UltraListView_E_ColumnMoved")]
         public event ColumnMovedEventHandler ColumnMoved
         {
             add
@@ -661,7 +658,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ColumnResizing")]
+        [LocalizedDescription("UltraListView_E_ColumnResizing")]
         public event ColumnResizingEventHandler ColumnResizing
         {
             add
@@ -674,7 +671,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ColumnResized")]
+        [LocalizedDescription("UltraListView_E_ColumnResized")]
         public event ColumnResizedEventHandler ColumnResized
         {
             add
@@ -687,7 +684,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ColumnSorting")]
+        [LocalizedDescription("UltraListView_E_ColumnSorting")]
         public event ColumnSortingEventHandler ColumnSorting
         {
             add
@@ -700,7 +697,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ColumnSorted")]
+        [LocalizedDescription("UltraListView_E_ColumnSorted")]
         public event ColumnSortedEventHandler ColumnSorted
         {
             add
@@ -713,7 +710,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_E_ColumnSorted")]
+        [LocalizedDescription("UltraListView_E_ColumnSorted")]
         public event EditErrorEventHandler EditError
         {
             add
@@ -805,8 +802,8 @@ namespace Infragistics.Win.UltraWinListView
             return true;
         }
 
-        [eh("UltraListView_P_AutoKeyboardSearch")]
-        [eg("LC_Behavior")]
+        [LocalizedDescription("UltraListView_P_AutoKeyboardSearch")]
+        [LocalizedCategory("LC_Behavior")]
         public bool AutoKeyboardSearch
         {
             get
@@ -914,8 +911,8 @@ namespace Infragistics.Win.UltraWinListView
             this.keyboardSearchString = string.Empty;
         }
 
-        [eh("UltraListView_P_Appearance")]
-        [eg("LC_Appearance")]
+        [LocalizedDescription("UltraListView_P_Appearance")]
+        [LocalizedCategory("LC_Appearance")]
         public AppearanceBase Appearance
         {
             get
@@ -988,8 +985,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_P_Appearances")]
-        [eg("LC_Appearance")]
+        [LocalizedDescription("UltraListView_P_Appearances")]
+        [LocalizedCategory("LC_Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public AppearancesCollection Appearances
         {
@@ -1024,8 +1021,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eg("LC_Appearance")]
-        [eh("UltraListView_P_BorderStyle")]
+        [LocalizedCategory("LC_Appearance")]
+        [LocalizedDescription("UltraListView_P_BorderStyle")]
         public UIElementBorderStyle BorderStyle
         {
             get
@@ -1108,8 +1105,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eg("LC_Appearance")]
-        [eh("UltraListView_P_GroupAppearance")]
+        [LocalizedCategory("LC_Appearance")]
+        [LocalizedDescription("UltraListView_P_GroupAppearance")]
         public AppearanceBase GroupAppearance
         {
             get
@@ -1182,8 +1179,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_P_GroupHeaderMargins")]
-        [eg("LC_Behavior")]
+        [LocalizedDescription("UltraListView_P_GroupHeaderMargins")]
+        [LocalizedCategory("LC_Behavior")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public Margins GroupHeaderMargins
         {
@@ -1217,8 +1214,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eg("LC_Behavior")]
-        [eh("UltraListView_P_GroupHeadersVisible")]
+        [LocalizedCategory("LC_Behavior")]
+        [LocalizedDescription("UltraListView_P_GroupHeadersVisible")]
         public DefaultableBoolean GroupHeadersVisible
         {
             get
@@ -1247,8 +1244,8 @@ namespace Infragistics.Win.UltraWinListView
             this.GroupHeadersVisible = DefaultableBoolean.Default;
         }
 
-        [eg("LC_Data")]
-        [eh("UltraListView_P_Groups")]
+        [LocalizedCategory("LC_Data")]
+        [LocalizedDescription("UltraListView_P_Groups")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public UltraListViewGroupsCollection Groups
         {
@@ -1296,8 +1293,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eg("LC_Appearance")]
-        [eh("UltraListView_P_ImageTransparentColor")]
+        [LocalizedCategory("LC_Appearance")]
+        [LocalizedDescription("UltraListView_P_ImageTransparentColor")]
         public Color ImageTransparentColor
         {
             get
@@ -1341,9 +1338,9 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eg("LC_Data")]
+        [LocalizedCategory("LC_Data")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [eh("UltraListView_P_Items")]
+        [LocalizedDescription("UltraListView_P_Items")]
         public UltraListViewItemsCollection Items
         {
             get
@@ -1394,9 +1391,9 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eg("LC_Data")]
+        [LocalizedCategory("LC_Data")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [eh("UltraListView_P_ItemSettings")]
+        [LocalizedDescription("UltraListView_P_ItemSettings")]
         public UltraListViewItemSettings ItemSettings
         {
             get
@@ -1437,8 +1434,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eg("LC_Data")]
-        [eh("UltraListView_P_MainColumn")]
+        [LocalizedCategory("LC_Data")]
+        [LocalizedDescription("UltraListView_P_MainColumn")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public UltraListViewMainColumn MainColumn
         {
@@ -1470,8 +1467,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_P_ScrollbarSmallChangeVertical")]
-        [eg("LC_Appearance")]
+        [LocalizedDescription("UltraListView_P_ScrollbarSmallChangeVertical")]
+        [LocalizedCategory("LC_Appearance")]
         public int ScrollbarSmallChangeVertical
         {
             get
@@ -1500,8 +1497,8 @@ namespace Infragistics.Win.UltraWinListView
             this.ScrollbarSmallChangeVertical = defaultScrollbarChange;
         }
 
-        [eg("LC_Appearance")]
-        [eh("UltraListView_P_ScrollbarSmallChangeHorizontal")]
+        [LocalizedCategory("LC_Appearance")]
+        [LocalizedDescription("UltraListView_P_ScrollbarSmallChangeHorizontal")]
         public int ScrollbarSmallChangeHorizontal
         {
             get
@@ -1530,8 +1527,8 @@ namespace Infragistics.Win.UltraWinListView
             this.ScrollbarSmallChangeHorizontal = defaultScrollbarChange;
         }
 
-        [eg("LC_Appearance")]
-        [eh("UltraListView_P_ScrollBarLook")]
+        [LocalizedCategory("LC_Appearance")]
+        [LocalizedDescription("UltraListView_P_ScrollBarLook")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public UltraListViewScrollBarLook ScrollBarLook
         {
@@ -1591,8 +1588,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_P_ShowGroups")]
-        [eg("LC_Appearance")]
+        [LocalizedDescription("UltraListView_P_ShowGroups")]
+        [LocalizedCategory("LC_Appearance")]
         public bool ShowGroups
         {
             get
@@ -1637,8 +1634,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eg("LC_Data")]
-        [eh("UltraListView_P_SubItemColumns")]
+        [LocalizedCategory("LC_Data")]
+        [LocalizedDescription("UltraListView_P_SubItemColumns")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public UltraListViewSubItemColumnsCollection SubItemColumns
         {
@@ -1676,8 +1673,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_P_View")]
-        [eg("LC_Behavior")]
+        [LocalizedDescription("UltraListView_P_View")]
+        [LocalizedCategory("LC_Behavior")]
         public UltraListViewStyle View
         {
             get
@@ -1719,8 +1716,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eg("LC_Data")]
-        [eh("UltraListView_P_ViewSettingsDetails")]
+        [LocalizedCategory("LC_Data")]
+        [LocalizedDescription("UltraListView_P_ViewSettingsDetails")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public UltraListViewDetailsSettings ViewSettingsDetails
         {
@@ -1753,8 +1750,8 @@ namespace Infragistics.Win.UltraWinListView
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [eg("LC_Data")]
-        [eh("UltraListView_P_ViewSettingsList")]
+        [LocalizedCategory("LC_Data")]
+        [LocalizedDescription("UltraListView_P_ViewSettingsList")]
         public UltraListViewListSettings ViewSettingsList
         {
             get
@@ -1786,8 +1783,8 @@ namespace Infragistics.Win.UltraWinListView
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [eh("UltraListView_P_ViewSettingsIcons")]
-        [eg("LC_Data")]
+        [LocalizedDescription("UltraListView_P_ViewSettingsIcons")]
+        [LocalizedCategory("LC_Data")]
         public UltraListViewIconsSettings ViewSettingsIcons
         {
             get
@@ -1818,9 +1815,9 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eg("LC_Data")]
+        [LocalizedCategory("LC_Data")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [eh("UltraListView_P_ViewSettingsTiles")]
+        [LocalizedDescription("UltraListView_P_ViewSettingsTiles")]
         public UltraListViewTilesSettings ViewSettingsTiles
         {
             get
@@ -1852,8 +1849,8 @@ namespace Infragistics.Win.UltraWinListView
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [eh("UltraListView_P_ViewSettingsThumbnails")]
-        [eg("LC_Data")]
+        [LocalizedDescription("UltraListView_P_ViewSettingsThumbnails")]
+        [LocalizedCategory("LC_Data")]
         public UltraListViewThumbnailsSettings ViewSettingsThumbnails
         {
             get
@@ -1884,8 +1881,8 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        [eh("UltraListView_P_DisplayRectangle")]
-        [eg("LC_Data")]
+        [LocalizedDescription("UltraListView_P_DisplayRectangle")]
+        [LocalizedCategory("LC_Data")]
         public override Rectangle DisplayRectangle
         {
             get
@@ -2355,7 +2352,7 @@ namespace Infragistics.Win.UltraWinListView
                 {
                     return false;
                 }
-                return this.itemSettings.LassoSelectMode != ExtendedSelectMode.None;
+                return this.itemSettings.LassoSelectMode != LassoSelectMode.None;
             }
         }
 
@@ -2516,7 +2513,7 @@ namespace Infragistics.Win.UltraWinListView
             }
         }
 
-        protected override void OnPropertyChanged(Infragistics.Shared.PropertyChangedEventArgs e)
+        protected override void OnPropertyChanged(Infragistics.Win.PropertyChangedEventArgs e)
         {
             this.OnPropertyChanged(e.ChangeInfo);
             base.OnPropertyChanged(e);
@@ -3798,7 +3795,7 @@ namespace Infragistics.Win.UltraWinListView
                 }
                 catch (Exception ex)
                 {
-                    throw new ApplicationException(ef.GetString("LE_V2_Exception_42"), ex);
+                    throw new ApplicationException(SR.GetString("LE_V2_Exception_42"), ex);
                 }
                 if (obj != null)
                 {
@@ -3831,7 +3828,7 @@ namespace Infragistics.Win.UltraWinListView
             }
             catch (Exception ex)
             {
-                throw new ApplicationException(ef.GetString("LE_V2_Exception_43"), ex);
+                throw new ApplicationException(SR.GetString("LE_V2_Exception_43"), ex);
             }
         }
 
@@ -4611,8 +4608,8 @@ namespace Infragistics.Win.UltraWinListView
         }
 
         [DesignOnly(true)]
-        [eh("LD_UltraListView_P_About")]
-        [eg("LC_Design")]
+        [LocalizedDescription("LD_UltraListView_P_About")]
+        [LocalizedCategory("LC_Design")]
         [EditorBrowsable(EditorBrowsableState.Never)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [ParenthesizePropertyName(true)]
@@ -5192,8 +5189,8 @@ namespace Infragistics.Win.UltraWinListView
             this.RaiseGestureEventInternal(eventId, eventArgs);
         }
 
-        [eg("LC_Touch")]
-        [eh("LD_UltraListView_P_GesturesEnabled")]
+        [LocalizedCategory("LC_Touch")]
+        [LocalizedDescription("LD_UltraListView_P_GesturesEnabled")]
         public DefaultableBoolean GesturesEnabled
         {
             get
@@ -5345,8 +5342,8 @@ namespace Infragistics.Win.UltraWinListView
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [eg("LC_Appearance")]
-        [eh("LD_UltraListView_P_NotificationBadgeSettings")]
+        [LocalizedCategory("LC_Appearance")]
+        [LocalizedDescription("LD_UltraListView_P_NotificationBadgeSettings")]
         public Infragistics.Win.Notifications.NotificationBadgeSettings NotificationBadgeSettings
         {
             get
@@ -5402,8 +5399,8 @@ namespace Infragistics.Win.UltraWinListView
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [eh("LD_UltraListView_P_GroupNotificationBadgeSettings")]
-        [eg("LC_Appearance")]
+        [LocalizedDescription("LD_UltraListView_P_GroupNotificationBadgeSettings")]
+        [LocalizedCategory("LC_Appearance")]
         public Infragistics.Win.Notifications.NotificationBadgeSettings GroupNotificationBadgeSettings
         {
             get

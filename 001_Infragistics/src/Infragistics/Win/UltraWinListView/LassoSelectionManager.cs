@@ -1184,7 +1184,7 @@ namespace Infragistics.Win.UltraWinListView
 				{
 					// The first inertial event switches to Inertial and is consumed, so the lasso
 					// does not follow the flick.
-					if (e.IsInertial)
+					if (e.IsInertia)
 					{
 						// set the selectestate to the dragging when we get the 
 						// first inertial event

@@ -17,15 +17,15 @@ namespace Infragistics.Win.UltraWinListView
         public static string GetString(string name, params object[] args)
         {
             // Formats the resource text with the supplied arguments.
-            return ResourceHelper.GetString(name, args);
+            return SR.GetString(name, args);
         }
         public static string GetString(string name)
         {
-            return ResourceHelper.GetString(name);
+            return SR.GetString(name);
         }
         public static object GetObject(string name)
         {
-            return ResourceHelper.GetObject(name);
+            return SR.GetObject(name);
         }
         #endregion Methods
         #region Properties

@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinListView
 
 				// We also need to make sure each item is a root level item in the control
 				if ( null == itemsCollection || itemsCollection != rootLevelItems )
-					throw new Exception( Shared.ef.GetString( "UltraListViewCheckedItemsCollection_Exception_SetCheckState" ) );
+					throw new Exception( Shared.SR.GetString( "UltraListViewCheckedItemsCollection_Exception_SetCheckState" ) );
 
 				// Items before a rejected one have already changed state when the exception is
 				// thrown.

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.UIElementLayoutManagers;
-using Infragistics.Win.Editors;
 
 
 namespace Infragistics.Win.UltraWinListView

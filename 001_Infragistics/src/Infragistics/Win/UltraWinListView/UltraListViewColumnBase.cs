@@ -9,9 +9,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.Drawing;
 using Infragistics.Win;
-using Infragistics.Win.UIElementLayoutManagers;
 using System.Windows.Forms;
 using System.Diagnostics.CodeAnalysis;
+using Infragistics.Win.Design;
 
 namespace Infragistics.Win.UltraWinListView
 {

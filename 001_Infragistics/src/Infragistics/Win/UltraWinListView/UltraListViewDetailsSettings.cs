@@ -260,7 +260,7 @@ namespace Infragistics.Win.UltraWinListView
 				if ( this.columnHeaderAppearanceHolder == null )
 				{
 					this.columnHeaderAppearanceHolder = new AppearanceHolder();
-					this.columnHeaderAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.columnHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// make sure the collection is hooked up (make sure these
@@ -284,7 +284,7 @@ namespace Infragistics.Win.UltraWinListView
 				if ( this.columnHeaderAppearanceHolder == null )
 				{
 					this.columnHeaderAppearanceHolder = new AppearanceHolder();
-					this.columnHeaderAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.columnHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// make sure the collection is hooked up (make sure these
@@ -846,7 +846,7 @@ namespace Infragistics.Win.UltraWinListView
 				if ( this.subItemAppearanceHolder == null )
 				{
 					this.subItemAppearanceHolder = new AppearanceHolder();
-					this.subItemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.subItemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 		
 				// make sure the collection is hooked up (make sure these
@@ -870,7 +870,7 @@ namespace Infragistics.Win.UltraWinListView
 				if ( this.subItemAppearanceHolder == null )
 				{
 					this.subItemAppearanceHolder = new AppearanceHolder();
-					this.subItemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.subItemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// make sure the collection is hooked up (make sure these
@@ -1438,12 +1438,12 @@ namespace Infragistics.Win.UltraWinListView
 			// hook up the appearance holders
 			//
 			if ( this.columnHeaderAppearanceHolder != null )
-				this.columnHeaderAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.columnHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			// Both holders are hooked up only if they came from the stream. Holders left null are
 			// created and hooked up lazily by the property getters.
 			if ( this.subItemAppearanceHolder != null )
-				this.subItemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.subItemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			// always call the base class
 			//

@@ -555,7 +555,7 @@ namespace Infragistics.Win.UltraWinListView
 						if ( null == dataValue )
 						{
 							EditErrorEventArgs errorArgs = new EditErrorEventArgs( this.editModeItem,
-                                Shared.ef.GetString( "EditErrorEventMessageBoxText", editor.CurrentEditText ), editor );
+                                Shared.SR.GetString( "EditErrorEventMessageBoxText", editor.CurrentEditText ), editor );
 
 							listView.EventManager.FireEvent( UltraListViewEventIds.EditError, errorArgs );
 
@@ -565,7 +565,7 @@ namespace Infragistics.Win.UltraWinListView
 							{
 								UltraMessageBoxManager.Show(
 									errorArgs.ErrorText,
-									Shared.ef.GetString("EditErrorEventMessageBoxTitle"),
+									Shared.SR.GetString("EditErrorEventMessageBoxTitle"),
 									System.Windows.Forms.MessageBoxButtons.OK,
 									System.Windows.Forms.MessageBoxIcon.Asterisk);
 

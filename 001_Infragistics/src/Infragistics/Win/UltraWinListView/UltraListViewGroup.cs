@@ -9,7 +9,6 @@ using System.Security.Permissions;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinListView.Design;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.AppStyling;
 
@@ -121,7 +120,7 @@ namespace Infragistics.Win.UltraWinListView
 				if ( this.appearanceHolder == null )
 				{
 					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// The appearance holder is bound to the control's shared Appearances collection
@@ -139,7 +138,7 @@ namespace Infragistics.Win.UltraWinListView
 				if ( this.appearanceHolder == null )
 				{
 					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if( this.appearanceHolder.Collection == null 
@@ -354,7 +353,7 @@ namespace Infragistics.Win.UltraWinListView
 					// All sides start at -1, the "unset" marker that HeaderMarginsResolved
 					// replaces with the control's or default margins.
 					this.headerMargins = new Margins( -1, -1, -1, -1, false );
-					this.headerMargins.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.headerMargins.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.headerMargins;
@@ -1040,10 +1039,10 @@ namespace Infragistics.Win.UltraWinListView
 			// so their change events are hooked here. Otherwise later edits to them would not be
 			// reported.
 			if (this.appearanceHolder != null)
-				this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			if ( null != this.headerMargins )
-				this.headerMargins.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.headerMargins.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			// Allow derived classes the opportunity to handle anything they may have that needs
 			// to do some initialization at deserialization time

@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinListView
 
 			// Get the first visible group.
 			int heightPartiallyClipped;
-			UltraListViewEntryBase entry = listView.Metrics.GetFirstVisibleGroupOrItem(yScrollPos, out heightPartiallyClipped);
+			object entry = listView.Metrics.GetFirstVisibleGroupOrItem(yScrollPos, out heightPartiallyClipped);
 
 			// Make sure it is a group and not an item.
 			UltraListViewGroup firstVisibleGroup = entry as UltraListViewGroup;

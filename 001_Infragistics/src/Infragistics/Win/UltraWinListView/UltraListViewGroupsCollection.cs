@@ -188,7 +188,7 @@ namespace Infragistics.Win.UltraWinListView
 			this.InternalInsert(index, group);
 
 			// Subscribing makes the group's own property changes reach this collection.
-			group.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			group.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			group.InitCollection(this);
 
 			if (notify)
@@ -220,7 +220,7 @@ namespace Infragistics.Win.UltraWinListView
 
 			// A new delegate with the same target and method removes the handler added in
 			// InsertHelper or OnDeserialization.
-			group.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			group.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			this.InternalRemove(group);
 			group.InitCollection(null);
@@ -470,7 +470,7 @@ namespace Infragistics.Win.UltraWinListView
 				UltraListViewGroup group = this.GetItem(i) as UltraListViewGroup;
 
 				group.InitCollection(this);
-				group.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				group.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 
 			this.OnDeserialization(sender);

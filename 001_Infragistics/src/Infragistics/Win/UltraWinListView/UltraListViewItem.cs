@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
+using Infragistics.Win.UltraWinEditors;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.AppStyling;

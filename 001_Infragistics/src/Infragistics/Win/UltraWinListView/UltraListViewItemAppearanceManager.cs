@@ -379,13 +379,13 @@ namespace Infragistics.Win.UltraWinListView
         /// </summary>
         internal void ResolveItemAppearanceByPhase(UltraListViewItem item, UltraListViewRole componentRole, ResolutionOrderInfo resolutionOrder, ref AppearanceData appData, ref AppearancePropFlags requestedProps, ItemAppearanceResolutionPhase phase, ItemStates itemState, ItemAppearanceResolutionContext context)
         {
-            if (requestedProps == AppearancePropFlags.Empty)
+            if (requestedProps == AppearancePropFlags.None)
                 return;
 
             UltraListViewItemSettings itemSettings = this.listView.ItemSettings;
             UltraListViewSettingsBase viewSettings = this.listView.ViewSettings;
             UltraListViewStyle viewStyle = this.listView.View;
-            AppearancePropFlags currentProps = AppearancePropFlags.Empty;
+            AppearancePropFlags currentProps = AppearancePropFlags.None;
 
             bool isInEditMode = (itemState & ItemStates.InEditMode) == ItemStates.InEditMode;
             bool isSelected = (itemState & ItemStates.Selected) == ItemStates.Selected;
@@ -616,7 +616,7 @@ namespace Infragistics.Win.UltraWinListView
         /// </summary>
         private void ResolveItemAppearanceUltimateDefaults(UltraListViewItemBase item, ref AppearanceData appData, ref AppearancePropFlags requestedProps)
         {
-            AppearancePropFlags currentProps = AppearancePropFlags.Empty;
+            AppearancePropFlags currentProps = AppearancePropFlags.None;
             UltraListViewStyle style = this.listView.View;
             bool isSubItem = item is UltraListViewSubItem;
 
@@ -961,7 +961,7 @@ namespace Infragistics.Win.UltraWinListView
         {
             get
             {
-                AppearancePropFlags props = AppearancePropFlags.Empty;
+                AppearancePropFlags props = AppearancePropFlags.None;
 
                 props |= AppearancePropFlags.ForeColor;
                 props |= AppearancePropFlags.ForeColorDisabled;

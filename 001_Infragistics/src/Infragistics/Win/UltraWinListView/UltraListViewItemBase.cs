@@ -75,7 +75,7 @@ namespace Infragistics.Win.UltraWinListView
 
 					// Hook into PropChange 
 					//
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The appearances collection is attached lazily. An item not yet in a list has no
@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinListView
 
 					// Hook into PropChange 
 					//
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The same lazy attach as in the getter, so an appearance assigned before the item
@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinListView
 
 					// Hook into PropChange 
 					//
-					this.selectedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.selectedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (this.selectedAppearanceHolder.Collection == null &&
@@ -314,7 +314,7 @@ namespace Infragistics.Win.UltraWinListView
 
 					// Hook into PropChange 
 					//
-					this.selectedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.selectedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (this.selectedAppearanceHolder.Collection == null &&
@@ -555,12 +555,12 @@ namespace Infragistics.Win.UltraWinListView
 			{
 				// Unhooking ensures the holder no longer calls back into this item after disposal.
 				// Clearing the field makes HasAppearance report false from then on.
-				this.appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.appearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.appearanceHolder = null;
 			}
 			if ( this.selectedAppearanceHolder != null )
 			{
-				this.selectedAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.selectedAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.selectedAppearanceHolder = null;
 			}
 
@@ -649,10 +649,10 @@ namespace Infragistics.Win.UltraWinListView
             // This hooks the deserialized holders to the change handler. Until it runs, edits to a
             // restored appearance are not forwarded as property changes of this item.
             if (this.appearanceHolder != null)
-				this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if (this.selectedAppearanceHolder != null)
-				this.selectedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.selectedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 		}
 		#endregion //OnDeserialization
 		#endregion // Serialization Methods

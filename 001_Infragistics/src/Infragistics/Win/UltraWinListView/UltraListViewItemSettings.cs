@@ -9,6 +9,7 @@ namespace Infragistics.Win.UltraWinListView
 	using System.Runtime.Serialization;
 	using Infragistics.Win;
 	using Infragistics.Win.UltraWinListView;
+	using Infragistics.Shared;
 	using Infragistics.Shared.Serialization;
 
 	#endregion Using directives

@@ -4,7 +4,6 @@ using System.Drawing;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.UltraWinListView.Embeddable.Editors;
 
 namespace Infragistics.Win.UltraWinListView
 {

@@ -332,11 +332,11 @@ namespace Infragistics.Win.UltraWinListView
 				if ( item.ItemsCollection == this )
 				{
 					if ( this.Contains( item ) )
-						throw new Exception( Shared.ef.GetString( "Exception_CannotAddItemToSameCollection" ) );
+						throw new Exception( Shared.SR.GetString( "Exception_CannotAddItemToSameCollection" ) );
 				}
 				else
 				{
-					throw new Exception( Shared.ef.GetString( "Exception_CannotAddItemToDifferentCollection" ) );
+					throw new Exception( Shared.SR.GetString( "Exception_CannotAddItemToDifferentCollection" ) );
 				}
 			}
 
@@ -391,7 +391,7 @@ namespace Infragistics.Win.UltraWinListView
 			// The item is fetched first because its key and its handler are needed after it leaves
 			// the list.
 			UltraListViewItem item = this[index];
-			item.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+			item.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			this.InternalRemoveAt( index );
 

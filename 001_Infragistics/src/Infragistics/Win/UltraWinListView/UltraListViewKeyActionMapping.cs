@@ -43,7 +43,7 @@ namespace Infragistics.Win.UltraWinListView
                 // Only defined UltraListViewAction values are accepted; any other value throws
                 // ArgumentException.
                 if ( ! Enum.IsDefined( typeof( UltraListViewAction ), value ) )
-                    throw new ArgumentException( Shared.ef.GetString( "LE_ArgumentException_13" ) );
+                    throw new ArgumentException( Shared.SR.GetString( "LE_ArgumentException_13" ) );
 
                 base.ActionCode = value;
             }

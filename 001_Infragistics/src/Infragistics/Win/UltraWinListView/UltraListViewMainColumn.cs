@@ -89,7 +89,7 @@ namespace Infragistics.Win.UltraWinListView
 					// The handler is attached when the holder is created here, but a holder
 					// restored by the deserialization constructor gets it only in
 					// OnDeserialization.
-					this.itemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.itemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The holder is bound to the control's shared Appearances collection only once a
@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (this.itemAppearanceHolder == null)
 				{
 					this.itemAppearanceHolder = new AppearanceHolder();
-					this.itemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.itemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (this.itemAppearanceHolder.Collection == null && this.Control != null)
@@ -301,7 +301,7 @@ namespace Infragistics.Win.UltraWinListView
 			// The handler is attached here instead of in the constructor because the holder read
 			// in the constructor may not be fully deserialized yet.
 			if(this.itemAppearanceHolder != null)
-				this.itemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.itemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			base.OnDeserialization(sender);
 		}
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinListView
 			{
 				// A new delegate over the same target and method compares equal, so this removes
 				// the handler attached when the holder was created or deserialized.
-				this.itemAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.itemAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.itemAppearanceHolder = null;
 			}
 			base.OnDispose();

@@ -165,7 +165,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (this.subItemAppearanceHolder == null)
 				{
 					this.subItemAppearanceHolder = new AppearanceHolder();
-					this.subItemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.subItemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The holder joins the control's Appearances collection only once the column
@@ -181,7 +181,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (this.subItemAppearanceHolder == null)
 				{
 					this.subItemAppearanceHolder = new AppearanceHolder();
-					this.subItemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.subItemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (this.subItemAppearanceHolder.Collection == null && this.Control != null)
@@ -691,7 +691,7 @@ namespace Infragistics.Win.UltraWinListView
 			// Attached here, not in the constructor, because the holder may not be fully rebuilt
 			// when the constructor runs.
 			if(this.subItemAppearanceHolder != null)
-				this.subItemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.subItemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			base.OnDeserialization(sender);
 		}
@@ -709,7 +709,7 @@ namespace Infragistics.Win.UltraWinListView
 			{
 				// An equal delegate removes the handler attached at creation or deserialization;
 				// the holder is then dropped so later reads create a fresh one.
-				this.subItemAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.subItemAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.subItemAppearanceHolder = null;
 			}
 			base.OnDispose();

@@ -90,7 +90,7 @@ namespace Infragistics.Win.UltraWinListView
             UltraListView listView = this.parentItem.Control;
 
             if (listView == null)
-                throw new Exception(Infragistics.Shared.ef.GetString("LER_Exception_CannotAccessSubItemsCollectionWithNoControl"));
+                throw new Exception(Infragistics.Shared.SR.GetString("LER_Exception_CannotAccessSubItemsCollectionWithNoControl"));
 
             return listView;
         }

@@ -96,7 +96,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (null == this.subItemAppearanceHolder)
 				{
 					this.subItemAppearanceHolder = new AppearanceHolder();
-					this.subItemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.subItemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The appearance collection is attached once a control is known. A settings object
@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (null == this.subItemAppearanceHolder)
 				{
 					this.subItemAppearanceHolder = new AppearanceHolder();
-					this.subItemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.subItemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (this.subItemAppearanceHolder.Collection == null && this.Control != null)
@@ -366,7 +366,7 @@ namespace Infragistics.Win.UltraWinListView
 			// The handler is attached only to a holder restored from the stream; one made later
 			// through the getter is hooked there.
 			if (this.subItemAppearanceHolder != null)
-				this.subItemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.subItemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			base.OnDeserialization(sender);
 		}
@@ -387,7 +387,7 @@ namespace Infragistics.Win.UltraWinListView
 			{
 				// The handler is detached before the reference is dropped, so the holder no longer
 				// calls into a disposed object.
-				this.subItemAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.subItemAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.subItemAppearanceHolder = null;
 			}
 

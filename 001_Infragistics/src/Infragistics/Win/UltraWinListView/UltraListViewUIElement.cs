@@ -101,7 +101,7 @@ namespace Infragistics.Win.UltraWinListView
 		{ 
 			get 
 			{ 
-				return this.listView.CurrentState; 
+				return (long)this.listView.CurrentState; 
 			} 
 		}
 

@@ -2,7 +2,6 @@ using System.Drawing;
 
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinListView.Embeddable;
 
 namespace Infragistics.Win.UltraWinListView
 {

@@ -15,7 +15,6 @@ namespace Infragistics.Win.UltraWinTree {
     using Infragistics.Shared.Serialization;
     using System.Text;
     using Infragistics.Win.Touch;
-    using Infragistics.Shared.EventSource;
     using Infragistics.Win.UltraWinTree.Design;
     
     public partial class UltraTree : 

@@ -273,7 +273,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( this.cellInsets == null )
 				{
 					this.cellInsets = new Infragistics.Win.Layout.Insets();
-					this.cellInsets.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.cellInsets.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.cellInsets;
@@ -343,7 +343,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( this.labelInsets == null )
 				{
 					this.labelInsets = new Infragistics.Win.Layout.Insets();
-					this.labelInsets.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.labelInsets.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.labelInsets;
@@ -1724,10 +1724,10 @@ namespace Infragistics.Win.UltraWinTree
 			// This attaches the change handlers to insets that the constructor assigned directly.
 			// Without them, later inset edits would not bubble up.
 			if ( this.cellInsets != null )
-				this.cellInsets.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.cellInsets.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			if ( this.labelInsets != null )
-				this.labelInsets.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.labelInsets.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
             this.OnDeserialization();
         }
@@ -1753,14 +1753,14 @@ namespace Infragistics.Win.UltraWinTree
             // call builds a new, freshly hooked instance.
             if (this.cellInsets != null)
             {
-                this.cellInsets.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                this.cellInsets.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
                 this.cellInsets.Dispose();
                 this.cellInsets = null;
             }
 
             if (this.labelInsets != null)
             {
-                this.labelInsets.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                this.labelInsets.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
                 this.labelInsets.Dispose();
                 this.labelInsets = null;
             }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Automation;
 using System.Windows.Forms;
-using JobManager.CmdTools.DomainModel;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
 

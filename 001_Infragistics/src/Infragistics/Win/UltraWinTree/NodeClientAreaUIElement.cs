@@ -9,7 +9,6 @@ using System.Windows.Automation.Provider;
 using System.Windows.Forms;
 
 using Infragistics.Win;
-using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Shared;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.Layout;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTree;
 

@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinTree
 		{
             // args are passed on for formatting into the resource string; none are needed for a
             // plain lookup.
-            return fq.GetString(name, args);
+            return SR.GetString(name, args);
 		}
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinTree
         /// <param name="name">The name of the resource to retrieve.</param>
         public static string GetString( string name )
         {
-	        return fq.GetString(name);
+	        return SR.GetString(name);
         }
 
         /// <summary>

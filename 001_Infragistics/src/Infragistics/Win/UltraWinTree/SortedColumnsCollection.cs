@@ -230,7 +230,7 @@ namespace Infragistics.Win.UltraWinTree
 
             // Now subscribe to its PropChanged so we hear when
             // its properties change
-            column.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+            column.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
             if (notify)
                 this.NotifyPropChange(PropertyIds.SortedColumns);
@@ -243,7 +243,7 @@ namespace Infragistics.Win.UltraWinTree
         {
             // we need to unhook it so we don't get
             // any further notifications
-            column.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+            column.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
             this.InternalRemove( column );
 

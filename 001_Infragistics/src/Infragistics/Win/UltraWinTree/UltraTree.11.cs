@@ -8,18 +8,13 @@ using System.Reflection;
 using Infragistics.Shared;
 
 using Infragistics.Win;
-using Infragistics.Design;
 using Infragistics.Win.Design;
 using Infragistics.Win.UIAutomation;
-using Infragistics.Win.Design.CodeGeneration;
 
-using Infragistics.Win.Tooltips;
-using Infragistics.Win.UltraWinToolTip;
 
 using Infragistics.Win.Touch;
 
 using System.Configuration;
-using Infragistics.Win.Formulas;
 
 namespace Infragistics.Win.UltraWinTree
 {

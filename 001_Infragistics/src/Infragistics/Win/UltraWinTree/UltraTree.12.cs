@@ -19,7 +19,6 @@ namespace Infragistics.Win.UltraWinTree
     using Infragistics.Win;
 	using Infragistics.Win.UltraWinTree;
     using Infragistics.Shared;
-    using Infragistics.Win.UltraWinToolbars;
     using Infragistics.Win.UltraWinScrollBar;
     using Infragistics.Win.UIAutomation;
     using Infragistics.Win.Touch;

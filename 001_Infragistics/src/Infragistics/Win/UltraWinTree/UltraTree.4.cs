@@ -203,7 +203,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.nodes )
 				{
 					this.nodes = new TreeNodesCollection( this, null );
-					this.nodes.SubObjectPropChanged += new Infragistics.Win.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.nodes.SubObjectPropChanged += new Infragistics.Win.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.nodes;
@@ -230,13 +230,13 @@ namespace Infragistics.Win.UltraWinTree
 				// The handler is moved from the old collection to the new one so that the tree
 				// hears changes from only the current collection.
 				if ( null != this.nodes )
-					this.nodes.SubObjectPropChanged -= new Infragistics.Win.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.nodes.SubObjectPropChanged -= new Infragistics.Win.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 				this.nodes = workingNodes;
 
 				if ( null != this.nodes )
 				{
-					this.nodes.SubObjectPropChanged += new Infragistics.Win.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.nodes.SubObjectPropChanged += new Infragistics.Win.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					// InitControl re-points the assigned collection at this tree, which matters
 					// when value was not cloned.
 					this.nodes.InitControl( this );
@@ -706,7 +706,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.overrideObj )
 				{
 					this.overrideObj = new Override( this );
-					this.overrideObj.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.overrideObj.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
  
 				return this.overrideObj;
@@ -716,13 +716,13 @@ namespace Infragistics.Win.UltraWinTree
 				if ( value != this.overrideObj )
 				{
 					if ( null != this.overrideObj )
-						this.overrideObj.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.overrideObj.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
  
 					this.overrideObj = value;
  
 					if ( null != this.overrideObj )
 					{
-						this.overrideObj.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.overrideObj.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 						this.overrideObj.InitControl( this );
 					}

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Shared;
-using Infragistics.Win.DataBinding;
 using Infragistics.Win.UltraWinScrollBar;
 using System.Diagnostics;
 using System.IO;
@@ -245,7 +244,7 @@ namespace Infragistics.Win.UltraWinTree
 				{
 					// Unhook from the SubObjectPropChanged notifications.
 					//
-					this.columnSettings.SubObjectPropChanged    -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.columnSettings.SubObjectPropChanged    -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 					this.columnSettings.Dispose();                    
 					
@@ -668,18 +667,18 @@ namespace Infragistics.Win.UltraWinTree
 			this.allowAutoDragScrolling = streamer.allowAutoDragScrolling;
 			this.allowKeyboardSearch = streamer.allowKeyboardSearch;
 			if ( null != this.appearances )
-				this.appearances.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.appearances.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			this.appearances = streamer.appearances;
 			if ( null != streamer.appearances )
 			{
 				this.appearances.Initialize( this );
-				this.appearances.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.appearances.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 			if ( null != this.appearanceHolder )
-				this.appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.appearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			this.appearanceHolder = streamer.appearanceHolder;
 			if ( null != streamer.appearanceHolder )
-				this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			this.SynchBackColor( );
 			this.autoDragExpandDelay = streamer.autoDragExpandDelay;
 			this.borderStyle = streamer.borderStyle;
@@ -693,42 +692,42 @@ namespace Infragistics.Win.UltraWinTree
 			this.nodeConnectorColor = streamer.nodeConnectorColor;
 			this.nodeConnectorStyle = streamer.nodeConnectorStyle;
 			if ( null != this.nodeLevelOverrides )
-				this.nodeLevelOverrides.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.nodeLevelOverrides.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			this.nodeLevelOverrides = streamer.nodeLevelOverrides;
 			if ( null != streamer.nodeLevelOverrides )
-				this.nodeLevelOverrides.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.nodeLevelOverrides.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			if ( null != this.nodes )
-				this.nodes.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.nodes.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			UltraTreeNodesCollection nodes = this.nodes;
 			object dataSource = null != nodes ? nodes.DataSource : null;
 			string dataMember = null != nodes ? nodes.DataMember : null;
 			this.nodes = streamer.nodes;
 			if ( null != streamer.nodes )
-				this.nodes.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.nodes.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			// Set the DataSource and the DataMember without causing Nodes collection to reset.
 			// 
 			this.Nodes.InitDataBindingMembers( dataSource, dataMember );
 			if ( null != this.overrideObj )
-				this.overrideObj.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.overrideObj.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			this.overrideObj = streamer.overrideObj;
 			if ( null != streamer.overrideObj )
-				this.overrideObj.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.overrideObj.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			this.pathSeparator = streamer.pathSeparator;
 			this.rightImagesSize = streamer.rightImagesSize;
 			this.scrollable = streamer.scrollable;
 			if ( null != this.scrollbarLook )
-				this.scrollbarLook.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.scrollbarLook.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			this.scrollbarLook = streamer.scrollbarLook;
 			if ( null != streamer.scrollbarLook )
-				this.scrollbarLook.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.scrollbarLook.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			this.showLines = streamer.showLines;
 			this.showRootLines = streamer.showRootLines;
 			if ( null != this.columnSettings )
-				this.columnSettings.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.columnSettings.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			this.columnSettings = streamer.columnSettings;
 			if ( null != this.columnSettings )
 			{
-				this.columnSettings.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.columnSettings.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.columnSettings.InitControl( this );
 			}
 			this.synchronizeCurrencyManager = streamer.synchronizeCurrencyManager;

@@ -22,12 +22,9 @@ namespace Infragistics.Win.UltraWinTree
     using ResourcesFw = Infragistics.Shared.Resources; 
     using System.Windows.Forms;
     
-    using Interop = Infragistics.Win.UltraWinTree.Interop.UnsafeNativeMethods;
-    using TreeErrorLocalizer = Infragistics.Win.UltraWinTree.ErrorLocalizer;
 	
     using Infragistics.Win;
     using Infragistics.Win.UltraWinTree.Design;
-    using Infragistics.Win.Misc;
     using Infragistics.Win.UltraWinMaskedEdit;
     using System.Collections.Specialized;
 

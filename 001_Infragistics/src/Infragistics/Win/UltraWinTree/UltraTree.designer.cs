@@ -28,7 +28,6 @@ using Infragistics.Win.UltraWinScrollBar;
 
 using System.Reflection;
 
-using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.Touch;
 // End Using Directives
 #endregion

@@ -128,7 +128,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.activeCellAppearanceHolder )
 				{
 					this.activeCellAppearanceHolder = new AppearanceHolder();
-					this.activeCellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.activeCellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The holder is linked to the control's Appearances collection once a control is
@@ -145,7 +145,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.activeCellAppearanceHolder )
 				{
 					this.activeCellAppearanceHolder = new AppearanceHolder();
-					this.activeCellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.activeCellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// A notification is raised only when a different appearance object is assigned.
@@ -721,7 +721,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.cellAppearanceHolder )
 				{
 					this.cellAppearanceHolder = new AppearanceHolder();
-					this.cellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.cellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// Same lazy link to the control's Appearances as ActiveCellAppearance, but this
@@ -739,7 +739,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.cellAppearanceHolder )
 				{
 					this.cellAppearanceHolder = new AppearanceHolder();
-					this.cellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.cellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if ( value != this.cellAppearanceHolder.Appearance )
@@ -895,7 +895,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.columnHeaderAppearanceHolder )
 				{
 					this.columnHeaderAppearanceHolder = new AppearanceHolder();
-					this.columnHeaderAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.columnHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if ( this.columnHeaderAppearanceHolder.Collection == null && owningControl != null )
@@ -910,7 +910,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.columnHeaderAppearanceHolder )
 				{
 					this.columnHeaderAppearanceHolder = new AppearanceHolder();
-					this.columnHeaderAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.columnHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if ( value != this.columnHeaderAppearanceHolder.Appearance )
@@ -1083,7 +1083,7 @@ namespace Infragistics.Win.UltraWinTree
 					// The collection is created on first access with the current control, which
 					// may be null. InitControl supplies the control later.
 					this.columnSets = new ColumnSetsCollection( this.Control );
-					this.columnSets.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.columnSets.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}	
 
 				return this.columnSets;
@@ -1460,7 +1460,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.rootColumnSet )
 				{
 					this.rootColumnSet = new Infragistics.Win.UltraWinTree.UltraTreeColumnSet( this.Control );
-					this.rootColumnSet.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.rootColumnSet.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// A root column set that came from deserialization or from the setter may have no
@@ -1478,12 +1478,12 @@ namespace Infragistics.Win.UltraWinTree
 					// The handler is detached from the old root before the field changes, so a set
 					// that is no longer the root stops forwarding its changes to this object.
 					if ( null != this.rootColumnSet )
-						this.rootColumnSet.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.rootColumnSet.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 					this.rootColumnSet = value;
 
 					if ( null != this.rootColumnSet )
-						this.rootColumnSet.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.rootColumnSet.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 					// If we have column sets then we need to reset the rootColumnSetIndex to -1 because
 					// otherwise the logic for retrieving the RootColumnSet will incorrectly assume that
@@ -2296,23 +2296,23 @@ namespace Infragistics.Win.UltraWinTree
 			// Handlers are attached only after deserialization, because the deserialized
 			// sub-objects replaced fields directly and did not go through the property setters.
 			if ( null != this.activeCellAppearanceHolder )
-				this.activeCellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.activeCellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( null != this.cellAppearanceHolder )
-				this.cellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.cellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( null != this.columnHeaderAppearanceHolder )
-				this.columnHeaderAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.columnHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( null != this.rootColumnSet )
-				this.rootColumnSet.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.rootColumnSet.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			if ( null != columnSets )
 			{
 				// The owning control may still be null here. InitControl passes the real control
 				// to the column sets once it is known.
 				this.columnSets.InitControl( this.owningControl );
-				this.columnSets.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.columnSets.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 			#endregion Code
 
@@ -2343,13 +2343,13 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				// Handlers are detached before the references are dropped, so disposed sub-objects
 				// no longer call back into this object.
-				this.cellAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.cellAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.cellAppearanceHolder = null;
 			}
 
 			if ( null != this.columnHeaderAppearanceHolder )
 			{
-				this.columnHeaderAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.columnHeaderAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.columnHeaderAppearanceHolder = null;
 			}
 
@@ -2359,7 +2359,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				// Only the reference is released here. The collection itself is not cleared or
 				// disposed by this method.
-				this.columnSets.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.columnSets.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.columnSets = null;
 			}
 
@@ -2367,7 +2367,7 @@ namespace Infragistics.Win.UltraWinTree
 			//
 			if ( null != this.rootColumnSet )
 			{
-				this.rootColumnSet.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.rootColumnSet.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.rootColumnSet = null;
 			}
 

@@ -860,8 +860,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-        [ft("LD_UltraTreeNode_P_IsEditing")]
-        [fr("LC_Data")]
+        [LocalizedDescription("LD_UltraTreeNode_P_IsEditing")]
+        [LocalizedCategory("LC_Data")]
         public bool IsEditing
 
 		{
@@ -1126,8 +1126,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-        [ft("LD_UltraTreeNode_P_Parent")]
-        [fr("LC_Data")]
+        [LocalizedDescription("LD_UltraTreeNode_P_Parent")]
+        [LocalizedCategory("LC_Data")]
         public UltraTreeNode Parent
 		{
 			get { return parent;}
@@ -1188,7 +1188,7 @@ namespace Infragistics.Win.UltraWinTree
 					overrideObj = new Override( this.owningControl );
 					// The handler is attached on lazy creation so that override changes propagate.
 					// The setter detaches it from the old object before attaching to the new one.
-					overrideObj.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					overrideObj.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return overrideObj;
@@ -1199,12 +1199,12 @@ namespace Infragistics.Win.UltraWinTree
 				if ( value != overrideObj )
 				{
 					if ( null != overrideObj )
-						overrideObj.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						overrideObj.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 					overrideObj = value;
 
 					if ( null != overrideObj )
-						overrideObj.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						overrideObj.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 					this.NotifyPropChange( PropertyIds.Override, null );
 				}

@@ -768,7 +768,7 @@ namespace Infragistics.Win.UltraWinTree
 					// resize itself again.
 					//
 					this.leftImages = new ImagesCollection( 5 );
-					this.leftImages.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.leftImages.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 				return this.leftImages;
 			}
@@ -893,7 +893,7 @@ namespace Infragistics.Win.UltraWinTree
 					// resize itself again.
 					//
 					this.rightImages = new ImagesCollection( 5 );
-					this.rightImages.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.rightImages.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 				
 				return this.rightImages;

@@ -9,8 +9,6 @@ using System.Windows.Automation.Provider;
 
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.Internal;
-using Infragistics.Win.ClipsTabs;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
 using Infragistics.Win.AppStyling;

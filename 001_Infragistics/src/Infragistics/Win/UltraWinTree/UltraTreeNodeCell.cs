@@ -237,7 +237,7 @@ namespace Infragistics.Win.UltraWinTree
             set
             {
                 // Setting the key always throws, because the key is tied to the column.
-                throw new NotSupportedException(Infragistics.Shared.fq.GetString("LD_Exception_UltraTreeNodeCell_CannotSetKey"));
+                throw new NotSupportedException(Infragistics.Shared.SR.GetString("LD_Exception_UltraTreeNodeCell_CannotSetKey"));
             }
         }
 
@@ -614,7 +614,7 @@ namespace Infragistics.Win.UltraWinTree
                     // clears the setting. Any other value throws before any state changes.
                     if (value != null && !(value is IProvidesEmbeddableEditor))
                     {
-                        throw new ArgumentException(Infragistics.Shared.fq.GetString("LER_Exception_ComponentMustImplementIProvidesEmbeddableEditor"));
+                        throw new ArgumentException(Infragistics.Shared.SR.GetString("LER_Exception_ComponentMustImplementIProvidesEmbeddableEditor"));
                     }
                     editorComponent = value;
                     // Setting a value directly also drops any name still waiting from
@@ -701,7 +701,7 @@ namespace Infragistics.Win.UltraWinTree
 
             public override string DefaultAction
             {
-                get { return Infragistics.Shared.fq.GetString("DefaultAction_EnterEditMode"); }
+                get { return Infragistics.Shared.SR.GetString("DefaultAction_EnterEditMode"); }
             }
 
             public override void DoDefaultAction()

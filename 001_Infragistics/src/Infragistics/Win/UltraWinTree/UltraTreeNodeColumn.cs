@@ -24,6 +24,7 @@ using System.Windows.Forms.Design;
 using System.ComponentModel.Design;
 
 using Infragistics.Win.UltraWinDataSource;
+using Infragistics.Win.Design;
 
 namespace Infragistics.Win.UltraWinTree
 {
@@ -277,7 +278,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.activeCellAppearanceHolder )
 				{
 					this.activeCellAppearanceHolder = new AppearanceHolder( );
-					this.activeCellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.activeCellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// The appearances collection is attached on first access after the column joins a
@@ -293,7 +294,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.activeCellAppearanceHolder )
 				{
 					this.activeCellAppearanceHolder = new AppearanceHolder( );
-					this.activeCellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.activeCellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// Setting the appearance that is already assigned raises no notification.
@@ -679,7 +680,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.cellAppearanceHolder )
 				{
 					this.cellAppearanceHolder = new AppearanceHolder( );
-					this.cellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.cellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null == this.cellAppearanceHolder.Collection && null != this.Control )
@@ -693,7 +694,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.cellAppearanceHolder )
 				{
 					this.cellAppearanceHolder = new AppearanceHolder( );
-					this.cellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.cellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( value != this.cellAppearanceHolder.Appearance )
@@ -1632,7 +1633,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.headerAppearanceHolder )
 				{
 					this.headerAppearanceHolder = new AppearanceHolder( );
-					this.headerAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.headerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null == this.headerAppearanceHolder.Collection && null != this.Control )
@@ -1646,7 +1647,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.headerAppearanceHolder )
 				{
 					this.headerAppearanceHolder = new AppearanceHolder( );
-					this.headerAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.headerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( value != this.headerAppearanceHolder.Appearance )
@@ -1799,7 +1800,7 @@ namespace Infragistics.Win.UltraWinTree
 				{
 					this.layoutInfo = new UltraTreeNodeLayoutInfo( this );
 					
-					this.layoutInfo.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.layoutInfo.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 				
 				return this.layoutInfo;
@@ -3322,16 +3323,16 @@ namespace Infragistics.Win.UltraWinTree
 				// The layout info comes back from the stream without an owner and must be pointed
 				// at this column before it is used.
 				this.layoutInfo.InitColumn(this);
-				this.layoutInfo.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.layoutInfo.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 			if ( null != this.activeCellAppearanceHolder )
-				this.activeCellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.activeCellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
             if (null != this.cellAppearanceHolder)
-                this.cellAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.cellAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			
 			if ( null != this.headerAppearanceHolder )
-				this.headerAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.headerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			this.OnDeserialization();
 		} //OnDeserialization
@@ -3355,7 +3356,7 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			if ( null != this.layoutInfo )
 			{
-				this.layoutInfo.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.layoutInfo.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				// Layout info is disposed here; the appearance holders are only unhooked and
 				// released.
 				this.layoutInfo.Dispose( );
@@ -3363,12 +3364,12 @@ namespace Infragistics.Win.UltraWinTree
 			}
 			if ( null != this.cellAppearanceHolder )
 			{
-				this.cellAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.cellAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.cellAppearanceHolder = null;
 			}
 			if ( null != this.headerAppearanceHolder )
 			{
-				this.headerAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.headerAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.headerAppearanceHolder = null;
 			}
 		}

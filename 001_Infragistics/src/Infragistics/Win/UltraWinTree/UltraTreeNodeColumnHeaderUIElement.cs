@@ -695,7 +695,7 @@ namespace Infragistics.Win.UltraWinTree
                 get
                 {
                     if (this.headerUIElement.AllowSort)
-                        return Infragistics.Shared.fq.GetString("DefaultAction_Sort");
+                        return Infragistics.Shared.SR.GetString("DefaultAction_Sort");
                     return null;
                 }
             }

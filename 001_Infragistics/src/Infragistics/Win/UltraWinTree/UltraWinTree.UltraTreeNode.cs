@@ -19,7 +19,6 @@ namespace Infragistics.Win.UltraWinTree
     using System.Windows.Forms;
     using System.Windows.Forms.Design;
     using Infragistics.Win;
-    using Infragistics.Win.TextControl;
     using Infragistics.Shared;
     using Infragistics.Win.UIAutomation;
     using Infragistics.Win.AppStyling;

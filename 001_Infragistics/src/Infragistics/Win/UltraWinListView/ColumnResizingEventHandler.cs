@@ -1,0 +1,9 @@
+using System;
+
+namespace Infragistics.Win.UltraWinListView
+{
+	/// <summary>
+	/// Handles the <see cref="UltraListView.ColumnResizing"/> event.
+	/// </summary>
+	public delegate void ColumnResizingEventHandler( object sender, ColumnResizingEventArgs e );
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Infragistics.Win.UltraWinListView
+{
+	/// <summary>
+	/// Handles the <see cref="UltraListView.ItemCheckStateChanging"/> event.
+	/// </summary>
+	public delegate void ItemCheckStateChangingEventHandler( object sender, ItemCheckStateChangingEventArgs e );
+}

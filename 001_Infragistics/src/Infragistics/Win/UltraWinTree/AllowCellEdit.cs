@@ -1,0 +1,17 @@
+using System;
+
+namespace Infragistics.Win.UltraWinTree
+{
+	/// <summary>
+	/// How far a cell of a node may be edited.
+	/// </summary>
+	public enum AllowCellEdit
+	{
+		Default,
+		Disabled,
+		InheritFromParent,
+		ActivateOnly,
+		Full,
+		ReadOnly
+	}
+}

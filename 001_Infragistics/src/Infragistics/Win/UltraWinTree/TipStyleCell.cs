@@ -1,0 +1,13 @@
+using System;
+
+namespace Infragistics.Win.UltraWinTree
+{
+	/// <summary>
+	/// Whether the tool tip of a cell is shown.
+	/// </summary>
+	public enum TipStyleCell
+	{
+		Default,
+		Show
+	}
+}

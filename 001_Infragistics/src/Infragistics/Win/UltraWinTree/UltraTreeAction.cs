@@ -1,0 +1,65 @@
+using System;
+
+namespace Infragistics.Win.UltraWinTree
+{
+	/// <summary>
+	/// The actions the keys of the tree perform.
+	/// </summary>
+	public enum UltraTreeAction
+	{
+		NextNode,
+		PrevNode,
+		FirstNode,
+		ToggleSelection,
+		ParentNode,
+		ToggleCheckbox,
+		LastNode,
+		ExpandNode,
+		CollapseNode,
+		PageUp,
+		PageDown,
+		ExitEditMode,
+		ExitEditModeAndSave,
+		EnterEditMode,
+		ExpandAllNode,
+		ClearAllSelectedNodes,
+		SelectActiveNode,
+		CheckOptionButton,
+		DeleteNodes,
+		PrevNodeNoSelect,
+		NextNodeNoSelect,
+		FirstNodeNoSelect,
+		LastNodeNoSelect,
+		PageUpNoSelect,
+		PageDownNoSelect,
+		ScrollUp,
+		ScrollDown,
+		ScrollTop,
+		ScrollBottom,
+		ScrollPageUp,
+		ScrollPageDown,
+		Cut,
+		Copy,
+		Paste,
+		NoAction,
+		FirstCellInNode,
+		LastCellInNode,
+		FirstCellInNodesCollection,
+		LastCellInNodesCollection,
+		FirstCellInTree,
+		LastCellInTree,
+		NextCell,
+		PreviousCell,
+		AboveCell,
+		BelowCell,
+		EnterEditModeOnCell,
+		ExitEditModeOnCellSaveChanges,
+		UndoCellEdit,
+		UndoNodeEdit,
+		SelectNextControl,
+		SelectPreviousControl,
+		NextCellEnterEditMode,
+		PreviousCellEnterEditMode,
+		DeactivateCell
+	}
+}
