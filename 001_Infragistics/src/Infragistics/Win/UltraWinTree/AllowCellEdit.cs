@@ -8,9 +8,9 @@ namespace Infragistics.Win.UltraWinTree
 	public enum AllowCellEdit
 	{
 		Default,
+		ActivateOnly,
 		Disabled,
 		InheritFromParent,
-		ActivateOnly,
 		Full,
 		ReadOnly
 	}

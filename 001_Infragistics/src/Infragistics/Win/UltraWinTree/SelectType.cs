@@ -9,9 +9,9 @@ namespace Infragistics.Win.UltraWinTree
 	{
 		Default,
 		None,
-		Single,
 		Extended,
-		SingleAutoDrag,
-		ExtendedAutoDrag
+		ExtendedAutoDrag,
+		Single,
+		SingleAutoDrag
 	}
 }

@@ -8,6 +8,7 @@ namespace Infragistics.Win.UltraWinTree
 	public enum TipStyleCell
 	{
 		Default,
+		Hide,
 		Show
 	}
 }

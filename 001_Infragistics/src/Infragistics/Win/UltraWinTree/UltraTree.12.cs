@@ -29,9 +29,9 @@ namespace Infragistics.Win.UltraWinTree
     /// </summary>
     public partial class UltraTree 
 		: 
-		Infragistics.Win.UltraWinTree.UltraControlBase, 
+		Infragistics.Win.UltraControlBase, 
 		Infragistics.Shared.IUltraLicensedComponent,
-        Infragistics.Win.UltraWinTree.ISelectionManager, 
+        Infragistics.Win.ISelectionManager, 
         System.ComponentModel.ISupportInitialize,
         Infragistics.Win.IScrollableControl,
         Infragistics.Win.ISilentTextBoxOwner,
@@ -77,7 +77,6 @@ namespace Infragistics.Win.UltraWinTree
 
 		#region Handle Management
 
-        private static int nextHandle = 0;
 
 		#endregion Handle Management	
 

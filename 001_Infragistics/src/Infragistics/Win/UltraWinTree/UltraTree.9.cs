@@ -11,7 +11,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.ComponentModel.Design;
-using Infragistics.Shared.Resources;
 
 namespace Infragistics.Win.UltraWinTree
 {
@@ -52,7 +51,7 @@ namespace Infragistics.Win.UltraWinTree
 	/// these can	be accomplished programmatically using the properites, methods, and collections of the UltraTree control.<br>
 	/// </para>
 	/// </remarks>
-	public partial class UltraTree : Infragistics.Win.UltraWinTree.UltraControlBase, Shared.IUltraLicensedComponent,
+	public partial class UltraTree : Infragistics.Win.UltraControlBase, Shared.IUltraLicensedComponent,
 		ISelectionManager, ISupportInitialize, IScrollableControl, 
 		ISilentTextBoxOwner, IImageListProvider, 
 		Infragistics.Win.UltraWinTree.Design.ITreeDesignInfo,

@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinTree
     Designer(
         "Infragistics.Win.UltraWinTree.Design.UltraTreeDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb"),
     Infragistics.Shared.LocalizedDescriptionAttribute("LD_UltraTree"),
-    Infragistics.Shared.FeatureAttribute("UltraTree"),
+    Infragistics.InfragisticsFeatureAttribute(FeatureName = "UltraTree"),
     System.ComponentModel.Design.Serialization.DesignerSerializer(
         "Infragistics.Win.UltraWinTree.TreeCodeDomSerializer, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",
         "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
@@ -127,7 +127,7 @@ namespace Infragistics.Win.UltraWinTree
 		
         // Reuse the tooltip between nodes.
         //
-        internal ToolTip toolTip;
+        internal Infragistics.Win.ToolTip toolTip;
 
         // trackers for optimization
         private bool fullRowSelect;

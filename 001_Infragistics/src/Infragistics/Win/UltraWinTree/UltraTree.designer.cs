@@ -41,16 +41,8 @@ namespace Infragistics.Win.UltraWinTree
 	/// <p class="body">The UltraTree control displays a hierarchical list of nodes, whose nodes can display cells that
 	/// can be activated and edited.</p>
         /// </remarks>
-    [LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
-    [ProductComponent("UltraTree")]
-    [DefaultProperty("Nodes")]
-    [DefaultEvent("AfterSelect")]  
-	[Designer("Infragistics.Win.UltraWinTree.Design.UltraTreeDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-    [LocalizedDescription("LD_UltraTree")]
-	[ToolboxBitmap(typeof(Infragistics.Win.UltraWinTree.UltraTree), "ToolboxBitmaps.CLR2.UltraTree.png")]	
-	[ComplexBindingProperties("DataSource", "DataMember")]
-    [DesignerSerializer("Infragistics.Win.UltraWinTree.TreeCodeDomSerializer, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
-    public partial class UltraTree : UltraControlBase, Infragistics.Shared.IUltraLicensedComponent, Infragistics.Win.UltraWinTree.ISelectionManager, System.ComponentModel.ISupportInitialize, IScrollableControl, ISilentTextBoxOwner, IImageListProvider, Infragistics.Win.UltraWinTree.Design.ITreeDesignInfo, System.Configuration.IPersistComponentSettings, IValidatorClient, IGestureConsumer
+    [ProductLicense("UltraTree")]
+    public partial class UltraTree : UltraControlBase, Infragistics.Shared.IUltraLicensedComponent, Infragistics.Win.ISelectionManager, System.ComponentModel.ISupportInitialize, IScrollableControl, ISilentTextBoxOwner, IImageListProvider, Infragistics.Win.UltraWinTree.Design.ITreeDesignInfo, System.Configuration.IPersistComponentSettings, IValidatorClient, IGestureConsumer
     {
 		// Walks the nodes recursively and records each resolved column set once.
 		//

@@ -75,8 +75,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// <summary>
 		/// Returns a boolean value indicating if this node is the active node in a tree.
 		/// </summary>
-		[ ft( "LD_UltraTreeNode_P_IsActive" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_IsActive" )]
+		[ LocalizedCategory( "LC_Data" )]
 		[ Browsable( false ) ]
 		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
 		public bool IsActive
@@ -96,8 +96,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-		[ ft( "LD_UltraTreeNode_P_Bounds" )]
-		[ fr( "LC_Appearance" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_Bounds" )]
+		[ LocalizedCategory( "LC_Appearance" )]
 		public System.Drawing.Rectangle Bounds
 		{
 			get
@@ -250,8 +250,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-		[ ft( "LD_UltraTreeNode_P_ItemHeightResolved" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_ItemHeightResolved" )]
+		[ LocalizedCategory( "LC_Data" )]
 		public int ItemHeightResolved
 		{
 			get
@@ -717,8 +717,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-		[ ft( "LD_UltraTreeNode_P_ReserveCheckBoxSpaceResolved" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_ReserveCheckBoxSpaceResolved" )]
+		[ LocalizedCategory( "LC_Data" )]
 		public bool ReserveCheckBoxSpaceResolved
 		{
 			get
@@ -772,8 +772,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-		[ ft( "LD_UltraTreeNode_P_ReserveImageSpaceResolved" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_ReserveImageSpaceResolved" )]
+		[ LocalizedCategory( "LC_Data" )]
 		public bool ReserveImageSpaceResolved
 		{
 			get
@@ -825,8 +825,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-		[ ft( "LD_UltraTreeNode_P_FullPath" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_FullPath" )]
+		[ LocalizedCategory( "LC_Data" )]
 		public string FullPath
 		{
 			get { return GetFullPathName(); }
@@ -838,8 +838,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
 		[ Browsable( false ) ]
-		[ ft( "LD_UltraTreeNode_P_Handle" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_Handle" )]
+		[ LocalizedCategory( "LC_Data" )]
 		public IntPtr Handle 
 		{
 			get
@@ -887,8 +887,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// <seealso cref="UltraTree.HotTrackingNode" />
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-		[ ft( "LD_UltraTreeNode_P_IsHotTracking" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_IsHotTracking" )]
+		[ LocalizedCategory( "LC_Data" )]
 		public bool IsHotTracking
 		{
 			get
@@ -903,8 +903,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// <summary>
 		/// Determines whether the node is visible or not
 		/// </summary>
-		[ ft( "LD_UltraTreeNode_P_Visible" )]
-		[ fr( "LC_Appearance" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_Visible" )]
+		[ LocalizedCategory( "LC_Appearance" )]
 		public virtual bool Visible
 		{
 			get{ return visible; }
@@ -994,8 +994,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-		[ ft( "LD_UltraTreeNode_P_IsInView" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_IsInView" )]
+		[ LocalizedCategory( "LC_Data" )]
 		public bool IsInView
 		{
 			get
@@ -1112,8 +1112,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-		[ ft( "LD_UltraTreeNode_P_NextVisibleNode" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_NextVisibleNode" )]
+		[ LocalizedCategory( "LC_Data" )]
 		public UltraTreeNode NextVisibleNode
 		{
 			get { return GetNextVisibleNode( true); }
@@ -1142,8 +1142,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// <summary>
 		/// Returns the parent node collection.
 		/// </summary>
-		[ ft( "LD_UltraTreeNode_P_ParentNodesCollection" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_ParentNodesCollection" )]
+		[ LocalizedCategory( "LC_Data" )]
 		[ Browsable( false ) ]
 		public TreeNodesCollection ParentNodesCollection
 		{
@@ -1163,8 +1163,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-		[ ft( "LD_UltraTreeNode_P_PrevVisibleNode" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_PrevVisibleNode" )]
+		[ LocalizedCategory( "LC_Data" )]
 		public UltraTreeNode PrevVisibleNode
 		{
 			get { return GetPrevVisibleNode( true );}
@@ -1176,8 +1176,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		/// <seealso cref="HasOverride"/>
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Visible ) ]
-		[ ft( "LD_UltraTreeNode_P_Override" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_Override" )]
+		[ LocalizedCategory( "LC_Data" )]
 		public Override Override
 		{
 			get
@@ -1217,8 +1217,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// <seealso cref="Override"/>
 		[ Browsable( false ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-		[ ft( "LD_UltraTreeNode_P_HasOverride" )]
-		[ fr( "LC_Data" )]
+		[ LocalizedDescription( "LD_UltraTreeNode_P_HasOverride" )]
+		[ LocalizedCategory( "LC_Data" )]
 		public bool HasOverride
 		{
 			get

@@ -926,8 +926,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// Returns the collection of cell objects that define the contents of the cells in this node.
 		/// </summary>
 		[ Browsable( false ), DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
-		[ SRDescription("LD_P_UltraTreeNode_Cells")]
-		[ SRCategory("LC_Data")]
+		[ LocalizedDescription("LD_P_UltraTreeNode_Cells")]
+		[ LocalizedCategory("LC_Data")]
 		public TreeNodeCellsCollection Cells
 		{
 			get

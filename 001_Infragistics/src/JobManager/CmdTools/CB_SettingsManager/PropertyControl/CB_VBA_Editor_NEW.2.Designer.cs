@@ -35,7 +35,7 @@ namespace JobManager.CmdTools.CB_SettingsManager.PropertyControl
             rbBtnCancelSelectedEditorChanges = new ButtonTool("rbBtnCancelSelectedEditorChanges");
             rbBtnCloseSelectedEditor = new ButtonTool("rbBtnCloseSelectedEditor");
             tabpgCB_VBA_Editors = new System.Windows.Forms.SplitContainer();
-            treelstvwOpenCBLs = new Infragistics.Win.UltraWinTree.UltraTreeView();
+            treelstvwOpenCBLs = new Infragistics.Win.UltraWinTree.UltraTree();
             toolbarMgrRoleForm = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager(components);
             toolbarRibbonContainer = new Infragistics.Win.UltraWinToolbars.UltraToolbarsPanel();
             ((System.ComponentModel.ISupportInitialize)tabpgCB_VBA_Editors).BeginInit();
@@ -141,7 +141,7 @@ namespace JobManager.CmdTools.CB_SettingsManager.PropertyControl
         #endregion
 
         private System.Windows.Forms.SplitContainer tabpgCB_VBA_Editors;
-        private Infragistics.Win.UltraWinTree.UltraTreeView treelstvwOpenCBLs;
+        private Infragistics.Win.UltraWinTree.UltraTree treelstvwOpenCBLs;
         private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager toolbarMgrRoleForm;
         private Infragistics.Win.UltraWinToolbars.UltraToolbarsPanel toolbarRibbonContainer;
         private Infragistics.Win.UltraWinToolbars.ButtonTool crbtnResetSelectedEditorDoc;

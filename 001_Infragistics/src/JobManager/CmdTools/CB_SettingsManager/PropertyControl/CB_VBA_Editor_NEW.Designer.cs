@@ -33,7 +33,7 @@
             this.rbBtnCancelSelectedEditorChanges = new Infragistics.Win.UltraWinToolbars.ButtonTool("rbBtnCancelSelectedEditorChanges");
             this.rbBtnCloseSelectedEditor = new Infragistics.Win.UltraWinToolbars.ButtonTool("rbBtnCloseSelectedEditor");
             this.tabpgCB_VBA_Editors = new System.Windows.Forms.SplitContainer();
-            this.treelstvwOpenCBLs = new Infragistics.Win.UltraWinTree.UltraTreeView();
+            this.treelstvwOpenCBLs = new Infragistics.Win.UltraWinTree.UltraTree();
             this.toolbarMgrRoleForm = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager(this.components);
             this.toolbarRibbonContainer = new Infragistics.Win.UltraWinToolbars.UltraToolbarsPanel();
             ((System.ComponentModel.ISupportInitialize)(this.tabpgCB_VBA_Editors)).BeginInit();
@@ -223,7 +223,7 @@
         #endregion
 
         private System.Windows.Forms.SplitContainer tabpgCB_VBA_Editors;
-        private Infragistics.Win.UltraWinTree.UltraTreeView treelstvwOpenCBLs;
+        private Infragistics.Win.UltraWinTree.UltraTree treelstvwOpenCBLs;
         private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager toolbarMgrRoleForm;
         private Infragistics.Win.UltraWinToolbars.UltraToolbarsPanel toolbarRibbonContainer;
         private Infragistics.Win.UltraWinToolbars.ButtonTool crbtnResetSelectedEditorDoc;
