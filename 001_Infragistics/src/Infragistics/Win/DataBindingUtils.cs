@@ -39,6 +39,51 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// The item properties of the binding manager's list, as for a currency manager; a binding manager of a
+		/// single object gives the object's properties.
+		/// </summary>
+		internal static PropertyDescriptorCollection GetItemProperties( BindingManagerBase bindingManager, ValuePropertyDescriptorCreator valuePropertyCreator )
+		{
+			CurrencyManager currencyManager = bindingManager as CurrencyManager;
+			if ( null != currencyManager || null == bindingManager )
+				return GetItemProperties( currencyManager, valuePropertyCreator );
+
+			return bindingManager.GetItemProperties( );
+		}
+
+		/// <summary>
+		/// The currency manager of the data source and data member in the binding context, or null when the
+		/// member gives no list.
+		/// </summary>
+		internal static CurrencyManager GetCurrencyManager( BindingContext bindingContext, object dataSource, string dataMember )
+		{
+			if ( null == bindingContext || null == dataSource )
+				return null;
+
+			return bindingContext[dataSource, dataMember ?? string.Empty] as CurrencyManager;
+		}
+
+		/// <summary>
+		/// A value of the type shown at design time in place of data: a text for strings, today for dates, the
+		/// default value for other value types, null otherwise.
+		/// </summary>
+		internal static object GetSampleDataForType( Type type )
+		{
+			Type underlyingType = Utilities.GetUnderlyingType( type ) ?? type;
+
+			if ( null == underlyingType )
+				return null;
+
+			if ( typeof( string ) == underlyingType )
+				return "Text";
+
+			if ( typeof( DateTime ) == underlyingType )
+				return DateTime.Today;
+
+			return underlyingType.IsValueType ? Activator.CreateInstance( underlyingType ) : null;
+		}
+
+		/// <summary>
 		/// True for the types a list holds as plain values: primitives, enums, strings, decimals, dates,
 		/// time spans, guids and their nullable forms.
 		/// </summary>

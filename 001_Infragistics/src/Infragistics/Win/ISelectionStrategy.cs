@@ -19,5 +19,20 @@ namespace Infragistics.Win
 		/// True when the strategy lets several items be selected.
 		/// </summary>
 		bool IsMultiSelect { get; }
+
+		/// <summary>
+		/// True when the strategy lets one item at most be selected.
+		/// </summary>
+		bool IsSingleSelect { get; }
+
+		/// <summary>
+		/// Selects the item the keyboard moved to, as Shift and Ctrl ask.
+		/// </summary>
+		bool ProcessKeyBoardItem(Infragistics.Shared.ISelectableItem item, bool shift, bool control);
+
+		/// <summary>
+		/// Selects the item the keyboard moved to, as Shift and Ctrl ask; with toggle, Ctrl toggles the item's selection.
+		/// </summary>
+		bool ProcessKeyBoardItem(Infragistics.Shared.ISelectableItem item, bool shift, bool control, bool toggle);
 	}
 }

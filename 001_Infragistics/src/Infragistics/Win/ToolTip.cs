@@ -12,7 +12,7 @@ namespace Infragistics.Win
 	/// layout and painting are done by <see cref="ToolTipMetrics"/>.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class ToolTip : Component
+	public partial class ToolTip : Component
 	{
 		#region Constants
 
@@ -306,12 +306,12 @@ namespace Infragistics.Win
 
 		internal int LeftMarginResolved
 		{
-			get { return DEFAULT_MARGIN; }
+			get { return this.leftMargin >= 0 ? this.leftMargin : DEFAULT_MARGIN; }
 		}
 
 		internal int RightMarginResolved
 		{
-			get { return DEFAULT_MARGIN; }
+			get { return this.rightMargin >= 0 ? this.rightMargin : DEFAULT_MARGIN; }
 		}
 
 		internal StringFormat StringFormat

@@ -27,6 +27,14 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// The collection as an ArrayList over it (elements extracted from the ArrayList leave the collection).
+		/// </summary>
+		public static explicit operator ArrayList(UIElementsCollection elements)
+		{
+			return elements == null ? null : ArrayList.Adapter(elements);
+		}
+
+		/// <summary>
 		/// The number of elements in the collection.
 		/// </summary>
 		public int Count

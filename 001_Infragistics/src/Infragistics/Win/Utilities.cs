@@ -20,6 +20,41 @@ namespace Infragistics.Win
 	/// </summary>
 	internal class Utilities
 	{
+		#region TextToStringTrimming
+
+		/// <summary>
+		/// The string trimming of a text trimming (the line limit forms trim the same way); Default gives
+		/// <paramref name="defaultTrimming"/>.
+		/// </summary>
+		internal static System.Drawing.StringTrimming TextToStringTrimming( TextTrimming textTrimming, System.Drawing.StringTrimming defaultTrimming )
+		{
+			switch ( textTrimming )
+			{
+				case TextTrimming.None:
+				case TextTrimming.NoneWithLineLimit:
+					return System.Drawing.StringTrimming.None;
+				case TextTrimming.Character:
+				case TextTrimming.CharacterWithLineLimit:
+					return System.Drawing.StringTrimming.Character;
+				case TextTrimming.Word:
+				case TextTrimming.WordWithLineLimit:
+					return System.Drawing.StringTrimming.Word;
+				case TextTrimming.EllipsisCharacter:
+				case TextTrimming.EllipsisCharacterWithLineLimit:
+					return System.Drawing.StringTrimming.EllipsisCharacter;
+				case TextTrimming.EllipsisWord:
+				case TextTrimming.EllipsisWordWithLineLimit:
+					return System.Drawing.StringTrimming.EllipsisWord;
+				case TextTrimming.EllipsisPath:
+				case TextTrimming.EllipsisPathWithLineLimit:
+					return System.Drawing.StringTrimming.EllipsisPath;
+			}
+
+			return defaultTrimming;
+		}
+
+		#endregion TextToStringTrimming
+
 		#region FindContainedComponentByName
 
 		/// <summary>
@@ -39,6 +74,18 @@ namespace Infragistics.Win
 			return controls.Length > 0 ? controls[0] : null;
 		}
 
+
+		/// <summary>
+		/// The control of the name within the container (at any depth), or null.
+		/// </summary>
+		internal static Control FindContainedControlByName( Control container, string name )
+		{
+			if ( null == container || string.IsNullOrEmpty( name ) )
+				return null;
+
+			Control[] controls = container.Controls.Find( name, true );
+			return controls.Length > 0 ? controls[0] : null;
+		}
 		#endregion FindContainedComponentByName
 
 		#region Constructor (made private for a static class)
@@ -331,6 +378,24 @@ namespace Infragistics.Win
 			}
 
 			return string.Compare( x.ToString( ), y.ToString( ), ignoreCase, CultureInfo.CurrentCulture );
+		}
+
+		/// <summary>
+		/// A stable merge sort of the list in place.
+		/// </summary>
+		internal static void SortMerge( IList items, IComparer comparer )
+		{
+			if ( null == items || items.Count < 2 )
+				return;
+
+			List<object> list = new List<object>( items.Count );
+			foreach ( object item in items )
+				list.Add( item );
+
+			SortMergeGeneric( list, Comparer<object>.Create( comparer.Compare ) );
+
+			for ( int i = 0; i < list.Count; i++ )
+				items[i] = list[i];
 		}
 
 		/// <summary>
@@ -787,6 +852,34 @@ namespace Infragistics.Win
 			}
 
 			return false;
+		}
+
+		/// <summary>
+		/// True when the control's form is the active form or related to it by ownership; with
+		/// <paramref name="includeMdiChildren"/> the active MDI child of an active MDI container counts too.
+		/// </summary>
+		internal static bool IsActiveFormRelated( Control control, bool includeMdiChildren )
+		{
+			if ( IsActiveFormRelated( control ) )
+				return true;
+
+			Form active = ActiveForm;
+			return includeMdiChildren && null != active && active.IsMdiContainer && null != active.ActiveMdiChild &&
+				active.ActiveMdiChild == FindForm( control );
+		}
+
+		/// <summary>
+		/// True when the control's form is the active form or related to it; with <paramref name="includeMdiChildren"/>
+		/// the active MDI child of an active MDI container counts too.
+		/// </summary>
+		internal static bool IsControlOnActiveForm( Control control, bool includeMdiChildren )
+		{
+			if ( IsControlOnActiveForm( control ) )
+				return true;
+
+			Form active = ActiveForm;
+			return includeMdiChildren && null != active && active.IsMdiContainer && null != active.ActiveMdiChild &&
+				active.ActiveMdiChild == FindForm( control );
 		}
 
 		/// <summary>

@@ -227,6 +227,17 @@ namespace Infragistics.Win.Printing
             this.Settings.XmlData = reader.ReadToEnd();
             this.Settings.Save();
         }
+
+        /// <summary>
+        /// Saves UltraPrintDocument state to the specified MemoryStream and keeps it as the binary settings
+        /// </summary>
+        /// <param name="ms">The MemoryStream where component's state will be serialized</param>
+        private void SaveComponentSettingsAsBinary(MemoryStream ms)
+        {
+            this.SaveAsBinary(ms);
+            this.Settings.BinaryData = ms.ToArray();
+            this.Settings.Save();
+        }
         #endregion //Serialization Archival Helpers, LoadFromXml and SaveAsXml added
 
 

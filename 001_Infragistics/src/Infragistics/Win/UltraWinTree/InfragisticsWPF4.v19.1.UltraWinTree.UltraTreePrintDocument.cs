@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinTree
 	///	This component will print the UltraTree control.
 	/// </summary>
 	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
-	[Infragistics.Shared.FeatureEncapsulationAttribute("UltraTreePrintDocument")]
+	[Infragistics.InfragisticsFeature(FeatureName = "UltraTreePrintDocument")]
 	[ToolboxBitmap(typeof(UltraTree), "ToolboxBitmaps.CLR2.UltraTreePrintDocument.png")]
 	[Designer("Infragistics.Win.UltraWinTree.UltraTreePrintDocumentDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 	[LocalizedDescription("LD_UltraTreePrintDocument")]

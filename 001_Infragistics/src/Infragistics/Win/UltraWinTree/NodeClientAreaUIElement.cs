@@ -253,7 +253,7 @@ namespace Infragistics.Win.UltraWinTree
 								headerOffset += tree.IndentResolved;
 						}
 						
-						Layout.ColumnSetLayoutManager layoutManager = columnSet.LayoutManager;
+						ColumnSetLayoutManager layoutManager = columnSet.LayoutManager;
 						Size headerSize = layoutManager.HeaderAreaSize;
 
 						

@@ -29,9 +29,9 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			get 
 			{ 
-				// fm is not shown here; a null customizer means the resource strings are used
+				// a null customizer means the resource strings are used
 				// unchanged.
-				return fm.Customizer; 
+				return ResourceCustomizerHolder.Customizer; 
 			}
 		}
 
@@ -64,7 +64,7 @@ namespace Infragistics.Win.UltraWinTree
         /// <returns> Returns the objectvalue from the resx file</returns>
         public static object GetObject(string name)
         {
-            return fq.GetObject(name);
+            return SR.GetObject(name);
         }
     }
 }

@@ -101,7 +101,7 @@ namespace Infragistics.Win.UltraWinTree
                                 AppearancePropFlags.ForeColor) ?
                                     drawParams.AppearanceData.ForeColor : Color.Black;
 
-                fp.DrawSortIndicator(ref drawParams, up, siRect, Color.Black);
+                IndicatorRenderer.DrawSortIndicator(ref drawParams, up, siRect, Color.Black);
             }
             else
             {

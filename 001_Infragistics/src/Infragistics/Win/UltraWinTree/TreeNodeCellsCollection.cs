@@ -828,7 +828,7 @@ namespace Infragistics.Win.UltraWinTree
 			public override IRawElementProviderFragment GetParent( )
 			{
                 UltraTreeNode row = this.Node;
-                UltraTreeNodeUiaProviderStub stub = row.GetUiaProviderStub();
+                UltraTreeNode.NodeUiaProviderStub stub = row.GetUiaProviderStub();
 
                 return stub.Provider;
 			}

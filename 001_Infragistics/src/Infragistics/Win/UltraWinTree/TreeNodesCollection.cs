@@ -4119,7 +4119,7 @@ namespace Infragistics.Win.UltraWinTree
 			
 			Override collOverride = this.HasOverride ? this.Override : null;
 
-			NodeLevelOverride levelOverride = null == grid || ! grid.HasNodeLevelOverride( nodeLevel ) ? null : grid.NodeLevelOverrides[ nodeLevel ];
+			Override levelOverride = null == grid || ! grid.HasNodeLevelOverride( nodeLevel ) ? null : grid.NodeLevelOverrides[ nodeLevel ];
 
 			Override treeOverride = null == grid || ! grid.HasOverride ? null : grid.Override;
 

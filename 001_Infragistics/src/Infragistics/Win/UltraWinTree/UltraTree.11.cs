@@ -1118,7 +1118,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				// Fading out subtracts autoDragScrollThreshold per tick, while fading in adds a
 				// fixed 60, e.g. 0, 60, 120, 180, 240, 255.
-				expansionIndicatorAlpha = (short)( expansionIndicatorAlpha - this.autoDragScrollThreshold );
+				expansionIndicatorAlpha = (short)( expansionIndicatorAlpha - UltraTree.autoDragScrollThreshold );
 			}
 			else
 			{

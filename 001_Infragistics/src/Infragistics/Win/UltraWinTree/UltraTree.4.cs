@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinTree
             {
                 // Border colour falls back to the control's stored defaultBorderColor rather than
                 // a system colour.
-                appData.BorderColor = this.defaultBorderColor;
+                appData.BorderColor = UltraTree.defaultBorderColor;
                 requestedProps &= ~flag;
             }
 
@@ -203,7 +203,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( null == this.nodes )
 				{
 					this.nodes = new TreeNodesCollection( this, null );
-					this.nodes.SubObjectPropChanged += new Infragistics.Win.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.nodes.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.nodes;
@@ -230,13 +230,13 @@ namespace Infragistics.Win.UltraWinTree
 				// The handler is moved from the old collection to the new one so that the tree
 				// hears changes from only the current collection.
 				if ( null != this.nodes )
-					this.nodes.SubObjectPropChanged -= new Infragistics.Win.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.nodes.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 				this.nodes = workingNodes;
 
 				if ( null != this.nodes )
 				{
-					this.nodes.SubObjectPropChanged += new Infragistics.Win.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.nodes.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					// InitControl re-points the assigned collection at this tree, which matters
 					// when value was not cloned.
 					this.nodes.InitControl( this );
@@ -982,7 +982,7 @@ namespace Infragistics.Win.UltraWinTree
 							MouseLoc.X - clientRect.Right :
 							clientRect.Left - MouseLoc.X;
 
-						nTimerInterval = this.GetDragScrollTimerIntervalHorz( distance );
+						nTimerInterval = UltraTree.GetDragScrollTimerIntervalHorz( distance );
 												
 						return true;
 					}

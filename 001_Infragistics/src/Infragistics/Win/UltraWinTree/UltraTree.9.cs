@@ -406,7 +406,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				if ( null == this.labelEditNode )
 				{
-					if ( this.HasUnmanagedCodeRights )
+					if ( UltraTree.HasUnmanagedCodeRights )
 						this.labelEditNode = new LabelEditNode( this );
 					else
 						this.labelEditNode = new LabelEditNodeBase( this );
@@ -697,7 +697,7 @@ namespace Infragistics.Win.UltraWinTree
 				this.nodeLevelOverrides.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			if ( null != this.nodes )
 				this.nodes.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
-			UltraTreeNodesCollection nodes = this.nodes;
+			TreeNodesCollection nodes = this.nodes;
 			object dataSource = null != nodes ? nodes.DataSource : null;
 			string dataMember = null != nodes ? nodes.DataMember : null;
 			this.nodes = streamer.nodes;

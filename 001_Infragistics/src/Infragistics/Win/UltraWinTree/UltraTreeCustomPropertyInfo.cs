@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinTree
         private object unresolvedDefaultValue;
         private object ultimateDefaultValue;
         private AppStyleProperty appStyleProperty;
-        private Infragistics.Win.PropertyIds propertyId = Infragistics.Win.PropertyIds.ExpansionIndicatorColor;
+        private PropertyIds propertyId = PropertyIds.ExpansionIndicatorColor;
 
         private string description = string.Empty;
 
@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinTree
         /// Each argument is stored as given; no value is checked or copied here, so a null name or
         /// type passes through to the AppStyleProperty built later.
         /// </summary>
-        public UltraTreeCustomPropertyInfo(UltraTreeApplicationStylingCustomProperty identifier, string name, System.Type type, object unresolvedDefaultValue, object ultimateDefaultValue, Infragistics.Win.PropertyIds propertyId, string description)
+        public UltraTreeCustomPropertyInfo(UltraTreeApplicationStylingCustomProperty identifier, string name, System.Type type, object unresolvedDefaultValue, object ultimateDefaultValue, PropertyIds propertyId, string description)
         {
             this.identifier = identifier;
             this.name = name;
@@ -137,9 +137,9 @@ namespace Infragistics.Win.UltraWinTree
         }
 
         /// <summary>
-        /// The Infragistics.Win.PropertyIds identifier that corresponds to the property
+        /// The PropertyIds identifier that corresponds to the property
         /// </summary>
-        public Infragistics.Win.PropertyIds PropertyId
+        public PropertyIds PropertyId
         {
             get
             {

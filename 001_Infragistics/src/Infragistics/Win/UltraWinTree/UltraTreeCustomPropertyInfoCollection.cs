@@ -1,4 +1,5 @@
 using System;
+using Infragistics.Shared;
 using System.Collections;
 
 using Infragistics.Win.AppStyling.Definitions;
@@ -49,7 +50,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// Linear search by PropertyIds; returns the first match, or null when no info uses that
 		/// id.
 		/// </summary>
-		public UltraTreeCustomPropertyInfo this[ Infragistics.Win.PropertyIds property ]
+		public UltraTreeCustomPropertyInfo this[ PropertyIds property ]
 		{
 			get
 			{
@@ -106,7 +107,7 @@ namespace Infragistics.Win.UltraWinTree
 				System.Type type = null;
 				object unresolvedDefaultValue = null;
 				object ultimateDefaultValue = null;
-				Infragistics.Win.PropertyIds appearancePropertyIds = Infragistics.Win.PropertyIds.HeaderStyle;
+				PropertyIds appearancePropertyIds = PropertyIds.HeaderStyle;
 				string description = string.Empty;
 
 				switch (value)
@@ -116,7 +117,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(System.Drawing.Color);
 						unresolvedDefaultValue = System.Drawing.Color.Empty;
 						ultimateDefaultValue = System.Drawing.Color.Empty;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.ExpansionIndicatorColor;
+						appearancePropertyIds = PropertyIds.ExpansionIndicatorColor;
 
 						description = SR.GetString("LD_UltraTree_P_ExpansionIndicatorColor");
 						break;
@@ -126,7 +127,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(System.Drawing.Color);
 						unresolvedDefaultValue = System.Drawing.Color.Empty;
 						ultimateDefaultValue = UltraTree.defaultNodeConnectorColor;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.NodeConnectorColor;
+						appearancePropertyIds = PropertyIds.NodeConnectorColor;
 
 						description = SR.GetString("LD_UltraTree_P_NodeConnectorColor");
 						break;
@@ -136,7 +137,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(Infragistics.Win.UltraWinTree.NodeConnectorStyle);
 						unresolvedDefaultValue = Infragistics.Win.UltraWinTree.NodeConnectorStyle.Default;
 						ultimateDefaultValue = UltraTree.defaultNodeConnectorStyle;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.NodeConnectorStyle;
+						appearancePropertyIds = PropertyIds.NodeConnectorStyle;
 
 						description = SR.GetString("LD_UltraTree_P_NodeConnectorStyle");
 						break;
@@ -146,7 +147,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(System.Drawing.Color);
 						unresolvedDefaultValue = System.Drawing.Color.Empty;
 						ultimateDefaultValue = UltraTree.defaultImageTransparentColor;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.ImageTransparentColor;
+						appearancePropertyIds = PropertyIds.ImageTransparentColor;
 
 						description = SR.GetString("LD_UltraTree_P_ImageTransparentColor");
 						break;
@@ -156,7 +157,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(UltraTreeDisplayStyle);
 						unresolvedDefaultValue = UltraTreeDisplayStyle.Default;
 						ultimateDefaultValue = UltraTreeDisplayStyle.Standard;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.DisplayStyle;
+						appearancePropertyIds = PropertyIds.DisplayStyle;
 
 						description = SR.GetString("LD_UltraTree_P_DisplayStyle");
 						break;
@@ -166,7 +167,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(Infragistics.Win.DefaultableBoolean);
 						unresolvedDefaultValue = Infragistics.Win.DefaultableBoolean.Default;
 						ultimateDefaultValue = Infragistics.Win.DefaultableBoolean.Default;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.DrawsFocusRect;
+						appearancePropertyIds = PropertyIds.DrawsFocusRect;
 
 						description = SR.GetString("LD_UltraTree_P_DrawsFocusRect");
 						break;
@@ -176,7 +177,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(System.Drawing.Image);
 						unresolvedDefaultValue = null;
 						ultimateDefaultValue = null;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.ExpansionIndicatorImageCollapsed;
+						appearancePropertyIds = PropertyIds.ExpansionIndicatorImageCollapsed;
 
 						description = SR.GetString("LD_UltraTree_P_ExpansionIndicatorImageCollapsed");
 						break;
@@ -186,7 +187,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(System.Drawing.Image);
 						unresolvedDefaultValue = null;
 						ultimateDefaultValue = null;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.ExpansionIndicatorImageExpanded;
+						appearancePropertyIds = PropertyIds.ExpansionIndicatorImageExpanded;
 
 						description = SR.GetString("LD_UltraTree_P_ExpansionIndicatorImageExpanded");
 						break;
@@ -196,7 +197,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(System.Drawing.Image);
 						unresolvedDefaultValue = null;
 						ultimateDefaultValue = null;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.ExpansionIndicatorImageCollapsedHotTracked;
+						appearancePropertyIds = PropertyIds.ExpansionIndicatorImageCollapsedHotTracked;
 
 						description = SR.GetString("ExpansionIndicatorImageCollapsedHotTracked");
 						break;
@@ -206,7 +207,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(System.Drawing.Image);
 						unresolvedDefaultValue = null;
 						ultimateDefaultValue = null;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.ExpansionIndicatorImageExpandedHotTracked;
+						appearancePropertyIds = PropertyIds.ExpansionIndicatorImageExpandedHotTracked;
 
 						description = SR.GetString("LD_UltraTree_P_ExpansionIndicatorImageExpandedHotTracked");
 						break;
@@ -218,7 +219,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(int);
 						unresolvedDefaultValue = -1;
 						ultimateDefaultValue = 5;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.ExpansionIndicatorPadding;
+						appearancePropertyIds = PropertyIds.ExpansionIndicatorPadding;
 
 						description = SR.GetString("LD_UltraTree_P_ExpansionIndicatorPadding");
 						break;
@@ -230,7 +231,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof(System.Drawing.Size);
 						unresolvedDefaultValue = UltraTree.defaultExpansionIndicatorSize;
 						ultimateDefaultValue = UltraTree.defaultExpansionIndicatorSizeStandard;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.ExpansionIndicatorSize;
+						appearancePropertyIds = PropertyIds.ExpansionIndicatorSize;
 
 						description = SR.GetString("LD_UltraTree_P_ExpansionIndicatorSize");
 						break;
@@ -240,7 +241,7 @@ namespace Infragistics.Win.UltraWinTree
 						type = typeof( Infragistics.Win.UltraWinTree.HideExpansionIndicators );
 						unresolvedDefaultValue = Infragistics.Win.UltraWinTree.HideExpansionIndicators.Default;
 						ultimateDefaultValue = Infragistics.Win.UltraWinTree.HideExpansionIndicators.Default;
-						appearancePropertyIds = Infragistics.Win.PropertyIds.HideExpansionIndicators;
+						appearancePropertyIds = PropertyIds.HideExpansionIndicators;
 
 						description = SR.GetString("LD_UltraTree_P_HideExpansionIndicators");
 						break;

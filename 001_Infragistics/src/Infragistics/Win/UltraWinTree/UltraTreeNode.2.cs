@@ -647,7 +647,7 @@ namespace Infragistics.Win.UltraWinTree
                 GdiDrawStringFlags flags = DrawUtility.GetGdiDrawStringFlags(this.owningControl);
 
                 if (this.owningControl != null && this.owningControl.RightToLeft == RightToLeft.Yes)
-                    flags = (flags | GdiDrawStringFlags.GDI) & ~GdiDrawStringFlags.RightToLeft;
+                    flags = (flags | GdiDrawStringFlags.GDI) & ~GdiDrawStringFlags.RTL;
 
                 if (string.IsNullOrEmpty(text))
                     size = MINIMUM_SIZE;

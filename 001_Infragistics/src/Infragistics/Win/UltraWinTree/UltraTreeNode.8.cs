@@ -169,7 +169,7 @@ namespace Infragistics.Win.UltraWinTree
 				// node as the value of the expansion indicator column.
 				//
 				if ( ViewStyle.OutlookExpress == 
-					( null != this.owningControl ? this.owningControl.ViewStyleResolved : ViewStyle.SingleBand ) &&
+					( null != this.owningControl ? this.owningControl.ViewStyleResolved : ViewStyle.Standard ) &&
 					this.IsBandNode && column.IsExpansionIndicatorColumn )
 					return this.Text;
 

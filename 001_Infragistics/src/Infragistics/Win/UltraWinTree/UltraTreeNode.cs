@@ -346,7 +346,7 @@ namespace Infragistics.Win.UltraWinTree
 			if ( null != text )
 				this.text = text;
 			else
-				this.text = this.GetDefaultText( owningControl );
+				this.text = UltraTreeNode.GetDefaultText( owningControl );
 
 			this.InternalSetOwningControl( owningControl, parent );
 		}

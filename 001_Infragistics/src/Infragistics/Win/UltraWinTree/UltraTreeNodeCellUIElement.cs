@@ -207,7 +207,7 @@ namespace Infragistics.Win.UltraWinTree
             get
             {
                 // Any sizing mode except None allows cell resizing.
-                return !(this.column.SettingsResolved.AllowCellSizing == Infragistics.Win.Layout.LayoutSizing.None);
+                return !(this.column.SettingsResolved.AllowCellSizing == LayoutSizing.None);
             }
         }
 

@@ -654,7 +654,7 @@ namespace Infragistics.Win.UltraWinTree
                     // we wouldn't need to worry if this is one of those ViewStyles.
                     switch (role.ViewStyle)
                     {
-                        case ViewStyle.Office2007:
+                        case Infragistics.Win.AppStyling.ViewStyle.Office2007:
                             {
                                 switch (glyphType)
                                 {
@@ -670,7 +670,7 @@ namespace Infragistics.Win.UltraWinTree
                                 }
                                 break;
                             }
-                        case ViewStyle.ScenicRibbon:
+                        case Infragistics.Win.AppStyling.ViewStyle.ScenicRibbon:
                             {
                                 switch (glyphType)
                                 {

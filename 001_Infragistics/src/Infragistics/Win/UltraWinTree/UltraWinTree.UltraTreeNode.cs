@@ -436,7 +436,7 @@ namespace Infragistics.Win.UltraWinTree
             Infragistics.Win.ToolTip tip = this.owningControl.toolTip;
             // These properties are reset on every call because the Vista tooltip path sets the
             // shared tooltip to a borderless, image-only tooltip without app styling.
-            tip.BorderStyle = ToolTipBorderStyle.Default;
+            tip.BorderStyle = UIElementBorderStyle.Default;
             tip.ToolTipImage = ToolTipImage.None;
             tip.CustomToolTipImage = null;
             tip.UseAppStyling = true;
@@ -548,7 +548,7 @@ namespace Infragistics.Win.UltraWinTree
 			// Show the Tooltip at the selectable area for this node
 			Rectangle screenRect = this.owningControl.RectangleToScreen(cloneElem.DrawingRect);
 			Infragistics.Win.ToolTip tip = this.owningControl.toolTip;
-			tip.BorderStyle = ToolTipBorderStyle.None;
+			tip.BorderStyle = UIElementBorderStyle.None;
 			// The text is cleared and the margins are set to zero so that only the rendered image
 			// fills the tooltip at the node's exact bounds.
 			tip.ToolTipText = string.Empty;

@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinTree.Printing
     /// <seealso cref="UltraTreePrintDocument"/>
     internal class PrintManager : Infragistics.Shared.DisposableObject
     {
-        private Infragistics.Win.UltraWinTree.Printing.UltraTreePrintDocument printDocument;
+        private Infragistics.Win.UltraWinTree.UltraTreePrintDocument printDocument;
 
         #region Nested Types
 
@@ -271,7 +271,7 @@ namespace Infragistics.Win.UltraWinTree.Printing
 		#endregion // Nested Types
 
 		#region Infrastructure
-		internal PrintManager(Infragistics.Win.UltraWinTree.Printing.UltraTreePrintDocument printDocument)
+		internal PrintManager(Infragistics.Win.UltraWinTree.UltraTreePrintDocument printDocument)
 		{
 			this.printDocument = printDocument;
 		}
