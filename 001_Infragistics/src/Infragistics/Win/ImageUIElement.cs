@@ -16,12 +16,6 @@ namespace Infragistics.Win
 			this.image = image;
 		}
 
-		/// <summary>Sets the image when the element is initialized for reuse.</summary>
-		protected void InitImageElement(Image image)
-		{
-			this.image = image;
-		}
-
 		/// <summary>The image drawn.</summary>
 		public override Image Image
 		{

@@ -495,15 +495,6 @@ namespace Infragistics.Win
 				rect, this.invalidRect, this.IsElementEnabled, this.AlphaBlendMode, false);
 		}
 
-		/// <summary>Fills <paramref name="rect"/> with the back color and gradient of <paramref name="appearance"/>, drawn as
-		/// enabled or disabled, within <paramref name="invalidRect"/>.</summary>
-		public void DrawBackColor(ref AppearanceData appearance, Rectangle rect, Rectangle invalidRect, bool enabled)
-		{
-			ControlUIElementBase controlElement = this.ControlElement;
-			DrawUtility.DrawBackColor(controlElement != null ? controlElement.Control : null, this.Graphics, ref appearance,
-				rect, invalidRect, enabled, this.AlphaBlendMode, false);
-		}
-
 		/// <summary>Draws the appearance's background image into the element's rectangle.</summary>
 		public void DrawImageBackground()
 		{
