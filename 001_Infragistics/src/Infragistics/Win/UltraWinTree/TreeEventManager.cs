@@ -51,7 +51,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		/// <param name="tree">The UltraTree.</param>
 		/// <seealso cref="UltraTree.EventManager"/>
-		public TreeEventManager( UltraTree tree ) : base( 61 )
+		public TreeEventManager( UltraTree tree ) : base( 70 )
 		{
 			this.tree = tree;
 		}
