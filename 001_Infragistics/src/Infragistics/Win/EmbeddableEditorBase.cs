@@ -14,7 +14,7 @@ namespace Infragistics.Win
 	/// owner's value into elements that draw it, and, while one of its elements is in edit mode, edits
 	/// the value and hands it back to the owner.
 	/// </summary>
-	public abstract class EmbeddableEditorBase : SubObjectBase
+	public abstract partial class EmbeddableEditorBase : SubObjectBase
 	{
 		#region Private members
 

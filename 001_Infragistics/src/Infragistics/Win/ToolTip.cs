@@ -12,7 +12,7 @@ namespace Infragistics.Win
 	/// layout and painting are done by <see cref="ToolTipMetrics"/>.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class ToolTip : Component
+	public partial class ToolTip : Component
 	{
 		#region Constants
 
@@ -308,12 +308,12 @@ namespace Infragistics.Win
 
 		internal int LeftMarginResolved
 		{
-			get { return DEFAULT_MARGIN; }
+			get { return this.leftMargin >= 0 ? this.leftMargin : DEFAULT_MARGIN; }
 		}
 
 		internal int RightMarginResolved
 		{
-			get { return DEFAULT_MARGIN; }
+			get { return this.rightMargin >= 0 ? this.rightMargin : DEFAULT_MARGIN; }
 		}
 
 		internal StringFormat StringFormat
@@ -524,6 +524,14 @@ namespace Infragistics.Win
 		public void Show( )
 		{
 			this.Show( new Rectangle( Cursor.Position, Size.Empty ), 0, true, true, true, Rectangle.Empty, false, false, Point.Empty, false );
+		}
+
+		/// <summary>
+		/// Shows the tip at the screen location.
+		/// </summary>
+		public void Show( Point location )
+		{
+			this.Show( new Rectangle( location, Size.Empty ), 0, true, true, true, Rectangle.Empty, false, false, Point.Empty, false );
 		}
 
 		/// <summary>

@@ -9,7 +9,6 @@ using System.Windows.Automation.Provider;
 using System.Windows.Forms;
 
 using Infragistics.Win;
-using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Shared;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.Layout;
@@ -254,7 +253,7 @@ namespace Infragistics.Win.UltraWinTree
 								headerOffset += tree.IndentResolved;
 						}
 						
-						Layout.ColumnSetLayoutManager layoutManager = columnSet.LayoutManager;
+						ColumnSetLayoutManager layoutManager = columnSet.LayoutManager;
 						Size headerSize = layoutManager.HeaderAreaSize;
 
 						

@@ -8,18 +8,13 @@ using System.Reflection;
 using Infragistics.Shared;
 
 using Infragistics.Win;
-using Infragistics.Design;
 using Infragistics.Win.Design;
 using Infragistics.Win.UIAutomation;
-using Infragistics.Win.Design.CodeGeneration;
 
-using Infragistics.Win.Tooltips;
-using Infragistics.Win.UltraWinToolTip;
 
 using Infragistics.Win.Touch;
 
 using System.Configuration;
-using Infragistics.Win.Formulas;
 
 namespace Infragistics.Win.UltraWinTree
 {
@@ -1123,7 +1118,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				// Fading out subtracts autoDragScrollThreshold per tick, while fading in adds a
 				// fixed 60, e.g. 0, 60, 120, 180, 240, 255.
-				expansionIndicatorAlpha = (short)( expansionIndicatorAlpha - this.autoDragScrollThreshold );
+				expansionIndicatorAlpha = (short)( expansionIndicatorAlpha - UltraTree.autoDragScrollThreshold );
 			}
 			else
 			{

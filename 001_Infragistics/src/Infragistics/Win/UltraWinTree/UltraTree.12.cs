@@ -19,7 +19,6 @@ namespace Infragistics.Win.UltraWinTree
     using Infragistics.Win;
 	using Infragistics.Win.UltraWinTree;
     using Infragistics.Shared;
-    using Infragistics.Win.UltraWinToolbars;
     using Infragistics.Win.UltraWinScrollBar;
     using Infragistics.Win.UIAutomation;
     using Infragistics.Win.Touch;
@@ -30,12 +29,12 @@ namespace Infragistics.Win.UltraWinTree
     /// </summary>
     public partial class UltraTree 
 		: 
-		Infragistics.Win.UltraWinTree.UltraControlBase, 
+		Infragistics.Win.UltraControlBase, 
 		Infragistics.Shared.IUltraLicensedComponent,
-        Infragistics.Win.UltraWinTree.ISelectionManager, 
+        Infragistics.Win.ISelectionManager, 
         System.ComponentModel.ISupportInitialize,
-        Infragistics.Win.IScrollableControl,
-        Infragistics.Win.ISilentTextBoxOwner,
+        IScrollableControl,
+        ISilentTextBoxOwner,
         Infragistics.Win.IImageListProvider,
         Infragistics.Win.UltraWinTree.Design.ITreeDesignInfo,
         System.Configuration.IPersistComponentSettings,
@@ -78,7 +77,6 @@ namespace Infragistics.Win.UltraWinTree
 
 		#region Handle Management
 
-        private static int nextHandle = 0;
 
 		#endregion Handle Management	
 
