@@ -18,7 +18,8 @@ namespace JobManager.Tests.Win
     /// </summary>
     public class EditModeTests
     {
-        // The library's default owner with the control and the value, which it leaves to the owner that uses it.
+        // The library's default owner with the control and the value, which it leaves to the owner that uses it (a value
+        // that must be given).
         private class Owner : DefaultEditorOwner
         {
             public Control Control;
@@ -26,6 +27,7 @@ namespace JobManager.Tests.Win
             public Owner(DefaultEditorOwnerSettings settings) : base(settings) { }
             public override Control GetControl(object ownerContext) { return this.Control; }
             public override object GetValue(object ownerContext) { return this.Value; }
+            public override bool IsNullable(object ownerContext) { return false; }
         }
 
         private static Owner OwnerOf(Control control, object value, string mask = null)
@@ -33,6 +35,17 @@ namespace JobManager.Tests.Win
             DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
             settings.MaskInput = mask;
             settings.MaskDisplayMode = MaskMode.IncludeLiterals;
+            return new Owner(settings) { Control = control, Value = value };
+        }
+
+        private static Owner FormattedOwnerOf(Control control, object value, string format, object min, object max)
+        {
+            DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+            settings.DataType = value.GetType();
+            settings.Format = format;
+            settings.FormatProvider = System.Globalization.CultureInfo.InvariantCulture;
+            settings.MinValue = min;
+            settings.MaxValue = max;
             return new Owner(settings) { Control = control, Value = value };
         }
 
@@ -71,16 +84,6 @@ namespace JobManager.Tests.Win
                     chars.Add((DisplayCharUIElement)child);
                 AddDisplayChars(child, chars);
             }
-            public string Format;
-            public object Min, Max;
-            public override void GetFormatInfo(object ownerContext, out string format, out IFormatProvider provider)
-            {
-                format = this.Format;
-                provider = System.Globalization.CultureInfo.InvariantCulture;
-            }
-            public override object GetMinValue(object ownerContext) { return this.Min; }
-            public override object GetMaxValue(object ownerContext) { return this.Max; }
-            public override bool IsNullable(object ownerContext) { return false; }
         }
 
         private static UltraScrollBar ScrollBarOn(Form form)
@@ -197,11 +200,13 @@ namespace JobManager.Tests.Win
             {
                 form.Show();
 
+                UltraScrollBar host = ScrollBarOn(form);
+
                 // A number by the owner's format; typed text parsed back to the owner's type; a non-number refused.
-                Owner numberOwner = new Owner { Control = form, Value = 3.14159, Format = "0.00" };
+                Owner numberOwner = FormattedOwnerOf(host, 3.14159, "0.00", null, null);
                 EditorWithText text = new EditorWithText();
                 Assert.Equal("3.14", text.DataValueToText(3.14159, numberOwner, null, true));
-                Assert.True(text.EnterEditMode(ElementOf(text, numberOwner)));
+                Assert.True(text.EnterEditMode(ElementOf(text, numberOwner, host)));
                 text.TextBox.Text = "2.5";
                 Assert.True(text.IsValid);
                 Assert.Equal(2.5, text.GetDataFilteredDestinationValue(ConversionDirection.EditorToOwner, numberOwner, null));
@@ -210,9 +215,9 @@ namespace JobManager.Tests.Win
                 Assert.True(text.ExitEditMode(true, true));
 
                 // A number above the owner's maximum is refused, one inside its range taken.
-                Owner rangeOwner = new Owner { Control = form, Value = 42, Min = 0, Max = 100 };
+                Owner rangeOwner = FormattedOwnerOf(host, 42, null, 0, 100);
                 EditorWithText range = new EditorWithText();
-                Assert.True(range.EnterEditMode(ElementOf(range, rangeOwner)));
+                Assert.True(range.EnterEditMode(ElementOf(range, rangeOwner, host)));
                 range.TextBox.Text = "420";
                 Assert.False(range.IsValid);
                 range.TextBox.Text = "42";
@@ -220,7 +225,7 @@ namespace JobManager.Tests.Win
                 Assert.True(range.ExitEditMode(true, true));
 
                 // A date by its format.
-                Owner dateOwner = new Owner { Control = form, Value = new DateTime(2026, 1, 5), Format = "yyyy-MM-dd" };
+                Owner dateOwner = FormattedOwnerOf(host, new DateTime(2026, 1, 5), "yyyy-MM-dd", null, null);
                 Assert.Equal("2026-01-05", new DateTimeEditor().DataValueToText(new DateTime(2026, 1, 5), dateOwner, null, true));
             }
         }
