@@ -2,8 +2,7 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Core
 {
-	// Written from its callers (the .xlsx and .xls conditional format readers, which put the loaded conditions in the
-	// order of their priorities, the chart series and gradient stops): a stable sort of a list.
+	// A stable sort of a list.
 	internal static partial class Utilities
 	{
 		#region SortMergeGeneric

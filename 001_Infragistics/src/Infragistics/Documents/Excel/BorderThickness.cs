@@ -1,8 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the Normal style's border change, which sets the worksheets' default row thickness
-	// flags): how much room a border line takes at the edge of a row - a thin line, a medium one (the medium styles and
-	// the slanted dash-dot) or a thick one (thick, and double, which is drawn with three lines' room).
+	// How much room a border line takes at the edge of a row - a thin line, a medium one (the medium styles and the
+	// slanted dash-dot) or a thick one (thick, and double, which is drawn with three lines' room).
 	internal enum BorderThickness
 	{
 		Thin,

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// The part of CellFill that joins with the workbook's colour resolution (WorkbookColorInfo.GetResolvedColorInternal,
-	// written with the theme model): the fill with its colours as plain RGB colours, which the save manager writes for
-	// the differential formats of fill filters and sort conditions.
+	// The part of CellFill that uses the workbook's colour resolution (WorkbookColorInfo.GetResolvedColorInternal):
+	// the fill with its colours as plain RGB colours, which the save manager writes for the differential formats of
+	// fill filters and sort conditions.
 	public abstract partial class CellFill
 	{
 		/// <summary>

@@ -3,10 +3,9 @@ using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the cell format's Fill, the conditional formats the worksheet applies, the fill filter
-	// and sort condition, the .xlsx fill records, the save manager's differential formats): the fill of a cell - a
-	// pattern (CellFillPattern, ECMA-376 Part 1 18.8.32 patternFill) or a gradient (CellFillLinearGradient,
-	// CellFillRectangularGradient, 18.8.24 gradientFill). Fills are immutable and compared by value.
+	// The fill of a cell - a pattern (CellFillPattern, ECMA-376 Part 1 18.8.32 patternFill) or a gradient
+	// (CellFillLinearGradient, CellFillRectangularGradient, 18.8.24 gradientFill). Fills are immutable and compared by
+	// value.
 
 	/// <summary>
 	/// The fill of a cell: a pattern or a gradient.

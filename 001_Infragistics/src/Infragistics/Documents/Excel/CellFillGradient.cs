@@ -4,9 +4,9 @@ using System.Collections.ObjectModel;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx fill records, the .xls gradient records): a gradient fill - its stops in the
-	// order of their offsets (ECMA-376 Part 1 18.8.24 gradientFill: at least two stops); the kind of gradient is the
-	// derived class (linear at an angle, or rectangular from an inner rectangle to the cell's edges).
+	// A gradient fill - its stops in the order of their offsets (ECMA-376 Part 1 18.8.24 gradientFill: at least two
+	// stops); the kind of gradient is the derived class (linear at an angle, or rectangular from an inner rectangle to
+	// the cell's edges).
 
 	/// <summary>
 	/// A fill of a cell that blends colors from stop to stop.

@@ -2,8 +2,8 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx gradient stops, the .xls gradient records): a stop of a gradient fill - a
-	// color at an offset from 0 (start) to 1 (end) along the gradient (ECMA-376 Part 1 18.8.38 stop, position).
+	// A stop of a gradient fill - a color at an offset from 0 (start) to 1 (end) along the gradient (ECMA-376 Part
+	// 1 18.8.38 stop, position).
 
 	/// <summary>
 	/// A color at a position of a gradient fill.

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx fill records): a linear gradient - the colors blend along a line at the angle
-	// (degrees clockwise from left-to-right, ECMA-376 Part 1 18.8.24 gradientFill degree).
+	// A linear gradient - the colors blend along a line at the angle (degrees clockwise from left-to-right, ECMA-376
+	// Part 1 18.8.24 gradientFill degree).
 
 	/// <summary>
 	/// A fill of a cell that blends its colors along a line.

@@ -3,12 +3,11 @@ using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx and .xls fill records, the save manager): a pattern fill - the background
-	// color of the cell and the color of the pattern's lines or dots (ECMA-376 Part 1 18.8.32 patternFill, with the
-	// pattern types of 18.18.55 ST_PatternType). The file formats store the colors as fgColor (the pattern) and bgColor
-	// (the background), except that a solid fill of a cell format keeps its color in fgColor, while a solid fill of a
-	// differential format (dxf) keeps it in bgColor; the callers pass the colors as the file has them together with the
-	// format they belong to, and read them back in the same form.
+	// A pattern fill - the background color of the cell and the color of the pattern's lines or dots (ECMA-376 Part 1
+	// 18.8.32 patternFill, with the pattern types of 18.18.55 ST_PatternType). The file formats store the colors as
+	// fgColor (the pattern) and bgColor (the background), except that a solid fill of a cell format keeps its color in
+	// fgColor, while a solid fill of a differential format (dxf) keeps it in bgColor; the callers pass the colors as
+	// the file has them together with the format they belong to, and read them back in the same form.
 
 	/// <summary>
 	/// A fill of a cell with a pattern over a background color.

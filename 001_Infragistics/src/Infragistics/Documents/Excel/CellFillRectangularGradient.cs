@@ -1,8 +1,8 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx fill records): a rectangular (path) gradient - the colors blend from an inner
-	// rectangle out to the edges of the cell; the rectangle's edges are fractions of the cell from 0 to 1 (ECMA-376
-	// Part 1 18.8.24 gradientFill type="path" with left, right, top, bottom).
+	// A rectangular (path) gradient - the colors blend from an inner rectangle out to the edges of the cell; the
+	// rectangle's edges are fractions of the cell from 0 to 1 (ECMA-376 Part 1 18.8.24 gradientFill type="path" with
+	// left, right, top, bottom).
 
 	/// <summary>
 	/// A fill of a cell that blends its colors from an inner rectangle to the cell's edges.

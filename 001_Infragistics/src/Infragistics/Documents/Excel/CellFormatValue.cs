@@ -1,11 +1,11 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers: the values of a cell format, one bit each - the callers walk all of them from
-	// Alignment, shifting the bit left, up to _EndValue (Worksheet.cs, the load manager, the styles part manager), and
-	// pass several at once to the owners of a format proxy (IWorksheetCellFormatProxyOwner). FormatString and Locked are
-	// the values of a format the CELL function and the .xlsx styles read, FontName and FontHeight those the worksheet
-	// measures its default row height with. The others are the rest of a format's values as the .xlsx styles and the
-	// conditional formats copy them: the other alignment values, the diagonal border, the fill and the font values.
+	// The values of a cell format, one bit each - the callers walk all of them from Alignment, shifting the bit left, up
+	// to _EndValue (Worksheet.cs, the load manager, the styles part manager), and pass several at once to the owners of
+	// a format proxy (IWorksheetCellFormatProxyOwner). FormatString and Locked are the values of a format the CELL
+	// function and the .xlsx styles read, FontName and FontHeight those the worksheet measures its default row height
+	// with. The others are the rest of a format's values as the .xlsx styles and the conditional formats copy them: the
+	// other alignment values, the diagonal border, the fill and the font values.
 	[System.Flags]
 	public enum CellFormatValue
 	{

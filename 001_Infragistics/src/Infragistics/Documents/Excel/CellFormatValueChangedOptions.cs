@@ -2,8 +2,7 @@ namespace Infragistics.Documents.Excel
 {
 	using System;
 
-	// Written from its callers (IWorksheetCellFormatProxyOwner.OnCellFormatValueChanged and its implementations):
-	// how a format value of a cell format proxy was changed. No caller tests a value yet.
+	// How a format value of a cell format proxy was changed. No caller tests a value.
 
 	/// <summary>
 	/// Options that describe a change of a value of a cell format.

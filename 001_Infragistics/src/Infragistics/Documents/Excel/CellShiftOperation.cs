@@ -5,12 +5,10 @@ namespace Infragistics.Documents.Excel
 
 	using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
 
-	// Written from its callers (the worksheet's cell shifting, the row and column collections, the regions, formulas,
-	// filters, sort settings, hyperlinks, sparklines and shapes that follow a shift): one shift of a block of cells of a
-	// worksheet, vertical or horizontal, by a number of rows or columns. The block is RegionAddressBeforeShift; a
-	// negative shift moves it over the cells before it (DeletedRegionAddress, which the worksheet clears first) and
-	// leaves blank cells at its end (InsertedRegionAddress); a positive shift leaves blank cells at its start and
-	// moves over the cells after it. A rotation moves the cells around inside the block.
+	// One shift of a block of cells of a worksheet, vertical or horizontal, by a number of rows or columns. The block is
+	// RegionAddressBeforeShift; a negative shift moves it over the cells before it (DeletedRegionAddress, which the
+	// worksheet clears first) and leaves blank cells at its end (InsertedRegionAddress); a positive shift leaves blank
+	// cells at its start and moves over the cells after it. A rotation moves the cells around inside the block.
 
 	/// <summary>
 	/// A shift of a block of cells of a worksheet.

@@ -2,8 +2,7 @@ using System.Drawing;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the fills of sort and filter conditions, gradient stops, drawing colours): the fixed
-	// colours the serialization uses.
+	// The fixed colours the serialization uses.
 	internal static class ColorsInternal
 	{
 		public static readonly Color Black = Color.Black;

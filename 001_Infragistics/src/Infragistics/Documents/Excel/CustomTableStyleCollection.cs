@@ -4,8 +4,7 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx styles part, the save manager, the worksheet's table copy): the custom table
-	// styles of a workbook, by name without regard to case.
+	// The custom table styles of a workbook, by name without regard to case.
 
 	/// <summary>
 	/// The custom table styles of a workbook.

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the custom view window and display options, the workbook's custom view collection,
-	// the .xlsx workbook and worksheet part managers, the load and save managers): a custom view keeps, per sheet,
-	// display options and (when it saves print options) print options, and (when it saves hidden rows and columns)
-	// the hidden rows and columns of each worksheet; the sheets make the options a view keeps for them.
+	// A custom view keeps, per sheet, display options and (when it saves print options) print options, and (when
+	// it saves hidden rows and columns) the hidden rows and columns of each worksheet; the sheets make the options
+	// a view keeps for them.
 
 	/// <summary>
 	/// A custom view of the workbook: a saved set of window, display and print options and hidden rows and columns.

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the workbook, the .xlsx workbook part manager, the load and save managers): the custom
-	// views of a workbook in the order they were added, found by their identifier.
+	// The custom views of a workbook in the order they were added, found by their identifier.
 
 	/// <summary>
 	/// The custom views of a workbook.

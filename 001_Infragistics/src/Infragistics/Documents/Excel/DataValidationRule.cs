@@ -8,9 +8,6 @@ using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the worksheet's check of a cell value and its circles around invalid cells, the .xlsx
-	// worksheet reader and writer, the BIFF8 DV record) and the rule kinds beside it.
-
 	/// <summary>
 	/// The base of the data validation rules of a worksheet: what a cell may hold, and the messages shown for it.
 	/// </summary>

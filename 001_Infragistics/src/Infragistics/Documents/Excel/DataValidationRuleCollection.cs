@@ -4,9 +4,7 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the worksheet's validation, shifts and cell checks, the .xlsx worksheet part manager
-	// and document manager): the data validation rules of a worksheet, each with the regions it applies to, in the
-	// order they were added.
+	// The data validation rules of a worksheet, each with the regions it applies to, in the order they were added.
 
 	/// <summary>
 	/// The data validation rules of a worksheet and the cells each applies to.

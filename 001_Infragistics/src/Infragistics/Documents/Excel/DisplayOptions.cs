@@ -2,10 +2,9 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (Worksheet : Sheet, CustomViewDisplayOptions, the worksheet, the .xlsx worksheet part
-	// manager and the save manager): the display options of a worksheet shared by the sheet's own options and a custom
-	// view's - the view, the panes (frozen or split) with the active pane and the selection of each pane, and the
-	// sheetView flags (ECMA-376 Part 1, 18.3.1.87 sheetView and 18.3.1.63 outlinePr, with their defaults).
+	// The display options of a worksheet shared by the sheet's own options and a custom view's - the view, the panes
+	// (frozen or split) with the active pane and the selection of each pane, and the sheetView flags (ECMA-376 Part 1,
+	// 18.3.1.87 sheetView and 18.3.1.63 outlinePr, with their defaults).
 	public abstract class DisplayOptions : DisplayOptionsBase
 	{
 		private const int AutomaticGridlineColorIndex = 64;

@@ -3,11 +3,10 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx font records, which write a font's family element): the font families of
-	// ECMA-376 Part 1 18.8.18 family (0 not applicable, 1 Roman, 2 Swiss, 3 Modern, 4 Script, 5 Decorative), and the
-	// family of a font name. A font file states its family, a name does not: the family of the common fonts with a
-	// serif (Roman), of fixed width (Modern) and of handwriting (Script) is listed here, the others count as Swiss (sans
-	// serif), which is also the family the callers take for a font without a name.
+	// The font families of ECMA-376 Part 1 18.8.18 family (0 not applicable, 1 Roman, 2 Swiss, 3 Modern, 4 Script, 5
+	// Decorative), and the family of a font name. A font file states its family, a name does not: the family of the
+	// common fonts with a serif (Roman), of fixed width (Modern) and of handwriting (Script) is listed here, the others
+	// count as Swiss (sans serif), which is also the family the callers take for a font without a name.
 	internal enum FontFamilyInternal : byte
 	{
 		NotApplicable = 0,

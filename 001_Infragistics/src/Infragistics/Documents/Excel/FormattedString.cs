@@ -2,10 +2,6 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (IFormattedStringOwner, the chart text, the cell values the loaders make of rich text
-	// strings): the public form of a string that may carry formatting. Only its text is written here; the formatting
-	// of its portions and its owners come with the formatted-string model of the later stages.
-
 	/// <summary>
 	/// A string that may carry formatting on portions of its text.
 	/// </summary>

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (StringElement, the shared strings and worksheet part managers, the BIFF8 string
-	// records, the save manager's string visitor): a string of the shared string table with formatting runs (rich
-	// text).
+	// A string of the shared string table with formatting runs (rich text).
 
 	/// <summary>
 	/// A string element with formatting runs.

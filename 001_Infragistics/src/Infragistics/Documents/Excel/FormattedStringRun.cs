@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xls TXO record of a comment, the .xlsx rich text runs of shared strings and
-	// comments): a formatting run of a rich string, from a character of the string on (up to the next run's first
+	// A formatting run of a rich string, from a character of the string on (up to the next run's first
 	// character).
 	internal class FormattedStringRun : FormattingRunBase
 	{

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its caller (CellDataContext reads the value of a cell through it): what a cell keeps when its value
-	// is a FormattedString - a reference to that string, whose text (and formatting) stays in the string itself.
+	// What a cell keeps when its value is a FormattedString - a reference to that string, whose text (and formatting)
+	// stays in the string itself.
 
 	/// <summary>
 	/// The value of a cell that holds a <see cref="FormattedString"/>.

@@ -7,9 +7,8 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The text of a shape: paragraphs (one a line) with formatting runs, and how it is aligned in the shape.
 	/// </summary>
-	// Written from its callers (the .xls TXO record, the .xlsx drawing part, the save manager's fonts, the worksheet
-	// detaching the text of its shapes). The paragraphs follow one another with one line break ("\n") between them;
-	// a paragraph's start is its first character's index in the whole text.
+	// The paragraphs follow one another with one line break ("\n") between them; a paragraph's start is its first
+	// character's index in the whole text.
 	public class FormattedText
 	{
 		#region Member Variables

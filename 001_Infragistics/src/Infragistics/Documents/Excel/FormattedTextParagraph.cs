@@ -5,7 +5,6 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A paragraph of a shape's text: a line with its alignment and formatting runs.
 	/// </summary>
-	// Written from its callers (the .xls TXO record, the .xlsx drawing part, the save manager's fonts).
 	public class FormattedTextParagraph
 	{
 		#region Member Variables

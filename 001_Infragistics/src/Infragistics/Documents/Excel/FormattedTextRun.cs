@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xls TXO record, the .xlsx drawing part): a formatting run of a paragraph of a
-	// shape's text, from a character of the paragraph on.
+	// A formatting run of a paragraph of a shape's text, from a character of the paragraph on.
 	internal class FormattedTextRun : FormattingRunBase
 	{
 		private readonly FormattedTextParagraph paragraph;

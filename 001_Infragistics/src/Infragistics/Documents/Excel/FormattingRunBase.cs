@@ -2,9 +2,8 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (StringElement, the load and save managers): a formatting run of a rich text string:
-	// the font from a character of the string on (up to the next run's first character). The run's font is made when
-	// it is first asked for.
+	// A formatting run of a rich text string: the font from a character of the string on (up to the next run's first
+	// character). The run's font is made when it is first asked for.
 
 	/// <summary>
 	/// The base of the formatting runs of a formatted string.

@@ -5,9 +5,8 @@ using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from the callers in the worksheet's shift of cells (Worksheet.5.cs), the conditional formats, sparklines
-	// and charts: the references of a formula follow the cells of a worksheet when cells are inserted, deleted or
-	// moved, as in Excel. A reference to a cell of the shifted block moves with it; an area grows when cells are
+	// The references of a formula follow the cells of a worksheet when cells are inserted, deleted or moved, as in
+	// Excel. A reference to a cell of the shifted block moves with it; an area grows when cells are
 	// inserted inside it and shrinks when some of its cells are deleted; a reference whose cells are all deleted
 	// becomes #REF!. The cells are shifted by the CellShiftOperation; the tokens only take the addresses it gives.
 	public partial class Formula

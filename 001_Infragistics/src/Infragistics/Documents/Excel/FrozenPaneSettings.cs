@@ -2,8 +2,7 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the display options, the .xlsx worksheet part manager's pane element, ECMA-376 Part 1,
-	// 18.3.1.66 pane with state frozen or frozenSplit): the panes of a worksheet with frozen rows and columns.
+	// The panes of a worksheet with frozen rows and columns.
 
 	/// <summary>
 	/// The frozen panes of a worksheet: the number of rows and columns frozen at the top and left, and the first row

@@ -2,9 +2,8 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (StringElement, the cell formats of the worksheet and the styles, the load and save
-	// managers): an element of a workbook-wide cache (shared strings, fonts, cell formats). Equal elements are kept once
-	// and shared; the element counts the users that hold it, and the cache drops it when none is left.
+	// An element of a workbook-wide cache (shared strings, fonts, cell formats). Equal elements are kept once and
+	// shared; the element counts the users that hold it, and the cache drops it when none is left.
 
 	/// <summary>
 	/// An element kept once per distinct value in a <see cref="GenericCachedCollection{T}"/>.

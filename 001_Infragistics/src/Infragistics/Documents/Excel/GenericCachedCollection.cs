@@ -4,9 +4,8 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (StringElement, WorksheetCellFormatCollection, the worksheet, the load and save
-	// managers): the workbook-wide cache of elements (shared strings, fonts, cell formats) that keeps one element per
-	// distinct value, with a default element and the most elements the file format allows.
+	// The workbook-wide cache of elements (shared strings, fonts, cell formats) that keeps one element per distinct
+	// value, with a default element and the most elements the file format allows.
 
 	/// <summary>
 	/// A cache of elements that keeps one element per distinct value and counts its users.

@@ -5,7 +5,7 @@ using System.Text;
 
 namespace Infragistics.Documents.Excel
 {
-	// The part of HiddenColumnCollection that joins with the worksheet step: the hidden name "Z_{view id}_.wvu.Cols"
+	// The part of HiddenColumnCollection that uses the worksheet: the hidden name "Z_{view id}_.wvu.Cols"
 	// a custom view's hidden columns are saved as, scoped to the worksheet.
 	internal partial class HiddenColumnCollection : IEnumerable<WorksheetColumn>
 	{

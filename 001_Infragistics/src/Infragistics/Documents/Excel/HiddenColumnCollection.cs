@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (CustomView, the columns collection of the worksheet, the load and save managers): the
-	// columns of a worksheet a custom view keeps hidden, as sorted ranges of indexes.
+	// The columns of a worksheet a custom view keeps hidden, as sorted ranges of indexes.
 
 	/// <summary>
 	/// The columns of a worksheet a custom view keeps hidden.

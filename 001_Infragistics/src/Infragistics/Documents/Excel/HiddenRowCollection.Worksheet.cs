@@ -3,7 +3,7 @@ using System.Text;
 
 namespace Infragistics.Documents.Excel
 {
-	// The part of HiddenRowCollection that joins with the worksheet step: the hidden name "Z_{view id}_.wvu.Rows"
+	// The part of HiddenRowCollection that uses the worksheet: the hidden name "Z_{view id}_.wvu.Rows"
 	// a custom view's hidden rows are saved as, scoped to the worksheet.
 	internal partial class HiddenRowCollection
 	{

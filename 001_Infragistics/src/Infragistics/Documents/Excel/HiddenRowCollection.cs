@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (CustomView, the rows collection of the worksheet, the load and save managers): the
-	// rows of a worksheet a custom view keeps hidden, as sorted ranges of indexes.
+	// The rows of a worksheet a custom view keeps hidden, as sorted ranges of indexes.
 
 	/// <summary>
 	/// The rows of a worksheet a custom view keeps hidden.

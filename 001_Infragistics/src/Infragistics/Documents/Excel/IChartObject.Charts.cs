@@ -1,6 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// The member of IChartObject that names the chart model (WorksheetChart); it joins with the chart stage.
+	// The member of IChartObject that names the chart model (WorksheetChart).
 	internal partial interface IChartObject
 	{
 		/// <summary>

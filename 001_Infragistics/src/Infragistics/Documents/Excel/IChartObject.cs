@@ -2,9 +2,8 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its implementations (WorksheetChart's explicit members, the chart parts' *Impl members) and its
-	// callers (the shape collection's shift of cells, the chart parts reporting a change): an object of a chart.
-	// The chart the object belongs to stands in IChartObject.Charts.cs (it names WorksheetChart, the chart stage).
+	// An object of a chart. The chart the object belongs to stands in IChartObject.Charts.cs (it names
+	// WorksheetChart).
 	internal partial interface IChartObject
 	{
 		/// <summary>

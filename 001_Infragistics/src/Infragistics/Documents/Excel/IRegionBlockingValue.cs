@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// A value that owns a block of cells none of which can change alone (an array formula, a data table); its
-	// members written from their callers (the worksheet's shift of cells, the filter and sort settings).
+	// A value that owns a block of cells none of which can change alone (an array formula, a data table).
 	internal interface IRegionBlockingValue
 	{
 		/// <summary>

@@ -1,9 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx font and run-property records, which read into and write from a font value or
-	// the font of an owner, the chart text, the formatted string owners' default font): the values of a font. A value
-	// not set holds its "unset" marker: Default for the defaultable values, null for the colour and the name, a negative
-	// height.
+	// The values of a font. A value not set holds its "unset" marker: Default for the defaultable values, null for the
+	// colour and the name, a negative height.
 	public interface IWorkbookFont
 	{
 		ExcelDefaultableBoolean Bold { get; set; }

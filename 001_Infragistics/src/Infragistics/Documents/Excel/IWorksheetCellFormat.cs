@@ -1,8 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the cell format of conditional formats and styles, the chart axes): the cell format as
-	// the public object model gives it - a format's data or the format of an owner (WorksheetCellFormatProxy) - with
-	// the values its callers read and set.
+	// The cell format as the public object model gives it - a format's data or the format of an owner
+	// (WorksheetCellFormatProxy) - with the values its callers read and set.
 
 	/// <summary>
 	/// A cell format.

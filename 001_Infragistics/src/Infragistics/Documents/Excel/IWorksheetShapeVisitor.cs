@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
 	// The visit of each kind of shape (the shapes' Accept overrides call these). The visit of a chart stands in
-	// IWorksheetShapeVisitor.Charts.cs and joins with the charts.
+	// IWorksheetShapeVisitor.Charts.cs.
 	internal partial interface IWorksheetShapeVisitor<TArg, TResult>
 	{
 		TResult VisitWorksheetImage(WorksheetImage value, TArg argument);

@@ -3,9 +3,8 @@ using System.Drawing.Imaging;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (XlsxUtilities.GetImageHolder and the .xlsx part managers of drawings, legacy drawings,
-	// worksheet and chartsheet backgrounds): an image read from an image part, decoded once and kept on the part's data,
-	// with the format it was stored in, so that it is written back in that format.
+	// An image read from an image part, decoded once and kept on the part's data, with the format it was stored in, so
+	// that it is written back in that format.
 	internal sealed class ImageHolder
 	{
 		private readonly Image _image;

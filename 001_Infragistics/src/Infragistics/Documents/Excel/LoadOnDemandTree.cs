@@ -3,12 +3,11 @@ namespace Infragistics.Documents.Excel
 	using System;
 	using System.Collections.Generic;
 
-	// Written from its callers (RowColumnLoadOnDemandTree, the row and column collections): the store of the rows
-	// or columns of a worksheet that exist. Items are kept in nodes of ValuesPerNode consecutive indexes, and the
-	// nodes in a binary search tree ordered by their first index, so only the parts of the sheet in use take memory.
-	// An insert or remove of indexes is recorded as a change history item (made by the derived tree) and applied to
-	// the nodes at once, so no adjustment is ever pending: ConvertItemIndexToTreeIndex gives the index itself and
-	// ChangeAdjustments stays empty.
+	// The store of the rows or columns of a worksheet that exist. Items are kept in nodes of ValuesPerNode
+	// consecutive indexes, and the nodes in a binary search tree ordered by their first index, so only the parts of
+	// the sheet in use take memory. An insert or remove of indexes is recorded as a change history item (made by the
+	// derived tree) and applied to the nodes at once, so no adjustment is ever pending: ConvertItemIndexToTreeIndex
+	// gives the index itself and ChangeAdjustments stays empty.
 
 	/// <summary>
 	/// The owner of a node of a load-on-demand tree: the tree (for its head) or the parent node.

@@ -10,10 +10,6 @@ using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the filter settings' hidden _FilterDatabase name, the hidden row and column names of
-	// custom views, hyperlinks to names, the worksheet's look-up of what a formula reference stands for, the .xlsx
-	// defined-name reader and writer, the load and save managers).
-
 	/// <summary>
 	/// A defined name of a workbook: a name with a formula, scoped to the workbook or to one worksheet.
 	/// </summary>

@@ -4,9 +4,7 @@ using Infragistics.Documents.Excel.FormulaUtilities;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the load manager reading the hidden names "Z_{view id}_.wvu.PrintArea" and
-	// "Z_{view id}_.wvu.PrintTitles" a custom view keeps its print settings of a worksheet in): the print areas and
-	// titles of the name's formula into the print options.
+	// The print areas and titles of the name's formula into the print options.
 	public abstract partial class NamedReferenceBase
 	{
 		/// <summary>

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel.Collections
 {
-	// Written from its callers (Workbook.NamedReferences: the filter settings and the custom views make their hidden
-	// names with it, the load managers add the names they read, hyperlinks find a name by its text).
-
 	/// <summary>
 	/// The defined names of a workbook, in the order they were added.
 	/// </summary>

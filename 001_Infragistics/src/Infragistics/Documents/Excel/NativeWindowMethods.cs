@@ -4,11 +4,11 @@ using System.Security;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its caller (the text metrics provider): the Windows GDI calls that read the metrics of the font
-	// selected into a device context (gdi32 SelectObject, DeleteObject, GetTextMetricsW, GetOutlineTextMetricsW) with the
-	// TEXTMETRICW and OUTLINETEXTMETRICW layouts of the Windows API. Where gdi32 or its functions are not there (Mono
-	// maps the library but not these functions) the calls throw DllNotFoundException, on which the provider measures
-	// with the managed font metrics instead; deleting a font handle then does nothing (none was made by gdi32).
+	// The Windows GDI calls that read the metrics of the font selected into a device context (gdi32 SelectObject,
+	// DeleteObject, GetTextMetricsW, GetOutlineTextMetricsW) with the TEXTMETRICW and OUTLINETEXTMETRICW layouts of the
+	// Windows API. Where gdi32 or its functions are not there (Mono maps the library but not these functions) the calls
+	// throw DllNotFoundException, on which the provider measures with the managed font metrics instead; deleting a font
+	// handle then does nothing (none was made by gdi32).
 	internal static class NativeWindowMethods
 	{
 		[StructLayout( LayoutKind.Sequential, CharSet = CharSet.Unicode )]

@@ -5,7 +5,6 @@ namespace Infragistics.Documents.Excel
 	/// VERTICALPAGEBREAKS records): the row or column a new page starts at, across a range of columns or rows, or across
 	/// one of the worksheet's print areas.
 	/// </summary>
-	// Written from its callers (the .xlsx and .xls load and save of breaks, the worksheet's shift of cells).
 	public abstract class PageBreak
 	{
 		private int id;

@@ -1,7 +1,5 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx writer of rowBreaks/colBreaks, whose manualBreakCount it gives; ECMA-376
-	// Part 1, 18.3.1.14).
 	public abstract partial class PageBreakCollection<T>
 	{
 		/// <summary>

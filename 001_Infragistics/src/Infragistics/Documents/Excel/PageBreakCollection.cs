@@ -7,7 +7,6 @@ namespace Infragistics.Documents.Excel
 	/// The manual page breaks of one direction of a worksheet's print options, in the order of their
 	/// <see cref="PageBreak.Id"/>.
 	/// </summary>
-	// Written from its callers (the .xlsx and .xls load and save of breaks, the worksheet's shift of cells).
 	public abstract partial class PageBreakCollection<T> : IEnumerable<T> where T : PageBreak
 	{
 		private readonly List<T> breaks = new List<T>();

@@ -3,9 +3,8 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The shapes that can be made by type (the classes of the PredefinedShapes namespace).
 	/// </summary>
-	// Written from its callers (the .xlsx drawing reader makes the shape of a preset geometry through
-	// WorksheetShape.CreatePredefinedShape): each value is that of the shape's ShapeType, so a ShapeType converts
-	// to it by a cast and a ShapeType no predefined shape has is not defined here.
+	// Each value is that of the shape's ShapeType, so a ShapeType converts to it by a cast and a ShapeType no
+	// predefined shape has is not defined here.
 	public enum PredefinedShapeType
 	{
 		Diamond = ShapeType.Diamond,

@@ -8,7 +8,6 @@ namespace Infragistics.Documents.Excel
 	/// The print areas of a worksheet's print options: the regions of the worksheet that are printed (all of it when
 	/// there is none).
 	/// </summary>
-	// Written from its callers (the .xlsx and .xls load of page breaks, the print options).
 	public class PrintAreasCollection : IEnumerable<WorksheetRegion>
 	{
 		private readonly PrintOptions printOptions;

@@ -2,9 +2,7 @@ using System.Text;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the save manager writing the print areas and titles of a custom view as the hidden
-	// names "Z_{view id}_.wvu.PrintArea" and "Z_{view id}_.wvu.PrintTitles" of the worksheet): the names of the print
-	// areas and titles, with formulas listing their regions.
+	// The names of the print areas and titles, with formulas listing their regions.
 	public partial class PrintOptions
 	{
 		/// <summary>

@@ -1,8 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the worksheet's shift of cells, the .xlsx worksheet part manager, the .xls page
-	// break records, the save manager's names of custom views): the manual page breaks and the print areas of the
-	// print options, made when first asked for.
+	// The manual page breaks and the print areas of the print options, made when first asked for.
 	public partial class PrintOptions
 	{
 		private HorizontalPageBreakCollection horizontalPageBreaks;

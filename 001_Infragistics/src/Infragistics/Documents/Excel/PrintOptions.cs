@@ -2,10 +2,9 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the worksheet, the custom views, the .xlsx worksheet part manager and the save
-	// manager): the print options of a worksheet beyond those of every sheet - centering, gridlines and headings
-	// (ECMA-376 Part 1, 18.3.1.70 printOptions), the page order and scaling (18.3.1.63 pageSetup: scale 10-400,
-	// fitToWidth and fitToHeight 1 by default), the rows and columns repeated on each page.
+	// The print options of a worksheet beyond those of every sheet - centering, gridlines and headings (ECMA-376
+	// Part 1, 18.3.1.70 printOptions), the page order and scaling (18.3.1.63 pageSetup: scale 10-400, fitToWidth
+	// and fitToHeight 1 by default), the rows and columns repeated on each page.
 	public partial class PrintOptions : PrintOptionsBase
 	{
 		private const int MinScalingFactor = 10;

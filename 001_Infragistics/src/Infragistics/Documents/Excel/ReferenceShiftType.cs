@@ -1,8 +1,5 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the conditional formats, sparklines and charts that move the references of their
-	// formulas when cells of a worksheet are shifted).
-
 	/// <summary>
 	/// How the references of a formula follow a shift of cells.
 	/// </summary>

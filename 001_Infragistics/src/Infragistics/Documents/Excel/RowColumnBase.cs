@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the row and column trees, the resize contexts of the worksheet): what a row and a
-	// column have in common.
+	// What a row and a column have in common.
 
 	/// <summary>
 	/// The base of a row or a column of a worksheet.

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (RowColumnLoadOnDemandTree, the row tree of WorksheetRowCollection): a node of the
-	// row or column tree that knows the extents (heights or widths) of its items and caches their sums.
+	// A node of the row or column tree that knows the extents (heights or widths) of its items and caches their
+	// sums.
 
 	/// <summary>
 	/// A node of a row or column tree with the extents of its items.

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the worksheet and its rows unhook their strings from it when the worksheet leaves the
-	// workbook; the save manager looks strings up in it): the workbook's shared string table, one element per distinct
-	// string, in the order the save writes them (the sst part of ECMA-376 Part 1, 18.4.9; a cell refers to a string by
-	// its index in that order).
+	// The workbook's shared string table, one element per distinct string, in the order the save writes them (the sst
+	// part of ECMA-376 Part 1, 18.4.9; a cell refers to a string by its index in that order).
 
 	/// <summary>
 	/// The shared string table of a workbook.

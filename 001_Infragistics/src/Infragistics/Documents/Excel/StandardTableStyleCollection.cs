@@ -5,9 +5,7 @@ using Infragistics.Documents.Core;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx load manager, which reads the preset table styles - the "Table*" styles of
-	// ECMA-376's presetTableStyles document - through _InitializeStandardTableStyles; the worksheet's table copy): the
-	// standard table styles, read once and shared by every workbook.
+	// The standard table styles, read once and shared by every workbook.
 
 	/// <summary>
 	/// The standard table styles.

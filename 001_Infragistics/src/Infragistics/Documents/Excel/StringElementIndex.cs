@@ -2,10 +2,9 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx worksheet writer and the .xls LABELSST record write the index; the .xlsx
-	// writer frees it once the cell's value is written): the value a string cell gives the save managers - the index of
-	// its string in the shared string table the file gets (ECMA-376 Part 1, 18.3.1.4: a cell of type s holds that
-	// index). The instances are kept for reuse, as one is made for each string cell saved.
+	// The value a string cell gives the save managers - the index of its string in the shared string table the file
+	// gets (ECMA-376 Part 1, 18.3.1.4: a cell of type s holds that index). The instances are kept for reuse, as one is
+	// made for each string cell saved.
 
 	/// <summary>
 	/// The index of a string in the shared string table of a saved file.

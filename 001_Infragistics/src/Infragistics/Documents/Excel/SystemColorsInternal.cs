@@ -2,9 +2,9 @@ using System.Drawing;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx and .xls readers and writers of colours, the legacy drawing shapes): the
-	// system colours a file names by index or name, as the colours of System.Drawing that stay marked as system colours
-	// (Color.IsSystemColor), so that a writer can tell them from ARGB values and write them as palette indexes again.
+	// The system colours a file names by index or name, as the colours of System.Drawing that stay marked as system
+	// colours (Color.IsSystemColor), so that a writer can tell them from ARGB values and write them as palette indexes
+	// again.
 	internal static class SystemColorsInternal
 	{
 		public static Color ActiveBorderColor

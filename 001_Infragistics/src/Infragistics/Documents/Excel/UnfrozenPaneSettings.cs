@@ -2,10 +2,8 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the display options, the .xlsx worksheet part manager's sheetView and pane elements,
-	// ECMA-376 Part 1, 18.3.1.66 pane with state split, 18.3.1.87 sheetView topLeftCell): the panes of a worksheet
-	// split without freezing, with the sizes of the top and left panes (twips) and the first row and column each
-	// pane shows.
+	// The panes of a worksheet split without freezing, with the sizes of the top and left panes (twips) and the
+	// first row and column each pane shows.
 
 	/// <summary>
 	/// The panes of a worksheet when they are not frozen: the scroll position of the top-left pane and, when the

@@ -7,9 +7,6 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A shape of a kind the object model does not make: it is kept as it was read and written back so.
 	/// </summary>
-	// Written from its callers (the .xlsx drawing reader for preset geometries without a predefined shape and custom
-	// geometries, the legacy (VML) drawing reader and writer, the form controls of the worksheet part, the save
-	// managers dropping what cannot be written back).
 	public class UnknownShape : WorksheetShapeWithText
 	{
 		#region Member Variables

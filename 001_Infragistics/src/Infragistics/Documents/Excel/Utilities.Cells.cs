@@ -4,8 +4,7 @@ using System.Globalization;
 
 namespace Infragistics.Documents.Excel
 {
-	// Helpers the worksheet step calls (written from their callers: the worksheet's lists of visited hyperlink cells,
-	// the sparklines' checks of their arguments); they join with that step.
+	// Helpers of the worksheet's cells.
 	internal static partial class Utilities
 	{
 		/// <summary>

@@ -3,9 +3,8 @@ using System.Drawing;
 
 namespace Infragistics.Documents.Excel
 {
-	// The color helpers of the object model and the serialization (written from their callers: the color elements of
-	// the .xlsx parts, the theme part, the VML and DrawingML shapes, the conditional formats' copies). The object
-	// model stores System.Drawing colors, so a color's stored and native forms are the same.
+	// The color helpers of the object model and the serialization. The object model stores System.Drawing colors, so
+	// a color's stored and native forms are the same.
 	internal static partial class Utilities
 	{
 		/// <summary>

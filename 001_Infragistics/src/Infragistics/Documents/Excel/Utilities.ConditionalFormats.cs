@@ -4,10 +4,8 @@ using System.Globalization;
 
 namespace Infragistics.Documents.Excel
 {
-	// The statistics the conditional formats work out over their regions (written from their callers: the average,
-	// rank, unique/duplicate and threshold conditions): the values of the cells (a formula cell's calculated value),
-	// their numbers, the average, the standard deviation and a percentile of the numbers. Joins with the worksheet
-	// step.
+	// The statistics the conditional formats work out over their regions: the values of the cells (a formula cell's
+	// calculated value), their numbers, the average, the standard deviation and a percentile of the numbers.
 	internal static partial class Utilities
 	{
 		/// <summary>

@@ -5,8 +5,7 @@ using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the load manager reading the hidden rows and columns and the print areas and titles a
-	// custom view keeps as names): the cell ranges a name's formula lists.
+	// The cell ranges a name's formula lists.
 	internal static partial class Utilities
 	{
 		/// <summary>

@@ -5,8 +5,7 @@ using Infragistics.Documents.OfficeOpenXml.Excel;
 
 namespace Infragistics.Documents.Excel
 {
-	// The icon sets of the conditional formats as the icon filters and icon sort conditions name them (written from
-	// their callers: the filter, the sort condition, the .xlsx readers and writers). Joins with the worksheet step.
+	// The icon sets of the conditional formats as the icon filters and icon sort conditions name them.
 	internal static partial class Utilities
 	{
 		/// <summary>

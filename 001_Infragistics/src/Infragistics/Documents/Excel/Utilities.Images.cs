@@ -6,8 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Infragistics.Documents.Excel
 {
-	// The image helpers of the serialization (written from their callers: the image parts of the .xlsx package, the
-	// pictures of drawings, the background images of worksheets and chartsheets).
+	// The image helpers of the serialization.
 	internal static partial class Utilities
 	{
 		/// <summary>

@@ -6,9 +6,6 @@ using System.Runtime.CompilerServices;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx drawing part manager: "merge both elements in order to keep content that may
-	// be there from roundtripping" - the graphic content a loaded shape kept, merged into the content the save makes
-	// from the model).
 	internal static partial class Utilities
 	{
 		#region MergeObject

@@ -2,8 +2,7 @@ using System.Drawing;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its caller (the text metrics provider measuring in a cell format's font): the font of a cell format
-	// as a System.Drawing font.
+	// The font of a cell format as a System.Drawing font.
 	internal static partial class Utilities
 	{
 		/// <summary>

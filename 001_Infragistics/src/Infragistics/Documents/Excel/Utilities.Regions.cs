@@ -8,10 +8,8 @@ using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel
 {
-	// The region addresses as text, written from their callers (the worksheet's GetRegion and change infos, the table
-	// and sparkline readers, the sparklines): the text is read with the formula parser, so A1 and R1C1 references
-	// (relative R1C1 ones from an origin cell), whole rows and columns and sheet names read as in a formula. Joins
-	// with the worksheet step.
+	// The region addresses as text: the text is read with the formula parser, so A1 and R1C1 references (relative
+	// R1C1 ones from an origin cell), whole rows and columns and sheet names read as in a formula.
 	internal static partial class Utilities
 	{
 		#region GetFormattedRegionAddressR1C1

@@ -6,8 +6,7 @@ using Infragistics.Documents.Core.Packaging;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the .xlsx and .xls load and save managers and part managers): the helpers of the
-	// serialization in the object model's Utilities.
+	// The helpers of the serialization in the object model's Utilities.
 	internal static partial class Utilities
 	{
 		#region _GetXlsxWorkbookFormatFunc

@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.CalcEngine;
 
 namespace Infragistics.Documents.Excel
 {
-	// The part of Utilities that joins with the worksheet step and the calc engine: the number a cell value stands
+	// The part of Utilities that uses the worksheet and the calc engine: the number a cell value stands
 	// for (a date as its serial number in the workbook's date system, ExcelCalcValue.DateTimeToExcelDate).
 	internal static partial class Utilities
 	{

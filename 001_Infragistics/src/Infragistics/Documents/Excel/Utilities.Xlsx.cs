@@ -4,9 +4,8 @@ using System.Globalization;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the .xlsx part managers - cells, comments, panes, selections, external links -, the
-	// load and save managers, the BIFF8 window records, the shape anchors): the A1 address of one cell, the rectangle
-	// of bounds read from a file, distances in twips as EMUs, and the copy of one cell format value.
+	// The A1 address of one cell, the rectangle of bounds read from a file, distances in twips as EMUs, and the copy
+	// of one cell format value.
 	internal static partial class Utilities
 	{
 		#region ParseA1CellAddress

@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// The workbook's cache of cell formats (written from its callers: the worksheet's cells, rows and columns, the
-	// styles, the load and save managers - WorkbookSaveManagerExcel2007 takes it as a WorksheetCellFormatCollection).
+	// The workbook's cache of cell formats.
 	public partial class Workbook
 	{
 		private WorksheetCellFormatCollection cellFormats;

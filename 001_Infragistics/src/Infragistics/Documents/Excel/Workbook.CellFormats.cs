@@ -2,10 +2,8 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the worksheet's column blocks, cell formats and column widths, Styles.cs, the
-	// conditional formats, the load and save managers): the workbook's cache of cell formats, its number formats by
-	// index, its default font and
-	// the width of a digit of that font, the unit column widths are counted in.
+	// The workbook's cache of cell formats, its number formats by index, its default font and the width of a digit
+	// of that font, the unit column widths are counted in.
 	public partial class Workbook
 	{
 		#region Constants

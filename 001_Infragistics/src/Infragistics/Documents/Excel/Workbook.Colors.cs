@@ -6,10 +6,8 @@ using Infragistics.Documents.Core.Packaging;
 
 namespace Infragistics.Documents.Excel
 {
-	// The colors and fonts of the workbook's theme and its palette (written from their callers: the theme part of the
-	// .xlsx files, which sets the theme colors and keeps the part for the next save, the load manager, which sets the
-	// theme fonts, the color resolution of WorkbookColorInfo). Until a file sets them, the theme is the default theme
-	// of the spreadsheet applications (Office theme: its color scheme and the Cambria/Calibri fonts).
+	// The colors and fonts of the workbook's theme and its palette. Until a file sets them, the theme is the default
+	// theme of the spreadsheet applications (Office theme: its color scheme and the Cambria/Calibri fonts).
 	public partial class Workbook
 	{
 		// The Office theme's color scheme, by WorkbookThemeColorType: lt1 (window), dk1 (window text), lt2, dk2,

@@ -4,9 +4,8 @@ using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the external link part manager, the load and save managers): the other workbooks,
-	// OLE objects and DDE conversations the workbook's formulas link to, one reference each, in the order they were
-	// added (the order the save numbers the external link parts in).
+	// The other workbooks, OLE objects and DDE conversations the workbook's formulas link to, one reference each,
+	// in the order they were added (the order the save numbers the external link parts in).
 	public partial class Workbook
 	{
 		#region Member Variables

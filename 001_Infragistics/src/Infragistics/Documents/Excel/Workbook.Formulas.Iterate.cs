@@ -3,10 +3,8 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx load manager connects the references of the loaded formulas to the workbook
-	// references; the save manager gathers the workbook and worksheet references of the formulas it writes): the
-	// formulas of the given sheets and names; the two-argument form in Workbook.Join.cs gives it all the workbook's
-	// worksheets and names.
+	// The formulas of the given sheets and names; the two-argument form in Workbook.Join.cs gives it all the
+	// workbook's worksheets and names.
 	public partial class Workbook
 	{
 		/// <summary>

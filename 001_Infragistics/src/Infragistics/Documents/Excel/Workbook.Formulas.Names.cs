@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// The defined names ParseReference reads (Workbook.Formulas.cs), through the workbook's names (Workbook.Names.cs);
-	// this part joins the build with the names, at the worksheet step.
+	// The defined names ParseReference reads (Workbook.Formulas.cs), through the workbook's names (Workbook.Names.cs).
 	public partial class Workbook
 	{
 		partial void FindNamedReference( string name, Worksheet worksheet, ref NamedReferenceBase namedReference )

@@ -8,9 +8,7 @@ using Infragistics.Documents.OfficeOpenXml.Excel;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the worksheet's formula verification and its look-up of regions by text, the save
-	// manager's recalculation before a save of a workbook calculated by hand, the .xlsx table part's totals row): the
-	// formula members of the workbook.
+	// The formula members of the workbook.
 	public partial class Workbook
 	{
 		#region Recalculate
@@ -140,8 +138,7 @@ namespace Infragistics.Documents.Excel
 			return token.GetCalcValue( context ) as RefBase;
 		}
 
-		// The defined name of the text a formula names: the worksheet's own name first, then the workbook's (the names
-		// join with the worksheet step).
+		// The defined name of the text a formula names: the worksheet's own name first, then the workbook's.
 		partial void FindNamedReference( string name, Worksheet worksheet, ref NamedReferenceBase namedReference );
 
 		#endregion // ParseReference

@@ -6,9 +6,8 @@ using Infragistics.Documents.Excel.FormulaUtilities;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the worksheet's shift of cells and change infos, the insert and remove of rows and
-	// columns): a visit of the formulas of the workbook, a region's address as text in the workbook's reference mode,
-	// an action whose changes record undo units.
+	// A visit of the formulas of the workbook, a region's address as text in the workbook's reference mode, an action
+	// whose changes record undo units.
 	public partial class Workbook
 	{
 		/// <summary>

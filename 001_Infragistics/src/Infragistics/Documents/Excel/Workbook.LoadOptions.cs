@@ -3,11 +3,8 @@ using System.IO;
 
 namespace Infragistics.Documents.Excel
 {
-	// Loading with options, as the command tools call it (Workbook.Load(path, null)). What the .xlsx cell value
-	// reader uses of the options: the package factory and the culture. The open password is kept by the workbook
-	// (the readers of encrypted files, a later stage, read it); the reader reads no formulas and suspends no
-	// calculations, so AutoResumeCalculations, IsDuplicateFormulaParsingOptimized and the user-defined functions
-	// change nothing yet.
+	// Loading with options, as the command tools call it (Workbook.Load(path, null)): the package is made by the
+	// options' package factory and read in their culture, and the open password is kept by the workbook.
 	public partial class Workbook
 	{
 		/// <summary>
@@ -15,7 +12,7 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		/// <exception cref="ArgumentException">The file holds no Excel workbook.</exception>
 		/// <exception cref="NotSupportedException">The file is a compound file: an .xls workbook or an encrypted
-		/// package, which are later stages.</exception>
+		/// package, which are not supported.</exception>
 		public static Workbook Load( string fileName, WorkbookLoadOptions loadOptions )
 		{
 			if ( loadOptions == null )

@@ -2,9 +2,8 @@ using Infragistics.Documents.Core.MsoCrypto;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the .xlsx workbook and shared strings part managers, the .xls FILESHARING and SST
-	// records): the file write protection a loaded file declares (fileSharing, ECMA-376 Part 1, 18.2.12; FILESHARING,
-	// MS-XLS 2.4.118) and whether the strings lose their carriage returns when saved.
+	// The file write protection a loaded file declares (fileSharing, ECMA-376 Part 1, 18.2.12; FILESHARING, MS-XLS
+	// 2.4.118) and whether the strings lose their carriage returns when saved.
 	public partial class Workbook
 	{
 		#region Member Variables

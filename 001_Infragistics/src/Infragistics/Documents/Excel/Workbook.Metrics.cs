@@ -2,10 +2,9 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the worksheet's row heights and positions, the row collection's search by distance,
-	// the worksheet's default row height): the text metrics of the workbook. A span of work that measures many times
-	// holds one provider for the workbook (CacheMetricsProvider ... Dispose); outside such a span a caller makes a
-	// provider of its own and disposes it. The provider measures with System.Drawing at the screen resolution.
+	// The text metrics of the workbook. A span of work that measures many times holds one provider for the workbook
+	// (CacheMetricsProvider ... Dispose); outside such a span a caller makes a provider of its own and disposes it.
+	// The provider measures with System.Drawing at the screen resolution.
 	public partial class Workbook
 	{
 		private TextMetricsProviderBase cachedMetricsProvider;

@@ -5,8 +5,7 @@ using Infragistics.Documents.Excel.Collections;
 
 namespace Infragistics.Documents.Excel
 {
-	// The defined names of the workbook (written from their callers: the filter settings, the custom views, the load
-	// and save managers).
+	// The defined names of the workbook.
 	public partial class Workbook
 	{
 		#region Member Variables

@@ -6,11 +6,9 @@ using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx workbook, core/extended properties, VBA project, connections and pivot/slicer
-	// part managers, the .xls load manager and records): the workbook's document properties, its protection, the
-	// calculation settings a file stores beside the calculation mode, and the parts a file holds that the object model
-	// does not read (VBA project, connections, pivot caches, slicer caches, the Office extensibility parts), kept as
-	// they were loaded so that a save writes them back.
+	// The workbook's document properties, its protection, the calculation settings a file stores beside the calculation
+	// mode, and the parts a file holds that the object model does not read (VBA project, connections, pivot caches,
+	// slicer caches, the Office extensibility parts), kept as they were loaded so that a save writes them back.
 	public partial class Workbook
 	{
 		#region Static Variables

@@ -4,8 +4,7 @@ using System.Globalization;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the load and save managers, the .xlsx document manager and drawing part manager):
-	// the object ids of the drawing objects, the screen resolution of the workbook, the strict form of the .xlsx format
+	// The object ids of the drawing objects, the screen resolution of the workbook, the strict form of the .xlsx format
 	// a file turns out to be in, and the format provider numbers are written to files with.
 	public partial class Workbook
 	{

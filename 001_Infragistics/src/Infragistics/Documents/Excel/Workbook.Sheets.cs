@@ -7,7 +7,7 @@ namespace Infragistics.Documents.Excel
 {
 	/// <summary>
 	/// The part of the workbook that stands on <see cref="Sheet"/>: all sheets in tab order, the window options, the
-	/// host that records changes, and saving with <see cref="WorkbookSaveOptions"/>. It joins the build with Sheet.cs.
+	/// host that records changes, and saving with <see cref="WorkbookSaveOptions"/>.
 	/// </summary>
 	public partial class Workbook
 	{
@@ -131,8 +131,8 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
-		/// Called by the workbook's protection when it is protected or unprotected. Nothing of the workbook in the
-		/// build shows the protection state yet (the workbook's Protection and IsProtected come with its protection).
+		/// Called by the workbook's protection when it is protected or unprotected; nothing of the workbook shows the
+		/// protection state.
 		/// </summary>
 		internal void OnIsProtectedChanged()
 		{

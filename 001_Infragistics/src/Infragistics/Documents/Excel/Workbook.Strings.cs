@@ -3,9 +3,8 @@ using System;
 namespace Infragistics.Documents.Excel
 {
 	// The workbook-wide caches of strings and fonts: the shared string table the string elements of cells join and
-	// the fonts of the formatting runs of rich text (written from their callers, StringElement and the load and save
-	// managers). The file formats set no limit the caches check; the loaders set the default font (the first font
-	// of the file).
+	// the fonts of the formatting runs of rich text. The file formats set no limit the caches check; the loaders set
+	// the default font (the first font of the file).
 	public partial class Workbook
 	{
 		private GenericCachedCollection<WorkbookFontData> fonts;

@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// The cell styles of the workbook (written from their callers: the .xlsx styles part, the worksheet's hyperlink
-	// style and default row height), made when first asked for.
+	// The cell styles of the workbook, made when first asked for.
 	public partial class Workbook
 	{
 		private WorkbookStyleCollection styles;

@@ -1,9 +1,8 @@
 namespace Infragistics.Documents.Excel
 {
-	// The table styles of the workbook (written from their callers: the .xlsx styles and table parts, the save manager,
-	// the worksheet's table copy): its custom styles, the standard styles, and the style new tables take
-	// (tableStyles defaultTableStyle, ECMA-376 Part 1 18.8.42) - TableStyleMedium2 where none is set, the style
-	// Excel gives new tables.
+	// The table styles of the workbook: its custom styles, the standard styles, and the style new tables take
+	// (tableStyles defaultTableStyle, ECMA-376 Part 1 18.8.42) - TableStyleMedium2 where none is set, the style Excel
+	// gives new tables.
 	public partial class Workbook
 	{
 		private CustomTableStyleCollection customTableStyles;

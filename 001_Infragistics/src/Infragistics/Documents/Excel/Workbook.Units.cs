@@ -4,10 +4,8 @@ using System.Globalization;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the worksheet's row heights and column widths, the text metrics, the drawing part
-	// manager, the load manager): the units of the sheets - twips (1/1440 inch, 20 to a point) and screen pixels at
-	// the screen's resolution -, the column count of the format as a column index type, and the culture files are
-	// read and written in.
+	// The units of the sheets - twips (1/1440 inch, 20 to a point) and screen pixels at the screen's resolution -,
+	// the column count of the format as a column index type, and the culture files are read and written in.
 	public partial class Workbook
 	{
 		#region Constants

@@ -11,9 +11,8 @@ namespace Infragistics.Documents.Excel
 	/// A workbook: its worksheets, read from and written to an Excel file.
 	/// </summary>
 	/// <remarks>
-	/// This is the part of the workbook the cell jobs use: worksheets, rows, cell values, and .xlsx files
-	/// read and written through the package and xml part engine (OfficeOpenXml). The rest of the object model
-	/// (formats, styles, names, formulas, shapes, the .xls format) joins with the later stages.
+	/// The cell jobs use its worksheets, rows and cell values, and .xlsx files read and written through the package
+	/// and xml part engine (OfficeOpenXml).
 	/// </remarks>
 	public partial class Workbook
 	{
@@ -133,7 +132,7 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		/// <exception cref="ArgumentException">The stream holds no Excel workbook.</exception>
 		/// <exception cref="NotSupportedException">The stream holds a compound file: an .xls workbook or an
-		/// encrypted package, which are later stages.</exception>
+		/// encrypted package, which are not supported.</exception>
 		public static Workbook Load( Stream stream )
 		{
 			return Workbook.Load( stream, (IPackageFactory)null, null );

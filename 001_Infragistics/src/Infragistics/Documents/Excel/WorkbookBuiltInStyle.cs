@@ -4,9 +4,8 @@ using System.Linq;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx styles part: a cellStyle with a builtinId, ECMA-376 Part 1 18.8.7, its
-	// iLevel and customBuiltin; the hyperlink style the worksheet applies; the preset cell styles): a built-in cell
-	// style - its type (the builtinId) and outline level name it, and it can be reset to its preset format.
+	// A built-in cell style - its type (the builtinId) and outline level name it, and it can be reset to its preset
+	// format.
 
 	/// <summary>
 	/// A built-in style of a workbook.

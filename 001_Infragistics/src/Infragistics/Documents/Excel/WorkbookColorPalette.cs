@@ -4,9 +4,7 @@ using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the styles part's indexedColors, the color elements of the .xlsx and .xls files, the
-	// PALETTE record, the drawing shapes): the 56 customizable colors of a workbook and the indexes the file formats
-	// give colors by.
+	// The 56 customizable colors of a workbook and the indexes the file formats give colors by.
 
 	/// <summary>
 	/// The palette of a workbook: the 56 colors a color index of the file formats names (ECMA-376 Part 1, 18.8.27

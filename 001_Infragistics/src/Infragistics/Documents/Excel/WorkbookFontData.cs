@@ -2,10 +2,9 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (StringElement, the formatting runs, the styles part manager and the font defaults
-	// resolvers of the .xlsx serialization): the value of a font, kept once per distinct value in the workbook's font
-	// cache (Workbook.Fonts). A value not set holds its "unset" marker: Default for the defaultable values, null for
-	// the color and the name, a negative height.
+	// The value of a font, kept once per distinct value in the workbook's font cache (Workbook.Fonts). A value not
+	// set holds its "unset" marker: Default for the defaultable values, null for the color and the name, a negative
+	// height.
 
 	/// <summary>
 	/// The value of a font of the workbook, an element of the workbook's font cache.

@@ -2,10 +2,9 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (StringElement, the formatting runs, the load and save managers, the chart text): the
-	// font an owner (a formatting run of a string, a chart text) holds. The owner sees the proxy; the proxy holds the
-	// font's value, which is an element of the workbook's font cache while the owner is part of the workbook (rooted)
-	// and an element of its own before.
+	// The font an owner (a formatting run of a string, a chart text) holds. The owner sees the proxy; the proxy holds
+	// the font's value, which is an element of the workbook's font cache while the owner is part of the workbook
+	// (rooted) and an element of its own before.
 
 	/// <summary>
 	/// The font of an owner, over a <see cref="WorkbookFontData"/> shared through the workbook's font cache.

@@ -4,10 +4,9 @@ using Infragistics.Documents.Excel.CalcEngine;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the cell formats' number format index, the worksheet's date cells, the chart axes, the
-	// .xlsx styles load and save): the number formats of a workbook by index - the built-in formats of ECMA-376 Part 1,
-	// 18.8.30 (numFmt), whose ids files use without listing their codes, and the custom formats from index 164 up,
-	// loaded with their ids or added when a cell format first asks for the index of its format code.
+	// The number formats of a workbook by index - the built-in formats of ECMA-376 Part 1, 18.8.30 (numFmt), whose ids
+	// files use without listing their codes, and the custom formats from index 164 up, loaded with their ids or added
+	// when a cell format first asks for the index of its format code.
 
 	/// <summary>
 	/// The number formats of a workbook by index.

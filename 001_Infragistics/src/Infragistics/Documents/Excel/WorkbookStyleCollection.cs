@@ -7,14 +7,13 @@ using Infragistics.Documents.Core;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx styles part and load/save managers, the worksheet's hyperlink and default row
-	// height, the styles themselves on a rename): the cell styles of a workbook - the Normal style first (made with the
-	// collection), the built-in and user-defined styles by name without regard to case, and the hidden styles a file
-	// brings (kept to be saved again, not listed). The names of the built-in styles are those of ECMA-376 Part 1 18.8.7
-	// (cellStyle builtinId); RowLevel_n and ColLevel_n are the row and column outline styles of level n (iLevel n-1).
-	// The preset cell styles (their formats) are read once by the .xlsx load manager from its preset styles document
-	// through _InitializePresetCellStyles; that document is not in the tree, so the styles the workbook applies itself
-	// (Normal, Hyperlink, Followed Hyperlink) and Percent take their preset formats from the specification's values.
+	// The cell styles of a workbook - the Normal style first (made with the collection), the built-in and user-defined
+	// styles by name without regard to case, and the hidden styles a file brings (kept to be saved again, not listed).
+	// The names of the built-in styles are those of ECMA-376 Part 1 18.8.7 (cellStyle builtinId); RowLevel_n and
+	// ColLevel_n are the row and column outline styles of level n (iLevel n-1). The preset cell styles (their formats)
+	// are read once by the .xlsx load manager from its preset styles document through _InitializePresetCellStyles; without
+	// that document the styles the workbook applies itself (Normal, Hyperlink, Followed Hyperlink) and Percent take
+	// their preset formats from the specification's values.
 
 	/// <summary>
 	/// The cell styles of a workbook.

@@ -1,9 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the worksheet's change infos in Worksheet.7.cs, which read and restore the defaults
-	// without a new undo unit): the stored default column width and row height, set through the same
-	// SetDefault...Impl(value, false) paths the public setters use outside undo. Joins the build with Worksheet.cs ..
-	// Worksheet.9.cs.
+	// The stored default column width and row height, set through the same SetDefault...Impl(value, false) paths the
+	// public setters use outside undo.
 	public partial class Worksheet
 	{
 		/// <summary>

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
 	// The members of the cell that the hyperlinks and the .xls comment records call; the row keeps the comments
-	// (WorksheetRow.Join.cs), so this part joins with the worksheet step.
+	// (WorksheetRow.Join.cs).
 	public partial class WorksheetCell
 	{
 		/// <summary>

@@ -1,7 +1,5 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the .xlsx worksheet part manager: the cell a conditional format's or a data
-	// validation's formula stands in, as text; the save manager: the text a hyperlink's cell shows).
 	public partial class WorksheetCell
 	{
 		/// <summary>

@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// The part of WorksheetCell that uses the sheet side (cell addresses, merged regions), written from its callers
-	// (the worksheet's validation circles, hyperlinks).
+	// The part of WorksheetCell that uses the sheet side (cell addresses, merged regions).
 	public partial class WorksheetCell
 	{
 		/// <summary>

@@ -6,7 +6,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel
 {
 	// The members of the cell block that the load and save managers, CellDataContext and the hyperlinks call and that
-	// need the formula and calculation model and the formatted-string model; they join with the worksheet step.
+	// need the formula and calculation model and the formatted-string model.
 	internal sealed partial class WorksheetCellBlock
 	{
 		#region Methods

@@ -2,8 +2,7 @@ using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel
 {
-	// The forms of the cell block's members that the load and save managers call with themselves; they join with
-	// the .xlsx managers (WorkbookSaveManager).
+	// The forms of the cell block's members that the load and save managers call with themselves.
 	internal sealed partial class WorksheetCellBlock
 	{
 		/// <summary>

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the row, CellDataContext, the load and save managers, the .xlsx part managers, the
-	// hyperlinks): the values of a run of BlockSize adjacent cells of a row. A row keeps a block for each run of
-	// columns that holds a value; the block is made when a value is first put in one of its cells and the row drops it
-	// when its last value goes. Numbers, booleans and dates are kept unboxed; any other value (text, formulas, data
-	// tables, error values, ...) is kept as the object it is, with its kind (DataTypeEncoded). The members that need the
-	// formula and calculation model stand in WorksheetCellBlock.Join.cs, which joins with the worksheet step.
+	// The values of a run of BlockSize adjacent cells of a row. A row keeps a block for each run of columns that holds a
+	// value; the block is made when a value is first put in one of its cells and the row drops it when its last value
+	// goes. Numbers, booleans and dates are kept unboxed; any other value (text, formulas, data tables, error values,
+	// ...) is kept as the object it is, with its kind (DataTypeEncoded). The members that need the formula and
+	// calculation model stand in WorksheetCellBlock.Join.cs.
 
 	/// <summary>
 	/// The values of a run of adjacent cells of a row.
@@ -195,7 +194,7 @@ namespace Infragistics.Documents.Excel
 
 		/// <summary>
 		/// Tells the kinds of value of the formula and calculation model (formulas, data tables, error values, formatted
-		/// text), which join with the worksheet step.
+		/// text).
 		/// </summary>
 		static partial void GetDataTypeEncoded( object value, ref DataTypeEncoded encoded );
 

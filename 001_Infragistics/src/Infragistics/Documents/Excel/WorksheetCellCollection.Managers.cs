@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its caller (the .xlsx sheetData reader: a c element without r, ECMA-376 Part 1, 18.3.1.4, is the
-	// cell after the last one loaded in its row).
+	// A c element without r (ECMA-376 Part 1, 18.3.1.4) is the cell after the last one loaded in its row.
 	public partial class WorksheetCellCollection
 	{
 		private int lastLoadedIndex = -1;

@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// The shape side of a cell comment (written from its callers: the .xlsx comments part reading and writing the
-	// text, the save manager visiting the shapes): its text and the double dispatch of the shape visitors.
+	// The shape side of a cell comment: its text and the double dispatch of the shape visitors.
 	public partial class WorksheetCellComment
 	{
 		#region Member Variables

@@ -2,10 +2,6 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the worksheet's comments by cell - Worksheet.CellOwnedComments - and their move with
-	// shifted cells and its undo, the resize of rows and columns under a comment, the .xlsx comments and VML readers
-	// and writers).
-
 	/// <summary>
 	/// A comment of a cell: a shape owned by the cell, shown (or shown when the cell is pointed at) with its author.
 	/// </summary>

@@ -1,8 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the text metrics provider making the font of a cell, the .xls save manager comparing
-	// a format's font with its style's): the font values a cell with this format shows, through the style and the
-	// defaults where the format does not set them.
+	// The font values a cell with this format shows, through the style and the defaults where the format does not set
+	// them.
 	internal partial class WorksheetCellFormatData
 	{
 		internal bool FontBoldResolved

@@ -1,10 +1,9 @@
 namespace Infragistics.Documents.Excel
 {
-	// The style part of the cell format data (with the style model, WorkbookStyle.cs, which joins with the worksheet
-	// step): a cell or differential format is based on a style - a value the format does not set shows the style's
-	// value; a format without a style shows the workbook's Normal style (so a format based on the Normal style equals the
-	// same format without a style, and a format that sets no value but is based on another style is not empty). A style's
-	// own format has no style.
+	// The style part of the cell format data (with the style model, WorkbookStyle.cs: a cell or differential format is
+	// based on a style - a value the format does not set shows the style's value; a format without a style shows the
+	// workbook's Normal style (so a format based on the Normal style equals the same format without a style, and a format
+	// that sets no value but is based on another style is not empty). A style's own format has no style.
 	internal partial class WorksheetCellFormatData
 	{
 		private WorkbookStyle style;

@@ -2,18 +2,17 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the column blocks and the cell formats the worksheet resolves, the CELL function, the
-	// load and save managers): the data of a cell format - an element of the workbook's cache of cell formats, shared
-	// by every cell, row, column or style that has the same format. The values are those of CellFormatValue (the
-	// horizontal alignment, the borders, the number format, the locked state), read and set one by one or through
-	// GetValue/SetValue as the callers copy them; a value not set is its default (Default, or null). The resolved
-	// values give, for a value not set, the value of the format's style (a cell format is based on a style, the Normal
-	// style where none is set) and then the value of a cell without any format, ECMA-376 Part 1 (18.8.1 alignment:
-	// general, bottom, no rotation, indent or wrapping; 18.8.33 protection: locked; 18.8.30 numFmtId 0: General; no fill
-	// and no borders), with the workbook's default font for the font name and height. The font values stand in a
-	// WorkbookFontData of the format, which FontInternal (a WorkbookFontProxy) shows to the .xlsx font records and the
-	// save manager's font table. FormatOptions tells which groups of values (alignment, borders, fill, font, number
-	// format, protection) the format applies (the applyX attributes of an xf, 18.8.45); setting a value adds its group.
+	// The data of a cell format - an element of the workbook's cache of cell formats, shared by every cell, row, column
+	// or style that has the same format. The values are those of CellFormatValue (the horizontal alignment, the borders,
+	// the number format, the locked state), read and set one by one or through GetValue/SetValue as the callers copy
+	// them; a value not set is its default (Default, or null). The resolved values give, for a value not set, the value
+	// of the format's style (a cell format is based on a style, the Normal style where none is set) and then the value
+	// of a cell without any format, ECMA-376 Part 1 (18.8.1 alignment: general, bottom, no rotation, indent or wrapping;
+	// 18.8.33 protection: locked; 18.8.30 numFmtId 0: General; no fill and no borders), with the workbook's default font
+	// for the font name and height. The font values stand in a WorkbookFontData of the format, which FontInternal (a
+	// WorkbookFontProxy) shows to the .xlsx font records and the save manager's font table. FormatOptions tells which
+	// groups of values (alignment, borders, fill, font, number format, protection) the format applies (the applyX
+	// attributes of an xf, 18.8.45); setting a value adds its group.
 
 	/// <summary>
 	/// The data of a cell format (the element the workbook keeps once for all its users).

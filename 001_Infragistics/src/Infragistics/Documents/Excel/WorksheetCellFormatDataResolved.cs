@@ -1,9 +1,8 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the merged region's resolved format in Styles.cs, which derives from it and looks the
-	// borders up on the region as a whole): the values a cell with a format shows - the format's values resolved
-	// through its style and the defaults - where a border the format does not set may be supplied by what lies next to
-	// the cell (GetAdjacentBorderValue; none for a single format).
+	// The values a cell with a format shows - the format's values resolved through its style and the defaults - where
+	// a border the format does not set may be supplied by what lies next to the cell (GetAdjacentBorderValue; none for
+	// a single format).
 
 	/// <summary>
 	/// The values a cell with a format shows.

@@ -1,8 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// The style part of an owner's cell format (with the style model, WorkbookStyle.cs, which joins with the worksheet
-	// step): the style the format is based on, changed as the values are (the element leaves the cache, changes and
-	// goes back).
+	// The style part of an owner's cell format (with the style model, WorkbookStyle.cs: the style the format is based
+	// on, changed as the values are (the element leaves the cache, changes and goes back).
 	internal abstract partial class WorksheetCellFormatProxy
 	{
 		/// <summary>

@@ -2,13 +2,11 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the row, column, merged region, conditional format and dummy proxies that derive from it,
-	// the worksheet's cell format resolution, the save manager, the part managers): the cell format of one owner (a
-	// row, a column, a merged region, a conditional format). The format data itself is an element of the workbook's
-	// cache, shared by every owner with the same format; a change goes through BeforeSet (the element leaves the cache,
-	// copied first when others still use it), the change of the value, and AfterSet (the changed element goes back
-	// into the cache, where an equal element takes its place). Each change of a value goes through the change info of
-	// the value (undo, PropertyChanged) and is reported to the owner before and after.
+	// The cell format of one owner (a row, a column, a merged region, a conditional format). The format data itself is an
+	// element of the workbook's cache, shared by every owner with the same format; a change goes through BeforeSet (the
+	// element leaves the cache, copied first when others still use it), the change of the value, and AfterSet (the
+	// changed element goes back into the cache, where an equal element takes its place). Each change of a value goes
+	// through the change info of the value (undo, PropertyChanged) and is reported to the owner before and after.
 
 	/// <summary>
 	/// The cell format of a row, column, merged region or conditional format over an element of the workbook's cache.

@@ -1,8 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (WorksheetRow.GetCellFormatInternal, CellFormatContext, the hyperlinks): the format of a
-	// cell. The row keeps the format of each cell that has one (WorksheetRow.Join.cs); a cell without one reads as the
-	// workbook's default format, and its first change gives it a format of its own. Joins with the worksheet step.
+	// The format of a cell. The row keeps the format of each cell that has one (WorksheetRow.Join.cs); a cell without
+	// one reads as the workbook's default format, and its first change gives it a format of its own.
 
 	/// <summary>
 	/// The format of a cell of a row.

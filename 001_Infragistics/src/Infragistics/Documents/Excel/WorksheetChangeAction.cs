@@ -1,8 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the worksheet's change infos, which report these as ExcelChangeAction values): the
-	// changes of a worksheet that only the worksheet makes. Numbered after the last ExcelChangeAction, so a reported
-	// action is never taken for another.
+	// The changes of a worksheet that only the worksheet makes. Numbered after the last ExcelChangeAction, so a
+	// reported action is never taken for another.
 
 	/// <summary>
 	/// The kinds of change of a worksheet's cells, comments and hidden rows and columns.

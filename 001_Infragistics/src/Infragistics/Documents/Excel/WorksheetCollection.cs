@@ -130,7 +130,7 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
-		/// The rules of Sheet.VerifyNameIsValid, which waits out of the build with Sheet.
+		/// The rules of a sheet name (as Sheet.VerifyNameIsValid checks them).
 		/// </summary>
 		private static void VerifyNameIsValid( string name )
 		{

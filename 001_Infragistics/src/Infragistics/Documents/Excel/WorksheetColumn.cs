@@ -1,10 +1,8 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the column collection, the column format proxy, the worksheet, the hidden columns of
-	// custom views): a column of a worksheet. The column object is made when it is first asked for through
-	// Worksheet.Columns[index] and is kept by the column collection; its settings stand in the worksheet's column
-	// block that covers its index, so a change to one column splits that block around it and merges the blocks
-	// again afterwards.
+	// A column of a worksheet. The column object is made when it is first asked for through Worksheet.Columns[index]
+	// and is kept by the column collection; its settings stand in the worksheet's column block that covers its
+	// index, so a change to one column splits that block around it and merges the blocks again afterwards.
 
 	/// <summary>
 	/// A column of a worksheet.

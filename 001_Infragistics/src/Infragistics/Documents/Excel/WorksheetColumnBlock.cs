@@ -3,15 +3,13 @@ using Infragistics.Documents.Excel.FormulaUtilities;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (Worksheet.cs to Worksheet.9.cs, the column collection, the column format proxy, the
-	// load and save managers and the .xlsx part managers): a run of adjacent columns with the same settings. The
-	// worksheet keeps its columns as a list of blocks that covers every column from the first to the last of the
-	// format without gaps, sorted by first column; a change to some columns splits their block, and blocks that end
-	// up with equal settings are merged again. A block holds only the settings (width, hidden, outline level, cell
-	// format); the column objects are kept by the column collection (WorksheetColumnCollection), so a split, merge or
-	// clone of blocks never moves a column object. The blocks the column collection gives for a range of columns
-	// (GetBlocksForRange) are views of the worksheet's blocks cut to the range, which know the collection and give
-	// its columns through ColumnInternalIfCreated.
+	// A run of adjacent columns with the same settings. The worksheet keeps its columns as a list of blocks that
+	// covers every column from the first to the last of the format without gaps, sorted by first column; a change to
+	// some columns splits their block, and blocks that end up with equal settings are merged again. A block holds
+	// only the settings (width, hidden, outline level, cell format); the column objects are kept by the column
+	// collection (WorksheetColumnCollection), so a split, merge or clone of blocks never moves a column object. The
+	// blocks the column collection gives for a range of columns (GetBlocksForRange) are views of the worksheet's
+	// blocks cut to the range, which know the collection and give its columns through ColumnInternalIfCreated.
 
 	/// <summary>
 	/// A run of adjacent columns of a worksheet with the same width, visibility, outline level and cell format.

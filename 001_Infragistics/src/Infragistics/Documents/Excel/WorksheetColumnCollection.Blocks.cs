@@ -2,9 +2,8 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (Worksheet.GetColumnsInRange, Worksheet.2.cs; the shift of cells, Worksheet.6.cs): the
-	// column blocks of a range of columns, through which the worksheet reads the column objects of the range, and the
-	// kind of the items the shift of whole columns moves.
+	// The column blocks of a range of columns, through which the worksheet reads the column objects of the range, and
+	// the kind of the items the shift of whole columns moves.
 	public partial class WorksheetColumnCollection
 	{
 		/// <summary>

@@ -2,9 +2,7 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (Insert, Remove and the undo of both in WorksheetColumnCollection.cs, as the row
-	// collection inserts and removes rows in WorksheetRowCollectionChangeOperations.cs): the shift of whole columns.
-	// Joins the build with WorksheetColumnCollection.cs (its InsertRemoveOperationWrapper and CollectionChangeContext).
+	// The shift of whole columns.
 	public partial class WorksheetColumnCollection
 	{
 		#region PerformCellShift

@@ -6,10 +6,6 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// The data tables of a worksheet.
 	/// </summary>
-	/// <remarks>
-	/// Written from its callers (the .xlsx worksheet reader adds the tables it reads; the worksheet and the calc
-	/// engine look a cell's table up by index and enumeration).
-	/// </remarks>
 	public sealed class WorksheetDataTableCollection : IEnumerable<WorksheetDataTable>
 	{
 		#region Member Variables

@@ -2,10 +2,8 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (Worksheet : Sheet, CustomViewDisplayOptions, the .xlsx worksheet part manager): the
-	// display options of a worksheet, with the zoom of each view (ECMA-376 Part 1,
-	// 18.3.1.87 sheetView: view, zoomScaleNormal, zoomScalePageLayoutView, zoomScaleSheetLayoutView; Excel keeps a zoom
-	// from 10 to 400 percent).
+	// The display options of a worksheet, with the zoom of each view (ECMA-376 Part 1, 18.3.1.87 sheetView: view,
+	// zoomScaleNormal, zoomScalePageLayoutView, zoomScaleSheetLayoutView; Excel keeps a zoom from 10 to 400 percent).
 	public class WorksheetDisplayOptions : DisplayOptions
 	{
 		private const int MinMagnification = 10;

@@ -3,7 +3,7 @@ using Infragistics.Documents.Excel.Serialization;
 namespace Infragistics.Documents.Excel
 {
 	// The target of a hyperlink whose location a loaded file did not resolve (IsInvalidTargetLocation is set only by
-	// the load managers); it joins with them (WorkbookLoadManager.CombineHyperlinkTargetAndLocation).
+	// the load managers).
 	public sealed partial class WorksheetHyperlink
 	{
 		partial void ResolveInvalidTargetLocation()

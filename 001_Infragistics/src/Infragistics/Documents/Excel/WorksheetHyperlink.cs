@@ -215,7 +215,7 @@ namespace Infragistics.Documents.Excel
 
 		#region Methods
 
-		// Implemented in WorksheetHyperlink.Xlsx.cs, which joins with the load managers.
+		// Implemented in WorksheetHyperlink.Xlsx.cs.
 		partial void ResolveInvalidTargetLocation();
 
 		#region ApplyToSourceRange

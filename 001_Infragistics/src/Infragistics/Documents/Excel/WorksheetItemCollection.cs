@@ -4,10 +4,9 @@ namespace Infragistics.Documents.Excel
 	using System.Collections;
 	using System.Collections.Generic;
 
-	// Written from its callers (RowColumnCollectionBase, WorksheetRowCollection, WorksheetColumnCollection, the
-	// worksheet): the base of the collections of the rows and the columns of a worksheet. The items that exist are
-	// kept in a load-on-demand tree made by the derived collection; an item is made when its index is first asked
-	// for through the indexer.
+	// The base of the collections of the rows and the columns of a worksheet. The items that exist are kept in a
+	// load-on-demand tree made by the derived collection; an item is made when its index is first asked for
+	// through the indexer.
 
 	/// <summary>
 	/// The base of a collection of the items (rows or columns) of a worksheet, made when first asked for.

@@ -2,11 +2,9 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// The format part of a merged region (written from its callers: the worksheet's removal, the merged region's
-	// resolved format in Styles.cs, the merged region's format proxy, which takes the region as its owner; it joins
-	// with the worksheet step, WorksheetRow.Join.cs): the format of the merged cell, made when first asked for. A value
-	// set on it goes to the cells of the region - a border to the cells along its edge (the top border to the top row,
-	// ...), the other values to every cell - so the cells show it and are saved with it.
+	// The format part of a merged region: the format of the merged cell, made when first asked for. A value set on it
+	// goes to the cells of the region - a border to the cells along its edge (the top border to the top row, ...), the
+	// other values to every cell - so the cells show it and are saved with it.
 	public partial class WorksheetMergedCellsRegion : IWorksheetCellFormatProxyOwner
 	{
 		private WorksheetMergedRegionOwnedCellFormatProxy cellFormat;

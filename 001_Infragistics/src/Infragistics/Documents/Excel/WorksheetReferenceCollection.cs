@@ -6,9 +6,6 @@ using System.Text;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the cells a data validation rule applies to, the cells a merged region takes from a
-	// conditional format, the sqref lists the .xlsx worksheet part reads and writes, the BIFF8 DV record).
-
 	/// <summary>
 	/// A set of cells of one worksheet, kept as non-overlapping rectangular regions in the order they were added.
 	/// </summary>

@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the worksheet's cached regions and merged regions when cells are shifted): the region
-	// moves, grows or shrinks with the cells of the shift as the shift operation moves a region address.
+	// The region moves, grows or shrinks with the cells of the shift as the shift operation moves a region address.
 	public partial class WorksheetRegion
 	{
 		/// <summary>

@@ -54,7 +54,7 @@ namespace Infragistics.Documents.Excel
 				if ( this.hidden == value )
 					return;
 
-				// With the worksheet step the change goes through the worksheet (undo, shapes, row heights).
+				// The change goes through the worksheet (undo, shapes, row heights) where it has one.
 				bool handled = false;
 				this.SetHiddenThroughWorksheet( value, ref handled );
 

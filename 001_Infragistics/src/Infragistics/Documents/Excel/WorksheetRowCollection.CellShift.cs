@@ -2,8 +2,7 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the worksheet's insert and delete of cells, the row collection's insert and remove):
-	// the result of a shift of cells turned into the error the caller gets.
+	// The result of a shift of cells turned into the error the caller gets.
 	public partial class WorksheetRowCollection
 	{
 		/// <summary>

@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its caller (the .xlsx sheetData reader: a row element without r, ECMA-376 Part 1, 18.3.1.73, is the
-	// row after the last one loaded).
+	// A row element without r (ECMA-376 Part 1, 18.3.1.73) is the row after the last one loaded.
 	public partial class WorksheetRowCollection
 	{
 		private int lastLoadedIndex = -1;

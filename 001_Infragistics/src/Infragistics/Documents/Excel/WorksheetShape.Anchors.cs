@@ -3,9 +3,8 @@ using System.Drawing;
 
 namespace Infragistics.Documents.Excel
 {
-	// The anchors of a shape (written from their callers: the shape position snapshots, the worksheet's look-ups of
-	// shapes by cells, the cell comments, the .xlsx drawing reader): the cells its top left and bottom right corners
-	// are in, and where in those cells, in percent of the cell's width and height.
+	// The anchors of a shape: the cells its top left and bottom right corners are in, and where in those cells, in
+	// percent of the cell's width and height.
 	public abstract partial class WorksheetShape
 	{
 		#region Member Variables

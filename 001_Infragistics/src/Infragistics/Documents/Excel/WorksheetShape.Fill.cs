@@ -1,10 +1,8 @@
 namespace Infragistics.Documents.Excel
 {
-	// The fill and outline of a shape (written from their callers: the .xlsx drawing reader and writer, the legacy
-	// drawing writer, the .xls drawing records). A shape made through the API gets the fill and outline the .xls reader
-	// gives a shape whose drawing record names no colour (the window colour inside, the window text colour around); a
-	// shape read from a file gets only what the file gives it, and a shape without fill or outline is written with none.
-	// Joins with the shape fills and outlines (ShapeFill_E2.cs, BorderPen_E3.cs, which reach the .xls drawing records).
+	// The fill and outline of a shape. A shape made through the API gets the fill and outline the .xls reader gives a
+	// shape whose drawing record names no colour (the window colour inside, the window text colour around); a shape read
+	// from a file gets only what the file gives it, and a shape without fill or outline is written with none.
 	public abstract partial class WorksheetShape
 	{
 		#region Member Variables

@@ -4,14 +4,12 @@ using System.Drawing;
 
 namespace Infragistics.Documents.Excel
 {
-	// The geometry of a shape, shared by the cell comments (written from its callers: the worksheet's shift of cells,
-	// the resize of rows and columns, the resize infos' undo, the load managers and the drawing writers). A shape is
-	// placed by its anchors (WorksheetShape.Anchors.cs): its bounds in twips run from the point in its top left cell to
-	// the point in its bottom right cell, measured through the worksheet's row heights and column widths, so the shape
-	// moves and sizes with its cells. A shift of cells moves the anchors with the cells: a shape inside the moved block
-	// moves, grows when cells are inserted inside it and shrinks when some of its cells are deleted (a corner whose cell
-	// was deleted goes to the edge of the cells that stay); a shape all in the deleted cells is deleted. Joins with the
-	// worksheet step.
+	// The geometry of a shape, shared by the cell comments. A shape is placed by its anchors
+	// (WorksheetShape.Anchors.cs): its bounds in twips run from the point in its top left cell to the point in its
+	// bottom right cell, measured through the worksheet's row heights and column widths, so the shape moves and sizes
+	// with its cells. A shift of cells moves the anchors with the cells: a shape inside the moved block moves, grows
+	// when cells are inserted inside it and shrinks when some of its cells are deleted (a corner whose cell was deleted
+	// goes to the edge of the cells that stay); a shape all in the deleted cells is deleted.
 	public abstract partial class WorksheetShape
 	{
 		#region Member Variables

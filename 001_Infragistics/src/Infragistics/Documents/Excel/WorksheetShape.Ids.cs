@@ -2,9 +2,7 @@ using Infragistics.Documents.OfficeOpenXml.Core;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the worksheet's look-up of shapes by id and of the solver records, the load and
-	// save managers giving shapes their drawing ids, the .xlsx drawing part keeping a slicer's frame, the worksheet
-	// dropping its pivot table data): the ids and round-trip data a shape carries.
+	// The ids and round-trip data a shape carries.
 	public abstract partial class WorksheetShape
 	{
 		private uint shapeId;

@@ -4,10 +4,9 @@ using Infragistics.Documents.OfficeOpenXml.Core;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx drawing and legacy drawing readers and writers, the save managers, the shape
-	// classes): what a shape is beside its place on the sheet - its kind in each file format, its visibility, turn and
-	// flips, how it follows its cells, its name, macro and flags, the drawing element it was read from (kept and merged
-	// into the element written back). The double dispatch of the shape visitors is in WorksheetShape.Visit.cs.
+	// What a shape is beside its place on the sheet - its kind in each file format, its visibility, turn and flips, how
+	// it follows its cells, its name, macro and flags, the drawing element it was read from (kept and merged into the
+	// element written back). The double dispatch of the shape visitors is in WorksheetShape.Visit.cs.
 	public abstract partial class WorksheetShape : IWorkbookFontDefaultsResolver
 	{
 		#region Member Variables
@@ -71,7 +70,7 @@ namespace Infragistics.Documents.Excel
 		}
 
 		// The anchors (WorksheetShape.Anchors.cs) and the fill and outline (WorksheetShape.Fill.cs) of the shape taken
-		// over; they join with the worksheet and with the shape fills.
+		// over.
 		partial void CopyAnchorsFrom( WorksheetShape shape );
 		partial void CopyFillAndOutlineFrom( WorksheetShape shape );
 

@@ -3,9 +3,7 @@ using Infragistics.Documents.Excel.PredefinedShapes;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the save managers and the .xlsx drawing and legacy drawing writers visiting the shapes,
-	// the .xlsx drawing reader making the shape of a preset geometry): the double dispatch of the shape visitors, and the
-	// shapes of the predefined types. Joins with the worksheet step (the shapes' kinds: images, groups, comments).
+	// The double dispatch of the shape visitors, and the shapes of the predefined types.
 	public abstract partial class WorksheetShape
 	{
 		#region Methods

@@ -23,7 +23,7 @@ namespace Infragistics.Documents.Excel
 				this.InitializeDefaults();
 		}
 
-		// The default fill and outline (WorksheetShape.Fill.cs; joins with the shape fills and outlines).
+		// The default fill and outline (WorksheetShape.Fill.cs).
 		partial void InitializeDefaults();
 	}
 }

@@ -2,9 +2,8 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// The members of the shape collection the worksheet step and the load managers call that need the shapes'
-	// anchors and geometry parts (WorksheetShape.Anchors.cs, WorksheetShape.Geometry.cs: the shapes a group holds);
-	// they join with that step.
+	// The members of the shape collection the worksheet and the load managers call that need the shapes'
+	// anchors and geometry parts (WorksheetShape.Anchors.cs, WorksheetShape.Geometry.cs: the shapes a group holds).
 	public partial class WorksheetShapeCollection
 	{
 		/// <summary>

@@ -1,6 +1,5 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its caller (the worksheet dropping its pivot tables and slicers).
 	public partial class WorksheetShapeCollection
 	{
 		/// <summary>

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its caller (the worksheet's shift of cells, which visits the shapes of every sheet: a chart on any
-	// sheet may refer to the shifted cells). The charts move the references of their formulas; what each one moved is
-	// recorded as one change of the collection, whose undo moves them back (and records the redo).
+	// The charts move the references of their formulas; what each one moved is recorded as one change of the
+	// collection, whose undo moves them back (and records the redo).
 	public partial class WorksheetShapeCollection
 	{
 		#region Constants

@@ -6,8 +6,6 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A shape that holds other shapes (a group of shapes, a chart with the shapes drawn on it).
 	/// </summary>
-	// Written from its callers (the worksheet's look-ups of shapes by id and of the solver records, its detaching of
-	// shape text, the load and save managers walking the shapes of groups, the .xlsx load placing the children).
 	public abstract class WorksheetShapeGroupBase : WorksheetShape, IWorksheetShapeOwner
 	{
 		#region Member Variables

@@ -3,9 +3,6 @@ namespace Infragistics.Documents.Excel
 	/// <summary>
 	/// A shape that shows text (the predefined shapes but lines).
 	/// </summary>
-	// Written from its callers (the worksheet detaching the text of its shapes, the .xlsx drawing part reading and
-	// writing the text body of a shape, the shapes made from a preset geometry, the save manager resolving the fonts of
-	// the text).
 	public abstract class WorksheetShapeWithText : WorksheetShape
 	{
 		private FormattedText text;

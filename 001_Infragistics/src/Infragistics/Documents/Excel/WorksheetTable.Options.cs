@@ -1,7 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from their callers (the .xlsx table part manager, which reads and writes them with the table element,
-	// ECMA-376 Part 1 18.5.1.2, and its autoFilter): the table's flags kept for the file and the range of its filter.
+	// The table's flags kept for the file and the range of its filter.
 	public sealed partial class WorksheetTable
 	{
 		private bool isInsertRowVisible;

@@ -3,8 +3,7 @@ using Infragistics.Documents.Excel.Sorting;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx table part reader and writer - the table's sortState -, the .xls SORTDATA12
-	// record, the save manager): the sort settings of a table, keyed by its columns, over its data rows.
+	// The sort settings of a table, keyed by its columns, over its data rows.
 	public sealed partial class WorksheetTable : ISortSettingsOwner
 	{
 		#region Member Variables

@@ -3,14 +3,11 @@ using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel
 {
-	// The style part of a table (written from its callers: the .xlsx table part - the table's area formats and cell
-	// style names, ECMA-376 Part 1 18.5.1.2, and its tableStyleInfo, 18.5.1.5 -, the load and save managers, the
-	// worksheet's resolution of a cell's format): the table style with the table's choice of its banded rows and
-	// columns and first and last column, the formats of the table's own areas, and what a cell of the table shows of
-	// them. A value the cell's own format sets stays; the others come from the column's area format, then the table's,
-	// then the table style's areas, where the later of the areas applied in the order whole table, column stripes, row
-	// stripes, last column, first column, header row, totals row, first and last header cell, first and last total cell
-	// wins.
+	// The style part of a table: the table style with the table's choice of its banded rows and columns and first and
+	// last column, the formats of the table's own areas, and what a cell of the table shows of them. A value the cell's
+	// own format sets stays; the others come from the column's area format, then the table's, then the table style's
+	// areas, where the later of the areas applied in the order whole table, column stripes, row stripes, last column,
+	// first column, header row, totals row, first and last header cell, first and last total cell wins.
 	public sealed partial class WorksheetTable
 	{
 		#region Member Variables

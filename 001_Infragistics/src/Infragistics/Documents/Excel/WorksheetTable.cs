@@ -7,11 +7,6 @@ namespace Infragistics.Documents.Excel
 	/// A table of a worksheet (ECMA-376 Part 1, 18.5.1.2 table): a named block of cells with a header row, data rows
 	/// and a totals row. As a name in formulas it stands for its data rows.
 	/// </summary>
-	/// <remarks>
-	/// Written from its callers in the calc stage (the engine keeps the formulas that name a table, by table), the
-	/// .xlsx table part reader (its constructor and the header and totals rows) and the worksheet (the cells of the
-	/// table and of its areas, the shift of cells across it, the table leaving the workbook).
-	/// </remarks>
 	public sealed partial class WorksheetTable : NamedReferenceBase
 	{
 		#region Member Variables

@@ -1,8 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx table and styles parts, the load and save managers): the format of an area of
-	// a table, a table column or a table style - a differential format (only the values it sets apply to the area's
-	// cells), based on the cell style the area names.
+	// The format of an area of a table, a table column or a table style - a differential format (only the values it
+	// sets apply to the area's cells), based on the cell style the area names.
 
 	/// <summary>
 	/// The format of an area of a table, table column or table style.

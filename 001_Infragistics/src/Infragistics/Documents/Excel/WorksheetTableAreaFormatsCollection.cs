@@ -3,10 +3,9 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx table and styles parts, the load and save managers, the .xls table style
-	// records): the formats of the areas of a table, a table column or a table style. An area has a format once it is
-	// asked for with a workbook (the load) or through the indexer; the formats are differential formats, kept in the
-	// workbook's differential format cache while the owner belongs to a workbook (a preset table style has none).
+	// The formats of the areas of a table, a table column or a table style. An area has a format once it is asked for
+	// with a workbook (the load) or through the indexer; the formats are differential formats, kept in the workbook's
+	// differential format cache while the owner belongs to a workbook (a preset table style has none).
 
 	/// <summary>
 	/// The formats of the areas of a table, table column or table style.

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its caller (Worksheet.CopyTable: a table copied to a region of this worksheet with the style it is
-	// given): a new table over the region, with an id and a name of its own in the workbook.
+	// A new table over the region, with an id and a name of its own in the workbook.
 	public sealed partial class WorksheetTableCollection
 	{
 		/// <summary>

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (Worksheet.Tables: the worksheet's checks and shifts over its tables, the conditional
-	// formats' test of a cell in a table, the .xlsx worksheet reader that adds the tables it reads).
-
 	/// <summary>
 	/// The tables of a worksheet, in the order they were added.
 	/// </summary>

@@ -3,9 +3,7 @@ using Infragistics.Documents.Excel.Sorting;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx table part reader and writer - the table's autoFilter columns and sort
-	// conditions -, the save manager's differential formats of colour sorts): the filter and the sort condition of a
-	// table column.
+	// The filter and the sort condition of a table column.
 	public sealed partial class WorksheetTableColumn : IFilterable
 	{
 		#region Member Variables

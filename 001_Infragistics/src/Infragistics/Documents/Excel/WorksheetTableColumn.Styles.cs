@@ -1,8 +1,6 @@
 namespace Infragistics.Documents.Excel
 {
-	// The style part of a table column (written from its callers: the .xlsx table part - a tableColumn's
-	// headerRowDxfId/dataDxfId/totalsRowDxfId with their cell style names, ECMA-376 Part 1 18.5.1.3 -, the table's
-	// resolution of a cell's format): the formats of the column's header cell, data cells and total cell.
+	// The style part of a table column: the formats of the column's header cell, data cells and total cell.
 	public sealed partial class WorksheetTableColumn
 	{
 		private WorksheetTableAreaFormatsCollection<WorksheetTableColumnArea> areaFormats;

@@ -2,9 +2,6 @@ using System;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the column collection's suspension of the header synchronization while columns are
-	// inserted or removed, the .xlsx table part reader and writer, the sort and filter of a table).
-
 	/// <summary>
 	/// A column of a worksheet table: its name, which the table's header cell shows, and its totals.
 	/// </summary>

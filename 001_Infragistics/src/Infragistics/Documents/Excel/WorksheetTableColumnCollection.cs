@@ -4,9 +4,6 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (WorksheetTable.Columns: enumerated by the column collection and the .xlsx table part
-	// writer, indexed by the filter columns of the reader).
-
 	/// <summary>
 	/// The columns of a worksheet table, from left to right.
 	/// </summary>

@@ -3,10 +3,8 @@ using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel
 {
-	// Written from its callers (the .xlsx styles part: tableStyle and tableStyleElement, ECMA-376 Part 1 18.8.40-41;
-	// the preset table styles the load manager reads; the .xls table style records; the worksheet's table copy): a
-	// table style - a name, whether it is a custom style of the workbook or a standard (preset) one, the differential
-	// formats of its areas and the sizes (in rows or columns) of its stripes.
+	// A table style - a name, whether it is a custom style of the workbook or a standard (preset) one, the
+	// differential formats of its areas and the sizes (in rows or columns) of its stripes.
 
 	/// <summary>
 	/// A style of tables: the formats of the areas of a table.

@@ -13,9 +13,8 @@ namespace Infragistics.Documents.Core.StructuredStorage
 	// number of properties, a table of (property identifier, offset) pairs and the typed values; the CodePage
 	// property (identifier 1) gives the encoding of the 8-bit strings.
 	//
-	// Written from the callers (the document properties of the workbook, the .xls load manager): only the first
-	// property set of a stream is read and written, and of the values only strings, integers, booleans and file
-	// times are kept; the values are saved as strings (VT_LPSTR) in the Unicode code page.
+	// Only the first property set of a stream is read and written, and of the values only strings, integers,
+	// booleans and file times are kept; the values are saved as strings (VT_LPSTR) in the Unicode code page.
 
 	/// <summary>
 	/// A property set stream whose properties are named by the enumeration <typeparamref name="TPropertyType"/>.

@@ -4,9 +4,8 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
-	// Written from its callers (the filter settings, DynamicValuesFilter, the .xlsx table part manager): the
-	// aboveAverage and belowAverage dynamic filters (ECMA-376 Part 1, 18.18.26); the average of the numbers of the
-	// column is worked out each time the filter is applied and saved with it.
+	// The aboveAverage and belowAverage dynamic filters (ECMA-376 Part 1, 18.18.26); the average of the numbers of
+	// the column is worked out each time the filter is applied and saved with it.
 
 	/// <summary>
 	/// A filter that keeps the numbers above or below the average of the numbers of the column.

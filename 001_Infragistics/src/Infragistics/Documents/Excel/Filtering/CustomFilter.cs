@@ -3,8 +3,7 @@ namespace Infragistics.Documents.Excel.Filtering
 	using System;
 	using Infragistics.Documents.Excel;
 
-	// Written from its callers (the filter settings, the .xlsx table part manager's customFilters element, ECMA-376
-	// Part 1, 18.3.2.3): a filter of one or two conditions joined by And or Or.
+	// A filter of one or two conditions joined by And or Or.
 
 	/// <summary>
 	/// A filter that keeps the values meeting one condition, or two conditions joined by And or Or.

@@ -5,7 +5,7 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel.Serialization;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
-	// The values the .xlsx save manager writes the condition with; it joins with the .xlsx managers.
+	// The values the .xlsx save manager writes the condition with.
 	public partial class CustomFilterCondition
 	{
 		/// <summary>

@@ -9,9 +9,8 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel.Serialization;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
-	// Written from its callers (CustomFilter, the .xlsx table part manager's customFilter element, ECMA-376 Part 1,
-	// 18.3.2.2): a comparison of a cell's value with a number or a text. Text is compared without regard to case;
-	// for equal and notEqual a text may hold the wildcards * (any characters) and ? (one character), ~ escaping them.
+	// A comparison of a cell's value with a number or a text. Text is compared without regard to case; for equal and
+	// notEqual a text may hold the wildcards * (any characters) and ? (one character), ~ escaping them.
 
 	/// <summary>
 	/// A condition of a custom filter: an operator and the value the cells are compared with.

@@ -4,8 +4,8 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
-	// Written from its callers (the filter settings, DynamicValuesFilter): the dynamic filters M1 to M12 and Q1 to Q4
-	// (ECMA-376 Part 1, 18.18.26), which keep the dates of a month or quarter of any year.
+	// The dynamic filters M1 to M12 and Q1 to Q4 (ECMA-376 Part 1, 18.18.26), which keep the dates of a month or
+	// quarter of any year.
 
 	/// <summary>
 	/// A filter that keeps the dates in a month (1 to 12) or a quarter (1 to 4) of any year.

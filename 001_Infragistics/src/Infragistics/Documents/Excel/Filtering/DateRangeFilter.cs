@@ -3,9 +3,8 @@ namespace Infragistics.Documents.Excel.Filtering
 	using System;
 	using Infragistics.Documents.Excel;
 
-	// Written from its callers (YearToDateFilter, RelativeDateRangeFilter, the .xlsx table part manager): a filter
-	// that keeps the rows whose date falls in a range, from Start up to (not including) End, worked out again from
-	// the current date each time the filter is applied.
+	// A filter that keeps the rows whose date falls in a range, from Start up to (not including) End, worked out
+	// again from the current date each time the filter is applied.
 
 	/// <summary>
 	/// The base of the filters that keep the dates of a range relative to the current date.

@@ -5,7 +5,7 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel.Serialization;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
-	// The filter of a dynamicFilter element as the .xlsx load manager reads it; it joins with the .xlsx managers.
+	// The filter of a dynamicFilter element as the .xlsx load manager reads it.
 	public abstract partial class DynamicValuesFilter : Filter
 	{
 		/// <summary>

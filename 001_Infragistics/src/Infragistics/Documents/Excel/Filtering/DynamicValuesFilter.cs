@@ -6,9 +6,8 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel.Serialization;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
-	// Written from its callers (the .xlsx table part manager, the date and average filters): the filters a
-	// dynamicFilter element (ECMA-376 Part 1, 18.3.2.5) stands for - above or below the average, a date range
-	// relative to today, the year to date, a quarter or a month of any year.
+	// The filters a dynamicFilter element (ECMA-376 Part 1, 18.3.2.5) stands for - above or below the
+	// average, a date range relative to today, the year to date, a quarter or a month of any year.
 
 	/// <summary>
 	/// The base of the filters whose criteria depend on the data or the current date.

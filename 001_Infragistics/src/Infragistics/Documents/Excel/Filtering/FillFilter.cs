@@ -4,10 +4,7 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel;
 	using Infragistics.Documents.Excel.Serialization;
 
-	// Written from its callers (the filter settings' ApplyFillFilter, the .xlsx table part manager and the .xls
-	// AUTOFILTER12 record, which read a colorFilter with cellColor="1" and its differential format - ECMA-376 Part 1
-	// 18.3.2.1 colorFilter -, the save manager's differential formats): the filter that keeps the rows whose cell in
-	// the column has the fill.
+	// The filter that keeps the rows whose cell in the column has the fill.
 
 	/// <summary>
 	/// A filter that keeps the rows whose cell in the column has a fill.

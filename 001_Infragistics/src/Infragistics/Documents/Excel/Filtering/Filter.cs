@@ -4,8 +4,7 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel;
 	using Infragistics.Documents.Excel.CalcEngine;
 
-	// Written from its callers (the worksheet's filter reapply, the filter settings, the filter classes of this folder
-	// and the .xlsx table part manager): the base of the filters of a column of a filter area.
+	// The base of the filters of a column of a filter area.
 
 	/// <summary>
 	/// The base of a filter of a column: which rows of the filter area stay visible.

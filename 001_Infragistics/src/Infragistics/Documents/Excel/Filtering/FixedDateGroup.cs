@@ -3,8 +3,7 @@ namespace Infragistics.Documents.Excel.Filtering
 	using System;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
-	// Written from its callers (the filter settings, the .xlsx table part manager's dateGroupItem element, ECMA-376
-	// Part 1, 18.3.2.4): the dates of a year, month, day, hour, minute or second a fixed values filter keeps.
+	// The dates of a year, month, day, hour, minute or second a fixed values filter keeps.
 
 	/// <summary>
 	/// A group of dates a fixed values filter keeps: all the dates in the same year, month, day, hour, minute or

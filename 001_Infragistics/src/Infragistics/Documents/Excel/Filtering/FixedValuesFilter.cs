@@ -4,9 +4,8 @@ namespace Infragistics.Documents.Excel.Filtering
 	using System.Collections.Generic;
 	using Infragistics.Documents.Excel;
 
-	// Written from its callers (the filter settings, the .xlsx table part manager's filters element, ECMA-376 Part 1,
-	// 18.3.2.8): a filter that keeps the cells showing one of a list of texts, the dates of a list of date groups,
-	// and (when IncludeBlanks) the empty cells.
+	// A filter that keeps the cells showing one of a list of texts, the dates of a list of date groups, and (when
+	// IncludeBlanks) the empty cells.
 
 	/// <summary>
 	/// A filter that keeps the cells whose text is one of DisplayValues, whose date is in one of DateGroups, or

@@ -4,10 +4,7 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel;
 	using Infragistics.Documents.Excel.Serialization;
 
-	// Written from its callers (the filter settings' ApplyFontColorFilter, the .xlsx table part manager and the .xls
-	// AUTOFILTER12 record, which read a colorFilter with cellColor="0" and its differential format's font colour -
-	// ECMA-376 Part 1 18.3.2.1 colorFilter -, the save manager's differential formats): the filter that keeps the rows
-	// whose cell in the column shows its text in the colour.
+	// The filter that keeps the rows whose cell in the column shows its text in the colour.
 
 	/// <summary>
 	/// A filter that keeps the rows whose cell in the column has a font colour.

@@ -4,9 +4,8 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
-	// Written from its callers (the filter settings, DynamicValuesFilter): the dynamic filters yesterday, today,
-	// tomorrow and last, this and next week, month, quarter and year (ECMA-376 Part 1, 18.18.26 ST_DynamicFilterType;
-	// a week starts on Sunday).
+	// The dynamic filters yesterday, today, tomorrow and last, this and next week, month, quarter and year (ECMA-376
+	// Part 1, 18.18.26 ST_DynamicFilterType; a week starts on Sunday).
 
 	/// <summary>
 	/// A filter that keeps the dates of the day, week, month, quarter or year before, of, or after the current date.

@@ -4,10 +4,9 @@ namespace Infragistics.Documents.Excel.Filtering
 	using System.Collections.Generic;
 	using Infragistics.Documents.Excel;
 
-	// Written from its callers (the filter settings, the .xlsx table part manager's top10 element, ECMA-376 Part 1,
-	// 18.3.2.10): a filter that keeps the greatest or least numbers of the column, by count or by percentage of the
-	// numbers. The number the last kept value reaches (ReferenceValue, the element's filterVal) is worked out each
-	// time the filter is applied.
+	// A filter that keeps the greatest or least numbers of the column, by count or by percentage of the numbers.
+	// The number the last kept value reaches (ReferenceValue, the element's filterVal) is worked out each time the
+	// filter is applied.
 
 	/// <summary>
 	/// A filter that keeps the top or bottom values of the column, by count or percentage.

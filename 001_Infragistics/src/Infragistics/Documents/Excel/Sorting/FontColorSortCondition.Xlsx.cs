@@ -2,7 +2,7 @@ using Infragistics.Documents.Excel.Serialization;
 
 namespace Infragistics.Documents.Excel.Sorting
 {
-	// The condition of a file's sortCondition element as the load managers read it; it joins with them.
+	// The condition of a file's sortCondition element as the load managers read it.
 	public partial class FontColorSortCondition
 	{
 		/// <summary>

@@ -5,10 +5,8 @@ using Infragistics.Documents.OfficeOpenXml.Excel;
 
 namespace Infragistics.Documents.Excel.Sorting
 {
-	// Written from its callers (the .xlsx sortCondition readers, which make it from the differential format the
-	// condition names, and the save managers): the sort by the font colour of the cells (ECMA-376 Part 1, 18.3.1.92,
-	// sortBy="fontColor"). The cells with the colour come first (Ascending) or last (Descending); the others keep their
-	// order among themselves.
+	// The sort by the font colour of the cells (ECMA-376 Part 1, 18.3.1.92, sortBy="fontColor"). The cells with the
+	// colour come first (Ascending) or last (Descending); the others keep their order among themselves.
 
 	/// <summary>
 	/// A sort condition that orders the cells by whether their font has a colour.

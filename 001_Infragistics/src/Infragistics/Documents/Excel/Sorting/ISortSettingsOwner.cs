@@ -2,8 +2,7 @@ using System.Globalization;
 
 namespace Infragistics.Documents.Excel.Sorting
 {
-	// Members written from the owners' explicit implementations (the worksheet and the filter settings) and the sort
-	// settings that call them.
+	// What the sort settings ask of their owner (the worksheet, the filter settings).
 	internal interface ISortSettingsOwner : IWorkbookProvider
 	{
 		/// <summary>

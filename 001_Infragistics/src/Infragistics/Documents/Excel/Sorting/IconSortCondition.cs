@@ -5,9 +5,8 @@ using Infragistics.Documents.OfficeOpenXml.Excel;
 
 namespace Infragistics.Documents.Excel.Sorting
 {
-	// Written from its callers (the .xlsx sortCondition readers and writers of worksheets and tables): the sort by the
-	// icon a cell's conditional format shows (ECMA-376 Part 1, 18.3.1.92, sortBy="icon"). The cells that show the icon
-	// come first (Ascending) or last (Descending); the others keep their order among themselves.
+	// The sort by the icon a cell's conditional format shows (ECMA-376 Part 1, 18.3.1.92, sortBy="icon"). The cells
+	// that show the icon come first (Ascending) or last (Descending); the others keep their order among themselves.
 
 	/// <summary>
 	/// A sort condition that orders the cells by whether they show an icon of an icon set.

@@ -6,8 +6,7 @@ using Infragistics.Documents.OfficeOpenXml.Excel;
 
 namespace Infragistics.Documents.Excel.Sorting
 {
-	// Written from its callers (the sort settings, which compare the cells by their conditions in the order of their
-	// priority; the .xlsx sortCondition reader and writer) and the condition kinds beside it.
+	// The sort settings compare the cells by their conditions in the order of their priority.
 
 	/// <summary>
 	/// The base of the sort conditions: how the cells of one column (or row) of a sort region are ordered.

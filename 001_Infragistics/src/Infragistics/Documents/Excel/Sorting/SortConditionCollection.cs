@@ -4,9 +4,6 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel.Sorting
 {
-	// Written from its callers (the sort settings of the worksheet, of its filter area and of tables; the .xlsx and
-	// BIFF8 sortState readers and writers).
-
 	/// <summary>
 	/// The sort conditions of sort settings, each keyed by what it sorts on (a column or row of the sort region), in
 	/// the order of their priority (the order they were added).

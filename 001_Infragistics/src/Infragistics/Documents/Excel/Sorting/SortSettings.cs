@@ -4,9 +4,6 @@ using System.Globalization;
 
 namespace Infragistics.Documents.Excel.Sorting
 {
-	// Written from its callers (the worksheet's sort settings and those of its filter area, both RelativeIndexSortSettings;
-	// the .xlsx and BIFF8 sortState readers and writers) and the owners that implement ISortSettingsOwner.
-
 	/// <summary>
 	/// The base of the sort settings: the sort conditions on the columns (or rows) of the owner's sort region, whether
 	/// text is compared with regard to case, and the sort method of the file formats.

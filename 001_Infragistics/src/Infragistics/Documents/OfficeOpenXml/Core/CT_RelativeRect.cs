@@ -2,7 +2,6 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 {
 	/// <summary>
 	/// A rectangle given by its insets in percent of the bounding box (ECMA-376 CT_RelativeRect).
-	/// The members come with the drawing serialization that reads and writes them.
 	/// </summary>
 	internal class CT_RelativeRect
 	{

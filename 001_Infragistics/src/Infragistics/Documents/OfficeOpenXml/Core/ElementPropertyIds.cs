@@ -623,7 +623,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		Horizontal,
 		Vertical,
 
-		// DrawingML (docs-dml): the children of the group shape, text shape, table, colour mapping override and
+		// DrawingML: the children of the group shape, text shape, table, colour mapping override and
 		// animation choice elements.
 		NvGrpSpPr,
 		GrpSpPr,

@@ -7,9 +7,8 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 	/// ptg): here the table as a whole name, which stands for its data rows.
 	/// </summary>
 	/// <remarks>
-	/// Written from its callers: the token visitors (a copy of a token), the engine (the table a formula names). The
-	/// formula parser reads no structured references yet; the .xlsx and .xls readers that make them come with the
-	/// tables of the worksheet.
+	/// The formula parser reads no structured references; the token visitors copy them and the engine takes the table
+	/// a formula names from them.
 	/// </remarks>
 	internal class StructuredTableReference : ReferenceToken
 	{

@@ -9,11 +9,11 @@ namespace Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions
 {
 	// The element forms of SpreadsheetML that the .xlsx load and save managers and the ObjectModel part managers call
 	// (comments, workbook protection and views, external references and links, sheet protection, custom sheet views,
-	// data validation, controls, conditional formatting, tables, filters and sorting, gradient stops), written from
-	// their callers with the element and attribute names and defaults of ECMA-376 Part 1. A Read form reads the
-	// attributes of the current element (an absent attribute gives the schema's default, or null where the caller
-	// takes "not set"); a Write form starts the element and writes the attributes that differ from the default, and
-	// the caller ends the element after its children.
+	// data validation, controls, conditional formatting, tables, filters and sorting, gradient stops), with the element
+	// and attribute names and defaults of ECMA-376 Part 1. A Read form reads the attributes of the current element
+	// (an absent attribute gives the schema's default, or null where the caller takes "not set"); a Write form starts
+	// the element and writes the attributes that differ from the default, and the caller ends the element after its
+	// children.
 	internal sealed partial class SpreadsheetMLMain
 	{
 		#region ShouldReadStrictSheetProtectionElement
