@@ -211,7 +211,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
 
 
-#if JOBSERVER_UI // the value list is the UI control library's ValueList (Win core), not in the build yet
+#if JOBSERVER_UI // the value list is the UI control library's ValueList (Win core)
         private static Infragistics.Win.ValueList JobControl_ProcStateCol_ValueList_lp = new Infragistics.Win.ValueList();
 
         public static Infragistics.Win.ValueList JobControl_ProcStateCol_ValueList

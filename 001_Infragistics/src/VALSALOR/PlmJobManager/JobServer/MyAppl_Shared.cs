@@ -227,7 +227,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             return "@FS/" + NativePartFile_DPNE.Substring(SiteDef_NativeRoot_DP.Length).TrimStart('\\') + "/FS";
         }
        
-#if JOBSERVER_UI // the UI control library's ValueList (Win core) is not in the build yet
+#if JOBSERVER_UI // the UI control library's ValueList (Win core)
         public static Infragistics.Win.ValueList UGObjectTypes_As_Infragistics_Win_ValueList()
         {
             Infragistics.Win.ValueList UGObjectTypes_ValueList_obj = new Infragistics.Win.ValueList();
