@@ -6,9 +6,8 @@ using System.Runtime.InteropServices;
 namespace Infragistics.Win.UltraImageEditor
 {
 	/// <summary>
-	/// The image editor control. This part holds only its bitmap helper that the core calls
-	/// (Appearance compares images with it); the control itself waits for the UltraImageEditor folder,
-	/// and its other part gives the base class.
+	/// The image editor control. This part holds its bitmap helper (Appearance compares images with it);
+	/// its other part gives the base class.
 	/// </summary>
 	public partial class UltraImageEditor
 	{
