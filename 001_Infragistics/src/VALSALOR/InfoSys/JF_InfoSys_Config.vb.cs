@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Valsalor.InfoSys.My;
+using VALSALOR.Tools.My;
 
 namespace Valsalor.InfoSys
 {

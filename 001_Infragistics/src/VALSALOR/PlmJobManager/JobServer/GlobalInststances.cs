@@ -211,7 +211,6 @@ namespace VALSALOR.PlmJobManager.JobServer
 
 
 
-#if JOBSERVER_UI // the value list is the UI control library's ValueList (Win core), not in the build yet
         private static Infragistics.Win.ValueList JobControl_ProcStateCol_ValueList_lp = new Infragistics.Win.ValueList();
 
         public static Infragistics.Win.ValueList JobControl_ProcStateCol_ValueList
@@ -291,7 +290,6 @@ namespace VALSALOR.PlmJobManager.JobServer
 
             } //For Each PGObj_Item As ProcessGroup In ProcessGroups_p
         } //JobControl_ProcStateCol_ValueList_fill
-#endif
 
 
 
@@ -355,9 +353,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                 MyAppl_ProcessGroupSettings_lp = value;
 
                 //anlegen Dropdown-Liste
-#if JOBSERVER_UI
                 JobControl_ProcStateCol_ValueList_fill(MyAppl_ProcessGroupSettings.ProcessGroups);
-#endif
 
                 // A local copy keeps a handler that unsubscribes between the check and the call
                 // from causing a null call. Handlers run after the list has been rebuilt.

@@ -431,9 +431,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                 // The settings are rebuilt after the table reload, so they read fresh process
                 // groups; the value list is then filled from those new groups.
                 GlobalInststances.MyAppl_ProcessGroupSettings = new ProcessGroupSettings(ProcessGroupsLoadFromDB());
-#if JOBSERVER_UI
                 GlobalInststances.JobControl_ProcStateCol_ValueList_fill(GlobalInststances.MyAppl_ProcessGroupSettings.ProcessGroups);
-#endif
             }
         }
 

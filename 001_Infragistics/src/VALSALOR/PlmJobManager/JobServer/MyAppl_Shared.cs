@@ -16,7 +16,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             get { return Settings_cls.GetFromUnity(); }
         }
 
-#if JOBSERVER_UI // needs the UI control library's controls
+#if JOBSERVER_UI // Excel_CSV_Export_cls (UIControls) works on the grid (UltraGrid)
         /// <summary>
         /// Some APP-Logic-Related Settings, read via delegate from the main application.
         /// </summary>
@@ -227,7 +227,6 @@ namespace VALSALOR.PlmJobManager.JobServer
             return "@FS/" + NativePartFile_DPNE.Substring(SiteDef_NativeRoot_DP.Length).TrimStart('\\') + "/FS";
         }
        
-#if JOBSERVER_UI // the UI control library's ValueList (Win core) is not in the build yet
         public static Infragistics.Win.ValueList UGObjectTypes_As_Infragistics_Win_ValueList()
         {
             Infragistics.Win.ValueList UGObjectTypes_ValueList_obj = new Infragistics.Win.ValueList();
@@ -244,7 +243,6 @@ namespace VALSALOR.PlmJobManager.JobServer
 
             return UGObjectTypes_ValueList_obj;
         }
-#endif
 
         public static KeyValuePair<string, string> GetCbExtractXmlFilesFromDifFile(string difFile_DPNE_p)
         {

@@ -161,7 +161,6 @@ namespace VALSALOR.PlmJobManager.JobServer
             return string.Format("Rule: {0}", this.RuleName);
         }
 
-#if JOBSERVER_UI // JF_InfoSys writes to the UI control library's status bar (UltraStatusBar)
         /// <summary>
         /// Custom variables are replaced first, so their values may themselves contain #Property#
         /// placeholders that the next step resolves.
@@ -190,7 +189,6 @@ namespace VALSALOR.PlmJobManager.JobServer
                 ProjectData.ClearProjectError();
             }
         }
-#endif
 
         /// <summary>
         /// Replaces each "#PropertyName#" with that public property's value, ignoring case; a null

@@ -1,0 +1,162 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using Valsalor.InfoSys;
+using VALSALOR.PlmJobManager.JobServer;
+using VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
+using VALSALOR.Tools;
+using Xunit;
+
+namespace JobManager.Tests.JobServer
+{
+    /// <summary>
+    /// The job server's UI parts: its info panel (status bar and log box) with the log file it keeps, the open-file
+    /// rules of its settings, and its value lists of process groups and object types.
+    /// </summary>
+    [Collection("JobServer")]
+    public class InfoPanelTests
+    {
+        [Fact]
+        public void MessagesOfEachKindAreShownInTheInfoPanelAndTheStatusBar()
+        {
+            string log_DP = Path.Combine(Path.GetTempPath(), "infosys-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(log_DP);
+            JF_InfoSys_Config_cls.CurrentConfiguration = new JF_InfoSys_Config_cls(() => "JobServer ACME", name => Path.Combine(log_DP, name + ".log"));
+            var debug = new JF_Appl_DebugSetting_cls(JF_Appl_DebugSetting_cls.JF_LogOnOff_Enum.isOff);
+            using (var panel = new InfoSys_uc { SyslogFile_NE = "JobServer_Syslog" })
+            {
+                var infoSys = new JF_InfoSys(panel, debug);
+                try
+                {
+                    string line = "Import started";
+                    infoSys.Print(ref line);
+                    infoSys.PrintObject("Objects", 12);
+                    string info = "3 objects skipped";
+                    infoSys.PrintInfoLine(ref info);
+                    Exception ex = new IOException("disk full");
+                    var code = JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0001_NotSpec;
+                    infoSys.PrintEx(ref ex, "export", ref code);
+                    debug.LogOnOff = JF_Appl_DebugSetting_cls.JF_LogOnOff_Enum.isOn;
+
+                    string[] lines = panel.InfoSys_TextBox.Lines;
+                    Assert.Equal("JobServer ACME", lines[0]);
+                    Assert.StartsWith("-----", lines[1]);
+                    Assert.Equal("Import started", lines[2]);
+                    Assert.Equal("Objects".PadRight(34, '.') + ": 12", lines[3]);
+                    Assert.StartsWith("-----", lines[4]);
+                    Assert.Equal("3 objects skipped", lines[5]);
+                    Assert.Contains(lines, l => l.Contains("Appl.Msg.: [export]"));
+                    Assert.Contains(lines, l => l.Contains("disk full"));
+                    Assert.Equal(Color.DarkCyan, panel.InfoSys_TextBox.BackColor);
+
+                    var panels = panel.InfoSys_UltraStatusBar.Panels;
+                    Assert.Equal("idle: ", panels[1].Text);
+                    Assert.Equal(JF_InfoSys.StatusActionIdle, panels[3].Text);
+
+                    infoSys.StatusBarProgressBarStart("Export", "rows 1..12");
+                    Assert.Equal("Export ", panels[1].Text);
+                    Assert.Equal("rows 1..12", panels[3].Text);
+                    Assert.Equal(Color.GreenYellow, panels[3].Appearance.BackColor);
+                    infoSys.StatusBarProgressSetValue(40);
+                    Assert.Equal(40, panels["Progress"].ProgressBarInfo.Value);
+
+                    infoSys.StopCurActionState = true;
+                    Assert.Equal("Stopping ...Export  ", panels[1].Text);
+                    Assert.Equal(Color.Red, panels[1].Appearance.BackColor);
+                    Assert.Contains("Stop button was clicked - current action will be stopped ..", panel.InfoSys_TextBox.Lines);
+
+                    infoSys.PrintObject_and_StatusBarSetCurrActionStatusInfo_Panel3("Rows written", 12);
+                    Assert.Equal("Rows written 12", panels[3].Text);
+
+                    // a clear starts a new log: the lines so far go to the archived log file
+                    string reason = "new job";
+                    infoSys.PrintInfoListClear(ref reason);
+                    Assert.Equal("", panel.InfoSys_TextBox.Text);
+                    string archived = File.ReadAllText(Path.Combine(log_DP, "JobServer_Syslog_01.log"));
+                    Assert.Contains("Import started", archived);
+                    Assert.Contains("new job", archived);
+                }
+                finally
+                {
+                    infoSys.Dispose();
+                    JF_InfoSys_Config_cls.CurrentConfiguration = null;
+                    Directory.Delete(log_DP, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnOpenFileRuleOfTheSettingsOpensTheObjectsFileWithItsProgram()
+        {
+            string work_DP = Path.Combine(Path.GetTempPath(), "openfile-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(work_DP);
+            string part_DPNE = Path.Combine(work_DP, "4711_A.prt");
+            string opened_DPNE = Path.Combine(work_DP, "opened", "4711_A.prt");
+            Directory.CreateDirectory(Path.GetDirectoryName(opened_DPNE));
+            File.WriteAllText(part_DPNE, "part 4711");
+            var rules = new OpenFileRules();
+            rules.Rules.Add(new OpenFileRule { RuleName = "Tif viewer", SiteIDs = new[] { "*" }, ObjectTypes = new[] { ".tif" }, Program_DPNE = "/bin/false" });
+            // the program is an executable named by its path, which is started directly (a document would be
+            // handed to the desktop's opener)
+            var rule = new OpenFileRule { RuleName = "NX viewer", SiteIDs = new[] { "tc10" }, ObjectTypes = new[] { "UG*" }, Program_DPNE = "/bin/cp", Arguments = "#ObjectFs_DPNE# #Target#" };
+            rule.CustomVariables.Variables.Add(new CustomVariable_cls { Name = "Target", Input = opened_DPNE });
+            rules.Rules.Add(rule);
+            var part = new Datasets_and_Irs_cls { ObjectFs_DPNE = part_DPNE, ObjectFromSiteID = "TC10", ObjectTypeEmptyRel = "UGMASTER" };
+
+            using (var panel = new InfoSys_uc())
+            {
+                var infoSys = new JF_InfoSys(panel);
+                try
+                {
+                    Assert.Null(rules.OpenFileRuleByObjectTypeGet("tc11", "UGMASTER"));
+                    var found = rules.OpenFileRuleByObjectTypeGet(part.ObjectFromSiteID, part.ObjectTypeEmptyRel);
+                    Assert.Same(rule, found);
+
+                    found.OpenFileExecute("@FS/4711_A.prt/FS", part, ref infoSys);
+
+                    Assert.Contains(panel.InfoSys_TextBox.Lines, l => l.StartsWith("Open File via Rule") && l.EndsWith("NX viewer"));
+                    Assert.Contains(panel.InfoSys_TextBox.Lines, l => l.StartsWith("Execute") && l.EndsWith("/bin/cp " + part_DPNE + " " + opened_DPNE));
+                    // the program is not waited for: its copy is awaited here
+                    for (int i = 0; i < 600 && !File.Exists(opened_DPNE); i++) System.Threading.Thread.Sleep(100);
+                    Assert.Equal("part 4711", File.ReadAllText(opened_DPNE));
+                }
+                finally
+                {
+                    infoSys.Dispose();
+                    Directory.Delete(work_DP, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheValueListsHoldTheActiveProcessGroupsAndTheObjectTypes()
+        {
+            var groups = new ProcessGroups
+            {
+                new ProcessGroup("ProcStateCol03") { Name = "Print", Active = true, AvailableInJobPlaner = true },
+                new ProcessGroup("ProcStateCol04") { Name = "Old", Active = false },
+                new ProcessGroup("ProcStateCol06") { Name = "Export", Active = true }
+            };
+            try
+            {
+                GlobalInststances.MyAppl_ProcessGroupSettings = new ProcessGroupSettings(groups);
+
+                var items = GlobalInststances.JobControl_ProcStateCol_ValueList.ValueListItems.Cast<Infragistics.Win.ValueListItem>().ToList();
+                Assert.Equal(new[] { "ProcStateCol03", "ProcStateCol06" }, items.Select(i => i.DataValue));
+                Assert.Equal(new[] { "P.03 [Print](JP)", "P.06 [Export]" }, items.Select(i => i.DisplayText));
+                Assert.Equal("O.P.06 [Export]", GlobalInststances.JobControl_ProcStateCol_DisplayTextGet("ProcStateCol06"));
+                Assert.Equal("z.P.04 [Old]  [not in use]", GlobalInststances.JobControl_ProcStateCol_DisplayTextGet("ProcStateCol04"));
+                Assert.Equal("ProcStateCol09", GlobalInststances.JobControl_ProcStateCol_DisplayTextGet("ProcStateCol09"));
+            }
+            finally
+            {
+                GlobalInststances.MyAppl_ProcessGroupSettings = null;
+            }
+
+            var objectTypes = MyAppl_Shared.UGObjectTypes_As_Infragistics_Win_ValueList();
+            Assert.Equal("*", objectTypes.ValueListItems[0].DataValue);
+            Assert.Equal("* (all O.Types)", objectTypes.ValueListItems[0].DisplayText);
+        }
+    }
+}
