@@ -12,7 +12,7 @@ namespace JobManager.Tests.JobServer
 {
     /// <summary>
     /// The job server's UI parts: its info panel (status bar and log box) with the log file it keeps, the open-file
-    /// rules of its settings, and its value lists of process groups and object types.
+    /// rules, and its value lists of process groups and object types.
     /// </summary>
     [Collection("JobServer")]
     public class InfoPanelTests
@@ -87,7 +87,7 @@ namespace JobManager.Tests.JobServer
         }
 
         [Fact]
-        public void AnOpenFileRuleOfTheSettingsOpensTheObjectsFileWithItsProgram()
+        public void AnOpenFileRuleOpensTheObjectsFileWithItsProgram()
         {
             string work_DP = Path.Combine(Path.GetTempPath(), "openfile-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(work_DP);
