@@ -91,7 +91,7 @@ namespace Infragistics.Win.UltraWinForm
         /// This is the base appearance object used 
         /// in the specified state.
         /// </summary>
-        [SmartLocalizedDescription( "CaptionButtonAppearances_P_Appearance" ), LocalizedCategory( "LC_Appearance" ) ]        
+        [LocalizedDescription( "CaptionButtonAppearances_P_Appearance" ), LocalizedCategory( "LC_Appearance" ) ]        
         public AppearanceBase Appearance    { get { return this.GetAppearance( CaptionButtonAppearances.BUTTON_APPEARANCE_INDEX ); } set  { if ( this.SetAppearance( CaptionButtonAppearances.BUTTON_APPEARANCE_INDEX, value ) ) this.NotifyPropChange( FormButtonPropertyIds.Appearance ); } }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace Infragistics.Win.UltraWinForm
         /// This is the base appearance object used 
         /// in the specified state.
         /// </summary>
-        [ SmartLocalizedDescription( "CaptionButtonAppearances_P_HotTrackAppearance" ), LocalizedCategory( "LC_Appearance" ) ]
+        [ LocalizedDescription( "CaptionButtonAppearances_P_HotTrackAppearance" ), LocalizedCategory( "LC_Appearance" ) ]
         public AppearanceBase HotTrackAppearance    { get { return this.GetAppearance( CaptionButtonAppearances.BUTTON_HOTTRACK_APPEARANCE_INDEX ); } set  { if ( this.SetAppearance( CaptionButtonAppearances.BUTTON_HOTTRACK_APPEARANCE_INDEX, value ) ) this.NotifyPropChange( FormButtonPropertyIds.HotTrackAppearance ); } }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace Infragistics.Win.UltraWinForm
         /// This is the base appearance object used 
         /// in the specified state.
         /// </summary>
-        [ SmartLocalizedDescription( "CaptionButtonAppearances_P_PressedAppearance" ), LocalizedCategory( "LC_Appearance" ) ]        
+        [ LocalizedDescription( "CaptionButtonAppearances_P_PressedAppearance" ), LocalizedCategory( "LC_Appearance" ) ]        
         public AppearanceBase PressedAppearance     { get { return this.GetAppearance( CaptionButtonAppearances.BUTTON_PRESSED_APPEARANCE_INDEX ); } set  { if ( this.SetAppearance( CaptionButtonAppearances.BUTTON_PRESSED_APPEARANCE_INDEX, value ) ) this.NotifyPropChange( FormButtonPropertyIds.PressedAppearance ); } }
 
         /// <summary>

@@ -16,7 +16,6 @@ using Infragistics.Win.AppStyling;
 using Infragistics.Win.FormattedLinkLabel;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
-using Infragistics.Win.TabbedMdi;
 namespace Infragistics.Win.UltraWinForm
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using Infragistics.Win.UltraWinToolbars;
 using System.ComponentModel;
 using System.Windows.Forms;
-using XPThemes;
 
 namespace Infragistics.Win.UltraWinForm
 {

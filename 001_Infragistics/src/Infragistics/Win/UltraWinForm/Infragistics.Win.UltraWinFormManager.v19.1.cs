@@ -2,9 +2,9 @@ namespace Infragistics.Win.UltraWinForm {
 	/// <summary>
 	/// A component that provides form level customization and functionality.
 	/// </summary>
-	public partial class UltraFormManager : Infragistics.Win.UltraWinForm.UltraComponentControlManagerBase,
+	public partial class UltraFormManager : Infragistics.Win.UltraComponentControlManagerBase,
 		Infragistics.Win.UltraWinToolbars.IToolbarsManager, 
-		Infragistics.Win.UltraWinForm.IHandleUserPreferenceChanged,
+		Infragistics.Win.IHandleUserPreferenceChanged,
 		Infragistics.Shared.IUltraLicensedComponent, 
 		System.ComponentModel.ISupportInitialize
 	{

@@ -9,10 +9,8 @@ using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using System.Security;
 using System.Windows.Forms;
-using Infragistics.Win.Collections;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinTabs;
 
 using Infragistics.Shared;

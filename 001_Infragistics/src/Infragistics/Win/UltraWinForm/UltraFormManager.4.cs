@@ -6,10 +6,8 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinForm;
-using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.HtmlRender;
 
 
 namespace Infragistics.Win.UltraWinForm

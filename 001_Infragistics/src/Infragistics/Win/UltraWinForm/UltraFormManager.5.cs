@@ -10,7 +10,6 @@ using System.Runtime.Remoting;
 using System.Runtime.InteropServices;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinTabControl;
 using System.ComponentModel.Design;
 using System.Windows.Forms.Design;
 using System.Windows.Forms.VisualStyles;
