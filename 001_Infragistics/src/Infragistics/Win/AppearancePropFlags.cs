@@ -53,6 +53,7 @@ namespace Infragistics.Win
 		// Framework-only properties of the editor buttons (their appearance and display style), which no appearance carries.
 		ButtonAppearance = 1L<<40,
 		ButtonDisplayStyle = 1L<<41,
+		AnyColor = BackColor|BackColor2|BackColorDisabled|BackColorDisabled2|ForeColor|ForeColorDisabled|BorderColor|BorderColor2|BorderColor3DBase,
 		FontData = FontName|FontSize|FontBold|FontItalic|FontStrikeout|FontUnderline,
 		AllImageBackgroundProps = ImageBackground|ImageBackgroundAlpha|ImageBackgroundOrigin|ImageBackgroundStyle|ImageBackgroundStretchMargins|ImageBackgroundDisabled,
 		AllImageProps = Image|ImageHAlign|ImageVAlign|ImageAlpha,

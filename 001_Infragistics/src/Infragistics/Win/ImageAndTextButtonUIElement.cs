@@ -8,7 +8,7 @@ namespace Infragistics.Win
 	/// A button that shows an image and a text (laid out as an <see cref="ImageAndTextUIElement"/>
 	/// lays out its own) inside its borders.
 	/// </summary>
-	public class ImageAndTextButtonUIElement : ButtonUIElementBase
+	public partial class ImageAndTextButtonUIElement : ButtonUIElementBase
 	{
 		#region Private Members
 
@@ -85,7 +85,12 @@ namespace Infragistics.Win
 
 		protected override void PositionChildElements( )
 		{
-			ImageAndTextUIElement.PositionImageAndText( this, this.RectInsideBorders, this.image, this.text, this.vertical, this.wrapText, this.hotkeyPrefix, this.scaleImage, this.useTextPlacement );
+			Rectangle rect = this.ImageLayoutRect( this.RectInsideBorders );
+
+			if ( null != this.imageAndTextElement )
+				this.PositionImageAndTextElement( rect );
+			else
+				ImageAndTextUIElement.PositionImageAndText( this, rect, this.image, this.text, this.vertical, this.wrapText, this.hotkeyPrefix, this.scaleImage, this.useTextPlacement );
 		}
 
 		#endregion // Layout

@@ -8,7 +8,7 @@ namespace Infragistics.Win
 	/// subclasses, each with its shared <c>Colors</c> instance). The styles' own colour values are
 	/// unknown here: every colour is a neutral system colour.
 	/// </summary>
-	public class MicrosoftColorTable
+	public partial class MicrosoftColorTable
 	{
 		/// <summary>
 		/// Creates a colour table.

@@ -12,7 +12,7 @@ namespace Infragistics.Win
 	/// layout and painting are done by <see cref="ToolTipMetrics"/>.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class ToolTip : Component
+	public partial class ToolTip : Component
 	{
 		#region Constants
 
@@ -311,7 +311,7 @@ namespace Infragistics.Win
 
 		internal int RightMarginResolved
 		{
-			get { return DEFAULT_MARGIN; }
+			get { return this.rightMargin >= 0 ? this.rightMargin : DEFAULT_MARGIN; }
 		}
 
 		internal StringFormat StringFormat

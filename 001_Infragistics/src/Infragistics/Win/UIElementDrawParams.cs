@@ -14,7 +14,7 @@ namespace Infragistics.Win
 	/// Rectangles of the element are in element coordinates; <see cref="AdjustForDrawing(ref Rectangle)"/>
 	/// moves them by the right-to-left offset of the element into the coordinates the graphics draws in.
 	/// </summary>
-	public struct UIElementDrawParams
+	public partial struct UIElementDrawParams
 	{
 		/// <summary>The resolved appearance the element draws with.</summary>
 		public AppearanceData AppearanceData;

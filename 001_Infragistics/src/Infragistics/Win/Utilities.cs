@@ -18,7 +18,7 @@ namespace Infragistics.Win
 	/// Shared static helpers of the core: permissions, forms and screens, timers, GDI objects, zooming,
 	/// value comparison and the event forwarding of controls that process their control elements' events.
 	/// </summary>
-	internal class Utilities
+	internal partial class Utilities
 	{
 		#region Constructor (made private for a static class)
 

@@ -11,7 +11,7 @@ namespace Infragistics.Win.FormattedLinkLabel
     /// &lt;br/&gt;, runs of spaces kept). The elements that draw formatted text lay out its
     /// <see cref="RootNode"/>.
     /// </summary>
-    public class ParsedFormattedTextValue
+    public partial class ParsedFormattedTextValue
     {
         #region ValueType enum
 

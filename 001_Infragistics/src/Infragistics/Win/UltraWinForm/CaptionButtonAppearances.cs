@@ -229,13 +229,13 @@ namespace Infragistics.Win.UltraWinForm
 			// flags unchanged.
 			switch ( phase )
 			{
-				case UltraFormManager.AppearanceResolutionPhase.HotTrackAppearance:
+				case UltraFormManager.AppearanceResolutionPhase.HotTrack:
 					this.ResolveHotTrackAppearance( ref appearanceData, ref requestedProps );
 					break;
-				case UltraFormManager.AppearanceResolutionPhase.PressedAppearance:
+				case UltraFormManager.AppearanceResolutionPhase.Pressed:
 					this.ResolvePressedAppearance( ref appearanceData, ref requestedProps );
 					break;
-				case UltraFormManager.AppearanceResolutionPhase.Appearance:
+				case UltraFormManager.AppearanceResolutionPhase.Tool:
 					this.ResolveAppearance( ref appearanceData, ref requestedProps );
 					break;
 				default:

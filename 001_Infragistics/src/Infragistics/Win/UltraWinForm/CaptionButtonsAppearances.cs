@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinForm
                 foreach (SystemButtonId buttonID in this.buttonAppearancesCache.Keys)
                 {
                     CaptionButtonAppearances butAppear = this.buttonAppearancesCache[buttonID];
-                    butAppear.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    butAppear.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                     butAppear.Dispose();
                 }
                 // Setting the field to null makes a later read of ButtonAppearancesCache build a
@@ -490,7 +490,7 @@ namespace Infragistics.Win.UltraWinForm
 				CaptionButtonAppearances butAppear = new CaptionButtonAppearances( this.Manager, menuId );
                 // Hooking here is what routes the child's changes to OnSubObjectPropChanged;
                 // OnDispose removes the same handler.
-                butAppear.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                butAppear.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.ButtonAppearancesCache[menuId] = butAppear;
             }
 

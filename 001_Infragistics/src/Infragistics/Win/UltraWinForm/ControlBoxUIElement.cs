@@ -143,7 +143,7 @@ namespace Infragistics.Win.UltraWinForm
 				// must map through the parent's coordinates.
 				if ( this.form.IsMdiChild && FormWindowState.Maximized == this.form.WindowState )
 				{
-					Form parentForm = Infragistics.Win.UltraWinForm.Utilities.GetMdiParent( this.form );
+					Form parentForm = Infragistics.Win.Utilities.GetMdiParent( this.form );
 					rect = parentForm.RectangleToScreen( this.Rect );
 				}
 				else
@@ -172,7 +172,7 @@ namespace Infragistics.Win.UltraWinForm
         {
             // Re-binds a pooled element to a new image, form and parent without building a new
             // one.
-            this.InitImageElement(image);
+            this.Image = image;
             this.form = form;
             this.SetParent(parent);
         }

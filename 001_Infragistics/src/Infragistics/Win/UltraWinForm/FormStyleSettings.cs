@@ -1348,9 +1348,8 @@ namespace Infragistics.Win.UltraWinForm
         {
             switch (inputType)
             {
-                case UIElementInputType.MouseDown:
+                case UIElementInputType.MouseDownUp:
                 case UIElementInputType.MouseMove:
-                case UIElementInputType.MouseUp:
                     if (false == this.IsDesignMode &&
                         false == this.FormManager.IsInResize &&
                         false == this.CanHotTrack())

@@ -445,7 +445,7 @@ namespace Infragistics.Win.UltraWinForm {
 					// The permission is asserted only where allowed. Any failure in this block is
 					// swallowed and the border sync in finally still runs.
 					System.Security.Permissions.UIPermission permission = new System.Security.Permissions.UIPermission(System.Security.Permissions.UIPermissionWindow.AllWindows);
-					if (Infragistics.Win.UltraWinForm.Utilities.CanAssert)
+					if (Infragistics.Win.Utilities.CanAssert)
 						permission.Assert();
 
 					// When MdiParentManager is set in code, we'll handle the reparenting but we
@@ -523,7 +523,7 @@ namespace Infragistics.Win.UltraWinForm {
 
                 bool hasManager = false;
 
-                if (null != this.GetIToolbarsManagerFromForm(form))
+                if (null != UltraFormManager.GetIToolbarsManagerFromForm(form))
                     hasManager = true;
                 else if (UltraFormManager.FromForm(form) != null)
                     hasManager = true;
@@ -531,7 +531,7 @@ namespace Infragistics.Win.UltraWinForm {
                 // A form can have only one UltraFormManager or toolbars manager. When a second one
                 // is added, it warns and destroys itself.
                 if (hasManager) {
-                    Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(SR.GetString("UltraFormManager_Cannot_Be_Added"));
+                    System.Windows.Forms.MessageBox.Show(Infragistics.Shared.SR.GetString("UltraFormManager_Cannot_Be_Added"));
                     host.DestroyComponent(this);
                     return;
                 }
@@ -729,7 +729,7 @@ namespace Infragistics.Win.UltraWinForm {
                 if (theForm != null && !theForm.IsMdiChild) {
                     // for the top level form we can recreate the handle
                     // NOTE: this should only be done for the top level form
-                    this.ForceRecreateHandle(theForm);
+                    UltraFormManager.ForceRecreateHandle(theForm);
                 }
             }
         }

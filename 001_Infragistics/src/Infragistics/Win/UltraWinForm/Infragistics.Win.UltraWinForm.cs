@@ -1,6 +1,7 @@
 using Infragistics.Win.UltraWinToolbars;
 using System.ComponentModel;
 using System.Windows.Forms;
+using static Infragistics.Win.XPThemes;
 
 namespace Infragistics.Win.UltraWinForm
 {

@@ -350,9 +350,9 @@ namespace Infragistics.Win.UltraWinForm {
 				// Apply the roundness only to the top corners in the StandardWithRibbon display style.
 				//
 				else if ( Infragistics.Win.UltraWinToolbars.FormDisplayStyle.StandardWithRibbon == this.CurrentFormDisplayStyle )
-					region = this.CreateRoundedRegion( rect, Corners.Top, false );
+					region = UltraFormManager.CreateRoundedRegion( rect, Corners.Top, false );
 				else
-					region = this.CreateRoundedRegion( rect, Corners.All, false );
+					region = UltraFormManager.CreateRoundedRegion( rect, Corners.All, false );
 
 				try
 				{

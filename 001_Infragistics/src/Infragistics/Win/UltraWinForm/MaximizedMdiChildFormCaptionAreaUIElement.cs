@@ -165,7 +165,7 @@ namespace Infragistics.Win.UltraWinForm
 				{
 					// Buttons are created anew on every layout rather than recycled from the
 					// previous list.
-					btn = new SystemActionButtonUIElement( this, formManager, Constants.SC_CLOSE );
+					btn = new SystemActionButtonUIElement( this, formManager, NativeWindowMethods.SC_CLOSE );
 					btn.Rect = new Rectangle( captionRect.Right-captionRect.Height, captionRect.Y,
 						captionRect.Height, captionRect.Height);
 
@@ -177,7 +177,7 @@ namespace Infragistics.Win.UltraWinForm
 				}
 				if ( (validCaptionButtons & FormCaptionButtons.Maximize) != 0 )
 				{
-					btn = new SystemActionButtonUIElement( this, formManager, Constants.SC_MAXIMIZE );
+					btn = new SystemActionButtonUIElement( this, formManager, NativeWindowMethods.SC_MAXIMIZE );
 					btn.Rect = new Rectangle( captionRect.Right-captionRect.Height, captionRect.Y,
 						captionRect.Height, captionRect.Height);
 
@@ -189,7 +189,7 @@ namespace Infragistics.Win.UltraWinForm
 				}
 				if ( (validCaptionButtons & FormCaptionButtons.Restore) != 0 )
 				{
-					btn = new SystemActionButtonUIElement( this, formManager, Constants.SC_RESTORE );
+					btn = new SystemActionButtonUIElement( this, formManager, NativeWindowMethods.SC_RESTORE );
 					btn.Rect = new Rectangle( captionRect.Right-captionRect.Height, captionRect.Y,
 						captionRect.Height, captionRect.Height);
 
@@ -201,7 +201,7 @@ namespace Infragistics.Win.UltraWinForm
 				}
 				if ( (validCaptionButtons & FormCaptionButtons.Minimize) != 0 )
 				{
-					btn = new SystemActionButtonUIElement( this, formManager, Constants.SC_MINIMIZE );
+					btn = new SystemActionButtonUIElement( this, formManager, NativeWindowMethods.SC_MINIMIZE );
 					btn.Rect = new Rectangle( captionRect.Right-captionRect.Height, captionRect.Y,
 						captionRect.Height, captionRect.Height);
 
@@ -213,7 +213,7 @@ namespace Infragistics.Win.UltraWinForm
 				}
 				if ( (validCaptionButtons & FormCaptionButtons.ContextHelp) != 0 )
 				{
-					btn = new SystemActionButtonUIElement( this, formManager, Constants.SC_CONTEXTHELP );
+					btn = new SystemActionButtonUIElement( this, formManager, NativeWindowMethods.SC_CONTEXTHELP );
 					btn.Rect = new Rectangle( captionRect.Right-captionRect.Height, captionRect.Y,
 						captionRect.Height, captionRect.Height);
 

@@ -662,12 +662,12 @@ namespace Infragistics.Win.UltraWinForm
                     // Any command other than close returns straight after the send, so
                     // ProcessingSysCommand is only cleared here when the command is close or the
                     // send throws.
-                    NativeWindowMethods.SendMessageApi(form.Handle, MessageId.WM_SYSCOMMAND, new IntPtr(this.menuID), IntPtr.Zero);
+                    NativeWindowMethods.SendMessageApi(form.Handle, NativeWindowMethods.WM_SYSCOMMAND, new IntPtr(this.menuID), IntPtr.Zero);
                     return;
                 }
                 else
                 {
-                    NativeWindowMethods.SendMessageApi(form.Handle, MessageId.WM_SYSCOMMAND, new IntPtr(this.menuID), IntPtr.Zero);
+                    NativeWindowMethods.SendMessageApi(form.Handle, NativeWindowMethods.WM_SYSCOMMAND, new IntPtr(this.menuID), IntPtr.Zero);
 
                     // After an MDI child closes, the manager must learn that the active child
                     // changed. Redraw is then turned back on for the managed form and its frame,
@@ -677,16 +677,16 @@ namespace Infragistics.Win.UltraWinForm
                     {
                         this.manager.VerifyActiveMdiChildHasChanged(form);
                         
-                        NativeWindowMethods.SendMessageApi(actualMDIChild.Handle, MessageId.WM_SETREDRAW, NativeWindowMethods.TRUE, IntPtr.Zero);
+                        NativeWindowMethods.SendMessageApi(actualMDIChild.Handle, NativeWindowMethods.WM_SETREDRAW, NativeWindowMethods.TRUE, IntPtr.Zero);
 
                         // RedrawWindow to cause the caption and border to repaint.
                         //
-                        NativeWindowMethods.RedrawWindowApi(actualMDIChild.Handle, IntPtr.Zero, IntPtr.Zero, (uint)(RedrawWindowFlags.RDW_INVALIDATE |
-                            RedrawWindowFlags.RDW_INTERNALPAINT |
-                            RedrawWindowFlags.RDW_ERASE |
-                            RedrawWindowFlags.RDW_ALLCHILDREN |
-                            RedrawWindowFlags.RDW_ERASENOW |
-                            RedrawWindowFlags.RDW_FRAME));
+                        NativeWindowMethods.RedrawWindowApi(actualMDIChild.Handle, IntPtr.Zero, IntPtr.Zero, (uint)(NativeWindowMethods.RDW_INVALIDATE |
+                            NativeWindowMethods.RDW_INTERNALPAINT |
+                            NativeWindowMethods.RDW_ERASE |
+                            NativeWindowMethods.RDW_ALLCHILDREN |
+                            NativeWindowMethods.RDW_ERASENOW |
+                            NativeWindowMethods.RDW_FRAME));
 
                     }
                 }

@@ -129,7 +129,7 @@ namespace Infragistics.Win.UltraWinForm
             // AppearanceHolder, etc... and don't inherit from other elements.
             // 
 			requestedProps = requestedProps & ~( 
-				AppearancePropFlags.AnyColor | AppearancePropFlags.BackGradientAlign | 
+				AppearancePropFlags.AnyColor | AppearancePropFlags.BackGradientAlignment | 
 				AppearancePropFlags.BackGradientStyle | AppearancePropFlags.Image | 
 				AppearancePropFlags.AlphaLevel );
 		}

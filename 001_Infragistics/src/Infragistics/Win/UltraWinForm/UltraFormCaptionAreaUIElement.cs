@@ -91,7 +91,7 @@ namespace Infragistics.Win.UltraWinForm
 
 			// Take a backup of the child element collection
 			//
-			ArrayList oldChildElements = this.childElementsCollection;
+			UIElementsCollection oldChildElements = this.childElementsCollection;
 
 			// Create a new list
 			//
@@ -328,7 +328,7 @@ namespace Infragistics.Win.UltraWinForm
         /// Returns the remaining strip with this button's width removed, plus a 2 pixel gap after
         /// it when themes are active or, without themes, after Close only.
         /// </summary>
-        private Rectangle PositionCaptionButton( FormStyleSettings formStyleSettings, Rectangle workRect, SystemButtonId id, ArrayList oldElements )
+        private Rectangle PositionCaptionButton( FormStyleSettings formStyleSettings, Rectangle workRect, SystemButtonId id, UIElementsCollection oldElements )
         {
             Size buttonSize = formStyleSettings.Metrics.GetCaptionButtonSize(id);
           
@@ -569,7 +569,7 @@ namespace Infragistics.Win.UltraWinForm
             // control level AppearanceHolder, etc... 
             // 
             requestedProps = requestedProps & ~(
-                AppearancePropFlags.AnyColor | AppearancePropFlags.BackGradientAlign |
+                AppearancePropFlags.AnyColor | AppearancePropFlags.BackGradientAlignment |
                 AppearancePropFlags.BackGradientStyle | AppearancePropFlags.Image |
                 AppearancePropFlags.AlphaLevel );
         }

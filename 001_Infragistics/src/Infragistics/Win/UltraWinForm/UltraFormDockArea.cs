@@ -1036,7 +1036,7 @@ namespace Infragistics.Win.UltraWinForm
 			{
 				try
 				{
-					Int32 windowStyleEx = NativeWindowMethods.GetWindowLong(form.Handle, NativeWindowMethods.GWL_EXSTYLE);
+					Int32 windowStyleEx = (Int32)NativeWindowMethods.GetWindowLong(form.Handle, NativeWindowMethods.GWL_EXSTYLE).ToInt64();
 
 					// Caching is skipped when the form uses WS_EX_COMPOSITED. A SecurityException
 					// raised while reading the style is ignored, and caching goes ahead in that

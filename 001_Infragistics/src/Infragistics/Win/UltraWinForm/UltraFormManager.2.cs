@@ -589,14 +589,14 @@ namespace Infragistics.Win.UltraWinForm
 				case UltraFormStyle.VisualStudio2005:
 				case UltraFormStyle.OfficeXP:
 					this.ToolTip.DisplayStyle = ToolTipDisplayStyle.Standard;
-					this.ToolTip.BorderStyle = ToolTipBorderStyle.Raised;
+					this.ToolTip.BorderStyle = UIElementBorderStyle.Raised;
 					break;
 				case UltraFormStyle.Office2007:
                 case UltraFormStyle.WindowsVista:
                 case UltraFormStyle.ScenicRibbon:
                 case UltraFormStyle.Office2010:
 					this.ToolTip.DisplayStyle = ToolTipDisplayStyle.Office2007;
-					this.ToolTip.BorderStyle = ToolTipBorderStyle.Default;
+					this.ToolTip.BorderStyle = UIElementBorderStyle.Default;
 					break;
                 // Office2013 sets only the display style. The border style is left at whatever the
                 // previous call set.
@@ -605,7 +605,7 @@ namespace Infragistics.Win.UltraWinForm
 					break;
 				default:
 					this.ToolTip.DisplayStyle = ToolTipDisplayStyle.Standard;
-					this.ToolTip.BorderStyle = ToolTipBorderStyle.Raised;
+					this.ToolTip.BorderStyle = UIElementBorderStyle.Raised;
 					break;
 			}
 
@@ -722,11 +722,11 @@ namespace Infragistics.Win.UltraWinForm
                         {
                             case UltraFormStyle.Office2007:
                                 if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Blue)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MinimizeMdiChildWindow2007Blue : CachedBitmapIndex.MinimizeWindow2007Blue);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MinimizeWindowMdi2007Blue : CachedBitmapIndex.MinimizeWindow2007Blue);
                                 else if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Black)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MinimizeMdiChildWindow2007Black : CachedBitmapIndex.MinimizeWindow2007Black);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MinimizeWindowMdi2007Black : CachedBitmapIndex.MinimizeWindow2007Black);
                                 else if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Silver)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MinimizeMdiChildWindow2007Silver : CachedBitmapIndex.MinimizeWindow2007Silver);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MinimizeWindowMdi2007Silver : CachedBitmapIndex.MinimizeWindow2007Silver);
                                 break;
                             case UltraFormStyle.Office2010:
                             case UltraFormStyle.WindowsVista:
@@ -745,11 +745,11 @@ namespace Infragistics.Win.UltraWinForm
                         {
                             case UltraFormStyle.Office2007:
                                 if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Blue)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MaximizeMdiChildWindow2007Blue : CachedBitmapIndex.MaximizeWindow2007Blue);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MaximizeWindowMdi2007Blue : CachedBitmapIndex.MaximizeWindow2007Blue);
                                 else if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Black)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MaximizeMdiChildWindow2007Black : CachedBitmapIndex.MaximizeWindow2007Black);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MaximizeWindowMdi2007Black : CachedBitmapIndex.MaximizeWindow2007Black);
                                 else if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Silver)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MaximizeMdiChildWindow2007Silver : CachedBitmapIndex.MaximizeWindow2007Silver);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.MaximizeWindowMdi2007Silver : CachedBitmapIndex.MaximizeWindow2007Silver);
                                 break;
                             case UltraFormStyle.Office2010:
                             case UltraFormStyle.WindowsVista:
@@ -768,11 +768,11 @@ namespace Infragistics.Win.UltraWinForm
                         {
                             case UltraFormStyle.Office2007:
                                 if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Blue)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.CloseMdiChildWindow2007Blue : CachedBitmapIndex.CloseWindow2007Blue);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.CloseWindowMdi2007Blue : CachedBitmapIndex.CloseWindow2007Blue);
                                 else if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Black)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.CloseMdiChildWindow2007Black : CachedBitmapIndex.CloseWindow2007Black);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.CloseWindowMdi2007Black : CachedBitmapIndex.CloseWindow2007Black);
                                 else if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Silver)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.CloseMdiChildWindow2007Silver : CachedBitmapIndex.CloseWindow2007Silver);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.CloseWindowMdi2007Silver : CachedBitmapIndex.CloseWindow2007Silver);
                                 break;
                             case UltraFormStyle.Office2010:
                             case UltraFormStyle.WindowsVista:
@@ -791,11 +791,11 @@ namespace Infragistics.Win.UltraWinForm
                         {
                             case UltraFormStyle.Office2007:
                                 if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Blue)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.RestoreMdiChildWindow2007Blue : CachedBitmapIndex.RestoreWindow2007Blue);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.RestoreWindowMdi2007Blue : CachedBitmapIndex.RestoreWindow2007Blue);
                                 else if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Black)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.RestoreMdiChildWindow2007Black : CachedBitmapIndex.RestoreWindow2007Black);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.RestoreWindowMdi2007Black : CachedBitmapIndex.RestoreWindow2007Black);
                                 else if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Silver)
-                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.RestoreMdiChildWindow2007Silver : CachedBitmapIndex.RestoreWindow2007Silver);
+                                    return this.GetCachedBitmap(isMdiChild ? CachedBitmapIndex.RestoreWindowMdi2007Silver : CachedBitmapIndex.RestoreWindow2007Silver);
                                 break;
                             case UltraFormStyle.Office2010:
                             case UltraFormStyle.WindowsVista:
@@ -898,11 +898,11 @@ namespace Infragistics.Win.UltraWinForm
 				// still being processed.
 				if ( ! (null != this.Form && ! this.Form.Disposing && this.Form.IsHandleCreated) )
 				{
-					this.DisposeToolTipHelper( toolTipCopy );
+					UltraFormManager.DisposeToolTipHelper( toolTipCopy );
 				}
 				else
 				{
-					this.Form.BeginInvoke( new DisposeToolTipDelegate( this.DisposeToolTipHelper ), new object[] { toolTipCopy } );
+					this.Form.BeginInvoke( new DisposeToolTipDelegate( UltraFormManager.DisposeToolTipHelper ), new object[] { toolTipCopy } );
 				}
 			}
         }

@@ -106,17 +106,17 @@ namespace Infragistics.Win.UltraWinForm
 						// afterwards the whole window, frame included, is repainted because the
 						// menu bar lies in the non-client area.
 						if (activeChildVisible)
-							NativeWindowMethods.SendMessageApi(form.Handle, (int)WindowMessages.WM_SETREDRAW, NativeWindowMethods.FALSE, IntPtr.Zero);
+							NativeWindowMethods.SendMessageApi(form.Handle, NativeWindowMethods.WM_SETREDRAW, NativeWindowMethods.FALSE, IntPtr.Zero);
 
 						NativeWindowMethods.SetMenuApi(form.Handle, IntPtr.Zero);
 
 						if (activeChildVisible)
 						{
-							NativeWindowMethods.SendMessageApi(form.Handle, (int)WindowMessages.WM_SETREDRAW, NativeWindowMethods.TRUE, IntPtr.Zero);
+							NativeWindowMethods.SendMessageApi(form.Handle, NativeWindowMethods.WM_SETREDRAW, NativeWindowMethods.TRUE, IntPtr.Zero);
 							NativeWindowMethods.RedrawWindowApi(form.Handle, IntPtr.Zero, IntPtr.Zero,
-								(uint)(RedrawWindowFlags.RDW_FRAME | RedrawWindowFlags.RDW_ERASE |
-								RedrawWindowFlags.RDW_INVALIDATE | RedrawWindowFlags.RDW_ALLCHILDREN |
-								RedrawWindowFlags.RDW_ERASENOW | RedrawWindowFlags.RDW_INTERNALPAINT));
+								(uint)(NativeWindowMethods.RDW_FRAME | NativeWindowMethods.RDW_ERASE |
+								NativeWindowMethods.RDW_INVALIDATE | NativeWindowMethods.RDW_ALLCHILDREN |
+								NativeWindowMethods.RDW_ERASENOW | NativeWindowMethods.RDW_INTERNALPAINT));
 						}
 					}
 				}
@@ -219,7 +219,7 @@ namespace Infragistics.Win.UltraWinForm
                 // We need to adjust the child to the size of the client area
                 // of the MDI Parent and not the size of the screen.
                 //
-                NativeWindowMethods.SendMessageApi(parent.Handle, (int)WindowMessages.WM_SIZE, IntPtr.Zero,
+                NativeWindowMethods.SendMessageApi(parent.Handle, NativeWindowMethods.WM_SIZE, IntPtr.Zero,
                     NativeWindowMethods.EncodeSize(parent.Size));
 			}
             catch (SecurityException)

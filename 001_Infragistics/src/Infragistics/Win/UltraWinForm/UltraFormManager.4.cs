@@ -845,7 +845,7 @@ namespace Infragistics.Win.UltraWinForm
 					requestedProps &= ~(AppearancePropFlags.Image |
 						AppearancePropFlags.ImageBackgroundAlpha |
 						AppearancePropFlags.ImageBackgroundStyle |
-						AppearancePropFlags.ImageDisabled);
+						AppearancePropFlags.ImageBackgroundDisabled);
 
 					break;
 				}

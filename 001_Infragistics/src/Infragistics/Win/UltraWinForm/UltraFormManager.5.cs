@@ -691,7 +691,7 @@ namespace Infragistics.Win.UltraWinForm
 			finally
             {
                 if ( null != loadWatcher )
-                    loadWatcher.Dispose();
+                    ((IDisposable)loadWatcher).Dispose();
 			}
 		}
 

@@ -58,8 +58,8 @@ namespace Infragistics.Win.UltraWinForm
 							// This reads a non-public Form field by name. If the field is absent,
 							// GetField returns null and the resulting exception is caught, so the
 							// check simply yields false.
-							FieldInfo field = typeof( Form ).GetField( "autoScaleBaseSize", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly );
-							Size autoScaleBaseSize = (Size)field.GetValue( this.form );
+							FieldInfo @field = typeof( Form ).GetField( "autoScaleBaseSize", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly );
+							Size autoScaleBaseSize = (Size)@field.GetValue( this.form );
 							if ( !autoScaleBaseSize.IsEmpty )
 								return true;
 						}

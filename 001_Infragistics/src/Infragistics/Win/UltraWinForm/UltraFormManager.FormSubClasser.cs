@@ -253,11 +253,11 @@ namespace Infragistics.Win.UltraWinForm
                                     NativeWindowMethods.NCCALCSIZE_PARAMS calcParams = (NativeWindowMethods.NCCALCSIZE_PARAMS)m.GetLParam(typeof(NativeWindowMethods.NCCALCSIZE_PARAMS));
                                     // In this branch the WINDOWPOS the parameters point to is
                                     // shrunk, not the rectangles themselves.
-                                    NativeWindowMethods.WINDOWPOS windowPos = (NativeWindowMethods.WINDOWPOS)Marshal.PtrToStructure(calcParams.ptrWindowPos, typeof(NativeWindowMethods.WINDOWPOS));
+                                    NativeWindowMethods.WINDOWPOS windowPos = (NativeWindowMethods.WINDOWPOS)Marshal.PtrToStructure(calcParams.lppos, typeof(NativeWindowMethods.WINDOWPOS));
                                     Size nonClientSize = GetNonClientSize(new Size(windowPos.cx, windowPos.cy));
                                     windowPos.cx -= nonClientSize.Width;
                                     windowPos.cy -= nonClientSize.Height;
-                                    Marshal.StructureToPtr(windowPos, calcParams.ptrWindowPos, false);
+                                    Marshal.StructureToPtr(windowPos, calcParams.lppos, false);
                                 }
                             }
 

@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinForm
 			// same handlers again.
 			XPThemes.ThemeChanged += new EventHandler(this.OnThemeChanged);
 			Office2007ColorSchemeChangedNotifier.ColorSchemeChanged += new EventHandler(this.OnOffice2007ColorSchemeChanged);
-			WindowsVistaColorTable.ColorSchemeChanged += new EventHandler(this.OnOffice2007ColorSchemeChanged);
+			Office2007ColorSchemeChangedNotifier.ColorSchemeChanged += new EventHandler(this.OnOffice2007ColorSchemeChanged);
             Office2010ColorSchemeChangedNotifier.ColorSchemeChanged += new EventHandler(this.OnOffice2010ColorSchemeChanged);
             Office2013ColorSchemeChangedNotifier.ColorSchemeChanged += new EventHandler(this.OnOffice2013ColorSchemeChanged);
         }
@@ -518,7 +518,7 @@ namespace Infragistics.Win.UltraWinForm
 				//
 				XPThemes.ThemeChanged -= new EventHandler(this.OnThemeChanged);
 				Office2007ColorSchemeChangedNotifier.ColorSchemeChanged -= new EventHandler(this.OnOffice2007ColorSchemeChanged);
-				WindowsVistaColorTable.ColorSchemeChanged -= new EventHandler(this.OnOffice2007ColorSchemeChanged);
+				Office2007ColorSchemeChangedNotifier.ColorSchemeChanged -= new EventHandler(this.OnOffice2007ColorSchemeChanged);
                 Office2010ColorSchemeChangedNotifier.ColorSchemeChanged -= new EventHandler(this.OnOffice2010ColorSchemeChanged);
                 Office2013ColorSchemeChangedNotifier.ColorSchemeChanged -= new EventHandler(this.OnOffice2013ColorSchemeChanged);
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace Infragistics.Win.UltraWinToolbars
+namespace Infragistics.Win
 {
 	/// <summary>
 	/// The look of the ribbon and the caption it draws.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Infragistics.Win.UltraWinToolbars
+namespace Infragistics.Win
 {
 	/// <summary>
 	/// The buttons a form's caption shows.
