@@ -1,0 +1,13 @@
+using System;
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	/// <summary>
+	/// The item style values.
+	/// </summary>
+	public enum ItemStyle
+	{
+		Button,
+		StateButton
+	}
+}
