@@ -43,15 +43,14 @@ namespace Infragistics.Win.UltraWinForm
 
 		#region Initialization
 
-		/// <summary>Called when the initialization of the manager begins.</summary>
+		/// <summary>Called when the initialization of the manager begins; a derived manager adds its own work.</summary>
 		protected virtual void OnBeginInit()
 		{
 		}
 
-		/// <summary>Called when the initialization of the manager has ended: the form's border style is synchronized.</summary>
+		/// <summary>Called when the initialization of the manager has ended; a derived manager adds its own work.</summary>
 		protected virtual void OnEndInit()
 		{
-			this.SynchronizeFormBorderStyle(false);
 		}
 
 		#endregion // Initialization
