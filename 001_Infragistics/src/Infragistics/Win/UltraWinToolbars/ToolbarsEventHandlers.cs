@@ -69,9 +69,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>Handles the cancelable toolbar event.</summary>
 	public delegate void CancelableToolbarEventHandler(object sender, CancelableToolbarEventArgs e);
 
-	/// <summary>Handles the filter tool event.</summary>
-	public delegate void FilterToolEventHandler(object sender, FilterToolEventArgs e);
-
 	/// <summary>Handles the gallery tool filter change event.</summary>
 	public delegate void GalleryToolFilterChangeEventHandler(object sender, GalleryToolFilterChangeEventArgs e);
 
