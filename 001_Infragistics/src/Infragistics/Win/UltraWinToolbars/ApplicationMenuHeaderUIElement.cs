@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Analytics;
 using Infragistics.Win.Design;
 using System.Drawing.Design;
 using System.Windows.Forms;

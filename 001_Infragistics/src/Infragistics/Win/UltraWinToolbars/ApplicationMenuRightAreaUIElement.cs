@@ -10,7 +10,6 @@ using Infragistics.Win.Design;
 using System.Drawing.Design;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.DrawFilters;
 using Infragistics.Win;
 using System.Windows;
 using System.Windows.Automation.Provider;

@@ -9,7 +9,6 @@ using System.Drawing;
 using Infragistics.Shared;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
-using Infragistics.Win.UIAutomation.Stubs.TaskPane;
 #endregion //Using directives
 
 namespace Infragistics.Win.UltraWinToolbars

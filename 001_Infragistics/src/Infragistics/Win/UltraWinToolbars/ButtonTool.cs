@@ -395,9 +395,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					return null;
 
 				if ( this.OwnerIsMenuInternal || this.OwnerIsApplicationMenuArea )
-					return cu.GetString("DefaultAction_Item_On_Menu");
+					return SR.GetString("DefaultAction_Item_On_Menu");
 
-                return cu.GetString("DefaultAction_ButtonTool_On_Toolbar");
+                return SR.GetString("DefaultAction_ButtonTool_On_Toolbar");
             }
 		}
 		#endregion //DefaultAction
@@ -494,7 +494,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Toolbar elements can only be created for a tool that has an owning toolbar.
 			if ( toolBarBase == null )
-				throw new InvalidOperationException( cu.GetString( "LE_V2_Exception_1" ) );
+				throw new InvalidOperationException( SR.GetString( "LE_V2_Exception_1" ) );
 
 			return this.GetToolUIElement(tool, parentElement, previousElement, drawAsActive, drawAsPressed);
 		}

@@ -12,8 +12,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Shared;
 	using Infragistics.Shared.Serialization;
 	using Infragistics.Win;
-	using Infragistics.Win.UIElementCreationFilters;
-    using Infragistics.Win.UltraWinToolbars.UIElementCreationFilters;
     using Infragistics.Win.Design;
 
     using Infragistics.Win.AppStyling;

@@ -83,13 +83,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void InitializeDialogStrings( )
 		{
-			label1.Text = Infragistics.Shared.cu.GetString("CustomDlgNewToolBarTBName");
-			cmdOK.Text = Infragistics.Shared.cu.GetString("CustomDlgNewToolBarTBOK");
-			cmdCancel.Text = Infragistics.Shared.cu.GetString("CustomDlgNewToolBarCancel");			
-			label2.Text = Infragistics.Shared.cu.GetString("CustomDlgNewToolBarLocation");
-			this.Text = Infragistics.Shared.cu.GetString("CustomizeNewToolbarTitle");
-			txtToolbarName.Text = Infragistics.Shared.cu.GetString("CustomDlgNewToolBarUTB");
-			lblToolbarType.Text = Shared.cu.GetString( "CustomDlgNewToolBarTBType" );
+			label1.Text = Infragistics.Shared.SR.GetString("CustomDlgNewToolBarTBName");
+			cmdOK.Text = Infragistics.Shared.SR.GetString("CustomDlgNewToolBarTBOK");
+			cmdCancel.Text = Infragistics.Shared.SR.GetString("CustomDlgNewToolBarCancel");			
+			label2.Text = Infragistics.Shared.SR.GetString("CustomDlgNewToolBarLocation");
+			this.Text = Infragistics.Shared.SR.GetString("CustomizeNewToolbarTitle");
+			txtToolbarName.Text = Infragistics.Shared.SR.GetString("CustomDlgNewToolBarUTB");
+			lblToolbarType.Text = Shared.SR.GetString( "CustomDlgNewToolBarTBType" );
 		}
 
 		/// <summary>
@@ -349,7 +349,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Set the title again in case someone calls Initialize()
 			// on the localization manager after showing this dialog.
 			//
-			this.Text = Infragistics.Shared.cu.GetString("CustomizeNewToolbarTitle");
+			this.Text = Infragistics.Shared.SR.GetString("CustomizeNewToolbarTitle");
 			
 			// Find a unique name
 			if (txtToolbarName.Text==null || txtToolbarName.Text.Trim().Length==0)
@@ -367,22 +367,22 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 			}
 			
-			coLocation.Items.Add(Infragistics.Shared.cu.GetString("CustomizeLocationDockedTop"));
-			coLocation.Items.Add(Infragistics.Shared.cu.GetString("CustomizeLocationDockedBottom"));
-			coLocation.Items.Add(Infragistics.Shared.cu.GetString("CustomizeLocationDockedLeft"));
-			coLocation.Items.Add(Infragistics.Shared.cu.GetString("CustomizeLocationDockedRight"));
-			coLocation.Items.Add(Infragistics.Shared.cu.GetString("CustomizeLocationFloating"));
+			coLocation.Items.Add(Infragistics.Shared.SR.GetString("CustomizeLocationDockedTop"));
+			coLocation.Items.Add(Infragistics.Shared.SR.GetString("CustomizeLocationDockedBottom"));
+			coLocation.Items.Add(Infragistics.Shared.SR.GetString("CustomizeLocationDockedLeft"));
+			coLocation.Items.Add(Infragistics.Shared.SR.GetString("CustomizeLocationDockedRight"));
+			coLocation.Items.Add(Infragistics.Shared.SR.GetString("CustomizeLocationFloating"));
 			coLocation.SelectedIndex = 0;
 
 			// Add items to the toolbar type combobox.
 			//
-			coToolbarType.Items.Add( Infragistics.Shared.cu.GetString( "CustomizeToolbarTypeStandard" ) );
-			coToolbarType.Items.Add( Infragistics.Shared.cu.GetString( "CustomizeToolbarTypeTaskPane" ) );
+			coToolbarType.Items.Add( Infragistics.Shared.SR.GetString( "CustomizeToolbarTypeStandard" ) );
+			coToolbarType.Items.Add( Infragistics.Shared.SR.GetString( "CustomizeToolbarTypeTaskPane" ) );
 
 			// Offer a menu bar only if the toolbars manager doesn't have one yet.
 			//
 			if ( !ContainsMainMenuBar( toolbarsManager ) )
-				coToolbarType.Items.Add( Infragistics.Shared.cu.GetString( "CustomizeToolbarTypeMenuBar" ) );
+				coToolbarType.Items.Add( Infragistics.Shared.SR.GetString( "CustomizeToolbarTypeMenuBar" ) );
 
 			if ( this.toolbarsManager.EnforceOffice2007Resolution )
 				this.coToolbarType.SelectedIndex = 1;
@@ -417,10 +417,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Check name doesn't already exist
 			if (toolbarsManager.Toolbars.Exists( this.txtToolbarName.Text))
 			{
-				string str = Shared.cu.GetString( "CustomizeDuplicateToolbarMessage", this.txtToolbarName.Text );
+				string str = Shared.SR.GetString( "CustomizeDuplicateToolbarMessage", this.txtToolbarName.Text );
 
 				UltraMessageBoxManager.Show( this, str,
-											 Shared.cu.GetString("CustomizeDuplicateToolbarTitle"),
+											 Shared.SR.GetString("CustomizeDuplicateToolbarTitle"),
 											 MessageBoxButtons.OK,
 											 MessageBoxIcon.Exclamation);
 
@@ -432,9 +432,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.toolbarsManager.EnforceOffice2007Resolution && 
 				1 != this.coToolbarType.SelectedIndex )
 			{
-				string str = Shared.cu.GetString( "CustomizeStandardToolbarNotAllowedMessage" );
+				string str = Shared.SR.GetString( "CustomizeStandardToolbarNotAllowedMessage" );
 				UltraMessageBoxManager.Show( this, str,
-											 Shared.cu.GetString("ErrorMessageCaption"),
+											 Shared.SR.GetString("ErrorMessageCaption"),
 											 MessageBoxButtons.OK,
 											 MessageBoxIcon.Exclamation);
 				return;
@@ -475,10 +475,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			catch
 			{
-				String s = Shared.cu.GetString("CustomizeAddToolbarError", this.txtToolbarName.Text);
+				String s = Shared.SR.GetString("CustomizeAddToolbarError", this.txtToolbarName.Text);
 
 				UltraMessageBoxManager.Show( this, s,
-											 Shared.cu.GetString("CustomizeAddToolbarErrorTitle"),
+											 Shared.SR.GetString("CustomizeAddToolbarErrorTitle"),
 											 MessageBoxButtons.OK,
 											 MessageBoxIcon.Exclamation);
 			}

@@ -391,45 +391,45 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Give title a suffix like other dialog
 			//
-			this.Text = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Title" );
+			this.Text = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Title" );
 
-			this.lblChoose.Text		   = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Choose" );
-			this.opMenuBar.Text			= Shared.cu.GetString( "CustomizeDlgRearrangeCommands_MenuBar" );
-			this.opToolbar.Text		  = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Toolbar" );
-			this.lblCommands.Text		= Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Commands" );
-			this.cmdAdd.Text			= Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Add" );
-			this.cmdDelete.Text			= Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Delete" );
-			this.cmdMoveUp.Text			= Shared.cu.GetString( "CustomizeDlgRearrangeCommands_MoveUp" );
-			this.cmdMoveDown.Text		= Shared.cu.GetString( "CustomizeDlgRearrangeCommands_MoveDown" );
-			this.cmdModifySelection.Text = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_ModifySelection" );
-			this.cmdReset.Text			= Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Reset" );
-			this.cmdClose.Text			= Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Close" );
+			this.lblChoose.Text		   = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Choose" );
+			this.opMenuBar.Text			= Shared.SR.GetString( "CustomizeDlgRearrangeCommands_MenuBar" );
+			this.opToolbar.Text		  = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Toolbar" );
+			this.lblCommands.Text		= Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Commands" );
+			this.cmdAdd.Text			= Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Add" );
+			this.cmdDelete.Text			= Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Delete" );
+			this.cmdMoveUp.Text			= Shared.SR.GetString( "CustomizeDlgRearrangeCommands_MoveUp" );
+			this.cmdMoveDown.Text		= Shared.SR.GetString( "CustomizeDlgRearrangeCommands_MoveDown" );
+			this.cmdModifySelection.Text = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_ModifySelection" );
+			this.cmdReset.Text			= Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Reset" );
+			this.cmdClose.Text			= Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Close" );
 
 			// AccessibleRole
 			//
 			this.AccessibleName = Text;
-			this.AccessibleDescription = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Title_AccessibleDescription" );
+			this.AccessibleDescription = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Title_AccessibleDescription" );
 			this.opMenuBar.AccessibleName = this.opMenuBar.Text;
-			this.opMenuBar.AccessibleDescription = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_MenuBar_AccessibleDescription" );
+			this.opMenuBar.AccessibleDescription = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_MenuBar_AccessibleDescription" );
 			this.coMenubar.AccessibleName = this.opMenuBar.Text;
-			this.coMenubar.AccessibleDescription = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_MenuBar_AccessibleDescription" );
+			this.coMenubar.AccessibleDescription = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_MenuBar_AccessibleDescription" );
 			this.opToolbar.AccessibleName = this.opToolbar.Text;
-			this.opToolbar.AccessibleDescription = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Toolbar_AccessibleDescription" );
+			this.opToolbar.AccessibleDescription = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Toolbar_AccessibleDescription" );
 			this.coToolbar.AccessibleName = this.opToolbar.Text;
-			this.coToolbar.AccessibleDescription = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Toolbar_AccessibleDescription" );
+			this.coToolbar.AccessibleDescription = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Toolbar_AccessibleDescription" );
 			this.lblCommands.AccessibleName = this.lblCommands.Text;
 			this.cmdAdd.AccessibleName = this.cmdAdd.Text;
-			this.cmdAdd.AccessibleDescription = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Add_AccessibleDescription" );
+			this.cmdAdd.AccessibleDescription = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Add_AccessibleDescription" );
 			this.cmdDelete.AccessibleName = this.cmdDelete.Text;
-			this.cmdDelete.AccessibleDescription = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Delete_AccessibleDescription" );
+			this.cmdDelete.AccessibleDescription = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Delete_AccessibleDescription" );
 			this.cmdMoveUp.AccessibleName = this.cmdMoveUp.Text;
-			this.cmdMoveUp.AccessibleDescription = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_MoveUp_AccessibleDescription" );
+			this.cmdMoveUp.AccessibleDescription = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_MoveUp_AccessibleDescription" );
 			this.cmdMoveDown.AccessibleName = this.cmdMoveDown.Text;
-			this.cmdMoveDown.AccessibleDescription = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_MoveDown_AccessibleDescription" );
+			this.cmdMoveDown.AccessibleDescription = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_MoveDown_AccessibleDescription" );
 			this.cmdModifySelection.AccessibleName = this.cmdModifySelection.Text;
-			this.cmdModifySelection.AccessibleDescription = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_ModifySelection_AccessibleDescription" );
+			this.cmdModifySelection.AccessibleDescription = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_ModifySelection_AccessibleDescription" );
 			this.cmdReset.AccessibleName = this.cmdReset.Text;
-			this.cmdReset.AccessibleDescription = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_Reset_AccessibleDescription" );
+			this.cmdReset.AccessibleDescription = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_Reset_AccessibleDescription" );
 			this.cmdClose.AccessibleName = this.cmdClose.Text;
 		}
 
@@ -508,7 +508,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.lstTools.BeginUpdate( );
 				this.lstTools.Items.Clear( );
 
-				CategoryWrapper allToolsCategory = new CategoryWrapper( Shared.cu.GetString( "CustomizeCategoryAllCommands" ), CategoryType.AllCommands );
+				CategoryWrapper allToolsCategory = new CategoryWrapper( Shared.SR.GetString( "CustomizeCategoryAllCommands" ), CategoryType.AllCommands );
 
 				if ( null != toolsHolder.PopupMenuTool )
 				{
@@ -1260,13 +1260,13 @@ namespace Infragistics.Win.UltraWinToolbars
 			
 			if ( this.coMenubar.Enabled ) 
 			{
-				title = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_ResetMenuTitle" );
-				message = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_ResetMenuMessage", this.coMenubar.Text );
+				title = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_ResetMenuTitle" );
+				message = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_ResetMenuMessage", this.coMenubar.Text );
 			}
 			else 
 			{
-				title = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_ResetToolbarTitle" );
-				message = Shared.cu.GetString( "CustomizeDlgRearrangeCommands_ResetToolbarMessage", this.coToolbar.Text );
+				title = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_ResetToolbarTitle" );
+				message = Shared.SR.GetString( "CustomizeDlgRearrangeCommands_ResetToolbarMessage", this.coToolbar.Text );
 			}
 
 			// Button2 makes No the default, so pressing Enter does not reset.

@@ -2,7 +2,6 @@ using System.Drawing;
 using Infragistics.Win.Layout;
 using System.Drawing.Drawing2D;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.Misc.Ribbon;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars

@@ -12,16 +12,12 @@ namespace Infragistics.Win.UltraWinToolbars {
     using System.Windows.Forms.Design;
     using System.Windows.Forms.VisualStyles;
     using Infragistics;
-    using Infragistics.Design;
     using Infragistics.Shared;
     using Infragistics.Shared.Serialization;
     using Infragistics.Win;
     using Infragistics.Win.Printing;
-    using Infragistics.Win.Formulas;
     using Infragistics.Win.Misc;
-    using Infragistics.Win.SupportDialogs;
     using Infragistics.Win.UltraWinMaskedEdit;
-    using Infragistics.Win.Layout.Serialization;
     using Infragistics.Win.Layout;
     using Infragistics.Win.Touch;
     using Infragistics.Win.Notifications;

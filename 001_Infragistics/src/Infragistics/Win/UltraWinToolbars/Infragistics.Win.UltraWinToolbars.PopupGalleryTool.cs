@@ -208,7 +208,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				set
 				{
 					if ( value < 0 )
-						throw new System.ArgumentOutOfRangeException( "value", value, gb.cu.GetString( "InvalidMaxDropDownColumns" ) );
+						throw new System.ArgumentOutOfRangeException( "value", value, SR.GetString( "InvalidMaxDropDownColumns" ) );
 
 					if ( this.maxDropDownColumns != value )
 					{
@@ -258,10 +258,10 @@ namespace Infragistics.Win.UltraWinToolbars
 					// the drop-down maximum, zero is rejected here, so there is no "unlimited"
 					// value for the preview.
 					if ( value < 1 )
-						throw new System.ArgumentOutOfRangeException( "value", value, gb.cu.GetString( "InvalidMaxPreviewColumnsMustBePositive" ) );
+						throw new System.ArgumentOutOfRangeException( "value", value, SR.GetString( "InvalidMaxPreviewColumnsMustBePositive" ) );
 
 					if ( value > DEFAULT_MAXPREVIEWCOLUMNS )
-						throw new System.ArgumentOutOfRangeException( "value", value, gb.cu.GetString( "InvalidMaxPreviewColumnsMustBeUnder256" ) );
+						throw new System.ArgumentOutOfRangeException( "value", value, SR.GetString( "InvalidMaxPreviewColumnsMustBeUnder256" ) );
 
 					if ( this.maxPreviewColumns != value )
 					{
@@ -299,7 +299,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				set
 				{
 					if ( value < 1 )
-						throw new System.ArgumentOutOfRangeException( "value", value, gb.cu.GetString( "InvalidMinDropDownColumns" ) );
+						throw new System.ArgumentOutOfRangeException( "value", value, SR.GetString( "InvalidMinDropDownColumns" ) );
 
 					if ( this.minDropDownColumns != value )
 					{
@@ -343,7 +343,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				set
 				{
 					if ( value < 1 )
-						throw new System.ArgumentOutOfRangeException( "value", value, gb.cu.GetString( "InvalidMinPreviewColumns" ) );
+						throw new System.ArgumentOutOfRangeException( "value", value, SR.GetString( "InvalidMinPreviewColumns" ) );
 
 					if ( this.minPreviewColumns != value )
 					{
@@ -482,12 +482,12 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.selectedGroupFilter != value )
 					{
 						if ( null != value && ! this.GroupFilters.Contains( value ) )
-							throw new ArgumentException( gb.cu.GetString( "NewSelectedGroupFilterNotInCollection" ), "value" );
+							throw new ArgumentException( SR.GetString( "NewSelectedGroupFilterNotInCollection" ), "value" );
 
 						// A null filter is allowed only while the GroupFilters collection is
 						// empty. Once filters exist, one of them must always be selected.
 						if ( null == value && this.GroupFilters.Count > 0 )
-							throw new ArgumentException( gb.cu.GetString( "SelectedGroupFilterMustBeNonNull" ), "value" );
+							throw new ArgumentException( SR.GetString( "SelectedGroupFilterMustBeNonNull" ), "value" );
 
 						this.owningTool.VerifyCanBeModified( );
 
@@ -583,12 +583,12 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.selectedItem != value )
 					{
 						if ( null != value && ! this.Items.Contains( value ) )
-							throw new ArgumentException( gb.cu.GetString( "NewSelectedItemNotInCollection" ), "value" );
+							throw new ArgumentException( SR.GetString( "NewSelectedItemNotInCollection" ), "value" );
 
 						// A non-null item is rejected under Button style. Clearing the selection
 						// is always allowed, which is what the ItemStyle setter relies on.
 						if ( null != value && global::Infragistics.Win.UltraWinToolbars.ItemStyle.Button == this.ItemStyle )
-							throw new InvalidOperationException( gb.cu.GetString( "NoSelectedItemWhenItemStyleIsButton" ) );
+							throw new InvalidOperationException( SR.GetString( "NoSelectedItemWhenItemStyleIsButton" ) );
 
 						this.owningTool.VerifyCanBeModified( );
 
@@ -906,9 +906,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				get
 				{
 					if( this.galleryInstance.FilterListDropedDown )
-						return gb.cu.GetString( "GalleryFilterListClosedDefaultAction" );
+						return SR.GetString( "GalleryFilterListClosedDefaultAction" );
 
-					return gb.cu.GetString( "GalleryFilterListOpenedDefaultAction" );
+					return SR.GetString( "GalleryFilterListOpenedDefaultAction" );
 				}
 			}
 
@@ -1201,7 +1201,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			#region ConvertFrom
 
-			private static readonly string none = gb.cu.GetString( "PopupGalleryTool_ItemReferenceConverter_None" );
+			private static readonly string none = SR.GetString( "PopupGalleryTool_ItemReferenceConverter_None" );
 
 			/// <summary>
 			/// Converts the given display text string value to an object used to edit the property in the property grid.

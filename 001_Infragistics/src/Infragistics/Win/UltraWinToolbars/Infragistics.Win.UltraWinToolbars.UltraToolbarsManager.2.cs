@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
-using Infragistics.Win.OwnerDrawn;
 using Infragistics.Win.Utilities;
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -881,7 +881,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				string text = Shared.cu.GetString("NoneLiteral");
+				string text = Shared.SR.GetString("NoneLiteral");
 				// The literal is the fallback when the resource string is null or empty.
 				if (text != null && text.Length > 0)
 				{
@@ -905,7 +905,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// measured again only while the cached size is empty.
 				if (this.newRibbonGroupButtonSize.IsEmpty)
 				{
-					this.newRibbonGroupButtonSize = this.CalculateDesignerButtonSize(Shared.cu.GetString("AddRibbonGroupButtonCaption"));
+					this.newRibbonGroupButtonSize = this.CalculateDesignerButtonSize(Shared.SR.GetString("AddRibbonGroupButtonCaption"));
 				}
 				return this.newRibbonGroupButtonSize;
 			}
@@ -916,7 +916,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if (this.newToolbarButtonSize.IsEmpty)
 				{
-					this.newToolbarButtonSize = this.CalculateDesignerButtonSize(Shared.cu.GetString("NewToolbarButtonCaption"));
+					this.newToolbarButtonSize = this.CalculateDesignerButtonSize(Shared.SR.GetString("NewToolbarButtonCaption"));
 				}
 				return this.newToolbarButtonSize;
 			}
@@ -1009,21 +1009,21 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return Shared.cu.GetString("QatQuickCustomizeHeader");
+				return Shared.SR.GetString("QatQuickCustomizeHeader");
 			}
 		}
 		internal static string QatQuickCustomizeToolTip
 		{
 			get
 			{
-				return Shared.cu.GetString("QatQuickCustomizeToolTip");
+				return Shared.SR.GetString("QatQuickCustomizeToolTip");
 			}
 		}
 		internal static string QatQuickCustomizeToolTipBumped
 		{
 			get
 			{
-				return Shared.cu.GetString("QatQuickCustomizeToolTipBumped");
+				return Shared.SR.GetString("QatQuickCustomizeToolTipBumped");
 			}
 		}
 		internal string QuickCustomizeToolTipText
@@ -1032,9 +1032,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if (this.StyleResolved == ToolbarStyle.Office2000)
 				{
-					return Shared.cu.GetString("QuickCustomizeToolTip2000");
+					return Shared.SR.GetString("QuickCustomizeToolTip2000");
 				}
-				return Shared.cu.GetString("QuickCustomizeToolTipXP");
+				return Shared.SR.GetString("QuickCustomizeToolTipXP");
 			}
 		}
 		internal Image Office2010RibbonPinButtonCollapseBitmap
@@ -1189,8 +1189,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					// The size is the larger of the show and hide captions in each dimension, so
 					// the button keeps one size when it toggles. An empty size counts as not yet
 					// computed.
-					Size size = this.CalculateDesignerButtonSize(Shared.cu.GetString("ShowRibbonButtonCaption"));
-					Size size2 = this.CalculateDesignerButtonSize(Shared.cu.GetString("HideRibbonButtonCaption"));
+					Size size = this.CalculateDesignerButtonSize(Shared.SR.GetString("ShowRibbonButtonCaption"));
+					Size size2 = this.CalculateDesignerButtonSize(Shared.SR.GetString("HideRibbonButtonCaption"));
 					this.showRibbonButtonSize = new Size(Math.Max(size.Width, size2.Width), Math.Max(size.Height, size2.Height));
 				}
 				return this.showRibbonButtonSize;

@@ -518,7 +518,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// drop-down button. This event will not be fired if the PopupMenuTool or ComboBoxTool is disabled.
         /// </para> 
         /// </remarks>  
-        [Infragistics.Shared.cw("LD_UltraToolbarsManager_E_BeforeToolDropdown")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager_E_BeforeToolDropdown")]
         public event BeforeToolDropdownEventHandler BeforeToolDropdown
         {
             add
@@ -546,7 +546,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <remarks>
         /// <p class="body">The EditorWithComboTool's <b>SelectedItemIndex</b> property cannot be set from within this event handler.</p>
         /// </remarks>  
-        [Infragistics.Shared.cw("LD_UltraToolbarsManager_E_BeforeToolEnterEditMode")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager_E_BeforeToolEnterEditMode")]
         public event BeforeToolEnterEditModeEventHandler BeforeToolEnterEditMode
         {
             add
@@ -572,7 +572,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <p class="body">Setting the CancelCloseup flag cancels the close on both ComboBoxTool and EditorWithComboTool drop-downs. Whereas,
         /// Cancel cancels the close of the EditorWithComboTool drop only. It has no affect when cancelling the close of a ComboBoxTool drop-down.</p>
         /// </remarks>  
-        [Infragistics.Shared.cw("LD_UltraToolbarsManager_E_BeforeToolExitEditMode")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager_E_BeforeToolExitEditMode")]
         public event BeforeToolExitEditModeEventHandler BeforeToolExitEditMode
         {
             add
@@ -604,7 +604,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// For example, the user clicks on a Button, ButtonTool or StandardButtonTool depending
         /// upon the style applied to a toolbar. Whereas, for a popup menu, this event occurs when the user selects a menu item.</p>
         /// </remarks>
-        [Infragistics.Shared.cw("LD_UltraToolbarsManager_E_ToolClick")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager_E_ToolClick")]
         public event ToolClickEventHandler ToolClick
         {
             add
@@ -626,7 +626,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Occurs when the user double-clicks on a tool.
         /// </summary>
-        [Infragistics.Shared.cw("LD_UltraToolbarsManager_E_ToolDoubleClick")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager_E_ToolDoubleClick")]
         public event ToolEventHandler ToolDoubleClick
         {
             add
@@ -652,7 +652,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <p class="body">The <b>ToolEditError</b> event is fired when an error occurs during the tool's validation process. See <see cref="EditorWithTextTool.Validate(string, bool, out string)"/> and
         /// <see cref="EditorWithMaskTool.Validate(string, bool, out string)"/> for more info.</p>
         /// </remarks>  
-        [Infragistics.Shared.cw("LD_UltraToolbarsManager_E_ToolEditError")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager_E_ToolEditError")]
         public event ToolEditErrorEventHandler ToolEditError
         {
             add
@@ -678,7 +678,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <remarks>
         /// <p class="body">This event is similar to the Control.KeyDown event.</p>
         /// </remarks>
-        [Infragistics.Shared.cw("LD_UltraToolbarsManager_E_ToolKeyDown")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager_E_ToolKeyDown")]
         public event ToolKeyEventHandler ToolKeyDown
         {
             add
@@ -704,7 +704,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <remarks>
         /// <p class="body">This event is similar to the Control.KeyPress event.</p>
         /// </remarks>  
-        [Infragistics.Shared.cw("LD_UltraToolbarsManager_E_ToolKeyPress")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager_E_ToolKeyPress")]
         public event ToolKeyPressEventHandler ToolKeyPress
         {
             add
@@ -730,7 +730,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <remarks>
         /// <p class="body">This event is similar to the Control.KeyUp event.</p>
         /// </remarks>
-        [Infragistics.Shared.cw("LD_UltraToolbarsManager_E_ToolKeyUp")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager_E_ToolKeyUp")]
         public event ToolKeyEventHandler ToolKeyUp
         {
             add
@@ -756,7 +756,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <p class="body">This event occurs when the user checks or unchecks a check tool,
         /// or changes the value in one of the combo or editor tools.</p>
         /// </remarks>  
-        [Infragistics.Shared.cw("LD_UltraToolbarsManager_E_ToolValueChanged")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager_E_ToolValueChanged")]
         public event ToolEventHandler ToolValueChanged
         {
             add

@@ -102,7 +102,7 @@ namespace Infragistics.Win.UltraWinToolbars
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
         protected internal virtual void InternalSetToolWithContainedControl(ToolBase tool)
         {
-            throw new System.NotSupportedException(Shared.cu.GetString("LE_V2_Exception_66"));
+            throw new System.NotSupportedException(Shared.SR.GetString("LE_V2_Exception_66"));
         }
 
         /// <summary>When overriden in a derived class indicates whether the tool's ContainedControl is or could be replaced.</summary>
@@ -250,7 +250,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             if (this.UnderlyingTool == null || !this.UnderlyingTool.IsControlContainer)
             {
-                throw new NotSupportedException(Shared.cu.GetString("LE_V2_Exception_66"));
+                throw new NotSupportedException(Shared.SR.GetString("LE_V2_Exception_66"));
             }
 
             ToolBase ctrlTool = null;
@@ -1192,7 +1192,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (!this.IsActiveTool)
                 {
                     if (throwExceptions)
-                        throw new InvalidOperationException(Shared.cu.GetString("LE_V2_Exception_49"));
+                        throw new InvalidOperationException(Shared.SR.GetString("LE_V2_Exception_49"));
                     else
                         return false;
                 }
@@ -1203,7 +1203,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // A missing UIElement throws only when the caller asked for exceptions; otherwise the
             // method falls through and returns the current edit state.
             if (throwExceptions && el == null)
-                throw new InvalidOperationException(Shared.cu.GetString("LE_V2_Exception_50"));
+                throw new InvalidOperationException(Shared.SR.GetString("LE_V2_Exception_50"));
 
             if (el != null)
                 el = el.GetDescendant(typeof(EmbeddableUIElementBase));

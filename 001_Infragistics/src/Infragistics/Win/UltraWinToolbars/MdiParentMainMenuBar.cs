@@ -8,7 +8,6 @@ using Infragistics.Win.AppStyling;
 using System.Drawing.Imaging;
 using System.Windows.Automation.Provider;
 using Infragistics.Win.Misc;
-using Infragistics.Win.DrawFilters;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

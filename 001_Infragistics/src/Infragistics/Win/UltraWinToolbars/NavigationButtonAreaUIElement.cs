@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
-using Infragistics.Win.UIAutomation.Stubs.TaskPane;
 using Infragistics.Win.AppStyling;
 #endregion //Using directives
 

@@ -8,8 +8,6 @@ using Infragistics.Shared;
 using Infragistics.Win.Design;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
-using Infragistics.Win.UIAutomation.Stubs.TaskPane;
-using Infragistics.Win.UIAutomation.TaskPane;
 using Infragistics.Win.AppStyling;
 #endregion //Using directives
 

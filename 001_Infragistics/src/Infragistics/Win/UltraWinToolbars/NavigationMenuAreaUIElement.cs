@@ -4,10 +4,8 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Win;
 using Infragistics.Shared;
-using Infragistics.Win.UIElementCollectionHelpers;
 using System.Windows.Automation.Provider;
 using Infragistics.Win.UIAutomation;
-using Infragistics.Win.UltraWinToolbars.UIAutomation;
 #endregion //Using directives
 
 namespace Infragistics.Win.UltraWinToolbars

@@ -13,9 +13,6 @@ namespace Infragistics.Win.UltraWinToolbars {
     using Infragistics.Win.AppStyling;
     using Infragistics.Win.AppStyling.Runtime;
     using Infragistics.Win.Layout;
-    using Infragistics.Win.UltraWinToolbars.GalleryToolInternal;
-    using Infragistics.Win.UltraWinToolbars.Licensing;
-    using Infragistics.Win.Layout.Serialization;
 
     public partial class PopupGalleryTool : PopupMenuTool, ISerializable {
         #region Base Class Overrides

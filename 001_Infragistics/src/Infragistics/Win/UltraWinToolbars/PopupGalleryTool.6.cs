@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Infragistics.Win.UltraWinToolbars.Events;
 using Infragistics.Win.UltraWinToolbars.Serialization;
 
 namespace Infragistics.Win.UltraWinToolbars

@@ -1,16 +1,9 @@
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Infragistics.Shared.Util;
-using Infragistics.Shared.ValueInterpolators;
 using Infragistics.Win;
 using Infragistics.Win.Notifications;
-using Infragistics.Win.PropertyAttributes.TypeConverters;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinToolbars.Controllers;
-using Infragistics.Win.UltraWinToolbars.Helpers;
-using Infragistics.Win.UltraWinToolbars.Picture;
-using Infragistics.Win.UltraWinToolbars.Validation;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing;
 using System.Drawing.Design;

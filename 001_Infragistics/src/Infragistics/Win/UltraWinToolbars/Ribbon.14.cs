@@ -9,7 +9,6 @@ using System.ComponentModel.Design.Serialization;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win;
 using Infragistics.Win.Notifications;
-using Infragistics.Win.TextRenderers;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinTabs;
 
@@ -243,7 +242,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (name != null && name.Length > 0)
 						return name;
 
-					return Shared.cu.GetString("AccessibleName_Ribbon");
+					return Shared.SR.GetString("AccessibleName_Ribbon");
 				}
 				set
 				{
@@ -439,7 +438,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (name != null && name.Length > 0)
 						return name;
 
-					return Shared.cu.GetString("AccessibleName_RibbonCaption");
+					return Shared.SR.GetString("AccessibleName_RibbonCaption");
 				}
 				set
 				{
@@ -661,7 +660,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				get
 				{
-					return Shared.cu.GetString("DefaultAction_RibbonCaptionButton");
+					return Shared.SR.GetString("DefaultAction_RibbonCaptionButton");
 				}
 			}
 			#endregion // DefaultAction
@@ -718,11 +717,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					switch (this.ButtonId)
 					{
 						case SystemButtonId.Minimize:
-							name = Shared.cu.GetString("AccessibleName_RibbonCaptionButtonMinimize");
+							name = Shared.SR.GetString("AccessibleName_RibbonCaptionButtonMinimize");
 							break;
 
 						case SystemButtonId.Maximize:
-							name = Shared.cu.GetString("AccessibleName_RibbonCaptionButtonMaximize");
+							name = Shared.SR.GetString("AccessibleName_RibbonCaptionButtonMaximize");
 							break;
 
 						case SystemButtonId.Restore:
@@ -732,24 +731,24 @@ namespace Infragistics.Win.UltraWinToolbars
 							switch ( this.buttonType )
 							{
 								case SC_MINIMIZE:
-									name = Shared.cu.GetString("AccessibleName_RibbonCaptionButtonRestoreUp");
+									name = Shared.SR.GetString("AccessibleName_RibbonCaptionButtonRestoreUp");
 									break;
 								case SC_MAXIMIZE:
-									name = Shared.cu.GetString("AccessibleName_RibbonCaptionButtonRestoreDown");
+									name = Shared.SR.GetString("AccessibleName_RibbonCaptionButtonRestoreDown");
 									break;
 							}
 							break;
 
 						case SystemButtonId.Close:
-							name = Shared.cu.GetString("AccessibleName_RibbonCaptionButtonClose");
+							name = Shared.SR.GetString("AccessibleName_RibbonCaptionButtonClose");
 							break;
 
 						case SystemButtonId.RibbonDisplayOptions:
-							name = Shared.cu.GetString("AccessibleName_RibbonCaptionButtonDisplayOptions");
+							name = Shared.SR.GetString("AccessibleName_RibbonCaptionButtonDisplayOptions");
 							break;
 
 						case SystemButtonId.ContextHelp:
-							name = Shared.cu.GetString("AccessibleName_RibbonCaptionButtonContextHelp");
+							name = Shared.SR.GetString("AccessibleName_RibbonCaptionButtonContextHelp");
 							break;
 					}
 
@@ -1069,7 +1068,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						return name;
 
 					// The localized default is used only when no name was set explicitly.
-					name = Shared.cu.GetString("AccessibleName_RibbonTabs");
+					name = Shared.SR.GetString("AccessibleName_RibbonTabs");
 
 					return name;
 				}
@@ -1252,7 +1251,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				get
 				{
-					return Shared.cu.GetString("DefaultAction_RibbonPagerButton");
+					return Shared.SR.GetString("DefaultAction_RibbonPagerButton");
 				}
 			}
 
@@ -1273,10 +1272,10 @@ namespace Infragistics.Win.UltraWinToolbars
 					switch (this.scrollButton)
 					{
 						case ScrollButton.Left:
-							return Shared.cu.GetString("AccessibleDescription_RibbonPagerButtonLeft");
+							return Shared.SR.GetString("AccessibleDescription_RibbonPagerButtonLeft");
 
 						case ScrollButton.Right:
-							return Shared.cu.GetString("AccessibleDescription_RibbonPagerButtonRight");
+							return Shared.SR.GetString("AccessibleDescription_RibbonPagerButtonRight");
 					}
 
 					return base.Description;
@@ -1342,11 +1341,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					switch (this.scrollButton)
 					{
 						case ScrollButton.Left:
-							name = Shared.cu.GetString("AccessibleName_RibbonPagerButtonLeft");
+							name = Shared.SR.GetString("AccessibleName_RibbonPagerButtonLeft");
 							break;
 
 						case ScrollButton.Right:
-							name = Shared.cu.GetString("AccessibleName_RibbonPagerButtonRight");
+							name = Shared.SR.GetString("AccessibleName_RibbonPagerButtonRight");
 							break;
 					}
 
@@ -1795,7 +1794,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (this.ribbon.SelectedTab != null)
 						return this.ribbon.SelectedTab.Caption;
 
-					return Shared.cu.GetString("AccessibleName_RibbonGroupArea");
+					return Shared.SR.GetString("AccessibleName_RibbonGroupArea");
 				}
 				set
 				{

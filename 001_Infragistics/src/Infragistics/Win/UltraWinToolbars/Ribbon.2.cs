@@ -17,7 +17,6 @@ using Infragistics.Shared.Serialization;
 using Infragistics.Win.UIAutomation;
 using System.Security.Principal;
 using Infragistics.Win.Layout;
-using Infragistics.Win.Rendering;
 using System.Runtime.Serialization;
 
 namespace Infragistics.Win.UltraWinToolbars

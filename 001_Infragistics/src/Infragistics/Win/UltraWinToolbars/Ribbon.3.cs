@@ -8,12 +8,10 @@ using System.Runtime.Serialization;
 using System.Drawing;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win;
-using Infragistics.Shared.ComponentModelHelpers;
 using Infragistics.Win.Notifications;
 using SubObjectPropChangeEventHandler = Infragistics.Shared.PropChangeEventHandler;
 using Infragistics.Win.UltraWinTabs;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinToolbars.Automation;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -16,7 +16,6 @@ using Infragistics.Shared.Serialization;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.Layout;
 using Infragistics.Win.Notifications;
-using Infragistics.Win.Scrollbar;
 using Infragistics.Win.Serialization;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UltraWinTabs;

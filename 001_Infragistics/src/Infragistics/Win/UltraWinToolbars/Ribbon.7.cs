@@ -8,7 +8,6 @@ using System.Runtime.Serialization;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
-using Infragistics.Design;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 using Infragistics.Shared;

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Diagnostics.CodeAnalysis;
 
 using Infragistics.Win.UIAutomation;
-using Infragistics.Win.UIAutomation.Enums;
 using Infragistics.Win.UIAutomation.Stubs;
 
 namespace Infragistics.Win.UltraWinToolbars

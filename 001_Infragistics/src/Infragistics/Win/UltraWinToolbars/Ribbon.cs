@@ -13,7 +13,6 @@ using System.Drawing;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.DataVisualization;
 using Infragistics.Win.Misc;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.UIAutomation;

@@ -763,7 +763,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     }
                     // The caption comes from the string resource by key; the button is always
                     // drawn in the mouse-over state.
-                    newGroupButton.ImageAndTextElement.Text = Infragistics.Shared.cu.GetString("AddRibbonGroupButtonCaption");
+                    newGroupButton.ImageAndTextElement.Text = Infragistics.Shared.SR.GetString("AddRibbonGroupButtonCaption");
                     newGroupButton.Style = UIElementButtonStyle.WindowsXPCommandButton;
                     newGroupButton.ImageAndTextElement.UseTextPlacement = false;
                     newGroupButton.ImageAndTextElement.TextHAlign = HAlign.Center;

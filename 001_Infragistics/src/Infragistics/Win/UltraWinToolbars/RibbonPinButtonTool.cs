@@ -137,9 +137,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					if (ribbon.IsMinimized_Legacy)
 					{
-						return Shared.cu.GetString("RibbonPinButton_Expand_TooltipText");
+						return Shared.SR.GetString("RibbonPinButton_Expand_TooltipText");
 					}
-					return Shared.cu.GetString("RibbonPinButton_Minimize_TooltipText");
+					return Shared.SR.GetString("RibbonPinButton_Minimize_TooltipText");
 				}
 
 				// Empty when the tool is not attached to a ribbon.

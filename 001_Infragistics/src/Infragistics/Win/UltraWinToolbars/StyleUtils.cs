@@ -331,7 +331,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 property.Constraint = constraint;
                 // The description is looked up by its localization key each time this runs, so it
                 // follows the current resource strings.
-                property.Description = Shared.cu.GetString(localizationApiKey);
+                property.Description = Shared.SR.GetString(localizationApiKey);
                 properties.Add(property);
             }
             return properties.ToArray();

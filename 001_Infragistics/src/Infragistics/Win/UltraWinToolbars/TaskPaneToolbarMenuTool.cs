@@ -6,7 +6,6 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.Drawing;
     using System.Windows.Forms;
     using Infragistics.Win.AppStyling;
-    using Infragistics.Win.Drawing;
     using Infragistics.Win.UIAutomation;
     using Infragistics.Win.UIAutomation.Stubs;
     using s = Infragistics.Shared;

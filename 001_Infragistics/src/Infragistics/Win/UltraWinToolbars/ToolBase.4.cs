@@ -10,13 +10,11 @@ namespace Infragistics.Win.UltraWinToolbars
 	using System.Security.Permissions;
 	using System.Windows.Forms;
 	using Infragistics.Shared;
-	using Infragistics.Analytics;
 	using Infragistics.Win;
 	using System.Collections;
 	using Infragistics.Win.AppStyling;
 	using System.Windows.Automation.Peers;
 	using System.Windows.Automation;
-	using Infragistics.Utilities;
 	using System.Linq;
 	using Infragistics.Win.Notifications;
     using Infragistics.Shared.Serialization;

@@ -19,12 +19,9 @@ using System.ComponentModel.Design;
 
 using Infragistics.Win.UltraWinForm;
 
-using Infragistics.Win.UltraWinToolbars.Settings;
 using Infragistics.Win.Notifications;
-using Infragistics.Win.Ribbon;
 using System.Configuration;
 
-using Infragistics.Win.UltraWinToolbars.Animation;
 using Infragistics.Win.UltraWinToolbars.Ribbon;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;

@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Component that provides toolbar and menu functionality for Windows Forms applications.
     /// </summary>
 	[LicenseProvider(typeof(UltraLicenseProvider))]
-	[db("UltraToolbarsManager")]
+	[ProductLicense("UltraToolbarsManager")]
 	[ToolboxBitmap(typeof(UltraToolbarsManager), "ToolboxBitmaps.CLR2.UltraToolbarsManager.png")]
     [ToolboxItemFilter("System.Windows.Forms", ToolboxItemFilterType.Allow)]    
     [Designer("Infragistics.Win.UltraWinToolbars.Design.UltraToolbarsManagerDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
@@ -30,7 +30,7 @@ namespace Infragistics.Win.UltraWinToolbars
     
 	[ProvideProperty("ContextMenuUltra", typeof(System.ComponentModel.Component))]
 	[PropertyTab(typeof(SelectedObjectPropertyTab), PropertyTabScope.Component)]
-	[cw("LD_UltraToolbarsManager")]
+	[LocalizedDescription("LD_UltraToolbarsManager")]
     [DesignerSerializer(
         "Infragistics.Win.UltraWinToolbars.UltraToolbarsManagerCodeDomSerializer, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",             
         "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]

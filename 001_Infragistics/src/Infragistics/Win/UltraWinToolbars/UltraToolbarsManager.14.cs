@@ -25,9 +25,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using ComponentRole = Infragistics.Win.UltraWinToolbars.ComponentRole;
 	using Infragistics.Shared.Serialization;
 	using Infragistics.Win.Notifications;
-	using Infragistics.Win.Commands;
 	using System.Windows.Input;
-	using Infragistics.Shared.Serialization.Services;
     using System.Linq;
 
 	/// <summary>

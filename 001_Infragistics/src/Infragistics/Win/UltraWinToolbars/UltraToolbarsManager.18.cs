@@ -21,14 +21,9 @@ using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.CalcEngine;
 using Infragistics.Win.AppStyling.Definitions;
 using Infragistics.Win.AppStyling.Runtime;
-using Infragistics.Win.AppStyling.Serialization;
-using Infragistics.Win.DropDownEffects;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinToolbars.Design;
-using Infragistics.Win.Collections;
 using Infragistics.Shared.Serialization;
-using Infragistics.Shared.Management;
-using Infragistics.Win.DesignerHelpers;
 using Infragistics.Win.Notifications;
 using System.Linq.Expressions;
 

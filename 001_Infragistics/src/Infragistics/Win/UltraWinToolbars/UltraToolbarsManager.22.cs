@@ -546,7 +546,7 @@ namespace Infragistics.Win.UltraWinToolbars
             }
 
             if (isAlreadyManaged)
-                throw new NotSupportedException(Infragistics.Shared.cu.GetString("LE_V2_Exception_110"));
+                throw new NotSupportedException(Infragistics.Shared.SR.GetString("LE_V2_Exception_110"));
         }
 
         private void VerifyActiveTaskPaneToolbar()

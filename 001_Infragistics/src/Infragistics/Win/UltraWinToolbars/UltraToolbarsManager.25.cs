@@ -25,9 +25,7 @@ using System.Runtime.Versioning;
 using System.Security;
 using System.Security.Cryptography;
 
-using Infragistics.Win.UltraWinToolbars.Automation;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.ComponentUI;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.Notifications;
 

@@ -17,20 +17,20 @@ namespace Infragistics.Win.UltraWinToolbars
 	[ToolboxItemFilter("System.Windows.Forms", ToolboxItemFilterType.Allow)]
 	[ToolboxBitmap(typeof(UltraToolbarsManager), "ToolboxBitmaps.CLR2.UltraToolbarsManager.png")]
 	[Designer("Infragistics.Win.UltraWinToolbars.Design.UltraToolbarsManagerDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-	[db("UltraToolbarsManager")]
+	[ProductLicense("UltraToolbarsManager")]
 	[PropertyTab(typeof(Infragistics.Win.UltraWinToolbars.Design.SelectedObjectPropertyTab), PropertyTabScope.Component)]
 	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
 	[DefaultProperty("DockWithinContainer")]
 	[DesignerSerializer("Infragistics.Win.UltraWinToolbars.UltraToolbarsManagerCodeDomSerializer, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 	[DefaultEvent("ToolClick")]
 	[ProvideProperty("ContextMenuUltra", typeof(Component))]
-	[cw("LD_UltraToolbarsManager")]
+	[LocalizedDescription("LD_UltraToolbarsManager")]
 	public partial class UltraToolbarsManager : UltraComponentControlManagerBase, IUltraLicensedComponent, ISupportInitialize, IToolsCollectionOwner, IExtenderProvider, IMessageFilter, IImageListProvider, IPopupItemProvider, IToolbarsManager, ICodeDomSerializableEX, ICodeDomSerializable, IValidatorClient, IPersistComponentSettings, IHandleUserPreferenceChanged, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
 	{
 		// Handlers live in the component's shared Events list under EVENT_AFTERCOMPONENTRESET
 		// rather than in a field. A manager with no subscribers therefore stores nothing for this
 		// event.
-		[cw("LD_UltraToolbarsManager_E_AfterComponentReset")]
+		[LocalizedDescription("LD_UltraToolbarsManager_E_AfterComponentReset")]
 		public event EventHandler AfterComponentReset
 		{
 			add
@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		// Add and remove must use the same key, EVENT_AFTERCUSTOMIZEDIALOGCLOSED; removing a
 		// handler that was never added does nothing.
-		[cw("LD_UltraToolbarsManager_E_AfterCustomizeDialogClosed")]
+		[LocalizedDescription("LD_UltraToolbarsManager_E_AfterCustomizeDialogClosed")]
 		public event EventHandler AfterCustomizeDialogClosed
 		{
 			add
@@ -61,7 +61,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Occurs after a menu popup has closed up.
 		/// </summary>
-		[cw("LD_MouseHookEventArgs_E_AfterApplicationMenuCloseUp")]
+		[LocalizedDescription("LD_MouseHookEventArgs_E_AfterApplicationMenuCloseUp")]
 		public event EventHandler AfterApplicationMenuCloseUp
 		{
 			add
@@ -80,7 +80,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Occurs after a menu popup has dropped down.
 		/// </summary>
-		[cw("LD_MouseHookEventArgs_E_AfterApplicationMenuDropDown")]
+		[LocalizedDescription("LD_MouseHookEventArgs_E_AfterApplicationMenuDropDown")]
 		public event EventHandler AfterApplicationMenuDropDown
 		{
 			add
@@ -97,7 +97,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		// Stored under EVENT_AFTERMINITOOLBARHIDDEN with its own delegate type. The raising code
 		// has to cast the stored delegate to AfterMiniToolbarHiddenEventHandler.
-		[cw("LD_UltraToolbarsManager_E_AfterMiniToolbarHidden")]
+		[LocalizedDescription("LD_UltraToolbarsManager_E_AfterMiniToolbarHidden")]
 		public event AfterMiniToolbarHiddenEventHandler AfterMiniToolbarHidden
 		{
 			add

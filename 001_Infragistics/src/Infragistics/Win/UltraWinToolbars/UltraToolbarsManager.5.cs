@@ -9,18 +9,11 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinEventsCore;
-using Infragistics.Win.UltraWinMdi;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.Layout;
 using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Win.AppStyling;
-using Infragistics.Shared.PropertyBag;
-using Infragistics.Win.UltraWinToolbars.SearchHighlight;
-using Infragistics.Shared.CommonResx;
 using Infragistics.Win.UltraWinToolbars.Ribbon;
-using Infragistics.Win.UltraWinProvider.Toolbars;
-using Infragistics.Win.UltraWinToolbars.AccessibilityProvider;
 using System.Security.Permissions;
 using Infragistics.Win.Notifications;
 

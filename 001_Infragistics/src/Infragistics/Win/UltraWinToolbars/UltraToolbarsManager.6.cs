@@ -14,7 +14,6 @@ using Infragistics.Win;
 using Infragistics.Win.Design;
 using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.UltraWinToolbars.Automation;
 using System.Security.Permissions;
 using System.Drawing.Design;
 using System.Reflection;

@@ -7,7 +7,7 @@ using System.Runtime.Serialization.Formatters.Soap;
 namespace Infragistics.Win.UltraWinToolbars
 {
     [System.ComponentModel.LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
-    [Infragistics.Shared.db("UltraToolbarsManager")]
+    [Infragistics.Shared.ProductLicense("UltraToolbarsManager")]
     [System.Drawing.ToolboxBitmap(typeof(UltraToolbarsManager), "ToolboxBitmaps.CLR2.UltraToolbarsManager.png")]
     [System.ComponentModel.ToolboxItemFilter("System.Windows.Forms", System.ComponentModel.ToolboxItemFilterType.Allow)]
     [System.ComponentModel.Designer("Infragistics.Win.UltraWinToolbars.Design.UltraToolbarsManagerDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinToolbars
     [System.ComponentModel.DefaultEvent("ToolClick")]
     [System.ComponentModel.ProvideProperty("ContextMenuUltra", typeof(System.ComponentModel.Component))]
     [System.ComponentModel.PropertyTab(typeof(Infragistics.Win.UltraWinToolbars.Design.SelectedObjectPropertyTab), System.ComponentModel.PropertyTabScope.Component)]
-    [Infragistics.Shared.cw("LD_UltraToolbarsManager")]
+    [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager")]
     [System.ComponentModel.Design.Serialization.DesignerSerializer("Infragistics.Win.UltraWinToolbars.UltraToolbarsManagerCodeDomSerializer, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
     public partial class UltraToolbarsManager : UltraComponentControlManagerBase,
         Infragistics.Shared.IUltraLicensedComponent,
@@ -490,8 +490,8 @@ namespace Infragistics.Win.UltraWinToolbars
         }
 
         [System.ComponentModel.DefaultValue(Infragistics.Win.SaveSettingsFormat.Binary)]
-        [Infragistics.Shared.cw("LD_UltraToolbarsManager_P_SaveSettingsFormat")]
-        [Infragistics.Shared.cv("LC_Serialization")]
+        [Infragistics.Shared.LocalizedDescription("LD_UltraToolbarsManager_P_SaveSettingsFormat")]
+        [Infragistics.Shared.LocalizedCategory("LC_Serialization")]
         public SaveSettingsFormat SaveSettingsFormat
         {
             get { return saveSettingsFormat; }

@@ -332,13 +332,13 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					continue;
 				
 				if ( tool.OwnerIsMenuInternal )
-					lvwItem.Text = string.Format( cu.GetString("ConvertToolDlg_OwnerDescriptionMenu"), tool.OwningMenuInternal.Key ) ;
+					lvwItem.Text = string.Format( SR.GetString("ConvertToolDlg_OwnerDescriptionMenu"), tool.OwningMenuInternal.Key ) ;
 				else if ( tool.OwnerIsToolbarInternal )
-					lvwItem.Text = string.Format( cu.GetString("ConvertToolDlg_OwnerDescriptionToolbar"), tool.OwningToolbarInternal.Key );
+					lvwItem.Text = string.Format( SR.GetString("ConvertToolDlg_OwnerDescriptionToolbar"), tool.OwningToolbarInternal.Key );
 				else if ( tool.OwnerIsNull )
 					continue;
 				else 
-					lvwItem.Text = string.Format( cu.GetString("ConvertToolDlg_OwnerDescriptionOther"), tool.OwnerInternal.GetType().Name );
+					lvwItem.Text = string.Format( SR.GetString("ConvertToolDlg_OwnerDescriptionOther"), tool.OwnerInternal.GetType().Name );
 
 				lvwItem.SubItems.Add( tool.Index.ToString( ) );
 				
@@ -573,13 +573,13 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				// The message names the first placement the new type lacks, which may not be the
 				// one that caused the flagged rows.
 				if ( !placement.IsVisibleOnMenus )
-					errorMessage = cu.GetString( "ConvertToolDlg_NotVisibleOnMenus" );
+					errorMessage = SR.GetString( "ConvertToolDlg_NotVisibleOnMenus" );
 				else if ( !placement.IsVisibleOnToolbars )
-					errorMessage = cu.GetString( "ConvertToolDlg_NotVisibleOnToolbars" );
+					errorMessage = SR.GetString( "ConvertToolDlg_NotVisibleOnToolbars" );
 				else if ( !placement.IsVisibleOnVerticalToolbars )
-					errorMessage = cu.GetString( "ConvertToolDlg_NotVisibleOnVertToolbars" );
+					errorMessage = SR.GetString( "ConvertToolDlg_NotVisibleOnVertToolbars" );
 				else if ( !placement.IsVisibleOnRibbonGroup )
-					errorMessage = cu.GetString( "ConvertToolDlg_NotVisibleOnRibbonGroup" );
+					errorMessage = SR.GetString( "ConvertToolDlg_NotVisibleOnRibbonGroup" );
 
 				errorProvider1.SetError( this.cboDestinationType, errorMessage );
 			}
@@ -594,15 +594,15 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 		private void InitializeDialogStrings( )
 		{
-			this.lblNewToolType.Text = cu.GetString("ConvertToolDlg_NewToolType");
-			this.lblCurrentToolType.Text = cu.GetString("ConvertToolDlg_CurrentToolType");
-			this.lblToolKey.Text = cu.GetString("ConvertToolDlg_ToolKey");
-			this.lblInstances.Text = cu.GetString("ConvertToolDlg_ToolInstances");
-			this.lvwColumnOwner.Text = cu.GetString("ConvertToolDlg_OwnerColumn");
-			this.lvwColumnIndex.Text = cu.GetString("ConvertToolDlg_IndexColumn");
-			this.Text = cu.GetString("ConvertToolDlg_Title");
-			this.btnCancel.Text = cu.GetString("ConvertToolDlg_Cancel");
-			this.btnOk.Text = cu.GetString("ConvertToolDlg_OK");
+			this.lblNewToolType.Text = SR.GetString("ConvertToolDlg_NewToolType");
+			this.lblCurrentToolType.Text = SR.GetString("ConvertToolDlg_CurrentToolType");
+			this.lblToolKey.Text = SR.GetString("ConvertToolDlg_ToolKey");
+			this.lblInstances.Text = SR.GetString("ConvertToolDlg_ToolInstances");
+			this.lvwColumnOwner.Text = SR.GetString("ConvertToolDlg_OwnerColumn");
+			this.lvwColumnIndex.Text = SR.GetString("ConvertToolDlg_IndexColumn");
+			this.Text = SR.GetString("ConvertToolDlg_Title");
+			this.btnCancel.Text = SR.GetString("ConvertToolDlg_Cancel");
+			this.btnOk.Text = SR.GetString("ConvertToolDlg_OK");
 		}
 
 		#endregion // InitializeDialogStrings

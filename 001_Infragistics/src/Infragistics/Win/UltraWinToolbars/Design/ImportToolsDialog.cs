@@ -711,7 +711,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
         private void VerifyButtons()
         {
-            buttonNext.Text = cu.GetString( "ImportToolsWizard_Next" );
+            buttonNext.Text = SR.GetString( "ImportToolsWizard_Next" );
             buttonCancel.Enabled = true;
 
             switch( this.CurrentStep )
@@ -742,7 +742,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
                     buttonBack.Enabled = true;
                     // Finish needs at least one checked item in any list.
                     buttonNext.Enabled = ( this.lvwPopupMenus.CheckedItems.Count > 0 || this.lvwToolbars.CheckedItems.Count > 0 || this.lvwTools.CheckedItems.Count > 0 );
-                    buttonNext.Text = cu.GetString( "ImportToolsWizard_Finish" );
+                    buttonNext.Text = SR.GetString( "ImportToolsWizard_Finish" );
                     break;
                 }
 
@@ -785,36 +785,36 @@ namespace Infragistics.Win.UltraWinToolbars.Design
                 {
                     case WizardStep.ChooseLayout:
                     {
-                        this.lblHeaderTitle.Text = cu.GetString( "ImportToolsWizard_ChooseLayoutTitle" );
-                        this.lblHeaderSubtitle.Text = cu.GetString( "ImportToolsWizard_ChooseLayoutSubtitle" );
+                        this.lblHeaderTitle.Text = SR.GetString( "ImportToolsWizard_ChooseLayoutTitle" );
+                        this.lblHeaderSubtitle.Text = SR.GetString( "ImportToolsWizard_ChooseLayoutSubtitle" );
                         break;
                     }
 
                     case WizardStep.Toolbars:
                     {
-                        this.lblHeaderTitle.Text = cu.GetString( "ImportToolsWizard_SelectToolbarsTitle" );
-                        this.lblHeaderSubtitle.Text = cu.GetString( "ImportToolsWizard_SelectToolbarsSubtitle" );
+                        this.lblHeaderTitle.Text = SR.GetString( "ImportToolsWizard_SelectToolbarsTitle" );
+                        this.lblHeaderSubtitle.Text = SR.GetString( "ImportToolsWizard_SelectToolbarsSubtitle" );
                         break;
                     }
 
                     case WizardStep.PopupMenus:
                     {
-                        this.lblHeaderTitle.Text = cu.GetString( "ImportToolsWizard_SelectMenusTitle" );
-                        this.lblHeaderSubtitle.Text = cu.GetString( "ImportToolsWizard_SelectMenusSubtitle" );
+                        this.lblHeaderTitle.Text = SR.GetString( "ImportToolsWizard_SelectMenusTitle" );
+                        this.lblHeaderSubtitle.Text = SR.GetString( "ImportToolsWizard_SelectMenusSubtitle" );
                         break;
                     }
 
                     case WizardStep.Tools:
                     {
-                        this.lblHeaderTitle.Text = cu.GetString( "ImportToolsWizard_SelectToolsTitle" );
-                        this.lblHeaderSubtitle.Text = cu.GetString( "ImportToolsWizard_SelectToolsSubtitle" );
+                        this.lblHeaderTitle.Text = SR.GetString( "ImportToolsWizard_SelectToolsTitle" );
+                        this.lblHeaderSubtitle.Text = SR.GetString( "ImportToolsWizard_SelectToolsSubtitle" );
                         break;
                     }
 
                     case WizardStep.Importing:
                     {
-                        this.lblHeaderTitle.Text = cu.GetString( "ImportToolsWizard_ImportingTitle" );
-                        this.lblHeaderSubtitle.Text = cu.GetString( "ImportToolsWizard_ImportingSubtitle" );
+                        this.lblHeaderTitle.Text = SR.GetString( "ImportToolsWizard_ImportingTitle" );
+                        this.lblHeaderSubtitle.Text = SR.GetString( "ImportToolsWizard_ImportingSubtitle" );
                         break;
                     }
 
@@ -1032,44 +1032,44 @@ namespace Infragistics.Win.UltraWinToolbars.Design
         private void InitializeDialogStrings()
         {
             // Form Text
-            this.Text = cu.GetString( "ImportToolsWizard_Title" );
+            this.Text = SR.GetString( "ImportToolsWizard_Title" );
 
             // Controls
-            lblFilename.Text = cu.GetString( "ImportToolsWizard_FileNameTitle" );
-            buttonCancel.Text = cu.GetString( "ImportToolsWizard_Cancel" );
-            buttonNext.Text = cu.GetString( "ImportToolsWizard_Next" );
-            buttonBack.Text = cu.GetString( "ImportToolsWizard_Back" );
+            lblFilename.Text = SR.GetString( "ImportToolsWizard_FileNameTitle" );
+            buttonCancel.Text = SR.GetString( "ImportToolsWizard_Cancel" );
+            buttonNext.Text = SR.GetString( "ImportToolsWizard_Next" );
+            buttonBack.Text = SR.GetString( "ImportToolsWizard_Back" );
 
             // Static Labels
-            lblChooseLayoutInstructions.Text = cu.GetString( "ImportToolsWizard_ChooseLayoutOverview" );
+            lblChooseLayoutInstructions.Text = SR.GetString( "ImportToolsWizard_ChooseLayoutOverview" );
 
             // OpenFileDialog
-            ofdLayoutFile.Title = cu.GetString( "ImportToolsWizard_OpenLayoutTitle" );
-            ofdLayoutFile.Filter = cu.GetString( "ImportToolsWizard_OpenLayoutFilter" );
+            ofdLayoutFile.Title = SR.GetString( "ImportToolsWizard_OpenLayoutTitle" );
+            ofdLayoutFile.Filter = SR.GetString( "ImportToolsWizard_OpenLayoutFilter" );
 
             // Tools Listview
-            lvwToolsColumnKey.Text = cu.GetString( "ImportToolsWizard_Key" );
-            lvwToolsColumnCaption.Text = cu.GetString( "ImportToolsWizard_Caption" );
-            lvwToolsColumnCategory.Text = cu.GetString( "ImportToolsWizard_Category" );
-            lvwToolsColumnShortcut.Text = cu.GetString( "ImportToolsWizard_Shortcut" );
-            lvwToolsColumnToolType.Text = cu.GetString( "ImportToolsWizard_ToolType" );
-            lblToolsPageOverview.Text = cu.GetString( "ImportToolsWizard_SelectToolsOverview" );   
+            lvwToolsColumnKey.Text = SR.GetString( "ImportToolsWizard_Key" );
+            lvwToolsColumnCaption.Text = SR.GetString( "ImportToolsWizard_Caption" );
+            lvwToolsColumnCategory.Text = SR.GetString( "ImportToolsWizard_Category" );
+            lvwToolsColumnShortcut.Text = SR.GetString( "ImportToolsWizard_Shortcut" );
+            lvwToolsColumnToolType.Text = SR.GetString( "ImportToolsWizard_ToolType" );
+            lblToolsPageOverview.Text = SR.GetString( "ImportToolsWizard_SelectToolsOverview" );   
 
             // Toolbars Listview
-            lblToolbarsPageOverview.Text = cu.GetString( "ImportToolsWizard_SelectToolbarsOverview" );   
-            lvwToolbarsColumnKey.Text = cu.GetString( "ImportToolsWizard_Key" );
-            lvwToolbarsColumnCaption.Text = cu.GetString( "ImportToolsWizard_Caption" );
-            lvwToolbarsColumnType.Text = cu.GetString( "ImportToolsWizard_ToolbarType" );
+            lblToolbarsPageOverview.Text = SR.GetString( "ImportToolsWizard_SelectToolbarsOverview" );   
+            lvwToolbarsColumnKey.Text = SR.GetString( "ImportToolsWizard_Key" );
+            lvwToolbarsColumnCaption.Text = SR.GetString( "ImportToolsWizard_Caption" );
+            lvwToolbarsColumnType.Text = SR.GetString( "ImportToolsWizard_ToolbarType" );
 
             // Menu Listview
-            lblPopupMenusPageOverview.Text = cu.GetString( "ImportToolsWizard_SelectMenusOverview" );   
-            lvwPopupMenusColumnKey.Text = cu.GetString( "ImportToolsWizard_Key" );
-            lvwPopupMenusColumnCaption.Text = cu.GetString( "ImportToolsWizard_Caption" );
-            lvwPopupMenusColumnCategory.Text = cu.GetString( "ImportToolsWizard_Category" );
-            lvwPopupMenusColumnShortcut.Text = cu.GetString( "ImportToolsWizard_Shortcut" );
+            lblPopupMenusPageOverview.Text = SR.GetString( "ImportToolsWizard_SelectMenusOverview" );   
+            lvwPopupMenusColumnKey.Text = SR.GetString( "ImportToolsWizard_Key" );
+            lvwPopupMenusColumnCaption.Text = SR.GetString( "ImportToolsWizard_Caption" );
+            lvwPopupMenusColumnCategory.Text = SR.GetString( "ImportToolsWizard_Category" );
+            lvwPopupMenusColumnShortcut.Text = SR.GetString( "ImportToolsWizard_Shortcut" );
 
             // Importing Panel
-            lblOverallProgress.Text = cu.GetString( "ImportToolsWizard_OverallProgressLabel" );
+            lblOverallProgress.Text = SR.GetString( "ImportToolsWizard_OverallProgressLabel" );
         }
 
         #endregion // InitializeDialogStrings
@@ -1220,7 +1220,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
                 ListViewItem lvi = new ListViewItem();
                 lvi.Text = toolbar.Key;
                 lvi.SubItems.Add( toolbar.Text );
-                lvi.SubItems.Add( toolbar.IsMainMenuBar ? cu.GetString( "ImportToolsWizard_ToolbarTypeMenubar" ) : cu.GetString( "ImportToolsWizard_ToolbarTypeToolbar" ) );
+                lvi.SubItems.Add( toolbar.IsMainMenuBar ? SR.GetString( "ImportToolsWizard_ToolbarTypeMenubar" ) : SR.GetString( "ImportToolsWizard_ToolbarTypeToolbar" ) );
                 lvi.Tag = toolbar;
                 
                 lvwToolbars.Items.Add( lvi );
@@ -1355,7 +1355,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
             // Root tools are added to the target before the menu and toolbar passes, so those
             // passes can find their popup menus by key.
-            this.StartTask( this.lvwPopupMenus.CheckedIndices.Count + this.lvwTools.CheckedIndices.Count, cu.GetString( "ImportToolsWizard_ImportTaskRootTools" ) );
+            this.StartTask( this.lvwPopupMenus.CheckedIndices.Count + this.lvwTools.CheckedIndices.Count, SR.GetString( "ImportToolsWizard_ImportTaskRootTools" ) );
 
             foreach( ListViewItem lvi in this.lvwTools.CheckedItems )
             {
@@ -1384,7 +1384,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
             // We also need to import each selected popup menu tool's sub-tools
             //
-            this.StartTask( this.lvwPopupMenus.CheckedIndices.Count, cu.GetString( "ImportToolsWizard_ImportTaskMenuTools" ) );
+            this.StartTask( this.lvwPopupMenus.CheckedIndices.Count, SR.GetString( "ImportToolsWizard_ImportTaskMenuTools" ) );
 
             foreach ( ListViewItem lvi in this.lvwPopupMenus.CheckedItems )
             {
@@ -1415,7 +1415,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
                 }
             }
 
-            this.StartTask( this.lvwToolbars.CheckedIndices.Count, cu.GetString( "ImportToolsWizard_ImportTaskToolbars" ) );
+            this.StartTask( this.lvwToolbars.CheckedIndices.Count, SR.GetString( "ImportToolsWizard_ImportTaskToolbars" ) );
             foreach( ListViewItem lvi in this.lvwToolbars.CheckedItems )
             {
                 UltraToolbar srcToolbar = (UltraToolbar)lvi.Tag;

@@ -491,10 +491,10 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		private void InitializeDialogStrings()
 		{
 			// initalize localized strings
-			this.btnNewMenu.Text = Shared.cu.GetString( "PopupMenuDesigner_NewMenu" );
-			this.lblAvailableTools.Text = Shared.cu.GetString( "PopupMenuDesigner_AvailableTools" );
-			this.lblToolInstructions.Text = Shared.cu.GetString( "PopupMenuDesigner_Instructions" );
-			this.lblMenuTools.Text = Shared.cu.GetString( "PopupMenuDesigner_CurrentMenu" );
+			this.btnNewMenu.Text = Shared.SR.GetString( "PopupMenuDesigner_NewMenu" );
+			this.lblAvailableTools.Text = Shared.SR.GetString( "PopupMenuDesigner_AvailableTools" );
+			this.lblToolInstructions.Text = Shared.SR.GetString( "PopupMenuDesigner_Instructions" );
+			this.lblMenuTools.Text = Shared.SR.GetString( "PopupMenuDesigner_CurrentMenu" );
 		}
 
 		#endregion	//Methods & Properties

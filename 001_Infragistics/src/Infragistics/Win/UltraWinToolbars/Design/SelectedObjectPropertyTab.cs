@@ -62,7 +62,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
         {
             get
             {
-                return cu.GetString("CustomizeDlgSelectObjectPropertyTab");
+                return SR.GetString("CustomizeDlgSelectObjectPropertyTab");
             }
         }
 

@@ -31,7 +31,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				}
 				catch (Exception ex)
 				{
-					UltraMessageBoxManager.Show(ex.Message, Shared.cu.GetString("ErrorMessageCaption"));
+					UltraMessageBoxManager.Show(ex.Message, Shared.SR.GetString("ErrorMessageCaption"));
 				}
 			}
 
