@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                                                         Infragistics.Win.UltraWinToolbars.IToolsCollectionOwner, 
                                                         System.ComponentModel.IExtenderProvider,
                                                         System.Windows.Forms.IMessageFilter,
-                                                        Infragistics.Win.UltraWinToolbars.IImageListProvider,
+                                                        Infragistics.Win.IImageListProvider,
                                                         Infragistics.Win.UltraWinToolbars.IPopupItemProvider,
                                                         Infragistics.Win.UltraWinToolbars.IToolbarsManager,
                                                         Infragistics.Shared.Serialization.ICodeDomSerializableEX,

@@ -17,15 +17,15 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Fields are internal so that the owning manager can copy them after deserialization. Each
         /// field's initializer is the value kept when its entry is missing from the stream.
         /// </summary>
-        internal Infragistics.Win.UltraWinToolbars.AppearanceHolder appearanceHolder;
+        internal Infragistics.Win.AppearanceHolder appearanceHolder;
         internal Infragistics.Win.UltraWinToolbars.AppearancesCollection appearances;
         internal Infragistics.Win.DefaultableBoolean alwaysShowMenusExpanded;
         internal bool autoGenerateKeyTips = true;
-        internal Infragistics.Win.UltraWinToolbars.AppearanceHolder dockAreaAppearanceHolder;
-        internal Infragistics.Win.UltraWinToolbars.AppearanceHolder dockAreaVerticalAppearanceHolder;
+        internal Infragistics.Win.AppearanceHolder dockAreaAppearanceHolder;
+        internal Infragistics.Win.AppearanceHolder dockAreaVerticalAppearanceHolder;
         internal int floatingToolbarFadeDelay;
         internal Infragistics.Win.UltraWinToolbars.FormDisplayStyle formDisplayStyle;
-        internal Infragistics.Win.UltraWinToolbars.AppearanceHolder horizontalToolbarGrabHandleAppearanceHolder;
+        internal Infragistics.Win.AppearanceHolder horizontalToolbarGrabHandleAppearanceHolder;
         internal int horizontalToolbarGrabHandleWidth;
         internal Color imageTransparentColor = Color.Empty;
         internal bool lockToolbars;
@@ -46,7 +46,7 @@ namespace Infragistics.Win.UltraWinToolbars
         internal bool showToolTips = true;
         internal Infragistics.Win.UltraWinToolbars.ToolbarStyle style;
         internal Infragistics.Win.UltraWinToolbars.ToolbarsCollection toolbars;
-        internal Infragistics.Win.UltraWinToolbars.AppearanceHolder verticalToolbarGrabHandleAppearanceHolder;
+        internal Infragistics.Win.AppearanceHolder verticalToolbarGrabHandleAppearanceHolder;
         internal int verticalToolbarGrabHandleHeight;
         internal Infragistics.Win.UltraWinToolbars.RootToolsCollection tools;
         private UltraToolbarsManager toolbarsManager;
@@ -85,7 +85,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         // Appearance holders and collections fall back to null rather than to an
                         // empty object. Code that reads these fields after loading has to handle
                         // null for any entry that was missing or could not be read.
-                        this.appearanceHolder = (Infragistics.Win.UltraWinToolbars.AppearanceHolder) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.UltraWinToolbars.AppearanceHolder), null);
+                        this.appearanceHolder = (Infragistics.Win.AppearanceHolder) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.AppearanceHolder), null);
                         break;
                     case "Appearances":
                         this.appearances = (Infragistics.Win.UltraWinToolbars.AppearancesCollection) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.UltraWinToolbars.AppearancesCollection), null);
@@ -105,10 +105,10 @@ namespace Infragistics.Win.UltraWinToolbars
                         this.alwaysShowMenusExpanded = (Infragistics.Win.DefaultableBoolean) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.DefaultableBoolean), this.alwaysShowMenusExpanded);
                         break;
                     case "DockAreaAppearance":
-                        this.dockAreaAppearanceHolder = (Infragistics.Win.UltraWinToolbars.AppearanceHolder) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.UltraWinToolbars.AppearanceHolder), null);
+                        this.dockAreaAppearanceHolder = (Infragistics.Win.AppearanceHolder) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.AppearanceHolder), null);
                         break;
                     case "DockAreaVerticalAppearance":
-                        this.dockAreaVerticalAppearanceHolder = (Infragistics.Win.UltraWinToolbars.AppearanceHolder) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.UltraWinToolbars.AppearanceHolder), null);
+                        this.dockAreaVerticalAppearanceHolder = (Infragistics.Win.AppearanceHolder) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.AppearanceHolder), null);
                         break;
                     case "FloatingToolbarFadeDelay":
                         // Value-type settings pass their own current value as the fallback, so on
@@ -120,7 +120,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         this.formDisplayStyle = (Infragistics.Win.UltraWinToolbars.FormDisplayStyle) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.UltraWinToolbars.FormDisplayStyle), this.formDisplayStyle);
                         break;
                     case "HorizontalToolbarGrabHandleAppearance":
-                        this.horizontalToolbarGrabHandleAppearanceHolder = (Infragistics.Win.UltraWinToolbars.AppearanceHolder) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.UltraWinToolbars.AppearanceHolder), null);
+                        this.horizontalToolbarGrabHandleAppearanceHolder = (Infragistics.Win.AppearanceHolder) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.AppearanceHolder), null);
                         break;
                     case "HorizontalToolbarGrabHandleWidth":
                         this.horizontalToolbarGrabHandleWidth = (int) Utils.DeserializeProperty(entry, typeof(int), this.horizontalToolbarGrabHandleWidth);
@@ -200,7 +200,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         this.useLargeImagesOnToolbar = (bool) Utils.DeserializeProperty(entry, typeof(bool), this.useLargeImagesOnToolbar);
                         break;
                     case "VerticalToolbarGrabHandleAppearance":
-                        this.verticalToolbarGrabHandleAppearanceHolder = (Infragistics.Win.UltraWinToolbars.AppearanceHolder) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.UltraWinToolbars.AppearanceHolder), null);
+                        this.verticalToolbarGrabHandleAppearanceHolder = (Infragistics.Win.AppearanceHolder) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.AppearanceHolder), null);
                         break;
                     case "VerticalToolbarGrabHandleHeight":
                         this.verticalToolbarGrabHandleHeight = (int) Utils.DeserializeProperty(entry, typeof(int), this.verticalToolbarGrabHandleHeight);

@@ -999,7 +999,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called after tool gets activated (when the user moves the mouse over the tool).
 		/// </summary>
-		[ SharedPropertyDescriptionAttribute( "LD_UltraToolbarsManager_E_AfterToolActivate" ) ]
+		[ LocalizedDescription( "LD_UltraToolbarsManager_E_AfterToolActivate" ) ]
 		public event ToolEventHandler AfterToolActivate
 		{
 			add
@@ -1027,7 +1027,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called after the tool's dropdown popup gets closed.
 		/// </summary>
-		[ SharedPropertyDescriptionAttribute( "LD_UltraToolbarsManager_E_AfterToolCloseup" ) ]
+		[ LocalizedDescription( "LD_UltraToolbarsManager_E_AfterToolCloseup" ) ]
 		public event ToolDropdownEventHandler AfterToolCloseup
 		{
 			add
@@ -1052,7 +1052,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called after the mouse moves out of the tool.
 		/// </summary>
-		[ SharedPropertyDescriptionAttribute( "LD_UltraToolbarsManager_E_AfterToolDeactivate" ) ]
+		[ LocalizedDescription( "LD_UltraToolbarsManager_E_AfterToolDeactivate" ) ]
 		public event ToolEventHandler AfterToolDeactivate
 		{
 			add
@@ -1076,7 +1076,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called after the tool's dropdown popup opens.
 		/// </summary>
-		[ SharedPropertyDescriptionAttribute( "LD_UltraToolbarsManager_E_AfterToolDropdown" ) ]
+		[ LocalizedDescription( "LD_UltraToolbarsManager_E_AfterToolDropdown" ) ]
 		public event ToolDropdownEventHandler AfterToolDropdown
 		{
 			add
@@ -1100,7 +1100,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called after a tool's inplace control gets activated (as a result of ToolbarsManager's inplace tool editing).
 		/// </summary>
-		[ SharedPropertyDescriptionAttribute( "LD_UltraToolbarsManager_E_AfterToolEnterEditMode" ) ]
+		[ LocalizedDescription( "LD_UltraToolbarsManager_E_AfterToolEnterEditMode" ) ]
 		public event AfterToolEnterEditModeEventHandler AfterToolEnterEditMode
 		{
 			add
@@ -1121,7 +1121,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called after a tool's inplace control gets closed (as a result of ToolbarsManager's inplace tool editing). 
 		/// </summary>
-		[ SharedPropertyDescriptionAttribute( "LD_UltraToolbarsManager_E_AfterToolExitEditMode" ) ]
+		[ LocalizedDescription( "LD_UltraToolbarsManager_E_AfterToolExitEditMode" ) ]
 		public event AfterToolExitEditModeEventHandler AfterToolExitEditMode
 		{
 			add
@@ -1142,7 +1142,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called before tool gets activated (when the user moves the mouse over the tool).
 		/// </summary>
-		[ SharedPropertyDescriptionAttribute( "LD_UltraToolbarsManager_E_BeforeToolActivate" ) ]
+		[ LocalizedDescription( "LD_UltraToolbarsManager_E_BeforeToolActivate" ) ]
 		public event CancelableToolEventHandler BeforeToolActivate
 		{
 			add

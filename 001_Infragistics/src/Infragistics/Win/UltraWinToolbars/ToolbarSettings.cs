@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -88,7 +88,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Returns or sets the appearance associated with the <see cref="UltraToolbarsManager"/>'s DockAreaVertical docking areas.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-		[ResourceDescription("LD_UltraToolbarsManager_P_DockAreaVerticalAppearance"), ResourceCategory("LC_Appearance")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_DockAreaVerticalAppearance"), LocalizedCategory("LC_Appearance")]
 		public AppearanceBase DockAreaVerticalAppearance
 		{
 			get
@@ -191,8 +191,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <p class="body">If this property is not set, then the <see cref="UltraToolbarsManager"/> will created in within the parent container of the first component created on the <see cref="System.Windows.Forms.Control"/> or <see cref="System.Windows.Forms.Form"/>.</p>
 		/// </remarks>
 		[TypeConverter(typeof(Infragistics.Win.UltraWinToolbars.Design.DockWithinContainerConverter))]
-		[ResourceDescription("LD_UltraToolbarsManager_P_DockWithinContainer")]
-		[ResourceCategory("LC_Behavior")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_DockWithinContainer")]
+		[LocalizedCategory("LC_Behavior")]
 		public System.Windows.Forms.Control DockWithinContainer
 		{
 			get
@@ -506,8 +506,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// any other platform than Windows XP and above.</p>
 		/// </remarks>
 		/// <seealso cref="ToolbarsManagerSettings.AreFormsRoundedAndManagerProvided"/>
-		[ResourceDescription("LD_MouseHookEventArgs_P_FormDisplayStyle")]
-		[ResourceCategory("LC_Appearance")]
+		[LocalizedDescription("LD_MouseHookEventArgs_P_FormDisplayStyle")]
+		[LocalizedCategory("LC_Appearance")]
 		public FormDisplayStyle FormDisplayStyle
 		{
 			get
@@ -595,8 +595,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <p class="body">If a negative value is specified, an <b>ArgumentOutOfRangeException</b> 
 		/// is thrown.</p>
 		/// </remarks>
-		[ResourceDescription("LD_UltraToolbarsManager_P_FloatingToolbarFadeDelay")]
-		[ResourceCategory("LC_Appearance")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_FloatingToolbarFadeDelay")]
+		[LocalizedCategory("LC_Appearance")]
 		public int FloatingToolbarFadeDelay
 		{
 			get
@@ -662,7 +662,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <p class="body">Setting this property temporarily disables the <see cref="UltraToolbarsManager"/>. This property only has effect in the Visual Studio .NET Designer.</p>
 		/// </remarks>
 		[Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
-		[ResourceDescription("LD_UltraToolbarsManager_P_HideToolbars")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_HideToolbars")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		public bool HideToolbars
 		{
@@ -721,7 +721,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Returns or sets the appearance of a grab handle used to drag a toolbar to a new position within a horizontal dock area.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-		[ResourceDescription("LD_UltraToolbarsManager_P_HorizontalToolbarGrabHandleAppearance"), ResourceCategory("LC_Appearance")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_HorizontalToolbarGrabHandleAppearance"), LocalizedCategory("LC_Appearance")]
 		public AppearanceBase HorizontalToolbarGrabHandleAppearance
 		{
 			get
@@ -816,7 +816,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <remarks>
 		/// <p class="body">Setting this property to 0 will cause the toolbars themselves to determine the grab handle width. Negative values are not supported and will cause an exception.</p>
 		/// </remarks>
-		[ResourceDescription("LD_UltraToolbarsManager_P_HorizontalToolbarGrabHandleWidth"), ResourceCategory("LC_Appearance")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_HorizontalToolbarGrabHandleWidth"), LocalizedCategory("LC_Appearance")]
 		public int HorizontalToolbarGrabHandleWidth
 		{
 			get
@@ -879,8 +879,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Returns or sets the ImageList used to associate images with toolbar or menus with small images.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-		[ResourceDescription("LD_UltraToolbarsManager_P_ImageListSmall")]
-		[ResourceCategory("LC_Behavior")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_ImageListSmall")]
+		[LocalizedCategory("LC_Behavior")]
 		public ImageList ImageListSmall 
 		{
 			get
@@ -926,8 +926,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Returns or sets the ImageList used to associate images with toolbar or menus with large images.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-		[ResourceDescription("LD_UltraToolbarsManager_P_ImageListLarge")]
-		[ResourceCategory("LC_Behavior")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_ImageListLarge")]
+		[LocalizedCategory("LC_Behavior")]
 		public ImageList ImageListLarge 
 		{
 			get
@@ -971,8 +971,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Returns or sets the ImageList used to associate images when touch support is enabled and the <see cref="ImageListSmall"/> returns an image list with no images. This ImageList is used to obtain small images for toolbar or menus.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-		[ResourceDescription("LD_UltraToolbarsManager_P_ImageListTouchSmall")]
-		[ResourceCategory("LC_Behavior")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_ImageListTouchSmall")]
+		[LocalizedCategory("LC_Behavior")]
 		public ImageList ImageListTouchSmall 
 		{
 			get
@@ -1016,8 +1016,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Returns or sets the ImageList used to associate images when touch support is enabled and the <see cref="ImageListLarge"/> returns an image list with no images. This member is used to obtain large images for toolbar or menus.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-		[ResourceDescription("LD_UltraToolbarsManager_P_ImageListTouchLarge")]
-		[ResourceCategory("LC_Behavior")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_ImageListTouchLarge")]
+		[LocalizedCategory("LC_Behavior")]
 		public ImageList ImageListTouchLarge 
 		{
 			get
@@ -1140,8 +1140,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Returns or sets the size of the large image to be displayed.
 		/// </summary>
-		[ResourceDescription("LD_UltraToolbarsManager_P_ImageSizeLarge")]
-		[ResourceCategory("LC_Appearance")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_ImageSizeLarge")]
+		[LocalizedCategory("LC_Appearance")]
 		public Size ImageSizeLarge
 		{
 			get
@@ -1182,8 +1182,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Returns or sets the size of a small image to be displayed.
 		/// </summary>
-		[ResourceDescription("LD_UltraToolbarsManager_P_ImageSizeSmall")]
-		[ResourceCategory("LC_Appearance")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_ImageSizeSmall")]
+		[LocalizedCategory("LC_Appearance")]
 		public Size ImageSizeSmall
 		{
 			get
@@ -1225,8 +1225,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Returns or sets the size of the large image to be displayed when touch support is enabled.
 		/// </summary>
-		[ResourceDescription("LD_UltraToolbarsManager_P_ImageSizeTouchLarge")]
-		[ResourceCategory("LC_Appearance")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_ImageSizeTouchLarge")]
+		[LocalizedCategory("LC_Appearance")]
 		public Size ImageSizeTouchLarge
 		{
 			get
@@ -1271,8 +1271,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Returns or sets the size of a small image to be displayed when touch support is enabled.
 		/// </summary>
-		[ResourceDescription("LD_UltraToolbarsManager_P_ImageSizeTouchSmall")]
-		[ResourceCategory("LC_Appearance")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_ImageSizeTouchSmall")]
+		[LocalizedCategory("LC_Appearance")]
 		public Size ImageSizeTouchSmall
 		{
 			get
@@ -1410,8 +1410,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Returns or sets the color that will be used as a transparency key for images obtained from associated ImageList(s).
 		/// </summary>
-		[ResourceDescription("LD_UltraToolbarsManager_P_ImageTransparentColor")]
-		[ResourceCategory("LC_Appearance")]
+		[LocalizedDescription("LD_UltraToolbarsManager_P_ImageTransparentColor")]
+		[LocalizedCategory("LC_Appearance")]
 		public Color ImageTransparentColor 
 		{
 			get
