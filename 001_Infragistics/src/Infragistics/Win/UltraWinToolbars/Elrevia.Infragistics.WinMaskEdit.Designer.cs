@@ -10,7 +10,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Win;
 	using Infragistics.Win.AppStyling;
 	using Infragistics.Win.Pager;
-	using Infragistics.Win.UltraWinToolbars.Ribbon;
+	using static Infragistics.Win.UltraWinToolbars.Ribbon;
 
 	/// <summary>
 	/// UltraToolbarsManager component.

@@ -27,17 +27,6 @@ namespace Infragistics.Win.UltraWinToolbars {
     /// <summary>
     /// The UltraToolbarsManager is a Component used to complement a MainMenu with features beyond the standard MainMenu.
     /// </summary>
-    [ToolboxBitmapAttribute(typeof(UltraToolbarsManager), "ToolboxBitmaps.CLR2.UltraToolbarsManager.png")]
-    [ToolboxItemFilter("System.Windows.Forms", ToolboxItemFilterType.Allow)]
-    [DefaultEvent("ToolClick")]
-    [DefaultProperty("DockWithinContainer")]
-    [Designer("Infragistics.Win.UltraWinToolbars.Design.UltraToolbarsManagerDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-    [LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
-    [Infragistics.Shared.LocalizedDescriptionAttribute("LD_UltraToolbarsManager")]
-    [DesignerSerializer("Infragistics.Win.UltraWinToolbars.UltraToolbarsManagerCodeDomSerializer, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
-    [PropertyTab(typeof(Infragistics.Win.UltraWinToolbars.Design.SelectedObjectPropertyTab), PropertyTabScope.Component)]
-    [ProvideProperty("ContextMenuUltra", typeof(Component))]
-    [Infragistics.Shared.LicensedComponent("UltraToolbarsManager")]
     public partial class UltraToolbarsManager : UltraComponentControlManagerBase,
                                                         Infragistics.Shared.IUltraLicensedComponent,
                                                         System.ComponentModel.ISupportInitialize, 

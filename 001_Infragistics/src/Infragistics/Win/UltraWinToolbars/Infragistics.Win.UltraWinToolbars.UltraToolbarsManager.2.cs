@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
-using Infragistics.Win.Utilities;
+using static Infragistics.Win.Utilities;
 namespace Infragistics.Win.UltraWinToolbars
 {
 	/// <summary>

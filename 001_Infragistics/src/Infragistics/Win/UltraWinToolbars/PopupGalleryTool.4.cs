@@ -44,8 +44,6 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <p class="body">When the size of the items is neede an event provides the ability to provide the size of an item.  The tool can also be configured with a standard item size for each item when
     /// shown in the dropdown or preview.</p>
     /// </summary> 
-    [System.ComponentModel.TypeConverter(typeof(PopupGalleryTool.PopupGalleryToolConverter))] 
-    [Serializable()]
     public partial class PopupGalleryTool : PopupMenuTool, System.Runtime.Serialization.ISerializable
     {
         #region Variables

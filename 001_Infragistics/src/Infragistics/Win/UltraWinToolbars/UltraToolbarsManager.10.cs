@@ -22,7 +22,7 @@ using Infragistics.Win.UltraWinForm;
 using Infragistics.Win.Notifications;
 using System.Configuration;
 
-using Infragistics.Win.UltraWinToolbars.Ribbon;
+using static Infragistics.Win.UltraWinToolbars.Ribbon;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
 

@@ -14,17 +14,6 @@ using Strings = Infragistics.Shared.cu;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-	[ToolboxItemFilter("System.Windows.Forms", ToolboxItemFilterType.Allow)]
-	[ToolboxBitmap(typeof(UltraToolbarsManager), "ToolboxBitmaps.CLR2.UltraToolbarsManager.png")]
-	[Designer("Infragistics.Win.UltraWinToolbars.Design.UltraToolbarsManagerDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-	[ProductLicense("UltraToolbarsManager")]
-	[PropertyTab(typeof(Infragistics.Win.UltraWinToolbars.Design.SelectedObjectPropertyTab), PropertyTabScope.Component)]
-	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
-	[DefaultProperty("DockWithinContainer")]
-	[DesignerSerializer("Infragistics.Win.UltraWinToolbars.UltraToolbarsManagerCodeDomSerializer, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
-	[DefaultEvent("ToolClick")]
-	[ProvideProperty("ContextMenuUltra", typeof(Component))]
-	[LocalizedDescription("LD_UltraToolbarsManager")]
 	public partial class UltraToolbarsManager : UltraComponentControlManagerBase, IUltraLicensedComponent, ISupportInitialize, IToolsCollectionOwner, IExtenderProvider, IMessageFilter, IImageListProvider, IPopupItemProvider, IToolbarsManager, ICodeDomSerializableEX, ICodeDomSerializable, IValidatorClient, IPersistComponentSettings, IHandleUserPreferenceChanged, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
 	{
 		// Handlers live in the component's shared Events list under EVENT_AFTERCOMPONENTRESET

@@ -5,7 +5,7 @@ using Infragistics.Shared.Serialization;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Win.Pager;
-using Infragistics.Win.UltraWinToolbars.Ribbon;
+using static Infragistics.Win.UltraWinToolbars.Ribbon;
 
 using SecurityPermissionFlag = System.Security.Permissions.SecurityPermissionFlag;
 using System;

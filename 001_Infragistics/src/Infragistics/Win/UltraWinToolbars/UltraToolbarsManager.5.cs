@@ -13,7 +13,7 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.Layout;
 using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.UltraWinToolbars.Ribbon;
+using static Infragistics.Win.UltraWinToolbars.Ribbon;
 using System.Security.Permissions;
 using Infragistics.Win.Notifications;
 
