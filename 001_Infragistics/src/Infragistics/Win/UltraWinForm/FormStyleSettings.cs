@@ -16,7 +16,6 @@ using Infragistics.Win.AppStyling;
 using Infragistics.Win.FormattedLinkLabel;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
-using Infragistics.Win.TabbedMdi;
 namespace Infragistics.Win.UltraWinForm
 {
     /// <summary>
@@ -1349,9 +1348,8 @@ namespace Infragistics.Win.UltraWinForm
         {
             switch (inputType)
             {
-                case UIElementInputType.MouseDown:
+                case UIElementInputType.MouseDownUp:
                 case UIElementInputType.MouseMove:
-                case UIElementInputType.MouseUp:
                     if (false == this.IsDesignMode &&
                         false == this.FormManager.IsInResize &&
                         false == this.CanHotTrack())

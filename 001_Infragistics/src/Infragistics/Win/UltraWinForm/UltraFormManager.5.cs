@@ -10,7 +10,6 @@ using System.Runtime.Remoting;
 using System.Runtime.InteropServices;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinTabControl;
 using System.ComponentModel.Design;
 using System.Windows.Forms.Design;
 using System.Windows.Forms.VisualStyles;
@@ -692,7 +691,7 @@ namespace Infragistics.Win.UltraWinForm
 			finally
             {
                 if ( null != loadWatcher )
-                    loadWatcher.Dispose();
+                    ((IDisposable)loadWatcher).Dispose();
 			}
 		}
 

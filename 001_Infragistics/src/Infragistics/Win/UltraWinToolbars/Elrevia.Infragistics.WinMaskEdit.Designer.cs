@@ -10,14 +10,14 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Win;
 	using Infragistics.Win.AppStyling;
 	using Infragistics.Win.Pager;
-	using Infragistics.Win.UltraWinToolbars.Ribbon;
+	using static Infragistics.Win.UltraWinToolbars.Ribbon;
 
 	/// <summary>
 	/// UltraToolbarsManager component.
 	/// </summary>
 	public partial class UltraToolbarsManager : UltraComponentControlManagerBase,
 		Infragistics.Shared.IUltraLicensedComponent,
-		System.ComponentModel.ISupportInitialize, Infragistics.Win.UltraWinToolbars.IToolsCollectionOwner, System.ComponentModel.IExtenderProvider, System.Windows.Forms.IMessageFilter, Infragistics.Win.UltraWinToolbars.IImageListProvider, Infragistics.Win.UltraWinToolbars.IPopupItemProvider, Infragistics.Win.UltraWinToolbars.IToolbarsManager, Infragistics.Shared.Serialization.ICodeDomSerializableEX, Infragistics.Shared.Serialization.ICodeDomSerializable, Infragistics.Win.IValidatorClient, System.Configuration.IPersistComponentSettings, Infragistics.Win.IHandleUserPreferenceChanged, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
+		System.ComponentModel.ISupportInitialize, Infragistics.Win.UltraWinToolbars.IToolsCollectionOwner, System.ComponentModel.IExtenderProvider, System.Windows.Forms.IMessageFilter, Infragistics.Win.IImageListProvider, Infragistics.Win.UltraWinToolbars.IPopupItemProvider, Infragistics.Win.UltraWinToolbars.IToolbarsManager, Infragistics.Shared.Serialization.ICodeDomSerializableEX, Infragistics.Shared.Serialization.ICodeDomSerializable, Infragistics.Win.IValidatorClient, System.Configuration.IPersistComponentSettings, Infragistics.Win.IHandleUserPreferenceChanged, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
 	{
 		internal void ReparentControl( Control control, Control newParent, ToolBase rootTool, Point location )
 		{

@@ -25,15 +25,13 @@ namespace Infragistics.Win.UltraWinToolbars
 	using ComponentRole = Infragistics.Win.UltraWinToolbars.ComponentRole;
 	using Infragistics.Shared.Serialization;
 	using Infragistics.Win.Notifications;
-	using Infragistics.Win.Commands;
 	using System.Windows.Input;
-	using Infragistics.Shared.Serialization.Services;
     using System.Linq;
 
 	/// <summary>
 	/// A component that provides integrated menus, toolbars and docking support.
 	/// </summary>
-    public partial class UltraToolbarsManager : Infragistics.Win.UltraWinToolbars.UltraComponentControlManagerBase, Infragistics.Shared.IUltraLicensedComponent, System.ComponentModel.ISupportInitialize, IToolsCollectionOwner, IExtenderProvider, IMessageFilter, IImageListProvider,IPopupItemProvider, IToolbarsManager, Infragistics.Shared.Serialization.ICodeDomSerializableEX, Infragistics.Shared.Serialization.ICodeDomSerializable, IValidatorClient, IPersistComponentSettings, IHandleUserPreferenceChanged, INotificationBadgeSettingsOwner
+    public partial class UltraToolbarsManager : Infragistics.Win.UltraComponentControlManagerBase, Infragistics.Shared.IUltraLicensedComponent, System.ComponentModel.ISupportInitialize, IToolsCollectionOwner, IExtenderProvider, IMessageFilter, IImageListProvider,IPopupItemProvider, IToolbarsManager, Infragistics.Shared.Serialization.ICodeDomSerializableEX, Infragistics.Shared.Serialization.ICodeDomSerializable, IValidatorClient, IPersistComponentSettings, IHandleUserPreferenceChanged, INotificationBadgeSettingsOwner
 	{
 	#region Properties
 
