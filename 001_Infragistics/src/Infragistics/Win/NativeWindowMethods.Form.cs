@@ -143,9 +143,6 @@ namespace Infragistics.Win
 		[return: MarshalAs(UnmanagedType.Bool)]
 		internal static extern bool IsWindowVisibleApi(IntPtr hWnd);
 
-		[DllImport("user32.dll", EntryPoint = "GetSystemMenu")]
-		internal static extern IntPtr GetSystemMenuApi(IntPtr hWnd, bool bRevert);
-
 		[DllImport("user32.dll", EntryPoint = "GetMenu")]
 		internal static extern IntPtr GetMenuApi(IntPtr hWnd);
 

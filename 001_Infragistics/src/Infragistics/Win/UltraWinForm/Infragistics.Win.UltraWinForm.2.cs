@@ -531,7 +531,7 @@ namespace Infragistics.Win.UltraWinForm {
                 // A form can have only one UltraFormManager or toolbars manager. When a second one
                 // is added, it warns and destroys itself.
                 if (hasManager) {
-                    System.Windows.Forms.MessageBox.Show(Infragistics.Shared.SR.GetString("UltraFormManager_Cannot_Be_Added"));
+                    Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(Infragistics.Shared.SR.GetString("UltraFormManager_Cannot_Be_Added"));
                     host.DestroyComponent(this);
                     return;
                 }
