@@ -152,6 +152,18 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void AMaskedEditorShowsAValueByTheOwnersMask()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar scrollBar = ScrollBarOn(form);
+                EditorWithMask masked = new EditorWithMask();
+                Assert.Equal("987-65", masked.DataValueToText(98765, OwnerOf(scrollBar, 98765, "###-##"), null));
+                Assert.Equal("AB-12", masked.DataValueToText("AB12", OwnerOf(scrollBar, "AB12", ">AA-##"), null));
+            }
+        }
+
+        [Fact]
         public void AnEditorTakesTheOwnersValueInEditModeAndTheContainerEditsItInItsControl()
         {
             using (Form form = new Form())

@@ -400,6 +400,35 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// The text for a data value as the masked element displays it: by the owner's format when one is
+		/// set, else the value put into the owner's mask and read back in its display mode.
+		/// </summary>
+		public override string DataValueToText( object valueToConvert, EmbeddableEditorOwnerBase owner, object ownerContext, bool applyFormatString )
+		{
+			if ( null == owner || null == valueToConvert || valueToConvert is DBNull )
+				return base.DataValueToText( valueToConvert, owner, ownerContext, applyFormatString );
+
+			MaskInfo maskInfo;
+
+			try
+			{
+				maskInfo = new MaskInfo( this, owner, ownerContext );
+			}
+			catch ( Exception )
+			{
+				// a type the mask takes no value of is shown as the base editor shows it
+				return base.DataValueToText( valueToConvert, owner, ownerContext, applyFormatString );
+			}
+
+			if ( ( applyFormatString && maskInfo.HasFormat ) || null == maskInfo.Sections )
+				return base.DataValueToText( valueToConvert, owner, ownerContext, applyFormatString );
+
+			maskInfo.InternalRefreshValue( valueToConvert );
+
+			return GetText( maskInfo.Sections, maskInfo.DisplayMode, maskInfo );
+		}
+
+		/// <summary>
 		/// The mask an editor uses when its owner gives none; none here, the date editor gives the
 		/// culture's date mask.
 		/// </summary>
