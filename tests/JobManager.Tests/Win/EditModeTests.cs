@@ -164,6 +164,26 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void AMaskedEditorTakesTheKeysItsOwnerHandsOnAndRefusesACharacterItsMaskRefuses()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar scrollBar = ScrollBarOn(form);
+                Owner owner = OwnerOf(scrollBar, "12345", "###-##");
+                EditorWithMask masked = new EditorWithMask();
+                Assert.True(masked.EnterEditMode(ElementOf(masked, owner, scrollBar)));
+
+                owner.RaiseKeyDown(new KeyEventArgs(Keys.End));
+                owner.RaiseKeyDown(new KeyEventArgs(Keys.Back));
+                owner.RaiseKeyPress(new KeyPressEventArgs('x'));
+                Assert.False(masked.IsValid);
+                owner.RaiseKeyPress(new KeyPressEventArgs('9'));
+                Assert.Equal("12349", masked.Value);
+                Assert.True(masked.ExitEditMode(true, true));
+            }
+        }
+
+        [Fact]
         public void AnEditorTakesTheOwnersValueInEditModeAndTheContainerEditsItInItsControl()
         {
             using (Form form = new Form())

@@ -363,6 +363,68 @@ namespace Infragistics.Win
 				handler( this, e );
 		}
 
+		/// <summary>
+		/// The mappings of keys to the actions the editor takes for them in edit mode.
+		/// </summary>
+		[Browsable( false )]
+		public KeyActionMappings KeyActionMappings
+		{
+			get
+			{
+				if ( null == this.keyActionMappings )
+					this.keyActionMappings = new KeyActionMappings( );
+
+				return this.keyActionMappings;
+			}
+		}
+
+		private KeyActionMappings keyActionMappings;
+
+		/// <summary>
+		/// Performs the action on the element in edit mode; false when the editor is not in edit mode.
+		/// </summary>
+		public bool PerformAction( MaskedEditAction actionCode, bool shift, bool control )
+		{
+			return this.HasEditInfo && this.EditInfo.PerformAction( actionCode, shift, control );
+		}
+
+		/// <summary>
+		/// Takes the actions the key is mapped to in the editor's current state.
+		/// </summary>
+		protected override void OnOwnerKeyDown( KeyEventArgs e )
+		{
+			base.OnOwnerKeyDown( e );
+
+			if ( e.Handled || !this.HasEditInfo )
+				return;
+
+			SpecialKeys specialKeys = ( e.Shift ? SpecialKeys.Shift : SpecialKeys.None ) | ( e.Control ? SpecialKeys.Ctrl : SpecialKeys.None ) | ( e.Alt ? SpecialKeys.Alt : SpecialKeys.None );
+			KeyActionMappingBase[] mappings = this.KeyActionMappings.GetActionMappings( e.KeyCode, (long)this.EditInfo.CurrentState, specialKeys );
+
+			if ( null == mappings )
+				return;
+
+			for ( int i = 0; i < mappings.Length; i++ )
+			{
+				e.Handled = true;
+				this.PerformAction( (MaskedEditAction)mappings[i].ActionCode, e.Shift, e.Control );
+
+				if ( mappings[i].ByPassTrailingActions )
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Puts the character typed into the mask at the caret.
+		/// </summary>
+		protected override void OnOwnerKeyPress( KeyPressEventArgs e )
+		{
+			base.OnOwnerKeyPress( e );
+
+			if ( !e.Handled && this.HasEditInfo )
+				e.Handled = this.EditInfo.ProcessKeyPress( e );
+		}
+
 		internal void ContextMenu_CutEventHandler( )
 		{
 			if ( this.HasEditInfo )
@@ -562,6 +624,26 @@ namespace Infragistics.Win
 		protected override object GetEditorValue( )
 		{
 			return this.HasEditInfo ? this.EditInfo.Value : null;
+		}
+
+		/// <summary>
+		/// False while the mask's text is no value (a position it requires is empty), else as the base
+		/// editor checks the value against its owner.
+		/// </summary>
+		public override bool IsValidValue( out string errorMessage )
+		{
+			if ( this.HasEditInfo && !( this.EditInfo.Nullable && this.EditInfo.IsInputNull( ) ) && !IsInputValid( this.EditInfo.Sections, out errorMessage ) )
+				return false;
+
+			return base.IsValidValue( out errorMessage );
+		}
+
+		/// <summary>
+		/// True: the masked text is selected, typed and deleted in edit mode.
+		/// </summary>
+		public override bool SupportsSelectableText
+		{
+			get { return true; }
 		}
 
 		public override bool CanEditType( Type type )

@@ -242,6 +242,7 @@ namespace Infragistics.Win
 				if (cancel)
 					return false;
 
+				element.Owner.editorInEditMode = this;
 				this.OnAfterEnterEditMode();
 			}
 			finally
@@ -264,6 +265,9 @@ namespace Infragistics.Win
 				this.OnBeforeExitEditMode(ref cancel, forceExit, applyChanges);
 				if (cancel && !forceExit)
 					return false;
+
+				if (this.elementBeingEdited.Owner.editorInEditMode == this)
+					this.elementBeingEdited.Owner.editorInEditMode = null;
 
 				this.isInEditMode = false;
 				this.elementBeingEdited = null;
@@ -741,6 +745,24 @@ namespace Infragistics.Win
 		public virtual bool ResolveShowInkButton(IInkProvider inkProvider, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			return false;
+		}
+
+		/// <summary>Hands the editor a key the owner received while the editor is in edit mode.</summary>
+		internal void ProcessOwnerKeyDown(KeyEventArgs e)
+		{
+			this.OnOwnerKeyDown(e);
+		}
+
+		/// <summary>Hands the editor a key release the owner received while the editor is in edit mode.</summary>
+		internal void ProcessOwnerKeyUp(KeyEventArgs e)
+		{
+			this.OnOwnerKeyUp(e);
+		}
+
+		/// <summary>Hands the editor a character the owner received while the editor is in edit mode.</summary>
+		internal void ProcessOwnerKeyPress(KeyPressEventArgs e)
+		{
+			this.OnOwnerKeyPress(e);
 		}
 
 		/// <summary>Called when the owner gets a key down while the editor is in edit mode.</summary>

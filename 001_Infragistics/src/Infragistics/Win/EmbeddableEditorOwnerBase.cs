@@ -153,17 +153,26 @@ namespace Infragistics.Win
 		/// <summary>Hands a key the control received to the owner's editor while it is in edit mode without the focus.</summary>
 		public virtual void RaiseKeyDown(System.Windows.Forms.KeyEventArgs e)
 		{
+			if (this.editorInEditMode != null)
+				this.editorInEditMode.ProcessOwnerKeyDown(e);
 		}
 
 		/// <summary>Hands a character the control received to the owner's editor while it is in edit mode without the focus.</summary>
 		public virtual void RaiseKeyPress(System.Windows.Forms.KeyPressEventArgs e)
 		{
+			if (this.editorInEditMode != null)
+				this.editorInEditMode.ProcessOwnerKeyPress(e);
 		}
 
 		/// <summary>Hands a key release the control received to the owner's editor while it is in edit mode without the focus.</summary>
 		public virtual void RaiseKeyUp(System.Windows.Forms.KeyEventArgs e)
 		{
+			if (this.editorInEditMode != null)
+				this.editorInEditMode.ProcessOwnerKeyUp(e);
 		}
+
+		/// <summary>The editor in edit mode over an element of this owner: the keys the owner hands on go to it.</summary>
+		internal EmbeddableEditorBase editorInEditMode;
 
 		public virtual bool IsReadOnly(object ownerContext)
 		{

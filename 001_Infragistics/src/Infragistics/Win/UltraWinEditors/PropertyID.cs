@@ -68,6 +68,8 @@ namespace Infragistics.Win.UltraWinEditors
 		ItemOrigin,
 		ItemSpacingHorizontal,
 		ItemSpacingVertical,
+		KeyCode,
+		KeyCodeAlternate,
 		KeyboardSearchInterval,
 		LimitToList,
 		MRUList,
@@ -120,6 +122,7 @@ namespace Infragistics.Win.UltraWinEditors
 		ValueList,
 		ValueMember,
 		ValueObject,
+		Visible,
 		WordWrap
 	}
 }
