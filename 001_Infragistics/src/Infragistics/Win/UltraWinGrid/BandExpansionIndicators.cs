@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>
+	/// Whether the UltraGrid displays expansion indicators for child rows.
+	/// </summary>
+	public enum BandExpansionIndicators
+	{
+		None
+	}
+}

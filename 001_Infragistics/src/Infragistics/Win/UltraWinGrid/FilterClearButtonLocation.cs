@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>
+	/// The values of the grid's FilterClearButtonLocation setting.
+	/// </summary>
+	public enum FilterClearButtonLocation
+	{
+		RowAndCell,
+		Row
+	}
+}

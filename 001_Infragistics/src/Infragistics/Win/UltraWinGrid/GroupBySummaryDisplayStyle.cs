@@ -1,0 +1,12 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>
+	/// Determines how group by summaries will be displayed in a grouped-by column.
+	/// </summary>
+	public enum GroupBySummaryDisplayStyle
+	{
+		SummaryCells,
+		SummaryCellsAlwaysBelowDescription,
+		Text
+	}
+}

@@ -1,0 +1,14 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>
+	/// The area of a row.
+	/// </summary>
+	public enum RowArea
+	{
+		GroupByRowArea,
+		RowSelectorArea,
+		RowPreviewArea,
+		Cell,
+		CellArea
+	}
+}

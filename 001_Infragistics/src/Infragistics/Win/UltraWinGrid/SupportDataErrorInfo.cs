@@ -1,0 +1,13 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>
+	/// The values of the grid's SupportDataErrorInfo setting.
+	/// </summary>
+	public enum SupportDataErrorInfo
+	{
+		None,
+		RowsAndCells,
+		RowsOnly,
+		CellsOnly
+	}
+}
