@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Infragistics.Win.Design;
 using Infragistics.Win.UltraWinMaskedEdit.Design;
 using Infragistics.Win.UltraWinEditors;
+using Infragistics.Shared;
 
 
 namespace Infragistics.Win.UltraDataGridView

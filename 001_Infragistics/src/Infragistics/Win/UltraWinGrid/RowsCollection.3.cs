@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid {
 

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {

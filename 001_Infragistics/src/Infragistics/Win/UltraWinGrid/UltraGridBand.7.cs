@@ -17,6 +17,7 @@ namespace Infragistics.Win.UltraWinGrid {
     using System.Collections.Generic;
     using Infragistics.Win.UltraWinProvider;
     using Infragistics.Win.CalcManager;
+    using Infragistics.Shared;
 
 	#region Class UltraGridBand
 
