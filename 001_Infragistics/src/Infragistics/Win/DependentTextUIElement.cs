@@ -4,7 +4,7 @@ namespace Infragistics.Win
 {
 	/// <summary>
 	/// A text element whose text, lines, wrapping, padding, direction and hot key prefix come from its provider each
-	/// time it draws.
+	/// time it draws; a provider that is also an <see cref="IUIElementProvider"/> gives its borders, cursor and appearance.
 	/// </summary>
 	public class DependentTextUIElement : TextUIElementBase
 	{
@@ -37,6 +37,49 @@ namespace Infragistics.Win
 		{
 			get { return null != this.provider ? this.provider.GetText( this ) : base.Text; }
 			set { base.Text = value; }
+		}
+
+		/// <summary>The provider's border style, when the provider gives the element's borders.</summary>
+		public override UIElementBorderStyle BorderStyle
+		{
+			get
+			{
+				IUIElementProvider elementProvider = this.provider as IUIElementProvider;
+				return null != elementProvider ? elementProvider.GetBorderStyle( this ) : base.BorderStyle;
+			}
+			set { base.BorderStyle = value; }
+		}
+
+		/// <summary>The provider's border sides, when the provider gives the element's borders.</summary>
+		public override System.Windows.Forms.Border3DSide BorderSides
+		{
+			get
+			{
+				IUIElementProvider elementProvider = this.provider as IUIElementProvider;
+				return null != elementProvider ? elementProvider.GetBorderSides( this ) : base.BorderSides;
+			}
+			set { base.BorderSides = value; }
+		}
+
+		/// <summary>The provider's cursor, when the provider gives one.</summary>
+		public override System.Windows.Forms.Cursor Cursor
+		{
+			get
+			{
+				IUIElementProvider elementProvider = this.provider as IUIElementProvider;
+				System.Windows.Forms.Cursor cursor = null != elementProvider ? elementProvider.GetCursor( this ) : null;
+				return null != cursor ? cursor : base.Cursor;
+			}
+		}
+
+		/// <summary>The provider resolves the element's appearance, when it gives the element's appearance.</summary>
+		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			IUIElementProvider elementProvider = this.provider as IUIElementProvider;
+			if ( null != elementProvider )
+				elementProvider.InitElementAppearance( this, ref appearance, ref requestedProps );
+			else
+				base.InitAppearance( ref appearance, ref requestedProps );
 		}
 
 		/// <summary>Takes the provider's settings, then draws the text.</summary>
