@@ -20,7 +20,7 @@ namespace Infragistics.Win.Design
         /// Localized label for clearing the condition; any list item matching no type case results
         /// in a null condition.
         /// </summary>
-        private static readonly string No_Condition_String = Infragistics.Shared.bo.GetString("LS_ConditionEditor_No_Condition_String");
+        private static readonly string No_Condition_String = Infragistics.Shared.SR.GetString("LS_ConditionEditor_No_Condition_String");
 
         private ICondition selectedCondition;
         private bool modified;
@@ -51,10 +51,10 @@ namespace Infragistics.Win.Design
 
         private void InitializeUI(ICondition initialValue)
         {
-            Text = Infragistics.Shared.bo.GetString("LS_ConditionEditor_Title");
-            lblConditions.Text = Infragistics.Shared.bo.GetString("LS_ConditionEditor_Label");
-            cmdOk.Text = Infragistics.Shared.bo.GetString("LS_ConditionEditor_Ok");
-            cmdCancel.Text = Infragistics.Shared.bo.GetString("LS_ConditionEditor_Cancel");
+            Text = Infragistics.Shared.SR.GetString("LS_ConditionEditor_Title");
+            lblConditions.Text = Infragistics.Shared.SR.GetString("LS_ConditionEditor_Label");
+            cmdOk.Text = Infragistics.Shared.SR.GetString("LS_ConditionEditor_Ok");
+            cmdCancel.Text = Infragistics.Shared.SR.GetString("LS_ConditionEditor_Cancel");
             lblClassDescription.Text = string.Empty;
 
             ICloneable cloneable = initialValue;
@@ -142,8 +142,8 @@ namespace Infragistics.Win.Design
                 // was changed.
                 if (modified && !string.IsNullOrEmpty(lastSelectedItem))
                 {
-                    string caption = Infragistics.Shared.bo.GetString("LS_ConditionEditor_Title");
-                    string message = Infragistics.Shared.bo.GetString("LS_ConditionEditor_Prompt_Text", new object[] { lastSelectedItem });
+                    string caption = Infragistics.Shared.SR.GetString("LS_ConditionEditor_Title");
+                    string message = Infragistics.Shared.SR.GetString("LS_ConditionEditor_Prompt_Text", new object[] { lastSelectedItem });
                     DialogResult result = UltraMessageBoxManager.Show(message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                     // Answering No puts the previous item back and keeps the current condition.
                     if (result != DialogResult.Yes)
@@ -195,7 +195,7 @@ namespace Infragistics.Win.Design
                 // Descriptions are looked up by type name, e.g.
                 // "LD_RangeCondition_ClassDescription".
                 string resourceName = string.Format("LD_{0}_ClassDescription", typeName);
-                lblClassDescription.Text = Infragistics.Shared.bo.GetString(resourceName);
+                lblClassDescription.Text = Infragistics.Shared.SR.GetString(resourceName);
                 return;
             }
 
