@@ -829,7 +829,7 @@ namespace Infragistics.Win.Misc
 					break;
 				case ViewStyle.Office2000:
 					break;
-				case ViewStyle.OfficeXP:
+				case ViewStyle.OfficeXp:
 					buttonStyle = UIElementButtonStyle.OfficeXPToolbarButton;
 					break;
 				case ViewStyle.Office2003:
@@ -841,7 +841,7 @@ namespace Infragistics.Win.Misc
 				case ViewStyle.Office2007:
 					buttonStyle = UIElementButtonStyle.Office2007RibbonButton;
 					break;
-                case ViewStyle.Windows7:
+                case ViewStyle.ScenicRibbon:
                     buttonStyle = UIElementButtonStyle.ScenicRibbonButton;
                     break;
 			}

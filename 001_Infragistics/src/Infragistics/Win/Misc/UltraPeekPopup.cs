@@ -38,7 +38,7 @@ namespace Infragistics.Win.Misc
     [Designer("Infragistics.Win.Misc.Design.UltraPeekPopupDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
     [ToolboxItemFilter("System.Windows.Forms", ToolboxItemFilterType.Allow)]
     [LocalizedDescription("LD_UltraPeekPopup")]
-    public class UltraPeekPopup : Infragistics.Win.Misc.UltraComponentControlManagerBase, IPopupItemProvider, IPopupItem, IPeekOwner, ISupportInitialize, IUltraLicensedComponent
+    public class UltraPeekPopup : Infragistics.Win.UltraComponentControlManagerBase, IPopupItemProvider, IPopupItem, IPeekOwner, ISupportInitialize, IUltraLicensedComponent
     {
         #region Private Members
 

@@ -1,0 +1,17 @@
+using System;
+
+namespace Infragistics.Win.Printing
+{
+	/// <summary>
+	/// What a left mouse button press on a preview page does.
+	/// </summary>
+	public enum PreviewMouseAction
+	{
+		None,
+		Hand,
+		Snapshot,
+		DynamicZoom,
+		ZoomIn,
+		ZoomOut
+	}
+}
