@@ -118,6 +118,15 @@ namespace Infragistics.Win
 			set { if ( value != this.imageHAlign ) { this.imageHAlign = value; this.DirtyChildElements( ); } }
 		}
 
+		/// <summary>Where the text sits relative to the image; other than Default it decides the image's alignment.</summary>
+		public TextPlacement TextPlacement
+		{
+			get { return this.textPlacement; }
+			set { if ( value != this.textPlacement ) { this.textPlacement = value; this.DirtyChildElements( ); } }
+		}
+
+		private TextPlacement textPlacement = TextPlacement.Default;
+
 		/// <summary>The vertical alignment of the image (Default is middle).</summary>
 		public VAlign ImageVAlign
 		{
@@ -211,7 +220,15 @@ namespace Infragistics.Win
 				HAlign hAlign = this.imageHAlign == HAlign.Default ? HAlign.Left : this.imageHAlign;
 				VAlign vAlign = this.imageVAlign == VAlign.Default ? VAlign.Middle : this.imageVAlign;
 
-				if ( string.IsNullOrEmpty( this.Text ) && this.imageHAlign == HAlign.Default )
+				switch ( this.textPlacement )
+				{
+					case TextPlacement.RightOfImage: hAlign = HAlign.Left; break;
+					case TextPlacement.LeftOfImage: hAlign = HAlign.Right; break;
+					case TextPlacement.BelowImage: hAlign = HAlign.Center; vAlign = VAlign.Top; break;
+					case TextPlacement.AboveImage: hAlign = HAlign.Center; vAlign = VAlign.Bottom; break;
+				}
+
+				if ( string.IsNullOrEmpty( this.Text ) && this.imageHAlign == HAlign.Default && this.textPlacement == TextPlacement.Default )
 					hAlign = HAlign.Center;
 
 				DrawUtility.AdjustHAlign( hAlign, ref imageRect, rect );

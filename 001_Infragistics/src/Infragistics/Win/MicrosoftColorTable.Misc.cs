@@ -4,7 +4,7 @@ using System.Drawing;
 namespace Infragistics.Win
 {
 	/// <summary>
-	/// The colours of the group box, desktop alert, navigation pane, main menu bar and pager buttons (neutral system
+	/// The colours of the group box, desktop alert, navigation pane and its peek popup, main menu bar and pager buttons (neutral system
 	/// colours, as the rest of the table).
 	/// </summary>
 	public partial class MicrosoftColorTable
@@ -22,6 +22,16 @@ namespace Infragistics.Win
 		public virtual Color MainMenuBarGradientDark
 		{
 			get { return SystemColors.Control; }
+		}
+
+		public virtual Color OfficeNavBarPeekBackColor
+		{
+			get { return SystemColors.Window; }
+		}
+
+		public virtual Color OfficeNavBarPeekBorderColor
+		{
+			get { return SystemColors.ControlDark; }
 		}
 
 		public virtual Color OutlookDesktopAlertGripAreaGradientDark

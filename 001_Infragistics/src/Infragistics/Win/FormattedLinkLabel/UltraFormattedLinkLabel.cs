@@ -12,7 +12,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 	/// Displays formatted text and links for scenarios that don't require editing. Unlike <see cref="UltraFormattedTextEditor"/>
 	/// the <b>UltraFormattedLinkLabel</b> does not enter edit mode when clicked.
 	/// </summary>
-	[DesignerAttribute("Infragistics.Win.FormattedLinkLabel.Design.UltraFormattedLinkLabelDesigner," + AssemblyRef.Design )]
+	[DesignerAttribute("Infragistics.Win.FormattedLinkLabel.Design.UltraFormattedLinkLabelDesigner," + AssemblyRef.WinDesign )]
 	[ToolboxBitmap(typeof(Infragistics.Win.Misc.ControlBase), "ToolboxBitmaps.CLR2.UltraFormattedLinkLabel.png")]
 	[LocalizedDescription("LD_UltraFormattedLinkLabel")]
     [LicenseProvider(typeof(UltraLicenseProvider))]

@@ -220,7 +220,7 @@ namespace Infragistics.Win.Misc
 				// The handler is attached only when the holder is created here, so a holder is
 				// never subscribed twice by this path.
 				this.appearanceHolder[index] = new AppearanceHolder();
-				this.appearanceHolder[index].SubObjectPropChanged += new PropChangeEventHandler( SubObjectPropChangeHandler );
+				this.appearanceHolder[index].SubObjectPropChanged += new SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 			}
 
 			// Attaches the control's shared appearances collection once an owner with a control is
@@ -251,13 +251,13 @@ namespace Infragistics.Win.Misc
 			{
 				this.appearanceHolder[index] = new AppearanceHolder();
 
-				this.appearanceHolder[index].SubObjectPropChanged += new PropChangeEventHandler( SubObjectPropChangeHandler );
+				this.appearanceHolder[index].SubObjectPropChanged += new SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 			}
 			else
 			{
 				// An existing holder is unsubscribed and not subscribed again, so after a set only
 				// newly created holders forward changes.
-				this.appearanceHolder[index].SubObjectPropChanged -= new PropChangeEventHandler( SubObjectPropChangeHandler );
+				this.appearanceHolder[index].SubObjectPropChanged -= new SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 			}
 
 			this.SetCollection( this.appearanceHolder[index] );
@@ -361,7 +361,7 @@ namespace Infragistics.Win.Misc
                     {
                         // Unsubscribes before disposing so the disposed appearance raises no
                         // change back into this object.
-                        holder.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        holder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
                         if (holder.HasAppearance)
                             holder.Appearance.Dispose();

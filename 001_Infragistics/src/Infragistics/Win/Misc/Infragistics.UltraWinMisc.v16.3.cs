@@ -606,6 +606,14 @@ namespace Infragistics.Win.Misc
 	/// </summary>
 	public class UltraTileControlUIElement : ControlUIElementBase
 	{
+		/// <summary>
+		/// Initializes the root element of the given tile.
+		/// </summary>
+		public UltraTileControlUIElement( UltraTile tile ) : base( tile, tile )
+		{
+			this.tile = tile;
+		}
+
 		public override UIElementBorderStyle BorderStyle
 		{
 			get

@@ -214,7 +214,7 @@ namespace Infragistics.Win.Misc
         {
             // SortMergeGeneric is a merge sort, so tiles with the same stored index keep their
             // current order.
-            Utilities.SortMergeGeneric<UltraTile>( this.List, LargeTileCollection.IndexInLargeTileCollectionComparer.Instance );
+            Infragistics.Win.Utilities.SortMergeGeneric<UltraTile>( this.List, LargeTileCollection.IndexInLargeTileCollectionComparer.Instance );
 
             for ( int i = 0; i < this.Count; i++ )
                 this[i].IndexInLargeTileCollection = i;

@@ -234,5 +234,79 @@ namespace Infragistics.Win.Misc
 		internal static extern bool FreeLibrary( IntPtr module );
 
 		#endregion Methods
+			/// <summary>
+		/// The edit control messages the formatted text editor answers for text services.
+		/// </summary>
+		internal enum WindowMessages
+		{
+			WM_CLEAR = 0x0303,
+			EM_GETSEL = 0x00B0,
+			EM_SETSEL = 0x00B1,
+			EM_GETLINECOUNT = 0x00BA,
+			EM_LINEFROMCHAR = 0x00C9,
+			EM_GETFIRSTVISIBLELINE = 0x00CE,
+			EM_GETCHARFORMAT = 0x043A
+		}
+
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+		internal struct CHARFORMAT
+		{
+			public int cbSize;
+			public int dwMask;
+			public int dwEffects;
+			public int yHeight;
+			public int yOffset;
+			public int crTextColor;
+			public byte bCharSet;
+			public byte bPitchAndFamily;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+			public string szFaceName;
+		}
+
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+		internal struct CHARFORMAT2
+		{
+			public int cbSize;
+			public int dwMask;
+			public int dwEffects;
+			public int yHeight;
+			public int yOffset;
+			public int crTextColor;
+			public byte bCharSet;
+			public byte bPitchAndFamily;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+			public string szFaceName;
+			public short wWeight;
+			public short sSpacing;
+			public int crBackColor;
+			public int lcid;
+			public int dwReserved;
+			public short sStyle;
+			public short wKerning;
+			public byte bUnderlineType;
+			public byte bAnimation;
+			public byte bRevAuthor;
+			public byte bReserved1;
+		}
+
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+		internal class LOGFONT
+		{
+			public int lfHeight;
+			public int lfWidth;
+			public int lfEscapement;
+			public int lfOrientation;
+			public int lfWeight;
+			public byte lfItalic;
+			public byte lfUnderline;
+			public byte lfStrikeOut;
+			public byte lfCharSet;
+			public byte lfOutPrecision;
+			public byte lfClipPrecision;
+			public byte lfQuality;
+			public byte lfPitchAndFamily;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+			public string lfFaceName;
+		}
 	}
 }

@@ -1,6 +1,7 @@
 namespace Infragistics.Win.Misc
 {
 	using System.Drawing;
+	using Infragistics.Shared;
 	using System.Drawing.Imaging;
 	using System.Windows.Forms;
 

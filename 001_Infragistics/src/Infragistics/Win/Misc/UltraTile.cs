@@ -2409,7 +2409,7 @@ namespace Infragistics.Win.Misc {
                 return false;
 
             AnimationManager animationManager;
-            Infragistics.Win.ControlAnimationBase animationContext;
+            ControlAnimationBase animationContext;
 
             return this.Owner.IsTileBeingAnimated(this, out animationManager, out animationContext);
         }
@@ -3624,7 +3624,7 @@ namespace Infragistics.Win.Misc {
         #region ResetCursorPosition
         private static void ResetCursorPosition()
         {
-			Infragistics.Win.Utilities.SetCursorPosition( Cursor.Position );
+			Utilities.SetCursorPosition( Cursor.Position );
 		}
 		#endregion // ResetCursorPosition
 

@@ -93,6 +93,11 @@ namespace Infragistics.Win.Misc
         private Size expandedSize = Size.Empty;
         private bool showFocus = true;
 
+        /// <summary>
+        /// While set, a change of Expanded fires no events, keeps the panel's visibility and runs no layout.
+        /// </summary>
+        internal bool SuppressExpansionEvents;
+
         #endregion Fields
 
         /// <summary>
