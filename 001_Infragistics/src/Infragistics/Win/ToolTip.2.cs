@@ -87,5 +87,20 @@ namespace Infragistics.Win
 
 			this.Show( new Rectangle( rect.Location, calcEmbeddableEditorSize ? Size.Empty : rect.Size ), maxWidth, adjustLeft, adjustTop, false, exclusionRect, excludeX, excludeY, rect.Location, alignRight );
 		}
+			/// <summary>
+		/// Shows the tip at the screen point, kept on the screen when <paramref name="adjust"/> is true.
+		/// </summary>
+		public void Show( Point location, bool adjust )
+		{
+			this.Show( new Rectangle( location, Size.Empty ), 0, adjust, adjust, false, Rectangle.Empty, false, false );
+		}
+
+		/// <summary>
+		/// The size the tip needs for its title and text, with its border and margins.
+		/// </summary>
+		public Size CalcRequiredSize( )
+		{
+			return this.CalcSize( 0 );
+		}
 	}
 }

@@ -578,6 +578,14 @@ namespace Infragistics.Win
 				rect, invalidRect, false, this.draw, this.IsPrint);
 		}
 
+		/// <summary>Draws borders of <paramref name="borderStyle"/> round <paramref name="rect"/> in the given border and 3D base colors.</summary>
+		public void DrawBorders(UIElementBorderStyle borderStyle, Border3DSide sides, Color borderColor, Color borderColor3DBase, Rectangle rect, Rectangle invalidRect)
+		{
+			this.MirrorBorderSidesIfNeeded(ref sides);
+			DrawUtility.DrawBorders(this.Graphics, borderStyle, sides, borderColor, borderColor, borderColor3DBase,
+				rect, invalidRect, false, this.draw, this.IsPrint);
+		}
+
 		/// <summary>Draws the borders of a button of the element's size.</summary>
 		public void DrawButtonBorders(UIElementButtonStyle buttonStyle, UIElementButtonState buttonState)
 		{

@@ -7,6 +7,7 @@ using Infragistics.Win.AppStyling.Definitions;
 using Infragistics.Win.FormattedLinkLabel;
 using Infragistics.Win.Misc.UltraWinDesktopAlert; 
 using Infragistics.Win.Misc.UltraWinNavigationBar;
+using Infragistics.Win.Printing;
 
 namespace Infragistics.Win.Misc
 {

@@ -69,6 +69,52 @@ namespace Infragistics.Win.Misc
 		}
 		#endregion //License Methods
 
+		#region CreateLargestFont
+
+		/// <summary>
+		/// Creates the font of the given appearances whose text runs tallest (over <paramref name="baseFont"/>);
+		/// null when none of them sets a font of its own. The caller disposes the font returned.
+		/// </summary>
+		internal static Font CreateLargestFont( AppearanceData[] appearances, Font baseFont, GdiDrawStringFlags flags )
+		{
+			if ( appearances == null || baseFont == null )
+				return null;
+
+			Font largest = null;
+			float largestHeight = 0;
+			Graphics g = DrawUtility.GetCachedGraphics( null );
+
+			try
+			{
+				foreach ( AppearanceData appearance in appearances )
+				{
+					Font font = appearance.CreateFont( baseFont );
+					if ( font == null || object.ReferenceEquals( font, baseFont ) )
+						continue;
+
+					float height = DrawUtility.MeasureString( g, "0123456789", font, flags ).Height;
+					if ( largest == null || height > largestHeight )
+					{
+						if ( largest != null )
+							largest.Dispose();
+
+						largest = font;
+						largestHeight = height;
+					}
+					else
+						font.Dispose();
+				}
+			}
+			finally
+			{
+				DrawUtility.ReleaseCachedGraphics( g );
+			}
+
+			return largest;
+		}
+
+		#endregion //CreateLargestFont
+
 		#region IsFontDataChange
 		/// <summary>
 		/// Returns true if the PropChangeInfo should be considered a font data change.

@@ -1622,7 +1622,7 @@ namespace Infragistics.Win.Printing
                     // origin, so only that area lands in the bitmap.
                     g.TranslateTransform(-areaOfPageToCopy.Left, -areaOfPageToCopy.Top);
 
-                    DrawUtility.DrawBackColor(null, g, ref appearance, pageRect, pageRect, true, AlphaBlendMode.Disabled, ColorRenderMode.Color, null);
+                    DrawUtility.DrawBackColor(null, g, ref appearance, pageRect, pageRect, true, AlphaBlendMode.Disabled, ColorRenderMode.Color);
 
                     g.DrawImage(image, pageRect, imageRect.Left, imageRect.Top, imageRect.Width, imageRect.Height, GraphicsUnit.Pixel, null);
                 }
@@ -2984,7 +2984,7 @@ namespace Infragistics.Win.Printing
                 g = DrawUtility.GetCachedGraphics(this.control);
 
                 // Get a font to use in our calcs
-                largestFont = Utilities.CreateLargestFont(appearances, font, DrawUtility.GetGdiDrawStringFlags( this.Control));
+                largestFont = Infragistics.Win.Misc.Utilities.CreateLargestFont(appearances, font, DrawUtility.GetGdiDrawStringFlags( this.Control));
 
                 if (largestFont == null)
                     largestFont = font;

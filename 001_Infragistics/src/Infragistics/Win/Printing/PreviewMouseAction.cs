@@ -12,6 +12,8 @@ namespace Infragistics.Win.Printing
 		Snapshot,
 		DynamicZoom,
 		ZoomIn,
-		ZoomOut
+		ZoomOut,
+		Pan,
+		Drag
 	}
 }

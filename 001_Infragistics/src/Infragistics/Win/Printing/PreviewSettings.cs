@@ -79,7 +79,7 @@ namespace Infragistics.Win.Printing
                 }
                 // The enum is validated before it is stored, so an undefined value throws and
                 // leaves the old setting in place with no notification.
-                Utilities.VerifyIsValidEnum(typeof(ZoomMode), (int)value);
+                Infragistics.Win.Misc.Utilities.VerifyIsValidEnum(typeof(ZoomMode), (int)value);
                 this.zoomMode = value;
                 this.NotifyPropChange(UltraPrintPreviewControlPropertyIds.ZoomMode);
             }
@@ -183,7 +183,7 @@ namespace Infragistics.Win.Printing
                 {
                     return;
                 }
-                Utilities.VerifyIsValidEnum(typeof(PageNumberDisplayStyle), (int)value);
+                Infragistics.Win.Misc.Utilities.VerifyIsValidEnum(typeof(PageNumberDisplayStyle), (int)value);
                 this.pageNumberDisplayStyle = value;
                 this.NotifyPropChange(UltraPrintPreviewControlPropertyIds.PageNumberDisplayStyle);
             }
@@ -204,7 +204,7 @@ namespace Infragistics.Win.Printing
                 {
                     return;
                 }
-                Utilities.VerifyIsValidEnum(typeof(UIElementBorderStyle), (int)value);
+                Infragistics.Win.Misc.Utilities.VerifyIsValidEnum(typeof(UIElementBorderStyle), (int)value);
                 this.borderStyle = value;
                 this.NotifyPropChange(UltraPrintPreviewControlPropertyIds.BorderStyle);
             }
@@ -246,7 +246,7 @@ namespace Infragistics.Win.Printing
                 {
                     return;
                 }
-                Utilities.VerifyIsValidEnum(typeof(ScrollBarDisplayStyle), (int)value);
+                Infragistics.Win.Misc.Utilities.VerifyIsValidEnum(typeof(ScrollBarDisplayStyle), (int)value);
                 this.showHorizontalScrollBar = value;
                 this.NotifyPropChange(UltraPrintPreviewControlPropertyIds.ShowHorizontalScrollBar);
             }
@@ -267,7 +267,7 @@ namespace Infragistics.Win.Printing
                 {
                     return;
                 }
-                Utilities.VerifyIsValidEnum(typeof(ScrollBarDisplayStyle), (int)value);
+                Infragistics.Win.Misc.Utilities.VerifyIsValidEnum(typeof(ScrollBarDisplayStyle), (int)value);
                 this.showVerticalScrollBar = value;
                 this.NotifyPropChange(UltraPrintPreviewControlPropertyIds.ShowVerticalScrollBar);
             }
@@ -468,7 +468,7 @@ namespace Infragistics.Win.Printing
                 {
                     return;
                 }
-                Utilities.VerifyIsValidEnum(typeof(ScrollMode), (int)value);
+                Infragistics.Win.Misc.Utilities.VerifyIsValidEnum(typeof(ScrollMode), (int)value);
                 this.scrollMode = value;
                 this.NotifyPropChange(UltraPrintPreviewControlPropertyIds.ScrollMode);
             }
@@ -489,7 +489,7 @@ namespace Infragistics.Win.Printing
                 {
                     return;
                 }
-                Utilities.VerifyIsValidEnum(typeof(ScrollTipStyle), (int)value);
+                Infragistics.Win.Misc.Utilities.VerifyIsValidEnum(typeof(ScrollTipStyle), (int)value);
                 this.scrollTipStyle = value;
                 this.NotifyPropChange(UltraPrintPreviewControlPropertyIds.ScrollTipStyle);
             }
@@ -510,7 +510,7 @@ namespace Infragistics.Win.Printing
                 {
                     return;
                 }
-                Utilities.VerifyIsValidEnum(typeof(MousePanning), (int)value);
+                Infragistics.Win.Misc.Utilities.VerifyIsValidEnum(typeof(MousePanning), (int)value);
                 this.mousePanning = value;
                 this.NotifyPropChange(UltraPrintPreviewControlPropertyIds.MousePanning);
             }

@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.Printing
 			//
 			ResolutionOrderInfo orderInfo;
 			Infragistics.Win.AppStyling.UIRole role = Infragistics.Win.Misc.StyleUtils.GetRole(this, isIntersectionArea ?
-				Infragistics.Win.Misc.StyleUtils.Role.PrintPreviewRulerIntersectionArea :
+				Infragistics.Win.Misc.StyleUtils.Role.PrintPreviewRulerAreaIntersection :
 				Infragistics.Win.Misc.StyleUtils.Role.PrintPreviewRulerArea,
 				out orderInfo);
 

@@ -764,6 +764,24 @@ namespace Infragistics.Win.Printing {
 
 		#endregion // SubObjectPropChangeHandler
 
+		#region OnSubObjectPropChanged
+
+		/// <summary>
+		/// Called when the property of a subobject has changed: a change of the settings lays the preview out and
+		/// draws it again, and is passed on as a change of the Settings property.
+		/// </summary>
+		/// <param name="propChangeInfo">Provides information about the property change.</param>
+		protected virtual void OnSubObjectPropChanged( PropChangeInfo propChangeInfo )
+		{
+			if ( this.settings != null && propChangeInfo.Source == this.settings )
+			{
+				this.InvalidateElements();
+				this.NotifyPropChange( UltraPrintPreviewControlPropertyIds.Settings, propChangeInfo );
+			}
+		}
+
+		#endregion // OnSubObjectPropChanged
+
 		#region BackColorInternal
 		/// <summary>
 		/// This is a hidden property used for setting code serialization.

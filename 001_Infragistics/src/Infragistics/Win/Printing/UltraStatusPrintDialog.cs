@@ -207,7 +207,7 @@ namespace Infragistics.Win.Printing
             this.ultraGroupBox1.UseAppStyling =
                 this.btnCancel.UseAppStyling = useAppStyling;
             // The styler takes an enum, so true maps to full styling and false to none.
-            this.inboxControlStyler1.ApplyAppStyling = useAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Full : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.None;
+            this.inboxControlStyler1.ApplyAppStyling = useAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Always : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
         }
         #endregion  // Points of Customization
     }
