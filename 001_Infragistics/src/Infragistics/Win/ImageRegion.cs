@@ -117,6 +117,20 @@ namespace Infragistics.Win
 			}
 		}
 
+		/// <summary>The color of the pixels left out of the shape; setting it builds the region again.</summary>
+		public Color TransparentColor
+		{
+			get { return this.transparentColor; }
+			set
+			{
+				if (value != this.transparentColor)
+				{
+					this.transparentColor = value;
+					this.Rebuild();
+				}
+			}
+		}
+
 		/// <summary>
 		/// The image the shape was taken from.
 		/// </summary>

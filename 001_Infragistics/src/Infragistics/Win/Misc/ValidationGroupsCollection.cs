@@ -229,7 +229,7 @@ namespace Infragistics.Win.Misc
 
 			// The handler is attached and the parent is set only after the insert, so a rejected
 			// duplicate key is never hooked to this collection.
-			group.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+			group.SubObjectPropChanged += new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 			group.InitParentCollection(this);
 			// The version is bumped before listeners are notified, so a handler that reads Version
 			// already sees the new value.
@@ -246,7 +246,7 @@ namespace Infragistics.Win.Misc
 			ValidationGroup group = this[index];
 			// The handler is detached first so the removed group no longer forwards its property
 			// changes here.
-			group.SubObjectPropChanged -= new PropChangeEventHandler(SubObjectPropChangeHandler);
+			group.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 			this.InternalRemoveAt(index);
 			group.OnRemovedFromCollection();
             this.OnCollectionChanged();

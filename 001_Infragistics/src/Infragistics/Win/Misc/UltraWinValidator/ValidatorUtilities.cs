@@ -271,7 +271,7 @@ namespace Infragistics.Win.Misc.UltraWinValidator
 					&& !( value is SoundEvents )
 					// SystemSoundConstants should be added as well.
 					//
-					&& !(value is SystemSoundConstants)
+					&& !(value is Infragistics.Win.Misc.Design.SoundEditor.SystemSoundConstants)
 					)
 			{
 				return false;
