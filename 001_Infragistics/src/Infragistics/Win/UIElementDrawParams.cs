@@ -506,29 +506,6 @@ namespace Infragistics.Win
 				rect, invalidRect, enabled, this.AlphaBlendMode, false);
 		}
 
-		/// <summary>
-		/// Fills <paramref name="rect"/> with the appearance's back colour, shading from BackColor to BackColor2 along
-		/// the gradient's direction by <paramref name="blend"/> when the appearance has a second colour.
-		/// </summary>
-		public void DrawBackColor(ref AppearanceData appearance, Rectangle rect, Rectangle invalidRect, bool enabled, System.Drawing.Drawing2D.Blend blend)
-		{
-			Color color2 = appearance.BackColor2;
-			if (blend == null || color2.IsEmpty || appearance.BackColor.IsEmpty || rect.Width <= 0 || rect.Height <= 0 || !enabled)
-			{
-				this.DrawBackColor(ref appearance, rect, invalidRect, enabled);
-				return;
-			}
-
-			bool horizontal = appearance.BackGradientStyle == GradientStyle.Horizontal;
-			using (System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, appearance.BackColor, color2,
-				horizontal ? System.Drawing.Drawing2D.LinearGradientMode.Horizontal : System.Drawing.Drawing2D.LinearGradientMode.Vertical))
-			{
-				brush.Blend = blend;
-				Rectangle fill = Rectangle.Intersect(rect, invalidRect.IsEmpty ? rect : invalidRect);
-				this.Graphics.FillRectangle(brush, fill);
-			}
-		}
-
 		/// <summary>Draws the appearance's background image into the element's rectangle.</summary>
 		public void DrawImageBackground()
 		{
