@@ -79,10 +79,13 @@ namespace Infragistics.Documents.Core
 
 		/// <summary>
 		/// The result of a typed item; an item that has not run yet is run first on a synchronous
-		/// scheduler, and a fault is thrown.
+		/// scheduler, and a fault is thrown. A null item (work done with no result) gives the default.
 		/// </summary>
 		public static T GetResult<T>(this WorkItem<T> workItem)
 		{
+			if (workItem == null)
+				return default(T);
+
 			if (workItem.IsComplete == false)
 				WorkItemScheduler.Synchronous().Execute(workItem);
 

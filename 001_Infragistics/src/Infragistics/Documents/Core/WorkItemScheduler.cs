@@ -19,9 +19,14 @@ namespace Infragistics.Documents.Core
 			return new WorkItemScheduler();
 		}
 
+		/// <summary>
+		/// Queues the item; an item of a chain that has not started yet (an action's inner work, returned before it
+		/// ran) runs with its chain, from the chain's first item.
+		/// </summary>
 		public void QueueWorkItem(WorkItem workItem)
 		{
-			_queue.Enqueue(workItem);
+			WorkItem root = workItem.RootItem;
+			_queue.Enqueue(root.IsComplete ? workItem : root);
 		}
 
 		/// <summary>

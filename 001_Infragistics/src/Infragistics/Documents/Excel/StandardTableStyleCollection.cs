@@ -41,6 +41,17 @@ namespace Infragistics.Documents.Excel
 
 		#endregion // Constructor
 
+		// The names of the standard table styles (ECMA-376 Part 1, 18.8.40): TableStyleLight1-21, TableStyleMedium1-28,
+		// TableStyleDark1-11.
+		private static void AddStandardStyleNames( List<WorksheetTableStyle> styles )
+		{
+			foreach ( Tuple<string, int> kind in new[] { Tuple.Create( "Light", 21 ), Tuple.Create( "Medium", 28 ), Tuple.Create( "Dark", 11 ) } )
+			{
+				for ( int i = 1; i <= kind.Item2; i++ )
+					styles.Add( new WorksheetTableStyle( "TableStyle" + kind.Item1 + i, false ) );
+			}
+		}
+
 		#region Properties
 
 		/// <summary>
@@ -62,6 +73,11 @@ namespace Infragistics.Documents.Excel
 							if ( workItem != null )
 								WorkItemScheduler.Synchronous().Execute( workItem );
 						}
+
+						// The preset table styles document is not shipped: the standard styles are there by name (a file
+						// names the style; a spreadsheet program draws it from its own definition), without formats.
+						if ( styles.Count == 0 )
+							StandardTableStyleCollection.AddStandardStyleNames( styles );
 
 						instance = new StandardTableStyleCollection( styles );
 					}

@@ -14,7 +14,7 @@ namespace Infragistics.Documents.Excel
 		/// The automatic fill of the series or data point at the index: the six accent colours of the theme in turn,
 		/// darker on the second round, lighter on the third, and so on.
 		/// </summary>
-		internal static ChartFillBase GetContrastingFill( IChartObject owner, int index )
+		internal static ChartSolidFill GetContrastingFill( IChartObject owner, int index )
 		{
 			if ( index < 0 )
 				index = 0;

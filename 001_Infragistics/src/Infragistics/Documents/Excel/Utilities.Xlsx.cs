@@ -100,6 +100,39 @@ namespace Infragistics.Documents.Excel
 
 		#endregion // TwipsToEMU
 
+		#region Points and EMUs
+
+		/// <summary>
+		/// A distance in English Metric Units as points (12,700 EMUs a point).
+		/// </summary>
+		internal static double EMUToPoints( int emus )
+		{
+			return emus / 12700.0;
+		}
+
+		/// <summary>
+		/// A distance in points as English Metric Units, rounded to the nearest unit.
+		/// </summary>
+		internal static int PointsToEMU( double points )
+		{
+			return (int)Math.Round( points * 12700 );
+		}
+
+		#endregion // Points and EMUs
+
+		#region MakeAnglePositiveCoterminal
+
+		/// <summary>
+		/// The angle in degrees that ends where <paramref name="degrees"/> does, from 0 to less than 360.
+		/// </summary>
+		internal static double MakeAnglePositiveCoterminal( double degrees )
+		{
+			degrees %= 360;
+			return degrees < 0 ? degrees + 360 : degrees;
+		}
+
+		#endregion // MakeAnglePositiveCoterminal
+
 		#region CopyCellFormatValue
 
 		/// <summary>
@@ -133,7 +166,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// The boolean of a defaultable boolean; null for Default (the attribute is left out).
 		/// </summary>
-		internal static bool? ToBoolean( ExcelDefaultableBoolean value )
+		internal static bool? ToBoolean( this ExcelDefaultableBoolean value )
 		{
 			switch ( value )
 			{

@@ -23,7 +23,7 @@ namespace Infragistics.Documents.Excel
 
 			using ( FileStream stream = new FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read ) )
 			{
-				Workbook workbook = Workbook.Load( stream, loadOptions.PackageFactoryResolved, loadOptions.Culture );
+				Workbook workbook = Workbook.Load( stream, loadOptions );
 				loadOptions.SetOpenPasswordOnWorkbook( workbook );
 				return workbook;
 			}

@@ -18,6 +18,12 @@ namespace Infragistics.Documents.Excel
 		#region Properties
 
 		/// <summary>
+		/// The chart parts, chart styles and colour styles the .xlsx reader has read, by part name, until the drawings
+		/// that use them are read.
+		/// </summary>
+		internal ChartDeserializationCache ChartDeserializationCache { get; set; }
+
+		/// <summary>
 		/// The user who protected the file from writes, as the loaded file says.
 		/// </summary>
 		internal string FileWriteProtectedBy { get; set; }

@@ -164,7 +164,7 @@ namespace Infragistics.Documents.Excel
 			if ( !Workbook.IsXlsxFormat( this.currentFormat ) )
 				throw new NotSupportedException( "Workbooks of the .xls format are not supported." );
 
-			CellValuesExcelDocumentManager.Save( this, stream, saveOptions == null ? null : saveOptions.PackageFactoryResolved );
+			Workbook.RunToEnd( Workbook.SaveXlsxFile( this, stream, saveOptions ?? new WorkbookSaveOptions() ) );
 		}
 
 		/// <summary>

@@ -136,14 +136,14 @@ namespace Infragistics.Documents.Excel
 		/// encrypted package, which are later stages.</exception>
 		public static Workbook Load( Stream stream )
 		{
-			return Workbook.Load( stream, (IPackageFactory)null, null );
+			return Workbook.Load( stream, new WorkbookLoadOptions() );
 		}
 
 		/// <summary>
-		/// Reads the workbook in the stream, with the package made by the factory (null for the default) and the
-		/// culture of the workbook (null for the current culture).
+		/// Reads the workbook in the stream with the options: the package is made by their factory, the workbook takes
+		/// their culture (null for the current culture).
 		/// </summary>
-		private static Workbook Load( Stream stream, IPackageFactory packageFactory, CultureInfo culture )
+		private static Workbook Load( Stream stream, WorkbookLoadOptions loadOptions )
 		{
 			if ( stream == null )
 				throw new ArgumentNullException( "stream" );
@@ -157,16 +157,20 @@ namespace Infragistics.Documents.Excel
 				throw new NotSupportedException( "Workbooks in compound files (the .xls format, encrypted packages) are not supported." );
 
 			Workbook workbook = new Workbook( format.Value );
-			workbook.culture = culture;
+			workbook.culture = loadOptions.Culture;
 			workbook.isLoading = true;
 			try
 			{
-				CellValuesExcelDocumentManager.Load( workbook, stream, packageFactory );
+				Workbook.RunToEnd( Workbook.LoadXlsxFile( workbook, stream, loadOptions ) );
 			}
 			finally
 			{
 				workbook.isLoading = false;
 			}
+
+			// A package without a workbook part gives no sheets; a workbook has at least one.
+			if ( workbook.Sheets.Count == 0 )
+				throw new ArgumentException( "The stream does not hold an Excel workbook.", "stream" );
 
 			return workbook;
 		}

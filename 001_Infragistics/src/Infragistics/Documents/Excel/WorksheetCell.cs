@@ -61,7 +61,7 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		public object Value
 		{
-			get { return this.row.GetCellValueInternal( this.columnIndex ); }
+			get { return this.row.GetCellValueShown( this.columnIndex ); }
 			set { this.row.SetCellValue( this.columnIndex, value ); }
 		}
 

@@ -60,6 +60,20 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// The text of a cell value as the shared strings hold it (of a string or a formatted string); null for any
+		/// other value.
+		/// </summary>
+		internal static StringElement GetStringElement( object value )
+		{
+			string text = value as string;
+			if ( text != null )
+				return new StringElement( text );
+
+			FormattedString formattedString = value as FormattedString;
+			return formattedString != null ? formattedString.Element : null;
+		}
+
+		/// <summary>
 		/// Puts the value in the cell as it is stored; null empties it. The cell stays in this block, so newBlock is
 		/// null (the block the callers go on with is this one).
 		/// </summary>

@@ -11,7 +11,7 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal object GetCellValueRaw( WorksheetRow row, short columnIndex, WorkbookSaveManager saveManager )
 		{
-			return this.GetValue( columnIndex );
+			return WorksheetCellBlock.ToSavedValue( row, this.GetValue( columnIndex ), saveManager );
 		}
 
 		/// <summary>
@@ -19,7 +19,24 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal object GetCellValueRaw( WorksheetRow row, short columnIndex, WorkbookSaveManager saveManager, DataType dataType, CellValue cellValue )
 		{
-			return this.GetCellValueRaw( row, columnIndex, dataType, cellValue );
+			return WorksheetCellBlock.ToSavedValue( row, this.GetCellValueRaw( row, columnIndex, dataType, cellValue ), saveManager );
+		}
+
+		// The value as a file holds it: a text as the index of its shared string, a date as its serial number in the
+		// workbook's date system.
+		private static object ToSavedValue( WorksheetRow row, object value, WorkbookSaveManager saveManager )
+		{
+			if ( saveManager == null )
+				return value;
+
+			StringElement element = WorksheetCellBlock.GetStringElement( value );
+			if ( element != null )
+				return StringElementIndex.FromIndex( saveManager.GetSharedStringIndex( element, null ) );
+
+			if ( value is System.DateTime )
+				return CalcEngine.ExcelCalcValue.DateTimeToExcelDate( row.Worksheet.Workbook, (System.DateTime)value ) ?? (object)value;
+
+			return value;
 		}
 	}
 }

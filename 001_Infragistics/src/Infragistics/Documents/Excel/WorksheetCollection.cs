@@ -90,6 +90,11 @@ namespace Infragistics.Documents.Excel
 		{
 			Worksheet worksheet = new Worksheet( name, this.workbook, sheetId );
 			this.worksheets.Add( worksheet );
+
+			// A workbook with sheets always has one selected: the first sheet added, until another is selected.
+			if ( this.workbook.WindowOptions.SelectedSheetInternal == null )
+				this.workbook.WindowOptions.SelectedSheet = worksheet;
+
 			return worksheet;
 		}
 

@@ -88,6 +88,9 @@ namespace Infragistics.Documents.Excel
 			// A formula the value replaces leaves the calculation; the formulas that read the cell are dirtied.
 			this.OnCellValueReplaced( index, this.GetCellValueInternal( index ), value );
 			this.PutCellData( index, value );
+
+			if ( value is DateTime )
+				this.OnDateSet( index, (DateTime)value );
 		}
 
 		/// <summary>
@@ -176,7 +179,7 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal string GetCellText( short columnIndex )
 		{
-			object value = this.GetCellValueInternal( columnIndex );
+			object value = this.GetCellValueShown( columnIndex );
 
 			if ( value == null )
 				return string.Empty;

@@ -17,5 +17,15 @@ namespace Infragistics.Documents.Excel.Charts
 			: base( owner )
 		{
 		}
+
+		/// <summary>
+		/// Returns or sets the dash style of the line.
+		/// </summary>
+		public LineStyle LineStyle { get; set; }
+
+		internal override LineStyle? LineStyleInternal
+		{
+			get { return this.LineStyle; }
+		}
 	}
 }

@@ -281,9 +281,17 @@ namespace Infragistics.Documents.Excel.Charts
 		}
 		#endregion //GetResolvedFont
 
+		/// <summary>
+		/// The default font of the text area, as the serializers write it.
+		/// </summary>
+		internal IWorkbookFont DefaultFontResolved
+		{
+			get { return this.GetResolvedFont(false); }
+		}
+
 		#region ShouldSerialize
 
-		internal bool ShouldSerialize(bool includeBounds,
+		internal bool ShouldSerialize(bool includeBounds = false,
 									ElementPosition defaultPosition = ElementPosition.Automatic)
 		{
 			if (_border != null)

@@ -88,5 +88,8 @@ namespace Infragistics.Documents.Excel.Charts
 		Sunburst,
 		Treemap,
 		Waterfall,
+		FunnelStacked,
+		FunnelClustered,
+		RegionMapMarker,
 	}
 }

@@ -13,5 +13,8 @@ namespace Infragistics.Documents.Excel.Charts
 		TopRight,
 		Custom,
 		None,
+		TopLeft,
+		BottomLeft,
+		BottomRight,
 	}
 }

@@ -38,6 +38,7 @@ namespace Infragistics.Documents.Excel.Serialization
 		private readonly Dictionary<WorksheetShape, WorksheetShape> _resolvedShapeMap;
 		private readonly Dictionary<WorksheetRow, WorksheetRowSerializationCache> _rowSerializationCaches;
 		private readonly Dictionary<StringBuilder, int> _stringBuilderToSharedStringIndexMap;
+		private readonly Dictionary<StringElement, int> _stringElementToSharedStringIndexMap;
 		private readonly Dictionary<WorkbookStyle, UInt16> _styleFormatXfIds;
 		private readonly List<StringElement> _supplementalSharedStringTable;
 		private readonly Dictionary<WorksheetTableStyle, SortedList<WorksheetTableStyleArea, uint>> _tableStyleAreaDxfIds;
@@ -66,6 +67,7 @@ namespace Infragistics.Documents.Excel.Serialization
 			_resolvedShapeMap = new Dictionary<WorksheetShape, WorksheetShape>();
 			_rowSerializationCaches = new Dictionary<WorksheetRow, WorksheetRowSerializationCache>();
 			_stringBuilderToSharedStringIndexMap = new Dictionary<StringBuilder, int>();
+			_stringElementToSharedStringIndexMap = new Dictionary<StringElement, int>();
 			_styleFormatXfIds = new Dictionary<WorkbookStyle, UInt16>();
 			_supplementalSharedStringTable = new List<StringElement>();
 			_tableStyleAreaDxfIds = new Dictionary<WorksheetTableStyle, SortedList<WorksheetTableStyleArea, uint>>();
@@ -1311,10 +1313,45 @@ namespace Infragistics.Documents.Excel.Serialization
 						// Each use of the string counts towards the total strings used in the document.
 						this._totalStringsUsedInDocument++;
 					}
+					else if (WorksheetCellBlock.GetStringElement(cellBlock.GetCellValueRaw(row, cellDataContext.ColumnIndex, cellDataContext.DataType, cellDataContext.CellValue)) is StringElement element)
+					{
+						this.GetSharedStringIndex(element, cellDataContext.CellFormatData);
+						this._totalStringsUsedInDocument++;
+					}
 				}
 			}
 		}
 		#endregion 
+
+		#region GetSharedStringIndex
+
+		/// <summary>
+		/// The index of the text of a cell (a string or a formatted string) in the shared strings the file gets; a text
+		/// the workbook's table does not hold is added to the strings of this save.
+		/// </summary>
+		internal int GetSharedStringIndex(StringElement element, IWorkbookFontDefaultsResolver fontDefaultsResolver)
+		{
+			int index;
+			if (_stringElementToSharedStringIndexMap.TryGetValue(element, out index))
+				return index;
+
+			StringElement existingElement = this.Workbook.SharedStringTable.Find(element);
+			if (existingElement != null)
+			{
+				index = this.Workbook.SharedStringTable.FindStringIndex(existingElement);
+			}
+			else
+			{
+				index = this.TotalSharedStringCount;
+				element.Accept<Tuple<WorkbookSaveManager, IWorkbookFontDefaultsResolver>, bool>(InitSerializationCacheHelper.Instance, Tuple.Create<WorkbookSaveManager, IWorkbookFontDefaultsResolver>(this, fontDefaultsResolver));
+				_supplementalSharedStringTable.Add(element);
+			}
+
+			_stringElementToSharedStringIndexMap[element] = index;
+			return index;
+		}
+
+		#endregion // GetSharedStringIndex
 
 		#region InitWorksheetColumnBlock
 		private bool InitWorksheetColumnBlock(Worksheet worksheet, WorksheetColumnBlock columnBlock, WorksheetColumnBlock previousColumn)

@@ -11,5 +11,13 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		public IEG_Geometry Geom { get; set; }
 		public CT_LineProperties Ln { get; set; }
 		public CT_Transform2D Xfrm { get; set; }
+
+		/// <summary>
+		/// Reads the attributes of the spPr element being read: its black and white mode, null when absent.
+		/// </summary>
+		public static void Read(XmlPartManagerBase partManager, out ST_BlackWhiteMode? bwMode)
+		{
+			NamespaceDefinitions.DrawingNamespaceDefinitionBase.ReadBwModeAttribute(partManager, out bwMode);
+		}
 	}
 }

@@ -41,6 +41,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		private readonly Dictionary<string, Dictionary<object, IPackageRelationship>> _createdRelationships = new Dictionary<string, Dictionary<object, IPackageRelationship>>();
 
 		private WorkItem _initializationWorkItem;
+		private bool _isInitialized;
 		private bool _hasUnsupportedContent;
 		private bool _isDisposed;
 
@@ -144,6 +145,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		/// </summary>
 		public virtual void Initialize()
 		{
+			_isInitialized = true;
 			this.RegisterNamespace(MarkupCompatibility2006.Instance);
 			this.RegisterNamespace(OfficeDocumentDocPropsVTypes.Instance);
 			this.RegisterNamespace(OfficeDocumentRelationships.Instance);
@@ -258,7 +260,16 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		/// </summary>
 		public WorkItem Load()
 		{
-			return this.LoadCore();
+			return this.EnsureInitialized().Then(() => this.LoadCore());
+		}
+
+		// Registers the namespaces and part managers when no caller has, and gives the work that must be done first.
+		private WorkItem EnsureInitialized()
+		{
+			if (_isInitialized == false)
+				this.Initialize();
+
+			return this.InitializationWorkItem;
 		}
 
 		protected virtual WorkItem LoadCore()
@@ -349,6 +360,23 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			PartManagerBase partManager;
 			try
 			{
+				// The targets of the part's relationships are read before the part (its styles, theme and strings, the
+				// drawings and comments of a sheet), but those the part must be read before (the sheets of a workbook),
+				// which are read after it.
+				List<IPackageRelationship> before = new List<IPackageRelationship>();
+				List<IPackageRelationship> after = new List<IPackageRelationship>();
+				foreach (IPackageRelationship targetRelationship in part.GetRelationships())
+				{
+					PartManagerBase targetPrototype = this.GetPrototype(targetRelationship, prototype);
+					if (targetPrototype != null && prototype.ShouldBeLoadedBeforeTarget(targetPrototype) == false)
+						before.Add(targetRelationship);
+					else
+						after.Add(targetRelationship);
+				}
+
+				this.LoadRelatedParts(before, prototype);
+				_activePart = part;
+
 				using (Stream partStream = part.GetStream(FileMode.Open, FileAccess.Read))
 				{
 					partManager = prototype.CloneForSerialization(this, partStream);
@@ -358,7 +386,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 
 				_loadedPartData[partName] = data;
 
-				this.LoadRelatedParts(part.GetRelationships(), partManager);
+				this.LoadRelatedParts(after, partManager);
 				partManager.OnPartAndRelationshipsLoaded();
 			}
 			finally
@@ -413,6 +441,26 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			return this.GetPartData(this.GetRelationshipFromActivePart(relationshipId)) as IRelationshipData;
 		}
 
+		/// <summary>
+		/// The id and loaded data of the active part's first relationship of the type the part manager serves, or
+		/// null when the active part has none.
+		/// </summary>
+		public Tuple<string, T> GetRelationshipDataFromActivePart<T>(PartManagerBase partManager) where T : class
+		{
+			if (_activePart == null)
+				return null;
+
+			string transitionalType = partManager.GetRelationshipType(ST_ConformanceClass.transitional);
+			string strictType = partManager.GetRelationshipType(ST_ConformanceClass.strict);
+			foreach (IPackageRelationship relationship in _activePart.GetRelationships())
+			{
+				if (relationship.RelationshipType == transitionalType || relationship.RelationshipType == strictType)
+					return Tuple.Create(relationship.Id, this.GetPartData(relationship) as T);
+			}
+
+			return null;
+		}
+
 		#endregion // Load
 
 		#region Save
@@ -422,7 +470,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		/// </summary>
 		public WorkItem Save()
 		{
-			return this.SaveCore();
+			return this.EnsureInitialized().Then(() => this.SaveCore());
 		}
 
 		protected virtual WorkItem SaveCore()

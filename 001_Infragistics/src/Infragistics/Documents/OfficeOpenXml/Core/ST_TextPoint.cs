@@ -45,6 +45,14 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		}
 		#endregion // Constructor
 
+		/// <summary>
+		/// A whole number of hundredths of a point as a text point value.
+		/// </summary>
+		public static implicit operator ST_TextPoint(int value)
+		{
+			return new ST_TextPoint((ST_TextPointUnqualified)value);
+		}
+
 		#region Methods
 
 		#region ToString

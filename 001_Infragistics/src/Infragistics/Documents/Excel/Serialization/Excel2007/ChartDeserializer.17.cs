@@ -33,7 +33,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             // Tick mark skip is valid on both category and series axes, so the lookup accepts
             // either type and stores the value through SetProperty instead of a typed property.
             var targetTypes = new Type[] { typeof(DML.Chart.CT_CatAx), typeof(DML.Chart.CT_SerAx) };
-            var target = XLSX.SerializationUtils.GetISupportSetPropertyImpl(xlsxPartManager, targetTypes, false);
+            var target = Serialization.XLSX.SerializationUtils.GetISupportSetPropertyImpl(xlsxPartManager, targetTypes, false);
 
             // A missing parent is not an error. The element is skipped without reading its value,
             // and loading goes on with the next element.
@@ -71,7 +71,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 return;
             }
 
-            var valuePart = XLSX.CT_Boolean.Read(xlsxPartManager, XLSX.ElementNamespaceContext.Chart);
+            var valuePart = Serialization.XLSX.CT_Boolean.Read(xlsxPartManager, Serialization.XLSX.ElementNamespaceContext.Chart);
             target.NoMultiLvlLbl = valuePart;
         }
 
@@ -174,7 +174,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 return;
             }
 
-            var valuePart = XLSX.CT_Boolean.Read(xlsxPartManager, XLSX.ElementNamespaceContext.Chart);
+            var valuePart = Serialization.XLSX.CT_Boolean.Read(xlsxPartManager, Serialization.XLSX.ElementNamespaceContext.Chart);
             target.ShowHorzBorder = valuePart;
         }
 
@@ -197,7 +197,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 return;
             }
 
-            var valuePart = XLSX.CT_Boolean.Read(xlsxPartManager, XLSX.ElementNamespaceContext.Chart);
+            var valuePart = Serialization.XLSX.CT_Boolean.Read(xlsxPartManager, Serialization.XLSX.ElementNamespaceContext.Chart);
             target.ShowVertBorder = valuePart;
         }
 
@@ -220,7 +220,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 return;
             }
 
-            var valuePart = XLSX.CT_Boolean.Read(xlsxPartManager, XLSX.ElementNamespaceContext.Chart);
+            var valuePart = Serialization.XLSX.CT_Boolean.Read(xlsxPartManager, Serialization.XLSX.ElementNamespaceContext.Chart);
             target.ShowOutline = valuePart;
         }
 
@@ -243,7 +243,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 return;
             }
 
-            var valuePart = XLSX.CT_Boolean.Read(xlsxPartManager, XLSX.ElementNamespaceContext.Chart);
+            var valuePart = Serialization.XLSX.CT_Boolean.Read(xlsxPartManager, Serialization.XLSX.ElementNamespaceContext.Chart);
             target.ShowKeys = valuePart;
         }
 
@@ -315,7 +315,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         {
             var xlsxPartManager = partManager as Excel2007_XLSX.PartManagers.ObjectModelChartPartManager;
 
-            var target = Get<XLSX.DML.CT_ShapeProperties_DML>(xlsxPartManager, false);
+            var target = Get<Serialization.XLSX.DML.CT_ShapeProperties_DML>(xlsxPartManager, false);
 
             if (target == null)
             {
@@ -345,7 +345,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         {
             var xlsxPartManager = partManager as Excel2007_XLSX.PartManagers.ObjectModelChartPartManager;
 
-            var target = Get<XLSX.DML.CT_ShapeProperties_DML>(xlsxPartManager, false);
+            var target = Get<Serialization.XLSX.DML.CT_ShapeProperties_DML>(xlsxPartManager, false);
 
             if (target == null)
             {
@@ -580,7 +580,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             // lookup accepts any of the three. The value is stored through SetProperty with the
             // Pos id, which leaves each type to decide where the point goes.
             var targetTypes = new Type[] { typeof(CT_XYAdjustHandle), typeof(CT_PolarAdjustHandle), typeof(CT_ConnectionSite) };
-            var target = XLSX.SerializationUtils.GetISupportSetPropertyImpl(xlsxPartManager, targetTypes, false);
+            var target = Serialization.XLSX.SerializationUtils.GetISupportSetPropertyImpl(xlsxPartManager, targetTypes, false);
 
             if (target == null)
             {
@@ -787,7 +787,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             // those are the command objects pushed as parents. Arc-to is read in one step and
             // never pushed, so a point element inside it finds no matching target and is dropped.
             var targetTypes = new Type[] { typeof(CT_Path2DMoveTo), typeof(CT_Path2DLineTo), typeof(CT_Path2DQuadBezierTo), typeof(CT_Path2DCubicBezierTo) };
-            var target = XLSX.SerializationUtils.GetISupportSetPropertyImpl(xlsxPartManager, targetTypes, false);
+            var target = Serialization.XLSX.SerializationUtils.GetISupportSetPropertyImpl(xlsxPartManager, targetTypes, false);
 
             if (target == null)
             {

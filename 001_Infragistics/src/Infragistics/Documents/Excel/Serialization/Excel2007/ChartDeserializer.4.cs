@@ -172,7 +172,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				return;
 			// The preset shape is pushed so that a following avLst can attach its guide list to
 			// it.
-			DML.ST_TextShapeType prst;
+			Infragistics.Documents.OfficeOpenXml.Core.ST_TextShapeType prst;
 			CT_PresetTextShape.Read( opm, out prst );
 			var newObj = new CT_PresetTextShape { Prst = prst };
 			parent.PrstTxWarp = newObj;
@@ -285,7 +285,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				return;
 			// These initial values only satisfy definite assignment. The Read call overwrites them
 			// through its out parameters.
-			DML.ST_PresetCameraType prst = DML.ST_PresetCameraType.legacyObliqueTopLeft;
+			Infragistics.Documents.OfficeOpenXml.Core.ST_PresetCameraType prst = Infragistics.Documents.OfficeOpenXml.Core.ST_PresetCameraType.legacyObliqueTopLeft;
 			int? fov = null, zoom = null;
 			CT_Camera.Read( partManager, out prst, out fov, out zoom );
 			var newObj = new CT_Camera { Prst = prst, Fov = fov, Zoom = zoom };
@@ -302,8 +302,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				return;
 			// As with the camera, these starting values are replaced by the out parameters of
 			// Read.
-			DML.ST_LightRigType rig = DML.ST_LightRigType.legacyFlat1;
-			DML.ST_LightRigDirection dir = DML.ST_LightRigDirection.tl;
+			Infragistics.Documents.OfficeOpenXml.Core.ST_LightRigType rig = Infragistics.Documents.OfficeOpenXml.Core.ST_LightRigType.legacyFlat1;
+			Infragistics.Documents.OfficeOpenXml.Core.ST_LightRigDirection dir = Infragistics.Documents.OfficeOpenXml.Core.ST_LightRigDirection.tl;
 			CT_LightRig.Read( partManager, out rig, out dir );
 			var newObj = new CT_LightRig { Rig = rig, Dir = dir };
 			parent.LightRig = newObj;

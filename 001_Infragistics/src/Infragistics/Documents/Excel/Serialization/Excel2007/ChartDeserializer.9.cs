@@ -108,7 +108,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadUFill
 		public static void LoadUFill(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_TextCharacterProperties_DML>(objectModelPartManager, false);
 
@@ -123,7 +123,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadLatin
 		public static void LoadLatin(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_TextCharacterProperties_DML>(objectModelPartManager, false);
 
@@ -141,7 +141,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadEa
 		public static void LoadEa(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_TextCharacterProperties_DML>(objectModelPartManager, false);
 
@@ -155,7 +155,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadCs
 		public static void LoadCs(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_TextCharacterProperties_DML>(objectModelPartManager, false);
 
@@ -169,7 +169,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadSym
 		public static void LoadSym(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_TextCharacterProperties_DML>(objectModelPartManager, false);
 
@@ -183,7 +183,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadHlinkClick
 		public static void LoadHlinkClick(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_TextCharacterProperties_DML>(objectModelPartManager, false);
 
@@ -199,7 +199,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadHlinkMouseOver
 		public static void LoadHlinkMouseOver(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_TextCharacterProperties_DML>(objectModelPartManager, false);
 
@@ -214,7 +214,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadPrstDash
 		public static void LoadPrstDash(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_LineProperties_DML>(objectModelPartManager, false);
 
@@ -230,7 +230,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadCustDash
 		public static void LoadCustDash(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_LineProperties_DML>(objectModelPartManager, false);
 
@@ -247,7 +247,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadRound
 		public static void LoadRound(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_LineProperties_DML>(objectModelPartManager, false);
 
@@ -261,7 +261,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadBevel
 		public static void LoadBevel(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_LineProperties_DML>(objectModelPartManager, false);
 
@@ -275,7 +275,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadMiter
 		public static void LoadMiter(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_LineProperties_DML>(objectModelPartManager, false);
 
@@ -289,7 +289,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadHeadEnd
 		public static void LoadHeadEnd(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_LineProperties_DML>(objectModelPartManager, false);
 
@@ -303,7 +303,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadTailEnd
 		public static void LoadTailEnd(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_LineProperties_DML>(objectModelPartManager, false);
 
@@ -317,7 +317,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadDs
 		public static void LoadDs(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_DashStopList>(objectModelPartManager, false);
 
@@ -333,7 +333,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadSnd
 		public static void LoadSnd(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_Hyperlink>(objectModelPartManager, false);
 
@@ -348,7 +348,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadPPr
 		public static void LoadPPr(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			// Paragraph properties can belong to either a paragraph or a text field; whichever of
 			// these is nearest on the stack receives them.
 			Type[] supportedTypes = 
@@ -369,7 +369,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadR
 		public static void LoadR(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_TextParagraph_DML>(objectModelPartManager, false);
 
@@ -386,7 +386,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadBr
 		public static void LoadBr(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_TextParagraph_DML>(objectModelPartManager, false);
 
@@ -401,7 +401,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadFld
 		public static void LoadFld(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_TextParagraph_DML>(objectModelPartManager, false);
 
@@ -420,7 +420,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadEndParaRPr
 		public static void LoadEndParaRPr(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 			
 			var dataModel = Get<CT_TextParagraph_DML>(objectModelPartManager, false);
 
@@ -437,7 +437,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadRPr
 		public static void LoadRPr(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 
 			// Runs, line breaks and fields can each own run properties; a line break has no text,
 			// so it is absent from the list in LoadT.
@@ -456,7 +456,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		#region LoadT
 		public static void LoadT(XmlPartManagerBase partManager)
 		{
-			var objectModelPartManager = partManager as ObjectModelChartPartManager;
+			var objectModelPartManager = partManager;
 
 			Type[] supportedTypes = { typeof(CT_RegularTextRun_DML), 
 					typeof(CT_TextField) };

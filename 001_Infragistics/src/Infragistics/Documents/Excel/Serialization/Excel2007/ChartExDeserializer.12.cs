@@ -124,6 +124,14 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		}
 
 		#region Workbook
+		/// <summary>
+		/// The reader of a chartex part into the workbook its part manager loads.
+		/// </summary>
+		public ChartExDeserializer(ObjectModelChartExPartManager manager)
+		{
+			this.Workbook = manager.ExcelDocumentManager.Workbook;
+		}
+
 		public Workbook Workbook { get; private set; }
 		#endregion //Workbook
 
@@ -288,7 +296,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			bool       showMeanLine      = false;
 			QuartileCalculation quartileCalculation = QuartileCalculation.InclusiveMedian;
 
-			Serialization.XLSX.DML.ChartEx.CT_SeriesVisibility visibility = layoutPr.Visibility;
+			Serialization.XLSX.DML.ChartEx.CT_SeriesElementVisibilities visibility = layoutPr.Visibility;
 			if (visibility != null)
 			{
 				if (visibility.Nonoutliers != null)

@@ -333,7 +333,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		{
 			ObjectModelChartExPartManager objectModelPartManager = partManager as ObjectModelChartExPartManager;
 			var testTextParagraph_DML = CT_TextParagraphProperties_DML.Read(objectModelPartManager);
-			var textListStyle = Get<CT_TextListStyle>(objectModelPartManager, true);
+			var textListStyle = Get<CT_TextListStyle_DML>(objectModelPartManager, true);
 			if (textListStyle == null)
 				return;
 			// A second defPPr in the same list style overwrites the first.
@@ -352,7 +352,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ObjectModelChartExPartManager objectModelPartManager = partManager as ObjectModelChartExPartManager;
 
 			var testTextParagraph_DML = CT_TextParagraphProperties_DML.Read(objectModelPartManager);
-			var textListStyle = Get<CT_TextListStyle>(objectModelPartManager, true);
+			var textListStyle = Get<CT_TextListStyle_DML>(objectModelPartManager, true);
 			if (textListStyle == null)
 				return;
 			textListStyle.Lvl1pPr = testTextParagraph_DML;
@@ -367,7 +367,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ObjectModelChartExPartManager objectModelPartManager = partManager as ObjectModelChartExPartManager;
 
 			var testTextParagraph_DML = CT_TextParagraphProperties_DML.Read(objectModelPartManager);
-			var textListStyle = Get<CT_TextListStyle>(objectModelPartManager, true);
+			var textListStyle = Get<CT_TextListStyle_DML>(objectModelPartManager, true);
 			if (textListStyle == null)
 				return;
 			textListStyle.Lvl2pPr = testTextParagraph_DML;
@@ -382,7 +382,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ObjectModelChartExPartManager objectModelPartManager = partManager as ObjectModelChartExPartManager;
 
 			var testTextParagraph_DML = CT_TextParagraphProperties_DML.Read(objectModelPartManager );
-			var textListStyle = Get<CT_TextListStyle>(objectModelPartManager, true);
+			var textListStyle = Get<CT_TextListStyle_DML>(objectModelPartManager, true);
 			if (textListStyle == null)
 				return;
 			textListStyle.Lvl3pPr = testTextParagraph_DML;
@@ -397,7 +397,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ObjectModelChartExPartManager objectModelPartManager = partManager as ObjectModelChartExPartManager;
 
 			var testTextParagraph_DML = CT_TextParagraphProperties_DML.Read(objectModelPartManager);
-			var textListStyle = Get<CT_TextListStyle>(objectModelPartManager, true);
+			var textListStyle = Get<CT_TextListStyle_DML>(objectModelPartManager, true);
 			if (textListStyle == null)
 				return;
 			textListStyle.Lvl4pPr = testTextParagraph_DML;
@@ -412,7 +412,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ObjectModelChartExPartManager objectModelPartManager = partManager as ObjectModelChartExPartManager;
 
 			var testTextParagraph_DML = CT_TextParagraphProperties_DML.Read(objectModelPartManager);
-			var textListStyle = Get<CT_TextListStyle>(objectModelPartManager, true);
+			var textListStyle = Get<CT_TextListStyle_DML>(objectModelPartManager, true);
 			if (textListStyle == null)
 				return;
 			textListStyle.Lvl5pPr = testTextParagraph_DML;

@@ -26,7 +26,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             // The lookup finds the innermost enclosing CT_TextListStyle. When it returns null the
             // method leaves before Push, so child elements of this level are not attached to the
             // properties read here.
-            var sd = Get<CT_TextListStyle>(context, true);
+            var sd = Get<CT_TextListStyle_DML>(context, true);
             if ( sd == null )
             {
                 return;
@@ -49,7 +49,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             CT_TextParagraphProperties_DML lvl7pPr = CT_TextParagraphProperties_DML.Read(context);
             // Same pattern as level 6: with no enclosing list style, the read properties are
             // discarded and nothing is pushed.
-            var sd = Get<CT_TextListStyle>(context, true);
+            var sd = Get<CT_TextListStyle_DML>(context, true);
             if ( sd == null )
             {
                 return;
@@ -68,7 +68,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         {
             ObjectModelChartExPartManager context = partManager as ObjectModelChartExPartManager;
             CT_TextParagraphProperties_DML lvl8pPr = CT_TextParagraphProperties_DML.Read(context);
-            var sd = Get<CT_TextListStyle>(context, true);
+            var sd = Get<CT_TextListStyle_DML>(context, true);
             if ( sd == null )
             {
                 return;
@@ -87,7 +87,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         {
             ObjectModelChartExPartManager context = partManager as ObjectModelChartExPartManager;
             CT_TextParagraphProperties_DML lvl9pPr = CT_TextParagraphProperties_DML.Read(context);
-            var sd = Get<CT_TextListStyle>(context, true);
+            var sd = Get<CT_TextListStyle_DML>(context, true);
             if ( sd == null )
             {
                 return;

@@ -46,7 +46,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctSeries.DataLabels = ctDataLabels;
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctDataLabels );
+			Push( objectModelPartManager, ctDataLabels );
 
 			#endregion // .retrieve values .push values
 		}
@@ -105,7 +105,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctSeries.LayoutPr = ctSeriesLayoutProperties;
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctSeriesLayoutProperties );
+			Push( objectModelPartManager, ctSeriesLayoutProperties );
 
 			#endregion // .create object model .push values
 		}
@@ -166,7 +166,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctValueColors.MinColor = ctSolidColorFillProperties;
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctSolidColorFillProperties );
+			Push( objectModelPartManager, ctSolidColorFillProperties );
 
 			#endregion // .create object model .push
 		}
@@ -190,7 +190,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctValueColors.MidColor = ctSolidColorFillProperties;
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctSolidColorFillProperties );
+			Push( objectModelPartManager, ctSolidColorFillProperties );
 
 			#endregion // .create object model .push
 		}
@@ -214,7 +214,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctValueColors.MaxColor = ctSolidColorFillProperties;
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctSolidColorFillProperties );
+			Push( objectModelPartManager, ctSolidColorFillProperties );
 
 			#endregion // .create object model .push
 		}
@@ -243,7 +243,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctValueColorPositions.Min = ctValueColorEndPosition;
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctValueColorEndPosition );
+			Push( objectModelPartManager, ctValueColorEndPosition );
 
 			#endregion // .create object model .push
 		}
@@ -267,7 +267,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctValueColorPositions.Mid = ctValueColorEndPosition;
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctValueColorEndPosition );
+			Push( objectModelPartManager, ctValueColorEndPosition );
 
 			#endregion // .create object model .push
 		}
@@ -291,7 +291,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctValueColorPositions.Max = ctValueColorEndPosition;
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctValueColorEndPosition );
+			Push( objectModelPartManager, ctValueColorEndPosition );
 
 			#endregion // .create object model .push
 		}
@@ -536,7 +536,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctDataLabels.DataLabels.Add( ctDataLabel );
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctDataLabel );
+			Push( objectModelPartManager, ctDataLabel );
 
 			#endregion // .retrieve values .push values
 		}
@@ -673,7 +673,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctSeriesLayoutProperties.Binning = ctBinning;
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctBinning );
+			Push( objectModelPartManager, ctBinning );
 
 			#endregion // .create object model .push values
 		}
@@ -701,7 +701,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctSeriesLayoutProperties.Geography = ctGeography;
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctGeography );
+			Push( objectModelPartManager, ctGeography );
 
 			#endregion // .create object model .push values
 		}
@@ -755,7 +755,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			ctSeriesLayoutProperties.Subtotals = ctSubtotals;
 
 			// push
-			Push<ObjectModelChartExPartManager>( objectModelPartManager, ctSubtotals );
+			Push( objectModelPartManager, ctSubtotals );
 
 			#endregion // .create object model .push values
 		}

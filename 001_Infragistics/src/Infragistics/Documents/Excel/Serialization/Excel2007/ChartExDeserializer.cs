@@ -235,34 +235,34 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/uLnTx", LoadULnTx, true );
 			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/uLn", LoadULn, true );
 			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/uFillTx", LoadUFillTx, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/uFill", LoadUFill, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/latin", LoadLatin, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/ea", LoadEa, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/cs", LoadCs, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/sym", LoadSym, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/hlinkClick", LoadHlinkClick, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/hlinkMouseOver", LoadHlinkMouseOver, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/prstDash", LoadPrstDash, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/custDash", LoadCustDash, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/round", LoadRound, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/uFill", ChartDeserializer.LoadUFill, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/latin", ChartDeserializer.LoadLatin, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/ea", ChartDeserializer.LoadEa, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/cs", ChartDeserializer.LoadCs, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/sym", ChartDeserializer.LoadSym, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/hlinkClick", ChartDeserializer.LoadHlinkClick, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/hlinkMouseOver", ChartDeserializer.LoadHlinkMouseOver, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/prstDash", ChartDeserializer.LoadPrstDash, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/custDash", ChartDeserializer.LoadCustDash, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/round", ChartDeserializer.LoadRound, true );
 			// The "bevel" key here is the DrawingML bevel element. The 3D bevelT and bevelB
 			// elements have distinct names and their own handlers above.
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/bevel", LoadBevel, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/miter", LoadMiter, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/headEnd", LoadHeadEnd, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/tailEnd", LoadTailEnd, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/ds", LoadDs, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/snd", LoadSnd, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/bevel", ChartDeserializer.LoadBevel, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/miter", ChartDeserializer.LoadMiter, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/headEnd", ChartDeserializer.LoadHeadEnd, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/tailEnd", ChartDeserializer.LoadTailEnd, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/ds", ChartDeserializer.LoadDs, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/snd", ChartDeserializer.LoadSnd, true );
 			// These are the paragraph content elements: paragraph properties, runs, line breaks,
 			// fields and end-of-paragraph run properties. The run text element "t" is registered
 			// last in this group.
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/pPr", LoadPPr, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/r", LoadR, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/br", LoadBr, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/fld", LoadFld, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/endParaRPr", LoadEndParaRPr, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/rPr", LoadRPr, true );
-			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/t", LoadT, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/pPr", ChartDeserializer.LoadPPr, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/r", ChartDeserializer.LoadR, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/br", ChartDeserializer.LoadBr, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/fld", ChartDeserializer.LoadFld, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/endParaRPr", ChartDeserializer.LoadEndParaRPr, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/rPr", ChartDeserializer.LoadRPr, true );
+			pm.RegisterOnElementLoadedCallback("http://purl.oclc.org/ooxml/drawingml/main/t", ChartDeserializer.LoadT, true );
 			// This starts the chartex plot area, series and axis elements. They sit in the chartex
 			// namespace even though some local names, such as min and max, are generic.
 			pm.RegisterOnElementLoadedCallback("http://schemas.microsoft.com/office/drawing/2014/chartex/plotAreaRegion", LoadPlotAreaRegion, true );

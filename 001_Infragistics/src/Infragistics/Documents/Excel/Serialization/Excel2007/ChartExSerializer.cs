@@ -473,7 +473,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 case ChartType.Sunburst:
                     break;
 
-                case ChartType.TreeMap:
+                case ChartType.Treemap:
                     break;
             }
 
@@ -706,7 +706,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                     layoutPr = null;
                     break;
 
-                case ChartType.TreeMap:
+                case ChartType.Treemap:
                     layoutPr.ParentLabelLayout = new CT_ParentLabelLayout
                     {
                         Val = igSeries.DataLabels.ParentLabelLayout.To_ST_ParentLabelLayout()
@@ -1032,7 +1032,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             switch (seriesChartType)
             {
                 case ChartType.Sunburst:
-                case ChartType.TreeMap:
+                case ChartType.Treemap:
                     return ST_NumericDimensionType.size;
 
                 case ChartType.Waterfall:
@@ -1080,10 +1080,10 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                                                         Infragistics.Documents.Excel.Charts.TextVerticalOverflow.Clip,
                                                         igLegend.TextDirection,
                                                         wrapText: false,
-                                                        vertAlign: Infragistics.Documents.Excel.Charts.VerticalTitleAlignment.Center);
+                                                        vAlign: Infragistics.Documents.Excel.Charts.VerticalTitleAlignment.Center);
                 var legendDefaultFont = (IWorkbookFont)igLegend.DefaultFontResolved;
                 legendEx.TxPr = ChartSerializer.To_CT_TextBody_DML(bodyPr, legendDefaultFont, null,
-                                    Infragistics.Documents.Excel.Charts.ReadingOrder.Context, sheet, igLegend.DefaultFontFill, isChartExDrawing: false);
+                                    Infragistics.Documents.Excel.Charts.ReadingOrder.Context, sheet, igLegend.DefaultFontFill);
             }
 
             return legendEx;

@@ -4,10 +4,10 @@ using Infragistics.Documents.Excel.Serialization.XLSX;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 using System;
 using Infragistics.Documents.Excel.Charts;
-using CTPlotVisibleOnly = Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean;
+using CTPlotVisibleOnly = Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart2012;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML;
-using ATLPlotVisibleOnly = Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean;
+using ATLPlotVisibleOnly = Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean;
 using CT_ExtensionList = System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.CT_Extension>;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007
@@ -473,8 +473,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		{
 			switch (chartType)
 			{
-				case ChartType.Surface3D:
-				case ChartType.SurfaceWireframe3D:
+				case ChartType.Surface:
+				case ChartType.SurfaceWireframe:
 				case ChartType.SurfaceTopView:
 				case ChartType.SurfaceTopViewWireframe:
 					return true;

@@ -346,7 +346,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				// ClearAllFills and NoFill are set on an SpPr that was just created, so earlier
 				// shape properties for this series no longer apply.
 				group.SpPr.Group2.ClearAllFills( );
-                group.SpPr.Ln = new CT_LineProperties_DML { Cap = ST_LineCap.Flat, WidthInEMUs = seriesLineWidthInEMU };
+                group.SpPr.Ln = new CT_LineProperties_DML { Cap = ST_LineCap.flat, WidthInEMUs = seriesLineWidthInEMU };
 				group.SpPr.Ln.Group_Fill.NoFill = new CT_NoFillProperties();
             }
 

@@ -416,7 +416,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		/// Only a custom position produces a manual layout. Every other position returns an empty
 		/// layout, so the automatic placement applies.
 		/// </summary>
-		public static Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Layout To_CT_Layout(Sheet sheet, Infragistics.Documents.Excel.Charts.ElementPosition position, double left, double top, double? width, double? height, bool inside = false, bool edgeMode = true)
+		public static Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Layout To_CT_Layout(Sheet sheet, Infragistics.Documents.Excel.Charts.ElementPosition position, double left, double top, double? width = null, double? height = null, bool inside = false, bool edgeMode = true)
 		{
 			Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Layout result = new Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Layout();
 

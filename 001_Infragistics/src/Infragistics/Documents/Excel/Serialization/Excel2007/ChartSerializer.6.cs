@@ -15,7 +15,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007 {
             int? markerSize,
             ChartFillBase markerFill,
             ChartBorder markerBorder,
-            ChartType? chartType) {
+            ChartType? chartType = null) {
 
             CT_Marker_Chart markerChart = null;
             MarkerStyle? chartOverrideStyle = null;

@@ -81,7 +81,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             }
 
             //Set axis type common properites that are required
-            axShared.AxId = new XLSX.CT_UnsignedInt() { Val = (uint)igAxis.AxisID };
+            axShared.AxId = new Serialization.XLSX.CT_UnsignedInt() { Val = (uint)igAxis.AxisID };
 
             //Crosses
             if (igAxis.Type != AxisType.SeriesAxis)
@@ -98,7 +98,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             {
                 // The cross axis is referenced by its AxisID, which must match the AxId written
                 // for that axis.
-                axShared.CrossAx = new XLSX.CT_UnsignedInt() { Val = (uint)crossAxis.AxisID };
+                axShared.CrossAx = new Serialization.XLSX.CT_UnsignedInt() { Val = (uint)crossAxis.AxisID };
 
                 // Only one of Crosses or CrossesAt is written. An enumerated crossing position
                 // wins, and the numeric CrossesAt is used only when there is no enumerated mapping
@@ -112,12 +112,12 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 {
                     System.Nullable<double> crossesAtResolved = crossAxis.CrossesAtResolved;
                     if (crossesAtResolved.HasValue)
-                        axShared.CrossesAt = (XLSX.CT_Double)crossesAtResolved.Value;
+                        axShared.CrossesAt = (Serialization.XLSX.CT_Double)crossesAtResolved.Value;
                 }
             }
 
             //Show Axis / Visible
-            axShared.Delete = (XLSX.CT_Boolean)(!igAxis.Visible);
+            axShared.Delete = (Serialization.XLSX.CT_Boolean)(!igAxis.Visible);
             axShared.MajorGridlines = To_CT_ChartLines(sheet, igChart, igAxis.MajorGridLines);
             axShared.MinorGridlines = To_CT_ChartLines(sheet, igChart, igAxis.MinorGridLines);
             axShared.MajorTickMark = new DMLChart.CT_TickMark() { Val = DMLChart.DMLChartExtensions.ToTickMark(igAxis.MajorTickMark) };
@@ -133,10 +133,10 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             #endregion //Number Format
 
             #region Default Line With No Fill
-            axShared.SpPr = new XLSX.DML.CT_ShapeProperties_DML();
+            axShared.SpPr = new Serialization.XLSX.DML.CT_ShapeProperties_DML();
             axShared.SpPr.Group2.NoFill = new Infragistics.Documents.OfficeOpenXml.Core.CT_NoFillProperties();
             // Default axis line of 0.75 pt; at 12700 EMU per point that is 9525 EMU.
-            axShared.SpPr.Ln = new XLSX.DML.CT_LineProperties_DML() { W = null, WidthInEMUs = Utilities.PointsToEMU(0.75) };
+            axShared.SpPr.Ln = new Serialization.XLSX.DML.CT_LineProperties_DML() { W = null, WidthInEMUs = Utilities.PointsToEMU(0.75) };
             #endregion //Default Line With No Fill
 
             if (igAxis.TickLabels != null)
@@ -152,7 +152,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             // This must run after the tick label block, because that block swaps in a new SpPr;
             // the tick line settings are written onto whichever SpPr is current at this point.
             if (igAxis.TickLines != null)
-                axShared.SpPr.Ln = To_CT_LineProperties_DML(sheet, igAxis.TickLines);
+                axShared.SpPr.Ln = To_CT_LineProperties_DML(sheet, igAxis.TickLines, null);
 
             ////TickLabelPosition
             axShared.TickLblPos = new DMLChart.CT_TickLblPos() { Val = DMLChart.DMLChartExtensions.To_ST_TickLblPos(igAxis.TickLabelPosition) };
@@ -175,9 +175,9 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             // Max and Min are written only when they are not automatic, so Excel calculates any
             // bound that is left out.
             if (igAxis.MaximumScaleIsAuto == false)
-                axShared.Scaling.Max = new XLSX.CT_Double() { Val = igAxis.MaximumScaleResolved };
+                axShared.Scaling.Max = new Serialization.XLSX.CT_Double() { Val = igAxis.MaximumScaleResolved };
             if (igAxis.MinimumScaleIsAuto == false)
-                axShared.Scaling.Min = new XLSX.CT_Double() { Val = igAxis.MinimumScaleResolved };
+                axShared.Scaling.Min = new Serialization.XLSX.CT_Double() { Val = igAxis.MinimumScaleResolved };
 
             //Initialize each axis type specific properties
             if (catAx != null)
@@ -194,7 +194,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         /// </summary>
         private static void InitializeCategoryAxisElement(WorksheetChart igChart, DMLChart.CT_PlotArea plotArea, Infragistics.Documents.Excel.Charts.Axis igAxis, DMLChart.CT_CatAx catAx)
         {
-            catAx.Auto = (XLSX.CT_Boolean)igAxis.BaseUnitIsAuto;
+            catAx.Auto = (Serialization.XLSX.CT_Boolean)igAxis.BaseUnitIsAuto;
 
             if (igAxis.TickLabels != null)
             {
@@ -204,7 +204,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 catAx.LblOffset = new DMLChart.CT_LblOffset() { Val = (ushort)igAxis.TickLabels.Offset };
             }
 
-            catAx.Auto = new XLSX.CT_Boolean(XLSX.ElementNamespaceContext.Chart) { Val = igAxis.CategoryType == CategoryType.AutomaticScale};
+            catAx.Auto = new Serialization.XLSX.CT_Boolean(Serialization.XLSX.ElementNamespaceContext.Chart) { Val = igAxis.CategoryType == CategoryType.AutomaticScale};
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 if (displayUnit.HasValue)
                     valAx.DispUnits.BuiltInUnit = new DMLChart.CT_BuiltInUnit() { Val = displayUnit.Value };
                 else
-                    valAx.DispUnits.CustUnit = (XLSX.CT_Double)igAxis.DisplayUnitCustom;
+                    valAx.DispUnits.CustUnit = (Serialization.XLSX.CT_Double)igAxis.DisplayUnitCustom;
             }
 
             DisplayUnitLabel displayUnitLabel = igAxis.DisplayUnitLabel;
@@ -286,11 +286,11 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             if (igAxis.BaseUnitIsAuto == false)
             {
                 dateAx.BaseTimeUnit = new DMLChart.CT_TimeUnit() { Val = DMLChart.DMLChartExtensions.To_ST_TimeUnit(igAxis.BaseUnit) };
-                dateAx.Auto = (XLSX.CT_Boolean)false;
+                dateAx.Auto = (Serialization.XLSX.CT_Boolean)false;
             }
             else
             {
-                dateAx.Auto = (XLSX.CT_Boolean)true;
+                dateAx.Auto = (Serialization.XLSX.CT_Boolean)true;
             }
 
             // Major and minor time units are written only when they are not automatic.
@@ -314,7 +314,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             DMLChart.CT_Surface retVal = new DMLChart.CT_Surface()
             {
                 SpPr = To_CT_ShapeProperties_DML(sheet, wall.Fill, wall.Border),
-                Thickness = (XLSX.CT_UnsignedInt)(uint)wall.Thickness
+                Thickness = (Serialization.XLSX.CT_UnsignedInt)(uint)wall.Thickness
             };
             // The 3-D shape properties are always attached to the wall's shape properties.
             retVal.SpPr.Sp3d = new DML.CT_Shape3D();

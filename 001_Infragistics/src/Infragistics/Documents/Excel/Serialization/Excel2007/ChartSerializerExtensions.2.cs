@@ -119,7 +119,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				instance.Chart.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/chart");
 
 			if (instance.SpPr != null)
-				XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
+				Serialization.XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
 
 			if (instance.TxPr != null)
 				instance.TxPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/txPr");
@@ -204,7 +204,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				instance.Overlay.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/overlay", "c");
 
 			if (instance.SpPr != null)
-				XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
+				Serialization.XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
 
 			if (instance.TxPr != null)
 				instance.TxPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/txPr");
@@ -250,7 +250,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				instance.Thickness.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/thickness", "c");
 
 			if (instance.SpPr != null)
-				XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
+				Serialization.XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
 
 			if (instance.PictureOptions != null)
 				instance.PictureOptions.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/pictureOptions");
@@ -375,7 +375,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			}
 
 			if (instance.SpPr != null)
-				XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
+				Serialization.XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
 
 			writer.WriteEndElement();
 		}
@@ -521,7 +521,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			writer.WriteStartElement(elementName);
 
 			if (instance.SpPr != null)
-				XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
+				Serialization.XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
 
 			writer.WriteEndElement();
 		}
@@ -553,7 +553,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				instance.Overlay.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/overlay", "c");
 
 			if (instance.SpPr != null)
-				XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
+				Serialization.XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
 
 			if (instance.TxPr != null)
 				instance.TxPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/txPr");
@@ -1057,7 +1057,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			// The extension list is saved through the ChartEx extensions but is named in the chart
 			// namespace.
 			if (instance.ExtLst != null)
-				XLSX.DML.ChartEx.ChartExExtensions.Save(instance.ExtLst, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/extLst");
+				Serialization.XLSX.DML.ChartEx.ChartExExtensions.Save(instance.ExtLst, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/extLst");
 
 			writer.WriteEndElement();
 		}
@@ -1078,7 +1078,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				instance.DownBars.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/downBars");
 
 			if (instance.ExtLst != null)
-				XLSX.DML.ChartEx.ChartExExtensions.Save(instance.ExtLst, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/extLst");
+				Serialization.XLSX.DML.ChartEx.ChartExExtensions.Save(instance.ExtLst, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/extLst");
 
 			writer.WriteEndElement();
 		}
@@ -1090,7 +1090,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			writer.WriteStartElement(elementName);
 
 			if (instance.SpPr != null)
-				XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
+				Serialization.XLSX.DML.DMLExtensions.Save(instance.SpPr, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/spPr");
 
 			writer.WriteEndElement();
 		}

@@ -42,7 +42,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_TextBodyProperties_DML textBodyProperties = ChartSerializer.To_CT_TextBodyProperties_DML(
 				sheet, igLabel.Rotation, igLabel.HorizontalOverflow, igLabel.VerticalOverflow, igLabel.TextDirection, igLabel.WrapText, igLabel.VerticalAlignment);
 
-			instance.TxPr = ChartSerializer.To_CT_TxPr(sheet, textBodyProperties, igLabel.DefaultFontResolved, ChartSerializer.To_Language(sheet, igLabel), igLabel.ReadingOrder);
+			instance.TxPr = ChartSerializer.To_CT_TxPr(sheet, textBodyProperties, igLabel.DefaultFontResolved, null, igLabel.ReadingOrder);
 
 			// An empty number format is treated like null, so no numFmt element is emitted for it.
 			if (!string.IsNullOrEmpty(igLabel.NumberFormat))

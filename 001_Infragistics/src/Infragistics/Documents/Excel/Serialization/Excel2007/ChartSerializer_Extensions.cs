@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007
 {
@@ -73,7 +74,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				}
 				else
 				{
-					var r = new XLSX.DML.CT_RegularTextRun_DML
+					var r = new Serialization.XLSX.DML.CT_RegularTextRun_DML
 					{
 						T = fs.UnformattedString,
 					};
@@ -179,8 +180,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		public static Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_ShapeProperties_DML To_CT_ShapeProperties_DML(
 			Sheet sheet,
 			Infragistics.Documents.Excel.Charts.ChartFillBase igFill,
-			Infragistics.Documents.Excel.Charts.ChartLineBase igLine,
-			Infragistics.Documents.Excel.Charts.BorderLineStyle? igLineStyle)
+			Infragistics.Documents.Excel.Charts.ChartLineBase igLine = null,
+			Infragistics.Documents.Excel.Charts.BorderLineStyle? igLineStyle = null)
 		{
 			// An explicit style argument wins. Otherwise the line's own internal style is used, if
 			// it has one.
@@ -238,7 +239,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				igTitle.VerticalAlignment
 			);
 
-			var retVal = new XLSX.DML.Chart.CT_Title
+			var retVal = new Serialization.XLSX.DML.Chart.CT_Title
 			{
 				Overlay = igTitle.Overlay,
 				Layout = To_CT_Layout(sheet, igTitle.Position, igTitle.Left, igTitle.Top, null, null, false, true),
@@ -313,10 +314,10 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				case Charts.TrendlineType.MovingAverage:
 					// The period is cast to a byte, so a value above 255 wraps silently, for
 					// example 300 becomes 44. The order below is cast the same way.
-					retVal.Period = new XLSX.DML.Chart.CT_Period() { Val = (byte)igTrendline.Period };
+					retVal.Period = new Serialization.XLSX.DML.Chart.CT_Period() { Val = (byte)igTrendline.Period };
 					break;
 				case Charts.TrendlineType.Polynomial:
-					retVal.Order = new XLSX.DML.Chart.CT_Order() { Val = (byte) igTrendline.Order };
+					retVal.Order = new Serialization.XLSX.DML.Chart.CT_Order() { Val = (byte) igTrendline.Order };
 					break;
 			}
 
@@ -324,7 +325,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			// the line would otherwise pick up.
 			if (igTrendline.Line != null)
 			{
-				retVal.SpPr = new XLSX.DML.CT_ShapeProperties_DML();
+				retVal.SpPr = new Serialization.XLSX.DML.CT_ShapeProperties_DML();
 				Charts.BorderLineStyle borderLineStyle = igTrendline.Line.LineStyle.ToBorderLineStyle();
 
 				retVal.SpPr.Ln = To_CT_LineProperties_DML(sheet, igTrendline.Line, borderLineStyle);
@@ -364,8 +365,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			if (igSeries == null || !igSeries.ShowDataLabels)
 				return null;
 
-			var retVal = new XLSX.DML.Chart.CT_DLbls();
-			retVal.ExtLst = new XLSX.CT_ExtensionList();
+			var retVal = new Serialization.XLSX.DML.Chart.CT_DLbls();
+			retVal.ExtLst = new Serialization.XLSX.CT_ExtensionList();
 
 			var dataPoints = igSeries.DataPointCollection;
 			// The data point index becomes the label's Idx, so labels stay tied to their point
@@ -396,7 +397,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			// same object.
 			retVal.Group.ShowLeaderLines = igDataLabels.ShowLeaderLines;
 
-			var ctExtension = new XLSX.DML.Chart.CT_Extension_DataLabels
+			var ctExtension = new Serialization.XLSX.DML.Chart.CT_Extension_DataLabels
 			{
 				Uri = "{CE6537A1-D6FC-4f65-9D91-7224C49458BB}",
 				ShowLeaderLines = igSeries.DataLabels.ShowLeaderLines,
@@ -412,7 +413,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 		public static Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_DLbl To_CT_DLbl(Charts.DataLabel igLabel, Charts.Series igSeries, int index, Sheet sheet)
 		{
-			var retVal = new XLSX.DML.Chart.CT_DLbl()
+			var retVal = new Serialization.XLSX.DML.Chart.CT_DLbl()
 			{
 				Idx = (uint)index,
 			};
@@ -427,9 +428,9 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			// negative offsets keeps automatic placement.
 			if (igLabel.Left > 0 || igLabel.Top > 0)
 			{
-				retVal.Group.Layout = new XLSX.DML.Chart.CT_Layout()
+				retVal.Group.Layout = new Serialization.XLSX.DML.Chart.CT_Layout()
 				{
-					ManualLayout = new XLSX.DML.Chart.CT_ManualLayout()
+					ManualLayout = new Serialization.XLSX.DML.Chart.CT_ManualLayout()
 					{
 						X = igLabel.Left,
 						Y = igLabel.Top
@@ -457,8 +458,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			var serializeDataLabelsRange = !string.IsNullOrEmpty(igSeries.DataLabels.DataLabelsRangeString);
 			if (measuredLayout != null || serializeDataLabelsRange)
 			{
-				retVal.ExtLst = new System.Collections.Generic.List<XLSX.CT_Extension>();
-				var ctExtension = new XLSX.DML.Chart.CT_Extension_DataLabels
+				retVal.ExtLst = new System.Collections.Generic.List<Serialization.XLSX.CT_Extension>();
+				var ctExtension = new Serialization.XLSX.DML.Chart.CT_Extension_DataLabels
 				{
 					Layout = measuredLayout,
 					ShowDataLabelsRange = serializeDataLabelsRange,

@@ -162,6 +162,15 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			if (style == null)
 				style = workbook.Styles.NormalStyle;
 
+			// A number format that differs from the style's is the cell's own even where the file does not say it
+			// applies it (LibreOffice writes the cell formats of dates so).
+			if (this.numFmtId != null &&
+				(options & WorksheetCellFormatOptions.ApplyNumberFormatting) == 0 &&
+				formatData.FormatString != style.StyleFormatInternal.FormatString)
+			{
+				options |= WorksheetCellFormatOptions.ApplyNumberFormatting;
+			}
+
 			formatData.Style = style;
 			formatData.FormatOptions = options;
 

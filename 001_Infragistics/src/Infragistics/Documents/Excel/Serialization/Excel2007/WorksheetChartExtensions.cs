@@ -351,7 +351,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                                 case AxisType.Category: axis.CrossAxis = igChart.AxisCollection[AxisType.Value, AxisGroup.Primary];
                                     break;
                                 case AxisType.Value: 
-                                case AxisType.Series: axis.CrossAxis = igChart.AxisCollection[AxisType.Category, AxisGroup.Primary];
+                                case AxisType.SeriesAxis: axis.CrossAxis = igChart.AxisCollection[AxisType.Category, AxisGroup.Primary];
                                     break;
                             }
                 }
@@ -2161,7 +2161,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                         axisGroup = verticalAxisGroup;
                         verticalAxisGroup = AxisGroup.Secondary;
                         break;
-                    case AxisType.Series:
+                    case AxisType.SeriesAxis:
                         axisGroup = AxisGroup.Primary;
                         break;
                 }

@@ -2192,7 +2192,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX
         /// Reverses EscapeXml for the five predefined entities only. Numeric character references
         /// such as "&amp;#60;" pass through unchanged. Null or empty input is returned as is.
         /// </summary>
-        public static string UnescapeXml(string value)
+        public static string UnescapeXml(this string value)
         {
             if (string.IsNullOrEmpty(value))
                 return value;
@@ -2216,7 +2216,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX
         /// example, 250 (2.5 pt) gives 50 twips. Integer division truncates toward zero: 7 gives 1,
         /// and -7 gives -1.
         /// </summary>
-        public static int ToTwips(int hundredthPoints)
+        public static int ToTwips(this int hundredthPoints)
         {
             if (hundredthPoints != 0)
                 return hundredthPoints / 5;
@@ -2291,7 +2291,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX
         /// A missing element maps to Default. Otherwise only an explicit false maps to False, and
         /// any other resolved value maps to True.
         /// </summary>
-        public static ExcelDefaultableBoolean ToExcelDefaultableBoolean(CT_Boolean value)
+        public static ExcelDefaultableBoolean ToExcelDefaultableBoolean(this CT_Boolean value)
         {
             if (value == null)
                 return ExcelDefaultableBoolean.Default;

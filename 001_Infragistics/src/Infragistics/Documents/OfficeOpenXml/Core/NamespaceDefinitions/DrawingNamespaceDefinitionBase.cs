@@ -123,7 +123,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 				partManager.XmlWriteManager.WriteAttribute(fPublished_Attribute, ST_OnOff.ToString(true));
 		}
 
-		private static void ReadBwModeAttribute(XmlPartManagerBase partManager, out ST_BlackWhiteMode? bwModeValue)
+		internal static void ReadBwModeAttribute(XmlPartManagerBase partManager, out ST_BlackWhiteMode? bwModeValue)
 		{
 			bwModeValue = null;
 			foreach (AttributeValue attribute in partManager.XmlReadManager.CurrentElementAttributes)

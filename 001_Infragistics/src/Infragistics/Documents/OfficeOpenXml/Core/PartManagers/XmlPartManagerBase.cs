@@ -85,6 +85,35 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 
 		#endregion // Properties
 
+		#region Context
+
+		/// <summary>
+		/// The innermost object of type <typeparamref name="T"/> on the context stack, or the default of T.
+		/// </summary>
+		public T Get<T>(bool assert)
+		{
+			return _contextStack.Get<T>();
+		}
+
+		/// <summary>
+		/// Puts an object on the context stack; it is popped when the element being read ends.
+		/// </summary>
+		public void Push(object context)
+		{
+			_contextStack.Push(context);
+		}
+
+		/// <summary>
+		/// The innermost object on the context stack whose type is exactly one of <paramref name="types"/> and that
+		/// takes properties, or null.
+		/// </summary>
+		public ISupportSetProperty GetISupportSetPropertyImpl(Type[] types, bool assert)
+		{
+			return _contextStack.Get(item => item is ISupportSetProperty && Array.IndexOf(types, item.GetType()) >= 0) as ISupportSetProperty;
+		}
+
+		#endregion // Context
+
 		#region Callback registration
 
 		/// <summary>

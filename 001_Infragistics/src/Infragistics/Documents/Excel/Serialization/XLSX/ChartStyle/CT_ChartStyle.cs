@@ -4,6 +4,7 @@ using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.Excel.Charts;
 using Infragistics.Documents.Excel.Serialization.XLSX.DML;
 using Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle;
+using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 
 
 using System;

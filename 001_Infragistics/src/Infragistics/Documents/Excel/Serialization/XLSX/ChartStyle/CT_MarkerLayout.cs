@@ -1,5 +1,6 @@
 using System;
 using Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle;
+using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;

@@ -63,7 +63,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         /// tag. If more than one kind is set they are all written, in the order hsl, preset,
         /// scheme, scRGB, sRGB, system. elementName is not used.
         /// </summary>
-        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName)
+        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName = null)
         {
             if (this.HslClr != null)
             {

@@ -261,7 +261,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML {
 		/// Null slots write nothing, so an instance with no effects produces no output. The
 		/// elementName argument is not used, because each child gets its own fixed element name.
 		/// </summary>
-		public void Save( XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName ) {
+		public void Save( XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName = null ) {
 			// AlphaBiLevel
 			if ( this.AlphaBiLevel != null ) {
 				this.AlphaBiLevel.Save( partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/alphaBiLevel" );

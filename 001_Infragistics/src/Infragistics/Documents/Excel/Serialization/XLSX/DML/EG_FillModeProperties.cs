@@ -40,7 +40,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         /// Writes stretch, then tile, for whichever is non-null, so setting both writes both
         /// elements. elementName is ignored.
         /// </summary>
-        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName)
+        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName = null)
         {
             if (this.Stretch != null)
             {

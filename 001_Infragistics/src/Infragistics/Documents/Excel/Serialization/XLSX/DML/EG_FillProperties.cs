@@ -81,7 +81,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML {
         /// The base fills are written first, followed by blipFill and then grpFill. A subclass that
         /// needs a different element order would have to override this method again.
         /// </summary>
-        public override void Save( XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName ) {
+        public override void Save( XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName = null ) {
             // Base
             base.Save( partManager, saveManager, writer, elementName );
 

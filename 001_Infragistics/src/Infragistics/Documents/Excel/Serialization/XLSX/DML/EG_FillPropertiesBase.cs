@@ -91,7 +91,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML {
         /// The order is independent of the order in which the fills were set. Unset fills write
         /// nothing. The elementName argument is not used.
         /// </summary>
-        public virtual void Save( XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName ) {
+        public virtual void Save( XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName = null ) {
             // GradFill
             if ( this.GradFill != null  ) {
                 this.GradFill.Save( partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/gradFill" );

@@ -78,7 +78,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML {
         /// Writes one ext element per list entry, in list order. An empty list writes nothing. The
         /// elementName argument is not used.
         /// </summary>
-        public void Save( XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName ) {
+        public void Save( XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName = null ) {
             // Ext
             if ( this.Ext != null ) {
                 foreach ( CT_OfficeArtExtension item in this.Ext ) {

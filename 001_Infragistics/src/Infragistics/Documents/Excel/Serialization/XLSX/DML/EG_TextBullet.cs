@@ -68,7 +68,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         /// <param name="saveManager"></param>
         /// <param name="writer"></param>
         /// <param name="elementName"></param>
-        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName)
+        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName = null)
         {
             // Bullet children are written in the order buNone, buAutoNum, buChar, buBlip, each
             // only when non-null. Every one that is set gets written, so the caller keeps only the

@@ -43,7 +43,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         /// <param name="saveManager"></param>
         /// <param name="writer"></param>
         /// <param name="elementName"></param>
-        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName)
+        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName = null)
         {
             // Each child is written only when set, buClrTx first, then buClr. Both are written if
             // both are set, so callers decide which one to keep.

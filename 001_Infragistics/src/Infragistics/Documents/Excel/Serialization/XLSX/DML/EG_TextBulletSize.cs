@@ -51,7 +51,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         /// <param name="saveManager"></param>
         /// <param name="writer"></param>
         /// <param name="elementName"></param>
-        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName)
+        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName = null)
         {
             // Children are written in the order buSzTx, buSzPct, buSzPts, each only when set.
             // Nothing here stops more than one from being written.

@@ -41,7 +41,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         /// <param name="saveManager"></param>
         /// <param name="writer"></param>
         /// <param name="elementName"></param>
-        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName)
+        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName = null)
         {
             // buFontTx is written before buFont, each only when set. If both are present, both are
             // written.

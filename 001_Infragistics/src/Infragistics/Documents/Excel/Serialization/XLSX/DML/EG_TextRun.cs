@@ -59,7 +59,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         /// <param name="saveManager"></param>
         /// <param name="writer"></param>
         /// <param name="elementName"></param>
-        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName)
+        public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName = null)
         {
             if (this.R != null)
                 this.R.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/r");

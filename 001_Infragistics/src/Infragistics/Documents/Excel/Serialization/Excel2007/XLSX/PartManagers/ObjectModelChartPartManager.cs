@@ -1,4 +1,5 @@
 using System;
+using Infragistics.Documents.Core;
 using Infragistics.Documents.Core.Packaging;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers

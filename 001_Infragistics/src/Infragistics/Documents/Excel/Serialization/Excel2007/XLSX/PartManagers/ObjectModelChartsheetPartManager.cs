@@ -8,6 +8,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
   using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
   using Infragistics.Documents.OfficeOpenXml.Excel;
   using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
+  using Infragistics.Documents.OfficeOpenXml.Excel.PartManagers;
   using System;
   using System.Collections.Generic;
   using System.Linq;
@@ -107,7 +108,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
       var relationships = new SheetRelationships();
       var image = sheet.ImageBackground != null ?
-        Utilities.ToImage(sheet.ImageBackground, sheet.PreferredImageBackgroundFormat) :
+        Excel.Utilities.ToImage(sheet.ImageBackground, sheet.PreferredImageBackgroundFormat) :
         null;
 
       // Parts are created in sequence so each relationship ID is set before SaveChartsheetElement
@@ -287,7 +288,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
       // unset.
       if (data != null) {
         var holder = XlsxUtilities.GetImageHolder(data);
-        _chartsheet.ImageBackground = Utilities.ToBitmap(holder);
+        _chartsheet.ImageBackground = Excel.Utilities.ToBitmap(holder);
         _chartsheet.PreferredImageBackgroundFormat = holder.PreferredFormat;
       }
     }
@@ -371,7 +372,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
       int clippedValue = (int)zoomScale;
       // Zoom is clipped because the file may hold values outside what Excel accepts; for example a
       // stored zoomScale of 1000 becomes the maximum magnification allowed.
-      Utilities.EnsureMagnificationIsValid(ref clippedValue);
+      Excel.Utilities.EnsureMagnificationIsValid(ref clippedValue);
       data.Magnification = clippedValue;
       data.SizeWithWindow = sizeWithWindow;
     }
@@ -439,7 +440,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
     private void SaveCustomSheetViewElement(CustomView customView) {
       // Custom views without display options for this sheet are skipped, and their print options
       // are skipped with them.
-      var displayOptions = (ChartsheetDisplayOptionsBase)customView.GetSheetDisplayOptions(_chartsheet, false);
+      var displayOptions = (ChartsheetDisplayOptions)customView.GetSheetDisplayOptions(_chartsheet, false);
 
       if (displayOptions == null)
         return;

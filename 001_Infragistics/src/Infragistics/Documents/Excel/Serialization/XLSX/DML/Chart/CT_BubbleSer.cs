@@ -18,7 +18,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		/// Child elements of the series element as read from the chart XML. Elements that may
 		/// repeat are kept in lists and the rest in single fields.
 		/// </summary>
-		private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean invertIfNegativeField;
+		private Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean invertIfNegativeField;
 
 		private System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_DPt> dPtField;
 
@@ -34,9 +34,9 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 
 		private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_NumDataSource bubbleSizeField;
 
-		private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean bubble3DField;
+		private Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean bubble3DField;
 
-		private System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Extension> extLstField;
+		private System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.CT_Extension> extLstField;
 
 		/// <summary>
 		/// Created on first access through Group and not through the setter.
@@ -194,7 +194,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// Extension List
         ///<para />(Extension List)
         ///</summary>
-        public System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Extension> ExtLst
+        public System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.CT_Extension> ExtLst
 		{
 			get
 			{
@@ -264,7 +264,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 				case ElementPropertyIds.ExtLst:
 					// The value is expected to be a CT_ExtensionList and is stored through its
 					// List<CT_Extension> view. Any other type is stored as null.
-					this.ExtLst = ((value as CT_ExtensionList)as List<CT_Extension>);
+					this.ExtLst = (value as CT_ExtensionList)?.List;
 					break;
 
 				// Only ids that the shared group reports through HasProperty are passed on. Any

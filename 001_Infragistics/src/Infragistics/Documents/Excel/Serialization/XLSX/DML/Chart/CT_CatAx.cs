@@ -51,7 +51,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         [System.Xml.Serialization.XmlElementAttribute("minorGridlines", typeof(CT_ChartLines), Namespace="http://purl.oclc.org/ooxml/drawingml/chart")]
         [System.Xml.Serialization.XmlElementAttribute("minorTickMark", typeof(CT_TickMark), Namespace="http://purl.oclc.org/ooxml/drawingml/chart")]
         [System.Xml.Serialization.XmlElementAttribute("minorTimeUnit", typeof(CT_TimeUnit), Namespace="http://purl.oclc.org/ooxml/drawingml/chart")]
-        [System.Xml.Serialization.XmlElementAttribute("numFmt", typeof(CT_NumFmt), Namespace="http://purl.oclc.org/ooxml/drawingml/chart")]
+        [System.Xml.Serialization.XmlElementAttribute("numFmt", typeof(CT_NumFmt_Chart), Namespace="http://purl.oclc.org/ooxml/drawingml/chart")]
         [System.Xml.Serialization.XmlElementAttribute("scaling", typeof(CT_Scaling), Namespace="http://purl.oclc.org/ooxml/drawingml/chart")]
         [System.Xml.Serialization.XmlElementAttribute("spPr", typeof(CT_ShapeProperties_DML), Namespace="http://purl.oclc.org/ooxml/drawingml/chart")]
         [System.Xml.Serialization.XmlElementAttribute("title", typeof(CT_Title), Namespace="http://purl.oclc.org/ooxml/drawingml/chart")]

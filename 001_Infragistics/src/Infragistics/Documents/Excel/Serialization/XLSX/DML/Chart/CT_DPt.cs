@@ -17,21 +17,21 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// Per-point overrides for a single point of a series. Idx selects the point that the other
         /// fields apply to.
         /// </summary>
-        private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_UnsignedInt idxField;
+        private Infragistics.Documents.Excel.Serialization.XLSX.CT_UnsignedInt idxField;
 
-        private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean invertIfNegativeField;
+        private Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean invertIfNegativeField;
 
         private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Marker_Chart markerField;
 
-        private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean bubble3DField;
+        private Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean bubble3DField;
 
-        private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_UnsignedInt explosionField;
+        private Infragistics.Documents.Excel.Serialization.XLSX.CT_UnsignedInt explosionField;
 
-        private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_ShapeProperties_DML spPrField;
+        private Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_ShapeProperties_DML spPrField;
 
         private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_PictureOptions pictureOptionsField;
 
-        private System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Extension> extLstField;
+        private System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.CT_Extension> extLstField;
        
         public CT_DPt()
         {            
@@ -153,7 +153,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// Extension List
         ///<para />(Extension List)
         ///</summary>
-        public System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Extension> ExtLst
+        public System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.CT_Extension> ExtLst
         {
             get
             {
@@ -209,7 +209,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 
                 case ElementPropertyIds.ExtLst:
                     // Anything that is not a CT_ExtensionList is stored as null.
-                    this.ExtLst = ((value as CT_ExtensionList)as List<CT_Extension>);
+                    this.ExtLst = (value as CT_ExtensionList)?.List;
                     return;
 
                 default:

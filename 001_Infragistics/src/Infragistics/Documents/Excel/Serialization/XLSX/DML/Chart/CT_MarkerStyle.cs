@@ -269,11 +269,11 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// <summary>
         /// Each flag is null when its element is absent.
         /// </summary>
-        private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean applyToFrontField;
+        private Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean applyToFrontField;
         
-        private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean applyToSidesField;
+        private Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean applyToSidesField;
         
-        private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean applyToEndField;
+        private Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean applyToEndField;
 
         private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_PictureFormat pictureFormatField;
 
@@ -286,7 +286,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// ApplyToFront
         ///<para />(Apply To Front)
         ///</summary>
-        public Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean ApplyToFront {
+        public Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean ApplyToFront {
         get {
                 return this.applyToFrontField;
             }
@@ -299,7 +299,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// ApplyToSides
         ///<para />(Apply To Sides)
         ///</summary>
-        public Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean ApplyToSides {
+        public Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean ApplyToSides {
         get {
                 return this.applyToSidesField;
             }
@@ -312,7 +312,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// ApplyToEnd
         ///<para />(Apply To End)
         ///</summary>
-        public Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Boolean ApplyToEnd {
+        public Infragistics.Documents.Excel.Serialization.XLSX.CT_Boolean ApplyToEnd {
         get {
                 return this.applyToEndField;
             }

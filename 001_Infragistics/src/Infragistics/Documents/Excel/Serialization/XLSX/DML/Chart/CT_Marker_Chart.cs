@@ -18,8 +18,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// </summary>
         private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_MarkerStyle symbolField;
         private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_MarkerSize sizeField;
-        private Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_ShapeProperties_DML spPrField;
-        private System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Extension> extLstField;
+        private Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_ShapeProperties_DML spPrField;
+        private System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.CT_Extension> extLstField;
         
         
         public CT_Marker_Chart()
@@ -78,7 +78,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// Extension List
         ///<para />(Extension List)
         ///</summary>
-        public System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Extension> ExtLst
+        public System.Collections.Generic.List<Infragistics.Documents.Excel.Serialization.XLSX.CT_Extension> ExtLst
         {
             get
             {
@@ -113,7 +113,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                     return;
 
                 case ElementPropertyIds.ExtLst:
-                    this.ExtLst = ((value as CT_ExtensionList)as List<CT_Extension>);
+                    this.ExtLst = (value as CT_ExtensionList)?.List;
                     return;
             
             }

@@ -3,6 +3,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 	using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;
 	using System;
 	using Infragistics.Documents.OfficeOpenXml.Core;
+	using Infragistics.Documents.OfficeOpenXml.Excel;
 	using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 
 	internal class CT_Orientation

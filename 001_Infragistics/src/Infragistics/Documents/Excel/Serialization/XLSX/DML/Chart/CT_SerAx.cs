@@ -182,7 +182,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 			get { return null; }
 		}
 
-		void IAxis.Save(XmlPartManagerBase partManager, XLSX.WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer)
+		void IAxis.Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer)
 		{
 			writer.WriteStartElement("http://purl.oclc.org/ooxml/drawingml/chart/serAx", null);
 			if (this.Group != null)

@@ -3,6 +3,7 @@ using System;
 
 // Disable the warning about obsolete members being used anywhere in this file. We use the obsolete members intentionally!
 #pragma warning disable 0618, 0612, 3005
+using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 using Infragistics.Documents.Excel.Charts;
 using Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions;

@@ -182,7 +182,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             get { return this.Group; }
         }
 
-        Infragistics.Documents.Excel.Charts.SeriesValues ISeries.GetBubbleSizes(Infragistics.Documents.Excel.Serialization.XLSX.Sheet sheet, WorkbookLoadManagerExcel2007 loadManager)
+        Infragistics.Documents.Excel.Charts.SeriesValues ISeries.GetBubbleSizes(Infragistics.Documents.Excel.Sheet sheet, WorkbookLoadManagerExcel2007 loadManager)
         {
             return null;
         }
@@ -240,7 +240,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             return null;
         }
 
-        Core.Charts.CT_DLbls ISeries.GetDLbls(out Core.Charts.CT_Extension_DataLabelsRange dataLabelsRangeExtension)
+        CT_DLbls ISeries.GetDLbls(out CT_Extension_DataLabelsRange dataLabelsRangeExtension)
         {
             dataLabelsRangeExtension = null;
             return null;

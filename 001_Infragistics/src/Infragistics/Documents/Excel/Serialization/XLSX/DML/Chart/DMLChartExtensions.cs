@@ -1479,7 +1479,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 						return DataLabelPosition.Default;
 					case ChartType.Treemap:
 						return DataLabelPosition.Center;
-					case ChartType.SunBurst:
+					case ChartType.Sunburst:
 						// SunBurst always resolves to Left, even when the caller asked for Center
 						// or another position.
 						return DataLabelPosition.Left;
@@ -1569,18 +1569,18 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		/// </summary>
 		public static bool ShouldSerialize(this IWorkbookFont instance)
 		{
-			if (instance.Bold != WorkbookThreeState.Default)
+			if (instance.Bold != ExcelDefaultableBoolean.Default)
 				return true;
 			if (instance.ColorInfo != null)
 				return true;
 			if (instance.Height >= 0)
 				return true;
-			if (instance.Italic != WorkbookThreeState.Default)
+			if (instance.Italic != ExcelDefaultableBoolean.Default)
 				return true;
 			// An empty name counts as unset, the same as null.
 			if (false == string.IsNullOrEmpty(instance.Name))
 				return true;
-			if (instance.Strikeout != WorkbookThreeState.Default)
+			if (instance.Strikeout != ExcelDefaultableBoolean.Default)
 				return true;
 			if (instance.SuperscriptSubscriptStyle != FontSuperscriptSubscriptStyle.Default)
 				return true;
@@ -3390,7 +3390,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 			// The wrapper name is fixed to the chart extLst whatever elementName holds.
 			writer.WriteStartElement("http://purl.oclc.org/ooxml/drawingml/chart/extLst", "c");
 			foreach (var ext in instance)
-				ext.Save(partManager, saveManager, writer);
+				ext.Save(partManager, saveManager, writer, null);
 			writer.WriteEndElement();
 		}		
 		

@@ -11,7 +11,7 @@ using System.Drawing;
 
 namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 {
-    class DMLChartUtils
+    static class DMLChartUtils
     {
         public const string NamespacePrefix = "c";
         public const string NamespacePrefix2012 = "c15";
@@ -150,7 +150,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         #region colors
 
         [LosesFidelity]
-        public static WorkbookColorInfo ToWorkbookColorInfo(CT_SolidColorFillProperties solidFill)
+        public static WorkbookColorInfo ToWorkbookColorInfo(this CT_SolidColorFillProperties solidFill)
         {
             return ToWorkbookColorInfo(solidFill.Group);
         }
@@ -185,7 +185,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                 // The DrawingML tint is turned into a fraction. With adjustTint it is then stored
                 // as its complement: a tint of 0.75 becomes 0.25. GetSolidFill applies the reverse
                 // step when writing.
-                tint = ((ST_Percentage)group.Tint.Value).ToFraction();
+                tint = ST_Percentage.ToFraction((ST_Percentage)group.Tint.Value);
                 if (adjustTint)
                     tint = 1d - tint.Value;
             }
@@ -338,7 +338,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// Latin is tried first, then East Asian, then complex script. Null or empty typefaces are
         /// skipped.
         /// </summary>
-        public static string TextCharacterPropertiesToTypeface(CT_TextCharacterPropertiesBase rPr)
+        public static string TextCharacterPropertiesToTypeface(CT_TextCharacterProperties rPr)
         {
             if (rPr.Latin != null && !string.IsNullOrEmpty(rPr.Latin.Typeface))
                 return rPr.Latin.Typeface;
@@ -373,7 +373,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             {
                 var att = value.Group.Lin.Ang;
                 if (att != null)
-                    angle = att.Value.ToDegrees();
+                    angle = ST_Angle.ToDegrees(att.Value);
             }
 
             List<Infragistics.Documents.Excel.Charts.GradientStop> gradientStops = new List<Infragistics.Documents.Excel.Charts.GradientStop>(value.GsLst.Count);
@@ -799,7 +799,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// <summary>
         /// This returns a new list, so later changes to it do not affect the source list.
         /// </summary>
-        public static List<ISeries> ToISeriesList<T>(List<T> instance)
+        public static List<ISeries> ToISeriesList<T>(this List<T> instance)
             where T : ISeries
         {
             var retVal = new System.Collections.Generic.List<ISeries>(instance.Count);
@@ -870,7 +870,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 
         #region series markers
 
-        public static bool AllSeriesHaveMarkers(IChart instance)
+        public static bool AllSeriesHaveMarkers(this IChart instance)
         {
             return AllSeriesHaveMarkersHelper(instance, true);
         }
@@ -975,7 +975,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             return retVal;
         }
 
-        public static bool IsExplicitlyNoFill(EG_SerShared group)
+        public static bool IsExplicitlyNoFill(this EG_SerShared group)
         {
             if (group == null || group.SpPr == null || group.SpPr.Ln == null)
                 return false;
@@ -1079,7 +1079,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             if (bodyPr != null)
             {
                 if (bodyPr.Rot != null)
-                    igLegend.Rotation = bodyPr.Rot.Value.ToDegrees();
+                    igLegend.Rotation = ST_Angle.ToDegrees(bodyPr.Rot.Value);
                 if (bodyPr.Vert != null)
                     igLegend.TextDirection = bodyPr.Vert.Value.ToTextDirection();
             }
@@ -1101,7 +1101,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                 }
         }
 
-        public static Infragistics.Documents.Excel.Charts.LegendEntry ToLegendEntry(CT_LegendEntry entry, Sheet sheet)
+        public static Infragistics.Documents.Excel.Charts.LegendEntry ToLegendEntry(this CT_LegendEntry entry, Sheet sheet)
         {
             // The entry is created without an owner. Delete is applied before the font and fill
             // are read from the text properties.

@@ -28,7 +28,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// Written in the sequence idx, order, tx, spPr, as the schema requires. Null settings are
         /// skipped. elementName is not used.
         /// </summary>
-        public void Save(Core.PartManagers.XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, Core.XmlWriteManager writer, String elementName)
+        public void Save(Core.PartManagers.XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, Core.XmlWriteManager writer, String elementName = null)
         {
             if(this.Idx != null)
                 this.Idx.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/idx", "c");

@@ -82,7 +82,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// Layout and Tx must come before the shared label settings in the schema order. The shared
         /// group is always asked to save, and it writes nothing when all of its settings are null.
         /// </summary>
-        public void Save(Core.PartManagers.XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, Core.XmlWriteManager writer, String elementName)
+        public void Save(Core.PartManagers.XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, Core.XmlWriteManager writer, String elementName = null)
         {
             if (this.Layout != null)
                 DMLChartExtensions.Save(this.Layout, partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/layout");

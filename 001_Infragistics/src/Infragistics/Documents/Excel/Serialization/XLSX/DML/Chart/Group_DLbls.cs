@@ -38,7 +38,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// The shared settings come first and the leader-line elements come after them, as the
         /// schema requires. Moving the Group.Save call would break that sequence.
         /// </summary>
-        public void Save(Core.PartManagers.XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, Core.XmlWriteManager writer, String elementName)
+        public void Save(Core.PartManagers.XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, Core.XmlWriteManager writer, String elementName = null)
         {
             this.Group.Save(partManager, saveManager, writer, null);
 
