@@ -70,6 +70,126 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void ValuesOfEveryTypeAndRichTextAreSavedAndLoadedBack()
+        {
+            string path = Path.Combine(folder, "values.xlsx");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            WorksheetRow row = workbook.Worksheets.Add("Values").Rows[0];
+            FormattedString rich = new FormattedString("Bold plain");
+            rich.GetFont(0, 4).Bold = ExcelDefaultableBoolean.True;
+            row.Cells[0].Value = "text";
+            row.Cells[1].Value = -2.75;
+            row.Cells[2].Value = false;
+            row.Cells[3].Value = new DateTime(2024, 3, 15, 8, 30, 0);
+            row.Cells[4].Value = ErrorValue.ArgumentOrFunctionNotAvailable;
+            row.Cells[5].Value = rich;
+            row.Cells[6].Value = "text";
+            workbook.Save(path);
+
+            WorksheetRow loaded = Workbook.Load(path).Worksheets[0].Rows[0];
+
+            Assert.Equal("text", loaded.Cells[0].Value);
+            Assert.Equal(-2.75, loaded.Cells[1].Value);
+            Assert.Equal(false, loaded.Cells[2].Value);
+            Assert.Equal(new DateTime(2024, 3, 15, 8, 30, 0), loaded.Cells[3].Value);
+            Assert.Same(ErrorValue.ArgumentOrFunctionNotAvailable, loaded.Cells[4].Value);
+            FormattedString loadedRich = Assert.IsType<FormattedString>(loaded.Cells[5].Value);
+            Assert.Equal("Bold plain", loadedRich.UnformattedString);
+            Assert.Equal(ExcelDefaultableBoolean.True, loadedRich.GetFont(0, 4).Bold);
+            Assert.NotEqual(ExcelDefaultableBoolean.True, loadedRich.GetFont(4, 6).Bold);
+            Assert.Equal("text", loaded.Cells[6].Value);
+        }
+
+        [Fact]
+        public void FeaturesOfAFileAreSavedAndLoadedBack()
+        {
+            // WorkbookFeatures.xlsx: a shared string with a bold run, a cell format (bold red 14pt Arial, solid
+            // yellow fill, thin blue left and double bottom border, number format 0.000), a column width and row
+            // height, a merged region, a defined name, a formula with its cached result and one whose cached
+            // value is empty (<v></v>), a conditional format, a data validation, a hyperlink and a comment.
+            Workbook workbook = Workbook.Load(TestDataPath("WorkbookFeatures.xlsx"));
+            AssertFeatures(workbook);
+            string path = Path.Combine(folder, "features.xlsx");
+            workbook.Save(path);
+
+            AssertFeatures(Workbook.Load(path));
+            using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.OpenRead(path))
+            {
+                string styles = ReadPart(zip, "xl/styles.xml");
+                Assert.Contains("formatCode=\"0.000\"", styles);
+                Assert.Matches("<x:font><x:name val=\"Arial\" />.*<x:b />.*<x:color rgb=\"FFFF0000\" />.*<x:sz val=\"14\" />", styles);
+                Assert.Contains("<x:patternFill patternType=\"solid\"><x:fgColor rgb=\"FFFFFF00\" />", styles);
+                Assert.Contains("<x:left style=\"thin\"><x:color rgb=\"FF0000FF\" /></x:left>", styles);
+                Assert.Contains("<x:bottom style=\"double\" />", styles);
+                string sheet = ReadPart(zip, "xl/worksheets/sheet1.xml");
+                Assert.Contains("<x:col min=\"1\" max=\"1\" width=\"24.5\" customWidth=\"1\" />", sheet);
+                Assert.Contains("<x:row r=\"1\" ht=\"30\" customHeight=\"1\">", sheet);
+                Assert.Contains("<x:c r=\"C2\"><x:f>B2*2</x:f><v>3</v></x:c>", sheet);
+            }
+        }
+
+        private static void AssertFeatures(Workbook workbook)
+        {
+            Worksheet sheet = workbook.Worksheets["Parts"];
+            FormattedString rich = Assert.IsType<FormattedString>(sheet.Rows[0].Cells[1].Value);
+            Assert.Equal("Bold plain", rich.UnformattedString);
+            Assert.Equal(ExcelDefaultableBoolean.True, rich.GetFont(0, 4).Bold);
+            Assert.Equal(600, sheet.Rows[0].Height);
+            Assert.Equal(1.5, sheet.Rows[1].Cells[1].Value);
+            Assert.Equal("=B2*2", sheet.Rows[1].Cells[2].Value.ToString());
+            Assert.Equal("=A2&\"!\"", sheet.Rows[1].Cells[3].Value.ToString());
+            Assert.Equal("A5:C6", Assert.Single(sheet.MergedCellsRegions).ToString());
+            NamedReference name = Assert.Single(workbook.NamedReferences);
+            Assert.Equal("Weights", name.Name);
+            Assert.Equal("=Parts!$B$2:$B$3", name.Formula.ToString());
+            Assert.Equal(1, sheet.ConditionalFormats.Count);
+            Assert.Equal(1, sheet.DataValidationRules.Count);
+            WorksheetHyperlink hyperlink = Assert.Single(sheet.Hyperlinks);
+            Assert.Equal("A3", hyperlink.SourceAddress);
+            Assert.Equal("http://example.com/parts", hyperlink.TargetAddress);
+            WorksheetCellComment comment = sheet.Rows[1].Cells[0].Comment;
+            Assert.Equal("Tester", comment.Author);
+            Assert.Equal("Checked part", comment.Text.UnformattedString);
+        }
+
+        private static string ReadPart(System.IO.Compression.ZipArchive zip, string name)
+        {
+            using (StreamReader reader = new StreamReader(zip.GetEntry(name).Open()))
+                return reader.ReadToEnd();
+        }
+
+        [Fact]
+        public void PictureAndChartAreSavedAndLoadedBack()
+        {
+            string path = Path.Combine(folder, "chart.xlsx");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet = workbook.Worksheets.Add("Output");
+            sheet.Rows[0].Cells[1].Value = "Press 1";
+            sheet.Rows[1].Cells[0].Value = "Jan";
+            sheet.Rows[1].Cells[1].Value = 120d;
+            sheet.Rows[2].Cells[0].Value = "Feb";
+            sheet.Rows[2].Cells[1].Value = 132d;
+            System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(4, 3);
+            bitmap.SetPixel(1, 2, System.Drawing.Color.Red);
+            WorksheetImage image = new WorksheetImage(bitmap);
+            image.SetBoundsInTwips(sheet, new System.Drawing.Rectangle(3000, 600, 1500, 900), false);
+            sheet.Shapes.Add(image);
+            sheet.Shapes.AddChart(Infragistics.Documents.Excel.Charts.ChartType.ColumnClustered,
+                new System.Drawing.Rectangle(3000, 2000, 6000, 4000), chart => chart.SetSourceData("A1:B3", true));
+            workbook.Save(path);
+
+            Worksheet loaded = Workbook.Load(path).Worksheets[0];
+
+            Assert.Equal(2, loaded.Shapes.Count);
+            WorksheetImage loadedImage = Assert.Single(loaded.Shapes.OfType<WorksheetImage>());
+            System.Drawing.Bitmap loadedBitmap = new System.Drawing.Bitmap(loadedImage.Image);
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), loadedBitmap.GetPixel(1, 2).ToArgb());
+            WorksheetChart loadedChart = Assert.Single(loaded.Shapes.OfType<WorksheetChart>());
+            Assert.Equal(Infragistics.Documents.Excel.Charts.ChartType.ColumnClustered, loadedChart.ChartType);
+            Assert.Equal(new[] { "Jan", "Feb" }, loadedChart.SeriesCollection.Select(s => s.Name.ToString()).ToArray());
+        }
+
+        [Fact]
         public void WorkbookWrittenByLibreOfficeLoads()
         {
             Workbook workbook = Workbook.Load(TestDataPath("MadeWithLibreOffice.xlsx"));

@@ -98,9 +98,11 @@ namespace Infragistics.Documents.Excel
 				previous = runs[ index ];
 			}
 
+			// The run has a font of its own (the one in effect there, or none set), so its characters keep their look.
 			FormattedStringRun run = new FormattedStringRun( formatted, firstChar );
+			WorkbookFontProxy font = run.GetFontInternal( null );
 			if ( previous != null && previous.HasFont )
-				run.GetFontInternal( null ).SetFontFormatting( previous.GetFontInternal( null ) );
+				font.SetFontFormatting( previous.GetFontInternal( null ) );
 
 			runs.Insert( index, run );
 			return run;

@@ -69,6 +69,10 @@ namespace Infragistics.Documents.Excel
 			if ( text != null )
 				return new StringElement( text );
 
+			StringElement element = value as StringElement;
+			if ( element != null )
+				return element;
+
 			FormattedString formattedString = value as FormattedString;
 			return formattedString != null ? formattedString.Element : null;
 		}

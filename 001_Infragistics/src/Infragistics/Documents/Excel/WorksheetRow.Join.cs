@@ -643,10 +643,14 @@ namespace Infragistics.Documents.Excel
 			if ( oldComment == comment )
 				return;
 
+			// The worksheet keeps the comments of its cells by address as well (the save managers write them from there).
+			WorksheetCellAddress address = new WorksheetCellAddress( this.Index, columnIndex );
+
 			if ( oldComment != null )
 			{
 				oldComment.Cell = null;
 				this.cellComments.Remove( columnIndex );
+				this.Worksheet.CellOwnedComments.Remove( address );
 			}
 
 			if ( comment == null )
@@ -657,6 +661,7 @@ namespace Infragistics.Documents.Excel
 
 			this.cellComments[ columnIndex ] = comment;
 			comment.Cell = this.Cells[ columnIndex ];
+			this.Worksheet.CellOwnedComments[ address ] = comment;
 		}
 
 		#endregion // Comments

@@ -107,13 +107,16 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
-		/// Gets or sets the clockwise turn of the shape, in degrees.
+		/// Gets or sets the clockwise turn of the shape, in degrees (a shape that cannot be turned refuses a change).
 		/// </summary>
 		public float Rotation
 		{
 			get { return this.rotation; }
 			set
 			{
+				if ( this.rotation == value )
+					return;
+
 				this.VerifyOrientationChange();
 				this.rotation = value;
 			}
@@ -127,6 +130,9 @@ namespace Infragistics.Documents.Excel
 			get { return this.flippedHorizontally; }
 			set
 			{
+				if ( this.flippedHorizontally == value )
+					return;
+
 				this.VerifyOrientationChange();
 				this.flippedHorizontally = value;
 			}
@@ -140,6 +146,9 @@ namespace Infragistics.Documents.Excel
 			get { return this.flippedVertically; }
 			set
 			{
+				if ( this.flippedVertically == value )
+					return;
+
 				this.VerifyOrientationChange();
 				this.flippedVertically = value;
 			}

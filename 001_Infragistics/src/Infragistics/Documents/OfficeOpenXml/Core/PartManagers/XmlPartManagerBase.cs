@@ -206,7 +206,10 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
 
 			return Async.Try(() => this.SaveCore(context), () =>
 			{
-				writer.WriteEndDocument();
+				// A save that failed before the root element leaves nothing to end (and its fault goes on).
+				if (writer.WriteState == WriteState.Element || writer.WriteState == WriteState.Content)
+					writer.WriteEndDocument();
+
 				writer.Flush();
 				((IDisposable)writer).Dispose();
 			});

@@ -1063,9 +1063,13 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 				SaveColorInfo(partManager, font.ColorInfo, ColorableItem.CellFont, SpreadsheetMLMain.WriteColorElement);
 			}
 
-			// Converts twentieths of a point back to points, e.g. 220 becomes 11.
-			SpreadsheetMLMain.WriteSzElement(partManager, font.Height / 20.0);
-			partManager.XmlWriteManager.WriteEndElement();
+			// Converts twentieths of a point back to points, e.g. 220 becomes 11; a font without a height of its own
+			// (a differential format's) has no sz.
+			if (font.Height >= 0)
+			{
+				SpreadsheetMLMain.WriteSzElement(partManager, font.Height / 20.0);
+				partManager.XmlWriteManager.WriteEndElement();
+			}
 
 			if ((byte)font.UnderlineStyle != 0 && font.UnderlineStyle != FontUnderlineStyle.Default)
 			{

@@ -195,8 +195,20 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             // Sheet data may complete asynchronously, so every later element is chained after it,
             // and the final call closes the worksheet element last.
+            // The elements after sheetData, from sheetCalcPr to picture, are written by the sheet elements saver.
+            SheetElementsSaver sheetElementsSaver = new SheetElementsSaver
+            {
+                saveManager = saveManager,
+                dataValidationsNon3d = dataValidationsNon3d,
+                dataValidations3d = dataValidations3d,
+                printOptions = this._worksheet.PrintOptions,
+                relationships = relationships,
+                cache = cache,
+                owner = this,
+            };
+
             return this.SaveSheetDataElement(saveManager)
-                .Then(() => { SavePageMarginsElement(this, this._worksheet.PrintOptions); })
+                .Then(() => { sheetElementsSaver.SaveElements(); })
                 .Then(() => this.SaveControlsElement())
                 .Then(() => { this.SaveTablePartsElement(); })
                 .Then(() => this.SaveExtLstElement(saveManager, dataValidations3d))
