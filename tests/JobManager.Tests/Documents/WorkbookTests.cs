@@ -106,7 +106,7 @@ namespace JobManager.Tests.Documents
             // WorkbookFeatures.xlsx: a shared string with a bold run, a cell format (bold red 14pt Arial, solid
             // yellow fill, thin blue left and double bottom border, number format 0.000), a column width and row
             // height, a merged region, a defined name, a formula with its cached result and one whose cached
-            // value is empty (<v></v>), a conditional format, a data validation, a hyperlink and a comment.
+            // value is empty (<v></v>), a table, a conditional format, a data validation, a hyperlink and a comment.
             Workbook workbook = Workbook.Load(TestDataPath("WorkbookFeatures.xlsx"));
             AssertFeatures(workbook);
             string path = Path.Combine(folder, "features.xlsx");
@@ -142,6 +142,10 @@ namespace JobManager.Tests.Documents
             NamedReference name = Assert.Single(workbook.NamedReferences);
             Assert.Equal("Weights", name.Name);
             Assert.Equal("=Parts!$B$2:$B$3", name.Formula.ToString());
+            WorksheetTable table = Assert.Single(sheet.Tables);
+            Assert.Equal("Stock", table.Name);
+            Assert.Equal("A8:B9", table.WholeTableRegion.ToString());
+            Assert.Equal(new[] { "Part", "Qty" }, table.Columns.Select(c => c.Name).ToArray());
             Assert.Equal(1, sheet.ConditionalFormats.Count);
             Assert.Equal(1, sheet.DataValidationRules.Count);
             WorksheetHyperlink hyperlink = Assert.Single(sheet.Hyperlinks);
