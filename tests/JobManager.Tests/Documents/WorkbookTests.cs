@@ -125,6 +125,7 @@ namespace JobManager.Tests.Documents
                 Assert.Contains("<x:col min=\"1\" max=\"1\" width=\"24.5\" customWidth=\"1\" />", sheet);
                 Assert.Contains("<x:row r=\"1\" ht=\"30\" customHeight=\"1\">", sheet);
                 Assert.Contains("<x:c r=\"C2\"><x:f>B2*2</x:f><v>3</v></x:c>", sheet);
+                Assert.Contains("<x:dataValidation sqref=\"E5\" type=\"whole\"", sheet);
             }
         }
 

@@ -280,7 +280,7 @@ namespace Infragistics.Documents.Excel
 				if ( address.IsSingleCell )
 				{
 					sb.Append( FormulaUtilities.CellAddress.GetCellReferenceString( address.FirstRowIndex, address.FirstColumnIndex,
-						format, false, false, 0, 0, false, cellReferenceMode ) );
+						format, true, true, 0, 0, false, cellReferenceMode ) );
 				}
 				else
 				{
