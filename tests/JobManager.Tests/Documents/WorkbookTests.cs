@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using Infragistics.Documents.Excel;
 using Xunit;
@@ -113,12 +114,55 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void XlsWorkbookSavedAndLoadedBackKeepsItsValues()
+        {
+            string path = Path.Combine(folder, "durations.xls");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            Worksheet durations = workbook.Worksheets.Add("Durations");
+            durations.Rows[0].Cells[0].Value = "ID";
+            durations.Rows[0].Cells[1].Value = "Minutes";
+            durations.Rows[1].Cells[0].Value = "4711/A";
+            durations.Rows[1].Cells[1].Value = 12.5;
+            durations.Rows[2].Cells[0].Value = "Schraube M6 & Mutter";
+            durations.Rows[2].Cells[1].Value = -3;
+            typeof(Formula).GetMethod("ApplyTo", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(WorksheetRow), typeof(short), typeof(Formula).Assembly.GetType("Infragistics.Documents.Excel.ApplyFormulaFlags", true) }, null)
+                .Invoke(Formula.Parse("=SUM(B2:B3)*2", CellReferenceMode.A1), new object[] { durations.Rows[3], (short)1, 0 });
+            Worksheet checks = workbook.Worksheets.Add("Checks");
+            checks.Rows[0].Cells[0].Value = new DateTime(2024, 3, 15);
+            checks.Rows[0].Cells[1].Value = true;
+            checks.Rows[1].Cells[1].Value = false;
+            workbook.Save(path);
+
+            Workbook loaded = Workbook.Load(path);
+
+            Assert.Equal(new[] { "Durations", "Checks" }, loaded.Worksheets.Select(w => w.Name).ToArray());
+            Worksheet loadedDurations = loaded.Worksheets[0];
+            Assert.Equal("ID", loadedDurations.Rows[0].Cells[0].Value);
+            Assert.Equal("4711/A", loadedDurations.Rows[1].Cells[0].Value);
+            Assert.Equal(12.5, loadedDurations.Rows[1].Cells[1].Value);
+            Assert.Equal("Schraube M6 & Mutter", loadedDurations.Rows[2].Cells[0].GetText());
+            Assert.Equal(-3d, loadedDurations.Rows[2].Cells[1].Value);
+            // The result the file keeps with the formula.
+            Formula formula = (Formula)loadedDurations.Rows[3].Cells[1].Value;
+            Assert.Equal("=SUM(B2:B3)*2", formula.ToString(CellReferenceMode.A1));
+            Assert.Equal(19d, ((Infragistics.Documents.Excel.CalcEngine.ExcelCalcValue)formula.GetType().GetProperty("CalculatedValue").GetValue(formula)).Value);
+            Worksheet loadedChecks = loaded.Worksheets["Checks"];
+            Assert.Equal(new DateTime(2024, 3, 15).ToOADate(), loadedChecks.Rows[0].Cells[0].Value);
+            Assert.Equal(true, loadedChecks.Rows[0].Cells[1].Value);
+            Assert.Equal(false, loadedChecks.Rows[1].Cells[1].Value);
+        }
+
+        [Fact]
         public void FailedSaveLeavesTheFileAsItWas()
         {
             string path = Path.Combine(folder, "result.xls");
             File.WriteAllText(path, "earlier result");
             Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
-            workbook.Worksheets.Add("Result").Rows[0].Cells[0].Value = "new";
+            Worksheet result = workbook.Worksheets.Add("Result");
+            result.Rows[0].Cells[0].Value = "new";
+            // A value an .xls file cannot hold fails the save after part of the workbook is written.
+            result.Rows[1].Cells[0].Value = new Version(1, 2);
 
             Assert.Throws<NotSupportedException>(() => workbook.Save(path));
             Assert.Equal("earlier result", File.ReadAllText(path));

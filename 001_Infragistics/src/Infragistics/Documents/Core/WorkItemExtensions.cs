@@ -33,6 +33,11 @@ namespace Infragistics.Documents.Core
 			return new WorkItem.WorkItemSync(action, type, workItem);
 		}
 
+		public static WorkItem Then(this WorkItem workItem, Action<WorkItem> action, WorkItemContinuationType type = WorkItemContinuationType.Default)
+		{
+			return Then(workItem, () => action(workItem), type);
+		}
+
 		public static WorkItem Then(this WorkItem workItem, Func<WorkItem> asyncAction, WorkItemContinuationType type = WorkItemContinuationType.Default)
 		{
 			if (IsDone(workItem))

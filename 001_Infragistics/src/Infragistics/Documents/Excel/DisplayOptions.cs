@@ -60,6 +60,11 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// The colour of the gridlines a file gives by its RGB value (a chart sheet's window, WINDOW2).
+		/// </summary>
+		internal System.Drawing.Color GridlineColor { get; set; }
+
+		/// <summary>
 		/// The index of the gridline color in the palette (64, the system color, by default).
 		/// </summary>
 		public int GridlineColorIndex

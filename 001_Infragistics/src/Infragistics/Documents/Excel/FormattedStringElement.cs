@@ -37,6 +37,14 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// The formatting runs of the string, in the order of their first characters.
 		/// </summary>
+		/// <summary>
+		/// Creates a formatted element with the text of the element, whose runs are added after.
+		/// </summary>
+		internal static FormattedStringElement Create( StringElement element )
+		{
+			return new FormattedStringElement( element.UnformattedString );
+		}
+
 		internal List<FormattingRunBase> FormattingRuns
 		{
 			get { return this.formattingRuns; }

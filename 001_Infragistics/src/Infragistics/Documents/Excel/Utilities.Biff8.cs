@@ -89,6 +89,14 @@ namespace Infragistics.Documents.Excel
 		#region RK numbers
 
 		/// <summary>
+		/// The formula of a cell value as it is stored (null when the value is no single-cell formula).
+		/// </summary>
+		internal static SingleTargetFormula FormulaFromCellValueRaw( object value )
+		{
+			return value as SingleTargetFormula;
+		}
+
+		/// <summary>
 		/// The number of an RkNumber ([MS-XLS] RkNumber): bit 0 fX100 (the number is 100 times the value), bit 1
 		/// fInt (bits 2-31 are a signed integer, else the high 30 bits of an IEEE 754 double).
 		/// </summary>

@@ -162,9 +162,9 @@ namespace Infragistics.Documents.Excel
 				throw new ArgumentNullException( "stream" );
 
 			if ( !Workbook.IsXlsxFormat( this.currentFormat ) )
-				throw new NotSupportedException( "Workbooks of the .xls format are not supported." );
-
-			CellValuesExcelDocumentManager.Save( this, stream, saveOptions == null ? null : saveOptions.PackageFactoryResolved );
+				this.SaveXls( stream, saveOptions );
+			else
+				CellValuesExcelDocumentManager.Save( this, stream, saveOptions == null ? null : saveOptions.PackageFactoryResolved );
 		}
 
 		/// <summary>

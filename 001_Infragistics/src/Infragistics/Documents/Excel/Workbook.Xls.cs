@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Infragistics.Documents.Core;
 using Infragistics.Documents.Core.StructuredStorage;
+using Infragistics.Documents.Excel.Serialization;
 using Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords;
 
 namespace Infragistics.Documents.Excel
@@ -12,6 +14,20 @@ namespace Infragistics.Documents.Excel
 	// and the other streams of the compound file, written back with the workbook.
 	public partial class Workbook
 	{
+		#region Static Variables
+
+		/// <summary>
+		/// Reads an .xls file into the workbook; set by the .xls load manager when its type is initialized.
+		/// </summary>
+		internal static Func<Workbook, Stream, string, WorkbookLoadOptions, WorkItem> _LoadBIFF8Func;
+
+		/// <summary>
+		/// Writes the workbook as an .xls file; set by the .xls save manager when its type is initialized.
+		/// </summary>
+		internal static Func<Workbook, Stream, WorkbookSaveOptions, WorkItem> _SaveBIFF8Func;
+
+		#endregion // Static Variables
+
 		#region Member Variables
 
 		private readonly List<ushort> reservedObjIds = new List<ushort>();
@@ -74,6 +90,35 @@ namespace Infragistics.Documents.Excel
 		#endregion // Properties
 
 		#region Methods
+
+		/// <summary>
+		/// Reads the .xls file in the stream into the workbook.
+		/// </summary>
+		internal static void LoadXls( Workbook workbook, Stream stream, WorkbookLoadOptions loadOptions )
+		{
+			RuntimeHelpers.RunClassConstructor( typeof( WorkbookLoadManagerExcel2003 ).TypeHandle );
+			Workbook.RunSynchronously( _LoadBIFF8Func( workbook, stream, "stream", loadOptions ) );
+		}
+
+		/// <summary>
+		/// Writes the workbook to the stream as an .xls file.
+		/// </summary>
+		internal void SaveXls( Stream stream, WorkbookSaveOptions saveOptions )
+		{
+			RuntimeHelpers.RunClassConstructor( typeof( WorkbookSaveManagerExcel2003 ).TypeHandle );
+			Workbook.RunSynchronously( _SaveBIFF8Func( this, stream, saveOptions ) );
+		}
+
+		private static void RunSynchronously( WorkItem workItem )
+		{
+			if ( workItem == null )
+				return;
+
+			if ( workItem.IsComplete == false )
+				WorkItemScheduler.Synchronous().Execute( workItem );
+
+			workItem.RethrowIfExceptional();
+		}
 
 		/// <summary>
 		/// Keeps a stream of the compound file the workbook was read from.

@@ -153,15 +153,15 @@ namespace Infragistics.Documents.Excel
 			if ( format == null )
 				throw new ArgumentException( "The stream does not hold an Excel workbook.", "stream" );
 
-			if ( format.Value == WorkbookFormat.Excel97To2003 )
-				throw new NotSupportedException( "Workbooks in compound files (the .xls format, encrypted packages) are not supported." );
-
 			Workbook workbook = new Workbook( format.Value );
 			workbook.culture = culture;
 			workbook.isLoading = true;
 			try
 			{
-				CellValuesExcelDocumentManager.Load( workbook, stream, packageFactory );
+				if ( format.Value == WorkbookFormat.Excel97To2003 )
+					Workbook.LoadXls( workbook, stream, new WorkbookLoadOptions( packageFactory ) );
+				else
+					CellValuesExcelDocumentManager.Load( workbook, stream, packageFactory );
 			}
 			finally
 			{

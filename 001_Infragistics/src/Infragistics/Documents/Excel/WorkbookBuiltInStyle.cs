@@ -12,7 +12,7 @@ namespace Infragistics.Documents.Excel
 	/// A built-in style of a workbook.
 	/// </summary>
 	[DebuggerDisplay( "Built-in style: {Name,nq}" )]
-	internal class WorkbookBuiltInStyle : WorkbookStyle
+	internal partial class WorkbookBuiltInStyle : WorkbookStyle
 	{
 		#region Member Variables
 

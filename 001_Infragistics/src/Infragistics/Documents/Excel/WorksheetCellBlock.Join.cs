@@ -29,7 +29,11 @@ namespace Infragistics.Documents.Excel
 			if ( this.DoesCellUseCalculations( this.GetDataType( columnIndex ), this.GetCellValue( columnIndex ) ) == false )
 				return this.GetValue( columnIndex );
 
-			ExcelCalcValue calcValue = row.GetCellCalcReference( columnIndex ).Value;
+			var reference = row.GetCellCalcReference( columnIndex );
+			if ( ensureCalculated )
+				row.Worksheet.Workbook.EnsureCalculated( reference );
+
+			ExcelCalcValue calcValue = reference.Value;
 			if ( calcValue == null )
 				return null;
 

@@ -90,6 +90,11 @@ namespace Infragistics.Documents.Excel
 		{
 			Worksheet worksheet = new Worksheet( name, this.workbook, sheetId );
 			this.worksheets.Add( worksheet );
+
+			// The first sheet of a workbook is its selected sheet.
+			if ( this.workbook.Sheets.Count == 1 )
+				this.workbook.WindowOptions.SelectedSheet = worksheet;
+
 			return worksheet;
 		}
 

@@ -350,6 +350,11 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal void SetCellValueRaw( short columnIndex, object value, bool isLoading )
 		{
+			// A shared string without formatting is the cell's text.
+			StringElement element = value as StringElement;
+			if ( element != null && element.HasFormatting == false )
+				value = element.UnformattedString;
+
 			this.PutCellData( columnIndex, value );
 		}
 

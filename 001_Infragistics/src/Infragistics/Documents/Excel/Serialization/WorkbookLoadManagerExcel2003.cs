@@ -1054,7 +1054,7 @@ namespace Infragistics.Documents.Excel.Serialization
 
                 if (!this._isForExternalNamedReference &&
                     token.WorksheetReference.FirstWorksheetIndex == -2 &&
-					token.NamedReference.ScopeInternal is Worksheet)
+					token.NamedReference.Scope is Worksheet)
                 {
                     // add-ins can have this basic workbook-less indexing style.  However, we need
                     // to figure out to which workbook the name belongs.  We know from custom data
@@ -1071,7 +1071,7 @@ namespace Infragistics.Documents.Excel.Serialization
 							// this allows external references. However, the containing Workbook contains the
 							// desired 'match', so we need to exclude those.
 							wsr.FirstWorksheetIndex >= 0 &&
-							wsr.NamedReferenceScope == token.NamedReference.ScopeInternal)
+							wsr.NamedReferenceScope == token.NamedReference.Scope)
                         {
                             token.WorksheetReference = wsr;
                             break;

@@ -34,6 +34,15 @@ namespace Infragistics.Documents.Excel.Serialization
 		}
 
 		/// <summary>
+		/// Gets the scope of the names local to the worksheet of the reference (null when the reference is not to one
+		/// worksheet of the current workbook).
+		/// </summary>
+		public virtual object NamedReferenceScope
+		{
+			get { return null; }
+		}
+
+		/// <summary>
 		/// Gets the position of the first worksheet in its workbook.
 		/// </summary>
 		public abstract int FirstWorksheetIndex { get; }

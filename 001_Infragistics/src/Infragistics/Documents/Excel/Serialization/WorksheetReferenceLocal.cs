@@ -36,6 +36,11 @@ namespace Infragistics.Documents.Excel.Serialization
 			get { return this.firstWorksheet; }
 		}
 
+		public override object NamedReferenceScope
+		{
+			get { return this.firstWorksheet == this.lastWorksheet ? this.firstWorksheet : null; }
+		}
+
 		public override int FirstWorksheetIndex
 		{
 			get { return this.firstWorksheet.Index; }

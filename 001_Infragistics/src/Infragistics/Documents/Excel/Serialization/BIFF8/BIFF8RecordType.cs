@@ -28,6 +28,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		PRINTHEADERS = 0x002A,				// PrintRowCol
 		PRINTGRIDLINES = 0x002B,			// PrintGrid
 		FILEPASS = 0x002F,
+		FONT = 0x0031,
 		WINDOW1 = 0x003D,
 		BACKUP = 0x0040,
 		PANE = 0x0041,
@@ -38,6 +39,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		TEMPLATE = 0x0060,
 		OBJPROTECT = 0x0063,
 		VCENTER = 0x0084,
+		BOUNDSHEET = 0x0085,				// BoundSheet8
 		PALETTE = 0x0092,
 		AUTOFILTERINFO = 0x009D,
 		AUTOFILTER = 0x009E,
@@ -49,6 +51,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		MMS = 0x00C1,
 		OBPROJ = 0x00D3,
 		RSTRING = 0x00D6,
+		DBCELL = 0x00D7,				// DBCell
 		SCENPROTECT = 0x00DD,
 		OLESIZE = 0x00DE,
 		XF = 0x00E0,
@@ -90,12 +93,15 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		WINDOW2 = 0x023E,
 		RK = 0x027E,
 		STYLE = 0x0293,
+		FORMAT = 0x041E,
 		SHRFMLA = 0x04BC,
 		HLINKTOOLTIP = 0x0800,
+		BOF = 0x0809,
 		SHEETEXT = 0x0862,
 		FEAT11 = 0x0872,
 		LIST12 = 0x0877,
 		FEAT12 = 0x0878,
+		XFEXT = 0x087D,					// XFExt
 		AUTOFILTER12 = 0x087E,
 		PAGELAYOUTINFO = 0x088B,			// PLV
 		DXF = 0x088D,

@@ -25,7 +25,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
         {
             // Strings without formatting runs are kept as plain elements, so no FormattedString
             // wrapper is created.
-            StringElement stringElement = loadManager.CurrentRecordStream.ReadFormattedStringFromBuffer(Biff8RecordStream.LengthType.SixteenBit, ref data, ref dataIndex);
+            StringElement stringElement = loadManager.CurrentRecordStream.ReadFormattedStringFromBuffer(LengthType.SixteenBit, ref data, ref dataIndex);
 
             FormattedStringElement formattedStringElement = stringElement as FormattedStringElement;
             if (formattedStringElement != null && formattedStringElement.HasFormatting)

@@ -1,0 +1,772 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using Infragistics.Documents.Core;
+using Infragistics.Documents.Core.MsoCrypto;
+using Infragistics.Documents.Core.StructuredStorage;
+using Infragistics.Documents.Excel.FormulaUtilities;
+using Infragistics.Documents.Excel.FormulaUtilities.Constants;
+using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
+using Infragistics.Documents.Excel.Serialization.BIFF8;
+using Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords;
+
+namespace Infragistics.Documents.Excel.Serialization
+{
+	/// <summary>
+	/// Writes a workbook as an .xls file: the BIFF8 workbook stream ([MS-XLS]) in the "Workbook" stream of a compound
+	/// file. The workbook globals (BOF, WINDOW1, the date system, fonts, number formats, extended formats, the Normal
+	/// style, the sheets, the shared strings, EOF) are followed by a substream for each worksheet (BOF, DIMENSIONS, the
+	/// blocks of rows with their cells, each block ending in a DBCELL record, WINDOW2, EOF).
+	/// </summary>
+	internal class WorkbookSaveManagerExcel2003 : WorkbookSaveManager
+	{
+		#region Constants
+
+		private const int RowsPerBlock = 32;
+
+		// The built-in number formats of a date and of a date with a time ([MS-XLS] 2.4.126).
+		private const int DateFormatIndex = 14;
+		private const int DateTimeFormatIndex = 22;
+
+		#endregion // Constants
+
+		#region Member Variables
+
+		private readonly Dictionary<Worksheet, long> _boundSheetPositions = new Dictionary<Worksheet, long>();
+		private readonly ContextStack _contextStack = new ContextStack();
+		private readonly List<ExtSstItem> _extSstData = new List<ExtSstItem>();
+		private readonly Dictionary<WorksheetCellFormatData, ushort> _formatIndexes = new Dictionary<WorksheetCellFormatData, ushort>();
+		private readonly List<WorksheetCellFormatData> _formats = new List<WorksheetCellFormatData>();
+		private readonly Dictionary<StringElement, int> _sharedStringIndexes = new Dictionary<StringElement, int>();
+		private readonly List<StringElement> _stringsAddedForSave = new List<StringElement>();
+		private readonly MemoryStream _workbookStream = new MemoryStream();
+
+		private ushort _dateFormatXfIndex;
+		private ushort _dateTimeFormatXfIndex;
+		private CellContext _currentCellContext;
+		private CellDataContext _currentCellDataContext;
+		private Biff8RecordStream _currentRecordStream;
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		static WorkbookSaveManagerExcel2003()
+		{
+			Workbook._SaveBIFF8Func = WorkbookSaveManagerExcel2003.SaveBIFF8File;
+		}
+
+		public WorkbookSaveManagerExcel2003( Workbook workbook, WorkbookSaveOptions saveOptions )
+			: base( workbook, null, saveOptions )
+		{
+		}
+
+		#endregion // Constructor
+
+		#region Properties
+
+		public ContextStack ContextStack
+		{
+			get { return _contextStack; }
+		}
+
+		public CellContext CurrentCellContext
+		{
+			get { return _currentCellContext; }
+		}
+
+		public CellDataContext CurrentCellDataContext
+		{
+			get { return _currentCellDataContext; }
+		}
+
+		public Biff8RecordStream CurrentRecordStream
+		{
+			get { return _currentRecordStream; }
+		}
+
+		/// <summary>The bookmarks of every eighth shared string, which the EXTSST record lists.</summary>
+		public List<ExtSstItem> ExtSstData
+		{
+			get { return _extSstData; }
+		}
+
+		protected override bool OnlyAssignShapeIdsToCommentShapes
+		{
+			get { return false; }
+		}
+
+		public Stream WorkbookStream
+		{
+			get { return _workbookStream; }
+		}
+
+		/// <summary>The transform that encrypts the records after a FILEPASS record (none when null).</summary>
+		public InPlaceTransform WriteRecordTransform { get; set; }
+
+		#endregion // Properties
+
+		#region Methods
+
+		#region SaveBIFF8File
+
+		/// <summary>
+		/// Writes the workbook as a compound file with its workbook stream and the other streams the workbook kept from
+		/// the file it was loaded from.
+		/// </summary>
+		internal static WorkItem SaveBIFF8File( Workbook workbook, Stream stream, WorkbookSaveOptions saveOptions )
+		{
+			WorkbookSaveManagerExcel2003 saveManager = new WorkbookSaveManagerExcel2003( workbook, saveOptions );
+			return Async.Using( saveManager, manager => manager.Save() ).Then( () =>
+			{
+				using ( StructuredStorageManager structuredStorageManager = new StructuredStorageManager( stream, false ) )
+				{
+					Stream workbookStream = structuredStorageManager.AddFile( "Workbook" );
+					saveManager._workbookStream.WriteTo( workbookStream );
+				}
+			} );
+		}
+
+		#endregion // SaveBIFF8File
+
+		#region Overrides
+
+		public override ushort GetCellFormatIndex( WorksheetCellFormatData cellFormat )
+		{
+			ushort index;
+			if ( cellFormat != null && _formatIndexes.TryGetValue( cellFormat, out index ) )
+				return index;
+
+			return WorkbookSerializationDataExcel2003.DefaultCellFormatXfId;
+		}
+
+		public override ushort GetStyleFormatIndex( WorkbookStyle style )
+		{
+			return 0;
+		}
+
+		/// <summary>
+		/// Lists the extended formats to write: the 15 style formats of the file (the first the Normal style, the
+		/// others the built-in outline styles the records require), the default cell format, then each format the
+		/// cells of the workbook use.
+		/// </summary>
+		public override void InitializeCellFormats()
+		{
+			Workbook workbook = this.Workbook;
+			WorksheetCellFormatData normal = workbook.CreateNewWorksheetCellFormatInternal( WorksheetCellFormatType.StyleFormat );
+			for ( int i = 0; i < WorkbookSerializationDataExcel2003.DefaultCellFormatXfId; i++ )
+				_formats.Add( normal );
+
+			_formats.Add( workbook.CreateNewWorksheetCellFormatInternal( WorksheetCellFormatType.CellFormat ) );
+
+			// A date in a cell without a format of its own is written with a date format, as a number.
+			_dateFormatXfIndex = this.AddNumberFormat( workbook.Formats[ DateFormatIndex ] );
+			_dateTimeFormatXfIndex = this.AddNumberFormat( workbook.Formats[ DateTimeFormatIndex ] );
+
+			foreach ( Worksheet worksheet in workbook.Worksheets )
+			{
+				foreach ( WorksheetRow row in this.GetRowsToSave( worksheet ) )
+				{
+					foreach ( CellDataContext cell in row.GetCellsWithData( 0, workbook.MaxColumnCountInternal - 1, true ) )
+					{
+						this.AddCellStringToSharedStrings( this.GetSerializableCellValue( row, cell ) );
+
+						WorksheetCellFormatData format = cell.CellFormatData;
+						if ( format == null || _formatIndexes.ContainsKey( format ) )
+							continue;
+
+						_formatIndexes.Add( format, (ushort)_formats.Count );
+						_formats.Add( format );
+					}
+				}
+			}
+
+			foreach ( WorksheetCellFormatData format in _formats )
+				this.AddFont( format.FontInternal, null );
+		}
+
+		private ushort AddNumberFormat( string formatString )
+		{
+			WorksheetCellFormatData format = this.Workbook.CreateNewWorksheetCellFormatInternal( WorksheetCellFormatType.CellFormat );
+			format.FormatString = formatString;
+			_formats.Add( format );
+			return (ushort)( _formats.Count - 1 );
+		}
+
+		// The text of a cell goes into the shared strings the SST record writes (for the time of the save).
+		private void AddCellStringToSharedStrings( object value )
+		{
+			StringElement element;
+			if ( value is string )
+				element = new StringElement( (string)value );
+			else if ( value is FormattedString )
+				element = ( (FormattedString)value ).Element;
+			else
+				return;
+
+			SharedStringTable table = this.Workbook.SharedStringTable;
+			if ( table.Find( element ) == null )
+				_stringsAddedForSave.Add( table.FindExistingOrAdd( element ) );
+		}
+
+		protected override WorkItem SaveCore()
+		{
+			int index = 0;
+			foreach ( StringElement element in this.GetSharedStrings() )
+			{
+				if ( _sharedStringIndexes.ContainsKey( element ) == false )
+					_sharedStringIndexes.Add( element, index );
+
+				index++;
+			}
+
+			this.SaveWorkbookGlobals();
+
+			foreach ( Sheet sheet in this.Sheets )
+			{
+				Worksheet worksheet = sheet as Worksheet;
+				if ( worksheet != null )
+					this.SaveWorksheet( worksheet );
+			}
+
+			// The strings added for the save leave the table when the save ends.
+			foreach ( StringElement element in _stringsAddedForSave )
+				this.Workbook.SharedStringTable.Release( element );
+
+			return null;
+		}
+
+		#endregion // Overrides
+
+		#region Public Methods
+
+		/// <summary>
+		/// Keeps the position in the workbook stream of a BOUNDSHEET record's field that gets the position of the
+		/// worksheet's BOF record.
+		/// </summary>
+		public void AddBoundSheetPosition( Worksheet worksheet, long position )
+		{
+			_boundSheetPositions[ worksheet ] = position;
+		}
+
+		/// <summary>
+		/// Gets the index of the font among the FONT records (the index 4 is not used).
+		/// </summary>
+		public int GetFontIndex( WorkbookFontProxy font )
+		{
+			int index = 0;
+			if ( font != null )
+			{
+				int found = this.Fonts.IndexOf( font.Element );
+				if ( found >= 0 )
+					index = found;
+			}
+
+			return index < 4 ? index : index + 1;
+		}
+
+		/// <summary>
+		/// Gets the index of the style format a cell format is based on (the Normal style).
+		/// </summary>
+		public int GetParentStyleIndex( WorksheetCellFormatData format )
+		{
+			return 0;
+		}
+
+		public void OnRecordSaved( Biff8RecordStream stream )
+		{
+			_currentRecordStream = stream.ParentStream;
+		}
+
+		public void OnRecordSaving( Biff8RecordStream stream )
+		{
+			if ( _currentRecordStream != null )
+				_currentRecordStream.AddSubStream( stream );
+
+			_currentRecordStream = stream;
+		}
+
+		/// <summary>
+		/// Writes the parsed formula ([MS-XLS] CellParsedFormula) to the current record: the size of its tokens (when
+		/// writeSize is true), the tokens and the data of its array constants. Returns the size of the tokens.
+		/// </summary>
+		public int SaveFormula( Formula formula, bool writeSize, bool isForExternalNamedReference, bool isArrayFormula )
+		{
+			Biff8RecordStream stream = _currentRecordStream;
+			long sizePosition = stream.Position;
+			if ( writeSize )
+				stream.Write( (ushort)0 );
+
+			long start = stream.Position;
+			FormulaContext context = new FormulaContext( this.Workbook, formula );
+			SaveTokenVisitor visitor = new SaveTokenVisitor( this, stream );
+			List<ArrayToken> arrays = new List<ArrayToken>();
+
+			foreach ( FormulaToken token in formula.PostfixTokenList )
+			{
+				AttrTokenBase attrToken = token as AttrTokenBase;
+				if ( attrToken != null )
+				{
+					stream.Write( (byte)Token.Attr );
+				}
+				else
+				{
+					stream.Write( (byte)token.Token );
+				}
+
+				token.Accept( visitor );
+
+				ArrayToken arrayToken = token as ArrayToken;
+				if ( arrayToken != null )
+					arrays.Add( arrayToken );
+			}
+
+			int size = (int)( stream.Position - start );
+
+			foreach ( ArrayToken arrayToken in arrays )
+				WorkbookSaveManagerExcel2003.SaveArrayConstants( stream, arrayToken );
+
+			if ( writeSize )
+			{
+				long end = stream.Position;
+				stream.Position = sizePosition;
+				stream.Write( (ushort)size );
+				stream.Position = end;
+			}
+
+			return size;
+		}
+
+		#endregion // Public Methods
+
+		#region Private Methods
+
+		private static void SaveArrayConstants( Biff8RecordStream stream, ArrayToken token )
+		{
+			Constant[][] values = token.Values;
+			int columnCount = values.Length;
+			int rowCount = columnCount == 0 ? 0 : values[ 0 ].Length;
+
+			stream.Write( (byte)( columnCount - 1 ) );
+			stream.Write( (ushort)( rowCount - 1 ) );
+
+			for ( int row = 0; row < rowCount; row++ )
+			{
+				for ( int column = 0; column < columnCount; column++ )
+					values[ column ][ row ].Save( stream );
+			}
+		}
+
+		private void SaveRecord( Biff8RecordBase record )
+		{
+			using ( new Biff8RecordStream( this, record.Type ) )
+				record.Save( this );
+		}
+
+		private void SaveRecord( Biff8RecordBase record, object context )
+		{
+			_contextStack.Push( context );
+			this.SaveRecord( record );
+			_contextStack.Pop();
+		}
+
+		private void SaveWorkbookGlobals()
+		{
+			Workbook workbook = this.Workbook;
+			_contextStack.Push( workbook );
+
+			this.SaveRecord( new BOFRecord() );
+			this.SaveRecord( new WINDOW1Record() );
+			this.SaveRecord( new Record1904() );
+
+			// The FONT records: at least the four before the unused index 4.
+			for ( int i = 0; i < this.Fonts.Count || i < 4; i++ )
+				this.SaveRecord( new FONTRecord(), this.Fonts[ Math.Min( i, this.Fonts.Count - 1 ) ] );
+
+			foreach ( int index in workbook.Formats.GetCustomFormatIndices() )
+				this.SaveRecord( new FORMATRecord(), index );
+
+			foreach ( WorksheetCellFormatData format in _formats )
+				this.SaveRecord( new XFRecord(), format );
+
+			// The Normal style: a built-in style (0x8000) of the style format 0.
+			using ( Biff8RecordStream stream = new Biff8RecordStream( this, BIFF8RecordType.STYLE ) )
+			{
+				stream.Write( (ushort)0x8000 );
+				stream.Write( (byte)BuiltInStyleType.Normal );
+				stream.Write( (byte)0xFF );
+			}
+
+			foreach ( Sheet sheet in this.Sheets )
+			{
+				if ( sheet is Worksheet )
+					this.SaveRecord( new BOUNDSHEETRecord(), sheet );
+			}
+
+			using ( Biff8RecordStream stream = new Biff8RecordStream( this, BIFF8RecordType.SST ) )
+			{
+				WorkbookSaveManagerExcel2003.RunSynchronously( new SSTRecord().SaveAsync( this ) );
+
+				// The bookmarks take the positions the strings have in the workbook stream.
+				foreach ( ExtSstItem item in _extSstData )
+					item.AbsolutePosition = stream.GetWorkbookStreamPosition( item.AbsolutePosition );
+			}
+
+			this.SaveRecord( new EXTSSTRecord() );
+			this.SaveRecord( new EOFRecord() );
+
+			_contextStack.Pop();
+		}
+
+		private void SaveWorksheet( Worksheet worksheet )
+		{
+			long bofPosition = _workbookStream.Position;
+			long boundSheetPosition;
+			if ( _boundSheetPositions.TryGetValue( worksheet, out boundSheetPosition ) )
+			{
+				_workbookStream.Position = boundSheetPosition;
+				_workbookStream.Write( BitConverter.GetBytes( (uint)bofPosition ), 0, 4 );
+				_workbookStream.Position = bofPosition;
+			}
+
+			_contextStack.Push( worksheet.PrintOptions );
+			_contextStack.Push( worksheet.DisplayOptions );
+			_contextStack.Push( worksheet );
+
+			this.SaveRecord( new BOFRecord() );
+			this.SaveRecord( new DIMENSIONSRecord() );
+
+			List<WorksheetRow> rows = new List<WorksheetRow>();
+			foreach ( WorksheetRow row in this.GetRowsToSave( worksheet ) )
+			{
+				if ( this.GetSerializationCache( row ) != null )
+					rows.Add( row );
+			}
+
+			for ( int blockStart = 0; blockStart < rows.Count; blockStart += RowsPerBlock )
+			{
+				int blockEnd = Math.Min( rows.Count, blockStart + RowsPerBlock );
+				RowBlockInfo block = new RowBlockInfo();
+				block.FirstRowPosition = _workbookStream.Position;
+
+				for ( int i = blockStart; i < blockEnd; i++ )
+					this.SaveRecord( new ROWRecord(), rows[ i ] );
+
+				// The first offset runs from the second ROW record to the first cell of the block, the others from the
+				// first cell of the row before.
+				long previousPosition = _workbookStream.Position;
+				for ( int i = blockStart; i < blockEnd; i++ )
+				{
+					long rowPosition = _workbookStream.Position;
+					block.CellOffsets.Add( (ushort)( rowPosition - ( i == blockStart ? block.FirstRowPosition + 20 : previousPosition ) ) );
+					previousPosition = rowPosition;
+					this.SaveCells( rows[ i ] );
+				}
+
+				this.SaveRecord( new DBCELLRecord(), block );
+			}
+
+			this.SaveRecord( new WINDOW2Record() );
+			this.SaveRecord( new EOFRecord() );
+
+			_contextStack.Pop();
+			_contextStack.Pop();
+			_contextStack.Pop();
+		}
+
+		private void SaveCells( WorksheetRow row )
+		{
+			Workbook workbook = this.Workbook;
+			foreach ( CellDataContext cell in row.GetCellsWithData( 0, workbook.MaxColumnCountInternal - 1, true ) )
+			{
+				object value = this.GetSerializableCellValue( row, cell );
+				ushort formatIndex = this.GetCellFormatIndex( cell.CellFormatData );
+				Biff8RecordBase record;
+				object calculatedValue = null;
+
+				if ( value is Formula )
+				{
+					record = new FORMULARecord();
+					calculatedValue = WorkbookSaveManagerExcel2003.GetFormulaResult( this.GetSerializableCellValue( row, cell, true ) );
+				}
+				else if ( value == null )
+				{
+					if ( cell.CellFormatData == null )
+						continue;
+
+					record = new BLANKRecord();
+				}
+				else if ( value is bool || value is ErrorValue )
+				{
+					record = new BOOLERRRecord();
+				}
+				else if ( WorkbookSaveManagerExcel2003.IsNumber( value ) )
+				{
+					record = new NUMBERRecord();
+					if ( value is DateTime && cell.CellFormatData == null )
+						formatIndex = ( (DateTime)value ).TimeOfDay == TimeSpan.Zero ? _dateFormatXfIndex : _dateTimeFormatXfIndex;
+
+					value = WorkbookSaveManagerExcel2003.ToDouble( value );
+				}
+				else
+				{
+					int stringIndex = this.GetSharedStringIndex( value );
+					if ( stringIndex < 0 )
+					{
+						throw new NotSupportedException( string.Format( "The value of the cell {0} ({1}) cannot be written to an .xls file.",
+							row.Cells[ cell.ColumnIndex ], value.GetType().Name ) );
+					}
+
+					record = new LABELSSTRecord();
+					value = StringElementIndex.FromIndex( stringIndex );
+				}
+
+				_currentCellDataContext = cell;
+				_currentCellContext = new CellContext( row, cell.ColumnIndex, value, calculatedValue, formatIndex );
+				_contextStack.Push( _currentCellContext );
+				this.SaveRecord( record );
+
+				// A text result of a formula follows it in a STRING record.
+				string text = calculatedValue as string;
+				if ( text != null && text.Length > 0 )
+					this.SaveRecord( new STRINGRecord(), text );
+
+				_contextStack.Pop();
+				_currentCellContext = null;
+				_currentCellDataContext = null;
+			}
+		}
+
+		private static void RunSynchronously( WorkItem workItem )
+		{
+			if ( workItem == null )
+				return;
+
+			if ( workItem.IsComplete == false )
+				WorkItemScheduler.Synchronous().Execute( workItem );
+
+			workItem.RethrowIfExceptional();
+		}
+
+		private static object GetFormulaResult( object value )
+		{
+			if ( value is Formula )
+				return null;
+
+			if ( WorkbookSaveManagerExcel2003.IsNumber( value ) )
+				return WorkbookSaveManagerExcel2003.ToDouble( value );
+
+			if ( value is bool || value is ErrorValue || value == null )
+				return value;
+
+			return value.ToString();
+		}
+
+		private int GetSharedStringIndex( object value )
+		{
+			StringElement element = value as StringElement;
+			if ( element == null )
+			{
+				FormattedString formattedString = value as FormattedString;
+				if ( formattedString != null )
+					element = formattedString.Element;
+			}
+
+			StringBuilder builder = value as StringBuilder;
+			if ( builder != null )
+			{
+				int builderIndex;
+				if ( this.StringBuilderToSharedStringIndexMap.TryGetValue( builder, out builderIndex ) )
+					return builderIndex;
+
+				element = new StringElement( builder.ToString() );
+			}
+
+			if ( element == null )
+				element = new StringElement( value.ToString() );
+
+			int index;
+			if ( _sharedStringIndexes.TryGetValue( element, out index ) )
+				return index;
+
+			return -1;
+		}
+
+		private static bool IsNumber( object value )
+		{
+			return value is double || value is float || value is decimal || value is int || value is long || value is short
+				|| value is byte || value is uint || value is ulong || value is ushort || value is sbyte || value is DateTime
+				|| value is TimeSpan;
+		}
+
+		private static double ToDouble( object value )
+		{
+			if ( value is DateTime )
+				return ( (DateTime)value ).ToOADate();
+
+			if ( value is TimeSpan )
+				return ( (TimeSpan)value ).TotalDays;
+
+			return Convert.ToDouble( value, System.Globalization.CultureInfo.InvariantCulture );
+		}
+
+		#endregion // Private Methods
+
+		#endregion // Methods
+
+		#region ExtSstItem class
+
+		/// <summary>
+		/// The position of a shared string in the workbook stream and its offset in its SST or CONTINUE record.
+		/// </summary>
+		public class ExtSstItem
+		{
+			public long AbsolutePosition;
+			public int OffsetInRecordBlock;
+		}
+
+		#endregion // ExtSstItem class
+
+		#region RowBlockInfo class
+
+		/// <summary>
+		/// A block of rows being written: the position of its first ROW record and the offsets of the first cell records
+		/// of its rows, which its DBCELL record lists.
+		/// </summary>
+		public class RowBlockInfo
+		{
+			public long FirstRowPosition;
+			public readonly List<ushort> CellOffsets = new List<ushort>();
+		}
+
+		#endregion // RowBlockInfo class
+
+		#region SaveTokenVisitor class
+
+		/// <summary>
+		/// Writes the data after each token's type ([MS-XLS] 2.5.198 Ptg).
+		/// </summary>
+		private class SaveTokenVisitor : FormulaTokenVisitor
+		{
+			private readonly WorkbookSaveManagerExcel2003 _saveManager;
+			private readonly Biff8RecordStream _stream;
+
+			public SaveTokenVisitor( WorkbookSaveManagerExcel2003 saveManager, Biff8RecordStream stream )
+			{
+				_saveManager = saveManager;
+				_stream = stream;
+			}
+
+			public override void DefaultVisit( FormulaToken token ) { }
+
+			public override void VisitArea3DToken( Area3DToken token )
+			{
+				_stream.Write( (ushort)this.GetWorksheetReferenceIndex( token.WorksheetReference ) );
+				_stream.WriteFormulaCellAddressRange( token.CellAddressRange );
+			}
+
+			public override void VisitAreaErrToken( AreaErrToken token ) { _stream.Write( new byte[ 8 ] ); }
+
+			public override void VisitAreaToken( AreaToken token ) { _stream.WriteFormulaCellAddressRange( token.CellAddressRange ); }
+
+			public override void VisitArrayToken( ArrayToken token ) { _stream.Write( new byte[ 7 ] ); }
+
+			public override void VisitAttrChooseToken( AttrChooseToken token )
+			{
+				_stream.Write( (byte)AttrTokenBase.AttrType.Choose );
+				_stream.Write( (ushort)0 );
+				_stream.Write( (ushort)0 );
+			}
+
+			public override void VisitAttrIfToken( AttrIfToken token )
+			{
+				_stream.Write( (byte)AttrTokenBase.AttrType.If );
+				_stream.Write( (ushort)0 );
+			}
+
+			public override void VisitAttrSkipToken( AttrSkipToken token )
+			{
+				_stream.Write( (byte)AttrTokenBase.AttrType.Skip );
+				_stream.Write( (ushort)0 );
+			}
+
+			public override void VisitAttrSpaceToken( AttrSpaceToken token )
+			{
+				_stream.Write( (byte)( token.Volatile ? AttrTokenBase.AttrType.SpaceVolatile : AttrTokenBase.AttrType.Space ) );
+				_stream.Write( (byte)token.WhitespaceType );
+				_stream.Write( token.NumberOfWhitespaceChars );
+			}
+
+			public override void VisitAttrSumToken( AttrSumToken token )
+			{
+				_stream.Write( (byte)AttrTokenBase.AttrType.Sum );
+				_stream.Write( (ushort)0 );
+			}
+
+			public override void VisitAttrVolatileToken( AttrVolatileToken token )
+			{
+				_stream.Write( (byte)AttrTokenBase.AttrType.Volatile );
+				_stream.Write( (ushort)0 );
+			}
+
+			public override void VisitBoolToken( BoolToken token ) { _stream.Write( token.Value ); }
+
+			public override void VisitErrToken( ErrToken token ) { _stream.Write( token.Value.Value ); }
+
+			public override void VisitExpToken( ExpToken token )
+			{
+				_stream.Write( (ushort)token.CellAddress.Row );
+				_stream.Write( (ushort)token.CellAddress.Column );
+			}
+
+			public override void VisitFunctionOperator( FunctionOperator token ) { _stream.Write( (ushort)token.Function.ID ); }
+
+			public override void VisitFunctionVOperator( FunctionVOperator token )
+			{
+				// An add-in function takes its name as an extra argument.
+				int argumentCount = token.ArgumentCount + ( token.Function.IsAddIn ? 1 : 0 );
+				_stream.Write( (byte)argumentCount );
+				_stream.Write( (ushort)token.Function.ID );
+			}
+
+			public override void VisitIntToken( IntToken token ) { _stream.Write( token.Value ); }
+
+			public override void VisitMissArgToken( MissArgToken token ) { }
+
+			public override void VisitNameToken( NameToken token )
+			{
+				int index = _saveManager.Workbook.CurrentWorkbookReference.NamedReferences.IndexOf( token.NamedReference );
+				_stream.Write( (ushort)( index + 1 ) );
+				_stream.Write( (ushort)0 );
+			}
+
+			public override void VisitNumberToken( NumberToken token ) { _stream.Write( token.Value ); }
+
+			public override void VisitRef3DToken( Ref3DToken token )
+			{
+				_stream.Write( (ushort)this.GetWorksheetReferenceIndex( token.WorksheetReference ) );
+				_stream.WriteFormulaCellAddress( token.CellAddress );
+			}
+
+			public override void VisitRefErrToken( RefErrToken token ) { _stream.Write( 0u ); }
+
+			public override void VisitRefToken( RefToken token ) { _stream.WriteFormulaCellAddress( token.CellAddress ); }
+
+			public override void VisitStrToken( StrToken token ) { _stream.Write( token.Value, LengthType.EightBit ); }
+
+			public override void VisitTblToken( TblToken token )
+			{
+				_stream.Write( (ushort)token.CellAddress.Row );
+				_stream.Write( (ushort)token.CellAddress.Column );
+			}
+
+			private int GetWorksheetReferenceIndex( WorksheetReference reference )
+			{
+				return Math.Max( 0, _saveManager.WorksheetReferences.IndexOf( reference ) );
+			}
+		}
+
+		#endregion // SaveTokenVisitor class
+	}
+}
