@@ -95,6 +95,50 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void XlsWorkbookWrittenByLibreOfficeLoads()
+        {
+            Workbook workbook = Workbook.Load(TestDataPath("MadeWithLibreOffice.xls"));
+
+            Assert.Equal(new[] { "Parts", "Mapping" }, workbook.Worksheets.Select(w => w.Name).ToArray());
+            Worksheet parts = workbook.Worksheets["Parts"];
+            Assert.Equal(new[] { "Name", "Count", "Weight", "Released", "Checked" }, parts.Rows[0].Cells.Select(c => c.GetText()).ToArray());
+            Assert.Equal("Bracket A-100", parts.Rows[1].Cells[0].Value);
+            Assert.Equal(12d, parts.Rows[1].Cells[1].Value);
+            Assert.Equal(0.375, parts.Rows[1].Cells[2].Value);
+            Assert.Equal(new DateTime(2024, 3, 15).ToOADate(), parts.Rows[1].Cells[3].Value);
+            Assert.Equal("Schraube M6 & Mutter", parts.Rows[2].Cells[0].GetText());
+            Assert.Equal(-3d, parts.Rows[2].Cells[1].Value);
+            Assert.Equal(1250.5, parts.Rows[2].Cells[2].Value);
+            Assert.Equal(0d, parts.Rows[2].Cells[4].Value);
+            Assert.Equal("item_id", workbook.Worksheets[1].Rows[1].Cells[1].GetText());
+        }
+
+        [Fact]
+        public void XlsFileThatIsNoWorkbookOrIsTruncatedIsRefused()
+        {
+            string text = Path.Combine(folder, "notes.xls");
+            File.WriteAllText(text, "ID;Category\n4711;Load\n");
+            Assert.Throws<ArgumentException>(() => Workbook.Load(text));
+
+            // A compound file without a workbook stream: the name of the stream of a written workbook changed.
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            workbook.Worksheets.Add("Result").Rows[0].Cells[0].Value = 4711d;
+            MemoryStream written = new MemoryStream();
+            workbook.Save(written);
+            byte[] bytes = written.ToArray();
+            byte[] name = System.Text.Encoding.Unicode.GetBytes("Workbook");
+            int at = Enumerable.Range(0, bytes.Length - name.Length).First(i => bytes.Skip(i).Take(name.Length).SequenceEqual(name));
+            bytes[at] = (byte)'V';
+            string noWorkbook = Path.Combine(folder, "noworkbook.xls");
+            File.WriteAllBytes(noWorkbook, bytes);
+            Assert.Contains("no workbook stream", Assert.Throws<ArgumentException>(() => Workbook.Load(noWorkbook)).Message);
+
+            string truncated = Path.Combine(folder, "truncated.xls");
+            File.WriteAllBytes(truncated, File.ReadAllBytes(TestDataPath("MadeWithLibreOffice.xls")).Take(3000).ToArray());
+            Assert.Throws<InvalidDataException>(() => Workbook.Load(truncated));
+        }
+
+        [Fact]
         public void FileThatIsNoWorkbookIsRefused()
         {
             string text = Path.Combine(folder, "notes.xlsx");

@@ -14,8 +14,7 @@ namespace Infragistics.Documents.Excel
 		/// Reads the workbook in the file with the options (null for the defaults).
 		/// </summary>
 		/// <exception cref="ArgumentException">The file holds no Excel workbook.</exception>
-		/// <exception cref="NotSupportedException">The file is a compound file: an .xls workbook or an encrypted
-		/// package, which are later stages.</exception>
+		/// <exception cref="ArgumentException">The file is a compound file without a workbook stream.</exception>
 		public static Workbook Load( string fileName, WorkbookLoadOptions loadOptions )
 		{
 			if ( loadOptions == null )

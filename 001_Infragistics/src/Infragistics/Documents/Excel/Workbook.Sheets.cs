@@ -155,7 +155,7 @@ namespace Infragistics.Documents.Excel
 		/// Writes the workbook to the stream with the options (null for the defaults): the package is made by the
 		/// options' package factory.
 		/// </summary>
-		/// <exception cref="NotSupportedException">The workbook is of the .xls format, which is not supported.</exception>
+		/// <exception cref="NotSupportedException">A cell of an .xls workbook holds a value the format cannot hold.</exception>
 		public void Save( Stream stream, WorkbookSaveOptions saveOptions )
 		{
 			if ( stream == null )

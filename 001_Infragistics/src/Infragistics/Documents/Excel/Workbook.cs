@@ -11,9 +11,10 @@ namespace Infragistics.Documents.Excel
 	/// A workbook: its worksheets, read from and written to an Excel file.
 	/// </summary>
 	/// <remarks>
-	/// This is the part of the workbook the cell jobs use: worksheets, rows, cell values, and .xlsx files
-	/// read and written through the package and xml part engine (OfficeOpenXml). The rest of the object model
-	/// (formats, styles, names, formulas, shapes, the .xls format) joins with the later stages.
+	/// This is the part of the workbook the cell jobs use: worksheets, rows, cell values, .xlsx files
+	/// read and written through the package and xml part engine (OfficeOpenXml), and .xls files read and
+	/// written through the BIFF8 records. The rest of the object model (formats, styles, names, formulas,
+	/// shapes) joins with the later stages.
 	/// </remarks>
 	public partial class Workbook
 	{
@@ -132,8 +133,8 @@ namespace Infragistics.Documents.Excel
 		/// Reads the workbook in the stream.
 		/// </summary>
 		/// <exception cref="ArgumentException">The stream holds no Excel workbook.</exception>
-		/// <exception cref="NotSupportedException">The stream holds a compound file: an .xls workbook or an
-		/// encrypted package, which are later stages.</exception>
+		/// <exception cref="ArgumentException">The stream holds a compound file without a workbook stream.</exception>
+		/// <exception cref="System.IO.InvalidDataException">The compound file of an .xls workbook is broken or truncated.</exception>
 		public static Workbook Load( Stream stream )
 		{
 			return Workbook.Load( stream, (IPackageFactory)null, null );
@@ -186,7 +187,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// Writes the workbook to the stream.
 		/// </summary>
-		/// <exception cref="NotSupportedException">The workbook is of the .xls format, which is not supported.</exception>
+		/// <exception cref="NotSupportedException">A cell of an .xls workbook holds a value the format cannot hold.</exception>
 		public void Save( Stream stream )
 		{
 			this.Save( stream, null );

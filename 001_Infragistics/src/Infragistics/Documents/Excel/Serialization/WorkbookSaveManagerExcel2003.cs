@@ -42,6 +42,8 @@ namespace Infragistics.Documents.Excel.Serialization
 		private readonly List<StringElement> _stringsAddedForSave = new List<StringElement>();
 		private readonly MemoryStream _workbookStream = new MemoryStream();
 
+		private readonly Dictionary<WorksheetCellFormatData, ushort> _dateFormatIndexes = new Dictionary<WorksheetCellFormatData, ushort>();
+		private readonly Dictionary<WorksheetCellFormatData, ushort> _dateTimeFormatIndexes = new Dictionary<WorksheetCellFormatData, ushort>();
 		private ushort _dateFormatXfIndex;
 		private ushort _dateTimeFormatXfIndex;
 		private CellContext _currentCellContext;
@@ -160,9 +162,9 @@ namespace Infragistics.Documents.Excel.Serialization
 
 			_formats.Add( workbook.CreateNewWorksheetCellFormatInternal( WorksheetCellFormatType.CellFormat ) );
 
-			// A date in a cell without a format of its own is written with a date format, as a number.
-			_dateFormatXfIndex = this.AddNumberFormat( workbook.Formats[ DateFormatIndex ] );
-			_dateTimeFormatXfIndex = this.AddNumberFormat( workbook.Formats[ DateTimeFormatIndex ] );
+			// A date in a cell without a number format of its own is written as a number with a date format.
+			_dateFormatXfIndex = this.AddNumberFormat( null, DateFormatIndex );
+			_dateTimeFormatXfIndex = this.AddNumberFormat( null, DateTimeFormatIndex );
 
 			foreach ( Worksheet worksheet in workbook.Worksheets )
 			{
@@ -170,9 +172,18 @@ namespace Infragistics.Documents.Excel.Serialization
 				{
 					foreach ( CellDataContext cell in row.GetCellsWithData( 0, workbook.MaxColumnCountInternal - 1, true ) )
 					{
-						this.AddCellStringToSharedStrings( this.GetSerializableCellValue( row, cell ) );
+						object value = this.GetSerializableCellValue( row, cell );
+						this.AddCellStringToSharedStrings( value );
 
 						WorksheetCellFormatData format = cell.CellFormatData;
+						if ( value is DateTime && format != null && format.FormatString == null )
+						{
+							bool hasTime = ( (DateTime)value ).TimeOfDay != TimeSpan.Zero;
+							Dictionary<WorksheetCellFormatData, ushort> indexes = hasTime ? _dateTimeFormatIndexes : _dateFormatIndexes;
+							if ( indexes.ContainsKey( format ) == false )
+								indexes.Add( format, this.AddNumberFormat( format, hasTime ? DateTimeFormatIndex : DateFormatIndex ) );
+						}
+
 						if ( format == null || _formatIndexes.ContainsKey( format ) )
 							continue;
 
@@ -186,10 +197,13 @@ namespace Infragistics.Documents.Excel.Serialization
 				this.AddFont( format.FontInternal, null );
 		}
 
-		private ushort AddNumberFormat( string formatString )
+		// Adds the format (a new cell format for null) with the number format of the index.
+		private ushort AddNumberFormat( WorksheetCellFormatData cellFormat, int numberFormatIndex )
 		{
-			WorksheetCellFormatData format = this.Workbook.CreateNewWorksheetCellFormatInternal( WorksheetCellFormatType.CellFormat );
-			format.FormatString = formatString;
+			WorksheetCellFormatData format = cellFormat != null
+				? cellFormat.CloneInternal()
+				: this.Workbook.CreateNewWorksheetCellFormatInternal( WorksheetCellFormatType.CellFormat );
+			format.FormatString = this.Workbook.Formats[ numberFormatIndex ];
 			_formats.Add( format );
 			return (ushort)( _formats.Count - 1 );
 		}
@@ -504,8 +518,8 @@ namespace Infragistics.Documents.Excel.Serialization
 				else if ( WorkbookSaveManagerExcel2003.IsNumber( value ) )
 				{
 					record = new NUMBERRecord();
-					if ( value is DateTime && cell.CellFormatData == null )
-						formatIndex = ( (DateTime)value ).TimeOfDay == TimeSpan.Zero ? _dateFormatXfIndex : _dateTimeFormatXfIndex;
+					if ( value is DateTime )
+						formatIndex = this.GetDateFormatIndex( cell.CellFormatData, (DateTime)value, formatIndex );
 
 					value = WorkbookSaveManagerExcel2003.ToDouble( value );
 				}
@@ -547,6 +561,20 @@ namespace Infragistics.Documents.Excel.Serialization
 				WorkItemScheduler.Synchronous().Execute( workItem );
 
 			workItem.RethrowIfExceptional();
+		}
+
+		// The format a date is written with: its cell's, or one with a date number format when the cell has none.
+		private ushort GetDateFormatIndex( WorksheetCellFormatData format, DateTime value, ushort formatIndex )
+		{
+			bool hasTime = value.TimeOfDay != TimeSpan.Zero;
+			if ( format == null )
+				return hasTime ? _dateTimeFormatXfIndex : _dateFormatXfIndex;
+
+			ushort index;
+			if ( ( hasTime ? _dateTimeFormatIndexes : _dateFormatIndexes ).TryGetValue( format, out index ) )
+				return index;
+
+			return formatIndex;
 		}
 
 		private static object GetFormulaResult( object value )

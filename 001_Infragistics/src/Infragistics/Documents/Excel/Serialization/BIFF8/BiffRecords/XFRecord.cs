@@ -181,8 +181,13 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
 			stream.Write( indent );
 
-			// A cell format sets every attribute itself; a style format has the flags clear.
-			stream.Write( isStyle ? (byte)0 : (byte)0xFC );
+			// A cell format sets the attributes itself (the number format only when it has one of its own); a style format
+			// has the flags clear.
+			byte usedAttributes = 0;
+			if ( isStyle == false )
+				usedAttributes = (byte)( format.FormatString != null ? 0xFC : 0xF8 );
+
+			stream.Write( usedAttributes );
 
 			uint borders1 = (uint)XFRecord.GetBorderStyleValue( format.LeftBorderStyleResolved )
 				| ( (uint)XFRecord.GetBorderStyleValue( format.RightBorderStyleResolved ) << 4 )
