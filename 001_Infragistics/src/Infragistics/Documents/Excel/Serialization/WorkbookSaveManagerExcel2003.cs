@@ -313,12 +313,15 @@ namespace Infragistics.Documents.Excel.Serialization
 				stream.Write( (ushort)0 );
 
 			long start = stream.Position;
-			FormulaContext context = new FormulaContext( this.Workbook, formula );
-			SaveTokenVisitor visitor = new SaveTokenVisitor( this, stream );
+			SaveTokenVisitor visitor = new SaveTokenVisitor( stream );
 			List<ArrayToken> arrays = new List<ArrayToken>();
 
 			foreach ( FormulaToken token in formula.PostfixTokenList )
 			{
+				// The jumps of IF and CHOOSE only speed up a calculation; the formula is written without them.
+				if ( token is AttrIfToken || token is AttrSkipToken || token is AttrChooseToken )
+					continue;
+
 				AttrTokenBase attrToken = token as AttrTokenBase;
 				if ( attrToken != null )
 				{
@@ -677,47 +680,23 @@ namespace Infragistics.Documents.Excel.Serialization
 		/// </summary>
 		private class SaveTokenVisitor : FormulaTokenVisitor
 		{
-			private readonly WorkbookSaveManagerExcel2003 _saveManager;
 			private readonly Biff8RecordStream _stream;
 
-			public SaveTokenVisitor( WorkbookSaveManagerExcel2003 saveManager, Biff8RecordStream stream )
+			public SaveTokenVisitor( Biff8RecordStream stream )
 			{
-				_saveManager = saveManager;
 				_stream = stream;
 			}
 
 			public override void DefaultVisit( FormulaToken token ) { }
 
-			public override void VisitArea3DToken( Area3DToken token )
-			{
-				_stream.Write( (ushort)this.GetWorksheetReferenceIndex( token.WorksheetReference ) );
-				_stream.WriteFormulaCellAddressRange( token.CellAddressRange );
-			}
+			// The references to other worksheets and to names need the EXTERNSHEET, SUPBOOK and NAME records.
+			public override void VisitArea3DToken( Area3DToken token ) { SaveTokenVisitor.ThrowNotSupported(); }
 
 			public override void VisitAreaErrToken( AreaErrToken token ) { _stream.Write( new byte[ 8 ] ); }
 
 			public override void VisitAreaToken( AreaToken token ) { _stream.WriteFormulaCellAddressRange( token.CellAddressRange ); }
 
 			public override void VisitArrayToken( ArrayToken token ) { _stream.Write( new byte[ 7 ] ); }
-
-			public override void VisitAttrChooseToken( AttrChooseToken token )
-			{
-				_stream.Write( (byte)AttrTokenBase.AttrType.Choose );
-				_stream.Write( (ushort)0 );
-				_stream.Write( (ushort)0 );
-			}
-
-			public override void VisitAttrIfToken( AttrIfToken token )
-			{
-				_stream.Write( (byte)AttrTokenBase.AttrType.If );
-				_stream.Write( (ushort)0 );
-			}
-
-			public override void VisitAttrSkipToken( AttrSkipToken token )
-			{
-				_stream.Write( (byte)AttrTokenBase.AttrType.Skip );
-				_stream.Write( (ushort)0 );
-			}
 
 			public override void VisitAttrSpaceToken( AttrSpaceToken token )
 			{
@@ -762,20 +741,13 @@ namespace Infragistics.Documents.Excel.Serialization
 
 			public override void VisitMissArgToken( MissArgToken token ) { }
 
-			public override void VisitNameToken( NameToken token )
-			{
-				int index = _saveManager.Workbook.CurrentWorkbookReference.NamedReferences.IndexOf( token.NamedReference );
-				_stream.Write( (ushort)( index + 1 ) );
-				_stream.Write( (ushort)0 );
-			}
+			public override void VisitNameToken( NameToken token ) { SaveTokenVisitor.ThrowNotSupported(); }
+
+			public override void VisitNameXToken( NameXToken token ) { SaveTokenVisitor.ThrowNotSupported(); }
 
 			public override void VisitNumberToken( NumberToken token ) { _stream.Write( token.Value ); }
 
-			public override void VisitRef3DToken( Ref3DToken token )
-			{
-				_stream.Write( (ushort)this.GetWorksheetReferenceIndex( token.WorksheetReference ) );
-				_stream.WriteFormulaCellAddress( token.CellAddress );
-			}
+			public override void VisitRef3DToken( Ref3DToken token ) { SaveTokenVisitor.ThrowNotSupported(); }
 
 			public override void VisitRefErrToken( RefErrToken token ) { _stream.Write( 0u ); }
 
@@ -789,9 +761,9 @@ namespace Infragistics.Documents.Excel.Serialization
 				_stream.Write( (ushort)token.CellAddress.Column );
 			}
 
-			private int GetWorksheetReferenceIndex( WorksheetReference reference )
+			private static void ThrowNotSupported()
 			{
-				return Math.Max( 0, _saveManager.WorksheetReferences.IndexOf( reference ) );
+				throw new NotSupportedException( "Formulas that refer to other worksheets or to names cannot be written to an .xls file." );
 			}
 		}
 

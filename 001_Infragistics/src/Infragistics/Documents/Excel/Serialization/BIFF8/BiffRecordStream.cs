@@ -209,7 +209,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			// blocks.
 			while ( count > 0 )
 			{
-				int part = count;
+				int part = Math.Min( count, (int)( _length - _position ) );
 				if ( _position >= _length )
 				{
 					int available = this.BytesAvailableInCurrentBlock;
@@ -624,7 +624,6 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				: this.ReadUInt16FromBuffer( ref data, ref dataIndex );
 
 			// The string is read from the record's data, where its blocks are known.
-			this.EnsureBuffer( Math.Min( 1, _length ), ref data, ref dataIndex );
 			if ( data != _data )
 			{
 				_position -= data.Length - dataIndex;
