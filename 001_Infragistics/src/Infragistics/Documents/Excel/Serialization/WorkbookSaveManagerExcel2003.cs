@@ -194,7 +194,7 @@ namespace Infragistics.Documents.Excel.Serialization
 			}
 
 			foreach ( WorksheetCellFormatData format in _formats )
-				this.AddFont( format.FontInternal, null );
+				this.AddFont( format.FontInternal, format );
 		}
 
 		// Adds the format (a new cell format for null) with the number format of the index.
@@ -269,14 +269,8 @@ namespace Infragistics.Documents.Excel.Serialization
 		/// </summary>
 		public int GetFontIndex( WorkbookFontProxy font )
 		{
-			int index = 0;
-			if ( font != null )
-			{
-				int found = this.Fonts.IndexOf( font.Element );
-				if ( found >= 0 )
-					index = found;
-			}
-
+			// The index AddFont gave the font among the fonts of the save.
+			int index = font != null && font.SaveIndex.HasValue ? font.SaveIndex.Value : 0;
 			return index < 4 ? index : index + 1;
 		}
 
