@@ -15,7 +15,7 @@ namespace Infragistics.Documents.Excel.Serialization
 {
 	/// <summary>
 	/// Writes a workbook as an .xls file: the BIFF8 workbook stream ([MS-XLS]) in the "Workbook" stream of a compound
-	/// file. The workbook globals (BOF, WINDOW1, the date system, fonts, number formats, extended formats, the Normal
+	/// file, with the document properties and the other streams the workbook kept from the file it was read from. The workbook globals (BOF, WINDOW1, the date system, fonts, number formats, extended formats, the Normal
 	/// style, the sheets, the shared strings, EOF) are followed by a substream for each worksheet (BOF, DIMENSIONS, the
 	/// blocks of rows with their cells, each block ending in a DBCELL record, WINDOW2, EOF).
 	/// </summary>
@@ -126,6 +126,11 @@ namespace Infragistics.Documents.Excel.Serialization
 				{
 					Stream workbookStream = structuredStorageManager.AddFile( "Workbook" );
 					saveManager._workbookStream.WriteTo( workbookStream );
+
+					workbook.DocumentProperties.Save( structuredStorageManager );
+
+					foreach ( KeyValuePair<string, byte[]> file in workbook.AdditionalStructuredStorageFiles )
+						structuredStorageManager.AddFile( file.Key ).Write( file.Value, 0, file.Value.Length );
 				}
 			} );
 		}
