@@ -11,8 +11,8 @@ namespace Infragistics.Documents.Excel
 	/// A workbook: its worksheets, read from and written to an Excel file.
 	/// </summary>
 	/// <remarks>
-	/// The cell jobs use its worksheets, rows and cell values, and .xlsx files read and written through the package
-	/// and xml part engine (OfficeOpenXml).
+	/// The cell jobs use its worksheets, rows and cell values; .xlsx files are read and written through the package
+	/// and xml part engine (OfficeOpenXml), .xls files through the BIFF8 records.
 	/// </remarks>
 	public partial class Workbook
 	{
@@ -131,8 +131,8 @@ namespace Infragistics.Documents.Excel
 		/// Reads the workbook in the stream.
 		/// </summary>
 		/// <exception cref="ArgumentException">The stream holds no Excel workbook.</exception>
-		/// <exception cref="NotSupportedException">The stream holds a compound file: an .xls workbook or an
-		/// encrypted package, which are not supported.</exception>
+		/// <exception cref="ArgumentException">The stream holds a compound file without a workbook stream.</exception>
+		/// <exception cref="System.IO.InvalidDataException">The compound file of an .xls workbook is broken or truncated.</exception>
 		public static Workbook Load( Stream stream )
 		{
 			return Workbook.Load( stream, new WorkbookLoadOptions() );
@@ -152,15 +152,15 @@ namespace Infragistics.Documents.Excel
 			if ( format == null )
 				throw new ArgumentException( "The stream does not hold an Excel workbook.", "stream" );
 
-			if ( format.Value == WorkbookFormat.Excel97To2003 )
-				throw new NotSupportedException( "Workbooks in compound files (the .xls format, encrypted packages) are not supported." );
-
 			Workbook workbook = new Workbook( format.Value );
 			workbook.culture = loadOptions.Culture;
 			workbook.isLoading = true;
 			try
 			{
-				Workbook.RunToEnd( Workbook.LoadXlsxFile( workbook, stream, loadOptions ) );
+				if ( format.Value == WorkbookFormat.Excel97To2003 )
+					Workbook.LoadXls( workbook, stream, loadOptions );
+				else
+					Workbook.RunToEnd( Workbook.LoadXlsxFile( workbook, stream, loadOptions ) );
 			}
 			finally
 			{
@@ -189,7 +189,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// Writes the workbook to the stream.
 		/// </summary>
-		/// <exception cref="NotSupportedException">The workbook is of the .xls format, which is not supported.</exception>
+		/// <exception cref="NotSupportedException">A cell of an .xls workbook holds a value the format cannot hold.</exception>
 		public void Save( Stream stream )
 		{
 			this.Save( stream, null );
