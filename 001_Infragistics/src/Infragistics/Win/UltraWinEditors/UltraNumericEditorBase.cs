@@ -3,6 +3,7 @@ using Infragistics.Shared;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
+using Infragistics.Win.Design;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;

@@ -6,7 +6,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
     /// <summary>
     /// UIElement for the UltraCalculatorDropDown control.
     /// </summary>
-	public class UltraCalculatorDropDownUIElement : Infragistics.Win.EditorWithTextDropDownControlUIElementBase
+	public class UltraCalculatorDropDownUIElement : Infragistics.Win.UltraWinEditors.EditorWithTextDropDownControlUIElementBase
     {
 		#region Constructor
 		/// <summary>
@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
     /// <summary>
     /// The owner of the UltraCalculatorDropDown drop down to UltraCalculator.
     /// </summary>
-	public class UltraCalculatorDropDownOwnerInfo : Infragistics.Win.EditorWithTextDropDownControlOwnerBase
+	public class UltraCalculatorDropDownOwnerInfo : Infragistics.Win.UltraWinEditors.EditorWithTextDropDownControlOwnerBase
 	{
 		#region Member Variables
 
