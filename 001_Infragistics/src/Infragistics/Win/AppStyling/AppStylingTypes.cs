@@ -109,11 +109,13 @@ namespace Infragistics.Win.AppStyling
         DragOver = 17592186044416L,
         [RoleStateCategoryAttribute(RoleStateCategory.Common)]
         PressedSelected = 35184372088832L,
-        /// <summary>
-        /// Highest bit in use is 46, leaving room for new states up to bit 62 in a signed long.
-        /// </summary>
         [RoleStateCategoryAttribute(RoleStateCategory.Common)]
         HotTrackedPressed = 70368744177664L,
+        /// <summary>
+        /// Highest bit in use is 47, leaving room for new states up to bit 62 in a signed long.
+        /// </summary>
+        [RoleStateCategoryAttribute(RoleStateCategory.Common)]
+        Disabled = 140737488355328L,
     }
 
     public delegate void StyleChangedEventHandler(object sender, StyleChangedEventArgs e);

@@ -70,56 +70,56 @@ namespace Infragistics.Win.UltraWinEditors
 			"Button",
 			ComponentType.UltraCalculator,
 			SupportedRoleProperties.ButtonStyle,
-			RoleState.Normal | RoleState.Disabled | RoleState.Hot,
+			RoleState.Normal | RoleState.Disabled | RoleState.HotTracked,
 
 			Role.UltraCalculatorButton,
 			"UltraCalculatorButton",
 			Role.UltraCalculatorButtonBase,
 			ComponentType.UltraCalculator,
 			SupportedRoleProperties.ButtonStyle,
-			RoleState.Normal | RoleState.Disabled | RoleState.Hot,
+			RoleState.Normal | RoleState.Disabled | RoleState.HotTracked,
 
 			Role.UltraCalculatorButtonNumeric,
 			"UltraCalculatorButtonNumeric",
 			Role.UltraCalculatorButton,
 			ComponentType.UltraCalculator,
 			SupportedRoleProperties.ButtonStyle,
-			RoleState.Normal | RoleState.Disabled | RoleState.Hot,
+			RoleState.Normal | RoleState.Disabled | RoleState.HotTracked,
 
 			Role.UltraCalculatorButtonAction,
 			"UltraCalculatorButtonAction",
 			Role.UltraCalculatorButton,
 			ComponentType.UltraCalculator,
 			SupportedRoleProperties.ButtonStyle,
-			RoleState.Normal | RoleState.Disabled | RoleState.Hot,
+			RoleState.Normal | RoleState.Disabled | RoleState.HotTracked,
 
 			Role.UltraCalculatorButtonOperator,
 			"UltraCalculatorButtonOperator",
 			Role.UltraCalculatorButton,
 			ComponentType.UltraCalculator,
 			SupportedRoleProperties.ButtonStyle,
-			RoleState.Normal | RoleState.Disabled | RoleState.Hot,
+			RoleState.Normal | RoleState.Disabled | RoleState.HotTracked,
 
 			Role.UltraCalculatorButtonImmediateAction,
 			"UltraCalculatorButtonImmediateAction",
 			Role.UltraCalculatorButton,
 			ComponentType.UltraCalculator,
 			SupportedRoleProperties.ButtonStyle,
-			RoleState.Normal | RoleState.Disabled | RoleState.Hot,
+			RoleState.Normal | RoleState.Disabled | RoleState.HotTracked,
 
 			Role.UltraCalculatorButtonImmediateThenPendingCalculations,
 			"UltraCalculatorButtonImmediateThenPendingCalculations",
 			Role.UltraCalculatorButton,
 			ComponentType.UltraCalculator,
 			SupportedRoleProperties.ButtonStyle,
-			RoleState.Normal | RoleState.Disabled | RoleState.Hot,
+			RoleState.Normal | RoleState.Disabled | RoleState.HotTracked,
 
 			Role.UltraCalculatorButtonPendingCalculations,
 			"UltraCalculatorButtonPendingCalculations",
 			Role.UltraCalculatorButton,
 			ComponentType.UltraCalculator,
 			SupportedRoleProperties.ButtonStyle,
-			RoleState.Normal | RoleState.Disabled | RoleState.Hot,
+			RoleState.Normal | RoleState.Disabled | RoleState.HotTracked,
 
 			Role.UltraCalculatorEditArea,
 			"UltraCalculatorEditArea",
@@ -140,14 +140,14 @@ namespace Infragistics.Win.UltraWinEditors
 			Role.UltraCalculatorButtonBase,
 			ComponentType.UltraCalculatorDropDownHost,
 			SupportedRoleProperties.ButtonStyle,
-			RoleState.Normal | RoleState.Disabled | RoleState.Hot,
+			RoleState.Normal | RoleState.Disabled | RoleState.HotTracked,
 
 			Role.UltraCalculatorDropDownHostCancelButton,
 			"UltraCalculatorDropDownHostCancelButton",
 			Role.UltraCalculatorButtonBase,
 			ComponentType.UltraCalculatorDropDownHost,
 			SupportedRoleProperties.ButtonStyle,
-			RoleState.Normal | RoleState.Disabled | RoleState.Hot,
+			RoleState.Normal | RoleState.Disabled | RoleState.HotTracked,
 
 			Role.UltraCheckEditor,
 			"UltraCheckEditor",
@@ -308,7 +308,7 @@ namespace Infragistics.Win.UltraWinEditors
 				case ViewStyle.Standard:
 					style = UIElementButtonStyle.Default;
 					break;
-				case ViewStyle.OfficeXP:
+				case ViewStyle.OfficeXp:
 					style = UIElementButtonStyle.OfficeXPToolbarButton;
 					break;			
 				case ViewStyle.Office2003:

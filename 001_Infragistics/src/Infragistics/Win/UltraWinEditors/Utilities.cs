@@ -1,6 +1,8 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinEditors;
 
 namespace Infragistics.Win.UltraWinEditors
@@ -487,5 +489,69 @@ namespace Infragistics.Win.UltraWinEditors
             drawParams.DrawButtonBorders(buttonStyle, buttonElement.ButtonState);
 		}
 		#endregion DrawButtonBorders
+
+		#region Controls and forms
+
+		internal static bool CanAssert
+		{
+			get { return Infragistics.Win.Utilities.CanAssert; }
+		}
+
+		internal static Timer CreateTimer( )
+		{
+			return Infragistics.Win.Utilities.CreateTimer( );
+		}
+
+		internal static Control GetParent( Control control )
+		{
+			return Infragistics.Win.Utilities.GetParent( control );
+		}
+
+		internal static bool IsActiveControl( Control control )
+		{
+			return Infragistics.Win.Utilities.IsActiveControl( control );
+		}
+
+		internal static bool IsControlOnActiveForm( Control control )
+		{
+			return Infragistics.Win.Utilities.IsControlOnActiveForm( control );
+		}
+
+		internal static Color ResolveControlBackColor( UIRole role, ResolutionOrderInfo order, AppearanceBase appearance, Color backColorInternal )
+		{
+			return Infragistics.Win.Utilities.ResolveControlBackColor( role, order, appearance, backColorInternal );
+		}
+
+		#endregion Controls and forms
+
+		#region Text
+
+		/// <summary>
+		/// Clamps a selection's start and length to the text: the start to the text's length, the
+		/// length to what follows the start.
+		/// </summary>
+		internal static void VerifySelStartAndSelLength( string text, ref int selStart, ref int selLength )
+		{
+			int length = text == null ? 0 : text.Length;
+
+			selStart = Math.Max( 0, Math.Min( selStart, length ) );
+			selLength = Math.Max( 0, Math.Min( selLength, length - selStart ) );
+		}
+
+		/// <summary>
+		/// Returns the text with the part at the start and of the length given replaced by the
+		/// replacement (null replaces it with nothing).
+		/// </summary>
+		internal static string ReplaceSubString( string text, int start, int length, string replacement )
+		{
+			if ( text == null )
+				text = string.Empty;
+
+			VerifySelStartAndSelLength( text, ref start, ref length );
+
+			return text.Substring( 0, start ) + replacement + text.Substring( start + length );
+		}
+
+		#endregion Text
 	}
 }
