@@ -184,6 +184,27 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void AMaskedEditorWrapsASpinPastItsSectionsLimitAndTabsToTheNextSectionAsItsSettingsSay()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar scrollBar = ScrollBarOn(form);
+                Owner owner = OwnerOf(scrollBar, "9912", "nn-nn");
+                EditorWithMask masked = new EditorWithMask();
+                masked.SpinWrapBehavior = SpinWrapBehavior.WrapCurrentSection;
+                masked.TabNavigation = MaskedEditTabNavigation.NextSection;
+                Assert.True(masked.EnterEditMode(ElementOf(masked, owner, scrollBar)));
+
+                owner.RaiseKeyDown(new KeyEventArgs(Keys.Home));
+                owner.RaiseKeyDown(new KeyEventArgs(Keys.Up));
+                Assert.Equal("012", masked.Value);
+                owner.RaiseKeyDown(new KeyEventArgs(Keys.Tab));
+                Assert.Equal(MaskedEditState.LastEditSection, masked.CurrentState & MaskedEditState.LastEditSection);
+                Assert.True(masked.ExitEditMode(true, true));
+            }
+        }
+
+        [Fact]
         public void AnEditorTakesTheOwnersValueInEditModeAndTheContainerEditsItInItsControl()
         {
             using (Form form = new Form())

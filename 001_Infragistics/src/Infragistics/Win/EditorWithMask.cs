@@ -101,7 +101,13 @@ namespace Infragistics.Win
 
 		internal bool SpinWrappingAllowed
 		{
-			get { return this.spinWrapping; }
+			get
+			{
+				if ( this.spinWrapBehavior == Infragistics.Win.UltraWinEditors.SpinWrapBehavior.Default )
+					return this.spinWrapping;
+
+				return this.spinWrapBehavior == Infragistics.Win.UltraWinEditors.SpinWrapBehavior.WrapCurrentSection;
+			}
 		}
 
 		/// <summary>
@@ -397,6 +403,12 @@ namespace Infragistics.Win
 
 			if ( e.Handled || !this.HasEditInfo )
 				return;
+
+			if ( this.ProcessTabNavigation( e ) )
+			{
+				e.Handled = true;
+				return;
+			}
 
 			SpecialKeys specialKeys = ( e.Shift ? SpecialKeys.Shift : SpecialKeys.None ) | ( e.Control ? SpecialKeys.Ctrl : SpecialKeys.None ) | ( e.Alt ? SpecialKeys.Alt : SpecialKeys.None );
 			KeyActionMappingBase[] mappings = this.KeyActionMappings.GetActionMappings( e.KeyCode, (long)this.EditInfo.CurrentState, specialKeys );

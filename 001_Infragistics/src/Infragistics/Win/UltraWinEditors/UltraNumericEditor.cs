@@ -1178,7 +1178,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 			// The children are rebuilt only when mouse entry changes what is shown, such as spin
 			// buttons that appear on mouse enter.
-			if (numEditor.SpinButtonDisplayStyle == Infragistics.Win.UltraWinEditors.ButtonDisplayStyle.OnMouseEnter ||
+			if (numEditor.SpinButtonDisplayStyle == Infragistics.Win.ButtonDisplayStyle.OnMouseEnter ||
 				numEditor.AlwaysInEditMode)
 				this.DirtyChildElements();
 
@@ -1202,7 +1202,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 			// The same condition as OnMouseEnter applies, so that elements shown on entry are
 			// removed on leave.
-			if (numEditor.SpinButtonDisplayStyle == Infragistics.Win.UltraWinEditors.ButtonDisplayStyle.OnMouseEnter ||
+			if (numEditor.SpinButtonDisplayStyle == Infragistics.Win.ButtonDisplayStyle.OnMouseEnter ||
 				numEditor.AlwaysInEditMode)
 				this.DirtyChildElements();
 

@@ -1275,7 +1275,7 @@ namespace Infragistics.Win.UltraWinEditors
             // strings; otherwise the request goes to the base class.
             if (info is TimeSpanFormatInfo && this.control.HasFormatInfo)
             {
-                UltraWinEditors.TimeSpanFormatInfo info1 = info as UltraWinEditors.TimeSpanFormatInfo;
+                Infragistics.Win.TimeSpanFormatInfo info1 = info as Infragistics.Win.TimeSpanFormatInfo;
                 info1.InitializeFrom( this.control.FormatInfo );
 
                 return true;

@@ -1428,13 +1428,13 @@ namespace Infragistics.Win.UltraWinEditors
                 NotifyPropChange(PropertyID.GlyphStyle);
                 switch (glyphStyle)
                 {
-                    case Infragistics.Win.GlyphStyle.Default:
+                    case Infragistics.Win.UltraWinEditors.GlyphStyle.Default:
                         ResetGlyphInfo();
                         return;
-                    case Infragistics.Win.GlyphStyle.Standard:
+                    case Infragistics.Win.UltraWinEditors.GlyphStyle.Standard:
                         GlyphInfo = UIElementDrawParams.StandardCheckBoxGlyphInfo;
                         return;
-                    case Infragistics.Win.GlyphStyle.Office2007:
+                    case Infragistics.Win.UltraWinEditors.GlyphStyle.Office2007:
                         GlyphInfo = UIElementDrawParams.Office2007CheckBoxGlyphInfo;
                         return;
                     default:
@@ -1445,13 +1445,13 @@ namespace Infragistics.Win.UltraWinEditors
 
         protected bool ShouldSerializeGlyphStyle()
         {
-            return glyphStyle != Infragistics.Win.GlyphStyle.Default;
+            return glyphStyle != Infragistics.Win.UltraWinEditors.GlyphStyle.Default;
         }
 
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
         public void ResetGlyphStyle()
         {
-            this.GlyphStyle = Infragistics.Win.GlyphStyle.Default;
+            this.GlyphStyle = Infragistics.Win.UltraWinEditors.GlyphStyle.Default;
         }
 
         internal GlyphStyle GlyphStyleResolved
@@ -1462,7 +1462,7 @@ namespace Infragistics.Win.UltraWinEditors
                 if (!StyleUtils.GetCachedPropertyVal(this, StyleUtils.CachedProperty.GlyphStyle, out cachedValue))
                 {
                     // Default resolves to Default when no style overrides it.
-                    cachedValue = StyleUtils.CachePropertyValue(this, StyleUtils.CachedProperty.GlyphStyle, this.GlyphStyle, Infragistics.Win.GlyphStyle.Default, Infragistics.Win.GlyphStyle.Default);
+                    cachedValue = StyleUtils.CachePropertyValue(this, StyleUtils.CachedProperty.GlyphStyle, this.GlyphStyle, Infragistics.Win.UltraWinEditors.GlyphStyle.Default, Infragistics.Win.UltraWinEditors.GlyphStyle.Default);
                 }
                 return (GlyphStyle)cachedValue;
             }

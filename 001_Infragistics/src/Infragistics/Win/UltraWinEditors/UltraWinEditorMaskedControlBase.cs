@@ -205,16 +205,16 @@ namespace Infragistics.Win.UltraWinEditors
         {
             get
             {
-                return this.GetEditor( ).SpinWrap;  
+                return this.GetEditor( ).SpinWrapping;  
             }
 
             set
             {
-                if ( value != this.GetEditor( ).SpinWrap )
+                if ( value != this.GetEditor( ).SpinWrapping )
                 {
-                    this.GetEditor( ).SpinWrap = value;
+                    this.GetEditor( ).SpinWrapping = value;
 					if ( this.HasExternalEditor )
-						((EditorWithMask)this.ExternalEditor).SpinWrap = value;
+						((EditorWithMask)this.ExternalEditor).SpinWrapping = value;
 
 					// The legacy flag is mapped onto SpinWrapBehavior: true becomes
 					// WrapCurrentSection and false becomes NoWrapping. The SpinWrapBehavior setter

@@ -219,13 +219,13 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 																	  
 				string errorString = null;
 				bool isValidConversion;
-				object retValue = GetDataFilteredDestinationValue(Infragistics.Win.UltraWinEditors.ConversionDirection.EditorToOwner,  out isValidConversion, this.ElementBeingEdited.Owner, this.ElementBeingEdited.OwnerContext, out errorString);
+				object retValue = GetDataFilteredDestinationValue(Infragistics.Win.ConversionDirection.EditorToOwner,  out isValidConversion, this.ElementBeingEdited.Owner, this.ElementBeingEdited.OwnerContext, out errorString);
 								    
 				if (isValidConversion == false)
 				{
 					// When the conversion fails and no data filter takes over, the raw editor
 					// value is returned instead of throwing.
-					if (this.DataFilter == null || this.CanHandleConversionInternal(Infragistics.Win.UltraWinEditors.ConversionDirection.EditorToOwner) != DefaultableBoolean.True)
+					if (this.DataFilter == null || this.CanHandleConversionInternal(Infragistics.Win.ConversionDirection.EditorToOwner) != DefaultableBoolean.True)
 					{
 						if (this.EditorValue != null)
 							return this.EditorValue;
