@@ -25,6 +25,12 @@ namespace Infragistics.Win
 		private bool inEnterEditMode;
 		private bool inExitEditMode;
 
+		/// <summary>
+		/// The one editor control whose cancelled leave of edit mode takes the focus back; it is
+		/// cleared when that control is entered again.
+		/// </summary>
+		internal static System.Windows.Forms.Control pendingCanceledEditModeControl;
+
 		#endregion //Private members
 
 		#region Constructor

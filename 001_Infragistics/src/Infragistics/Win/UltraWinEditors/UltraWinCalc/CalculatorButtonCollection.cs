@@ -239,7 +239,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             for ( int i = 0; i <= buttons.GetUpperBound(0); i++ )
             {
                 int index = buttons[i].Index;
-                if (this.owningControl.CalculatorStyle ==  Infragistics.Win.UltraWinEditors.UltraWinCalc.UltraCalcStyle.Basic
+                if (this.owningControl.CalculatorStyle ==  Infragistics.Win.UltraWinEditors.UltraWinCalc.CalculatorStyle.Basic
                     && index < CalculatorButtonCollection.MAX_BASIC_BUTTON_COUNT)
                 {
                     // The incoming button is hooked for change notification before it replaces or

@@ -63,8 +63,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		{
 			get
 			{
-				return Infragistics.Win.AppStyling.StyleUtils.GetRole(this.GetComponentRole(),
-					Infragistics.Win.AppStyling.StyleUtils.Role.UltraCalculator);
+				return Infragistics.Win.UltraWinEditors.StyleUtils.GetRole(this.GetComponentRole(),
+					Infragistics.Win.UltraWinEditors.StyleUtils.Role.UltraCalculator);
 			}
 		}
 
