@@ -16,7 +16,7 @@ namespace Infragistics.Win
 	/// modes and the format provider; the mask is parsed into sections (cached per mask and culture) and
 	/// the element being edited keeps the edit state (EditInfo).
 	/// </summary>
-	public partial class EditorWithMask : EmbeddableEditorBase
+	public partial class EditorWithMask : Infragistics.Win.UltraWinEditors.EmbeddableEditorButtonBase
 	{
 		#region Delegates and events
 
