@@ -217,6 +217,12 @@ namespace JobManager.Tests.Win
                 Assert.True(text.EnterEditMode(ElementOf(text, owner, scrollBar)));
                 Assert.Equal("abc", text.Value);
                 Assert.Equal("abc", text.DataValueToText("abc", owner, null));
+                text.SelectAll();
+                Assert.Equal("abc", text.SelectedText);
+                text.SelectionStart = 1;
+                text.SelectionLength = 1;
+                text.SelectedText = "x";
+                Assert.Equal("axc", text.Value);
                 Assert.True(text.ExitEditMode(true, true));
 
                 EditorWithCombo combo = new EditorWithCombo();

@@ -39,7 +39,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The text selected in edit mode; setting it replaces the selection.
 		/// </summary>
-		public string SelectedText
+		protected override string SelectedTextInternal
 		{
 			get { return this.HasEditInfo ? this.EditInfo.SelectedText : string.Empty; }
 			set
@@ -47,6 +47,14 @@ namespace Infragistics.Win
 				if ( this.HasEditInfo )
 					this.EditInfo.SelectedText = value;
 			}
+		}
+
+		/// <summary>
+		/// The length of the text in edit mode (0 otherwise).
+		/// </summary>
+		protected override int TextLengthInternal
+		{
+			get { return this.HasEditInfo ? this.EditInfo.GetTotalNumberOfDisplayChars( ) : 0; }
 		}
 
 		/// <summary>

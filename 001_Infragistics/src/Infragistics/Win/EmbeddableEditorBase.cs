@@ -902,15 +902,29 @@ namespace Infragistics.Win
 		/// <summary>The start of the selected text while editing (0 for editors without text).</summary>
 		public virtual int SelectionStart
 		{
-			get { return 0; }
-			set { }
+			get { return this.SelectionStartInternal; }
+			set { this.SelectionStartInternal = value; }
 		}
 
 		/// <summary>The length of the selected text while editing (0 for editors without text).</summary>
 		public virtual int SelectionLength
 		{
-			get { return 0; }
-			set { }
+			get { return this.SelectionLengthInternal; }
+			set { this.SelectionLengthInternal = value; }
+		}
+
+		/// <summary>The selected text while editing; setting it replaces the selection.</summary>
+		public string SelectedText
+		{
+			get { return this.SelectedTextInternal; }
+			set { this.SelectedTextInternal = value; }
+		}
+
+		/// <summary>Selects all the text while editing.</summary>
+		public void SelectAll()
+		{
+			this.SelectionStart = 0;
+			this.SelectionLength = this.TextLengthInternal;
 		}
 
 		private string editorSharedObjectName;
