@@ -16,7 +16,7 @@ namespace Infragistics.Win
 	/// modes and the format provider; the mask is parsed into sections (cached per mask and culture) and
 	/// the element being edited keeps the edit state (EditInfo).
 	/// </summary>
-	public partial class EditorWithMask : EmbeddableEditorBase
+	public partial class EditorWithMask : Infragistics.Win.UltraWinEditors.EmbeddableEditorButtonBase
 	{
 		#region Delegates and events
 
@@ -101,7 +101,13 @@ namespace Infragistics.Win
 
 		internal bool SpinWrappingAllowed
 		{
-			get { return this.spinWrapping; }
+			get
+			{
+				if ( this.spinWrapBehavior == Infragistics.Win.UltraWinEditors.SpinWrapBehavior.Default )
+					return this.spinWrapping;
+
+				return this.spinWrapBehavior == Infragistics.Win.UltraWinEditors.SpinWrapBehavior.WrapCurrentSection;
+			}
 		}
 
 		/// <summary>
@@ -397,6 +403,12 @@ namespace Infragistics.Win
 
 			if ( e.Handled || !this.HasEditInfo )
 				return;
+
+			if ( this.ProcessTabNavigation( e ) )
+			{
+				e.Handled = true;
+				return;
+			}
 
 			SpecialKeys specialKeys = ( e.Shift ? SpecialKeys.Shift : SpecialKeys.None ) | ( e.Control ? SpecialKeys.Ctrl : SpecialKeys.None ) | ( e.Alt ? SpecialKeys.Alt : SpecialKeys.None );
 			KeyActionMappingBase[] mappings = this.KeyActionMappings.GetActionMappings( e.KeyCode, (long)this.EditInfo.CurrentState, specialKeys );
