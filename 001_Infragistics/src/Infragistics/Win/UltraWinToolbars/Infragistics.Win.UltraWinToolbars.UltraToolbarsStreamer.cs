@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// field's initializer is the value kept when its entry is missing from the stream.
         /// </summary>
         internal Infragistics.Win.AppearanceHolder appearanceHolder;
-        internal Infragistics.Win.UltraWinToolbars.AppearancesCollection appearances;
+        internal Infragistics.Win.AppearancesCollection appearances;
         internal Infragistics.Win.DefaultableBoolean alwaysShowMenusExpanded;
         internal bool autoGenerateKeyTips = true;
         internal Infragistics.Win.AppearanceHolder dockAreaAppearanceHolder;
@@ -53,7 +53,7 @@ namespace Infragistics.Win.UltraWinToolbars
         internal bool useLargeImagesOnMenu;
         internal bool useLargeImagesOnToolbar;
         internal Infragistics.Win.UltraWinToolbars.ToolbarSettings toolbarSettings;
-        internal Infragistics.Win.UltraWinToolbars.ToolTipDisplayStyle toolTipDisplayStyle;
+        internal Infragistics.Win.ToolTipDisplayStyle toolTipDisplayStyle;
         internal Infragistics.Win.UltraWinToolbars.ToolbarTransitionAreas transitionAreas;
         internal Infragistics.Win.UltraWinToolbars.MiniToolbar miniToolbar;
         internal Infragistics.Win.UltraWinToolbars.NavigationToolbar navigationToolbar;

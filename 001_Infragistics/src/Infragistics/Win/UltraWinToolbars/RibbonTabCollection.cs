@@ -5,6 +5,7 @@ using System.Drawing.Design;
 using System.ComponentModel;
 using Infragistics.Shared;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
 using System.Runtime.Serialization;

@@ -1,5 +1,8 @@
 namespace Infragistics.Win.UltraWinToolbars
 {
+	/// <summary>Handles the after mini toolbar hidden event.</summary>
+	public delegate void AfterMiniToolbarHiddenEventHandler(object sender, AfterMiniToolbarHiddenEventArgs e);
+
 	/// <summary>Handles the after mini toolbar shown event.</summary>
 	public delegate void AfterMiniToolbarShownEventHandler(object sender, AfterMiniToolbarShownEventArgs e);
 

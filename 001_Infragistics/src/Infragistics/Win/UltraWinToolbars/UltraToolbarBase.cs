@@ -2747,7 +2747,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region CaptionPlacementResolved
 
-		internal virtual Infragistics.Win.UltraWinToolbars.TextPlacement CaptionPlacementResolved
+		internal virtual Infragistics.Win.TextPlacement CaptionPlacementResolved
 		{
 			get
 			{

@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Microsoft.Win32;
 	using UIElement = Infragistics.Win.UIElement;
     using Infragistics.Win.UltraWinToolTip;
-	using ComponentRole = Infragistics.Win.UltraWinToolbars.ComponentRole;
+	using ComponentRole = Infragistics.Win.AppStyling.ComponentRole;
 	using Infragistics.Shared.Serialization;
 	using Infragistics.Win.Notifications;
 	using System.Windows.Input;

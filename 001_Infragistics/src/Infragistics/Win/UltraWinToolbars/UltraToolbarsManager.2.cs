@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// The hook delegate and manager are static and shared by all instances.
 		/// </summary>
-		private static MouseHookDelegate mouseHookDelegate = null;
+		private static MouseHookEventHandler mouseHookDelegate = null;
 		internal static MouseHookManager mouseHookManager = null;
 		/// <summary>
 		/// One font instance is shared by every manager in the process. Disposing it through one
