@@ -58,7 +58,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     this.fileMenuButtonCaptionVisible = value;
 
-                    this.NotifyPropChange(Ribbon.PropertyIds.FileMenuButtonCaptionVisible);
+                    this.NotifyPropChange(PropertyIds.FileMenuButtonCaptionVisible);
                 }
 			}
 		}
