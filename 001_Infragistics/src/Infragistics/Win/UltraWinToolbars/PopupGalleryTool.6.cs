@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinToolbars
 {
     public partial class PopupGalleryTool : PopupMenuTool, ISerializable
     {
-        public class GroupFilterReferenceConverter : TypeConverter
+        public partial class GroupFilterReferenceConverter : TypeConverter
         {
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {

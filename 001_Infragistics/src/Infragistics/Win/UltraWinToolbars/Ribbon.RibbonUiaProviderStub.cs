@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinToolbars
     public partial class Ribbon
     {
         // This is the UIElement Utility Stub related to the BE UIElement implementation for this class
-        public class RibbonUiaProviderStub : UIElement.UIElementUIAProviderStub, IAutomationProviderFromPoint, IExpandCollapseProvider
+        public partial class RibbonUiaProviderStub : UIElement.UIElementUIAProviderStub, IAutomationProviderFromPoint, IExpandCollapseProvider
         {
             /// <summary>
             /// Returns the child of the Ribbon

@@ -12,6 +12,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	using Infragistics.Shared;
 	using Infragistics.Win;
+	using NativeWindowMethods = Infragistics.Win.NativeWindowMethods;
 	using Infragistics.Win.Design;
 
 	#endregion

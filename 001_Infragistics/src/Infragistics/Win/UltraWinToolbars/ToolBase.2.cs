@@ -669,7 +669,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// and keep their own <see cref="InstanceProps"/>.
 		/// </para>
 		/// </remarks>
-		[ SRCategory("LC_Data"), SRDescription("LD_ToolBase_P_InstanceProps"), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		[ LocalizedCategory("LC_Data"), LocalizedDescription("LD_ToolBase_P_InstanceProps"), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public InstanceProps InstanceProps
 		{
 			get
@@ -914,7 +914,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Overridden. <see cref="KeyedSubObjectBase"/>
 		/// </summary>
-		[ SRCategory("LC_Data"), SRDescription("LD_ToolBase_P_Key"), MergableProperty(false) ]
+		[ LocalizedCategory("LC_Data"), LocalizedDescription("LD_ToolBase_P_Key"), MergableProperty(false) ]
 		public override string Key
 		{
 			get
