@@ -233,7 +233,6 @@ namespace Infragistics.Win.UltraWinToolbars
         private DefaultableBoolean gesturesEnabled;
         private ToolSortingPrecedence toolSortingPrecedence;
         private ToolNotificationBadgeSettings notificationBadgeSettings;
-        private MultiMonitorDropDownBehavior multiMonitorDropDownBehavior;
         [ThreadStatic]
         private static bool usingBinaryFormat;
         internal const string REG_KEY = "Software\\Infragistics\\UltraWinToolbars";
