@@ -733,7 +733,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				this.tabControl.IsDisposed) )
 			{
 				// use the native implementation to resolve the props
-				requestedProps &= (~AppearancePropFlags.AllRenderingRelated);
+				requestedProps &= (~AppearancePropFlags.AllRender);
 				requestedProps &= ~AppearancePropFlags.Image;
 				this.tabControl.ResolveClientAreaAppearance( ref appearance, ref requestedProps );
 			}

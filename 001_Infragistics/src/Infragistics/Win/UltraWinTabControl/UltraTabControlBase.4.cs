@@ -486,7 +486,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				if ( null == this.pressedCloseButtonAppearanceHolder )
 				{
 					this.pressedCloseButtonAppearanceHolder = new AppearanceHolder();
-					this.pressedCloseButtonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.pressedCloseButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// force the collection to be the control's collection in case we were
@@ -509,7 +509,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					if ( null == this.pressedCloseButtonAppearanceHolder )
 					{
 						this.pressedCloseButtonAppearanceHolder = new AppearanceHolder();
-						this.pressedCloseButtonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.pressedCloseButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 					
 					// force the collection to be the control's collection in case we were
@@ -673,7 +673,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				if ( null == this.scrollButtonAppearanceHolder )
 				{
 					this.scrollButtonAppearanceHolder = new AppearanceHolder();
-					this.scrollButtonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.scrollButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// force the collection to be the control's collection in case we were
@@ -692,7 +692,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					if ( null == this.scrollButtonAppearanceHolder )
 					{
 						this.scrollButtonAppearanceHolder = new AppearanceHolder();
-						this.scrollButtonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.scrollButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 					
 					// force the collection to be the control's collection in case we were
@@ -890,7 +890,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				if ( null == this.scrollTrackAppearanceHolder )
 				{
 					this.scrollTrackAppearanceHolder = new AppearanceHolder();
-					this.scrollTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.scrollTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// force the collection to be the control's collection in case we were
@@ -909,7 +909,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					if ( null == this.scrollTrackAppearanceHolder )
 					{
 						this.scrollTrackAppearanceHolder = new AppearanceHolder();
-						this.scrollTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.scrollTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 					
 					// force the collection to be the control's collection in case we were
@@ -1027,7 +1027,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				if ( null == this.selectedTabAppearanceHolder )
 				{
 					this.selectedTabAppearanceHolder = new AppearanceHolder();
-					this.selectedTabAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.selectedTabAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 				
 				// force the collection to be the control's collection in case we were
@@ -1045,7 +1045,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					if ( null == this.selectedTabAppearanceHolder )
 					{
 						this.selectedTabAppearanceHolder = new AppearanceHolder();
-						this.selectedTabAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.selectedTabAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 					
 					// force the collection to be the control's collection in case we were
@@ -1139,7 +1139,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					// change event is hooked once, to the shared handler.
 					this.sharedControls = new SharedControlsCollection(this);
 					
-					this.sharedControls.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );			
+					this.sharedControls.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );			
 				}
 					
 				return this.sharedControls;

@@ -85,7 +85,7 @@ namespace Infragistics.Win.UltraWinTabControl
                     // types fall back to Focus.
                     if (Infragistics.Shared.DisposableObject.HasSamePublicKey(this.GetType()))
                     {
-                        return TabUtilities.FocusControl(this);
+                        return Utilities.FocusControl(this);
                     }
                     return this.Focus();
                 }

@@ -557,7 +557,7 @@ namespace Infragistics.Win.UltraWinTabControl
         /// </summary>
         private void CreateSubclasserUnsafe()
         {
-            nativeWindow = new Infragistics.Win.UIAutomation.ControlNativeWindow(this);
+            nativeWindow = new Infragistics.Win.UIAutomation.UiaProviderControlNativeWindow(this);
         }
 
         public IRawElementProviderFragment UIAutomationProvider

@@ -22,6 +22,11 @@ namespace Infragistics.Win.UltraWinTabs
 		/// </summary>
 		private const int MinTabWidth = 6;
 
+		/// <summary>
+		/// The minimal width of a tab, in pixels, for the tab providers.
+		/// </summary>
+		internal const int DefaultMinTabWidth = MinTabWidth;
+
 		#endregion // MinTabWidth
 
 		#endregion // Constants
