@@ -1303,7 +1303,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					this.activeTabAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
                 
-                UltraTabAppearancesCollection appsCollection = this.Appearances;
+                AppearancesCollection appsCollection = this.Appearances;
                 // With no assigned appearance, the getter links a collection other than the
                 // default one, so a read alone does not create a stored appearance.
                 if ( ! this.HasActiveTabAppearance )
