@@ -61,6 +61,8 @@ namespace Infragistics.Win.FormattedLinkLabel
         private DefaultableBoolean showTitleToolTips = DefaultableBoolean.Default;
         private ScrollBarDisplayStyle scrollBarDisplayStyle = ScrollBarDisplayStyle.Automatic;
         private FormattedTextMenuItems contextMenuItems = FormattedTextMenuItems.Default;
+        private UnderlineLink underlineLinks = UnderlineLink.Default;
+        private KeyActionMappings keyActionMappings;
         private bool hideSelection = true;
         private bool shouldIncludeSpaceAfterParagraph = true;
         private string baseURL;
@@ -181,6 +183,29 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             get { return this.showTitleToolTips; }
             set { this.showTitleToolTips = value; }
+        }
+
+        /// <summary>
+        /// When links are underlined (Default: as the link appearances say).
+        /// </summary>
+        public UnderlineLink UnderlineLinks
+        {
+            get { return this.underlineLinks; }
+            set { this.underlineLinks = value; }
+        }
+
+        /// <summary>
+        /// The keys of the editor and the actions they invoke.
+        /// </summary>
+        public KeyActionMappings KeyActionMappings
+        {
+            get
+            {
+                if (this.keyActionMappings == null)
+                    this.keyActionMappings = new KeyActionMappings();
+
+                return this.keyActionMappings;
+            }
         }
 
         /// <summary>
@@ -471,6 +496,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             this.treatValueAs = editor.treatValueAs;
             this.textSmoothingMode = editor.textSmoothingMode;
             this.showTitleToolTips = editor.showTitleToolTips;
+            this.underlineLinks = editor.underlineLinks;
             this.scrollBarDisplayStyle = editor.scrollBarDisplayStyle;
             this.contextMenuItems = editor.contextMenuItems;
             this.hideSelection = editor.hideSelection;

@@ -186,8 +186,21 @@ namespace Infragistics.Win.FormattedLinkLabel
             Infragistics.Win.AppStyling.RoleState state;
             info.GetResolveInfo(out area, out custom, out state);
 
-            if (!string.IsNullOrEmpty(area))
-                this.owner.ResolveAppearance(this.ownerContext, ref appData, ref info.flags, EmbeddableEditorArea.Default, false, area);
+            if (string.IsNullOrEmpty(area))
+                return;
+
+            // The editor's UnderlineLinks decides a link's underline before the link appearances do.
+            UnderlineLink underlineLinks = this.editor != null ? this.editor.UnderlineLinks : UnderlineLink.Default;
+            bool isLink = area == NodeAnchor.AREA_LINK || area == NodeAnchor.AREA_VISITED_LINK || area == NodeAnchor.AREA_HOT_TRACK_LINK;
+            if (isLink && underlineLinks != UnderlineLink.Default && 0 != (info.flags & AppearancePropFlags.FontUnderline))
+            {
+                bool underline = underlineLinks == UnderlineLink.Always ||
+                    (underlineLinks == UnderlineLink.WhenHovered && area == NodeAnchor.AREA_HOT_TRACK_LINK);
+                appData.FontData.Underline = underline ? DefaultableBoolean.True : DefaultableBoolean.False;
+                info.flags &= ~AppearancePropFlags.FontUnderline;
+            }
+
+            this.owner.ResolveAppearance(this.ownerContext, ref appData, ref info.flags, EmbeddableEditorArea.Default, false, area);
         }
 
         /// <summary>
