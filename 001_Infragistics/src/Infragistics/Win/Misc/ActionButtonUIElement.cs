@@ -292,12 +292,12 @@ namespace Infragistics.Win.Misc
 			// The middle pressed border is only drawn while pressed; Color.Empty signals none
 			// otherwise.
 			Color pressedBorderColor = isPressed ? 
-				UltraWinNavigationBar.VistaColorScheme._LocationButton.GetPressedBorderColorMiddle(borderColor2) : Color.Empty;
+				VistaColorScheme._LocationButton.GetPressedBorderColorMiddle(borderColor2) : Color.Empty;
 
 			// The inner border uses the pressed shade while pressed and the hot-track shade in
 			// every other state.
 			Color hottrackBorderColor = isPressed ?
-				UltraWinNavigationBar.VistaColorScheme._LocationButton.GetPressedBorderColorInner(borderColor2) : UltraWinNavigationBar.VistaColorScheme._LocationButton.GetHotTrackBorderColorInner(borderColor2);
+				VistaColorScheme._LocationButton.GetPressedBorderColorInner(borderColor2) : VistaColorScheme._LocationButton.GetHotTrackBorderColorInner(borderColor2);
 
 			bool hasInnerRightBorder = this.ActionButton != null && this.ActionButton.HasInnerRightBorder;
 

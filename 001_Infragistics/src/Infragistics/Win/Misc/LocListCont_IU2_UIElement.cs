@@ -430,7 +430,7 @@ namespace Infragistics.Win.Misc
 
             // Both colors come from the resolved back color, which gives the two lines a look that
             // follows the list's background.
-            UltraWinNavigationBar.VistaColorScheme._LocationsDropDownList.GetSeparatorColors(appearance.BackColor, out sep1Clr, out sep2Clr);
+            VistaColorScheme._LocationsDropDownList.GetSeparatorColors(appearance.BackColor, out sep1Clr, out sep2Clr);
 
             Rectangle bounds = this.RectInsideBorders;
             
