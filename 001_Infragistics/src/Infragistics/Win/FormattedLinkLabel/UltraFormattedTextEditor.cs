@@ -16,6 +16,7 @@ namespace Infragistics.Win.FormattedLinkLabel
     using System.Security.Permissions;
     using System.Windows.Forms;
     using NativeWindowMethods = Infragistics.Win.Misc.NativeWindowMethods;
+    using Utilities = Infragistics.Win.Utilities;
 
     [LicenseProvider(typeof(UltraLicenseProvider)), ComponentTypeName("UltraFormattedTextEditor"), ToolboxBitmap(typeof(ControlBase), "ToolboxBitmaps.CLR2.UltraFormattedTextEditor.png"), Designer("Infragistics.Win.FormattedLinkLabel.Design.UltraFormattedTextEditorDesigner, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb"), LocalizedDescription("LD_UltraFormattedTextEditor")]
     public class UltraFormattedTextEditor : UltraFormattedTextEditorBase, IUltraLicensedComponent

@@ -365,7 +365,7 @@ namespace Infragistics.Win.Misc
                     //
                     UltraWinNavigationBar.InitializeLocationsEventArgs e = new UltraWinNavigationBar.InitializeLocationsEventArgs(this.parentLocation);
 
-                    navigationBar.EventManager.FireEvent(UltraWinNavigationBar.UltraNavigationBarEventIds.InitializeLocations, 
+                    navigationBar.EventManager.FireEvent(UltraNavigationBarEventIds.InitializeLocations, 
                         e);
                 }
             }
