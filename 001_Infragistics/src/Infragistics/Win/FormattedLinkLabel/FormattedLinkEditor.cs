@@ -275,6 +275,32 @@ namespace Infragistics.Win.FormattedLinkLabel
             get { return this.editInfo; }
         }
 
+        /// <summary>
+        /// The edit state flags of the element in edit mode (none when not editing).
+        /// </summary>
+        public FormattedLinkEditorState CurrentState
+        {
+            get { return this.editInfo != null ? this.editInfo.CurrentState : (FormattedLinkEditorState)0; }
+        }
+
+        /// <summary>
+        /// Performs an action on the value being edited; false when not editing or when the
+        /// action does not apply.
+        /// </summary>
+        public bool PerformAction(FormattedLinkEditorAction actionCode, bool shift, bool control)
+        {
+            return this.editInfo != null && this.editInfo.PerformAction(actionCode, shift, control);
+        }
+
+        /// <summary>
+        /// The plain text (raw) or the markup of the value being edited (empty when not editing).
+        /// </summary>
+        public string GetText(bool raw)
+        {
+            ParsedFormattedTextValue value = this.editInfo != null ? this.editInfo.Value : null;
+            return value != null ? value.GetText(raw) : string.Empty;
+        }
+
         internal EditorCaretManager CaretManagerInstance
         {
             get { return this.caretManager; }
