@@ -61,6 +61,8 @@ namespace Infragistics.Win.FormattedLinkLabel
         private DefaultableBoolean showTitleToolTips = DefaultableBoolean.Default;
         private ScrollBarDisplayStyle scrollBarDisplayStyle = ScrollBarDisplayStyle.Automatic;
         private FormattedTextMenuItems contextMenuItems = FormattedTextMenuItems.Default;
+        private UnderlineLink underlineLinks = UnderlineLink.Default;
+        private KeyActionMappings keyActionMappings;
         private bool hideSelection = true;
         private bool shouldIncludeSpaceAfterParagraph = true;
         private string baseURL;
@@ -184,6 +186,29 @@ namespace Infragistics.Win.FormattedLinkLabel
         }
 
         /// <summary>
+        /// When links are underlined (Default: as the link appearances say).
+        /// </summary>
+        public UnderlineLink UnderlineLinks
+        {
+            get { return this.underlineLinks; }
+            set { this.underlineLinks = value; }
+        }
+
+        /// <summary>
+        /// The keys of the editor and the actions they invoke.
+        /// </summary>
+        public KeyActionMappings KeyActionMappings
+        {
+            get
+            {
+                if (this.keyActionMappings == null)
+                    this.keyActionMappings = new KeyActionMappings();
+
+                return this.keyActionMappings;
+            }
+        }
+
+        /// <summary>
         /// When the element shows scroll bars.
         /// </summary>
         public ScrollBarDisplayStyle ScrollBarDisplayStyle
@@ -248,6 +273,32 @@ namespace Infragistics.Win.FormattedLinkLabel
         public FormattedTextEditInfo EditInfo
         {
             get { return this.editInfo; }
+        }
+
+        /// <summary>
+        /// The edit state flags of the element in edit mode (none when not editing).
+        /// </summary>
+        public FormattedLinkEditorState CurrentState
+        {
+            get { return this.editInfo != null ? this.editInfo.CurrentState : (FormattedLinkEditorState)0; }
+        }
+
+        /// <summary>
+        /// Performs an action on the value being edited; false when not editing or when the
+        /// action does not apply.
+        /// </summary>
+        public bool PerformAction(FormattedLinkEditorAction actionCode, bool shift, bool control)
+        {
+            return this.editInfo != null && this.editInfo.PerformAction(actionCode, shift, control);
+        }
+
+        /// <summary>
+        /// The plain text (raw) or the markup of the value being edited (empty when not editing).
+        /// </summary>
+        public string GetText(bool raw)
+        {
+            ParsedFormattedTextValue value = this.editInfo != null ? this.editInfo.Value : null;
+            return value != null ? value.GetText(raw) : string.Empty;
         }
 
         internal EditorCaretManager CaretManagerInstance
@@ -471,6 +522,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             this.treatValueAs = editor.treatValueAs;
             this.textSmoothingMode = editor.textSmoothingMode;
             this.showTitleToolTips = editor.showTitleToolTips;
+            this.underlineLinks = editor.underlineLinks;
             this.scrollBarDisplayStyle = editor.scrollBarDisplayStyle;
             this.contextMenuItems = editor.contextMenuItems;
             this.hideSelection = editor.hideSelection;
