@@ -97,9 +97,9 @@ namespace Infragistics.Win.UltraWinEditors
 
 
 
-			// If the owner doesn't return an appearance then resolve some of the properties. We
-			// are doing this to accommodate the text alignment properties which are not hooked
-			// into the appearance business object.
+			// If the owner doesn't return an appearance then some of the properties are resolved
+			// here, for the text alignment properties, which are not hooked into the appearance
+			// business object.
 			if ( !gotAppearance )
 			{
 				EditorWithText.ApplyDefaultAppearance( ref appearance, ref requestedPropFlags );
@@ -177,9 +177,8 @@ namespace Infragistics.Win.UltraWinEditors
 				//
 				ControlContainerEditor ee = this.ControlContainerEditor;
 						
-				// Figure out if the element can enter edit mode. To do that we
-				// must check the DisplayStyle of the owner and the EnterEditModeOnClick
-				// property which is passed back from the owner.
+				// Whether the element can enter edit mode depends on the DisplayStyle of the owner
+				// and the EnterEditModeOnClick property which is passed back from the owner.
 				//		
 				if (false == this.IsInEditMode && 
 					this.Owner.EnterEditModeOnClick( this.OwnerContext ) )
@@ -224,8 +223,8 @@ namespace Infragistics.Win.UltraWinEditors
 
 		#region PositionChildElements
 		// <summary>  		
-		// Called when there is a change to our position, rectangle, or size and 
-		// we need to make any adjustments to our child elements.
+		// Called when the element's position, rectangle or size changes, to adjust
+		// its child elements.
 		// </summary>
 		protected override void PositionChildElements( )
 		{
@@ -378,8 +377,8 @@ namespace Infragistics.Win.UltraWinEditors
 					else
 						textElement = new TextUIElement( this, text );
 
-					// Always track the text rendered so we can report to the cient 
-					// whether entire text is visible or not.
+					// The text rendered is always tracked, to report to the client
+					// whether the entire text is visible or not.
 					//
 					textElement.TrackCharactersRendered = true;
 
@@ -647,8 +646,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			get
 			{
-				// We need to check to make sure that the controlContainerEmbeddableUIElement is
-				// not null because that can happen as well.
+				// The controlContainerEmbeddableUIElement can be null.
 				//
 				if ( null == this.controlContainerEmbeddableUIElement )
 					return null;

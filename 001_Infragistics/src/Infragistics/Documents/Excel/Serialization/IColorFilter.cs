@@ -1,6 +1,6 @@
 namespace Infragistics.Documents.Excel.Serialization
 {
-	// Written from its callers (the .xlsx table part manager, the .xls AUTOFILTER12 record, the save manager): a filter
+	// Used by the .xlsx table part manager, the .xls AUTOFILTER12 record and the save manager: a filter
 	// by colour (FillFilter, FontColorFilter) - whether it filters by the cell's fill or by its font colour, and the
 	// visit the save manager makes the filter's differential format with.
 	internal interface IColorFilter

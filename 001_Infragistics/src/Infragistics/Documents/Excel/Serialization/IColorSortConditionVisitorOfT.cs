@@ -2,8 +2,7 @@ using Infragistics.Documents.Excel.Sorting;
 
 namespace Infragistics.Documents.Excel.Serialization
 {
-	// Written from its implementation (WorkbookSaveManager's ColorSortConditionVisitorProxy): a visitor of the colour
-	// sort conditions.
+	// A visitor of the colour sort conditions (implemented by WorkbookSaveManager's ColorSortConditionVisitorProxy).
 	internal interface IColorSortConditionVisitor<TArg, TResult>
 	{
 		TResult VisitFillSortCondition( FillSortCondition value, TArg arg );

@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel.Serialization
 {
-	// Written from its caller (the font resolver of the DrawingML run properties, which hands it what the run properties
-	// leave unset): the last resolver of a font - the values still not set take those of the workbook's Normal style (the
+	// The last resolver of a font, after that of the DrawingML run properties, which hands it what the run properties
+	// leave unset: the values still not set take those of the workbook's Normal style (the
 	// default font), and where that sets none either, the values of a cell without any format (WorksheetCellFormatData's
 	// defaults: the workbook's default font name and height, not bold, italic or struck out, no underline, baseline,
 	// automatic colour).

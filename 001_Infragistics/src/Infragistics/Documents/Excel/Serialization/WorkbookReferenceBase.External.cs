@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 namespace Infragistics.Documents.Excel.Serialization
 {
-	// Written from the callers (the external link part manager, the defined names of external workbooks, the .xls
-	// records, the multi-sheet external calc reference): the file name a workbook reference names, the workbook whose
+	// Used by the external link part manager, the defined names of external workbooks, the .xls records and the
+	// multi-sheet external calc reference: the file name a workbook reference names, the workbook whose
 	// formulas hold it, and the names defined in the referenced workbook.
 	internal abstract partial class WorkbookReferenceBase
 	{

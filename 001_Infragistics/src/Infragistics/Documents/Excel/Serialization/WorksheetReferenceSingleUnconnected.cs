@@ -3,8 +3,8 @@ using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
 
 namespace Infragistics.Documents.Excel.Serialization
 {
-	// Written from its callers (a conditional format tells whether its formula refers to another worksheet; formulas
-	// read outside a workbook): a worksheet a 3D reference names (Sheet2!A1) that is known only by its name, not yet
+	// Used where a conditional format tells whether its formula refers to another worksheet and for formulas read
+	// outside a workbook: a worksheet a 3D reference names (Sheet2!A1) that is known only by its name, not yet
 	// connected to a worksheet of a workbook. It refers to no cells; Connect gives the reference to the worksheet of
 	// the name in a workbook.
 

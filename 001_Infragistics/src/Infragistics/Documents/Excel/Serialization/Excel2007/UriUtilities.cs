@@ -2,7 +2,7 @@ using System;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007
 {
-	// Written from its callers (the target of an external link relationship): the URI of a path that may be relative
+	// The URI of the target of an external link relationship: a path that may be relative
 	// ("Book2.xlsx", "../Data/Book2.xlsx", "/Data/Book2.xlsx") or absolute with a scheme ("file:///C:/Book2.xlsx").
 	internal static class UriUtilities
 	{

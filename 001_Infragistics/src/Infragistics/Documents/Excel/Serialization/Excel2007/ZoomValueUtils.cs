@@ -1,6 +1,6 @@
 namespace Infragistics.Documents.Excel.Serialization.Excel2007
 {
-	// Written from its caller (the .xlsx writer of a custom view's sheet view, customSheetView@scale).
+	// The zoom of a custom view's sheet view in an .xlsx file (customSheetView@scale).
 	internal static class ZoomValueUtils
 	{
 		/// <summary>

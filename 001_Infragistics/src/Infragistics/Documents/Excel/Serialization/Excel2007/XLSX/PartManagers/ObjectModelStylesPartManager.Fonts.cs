@@ -2,7 +2,7 @@ using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {
-    // Written from its caller (SaveStyleSheetElement) and its siblings SaveFillsElement/SaveBordersElement: the fonts
+    // SaveStyleSheetElement writes, beside SaveFillsElement/SaveBordersElement, the fonts
     // element of the styles part (ECMA-376 Part 1, 18.8.23), the save manager's fonts in the order of their save
     // indexes (the fontId of the cell formats).
     internal partial class ObjectModelStylesPartManager

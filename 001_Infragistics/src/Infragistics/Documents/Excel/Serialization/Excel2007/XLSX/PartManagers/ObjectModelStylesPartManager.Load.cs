@@ -5,8 +5,8 @@ using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {
-    // Written from the load handlers of ObjectModelStylesPartManager.cs (which nothing registered) and the worksheet
-    // part manager, whose differential formats call LoadBgColorElement/LoadFgColorElement: the table of the elements
+    // The load handlers of ObjectModelStylesPartManager.cs, also called by the worksheet part manager, whose
+    // differential formats call LoadBgColorElement/LoadFgColorElement: the table of the elements
     // of the styles part (CT_Stylesheet, ECMA-376 Part 1, 18.8.39) and their handlers.
     internal partial class ObjectModelStylesPartManager
     {

@@ -7,8 +7,8 @@ using Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions;
 
 namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 {
-	// Written from SaveCore (WorksheetPartManager.Load.cs), which runs these steps in turn, and from the chartsheet part
-	// manager, which does the same for a chartsheet: the parts a worksheet part relates to are created first (each
+	// The save steps SaveCore (WorksheetPartManager.Load.cs) runs in turn, as the chartsheet part manager does for a
+	// chartsheet: the parts a worksheet part relates to are created first (each
 	// relationship id is known before the element that refers to it is written), then the worksheet element is
 	// written. The breaks, the page setup (its printer settings part is created as the element is written), the
 	// print options and the data validations need no part of their own.
