@@ -24,12 +24,8 @@ namespace MatrixMql
                 errors.Add("Error: SYS_RefilePart: checkin|unlock -i <list> expected");
                 return 1;
             }
-            string vault = Environment.GetEnvironmentVariable("MXSTUB_VAULT_DP");
-            if (string.IsNullOrEmpty(vault) || !Directory.Exists(vault))
-            {
-                errors.Add("Error: #1900068: SYS_RefilePart: no connection to the vault of site " + site);
-                return 1;
-            }
+            string vault = Program.Vault("SYS_RefilePart", site, errors);
+            if (vault == null) { return 1; }
             string list = words[5];
             if (!File.Exists(list))
             {

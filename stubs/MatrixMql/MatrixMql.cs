@@ -35,6 +35,18 @@ namespace MatrixMql
             return rc;
         }
 
+        /// <summary>Matrix's vault, the folder MXSTUB_VAULT_DP names; null, with the error, when there is none.</summary>
+        internal static string Vault(string program, string site, List<string> errors)
+        {
+            string vault = Environment.GetEnvironmentVariable("MXSTUB_VAULT_DP");
+            if (string.IsNullOrEmpty(vault) || !Directory.Exists(vault))
+            {
+                errors.Add("Error: #1900068: " + program + ": no connection to the vault of site " + site);
+                return null;
+            }
+            return vault;
+        }
+
         private static int Run(string site, string command, List<string> output, List<string> errors)
         {
             string[] words = command.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -55,12 +67,8 @@ namespace MatrixMql
                 errors.Add("Error: SYS_RefileMasterModel: part, work dir, result log and process log expected");
                 return 1;
             }
-            string vault = Environment.GetEnvironmentVariable("MXSTUB_VAULT_DP");
-            if (string.IsNullOrEmpty(vault) || !Directory.Exists(vault))
-            {
-                errors.Add("Error: #1900068: SYS_RefileMasterModel: no connection to the vault of site " + site);
-                return 1;
-            }
+            string vault = Vault("SYS_RefileMasterModel", site, errors);
+            if (vault == null) { return 1; }
             string part = words[3], workDir = words[4], resultLog = words[5], processLog = words[6];
             string stored = Path.Combine(vault, part + ".prt");
             if (!File.Exists(stored))

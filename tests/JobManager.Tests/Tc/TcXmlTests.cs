@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using JobManager.Tests.CmdTools;
@@ -17,17 +16,10 @@ namespace JobManager.Tests.Tc
     {
         private static ObjectData_cls Run(JobFolder job, string subAction, string stub, string exe)
         {
-            Environment.SetEnvironmentVariable("TCSTUB_DB_PROVIDER", TcDb.Provider);
-            Environment.SetEnvironmentVariable("TCSTUB_DB_CONNECTION", "Data Source=" + job.File_DPNE("tc10.db"));
-            try
+            using (TcDb.ForStandIns(job.File_DPNE("tc10.db")))
             {
                 job.Run("-Action", "TcPLMxml_Export_2016_02", "-SubAction", subAction, "-ShellExecProg_DPNE", RefileJob.Stub_DPNE(stub, exe),
                     "-JobMgrDataOrg_Root_DP", job.File_DPNE("DataOrg"), "-u", "infodba", "-p", "secret", "-g", "dba");
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("TCSTUB_DB_PROVIDER", null);
-                Environment.SetEnvironmentVariable("TCSTUB_DB_CONNECTION", null);
             }
             return job.Object(job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml), "@DB/4711/A");
         }

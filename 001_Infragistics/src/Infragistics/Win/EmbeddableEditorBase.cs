@@ -549,23 +549,6 @@ namespace Infragistics.Win
 			return Size.Empty;
 		}
 
-		/// <summary>
-		/// The size an element needs for the owner's value: the value alone, or with the edit elements, and with
-		/// or without the borders.
-		/// </summary>
-		public Size GetSize(EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool full, bool includeBorders)
-		{
-			EditorSizeInfo sizeInfo = new EditorSizeInfo();
-			sizeInfo.Owner = owner;
-			sizeInfo.OwnerContext = ownerContext;
-			sizeInfo.Value = owner != null ? owner.GetValue(ownerContext) : null;
-			sizeInfo.ValueOnly = valueOnly;
-			sizeInfo.Full = full;
-			sizeInfo.IncludeBorders = includeBorders;
-
-			return this.GetSize(ref sizeInfo);
-		}
-
 		/// <summary>The accessible object of an element of this editor.</summary>
 		public virtual AccessibleObject CreateAccessibilityInstance(AccessibleObject parent, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{

@@ -342,13 +342,11 @@ namespace Infragistics.Documents.Core
 			// this one and passes its fault along.
 			workItem.SetNext(this);
 
-			// An inner item that isn't waiting is queued from the start of its chain (the items
-			// before it run first). One that is waiting on an event runs now, so it can record the
-			// scheduler it needs to resume.
+			// An inner item that isn't waiting is queued. One that is waiting on an event runs
+			// now, so it can record the scheduler it needs to resume.
 			if (workItem.IsWaitingOnExternalEvent == false)
 			{
-				WorkItem root = workItem.RootItem;
-				scheduler.QueueWorkItem(root.IsComplete ? workItem : root);
+				scheduler.QueueWorkItem(workItem);
 			}
 			else
 			{

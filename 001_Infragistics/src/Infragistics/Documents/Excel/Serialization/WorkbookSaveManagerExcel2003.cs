@@ -630,9 +630,7 @@ namespace Infragistics.Documents.Excel.Serialization
 
 		private static bool IsNumber( object value )
 		{
-			return value is double || value is float || value is decimal || value is int || value is long || value is short
-				|| value is byte || value is uint || value is ulong || value is ushort || value is sbyte || value is DateTime
-				|| value is TimeSpan;
+			return Infragistics.Documents.Excel.Utilities.IsNumericType( value ) || value is DateTime || value is TimeSpan;
 		}
 
 		private static double ToDouble( object value )
