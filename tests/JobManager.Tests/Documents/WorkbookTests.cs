@@ -196,6 +196,26 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void ChartsheetHoldsItsChartThroughLoadAndSave()
+        {
+            // WithChartsheet.xlsx: the worksheet Data (A1:B4) and the chartsheet "Sales chart", whose drawing holds a
+            // column chart of one series over Data!B2:B4.
+            Workbook workbook = Workbook.Load(TestDataPath("WithChartsheet.xlsx"));
+            Assert.Equal(new[] { "Data" }, workbook.Worksheets.Select(w => w.Name).ToArray());
+            string path = Path.Combine(folder, "chartsheet.xlsx");
+            workbook.Save(path);
+
+            using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.OpenRead(path))
+            {
+                Assert.Contains("name=\"Sales chart\"", ReadPart(zip, "xl/workbook.xml"));
+                Assert.Contains("drawing", ReadPart(zip, "xl/chartsheets/sheet1.xml"));
+                string chart = ReadPart(zip, zip.Entries.Single(e => e.FullName.StartsWith("xl/charts/chart")).FullName);
+                Assert.Contains("Data!$B$2:$B$4", chart);
+                Assert.Contains("barChart", chart);
+            }
+        }
+
+        [Fact]
         public void WorkbookWrittenByLibreOfficeLoads()
         {
             Workbook workbook = Workbook.Load(TestDataPath("MadeWithLibreOffice.xlsx"));

@@ -108,10 +108,14 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
-		/// Places the shape on the worksheet at the bounds in twips, with the options.
+		/// Places the shape on the worksheet at the bounds in twips, with the options (on a chartsheet the chart fills the sheet).
 		/// </summary>
 		public void SetBoundsInTwips( Sheet sheet, Rectangle bounds, PositioningOptions options )
 		{
+			// A chartsheet's chart fills the sheet: there are no cells to anchor it to.
+			if ( sheet is Chartsheet )
+				return;
+
 			Worksheet worksheet = sheet as Worksheet;
 			if ( worksheet == null )
 				throw new ArgumentException( Utilities.GetString( "LE_ArgumentException_ShapeSheetMustBeWorksheet" ), "sheet" );

@@ -22,10 +22,14 @@ namespace Infragistics.Documents.Excel
 
 		/// <summary>
 		/// Removes the shapes a file placed nowhere (a corner cell was never set: the shape cannot be shown or written
-		/// back), those of the groups too (called when a worksheet has been read).
+		/// back), those of the groups too (called when a sheet has been read). A chartsheet's chart fills its sheet and
+		/// has no corner cells.
 		/// </summary>
 		internal void RemoveInvalidShapes()
 		{
+			if ( _owner is Chartsheet )
+				return;
+
 			for ( int i = _shapes.Count - 1; i >= 0; i-- )
 			{
 				WorksheetShape shape = _shapes[ i ];
