@@ -8,7 +8,7 @@ namespace ChartWorkbook
 {
     /// <summary>
     /// Makes a workbook with the monthly output of two presses and a column chart over it, saves it as .xlsx (the path
-    /// given, else ChartWorkbook.xlsx in the temporary folder), loads the file back and prints its cells.
+    /// given, else ChartWorkbook.xlsx in the temporary folder), loads the file back and prints its cells and its chart's series.
     /// </summary>
     internal static class Program
     {
@@ -38,9 +38,7 @@ namespace ChartWorkbook
             chart.AxisCollection[AxisType.Value].AxisTitle = new ChartTitle();
             chart.AxisCollection[AxisType.Value].AxisTitle.SetFormula("=Output!A6");
 
-            Console.WriteLine("Chart: " + chart.ChartType + ", value axis: " + chart.AxisCollection[AxisType.Value].AxisTitle.Text);
-            foreach (Series series in chart.SeriesCollection)
-                Console.WriteLine("  " + series.Name + ": " + string.Join(", ", series.XValues.GetValues()) + " = " + string.Join(", ", series.Values.GetValues()));
+            PrintChart(chart);
 
             workbook.Save(path);
             Console.WriteLine("Saved: " + path);
@@ -63,9 +61,20 @@ namespace ChartWorkbook
 
                     Console.WriteLine("  " + (row.Index + 1) + ": " + line);
                 }
+
+                foreach (WorksheetShape shape in sheet.Shapes)
+                    if (shape is WorksheetChart)
+                        PrintChart((WorksheetChart)shape);
             }
 
             return 0;
+        }
+
+        private static void PrintChart(WorksheetChart chart)
+        {
+            Console.WriteLine("Chart: " + chart.ChartType + ", value axis: " + chart.AxisCollection[AxisType.Value].AxisTitle.Text);
+            foreach (Series series in chart.SeriesCollection)
+                Console.WriteLine("  " + series.Name + ": " + string.Join(", ", series.XValues.GetValues()) + " = " + string.Join(", ", series.Values.GetValues()));
         }
     }
 }
