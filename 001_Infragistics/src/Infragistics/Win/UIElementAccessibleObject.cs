@@ -22,13 +22,19 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>Creates the accessible object of the element with the role and name.</summary>
-		public UIElementAccessibleObject(UIElement element, AccessibleRole role, string defaultName)
+		public UIElementAccessibleObject(UIElement element, AccessibleRole role, string defaultName) : this(element, role, defaultName, null)
+		{
+		}
+
+		/// <summary>Creates the accessible object of the element with the role, name and description.</summary>
+		public UIElementAccessibleObject(UIElement element, AccessibleRole role, string defaultName, string defaultDescription)
 		{
 			if (element == null)
 				throw new ArgumentNullException("element");
 			this.element = element;
 			this.role = role;
 			this.defaultName = defaultName;
+			this.defaultDescription = defaultDescription;
 		}
 
 		/// <summary>Creates the accessible object of the element with the name and description.</summary>

@@ -67,6 +67,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         private bool shouldIncludeSpaceAfterParagraph = true;
         private string baseURL;
         private IVisitedLinksManager visitedLinksManager;
+        private TextSectionBreakMode textSectionBreakMode = TextSectionBreakMode.Default;
 
         private EditorCaretManager caretManager;
         private FormattedTextEditInfo editInfo;
@@ -128,6 +129,12 @@ namespace Infragistics.Win.FormattedLinkLabel
         /// Raised when a link of the shown text is clicked, before it is opened.
         /// </summary>
         public event LinkClickedEventHandler LinkClicked;
+
+        /// <summary>
+        /// Raised when the owner's value does not read as the formatted text it is taken for; the
+        /// handler may give another value or another <see cref="TreatValueAs"/> to read instead.
+        /// </summary>
+        public event ParseErrorEventHandler ParseError;
 
         #endregion Events
 
@@ -192,6 +199,15 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             get { return this.underlineLinks; }
             set { this.underlineLinks = value; }
+        }
+
+        /// <summary>
+        /// Where a section of text may break onto the next line.
+        /// </summary>
+        public TextSectionBreakMode TextSectionBreakMode
+        {
+            get { return this.textSectionBreakMode; }
+            set { this.textSectionBreakMode = value; }
         }
 
         /// <summary>
@@ -386,14 +402,47 @@ namespace Infragistics.Win.FormattedLinkLabel
         /// </summary>
         internal ParsedFormattedTextValue ParseValue(object value)
         {
+            return this.ParseValue(value, null, null);
+        }
+
+        /// <summary>
+        /// The owner's value as formatted text (see <see cref="ParseValue(object)"/>); a value that
+        /// does not read raises <see cref="ParseError"/> with the owner's context first, and the
+        /// value and reading its handler gives are read instead.
+        /// </summary>
+        internal ParsedFormattedTextValue ParseValue(object value, EmbeddableEditorOwnerBase owner, object ownerContext)
+        {
             ParsedFormattedTextValue parsed = value as ParsedFormattedTextValue;
             if (parsed != null)
                 return parsed;
 
-            string text = value == null || value is DBNull ? string.Empty : value.ToString();
             Exception error;
+            parsed = ParseValue(value, this.treatValueAs, out error);
 
-            switch (this.treatValueAs)
+            if (error != null && this.ParseError != null)
+            {
+                ParseErrorEventArgs e = new ParseErrorEventArgs(value, this.treatValueAs, error, ownerContext);
+                this.ParseError(this, e);
+
+                if (e.Value is ParsedFormattedTextValue)
+                    return (ParsedFormattedTextValue)e.Value;
+
+                parsed = ParseValue(e.Value, e.TreatValueAs, out error);
+                value = e.Value;
+            }
+
+            if (parsed == null)
+                parsed = ParsedFormattedTextValue.Parse(value == null || value is DBNull ? string.Empty : value.ToString(), ParsedFormattedTextValue.ValueType.Raw, out error);
+
+            return parsed;
+        }
+
+        private static ParsedFormattedTextValue ParseValue(object value, TreatValueAs treatValueAs, out Exception error)
+        {
+            ParsedFormattedTextValue parsed;
+            string text = value == null || value is DBNull ? string.Empty : value.ToString();
+
+            switch (treatValueAs)
             {
                 case TreatValueAs.URL:
                     {
@@ -410,10 +459,20 @@ namespace Infragistics.Win.FormattedLinkLabel
                     break;
             }
 
-            if (parsed == null)
-                parsed = ParsedFormattedTextValue.Parse(text, ParsedFormattedTextValue.ValueType.Raw, out error);
-
             return parsed;
+        }
+
+        /// <summary>
+        /// The distance from the top of the element to the baseline of its first line of text; 0
+        /// when it shows no text.
+        /// </summary>
+        internal int GetTextBaseLine(FormattedLinkEmbeddableUIElement element)
+        {
+            TextSectionUIElement textElement = element == null ? null : element.GetDescendant(typeof(TextSectionUIElement)) as TextSectionUIElement;
+            if (textElement == null)
+                return 0;
+
+            return textElement.Rect.Y - element.Rect.Y + textElement.GetTextBaseLine();
         }
 
         #endregion Methods
@@ -530,6 +589,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             this.baseURL = editor.baseURL;
             this.visitedLinksManager = editor.visitedLinksManager;
             this.isReadOnly = editor.isReadOnly;
+            this.textSectionBreakMode = editor.textSectionBreakMode;
         }
 
         /// <summary>

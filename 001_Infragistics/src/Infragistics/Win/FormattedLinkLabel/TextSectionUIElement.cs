@@ -705,7 +705,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// Returns the baseline offset from the element top, derived from the font's descent and
 		/// height metrics. Returns 0 when there is no node.
 		/// </summary>
-		private int GetTextBaseLine()
+		internal int GetTextBaseLine()
 		{
 			FormattedTextEditInfo editInfo = this.EditInfo;
 			int caretStop = editInfo.GetNodeCaretStartPosition( this.Node );

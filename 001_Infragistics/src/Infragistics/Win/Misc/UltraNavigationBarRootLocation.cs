@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.ComponentModel;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.Misc
 {

@@ -8,6 +8,7 @@ using Infragistics.Shared;
 using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Shared.Serialization;
+using DropDownFormBase = Infragistics.Win.DropDownManager.DropDownFormBase;
 
 namespace Infragistics.Win.Misc.UltraWinNavigationBar
 {
