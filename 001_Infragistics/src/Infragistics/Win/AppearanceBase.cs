@@ -591,6 +591,15 @@ namespace Infragistics.Win
             set { this.holder = value; }
         }
 
+        /// <summary>
+        /// Whether the appearance may be added to an appearances collection as a sub object, so
+        /// that later changes to it reach the collection's owner.
+        /// </summary>
+        [Browsable(false)]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool PermitSubObjectCollections { get; set; }
+
         #region Key
         /// <summary>
         /// Hidden from designer code generation. The key is still stored and read through the base

@@ -1162,6 +1162,51 @@ namespace Infragistics.Win
 			get { return SystemColors.ControlLightLight; }
 		}
 
+		public virtual Color ContextualTabGroupBackColorFirstDefault
+		{
+			get { return SystemColors.Highlight; }
+		}
+
+		public virtual Color TabHeaderAreaBackColor
+		{
+			get { return SystemColors.Control; }
+		}
+
+		public virtual Color TabNonSelectedForeColor
+		{
+			get { return SystemColors.ControlText; }
+		}
+
+		public virtual Color TabNonSelectedHotTrackedBorderColor
+		{
+			get { return SystemColors.Highlight; }
+		}
+
+		public virtual Color TabNonSelectedHotTrackedGlowColor
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color TabSelectedForeColor
+		{
+			get { return SystemColors.ControlText; }
+		}
+
+		public virtual Color TabSelectedGradientDark
+		{
+			get { return SystemColors.Control; }
+		}
+
+		public virtual Color TabSelectedGradientLight
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
+		public virtual Color TabSelectedInnerBorderColor
+		{
+			get { return SystemColors.ControlLightLight; }
+		}
+
 		public virtual Color ToolForecolor
 		{
 			get { return SystemColors.ControlText; }

@@ -1342,6 +1342,25 @@ namespace Infragistics.Win.UltraWinTabControl
 				}
 			}
 		}
+
+		// The collection an unassigned active tab appearance is read from: a collection of its own, so that reading the
+		// property does not add an appearance to the control's Appearances.
+		private AppearancesCollection GetNonDefaultAppearanceCollection( AppearancesCollection appearances )
+		{
+			if ( this.nonDefaultAppearances == null )
+				this.nonDefaultAppearances = new AppearancesCollection( this );
+
+			return this.nonDefaultAppearances;
+		}
+
+		private AppearancesCollection nonDefaultAppearances;
+
+		// Measures the tabs again with an assigned appearance.
+		private void InternalNotifyAppearanceChange( )
+		{
+			if ( this.tabManager != null )
+				this.tabManager.Dirty( true, false, true );
+		}
         
 		/// <summary>
 		/// Returns whether an appearance has been assigned to the active tab.

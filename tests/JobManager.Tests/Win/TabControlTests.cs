@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinTabControl;
+using Infragistics.Win.UltraWinTabs;
+using Xunit;
+
+namespace JobManager.Tests.Win
+{
+    /// <summary>
+    /// The tab control's tabs with their pages, handed to the tab manager that lays them out and selects them. The
+    /// control itself is refused by its licence check, so its jobs are tested through its tabs collection, its page
+    /// controls and the tab manager.
+    /// </summary>
+    public class TabControlTests
+    {
+        [Fact]
+        public void TabsShowTheirPagesAndAreSelectedByKeyAndByClickWithTheSelectionEvents()
+        {
+            Assert.Throws<LicenseException>(() => new UltraTabControl());
+
+            UltraTabsCollection tabs = new UltraTabsCollection(null);
+            tabs.AddRange(new[] { new UltraTab("Compare", "Compare"), new UltraTab("CB Settings", "CB Settings"), new UltraTab("CB Config", "CB Config") });
+            foreach (UltraTab tab in tabs)
+                tab.TabPage = new UltraTabPageControl();
+
+            Assert.Equal(new[] { "Compare", "CB Settings", "CB Config" }, new[] { tabs[0].Text, tabs[1].Text, tabs[2].Text });
+            Assert.Same(tabs[2], tabs["CB Config"]);
+            Assert.True(tabs["CB Config"].HasTabPage);
+            Assert.Throws<ArgumentException>(() => tabs["Missing"]);
+
+            using (Form form = new Form())
+            {
+                TabInfo manager = new TabInfo();
+                manager.Settings = new TabSettings();
+                manager.AssociatedControl = form;
+                foreach (UltraTab tab in tabs)
+                    manager.Tabs.Add(tab);
+
+                List<string> events = new List<string>();
+                manager.SelectedTabItemChanging += (s, e) => events.Add("Changing " + ((UltraTab)e.TabItem).Key);
+                manager.SelectedTabItemChanged += (s, e) => events.Add("Changed " + ((UltraTab)e.TabItem).Key);
+
+                manager.SelectedTabItem = tabs["CB Settings"];
+                Assert.Same(tabs["CB Settings"], manager.SelectedTabItem);
+                Assert.Equal(new[] { "Changing CB Settings", "Changed CB Settings" }, events);
+
+                // A left mouse down on a tab's element hands the tab to the manager's click handler.
+                events.Clear();
+                typeof(TabManager).GetMethod("TabClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(manager, new object[] { tabs["CB Config"] });
+
+                Assert.Same(tabs["CB Config"], manager.SelectedTabItem);
+                Assert.Equal(new[] { "Changing CB Config", "Changed CB Config" }, events);
+            }
+        }
+    }
+}
