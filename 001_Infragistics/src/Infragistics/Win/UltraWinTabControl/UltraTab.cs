@@ -79,7 +79,12 @@ namespace Infragistics.Win.UltraWinTabControl
 				this.clientAreaAppearanceHolder.Collection = this.TabControl.Appearances;
 
 			if ( this.tabPage != null && this.TabControl != null )
+			{
 				this.tabPage.InitializeTab( this );
+
+				if ( !this.TabControl.Controls.Contains( this.tabPage ) )
+					this.TabControl.Controls.Add( this.tabPage );
+			}
 		}
 
 		/// <summary>
@@ -195,6 +200,18 @@ namespace Infragistics.Win.UltraWinTabControl
 			}
 		}
 
+		/// <summary>
+		/// Makes the designer write the tab's localizable properties through the form's resources; it holds no value.
+		/// </summary>
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[Localizable(true)]
+		public string ForceApplyResources
+		{
+			get { return string.Empty; }
+			set { }
+		}
+
 		internal bool IsMnemonic( char charCode )
 		{
 			return Control.IsMnemonic( charCode, this.text );
@@ -218,16 +235,9 @@ namespace Infragistics.Win.UltraWinTabControl
 
 				this.visible = value;
 
-				UltraTabControlBase tabControl = this.TabControl;
-				if ( tabControl != null )
-				{
-					// A hidden selected tab hands the selection to the next tab that can be selected.
-					if ( !value && tabControl.SelectedTab == this )
-						tabControl.SelectedTab = tabControl.VisibleTabs.GetNextSelectableTab( this, true );
-
-					if ( tabControl.TabManager != null )
-						tabControl.TabManager.Dirty( true, true, false );
-				}
+				// The tab manager lays the tabs out again; a hidden selected tab gives up the selection there.
+				if ( this.Manager != null )
+					this.Manager.Dirty( true, true, false );
 
 				this.NotifyPropChange( UltraTabControlPropertyId.Tabs );
 			}

@@ -188,9 +188,6 @@ namespace Infragistics.Win.UltraWinTabControl
 			if ( this.Count == 0 )
 				return;
 
-			if ( this.tabControl != null && this.tabControl.SelectedTab != null && this.tabControl.Initialized )
-				this.tabControl.SelectedTab = null;
-
 			for ( int i = this.Count - 1; i >= 0; i-- )
 				this.DetachTab( this[ i ], false );
 
@@ -204,20 +201,12 @@ namespace Infragistics.Win.UltraWinTabControl
 
 		private void RemoveTab( UltraTab tab, bool disposeTabPage )
 		{
-			UltraTabControlBase control = this.tabControl;
-
-			// A removed selected tab hands the selection to the next tab that can be selected.
-			if ( control != null && control.Initialized && control.SelectedTab == tab )
-			{
-				UltraTab next = control.VisibleTabs.GetNextSelectableTab( tab, true );
-				control.SelectedTab = next == tab ? null : next;
-			}
-
+			// A removed selected tab gives up the selection when the tab manager next reads it.
 			this.DetachTab( tab, disposeTabPage );
 			this.InternalRemove( tab );
 
-			if ( control != null )
-				control.VisibleTabs.RemoveInternal( tab );
+			if ( this.tabControl != null )
+				this.tabControl.VisibleTabs.RemoveInternal( tab );
 		}
 
 		private void DetachTab( UltraTab tab, bool disposeTabPage )
