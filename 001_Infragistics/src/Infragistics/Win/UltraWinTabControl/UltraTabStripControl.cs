@@ -185,15 +185,11 @@ namespace Infragistics.Win.UltraWinTabControl
 		#region Binding State
 
 		/// <summary>
-		/// Returns the rows of the data source, or null when the control is not bound.
+		/// Returns the rows of the data source, or null before the control is bound.
 		/// </summary>
 		internal IList List
 		{
-			get
-			{
-				this.VerifyBindingManagerInitialized();
-				return this.bindingManager == null ? null : this.bindingManager.List;
-			}
+			get { return this.bindingManager == null ? null : this.bindingManager.List; }
 		}
 
 		internal PropertyDescriptor SortMemberDescriptor
