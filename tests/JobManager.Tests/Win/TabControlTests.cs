@@ -18,18 +18,20 @@ namespace JobManager.Tests.Win
     public class TabControlTests
     {
         [Fact]
-        public void TabsShowTheirPagesAndAreSelectedByKeyAndByClickWithTheSelectionEvents()
+        public void TabsHoldTheirPagesAndAreSelectedByKeyAndByClickWithTheSelectionEvents()
         {
             Assert.Throws<LicenseException>(() => new UltraTabControl());
 
             UltraTabsCollection tabs = new UltraTabsCollection(null);
             tabs.AddRange(new[] { new UltraTab("Compare", "Compare"), new UltraTab("CB Settings", "CB Settings"), new UltraTab("CB Config", "CB Config") });
-            foreach (UltraTab tab in tabs)
-                tab.TabPage = new UltraTabPageControl();
+            UltraTabPageControl configPage = new UltraTabPageControl();
+            tabs[0].TabPage = new UltraTabPageControl();
+            tabs[1].TabPage = new UltraTabPageControl();
+            tabs[2].TabPage = configPage;
 
             Assert.Equal(new[] { "Compare", "CB Settings", "CB Config" }, new[] { tabs[0].Text, tabs[1].Text, tabs[2].Text });
             Assert.Same(tabs[2], tabs["CB Config"]);
-            Assert.True(tabs["CB Config"].HasTabPage);
+            Assert.Same(configPage, tabs["CB Config"].TabPage);
             Assert.Throws<ArgumentException>(() => tabs["Missing"]);
 
             using (Form form = new Form())
