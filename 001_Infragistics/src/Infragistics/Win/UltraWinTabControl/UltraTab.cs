@@ -244,7 +244,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		}
 
 		/// <summary>
-		/// Returns whether the tab is shown: visible and, on a bound tab strip, not filtered out.
+		/// Returns whether the tab is shown.
 		/// </summary>
 		[Browsable(false)]
 		public bool VisibleResolved
