@@ -25,7 +25,7 @@ namespace VALSALOR.PlmJobManager.JobServer
            
             switch (doLoadOrSave)
             {
-                case VALSALOR.Tools.LoadOrSave_Action.UserDefaultLoad:
+                case VALSALOR.Tools.LoadOrSave_Action a_l when a_l == VALSALOR.Tools.LoadOrSave_Action.UserDefaultLoad:
                     {
                         // A missing entry becomes "", which TabSelect ignores, so the current tab
                         // stays selected.
@@ -36,7 +36,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                         break;
                     }
 
-                case VALSALOR.Tools.LoadOrSave_Action.UserDefaultSave:
+                case VALSALOR.Tools.LoadOrSave_Action a_l when a_l == VALSALOR.Tools.LoadOrSave_Action.UserDefaultSave:
                     {
                         // The caption is stored rather than the index, and matched
                         // case-insensitively on load.
@@ -45,8 +45,8 @@ namespace VALSALOR.PlmJobManager.JobServer
                         break;
                     }
 
-                case VALSALOR.Tools.LoadOrSave_Action.ApplicationDefaultLoad:break;
-                case VALSALOR.Tools.LoadOrSave_Action.ApplicationDefaultSave:break;
+                case VALSALOR.Tools.LoadOrSave_Action a_l when a_l == VALSALOR.Tools.LoadOrSave_Action.ApplicationDefaultLoad:break;
+                case VALSALOR.Tools.LoadOrSave_Action a_l when a_l == VALSALOR.Tools.LoadOrSave_Action.ApplicationDefaultSave:break;
                 default:break;
             }
 
