@@ -12,6 +12,8 @@ namespace Infragistics.Win
 	{
 		private readonly double opacity;
 		private IndicatorForm indicatorForm;
+		private IndicatorForm dropIndicatorForm;
+		private Color dropIndicatorColor = SystemColors.Highlight;
 
 		/// <summary>
 		/// Creates the manager of the indicator of a drag of the given elements of a control, shown at the given
@@ -58,14 +60,71 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// Releases the indicator's window.
+		/// Sets the colour of the drop indicator, the bar that marks where the item drops.
+		/// </summary>
+		public void InitializeDropIndicator( DragDropIndicatorSettings settings )
+		{
+			if ( settings != null && !settings.Color.IsEmpty )
+				this.dropIndicatorColor = settings.Color;
+		}
+
+		/// <summary>
+		/// Shows the drop indicator at the near or far side (or the middle) of the target's screen rectangle: a bar
+		/// across it, upright for a vertical orientation.
+		/// </summary>
+		public void ShowDropIndicator( Rectangle targetScreenRect, IndicatorAlignment alignment, Orientation orientation )
+		{
+			const int thickness = 2;
+
+			if ( this.dropIndicatorForm == null )
+				this.dropIndicatorForm = new IndicatorForm( 1.0 );
+
+			this.dropIndicatorForm.BackColor = this.dropIndicatorColor;
+
+			Rectangle bar;
+
+			if ( orientation == Orientation.Vertical )
+			{
+				int x = alignment == IndicatorAlignment.Near ? targetScreenRect.Left - thickness
+					: alignment == IndicatorAlignment.Far ? targetScreenRect.Right
+					: targetScreenRect.Left + ( targetScreenRect.Width - thickness ) / 2;
+				bar = new Rectangle( x, targetScreenRect.Top, thickness, targetScreenRect.Height );
+			}
+			else
+			{
+				int y = alignment == IndicatorAlignment.Near ? targetScreenRect.Top - thickness
+					: alignment == IndicatorAlignment.Far ? targetScreenRect.Bottom
+					: targetScreenRect.Top + ( targetScreenRect.Height - thickness ) / 2;
+				bar = new Rectangle( targetScreenRect.Left, y, targetScreenRect.Width, thickness );
+			}
+
+			this.dropIndicatorForm.Bounds = bar;
+			if ( !this.dropIndicatorForm.Visible )
+				this.dropIndicatorForm.Show();
+		}
+
+		/// <summary>
+		/// Hides the drop indicator.
+		/// </summary>
+		public void HideDropIndicator()
+		{
+			if ( this.dropIndicatorForm != null )
+				this.dropIndicatorForm.Hide();
+		}
+
+		/// <summary>
+		/// Releases the indicators' windows.
 		/// </summary>
 		public void Dispose()
 		{
 			if ( this.indicatorForm != null )
 				this.indicatorForm.Dispose();
 
+			if ( this.dropIndicatorForm != null )
+				this.dropIndicatorForm.Dispose();
+
 			this.indicatorForm = null;
+			this.dropIndicatorForm = null;
 		}
 
 		/// <summary>

@@ -1312,7 +1312,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>The UI automation provider of an element of an editor.</summary>
-		public abstract class EmbeddableEditorUIAProviderStub : FragmentUIAProviderStub
+		public abstract class EmbeddableEditorUIAProviderStub : FragmentUIAProviderStub, IValueProvider
 		{
 			private FragmentUIAProviderStub parent;
 			private FragmentRootUIAProviderStub fragmentRoot;
@@ -1376,6 +1376,27 @@ namespace Infragistics.Win
 			/// <summary>Sets the value from text.</summary>
 			protected virtual void SetValue(string value)
 			{
+			}
+
+			/// <summary>The value as text: the text the element shows.</summary>
+			protected virtual string GetValue()
+			{
+				return this.DisplayText;
+			}
+
+			/// <summary>True when the value cannot be set from text.</summary>
+			protected virtual bool GetIsReadOnly()
+			{
+				return true;
+			}
+
+			string IValueProvider.Value { get { return this.GetValue(); } }
+
+			bool IValueProvider.IsReadOnly { get { return this.GetIsReadOnly(); } }
+
+			void IValueProvider.SetValue(string value)
+			{
+				this.SetValue(value);
 			}
 
 			/// <summary>The element that shows a child provider, or null.</summary>

@@ -57,11 +57,11 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>True to draw the text on several lines.</summary>
-		public bool MultiLine { get { return this.multiLine; } set { this.multiLine = value; } }
+		public virtual bool MultiLine { get { return this.multiLine; } set { this.multiLine = value; } }
 		/// <summary>True to wrap long lines (with MultiLine).</summary>
-		public bool WrapText { get { return this.wrapText; } set { this.wrapText = value; } }
+		public virtual bool WrapText { get { return this.wrapText; } set { this.wrapText = value; } }
 		/// <summary>How the hot key prefix (ampersand) is drawn.</summary>
-		public HotkeyPrefix HotkeyPrefix { get { return this.hotkeyPrefix; } set { this.hotkeyPrefix = value; } }
+		public virtual HotkeyPrefix HotkeyPrefix { get { return this.hotkeyPrefix; } set { this.hotkeyPrefix = value; } }
 		/// <summary>The horizontal alignment; Default takes the appearance's.</summary>
 		public HAlign TextHAlign { get { return this.textHAlign; } set { this.textHAlign = value; } }
 		/// <summary>The vertical alignment; Default takes the appearance's.</summary>
@@ -69,11 +69,11 @@ namespace Infragistics.Win
 		/// <summary>True to let the appearance's alignment decide when the element's own is Default.</summary>
 		public bool UseTextPlacement { get { return this.useTextPlacement; } set { this.useTextPlacement = value; } }
 		/// <summary>True to draw the text top to bottom.</summary>
-		public bool Vertical { get { return this.vertical; } set { this.vertical = value; } }
+		public virtual bool Vertical { get { return this.vertical; } set { this.vertical = value; } }
 		/// <summary>True to draw the text turned a quarter turn.</summary>
 		public bool RotateText { get { return this.rotateText; } set { this.rotateText = value; } }
 		/// <summary>True when the text is drawn vertical or rotated.</summary>
-		public bool Rotated { get { return this.vertical || this.rotateText; } set { this.rotateText = value; } }
+		public bool Rotated { get { return this.Vertical || this.rotateText; } set { this.rotateText = value; } }
 		/// <summary>True to draw a shadow under the text.</summary>
 		public bool Shadowed { get { return this.shadowed; } set { this.shadowed = value; } }
 		/// <summary>True to leave room for a shadow even when none is drawn.</summary>
@@ -87,7 +87,7 @@ namespace Infragistics.Win
 		/// <summary>The area the text took the last time it was drawn.</summary>
 		public Rectangle TextArea { get { return this.textArea; } }
 		/// <summary>The space left round the text.</summary>
-		public Size Padding { get { return this.padding; } set { this.padding = value; } }
+		public virtual Size Padding { get { return this.padding; } set { this.padding = value; } }
 		/// <summary>True to measure and draw with the typographic string format.</summary>
 		public bool ShouldUseTypographicFormatString { get { return this.shouldUseTypographicFormatString; } set { this.shouldUseTypographicFormatString = value; } }
 		/// <summary>A text draws on its parent's back colour.</summary>
@@ -108,13 +108,13 @@ namespace Infragistics.Win
 		{
 			if (string.IsNullOrEmpty(this.text))
 				return 0;
-			return this.multiLine ? this.text.Split('\n').Length : 1;
+			return this.MultiLine ? this.text.Split('\n').Length : 1;
 		}
 
 		/// <summary>The line (0 based) a character of the text stands on.</summary>
 		public int GetLineNumber(int charIndex)
 		{
-			if (string.IsNullOrEmpty(this.text) || !this.multiLine)
+			if (string.IsNullOrEmpty(this.text) || !this.MultiLine)
 				return 0;
 			int line = 0;
 			for (int i = 0; i < charIndex && i < this.text.Length; i++)
@@ -143,7 +143,7 @@ namespace Infragistics.Win
 			{
 				Rectangle rect = this.RectInsideBorders;
 				if (!this.NoPadding)
-					rect.Inflate(-this.padding.Width, -this.padding.Height);
+					rect.Inflate(-this.Padding.Width, -this.Padding.Height);
 				return rect;
 			}
 		}
@@ -152,11 +152,11 @@ namespace Infragistics.Win
 		protected StringFormat CreateStringFormat(AppearanceData appearance)
 		{
 			StringFormat format = this.shouldUseTypographicFormatString ? (StringFormat)StringFormat.GenericTypographic.Clone() : new StringFormat();
-			if (!this.multiLine || !this.wrapText)
+			if (!this.MultiLine || !this.WrapText)
 				format.FormatFlags |= StringFormatFlags.NoWrap;
-			if (this.vertical)
+			if (this.Vertical)
 				format.FormatFlags |= StringFormatFlags.DirectionVertical;
-			format.HotkeyPrefix = this.hotkeyPrefix;
+			format.HotkeyPrefix = this.HotkeyPrefix;
 			if (this.tabStops != null)
 				format.SetTabStops(this.firstTabOffset, this.tabStops);
 			format.Trimming = StringTrimming.EllipsisCharacter;
@@ -179,7 +179,7 @@ namespace Infragistics.Win
 
 			Rectangle rect = this.RectInsideBorders;
 			if (!this.NoPadding)
-				rect.Inflate(-this.padding.Width, -this.padding.Height);
+				rect.Inflate(-this.Padding.Width, -this.Padding.Height);
 			if (this.shadowed || this.reserveShadowSpace)
 			{
 				rect.Width -= 1;
@@ -205,7 +205,7 @@ namespace Infragistics.Win
 
 				GraphicsState state = null;
 				RectangleF drawRect = rect;
-				if (this.rotateText && !this.vertical)
+				if (this.rotateText && !this.Vertical)
 				{
 					state = g.Save();
 					g.TranslateTransform(rect.Left + rect.Width / 2f, rect.Top + rect.Height / 2f);

@@ -2582,7 +2582,7 @@ namespace Infragistics.Win
 
                 string convertMessage = null;
                 bool success;
-                object converted = this.GetDataFilteredDestinationValue(ConversionDirection.EditorToOwner, out success, this.ElementBeingEdited.Owner, this.ElementBeingEdited.OwnerContext, out convertMessage);
+                object converted = this.GetDataFilteredDestinationValue(ConversionDirection.EditorToOwner, out success, this.ElementBeingEdited.Owner, this.ElementBeingEdited.OwnerContext);
 
                 // A failed conversion uses the converter's message when it has one, and otherwise
                 // a generic one.

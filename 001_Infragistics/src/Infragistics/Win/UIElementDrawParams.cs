@@ -652,6 +652,18 @@ namespace Infragistics.Win
 				this.Graphics.DrawImage(image, destRect, srcRect.X, srcRect.Y, srcRect.Width, srcRect.Height, GraphicsUnit.Pixel, imageAttributes);
 		}
 
+		/// <summary>
+		/// Draws <paramref name="image"/> at its size times <paramref name="zoomFactor"/>, centred in <paramref name="rect"/>.
+		/// </summary>
+		public void DrawZoomedImage(Image image, Rectangle rect, ImageAttributes imageAttributes, float zoomFactor)
+		{
+			if (image == null)
+				return;
+			Size size = new Size((int)Math.Round(image.Width * zoomFactor), (int)Math.Round(image.Height * zoomFactor));
+			Rectangle destRect = new Rectangle(rect.X + (rect.Width - size.Width) / 2, rect.Y + (rect.Height - size.Height) / 2, size.Width, size.Height);
+			this.DrawImage(image, destRect, true, imageAttributes);
+		}
+
 		/// <summary>As the overload, drawn grayed when the element is disabled.</summary>
 		public void DrawImage(Image image, Rectangle rect, bool stretch, ImageAttributes imageAttributes)
 		{

@@ -664,6 +664,19 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// A copy of the screen's pixels in <paramref name="screenRect"/> (screen coordinates).
+		/// </summary>
+		internal static Bitmap CaptureScreen( Rectangle screenRect )
+		{
+			Bitmap bitmap = new Bitmap( Math.Max( 1, screenRect.Width ), Math.Max( 1, screenRect.Height ) );
+
+			using ( Graphics g = Graphics.FromImage( bitmap ) )
+				g.CopyFromScreen( screenRect.Location, Point.Empty, bitmap.Size );
+
+			return bitmap;
+		}
+
+		/// <summary>
 		/// The inheritance attribute of a component on a form derived in the designer, or null.
 		/// </summary>
 		internal static InheritanceAttribute GetInheritanceAttribute( IComponent component )

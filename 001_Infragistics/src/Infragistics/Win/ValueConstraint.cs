@@ -106,6 +106,17 @@ namespace Infragistics.Win
 		/// <summary>True if FractionDigits is set.</summary>
 		public bool HasFractionDigits { get { return this.fractionDigits >= 0; } }
 
+		/// <summary>True if any constraint is set (a null refused counts as one).</summary>
+		public bool HasAnyConstraints
+		{
+			get
+			{
+				return this.HasEnumeration || this.HasFixedValue || this.HasMaxExclusive || this.HasMaxInclusive || this.HasMinExclusive
+					|| this.HasMinInclusive || this.HasMaxLength || this.HasMinLength || this.HasRegexPattern || this.HasTotalDigits
+					|| this.HasFractionDigits || this.nullable == DefaultableBoolean.False;
+			}
+		}
+
 		/// <summary>False to refuse a null (or DBNull or empty) value.</summary>
 		public DefaultableBoolean Nullable { get { return this.nullable; } set { this.nullable = value; } }
 

@@ -56,6 +56,25 @@ namespace Infragistics.Shared.Serialization
 		}
 
 		/// <summary>
+		/// Reads a property value as <typeparamref name="T"/>; a value that cannot be converted
+		/// gives <paramref name="defaultValue"/>.
+		/// </summary>
+		public static T DeserializeProperty<T>(SerializationEntry entry, T defaultValue)
+		{
+			object value = DeserializeProperty(entry, typeof(T), defaultValue);
+			return value is T ? (T)value : defaultValue;
+		}
+
+		/// <summary>
+		/// Reads a property value into <paramref name="value"/>, which keeps its value when the
+		/// stored one cannot be converted.
+		/// </summary>
+		public static void DeserializeProperty<T>(SerializationEntry entry, ref T value)
+		{
+			value = DeserializeProperty<T>(entry, value);
+		}
+
+		/// <summary>
 		/// Reads a property stored with <see cref="SerializeObjectProperty"/>.
 		/// </summary>
 		public static object DeserializeObjectProperty(SerializationEntry entry)

@@ -5,7 +5,6 @@ using Infragistics.Win.UltraColorPalette.UIElements;
 using Infragistics.Win.UltraWinMaskedEdit;
 
 using Infragistics.Win.Design;
-using Infragistics.Win.UltraWinMaskedEdit.Design;
 using System.Drawing;
 
 namespace Infragistics.Win.UltraColorPalette

@@ -12,7 +12,7 @@ using System.Text;
 using Infragistics.Win;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Utilities=Infragistics.Shared.Utilities;
+using Utilities=Infragistics.Win.Utilities;
 using Infragistics.Win.Layout;
 using ISerializable = System.Runtime.Serialization.ISerializable;
 using Infragistics.Win.Serialization;

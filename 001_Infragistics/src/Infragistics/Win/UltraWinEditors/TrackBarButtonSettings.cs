@@ -6,6 +6,7 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using System.Drawing.Design;
 using Infragistics.Shared.Serialization;
+using PropChangeEventHandler = Infragistics.Shared.SubObjectPropChangeEventHandler;
 
 namespace Infragistics.Win.UltraWinEditors
 {

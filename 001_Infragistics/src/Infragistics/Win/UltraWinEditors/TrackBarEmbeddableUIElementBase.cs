@@ -534,13 +534,13 @@ namespace Infragistics.Win.UltraWinEditors
 
                 switch( tn )
                 {
-                    case UltraWinEditors.TickmarkType.Major:
+                    case TickmarkType.Major:
                         roleName = "TrackBarMajorTickmarks";
                         break;
-                    case UltraWinEditors.TickmarkType.Minor:
+                    case TickmarkType.Minor:
                         roleName = "TrackBarMinorTickmarks";
                         break;
-                    case UltraWinEditors.TickmarkType.Midpoint:
+                    case TickmarkType.Midpoint:
                         roleName = "TrackBarMidpointTickmarks";
                         break;
                     default:

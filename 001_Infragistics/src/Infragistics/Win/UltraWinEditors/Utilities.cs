@@ -502,6 +502,11 @@ namespace Infragistics.Win.UltraWinEditors
 			return Infragistics.Win.Utilities.CreateTimer( );
 		}
 
+		internal static SolidBrush CreateSolidBrush( Color color )
+		{
+			return Infragistics.Win.Utilities.CreateSolidBrush( color );
+		}
+
 		internal static Control GetParent( Control control )
 		{
 			return Infragistics.Win.Utilities.GetParent( control );

@@ -3,10 +3,8 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
     using System;
     using System.Drawing;
     using Infragistics.Win;
-    using Infragistics.Win.UIElementDrawing;
     using Infragistics.Win.UltraWinTabControl;
     using System.Drawing.Text;
-    using Infragistics.Win.UltraWinTabbedMdi;
     using Infragistics.Win.AppStyling;
     using Infragistics.Win.UltraImageEditor;
 
