@@ -117,9 +117,9 @@ namespace Infragistics.Win
 						e.Graphics.DrawRectangle(SystemPens.ControlText, swatchRect );
 
 						// Color it sanely.
-						Brush textBrush = isSelected ? 
-							(Brush)	new SolidBrush( SystemColors.HighlightText ) :
-							(Brush) new SolidBrush( UltraControlBase.GetColor( SystemColors.ControlText ) );
+						SolidBrush textBrush = isSelected ? 
+							new SolidBrush( SystemColors.HighlightText ) :
+							new SolidBrush( Utilities.GetNonSystemColor( SystemColors.ControlText ) );
 
 						StringFormat sf = new StringFormat();
 

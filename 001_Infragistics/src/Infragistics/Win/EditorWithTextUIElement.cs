@@ -37,6 +37,12 @@ namespace Infragistics.Win
 		private string lastFormat;
 		private IFormatProvider lastFormatProvider;
 
+		/// <summary>The editor the element draws, as an EditorWithText.</summary>
+		internal EditorWithText EditorWithText
+		{
+			get { return this.editorWithText; }
+		}
+
 		private void PositionInkButtonElement(
 			EditorWithText editorWithText, 
 			EditorWithTextDisplayTextUIElement textUI, 

@@ -13,6 +13,7 @@ namespace Infragistics.Win
 		MouseOver = 1,
 		MouseDown = 2,
 		MouseDownAndOver = MouseOver|MouseDown,
+		MouseOverElement = MouseOver|MouseDown,
 		StateButtonDown = 4,
 		Indeterminate = 8,
 		Inactive = 16,
