@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.UltraColorPalette;
+using Infragistics.Win.UltraColorPalette.UIElements;
 using Infragistics.Win.UltraMessageBox;
 using Infragistics.Win.UltraWinProgressBar;
 using Infragistics.Win.UltraWinStatusBar;
@@ -11,7 +13,8 @@ using Xunit;
 namespace JobManager.Tests.Win
 {
     /// <summary>
-    /// The small controls: the status bar's panels, the progress bar's label and range, the tool tip manager's formatted tips, the message box.
+    /// The small controls: the status bar's panels, the progress bar's label and range, the tool tip manager's formatted tips, the message box,
+    /// the colour palette's wells and the colour picker's drop down.
     /// </summary>
     public class SmallControlsTests
     {
@@ -144,6 +147,86 @@ namespace JobManager.Tests.Win
                 Assert.True(manager.IsToolTipVisible(button));
                 manager.HideToolTip();
                 Assert.False(manager.IsToolTipVisible(button));
+            }
+        }
+
+        // The palette's parts react to the mouse through their own handlers (the palette info that lays them out is
+        // refused by its licence, so a well is made as the grid makes it and its handlers are called).
+        private static void Raise(UIElement element, string handler, params object[] args)
+        {
+            foreach (System.Reflection.MethodInfo method in element.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                if (method.Name == handler && method.GetParameters().Length == args.Length)
+                {
+                    method.Invoke(element, args);
+                    return;
+                }
+            throw new MissingMethodException(element.GetType().Name, handler);
+        }
+
+        [Fact]
+        public void TheColorPaletteShowsAWellsColorAndPicksItWithItsEvents()
+        {
+            using (UltraColorPalette palette = new UltraColorPalette())
+            {
+                Color changedTo = Color.Empty;
+                ColorWellEventArgs doubleClicked = null;
+                palette.ColorChanged += (sender, e) => changedTo = palette.Color;
+                palette.ColorWellDoubleClick += (sender, e) => doubleClicked = e;
+
+                Color orange = Color.FromArgb(255, 128, 0);
+                ColorWellUIElement well = new ColorWellUIElement(palette.UIElement, orange, new Point(3, 1));
+                AppearanceData appearance = new AppearanceData();
+                AppearancePropFlags flags = AppearancePropFlags.BackColor | AppearancePropFlags.BorderColor;
+                well.ResolveAppearance(ref appearance, ref flags);
+                Assert.Equal(orange, appearance.BackColor);
+                Assert.True(appearance.BorderColor.GetBrightness() < orange.GetBrightness());
+
+                Raise(well, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.Equal(orange, palette.Color);
+                Assert.Equal(orange, changedTo);
+
+                Raise(well, "OnDoubleClick", false);
+                Assert.Equal(orange, doubleClicked.Color);
+                Assert.Equal(3, doubleClicked.ColumnIndex);
+                Assert.Equal(1, doubleClicked.RowIndex);
+            }
+        }
+
+        private class ColorOwner : Infragistics.Win.UltraWinEditors.DefaultEditorOwner
+        {
+            public Control Control;
+            public ColorOwner() : base(new Infragistics.Win.UltraWinEditors.DefaultEditorOwnerSettings { DataType = typeof(Color) }) { }
+            public override Control GetControl(object ownerContext) { return this.Control; }
+            public override object GetValue(object ownerContext) { return Color.Red; }
+        }
+
+        [Fact]
+        public void TheColorPickerShowsItsColorAndGivesTheColorPickedInItsDropDown()
+        {
+            using (Form form = new Form())
+            using (Infragistics.Win.UltraWinScrollBar.UltraScrollBar host = new Infragistics.Win.UltraWinScrollBar.UltraScrollBar())
+            {
+                host.Bounds = new Rectangle(0, 0, 200, 20);
+                form.Controls.Add(host);
+                form.Show();
+                ColorPickerEditor picker = new ColorPickerEditor { Style = Infragistics.Win.UltraWinEditors.ColorPickerEditorStyle.VisualStudio };
+                EmbeddableUIElementBase element = picker.GetEmbeddableElement(host.UIElement, new ColorOwner { Control = host }, null, true, true, true, false, null);
+                element.Rect = new Rectangle(0, 0, 150, 20);
+                element.VerifyChildElements();
+                AppearanceData swatch = new AppearanceData();
+                AppearancePropFlags flags = AppearancePropFlags.BackColor;
+                Find<ColorBoxUIElement>(element).ResolveAppearance(ref swatch, ref flags);
+                Assert.Equal(Color.Red, swatch.BackColor);
+
+                Assert.True(picker.EnterEditMode(element));
+                Assert.True(picker.DropDown());
+                IColorPickerChildControl box = (IColorPickerChildControl)DropDownManager.GetCurrentDropDownControl(host);
+                // The box opens on the red bucket; the next bucket to the right is yellow.
+                Assert.True(box.ProcessKey(Keys.Right));
+                Assert.True(box.ProcessKey(Keys.Enter));
+                Assert.False(picker.IsDroppedDown);
+                Assert.Equal(Color.FromArgb(255, 255, 0), (Color)picker.Value);
+                picker.ExitEditMode(true, true);
             }
         }
     }

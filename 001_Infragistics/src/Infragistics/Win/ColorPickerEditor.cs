@@ -299,6 +299,12 @@ namespace Infragistics.Win
 
 		#region Drop down
 
+		/// <summary>The editor drops a palette or a colour box down.</summary>
+		public override bool SupportsDropDown
+		{
+			get { return true; }
+		}
+
 		/// <summary>True while the palette or the colour box is dropped down.</summary>
 		public override bool IsDroppedDown
 		{
