@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraColorPalette;
 using Infragistics.Win.UltraColorPalette.UIElements;
+using Infragistics.Win.UltraImageEditor;
 using Infragistics.Win.UltraMessageBox;
 using Infragistics.Win.UltraWinProgressBar;
 using Infragistics.Win.UltraWinStatusBar;
@@ -14,7 +15,7 @@ namespace JobManager.Tests.Win
 {
     /// <summary>
     /// The small controls: the status bar's panels, the progress bar's label and range, the tool tip manager's formatted tips, the message box,
-    /// the colour palette's wells and the colour picker's drop down.
+    /// the colour palette's wells, the colour picker's drop down and the image editor's shapes.
     /// </summary>
     public class SmallControlsTests
     {
@@ -227,6 +228,45 @@ namespace JobManager.Tests.Win
                 Assert.False(picker.IsDroppedDown);
                 Assert.Equal(Color.FromArgb(255, 255, 0), (Color)picker.Value);
                 picker.ExitEditMode(true, true);
+            }
+        }
+            private static void Mouse(Control control, string handler, int x, int y)
+        {
+            typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        [Fact]
+        public void TheImageEditorDrawsARectangleWithOutlineAndFillOnItsImage()
+        {
+            using (UltraImageEditor editor = new UltraImageEditor())
+            using (Bitmap white = new Bitmap(8, 8))
+            {
+                using (Graphics g = Graphics.FromImage(white))
+                    g.Clear(Color.White);
+                editor.Size = new Size(80, 80);
+                editor.Image = white;
+                editor.EditMode = ImageEditMode.DrawFilledRectangleWithOutline;
+                editor.DrawingForeColor = Color.Red;
+                editor.DrawingBackColor = Color.Blue;
+                int changes = 0;
+                editor.ImageChanged += (sender, e) => changes++;
+
+                // Each pixel shows as a square of 10: the drag goes from pixel (1, 1) to pixel (5, 4).
+                Mouse(editor, "OnMouseDown", 15, 15);
+                Mouse(editor, "OnMouseMove", 55, 45);
+                Mouse(editor, "OnMouseUp", 55, 45);
+
+                Assert.Equal(1, changes);
+                using (Bitmap image = editor.Image)
+                {
+                    Assert.Equal(Color.Red.ToArgb(), image.GetPixel(1, 1).ToArgb());
+                    Assert.Equal(Color.Red.ToArgb(), image.GetPixel(3, 1).ToArgb());
+                    Assert.Equal(Color.Red.ToArgb(), image.GetPixel(5, 4).ToArgb());
+                    Assert.Equal(Color.Blue.ToArgb(), image.GetPixel(3, 2).ToArgb());
+                    Assert.Equal(Color.White.ToArgb(), image.GetPixel(6, 5).ToArgb());
+                    Assert.Equal(Color.White.ToArgb(), image.GetPixel(0, 0).ToArgb());
+                }
             }
         }
     }

@@ -20,7 +20,7 @@ namespace Infragistics.Win.UltraImageEditor
         public DrawPointState(UltraImageEditor owner)
             : base(owner)
         {
-            Type t = typeof(Infragistics.Win.UltraWinEditors.UltraControlBase);
+            Type t = typeof(UltraControlBase);
             // The cursor is loaded from a resource embedded next to UltraControlBase, so the
             // resource name is resolved relative to that type's namespace.
             Stream s = t.Module.Assembly.GetManifestResourceStream(t, @"UltraImageEditor.Cursors.Pencil.cur");

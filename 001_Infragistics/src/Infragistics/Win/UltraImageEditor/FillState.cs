@@ -20,7 +20,7 @@ namespace Infragistics.Win.UltraImageEditor
         public FillState(UltraImageEditor owner)
             : base(owner)
         {
-            Type t = typeof(Infragistics.Win.UltraWinEditors.UltraControlBase);
+            Type t = typeof(UltraControlBase);
             // The cursor is read from a resource embedded next to UltraControlBase.
             Stream s = t.Module.Assembly.GetManifestResourceStream(t, @"UltraImageEditor.Cursors.Fill.cur");
             this.fillCursor = new System.Windows.Forms.Cursor(s);
