@@ -346,9 +346,21 @@ namespace Infragistics.Win
 				dropDown = this.ColorPalette;
 			}
 
+			Size size;
+
+			try
+			{
+				size = dropDown.GetPreferredSize( Size.Empty );
+			}
+			catch ( LicenseException )
+			{
+				// The palette lays itself out by its palette info, which its licence refuses: nothing drops down.
+				return false;
+			}
+
 			Rectangle exclusion = element.Control.RectangleToScreen( element.Rect );
 			this.droppedDownControl = dropDown;
-			DropDownManager.DropDown( ownerControl, dropDown, null, new EventHandler( this.OnDropDownManagerCloseUp ), exclusion, dropDown.GetPreferredSize( Size.Empty ), new Point( exclusion.Left, exclusion.Bottom ), false );
+			DropDownManager.DropDown( ownerControl, dropDown, null, new EventHandler( this.OnDropDownManagerCloseUp ), exclusion, size, new Point( exclusion.Left, exclusion.Bottom ), false );
 
 			return true;
 		}
