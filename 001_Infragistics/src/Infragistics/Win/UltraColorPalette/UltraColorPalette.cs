@@ -961,6 +961,10 @@ namespace Infragistics.Win.UltraColorPalette
 
 			object value = owner.GetValue(null);
 
+			// A track bar takes whole numbers only (the alpha owner answers a byte).
+			if (editor is TrackBarEditor && null != value)
+				value = Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
+
 			if (!object.Equals(value, editor.Value))
 				editor.Value = value;
 		}
