@@ -5,6 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// </summary>
 	public enum AllowGroupSwapping
 	{
+		Default,
 		NotAllowed
 	}
 }

@@ -5,6 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// </summary>
 	public enum FilterClearButtonLocation
 	{
+		Default,
 		RowAndCell,
 		Row
 	}

@@ -5,6 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// </summary>
 	public enum FixedRowSortOrder
 	{
+		Default,
 		Sorted
 	}
 }

@@ -5,6 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// </summary>
 	public enum GroupBySummaryDisplayStyle
 	{
+		Default,
 		SummaryCells,
 		SummaryCellsAlwaysBelowDescription,
 		Text

@@ -11,6 +11,7 @@ namespace Infragistics.Win.UltraWinGrid
 		TemplateAddRow = 2,
 		FilterRow = 4,
 		EmptyRows = 8,
-		FixedRows = 16
+		FixedRows = 16,
+		Default = 32
 	}
 }
