@@ -7,6 +7,8 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		Group,
 		Col,
-		Band
+		Band,
+		Row,
+		Cell
 	}
 }
