@@ -338,6 +338,7 @@ namespace Infragistics.Win.UltraWinGrid
 		UseEditorMaskSettings,
 		UseRowLayout,
 		UseScrollWindow,
+		Value,
 		ValueList,
 		ValueLists,
 		ValueMember,

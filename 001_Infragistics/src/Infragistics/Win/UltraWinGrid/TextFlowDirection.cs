@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+	/// <summary>
+	/// The direction in which the characters of a text follow one another.
+	/// </summary>
+	public enum TextFlowDirection
+	{
+		Horizontal,
+		Vertical
+	}
+}
