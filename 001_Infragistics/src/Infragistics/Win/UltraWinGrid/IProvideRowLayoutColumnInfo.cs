@@ -5,7 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <summary>
 	/// An item laid out by the row layout (a column or a group): its layout info, header and sizes.
 	/// </summary>
-	internal interface IProvideRowLayoutColumnInfo
+	public interface IProvideRowLayoutColumnInfo
 	{
 		/// <summary>The band the item belongs to.</summary>
 		UltraGridBand Band { get; }

@@ -7,6 +7,7 @@ namespace Infragistics.Win.UltraWinGrid {
     using Infragistics.Shared;
     using System.ComponentModel;
     using Infragistics.Win;
+    using Appearance = Infragistics.Win.Appearance;
     using Infragistics.Win.AppStyling;
     using Infragistics.Win.AppStyling.Runtime;
     using Infragistics.Win.UIAutomation;

@@ -778,7 +778,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 		
 		[EditorBrowsable( EditorBrowsableState.Advanced )]
-		[Browsable(false), @DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public int RowSelectorWidthResolved
 		{
 			get
@@ -1087,7 +1087,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		[EditorBrowsable( EditorBrowsableState.Advanced )]
-		[Browsable(false), @DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public int CardLabelWidthResolved
 		{
 			get
@@ -1179,7 +1179,7 @@ namespace Infragistics.Win.UltraWinGrid
 		// Overall Width of the band.
 		//
 		[EditorBrowsable( EditorBrowsableState.Advanced )]
-		[Browsable(false), @DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public int CardWidthResolved
 		{
 			// With merged labels the label area is drawn once for the whole card area, so it is
