@@ -349,6 +349,40 @@ namespace Infragistics.Win.UltraWinGrid
 			return list.ToArray( );
 		}
 
+		/// <summary>
+		/// Adds to the list the summary rows of the rows collection's footer areas above (top) or below the rows that
+		/// show a summary, taking a row of the same area from the rows to recycle.
+		/// </summary>
+		internal void GetSummaryRows( List<UltraGridRow> list, bool top, RowsCollection rows, UltraGridRow[] rowsToRecycle )
+		{
+			SummaryDisplayAreas[] areas = top
+				? new SummaryDisplayAreas[] { SummaryDisplayAreas.TopFixed, SummaryDisplayAreas.Top }
+				: new SummaryDisplayAreas[] { SummaryDisplayAreas.Bottom, SummaryDisplayAreas.BottomFixed };
+
+			foreach ( SummaryDisplayAreas area in areas )
+			{
+				SummaryDisplayAreaContext context = new SummaryDisplayAreaContext( area );
+				if ( !this.HasSummaryVisibleInFooter( context ) )
+					continue;
+
+				UltraGridSummaryRow summaryRow = null;
+				if ( null != rowsToRecycle )
+				{
+					for ( int i = 0; i < rowsToRecycle.Length && null == summaryRow; i++ )
+					{
+						UltraGridSummaryRow candidate = rowsToRecycle[i] as UltraGridSummaryRow;
+						if ( null != candidate && rows == candidate.ParentCollection && context.Equals( candidate.SummaryDisplayAreaContext ) )
+						{
+							summaryRow = candidate;
+							rowsToRecycle[i] = null;
+						}
+					}
+				}
+
+				list.Add( null != summaryRow ? summaryRow : new UltraGridSummaryRow( rows, context ) );
+			}
+		}
+
 		#endregion // Lookup
 	}
 }

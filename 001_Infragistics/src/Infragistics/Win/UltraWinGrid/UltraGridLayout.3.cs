@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinGrid
     /// <li>Behavior - consisting of sizing, scrolling, and selection behaviors.</li>
     /// </ul>
     /// </remarks>
-    public partial class UltraGridLayout : Infragistics.Shared.KeyedSubObjectBase, System.ICloneable, Infragistics.Win.ISelectionStrategyProvider, System.Runtime.Serialization.ISerializable, Infragistics.Win.IImageListProvider, Infragistics.Win.ISupportPresets
+    public partial class UltraGridLayout : Infragistics.Shared.KeyedSubObjectBase, System.ICloneable, ISelectionStrategyProvider, System.Runtime.Serialization.ISerializable, Infragistics.Win.IImageListProvider, Infragistics.Win.ISupportPresets
 	{
         [
         Browsable(false),

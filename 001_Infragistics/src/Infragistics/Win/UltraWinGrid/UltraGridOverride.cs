@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// appearances. A setting left at its default is taken from the layout's override, then from the layout.
 	/// </summary>
 	[Serializable]
-	public class UltraGridOverride : SubObjectBase, ISerializable
+	public class UltraGridOverride : SubObjectBase, ISerializable, ISelectionStrategyProvider
 	{
 		#region OverrideAppearanceIndex
 
@@ -92,6 +92,14 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridLayout layout;
 		private AppearanceHolder[] appearanceHolders;
 		private DragDropIndicatorSettings dragDropIndicatorSettings;
+		private SelectionStrategyBase selectionStrategyCell;
+		private SelectionStrategyBase selectionStrategyRow;
+		private SelectionStrategyBase selectionStrategyGroupByRow;
+		private SelectionStrategyBase selectionStrategyColumn;
+		private SelectType selectionStrategyCellType;
+		private SelectType selectionStrategyRowType;
+		private SelectType selectionStrategyGroupByRowType;
+		private SelectType selectionStrategyColumnType;
 
 		private DefaultableBoolean activeAppearancesEnabled = DefaultableBoolean.Default;
 		private int activeCellBorderThickness = -1;
@@ -3820,6 +3828,66 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return null != this.dragDropIndicatorSettings; }
 		}
+
+		#region ISelectionStrategyProvider
+
+		/// <summary>
+		/// The strategy of the select type of the override, null when the type is not set or the layout's grid is not
+		/// an UltraGrid. The strategy of a type is created once.
+		/// </summary>
+		private SelectionStrategyBase GetSelectionStrategy( SelectType selectType, ref SelectionStrategyBase cached, ref SelectType cachedType )
+		{
+			UltraGrid grid = null != this.layout ? this.layout.Grid as UltraGrid : null;
+			if ( null == grid || SelectType.Default == selectType )
+				return null;
+
+			if ( null == cached || cachedType != selectType )
+			{
+				cachedType = selectType;
+				switch ( selectType )
+				{
+					case SelectType.None:
+						cached = new SelectionStrategyNone( grid );
+						break;
+					case SelectType.Single:
+						cached = new SelectionStrategySingle( grid );
+						break;
+					case SelectType.SingleAutoDrag:
+						cached = new SelectionStrategySingleAutoDrag( grid );
+						break;
+					case SelectType.Extended:
+						cached = new SelectionStrategyExtended( grid );
+						break;
+					default:
+						cached = new SelectionStrategyExtendedAutoDrag( grid );
+						break;
+				}
+			}
+
+			return cached;
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyCell
+		{
+			get { return this.GetSelectionStrategy( this.selectTypeCell, ref this.selectionStrategyCell, ref this.selectionStrategyCellType ); }
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyRow
+		{
+			get { return this.GetSelectionStrategy( this.selectTypeRow, ref this.selectionStrategyRow, ref this.selectionStrategyRowType ); }
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyGroupByRow
+		{
+			get { return this.GetSelectionStrategy( this.selectTypeGroupByRow, ref this.selectionStrategyGroupByRow, ref this.selectionStrategyGroupByRowType ); }
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyColumn
+		{
+			get { return this.GetSelectionStrategy( this.selectTypeCol, ref this.selectionStrategyColumn, ref this.selectionStrategyColumnType ); }
+		}
+
+		#endregion // ISelectionStrategyProvider
 
 		#region Appearances
 
