@@ -13,12 +13,10 @@ using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 using Infragistics.Win.UIAutomation;
-using Infragistics.Win.AxEmbeddable;
 using Infragistics.Win.Design;
 using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.Misc;
-using Multibinding = Infragistics.Win.Multibinding;
 
 
 namespace Infragistics.Win.UltraWinGrid
