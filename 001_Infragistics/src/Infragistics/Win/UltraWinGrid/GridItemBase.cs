@@ -181,6 +181,32 @@ namespace Infragistics.Win.UltraWinGrid
 				element.Invalidate( );
 		}
 
+		/// <summary>
+		/// Redraws the item in each column scroll region of the row scroll region.
+		/// </summary>
+		internal void InvalidateItem( RowScrollRegion rsr, bool verifyElements )
+		{
+			UltraGridBand band = this.Band;
+			if ( null == band || null == band.Layout || null == rsr )
+				return;
+
+			foreach ( ColScrollRegion csr in band.Layout.ColScrollRegions )
+				this.InvalidateItem( rsr, csr, verifyElements );
+		}
+
+		/// <summary>
+		/// Redraws the item in every scroll region.
+		/// </summary>
+		internal void InvalidateItemAllRegions( )
+		{
+			UltraGridBand band = this.Band;
+			if ( null == band || null == band.Layout )
+				return;
+
+			foreach ( RowScrollRegion rsr in band.Layout.RowScrollRegions )
+				this.InvalidateItem( rsr, false );
+		}
+
 		#endregion // InvalidateItem
 
 		#region ISelectableItem

@@ -548,26 +548,6 @@ namespace Infragistics.Win.UltraWinGrid
 			return null != rowElement ? rowElement.GetDescendant( typeof( CellUIElementBase ), this.column ) : null;
 		}
 
-		internal void InvalidateItem( RowScrollRegion rsr, bool allAppearances )
-		{
-			UltraGridLayout layout = this.Layout;
-			if ( null == layout || null == rsr )
-				return;
-
-			foreach ( ColScrollRegion csr in layout.ColScrollRegions )
-				this.InvalidateItem( rsr, csr, false );
-		}
-
-		internal void InvalidateItemAllRegions( )
-		{
-			UltraGridLayout layout = this.Layout;
-			if ( null == layout )
-				return;
-
-			foreach ( RowScrollRegion rsr in layout.RowScrollRegions )
-				this.InvalidateItem( rsr, false );
-		}
-
 		/// <summary>
 		/// The tool tip the cell shows.
 		/// </summary>

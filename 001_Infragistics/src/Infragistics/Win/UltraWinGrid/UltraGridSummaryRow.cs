@@ -23,6 +23,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// The row shows summaries.
+		/// </summary>
+		public override bool IsSummaryRow
+		{
+			get { return true; }
+		}
+
+		/// <summary>
 		/// Whether the footer of the rows of a group-by row starts after the group-by indent: it does for the
 		/// footers of the rows under group-by rows, whose summaries line up with the data rows.
 		/// </summary>
