@@ -273,6 +273,7 @@ namespace Infragistics.Win.UltraWinGrid
 		RowFilterMode,
 		RowLayoutColumnInfo,
 		RowLayoutStyle,
+		RowLayouts,
 		RowPreviewAppearance,
 		RowScrollRegion,
 		RowScrollRegions,
