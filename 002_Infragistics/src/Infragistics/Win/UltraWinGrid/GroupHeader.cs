@@ -33,7 +33,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <see cref="HeaderBase"/> object that represents a header for a group on the display layout.
 	/// </summary>
 	[ Serializable() ]
-	public sealed class GroupHeader : HeaderBase, ISerializable, ILayoutChildItem
+	public sealed class GroupHeader : HeaderBase, ISerializable, ILayoutChildItem, ILayoutItem
 	{
 		// group associated with this header
 		//
