@@ -469,8 +469,9 @@ namespace Infragistics.Win
 			return null;
 		}
 
-		public virtual void OnEditorClick(EmbeddableUIElementBase embeddableElem, EmbeddableClickEventArgs e)
+		public virtual bool OnEditorClick(EmbeddableUIElementBase embeddableElem, EmbeddableClickEventArgs e)
 		{
+			return false;
 		}
 
 		public virtual bool MustDisplayFromList(object ownerContext)
