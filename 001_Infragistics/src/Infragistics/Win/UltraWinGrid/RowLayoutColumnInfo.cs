@@ -510,15 +510,11 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Layout items
 
 		/// <summary>
-		/// The layout info of the layout item (a column, a header or a group, or the info itself).
+		/// The layout info of the layout item (a column, a header or a group).
 		/// </summary>
 		internal static RowLayoutColumnInfo GetRowLayoutColumnInfo( ILayoutItem layoutItem )
 		{
-			if ( layoutItem is RowLayoutColumnInfo )
-				return (RowLayoutColumnInfo)layoutItem;
-
-			IProvideRowLayoutColumnInfo provider = layoutItem as IProvideRowLayoutColumnInfo;
-			return null != provider ? provider.RowLayoutColumnInfo : null;
+			return UltraGridBand.GetRowLayoutColumnInfo( layoutItem );
 		}
 
 		/// <summary>
@@ -526,15 +522,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal static HeaderBase GetHeaderFromLayoutItem( ILayoutItem layoutItem )
 		{
-			IProvideRowLayoutColumnInfo provider = layoutItem as IProvideRowLayoutColumnInfo;
-			if ( null != provider )
-				return provider.Header;
-
-			RowLayoutColumnInfo info = layoutItem as RowLayoutColumnInfo;
-			if ( null != info )
-				return null != info.column ? (HeaderBase)info.column.Header : ( null != info.group ? info.group.Header : null );
-
-			return null;
+			return GridUtils.GetHeaderFromLayoutItem( layoutItem );
 		}
 
 		/// <summary>
@@ -542,8 +530,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal static UltraGridColumn GetColumnFromLayoutItem( ILayoutItem layoutItem )
 		{
-			HeaderBase header = GetHeaderFromLayoutItem( layoutItem );
-			return null != header ? header.Column : null;
+			return GridUtils.GetColumnFromLayoutItem( layoutItem );
 		}
 
 		/// <summary>

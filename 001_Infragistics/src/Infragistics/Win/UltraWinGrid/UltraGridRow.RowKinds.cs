@@ -160,9 +160,26 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.BandInternal.PreRowAreaExtent; }
 		}
 
+		/// <summary>
+		/// The row layout of the row's own cells, for fitting the row's height to them.
+		/// </summary>
+		internal RowAutoSizeLayoutManagerHolder RowAutoSizeLayoutManagerHolder
+		{
+			get
+			{
+				if ( null == this.rowAutoSizeLayoutManagerHolder )
+					this.rowAutoSizeLayoutManagerHolder = new RowAutoSizeLayoutManagerHolder( this );
+
+				return this.rowAutoSizeLayoutManagerHolder;
+			}
+		}
+
+		/// <summary>
+		/// The layout manager of the row's cells in the row layout: the band's.
+		/// </summary>
 		internal virtual LayoutManagerBase LayoutManager
 		{
-			get { return null; }
+			get { return this.BandInternal.RowLayoutManager; }
 		}
 
 		#endregion // Sizes and spacing
