@@ -127,6 +127,14 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.isFullyVisibleOverride = value; }
 		}
 
+		/// <summary>
+		/// Whether the visible row shows the card area of a card view band (its cards) rather than one row.
+		/// </summary>
+		internal bool IsCardArea
+		{
+			get { return null != this.row && this.row.Band.CardView; }
+		}
+
 		internal bool IsActiveRow
 		{
 			get { return null != this.row && this.row.IsActiveRow; }
