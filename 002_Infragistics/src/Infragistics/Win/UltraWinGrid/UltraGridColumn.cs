@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinGrid
     public partial class UltraGridColumn
 		:
 		KeyedSubObjectBase, 
-		UltraGridUtils.IValueListsCollectionProvider, 
+		IValueListsCollectionProvider, 
 		Infragistics.Win.Layout.ILayoutChildItem,
 		Infragistics.Win.Layout.ILayoutItem,
 		Infragistics.Win.Layout.IGridBagConstraint,
