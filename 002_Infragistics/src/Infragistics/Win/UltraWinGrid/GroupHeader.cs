@@ -15,7 +15,6 @@ using Infragistics.Win.Layout;
 
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinMaskedEdit;
-using Infragistics.Win.UltraWinMaskedEdit.Validation;
 
 
 
@@ -34,7 +33,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <see cref="HeaderBase"/> object that represents a header for a group on the display layout.
 	/// </summary>
 	[ Serializable() ]
-	public sealed class GroupHeader : HeaderBase, ISerializable, ILayoutChildItem
+	public sealed class GroupHeader : HeaderBase, ISerializable, ILayoutChildItem, ILayoutItem
 	{
 		// group associated with this header
 		//
