@@ -288,5 +288,36 @@ namespace JobManager.Tests.Win
                 Assert.Equal("2026-01-05", new DateTimeEditor().DataValueToText(new DateTime(2026, 1, 5), dateOwner, null, true));
             }
         }
+
+        [Fact]
+        public void ATimeZoneEditorShowsAZoneByItsNameTakesATypedNameAndRefusesANameOfNoZone()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                TimeZoneEditor zones = new TimeZoneEditor();
+                ValueListItemsCollection items = zones.InternalValueList.ValueListItems;
+                Assert.True(items.Count > 1);
+                Infragistics.Win.TimeZoneInfo first = (Infragistics.Win.TimeZoneInfo)items[0].DataValue;
+                Infragistics.Win.TimeZoneInfo last = (Infragistics.Win.TimeZoneInfo)items[items.Count - 1].DataValue;
+
+                // The list runs from the westernmost zone (the registry's bias, UTC = local + bias, is largest).
+                Assert.True(first.UtcOffset >= last.UtcOffset);
+
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.DataType = typeof(Infragistics.Win.TimeZoneInfo);
+                Owner owner = new Owner(settings) { Control = host, Value = first };
+                Assert.Equal(first.DisplayName, zones.DataValueToText(first, owner, null));
+
+                Assert.True(zones.EnterEditMode(ElementOf(zones, owner, host)));
+                Assert.Equal(first.DisplayName, zones.TextBox.Text);
+                zones.TextBox.Text = last.DisplayName;
+                Assert.True(zones.IsValid);
+                Assert.Same(last, zones.Value);
+                zones.TextBox.Text = "Atlantis Standard Time";
+                Assert.False(zones.IsValid);
+                Assert.True(zones.ExitEditMode(true, true));
+            }
+        }
     }
 }

@@ -1194,7 +1194,8 @@ namespace Infragistics.Win
 		#region Time zones
 
 		/// <summary>
-		/// The time zones of the Windows registry (none where it has no time zone key).
+		/// The time zones of the Windows registry; where it has no time zone key, the system's time zones
+		/// (with the registry's sign of the offsets, UTC = local + bias).
 		/// </summary>
 		internal static ArrayList GetTimeZones( )
 		{
@@ -1203,7 +1204,16 @@ namespace Infragistics.Win
 			using ( Microsoft.Win32.RegistryKey root = Microsoft.Win32.Registry.LocalMachine.OpenSubKey( TimeZoneInfo.WIN_NT_REG_KEY_PATH ) )
 			{
 				if ( null == root )
+				{
+					foreach ( System.TimeZoneInfo system in System.TimeZoneInfo.GetSystemTimeZones( ) )
+					{
+						int bias = -(int)system.BaseUtcOffset.TotalMinutes;
+						zones.Add( new TimeZoneInfo( bias, 0, system.SupportsDaylightSavingTime ? -60 : 0,
+							system.DisplayName, system.StandardName, system.DaylightName, DateTime.MinValue, DateTime.MinValue, zones.Count ) );
+					}
+
 					return zones;
+				}
 
 				foreach ( string name in root.GetSubKeyNames( ) )
 				{
