@@ -319,5 +319,40 @@ namespace JobManager.Tests.Win
                 Assert.True(zones.ExitEditMode(true, true));
             }
         }
+
+        [Fact]
+        public void ATrackBarEditorShowsTheValueByItsThumbAndTextTakesTypedTextAndKeysAndRefusesAValuePastItsRange()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                Owner owner = FormattedOwnerOf(host, 3, null, 0, 20);
+                TrackBarEditor trackBar = new TrackBarEditor();
+                EmbeddableUIElementBase element = ElementOf(trackBar, owner, host);
+                element.Rect = new Rectangle(0, 0, 150, 40);
+                Assert.True(trackBar.EnterEditMode(element));
+
+                // The thumb's centre stands at the value's point of the track, three twentieths along it.
+                element.VerifyChildElements();
+                Rectangle area = ((TrackBarEmbeddableUIElement)element).EffectiveTrackArea;
+                UIElement thumb = element.GetDescendant(typeof(TrackBarThumbUIElement));
+                Assert.Equal(area.X + (int)Math.Round((area.Width - 1) * 3 / 20.0), thumb.Rect.X + thumb.Rect.Width / 2);
+
+                // The thumb's accessible object shows the value as text and takes typed text.
+                AccessibleObject slider = trackBar.CreateAccessibilityInstance(host.AccessibilityObject, owner, null);
+                AccessibleObject text = null;
+                for (int i = 0; i < slider.GetChildCount(); i++)
+                    if (slider.GetChild(i).Role == AccessibleRole.Indicator)
+                        text = slider.GetChild(i);
+                Assert.Equal("3", text.Value);
+                text.Value = "7";
+                Assert.Equal(7, trackBar.Value);
+                owner.RaiseKeyDown(new KeyEventArgs(Keys.Right));
+                Assert.Equal(8, trackBar.Value);
+                Assert.Throws<ArgumentOutOfRangeException>(() => { text.Value = "25"; });
+                Assert.Equal(8, trackBar.Value);
+                Assert.True(trackBar.ExitEditMode(true, true));
+            }
+        }
     }
 }
