@@ -22,6 +22,17 @@ namespace Infragistics.Win
 		internal const string ValuePropertyName = "Value";
 
 		/// <summary>
+		/// The last part of a member path ("Orders.Customer.Name" gives "Name"); null stays null.
+		/// </summary>
+		internal static string StripMember( string member )
+		{
+			if ( null == member )
+				return null;
+
+			return member.Substring( member.LastIndexOf( '.' ) + 1 );
+		}
+
+		/// <summary>
 		/// The item properties of the currency manager's list; for a list of plain values, the one
 		/// "Value" property the creator makes for the item type.
 		/// </summary>

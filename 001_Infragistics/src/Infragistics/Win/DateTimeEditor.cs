@@ -1605,6 +1605,35 @@ namespace Infragistics.Win
             return result;
         }
 
+        private Infragistics.Win.UltraWinEditors.AutoFillDate autoFillDate = Infragistics.Win.UltraWinEditors.AutoFillDate.None;
+        private Infragistics.Win.UltraWinEditors.AutoFillTime autoFillTime = Infragistics.Win.UltraWinEditors.AutoFillTime.None;
+
+        /// <summary>
+        /// Which parts of a date the editor fills in when the user leaves them out.
+        /// </summary>
+        public Infragistics.Win.UltraWinEditors.AutoFillDate AutoFillDate
+        {
+            get { return this.autoFillDate; }
+            set { this.autoFillDate = value; }
+        }
+
+        /// <summary>
+        /// Which parts of a time the editor fills in when the user leaves them out.
+        /// </summary>
+        public Infragistics.Win.UltraWinEditors.AutoFillTime AutoFillTime
+        {
+            get { return this.autoFillTime; }
+            set { this.autoFillTime = value; }
+        }
+
+        /// <summary>
+        /// The sections of the mask being edited (none outside edit mode).
+        /// </summary>
+        internal Infragistics.Win.UltraWinMaskedEdit.SectionsCollection Sections
+        {
+            get { return this.HasEditInfo ? this.EditInfo.Sections : new Infragistics.Win.UltraWinMaskedEdit.SectionsCollection(); }
+        }
+
         /// <summary>
         /// Called to initialize the attributes of one editor instance from another.
         /// </summary>
@@ -1618,6 +1647,8 @@ namespace Infragistics.Win
 
             if (null != tmp)
             {
+                this.autoFillDate = tmp.autoFillDate;
+                this.autoFillTime = tmp.autoFillTime;
                 // The fields are copied directly, skipping the property setters, because the clone
                 // has no element being edited that would need dirtying.
                 this.dropDownButtonAlignment = tmp.dropDownButtonAlignment;

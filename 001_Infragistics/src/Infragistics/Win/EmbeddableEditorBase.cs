@@ -457,6 +457,21 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// As the overload, and the converted value checked against the destination: the message says why
+		/// a value is refused (null if it is taken).
+		/// </summary>
+		public object GetDataFilteredDestinationValue(ConversionDirection direction, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext, out string message)
+		{
+			object converted = this.GetDataFilteredDestinationValue(direction, out isValidConversion, owner, ownerContext);
+
+			message = null;
+			if (isValidConversion)
+				isValidConversion = this.IsDestinationValueValid(direction, converted, owner, ownerContext, out message);
+
+			return converted;
+		}
+
+		/// <summary>
 		/// The owner's value (or, in edit mode, the editor's for the editor-side directions) converted in
 		/// the direction through the data filter.
 		/// </summary>
@@ -501,6 +516,14 @@ namespace Infragistics.Win
 		}
 
 		internal readonly DataFilterCache dfCache = new DataFilterCache();
+
+		/// <summary>
+		/// Whether the data filter handled the conversion in the direction the last time it was asked (Default until then).
+		/// </summary>
+		internal DefaultableBoolean CanHandleConversionInternal(ConversionDirection direction)
+		{
+			return this.dfCache.CanHandle[(int)direction];
+		}
 
 		/// <summary>Converts a value to the type of the destination.</summary>
 		protected virtual object GetAutoConvertedDestinationValue(ConversionDirection direction, object sourceVal, Type destinationType, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext)

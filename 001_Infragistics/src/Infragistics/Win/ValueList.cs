@@ -9,6 +9,7 @@ using Infragistics.Shared.Serialization;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UIAutomation.Stubs;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 
@@ -22,7 +23,7 @@ namespace Infragistics.Win
 	/// appearances and the drop down.
 	/// </summary>
 	[Serializable()]
-	public class ValueList : KeyedSubObjectBase, IValueList, ISerializable, IDropDownResizeHandleOwner
+	public class ValueList : KeyedSubObjectBase, IValueList, ISerializable, IDropDownResizeHandleOwner, ICheckedItemList
 	{
 		#region Private members
 
@@ -153,8 +154,8 @@ namespace Infragistics.Win
 		/// <summary>Fired to let the owner of the list draw an item.</summary>
 		public event DrawValueListItemEventHandler DrawValueListItem;
 
-		/// <summary>Fired when the check state of an item changes.</summary>
-		public event EventHandler CheckStateChanged;
+		/// <summary>Fired when the check state of an item changes (the item is the event's, null when several changed).</summary>
+		public event EditorCheckedListSettings.CheckStateChangedHandler CheckStateChanged;
 
 		/// <summary>
 		/// Says whether a control's value lists may be bound to a data source (the value list editor
@@ -945,6 +946,17 @@ namespace Infragistics.Win
 			return this.GetText(index);
 		}
 
+		/// <summary>The text of the item (a ValueListItem), or of the item whose data value it is; empty for none.</summary>
+		public string GetItemText(object item)
+		{
+			ValueListItem valueListItem = item as ValueListItem;
+			if (valueListItem != null)
+				return valueListItem.DisplayString;
+
+			int index = -1;
+			return this.GetText(item, ref index) ?? string.Empty;
+		}
+
 		#endregion //Lookup
 
 		#region Selection
@@ -1142,8 +1154,129 @@ namespace Infragistics.Win
 		internal void FireCheckStateChanged(ValueListItem item, bool notifyOwner)
 		{
 			if (this.CheckStateChanged != null)
-				this.CheckStateChanged(item != null ? (object)item : this, EventArgs.Empty);
+				this.CheckStateChanged(this, new EditorCheckedListSettings.CheckStateChangedEventArgs(item));
 		}
+
+		#region Checked items
+
+		/// <summary>
+		/// The data values of the checked items, in the items' order (null when none is checked); set,
+		/// it checks the items whose data values the list (or the single value) holds and unchecks the others.
+		/// </summary>
+		public object Value
+		{
+			get
+			{
+				List<object> values = new List<object>();
+				foreach (ValueListItem item in this.ValueListItems)
+				{
+					if (item.CheckState == CheckState.Checked)
+						values.Add(item.DataValue);
+				}
+				return values.Count == 0 ? null : new System.Collections.ArrayList(values);
+			}
+			set
+			{
+				System.Collections.IList values = value as System.Collections.IList ?? (value == null || value is DBNull ? new object[0] : new object[] { value });
+				List<ValueListItem> checkedItems = new List<ValueListItem>();
+				List<ValueListItem> uncheckedItems = new List<ValueListItem>();
+
+				foreach (ValueListItem item in this.ValueListItems)
+				{
+					bool isChecked = false;
+					foreach (object dataValue in values)
+					{
+						if (Equals(item.DataValue, dataValue))
+						{
+							isChecked = true;
+							break;
+						}
+					}
+					(isChecked ? checkedItems : uncheckedItems).Add(item);
+				}
+
+				bool changed = this.ValueListItems.SetCheckStateHelper(uncheckedItems, CheckState.Unchecked, false, false);
+				changed = this.ValueListItems.SetCheckStateHelper(checkedItems, CheckState.Checked, false, false) || changed;
+
+				if (changed)
+				{
+					this.FireCheckStateChanged(null, true);
+					this.NotifyPropChange(ValueListPropIds.CheckState);
+				}
+			}
+		}
+
+		/// <summary>The texts of the items of the data values (a list or a single value), joined by the separator.</summary>
+		public string GetText(object value, string listSeparator)
+		{
+			System.Collections.IList values = value as System.Collections.IList;
+			if (values != null)
+				return this.GetText(values, listSeparator);
+
+			int index = -1;
+			return value == null ? string.Empty : (this.GetText(value, ref index) ?? string.Empty);
+		}
+
+		/// <summary>The texts of the items of the data values, joined by the separator.</summary>
+		public string GetText(System.Collections.IList values, string listSeparator)
+		{
+			if (values == null)
+				return string.Empty;
+
+			List<string> texts = new List<string>();
+			foreach (object dataValue in values)
+			{
+				int index = -1;
+				string text = this.GetText(dataValue, ref index);
+				if (text != null)
+					texts.Add(text);
+			}
+			return string.Join(listSeparator, texts.ToArray());
+		}
+
+		/// <summary>True when the items show check boxes, so their check states can change.</summary>
+		bool ICheckedItemList.Enabled
+		{
+			get { return this.CheckBoxStyle != CheckStyle.None; }
+		}
+
+		/// <summary>The check state of the item at the index.</summary>
+		public CheckState GetCheckState(int index)
+		{
+			return this.ValueListItems[index].CheckState;
+		}
+
+		/// <summary>Sets the check state of the item at the index.</summary>
+		public void SetCheckState(int index, CheckState checkState)
+		{
+			this.ValueListItems.SetCheckStateHelper(new ValueListItem[] { this.ValueListItems[index] }, checkState, true, true);
+		}
+
+		/// <summary>Sets the check state of every item.</summary>
+		public void SetCheckState(CheckState checkState)
+		{
+			this.ValueListItems.SetCheckStateHelper(new List<ValueListItem>(this.ValueListItems.Cast<ValueListItem>()), checkState, true, true);
+		}
+
+		/// <summary>Sets the check state of the items.</summary>
+		public void SetCheckState(List<ValueListItem> items, CheckState checkState)
+		{
+			this.ValueListItems.SetCheckStateHelper(items, checkState, true, true);
+		}
+
+		/// <summary>Sets the check state of the items.</summary>
+		public void SetCheckState(ValueListItem[] items, CheckState checkState)
+		{
+			this.ValueListItems.SetCheckStateHelper(items, checkState, true, true);
+		}
+
+		/// <summary>The height of the item at the index, as the list measures it.</summary>
+		public int GetItemHeight(int index)
+		{
+			return this.ItemMetrics.GetItemSize(this.ValueListItems[index], index).Height;
+		}
+
+		#endregion // Checked items
 
 		internal void FireDrawValueListItem(DrawValueListItemEventArgs e)
 		{

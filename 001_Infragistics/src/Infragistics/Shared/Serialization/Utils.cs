@@ -195,6 +195,15 @@ namespace Infragistics.Shared.Serialization
 		}
 
 		/// <summary>
+		/// A value as text: for display in the current culture, else in the invariant culture; null gives
+		/// an empty string.
+		/// </summary>
+		public static string ConvertToString(object value, bool forDisplay)
+		{
+			return ConvertToString(value, null, forDisplay ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
 		/// Formats a value with the format and provider; null gives an empty string.
 		/// </summary>
 		public static string ConvertToString(object value, string format, IFormatProvider provider)

@@ -1571,6 +1571,7 @@ namespace Infragistics.Win.UltraWinEditors
 			/// Keys for the control's Events list; each handler is stored by reference identity.
 			/// </summary>
 			private static readonly object EVENT_VALUECHANGED				= new object();
+			internal static readonly object EVENT_TEXTCHANGED				= new object();
 			private static readonly object EVENT_BEFOREENTEREDITMODE		= new object();
 			private static readonly object EVENT_BEFOREEXITEDITMODE			= new object();
 			private static readonly object EVENT_AFTERENTEREDITMODE			= new object();
@@ -4740,6 +4741,11 @@ namespace Infragistics.Win.UltraWinEditors
 				// time.
 				this.didTextChangedEventFireWhenSettingTheEditorValue = true;
 				base.OnTextChanged(e);
+
+				// Controls that hide TextChanged keep its handlers under EVENT_TEXTCHANGED.
+				EventHandler handler = (EventHandler)this.Events[EVENT_TEXTCHANGED];
+				if (handler != null)
+					handler(this, e);
 			}
 
 			#endregion // OnTextChanged

@@ -1854,9 +1854,8 @@ namespace Infragistics.Win.UltraWinEditors
 				//
                 object dataValue = this.SelectedItem != null ? this.SelectedItem.DataValue : null;
                 bool dataValueFilterHandled;
-                string displayText;
                 return this.EditorWithCombo.GetDataFilteredDestinationValue(
-                    dataValue, ConversionDirection.EditorToOwner, out dataValueFilterHandled, this.Owner, this, out displayText, false, false );
+                    dataValue, ConversionDirection.EditorToOwner, out dataValueFilterHandled, this.Owner, this );
 			}
 			set
 			{

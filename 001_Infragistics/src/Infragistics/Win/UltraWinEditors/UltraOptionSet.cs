@@ -945,7 +945,7 @@ namespace Infragistics.Win.UltraWinEditors
 					// make sure the back color of this control matches the appearance
 					this.SyncBackColor();
 
-					this.NotifyPropChange(ColorPickerEditorPropertyIds.Appearance);
+					this.NotifyPropChange(PropertyID.Appearance);
 				}
 			} 
 		}
@@ -1328,7 +1328,7 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				this.appearanceHolder.Reset();
 
-				this.NotifyPropChange(ColorPickerEditorPropertyIds.Appearance);
+				this.NotifyPropChange(PropertyID.Appearance);
                 
                 // Need to redraw the control after resetting
                 // the property

@@ -107,13 +107,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 // get UltraOptionSet role 
-                UIRole uiRole = this.GetComponentRole();
-
-                // if application did not set, then use default role UltraOptionSet
-                if ( uiRole == null )
-                    uiRole = StyleUtils.GetRole( StyleUtils.Role.UltraOptionSet );
-
-                return uiRole;
+                return StyleUtils.GetRole( this.GetComponentRole(), StyleUtils.Role.UltraOptionSet );
             }
         }
 

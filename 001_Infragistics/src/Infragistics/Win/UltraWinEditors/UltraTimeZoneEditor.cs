@@ -9,6 +9,7 @@ namespace Infragistics.Win.UltraWinEditors
 	using Infragistics.Win.CalcEngine;
 	using Infragistics.Win.Design;
 	using Infragistics.Win.UltraWinToolTip;
+	using TimeZoneInfo = Infragistics.Win.TimeZoneInfo;
 
 	#region TimeSpanEditorValidationErrorEventArgs class
 

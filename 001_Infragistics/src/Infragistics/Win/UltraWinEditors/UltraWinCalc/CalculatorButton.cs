@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
 
@@ -210,6 +211,188 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		{
 			if ( null != this.hotTrackingAppearance )
 				this.hotTrackingAppearance.MergeData( ref appearance, ref requestedProps );
+		}
+
+		/// <summary>
+		/// The basic keypad's button at the index (see UltraCalculator's Basic* constants): the memory
+		/// buttons, the digits, sign, decimal point, operators, square root, percent, inverse and equals,
+		/// the custom buttons (no key text and no keys: the owner's calculation events give them their
+		/// work) and backspace, clear entry and clear.
+		/// </summary>
+		internal static CalculatorButtonInitializationInfo GetBasicInitInfoFromIndex( int index )
+		{
+			if ( index >= UltraCalculator.BasicCustomButtonFirst && index <= UltraCalculator.BasicCustomButtonLast )
+				return new CalculatorButtonInitializationInfo( string.Empty, CalculatorButtonType.OperatorImmediateAction, Keys.None, Keys.None );
+
+			return BasicButtons[ index ];
+		}
+
+		private static readonly CalculatorButtonInitializationInfo[] BasicButtons = new CalculatorButtonInitializationInfo[]
+		{
+			new CalculatorButtonInitializationInfo( "MC", CalculatorButtonType.ActionButton, Keys.Control | Keys.L, Keys.None ),
+			new CalculatorButtonInitializationInfo( "MR", CalculatorButtonType.ActionButton, Keys.Control | Keys.R, Keys.None ),
+			new CalculatorButtonInitializationInfo( "MS", CalculatorButtonType.ActionButton, Keys.Control | Keys.M, Keys.None ),
+			new CalculatorButtonInitializationInfo( "M+", CalculatorButtonType.ActionButton, Keys.Control | Keys.P, Keys.None ),
+			new CalculatorButtonInitializationInfo( "7", CalculatorButtonType.Numeric, Keys.D7, Keys.NumPad7 ),
+			new CalculatorButtonInitializationInfo( "4", CalculatorButtonType.Numeric, Keys.D4, Keys.NumPad4 ),
+			new CalculatorButtonInitializationInfo( "1", CalculatorButtonType.Numeric, Keys.D1, Keys.NumPad1 ),
+			new CalculatorButtonInitializationInfo( "0", CalculatorButtonType.Numeric, Keys.D0, Keys.NumPad0 ),
+			new CalculatorButtonInitializationInfo( "8", CalculatorButtonType.Numeric, Keys.D8, Keys.NumPad8 ),
+			new CalculatorButtonInitializationInfo( "5", CalculatorButtonType.Numeric, Keys.D5, Keys.NumPad5 ),
+			new CalculatorButtonInitializationInfo( "2", CalculatorButtonType.Numeric, Keys.D2, Keys.NumPad2 ),
+			new CalculatorButtonInitializationInfo( "+/-", CalculatorButtonType.OperatorImmediateAction, Keys.F9, Keys.None ),
+			new CalculatorButtonInitializationInfo( "9", CalculatorButtonType.Numeric, Keys.D9, Keys.NumPad9 ),
+			new CalculatorButtonInitializationInfo( "6", CalculatorButtonType.Numeric, Keys.D6, Keys.NumPad6 ),
+			new CalculatorButtonInitializationInfo( "3", CalculatorButtonType.Numeric, Keys.D3, Keys.NumPad3 ),
+			new CalculatorButtonInitializationInfo( ".", CalculatorButtonType.Numeric, Keys.Decimal, Keys.OemPeriod ),
+			new CalculatorButtonInitializationInfo( "/", CalculatorButtonType.Operator, Keys.Divide, Keys.OemQuestion ),
+			new CalculatorButtonInitializationInfo( "*", CalculatorButtonType.Operator, Keys.Multiply, Keys.Shift | Keys.D8 ),
+			new CalculatorButtonInitializationInfo( "-", CalculatorButtonType.Operator, Keys.Subtract, Keys.OemMinus ),
+			new CalculatorButtonInitializationInfo( "+", CalculatorButtonType.Operator, Keys.Add, Keys.Shift | Keys.Oemplus ),
+			new CalculatorButtonInitializationInfo( "sqrt", CalculatorButtonType.OperatorImmediateAction, Keys.Shift | Keys.D2, Keys.None ),
+			new CalculatorButtonInitializationInfo( "%", CalculatorButtonType.OperatorImmediateAction, Keys.Shift | Keys.D5, Keys.None ),
+			new CalculatorButtonInitializationInfo( "1/x", CalculatorButtonType.OperatorImmediateAction, Keys.R, Keys.None ),
+			new CalculatorButtonInitializationInfo( "=", CalculatorButtonType.OperatorPerformPendingCalculations, Keys.Enter, Keys.Oemplus ),
+			new CalculatorButtonInitializationInfo(),
+			new CalculatorButtonInitializationInfo(),
+			new CalculatorButtonInitializationInfo(),
+			new CalculatorButtonInitializationInfo(),
+			new CalculatorButtonInitializationInfo(),
+			new CalculatorButtonInitializationInfo(),
+			new CalculatorButtonInitializationInfo(),
+			new CalculatorButtonInitializationInfo(),
+			new CalculatorButtonInitializationInfo( "Backspace", CalculatorButtonType.ActionButton, Keys.Back, Keys.None ),
+			new CalculatorButtonInitializationInfo( "CE", CalculatorButtonType.ActionButton, Keys.Delete, Keys.None ),
+			new CalculatorButtonInitializationInfo( "C", CalculatorButtonType.ActionButton, Keys.Escape, Keys.None ),
+		};
+
+		/// <summary>
+		/// The button's accessible object, made when first asked for.
+		/// </summary>
+		[Browsable( false )]
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public AccessibleObject AccessibilityObject
+		{
+			get
+			{
+				if ( null == this.accessibilityObject )
+					this.accessibilityObject = new CalculatorButtonAccessibleObject( this );
+
+				return this.accessibilityObject;
+			}
+		}
+
+		private CalculatorButtonAccessibleObject accessibilityObject;
+
+		/// <summary>
+		/// The calculator whose keypad the button is on, or null.
+		/// </summary>
+		internal UltraCalculator Calculator
+		{
+			get
+			{
+				CalculatorButtonCollection buttons = this.PrimaryCollection as CalculatorButtonCollection;
+				return null != buttons ? buttons.Control : null;
+			}
+		}
+
+		/// <summary>
+		/// The accessible object of a calculator button: a push button named by its text whose default
+		/// action pushes it.
+		/// </summary>
+		public class CalculatorButtonAccessibleObject : AccessibleObjectWrapper
+		{
+			private readonly CalculatorButton button;
+
+			/// <summary>
+			/// Creates the accessible object of the button.
+			/// </summary>
+			public CalculatorButtonAccessibleObject( CalculatorButton button )
+			{
+				this.button = button;
+			}
+
+			/// <summary>The button.</summary>
+			public CalculatorButton Button
+			{
+				get { return this.button; }
+			}
+
+			/// <summary>The calculator.</summary>
+			protected override Control GetMarshallingControl( )
+			{
+				return this.button.Calculator;
+			}
+
+			/// <summary>The name set, else the button's text.</summary>
+			public override string Name
+			{
+				get { return base.Name ?? this.button.Text; }
+				set { base.Name = value; }
+			}
+
+			/// <summary>A push button.</summary>
+			public override AccessibleRole Role
+			{
+				get { return AccessibleRole.PushButton; }
+			}
+
+			/// <summary>Pressing the button.</summary>
+			public override string DefaultAction
+			{
+				get { return SR.GetString( "DefaultAction_Press" ); }
+			}
+
+			/// <summary>Pushes the button on its calculator.</summary>
+			public override void DoDefaultAction( )
+			{
+				UltraCalculator calculator = this.button.Calculator;
+				if ( null != calculator )
+					calculator.PushButton( this.button );
+			}
+
+			/// <summary>The calculator's accessible object.</summary>
+			public override AccessibleObject Parent
+			{
+				get
+				{
+					UltraCalculator calculator = this.button.Calculator;
+					return null != calculator ? calculator.AccessibilityObject : null;
+				}
+			}
+
+			/// <summary>Unavailable and invisible while the calculator hides the button.</summary>
+			public override AccessibleStates State
+			{
+				get
+				{
+					UltraCalculator calculator = this.button.Calculator;
+					return null != calculator && calculator.IsButtonVisible( this.button ) ? AccessibleStates.None : AccessibleStates.Invisible;
+				}
+			}
+
+			/// <summary>The neighbour on the keypad in the direction.</summary>
+			public override AccessibleObject Navigate( AccessibleNavigation navdir )
+			{
+				UltraCalculator calculator = this.button.Calculator;
+				return null != calculator ? calculator.NavigateChildren( navdir, this ) : null;
+			}
+
+			/// <summary>The screen bounds of the button's element, empty when it has none.</summary>
+			public override Rectangle Bounds
+			{
+				get
+				{
+					UltraCalculator calculator = this.button.Calculator;
+					UIElement element = null != calculator && null != calculator.UIElement
+						? calculator.UIElement.GetDescendant( typeof( CalculatorButtonUIElement ), this.button ) : null;
+
+					if ( null == element || calculator.IsDisposed || calculator.Disposing )
+						return Rectangle.Empty;
+
+					return calculator.RectangleToScreen( element.Rect );
+				}
+			}
 		}
 
 		/// <summary>

@@ -106,7 +106,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 			{
 				Infragistics.Win.AppStyling.ComponentRole role = this.GetComponentRole();
 				// Every type other than OK, Cancel included, resolves the Cancel button role.
-				return StyleUtils.GetRole( role, this.dropDownHostButtonType == CalcDropDownHostButtonType.OK ? StyleUtils.Role.UltraCalcDropDownHostOKButton : StyleUtils.Role.UltraCalcDropDownHostCancelButton );
+				return StyleUtils.GetRole( role, this.dropDownHostButtonType == CalcDropDownHostButtonType.OK ? StyleUtils.Role.UltraCalculatorDropDownHostOkButton : StyleUtils.Role.UltraCalculatorDropDownHostCancelButton );
 			}
 		}
 
