@@ -24,9 +24,11 @@ namespace JobManager.Tests.Win
         {
             public Control Control;
             public object Value;
+            public EditorCheckedListSettings CheckedList;
             public Owner(DefaultEditorOwnerSettings settings) : base(settings) { }
             public override Control GetControl(object ownerContext) { return this.Control; }
             public override object GetValue(object ownerContext) { return this.Value; }
+            public override EditorCheckedListSettings GetCheckedListSettings(object ownerContext) { return this.CheckedList; }
             public override bool IsNullable(object ownerContext) { return false; }
         }
 
@@ -352,6 +354,70 @@ namespace JobManager.Tests.Win
                 Assert.Throws<ArgumentOutOfRangeException>(() => { text.Value = "25"; });
                 Assert.Equal(8, trackBar.Value);
                 Assert.True(trackBar.ExitEditMode(true, true));
+            }
+        }
+
+        [Fact]
+        public void AComboOfCheckedItemsShowsTheCheckedValuesAsTextTakesTheirNamesAndChecksAnItem()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                ValueList parts = new ValueList();
+                parts.CheckBoxStyle = CheckStyle.CheckBox;
+                parts.ValueListItems.Add(1, "Bolt");
+                parts.ValueListItems.Add(2, "Nut");
+                parts.ValueListItems.Add(3, "Washer");
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.ValueList = parts;
+                EditorCheckedListSettings checkedList = new EditorCheckedListSettings();
+                checkedList.EditorValueSource = EditorWithComboValueSource.CheckedItems;
+                checkedList.ListSeparator = ", ";
+
+                // The owner's names are taken as the checked values; a name of no item is left out.
+                Owner owner = new Owner(settings) { Control = host, Value = "Bolt, Gear, Washer", CheckedList = checkedList };
+                EditorWithCombo combo = new EditorWithCombo();
+                Assert.True(combo.EnterEditMode(ElementOf(combo, owner, host)));
+                Assert.Equal(new object[] { 1, 3 }, (System.Collections.IEnumerable)parts.Value);
+                Assert.Equal(CheckState.Unchecked, parts.GetCheckState(1));
+                Assert.Equal("Bolt, Washer", combo.TextBox.Text);
+
+                // Checking an item gives the editor its value and text.
+                parts.SetCheckState(1, CheckState.Checked);
+                Assert.Equal(new object[] { 1, 2, 3 }, (System.Collections.IEnumerable)combo.Value);
+                Assert.Equal("Bolt, Nut, Washer", combo.TextBox.Text);
+                Assert.True(combo.ExitEditMode(true, true));
+            }
+        }
+
+        [Fact]
+        public void ATrackBarControlShowsItsValueTakesTheEditorsStepAndRefusesAValuePastItsMaximum()
+        {
+            using (Form form = new Form())
+            using (UltraTrackBar trackBar = new UltraTrackBar())
+            {
+                trackBar.Bounds = new Rectangle(0, 0, 200, 45);
+                trackBar.MaxValue = 4;
+                trackBar.Value = 1;
+                form.Controls.Add(trackBar);
+                form.Show();
+
+                // The control keeps its editor in edit mode with the control's value, its thumb a quarter along the track.
+                UIElement main = ((IUltraControlElement)trackBar).MainUIElement;
+                main.VerifyChildElements(true);
+                TrackBarEmbeddableUIElement element = (TrackBarEmbeddableUIElement)main.GetDescendant(typeof(TrackBarEmbeddableUIElement));
+                UIElement thumb = element.GetDescendant(typeof(TrackBarThumbUIElement));
+                Assert.True(trackBar.TrackBarEditor.IsInEditMode);
+                Assert.Equal(element.EffectiveTrackArea.X + (int)Math.Round((element.EffectiveTrackArea.Width - 1) / 4.0), thumb.Rect.X + thumb.Rect.Width / 2);
+
+                int changes = 0;
+                trackBar.ValueChanged += delegate { changes++; };
+                // A step of the editor (the action of the Right key) reaches the control's value.
+                trackBar.TrackBarEditor.PerformAction(TrackBarAction.SmallIncrement);
+                Assert.Equal(2, trackBar.Value);
+                Assert.Equal(1, changes);
+                Assert.Throws<ArgumentOutOfRangeException>(() => { trackBar.Value = 5; });
+                Assert.Equal(2, trackBar.Value);
             }
         }
     }

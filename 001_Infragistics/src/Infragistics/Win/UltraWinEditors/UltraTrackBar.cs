@@ -105,12 +105,12 @@ namespace Infragistics.Win.UltraWinEditors
 		#region Value
 
 		/// <summary>
-		/// The value as the editor holds it (an int, or null).
+		/// The value (an int, or null); the editor's changes come back into it.
 		/// </summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public object ValueObject
 		{
-			get { return this.TrackBarEditor.IsInEditMode ? this.TrackBarEditor.EditorValue : this.value; }
+			get { return this.value; }
 			set
 			{
 				if (this.TrackBarEditor.IsInEditMode)
