@@ -420,5 +420,27 @@ namespace JobManager.Tests.Win
                 Assert.Equal(2, trackBar.Value);
             }
         }
+
+        [Fact]
+        public void ATimeSpanEditorShowsASpanInDaysTakesATypedNumberOfDaysAndRefusesText()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.DataType = typeof(TimeSpan);
+                Owner owner = new Owner(settings) { Control = host, Value = TimeSpan.FromHours(36) };
+                TimeSpanEditor spans = new TimeSpanEditor();
+                Assert.Equal("1.5", spans.DataValueToText(TimeSpan.FromHours(36), owner, null));
+
+                Assert.True(spans.EnterEditMode(ElementOf(spans, owner, host)));
+                spans.TextBox.Text = "2.25";
+                Assert.True(spans.IsValid);
+                Assert.Equal(TimeSpan.FromHours(54), spans.GetDataFilteredDestinationValue(ConversionDirection.EditorToOwner, owner, null));
+                spans.TextBox.Text = "soon";
+                Assert.False(spans.IsValid);
+                Assert.True(spans.ExitEditMode(true, true));
+            }
+        }
     }
 }
