@@ -442,5 +442,57 @@ namespace JobManager.Tests.Win
                 Assert.True(spans.ExitEditMode(true, true));
             }
         }
+
+        [Fact]
+        public void ACheckEditorShowsABoolByItsCheckStateTakesTextAndLeavesUnknownTextIndeterminate()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.DataType = typeof(bool);
+                Owner owner = new Owner(settings) { Control = host, Value = true };
+                CheckEditor check = new CheckEditor();
+                Assert.Equal(CheckState.Checked, check.GetOwnerCheckState(owner, null));
+
+                Assert.True(check.EnterEditMode(ElementOf(check, owner, host)));
+                Assert.Equal(CheckState.Checked, check.CheckState);
+                check.Value = "False";
+                Assert.Equal(CheckState.Unchecked, check.CheckState);
+                Assert.Equal(false, check.Value);
+                Assert.Equal(CheckState.Indeterminate, check.GetOwnerCheckState("maybe", owner, null));
+                Assert.True(check.ExitEditMode(true, true));
+            }
+        }
+
+        [Fact]
+        public void AnOptionSetEditorTakesTheOwnersItemAndAnotherAndSelectsNoneForAValueOfNoItem()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                ValueList parts = new ValueList();
+                parts.ValueListItems.Add(1, "Bolt");
+                parts.ValueListItems.Add(2, "Nut");
+                parts.ValueListItems.Add(3, "Washer");
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.ValueList = parts;
+                settings.DataType = typeof(int);
+                Owner owner = new Owner(settings) { Control = host, Value = 2 };
+                OptionSetEditor options = new OptionSetEditor();
+
+                EmbeddableUIElementBase element = ElementOf(options, owner, host);
+                Assert.True(options.EnterEditMode(element));
+                Assert.Equal(2, options.Value);
+
+                // Drawn in edit mode, the element hands the editor the list's selection.
+                Draw(element).Dispose();
+                options.Value = 3;
+                Assert.Equal(3, options.Value);
+                options.Value = 9;
+                Assert.Null(options.Value);
+                Assert.True(options.ExitEditMode(true, true));
+            }
+        }
     }
 }
