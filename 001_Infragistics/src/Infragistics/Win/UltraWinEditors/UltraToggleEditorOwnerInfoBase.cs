@@ -85,11 +85,21 @@ namespace Infragistics.Win.UltraWinEditors
 			return this.toggleEditorBaseControl.ImageTransparentColorResolved;
 		}
 
-		/// <summary>The control's glyph info for check and radio glyphs.</summary>
+		/// <summary>
+		/// The control's resolved glyph info for the glyph of its kind (a check box for the check editor, a radio
+		/// button for the radio button); the base owner's for others.
+		/// </summary>
 		public override bool GetGlyphInfo(GlyphType glyphType, object ownerContext, out GlyphInfoBase glyphInfo)
 		{
-			glyphInfo = this.toggleEditorBaseControl.GlyphInfoResolved;
-			return glyphInfo != null;
+			GlyphType controlGlyph = this.toggleEditorBaseControl is UltraRadioButton ? GlyphType.RadioButton : GlyphType.CheckBox;
+
+			if (glyphType == controlGlyph)
+			{
+				glyphInfo = this.toggleEditorBaseControl.GlyphInfoResolved;
+				return glyphInfo != null;
+			}
+
+			return base.GetGlyphInfo(glyphType, ownerContext, out glyphInfo);
 		}
 
 		/// <summary>True while the control has the focus.</summary>
