@@ -1,3 +1,4 @@
+using PropChangeEventHandler = Infragistics.Shared.SubObjectPropChangeEventHandler;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -889,7 +890,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.ExtraSharedProps.valueList = this.serializedProps.valueList;
 
 					// Hook the deserialized valuelist up to the prop change notification delegate.
-					this.ExtraSharedProps.valueList.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(SubObjectPropChangeHandler);
+					this.ExtraSharedProps.valueList.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 				}
 
 				// Clearing the buffer makes a later Initialize call leave the shared settings

@@ -900,15 +900,15 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Left, Right or the default gives 70x20.
 			switch ( textPlacement )
 			{
-				case TextPlacement.Above:
-				case TextPlacement.Below:
+				case TextPlacement.AboveImage:
+				case TextPlacement.BelowImage:
 					// Arrange the image and the text for the item in a vertical column.
 					// Find the max width and add up the heights for the image and the text.
 					size.Width = Math.Max(newImageSize.Width, textSize.Width);
 					size.Height = newImageSize.Height + textSize.Height;
 					break;
-				case TextPlacement.Left:
-				case TextPlacement.Right:
+				case TextPlacement.LeftOfImage:
+				case TextPlacement.RightOfImage:
 				default:
 					// Arrange the image and the text for the item in a horizontal row.
 					// Find the max height and add up the widths for the image and the text.

@@ -1,3 +1,4 @@
+using PropChangeEventHandler = Infragistics.Shared.SubObjectPropChangeEventHandler;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using PropChangeEventHandler = Infragistics.Shared.SubObjectPropChangeEventHandler;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -1254,7 +1255,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.appearanceHolderSmall = new AppearanceHolder();
 						this.appearanceHolderSmall.SubObjectPropChanged +=
-							new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+							new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.appearanceHolderSmall.Appearance = value;
@@ -1380,7 +1381,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.appearanceHolderLarge = new AppearanceHolder();
 						this.appearanceHolderLarge.SubObjectPropChanged +=
-							new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+							new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.appearanceHolderLarge.Appearance = value;

@@ -1,3 +1,4 @@
+using PropChangeEventHandler = Infragistics.Shared.SubObjectPropChangeEventHandler;
 #region using directives
 using System;
 using System.ComponentModel;
