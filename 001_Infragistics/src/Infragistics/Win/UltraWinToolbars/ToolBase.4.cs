@@ -97,7 +97,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					|| this is ToolbarCloseButtonTool
 					|| this is TaskPaneNavigationTool
 					|| this is TaskPaneToolbarLabelTool
-					|| this is QatCustomizeMenuTool
+					|| this is QatQuickCustomizeTool
 					|| this is SystemMenuTool
 					|| this is RibbonPinButtonTool;
 			}

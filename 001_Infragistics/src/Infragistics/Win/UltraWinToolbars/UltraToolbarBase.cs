@@ -846,7 +846,7 @@ namespace Infragistics.Win.UltraWinToolbars
                             {
                                 foreach (ToolBase extraTool in toolbar.ExtraTools)
                                 {
-                                    QatCustomizeMenuTool qatTool = extraTool as QatCustomizeMenuTool;
+                                    QatQuickCustomizeTool qatTool = extraTool as QatQuickCustomizeTool;
                                     if (qatTool != null)
                                         return qatTool;
                                 }
