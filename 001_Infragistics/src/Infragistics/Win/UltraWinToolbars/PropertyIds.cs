@@ -334,6 +334,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		UseLargeImagesInItems,
 		UseLargeImagesOnMenu,
 		UseLargeImagesOnToolbar,
+		Value,
 		ValueList,
 		VerticalDisplayStyle,
 		VerticalToolbarGrabHandleAppearance,
