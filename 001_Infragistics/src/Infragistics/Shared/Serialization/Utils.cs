@@ -56,6 +56,30 @@ namespace Infragistics.Shared.Serialization
 		}
 
 		/// <summary>
+		/// Reads a property value as <paramref name="type"/>; <paramref name="foundIt"/> says whether
+		/// the value could be read, else <paramref name="defaultValue"/> is returned.
+		/// </summary>
+		public static object DeserializeProperty(SerializationEntry entry, Type type, object defaultValue, out bool foundIt)
+		{
+			foundIt = false;
+
+			try
+			{
+				object value = ConvertValue(entry.Value, type, CultureInfo.InvariantCulture);
+
+				if (value == null && type.IsValueType)
+					return defaultValue;
+
+				foundIt = true;
+				return value;
+			}
+			catch (Exception)
+			{
+				return defaultValue;
+			}
+		}
+
+		/// <summary>
 		/// Reads a property stored with <see cref="SerializeObjectProperty"/>.
 		/// </summary>
 		public static object DeserializeObjectProperty(SerializationEntry entry)

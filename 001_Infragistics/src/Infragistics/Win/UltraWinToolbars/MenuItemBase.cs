@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// sizes itself, creates the element that displays it and takes part in the menu's keyboard
 	/// and mouse navigation.
 	/// </summary>
-	internal abstract class MenuItemBase : SubObjectBase
+	internal abstract class MenuItemBase : SubObjectBase, IProcessMnemonic
 	{
 		#region Member Variables
 
@@ -581,6 +581,50 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		#endregion // Actions
+
+		#region IProcessMnemonic
+
+		bool IProcessMnemonic.IsActive
+		{
+			get { return this.isActive; }
+		}
+
+		bool IProcessMnemonic.Activate()
+		{
+			MenuAgentBase menuAgent = this.MenuAgent;
+
+			if (menuAgent == null || !this.CanActivate)
+				return false;
+
+			menuAgent.ActivateMenuItem(this);
+			return this.isActive;
+		}
+
+		/// <summary>
+		/// The item's mnemonic was pressed: an item with a submenu opens it, another item is
+		/// clicked.
+		/// </summary>
+		bool IProcessMnemonic.ProcessMnemonic()
+		{
+			if (!this.Enabled)
+				return false;
+
+			MenuAgentBase menuAgent = this.MenuAgent;
+
+			if (this.IsPopup)
+			{
+				if (menuAgent != null && this.CanActivate)
+					menuAgent.ActivateMenuItem(this);
+
+				this.DropDown(false, false, true);
+				return true;
+			}
+
+			this.OnClick();
+			return true;
+		}
+
+		#endregion // IProcessMnemonic
 
 		#region Key tips
 

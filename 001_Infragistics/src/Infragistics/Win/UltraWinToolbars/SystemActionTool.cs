@@ -15,6 +15,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Win.Design;
 	using Infragistics.Win.AppStyling;
 	using WFC=System.Windows.Forms;
+	using NativeWindowMethods = Infragistics.Win.NativeWindowMethods;
 
 	#endregion
 
@@ -239,7 +240,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				colorMap[0] = new ColorMap();
 				
 				// compute the image color mapping
-				colorMap[0].NewColor	= this.GetImageMappingColor( isOnToolbar, false, isHotTracked, WFC.SystemColors.ControlText );
+				colorMap[0].NewColor	= this.GetImageMappingColor( isOnToolbar, false, isHotTracked, SystemColors.ControlText );
 				colorMap[0].OldColor	= Color.Magenta;
 				
 				return colorMap;

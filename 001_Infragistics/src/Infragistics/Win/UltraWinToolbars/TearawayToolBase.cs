@@ -162,7 +162,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             // A direct cast of the descendant; a match of another type throws instead of yielding
             // null.
-            ImageAndTextButtonUIElementBase uiElement = (ImageAndTextButtonUIElementBase)this.ToolBeingDisplayed.UIElement.GetDescendant(typeof(ImageAndTextButtonUIElementBase));
+            ImageAndTextButtonUIElement uiElement = (ImageAndTextButtonUIElement)this.ToolBeingDisplayed.UIElement.GetDescendant(typeof(ImageAndTextButtonUIElement));
 
             if (this.ToolBeingDisplayed.InstanceDisplaysImage && uiElement != null && uiElement.ImageAndTextElement.ImageElement != null)
                 return uiElement.ImageAndTextElement.ImageElement.Rect;
@@ -195,7 +195,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     return base.GetTextArea();
             }
 
-            ImageAndTextButtonUIElementBase uiElement = (ImageAndTextButtonUIElementBase)this.ToolBeingDisplayed.UIElement.GetDescendant(typeof(ImageAndTextButtonUIElementBase));
+            ImageAndTextButtonUIElement uiElement = (ImageAndTextButtonUIElement)this.ToolBeingDisplayed.UIElement.GetDescendant(typeof(ImageAndTextButtonUIElement));
 
             if (uiElement != null && uiElement.ImageAndTextElement.TextElement != null)
                 return uiElement.ImageAndTextElement.TextElement.Rect;
