@@ -454,6 +454,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public void DropDown()
 		{
+			this.DropDown(false);
+		}
+
+		/// <summary>
+		/// Drops the popup down from the element that displays the tool, after the menu delay
+		/// when <paramref name="delay"/> is true.
+		/// </summary>
+		internal void DropDown(bool delay)
+		{
 			Control owner;
 			Point point;
 			Rectangle exclusionRect;
@@ -463,7 +472,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (!this.CalculateDropDownInfo(out owner, out point, out exclusionRect, out position, out rightAligned))
 				return;
 
-			this.DropDown(owner, point, exclusionRect, position, false, false, rightAligned, true, null);
+			this.DropDown(owner, point, exclusionRect, position, delay, false, rightAligned, true, null);
 		}
 
 		internal void DropDown(Control owningControl, Point point, Rectangle exclusionRect, DropDownPosition dropDownPosition, bool delay, bool closeIfAlreadyOpen, bool alignRight, bool autocloseDropdown, Control sourceControl)
