@@ -40,19 +40,8 @@ namespace Infragistics.Shared.Serialization
 		/// </summary>
 		public static object DeserializeProperty(SerializationEntry entry, Type type, object defaultValue)
 		{
-			try
-			{
-				object value = ConvertValue(entry.Value, type, CultureInfo.InvariantCulture);
-
-				if (value == null && type.IsValueType)
-					return defaultValue;
-
-				return value;
-			}
-			catch (Exception)
-			{
-				return defaultValue;
-			}
+			bool foundIt;
+			return DeserializeProperty(entry, type, defaultValue, out foundIt);
 		}
 
 		/// <summary>
@@ -72,6 +61,30 @@ namespace Infragistics.Shared.Serialization
 		public static void DeserializeProperty<T>(SerializationEntry entry, ref T value)
 		{
 			value = DeserializeProperty<T>(entry, value);
+		}
+
+		/// <summary>
+		/// Reads a property value as <paramref name="type"/>; <paramref name="foundIt"/> says whether
+		/// the value could be read, else <paramref name="defaultValue"/> is returned.
+		/// </summary>
+		public static object DeserializeProperty(SerializationEntry entry, Type type, object defaultValue, out bool foundIt)
+		{
+			foundIt = false;
+
+			try
+			{
+				object value = ConvertValue(entry.Value, type, CultureInfo.InvariantCulture);
+
+				if (value == null && type.IsValueType)
+					return defaultValue;
+
+				foundIt = true;
+				return value;
+			}
+			catch (Exception)
+			{
+				return defaultValue;
+			}
 		}
 
 		/// <summary>
