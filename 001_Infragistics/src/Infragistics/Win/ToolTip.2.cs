@@ -14,12 +14,39 @@ namespace Infragistics.Win
 		private bool useAppStyling = true;
 
 		/// <summary>
+		/// The space between the tip's left border and its text, -1 for the default.
+		/// </summary>
+		public int LeftMargin
+		{
+			get { return this.leftMargin; }
+			set { this.leftMargin = value; }
+		}
+
+		/// <summary>
+		/// The space between the tip's top border and its text, -1 for the default.
+		/// </summary>
+		public int TopMargin
+		{
+			get { return this.topMargin; }
+			set { this.topMargin = value; }
+		}
+
+		/// <summary>
 		/// The space between the tip's right border and its text, -1 for the default.
 		/// </summary>
 		public int RightMargin
 		{
 			get { return this.rightMargin; }
 			set { this.rightMargin = value; }
+		}
+
+		/// <summary>
+		/// The space between the tip's bottom border and its text, -1 for the default.
+		/// </summary>
+		public int BottomMargin
+		{
+			get { return this.bottomMargin; }
+			set { this.bottomMargin = value; }
 		}
 
 		/// <summary>

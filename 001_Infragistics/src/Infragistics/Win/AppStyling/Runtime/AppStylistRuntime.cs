@@ -48,7 +48,7 @@ namespace Infragistics.Win.AppStyling.Runtime
         /// <summary>
         /// Initializes a new <see cref="AppStylistRuntime"/>
 		/// </summary>
-        [System.Security.Permissions.SecuritySafeCritical]
+        [System.Security.SecuritySafeCritical]
         public AppStylistRuntime(System.ComponentModel.IContainer container)
             : this()
         {
@@ -61,7 +61,7 @@ namespace Infragistics.Win.AppStyling.Runtime
         /// <summary>
         /// Initializes a new <see cref="AppStylistRuntime"/>
 		/// </summary>
-        [System.Security.Permissions.SecuritySafeCritical]
+        [System.Security.SecuritySafeCritical]
         public AppStylistRuntime()
         {
             // A missing license file is swallowed so the component can still be constructed;

@@ -141,5 +141,26 @@ namespace Infragistics.Win.AppStyling.Runtime
 			return fullPath.Substring (curIndex + 1);
 		}
 		#endregion // FileNameFromFullPath
+
+		#region GetXLParam / GetYLParam
+
+		/// <summary>
+		/// The x coordinate of a mouse message's lParam: its low word, signed, so a point left of
+		/// the screen's origin stays negative.
+		/// </summary>
+		internal static int GetXLParam( IntPtr lParam )
+		{
+			return (short)( unchecked( (int)lParam.ToInt64() ) & 0xFFFF );
+		}
+
+		/// <summary>
+		/// The y coordinate of a mouse message's lParam: its high word, signed.
+		/// </summary>
+		internal static int GetYLParam( IntPtr lParam )
+		{
+			return (short)( ( unchecked( (int)lParam.ToInt64() ) >> 16 ) & 0xFFFF );
+		}
+
+		#endregion // GetXLParam / GetYLParam
 	}
 }

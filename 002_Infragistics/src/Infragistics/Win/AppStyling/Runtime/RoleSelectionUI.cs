@@ -114,13 +114,13 @@ namespace Infragistics.Win.AppStyling.Runtime
 							this.linkEditor.TreatValueAs = FormattedLinkLabel.TreatValueAs.FormattedText;
 							this.editorOwner = new RoleSelectionEditorOwner(this);
 
-							Utilities.AddPreFilterMessageFilter(this);
+							Infragistics.Win.Utilities.AddPreFilterMessageFilter(this);
 						}
 						else
 						{
 							// Unregister first so no message arrives while the tip and editor are
 							// being torn down.
-							Utilities.RemovePreFilterMessageFilter(this);
+							Infragistics.Win.Utilities.RemovePreFilterMessageFilter(this);
 
 							this.DisposeToolTip();
 
@@ -312,7 +312,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 					string componentRoleName = this.lastComponentRoleName;
 					// The component role comes from the last GetRoleSelectionState call, not from
 					// the control that got the key.
-					ComponentRole componentRole = Utilities.GetWeakReferenceTarget(this.lastSelectionComponentRole) as ComponentRole;
+					ComponentRole componentRole = Infragistics.Win.Utilities.GetWeakReferenceTarget(this.lastSelectionComponentRole) as ComponentRole;
 
 					RoleSelectedEventArgs args = new RoleSelectedEventArgs(roleName, componentRoleName, componentRole, action);
 
@@ -611,10 +611,10 @@ namespace Infragistics.Win.AppStyling.Runtime
 
 				// first check the cache
 				if (this.lastComponentRoleControl != null &&
-					Utilities.GetWeakReferenceTarget(this.lastComponentRoleControl) == control &&
+					Infragistics.Win.Utilities.GetWeakReferenceTarget(this.lastComponentRoleControl) == control &&
 					this.lastQueryComponentRole != null )
 				{
-					componentRole = Utilities.GetWeakReferenceTarget(this.lastQueryComponentRole) as ComponentRole;
+					componentRole = Infragistics.Win.Utilities.GetWeakReferenceTarget(this.lastQueryComponentRole) as ComponentRole;
 
 					if (componentRole != null && !componentRole.Disposed)
 						return componentRole;
@@ -623,7 +623,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 				// if we didn't find it then go to the long way...
 				QueryComponentRoleEventArgs queryArgs = new QueryComponentRoleEventArgs(control);
 
-				RoleSelectionUI.QueryComponentRoleEventHandler evt = RoleSelectionUI.queryComponentRoleDelegate;
+				QueryComponentRoleEventHandler evt = RoleSelectionUI.queryComponentRoleDelegate;
 
 				if (evt != null)
 					evt(null, queryArgs);
@@ -646,15 +646,15 @@ namespace Infragistics.Win.AppStyling.Runtime
 			{
 				if (this.lastSelectionControl != null &&
 					this.lastSelectionComponentRole != null &&
-					Utilities.GetWeakReferenceTarget(this.lastSelectionControl) == control &&
-					Utilities.GetWeakReferenceTarget(this.lastSelectionComponentRole) == componentRole)
+					Infragistics.Win.Utilities.GetWeakReferenceTarget(this.lastSelectionControl) == control &&
+					Infragistics.Win.Utilities.GetWeakReferenceTarget(this.lastSelectionComponentRole) == componentRole)
 				{
 					return this.lastSelectionDisplayUI;
 				}
 
 				QueryDisplayRoleUIEventArgs queryArgs = new QueryDisplayRoleUIEventArgs(control, componentRole);
 
-				RoleSelectionUI.QueryDisplayRoleUIEventHandler evt = RoleSelectionUI.queryDisplayRoleUIDelegate;
+				QueryDisplayRoleUIEventHandler evt = RoleSelectionUI.queryDisplayRoleUIDelegate;
 
 				if (evt != null)
 					evt(null, queryArgs);
@@ -775,7 +775,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 				// first, so each new message restarts the full delay.
 				if (this.timer == null)
 				{
-					this.timer = Utilities.CreateTimer();
+					this.timer = Infragistics.Win.Utilities.CreateTimer();
 					this.timer.Tick += new EventHandler(this.OnMouseMessageTick);
 					this.timer.Interval = RoleMessageFilter.MouseMessageDelay;
 					this.timer.Enabled = true;
@@ -811,7 +811,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 				if (isCurrentTimer)
 				{
 					// make sure we haven't gotten disposed
-					Control control = Utilities.GetWeakReferenceTarget( this.lastMouseControlRef) as Control;
+					Control control = Infragistics.Win.Utilities.GetWeakReferenceTarget( this.lastMouseControlRef) as Control;
 
 					// The reference is released before processing, so a control disposed later is
 					// not kept reachable.
