@@ -1,10 +1,13 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
+using Infragistics.Win.UltraWinProgressBar;
 using Infragistics.Win.UltraWinScrollBar;
 using Xunit;
 
@@ -12,7 +15,7 @@ namespace JobManager.Tests.Win
 {
     /// <summary>
     /// The styling runtime's style library: loaded from an .isl file and given to the style manager, whose roles then
-    /// resolve the library's appearances for a control.
+    /// resolve the library's appearances for a control; the role selection UI lists a control's roles.
     /// </summary>
     public class AppStylingTests
     {
@@ -62,6 +65,40 @@ namespace JobManager.Tests.Win
             }
             Assert.Equal(1, library.StyleSets.Count);
             Assert.Equal("JobManager", library.DefaultStyleSet);
+        }
+
+        [Fact]
+        public void WhileRoleSelectionIsOnATipListsTheRolesOfTheElementUnderTheMouse()
+        {
+            bool asked = false;
+            QueryDisplayRoleUIEventHandler allow = (sender, e) => { e.CanDisplaySelectionUI = true; asked = true; };
+            RoleSelectionUI.QueryDisplayRoleUI += allow;
+            RoleSelectionUI.Enabled = true;
+            try
+            {
+                using (Form form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(100, 100), Size = new Size(300, 200) })
+                using (UltraProgressBar bar = new UltraProgressBar { Dock = DockStyle.Top, Height = 40, Value = 40 })
+                {
+                    form.Controls.Add(bar);
+                    form.Show();
+                    Application.DoEvents();
+                    Cursor.Position = bar.PointToScreen(new Point(10, 20));
+                    // The filter takes the mouse message up once the mouse rests (on its timer's tick).
+                    DateTime end = DateTime.Now.AddSeconds(30);
+                    while (!asked && DateTime.Now < end)
+                        Application.DoEvents();
+
+                    string tip = Application.OpenForms.Cast<Form>().Select(f => f.AccessibleName).FirstOrDefault(name => name != null && name.Contains("UltraProgressBar"));
+                    Assert.NotNull(tip);
+                    Assert.Contains("C\tUltraProgressBar", tip);
+                    Assert.Contains("1\tProgressBarFill", tip);
+                }
+            }
+            finally
+            {
+                RoleSelectionUI.Enabled = false;
+                RoleSelectionUI.QueryDisplayRoleUI -= allow;
+            }
         }
     }
 }

@@ -599,6 +599,10 @@ namespace Infragistics.Win
 			tipMetrics.Location = bounds.Location;
 			tipMetrics.TargetPoint = targetPoint;
 
+			// A balloon below its target points up to it from its top edge, one above it from its bottom edge.
+			if ( this.IsBalloon )
+				tipMetrics.CalloutVAlignment = targetPoint.Y <= bounds.Top ? ToolTipMetrics.CalloutVAlign.Top : ToolTipMetrics.CalloutVAlign.Bottom;
+
 			if ( null == this.form || this.form.IsDisposed )
 				this.form = new ToolTipFormEx( this, this.owningControl );
 
