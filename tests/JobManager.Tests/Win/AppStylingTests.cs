@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
@@ -70,6 +71,26 @@ namespace JobManager.Tests.Win
         [Fact]
         public void WhileRoleSelectionIsOnATipListsTheRolesOfTheElementUnderTheMouse()
         {
+            // A thread of its own runs the messages of this form alone (not those of windows other tests left).
+            string tip = null;
+            Exception error = null;
+            Thread thread = new Thread(() =>
+            {
+                try { tip = RoleTipOverAProgressBar(); }
+                catch (Exception e) { error = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+
+            Assert.Null(error);
+            Assert.NotNull(tip);
+            Assert.Contains("C\tUltraProgressBar", tip);
+            Assert.Contains("1\tProgressBarFill", tip);
+        }
+
+        private static string RoleTipOverAProgressBar()
+        {
             bool asked = false;
             QueryDisplayRoleUIEventHandler allow = (sender, e) => { e.CanDisplaySelectionUI = true; asked = true; };
             RoleSelectionUI.QueryDisplayRoleUI += allow;
@@ -81,17 +102,13 @@ namespace JobManager.Tests.Win
                 {
                     form.Controls.Add(bar);
                     form.Show();
-                    Application.DoEvents();
                     Cursor.Position = bar.PointToScreen(new Point(10, 20));
                     // The filter takes the mouse message up once the mouse rests (on its timer's tick).
                     DateTime end = DateTime.Now.AddSeconds(30);
                     while (!asked && DateTime.Now < end)
                         Application.DoEvents();
 
-                    string tip = Application.OpenForms.Cast<Form>().Select(f => f.AccessibleName).FirstOrDefault(name => name != null && name.Contains("UltraProgressBar"));
-                    Assert.NotNull(tip);
-                    Assert.Contains("C\tUltraProgressBar", tip);
-                    Assert.Contains("1\tProgressBarFill", tip);
+                    return Application.OpenForms.Cast<Form>().Select(f => f.AccessibleName).FirstOrDefault(name => name != null && name.Contains("UltraProgressBar"));
                 }
             }
             finally
