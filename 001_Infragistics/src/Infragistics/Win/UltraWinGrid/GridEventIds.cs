@@ -75,6 +75,10 @@ namespace Infragistics.Win.UltraWinGrid
 		AfterRowCollapsed,
 		BeforeDisplayDataErrorTooltip,
 		BeforeSortChange,
-		AfterSortChange
+		AfterSortChange,
+		CellChange,
+		CellListSelect,
+		AfterRowUpdate,
+		BeforeEnterEditMode
 	}
 }

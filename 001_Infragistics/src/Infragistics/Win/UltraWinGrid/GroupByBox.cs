@@ -1,0 +1,15 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Shared;
+using Infragistics.Win;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public class GroupByBox : SubObjectBase
+	{
+		internal class ButtonDefinition { }
+		internal GroupByBox( UltraGridLayout layout ) { }
+	}
+}

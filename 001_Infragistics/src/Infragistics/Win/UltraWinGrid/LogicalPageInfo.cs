@@ -1,0 +1,14 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Shared;
+using Infragistics.Win;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public class LogicalPageInfo
+	{
+		internal LogicalPageInfo( UltraGridRow row, LogicalPageLayoutInfo info, int scrollOffset ) { }
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Shared;
+using Infragistics.Win;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public abstract class RowSelectorUIElementBase : UIElement
+	{
+		internal RowSelectorUIElementBase( UIElement parent ) : base( parent ) { }
+	}
+}
