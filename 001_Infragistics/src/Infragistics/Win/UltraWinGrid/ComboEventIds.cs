@@ -15,6 +15,11 @@ namespace Infragistics.Win.UltraWinGrid
 		PressAndTapGesture,
 		TwoFingerTapGesture,
 		PressAndHoldGesture,
-		GestureCompleted
+		GestureCompleted,
+		InitializeRow,
+		BeforeDropDown,
+		AfterDropDown,
+		AfterCloseUp,
+		RowSelected
 	}
 }
