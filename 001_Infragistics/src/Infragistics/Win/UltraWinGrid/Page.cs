@@ -1,14 +1,33 @@
-using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Win;
-
 namespace Infragistics.Win.UltraWinGrid
 {
-	internal struct Page
+	/// <summary>
+	/// A printed page's place in the grid of pages: x pages across, y pages down.
+	/// </summary>
+	internal class Page
 	{
-		internal Page( int x, int y ) { }
+		/// <summary>
+		/// The page's column, from 0.
+		/// </summary>
+		internal int x;
+
+		/// <summary>
+		/// The page's row, from 0.
+		/// </summary>
+		internal int y;
+
+		internal Page( int x, int y )
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		/// <summary>
+		/// Goes back to the first page.
+		/// </summary>
+		internal void Reset()
+		{
+			this.x = 0;
+			this.y = 0;
+		}
 	}
 }
