@@ -1,15 +1,27 @@
 using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using Infragistics.Shared;
 using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinGrid
 {
+	/// <summary>
+	/// The area of a data row that holds its cells.
+	/// </summary>
 	public class RowCellAreaUIElement : RowCellAreaUIElementBase
 	{
-		internal RowCellAreaUIElement( UIElement parent ) : base( parent ) { }
-		protected override CellUIElementBase CreateCellUIElement( UIElementsCollection oldElems ) { return null; }
+		internal RowCellAreaUIElement( UIElement parent ) : base( parent )
+		{
+		}
+
+		/// <summary>
+		/// Returns a cell element for a column position, reusing one of oldElems when there is one.
+		/// </summary>
+		/// <param name="oldElems">The existing elements that can be reused.</param>
+		/// <returns>The cell element.</returns>
+		protected override CellUIElementBase CreateCellUIElement( UIElementsCollection oldElems )
+		{
+			CellUIElement cellElement = ExtractExistingElement( oldElems, typeof( CellUIElement ), true ) as CellUIElement;
+
+			return null == cellElement ? new CellUIElement( this ) : cellElement;
+		}
 	}
 }
