@@ -7,7 +7,6 @@ using Infragistics.Shared.Serialization;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win;
 using System.Windows.Forms;
-using Infragistics.Win.Editors;
 
 namespace Infragistics.Win.UltraWinGrid
 {

@@ -4,7 +4,6 @@ namespace Infragistics.Win.UltraWinGrid
 
     using System;
     using System.Drawing.Drawing2D;
-	using Infragistics.Win.UIElementIDs;
 	using System.Windows.Automation.Provider;
 	using System.Runtime.InteropServices;
 

@@ -8,7 +8,6 @@ using Infragistics.Win;
 using Infragistics.Win.AppStyling;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.DataBinding;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.Layout;
 using Infragistics.Win.FormattedLinkLabel;

@@ -15,8 +15,6 @@ namespace Infragistics.Win.UltraWinGrid {
     using Infragistics.Win.CalcEngine;
     using Infragistics.Win.Layout;
     using System.Collections.Generic;
-    using Infragistics.Win.UltraWinProvider;
-    using Infragistics.Win.CalcManager;
     using Infragistics.Shared;
 
 	#region Class UltraGridBand

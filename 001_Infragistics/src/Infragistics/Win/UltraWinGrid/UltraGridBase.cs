@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinGrid {
 	/// <summary>
 	/// Base class for the grid, combo and dropdown controls.
 	/// </summary>
-	[ Infragistics.Shared.PropertyPage(
+	[ Infragistics.Shared.LocalizedPropertyPage(
 		 "PropertyPageCaptionGroupsAndColumns",
 		 "Infragistics.Win.UltraWinGrid.Design.UltraGridGroupColumnsPropControl, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" ),
 	  DesignerSerializer(

@@ -7,7 +7,6 @@ using Infragistics.Shared;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using Infragistics.Win;
-using Infragistics.ComponentModel;
 using Infragistics.Win.Layout;
 using Infragistics.Win.CalcEngine;
 using System.Runtime.Versioning;

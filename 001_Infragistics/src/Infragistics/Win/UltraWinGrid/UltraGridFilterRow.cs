@@ -8,7 +8,6 @@ using Infragistics.Win.UltraWinGrid.Design;
 using Infragistics.Win.Layout;
 using System.Text;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinGrid.RowLayout;
 using Infragistics.Win.AppStyling;
 namespace Infragistics.Win.UltraWinGrid
 {

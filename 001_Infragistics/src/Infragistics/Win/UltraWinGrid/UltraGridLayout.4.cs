@@ -4,7 +4,6 @@ using System.Drawing.Design;
 using System.Drawing;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.Multi;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using System.Security.Permissions;

@@ -15,7 +15,6 @@ using Infragistics.Shared;
 using Infragistics.Win.CalcEngine;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinDock;
-using Infragistics.Selection;
 
 namespace Infragistics.Win.UltraWinGrid
 {

@@ -13,7 +13,6 @@ using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 using Infragistics.Win.UIAutomation;
-using Infragistics.Win.AxEmbeddable;
 using Infragistics.Win.Design;
 using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.UltraWinMaskedEdit;

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.UltraGrid;
 
 namespace Infragistics.Win.UltraWinGrid
 {

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.Design;
 using Infragistics.Win.Touch;
-using Infragistics.Win.ValueLists;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Win.UltraMessageBox;

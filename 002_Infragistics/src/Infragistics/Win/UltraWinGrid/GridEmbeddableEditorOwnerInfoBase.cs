@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.UIElementInterfaces;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.Printing;
 using Infragistics.Win.CalcEngine;
@@ -13,7 +12,6 @@ using System.Windows.Forms;
 using System.Resources;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinMaskedEdit;
-using Infragistics.Win.UltraWinCalcManager;
 using Infragistics.Shared.Serialization;
 
 using System.Diagnostics.CodeAnalysis;

@@ -15,7 +15,6 @@ using Infragistics.Win.Layout;
 
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinMaskedEdit;
-using Infragistics.Win.UltraWinMaskedEdit.Validation;
 
 
 

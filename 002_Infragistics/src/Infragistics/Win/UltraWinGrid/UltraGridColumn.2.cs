@@ -6,7 +6,6 @@ using System.Drawing;
 
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Infragistics.Shared.Collections;
 
 using Infragistics.Win;
 using Infragistics.Win.CalcEngine;

@@ -11,7 +11,6 @@ using System.Runtime.Remoting;
 using System.Runtime.InteropServices;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing.Design;
-using Infragistics.Win.UIElementActions;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinGrid.Design;
 using Infragistics.Win;
@@ -20,7 +19,6 @@ using Infragistics.Win.CalcEngine;
 
 using Infragistics.Win.Layout;
 using Infragistics.Shared;
-using Infragistics.Win.Interfaces;
 
 
 namespace Infragistics.Win.UltraWinGrid
