@@ -216,7 +216,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// notifications back into this disposing box.
 			if ( this.buttonAppearanceHolder != null )
 			{
-				this.buttonAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.buttonAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.buttonAppearanceHolder.Reset();
 				// each holder constructs an appearance object 
 				// we want the holder to exist until it is reset 
@@ -332,7 +332,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.buttonAppearanceHolder )
 				{
 					this.buttonAppearanceHolder = new AppearanceHolder();
-					this.buttonAppearanceHolder.SubObjectPropChanged +=new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.buttonAppearanceHolder.SubObjectPropChanged +=new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if ( this.Layout != null )
@@ -359,7 +359,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( null == this.buttonAppearanceHolder )
 					{
 						this.buttonAppearanceHolder = new AppearanceHolder();
-						this.buttonAppearanceHolder.SubObjectPropChanged +=new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.buttonAppearanceHolder.SubObjectPropChanged +=new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					if ( this.Layout != null )

@@ -47,7 +47,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.visiblePos = -1;
 			
 			if ( null != this.column )
-				this.column.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.column.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 		}
 

@@ -140,9 +140,9 @@ namespace Infragistics.Win.UltraWinGrid
             // Without a custom image, draw the default filter icon.
             if ( buttonImage == null )
             {
-                Rectangle rectImage = ha.GetImageRectForElement(ref drawParams, layout, true);
+                Rectangle rectImage = GridDrawUtilities.GetImageRectForElement(ref drawParams, layout, true);
                 Color color = drawParams.AppearanceData.GetForeColor(drawParams.Element.Enabled);
-                ha.DrawFilterIcon(ref drawParams, anyFiltersActive, rectImage, color);
+                GridDrawUtilities.DrawFilterIcon(ref drawParams, anyFiltersActive, rectImage, color);
                 return;
             }
 

@@ -501,7 +501,7 @@ namespace Infragistics.Win.UltraWinGrid {
 				{
 					this.appearanceHolder = new AppearanceHolder();
 					this.appearanceHolder.SubObjectPropChanged +=
-						new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The appearance holder's appearance collection needs to be set so it 
@@ -529,7 +529,7 @@ namespace Infragistics.Win.UltraWinGrid {
 				{
 					this.appearanceHolder = new AppearanceHolder();
 					this.appearanceHolder.SubObjectPropChanged +=
-						new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The appearance holder's appearance collection needs to be set so it 
@@ -988,7 +988,7 @@ namespace Infragistics.Win.UltraWinGrid {
 				// Unhooked before Reset, so the reset's change notifications do not reach a header
 				// being disposed.
 				this.appearanceHolder.SubObjectPropChanged -=
-					new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				this.appearanceHolder.Reset();
 				this.appearanceHolder = null;

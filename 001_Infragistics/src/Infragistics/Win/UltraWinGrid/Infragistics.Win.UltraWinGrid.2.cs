@@ -117,10 +117,10 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 			}
 
-			Rectangle imageRect = LayoutUtility.GetImageRectForElement( ref drawParams, layout, true);
+			Rectangle imageRect = GridDrawUtilities.GetImageRectForElement( ref drawParams, layout, true);
 
 			Color foreColor = drawParams.AppearanceData.GetForeColor ( drawParams.Element.Enabled );
-			LayoutUtility.DrawSortIndicator( ref drawParams, ascending, imageRect, foreColor );
+			GridDrawUtilities.DrawSortIndicator( ref drawParams, ascending, imageRect, foreColor );
 			
 		}
 
@@ -460,7 +460,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					this.appearanceHolder = new AppearanceHolder( );
 					
-					this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
                 // The holder is pointed at the layout's shared Appearances collection on every
@@ -480,7 +480,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( null == this.appearanceHolder )
 					{
 						this.appearanceHolder = new AppearanceHolder( );
-						this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
                     if ( this.Layout != null )
@@ -575,7 +575,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// Unhook the listener
 				//
-				this.appearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.appearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 				// It's probably a good idea to make sure that no one else is
 				// holding onto the appearance as well...

@@ -170,7 +170,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			// Subscribe to events on the new sortedColumn
 			//
-            column.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+            column.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			
 			return this.InternalAdd( column );
 		}
@@ -582,7 +582,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// The handler is attached on every Insert call, including for a column that is already
 			// listed.
-			sortedCol.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+			sortedCol.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			
 			// An index inside the group-by block turns the column into a group-by column. Any
 			// earlier entry for it is removed first so the column is not listed twice.
@@ -918,7 +918,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                 // Subscribe to events on the new sortedColumn
                 //
-				this[i].SubObjectPropChanged +=new PropChangeEventHandler( SubObjectPropChangeHandler );
+				this[i].SubObjectPropChanged +=new SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 
             }
 		}

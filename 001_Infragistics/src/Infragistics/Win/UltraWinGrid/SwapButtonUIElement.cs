@@ -50,9 +50,9 @@ namespace Infragistics.Win.UltraWinGrid
             UltraGridLayout layout = band.Layout;
             if (layout == null)
                 return;
-            Rectangle dropdownRect = SwapDropDownDrawUtils.GetImageRectForElement(ref drawParams, layout, true);
+            Rectangle dropdownRect = GridDrawUtilities.GetImageRectForElement(ref drawParams, layout, true);
             Color color = drawParams.AppearanceData.GetForeColor(drawParams.Element.Enabled);
-            SwapDropDownDrawUtils.DrawSwapDropdown(ref drawParams, dropdownRect, color);
+            GridDrawUtilities.DrawSwapDropdown(ref drawParams, dropdownRect, color);
         }
         /// <summary>
         /// The back colour, image background and focus painting are suppressed, so only the glyph

@@ -706,7 +706,7 @@ public partial class UltraGridBand :
 		//
 		if ( this.columns != null )
 		{
-			this.columns.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			this.columns.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			this.columns = null;
 		}
 
@@ -770,7 +770,7 @@ public partial class UltraGridBand :
 				//
 				this.columns = oldColumns;
 
-				this.columns.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.columns.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				for ( int i = 0; i < oldBoundColumnsCount; i++ )
 					boundColumns[i].InitPropertyDescriptor( properties[i], oldBands );
@@ -1091,7 +1091,7 @@ public partial class UltraGridBand :
 			{
 				this.columns = new ColumnsCollection( this );
 
-				this.columns.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.columns.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 
 			return this.columns;
@@ -1173,7 +1173,7 @@ public partial class UltraGridBand :
 			{
 				this.groups = new GroupsCollection( this );
 
-				this.groups.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.groups.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 
 			return this.groups;
@@ -1231,7 +1231,7 @@ public partial class UltraGridBand :
 			{
 				this.overrideObj = new UltraGridOverride( this.layout );
 
-				this.overrideObj.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.overrideObj.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 
 			return this.overrideObj;
@@ -1242,12 +1242,12 @@ public partial class UltraGridBand :
 			if ( value != this.overrideObj )
 			{
 				if ( null != this.overrideObj )
-					this.overrideObj.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.overrideObj.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				this.overrideObj = value;
 
 				if ( null != this.overrideObj )
-					this.overrideObj.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.overrideObj.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				this.NotifyPropChange( PropertyIds.Override, null );
 			}
@@ -1308,7 +1308,7 @@ public partial class UltraGridBand :
 			{
 				this.cardSettings = new UltraGridCardSettings( this );
 
-				this.cardSettings.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.cardSettings.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 
 			return this.cardSettings;

@@ -1390,7 +1390,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.rowLayouts == null )
 				{
 					this.rowLayouts = new RowLayoutsCollection( this );
-					this.rowLayouts.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.rowLayouts.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.rowLayouts;

@@ -1006,7 +1006,7 @@ namespace Infragistics.Win.UltraWinGrid
 				
 					this.appearance = new Appearance();
 				
-					this.appearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearance.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.appearance;
@@ -1021,7 +1021,7 @@ namespace Infragistics.Win.UltraWinGrid
 					// before swapping, so it no longer notifies this row.
 					if(this.appearance != null)
 					{
-						this.appearance.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearance.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 						if(null != layout)						
 							this.Layout.RemoveMulticastAppearance(this.appearance, this);
@@ -1065,7 +1065,7 @@ namespace Infragistics.Win.UltraWinGrid
 				
 					this.cellAppearance = new Appearance();
 				
-					this.cellAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.cellAppearance.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.cellAppearance;
@@ -1078,7 +1078,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					if(this.cellAppearance != null)
 					{
-						this.cellAppearance.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.cellAppearance.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 						if(null != layout)
 							this.Layout.RemoveMulticastAppearance(this.cellAppearance, this);
@@ -1637,7 +1637,7 @@ namespace Infragistics.Win.UltraWinGrid
 				
 					this.rowSelectorAppearance = new Appearance();
 				
-					this.rowSelectorAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.rowSelectorAppearance.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
 				return this.rowSelectorAppearance;
@@ -1648,7 +1648,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					if(this.rowSelectorAppearance != null)
 					{
-						this.rowSelectorAppearance.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.rowSelectorAppearance.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					
 						if(null != this.Layout)
 							this.Layout.RemoveMulticastAppearance(this.rowSelectorAppearance, this);
@@ -1688,7 +1688,7 @@ namespace Infragistics.Win.UltraWinGrid
 				
 					this.previewAppearance = new Appearance();
 				
-					this.previewAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.previewAppearance.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
 				return this.previewAppearance;
@@ -1699,7 +1699,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					if(this.previewAppearance != null)
 					{
-						this.previewAppearance.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.previewAppearance.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						
 						if(null != this.Layout)
 							this.Layout.RemoveMulticastAppearance(this.previewAppearance, this);

@@ -332,10 +332,10 @@ namespace Infragistics.Win.UltraWinGrid
 			// fore color, which depends on whether the element is enabled.
 			if ( null == image )
 			{
-				System.Drawing.Rectangle imageRect = GridDrawHelper.GetImageRectForElement( ref drawParams, layout, false );
+				System.Drawing.Rectangle imageRect = GridDrawUtilities.GetImageRectForElement( ref drawParams, layout, false );
 				System.Drawing.Color color = drawParams.AppearanceData.GetForeColor( drawParams.Element.Enabled );
 
-				GridDrawHelper.DrawRowSummaryIcon( ref drawParams, imageRect, color );					
+				GridDrawUtilities.DrawRowSummaryIcon( ref drawParams, imageRect, color );					
 			}
 			else
 			{

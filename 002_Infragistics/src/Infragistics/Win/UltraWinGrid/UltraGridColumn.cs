@@ -225,7 +225,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.header )
 				{
 					this.header = new ColumnHeader( this );
-					this.header.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.header.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 				return this.header;
 			}
