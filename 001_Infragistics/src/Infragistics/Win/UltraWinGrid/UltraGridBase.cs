@@ -978,6 +978,73 @@ namespace Infragistics.Win.UltraWinGrid {
 			return this.FireCommonEvent( id, e, false );
 		}
 
+		/// <summary>
+		/// Raises one of the events the grid and the drop downs share, through its On method.
+		/// </summary>
+		internal void RaiseCommonEvent( CommonEventIds id, EventArgs e )
+		{
+			switch ( id )
+			{
+				case CommonEventIds.BeforeAutoSizeColumn:
+					this.OnBeforeAutoSizeColumn( (BeforeAutoSizeColumnEventArgs)e );
+					break;
+				case CommonEventIds.AfterAutoSizeColumn:
+					this.OnAfterAutoSizeColumn( (AfterAutoSizeColumnEventArgs)e );
+					break;
+				case CommonEventIds.BeforeSortChange:
+					this.OnBeforeSortChange( (BeforeSortChangeEventArgs)e );
+					break;
+				case CommonEventIds.AfterSortChange:
+					this.OnAfterSortChange( (BandEventArgs)e );
+					break;
+				case CommonEventIds.BeforeHeaderCheckStateChanged:
+					this.OnBeforeHeaderCheckBoxStateChanged( (BeforeHeaderCheckStateChangedEventArgs)e );
+					break;
+				case CommonEventIds.AfterHeaderCheckStateChanged:
+					this.OnAfterHeaderCheckBoxStateChanged( (AfterHeaderCheckStateChangedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeRowFilterDropDown:
+					this.OnBeforeRowFilterDropDown( (BeforeRowFilterDropDownEventArgs)e );
+					break;
+				case CommonEventIds.BeforeCustomRowFilterDialog:
+					this.OnBeforeCustomRowFilterDialog( (BeforeCustomRowFilterDialogEventArgs)e );
+					break;
+				case CommonEventIds.FilterCellValueChanged:
+					this.OnFilterCellValueChanged( (FilterCellValueChangedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeRowFilterChanged:
+					this.OnBeforeRowFilterChanged( (BeforeRowFilterChangedEventArgs)e );
+					break;
+				case CommonEventIds.AfterRowFilterChanged:
+					this.OnAfterRowFilterChanged( (AfterRowFilterChangedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeColumnChooserDisplayed:
+					this.OnBeforeColumnChooserDisplayed( (BeforeColumnChooserDisplayedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeColPosChanged:
+					this.OnBeforeColPosChanged( (BeforeColPosChangedEventArgs)e );
+					break;
+				case CommonEventIds.AfterColPosChanged:
+					this.OnAfterColPosChanged( (AfterColPosChangedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeBandHiddenChanged:
+					this.OnBeforeBandHiddenChanged( (BeforeBandHiddenChangedEventArgs)e );
+					break;
+				case CommonEventIds.AfterBandHiddenChanged:
+					this.OnAfterBandHiddenChanged( (AfterBandHiddenChangedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeRowFilterDropDownPopulate:
+					this.OnBeforeRowFilterDropDownPopulate( (BeforeRowFilterDropDownPopulateEventArgs)e );
+					break;
+				case CommonEventIds.AfterRowFilterDropDownPopulate:
+					this.OnAfterRowFilterDropDownPopulate( (AfterRowFilterDropDownPopulateEventArgs)e );
+					break;
+				case CommonEventIds.FilterRow:
+					this.OnFilterRow( (FilterRowEventArgs)e );
+					break;
+			}
+		}
+
 		#endregion FireCommonEvent
 
 		#region FireInitializeLayout
