@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
@@ -137,22 +136,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			try
 			{
-				Delegate handler = this.EventsOptimized[ id ];
-
-				if ( null != handler )
-				{
-					try
-					{
-						handler.DynamicInvoke( this, e );
-					}
-					catch ( TargetInvocationException ex )
-					{
-						if ( null != ex.InnerException )
-							throw ex.InnerException;
-
-						throw;
-					}
-				}
+				this.InvokeEventHandlers( id, e );
 			}
 			finally
 			{

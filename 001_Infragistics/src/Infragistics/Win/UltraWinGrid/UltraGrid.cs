@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
@@ -263,22 +262,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			try
 			{
-				Delegate handler = this.EventsOptimized[ EventKey( id ) ];
-
-				if ( null != handler )
-				{
-					try
-					{
-						handler.DynamicInvoke( this, null == e ? EventArgs.Empty : e );
-					}
-					catch ( TargetInvocationException ex )
-					{
-						if ( null != ex.InnerException )
-							throw ex.InnerException;
-
-						throw;
-					}
-				}
+				this.InvokeEventHandlers( EventKey( id ), e );
 			}
 			finally
 			{

@@ -979,6 +979,29 @@ namespace Infragistics.Win.UltraWinGrid {
 		}
 
 		/// <summary>
+		/// Calls the handlers registered under the event key with the event data.
+		/// </summary>
+		internal void InvokeEventHandlers( object eventKey, EventArgs e )
+		{
+			Delegate handler = this.EventsOptimized[ eventKey ];
+
+			if ( null == handler )
+				return;
+
+			try
+			{
+				handler.DynamicInvoke( this, null == e ? EventArgs.Empty : e );
+			}
+			catch ( System.Reflection.TargetInvocationException ex )
+			{
+				if ( null != ex.InnerException )
+					throw ex.InnerException;
+
+				throw;
+			}
+		}
+
+		/// <summary>
 		/// Raises one of the events the grid and the drop downs share, through its On method.
 		/// </summary>
 		internal void RaiseCommonEvent( CommonEventIds id, EventArgs e )
