@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -13,6 +14,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private int startHeight;
 		private int maxWidth;
 		private int maxHeight;
+		private DefaultableBoolean addExtraLineForPadding = DefaultableBoolean.Default;
+		private int multiLineTextboxHeightPadding = -1;
 
 		/// <summary>
 		/// Creates the event data.
@@ -63,6 +66,26 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.maxHeight; }
 			set { this.maxHeight = value; }
+		}
+
+		/// <summary>
+		/// Whether a multi-line editor keeps room for one more line than its text; only False
+		/// turns it off.
+		/// </summary>
+		public DefaultableBoolean AddExtraLineForPadding
+		{
+			get { return this.addExtraLineForPadding; }
+			set { this.addExtraLineForPadding = value; }
+		}
+
+		/// <summary>
+		/// The padding, in pixels, added to a multi-line editor's height; -1 leaves it to the
+		/// editor.
+		/// </summary>
+		public int MultiLineTextboxHeightPadding
+		{
+			get { return this.multiLineTextboxHeightPadding; }
+			set { this.multiLineTextboxHeightPadding = value; }
 		}
 	}
 }
