@@ -4271,12 +4271,12 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		#region FilterDropDown
 
-		internal Infragistics.Win.UltraWinGrid.ValueList FilterDropDown
+		internal Infragistics.Win.ValueList FilterDropDown
 		{
 			get
 			{
 				if (this.filterDropDown == null)
-					this.filterDropDown = new Infragistics.Win.UltraWinGrid.ValueList();
+					this.filterDropDown = new Infragistics.Win.ValueList();
 
 				return filterDropDown;
 			}

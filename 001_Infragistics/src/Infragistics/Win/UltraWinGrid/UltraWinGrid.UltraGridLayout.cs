@@ -9,10 +9,7 @@ using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinTabs;
 using System.Drawing.Design;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.SupportDialogs.CellFilterDialog;
 using Infragistics.Win.UltraWinGrid.Design;
-using Infragistics.Win.ValueEditors;
-using Infragistics.Win.Threading;
 using System.Windows.Forms.ComponentModel;
 
 namespace Infragistics.Win.UltraWinGrid
