@@ -469,8 +469,14 @@ namespace Infragistics.Win
 			return null;
 		}
 
-		public virtual void OnEditorClick(EmbeddableUIElementBase embeddableElem, EmbeddableClickEventArgs e)
+		public virtual bool OnEditorClick(EmbeddableUIElementBase embeddableElem, EmbeddableClickEventArgs e)
 		{
+			return false;
+		}
+
+		public virtual System.Windows.Forms.ImeMode GetImeMode(object ownerContext)
+		{
+			return System.Windows.Forms.ImeMode.Inherit;
 		}
 
 		public virtual bool MustDisplayFromList(object ownerContext)
