@@ -46,6 +46,15 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// The button state a themed header is drawn in: none unless a derived header says it is
+		/// hot tracked or pressed.
+		/// </summary>
+		protected virtual UIElementButtonState HeaderState
+		{
+			get { return UIElementButtonState.None; }
+		}
+
+		/// <summary>
 		/// Draws the header again for its hot tracked state.
 		/// </summary>
 		protected internal override void OnMouseEnter( )
