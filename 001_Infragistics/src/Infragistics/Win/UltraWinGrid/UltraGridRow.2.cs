@@ -17,7 +17,6 @@ using Infragistics.Win.Design;
 using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.Misc;
-using Multibinding = Infragistics.Win.Multibinding;
 
 
 namespace Infragistics.Win.UltraWinGrid
