@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinGrid {
 	/// <summary>
 	/// Base class for the grid, combo and dropdown controls.
 	/// </summary>
-	[ Infragistics.Shared.PropertyPage(
+	[ Infragistics.Shared.LocalizedPropertyPage(
 		 "PropertyPageCaptionGroupsAndColumns",
 		 "Infragistics.Win.UltraWinGrid.Design.UltraGridGroupColumnsPropControl, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" ),
 	  DesignerSerializer(
@@ -976,6 +976,96 @@ namespace Infragistics.Win.UltraWinGrid {
 		internal virtual bool FireCommonEvent( CommonEventIds id, EventArgs e )
 		{
 			return this.FireCommonEvent( id, e, false );
+		}
+
+		/// <summary>
+		/// Calls the handlers registered under the event key with the event data.
+		/// </summary>
+		internal void InvokeEventHandlers( object eventKey, EventArgs e )
+		{
+			Delegate handler = this.EventsOptimized[ eventKey ];
+
+			if ( null == handler )
+				return;
+
+			try
+			{
+				handler.DynamicInvoke( this, null == e ? EventArgs.Empty : e );
+			}
+			catch ( System.Reflection.TargetInvocationException ex )
+			{
+				if ( null != ex.InnerException )
+					throw ex.InnerException;
+
+				throw;
+			}
+		}
+
+		/// <summary>
+		/// Raises one of the events the grid and the drop downs share, through its On method.
+		/// </summary>
+		internal void RaiseCommonEvent( CommonEventIds id, EventArgs e )
+		{
+			switch ( id )
+			{
+				case CommonEventIds.BeforeAutoSizeColumn:
+					this.OnBeforeAutoSizeColumn( (BeforeAutoSizeColumnEventArgs)e );
+					break;
+				case CommonEventIds.AfterAutoSizeColumn:
+					this.OnAfterAutoSizeColumn( (AfterAutoSizeColumnEventArgs)e );
+					break;
+				case CommonEventIds.BeforeSortChange:
+					this.OnBeforeSortChange( (BeforeSortChangeEventArgs)e );
+					break;
+				case CommonEventIds.AfterSortChange:
+					this.OnAfterSortChange( (BandEventArgs)e );
+					break;
+				case CommonEventIds.BeforeHeaderCheckStateChanged:
+					this.OnBeforeHeaderCheckBoxStateChanged( (BeforeHeaderCheckStateChangedEventArgs)e );
+					break;
+				case CommonEventIds.AfterHeaderCheckStateChanged:
+					this.OnAfterHeaderCheckBoxStateChanged( (AfterHeaderCheckStateChangedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeRowFilterDropDown:
+					this.OnBeforeRowFilterDropDown( (BeforeRowFilterDropDownEventArgs)e );
+					break;
+				case CommonEventIds.BeforeCustomRowFilterDialog:
+					this.OnBeforeCustomRowFilterDialog( (BeforeCustomRowFilterDialogEventArgs)e );
+					break;
+				case CommonEventIds.FilterCellValueChanged:
+					this.OnFilterCellValueChanged( (FilterCellValueChangedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeRowFilterChanged:
+					this.OnBeforeRowFilterChanged( (BeforeRowFilterChangedEventArgs)e );
+					break;
+				case CommonEventIds.AfterRowFilterChanged:
+					this.OnAfterRowFilterChanged( (AfterRowFilterChangedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeColumnChooserDisplayed:
+					this.OnBeforeColumnChooserDisplayed( (BeforeColumnChooserDisplayedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeColPosChanged:
+					this.OnBeforeColPosChanged( (BeforeColPosChangedEventArgs)e );
+					break;
+				case CommonEventIds.AfterColPosChanged:
+					this.OnAfterColPosChanged( (AfterColPosChangedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeBandHiddenChanged:
+					this.OnBeforeBandHiddenChanged( (BeforeBandHiddenChangedEventArgs)e );
+					break;
+				case CommonEventIds.AfterBandHiddenChanged:
+					this.OnAfterBandHiddenChanged( (AfterBandHiddenChangedEventArgs)e );
+					break;
+				case CommonEventIds.BeforeRowFilterDropDownPopulate:
+					this.OnBeforeRowFilterDropDownPopulate( (BeforeRowFilterDropDownPopulateEventArgs)e );
+					break;
+				case CommonEventIds.AfterRowFilterDropDownPopulate:
+					this.OnAfterRowFilterDropDownPopulate( (AfterRowFilterDropDownPopulateEventArgs)e );
+					break;
+				case CommonEventIds.FilterRow:
+					this.OnFilterRow( (FilterRowEventArgs)e );
+					break;
+			}
 		}
 
 		#endregion FireCommonEvent
@@ -4181,12 +4271,12 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		#region FilterDropDown
 
-		internal Infragistics.Win.UltraWinGrid.ValueList FilterDropDown
+		internal Infragistics.Win.ValueList FilterDropDown
 		{
 			get
 			{
 				if (this.filterDropDown == null)
-					this.filterDropDown = new Infragistics.Win.UltraWinGrid.ValueList();
+					this.filterDropDown = new Infragistics.Win.ValueList();
 
 				return filterDropDown;
 			}
