@@ -456,7 +456,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			UltraToolbarsManager manager;
 			Keys key;
 
-			if (e.EventType == KeyEventType.KeyDown)
+			if (e.EventType == KeyHookEventType.KeyDown)
 			{
 				switch (key = e.KeyData)
 				{
@@ -492,7 +492,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 						break;
 				}
 			}
-			else if (e.EventType == KeyEventType.KeyUp)
+			else if (e.EventType == KeyHookEventType.KeyUp)
 			{
 				switch (key = e.KeyData)
 				{
