@@ -1,17 +1,108 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 using System.Runtime.Serialization;
-using System.Windows.Forms;
 using Infragistics.Shared;
-using Infragistics.Shared.Serialization;
-using Infragistics.Win;
+using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-    internal class ApplicationMenuLeftArea : ApplicationMenuArea
-    {
-    }
+	/// <summary>
+	/// The left area of the application menu: its main tools, shown with large images; a tool's submenu opens in
+	/// the right area.
+	/// </summary>
+	[Serializable()]
+	internal class ApplicationMenuLeftArea : ApplicationMenuArea
+	{
+		/// <summary>
+		/// The area is never narrower than this.
+		/// </summary>
+		internal const int MINLEFTMENUITEMWIDTH = 132;
+
+		private ApplicationMenuLeftAreaUIElement uiElement;
+
+		internal ApplicationMenuLeftArea( ApplicationMenu fileMenu ) : base( fileMenu )
+		{
+		}
+
+		protected ApplicationMenuLeftArea( SerializationInfo info, StreamingContext context ) : base( info, context )
+		{
+		}
+
+		internal override int DefaultMinWidth
+		{
+			get { return ApplicationMenuLeftArea.MINLEFTMENUITEMWIDTH; }
+		}
+
+		internal override bool DefaultUseLargeImages
+		{
+			get { return true; }
+		}
+
+		internal override int FirstItemIndex
+		{
+			get { return this.ApplicationMenu.ApplicationMenuAgent.FirstItemIndexLeft; }
+		}
+
+		internal override MenuItemsCollection MenuItems
+		{
+			get { return this.ApplicationMenu.ApplicationMenuAgent.MenuItemsLeft; }
+		}
+
+		protected internal override UIElement GetUIElement( UIElement parent )
+		{
+			if ( this.uiElement == null )
+				this.uiElement = new ApplicationMenuLeftAreaUIElement( parent, this );
+
+			if ( this.uiElement.Parent != parent )
+				this.uiElement.SetParentInternal( parent );
+
+			return this.uiElement;
+		}
+
+		protected override UIElement UIElement
+		{
+			get { return this.uiElement; }
+		}
+
+		[Browsable( false )]
+		public override UIRole UIRole
+		{
+			get
+			{
+				UltraToolbarsManager tm = this.ToolbarsManager;
+				return tm != null ? StyleUtils.GetRole( tm, StyleUtils.Role.ApplicationMenuLeft ) : null;
+			}
+		}
+
+		internal override void ResolveAppearance( UIRole role, ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			ResolutionOrderInfo orderInfo = StyleUtils.GetResolutionOrder( this.ToolbarsManager );
+
+			if ( orderInfo.UseStyleBefore && role != null )
+				role.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
+
+			if ( orderInfo.UseControlInfo && this.Settings.HasAppearance )
+				this.Settings.Appearance.MergeData( ref appearance, ref requestedProps );
+
+			if ( orderInfo.UseStyleAfter && role != null )
+				role.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
+
+			if ( ( requestedProps & AppearancePropFlags.BackColor ) != 0 )
+			{
+				appearance.BackColor = Office2007ColorTable.Colors.ApplicationMenuMainAreaLeftBackColor;
+				requestedProps &= ~AppearancePropFlags.BackColor;
+			}
+		}
+
+		protected override void OnDispose()
+		{
+			if ( this.uiElement != null )
+			{
+				this.uiElement.Dispose();
+				this.uiElement = null;
+			}
+
+			base.OnDispose();
+		}
+	}
 }

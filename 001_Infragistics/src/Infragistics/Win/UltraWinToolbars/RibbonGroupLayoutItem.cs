@@ -204,7 +204,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (tools.Length > 0 && !this.IsCollapsed)
 			{
 				// the creation methods will add to the items collection
-				if (this.group.LayoutDirection == RibbonGroupLayoutDirection.Vertical)
+				if (this.group.LayoutDirection == RibbonGroupToolLayoutDirection.Vertical)
 				{
 					InitializeLayoutItemsVertical(this, tools, this.layoutPhase, this.Group.LayoutAlignmentResolved);
 				}
@@ -553,7 +553,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							else
 							{
 								// now check to see if we fall in a horizontally aligned group
-								RibbonGroupLayoutAlignment layoutAlign = this.Group.LayoutDirection == RibbonGroupLayoutDirection.Vertical
+								RibbonGroupLayoutAlignment layoutAlign = this.Group.LayoutDirection == RibbonGroupToolLayoutDirection.Vertical
 									? this.Group.LayoutAlignmentResolved : RibbonGroupLayoutAlignment.Center;
 
 								switch ( layoutAlign )
