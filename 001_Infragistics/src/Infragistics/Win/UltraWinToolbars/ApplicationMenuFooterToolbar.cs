@@ -1,17 +1,208 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 using System.Runtime.Serialization;
+using System.Security.Permissions;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win;
+using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-    public class ApplicationMenuFooterToolbar : UltraToolbarBase
-    {
-    }
+	/// <summary>
+	/// The toolbar along the bottom of the application menu (typically an options and an exit button).
+	/// </summary>
+	[Serializable()]
+	[TypeConverter( typeof( ExpandableObjectConverter ) )]
+	public class ApplicationMenuFooterToolbar : UltraToolbarBase
+	{
+		private ApplicationMenu applicationMenu;
+		private ApplicationMenuFooterToolbarSettings settings;
+
+		internal ApplicationMenuFooterToolbar( ApplicationMenu applicationMenu ) : base()
+		{
+			this.applicationMenu = applicationMenu;
+		}
+
+		protected ApplicationMenuFooterToolbar( SerializationInfo info, StreamingContext context ) : base( info, context )
+		{
+			foreach ( SerializationEntry entry in info )
+			{
+				if ( entry.Name == "Settings" )
+					this.settings = (ApplicationMenuFooterToolbarSettings)Utils.DeserializeProperty( entry, typeof( ApplicationMenuFooterToolbarSettings ), this.settings );
+			}
+		}
+
+		/// <summary>
+		/// The application menu the toolbar is the footer of.
+		/// </summary>
+		[Browsable( false )]
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public ApplicationMenu ApplicationMenu
+		{
+			get { return this.applicationMenu; }
+		}
+
+		/// <summary>
+		/// The style of the ribbon the menu belongs to.
+		/// </summary>
+		internal RibbonStyle RibbonStyle
+		{
+			get
+			{
+				Ribbon ribbon = this.applicationMenu != null ? this.applicationMenu.Ribbon : null;
+				return ribbon != null ? ribbon.Style : RibbonStyle.Standard;
+			}
+		}
+
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Content )]
+		public ApplicationMenuFooterToolbarSettings Settings
+		{
+			get
+			{
+				if ( this.settings == null )
+				{
+					this.settings = new ApplicationMenuFooterToolbarSettings( this );
+					this.settings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.settings;
+			}
+		}
+
+		protected bool ShouldSerializeSettings()
+		{
+			return this.settings != null && this.settings.ShouldSerialize();
+		}
+
+		public override bool ShouldSerialize()
+		{
+			return base.ShouldSerialize() || this.ShouldSerializeSettings();
+		}
+
+		public override void Reset()
+		{
+			if ( this.settings != null )
+				this.settings.Reset();
+
+			base.Reset();
+		}
+
+		[SecurityPermission( SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter )]
+		protected override void GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			if ( this.ShouldSerializeSettings() )
+				Utils.SerializeProperty( info, "Settings", this.settings );
+
+			base.GetObjectData( info, context );
+		}
+
+		internal override void Initialize( object owner )
+		{
+			ApplicationMenu menu = owner as ApplicationMenu;
+			if ( menu != null )
+				this.applicationMenu = menu;
+
+			base.Initialize( owner );
+
+			if ( this.settings != null )
+				this.settings.Initialize( this );
+		}
+
+		public override UltraToolbarsManager ToolbarsManager
+		{
+			get
+			{
+				Ribbon ribbon = this.applicationMenu != null ? this.applicationMenu.Ribbon : null;
+				return ribbon != null ? ribbon.ToolbarsManager : null;
+			}
+		}
+
+		public override UIRole UIRole
+		{
+			get
+			{
+				UltraToolbarsManager tbm = this.ToolbarsManager;
+				return tbm != null ? StyleUtils.GetRole( tbm, StyleUtils.Role.ApplicationMenuFooterToolbar ) : null;
+			}
+		}
+
+		internal override AccessibleObject AccessibleParent
+		{
+			get
+			{
+				UltraToolbarsDockArea dockArea = this.applicationMenu != null ? this.applicationMenu.FooterDockArea : null;
+				return dockArea != null ? dockArea.AccessibilityObject : null;
+			}
+		}
+
+		internal override bool CanBeDragged
+		{
+			get { return false; }
+		}
+
+		internal override ToolbarSettingsBase SettingsInternal
+		{
+			get { return this.Settings; }
+		}
+
+		internal override ToolbarType ToolbarType
+		{
+			get { return ToolbarType.ApplicationMenuFooterToolbar; }
+		}
+
+		internal override Type UIElementType
+		{
+			get { return typeof( ToolbarUIElement ); }
+		}
+
+		internal override bool ShowQuickCustomizeTool
+		{
+			get { return false; }
+		}
+
+		internal override void AccessibilityNotifyClientsInternal( AccessibleEvents accEvent, int childID )
+		{
+			UltraToolbarsDockArea dockArea = this.applicationMenu != null ? this.applicationMenu.FooterDockArea : null;
+			if ( dockArea != null )
+				dockArea.AccessibilityNotifyClientsInternal( accEvent, childID );
+		}
+
+		/// <summary>
+		/// Always throws: an application menu has one footer toolbar.
+		/// </summary>
+		internal override UltraToolbarBase Clone()
+		{
+			throw new NotSupportedException( SR.GetString( "RibbonTabItemToolbarCantBeCloned" ) );
+		}
+
+		internal override AccessibleObject Navigate( AccessibleNavigation navdir )
+		{
+			return null;
+		}
+
+		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
+		{
+			if ( propChange.Source == this.settings )
+			{
+				this.NotifyPropChange( PropertyIds.Settings, propChange );
+				return;
+			}
+
+			base.OnSubObjectPropChanged( propChange );
+		}
+
+		protected override void OnDispose()
+		{
+			if ( this.settings != null )
+			{
+				this.settings.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.settings.Dispose();
+				this.settings = null;
+			}
+
+			base.OnDispose();
+			this.applicationMenu = null;
+		}
+	}
 }

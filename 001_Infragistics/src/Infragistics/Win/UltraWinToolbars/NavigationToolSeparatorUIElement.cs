@@ -1,17 +1,22 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-    public class NavigationToolSeparatorUIElement : UIElement
-    {
-    }
+	/// <summary>
+	/// The vertical separator between the navigation buttons of a task pane toolbar, drawn as a tool separator in the
+	/// manager's style.
+	/// </summary>
+	public class NavigationToolSeparatorUIElement : ToolSeparatorUIElement
+	{
+		internal NavigationToolSeparatorUIElement( NavigationButtonAreaUIElement parent ) : base( parent )
+		{
+		}
+
+		protected override void PositionChildElements()
+		{
+			UltraToolbarsManager manager = this.ToolbarsManager;
+			this.Initialize( true, manager != null ? manager.StyleResolved : ToolbarStyle.Default );
+		}
+	}
 }
