@@ -212,6 +212,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			group.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.InternalInsert( index, group );
+			( (IKeyedSubObject)group ).OnAddedToCollection( this );
 			group.Initialize( this );
 
 			if ( notify )
@@ -220,6 +221,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void OnRemoved( RibbonGroup group )
 		{
+			( (IKeyedSubObject)group ).OnRemovedFromCollection( this );
 			group.OnRemovedFromCollection();
 		}
 
@@ -245,6 +247,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			foreach ( RibbonGroup group in (RibbonGroup[])this.All )
 			{
 				group.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				( (IKeyedSubObject)group ).OnAddedToCollection( this );
 				group.Initialize( this );
 			}
 		}
