@@ -59,7 +59,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (this.ToolbarsManager.StyleResolved == ToolbarStyle.Office2000)
                     return true;
 
-                return this.ToolbarsManager.MenuAnimationStyle != ToolbarsMenuAnimationStyle.None;
+                return this.ToolbarsManager.MenuAnimationStyle != MenuAnimationStyle.None;
             }
         }
 

@@ -302,7 +302,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					// the button is neither active nor pressed. Those other states get their
 					// backcolor from later phases.
 					if ((requestedProps & AppearancePropFlags.BackColor) != 0 && 
-						this.ToolbarsManager.Ribbon.QuickAccessToolbar.Location == QatShowLocation.Above &&
+						this.ToolbarsManager.Ribbon.QuickAccessToolbar.Location == QuickAccessToolbarLocation.AboveRibbon &&
 						!this.DrawAsActive && !this.IsPressed)
 					{
 						// For contrast-mode reasons, the color provided here must be non-transparent

@@ -110,7 +110,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // The quick customize tool of a top Qat does not have a unique element.
                 // It shares the same element with all other top Qat tools, so we must
                 // dirty the ribbon caption element to cause the owning Qat to be regenerated.
-                if (tool is QatQuickCustomizeTool && ((QuickAccessToolbar)tool.OwningToolbarInternal).Location == QatLocation.TopAboveRibbon)
+                if (tool is QatQuickCustomizeTool && ((QuickAccessToolbar)tool.OwningToolbarInternal).Location == QuickAccessToolbarLocation.AboveRibbon)
                 {
                     Ribbon ribbon = ((QuickAccessToolbar)tool.OwningToolbarInternal).Ribbon;
                     if (ribbon != null)

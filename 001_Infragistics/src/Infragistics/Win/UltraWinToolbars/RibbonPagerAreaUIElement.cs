@@ -119,7 +119,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if ( this.ribbon.DisplayModeResolved == RibbonDisplayMode.AutoHide )
                     return false;
 
-                if ( this.ribbon.TabItemAreaDisplayStyleResolved != WhichRibbonTabs.None )
+                if ( this.ribbon.TabItemAreaDisplayStyleResolved != TabItemAreaDisplayStyle.Hidden )
                     return false;
 
                 if ( !( this.ContentElement is RibbonGroupAreaUIElement ) )

@@ -819,7 +819,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( !this.ribbon.VisibleResolved )
 					return false;
 
-				if ( this.ribbon.TabItemAreaButtons != RibbonAreaButtons.None )
+				if ( this.ribbon.TabItemAreaButtons != FormCaptionButtons.None )
 					return true;
 
 				if ( this.HasTools )

@@ -354,7 +354,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// With fixed tabs, each visible tab is its own provider. Otherwise only the selected
 			// tab's providers are included, flattened into this list. No tab is included when
 			// nothing is selected.
-			if (this.TabItemAreaDisplayStyleResolved == RibbonTabItemAreaDisplayStyle.FixedTabs)
+			if (this.TabItemAreaDisplayStyleResolved == TabItemAreaDisplayStyle.Normal)
 			{
 				if (this.tabs != null)
 				{

@@ -432,7 +432,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
                                     this.LastSelectedObject = null;
 
-                                    ToolbarCollection coll = selectedToolbar.ParentCollection;
+                                    ToolbarsCollection coll = selectedToolbar.ParentCollection;
 
                                     // Make sure the toolbar is in a collection before attempting to remove it.
                                     if (coll != null)
