@@ -1,17 +1,108 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.Serialization;
 using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-    public class UltraToolbarsDockAreaResizeUIElement : UIElement
-    {
-    }
+	/// <summary>
+	/// A part of the form's border drawn by a dock area of the toolbars manager when the manager draws the form's
+	/// border: it answers the form's hit test with its resize code (HTLEFT to HTBOTTOMRIGHT), so dragging it resizes
+	/// the form.
+	/// </summary>
+	public class UltraToolbarsDockAreaResizeUIElement : UIElement
+	{
+		private const int HTLEFT = 10;
+		private const int HTRIGHT = 11;
+		private const int HTTOP = 12;
+		private const int HTTOPLEFT = 13;
+		private const int HTTOPRIGHT = 14;
+		private const int HTBOTTOM = 15;
+		private const int HTBOTTOMLEFT = 16;
+		private const int HTBOTTOMRIGHT = 17;
+
+		private UltraToolbarsDockArea dockArea;
+		private int hitTestCode;
+
+		internal UltraToolbarsDockAreaResizeUIElement( UIElement parent, UltraToolbarsDockArea dockArea, int hitTestCode ) : base( parent )
+		{
+			this.dockArea = dockArea;
+			this.hitTestCode = hitTestCode;
+		}
+
+		/// <summary>
+		/// Whether the element is on the top edge of the form (the top side or a top corner).
+		/// </summary>
+		internal bool IsTop
+		{
+			get { return this.hitTestCode == HTTOP || this.hitTestCode == HTTOPLEFT || this.hitTestCode == HTTOPRIGHT; }
+		}
+
+		public override int GetNonClientHitTestCode( Point point )
+		{
+			return this.hitTestCode;
+		}
+
+		public override Cursor Cursor
+		{
+			get
+			{
+				switch ( this.hitTestCode )
+				{
+					case HTLEFT:
+					case HTRIGHT:
+						return Cursors.SizeWE;
+					case HTTOP:
+					case HTBOTTOM:
+						return Cursors.SizeNS;
+					case HTTOPLEFT:
+					case HTBOTTOMRIGHT:
+						return Cursors.SizeNWSE;
+					default:
+						return Cursors.SizeNESW;
+				}
+			}
+		}
+
+		public override Border3DSide BorderSides
+		{
+			get
+			{
+				switch ( this.hitTestCode )
+				{
+					case HTLEFT:
+						return Border3DSide.Left;
+					case HTRIGHT:
+						return Border3DSide.Right;
+					case HTTOP:
+						return Border3DSide.Top;
+					case HTTOPLEFT:
+						return Border3DSide.Left | Border3DSide.Top;
+					case HTTOPRIGHT:
+						return Border3DSide.Top | Border3DSide.Right;
+					case HTBOTTOM:
+						return Border3DSide.Bottom;
+					case HTBOTTOMLEFT:
+						return Border3DSide.Left | Border3DSide.Bottom;
+					default:
+						return Border3DSide.Right | Border3DSide.Bottom;
+				}
+			}
+		}
+
+		public override UIElementBorderStyle BorderStyle
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			appearance.BackColorAlpha = Alpha.Transparent;
+			requestedProps &= ~AppearancePropFlags.BackColorAlpha;
+
+			UltraToolbarsManager manager = this.dockArea != null ? this.dockArea.ToolbarsManager : null;
+			if ( manager != null )
+				( (IToolbarsManager)manager ).ResolveFormBorderAppearance( ref appearance, ref requestedProps );
+		}
+	}
 }
