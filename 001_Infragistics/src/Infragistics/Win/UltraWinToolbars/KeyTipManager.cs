@@ -171,7 +171,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				Rectangle rectRibbon = ribbonArea.Control.RectangleToScreen(ribbonArea.Rect);
 				Size toolTipSize = this.toolbarsManager.ToolTip.CalcRequiredSize();
 				Rectangle location = new Rectangle(rectRibbon.X + (rectRibbon.Width - toolTipSize.Width) / 2, rectRibbon.Y + (rectRibbon.Height - toolTipSize.Height) / 2, toolTipSize.Width, toolTipSize.Height);
-				this.toolbarsManager.ToolTip.Show(location);
+				this.toolbarsManager.ToolTip.Show(location, false);
 				this.displayingToolTip = true;
 			}
 		}
@@ -222,10 +222,10 @@ namespace Infragistics.Win.UltraWinToolbars
 		private string GetReservedKeyTipToolTipTitle()
 		{
 			StringBuilder builder = new StringBuilder(this.toolbarsManager.Ribbon.ReservedKeyTipToolTipTitleResolved);
-			string separator = SRToolbars.GetString("ReservedKeyTipSequenceSeparator");
+			string separator = SR.GetString("ReservedKeyTipSequenceSeparator");
 			
 			// Append sequence to build message like "Key Sequence: T D X"
-			builder.Append(SRToolbars.GetString("ReservedKeyTipSequencePrefix") + separator);
+			builder.Append(SR.GetString("ReservedKeyTipSequencePrefix") + separator);
 			foreach (string key in this.ActivatedKeyTips)
 			{
 				builder.AppendFormat(" {0}{1}", key, separator);

@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Hook the application hook.
 			//
-			this.DropDownManager.ActivationChanged += new DropDownManager.ActivationChangedEventHandler(this.OnActivationChanged);
+			DropDownManager.ActivationChanged += new DropDownManager.ActivationChangedEventHandler(this.OnActivationChanged);
 			// These hooks stay attached for the whole customize session; ExitCustomizeMode removes
 			// both.
 			this.MouseHook += new MouseHookEventHandler( this.OnMouseHookMessageReceived );
@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// Unhook the application hook.
 				//		
-				this.DropDownManager.ActivationChanged -= new DropDownManager.ActivationChangedEventHandler(this.OnActivationChanged);
+				DropDownManager.ActivationChanged -= new DropDownManager.ActivationChangedEventHandler(this.OnActivationChanged);
 				// Removal with a new delegate works because delegates compare by target and
 				// method; these must match the handlers added in EnterCustomizeMode.
 				this.MouseHook -= new MouseHookEventHandler( this.OnMouseHookMessageReceived );

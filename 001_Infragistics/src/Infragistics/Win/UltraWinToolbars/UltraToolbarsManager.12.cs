@@ -1062,7 +1062,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Prevent the tearaway toolbar from automatically closing up when the user
 			// clicks on it during the drag operation.
-			this.DropDownManager.SuspendAutoCloseUp();
+			DropDownManager.SuspendAutoCloseUp();
 
 			// A StartDrag here is paired with an EndDrag in OnDragTearawayEnd, just as
 			// SuspendAutoCloseUp is paired with ResumeAutoCloseUp.
@@ -1202,7 +1202,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Now that the drag has ended, let the tearaway/dropdown toolbar close up again when
 			// the user clicks it.
-			this.DropDownManager.ResumeAutoCloseUp();
+			DropDownManager.ResumeAutoCloseUp();
 
 			this.FireEvent(ToolbarEventIds.ToolbarModified, new ToolbarModifiedEventArgs(this.tearawayBeingDragged.TearawayToolbar, ToolbarChangeType.EndDrag));
 

@@ -294,7 +294,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		// SSP 6/9/04 - UltraCalc
 		// Added a way to get at CalcManager.
 		//
-		private UltraCalcManager calcManager;
+		private Infragistics.Win.CalcEngine.IUltraCalcManager calcManager;
 
 		/// <summary>
 		/// The flag starts true, so the first toolbar drag movement sends the drag start.
@@ -311,9 +311,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		// 
 		private int lastGlassExtensionHeight = -1;
 
-        // MRS NAS v8.2 - CardView
-        private UltraToolbarsCardSettings cardSettings;
-        private UltraToolbarsHistoryItems historyItems;
 
         /// <summary>
         /// The last restored parent menu starts as a zero handle.
@@ -362,9 +359,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		private bool cachedResolvedStyleDirty = true;
 
-		// SSP 9/30/09 - NAS v9.2 - Vista/Win7 Taskbar tool.
-		// 
-		private UltraTaskbarToolXCore taskbarToolCore;
 
 		private bool? usePreTouchResolvedStyles;
 
