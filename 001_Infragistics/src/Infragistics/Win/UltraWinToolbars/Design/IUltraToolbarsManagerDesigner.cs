@@ -1,15 +1,27 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinToolbars.Design
 {
-    internal interface IUltraToolbarsManagerDesigner
-    {
-    }
+	/// <summary>
+	/// The designer of a toolbars manager, as the in-place customizers and the designer buttons use it; the design
+	/// host gives it for the manager.
+	/// </summary>
+	internal interface IUltraToolbarsManagerDesigner
+	{
+		/// <summary>
+		/// The toolbars manager being designed.
+		/// </summary>
+		IComponent Component { get; }
+
+		/// <summary>
+		/// Whether the manager is inherited from a base form and cannot be changed.
+		/// </summary>
+		bool IsInheritedReadOnly { get; }
+
+		/// <summary>
+		/// Shows the dialog that adds a toolbar to the manager.
+		/// </summary>
+		void ShowNewToolbarDialog();
+	}
 }

@@ -1,15 +1,21 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Win;
+using System.ComponentModel.Design;
 
 namespace Infragistics.Win.UltraWinToolbars.Design
 {
-    public class OptionSetsCollectionTypeEditor : System.Drawing.Design.UITypeEditor
-    {
-    }
+	/// <summary>
+	/// Edits the toolbars manager's option sets in the property grid: adds, removes and sets up the option sets that
+	/// group state button tools.
+	/// </summary>
+	public class OptionSetsCollectionTypeEditor : CollectionEditor
+	{
+		public OptionSetsCollectionTypeEditor( Type type ) : base( type )
+		{
+		}
+
+		protected override Type CreateCollectionItemType()
+		{
+			return typeof( OptionSet );
+		}
+	}
 }
