@@ -25,6 +25,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.toolbar = toolbar;
 		}
 
+		/// <summary>
+		/// The toolbar the handle drags.
+		/// </summary>
+		internal UltraToolbar Toolbar
+		{
+			get { return this.toolbar; }
+		}
+
 		private UltraToolbarsManager ToolbarsManager
 		{
 			get { return this.toolbar != null ? this.toolbar.ToolbarsManager : null; }

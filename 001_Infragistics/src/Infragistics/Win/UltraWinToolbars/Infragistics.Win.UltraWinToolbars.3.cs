@@ -1143,7 +1143,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				if ( !isValid )
 				{
-					validateErrMsg = ToolbarsManagerUtilities.GetString( "ToolEditErrorInvalidValue", validateErrMsg );
+					validateErrMsg = SR.GetString( "ToolEditErrorInvalidValue", validateErrMsg );
 
 					ToolEditErrorEventArgs toolEditErrorEventArgs = 
 						new ToolEditErrorEventArgs( tool, e.IsForcingExit, validateException
@@ -1171,7 +1171,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						try
 						{
 							UltraMessageBox.UltraMessageBoxManager.Show(toolEditErrorEventArgs.ErrorText,
-								ToolbarsManagerUtilities.GetString( "ToolEditErrorMessageTitle" ), MessageBoxButtons.OK, MessageBoxIcon.Information );
+								SR.GetString( "ToolEditErrorMessageTitle" ), MessageBoxButtons.OK, MessageBoxIcon.Information );
 						}
 						finally
 						{

@@ -520,7 +520,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.Ribbon.RibbonMetrics.GetBorderStyleRegion(this.ButtonStyle);
+                return Ribbon.RibbonMetrics.GetBorderStyleRegion(this.ButtonStyle);
             }
         }
 

@@ -572,7 +572,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <returns></returns>
 		protected override bool ButtonClick( )
 		{
-			( (RibbonPagerAreaUIElement)this.ParentElement ).ProcessScrollButtonClick( this );
+			( (RibbonPagerAreaUIElement)this.Parent ).ProcessScrollButtonClick( this );
 
 			// Returning true marks the click as handled once the pager area has processed the
 			// scroll.

@@ -616,9 +616,9 @@ namespace Infragistics.Win.UltraWinToolbars
                 // With SWP_NOMOVE and SWP_NOSIZE the zero coordinates are ignored. Only
                 // SWP_FRAMECHANGED has an effect, with no move, resize, z-order change or
                 // activation.
-                int flags = SWP.SWP_NOMOVE | SWP.SWP_NOSIZE |
-                    SWP.SWP_NOZORDER | SWP.SWP_FRAMECHANGED |
-                    SWP.SWP_NOACTIVATE | SWP.SWP_NOOWNERZORDER;
+                int flags = NativeWindowMethods.SWP_NOMOVE | NativeWindowMethods.SWP_NOSIZE |
+                    NativeWindowMethods.SWP_NOZORDER | NativeWindowMethods.SWP_FRAMECHANGED |
+                    NativeWindowMethods.SWP_NOACTIVATE | NativeWindowMethods.SWP_NOOWNERZORDER;
 
                 NativeWindowMethods.SetWindowPosApi(this.Handle, IntPtr.Zero, left, top,
                     width, height, flags);

@@ -1,0 +1,16 @@
+using System;
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	public partial class Ribbon
+	{
+		/// <summary>
+		/// Whether the direction <see cref="GetDirection"/> gave stands for the Tab key rather than an arrow key (it
+		/// is none of the four directions).
+		/// </summary>
+		internal static bool IsTabKey( RibbonLayoutItemDirection direction )
+		{
+			return !Enum.IsDefined( typeof( RibbonLayoutItemDirection ), direction );
+		}
+	}
+}
