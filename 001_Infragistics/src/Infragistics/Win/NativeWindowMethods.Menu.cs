@@ -61,5 +61,9 @@ namespace Infragistics.Win
 
 		[DllImport("user32.dll", EntryPoint = "GetMenuString", CharSet = CharSet.Auto)]
 		internal static extern int GetMenuStringApi(IntPtr hMenu, uint uIDItem, IntPtr lpString, int nMaxCount, uint uFlag);
+
+		[DllImport("user32.dll", EntryPoint = "DestroyMenu")]
+		[return: MarshalAs(UnmanagedType.Bool)]
+		internal static extern bool DestroyMenuApi(IntPtr hMenu);
 	}
 }
