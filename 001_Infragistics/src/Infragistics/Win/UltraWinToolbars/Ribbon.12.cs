@@ -908,7 +908,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Active means keyboard focus is on this tab item. This is separate from Selected.
 				if (tab != null &&
 					this.ribbon.itemWithFocus != null &&
-					this.ribbon.itemWithFocus.ItemType == ToolbarItemType.Tab &&
+					this.ribbon.itemWithFocus.ItemType == RibbonItemType.TabItem &&
 					this.ribbon.itemWithFocus.Context == tab &&
 					false == ribbon.IsTabPopupOpen)
 				{

@@ -41,11 +41,11 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (this.selectedTab != null && (!this.IsMinimized_Legacy))
                         this.tabManager.SelectedTabItem = this.selectedTab;
 
-                    this.tabManager.SelectedTabItemChanging += tabManager_SelectedTabItemChanging;
-                    this.tabManager.SelectedTabItemChanged += tabManager_SelectedTabItemChanged;
-                    this.tabManager.TabScrolling += tabManager_TabScrolling;
-                    this.tabManager.TabScrolled += tabManager_TabScrolled;
-                    this.tabManager.TabItemMoving += tabManager_TabItemMoving;
+                    this.tabManager.SelectedTabItemChanging += OnSelectedTabItemChanging;
+                    this.tabManager.SelectedTabItemChanged += OnSelectedTabItemChanged;
+                    this.tabManager.TabScrolling += OnTabScrolling;
+                    this.tabManager.TabScrolled += OnTabScrolled;
+                    this.tabManager.TabItemMoving += OnTabItemMoving;
                 }
                 return this.tabManager;
             }

@@ -114,7 +114,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             // Reporting HTCLIENT for every point keeps the button from being treated as caption or
             // border area by non-client hit testing, so the element receives the mouse input.
-            return Win32.Native.HTCLIENT;
+            return NativeWindowMethods.HTCLIENT;
         }
 
         #endregion // GetNonClientHitTestCode

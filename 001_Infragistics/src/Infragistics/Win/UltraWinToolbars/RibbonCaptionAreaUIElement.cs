@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public override int GetNonClientHitTestCode(System.Drawing.Point point)
 		{
-			return UnsafeNativeMethods.HTCAPTION;
+			return NativeWindowMethods.HTCAPTION;
 		}
 		#endregion //GetNonClientHitTestCode	
     

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-namespace Infragistics.Win.UltraWinToolbars.Design
+namespace Infragistics.Win.UltraWinToolbars
 {
 	/// <summary>
 	/// The designer of a toolbars manager, as the in-place customizers and the designer buttons use it; the design
@@ -23,5 +23,10 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		/// Shows the dialog that adds a toolbar to the manager.
 		/// </summary>
 		void ShowNewToolbarDialog();
+
+		/// <summary>
+		/// Brings the designer's state in line with the manager's design mode (the manager asks after it changed).
+		/// </summary>
+		void VerifyDesignModeState();
 	}
 }

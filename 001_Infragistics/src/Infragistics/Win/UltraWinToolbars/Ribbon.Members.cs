@@ -12,5 +12,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			return !Enum.IsDefined( typeof( RibbonLayoutItemDirection ), direction );
 		}
+
+		/// <summary>
+		/// Resets one set of the caption buttons' appearances.
+		/// </summary>
+		internal void ResetCaptionButtonsAppearances( ResetCaptionButtonsAppearancesType type )
+		{
+			this.ResetCaptionButtonsAppearances( (int)type );
+		}
 	}
 }
