@@ -570,7 +570,21 @@ namespace Infragistics.Win.UltraWinToolbars
             RibbonDisplayOptions2007Silver = 137,
             RibbonDisplayOptions2010 = 138,
             RibbonDisplayOptions2013 = 139,
-            NextIndex = 140
+            NextIndex = 140,
+
+            // The buttons of a maximized MDI child shown in the MDI parent's caption use the MDI caption images.
+            MdiParentCaptionMinimizeWindow2007Blue = MinimizeWindowMdi2007Blue,
+            MdiParentCaptionMaximizeWindow2007Blue = MaximizeWindowMdi2007Blue,
+            MdiParentCaptionRestoreWindow2007Blue = RestoreWindowMdi2007Blue,
+            MdiParentCaptionCloseWindow2007Blue = CloseWindowMdi2007Blue,
+            MdiParentCaptionMinimizeWindow2007Black = MinimizeWindowMdi2007Black,
+            MdiParentCaptionMaximizeWindow2007Black = MaximizeWindowMdi2007Black,
+            MdiParentCaptionRestoreWindow2007Black = RestoreWindowMdi2007Black,
+            MdiParentCaptionCloseWindow2007Black = CloseWindowMdi2007Black,
+            MdiParentCaptionMinimizeWindow2007Silver = MinimizeWindowMdi2007Silver,
+            MdiParentCaptionMaximizeWindow2007Silver = MaximizeWindowMdi2007Silver,
+            MdiParentCaptionRestoreWindow2007Silver = RestoreWindowMdi2007Silver,
+            MdiParentCaptionCloseWindow2007Silver = CloseWindowMdi2007Silver
         }
 
         private delegate void DisposeToolTipDelegate(ToolTip toolTip);
