@@ -371,6 +371,244 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 		#endregion Dialogs and Hit Testing
 
+		#region Design-Time Tool Menus
+
+		private const string NewToolMenuKey = "new_tool_menu";
+		private const string EditToolMenuKey = "context_menu";
+		private const string NewToolKeyPrefix = "new_tool:";
+		private const string DeleteToolKey = "edit_delete";
+		private const string BeginGroupKey = "edit_begin_group";
+		private const string RibbonSizeLargeKey = "edit_ribbon_large";
+		private const string RibbonSizeNormalKey = "edit_ribbon_normal";
+		private const string RemoveImageKey = "edit_image_none";
+		private const string ControlKeyPrefix = "edit_control:";
+
+		/// <summary>
+		/// Builds (again) the designer's new tool menu in its internal manager: an item for each tool type the
+		/// designed manager can make.
+		/// </summary>
+		internal static void InitializeNewToolPopupMenu( UltraToolbarsManager internalManager, UltraToolbarsManager managerBeingDesigned, bool createMenu )
+		{
+			PopupMenuTool menu = GetMenu( internalManager, NewToolMenuKey );
+
+			if ( !createMenu && menu.Tools.Count > 0 )
+				return;
+
+			menu.Tools.Clear();
+
+			foreach ( DictionaryEntry entry in UltraToolbarsManager.ToolTypes )
+			{
+				ToolDefinition definition = entry.Value as ToolDefinition;
+				if ( definition == null || definition.ToolID == UltraToolbarsManager.TASKPANE_TOOLID )
+					continue;
+
+				AddMenuItem( internalManager, menu, NewToolKeyPrefix + definition.ToolID.ToString(), definition.ToString(), false );
+			}
+		}
+
+		/// <summary>
+		/// Makes a tool of the type picked in the new tool menu in the designed manager; the customizer places it
+		/// where the new tool's placeholder is.
+		/// </summary>
+		internal static void ProcessNewToolPopupMenuClick( UltraToolbarsManager managerBeingDesigned, IToolbarCustomizer customizer, ToolBase toolBeingCustomized, ToolClickEventArgs e )
+		{
+			string key = e.Tool.Key;
+			if ( key == null || !key.StartsWith( NewToolKeyPrefix ) )
+				return;
+
+			Guid toolID = new Guid( key.Substring( NewToolKeyPrefix.Length ) );
+
+			foreach ( DictionaryEntry entry in UltraToolbarsManager.ToolTypes )
+			{
+				ToolDefinition definition = entry.Value as ToolDefinition;
+				if ( definition == null || definition.ToolID != toolID )
+					continue;
+
+				string newKey = ImportMainMenuDialog.GetUniqueKey( managerBeingDesigned.Tools, definition.InstanceNameBase );
+				ToolBase tool = definition.ToolProvider.CreateToolInstance( toolID, newKey );
+				if ( tool == null )
+					return;
+
+				managerBeingDesigned.Tools.Add( tool );
+				customizer.OnNewToolAdded( tool );
+				return;
+			}
+		}
+
+		/// <summary>
+		/// Builds the designer's menu for a tool: delete it, start a group with it, its size on a ribbon, remove its
+		/// image, and (for a control container tool) the control it holds.
+		/// </summary>
+		internal static void InitializeEditToolPopupMenu( UltraToolbarsManager internalManager, ToolBase toolBeingEdited, bool createMenu, bool designMode )
+		{
+			PopupMenuTool menu = GetMenu( internalManager, EditToolMenuKey );
+			menu.Tools.Clear();
+
+			AddMenuItem( internalManager, menu, DeleteToolKey, GetText( "DesignerMenu_Delete", "Delete" ), false );
+
+			StateButtonTool beginGroup = (StateButtonTool)AddMenuItem( internalManager, menu, BeginGroupKey, GetText( "DesignerMenu_BeginGroup", "Begin a Group" ), true );
+			beginGroup.Checked = toolBeingEdited.InstanceProps.IsFirstInGroup;
+
+			if ( toolBeingEdited.OwnerIsRibbonGroup )
+			{
+				StateButtonTool large = (StateButtonTool)AddMenuItem( internalManager, menu, RibbonSizeLargeKey, GetText( "DesignerMenu_RibbonSizeLarge", "Large" ), true );
+				large.Checked = toolBeingEdited.InstanceProps.PreferredSizeOnRibbon == RibbonToolSize.Large;
+
+				StateButtonTool normal = (StateButtonTool)AddMenuItem( internalManager, menu, RibbonSizeNormalKey, GetText( "DesignerMenu_RibbonSizeNormal", "Normal" ), true );
+				normal.Checked = toolBeingEdited.InstanceProps.PreferredSizeOnRibbon == RibbonToolSize.Normal;
+				menu.Tools[ RibbonSizeLargeKey ].InstanceProps.IsFirstInGroup = true;
+			}
+
+			AddMenuItem( internalManager, menu, RemoveImageKey, GetText( "DesignerMenu_RemoveImage", "Remove Image" ), false ).InstanceProps.IsFirstInGroup = true;
+
+			ControlContainerTool controlTool = toolBeingEdited as ControlContainerTool;
+			Form form = toolBeingEdited.ToolbarsManager != null ? toolBeingEdited.ToolbarsManager.FindForm() : null;
+
+			if ( controlTool != null && form != null )
+			{
+				bool first = true;
+
+				foreach ( Control control in form.Controls )
+				{
+					if ( control is UltraToolbarsDockArea || string.IsNullOrEmpty( control.Name ) )
+						continue;
+
+					StateButtonTool item = (StateButtonTool)AddMenuItem( internalManager, menu, ControlKeyPrefix + control.Name, control.Name, true );
+					item.Checked = controlTool.Control == control;
+
+					if ( first )
+						menu.Tools[ ControlKeyPrefix + control.Name ].InstanceProps.IsFirstInGroup = true;
+
+					first = false;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Handles the delete and begin group items of a tool's designer menu.
+		/// </summary>
+		internal static bool ProcessEditToolPopupMenuClick( ToolBase toolBeingEdited, bool designMode, ToolClickEventArgs e )
+		{
+			if ( toolBeingEdited == null )
+				return false;
+
+			switch ( e.Tool.Key )
+			{
+				case DeleteToolKey:
+					if ( toolBeingEdited.ParentCollection != null )
+						toolBeingEdited.ParentCollection.Remove( toolBeingEdited );
+					return true;
+
+				case BeginGroupKey:
+					toolBeingEdited.InstanceProps.IsFirstInGroup = !toolBeingEdited.InstanceProps.IsFirstInGroup;
+					return true;
+			}
+
+			return false;
+		}
+
+		/// <summary>
+		/// Handles the ribbon size items of a tool's designer menu.
+		/// </summary>
+		internal static bool ProcessRibbonSizeMenuClick( ToolBase toolBeingEdited, bool designMode, ToolClickEventArgs e )
+		{
+			if ( toolBeingEdited == null )
+				return false;
+
+			switch ( e.Tool.Key )
+			{
+				case RibbonSizeLargeKey:
+					toolBeingEdited.InstanceProps.PreferredSizeOnRibbon = RibbonToolSize.Large;
+					return true;
+
+				case RibbonSizeNormalKey:
+					toolBeingEdited.InstanceProps.PreferredSizeOnRibbon = RibbonToolSize.Normal;
+					return true;
+			}
+
+			return false;
+		}
+
+		/// <summary>
+		/// Handles the remove image item of a tool's designer menu.
+		/// </summary>
+		internal static bool ProcessToolImagesMenuClick( ToolBase toolBeingEdited, bool designMode, ToolClickEventArgs e )
+		{
+			if ( toolBeingEdited == null || e.Tool.Key != RemoveImageKey )
+				return false;
+
+			toolBeingEdited.SharedProps.AppearancesSmall.Appearance.Image = null;
+			toolBeingEdited.SharedProps.AppearancesLarge.Appearance.Image = null;
+			return true;
+		}
+
+		/// <summary>
+		/// Handles the control items of a control container tool's designer menu: the control picked goes into the
+		/// tool.
+		/// </summary>
+		internal static bool ProcessControlListPopupMenuClick( ToolBase toolBeingEdited, bool designMode, ToolClickEventArgs e )
+		{
+			ControlContainerTool controlTool = toolBeingEdited as ControlContainerTool;
+			string key = e.Tool.Key;
+
+			if ( controlTool == null || key == null || !key.StartsWith( ControlKeyPrefix ) )
+				return false;
+
+			Form form = controlTool.ToolbarsManager != null ? controlTool.ToolbarsManager.FindForm() : null;
+			Control[] controls = form != null ? form.Controls.Find( key.Substring( ControlKeyPrefix.Length ), false ) : new Control[ 0 ];
+
+			if ( controls.Length > 0 )
+				controlTool.Control = controls[ 0 ];
+
+			return true;
+		}
+
+		/// <summary>
+		/// A tool's designer menu closed: the tool is drawn again without the menu's highlight.
+		/// </summary>
+		internal static void ProcessEditToolPopupMenuCloseUp( ToolBase toolBeingEdited, bool designMode, ToolDropdownEventArgs e )
+		{
+			if ( toolBeingEdited == null || e.Tool.Key != EditToolMenuKey )
+				return;
+
+			UIElement element = toolBeingEdited.UIElement;
+			if ( element != null )
+				element.Invalidate();
+		}
+
+		private static PopupMenuTool GetMenu( UltraToolbarsManager manager, string key )
+		{
+			if ( manager.Tools.Exists( key ) )
+				return (PopupMenuTool)manager.Tools[ key ];
+
+			PopupMenuTool menu = new PopupMenuTool( key );
+			manager.Tools.Add( menu );
+			return menu;
+		}
+
+		/// <summary>
+		/// Adds a button (or a state button) with the caption to the menu, making its root tool when needed.
+		/// </summary>
+		private static ToolBase AddMenuItem( UltraToolbarsManager manager, PopupMenuTool menu, string key, string caption, bool isStateButton )
+		{
+			if ( !manager.Tools.Exists( key ) )
+			{
+				ToolBase rootTool = isStateButton ? (ToolBase)new StateButtonTool( key ) : new ButtonTool( key );
+				manager.Tools.Add( rootTool );
+			}
+
+			manager.Tools[ key ].SharedProps.Caption = caption;
+			return menu.Tools.AddTool( key );
+		}
+
+		private static string GetText( string resourceName, string defaultText )
+		{
+			string text = SR.GetString( resourceName );
+			return string.IsNullOrEmpty( text ) ? defaultText : text;
+		}
+
+		#endregion Design-Time Tool Menus
+
 		#region Item Access
 
 		/// <summary>
