@@ -414,7 +414,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if ( this.appearanceHolder[ index ] == null )
             {
                 this.appearanceHolder[ index ] = new AppearanceHolder();
-                this.appearanceHolder[ index ].SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                this.appearanceHolder[ index ].SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
             }
 
             // The holder is tied to the owner's shared Appearances collection the first time it is
@@ -437,10 +437,10 @@ namespace Infragistics.Win.UltraWinToolbars
             if ( this.appearanceHolder[ index ] == null )
             {
                 this.appearanceHolder[ index ] = new AppearanceHolder();
-                this.appearanceHolder[ index ].SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                this.appearanceHolder[ index ].SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
             }
 			else
-                this.appearanceHolder[ index ].SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                this.appearanceHolder[ index ].SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
             this.SetCollection( this.appearanceHolder[ index ] );
 
@@ -555,7 +555,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                     if ( holder != null )
                     {
-                        holder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                        holder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
                         if ( holder.HasAppearance == true )
                             holder.Appearance.Dispose();

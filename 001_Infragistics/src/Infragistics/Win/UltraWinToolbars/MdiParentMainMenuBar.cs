@@ -62,7 +62,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // while the settings are torn down.
             if (this.settings != null)
             {
-                this.settings.SubObjectPropChanged -= new PropChangeEventHandler(SubObjectPropChangeHandler);
+                this.settings.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
                 this.settings.Dispose();
                 this.settings = null;
             }

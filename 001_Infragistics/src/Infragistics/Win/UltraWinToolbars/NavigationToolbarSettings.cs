@@ -588,7 +588,7 @@ namespace Infragistics.Win.UltraWinToolbars
             Enum[] allPropIds = NavigationToolbarSettings.AppearanceManagerPropIds;
 
             this.appearances = new AppearancesManager( allPropIds );
-            this.appearances.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+            this.appearances.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
             // hook up the appearances if the strip is already on a toolbar manager
             //
@@ -631,7 +631,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
                 // Unhooks before disposing so the disposed manager keeps no reference back to this
                 // object.
-                this.appearances.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                this.appearances.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.appearances.Dispose();
 			}
 

@@ -119,7 +119,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if (this.appearances != null)
 			{
-				this.appearances.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.appearances.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				// The ids passed here must match the ones used in CreateAppearancesManager, or
 				// property change notifications would carry the wrong ids.
 				this.appearances.Initialize( null, AppearanceManagerPropIds );
@@ -173,7 +173,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// The handler is detached before disposing so the disposed manager holds no
 				// reference back to these settings.
-				this.appearances.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.appearances.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.appearances.Dispose();
 			}
 

@@ -9,7 +9,7 @@ using System.Drawing;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win;
 using Infragistics.Win.Notifications;
-using SubObjectPropChangeEventHandler = Infragistics.Shared.PropChangeEventHandler;
+using SubObjectPropChangeEventHandler = Infragistics.Shared.SubObjectPropChangeEventHandler;
 using Infragistics.Win.UltraWinTabs;
 using System.Windows.Forms;
 

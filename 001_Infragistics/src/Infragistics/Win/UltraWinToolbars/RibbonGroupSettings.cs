@@ -462,7 +462,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			Enum[] propIds = AppearanceManagerPropIds;
 			this.appearances = new AppearancesManager(propIds);
-			this.appearances.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+			this.appearances.SubObjectPropChanged += new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 
             // The toolbars manager may not be reachable yet, for example during construction; in
             // that case the shared appearances collection is attached later in Initialize.
@@ -635,7 +635,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 // Unhook before disposing so the disposing manager cannot raise a change back into
                 // this object.
-                this.appearances.SubObjectPropChanged -= new PropChangeEventHandler(SubObjectPropChangeHandler);
+                this.appearances.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
                 this.appearances.Dispose();
             }
 
@@ -721,7 +721,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// Serialization does not carry event subscriptions, so the handler is reattached
 				// here and the manager reinitialized with the property id table.
-				this.appearances.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+				this.appearances.SubObjectPropChanged += new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 				this.appearances.Initialize(null, AppearanceManagerPropIds);
 			}
 

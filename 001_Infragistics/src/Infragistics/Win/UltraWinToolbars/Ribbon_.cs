@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             if (this.appearances != null)
             {
-                this.appearances.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.appearances.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.appearances.Dispose();
             }
             
@@ -37,37 +37,37 @@ namespace Infragistics.Win.UltraWinToolbars
             // field directly.
             if (this.HasTabSettings)
             {
-                this.tabSettings.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.tabSettings.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.tabSettings.Dispose();
             }
             
             if (this.HasGroupSettings)
             {
-                this.groupSettings.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.groupSettings.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.groupSettings.Dispose();
             }
             
             if (this.tabs != null)
             {
-                this.tabs.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.tabs.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.tabs.Dispose();
             }
 
             if (this.contextualTabGroups != null)
             {
-                this.contextualTabGroups.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.contextualTabGroups.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.contextualTabGroups.Dispose();
             }
             
             if (this.applicationMenu != null)
             {
-                this.applicationMenu.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.applicationMenu.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.applicationMenu.Dispose();
             }
                         
             if (this.quickAccessToolbar != null)
             {
-                this.quickAccessToolbar.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.quickAccessToolbar.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.quickAccessToolbar.Dispose();
             }
 
@@ -80,7 +80,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             if (this.applicationMenu2010 != null)
             {
-                this.applicationMenu2010.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.applicationMenu2010.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.applicationMenu2010.Dispose();
             }
             
@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             if (this.tabItemToolbar != null)
             {
-                this.tabItemToolbar.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.tabItemToolbar.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.tabItemToolbar.Dispose();
             }
             
@@ -117,7 +117,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             if (this.notificationBadgeSettings != null)
             {
-                this.notificationBadgeSettings.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.notificationBadgeSettings.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.notificationBadgeSettings.Dispose();
             }
 
@@ -243,35 +243,35 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if (this.contextualTabGroups != null)
 				{
-					this.contextualTabGroups.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.contextualTabGroups.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				} 
 				if (this.applicationMenu != null)
 				{
-					this.applicationMenu.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.applicationMenu.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				} 
 				if (this.applicationMenu2010 != null)
 				{
-					this.applicationMenu2010.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.applicationMenu2010.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				} 
 				if (this.quickAccessToolbar != null)
 				{
-					this.quickAccessToolbar.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.quickAccessToolbar.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				} 
 				if (this.groupSettings != null)
 				{
-					this.groupSettings.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.groupSettings.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				} 
 				if (this.tabs != null)
 				{
-					this.tabs.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.tabs.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				} 
 				if (this.tabSettings != null)
 				{
-					this.tabSettings.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.tabSettings.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				} 
 				if (this.appearances != null)
 				{
-					this.appearances.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearances.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 					// Reinitialize the resolved cache.
 					//
@@ -279,7 +279,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				} 
 				if (this.tabItemToolbar != null)
 				{
-					this.tabItemToolbar.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.tabItemToolbar.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				if (this.captionButtonsAppearancesHolder != null)
 				{
@@ -288,7 +288,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					for (int i = 0; i < 3; i++)
 					{
 						if (this.captionButtonsAppearancesHolder[i] != null)
-							this.captionButtonsAppearancesHolder[i].SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+							this.captionButtonsAppearancesHolder[i].SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 				}
 

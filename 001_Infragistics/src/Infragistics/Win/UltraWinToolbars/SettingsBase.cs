@@ -253,7 +253,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.appearanceHolder )
 				{
 					this.appearanceHolder = new AppearanceHolder( );
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// This needs to be done in all the get/set methods of the settings
@@ -275,7 +275,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null == this.appearanceHolder )
 					{
 						this.appearanceHolder = new AppearanceHolder( );
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					// This needs to be done in all the get/set methods of the settings
@@ -356,7 +356,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.editAppearanceHolder )
 				{
 					this.editAppearanceHolder = new AppearanceHolder( );
-					this.editAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// This needs to be done in all the get/set methods of the settings
@@ -374,7 +374,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null == this.editAppearanceHolder )
 					{
 						this.editAppearanceHolder = new AppearanceHolder( );
-						this.editAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					// This needs to be done in all the get/set methods of the settings
@@ -491,7 +491,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.hotTrackAppearanceHolder )
 				{
 					this.hotTrackAppearanceHolder = new AppearanceHolder( );
-					this.hotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.hotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// This needs to be done in all the get/set methods of the settings
@@ -509,7 +509,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null == this.hotTrackAppearanceHolder )
 					{
 						this.hotTrackAppearanceHolder = new AppearanceHolder( );
-						this.hotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.hotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 
@@ -587,7 +587,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.hotTrackPressedAppearanceHolder )
 				{
 					this.hotTrackPressedAppearanceHolder = new AppearanceHolder( );
-					this.hotTrackPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.hotTrackPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// This needs to be done in all the get/set methods of the settings
@@ -605,7 +605,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null == this.hotTrackPressedAppearanceHolder )
 					{
 						this.hotTrackPressedAppearanceHolder = new AppearanceHolder( );
-						this.hotTrackPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.hotTrackPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					// This needs to be done in all the get/set methods of the settings
@@ -681,7 +681,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.pressedAppearanceHolder )
 				{
 					this.pressedAppearanceHolder = new AppearanceHolder( );
-					this.pressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.pressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// This needs to be done in all the get/set methods of the settings
@@ -699,7 +699,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null == this.pressedAppearanceHolder )
 					{
 						this.pressedAppearanceHolder = new AppearanceHolder( );
-						this.pressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.pressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 
@@ -842,7 +842,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.toolAppearanceHolder )
 				{
 					this.toolAppearanceHolder = new AppearanceHolder( );
-					this.toolAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.toolAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// This needs to be done in all the get/set methods of the settings
@@ -860,7 +860,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null == this.toolAppearanceHolder )
 					{
 						this.toolAppearanceHolder = new AppearanceHolder( );
-						this.toolAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.toolAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					// This needs to be done in all the get/set methods of the settings
@@ -1153,7 +1153,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// The handler is detached before the reset, so clearing the holder raises no
 				// change notification back through this object. The caller's field is set to null
 				// through the ref parameter, which lets a later getter build a fresh holder.
-				appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				appearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				appearanceHolder.Reset( );
 				appearanceHolder = null;
 			}
@@ -1184,37 +1184,37 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null != this.appearanceHolder )
 				{
 					this.appearanceHolder.Collection = this.ToolbarsManager.Appearances;
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.editAppearanceHolder )
 				{
 					this.editAppearanceHolder.Collection = this.ToolbarsManager.Appearances;
-					this.editAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.hotTrackAppearanceHolder )
 				{
 					this.hotTrackAppearanceHolder.Collection = this.ToolbarsManager.Appearances;
-					this.hotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.hotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.pressedAppearanceHolder )
 				{
 					this.pressedAppearanceHolder.Collection = this.ToolbarsManager.Appearances;
-					this.pressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.pressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.toolAppearanceHolder )
 				{
 					this.toolAppearanceHolder.Collection = this.ToolbarsManager.Appearances;
-					this.toolAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.toolAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.hotTrackPressedAppearanceHolder )
 				{
 					this.hotTrackPressedAppearanceHolder.Collection = this.ToolbarsManager.Appearances;
-					this.hotTrackPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.hotTrackPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 		}

@@ -68,13 +68,13 @@ namespace Infragistics.Win.UltraWinToolbars
             // into a disposed object.
             if (this.dockedAppearanceHolder != null)
             {
-                this.dockedAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.dockedAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.dockedAppearanceHolder = null;
             }
 
             if (this.floatingAppearanceHolder != null)
             {
-                this.floatingAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                this.floatingAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.floatingAppearanceHolder = null;
             }
 
@@ -145,13 +145,13 @@ namespace Infragistics.Win.UltraWinToolbars
                     // Holders created by a getter or setter subscribe at creation. This
                     // subscription is for holders restored by the deserializing constructor, which
                     // come back with no handler attached.
-                    this.dockedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                    this.dockedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
                 }
 
                 if (this.floatingAppearanceHolder != null)
                 {
                     this.floatingAppearanceHolder.Collection = this.ToolbarsManager.Appearances;
-                    this.floatingAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                    this.floatingAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
                 }
             }
         }
@@ -623,7 +623,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (this.dockedAppearanceHolder == null)
                 {
                     this.dockedAppearanceHolder = new AppearanceHolder();
-                    this.dockedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.dockedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 // This runs on every read, not just at creation, so a holder created before a
@@ -647,7 +647,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (this.dockedAppearanceHolder == null)
                     {
                         this.dockedAppearanceHolder = new AppearanceHolder();
-                        this.dockedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.dockedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                     }
 
                     // The collection is set before the appearance is assigned, so the holder has
@@ -781,7 +781,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (this.floatingAppearanceHolder == null)
                 {
                     this.floatingAppearanceHolder = new AppearanceHolder();
-                    this.floatingAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.floatingAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 // Reattaches to the current manager's collection on every read.
@@ -801,7 +801,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (this.floatingAppearanceHolder == null)
                     {
                         this.floatingAppearanceHolder = new AppearanceHolder();
-                        this.floatingAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.floatingAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                     }
 
                     // The collection is attached before the appearance is assigned.

@@ -341,7 +341,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// Hook up in InternalAdd but unhook here.
 					//
-					toolbar.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					toolbar.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 
@@ -444,7 +444,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// Hook up here as well as in InternalAdd.
 					//
-					toolbar.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					toolbar.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 		}
@@ -481,7 +481,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			// We should hook up the subobject prop change here as well as in Initialize
-			toolbar.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			toolbar.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			int retVal = this.InternalAdd( toolbar );
 
@@ -547,7 +547,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Unhook the toolbarstatechanged event from the tool.events
 			//
-			toolbar.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			toolbar.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			// Clear the reference to the toolbar from the tool
 			//
@@ -587,7 +587,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				while ( enumerator.MoveNext() )
 				{
 					UltraToolbar toolbar = enumerator.Current;
-					toolbar.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					toolbar.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					toolbar.Dispose();
 				}
 			}

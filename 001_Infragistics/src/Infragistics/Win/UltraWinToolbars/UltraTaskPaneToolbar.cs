@@ -224,19 +224,19 @@ namespace Infragistics.Win.UltraWinToolbars
 			// hooked up.
 			//
 			if (this.appearanceHolder != null)
-				this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+				this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 
 			if (this.activeCaptionAppearanceHolder != null)
-				this.activeCaptionAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+				this.activeCaptionAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 
 			if (this.hotTrackScrollButtonAppearanceHolder != null)
-				this.hotTrackScrollButtonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+				this.hotTrackScrollButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 
 			if (this.scrollButtonAppearanceHolder != null)
-				this.scrollButtonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+				this.scrollButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 
 			if (this.navigationButtonAreaAppearanceHolder != null)
-				this.navigationButtonAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+				this.navigationButtonAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 
 			// We have to re-initialize the settings, since they do not get serialized
 			if (this.headerToolbar != null)
@@ -1971,7 +1971,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					// The label stretches to fill the header, and its changes are routed through
 					// SubObjectPropChangeHandler.
 					this.navigationLabelTool = new TaskPaneToolbarLabelTool( this );
-					this.navigationLabelTool.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.navigationLabelTool.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					this.navigationLabelTool.SharedProps.Spring = true;
 				}
 
@@ -1989,7 +1989,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.navigationMenuTool )
 				{
 					this.navigationMenuTool = new TaskPaneToolbarMenuTool( this );
-					this.navigationMenuTool.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.navigationMenuTool.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					this.navigationMenuTool.SharedProps.Spring = true;
 
 					// Set the maximum width to constrain the menu tool when it is docked either above or below the content.
@@ -2129,7 +2129,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// Handlers are attached once, when the pager is created. OnDispose detaches
 					// the same handlers.
-					pagerInfo.SubObjectPropChanged	+= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					pagerInfo.SubObjectPropChanged	+= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 					pagerInfo.PositionInfoChanged	+= new EventHandler(OnPagerPositionChanged);
 					pagerInfo.Scrolling				+= new CancelEventHandler(OnPagerScrolling);
@@ -2601,7 +2601,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (appearanceHolder == null)
 			{
 				appearanceHolder = new AppearanceHolder();
-				appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 		}
 
@@ -2617,7 +2617,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if (appearanceHolder != null)
 			{
-				appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				appearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				appearanceHolder.Reset();
 				appearanceHolder = null;
 			}
@@ -4036,7 +4036,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if (this.pagerInfo != null)
 			{
-				this.pagerInfo.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.pagerInfo.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				// Unhook events
 				this.pagerInfo.PositionInfoChanged			-= new EventHandler(OnPagerPositionChanged);

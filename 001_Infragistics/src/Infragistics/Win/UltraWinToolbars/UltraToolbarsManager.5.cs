@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( this.dockAreaVerticalAppearanceHolder == null )
 				{
 					this.dockAreaVerticalAppearanceHolder = new AppearanceHolder();
-					this.dockAreaVerticalAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dockAreaVerticalAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The holder's collection is set on every read, not only when the holder is
@@ -121,7 +121,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.dockAreaVerticalAppearanceHolder == null )
 					{
 						this.dockAreaVerticalAppearanceHolder = new AppearanceHolder();
-						this.dockAreaVerticalAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.dockAreaVerticalAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.dockAreaVerticalAppearanceHolder, this);
@@ -731,7 +731,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( this.horizontalToolbarGrabHandleAppearanceHolder == null )
 				{
 					this.horizontalToolbarGrabHandleAppearanceHolder = new AppearanceHolder();
-					this.horizontalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.horizontalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.horizontalToolbarGrabHandleAppearanceHolder, this);
@@ -750,7 +750,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.horizontalToolbarGrabHandleAppearanceHolder == null )
 					{
 						this.horizontalToolbarGrabHandleAppearanceHolder = new AppearanceHolder();
-						this.horizontalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.horizontalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.horizontalToolbarGrabHandleAppearanceHolder, this);

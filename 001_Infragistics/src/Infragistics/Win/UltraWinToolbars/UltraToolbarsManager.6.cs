@@ -346,7 +346,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.menuSettings == null)
 				{
 					this.menuSettings = new MenuSettings(this);
-					this.menuSettings.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.menuSettings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.menuSettings;
@@ -405,7 +405,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.mergedTools == null)
 				{
 					this.mergedTools = new MergedToolsCollection(this);
-					this.mergedTools.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.mergedTools.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.mergedTools;
@@ -437,7 +437,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// The handler is unhooked before the collection is dropped. The next MergedTools
 				// read then creates a fresh, empty collection with a single subscription.
-				this.mergedTools.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.mergedTools.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.mergedTools = null;
 			}
 		}
@@ -463,7 +463,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.miniToolbar = new MiniToolbar(this);
 
-					this.miniToolbar.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.miniToolbar.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.miniToolbar;
@@ -501,7 +501,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.navigationToolbar == null)
 				{
 					this.navigationToolbar = new NavigationToolbar(this);
-					this.navigationToolbar.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.navigationToolbar.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.navigationToolbar;
@@ -661,7 +661,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
                     this.ribbon = new Ribbon(this);					
 
-					this.ribbon.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.ribbon.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.ribbon;
@@ -1418,7 +1418,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( this.toolbars == null )
 				{
 					this.toolbars = new ToolbarsCollection( this );
-					this.toolbars.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.toolbars.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.toolbars;
@@ -1488,7 +1488,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( this.toolbarSettings == null )
 				{
 					this.toolbarSettings = new ToolbarSettings( this );
-					this.toolbarSettings.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.toolbarSettings.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.toolbarSettings;

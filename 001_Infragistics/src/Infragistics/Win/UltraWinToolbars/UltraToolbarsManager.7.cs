@@ -132,7 +132,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.tools = new RootToolsCollection(this);
 
 					// hook into the events..
-					this.tools.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.tools.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.tools;
@@ -327,7 +327,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.verticalToolbarGrabHandleAppearanceHolder )
 				{
 					this.verticalToolbarGrabHandleAppearanceHolder = new AppearanceHolder();
-					this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// The holder's appearance collection is re-applied on every read, not only when
@@ -349,7 +349,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null == this.verticalToolbarGrabHandleAppearanceHolder )
 					{
 						this.verticalToolbarGrabHandleAppearanceHolder = new AppearanceHolder();
-						this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection( this.verticalToolbarGrabHandleAppearanceHolder, this );	
@@ -475,7 +475,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.notificationBadgeSettings == null)
 				{
 					this.notificationBadgeSettings = new ToolNotificationBadgeSettings();
-					this.notificationBadgeSettings.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.notificationBadgeSettings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 
@@ -488,11 +488,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.notificationBadgeSettings != value)
 				{
 					if (this.notificationBadgeSettings != null)
-						this.notificationBadgeSettings.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.notificationBadgeSettings.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 					this.notificationBadgeSettings = value;
 					if (this.notificationBadgeSettings != null)
-						this.notificationBadgeSettings.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.notificationBadgeSettings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 					this.NotifyPropChange(PropertyIds.NotificationBadgeSettings);
 				}
