@@ -23,6 +23,13 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Occurs when the colours of the table change. The table's colours are neutral system colours that
+		/// follow no scheme, so nothing raises it here; the toolbars manager listens to it as it does to the
+		/// Office schemes' notifiers.
+		/// </summary>
+		public static event EventHandler ColorSchemeChanged;
+
+		/// <summary>
 		/// The light end of a selected node's gradient.
 		/// </summary>
 		public Color TreeNodeSelectedBackColorLight

@@ -114,11 +114,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BackColor) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor) )
 				{
 					if ( isPressed )
-						appearance.BackColor = Infragistics.Win.UltraWinToolbars.Office2007ColorTable.Colors.RibbonGroupButtonPressedGradientDark;
+						appearance.BackColor = Infragistics.Win.Office2007ColorTable.Colors.RibbonGroupButtonPressedGradientDark;
 					else if ( isHotTracked )
-						appearance.BackColor = Infragistics.Win.UltraWinToolbars.Office2007ColorTable.Colors.RibbonGroupButtonHotTrackedGradientDark;
+						appearance.BackColor = Infragistics.Win.Office2007ColorTable.Colors.RibbonGroupButtonHotTrackedGradientDark;
 					else
-						appearance.BackColor = Infragistics.Win.UltraWinToolbars.Office2007ColorTable.Colors.RibbonGroupButtonGradientDark;
+						appearance.BackColor = Infragistics.Win.Office2007ColorTable.Colors.RibbonGroupButtonGradientDark;
 
 					requestedProps &= ~AppearancePropFlags.BackColor;
 				}
@@ -126,11 +126,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BackColor2) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor2) )
 				{
 					if ( isPressed )
-						appearance.BackColor2 = Infragistics.Win.UltraWinToolbars.Office2007ColorTable.Colors.RibbonGroupButtonPressedGradientLight;
+						appearance.BackColor2 = Infragistics.Win.Office2007ColorTable.Colors.RibbonGroupButtonPressedGradientLight;
 					else if ( isHotTracked )
-						appearance.BackColor2 = Infragistics.Win.UltraWinToolbars.Office2007ColorTable.Colors.RibbonGroupButtonHotTrackedGradientLight;
+						appearance.BackColor2 = Infragistics.Win.Office2007ColorTable.Colors.RibbonGroupButtonHotTrackedGradientLight;
 					else
-						appearance.BackColor2 = Infragistics.Win.UltraWinToolbars.Office2007ColorTable.Colors.RibbonGroupButtonGradientLight;
+						appearance.BackColor2 = Infragistics.Win.Office2007ColorTable.Colors.RibbonGroupButtonGradientLight;
 
 					requestedProps &= ~AppearancePropFlags.BackColor2;
 				}
@@ -150,9 +150,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					// In this style the border colours vary only with hot-tracking. A pressed
 					// group that is not hot-tracked gets the normal border colours.
 					if ( isHotTracked )
-						appearance.BorderColor = Infragistics.Win.UltraWinToolbars.Office2007ColorTable.Colors.RibbonGroupHotTrackedBorderColor;
+						appearance.BorderColor = Infragistics.Win.Office2007ColorTable.Colors.RibbonGroupHotTrackedBorderColor;
 					else
-						appearance.BorderColor = Infragistics.Win.UltraWinToolbars.Office2007ColorTable.Colors.RibbonGroupBorderColor;
+						appearance.BorderColor = Infragistics.Win.Office2007ColorTable.Colors.RibbonGroupBorderColor;
 
 					requestedProps &= ~AppearancePropFlags.BorderColor;
 				}
@@ -160,9 +160,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BorderColor2) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor2) )
 				{
 					if ( isHotTracked )
-						appearance.BorderColor2 = Infragistics.Win.UltraWinToolbars.Office2007ColorTable.Colors.RibbonGroupHotTrackedBorderColor2;
+						appearance.BorderColor2 = Infragistics.Win.Office2007ColorTable.Colors.RibbonGroupHotTrackedBorderColor2;
 					else
-						appearance.BorderColor2 = Infragistics.Win.UltraWinToolbars.Office2007ColorTable.Colors.RibbonGroupBorderColor2;
+						appearance.BorderColor2 = Infragistics.Win.Office2007ColorTable.Colors.RibbonGroupBorderColor2;
 
 					requestedProps &= ~AppearancePropFlags.BorderColor2;
 				}
@@ -180,11 +180,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BackColor) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor) )
 				{
 					if ( isPressed )
-						appearance.BackColor = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonPressedGradientDark;
+						appearance.BackColor = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonPressedGradientDark;
 					else if ( isHotTracked )
-						appearance.BackColor = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonHotTrackedGradientDark;
+						appearance.BackColor = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonHotTrackedGradientDark;
 					else
-						appearance.BackColor = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonGradientDark;
+						appearance.BackColor = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonGradientDark;
 
 					requestedProps &= ~AppearancePropFlags.BackColor;
 				}
@@ -192,11 +192,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BackColor2) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor2) )
 				{
 					if ( isPressed )
-						appearance.BackColor2 = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonPressedGradientLight;
+						appearance.BackColor2 = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonPressedGradientLight;
 					else if ( isHotTracked )
-						appearance.BackColor2 = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonHotTrackedGradientLight;
+						appearance.BackColor2 = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonHotTrackedGradientLight;
 					else
-						appearance.BackColor2 = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonGradientLight;
+						appearance.BackColor2 = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonGradientLight;
 
 					requestedProps &= ~AppearancePropFlags.BackColor2;
 				}
@@ -211,11 +211,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BorderColor) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor) )
 				{
 					if ( isPressed )
-						appearance.BorderColor = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonPressedBorderColor;
+						appearance.BorderColor = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonPressedBorderColor;
 					else if ( isHotTracked )
-						appearance.BorderColor = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor;
+						appearance.BorderColor = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor;
 					else
-						appearance.BorderColor = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonBorderColor;
+						appearance.BorderColor = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonBorderColor;
 
 					requestedProps &= ~AppearancePropFlags.BorderColor;
 				}
@@ -223,11 +223,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BorderColor2) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor2) )
 				{
 					if ( isPressed )
-						appearance.BorderColor2 = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonPressedBorderColor2;
+						appearance.BorderColor2 = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonPressedBorderColor2;
 					else if ( isHotTracked )
-						appearance.BorderColor2 = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor2;
+						appearance.BorderColor2 = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor2;
 					else
-						appearance.BorderColor2 = Infragistics.Win.UltraWinToolbars.ScenicRibbonColorTable.Colors.RibbonGroupButtonBorderColor2;
+						appearance.BorderColor2 = Infragistics.Win.ScenicRibbonColorTable.Colors.RibbonGroupButtonBorderColor2;
 
 					requestedProps &= ~AppearancePropFlags.BorderColor2;
 				}
@@ -260,7 +260,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					// Hot-tracking has no BackColor2 of its own in this style; only the pressed
 					// state gets a colour.
 					if ( isPressed )
-						appearance.BackColor2 = Infragistics.Win.UltraWinToolbars.Office2010ColorTable.Colors.RibbonGroupButtonPressedGradientDark;
+						appearance.BackColor2 = Infragistics.Win.Office2010ColorTable.Colors.RibbonGroupButtonPressedGradientDark;
 					else
                         appearance.BackColor2 = Color.Transparent;
 
@@ -277,11 +277,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BorderColor) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor) )
 				{
 					if ( isPressed )
-						appearance.BorderColor = Infragistics.Win.UltraWinToolbars.Office2010ColorTable.Colors.RibbonGroupButtonPressedBorderColor;
+						appearance.BorderColor = Infragistics.Win.Office2010ColorTable.Colors.RibbonGroupButtonPressedBorderColor;
 					else if ( isHotTracked )
-						appearance.BorderColor = Infragistics.Win.UltraWinToolbars.Office2010ColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor;
+						appearance.BorderColor = Infragistics.Win.Office2010ColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor;
 					else
-						appearance.BorderColor = Infragistics.Win.UltraWinToolbars.Office2010ColorTable.Colors.RibbonGroupButtonBorderColor;
+						appearance.BorderColor = Infragistics.Win.Office2010ColorTable.Colors.RibbonGroupButtonBorderColor;
 
 					requestedProps &= ~AppearancePropFlags.BorderColor;
 				}
@@ -289,11 +289,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BorderColor2) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor2) )
 				{
 					if ( isPressed )
-						appearance.BorderColor2 = Infragistics.Win.UltraWinToolbars.Office2010ColorTable.Colors.RibbonGroupButtonPressedBorderColor2;
+						appearance.BorderColor2 = Infragistics.Win.Office2010ColorTable.Colors.RibbonGroupButtonPressedBorderColor2;
 					else if ( isHotTracked )
-						appearance.BorderColor2 = Infragistics.Win.UltraWinToolbars.Office2010ColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor2;
+						appearance.BorderColor2 = Infragistics.Win.Office2010ColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor2;
 					else
-						appearance.BorderColor2 = Infragistics.Win.UltraWinToolbars.Office2010ColorTable.Colors.RibbonGroupButtonBorderColor2;
+						appearance.BorderColor2 = Infragistics.Win.Office2010ColorTable.Colors.RibbonGroupButtonBorderColor2;
 
 					requestedProps &= ~AppearancePropFlags.BorderColor2;
 				}
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BackColor2) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor2) )
 				{
 					if ( isPressed )
-						appearance.BackColor2 = Infragistics.Win.UltraWinToolbars.Office2013ColorTable.Colors.RibbonGroupButtonPressedGradientDark;
+						appearance.BackColor2 = Infragistics.Win.Office2013ColorTable.Colors.RibbonGroupButtonPressedGradientDark;
 					else
                         appearance.BackColor2 = Color.Transparent;
 
@@ -336,11 +336,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BorderColor) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor) )
 				{
 					if ( isPressed )
-						appearance.BorderColor = Infragistics.Win.UltraWinToolbars.Office2013ColorTable.Colors.RibbonGroupButtonPressedBorderColor;
+						appearance.BorderColor = Infragistics.Win.Office2013ColorTable.Colors.RibbonGroupButtonPressedBorderColor;
 					else if ( isHotTracked )
-						appearance.BorderColor = Infragistics.Win.UltraWinToolbars.Office2013ColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor;
+						appearance.BorderColor = Infragistics.Win.Office2013ColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor;
 					else
-						appearance.BorderColor = Infragistics.Win.UltraWinToolbars.Office2013ColorTable.Colors.RibbonGroupButtonBorderColor;
+						appearance.BorderColor = Infragistics.Win.Office2013ColorTable.Colors.RibbonGroupButtonBorderColor;
 
 					requestedProps &= ~AppearancePropFlags.BorderColor;
 				}
@@ -348,11 +348,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( 0 != (requestedProps & AppearancePropFlags.BorderColor2) && ! appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor2) )
 				{
 					if ( isPressed )
-						appearance.BorderColor2 = Infragistics.Win.UltraWinToolbars.Office2013ColorTable.Colors.RibbonGroupButtonPressedBorderColor2;
+						appearance.BorderColor2 = Infragistics.Win.Office2013ColorTable.Colors.RibbonGroupButtonPressedBorderColor2;
 					else if ( isHotTracked )
-						appearance.BorderColor2 = Infragistics.Win.UltraWinToolbars.Office2013ColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor2;
+						appearance.BorderColor2 = Infragistics.Win.Office2013ColorTable.Colors.RibbonGroupButtonHotTrackedBorderColor2;
 					else
-						appearance.BorderColor2 = Infragistics.Win.UltraWinToolbars.Office2013ColorTable.Colors.RibbonGroupButtonBorderColor2;
+						appearance.BorderColor2 = Infragistics.Win.Office2013ColorTable.Colors.RibbonGroupButtonBorderColor2;
 
 					requestedProps &= ~AppearancePropFlags.BorderColor2;
 				}
@@ -592,7 +592,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			// The Role won't set this if the system is in a high-contrast mode
-			if (0 != (requestedProps & AppearancePropFlags.BorderColor) && !appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor) && Infragistics.Win.UltraWinToolbars.Utilities.IsHighContrast)
+			if (0 != (requestedProps & AppearancePropFlags.BorderColor) && !appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor) && Infragistics.Win.Utilities.IsHighContrast)
 			{
 				appearance.BorderColor = SystemColors.ControlDark;
 				requestedProps ^= AppearancePropFlags.BorderColor;
