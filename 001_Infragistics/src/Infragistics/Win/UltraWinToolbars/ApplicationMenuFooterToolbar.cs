@@ -204,5 +204,42 @@ namespace Infragistics.Win.UltraWinToolbars
 			base.OnDispose();
 			this.applicationMenu = null;
 		}
+
+		/// <summary>
+		/// The accessible object of a application menu's footer toolbar: a toolbar's, named "Application Menu Footer Toolbar" when the toolbar has no accessible name of its own.
+		/// </summary>
+		public class ApplicationMenuFooterToolbarAccessibleObject : UltraToolbarBase.ToolbarAccessibleObject
+		{
+			private readonly ApplicationMenuFooterToolbar footerToolbar;
+
+			/// <summary>
+			/// Creates the accessible object of <paramref name="footerToolbar"/>.
+			/// </summary>
+			public ApplicationMenuFooterToolbarAccessibleObject( ApplicationMenuFooterToolbar footerToolbar )
+				: base( footerToolbar )
+			{
+				this.footerToolbar = footerToolbar;
+			}
+
+			/// <summary>
+			/// The name set on the object, else the toolbar's accessible name, else the localized default name.
+			/// </summary>
+			public override string Name
+			{
+				get
+				{
+					string name = this.footerToolbar.AccessibleName;
+
+					if ( name != null && name.Length > 0 )
+						return name;
+
+					return SR.GetString( "AccessibleName_ApplicationMenuFooterToolbar" );
+				}
+				set
+				{
+					this.footerToolbar.AccessibleName = value;
+				}
+			}
+		}
 	}
 }

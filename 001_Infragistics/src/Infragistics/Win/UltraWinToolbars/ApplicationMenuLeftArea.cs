@@ -104,5 +104,40 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			base.OnDispose();
 		}
+
+		/// <summary>
+		/// The accessible object of the application menu's left area: an area's, named "Application Menu Left Area"
+		/// when no name is set.
+		/// </summary>
+		public class ApplicationMenuLeftAreaAccessibleObject : ApplicationMenuAreaBase.ApplicationMenuAreaAccessibleObject
+		{
+			/// <summary>
+			/// Creates the accessible object of <paramref name="applicationMenuLeftArea"/>.
+			/// </summary>
+			public ApplicationMenuLeftAreaAccessibleObject( ApplicationMenuLeftArea applicationMenuLeftArea )
+				: base( applicationMenuLeftArea )
+			{
+			}
+
+			/// <summary>
+			/// The name set on the object, else the localized default name.
+			/// </summary>
+			public override string Name
+			{
+				get
+				{
+					string name = base.Name;
+
+					if ( name != null && name.Length > 0 )
+						return name;
+
+					return SR.GetString( "AccessibleName_ApplicationMenuLeftArea" );
+				}
+				set
+				{
+					base.Name = value;
+				}
+			}
+		}
 	}
 }

@@ -11,11 +11,11 @@ namespace Infragistics.Win.UltraWinToolbars
 
         /// <summary>
         /// Calls ToUnicodeApi again with the saved key, scan code and key state to restore the
-        /// pending dead-key state; the two output bytes are thrown away.
+        /// pending dead-key state; the output (room for two characters) is thrown away.
         /// </summary>
         public void RestoreState()
         {
-            byte[] pwszBuff = new byte[2];
+            byte[] pwszBuff = new byte[4];
             NativeWindowMethods.ToUnicodeApi(this.wParam, this.scanCode, this.keyState, pwszBuff, 2, 0);
         }
 

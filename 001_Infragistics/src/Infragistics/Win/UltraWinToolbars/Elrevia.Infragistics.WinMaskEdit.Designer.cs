@@ -6,6 +6,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using System.Windows.Forms;
 	using System.Runtime.Serialization;
 	using Infragistics.Shared;
+	using NativeWindowMethods = Infragistics.Win.NativeWindowMethods;
 	using Infragistics.Shared.Serialization;
 	using Infragistics.Win;
 	using Infragistics.Win.AppStyling;
@@ -132,9 +133,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( control is TreeView )
 						NativeWindowMethods.ResetTreeTooltips( control as TreeView );
 
-					if ( control is TreeView )
-						NativeWindowMethods.ResetTreeTooltips( control as TreeView );
-
 					if ( reparenting == false )
 						return;
 
@@ -147,7 +145,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						newParentForm.ResumeLayout(false);
 
 						if ( this.toolbarBeingDragged != null || this.isInMdiChildActivate || this.isInitializingDockAreasAfterBecommingInactiveMdiChild
-							|| false == this.ShouldActivateToolControlAndForm( rootTool ) )
+							|| false == ShouldActivateToolControlAndForm( rootTool ) )
 							return;
 
 						bool activatingFormInReparentPrevious = this.activatingFormInReparent;
@@ -455,7 +453,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.ShouldSerializeRibbon() )
 				Utils.SerializeProperty(info, "Ribbon", this.ribbon);
 
-			if ( this.rightAlignedMenus != RightAlignedMenus.Default )
+			if ( this.rightAlignedMenus != DefaultableBoolean.Default )
 				Utils.SerializeProperty( info, "RightAlignedMenus", this.rightAlignedMenus );
 			
 			if ( this.ShouldSerializeShowFontNamesInFont( ) )
@@ -515,7 +513,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.ShouldSerializeNavigationToolbar( ) )
 				Utils.SerializeProperty( info, "NavigationToolbar", this.navigationToolbar );
 
-			if ( TouchEnabled.Default != this.touchEnabled )
+			if ( DefaultableBoolean.Default != this.touchEnabled )
 				Utils.SerializeProperty( info, "TouchEnabled", this.touchEnabled );
 
 			if ( ToolSortingPrecedence.None != this.toolSortingPrecedence )
@@ -570,7 +568,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null == form )
 				return true;
 
-			return form.IsMdiChild || !this.IsFullScreen( form.Bounds );
+			return form.IsMdiChild || !IsFullScreen( form.Bounds );
 		}
 
 		internal bool ShouldScaleImage( Size imageSize, Size requiredSize )

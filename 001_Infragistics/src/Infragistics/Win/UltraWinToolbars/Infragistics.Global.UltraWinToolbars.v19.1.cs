@@ -121,7 +121,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						if ( this.ToolBeingEdited != null || this.ActiveToolHasControlWithFocus ||
 							this.ToolbarBeingDragged != null || this.ToolBeingResized != null ||
 							this.ToolBeingDragged != null || 
-							!this.IsFormActiveHelper(this.FindForm()) && !WPFInteropUtilities.IsControlOnActiveWpfWindow(this.dockWithinContainer, false))
+							!IsFormActiveHelper(this.FindForm()) && !WPFInteropUtilities.IsControlOnActiveWpfWindow(this.dockWithinContainer, false))
 							break;
 
 						System.Drawing.Point screenPoint = ToolbarsManagerUtilities.PointFromLParam(msg.LParam);
@@ -794,7 +794,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// other messages are passed straight down the hook chain.
 			NativeWindowMethods.CWPSTRUCT win32Message = ( NativeWindowMethods.CWPSTRUCT ) Marshal.PtrToStructure( lParam, typeof( NativeWindowMethods.CWPSTRUCT ) );
 
-			if ( win32Message.message == WM_NCCALCSIZE && win32Message.wparam == IntPtr.Zero )
+			if ( win32Message.message == WM_NCCALCSIZE && win32Message.wParam == IntPtr.Zero )
 			{
 				Form fm = ToolbarsManagerUtilities.ControlFromHandle( win32Message.hwnd ) as Form;
 

@@ -1066,7 +1066,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                 {
                     // If the tooltip is active, disposing it can cause GPF as well.
                     // 
-                    this.DockWithinContainer.BeginInvoke(new DisposeToolTipDelegate(this.DisposeToolTipHelper), new object[] { toolTipToDispose });
+                    this.DockWithinContainer.BeginInvoke(new DisposeToolTipDelegate(DisposeToolTipHelper), new object[] { toolTipToDispose });
                 }
                 else
                 {

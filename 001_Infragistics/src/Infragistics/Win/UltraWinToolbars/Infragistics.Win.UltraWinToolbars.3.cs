@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					if ( null != mdiPopupMenuTool )
 					{
-						MenuMergeType mergeType = this.ResolveMergeType( parentPopupMenuTool, mdiPopupMenuTool );
+						MenuMergeType mergeType = ResolveMergeType( parentPopupMenuTool, mdiPopupMenuTool );
 						// Only MergeItems and Replace bind the child popup. For any other merge
 						// type the parent popup is left as it is in this pass, and it is not
 						// cleared either.

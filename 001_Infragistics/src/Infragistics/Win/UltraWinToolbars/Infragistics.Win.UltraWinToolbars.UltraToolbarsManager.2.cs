@@ -635,11 +635,11 @@ namespace Infragistics.Win.UltraWinToolbars
             
 
 		/// <summary>
-		/// Converts the mouse message id (e.g. <see cref="Interop.WindowMessages.WM_LBUTTONDOWN"/> to an equivalent <see cref="MouseButtons"/> value.
+		/// Converts the mouse message id (e.g. <see cref="Infragistics.Win.NativeWindowMethods.WM_LBUTTONDOWN"/> to an equivalent <see cref="MouseButtons"/> value.
 		/// </summary>
-		/// <param name="messageID">One of the following mouse related window messages: <see cref="Interop.WindowMessages.WM_LBUTTONDOWN"/>, <see cref="Interop.WindowMessages.WM_LBUTTONDBLCLK"/>, <see cref="Interop.WindowMessages.WM_LBUTTONUP"/>, 
-		/// <see cref="Interop.WindowMessages.WM_RBUTTONDOWN"/>, <see cref="Interop.WindowMessages.WM_RBUTTONDBLCLK"/>, <see cref="Interop.WindowMessages.WM_RBUTTONUP"/>,
-		/// <see cref="Interop.WindowMessages.WM_MBUTTONDOWN"/>, <see cref="Interop.WindowMessages.WM_MBUTTONDBLCLK"/>, <see cref="Interop.WindowMessages.WM_MBUTTONUP"/>, <see cref="Interop.WindowMessages.WM_MOUSEMOVE"/></param>
+		/// <param name="messageID">One of the following mouse related window messages: <see cref="Infragistics.Win.NativeWindowMethods.WM_LBUTTONDOWN"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_LBUTTONDBLCLK"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_LBUTTONUP"/>, 
+		/// <see cref="Infragistics.Win.NativeWindowMethods.WM_RBUTTONDOWN"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_RBUTTONDBLCLK"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_RBUTTONUP"/>,
+		/// <see cref="Infragistics.Win.NativeWindowMethods.WM_MBUTTONDOWN"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_MBUTTONDBLCLK"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_MBUTTONUP"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_MOUSEMOVE"/></param>
 		/// <returns>A <see cref="MouseButtons"/> value indicating which mouse button was pressed/released or that the mouse is being moved over an application thread.</returns>
 		internal static MouseButtons GetMouseButtonFromMouseMessage(int messageID) 
 		{
@@ -647,33 +647,33 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// WM_MOUSEFIRST has the same value as WM_MOUSEMOVE, so this case covers plain
 				// client-area moves. Moves report None because no button is tied to them.
-				case Infragistics.Win.Interop.WindowMessages.WM_MOUSEFIRST:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCMOUSEMOVE:
+				case Infragistics.Win.NativeWindowMethods.WM_MOUSEFIRST:
+				case Infragistics.Win.NativeWindowMethods.WM_NCMOUSEMOVE:
 					return MouseButtons.None;
 
 				// Client and non-client variants of the same button map to the same result.
-				case Infragistics.Win.Interop.WindowMessages.WM_LBUTTONDOWN:
-				case Infragistics.Win.Interop.WindowMessages.WM_LBUTTONUP:
-				case Infragistics.Win.Interop.WindowMessages.WM_LBUTTONDBLCLK:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCLBUTTONDOWN:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCLBUTTONUP:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCLBUTTONDBLCLK:
+				case Infragistics.Win.NativeWindowMethods.WM_LBUTTONDOWN:
+				case Infragistics.Win.NativeWindowMethods.WM_LBUTTONUP:
+				case Infragistics.Win.NativeWindowMethods.WM_LBUTTONDBLCLK:
+				case Infragistics.Win.NativeWindowMethods.WM_NCLBUTTONDOWN:
+				case Infragistics.Win.NativeWindowMethods.WM_NCLBUTTONUP:
+				case Infragistics.Win.NativeWindowMethods.WM_NCLBUTTONDBLCLK:
 					return MouseButtons.Left;
 
-				case Infragistics.Win.Interop.WindowMessages.WM_RBUTTONDOWN:
-				case Infragistics.Win.Interop.WindowMessages.WM_RBUTTONUP:
-				case Infragistics.Win.Interop.WindowMessages.WM_RBUTTONDBLCLK:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCRBUTTONDOWN:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCRBUTTONUP:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCRBUTTONDBLCLK:
+				case Infragistics.Win.NativeWindowMethods.WM_RBUTTONDOWN:
+				case Infragistics.Win.NativeWindowMethods.WM_RBUTTONUP:
+				case Infragistics.Win.NativeWindowMethods.WM_RBUTTONDBLCLK:
+				case Infragistics.Win.NativeWindowMethods.WM_NCRBUTTONDOWN:
+				case Infragistics.Win.NativeWindowMethods.WM_NCRBUTTONUP:
+				case Infragistics.Win.NativeWindowMethods.WM_NCRBUTTONDBLCLK:
 					return MouseButtons.Right;
 
-				case Infragistics.Win.Interop.WindowMessages.WM_MBUTTONDOWN:
-				case Infragistics.Win.Interop.WindowMessages.WM_MBUTTONUP:
-				case Infragistics.Win.Interop.WindowMessages.WM_MBUTTONDBLCLK:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCMBUTTONDOWN:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCMBUTTONUP:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCMBUTTONDBLCLK:
+				case Infragistics.Win.NativeWindowMethods.WM_MBUTTONDOWN:
+				case Infragistics.Win.NativeWindowMethods.WM_MBUTTONUP:
+				case Infragistics.Win.NativeWindowMethods.WM_MBUTTONDBLCLK:
+				case Infragistics.Win.NativeWindowMethods.WM_NCMBUTTONDOWN:
+				case Infragistics.Win.NativeWindowMethods.WM_NCMBUTTONUP:
+				case Infragistics.Win.NativeWindowMethods.WM_NCMBUTTONDBLCLK:
 					return MouseButtons.Middle;
 			}
 
@@ -689,9 +689,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Returns the <see cref="MouseAction"/> from the Windows message.
 		/// </summary>
 		/// <param name="e">
-		/// The mouse hook arguments whose message id is one of the following mouse related window messages: <see cref="Infragistics.Win.Interop.WindowMessages.WM_LBUTTONDOWN"/>, <see cref="Infragistics.Win.Interop.WindowMessages.WM_LBUTTONDBLCLK"/>, <see cref="Infragistics.Win.Interop.WindowMessages.WM_LBUTTONUP"/>, 
-		/// <see cref="Infragistics.Win.Interop.WindowMessages.WM_RBUTTONDOWN"/>, <see cref="Infragistics.Win.Interop.WindowMessages.WM_RBUTTONDBLCLK"/>, <see cref="Infragistics.Win.Interop.WindowMessages.WM_RBUTTONUP"/>,
-		/// <see cref="Infragistics.Win.Interop.WindowMessages.WM_MBUTTONDOWN"/>, <see cref="Infragistics.Win.Interop.WindowMessages.WM_MBUTTONDBLCLK"/>, <see cref="Infragistics.Win.Interop.WindowMessages.WM_MBUTTONUP"/>, <see cref="Infragistics.Win.Interop.WindowMessages.WM_MOUSEMOVE"/>
+		/// The mouse hook arguments whose message id is one of the following mouse related window messages: <see cref="Infragistics.Win.NativeWindowMethods.WM_LBUTTONDOWN"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_LBUTTONDBLCLK"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_LBUTTONUP"/>, 
+		/// <see cref="Infragistics.Win.NativeWindowMethods.WM_RBUTTONDOWN"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_RBUTTONDBLCLK"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_RBUTTONUP"/>,
+		/// <see cref="Infragistics.Win.NativeWindowMethods.WM_MBUTTONDOWN"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_MBUTTONDBLCLK"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_MBUTTONUP"/>, <see cref="Infragistics.Win.NativeWindowMethods.WM_MOUSEMOVE"/>
 		/// </param>
 		/// <returns>A <see cref="MouseAction"/> value.</returns>
 		internal static MouseAction GetMouseActionFromMouseMessage(UltraToolbarsManager.MouseHookEventArgs e)
@@ -702,27 +702,27 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			switch (wm)
 			{			
-				case Infragistics.Win.Interop.WindowMessages.WM_NCMOUSEMOVE:
-				case Infragistics.Win.Interop.WindowMessages.WM_MOUSEMOVE:
+				case Infragistics.Win.NativeWindowMethods.WM_NCMOUSEMOVE:
+				case Infragistics.Win.NativeWindowMethods.WM_MOUSEMOVE:
 					return MouseAction.MouseMove;
 
-				case Infragistics.Win.Interop.WindowMessages.WM_NCLBUTTONUP:
-				case Infragistics.Win.Interop.WindowMessages.WM_LBUTTONUP:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCRBUTTONUP:
-				case Infragistics.Win.Interop.WindowMessages.WM_RBUTTONUP:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCMBUTTONUP:
-				case Infragistics.Win.Interop.WindowMessages.WM_MBUTTONUP:					
+				case Infragistics.Win.NativeWindowMethods.WM_NCLBUTTONUP:
+				case Infragistics.Win.NativeWindowMethods.WM_LBUTTONUP:
+				case Infragistics.Win.NativeWindowMethods.WM_NCRBUTTONUP:
+				case Infragistics.Win.NativeWindowMethods.WM_RBUTTONUP:
+				case Infragistics.Win.NativeWindowMethods.WM_NCMBUTTONUP:
+				case Infragistics.Win.NativeWindowMethods.WM_MBUTTONUP:					
 					return MouseAction.MouseUp;
 
-                case Infragistics.Win.Interop.WindowMessages.WM_NCLBUTTONDBLCLK:
-                case Infragistics.Win.Interop.WindowMessages.WM_LBUTTONDBLCLK:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCRBUTTONDBLCLK:
-				case Infragistics.Win.Interop.WindowMessages.WM_RBUTTONDBLCLK:
-				case Infragistics.Win.Interop.WindowMessages.WM_NCMBUTTONDBLCLK:
-				case Infragistics.Win.Interop.WindowMessages.WM_MBUTTONDBLCLK:
+                case Infragistics.Win.NativeWindowMethods.WM_NCLBUTTONDBLCLK:
+                case Infragistics.Win.NativeWindowMethods.WM_LBUTTONDBLCLK:
+				case Infragistics.Win.NativeWindowMethods.WM_NCRBUTTONDBLCLK:
+				case Infragistics.Win.NativeWindowMethods.WM_RBUTTONDBLCLK:
+				case Infragistics.Win.NativeWindowMethods.WM_NCMBUTTONDBLCLK:
+				case Infragistics.Win.NativeWindowMethods.WM_MBUTTONDBLCLK:
                     // A double-click message counts as MouseDoubleClick only when the hook code is
                     // HC_ACTION. With any other hook code it is reported as MouseUp.
-                    if (e.HookCode == Infragistics.Win.Utilities.HookCodes.HC_ACTION)
+                    if (e.HookCode == Infragistics.Win.NativeWindowMethods.HC_ACTION)
                         return MouseAction.MouseDoubleClick;
 					return MouseAction.MouseUp;
 			}

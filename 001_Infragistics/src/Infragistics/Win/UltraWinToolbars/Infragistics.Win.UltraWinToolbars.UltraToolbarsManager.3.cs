@@ -991,7 +991,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// The in-place customizer only handles HC_ACTION hook codes.
 			if ( this.CustomizeDialog is Infragistics.Win.UltraWinToolbars.Design.InPlaceCustomizerBase &&
-				 e.HookCode != NativeWindowMethods.HC_ACTION )
+				 e.HookCode != Infragistics.Win.NativeWindowMethods.HC_ACTION )
 				return;
 
 			// There's no need to go thru so much code if the customizer dialog

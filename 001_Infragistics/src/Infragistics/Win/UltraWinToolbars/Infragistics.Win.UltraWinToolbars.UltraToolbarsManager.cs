@@ -284,7 +284,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					return HotkeyPrefix.Show;
 				}
-				if (this.MenuAccessKeysUnderlined || base.DesignMode)
+				if (MenuAccessKeysUnderlined || base.DesignMode)
 				{
 					return HotkeyPrefix.Show;
 				}

@@ -438,5 +438,42 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		#endregion Base Class Overrides
+
+		/// <summary>
+		/// The accessible object of a quick access toolbar: a toolbar's, named "Quick Access Toolbar" when the toolbar has no accessible name of its own.
+		/// </summary>
+		public class QuickAccessToolbarAccessibleObject : UltraToolbarBase.ToolbarAccessibleObject
+		{
+			private readonly QuickAccessToolbar quickAccessToolbar;
+
+			/// <summary>
+			/// Creates the accessible object of <paramref name="quickAccessToolbar"/>.
+			/// </summary>
+			public QuickAccessToolbarAccessibleObject( QuickAccessToolbar quickAccessToolbar )
+				: base( quickAccessToolbar )
+			{
+				this.quickAccessToolbar = quickAccessToolbar;
+			}
+
+			/// <summary>
+			/// The name set on the object, else the toolbar's accessible name, else the localized default name.
+			/// </summary>
+			public override string Name
+			{
+				get
+				{
+					string name = this.quickAccessToolbar.AccessibleName;
+
+					if ( name != null && name.Length > 0 )
+						return name;
+
+					return SR.GetString( "AccessibleName_QuickAccessToolbar" );
+				}
+				set
+				{
+					this.quickAccessToolbar.AccessibleName = value;
+				}
+			}
+		}
 	}
 }

@@ -12,7 +12,6 @@ namespace Infragistics.Win.UltraWinToolbars
     using Infragistics.Shared.Serialization;
     using Infragistics.Shared;
     using Infragistics.Win.UltraWinTabs;
-    using DrawFilter = Infragistics.Win.DrawFilter;
     using ImageList = System.Windows.Forms.ImageList;
     using System.Diagnostics.CodeAnalysis;
     using Infragistics.Win.UltraWinDock;
@@ -194,7 +193,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // gradient the caller asked for is left unresolved here.
                 if (((Int64)requestedProps & (Int64)AppearancePropFlags.BackGradientStyle) > 0 &&
                     !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle) &&
-                    NativeWindowMethods.IsDWMCompositionEnabled && appearance.BackColor == Color.Transparent)
+                    Infragistics.Win.NativeWindowMethods.IsDWMCompositionEnabled && appearance.BackColor == Color.Transparent)
                 {
                     appearance.BackGradientStyle = GradientStyle.None;
                     requestedProps &= ~(AppearancePropFlags.BackGradientStyle);
@@ -262,7 +261,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         // the themed colour is blended 60/40 toward the inactive caption colour.
                         if (!isActive)
                         {
-                            if (Utilities.IsHighContrast)
+                            if (Infragistics.Win.Utilities.IsHighContrast)
                                 backColor1 = SystemColors.InactiveCaption;
                             else
                                 backColor1 = DrawUtility.CombineRgbColors(backColor1, .6m, Office2007ColorTable.Colors.RibbonCaptionAreaInactive, .4m);
@@ -288,7 +287,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // remains unresolved there.
                     if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0 &&
                         !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle) &&
-                        !Utilities.IsHighContrast)
+                        !Infragistics.Win.Utilities.IsHighContrast)
                     {
                         appearance.BackGradientStyle = GradientStyle.GlassTop20;
                         requestedProps &= ~(AppearancePropFlags.BackGradientStyle);
@@ -301,7 +300,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                         if (!isActive)
                         {
-                            if (Utilities.IsHighContrast)
+                            if (Infragistics.Win.Utilities.IsHighContrast)
                                 foreColor = SystemColors.InactiveCaptionText;
                             else
                                 foreColor = DrawUtility.CombineRgbColors(foreColor, .6m, Office2007ColorTable.Colors.RibbonCaptionAreaInactive, .4m);
@@ -573,7 +572,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     {
                         // High contrast overrides the contextual and normal border colours with
                         // ControlDark.
-                        if (Utilities.IsHighContrast)
+                        if (Infragistics.Win.Utilities.IsHighContrast)
                         {
                             appearance.BorderColor = SystemColors.ControlDark;
                         }
@@ -667,7 +666,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if ((requestedProps & AppearancePropFlags.BorderColor) == AppearancePropFlags.BorderColor &&
                         !appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor))
                     {
-                        if (Utilities.IsHighContrast)
+                        if (Infragistics.Win.Utilities.IsHighContrast)
                             appearance.BorderColor = SystemColors.ControlDark;
                         else if(isContextual)
                         {
@@ -710,7 +709,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if ((requestedProps & AppearancePropFlags.BorderColor) == AppearancePropFlags.BorderColor &&
                         !appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor))
                     {
-                        if (Utilities.IsHighContrast)
+                        if (Infragistics.Win.Utilities.IsHighContrast)
                             appearance.BorderColor = SystemColors.ControlDark;
                         else
                         {

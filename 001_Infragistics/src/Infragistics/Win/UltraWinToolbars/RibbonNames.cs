@@ -674,7 +674,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     {
                         // A null trigger means the whole appearance changed; otherwise only font
                         // changes affect metrics.
-                        if (pci.Trigger == null || this.IsFontDataChange(pci.Trigger))
+                        if (pci.Trigger == null || IsFontDataChange(pci.Trigger))
                             this.DirtyAllMetrics();
                     }
                     break;

@@ -461,7 +461,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						
 					if ( window == null )
 					{
-						window = this.CreateFloatingToolbarWindow( toolbar );
+						window = CreateFloatingToolbarWindow( toolbar );
 
 						if ( window != null )
 						{
@@ -564,7 +564,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// We would resolve the appearance
 			//
 			AppearancePropFlags flags = AppearancePropFlags.AllRender;
-			this.ResolveDesignerButtonAppearance( ref appData, ref flags );
+			ResolveDesignerButtonAppearance( ref appData, ref flags );
 
 			// HotkeyPrefix.None keeps an ampersand from being treated as a mnemonic while the text
 			// is measured.
@@ -746,7 +746,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// An owner that is not a popup closes every open toolbar submenu. Otherwise only the
 			// submenus under that owner are closed.
-			if ( ! this.OwnerIsPopup( owner ) )
+			if ( ! OwnerIsPopup( owner ) )
 			{
 				// SSP 10/20/04 UWT729
 				// Call this only if the owner is not a popup (i.e. owner is a toolbar).
@@ -1200,7 +1200,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			try
 			{
 				// If finding the owning form fails, the tooltip keeps its previous owner.
-				this.ToolTip.Owner = this.FindFormHelper( this.DockWithinContainer );
+				this.ToolTip.Owner = FindFormHelper( this.DockWithinContainer );
 			}
 			catch
 			{

@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			DropDownManager.ActivationChanged += new DropDownManager.ActivationChangedEventHandler(this.OnActivationChanged);
 			// These hooks stay attached for the whole customize session; ExitCustomizeMode removes
 			// both.
-			this.MouseHook += new MouseHookEventHandler( this.OnMouseHookMessageReceived );
+			MouseHook += new MouseHookEventHandler( this.OnMouseHookMessageReceived );
 
 			// Call the OnBeginCustomizing method on the customize dialog.
 			// 
@@ -127,7 +127,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				DropDownManager.ActivationChanged -= new DropDownManager.ActivationChangedEventHandler(this.OnActivationChanged);
 				// Removal with a new delegate works because delegates compare by target and
 				// method; these must match the handlers added in EnterCustomizeMode.
-				this.MouseHook -= new MouseHookEventHandler( this.OnMouseHookMessageReceived );
+				MouseHook -= new MouseHookEventHandler( this.OnMouseHookMessageReceived );
             
 
 				// Release capture from the customizedialog if it has captured
@@ -484,7 +484,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Find out what edge the pt lies inside of.
 			//
-            ToolResizeEdges resizeEdge = this.ElementEdgeContainingPoint(element, point);
+            ToolResizeEdges resizeEdge = ElementEdgeContainingPoint(element, point);
 
 			// Any other edge, including none, gives the north-south cursor.
 			if ( resizeEdge == ToolResizeEdges.Left || resizeEdge == ToolResizeEdges.Right )

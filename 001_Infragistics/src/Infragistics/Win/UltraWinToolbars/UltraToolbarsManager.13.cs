@@ -275,7 +275,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                 }
                             }
 
-                            this.RefreshToolCollectionDropDownContents(sourceCollection);
+                            RefreshToolCollectionDropDownContents(sourceCollection);
                             this.ToolBeingCustomized = targetCollection[isMove ? newIndex : insertIndex];
                         }
                         else
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                     }
                                 }
 
-                                this.RefreshToolCollectionDropDownContents(targetCollection);
+                                RefreshToolCollectionDropDownContents(targetCollection);
                                 this.ToolBeingCustomized = targetCollection[insertIndex];
 
                                 ToolBase insertionTool = this.ToolDragPointInfo.VToolContainingInsertionPoint.Tool;
@@ -338,7 +338,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                 if (isMove && sourceCollection != null && this.toolBeingDragged.AllowMultipleInstancesResolved)
                                 {
                                     sourceCollection.RemoveHelper(this.toolBeingDragged, false, true);
-                                    this.RefreshToolCollectionDropDownContents(sourceCollection);
+                                    RefreshToolCollectionDropDownContents(sourceCollection);
                                 }
                             }
                         }
@@ -350,7 +350,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     dragAction = ToolDragAction.Remove;
                     resultTool = this.toolBeingDragged;
                     sourceCollection.RemoveHelper(this.toolBeingDragged, false, true);
-                    this.RefreshToolCollectionDropDownContents(sourceCollection);
+                    RefreshToolCollectionDropDownContents(sourceCollection);
                 }
             }
 

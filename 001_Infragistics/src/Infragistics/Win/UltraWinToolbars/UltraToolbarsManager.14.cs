@@ -848,7 +848,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					// ----------------------------------------------------------------------------------
 					if ( element.PointInAdjustableArea( mousePosition ) )
-						this.OnResizeToolBegin( menuItem.Tool, this.ElementEdgeContainingPoint( element, mousePosition ) );
+						this.OnResizeToolBegin( menuItem.Tool, ElementEdgeContainingPoint( element, mousePosition ) );
 					// ----------------------------------------------------------------------------------
 					else
 						// handle drags

@@ -567,21 +567,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
         private void ClearBitmapCache(bool disposing)
         {
-            // The cache holds 140 slots. When not disposing, the listed slots are kept and all
-            // other slots are released. When disposing, every slot is released.
+            // The cache holds 140 slots. When not disposing, the context help slot is kept and all
+            // other slots are released. When disposing, every slot is released. (The switch also kept
+            // slots named None and _3dOutlineIndex/Mask2-4, which CachedBitmapIndex has not.)
             for (int i = 0; i < 140; i++)
             {
-                if (!disposing)
-                    switch ((CachedBitmapIndex)i)
-                    {
-                        case CachedBitmapIndex.None:
-                        case CachedBitmapIndex._3dOutlineIndex:
-                        case CachedBitmapIndex._3dOutlineMask2:
-                        case CachedBitmapIndex._3dOutlineMask3:
-                        case CachedBitmapIndex._3dOutlineMask4:
-                        case CachedBitmapIndex.ContextHelp:
-                            continue;
-                    }
+                if (!disposing && (CachedBitmapIndex)i == CachedBitmapIndex.ContextHelp)
+                    continue;
 
                 if (this.cachedBitmaps[i] != null)
                 {

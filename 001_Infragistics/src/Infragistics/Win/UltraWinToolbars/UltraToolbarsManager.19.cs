@@ -675,7 +675,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// context object) to control different behavior between
 			// serializing/deserializing binary and XML files.
 			//
-			this.UsingBinaryFormat = true;
+			UsingBinaryFormat = true;
 
 			// now call the shared helper method to process the stream
 			// passing in our binary formatter object
@@ -961,7 +961,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     // Simply ask the parent tool to merge with the child tool.
                     //
-                    MenuMergeType mergeType = this.ResolveMergeType(parentTool, childTool);
+                    MenuMergeType mergeType = ResolveMergeType(parentTool, childTool);
 
                     parentTool.MergeWithChildRootTool(mergeType, childTool, out matched);
 

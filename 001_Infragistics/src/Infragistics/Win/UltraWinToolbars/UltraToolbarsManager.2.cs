@@ -55,7 +55,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// The hook delegate and manager are static and shared by all instances.
 		/// </summary>
 		private static MouseHookEventHandler mouseHookDelegate = null;
-		internal static MouseHookManager mouseHookManager = null;
+		private static MouseHookManager mouseHookManager = null;
 		/// <summary>
 		/// One font instance is shared by every manager in the process. Disposing it through one
 		/// manager would affect all the others.

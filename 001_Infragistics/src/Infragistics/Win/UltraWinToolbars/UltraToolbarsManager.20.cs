@@ -1,6 +1,7 @@
 namespace Infragistics.Win.UltraWinToolbars
 {
     using Infragistics.Shared;
+    using NativeWindowMethods = Infragistics.Win.NativeWindowMethods;
     using Infragistics.Shared.Serialization;
     using Infragistics.Win;
     using Infragistics.Win.UltraWinDock;
@@ -70,7 +71,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // when custom glass rendering applies.
                     if ((dockWithinContainer != null) && !dockWithinContainer.IsMdiChild)
                     {
-                        this.ForceRecreateHandle(dockWithinContainer);
+                        ForceRecreateHandle(dockWithinContainer);
                     }
                 }
             }
@@ -906,7 +907,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         private void SaveAsBinaryHelper(Stream stream, bool saveCustomizations)
         {
-            this.UsingBinaryFormat = true;
+            UsingBinaryFormat = true;
             // The Additional value of the streaming context carries saveCustomizations to the
             // serialized objects.
             StreamingContext context = new StreamingContext(StreamingContextStates.Persistence, saveCustomizations);

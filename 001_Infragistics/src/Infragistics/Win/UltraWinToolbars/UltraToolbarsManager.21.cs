@@ -823,11 +823,11 @@ namespace Infragistics.Win.UltraWinToolbars
                 else if (this.CurrentFormDisplayStyle == FormDisplayStyle.StandardWithRibbon)
                 {
                     // With a ribbon, only the top corners are rounded.
-                    region = this.CreateRoundedRegion(rect, Corners.Top, false);
+                    region = CreateRoundedRegion(rect, Corners.Top, false);
                 }
 				else
 				{
-					region = this.CreateRoundedRegion(rect, Corners.All, false);
+					region = CreateRoundedRegion(rect, Corners.All, false);
 				}
 
                 try

@@ -372,7 +372,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // Office2000 gets no built-in active-caption colour. The bit is cleared
                     // whenever this branch runs, even if neither assignment applies.
                     if (this.StyleResolved != ToolbarStyle.Office2000 &&
-                        this.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, testflag))
+                        ShouldSetAppearanceProperty(ref appearance, ref requestedProps, testflag))
                     {
                         if (msColors != null)
                             appearance.BackColor = msColors.TaskPaneActiveCaptionLight;
@@ -388,14 +388,14 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (msColors != null)
                     {
                         testflag = AppearancePropFlags.BackColor2;
-                        if (this.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, testflag))
+                        if (ShouldSetAppearanceProperty(ref appearance, ref requestedProps, testflag))
                         {
                             appearance.BackColor2 = msColors.TaskPaneActiveCaptionDark;
                             requestedProps &= ~testflag;
                         }
 
                         testflag = AppearancePropFlags.BackGradientStyle;
-                        if (this.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, testflag))
+                        if (ShouldSetAppearanceProperty(ref appearance, ref requestedProps, testflag))
                         {
 							switch ( StyleResolved )
 							{

@@ -493,7 +493,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// managed struct before the handlers run.
 				NativeWindowMethods.MOUSEHOOKSTRUCT mouhookstruct = (NativeWindowMethods.MOUSEHOOKSTRUCT) Marshal.PtrToStructure(lparam, typeof(NativeWindowMethods.MOUSEHOOKSTRUCT));	
 
-				MouseHookEventArgs e = new MouseHookEventArgs( ncode, wparam.ToInt32(), mouhookstruct.pt.Point, mouhookstruct.hwnd );
+				MouseHookEventArgs e = new MouseHookEventArgs( ncode, wparam.ToInt32(), new Point( mouhookstruct.pt.X, mouhookstruct.pt.Y ), mouhookstruct.hwnd );
 
 				UltraToolbarsManager.RaiseMouseHookEvent( e );
 
@@ -1394,7 +1394,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// A text area inside a nested embeddable element lets its parent handle the click.
 				// A link click is always eaten.
-				if (e.ElementType == EmbeddableClickEventArgs.EmbeddableElementType.TextArea &&
+				if (e.ElementType == EmbeddableClickEventArgs.EmbeddableElementType.Text &&
 					embeddableElem.Parent != null &&
 					embeddableElem.Parent.GetAncestor(typeof(EmbeddableUIElementBase)) != null)
 				{

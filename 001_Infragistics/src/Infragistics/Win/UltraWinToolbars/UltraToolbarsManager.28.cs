@@ -781,7 +781,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						wpfWindowIsActive = isActiveWinFormsControlWpf && null == activeControl;
 					}
 
-					this.VeryifyManagerList(toolbarsManagerArray);
+					VeryifyManagerList(toolbarsManagerArray);
 
 					Control testControl = activeControl;
 
@@ -952,7 +952,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (0 == toolbarsManagerArray.Length)
 				return false;
 
-			this.VeryifyManagerList(toolbarsManagerArray);
+			VeryifyManagerList(toolbarsManagerArray);
 
 			int indexOfManager = Array.IndexOf(toolbarsManagerArray, manager);
 			if (-1 == indexOfManager)

@@ -10,7 +10,7 @@ using System.Configuration;
 using System.Drawing;
 using System.Security.Permissions;
 using System.Windows.Forms;
-using Strings = Infragistics.Shared.cu;
+using Strings = Infragistics.Shared.SR;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

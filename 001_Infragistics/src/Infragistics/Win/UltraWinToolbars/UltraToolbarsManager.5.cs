@@ -548,7 +548,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						this.RemoveGlass(form.Handle);
 
 						// force the form to repaint
-						this.ForceRecreateHandle(form);
+						ForceRecreateHandle(form);
 					}
 
 					// AS 11/29/05 BR08021

@@ -100,7 +100,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						Form parentForm = this.DockWithinContainer as Form;
 						if (parentForm != null)
-								this.ForceRecreateHandle(parentForm);
+								ForceRecreateHandle(parentForm);
 
 						// JAS v5.3 Glass Support For FormDisplayStyle
 						// Need to update the layered window attributes for the Glass Area.

@@ -578,7 +578,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		protected virtual Control ActiveControlOfActiveForm
 		{
-			get { return this.GetActiveControl(ToolbarsManagerUtilities.ActiveForm); }
+			get { return GetActiveControl(ToolbarsManagerUtilities.ActiveForm); }
 		}
 		#endregion // ActiveControlOfActiveForm
 
@@ -1328,7 +1328,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					AppearanceData appData = new AppearanceData();
 					// "Wy" is measured so the height covers both a tall capital and a descender.
-					Size measureSize = this.MeasureString(ref appData, this.FloatingCaptionFont, "Wy");
+					Size measureSize = this.MeasureString(ref appData, FloatingCaptionFont, "Wy");
 					this.floatingCaptionFontTextHeight = measureSize.Height;
 				}
 

@@ -1090,7 +1090,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			            dlg.ExcludedShortcuts = e.ExcludedShortcuts;
 
-			            this.MouseHook += new UltraToolbarsManager.MouseHookEventHandler( this.OnMouseHookMessageReceived );
+			            MouseHook += new UltraToolbarsManager.MouseHookEventHandler( this.OnMouseHookMessageReceived );
 
 			            this.customizeDialog.OnEnterCustomizeMode( this );
 
@@ -1138,7 +1138,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			            // make sure we turn off the activation listener
 			            DropDownManager.ActivationChanged -= new DropDownManager.ActivationChangedEventHandler( this.OnActivationChanged );
 
-			            this.MouseHook -= new UltraToolbarsManager.MouseHookEventHandler( this.OnMouseHookMessageReceived );
+			            MouseHook -= new UltraToolbarsManager.MouseHookEventHandler( this.OnMouseHookMessageReceived );
 			        }
 			    }
 			    finally

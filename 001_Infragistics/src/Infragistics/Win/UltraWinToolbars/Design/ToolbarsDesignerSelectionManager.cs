@@ -419,7 +419,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			// but we shouldn't really modify the context here
 			// as we should try and leave it the way it was found.
 			// 
-			IntPtr handle = NativeWindowMethods.GetFocus();
+			IntPtr handle = NativeWindowMethods.GetFocusApi();
 			
 			Control focusedControl = Control.FromHandle(handle);
 
