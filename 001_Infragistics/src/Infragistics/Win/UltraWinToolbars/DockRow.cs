@@ -16,7 +16,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private const int RowPadding = 2;
 
 		private UltraToolbarsDockArea dockArea;
-		private List<UltraToolbar> toolbars = new List<UltraToolbar>();
+		private List<UltraToolbarBase> toolbars = new List<UltraToolbarBase>();
 		private int cachedLogicalHeight;
 		private Rectangle[] cachedToolbarPositions = new Rectangle[1];
 
@@ -28,7 +28,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// The toolbars of the row, in their order along it.
 		/// </summary>
-		internal List<UltraToolbar> Toolbars
+		internal List<UltraToolbarBase> Toolbars
 		{
 			get { return this.toolbars; }
 		}
@@ -64,7 +64,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				int width = 0;
 
-				foreach ( UltraToolbar toolbar in this.toolbars )
+				foreach ( UltraToolbarBase toolbar in this.toolbars )
 				{
 					if ( toolbar.VisibleResolved )
 						width += toolbar.Width;
@@ -90,7 +90,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			for ( int i = 0; i < count; i++ )
 			{
-				UltraToolbar toolbar = this.toolbars[ i ];
+				UltraToolbarBase toolbar = this.toolbars[ i ];
 
 				if ( !toolbar.VisibleResolved )
 				{

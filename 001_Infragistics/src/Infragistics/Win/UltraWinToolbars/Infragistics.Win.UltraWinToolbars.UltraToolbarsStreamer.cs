@@ -88,7 +88,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         this.appearanceHolder = (Infragistics.Win.AppearanceHolder) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.AppearanceHolder), null);
                         break;
                     case "Appearances":
-                        this.appearances = (Infragistics.Win.UltraWinToolbars.AppearancesCollection) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.UltraWinToolbars.AppearancesCollection), null);
+                        this.appearances = (Infragistics.Win.AppearancesCollection) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.AppearancesCollection), null);
                         break;
                     case "AlwaysShowFullMenus":
                         // The older boolean "AlwaysShowFullMenus" is mapped onto the three-state
@@ -206,7 +206,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         this.verticalToolbarGrabHandleHeight = (int) Utils.DeserializeProperty(entry, typeof(int), this.verticalToolbarGrabHandleHeight);
                         break;
                     case "ToolTipDisplayStyle":
-                        this.toolTipDisplayStyle = (Infragistics.Win.UltraWinToolbars.ToolTipDisplayStyle) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.UltraWinToolbars.ToolTipDisplayStyle), this.toolTipDisplayStyle);
+                        this.toolTipDisplayStyle = (Infragistics.Win.ToolTipDisplayStyle) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.ToolTipDisplayStyle), this.toolTipDisplayStyle);
                         break;
                     case "TransitionAreas":
                         this.transitionAreas = (Infragistics.Win.UltraWinToolbars.ToolbarTransitionAreas) Utils.DeserializeProperty(entry, typeof(Infragistics.Win.UltraWinToolbars.ToolbarTransitionAreas), this.transitionAreas);

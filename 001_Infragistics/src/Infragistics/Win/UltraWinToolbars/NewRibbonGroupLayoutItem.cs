@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Indicates whether the ribbon group should be displayed on the ribbon
 		/// </summary>
-		protected override bool IsVisible
+		protected internal override bool IsVisible
 		{
 			get
 			{
@@ -32,7 +32,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Returns the minimum size at which the item should be given to maintain proper visual organization
 		/// </summary>
-		protected override Size MinimumSize
+		protected internal override Size MinimumSize
 		{
 			get
 			{
@@ -46,7 +46,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>Returns the preferred size at which the item should be given</summary>
-		protected override Size PreferredSize
+		protected internal override Size PreferredSize
 		{ 
 			get { return this.MinimumSize; }
 		}

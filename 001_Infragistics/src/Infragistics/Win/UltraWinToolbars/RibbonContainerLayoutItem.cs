@@ -650,12 +650,12 @@ namespace Infragistics.Win.UltraWinToolbars
             }
         }
 
-        protected override Size MinimumSize
+        protected internal override Size MinimumSize
         {
             get { return LayoutContainerCalcSize.CalcMinimumSize(this.LayoutManager, this.Bounds); }
         }
 
-        protected override Size PreferredSize
+        protected internal override Size PreferredSize
         {
             get { return LayoutContainerCalcSize.CalcPreferredSize(this.LayoutManager, this.Bounds); }
         }

@@ -64,7 +64,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			return rect;
 		}
 
-		protected override bool IsVisible
+		protected internal override bool IsVisible
 		{
 			get
 			{
@@ -223,7 +223,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			base.LayoutContainer (layoutRect, layoutElement, oldElements);
 		}
 
-		protected override Size MinimumSize
+		protected internal override Size MinimumSize
 		{
 			get
 			{
@@ -251,7 +251,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		protected override Size PreferredSize
+		protected internal override Size PreferredSize
 		{
 			get
 			{

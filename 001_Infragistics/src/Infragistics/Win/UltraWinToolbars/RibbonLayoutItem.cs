@@ -75,7 +75,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region MinimumSize
 
-		protected abstract System.Drawing.Size MinimumSize
+		protected internal abstract System.Drawing.Size MinimumSize
 		{
 			get;
 		}
@@ -84,7 +84,7 @@ namespace Infragistics.Win.UltraWinToolbars
     
 		#region PreferredSize
 
-		protected abstract System.Drawing.Size PreferredSize
+		protected internal abstract System.Drawing.Size PreferredSize
 		{
 			get;
 		}
@@ -93,7 +93,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	
         #region IsVisible
 
-        protected virtual bool IsVisible
+        protected internal virtual bool IsVisible
         {
             get { return true; }
         }
@@ -270,7 +270,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region IsVisible
 
-		protected override bool IsVisible
+		protected internal override bool IsVisible
 		{
 			get { return this.tool.VisibleResolved; }
 		}
@@ -278,7 +278,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#endregion // IsVisible	
     
 		#region MinimumSize
-		protected override System.Drawing.Size MinimumSize
+		protected internal override System.Drawing.Size MinimumSize
 		{
 			get
 			{
@@ -303,7 +303,7 @@ namespace Infragistics.Win.UltraWinToolbars
     
 		#region PreferredSize
 
-		protected override System.Drawing.Size PreferredSize
+		protected internal override System.Drawing.Size PreferredSize
 		{
 			get
 			{
@@ -397,12 +397,12 @@ namespace Infragistics.Win.UltraWinToolbars
         #endregion //Creator
 
         #region Base class overrides
-        protected override System.Drawing.Size MinimumSize
+        protected internal override System.Drawing.Size MinimumSize
         {
             get { return this.PreferredSize; }
         }
 
-        protected override System.Drawing.Size PreferredSize
+        protected internal override System.Drawing.Size PreferredSize
         {
             get 
             {
@@ -451,7 +451,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region IsVisible
 
-        protected override bool IsVisible
+        protected internal override bool IsVisible
         {
             get { return this.visible; }
         }
@@ -460,7 +460,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region MinimumSize
 
-		protected override System.Drawing.Size MinimumSize
+		protected internal override System.Drawing.Size MinimumSize
 		{
 			get
 			{
@@ -472,7 +472,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region PreferredSize
 
-		protected override System.Drawing.Size PreferredSize
+		protected internal override System.Drawing.Size PreferredSize
 		{
 			get
 			{
@@ -507,12 +507,12 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region Base Class Overrides
 
-        protected override System.Drawing.Size MinimumSize
+        protected internal override System.Drawing.Size MinimumSize
         {
             get { return new System.Drawing.Size(0, 0); }
         }
 
-        protected override System.Drawing.Size PreferredSize
+        protected internal override System.Drawing.Size PreferredSize
         {
             get { return new System.Drawing.Size(0, 0); }
         }

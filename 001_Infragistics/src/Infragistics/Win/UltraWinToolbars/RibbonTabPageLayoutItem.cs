@@ -746,7 +746,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Indicates whether the Tab should be shown on the ribbon
 		/// </summary>
-		protected override bool IsVisible
+		protected internal override bool IsVisible
 		{
 			get 
 			{
@@ -817,7 +817,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <remarks>
 		/// <p class="body">The <b>MinimumSize</b> is in the direction of the group's orientation.</p>
 		/// </remarks>
-		protected override Size MinimumSize
+		protected internal override Size MinimumSize
 		{
 			get
 			{
@@ -831,7 +831,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <remarks>
 		/// <p class="body">The <b>PreferredSize</b> is in the direction of the group's orientation.</p>
 		/// </remarks>
-		protected override Size PreferredSize
+		protected internal override Size PreferredSize
 		{
 			get
 			{

@@ -505,7 +505,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// position the navigation buttons
 			if ( this.ToolbarInternal.NavigationToolbarRecentHistoryButtonWidth > 0 )
 			{
-				elem = UIElement.ExtractExistingElement(oldChildElements, typeof(NavigationToolbarRecentHistoryButtonUIElement), 
+				elem = (UIElement)UIElement.ExtractExistingElement(oldChildElements, typeof(NavigationToolbarRecentHistoryButtonUIElement), 
 					true );
 
 				if ( elem == null )
@@ -522,7 +522,7 @@ namespace Infragistics.Win.UltraWinToolbars
             
 			if ( this.ToolbarInternal.NavigationToolbarButtonAreaWidth > 0 )
 			{
-				elem = UIElement.ExtractExistingElement(oldChildElements, typeof(NavigationToolbarButtonAreaUIElement), 
+				elem = (UIElement)UIElement.ExtractExistingElement(oldChildElements, typeof(NavigationToolbarButtonAreaUIElement), 
 					true );
 
 				if ( elem == null )
@@ -658,14 +658,14 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					if ( isVertical )
 					{
-						elem = UIElement.ExtractExistingElement(oldChildElements, tool.GetVerticalToolbarUIElementType(), 
+						elem = (UIElement)UIElement.ExtractExistingElement(oldChildElements, tool.GetVerticalToolbarUIElementType(), 
 							true, tool );
 
 						elem = tool.GetVerticalToolbarUIElement( this, elem, tool.DrawAsActive, tool.IsPressed ) ;
 					}
 					else
 					{
-						elem = UIElement.ExtractExistingElement(oldChildElements, tool.GetToolbarUIElementType(), 
+						elem = (UIElement)UIElement.ExtractExistingElement(oldChildElements, tool.GetToolbarUIElementType(), 
 							true, tool );                            
 
 						elem = tool.GetToolbarUIElement( this, elem, tool.DrawAsActive, tool.IsPressed );                            

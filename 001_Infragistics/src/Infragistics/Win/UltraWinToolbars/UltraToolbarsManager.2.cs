@@ -61,7 +61,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// manager would affect all the others.
 		/// </summary>
 		private static Font FloatingCaptionFont = new Font("Tahoma", 8.25f, FontStyle.Bold);
-		private static Type[] toolTypes = null;
+		private static System.Collections.Hashtable toolTypes = null;
 		private static ToolProvider toolProvider = null;
 
 

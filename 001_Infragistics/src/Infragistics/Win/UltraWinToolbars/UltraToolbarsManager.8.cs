@@ -1094,15 +1094,12 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			            this.customizeDialog.OnEnterCustomizeMode( this );
 
-			            bool isDesignMode = this.IsDesignMode;
-
 			            try
 			            {
-			                // In the designer, native message filter mode wraps the modal dialog
-			                // and is always exited in the finally below.
-			                if ( isDesignMode )
-			                    Utilities.EnterNativeMessageFilterMode();
-
+			                // (The designer wrapped the modal dialog in a native message filter mode of
+			                // the core's Utilities, which the core here has not; the manager's message
+			                // filter sees the dialog's messages as it does at run time.)
+			                //
 			                // Use the UI service to show the dialog when one is available.
 			                // 
 			                System.Windows.Forms.Design.IUIService uiService 
@@ -1122,11 +1119,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			            }
 			            catch
 			            {
-			            }
-			            finally
-			            {
-			                if ( isDesignMode )
-			                    Utilities.ExitNativeMessageFilterMode();
 			            }
 
 			            this.customizeDialog.OnExitCustomizeMode();

@@ -88,7 +88,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 Ribbon ribbon = this.Ribbon;
                 // High contrast always falls through to the base sides. Of the styles, only Scenic
                 // narrows the border to the top edge.
-                if (ribbon != null && !Utilities.IsHighContrast)
+                if (ribbon != null && !Infragistics.Win.Utilities.IsHighContrast)
                 {
                     switch (ribbon.Style)
                     {
@@ -155,7 +155,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             base.DrawBackColor(ref drawParams);
 
-            if (Utilities.IsHighContrast)
+            if (Infragistics.Win.Utilities.IsHighContrast)
                 return;
 
             // The tint is taken only from the tab's own ribbon, never from the context lookup, so
@@ -231,7 +231,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (ctg   == null || // no context tab group selected
                (ribbon.Style != RibbonStyle.Scenic &&
                 ribbon.Style != RibbonStyle.Office2010) ||
-                Utilities.IsHighContrast == true)
+                Infragistics.Win.Utilities.IsHighContrast == true)
             {
                 base.DrawBorders(ref drawParams);
                 return;
