@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// earlier block chose, so the theme-specific blocks run first, then the display-options
         /// block, then the generic non-OS-theme block.
         /// </summary>
-        private void ResolveCaptionButtonAppearancePhaseDefaults(ref Ribbon.ResolveCaptionButtonAppearancePhaseInfo phaseInfo, ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+        private void ResolveCaptionButtonAppearancePhaseDefaults(ref ResolveCaptionButtonAppearancePhaseInfo phaseInfo, ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
             // Read once up front because the Pressed and ToolOwner branches of the non-OS-theme
             // block compare against it.

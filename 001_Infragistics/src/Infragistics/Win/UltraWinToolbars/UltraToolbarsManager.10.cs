@@ -526,7 +526,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 // A footer toolbar is only recorded as the current one; it is never placed in a
                 // dock area here.
-                this.currentApplicationMenuFooterToolbar = (ApplicationMenuFooterToolbar)toolbar;
+                this.currentApplicationMenuFooterToolbar = (ApplicationMenuFooterToolbar)(UltraToolbarBase)toolbar;
             }
 		}
 		#endregion	//AddToolbarToDockArea
@@ -574,7 +574,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				false,
 				this.GetValidDockArea( DockedPosition.Top ),
 				ref appData,
-				null );
+				false,
+				Size.Empty );
 
 			ContentAlignment contentAlign = AppearanceData.ContentAlignmentFromHVAlign( appData.ImageHAlign, appData.ImageVAlign );
 
@@ -1160,7 +1161,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				case ToolbarStyle.VisualStudio2005:
 				case ToolbarStyle.OfficeXP:
                     this.ToolTip.DisplayStyle = Win.ToolTipDisplayStyle.Standard;
-					this.ToolTip.BorderStyle = ToolTipBorderStyle.Raised;
+					this.ToolTip.BorderStyle = UIElementBorderStyle.Raised;
 					break;
 
 				case ToolbarStyle.Office2007:
@@ -1173,17 +1174,17 @@ namespace Infragistics.Win.UltraWinToolbars
 					// but there is no default glass. In Aero it would create a dark border.
 					//
 					this.ToolTip.DisplayStyle = Win.ToolTipDisplayStyle.Office2007;
-					this.ToolTip.BorderStyle = ToolTipBorderStyle.Default;
+					this.ToolTip.BorderStyle = UIElementBorderStyle.Default;
 					break;
 
 				case ToolbarStyle.Office2013:	// MBS 9/13/12 - TFS116499
 					this.ToolTip.DisplayStyle = Win.ToolTipDisplayStyle.Office2013;
-					this.ToolTip.BorderStyle = ToolTipBorderStyle.Solid;
+					this.ToolTip.BorderStyle = UIElementBorderStyle.Solid;
 					break;
 
 				default:
                     this.ToolTip.DisplayStyle = Win.ToolTipDisplayStyle.Standard;
-					this.ToolTip.BorderStyle = ToolTipBorderStyle.Raised;
+					this.ToolTip.BorderStyle = UIElementBorderStyle.Raised;
 					break;
 			}
 
