@@ -48,5 +48,30 @@ namespace JobManager.Tests.Win
             Assert.Equal(new[] { 0, 67, 100 }, dimensions.ColumnDims);
             Assert.Equal(2, dimensions[description].SpanX);
         }
+
+        // The ribbon's groups lay their tools out with expand to fit: with no weights the extra space is shared evenly,
+        // without it the space stays empty; ColumnWidths gives the columns' preferred widths.
+        [Fact]
+        public void ExpandToFitSharesTheExtraSpaceEvenlyWhenNoItemHasAWeight()
+        {
+            Item left = new Item { MinimumSize = new Size(10, 10), PreferredSize = new Size(30, 10) };
+            Item right = new Item { MinimumSize = new Size(10, 10), PreferredSize = new Size(50, 20) };
+
+            GridBagLayoutManager manager = new GridBagLayoutManager();
+            manager.LayoutItems.Add(left, new GridBagConstraint(0, 0, 1, 1, 0f, 0f, AnchorType.Center, FillType.Both, null));
+            manager.LayoutItems.Add(right, new GridBagConstraint(1, 0, 1, 1, 0f, 0f, AnchorType.Center, FillType.Both, null));
+            Assert.Equal(new[] { 30, 50 }, manager.ColumnWidths);
+
+            Container container = new Container { Bounds = new Rectangle(0, 0, 101, 40) };
+            manager.LayoutContainer(container, null);
+            Assert.Equal(new Rectangle(0, 0, 30, 20), container.Positions[left]);
+            Assert.Equal(new Rectangle(30, 0, 50, 20), container.Positions[right]);
+
+            manager.ExpandToFitWidth = true;
+            manager.ExpandToFitHeight = true;
+            manager.LayoutContainer(container, null);
+            Assert.Equal(new Rectangle(0, 0, 41, 40), container.Positions[left]);
+            Assert.Equal(new Rectangle(41, 0, 60, 40), container.Positions[right]);
+        }
     }
 }

@@ -10,7 +10,8 @@ namespace Infragistics.Win.Layout
 	/// last column or row), its insets, how it fills or is anchored in its cells, and its weights. A column is as wide
 	/// as the widest item in it (an item spanning several columns widens them evenly when they are too narrow), a row
 	/// as high as its highest item. Space beyond the preferred sizes goes to the columns and rows by their weights;
-	/// when there is less, they shrink from their preferred towards their minimum sizes.
+	/// when there is less, they shrink from their preferred towards their minimum sizes. With no weights the space is
+	/// left empty unless <see cref="ExpandToFitWidth"/> or <see cref="ExpandToFitHeight"/> shares it evenly.
 	/// </summary>
 	public class GridBagLayoutManager : LayoutManagerBase
 	{
@@ -27,11 +28,42 @@ namespace Infragistics.Win.Layout
 			internal int Columns, Rows;
 		}
 
+		private bool expandToFitWidth;
+		private bool expandToFitHeight;
+
 		/// <summary>
 		/// Creates the layout manager.
 		/// </summary>
 		public GridBagLayoutManager( )
 		{
+		}
+
+		/// <summary>
+		/// Whether the columns share the width left over beyond their preferred widths evenly when no item has a
+		/// horizontal weight (by default the space is left empty).
+		/// </summary>
+		public bool ExpandToFitWidth
+		{
+			get { return this.expandToFitWidth; }
+			set { this.expandToFitWidth = value; }
+		}
+
+		/// <summary>
+		/// Whether the rows share the height left over beyond their preferred heights evenly when no item has a
+		/// vertical weight (by default the space is left empty).
+		/// </summary>
+		public bool ExpandToFitHeight
+		{
+			get { return this.expandToFitHeight; }
+			set { this.expandToFitHeight = value; }
+		}
+
+		/// <summary>
+		/// The preferred widths of the columns the visible items make, from the first column to the last.
+		/// </summary>
+		public int[] ColumnWidths
+		{
+			get { return this.GetSizes( this.CreateGrid( ), true, true ); }
 		}
 
 		/// <summary>
@@ -210,6 +242,13 @@ namespace Infragistics.Win.Layout
 
 					if ( last >= 0 )
 						preferred[last] += extra - given;
+				}
+				else if ( preferred.Length > 0 && ( horizontal ? this.expandToFitWidth : this.expandToFitHeight ) )
+				{
+					// No weights: with expand to fit, every column or row takes an even share.
+					int extra = available - total;
+					for ( int i = 0; i < preferred.Length; i++ )
+						preferred[i] += extra / preferred.Length + ( i < extra % preferred.Length ? 1 : 0 );
 				}
 
 				return preferred;
