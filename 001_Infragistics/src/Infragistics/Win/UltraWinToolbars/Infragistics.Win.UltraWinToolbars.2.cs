@@ -1038,7 +1038,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                     this.Ribbon.KeyTipManager.DisplayingToolTip = false;
                 }
 
-                ToolTip toolTipToDispose = this.toolTip;
+                Infragistics.Win.ToolTip toolTipToDispose = this.toolTip;
 
                 // When not disposing, the tooltip is only hidden and stays in the field. It can
                 // then be shown again right away without being rebuilt. Disposal is skipped while

@@ -601,7 +601,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // well.
             string captionText = (group == null) ? "Wj" : group.Caption;
             Size captionSize = (this.RibbonContainer != null)
-                ? ImageAndTextUIElement.CalculateTextSize(captionText, System.Drawing.Text.HotkeyPrefix.None, false, this.RibbonContainer, ref appearance)
+                ? ImageAndTextUIElement.CalculateTextSize(captionText, System.Drawing.Text.HotkeyPrefix.None, false, this.RibbonContainer, ref appearance, false, Size.Empty)
                 : Size.Empty;
 
             Size imageSize = this.ImageSize;

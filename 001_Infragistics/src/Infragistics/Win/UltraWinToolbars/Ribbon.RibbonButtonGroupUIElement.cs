@@ -389,7 +389,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             // The old children are handed to the layout item for reuse while the collection is
             // rebuilt from empty.
-            System.Collections.ArrayList childElements = this.childElementsCollection;
+            System.Collections.ArrayList childElements = this.childElementsCollection != null ? new System.Collections.ArrayList( this.childElementsCollection ) : null;
             this.childElementsCollection = null;
             Rectangle rect = this.Rect;
             this.layoutItem.LayoutContainer(rect, this, childElements);

@@ -200,7 +200,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 			Rectangle localRect = this.RectInsideBorders;
 
 			// this will clear the focus within all sub elements quickly
-            ArrayList oldElements = childElementsCollection;
+            ArrayList oldElements = childElementsCollection != null ? new ArrayList( childElementsCollection ) : null;
             // Clearing the collection first means each pass starts empty; existing child elements
             // are reused only when pulled back out of oldElements through ExtractExistingElement.
             childElementsCollection = null;

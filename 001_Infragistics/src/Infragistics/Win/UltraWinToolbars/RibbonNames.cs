@@ -630,9 +630,8 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             switch (inputType)
             {
-                case UIElementInputType.MouseEnter:
+                case UIElementInputType.MouseEnterLeave:
                 case UIElementInputType.MouseMove:
-                case UIElementInputType.MouseLeave:
                     // a drag or resize operation can occur on the caption elements
                     // which must have our rendering turned off
                     if (this.IsDesignMode == false && 

@@ -306,7 +306,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// The existing toolbar element is taken out before Clear so it can be reinitialized
 			// and reused rather than recreated.
-			Infragistics.Win.UIElement originalToolbarElement = UIElement.ExtractExistingElement( this.childElementsCollection, typeof( ToolbarUIElement ), true );
+			Infragistics.Win.UIElement originalToolbarElement = (UIElement)UIElement.ExtractExistingElement( this.childElementsCollection, typeof( ToolbarUIElement ), true );
 
 			this.ChildElements.Clear();
 

@@ -32,7 +32,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected override void DrawBorders(ref UIElementDrawParams drawParams)
 		{
 			// High contrast always uses the base borders so system colors are kept.
-			if (Utilities.IsHighContrast)
+			if (Infragistics.Win.Utilities.IsHighContrast)
 			{
 				base.DrawBorders(ref drawParams);
 				return;

@@ -200,13 +200,20 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Enumerator used to loop through collection instances.
 		/// </summary>
-		public class ToolbarEnumerator : DisposableObjectEnumeratorBase
+		public class ToolbarEnumerator : DisposableObjectEnumeratorBase, IDisposable
 		{
 			/// <summary>
 			/// Initializes a new instance of ToolbarsCollection.ToolbarEnumerator.
 			/// </summary>
 			/// <param name="toolbars">The collection to enumerate.</param>
 			public ToolbarEnumerator(ToolbarsCollection toolbars) : base(toolbars)
+			{
+			}
+
+			/// <summary>
+			/// Nothing to release; lets the customize dialog hold the enumerator in a using statement.
+			/// </summary>
+			public void Dispose()
 			{
 			}
 
