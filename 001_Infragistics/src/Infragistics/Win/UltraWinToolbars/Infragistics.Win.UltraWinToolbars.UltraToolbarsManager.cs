@@ -188,7 +188,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// Glow borders appear only at run time, with the Office2013 style and a
 				// non-standard form display style.
-				return !base.IsDesignMode && this.StyleResolved == ToolbarStyle.Office2013 && this.FormDisplayStyleResolved != FormDisplayStyle.Standard;
+				return !this.IsDesignMode && this.StyleResolved == ToolbarStyle.Office2013 && this.FormDisplayStyleResolved != FormDisplayStyle.Standard;
 			}
 		}
 		internal bool HasMdiParentManagerBeenSet

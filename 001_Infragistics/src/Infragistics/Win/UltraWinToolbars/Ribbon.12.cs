@@ -17,7 +17,6 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.Touch;
 using Infragistics.Win.Notifications;
-using Brush = Infragistics.Win.CustomBrush;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Windows.Automation.Provider;

@@ -94,7 +94,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Render and content-padding flags are held back while the manager's Appearance
 				// merges, so the manager cannot set them. They are requested again afterwards, so
 				// the style-specific defaults below still see them as unresolved.
-				AppearancePropFlags controlInfoProps = requestedProps & ( AppearancePropFlags.AllRender | AppearancePropFlags.ContentPadding );
+				AppearancePropFlags controlInfoProps = requestedProps & AppearancePropFlags.AllRender; // (the core's appearances have no content padding flag)
 				requestedProps &= ~controlInfoProps;
 				this.toolbarsManager.Appearance.MergeData( ref appearance, ref requestedProps );
 				requestedProps |= controlInfoProps;
@@ -424,7 +424,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// Same hold-back as in ResolveGroupButtonAppearance: the manager's Appearance may
 				// not supply render or content-padding values for group captions.
-				AppearancePropFlags controlInfoProps = requestedProps & ( AppearancePropFlags.AllRender | AppearancePropFlags.ContentPadding );
+				AppearancePropFlags controlInfoProps = requestedProps & AppearancePropFlags.AllRender; // (the core's appearances have no content padding flag)
 				requestedProps &= ~controlInfoProps;
 				this.toolbarsManager.Appearance.MergeData( ref appearance, ref requestedProps );
 				requestedProps |= controlInfoProps;

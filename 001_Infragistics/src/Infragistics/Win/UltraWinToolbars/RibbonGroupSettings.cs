@@ -466,7 +466,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             // The toolbars manager may not be reachable yet, for example during construction; in
             // that case the shared appearances collection is attached later in Initialize.
-            IProvideAppearancesCollection provider = this.ToolbarsManager;
+            UltraToolbarsManager provider = this.ToolbarsManager;
 
             if (provider != null)
                 this.appearances.Appearances = provider.Appearances;

@@ -3277,7 +3277,8 @@ namespace Infragistics.Win.UltraWinToolbars
                 TextUIElementBase textElement = null;
                 if (imageAndTextElement != null)
                 {
-                    textElement = imageAndTextElement.TextElement;
+                    // The element's text child (the core's element keeps no reference to it).
+                    textElement = imageAndTextElement.GetDescendant(typeof(TextUIElementBase)) as TextUIElementBase;
                 }
 
                 if (textElement == null)
