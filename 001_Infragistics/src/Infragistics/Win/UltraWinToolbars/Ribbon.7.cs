@@ -534,7 +534,7 @@ namespace Infragistics.Win.UltraWinToolbars
 													RibbonTab.ResolveTabFontAppearance(TabState.Hot, tabSettingsResolved, role, resOrder),
 													RibbonTab.ResolveTabFontAppearance(TabState.Normal, tabSettingsResolved, role, resOrder) };
 
-			return Utilities.CreateLargestFont(
+			return Infragistics.Win.Misc.Utilities.CreateLargestFont(
 				foundAppearances, controlFont,
 				DrawUtility.GetGdiDrawStringFlags(this.ToolbarsManager));
 		}

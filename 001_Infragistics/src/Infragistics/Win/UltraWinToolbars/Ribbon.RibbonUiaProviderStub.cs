@@ -128,7 +128,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         // Compared with true explicitly, so a non-boolean or unresolved visibility
                         // counts as hidden.
                         if (qat.VisibleResolvedInternal == true)
-                            return ((IProvideUIAutomation)qat).UIAutomationProvider.GetStub();
+                            return Infragistics.Win.UIAutomation.Utilities.GetStub(((IProvideUIAutomation)qat).UIAutomationProvider);
                     }
                     return null;
                 }

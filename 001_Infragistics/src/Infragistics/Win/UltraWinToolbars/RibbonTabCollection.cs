@@ -849,7 +849,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 
             protected override Control GetMarshallingControl()
             {
-                return Utilities.GetMarshallingControl(this.GetParent());
+                return Infragistics.Win.UIAutomation.Utilities.GetMarshallingControl(this.GetParent());
             }
             #endregion //GetMarshallingControl
 
