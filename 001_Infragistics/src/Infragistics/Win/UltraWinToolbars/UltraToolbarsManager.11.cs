@@ -365,7 +365,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				//
 				if (null != this.ToolbarWithCapture)
 				{
-					QuickCustomizeTool quickCustomizeTool = this.ToolbarWithCapture.QuickCustomizeTool;
+					QuickCustomizeTool quickCustomizeTool = this.ToolbarWithCapture.QuickCustomizeTool as QuickCustomizeTool;
 					if (quickCustomizeTool != null && quickCustomizeTool.IsOpen)
 					{
 						QuickCustomizeAgentBase agentBase = quickCustomizeTool.MenuAgent as QuickCustomizeAgentBase;

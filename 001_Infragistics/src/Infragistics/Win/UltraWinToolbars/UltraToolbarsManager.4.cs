@@ -522,7 +522,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when a property has been changed.
 		/// </summary>
 		/// <param name="e">Event arguments</param>
-		protected override void OnPropertyChanged(Infragistics.Shared.PropertyChangedEventArgs e)
+		protected override void OnPropertyChanged(Infragistics.Win.PropertyChangedEventArgs e)
 		{
 			// Only changes raised by this manager are processed here. Changes from sub-objects
 			// skip straight to the design-mode check and the base call.

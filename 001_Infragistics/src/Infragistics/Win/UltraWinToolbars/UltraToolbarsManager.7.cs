@@ -106,7 +106,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetToolTipDisplayStyle() 
 		{
-			this.ToolTipDisplayStyle = Infragistics.Win.UltraWinToolbars.ToolTipDisplayStyle.Formatted;
+			this.ToolTipDisplayStyle = Infragistics.Win.ToolTipDisplayStyle.Formatted;
 		}
 
 		#endregion ToolTipDisplayStyle
