@@ -29,6 +29,24 @@ namespace JobManager.Tests.Win
             return null;
         }
 
+        // The toolbars' designer buttons (the ribbon's new group button, the dock area's designer buttons) set their style.
+        [Fact]
+        public void AnImageAndTextButtonDrawsInTheStyleItsOwnerSets()
+        {
+            using (UltraStatusBar bar = new UltraStatusBar())
+            {
+                ImageAndTextButtonExUIElement button = new ImageAndTextButtonExUIElement(bar.UIElement);
+                UIElementButtonStyle resolved = button.ButtonStyle;
+                Assert.Equal(UIElementButtonStyle.Default, button.Style);
+
+                button.Style = UIElementButtonStyle.WindowsXPCommandButton;
+                Assert.Equal(UIElementButtonStyle.WindowsXPCommandButton, button.ButtonStyle);
+
+                button.Style = UIElementButtonStyle.Default;
+                Assert.Equal(resolved, button.ButtonStyle);
+            }
+        }
+
         [Fact]
         public void TheStatusBarShowsTextPanelsAndAProgressPanelWithItsValue()
         {

@@ -14,6 +14,7 @@ namespace Infragistics.Win
 		#region Private Members
 
 		private ImageAndTextUIElementEx imageAndTextElement;
+		private UIElementButtonStyle style = UIElementButtonStyle.Default;
 
 		#endregion // Private Members
 
@@ -43,6 +44,31 @@ namespace Infragistics.Win
 
 				return this.imageAndTextElement;
 			}
+		}
+
+		/// <summary>
+		/// The style the owner gives the button (the toolbars' designer buttons are Windows XP command buttons);
+		/// <c>Default</c>, the default, leaves <see cref="ButtonStyle"/> to the application style.
+		/// </summary>
+		public UIElementButtonStyle Style
+		{
+			get { return this.style; }
+			set
+			{
+				if ( this.style != value )
+				{
+					this.style = value;
+					this.Invalidate( );
+				}
+			}
+		}
+
+		/// <summary>
+		/// The <see cref="Style"/> when one is set, else the style the application style resolves.
+		/// </summary>
+		public override UIElementButtonStyle ButtonStyle
+		{
+			get { return this.style != UIElementButtonStyle.Default ? this.style : base.ButtonStyle; }
 		}
 
 		#endregion // Properties
