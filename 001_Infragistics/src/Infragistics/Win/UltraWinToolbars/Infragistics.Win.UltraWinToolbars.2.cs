@@ -1038,7 +1038,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                     this.Ribbon.KeyTipManager.DisplayingToolTip = false;
                 }
 
-                ToolTip toolTipToDispose = this.toolTip;
+                Infragistics.Win.ToolTip toolTipToDispose = this.toolTip;
 
                 // When not disposing, the tooltip is only hidden and stays in the field. It can
                 // then be shown again right away without being rebuilt. Disposal is skipped while
@@ -1066,7 +1066,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                 {
                     // If the tooltip is active, disposing it can cause GPF as well.
                     // 
-                    this.DockWithinContainer.BeginInvoke(new DisposeToolTipDelegate(this.DisposeToolTipHelper), new object[] { toolTipToDispose });
+                    this.DockWithinContainer.BeginInvoke(new DisposeToolTipDelegate(DisposeToolTipHelper), new object[] { toolTipToDispose });
                 }
                 else
                 {

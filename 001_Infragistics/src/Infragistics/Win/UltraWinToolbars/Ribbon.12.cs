@@ -17,7 +17,6 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.Touch;
 using Infragistics.Win.Notifications;
-using Brush = Infragistics.Win.CustomBrush;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Windows.Automation.Provider;
@@ -908,7 +907,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Active means keyboard focus is on this tab item. This is separate from Selected.
 				if (tab != null &&
 					this.ribbon.itemWithFocus != null &&
-					this.ribbon.itemWithFocus.ItemType == ToolbarItemType.Tab &&
+					this.ribbon.itemWithFocus.ItemType == RibbonItemType.TabItem &&
 					this.ribbon.itemWithFocus.Context == tab &&
 					false == ribbon.IsTabPopupOpen)
 				{

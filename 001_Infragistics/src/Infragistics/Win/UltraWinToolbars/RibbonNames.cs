@@ -630,9 +630,8 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             switch (inputType)
             {
-                case UIElementInputType.MouseEnter:
+                case UIElementInputType.MouseEnterLeave:
                 case UIElementInputType.MouseMove:
-                case UIElementInputType.MouseLeave:
                     // a drag or resize operation can occur on the caption elements
                     // which must have our rendering turned off
                     if (this.IsDesignMode == false && 
@@ -674,7 +673,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     {
                         // A null trigger means the whole appearance changed; otherwise only font
                         // changes affect metrics.
-                        if (pci.Trigger == null || this.IsFontDataChange(pci.Trigger))
+                        if (pci.Trigger == null || IsFontDataChange(pci.Trigger))
                             this.DirtyAllMetrics();
                     }
                     break;

@@ -200,13 +200,20 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Enumerator used to loop through collection instances.
 		/// </summary>
-		public class ToolbarEnumerator : DisposableObjectEnumeratorBase
+		public class ToolbarEnumerator : DisposableObjectEnumeratorBase, IDisposable
 		{
 			/// <summary>
 			/// Initializes a new instance of ToolbarsCollection.ToolbarEnumerator.
 			/// </summary>
 			/// <param name="toolbars">The collection to enumerate.</param>
 			public ToolbarEnumerator(ToolbarsCollection toolbars) : base(toolbars)
+			{
+			}
+
+			/// <summary>
+			/// Nothing to release; lets the customize dialog hold the enumerator in a using statement.
+			/// </summary>
+			public void Dispose()
 			{
 			}
 
@@ -341,7 +348,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// Hook up in InternalAdd but unhook here.
 					//
-					toolbar.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					toolbar.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 
@@ -444,7 +451,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// Hook up here as well as in InternalAdd.
 					//
-					toolbar.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					toolbar.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 		}
@@ -481,7 +488,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			// We should hook up the subobject prop change here as well as in Initialize
-			toolbar.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			toolbar.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			int retVal = this.InternalAdd( toolbar );
 
@@ -547,7 +554,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Unhook the toolbarstatechanged event from the tool.events
 			//
-			toolbar.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			toolbar.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			// Clear the reference to the toolbar from the tool
 			//
@@ -587,7 +594,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				while ( enumerator.MoveNext() )
 				{
 					UltraToolbar toolbar = enumerator.Current;
-					toolbar.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					toolbar.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					toolbar.Dispose();
 				}
 			}

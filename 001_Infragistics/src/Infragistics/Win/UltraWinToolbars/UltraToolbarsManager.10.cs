@@ -461,7 +461,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						
 					if ( window == null )
 					{
-						window = this.CreateFloatingToolbarWindow( toolbar );
+						window = CreateFloatingToolbarWindow( toolbar );
 
 						if ( window != null )
 						{
@@ -526,7 +526,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 // A footer toolbar is only recorded as the current one; it is never placed in a
                 // dock area here.
-                this.currentApplicationMenuFooterToolbar = (ApplicationMenuFooterToolbar)toolbar;
+                this.currentApplicationMenuFooterToolbar = (ApplicationMenuFooterToolbar)(UltraToolbarBase)toolbar;
             }
 		}
 		#endregion	//AddToolbarToDockArea
@@ -564,7 +564,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// We would resolve the appearance
 			//
 			AppearancePropFlags flags = AppearancePropFlags.AllRender;
-			this.ResolveDesignerButtonAppearance( ref appData, ref flags );
+			ResolveDesignerButtonAppearance( ref appData, ref flags );
 
 			// HotkeyPrefix.None keeps an ampersand from being treated as a mnemonic while the text
 			// is measured.
@@ -574,7 +574,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				false,
 				this.GetValidDockArea( DockedPosition.Top ),
 				ref appData,
-				null );
+				false,
+				Size.Empty );
 
 			ContentAlignment contentAlign = AppearanceData.ContentAlignmentFromHVAlign( appData.ImageHAlign, appData.ImageVAlign );
 
@@ -746,7 +747,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// An owner that is not a popup closes every open toolbar submenu. Otherwise only the
 			// submenus under that owner are closed.
-			if ( ! this.OwnerIsPopup( owner ) )
+			if ( ! OwnerIsPopup( owner ) )
 			{
 				// SSP 10/20/04 UWT729
 				// Call this only if the owner is not a popup (i.e. owner is a toolbar).
@@ -1160,7 +1161,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				case ToolbarStyle.VisualStudio2005:
 				case ToolbarStyle.OfficeXP:
                     this.ToolTip.DisplayStyle = Win.ToolTipDisplayStyle.Standard;
-					this.ToolTip.BorderStyle = ToolTipBorderStyle.Raised;
+					this.ToolTip.BorderStyle = UIElementBorderStyle.Raised;
 					break;
 
 				case ToolbarStyle.Office2007:
@@ -1173,17 +1174,17 @@ namespace Infragistics.Win.UltraWinToolbars
 					// but there is no default glass. In Aero it would create a dark border.
 					//
 					this.ToolTip.DisplayStyle = Win.ToolTipDisplayStyle.Office2007;
-					this.ToolTip.BorderStyle = ToolTipBorderStyle.Default;
+					this.ToolTip.BorderStyle = UIElementBorderStyle.Default;
 					break;
 
 				case ToolbarStyle.Office2013:	// MBS 9/13/12 - TFS116499
 					this.ToolTip.DisplayStyle = Win.ToolTipDisplayStyle.Office2013;
-					this.ToolTip.BorderStyle = ToolTipBorderStyle.Solid;
+					this.ToolTip.BorderStyle = UIElementBorderStyle.Solid;
 					break;
 
 				default:
                     this.ToolTip.DisplayStyle = Win.ToolTipDisplayStyle.Standard;
-					this.ToolTip.BorderStyle = ToolTipBorderStyle.Raised;
+					this.ToolTip.BorderStyle = UIElementBorderStyle.Raised;
 					break;
 			}
 
@@ -1200,7 +1201,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			try
 			{
 				// If finding the owning form fails, the tooltip keeps its previous owner.
-				this.ToolTip.Owner = this.FindFormHelper( this.DockWithinContainer );
+				this.ToolTip.Owner = FindFormHelper( this.DockWithinContainer );
 			}
 			catch
 			{

@@ -106,7 +106,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetToolTipDisplayStyle() 
 		{
-			this.ToolTipDisplayStyle = Infragistics.Win.UltraWinToolbars.ToolTipDisplayStyle.Formatted;
+			this.ToolTipDisplayStyle = Infragistics.Win.ToolTipDisplayStyle.Formatted;
 		}
 
 		#endregion ToolTipDisplayStyle
@@ -132,7 +132,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.tools = new RootToolsCollection(this);
 
 					// hook into the events..
-					this.tools.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.tools.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.tools;
@@ -327,7 +327,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.verticalToolbarGrabHandleAppearanceHolder )
 				{
 					this.verticalToolbarGrabHandleAppearanceHolder = new AppearanceHolder();
-					this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// The holder's appearance collection is re-applied on every read, not only when
@@ -349,7 +349,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null == this.verticalToolbarGrabHandleAppearanceHolder )
 					{
 						this.verticalToolbarGrabHandleAppearanceHolder = new AppearanceHolder();
-						this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection( this.verticalToolbarGrabHandleAppearanceHolder, this );	
@@ -475,7 +475,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.notificationBadgeSettings == null)
 				{
 					this.notificationBadgeSettings = new ToolNotificationBadgeSettings();
-					this.notificationBadgeSettings.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.notificationBadgeSettings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 
@@ -488,11 +488,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.notificationBadgeSettings != value)
 				{
 					if (this.notificationBadgeSettings != null)
-						this.notificationBadgeSettings.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.notificationBadgeSettings.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 					this.notificationBadgeSettings = value;
 					if (this.notificationBadgeSettings != null)
-						this.notificationBadgeSettings.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.notificationBadgeSettings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 					this.NotifyPropChange(PropertyIds.NotificationBadgeSettings);
 				}
@@ -578,7 +578,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		protected virtual Control ActiveControlOfActiveForm
 		{
-			get { return this.GetActiveControl(ToolbarsManagerUtilities.ActiveForm); }
+			get { return GetActiveControl(ToolbarsManagerUtilities.ActiveForm); }
 		}
 		#endregion // ActiveControlOfActiveForm
 
@@ -1328,7 +1328,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					AppearanceData appData = new AppearanceData();
 					// "Wy" is measured so the height covers both a tall capital and a descender.
-					Size measureSize = this.MeasureString(ref appData, this.FloatingCaptionFont, "Wy");
+					Size measureSize = this.MeasureString(ref appData, FloatingCaptionFont, "Wy");
 					this.floatingCaptionFontTextHeight = measureSize.Height;
 				}
 

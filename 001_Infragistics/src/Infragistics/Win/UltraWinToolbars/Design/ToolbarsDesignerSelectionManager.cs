@@ -419,7 +419,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			// but we shouldn't really modify the context here
 			// as we should try and leave it the way it was found.
 			// 
-			IntPtr handle = NativeWindowMethods.GetFocus();
+			IntPtr handle = NativeWindowMethods.GetFocusApi();
 			
 			Control focusedControl = Control.FromHandle(handle);
 
@@ -456,7 +456,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			UltraToolbarsManager manager;
 			Keys key;
 
-			if (e.EventType == KeyEventType.KeyDown)
+			if (e.EventType == KeyHookEventType.KeyDown)
 			{
 				switch (key = e.KeyData)
 				{
@@ -492,7 +492,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 						break;
 				}
 			}
-			else if (e.EventType == KeyEventType.KeyUp)
+			else if (e.EventType == KeyHookEventType.KeyUp)
 			{
 				switch (key = e.KeyData)
 				{
