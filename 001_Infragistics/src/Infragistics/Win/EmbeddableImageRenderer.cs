@@ -18,7 +18,7 @@ namespace Infragistics.Win
 		private ScaleImage scaleImage = ScaleImage.OnlyWhenNeeded;
 		private bool maintainAspectRatio = true;
 		private bool drawBorderShadow;
-		private int borderShadowDepth = 2;
+		private byte borderShadowDepth = 2;
 		private Color borderShadowColor = Color.Empty;
 		private bool renderGrayScaleDisabledImages = true;
 
@@ -65,7 +65,7 @@ namespace Infragistics.Win
 			set { this.drawBorderShadow = value; }
 		}
 
-		public int BorderShadowDepth
+		public byte BorderShadowDepth
 		{
 			get { return this.borderShadowDepth; }
 			set { this.borderShadowDepth = value; }

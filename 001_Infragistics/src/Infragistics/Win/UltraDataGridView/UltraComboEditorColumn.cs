@@ -205,7 +205,7 @@ namespace Infragistics.Win.UltraDataGridView
             // elsewhere no longer calls into this disposed column.
             if ( this.valueList != null )
             {
-                this.valueList.SubObjectPropChanged -= new PropertyChangeEventHandler( this.SubObjectPropChangeEventHandler );
+                this.valueList.SubObjectPropChanged -= this.SubObjectPropChangeEventHandler;
                 this.valueList = null;
             }
 
@@ -634,7 +634,7 @@ namespace Infragistics.Win.UltraDataGridView
                 if (this.valueList == null)
                 {
                     this.valueList = new ValueList();
-                    this.valueList.SubObjectPropChanged += new PropertyChangeEventHandler(this.SubObjectPropChangeEventHandler);
+                    this.valueList.SubObjectPropChanged += this.SubObjectPropChangeEventHandler;
                 }
 
 				return this.valueList;
@@ -645,7 +645,7 @@ namespace Infragistics.Win.UltraDataGridView
                 // is unhooked; a null value makes the next read create a fresh list.
                 if (this.valueList != null)
                 {
-                    this.valueList.SubObjectPropChanged -= new PropertyChangeEventHandler(this.SubObjectPropChangeEventHandler);
+                    this.valueList.SubObjectPropChanged -= this.SubObjectPropChangeEventHandler;
                 }
 
                 this.valueList = value;

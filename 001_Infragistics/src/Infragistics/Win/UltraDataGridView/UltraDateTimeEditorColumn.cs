@@ -8,7 +8,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinDataSource;
-using Infragistics.Win.UltraWinDataSource.Editors;
 using Infragistics.Win.Misc;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinListView;

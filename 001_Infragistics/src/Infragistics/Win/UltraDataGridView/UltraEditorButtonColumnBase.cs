@@ -1,10 +1,8 @@
 using System.ComponentModel.Design;
 using System.ComponentModel;
 using Infragistics.Win.UltraWinMaskedEdit;
-using Infragistics.Win.UltraWinMaskedEdit.Extenders;
 using System.Windows.Forms;
 using Infragistics.Win.Design;
-using Infragistics.Win.UltraWinMaskedEdit.Design;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Shared;
 
@@ -449,13 +447,13 @@ namespace Infragistics.Win.UltraDataGridView
         // handled the appearance resolution differently in that they first needed to apply their
         // appearance haput to the provided appearance and then apply their parent's column's appearance
         // on top to the sructure.
-        internal protected override void ResolveAppearancePhase(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, Infragistics.Win.UltraWinEditors.EmbeddableEditorArea area, bool hotTracking, string customArea, AppearancePhase phase)
+        internal protected override void ResolveAppearancePhase(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking, string customArea, AppearancePhase phase)
         {
             // For the button area, the column's CellButtonAppearance is merged first. MergeData
             // fills only the properties still in requestedProps, so the button-specific settings
             // take priority over the column-level appearance that the base phase applies next.
             // Swapping the two calls would let the column appearance hide the button appearance.
-            if (area == UltraWinEditors.EmbeddableEditorArea.Button)
+            if (area == EmbeddableEditorArea.Button)
                 this.CellButtonAppearance.MergeData(ref appearance, ref requestedProps);
 
             base.ResolveAppearancePhase(ownerContext, ref appearance, ref requestedProps, area, hotTracking, customArea, phase);

@@ -355,7 +355,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 		/// <summary>
 		/// Merges the info's fill appearance, then, with <paramref name="resolveDefaults"/>, the fill's defaults.
 		/// </summary>
-		internal static void ResolveFillAppearance(IProgressBarInfo info, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, bool resolveDefaults)
+		internal static void ResolveFillAppearance(IProgressBarInfo info, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, bool resolveDefaults = false)
 		{
 			AppearanceBase fill = null != info ? info.FillAppearance : null;
 

@@ -1,0 +1,84 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win.UltraDataGridView;
+using Xunit;
+
+namespace JobManager.Tests.Win
+{
+    /// <summary>
+    /// The data grid view's columns: a DataGridView shows a DataTable's rows through the columns' editors and edits a
+    /// cell's value through them.
+    /// </summary>
+    public class DataGridViewTests
+    {
+        // The grid's key handling, as a user's keys reach it.
+        private class Grid : DataGridView
+        {
+            public void Type(string text)
+            {
+                foreach (char c in text)
+                    this.OnKeyPress(new KeyPressEventArgs(c));
+            }
+
+            public void Press(Keys key)
+            {
+                this.OnKeyDown(new KeyEventArgs(key));
+            }
+        }
+
+        [Fact]
+        public void TheColumnsShowATablesRowsAndTheCellsTakeAnEditedValueAndRefuseOneTheirMaskRefuses()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Part", typeof(string));
+            table.Columns.Add("Qty", typeof(int));
+            table.Rows.Add("AB12", 12);
+            table.Rows.Add("CD34", 40);
+
+            using (Form form = new Form())
+            {
+                Grid grid = new Grid { AutoGenerateColumns = false, AllowUserToAddRows = false, Dock = DockStyle.Fill };
+                UltraMaskEditorColumn part = new UltraMaskEditorColumn { DataPropertyName = "Part", InputMask = ">AA-##" };
+                UltraNumericEditorColumn qty = new UltraNumericEditorColumn { DataPropertyName = "Qty" };
+                grid.Columns.AddRange(part, qty);
+                form.Controls.Add(grid);
+                grid.DataSource = table;
+                form.Show();
+
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal("AB-12", grid.Rows[0].Cells[0].FormattedValue);
+                Assert.Equal("40", grid.Rows[1].Cells[1].FormattedValue);
+                using (Bitmap bitmap = new Bitmap(grid.Width, grid.Height))
+                    grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+
+                // A part number typed over the last two places of its mask goes to the table.
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                Assert.True(grid.BeginEdit(false));
+                Assert.True(part.Editor.IsInEditMode);
+                part.Editor.SelectionStart = 5;
+                grid.Press(Keys.Back);
+                grid.Press(Keys.Back);
+                grid.Type("56");
+                Assert.True(grid.EndEdit());
+                Assert.False(part.Editor.IsInEditMode);
+                Assert.Equal("AB56", table.Rows[0]["Part"]);
+
+                // A letter where the mask wants a digit is refused, and the part number it leaves unfinished is refused
+                // too: the grid reports a data error and the table keeps its value.
+                int dataErrors = 0;
+                grid.DataError += (sender, e) => dataErrors++;
+                grid.CurrentCell = grid.Rows[1].Cells[0];
+                Assert.True(grid.BeginEdit(false));
+                part.Editor.SelectionStart = 5;
+                grid.Press(Keys.Back);
+                grid.Type("x");
+                Assert.False(grid.EndEdit());
+                Assert.Equal(1, dataErrors);
+                grid.CancelEdit();
+                Assert.Equal("CD34", table.Rows[1]["Part"]);
+            }
+        }
+    }
+}
