@@ -54,7 +54,8 @@ namespace JobManager.Tests.Win
 
                 var panels = new System.Collections.Generic.List<StatusPanelUIElement>();
                 foreach (UIElement child in bar.UIElement.ChildElements)
-                    panels.Add((StatusPanelUIElement)child);
+                    if (child is StatusPanelUIElement)
+                        panels.Add((StatusPanelUIElement)child);
                 Assert.Equal(3, panels.Count);
                 Assert.Equal("Action:", Find<StatusPanelTextUIElement>(panels[0]).Text);
                 Assert.Equal("Copying", Find<StatusPanelTextUIElement>(panels[1]).Text);
@@ -63,6 +64,50 @@ namespace JobManager.Tests.Win
                 Assert.True(panels[1].Rect.Width > 50);
                 Assert.Equal(120, panels[2].Rect.Width);
                 Assert.Throws<ArgumentOutOfRangeException>(() => progress.ProgressBarInfo.Value = 201);
+            }
+        }
+
+        // The bar's mouse, as a user's press reaches it.
+        private class PressedStatusBar : UltraStatusBar
+        {
+            public void Press(Point point)
+            {
+                this.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
+            }
+        }
+
+        [Fact]
+        public void TheStatusBarsSizeGripShowsOnASizableFormAndAPressOnItAsksBeforeSizingTheForm()
+        {
+            using (Form form = new Form())
+            using (PressedStatusBar bar = new PressedStatusBar())
+            {
+                form.ClientSize = new Size(400, 100);
+                bar.Panels.Add(new UltraStatusPanel { Text = "Ready", SizingMode = PanelSizingMode.Spring });
+                form.Controls.Add(bar);
+                form.Show();
+                using (Bitmap bitmap = new Bitmap(bar.Width, bar.Height))
+                    bar.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bar.Size));
+
+                bar.UIElement.VerifyChildElements(true);
+                SizeGripUIElement grip = Find<SizeGripUIElement>(bar.UIElement);
+                Assert.NotNull(grip);
+                Assert.Equal(bar.UIElement.RectInsideBorders.Right, grip.Rect.Right);
+                Assert.Equal(Cursors.SizeNWSE, grip.Cursor);
+                Assert.Equal(AccessibleRole.Grip, grip.AccessibilityInstance.Role);
+
+                // A handler that cancels keeps the form's size.
+                int asked = 0;
+                bar.BeforeDragSizeGrip += (sender, e) => { asked++; e.Cancel = true; };
+                bar.Press(new Point(grip.Rect.Left + grip.Rect.Width / 2, grip.Rect.Top + grip.Rect.Height / 2));
+                Assert.Equal(1, asked);
+                Assert.Equal(new Size(400, 100), form.ClientSize);
+
+                // A fixed form has nothing the grip could size.
+                form.FormBorderStyle = FormBorderStyle.FixedSingle;
+                bar.SizeGripVisible = DefaultableBoolean.Default;
+                bar.UIElement.VerifyChildElements(true);
+                Assert.Null(Find<SizeGripUIElement>(bar.UIElement));
             }
         }
 

@@ -35,5 +35,30 @@ namespace Infragistics.Shared
 			return GetDeviceCaps( hDC, nIndex );
 		}
 		#endregion
+
+		#region StartContainerResize
+
+		/// <summary>
+		/// The hit test code of a window's bottom right corner.
+		/// </summary>
+		internal const int HTBOTTOMRIGHT = 17;
+
+		[DllImport("user32.dll")]
+		private static extern bool ReleaseCapture();
+
+		[DllImport("user32.dll")]
+		private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+		/// <summary>
+		/// Starts the system's sizing of the container from the border of the hit test code, as a press on that
+		/// border does; returns the result of the press's message.
+		/// </summary>
+		internal static IntPtr StartContainerResize(System.Windows.Forms.Control container, int hitTest)
+		{
+			ReleaseCapture();
+			return SendMessage(container.Handle, 0x00A1, (IntPtr)hitTest, IntPtr.Zero);
+		}
+
+		#endregion
 	}
 }

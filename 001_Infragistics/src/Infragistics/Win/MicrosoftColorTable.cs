@@ -512,6 +512,24 @@ namespace Infragistics.Win
 			get { return SystemColors.Control; }
 		}
 
+		/// <summary>The dark squares of a size grip.</summary>
+		public virtual Color GrabHandleDarkSquare
+		{
+			get { return SystemColors.ControlDark; }
+		}
+
+		/// <summary>The dark squares of a status bar's size grip.</summary>
+		public virtual Color StatusBarGrabHandleDarkSquare
+		{
+			get { return this.GrabHandleDarkSquare; }
+		}
+
+		/// <summary>The light squares of a status bar's size grip.</summary>
+		public virtual Color StatusBarGrabHandleLightSquare
+		{
+			get { return Color.White; }
+		}
+
 		public virtual Color EditorBackColor
 		{
 			get { return SystemColors.Window; }

@@ -108,7 +108,7 @@ namespace Infragistics.Win.UltraWinStatusBar
         #region DrawForeground
         protected override void DrawForeground(ref UIElementDrawParams drawParams)
         {
-            ViewStyle viewStyle = this.StatusBar == null ? Utilities.DefaultViewStyle : this.StatusBar.ViewStyleResolved;
+            ViewStyle viewStyle = this.StatusBar == null ? ViewStyle.Standard : this.StatusBar.ViewStyleResolved;
 
             // These three styles use the dotted gripper; every other style falls through to the
             // standard size grip drawn in the back color.
@@ -292,7 +292,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 
             
             // Under the Standard view style the themed alpha is left for normal resolution.
-            if ( (requestedProps & AppearancePropFlags.ThemedElementAlpha) != 0 && statusBar.ViewStyleResolved != Infragistics.Win.ViewStyle.Standard )
+            if ( (requestedProps & AppearancePropFlags.ThemedElementAlpha) != 0 && statusBar.ViewStyleResolved != ViewStyle.Standard )
             {
                 appearance.ThemedElementAlpha = Alpha.Transparent;
                 requestedProps = requestedProps ^ AppearancePropFlags.ThemedElementAlpha;

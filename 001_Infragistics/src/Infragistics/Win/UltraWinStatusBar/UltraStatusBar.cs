@@ -21,6 +21,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private ViewStyle viewStyle = ViewStyle.Default;
 		private UltraStatusBarUIElement controlElement;
 		private bool listensToTimer;
+		private DefaultableBoolean sizeGripVisible = DefaultableBoolean.Default;
 
 		#endregion // Member Variables
 
@@ -74,6 +75,50 @@ namespace Infragistics.Win.UltraWinStatusBar
 			get { return this.viewStyle == ViewStyle.Default ? ViewStyle.Standard : this.viewStyle; }
 		}
 
+		/// <summary>
+		/// Whether the size grip shows at the right end of the bar; by default it shows while the bar can size its
+		/// container (see <see cref="CanResizeContainer"/>).
+		/// </summary>
+		[DefaultValue(DefaultableBoolean.Default)]
+		public DefaultableBoolean SizeGripVisible
+		{
+			get { return this.sizeGripVisible; }
+			set
+			{
+				this.sizeGripVisible = value;
+				this.DirtyElements();
+			}
+		}
+
+		/// <summary>Whether the size grip shows.</summary>
+		internal bool SizeGripVisibleResolved
+		{
+			get
+			{
+				if (this.sizeGripVisible == DefaultableBoolean.Default)
+					return this.CanResizeContainer();
+
+				return this.sizeGripVisible == DefaultableBoolean.True;
+			}
+		}
+
+		/// <summary>The colours of the bar's view style.</summary>
+		internal MicrosoftColorTable MSColors
+		{
+			get
+			{
+				switch (this.ViewStyleResolved)
+				{
+					case ViewStyle.Office2003:
+						return Office2003ColorTable.Colors;
+					case ViewStyle.VisualStudio2005:
+						return VisualStudio2005ColorTable.Colors;
+					default:
+						return Office2007ColorTable.Colors;
+				}
+			}
+		}
+
 		/// <summary>The control's main element.</summary>
 		[Browsable(false)]
 		public UltraStatusBarUIElement UIElement
@@ -101,7 +146,53 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 		#endregion // Properties
 
+		#region Events
+
+		/// <summary>
+		/// Occurs before the size grip begins to size the bar's container; cancelling it leaves the container as it
+		/// is.
+		/// </summary>
+		public event CancelEventHandler BeforeDragSizeGrip;
+
+		/// <summary>
+		/// Raises the event of the id with its arguments.
+		/// </summary>
+		internal void FireEvent(StatusBarEventIds id, EventArgs e)
+		{
+			switch (id)
+			{
+				case StatusBarEventIds.BeforeDragSizeGrip:
+					if (null != this.BeforeDragSizeGrip)
+						this.BeforeDragSizeGrip(this, (CancelEventArgs)e);
+					break;
+			}
+		}
+
+		#endregion // Events
+
 		#region Methods
+
+		/// <summary>
+		/// Whether the size grip can size the bar's container: a sizable form, not maximized or minimized, that holds
+		/// the bar docked at its bottom.
+		/// </summary>
+		internal bool CanResizeContainer()
+		{
+			Form form = this.Parent as Form;
+
+			if (null == form || this.Dock != DockStyle.Bottom || form.WindowState != FormWindowState.Normal)
+				return false;
+
+			return form.FormBorderStyle == FormBorderStyle.Sizable || form.FormBorderStyle == FormBorderStyle.SizableToolWindow;
+		}
+
+		/// <summary>
+		/// Creates the accessible object of the size grip.
+		/// </summary>
+		protected internal virtual AccessibleObject CreateAccessibilityInstance(SizeGripUIElement sizeGrip)
+		{
+			return new SizeGripUIElement.SizeGripAccessibleObject(sizeGrip);
+		}
 
 		private void OnPanelsChanged(PropChangeInfo propChange)
 		{

@@ -41,6 +41,15 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 			UltraStatusPanelsCollection panels = this.StatusBar.Panels;
 			Rectangle rect = this.RectInsideBorders;
+
+			// The size grip takes the right end of the bar.
+			SizeGripUIElement sizeGrip = null;
+			if (this.StatusBar.SizeGripVisibleResolved)
+			{
+				sizeGrip = new SizeGripUIElement(this);
+				sizeGrip.Rect = new Rectangle(Math.Max(rect.Left, rect.Right - SizeGripUIElement.DefaultWidth), rect.Top, Math.Min(rect.Width, SizeGripUIElement.DefaultWidth), rect.Height);
+				rect.Width -= sizeGrip.Rect.Width;
+			}
 			int count = panels.Count;
 			int[] widths = new int[count];
 			int used = 0, springs = 0;
@@ -109,6 +118,9 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 				x += widths[i] + PanelSpacing;
 			}
+
+			if (null != sizeGrip)
+				this.ChildElements.Add(sizeGrip);
 		}
 
 		private int MeasureText(Graphics graphics, UltraStatusPanel panel)

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Windows.Forms;
 using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinStatusBar
@@ -20,6 +21,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private bool visible = true;
 		private AppearanceBase appearance;
 		private ProgressBarInfo progressBarInfo;
+		private AccessibleObject accessibilityObject;
 
 		#endregion // Member Variables
 
@@ -162,6 +164,41 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private void OnProgressBarInfoChanged(PropChangeInfo propChange)
 		{
 			this.NotifyPropChange(StatusBarPropertyIds.ProgressBarInfo, propChange);
+		}
+
+		/// <summary>
+		/// The panel's accessible object: its text, as a static text.
+		/// </summary>
+		[Browsable(false)]
+		public AccessibleObject AccessibilityObject
+		{
+			get
+			{
+				if (null == this.accessibilityObject)
+					this.accessibilityObject = new PanelAccessibleObject(this);
+
+				return this.accessibilityObject;
+			}
+		}
+
+		private class PanelAccessibleObject : AccessibleObject
+		{
+			private readonly UltraStatusPanel panel;
+
+			public PanelAccessibleObject(UltraStatusPanel panel)
+			{
+				this.panel = panel;
+			}
+
+			public override string Name
+			{
+				get { return this.panel.DisplayText; }
+			}
+
+			public override AccessibleRole Role
+			{
+				get { return AccessibleRole.StaticText; }
+			}
 		}
 
 		/// <summary>The key, else the text, else the type name.</summary>
