@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.Layout;
+using Infragistics.Win.UltraWinStatusBar;
 using Xunit;
 
 namespace JobManager.Tests.Win
@@ -47,6 +50,31 @@ namespace JobManager.Tests.Win
             GridBagLayoutItemDimensionsCollection dimensions = manager.GetLayoutItemDimensions(container, null);
             Assert.Equal(new[] { 0, 67, 100 }, dimensions.ColumnDims);
             Assert.Equal(2, dimensions[description].SpanX);
+        }
+
+        [Fact]
+        public void TheDragIndicatorTakesTheImageAndShapeOfTheElementsDragged()
+        {
+            using (Form form = new Form())
+            using (UltraStatusBar bar = new UltraStatusBar { SizeGripVisible = DefaultableBoolean.False })
+            using (DragIndicatorControl indicator = new DragIndicatorControl())
+            {
+                form.ClientSize = new Size(400, 100);
+                bar.Panels.Add(new UltraStatusPanel { Text = "Part", Width = 80 });
+                bar.Panels.Add(new UltraStatusPanel { Text = "Qty", Width = 60 });
+                form.Controls.Add(bar);
+                form.Show();
+                using (Bitmap bitmap = new Bitmap(bar.Width, bar.Height))
+                    bar.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bar.Size));
+                UIElement[] dragged = { bar.UIElement.ChildElements[0], bar.UIElement.ChildElements[1] };
+
+                indicator.Initialize(dragged);
+
+                Rectangle bounds = Rectangle.Union(dragged[0].Rect, dragged[1].Rect);
+                Assert.Equal(bounds, GridBagLayoutDragStrategy.GetBoundingRect(dragged, false));
+                Assert.Equal(bounds.Size, indicator.Size);
+                Assert.NotNull(indicator.Region);
+            }
         }
     }
 }

@@ -200,6 +200,30 @@ namespace Infragistics.Win.Layout
 		}
 
 		/// <summary>
+		/// Returns the rectangle that holds the elements (the items dragged), in their control's coordinates, or in
+		/// screen coordinates with <paramref name="inScreenCoordinates"/>.
+		/// </summary>
+		public static Rectangle GetBoundingRect( UIElement[] elements, bool inScreenCoordinates )
+		{
+			Rectangle bounds = Rectangle.Empty;
+
+			foreach ( UIElement element in elements )
+			{
+				if ( element == null )
+					continue;
+
+				Rectangle rect = element.Rect;
+
+				if ( inScreenCoordinates && element.Control != null )
+					rect = element.Control.RectangleToScreen( rect );
+
+				bounds = bounds.IsEmpty ? rect : Rectangle.Union( bounds, rect );
+			}
+
+			return bounds;
+		}
+
+		/// <summary>
 		/// Moves the items that overlap the item out of its way: to the right of it, or below it (first, when
 		/// <paramref name="belowFirst"/>), as far as they must; items moved push the items they then overlap.
 		/// </summary>
