@@ -1,10 +1,13 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using Valsalor.InfoSys;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
+using VALSALOR.PlmJobManager.JobServer.ProcessState;
+using VALSALOR.PlmJobManager.UIControls.ProcessState;
 using VALSALOR.Tools;
 using Xunit;
 
@@ -12,7 +15,7 @@ namespace JobManager.Tests.JobServer
 {
     /// <summary>
     /// The job server's UI parts: its info panel (status bar and log box) with the log file it keeps, the open-file
-    /// rules, and its value lists of process groups and object types.
+    /// rules, its value lists of process groups and object types, and its process state selectors.
     /// </summary>
     [Collection("JobServer")]
     public class InfoPanelTests
@@ -157,6 +160,47 @@ namespace JobManager.Tests.JobServer
             var objectTypes = MyAppl_Shared.UGObjectTypes_As_Infragistics_Win_ValueList();
             Assert.Equal("*", objectTypes.ValueListItems[0].DataValue);
             Assert.Equal("* (all O.Types)", objectTypes.ValueListItems[0].DisplayText);
+        }
+
+        [Fact]
+        public void AProcessStateSelectorIsRefusedItsEditorFindsThePickedStateAndThePickIsKept()
+        {
+            var printed = new ProcState("D.PRINTED", "printed") { CustomBackgroundColor = Color.Blue };
+            var groups = new ProcessGroups
+            {
+                new ProcessGroup("ProcStateCol03") { Name = "Print", Active = true, ProcStates = new ProcStates(new[] { printed }) },
+                new ProcessGroup("ProcStateCol06") { Name = "Export", Active = true, ProcStates = new ProcStates(new[] { new ProcState("D.SENT") }) }
+            };
+            string subKey = "Software\\JobManagerV3Tests\\" + Guid.NewGuid().ToString("N");
+            try
+            {
+                GlobalInststances.MyAppl_ProcessGroupSettings = new ProcessGroupSettings(groups);
+                GlobalInststances.MyApplSoftwareRegKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(subKey);
+
+                // the grid cell's editor edits with the selector, a combo editor, which the licence refuses
+                Assert.Throws<LicenseException>(() => new ProcStateSelectUltraEditorComboBox("ProcStateCol03"));
+
+                // a cell's value is the state of the column's group, with the common states, else of another group
+                var column = new ProcStateCol("ProcStateCol03");
+                ProcState picked = ProcStateTools.GetProcState(column, "d.printed");
+                Assert.Same(printed, picked);
+                Assert.Equal(Color.Blue, picked.BackgroundColor);
+                Assert.Equal("N (not.Proc.)", ProcStateTools.GetProcState(column, "N").DisplayText);
+                Assert.Equal("D.SENT", ProcStateTools.GetProcState(column, "D.SENT").Name);
+                Assert.Equal("D.NEW", ProcStateTools.GetProcState(column, "D.NEW").DisplayText);
+                Assert.Equal("", ProcStateTools.GetProcState(column, null).Name);
+
+                // the selector keeps the pick under its name in the job server's registry key
+                JF_Tools_Form_mod.VarOrg_SaveRestore_Value(LoadOrSave_Action.UserDefaultSave, "StateFilter_ComboBox", picked.Name, "");
+                Assert.Equal("D.PRINTED", JF_Tools_Form_mod.VarOrg_SaveRestore_Value(LoadOrSave_Action.UserDefaultLoad, "StateFilter_ComboBox", "", "N"));
+                Assert.Equal("N", JF_Tools_Form_mod.VarOrg_SaveRestore_Value(LoadOrSave_Action.UserDefaultLoad, "OtherFilter_ComboBox", "", "N"));
+            }
+            finally
+            {
+                GlobalInststances.MyAppl_ProcessGroupSettings = null;
+                GlobalInststances.MyApplSoftwareRegKey = null;
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(subKey, false);
+            }
         }
     }
 }

@@ -1,12 +1,16 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Infragistics.Shared;
-using Infragistics.Win;
+using Infragistics.Win.UltraWinEditors;
 
-namespace Infragistics.Win.UltraWinEditors
+// The application's editors (its process state selectors) override the values below.
+[assembly: InternalsVisibleTo( "JobManager.CmdToolsLib" )]
+
+namespace Infragistics.Win
 {
 	/// <summary>
 	/// The editor of UltraControlContainerEditor: an owner's value is shown by a rendering control
@@ -173,11 +177,21 @@ namespace Infragistics.Win.UltraWinEditors
 		}
 
 		/// <summary>
-		/// Puts a value into the rendering control's value property.
+		/// The value in the rendering control's value property.
 		/// </summary>
-		internal object RendererValue
+		protected internal virtual object RendererValue
 		{
+			get { return GetControlValue( this.renderingControl, this.renderingControlPropertyName ); }
 			set { SetControlValue( this.renderingControl, this.renderingControlPropertyName, value ); }
+		}
+
+		/// <summary>
+		/// The value in the editing control's value property.
+		/// </summary>
+		protected internal virtual new object EditorValue
+		{
+			get { return GetControlValue( this.editingControl, this.editingControlPropertyName ); }
+			set { SetControlValue( this.editingControl, this.editingControlPropertyName, value ); }
 		}
 
 		#endregion // Internal Properties
@@ -310,7 +324,7 @@ namespace Infragistics.Win.UltraWinEditors
 			if ( this.editingControl.Parent != host )
 				host.Controls.Add( this.editingControl );
 
-			SetControlValue( this.editingControl, this.editingControlPropertyName, this.EditorValue );
+			this.EditorValue = base.EditorValue;
 
 			if ( this.applyOwnerAppearanceToEditingControl )
 				ApplyAppearanceToControl( element, this.editingControl );
@@ -371,7 +385,7 @@ namespace Infragistics.Win.UltraWinEditors
 		protected override void OnBeforeExitEditMode( ref bool cancel, bool forceExit, bool applyChanges )
 		{
 			if ( null != this.editingControl && this.IsInEditMode )
-				this.EditorValue = GetControlValue( this.editingControl, this.editingControlPropertyName );
+				base.EditorValue = this.EditorValue;
 
 			EmbeddableUIElementBase element = this.ElementBeingEdited;
 
@@ -399,9 +413,9 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			if ( this.IsInEditMode && !this.IsExitingEditMode && null != this.editingControl &&
 				null != this.controlContainerEditorHost && this.controlContainerEditorHost.Visible )
-				return GetControlValue( this.editingControl, this.editingControlPropertyName );
+				return this.EditorValue;
 
-			return this.EditorValue;
+			return base.EditorValue;
 		}
 
 		/// <summary>
@@ -412,8 +426,8 @@ namespace Infragistics.Win.UltraWinEditors
 			if ( !this.IsInEditMode )
 				throw new System.ArgumentException( SR.GetString( "LE_ArgumentException_15" ) );
 
+			base.EditorValue = newVal;
 			this.EditorValue = newVal;
-			SetControlValue( this.editingControl, this.editingControlPropertyName, newVal );
 			this.RaiseValueChangedEvent( );
 		}
 

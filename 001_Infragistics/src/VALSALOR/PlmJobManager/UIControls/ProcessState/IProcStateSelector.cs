@@ -23,6 +23,8 @@ namespace VALSALOR.PlmJobManager.UIControls.ProcessState
 
         bool IncludeQueryOnlyProcStates { get; set; }
 
+        ProcState SelectedItem { get; }
+
         void SetSelectedItem(ProcState processState);
 
         event ProcStateSelectedEventHandler ProcStateSelected;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using Infragistics.Win.UltraWinDataSource;
-using S = VALSALOR.Nls.L.NLS;
 
 
 namespace VALSALOR.PlmJobManager.UIControls.ProcessState

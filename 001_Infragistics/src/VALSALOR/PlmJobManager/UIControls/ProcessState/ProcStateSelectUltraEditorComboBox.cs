@@ -3,7 +3,6 @@ using Infragistics.Win.UltraWinGrid;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.PlmJobManager.JobServer.ProcessState;
 using VALSALOR.Tools;
-using S = VALSALOR.Nls.L.NLS;
 using VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
 
 namespace VALSALOR.PlmJobManager.UIControls.ProcessState
@@ -148,13 +147,13 @@ namespace VALSALOR.PlmJobManager.UIControls.ProcessState
 				}
 				if (procStates != null)
 				{
-					procStates.TryGet(procStateName, out procState);
+					procStates.TryGet(procStateName, ref procState);
 				}
 				if (procState == null)
 				{
 					foreach (VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig.ProcessGroup procGroupToTry in GlobalInststances.MyAppl_ProcessGroupSettings.ProcessGroups)
 					{
-						if (procGroupToTry.ProcStates != null && procGroupToTry.ProcStates.IncludingCommon.TryGet(procStateName, out procState))
+						if (procGroupToTry.ProcStates != null && procGroupToTry.ProcStates.IncludingCommon.TryGet(procStateName, ref procState))
 						{
 							break;
 						}
