@@ -275,20 +275,20 @@ namespace Infragistics.Win.UltraWinTabControl
 		/// <summary>
 		/// Returns an enumerator of the tabs.
 		/// </summary>
-		public UltraTabsEnumerator GetEnumerator()
+		public TabEnumerator GetEnumerator()
 		{
-			return new UltraTabsEnumerator( this );
+			return new TabEnumerator( this );
 		}
 
 		/// <summary>
 		/// Enumerates the tabs of a tabs collection.
 		/// </summary>
-		public class UltraTabsEnumerator : DisposableObjectEnumeratorBase
+		public class TabEnumerator : DisposableObjectEnumeratorBase
 		{
 			/// <summary>
 			/// Initializes a new enumerator of the tabs.
 			/// </summary>
-			public UltraTabsEnumerator( UltraTabsCollection tabs ) : base( tabs )
+			public TabEnumerator( UltraTabsCollection tabs ) : base( tabs )
 			{
 			}
 
