@@ -897,7 +897,7 @@ namespace JFCollectionEditor
 			PropertyGrid.ExpandAllGridItems();
 		}
 
-		public void JFCollectionEditorInitialize<T>(System.Collections.Generic.List<T> list_obj_p, string defaultExportImportExtention_E_p, string defauftFilesDir_DP_p = null, string defauftImportExportDir_DP_p = "", bool expandAllPropertyGridItems_p = false, bool refreshPropertyGridAfterPropertyChange_p = false, bool disableDuplicateButton_p = false)
+		public void JFCollectionEditorInitialize<T>(System.Collections.Generic.List<T> list_obj_p, string defaultExportImportExtention_E_p = ".xml", string defauftFilesDir_DP_p = null, string defauftImportExportDir_DP_p = "", bool expandAllPropertyGridItems_p = false, bool refreshPropertyGridAfterPropertyChange_p = false, bool disableDuplicateButton_p = false)
 		{
 			if (!defaultExportImportExtention_E_p.StartsWith("."))
 			{
