@@ -35,6 +35,16 @@ namespace Infragistics.Win.Layout
 		}
 
 		/// <summary>
+		/// Whether the columns take the container's extra width evenly when no item has a horizontal weight.
+		/// </summary>
+		public bool ExpandToFitWidth { get; set; }
+
+		/// <summary>
+		/// Whether the rows take the container's extra height evenly when no item has a vertical weight.
+		/// </summary>
+		public bool ExpandToFitHeight { get; set; }
+
+		/// <summary>
 		/// The size the items need at their minimum sizes.
 		/// </summary>
 		public override Size CalculateMinimumSize( ILayoutContainer container, object containerContext )
@@ -193,6 +203,13 @@ namespace Infragistics.Win.Layout
 				float totalWeight = 0;
 				foreach ( float weight in weights )
 					totalWeight += weight;
+
+				if ( totalWeight <= 0 && ( horizontal ? this.ExpandToFitWidth : this.ExpandToFitHeight ) )
+				{
+					for ( int i = 0; i < weights.Length; i++ )
+						weights[i] = 1;
+					totalWeight = weights.Length;
+				}
 
 				if ( totalWeight > 0 )
 				{
