@@ -50,13 +50,13 @@ namespace Infragistics.Win.UltraImageEditor
 		/// <summary>Occurs when a stroke ends and the image takes it.</summary>
 		public event EventHandler ImageChanged;
 
-		/// <summary>Occurs while a stroke draws on the working copy of the image.</summary>
-		public event EventHandler DuringImageEdit;
+		/// <summary>Occurs while a stroke draws on the working copy of the image; the arguments hold the image as drawn so far.</summary>
+		public event DuringImageEditEventHandler DuringImageEdit;
 
 		internal void FireDuringImageEdit()
 		{
 			if (null != this.DuringImageEdit)
-				this.DuringImageEdit(this, EventArgs.Empty);
+				this.DuringImageEdit(this, new DuringImageEditEventArgs(ToBitmap(this.editImage)));
 		}
 
 		#endregion // Events
@@ -66,17 +66,7 @@ namespace Infragistics.Win.UltraImageEditor
 		/// <summary>The image edited (a copy: setting it again changes the editor's image).</summary>
 		public Bitmap Image
 		{
-			get
-			{
-				int width = this.image.GetLength(0), height = this.image.GetLength(1);
-				Bitmap bitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-
-				for (int x = 0; x < width; x++)
-					for (int y = 0; y < height; y++)
-						bitmap.SetPixel(x, y, Color.FromArgb(this.image[x, y]));
-
-				return bitmap;
-			}
+			get { return ToBitmap(this.image); }
 			set
 			{
 				if (null == value)
@@ -95,6 +85,18 @@ namespace Infragistics.Win.UltraImageEditor
 				this.ResetEditImage();
 				this.RepaintMagView();
 			}
+		}
+
+		private static Bitmap ToBitmap(int[,] pixels)
+		{
+			int width = pixels.GetLength(0), height = pixels.GetLength(1);
+			Bitmap bitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+
+			for (int x = 0; x < width; x++)
+				for (int y = 0; y < height; y++)
+					bitmap.SetPixel(x, y, Color.FromArgb(pixels[x, y]));
+
+			return bitmap;
 		}
 
 		/// <summary>The colour of the left button.</summary>
