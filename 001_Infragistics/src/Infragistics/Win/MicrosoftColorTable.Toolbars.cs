@@ -290,11 +290,6 @@ namespace Infragistics.Win
 			get { return SystemColors.ControlText; }
 		}
 
-		public virtual Color ContextualTabGroupBackColorFirstDefault
-		{
-			get { return SystemColors.ControlText; }
-		}
-
 		public virtual Color ContextualTabGroupBackColorFourthDefault
 		{
 			get { return SystemColors.ControlText; }
@@ -1145,27 +1140,12 @@ namespace Infragistics.Win
 			get { return SystemColors.ControlLightLight; }
 		}
 
-		public virtual Color TabNonSelectedForeColor
-		{
-			get { return SystemColors.ControlText; }
-		}
-
 		public virtual Color TabNonSelectedHotTrackedBackColor
 		{
 			get { return SystemColors.ControlLight; }
 		}
 
 		public virtual Color TabNonSelectedHotTrackedBackColor2
-		{
-			get { return SystemColors.ControlLight; }
-		}
-
-		public virtual Color TabNonSelectedHotTrackedBorderColor
-		{
-			get { return SystemColors.ControlDark; }
-		}
-
-		public virtual Color TabNonSelectedHotTrackedGlowColor
 		{
 			get { return SystemColors.ControlLight; }
 		}
@@ -1178,26 +1158,6 @@ namespace Infragistics.Win
 		public virtual Color TabSelectedBorderColor
 		{
 			get { return SystemColors.ControlDark; }
-		}
-
-		public virtual Color TabSelectedForeColor
-		{
-			get { return SystemColors.ControlText; }
-		}
-
-		public virtual Color TabSelectedGradientDark
-		{
-			get { return SystemColors.Control; }
-		}
-
-		public virtual Color TabSelectedGradientLight
-		{
-			get { return SystemColors.ControlLightLight; }
-		}
-
-		public virtual Color TabSelectedInnerBorderColor
-		{
-			get { return SystemColors.ControlLightLight; }
 		}
 
 		public virtual Color TaskPaneActiveCaptionDark
