@@ -6,9 +6,10 @@ namespace Infragistics.Win.UltraImageEditor
 {
 	/// <summary>
 	/// A brush painted along the mouse's path (the gaps of a fast move filled in), in the colour
-	/// <see cref="GetColorType"/> gives the button; committed on release.
+	/// <see cref="GetColorType"/> gives the button (the fore colour for the left button, the back colour for the right one);
+	/// committed on release.
 	/// </summary>
-	internal abstract class DrawBrushState : EditStateBase
+	internal class DrawBrushState : EditStateBase
 	{
 		protected int brushSize = 1;
 		protected BrushType brushType = BrushType.Square;
@@ -17,13 +18,36 @@ namespace Infragistics.Win.UltraImageEditor
 		private Point lastPosition;
 		private int colorArgb;
 
-		protected DrawBrushState(UltraImageEditor owner)
+		/// <summary>The side (or diameter) of the brush in pixels.</summary>
+		internal int BrushSize
+		{
+			get { return this.brushSize; }
+			set { this.brushSize = Math.Max(1, value); }
+		}
+
+		/// <summary>The shape of the brush.</summary>
+		internal BrushType BrushType
+		{
+			get { return this.brushType; }
+			set { this.brushType = value; }
+		}
+
+		public DrawBrushState(UltraImageEditor owner)
 			: base(owner)
 		{
 		}
 
 		/// <summary>The colour the button paints with.</summary>
-		protected abstract ImageEditColorType GetColorType(MouseButtons button);
+		protected virtual ImageEditColorType GetColorType(MouseButtons button)
+		{
+			return button == MouseButtons.Right ? ImageEditColorType.BackColor : ImageEditColorType.ForeColor;
+		}
+
+		/// <summary>The brush paints the image.</summary>
+		public override ImageEditMode EditMode
+		{
+			get { return ImageEditMode.DrawBrush; }
+		}
 
 		public override void MouseDown(Point virtualPosition)
 		{
@@ -89,7 +113,7 @@ namespace Infragistics.Win.UltraImageEditor
 			{
 				for (int y = Math.Max(0, rect.Top); y < Math.Min(image.GetLength(1), rect.Bottom); y++)
 				{
-					if (this.brushType == BrushType.Round)
+					if (this.brushType == BrushType.Circle)
 					{
 						int dx = x - center.X, dy = y - center.Y;
 

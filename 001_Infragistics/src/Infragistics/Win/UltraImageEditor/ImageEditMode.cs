@@ -20,6 +20,24 @@ namespace Infragistics.Win.UltraImageEditor
 		/// <summary>Clears the pixels under a square brush whose colour is close to the drawing colour.</summary>
 		EraseColor,
 		/// <summary>Draws a text in a rectangle.</summary>
-		DrawText
+		DrawText,
+		/// <summary>Paints the pixels under a brush of the editor's <see cref="UltraImageEditor.BrushType"/> and <see cref="UltraImageEditor.BrushSize"/>.</summary>
+		DrawBrush,
+		/// <summary>Sprays pixels around the mouse.</summary>
+		DrawAirbrush,
+		/// <summary>Draws an arc.</summary>
+		DrawArc,
+		/// <summary>Fills the rectangle between the press and the release with one colour.</summary>
+		DrawFilledRectangle,
+		/// <summary>Draws the outline of the ellipse in the rectangle between the press and the release.</summary>
+		DrawEllipseOutline,
+		/// <summary>Fills the ellipse in the rectangle between the press and the release with one colour.</summary>
+		DrawFilledEllipse,
+		/// <summary>Draws the ellipse in the rectangle between the press and the release, its outline in one colour and its inside in the other.</summary>
+		DrawFilledEllipseWithOutline,
+		/// <summary>Picks the colour of the pixel pressed as the drawing colour of the button.</summary>
+		ColorSelect,
+		/// <summary>Selects a rectangle of the image.</summary>
+		SelectRectangle
 	}
 }

@@ -21,7 +21,9 @@ namespace Infragistics.Win.UltraImageEditor
 
 		private int[,] image = new int[16, 16];
 		private int[,] editImage = new int[16, 16];
-		private int[,] previousImage;
+		private readonly Stack<int[,]> undoStack = new Stack<int[,]>();
+		private readonly Stack<int[,]> redoStack = new Stack<int[,]>();
+		private bool modified;
 		private Color drawingForeColor = Color.Black;
 		private Color drawingBackColor = Color.White;
 		private ImageEditMode editMode = ImageEditMode.DrawPoint;
@@ -49,6 +51,15 @@ namespace Infragistics.Win.UltraImageEditor
 
 		/// <summary>Occurs when a stroke ends and the image takes it.</summary>
 		public event EventHandler ImageChanged;
+
+		/// <summary>Occurs after an edit of the image (a stroke, a command, an undo or a redo); the arguments hold the image.</summary>
+		public event AfterImageEditedEventHandler AfterImageEdited;
+
+		/// <summary>Occurs when the mouse moves to another pixel of the image or off the image.</summary>
+		public event MouseVirtualPositionChangedEventHandler MouseVirtualPositionChanged;
+
+		/// <summary>Occurs when <see cref="EditMode"/> changes.</summary>
+		public event EventHandler EditModeChanged;
 
 		/// <summary>Occurs while a stroke draws on the working copy of the image; the arguments hold the image as drawn so far.</summary>
 		public event DuringImageEditEventHandler DuringImageEdit;
@@ -81,7 +92,7 @@ namespace Infragistics.Win.UltraImageEditor
 					for (int y = 0; y < height; y++)
 						this.image[x, y] = rows[y, x];
 
-				this.previousImage = null;
+				this.ClearUndoStack();
 				this.ResetEditImage();
 				this.RepaintMagView();
 			}
@@ -114,7 +125,7 @@ namespace Infragistics.Win.UltraImageEditor
 		}
 
 		/// <summary>What the mouse does to the image.</summary>
-		/// <exception cref="NotSupportedException">DrawText: the text tool is not supported.</exception>
+		/// <exception cref="NotSupportedException">DrawText, DrawAirbrush, DrawArc and SelectRectangle: the text, airbrush, arc and selection tools are not supported.</exception>
 		[DefaultValue(ImageEditMode.DrawPoint)]
 		public ImageEditMode EditMode
 		{
@@ -123,9 +134,13 @@ namespace Infragistics.Win.UltraImageEditor
 			{
 				EditStateBase newState = this.GetState(value);
 				this.ResetEditImage();
+				bool changed = value != this.editMode;
 				this.editMode = value;
 				this.state = newState;
 				this.RepaintMagView();
+
+				if (changed && null != this.EditModeChanged)
+					this.EditModeChanged(this, EventArgs.Empty);
 			}
 		}
 
@@ -158,6 +173,20 @@ namespace Infragistics.Win.UltraImageEditor
 					break;
 				case ImageEditMode.EraseColor:
 					result = new EraseColorState(this);
+					break;
+				case ImageEditMode.DrawBrush:
+					result = new DrawBrushState(this);
+					break;
+				case ImageEditMode.DrawFilledRectangle:
+					result = new DrawFilledRectangleState(this);
+					break;
+				case ImageEditMode.DrawEllipseOutline:
+				case ImageEditMode.DrawFilledEllipse:
+				case ImageEditMode.DrawFilledEllipseWithOutline:
+					result = new DrawEllipseState(this, mode);
+					break;
+				case ImageEditMode.ColorSelect:
+					result = new ColorSelectState(this);
 					break;
 				default:
 					throw new NotSupportedException("The " + mode + " edit mode is not supported.");
@@ -210,11 +239,17 @@ namespace Infragistics.Win.UltraImageEditor
 			}
 		}
 
-		/// <summary>The side of a pixel in the magnified view: the largest that fits the image in the control.</summary>
+		/// <summary>
+		/// The side of a pixel in the magnified view: the largest that fits the image in the control, or the
+		/// <see cref="MagnificationLevel"/> when <see cref="AutoFitMagnifiedView"/> is off.
+		/// </summary>
 		internal int Zoom
 		{
 			get
 			{
+				if (!this.autoFitMagnifiedView)
+					return Math.Max(1, (int)this.magnificationLevel);
+
 				Size client = this.ClientSize;
 				return Math.Max(1, Math.Min(client.Width / this.image.GetLength(0), client.Height / this.image.GetLength(1)));
 			}
@@ -246,12 +281,32 @@ namespace Infragistics.Win.UltraImageEditor
 		/// <summary>The image takes what the stroke drew; raises <see cref="ImageChanged"/>.</summary>
 		internal void CommitChanges()
 		{
-			this.previousImage = (int[,])this.image.Clone();
+			this.undoStack.Push((int[,])this.image.Clone());
+			this.redoStack.Clear();
 			Array.Copy(this.editImage, this.image, this.image.Length);
+			this.OnImageEdited();
+		}
+
+		/// <summary>The image takes <paramref name="pixels"/> (of any size) as one edit that can be undone.</summary>
+		internal void CommitImage(int[,] pixels)
+		{
+			this.undoStack.Push(this.image);
+			this.redoStack.Clear();
+			this.image = pixels;
+			this.ResetEditImage();
+			this.OnImageEdited();
+		}
+
+		private void OnImageEdited()
+		{
+			this.modified = true;
 			this.RepaintMagView();
 
 			if (null != this.ImageChanged)
 				this.ImageChanged(this, EventArgs.Empty);
+
+			if (null != this.AfterImageEdited)
+				this.AfterImageEdited(this, new AfterImageEditedEventArgs(ToBitmap(this.image)));
 		}
 
 		/// <summary>Cancels the stroke in progress, or takes back the last one.</summary>
@@ -263,16 +318,59 @@ namespace Infragistics.Win.UltraImageEditor
 				return;
 			}
 
-			if (null == this.previousImage)
+			if (this.undoStack.Count == 0)
 				return;
 
-			this.image = this.previousImage;
-			this.previousImage = null;
+			this.redoStack.Push(this.image);
+			this.image = this.undoStack.Pop();
 			this.ResetEditImage();
-			this.RepaintMagView();
+			this.OnImageEdited();
+		}
 
-			if (null != this.ImageChanged)
-				this.ImageChanged(this, EventArgs.Empty);
+		/// <summary>Does again the last edit that <see cref="Undo"/> took back.</summary>
+		public void Redo()
+		{
+			if (this.redoStack.Count == 0)
+				return;
+
+			this.undoStack.Push(this.image);
+			this.image = this.redoStack.Pop();
+			this.ResetEditImage();
+			this.OnImageEdited();
+		}
+
+		/// <summary>Whether there is an edit that <see cref="Undo"/> takes back.</summary>
+		[Browsable(false)]
+		public bool CanUndo
+		{
+			get { return this.undoStack.Count > 0; }
+		}
+
+		/// <summary>Whether there is an edit that <see cref="Redo"/> does again.</summary>
+		[Browsable(false)]
+		public bool CanRedo
+		{
+			get { return this.redoStack.Count > 0; }
+		}
+
+		/// <summary>Forgets the edits that could be undone or done again.</summary>
+		public void ClearUndoStack()
+		{
+			this.undoStack.Clear();
+			this.redoStack.Clear();
+		}
+
+		/// <summary>Whether the image was edited since it was set or <see cref="ResetModified"/> was called.</summary>
+		[Browsable(false)]
+		public bool Modified
+		{
+			get { return this.modified; }
+		}
+
+		/// <summary>Marks the image as not edited.</summary>
+		public void ResetModified()
+		{
+			this.modified = false;
 		}
 
 		private void SetEditPixel(int x, int y, int argb)
@@ -329,14 +427,18 @@ namespace Infragistics.Win.UltraImageEditor
 			this.DrawLineOnEditImage(color, bottomLeft, rect.Location);
 		}
 
-		/// <summary>Sets every pixel of the rectangle on the working copy.</summary>
+		/// <summary>
+		/// Sets every pixel of the rectangle on the working copy: in the colour, or in the <see cref="DrawingGradientStyle"/>
+		/// from the colour to the other drawing colour.
+		/// </summary>
 		internal void DrawFilledRectangleOnEditImage(Color color, Rectangle rect)
 		{
 			int argb = color.ToArgb();
+			int otherArgb = (color == this.drawingForeColor ? this.drawingBackColor : this.drawingForeColor).ToArgb();
 
 			for (int x = rect.Left; x < rect.Right; x++)
 				for (int y = rect.Top; y < rect.Bottom; y++)
-					this.SetEditPixel(x, y, argb);
+					this.SetEditPixel(x, y, this.GetGradientColor(argb, otherArgb, x, y, rect));
 		}
 
 		/// <summary>
@@ -411,9 +513,21 @@ namespace Infragistics.Win.UltraImageEditor
 			Point oldVirtualPosition = this.lastVirtualPosition;
 			this.lastVirtualPosition = virtualPosition;
 			this.State.ShowMousedOverPixel(oldVirtualPosition, virtualPosition);
+			this.OnMouseVirtualPositionChanged(virtualPosition);
 
 			if (this.pressedMouseButton != MouseButtons.None)
 				this.State.MouseMove(virtualPosition);
+		}
+
+		private void OnMouseVirtualPositionChanged(Point virtualPosition)
+		{
+			if (null == this.MouseVirtualPositionChanged)
+				return;
+
+			bool isInBitmap = virtualPosition.X >= 0 && virtualPosition.Y >= 0 &&
+				virtualPosition.X < this.image.GetLength(0) && virtualPosition.Y < this.image.GetLength(1);
+
+			this.MouseVirtualPositionChanged(this, new MouseVirtualPositionChangedEventArgs(virtualPosition.X, virtualPosition.Y, isInBitmap));
 		}
 
 		/// <summary>Ends the stroke at the pixel released.</summary>
@@ -431,7 +545,9 @@ namespace Infragistics.Win.UltraImageEditor
 		{
 			base.OnMouseLeave(e);
 			this.mousePosition = new Point(-1, -1);
+			this.lastVirtualPosition = new Point(-1, -1);
 			this.DarkRect = Rectangle.Empty;
+			this.OnMouseVirtualPositionChanged(this.lastVirtualPosition);
 		}
 
 		#endregion // Mouse
@@ -491,9 +607,19 @@ namespace Infragistics.Win.UltraImageEditor
 					Color color = Color.FromArgb(this.editImage[x, y]);
 					Rectangle cell = new Rectangle(x * zoom, y * zoom, zoom, zoom);
 
-					// A transparent pixel shows the window colour; a part transparent one is blended over it.
+					// A transparent pixel shows the window colour (hatched in the TransparentHatchColor when it is set);
+					// a part transparent one is blended over it.
 					if (color.A < 255)
+					{
 						graphics.FillRectangle(SystemBrushes.Window, cell);
+
+						if (this.transparentHatchColor.A > 0 && zoom > 2)
+						{
+							using (System.Drawing.Drawing2D.HatchBrush hatch = new System.Drawing.Drawing2D.HatchBrush(
+								System.Drawing.Drawing2D.HatchStyle.Percent20, this.transparentHatchColor, Color.Transparent))
+								graphics.FillRectangle(hatch, cell);
+						}
+					}
 
 					using (SolidBrush brush = new SolidBrush(color))
 						graphics.FillRectangle(brush, cell);
@@ -504,6 +630,17 @@ namespace Infragistics.Win.UltraImageEditor
 							graphics.FillRectangle(shade, cell);
 					}
 				}
+			}
+
+			if (this.drawPixelGrid && zoom > 2)
+			{
+				int width = this.editImage.GetLength(0) * zoom, height = this.editImage.GetLength(1) * zoom;
+
+				for (int x = 0; x <= width; x += zoom)
+					graphics.DrawLine(SystemPens.ControlDark, x, 0, x, height);
+
+				for (int y = 0; y <= height; y += zoom)
+					graphics.DrawLine(SystemPens.ControlDark, 0, y, width, y);
 			}
 		}
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
+using Infragistics.Shared;
 using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
