@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 
 namespace Infragistics.Shared
@@ -5,7 +6,7 @@ namespace Infragistics.Shared
 	/// <summary>
 	/// Provides an Enumurator for a <see cref="DisposableObjectCollectionBase"/>.
 	/// </summary>
-	public class DisposableObjectEnumeratorBase : IEnumerator
+	public class DisposableObjectEnumeratorBase : IEnumerator, IDisposable
 	{	
 		#region Private Members
 
@@ -70,6 +71,13 @@ namespace Infragistics.Shared
 			this.position = -1;
 		}
 		#endregion IEnumerator Members
+
+		/// <summary>
+		/// Ends the enumeration; the enumerator holds nothing that needs releasing.
+		/// </summary>
+		public void Dispose()
+		{
+		}
 		#endregion Methods
 	}
 }

@@ -34,6 +34,13 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Creates the shadow of a form with the given bounds, right of and below them.
+		/// </summary>
+		internal ShadowManager( Form formToShadow, Rectangle bounds ) : this( formToShadow, bounds, bounds, true, true )
+		{
+		}
+
+		/// <summary>
 		/// Returns the form whose shadow this is.
 		/// </summary>
 		internal Form FormToShadow

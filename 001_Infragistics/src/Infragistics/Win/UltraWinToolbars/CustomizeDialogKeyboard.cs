@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Infragistics.Shared;
 using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
+using SR = Infragistics.Shared.SR;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -136,7 +136,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 
 			// don't bother with the backReference since this dialog isn't deriving from standardcustomizedialog
-			this.inboxControlStyler1.ApplyAppStyling = this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Inherit : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
+			this.inboxControlStyler1.ApplyAppStyling = this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Always : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
 			// These must be set before base.OnLoad so the styler uses this dialog's style settings
 			// when the form first loads.
 			this.inboxControlStyler1.DefaultStyleSetName = this.StyleSetName;

@@ -118,7 +118,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// The styler settings are assigned before base.OnLoad so they already apply when the
 			// Load handler and child controls run.
 			this.inboxControlStyler1.ApplyAppStyling = 
-				this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.IfComponentRoleSet : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
+				this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Always : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
 
 			this.inboxControlStyler1.DefaultStyleSetName = this.StyleSetName;
 			this.inboxControlStyler1.DefaultStyleLibraryName = this.StyleLibraryName;

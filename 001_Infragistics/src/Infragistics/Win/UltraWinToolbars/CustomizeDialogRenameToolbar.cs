@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // Styling must be pushed into the inbox styler before base.OnLoad raises Load, and
             // children are synchronized only afterwards, once the controls exist.
             Infragistics.Win.AppStyling.Runtime.InboxControlStyler ics = this.inboxControlStyler1;
-            Infragistics.Win.AppStyling.Runtime.ApplyAppStyling apply = this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.DefaultableMarked : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
+            Infragistics.Win.AppStyling.Runtime.ApplyAppStyling apply = this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Always : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
             ics.ApplyAppStyling = apply;
             this.inboxControlStyler1.DefaultStyleSetName = this.StyleSetName;
             this.inboxControlStyler1.DefaultStyleLibraryName = this.StyleLibraryName;

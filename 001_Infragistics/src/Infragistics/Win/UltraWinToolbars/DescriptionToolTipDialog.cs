@@ -60,7 +60,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Padding words are appended before measuring, so the label is given at least one
 				// extra wrapped line of room beyond the description itself.
 				System.Drawing.Size size = this.MeasureString(toolDescription+"ggggg ggggg ggggg ggggg ggggg ggggg ggggg", 
-					this.lblToolDescription.Width, this.lblToolDescription.UseCompatibleTextRendering ? GdiDrawStringFlags.useGDIMeasureString : GdiDrawStringFlags.Default); 
+					this.lblToolDescription.Width, this.lblToolDescription.UseCompatibleTextRendering ? GdiDrawStringFlags.GDIPlus : GdiDrawStringFlags.None); 
 				this.lblToolDescription.Height = size.Height;
 
 				// The label top offset is reused as a bottom margin, so the form height is the

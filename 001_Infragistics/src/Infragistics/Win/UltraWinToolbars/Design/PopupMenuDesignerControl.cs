@@ -848,11 +848,11 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			{
 				GdiDrawStringFlags flags;
 				if (label.TextRenderingMode == TextRenderingMode.GDI)
-					flags = GdiDrawStringFlags.UseGDI;
+					flags = GdiDrawStringFlags.GDI;
 				else if (label.TextRenderingMode == TextRenderingMode.GDIPlus || DrawUtility.UseGDIPlusTextRendering)
-					flags = GdiDrawStringFlags.UseGDIPlus;
+					flags = GdiDrawStringFlags.GDIPlus;
 				else
-					flags = GdiDrawStringFlags.UseGDI;
+					flags = GdiDrawStringFlags.GDI;
 
 				Size textSize = Size.Ceiling(DrawUtility.MeasureString(g, label.Text, label.Font, this.pnlAvailableTools.ClientSize.Width, flags));
 				this.lblToolInstructions.Height = textSize.Height + PaddingBelowInstructions;
