@@ -3949,7 +3949,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 			bool showSmartMenusOptions = true;
 			
-			Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrder = Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder( this.toolbarsManager );
+			Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrder = StyleUtils.GetResolutionOrder( this.toolbarsManager );
 			// When the style is resolved before the control and it sets AlwaysShowMenusExpanded to
 			// anything but Default, the full-menus options are hidden.
 			if ( resolutionOrder.UseStyleBefore )

@@ -514,13 +514,13 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					// Pass in false for recursiveAdd so that the same tool doesn't get added again and again.
 					//
-					DesignerUtilities.AddCollectionToolsToList( toolsHolder.PopupMenuTool.Tools, this.lstTools, allToolsCategory, false, true );
+					DesignerUtilities.AddCollectionToolsToList( toolsHolder.PopupMenuTool.Tools, this.lstTools.Items, allToolsCategory, false, true );
 				}
 				else if ( null != toolsHolder.Toolbar ) 
 				{
 					// Same as above.
 					//
-					DesignerUtilities.AddCollectionToolsToList( toolsHolder.Toolbar.Tools, this.lstTools, allToolsCategory, false, true );
+					DesignerUtilities.AddCollectionToolsToList( toolsHolder.Toolbar.Tools, this.lstTools.Items, allToolsCategory, false, true );
 				}
 
 				if ( this.lstTools.Items.Count > 0 )

@@ -10,7 +10,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 		internal NewToolPlaceHolderTool( ToolsCollection owningTools ) : base( "" )
 		{
-			this.SharedProps.Caption = Shared.Utilities.GetString("NewToolPlaceHolderCaption");
+			this.SharedProps.Caption = Shared.SR.GetString("NewToolPlaceHolderCaption");
 
 			this.owningCollection = owningTools;
 			// The owning collection is stored and registered before the root tool is set, so the
