@@ -55,13 +55,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// The hook delegate and manager are static and shared by all instances.
 		/// </summary>
 		private static MouseHookEventHandler mouseHookDelegate = null;
-		internal static MouseHookManager mouseHookManager = null;
+		private static MouseHookManager mouseHookManager = null;
 		/// <summary>
 		/// One font instance is shared by every manager in the process. Disposing it through one
 		/// manager would affect all the others.
 		/// </summary>
 		private static Font FloatingCaptionFont = new Font("Tahoma", 8.25f, FontStyle.Bold);
-		private static Type[] toolTypes = null;
+		private static System.Collections.Hashtable toolTypes = null;
 		private static ToolProvider toolProvider = null;
 
 
