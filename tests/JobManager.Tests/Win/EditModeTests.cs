@@ -24,9 +24,11 @@ namespace JobManager.Tests.Win
         {
             public Control Control;
             public object Value;
+            public EditorCheckedListSettings CheckedList;
             public Owner(DefaultEditorOwnerSettings settings) : base(settings) { }
             public override Control GetControl(object ownerContext) { return this.Control; }
             public override object GetValue(object ownerContext) { return this.Value; }
+            public override EditorCheckedListSettings GetCheckedListSettings(object ownerContext) { return this.CheckedList; }
             public override bool IsNullable(object ownerContext) { return false; }
         }
 
@@ -286,6 +288,210 @@ namespace JobManager.Tests.Win
                 // A date by its format.
                 Owner dateOwner = FormattedOwnerOf(host, new DateTime(2026, 1, 5), "yyyy-MM-dd", null, null);
                 Assert.Equal("2026-01-05", new DateTimeEditor().DataValueToText(new DateTime(2026, 1, 5), dateOwner, null, true));
+            }
+        }
+
+        [Fact]
+        public void ATimeZoneEditorShowsAZoneByItsNameTakesATypedNameAndRefusesANameOfNoZone()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                TimeZoneEditor zones = new TimeZoneEditor();
+                ValueListItemsCollection items = zones.InternalValueList.ValueListItems;
+                Assert.True(items.Count > 1);
+                Infragistics.Win.TimeZoneInfo first = (Infragistics.Win.TimeZoneInfo)items[0].DataValue;
+                Infragistics.Win.TimeZoneInfo last = (Infragistics.Win.TimeZoneInfo)items[items.Count - 1].DataValue;
+
+                // The list runs from the westernmost zone (the registry's bias, UTC = local + bias, is largest).
+                Assert.True(first.UtcOffset >= last.UtcOffset);
+
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.DataType = typeof(Infragistics.Win.TimeZoneInfo);
+                Owner owner = new Owner(settings) { Control = host, Value = first };
+                Assert.Equal(first.DisplayName, zones.DataValueToText(first, owner, null));
+
+                Assert.True(zones.EnterEditMode(ElementOf(zones, owner, host)));
+                Assert.Equal(first.DisplayName, zones.TextBox.Text);
+                zones.TextBox.Text = last.DisplayName;
+                Assert.True(zones.IsValid);
+                Assert.Same(last, zones.Value);
+                zones.TextBox.Text = "Atlantis Standard Time";
+                Assert.False(zones.IsValid);
+                Assert.True(zones.ExitEditMode(true, true));
+            }
+        }
+
+        [Fact]
+        public void ATrackBarEditorShowsTheValueByItsThumbAndTextTakesTypedTextAndKeysAndRefusesAValuePastItsRange()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                Owner owner = FormattedOwnerOf(host, 3, null, 0, 20);
+                TrackBarEditor trackBar = new TrackBarEditor();
+                EmbeddableUIElementBase element = ElementOf(trackBar, owner, host);
+                element.Rect = new Rectangle(0, 0, 150, 40);
+                Assert.True(trackBar.EnterEditMode(element));
+
+                // The thumb's centre stands at the value's point of the track, three twentieths along it.
+                element.VerifyChildElements();
+                Rectangle area = ((TrackBarEmbeddableUIElement)element).EffectiveTrackArea;
+                UIElement thumb = element.GetDescendant(typeof(TrackBarThumbUIElement));
+                Assert.Equal(area.X + (int)Math.Round((area.Width - 1) * 3 / 20.0), thumb.Rect.X + thumb.Rect.Width / 2);
+
+                // The thumb's accessible object shows the value as text and takes typed text.
+                AccessibleObject slider = trackBar.CreateAccessibilityInstance(host.AccessibilityObject, owner, null);
+                AccessibleObject text = null;
+                for (int i = 0; i < slider.GetChildCount(); i++)
+                    if (slider.GetChild(i).Role == AccessibleRole.Indicator)
+                        text = slider.GetChild(i);
+                Assert.Equal("3", text.Value);
+                text.Value = "7";
+                Assert.Equal(7, trackBar.Value);
+                owner.RaiseKeyDown(new KeyEventArgs(Keys.Right));
+                Assert.Equal(8, trackBar.Value);
+                Assert.Throws<ArgumentOutOfRangeException>(() => { text.Value = "25"; });
+                Assert.Equal(8, trackBar.Value);
+                Assert.True(trackBar.ExitEditMode(true, true));
+            }
+        }
+
+        [Fact]
+        public void AComboOfCheckedItemsShowsTheCheckedValuesAsTextTakesTheirNamesAndChecksAnItem()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                ValueList parts = new ValueList();
+                parts.CheckBoxStyle = CheckStyle.CheckBox;
+                parts.ValueListItems.Add(1, "Bolt");
+                parts.ValueListItems.Add(2, "Nut");
+                parts.ValueListItems.Add(3, "Washer");
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.ValueList = parts;
+                EditorCheckedListSettings checkedList = new EditorCheckedListSettings();
+                checkedList.EditorValueSource = EditorWithComboValueSource.CheckedItems;
+                checkedList.ListSeparator = ", ";
+
+                // The owner's names are taken as the checked values; a name of no item is left out.
+                Owner owner = new Owner(settings) { Control = host, Value = "Bolt, Gear, Washer", CheckedList = checkedList };
+                EditorWithCombo combo = new EditorWithCombo();
+                Assert.True(combo.EnterEditMode(ElementOf(combo, owner, host)));
+                Assert.Equal(new object[] { 1, 3 }, (System.Collections.IEnumerable)parts.Value);
+                Assert.Equal(CheckState.Unchecked, parts.GetCheckState(1));
+                Assert.Equal("Bolt, Washer", combo.TextBox.Text);
+
+                // Checking an item gives the editor its value and text.
+                parts.SetCheckState(1, CheckState.Checked);
+                Assert.Equal(new object[] { 1, 2, 3 }, (System.Collections.IEnumerable)combo.Value);
+                Assert.Equal("Bolt, Nut, Washer", combo.TextBox.Text);
+                Assert.True(combo.ExitEditMode(true, true));
+            }
+        }
+
+        [Fact]
+        public void ATrackBarControlShowsItsValueTakesTheEditorsStepAndRefusesAValuePastItsMaximum()
+        {
+            using (Form form = new Form())
+            using (UltraTrackBar trackBar = new UltraTrackBar())
+            {
+                trackBar.Bounds = new Rectangle(0, 0, 200, 45);
+                trackBar.MaxValue = 4;
+                trackBar.Value = 1;
+                form.Controls.Add(trackBar);
+                form.Show();
+
+                // The control keeps its editor in edit mode with the control's value, its thumb a quarter along the track.
+                UIElement main = ((IUltraControlElement)trackBar).MainUIElement;
+                main.VerifyChildElements(true);
+                TrackBarEmbeddableUIElement element = (TrackBarEmbeddableUIElement)main.GetDescendant(typeof(TrackBarEmbeddableUIElement));
+                UIElement thumb = element.GetDescendant(typeof(TrackBarThumbUIElement));
+                Assert.True(trackBar.TrackBarEditor.IsInEditMode);
+                Assert.Equal(element.EffectiveTrackArea.X + (int)Math.Round((element.EffectiveTrackArea.Width - 1) / 4.0), thumb.Rect.X + thumb.Rect.Width / 2);
+
+                int changes = 0;
+                trackBar.ValueChanged += delegate { changes++; };
+                // A step of the editor (the action of the Right key) reaches the control's value.
+                trackBar.TrackBarEditor.PerformAction(TrackBarAction.SmallIncrement);
+                Assert.Equal(2, trackBar.Value);
+                Assert.Equal(1, changes);
+                Assert.Throws<ArgumentOutOfRangeException>(() => { trackBar.Value = 5; });
+                Assert.Equal(2, trackBar.Value);
+            }
+        }
+
+        [Fact]
+        public void ATimeSpanEditorShowsASpanInDaysTakesATypedNumberOfDaysAndRefusesText()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.DataType = typeof(TimeSpan);
+                Owner owner = new Owner(settings) { Control = host, Value = TimeSpan.FromHours(36) };
+                TimeSpanEditor spans = new TimeSpanEditor();
+                Assert.Equal("1.5", spans.DataValueToText(TimeSpan.FromHours(36), owner, null));
+
+                Assert.True(spans.EnterEditMode(ElementOf(spans, owner, host)));
+                spans.TextBox.Text = "2.25";
+                Assert.True(spans.IsValid);
+                Assert.Equal(TimeSpan.FromHours(54), spans.GetDataFilteredDestinationValue(ConversionDirection.EditorToOwner, owner, null));
+                spans.TextBox.Text = "soon";
+                Assert.False(spans.IsValid);
+                Assert.True(spans.ExitEditMode(true, true));
+            }
+        }
+
+        [Fact]
+        public void ACheckEditorShowsABoolByItsCheckStateTakesTextAndLeavesUnknownTextIndeterminate()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.DataType = typeof(bool);
+                Owner owner = new Owner(settings) { Control = host, Value = true };
+                CheckEditor check = new CheckEditor();
+                Assert.Equal(CheckState.Checked, check.GetOwnerCheckState(owner, null));
+
+                Assert.True(check.EnterEditMode(ElementOf(check, owner, host)));
+                Assert.Equal(CheckState.Checked, check.CheckState);
+                check.Value = "False";
+                Assert.Equal(CheckState.Unchecked, check.CheckState);
+                Assert.Equal(false, check.Value);
+                Assert.Equal(CheckState.Indeterminate, check.GetOwnerCheckState("maybe", owner, null));
+                Assert.True(check.ExitEditMode(true, true));
+            }
+        }
+
+        [Fact]
+        public void AnOptionSetEditorTakesTheOwnersItemAndAnotherAndSelectsNoneForAValueOfNoItem()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                ValueList parts = new ValueList();
+                parts.ValueListItems.Add(1, "Bolt");
+                parts.ValueListItems.Add(2, "Nut");
+                parts.ValueListItems.Add(3, "Washer");
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.ValueList = parts;
+                settings.DataType = typeof(int);
+                Owner owner = new Owner(settings) { Control = host, Value = 2 };
+                OptionSetEditor options = new OptionSetEditor();
+
+                EmbeddableUIElementBase element = ElementOf(options, owner, host);
+                Assert.True(options.EnterEditMode(element));
+                Assert.Equal(2, options.Value);
+
+                // Drawn in edit mode, the element hands the editor the list's selection.
+                Draw(element).Dispose();
+                options.Value = 3;
+                Assert.Equal(3, options.Value);
+                options.Value = 9;
+                Assert.Null(options.Value);
+                Assert.True(options.ExitEditMode(true, true));
             }
         }
     }
