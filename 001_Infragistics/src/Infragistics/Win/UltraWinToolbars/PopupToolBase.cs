@@ -218,12 +218,23 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
-		/// The checked state of a segmented state button; only a tool with a state sets it.
+		/// The checked state of a segmented state button (a popup tool whose drop down arrow style is
+		/// SegmentedStateButton): its button part shows pressed while it is checked.
 		/// </summary>
 		internal virtual bool Checked
 		{
-			get { return false; }
+			get { return this.isChecked; }
+			set
+			{
+				if (value == this.isChecked)
+					return;
+
+				this.isChecked = value;
+				this.CallNotifyPropChange(PropertyIds.Checked);
+			}
 		}
+
+		private bool isChecked;
 
 		#endregion // Drop-down arrow
 
