@@ -92,8 +92,12 @@ namespace Infragistics.Win.IGControls
 
 			this.currentInsertionIndex = index;
 
+			// The list paints at once, so the mark drawn after it is not painted over.
 			if (this.drawInsertionMark)
+			{
 				this.Invalidate();
+				this.Update();
+			}
 		}
 
 		private void DrawInsertionLine()

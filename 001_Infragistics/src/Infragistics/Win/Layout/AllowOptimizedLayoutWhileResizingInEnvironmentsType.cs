@@ -12,16 +12,6 @@ namespace Infragistics.Win.Layout
 		None,
 
 		/// <summary>
-		/// The layout may be deferred at design time only.
-		/// </summary>
-		DesignTime,
-
-		/// <summary>
-		/// The layout may be deferred at run time only.
-		/// </summary>
-		RunTime,
-
-		/// <summary>
 		/// The layout may be deferred at design time and at run time.
 		/// </summary>
 		AllEnvironments

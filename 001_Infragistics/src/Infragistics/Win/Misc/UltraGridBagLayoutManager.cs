@@ -93,17 +93,6 @@ namespace Infragistics.Win.Misc
 		#region Methods
 
 		/// <summary>
-		/// Returns the grid bag constraint of the specified control.
-		/// </summary>
-		/// <param name="control">The control whose constraint is requested.</param>
-		public GridBagConstraint GetGridBagConstraint( Control control )
-		{
-			ControlLayoutItem item = this.GetControlLayoutItem( control, true );
-
-			return null != item ? (GridBagConstraint)item.Constraint : null;
-		}
-
-		/// <summary>
 		/// Sets the grid bag constraint of the specified control and lays the container out again.
 		/// </summary>
 		/// <param name="control">The control whose constraint is set.</param>
