@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.FormattedLinkLabel;
 using Infragistics.Win.UltraColorPalette;
 using Infragistics.Win.UltraColorPalette.UIElements;
 using Infragistics.Win.UltraImageEditor;
@@ -14,8 +15,8 @@ using Xunit;
 namespace JobManager.Tests.Win
 {
     /// <summary>
-    /// The small controls: the status bar's panels, the progress bar's label and range, the tool tip manager's formatted tips, the message box,
-    /// the colour palette's wells, the colour picker's drop down and the image editor's shapes.
+    /// The small controls: the status bar's panels, the progress bar's label and range, the tool tip manager's formatted tips,
+    /// the formatted link label's links, the message box, the colour palette's wells, the colour picker's drop down and the image editor's shapes.
     /// </summary>
     public class SmallControlsTests
     {
@@ -211,6 +212,63 @@ namespace JobManager.Tests.Win
                 Assert.True(manager.IsToolTipVisible(button));
                 manager.HideToolTip();
                 Assert.False(manager.IsToolTipVisible(button));
+            }
+        }
+
+        private class LinkOwner : Infragistics.Win.UltraWinEditors.DefaultEditorOwner
+        {
+            public Control Control;
+            public LinkOwner() : base(new Infragistics.Win.UltraWinEditors.DefaultEditorOwnerSettings { DataType = typeof(string) }) { }
+            public override Control GetControl(object ownerContext) { return this.Control; }
+            public override object GetValue(object ownerContext) { return "Results of <a href=\"http://localhost/job/4711\">job 4711</a> are in."; }
+        }
+
+        // The label control is refused by its licence; its editor, read-only as the label makes it, shows the formatted text and
+        // raises its link's click.
+        [Fact]
+        public void TheFormattedLinkLabelsEditorShowsFormattedTextAndALinkRaisesItsClick()
+        {
+            Assert.Throws<System.ComponentModel.LicenseException>(() => new UltraFormattedLinkLabel());
+            using (Form form = new Form())
+            using (Infragistics.Win.UltraWinScrollBar.UltraScrollBar host = new Infragistics.Win.UltraWinScrollBar.UltraScrollBar())
+            {
+                host.Bounds = new Rectangle(0, 0, 300, 20);
+                form.Controls.Add(host);
+                form.Show();
+                FormattedLinkEditor editor = new FormattedLinkEditor(false);
+                Infragistics.Win.FormattedLinkLabel.LinkClickedEventArgs clicked = null;
+                editor.LinkClicked += (sender, e) => { clicked = e; e.OpenLink = false; };
+                EmbeddableUIElementBase element = editor.GetEmbeddableElement(host.UIElement, new LinkOwner { Control = host }, null, true, true, true, false, null);
+                element.Rect = new Rectangle(0, 0, 300, 20);
+                using (Bitmap bitmap = new Bitmap(300, 20))
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    host.UIElement.Draw(graphics, host.ClientRectangle, false, AlphaBlendMode.Standard);
+                    element.Draw(graphics, element.Rect, false, AlphaBlendMode.Standard);
+                }
+
+                // The text runs, in order, give the plain text.
+                FormattedTextUIElement formatted = (FormattedTextUIElement)element.GetDescendant(typeof(FormattedTextUIElement));
+                string text = string.Empty;
+                TextSectionUIElement link = null;
+                foreach (TextSectionUIElement run in formatted.ChildElements)
+                {
+                    text += run.Text;
+                    if (run.Text == "4711")
+                        link = run;
+                }
+                Assert.Equal("Results of job 4711 are in.", text);
+
+                // The press, the release and the click come at the link, where the pointer stands.
+                Point point = new Point(link.Rect.X + link.Rect.Width / 2, link.Rect.Y + link.Rect.Height / 2);
+                Cursor.Position = host.PointToScreen(point);
+                MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0);
+                Raise(formatted, "OnMouseDown", press, false, null);
+                Raise(formatted, "OnMouseUp", press);
+                Raise(formatted, "OnClick");
+                Assert.NotNull(clicked);
+                Assert.Equal("http://localhost/job/4711", clicked.LinkRef);
+                Assert.Equal("job 4711", clicked.LinkText);
             }
         }
 
