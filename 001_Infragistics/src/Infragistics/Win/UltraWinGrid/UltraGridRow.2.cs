@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.UltraWinGrid
 				
 					this.appearance = new Appearance();
 				
-					this.appearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearance.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.appearance;
@@ -1020,7 +1020,7 @@ namespace Infragistics.Win.UltraWinGrid
 					// before swapping, so it no longer notifies this row.
 					if(this.appearance != null)
 					{
-						this.appearance.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearance.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 						if(null != layout)						
 							this.Layout.RemoveMulticastAppearance(this.appearance, this);
@@ -1064,7 +1064,7 @@ namespace Infragistics.Win.UltraWinGrid
 				
 					this.cellAppearance = new Appearance();
 				
-					this.cellAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.cellAppearance.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.cellAppearance;
@@ -1077,7 +1077,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					if(this.cellAppearance != null)
 					{
-						this.cellAppearance.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.cellAppearance.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 						if(null != layout)
 							this.Layout.RemoveMulticastAppearance(this.cellAppearance, this);
@@ -1636,7 +1636,7 @@ namespace Infragistics.Win.UltraWinGrid
 				
 					this.rowSelectorAppearance = new Appearance();
 				
-					this.rowSelectorAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.rowSelectorAppearance.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
 				return this.rowSelectorAppearance;
@@ -1647,7 +1647,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					if(this.rowSelectorAppearance != null)
 					{
-						this.rowSelectorAppearance.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.rowSelectorAppearance.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					
 						if(null != this.Layout)
 							this.Layout.RemoveMulticastAppearance(this.rowSelectorAppearance, this);
@@ -1687,7 +1687,7 @@ namespace Infragistics.Win.UltraWinGrid
 				
 					this.previewAppearance = new Appearance();
 				
-					this.previewAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.previewAppearance.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
 				return this.previewAppearance;
@@ -1698,7 +1698,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					if(this.previewAppearance != null)
 					{
-						this.previewAppearance.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.previewAppearance.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						
 						if(null != this.Layout)
 							this.Layout.RemoveMulticastAppearance(this.previewAppearance, this);
