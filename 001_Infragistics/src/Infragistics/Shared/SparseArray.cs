@@ -10,7 +10,19 @@ namespace Infragistics.Shared
 	public abstract class SparseArray : IEnumerable
 	{
 		private readonly ArrayList list = new ArrayList( );
+		private readonly bool storeOwnerData;
 		private int version;
+
+		/// <summary>Creates a list that stores each item's position on it.</summary>
+		protected SparseArray( ) : this( true )
+		{
+		}
+
+		/// <summary>Creates a list; without owner data the index of an item is found by searching.</summary>
+		protected SparseArray( bool storeOwnerData )
+		{
+			this.storeOwnerData = storeOwnerData;
+		}
 
 		/// <summary>Stores the owner data on the item.</summary>
 		protected abstract void SetOwnerData( object item, object ownerData );
@@ -39,8 +51,63 @@ namespace Infragistics.Shared
 		public int Add( object item )
 		{
 			int index = this.list.Add( item );
-			this.SetOwnerData( item, new Position( this, this.version, index ) );
+			if ( null != item && this.storeOwnerData )
+				this.SetOwnerData( item, new Position( this, this.version, index ) );
 			return index;
+		}
+
+		/// <summary>Adds the items at the end.</summary>
+		public void AddRange( ICollection items )
+		{
+			this.list.AddRange( items );
+			this.version++;
+		}
+
+		/// <summary>Adds the number of empty slots at the end, for items created when they are first asked for.</summary>
+		public void Expand( int count )
+		{
+			for ( int i = 0; i < count; i++ )
+				this.list.Add( null );
+			this.version++;
+		}
+
+		/// <summary>Sorts the items (empty slots first) with the comparer.</summary>
+		public void Sort( IComparer comparer )
+		{
+			this.list.Sort( comparer );
+			this.version++;
+		}
+
+		/// <summary>Reverses the order of the items.</summary>
+		public void Reverse( )
+		{
+			this.list.Reverse( );
+			this.version++;
+		}
+
+		/// <summary>The items, empty slots as null, in an array of the element type.</summary>
+		public Array ToArray( Type elementType )
+		{
+			return this.list.ToArray( elementType );
+		}
+
+		/// <summary>The object to lock on to synchronize access to the list.</summary>
+		public object SyncRoot
+		{
+			get { return this.list.SyncRoot; }
+		}
+
+		/// <summary>The items that are created, in order.</summary>
+		public IEnumerable NonNullItems
+		{
+			get
+			{
+				foreach ( object item in this.list.ToArray( ) )
+				{
+					if ( null != item )
+						yield return item;
+				}
+			}
 		}
 
 		/// <summary>Inserts the item at the index.</summary>
@@ -78,12 +145,12 @@ namespace Infragistics.Shared
 			if ( null == item )
 				return -1;
 
-			Position position = this.GetOwnerData( item ) as Position;
+			Position position = this.storeOwnerData ? this.GetOwnerData( item ) as Position : null;
 			if ( null != position && position.Array == this && position.Version == this.version )
 				return position.Index;
 
 			int index = this.list.IndexOf( item );
-			if ( index >= 0 )
+			if ( index >= 0 && this.storeOwnerData )
 				this.SetOwnerData( item, new Position( this, this.version, index ) );
 			return index;
 		}
@@ -92,6 +159,18 @@ namespace Infragistics.Shared
 		public IEnumerator GetEnumerator( )
 		{
 			return this.list.GetEnumerator( );
+		}
+
+		/// <summary>Enumerates the items in order, the callback creating the item of each empty slot.</summary>
+		public IEnumerator GetEnumerator( ICreateItemCallback createItemCallback )
+		{
+			for ( int i = 0; i < this.list.Count; i++ )
+			{
+				object item = this.list[i];
+				if ( null == item && null != createItemCallback )
+					item = createItemCallback.CreateItem( this, i );
+				yield return item;
+			}
 		}
 
 		private sealed class Position
