@@ -65,6 +65,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// A type-safe enumerator of the bands.
+		/// </summary>
+		public BandEnumerator GetEnumerator( )
+		{
+			return new BandEnumerator( this );
+		}
+
+		/// <summary>
 		/// The band of the key.
 		/// </summary>
 		public UltraGridBand this[string key]
