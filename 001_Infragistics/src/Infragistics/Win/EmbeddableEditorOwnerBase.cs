@@ -474,6 +474,11 @@ namespace Infragistics.Win
 			return false;
 		}
 
+		public virtual System.Windows.Forms.ImeMode GetImeMode(object ownerContext)
+		{
+			return System.Windows.Forms.ImeMode.Inherit;
+		}
+
 		public virtual bool MustDisplayFromList(object ownerContext)
 		{
 			return false;
