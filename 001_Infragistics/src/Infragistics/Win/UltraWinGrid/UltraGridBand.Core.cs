@@ -1,0 +1,226 @@
+using System;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public partial class UltraGridBand
+	{
+		#region Fields
+
+		// The settings the band serializes.
+		private string addButtonCaption;
+		private string addButtonToolTipText;
+		private bool autoPreviewEnabled;
+		private string autoPreviewField;
+		private int autoPreviewIndentation;
+		private int autoPreviewMaxLines;
+		private UltraGridCardSettings cardSettings;
+		private bool cardView;
+		private int colHeaderLines;
+		private bool colHeadersVisible;
+		private ColumnsCollection columns;
+		private ExcludeFromColumnChooser excludeFromColumnChooser;
+		private bool expandable;
+		private bool groupHeadersVisible;
+		private GroupsCollection groups;
+		private BandHeader header;
+		private bool headerVisible;
+		private bool hidden;
+		private int indentation;
+		private int indentationGroupByRow;
+		private int indentationGroupByRowExpansionIndicator;
+		private int levelCount;
+		private int maxRows;
+		private int minRows;
+		private UltraGridOverride overrideObj;
+		private int parentIndex = -1;
+		private string rowEditTemplateControlName;
+		private LabelPosition rowLayoutLabelPosition;
+		private RowLayoutStyle rowLayoutStyle;
+		private RowLayoutsCollection rowLayouts;
+		private string scrollTipField;
+		private SortedColumnsCollection sortedColumns;
+		private string specialRowPromptField;
+		private SummarySettingsCollection summaries;
+		private string summaryFooterCaption;
+		private int visiblePosition;
+		private XsdConstraintFlags xsdSuppliedConstraints;
+
+		// The band's place in its layout, its binding and its row layout containers.
+		private UltraGridLayout layout;
+		private UltraGridBand parentBand;
+		private UltraGridColumn parentColumn;
+		private BindingManagerBase bindingManager;
+		private UltraGridRowEditTemplate rowEditTemplate;
+		private BandReference calcReference;
+		private HeadersCollection orderedColumns;
+		private HeadersCollection orderedGroups;
+		private HeadersCollection tabOrderedColumns;
+		private LayoutContainerCalcSize layoutContainerCalcSize;
+		private LayoutContainerCellArea layoutContainerCellArea;
+		private LayoutContainerHeaderArea layoutContainerHeaderArea;
+		private LayoutContainerCardCellArea layoutContainerCardCellArea;
+		private LayoutContainerCardLabelArea layoutContainerCardLabelArea;
+		private string cachedCalcReferenceName;
+		private string cachedNormalizedCalcReferenceName;
+		private string lastKey;
+
+		// Cached metrics, versions and states.
+		private int extent;
+		private bool orderedColumnsDirty = true;
+		private int cachedCardHeight;
+		private int cachedRowSelectorNumberWidth;
+		private bool isGroupHdrFontHeightCached;
+		private int synchronizedRowHeight;
+		private int allColumnsDisallowFilteringVersion;
+		private bool dontVerifyRowLayoutCache;
+		private bool isColHdrFontHeightCached;
+		private bool isColumnCardFontCacheDirty;
+		private int cachedCardCellAreaWidth;
+		private bool cachedIsFilterUIEnabled;
+		private int cellAppearanceCacheVersion;
+		private int groupsVersion;
+		private bool inAddNew;
+		private bool isCachedContainsCheckboxOnTopOrBottomValid;
+		private bool isCardCaptionFontHeightCached;
+		private bool isCardLabelFontHeightCached;
+		private int nextInternalFormulaColumnIndex;
+		private int nextInternalFormulaSummaryIndex;
+		private int columnsVersion;
+		private bool hookIntoList;
+		private bool orderedGroupsDirty = true;
+		private int origin;
+		private int rowFiltersVersion;
+		private int groupByHierarchyVersion;
+		private int headerCheckBoxSynchronizationVersion;
+		private bool isGroupCardFontCacheDirty;
+		private bool isMinRowHeightCached;
+		private int mergedCellVersion;
+		private bool isRowFontHeightCached;
+
+		#endregion // Fields
+
+		#region Constructor
+
+		/// <summary>
+		/// Creates the band of the key (the name of its relation, empty for band zero) under the
+		/// band of the parent index (-1 for band zero).
+		/// </summary>
+		internal UltraGridBand( string key, int parentIndex ) : base( key )
+		{
+			this.Reset( );
+			this.parentIndex = parentIndex;
+		}
+
+		#endregion // Constructor
+
+		#region Place in the layout
+
+		/// <summary>
+		/// The layout the band belongs to.
+		/// </summary>
+		public UltraGridLayout Layout
+		{
+			get { return this.layout; }
+		}
+
+		/// <summary>
+		/// The band whose chaptered column holds this band's rows, null for band zero.
+		/// </summary>
+		public UltraGridBand ParentBand
+		{
+			get { return this.parentBand; }
+		}
+
+		/// <summary>
+		/// The chaptered column of the parent band that holds this band's rows, null for band zero.
+		/// </summary>
+		public UltraGridColumn ParentColumn
+		{
+			get { return this.parentColumn; }
+		}
+
+		/// <summary>
+		/// The index of the parent band, -1 for band zero.
+		/// </summary>
+		internal int ParentIndex
+		{
+			get { return null != this.parentBand ? this.parentBand.Index : this.parentIndex; }
+		}
+
+		/// <summary>
+		/// The band's index in its layout's bands, -1 before it is added.
+		/// </summary>
+		public int Index
+		{
+			get { return null != this.PrimaryCollection ? this.PrimaryCollection.IndexOf( this ) : -1; }
+		}
+
+		/// <summary>
+		/// Whether the band is band zero, the band of the data source's own rows.
+		/// </summary>
+		internal bool IsRootBand
+		{
+			get { return null == this.parentBand; }
+		}
+
+		/// <summary>
+		/// The number of bands above this one.
+		/// </summary>
+		public int HierarchicalLevel
+		{
+			get { return null != this.parentBand ? this.parentBand.HierarchicalLevel + 1 : 0; }
+		}
+
+		internal void InitParent( UltraGridBand parentBand, UltraGridColumn parentColumn )
+		{
+			this.parentBand = parentBand;
+			this.parentColumn = parentColumn;
+			this.parentIndex = null != parentBand ? parentBand.Index : -1;
+		}
+
+		#endregion // Place in the layout
+
+		#region Settings
+
+		/// <summary>
+		/// Whether the band is hidden.
+		/// </summary>
+		public bool Hidden
+		{
+			get { return this.hidden; }
+			set
+			{
+				if ( value != this.hidden )
+				{
+					this.hidden = value;
+					this.NotifyPropChange( PropertyIds.Hidden );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Whether the band is hidden, itself or with a band above it.
+		/// </summary>
+		internal bool HiddenResolved
+		{
+			get { return this.hidden || ( null != this.parentBand && this.parentBand.HiddenResolved ); }
+		}
+
+		/// <summary>
+		/// The band's header.
+		/// </summary>
+		public BandHeader Header
+		{
+			get
+			{
+				if ( null == this.header )
+					this.header = new BandHeader( this );
+
+				return this.header;
+			}
+		}
+
+		#endregion // Settings
+	}
+}
