@@ -1,0 +1,164 @@
+using System;
+using Infragistics.Win.CalcEngine;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public partial class RowsCollection
+	{
+		#region Fields
+
+		private UltraGridBand band;
+		private UltraGridRow parentRow;
+		private ScrollCountManagerSparseArray sparseArray;
+		private RowsSparseArray unsortedActualRows;
+		private RowsCollectionReference calcReference;
+
+		#endregion // Fields
+
+		#region Constructor
+
+		/// <summary>
+		/// Creates the rows of the band under the parent row (null for the rows of band zero).
+		/// </summary>
+		internal RowsCollection( UltraGridBand band, UltraGridRow parentRow )
+		{
+			this.band = band;
+			this.parentRow = parentRow;
+		}
+
+		#endregion // Constructor
+
+		#region Band, layout and parent row
+
+		/// <summary>
+		/// The band of the rows.
+		/// </summary>
+		public UltraGridBand Band
+		{
+			get { return this.band; }
+		}
+
+		/// <summary>
+		/// The layout of the rows' band.
+		/// </summary>
+		public UltraGridLayout Layout
+		{
+			get { return null != this.band ? this.band.Layout : null; }
+		}
+
+		/// <summary>
+		/// The row the rows stand under: a row of the parent band, or the group-by row whose rows
+		/// these are; null for the rows of band zero.
+		/// </summary>
+		public UltraGridRow ParentRow
+		{
+			get { return this.parentRow; }
+		}
+
+		/// <summary>
+		/// Whether these are the rows of band zero.
+		/// </summary>
+		internal bool IsRootRowsCollection
+		{
+			get { return null == this.parentRow; }
+		}
+
+		/// <summary>
+		/// Whether the rows stand under no group-by row.
+		/// </summary>
+		internal bool IsTopLevel
+		{
+			get { return ! ( this.parentRow is UltraGridGroupByRow ); }
+		}
+
+		/// <summary>
+		/// The rows of the band under the same parent data row: these, or those the group-by rows
+		/// above these are grouped from.
+		/// </summary>
+		internal RowsCollection TopLevelRowsCollection
+		{
+			get
+			{
+				RowsCollection rows = this;
+				while ( rows.parentRow is UltraGridGroupByRow )
+					rows = rows.parentRow.ParentCollection;
+
+				return rows;
+			}
+		}
+
+		#endregion // Band, layout and parent row
+
+		#region Sparse arrays
+
+		/// <summary>
+		/// The rows in their shown order, with their scroll counts.
+		/// </summary>
+		internal ScrollCountManagerSparseArray SparseArray
+		{
+			get
+			{
+				if ( null == this.sparseArray )
+					this.sparseArray = new ScrollCountManagerSparseArray( this );
+
+				return this.sparseArray;
+			}
+		}
+
+		/// <summary>
+		/// The rows in the order of the data list.
+		/// </summary>
+		internal RowsSparseArray UnSortedActualRows
+		{
+			get
+			{
+				if ( null == this.unsortedActualRows )
+					this.unsortedActualRows = new RowsSparseArray( this );
+
+				return this.unsortedActualRows;
+			}
+		}
+
+		/// <summary>
+		/// The scroll positions of the rows: the special rows on top, the rows with their expanded
+		/// descendants and the special rows at the bottom.
+		/// </summary>
+		internal int ScrollCount
+		{
+			get { return this.GetSpecialRowsScrollCount( true ) + this.SparseArray.ScrollCount + this.GetSpecialRowsScrollCount( false ); }
+		}
+
+		/// <summary>
+		/// The number of rows shown: the visible special rows and the rows that are not hidden.
+		/// </summary>
+		internal int VisibleRowCount
+		{
+			get { return this.GetSpecialRowsVisibleCount( true ) + this.SparseArray.VisibleCount + this.GetSpecialRowsVisibleCount( false ); }
+		}
+
+		#endregion // Sparse arrays
+
+		#region Calc manager
+
+		/// <summary>
+		/// The reference of the rows in the calc network.
+		/// </summary>
+		internal RowsCollectionReference CalcReference
+		{
+			get
+			{
+				if ( null == this.calcReference && null != this.Layout )
+					this.calcReference = new RowsCollectionReference( this );
+
+				return this.calcReference;
+			}
+		}
+
+		internal IUltraCalcManager CalcManger
+		{
+			get { return null != this.Layout ? this.Layout.CalcManager : null; }
+		}
+
+		#endregion // Calc manager
+	}
+}
