@@ -7,7 +7,7 @@ namespace Infragistics.Shared
 	/// A list whose items keep their position in the list as owner data (given by the derived class), so the index
 	/// of an item is found without searching while the list is unchanged since it was stored.
 	/// </summary>
-	public abstract class SparseArray : IEnumerable
+	public abstract class SparseArray : IList
 	{
 		private readonly ArrayList list = new ArrayList( );
 		private readonly bool storeOwnerData;
@@ -89,6 +89,33 @@ namespace Infragistics.Shared
 		public Array ToArray( Type elementType )
 		{
 			return this.list.ToArray( elementType );
+		}
+
+		/// <summary>Whether the item is in the list.</summary>
+		public bool Contains( object item )
+		{
+			return this.IndexOf( item ) >= 0;
+		}
+
+		/// <summary>Copies the items, empty slots as null, to the array from the index on.</summary>
+		public void CopyTo( Array array, int index )
+		{
+			this.list.CopyTo( array, index );
+		}
+
+		bool IList.IsReadOnly
+		{
+			get { return false; }
+		}
+
+		bool IList.IsFixedSize
+		{
+			get { return false; }
+		}
+
+		bool ICollection.IsSynchronized
+		{
+			get { return false; }
 		}
 
 		/// <summary>The object to lock on to synchronize access to the list.</summary>

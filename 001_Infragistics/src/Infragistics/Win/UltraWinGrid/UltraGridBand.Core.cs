@@ -18,7 +18,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool cardView;
 		private int colHeaderLines;
 		private bool colHeadersVisible;
-		private ColumnsCollection columns;
+		internal ColumnsCollection columns;
+		private ColumnFiltersCollection columnFilters;
 		private ExcludeFromColumnChooser excludeFromColumnChooser;
 		private bool expandable;
 		private bool groupHeadersVisible;
@@ -73,14 +74,14 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool isGroupHdrFontHeightCached;
 		private int synchronizedRowHeight;
 		private int allColumnsDisallowFilteringVersion;
-		private bool dontVerifyRowLayoutCache;
+		internal bool dontVerifyRowLayoutCache;
 		private bool isColHdrFontHeightCached;
 		private bool isColumnCardFontCacheDirty;
 		private int cachedCardCellAreaWidth;
 		private bool cachedIsFilterUIEnabled;
 		private int cellAppearanceCacheVersion;
 		private int groupsVersion;
-		private bool inAddNew;
+		internal bool inAddNew;
 		private bool isCachedContainsCheckboxOnTopOrBottomValid;
 		private bool isCardCaptionFontHeightCached;
 		private bool isCardLabelFontHeightCached;
