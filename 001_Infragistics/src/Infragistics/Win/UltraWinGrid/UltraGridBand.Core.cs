@@ -223,5 +223,38 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Settings
+			#region Sorted columns
+
+		/// <summary>
+		/// The columns the band's rows are sorted (and grouped) by.
+		/// </summary>
+		public SortedColumnsCollection SortedColumns
+		{
+			get
+			{
+				if ( null == this.sortedColumns )
+					this.sortedColumns = new SortedColumnsCollection( this );
+
+				return this.sortedColumns;
+			}
+		}
+
+		/// <summary>
+		/// Whether the band's rows are sorted by a column.
+		/// </summary>
+		internal bool HasSortedColumns
+		{
+			get { return null != this.sortedColumns && this.sortedColumns.Count > 0; }
+		}
+
+		/// <summary>
+		/// Whether the band's rows are grouped by a column.
+		/// </summary>
+		internal bool HasGroupBySortColumns
+		{
+			get { return this.HasSortedColumns && this.sortedColumns.HasGroupByColumns; }
+		}
+
+		#endregion // Sorted columns
 	}
 }
