@@ -12,6 +12,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private ScrollCountManagerSparseArray sparseArray;
 		private RowsSparseArray unsortedActualRows;
 		private RowsCollectionReference calcReference;
+		private SummaryValuesCollection summaryValues;
 
 		#endregion // Fields
 
@@ -160,5 +161,57 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Calc manager
+			#region Visible rows
+
+		/// <summary>
+		/// The row shown at the visible index: the visible special rows on top, the rows that are
+		/// not hidden, then the visible special rows at the bottom; null past the last.
+		/// </summary>
+		internal UltraGridRow GetRowAtVisibleIndex( int visibleIndex )
+		{
+			if ( visibleIndex < 0 )
+				return null;
+
+			int topCount = this.GetSpecialRowsVisibleCount( true );
+			if ( visibleIndex < topCount )
+				return this.GetSpecialRowAtVisibleIndex( visibleIndex, true );
+
+			visibleIndex -= topCount;
+			UltraGridRow row = this.SparseArray.GetItemAtVisibleIndex( visibleIndex );
+			if ( null != row )
+				return row;
+
+			return this.GetSpecialRowAtVisibleIndex( visibleIndex - this.SparseArray.VisibleCount, false );
+		}
+
+		/// <summary>
+		/// The row shown the offset of rows after (before, for a negative offset) the row, null when
+		/// there is none.
+		/// </summary>
+		internal UltraGridRow GetRowAtVisibleIndexOffset( UltraGridRow row, int offset )
+		{
+			int visibleIndex = this.GetVisibleIndex( row );
+			return visibleIndex < 0 ? null : this.GetRowAtVisibleIndex( visibleIndex + offset );
+		}
+
+		#endregion // Visible rows
+
+		#region SummaryValues
+
+		/// <summary>
+		/// The values of the band's summaries over these rows.
+		/// </summary>
+		public SummaryValuesCollection SummaryValues
+		{
+			get
+			{
+				if ( null == this.summaryValues )
+					this.summaryValues = new SummaryValuesCollection( this );
+
+				return this.summaryValues;
+			}
+		}
+
+		#endregion // SummaryValues
 	}
 }

@@ -201,6 +201,28 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// The row at the position among the rows that are not hidden (created when it is not yet),
+		/// null past the last.
+		/// </summary>
+		internal UltraGridRow GetItemAtVisibleIndex( int visibleIndex )
+		{
+			if ( visibleIndex < 0 )
+				return null;
+
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				UltraGridRow row = this.GetItem( i, true );
+				if ( row.HiddenResolved )
+					continue;
+
+				if ( 0 == visibleIndex-- )
+					return row;
+			}
+
+			return null;
+		}
+
+		/// <summary>
 		/// The row (of these rows or of their expanded descendants) at the scroll position, null
 		/// past the last; a row not yet created is created when allocate is true.
 		/// </summary>

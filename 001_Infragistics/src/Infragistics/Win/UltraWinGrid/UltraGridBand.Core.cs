@@ -256,5 +256,62 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Sorted columns
+			#region Header and level settings
+
+		/// <summary>
+		/// The number of levels the band's columns are laid out on.
+		/// </summary>
+		public int LevelCount
+		{
+			get { return this.levelCount; }
+			set { this.levelCount = value; }
+		}
+
+		/// <summary>
+		/// Whether the band's header is shown.
+		/// </summary>
+		public bool HeaderVisible
+		{
+			get { return this.headerVisible; }
+			set { this.headerVisible = value; }
+		}
+
+		/// <summary>
+		/// Whether the band's column headers are shown.
+		/// </summary>
+		public bool ColHeadersVisible
+		{
+			get { return this.colHeadersVisible; }
+			set { this.colHeadersVisible = value; }
+		}
+
+		/// <summary>
+		/// Whether the band's group headers are shown.
+		/// </summary>
+		public bool GroupHeadersVisible
+		{
+			get { return this.groupHeadersVisible; }
+			set { this.groupHeadersVisible = value; }
+		}
+
+		/// <summary>
+		/// Whether the band's rows can be expanded to show their child rows.
+		/// </summary>
+		public bool Expandable
+		{
+			get { return this.expandable; }
+			set { this.expandable = value; }
+		}
+
+		/// <summary>
+		/// The indentation of the band's rows from its parent band's.
+		/// </summary>
+		public int Indentation
+		{
+			get { return this.indentation; }
+			set { this.indentation = value; }
+		}
+
+		#endregion // Header and level settings
 	}
 }

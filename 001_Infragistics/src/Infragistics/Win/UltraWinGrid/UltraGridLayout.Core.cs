@@ -167,5 +167,25 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Grid element
+			#region GrandVerifyVersion
+
+		/// <summary>
+		/// Bumped on each change that makes the rows, scroll regions and metrics verify again.
+		/// </summary>
+		internal int GrandVerifyVersion
+		{
+			get { return this.grandVerifyVersion; }
+		}
+
+		internal void BumpGrandVerifyVersion( )
+		{
+			// Wraps to Int32.MinValue instead of overflowing, so the version always changes.
+			if ( this.grandVerifyVersion != Int32.MaxValue )
+				this.grandVerifyVersion++;
+			else
+				this.grandVerifyVersion = Int32.MinValue;
+		}
+
+		#endregion // GrandVerifyVersion
 	}
 }
