@@ -256,6 +256,19 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Sorted columns
+
+		#region UseRowLayoutResolved
+
+		/// <summary>
+		/// Whether the band lays its cells and headers out with the row layout (its row layout
+		/// style is not None).
+		/// </summary>
+		internal bool UseRowLayoutResolved
+		{
+			get { return RowLayoutStyle.None != this.rowLayoutStyle; }
+		}
+
+		#endregion // UseRowLayoutResolved
 			#region Header and level settings
 
 		/// <summary>
