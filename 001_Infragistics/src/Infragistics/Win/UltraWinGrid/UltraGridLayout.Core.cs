@@ -167,7 +167,43 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Grid element
-			#region GrandVerifyVersion
+			#region ExitEditModeHelper
+
+		/// <summary>
+		/// Takes the active cell (when exitCellEditMode is true) and the header being edited (when
+		/// exitHeaderEditMode is true) out of edit mode, writing their edited values. Returns false
+		/// when one of them stays in edit mode.
+		/// </summary>
+		internal bool ExitEditModeHelper( bool exitCellEditMode, bool exitHeaderEditMode )
+		{
+			if ( exitCellEditMode )
+			{
+				UltraGridCell cell = this.ActiveCell;
+				if ( null != cell && cell.IsInEditMode )
+				{
+					cell.ExitEditMode( );
+					if ( cell.IsInEditMode )
+						return false;
+				}
+			}
+
+			if ( exitHeaderEditMode )
+			{
+				HeaderBase header = this.HeaderInEditMode;
+				if ( null != header && header.IsInEditMode )
+				{
+					header.ExitEditMode( );
+					if ( header.IsInEditMode )
+						return false;
+				}
+			}
+
+			return true;
+		}
+
+		#endregion // ExitEditModeHelper
+
+		#region GrandVerifyVersion
 
 		/// <summary>
 		/// Bumped on each change that makes the rows, scroll regions and metrics verify again.
