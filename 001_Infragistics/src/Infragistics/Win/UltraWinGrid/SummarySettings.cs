@@ -396,6 +396,46 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Properties
 
+		#region Formula
+
+		private FormulaHolder formulaHolder;
+
+		/// <summary>
+		/// The formula a summary of the Formula type calculates its values with.
+		/// </summary>
+		[DefaultValue(null)]
+		public string Formula
+		{
+			get { return null != this.formulaHolder ? this.formulaHolder.Formula : null; }
+			set { this.FormulaHolder.Formula = value; }
+		}
+
+		internal FormulaHolder FormulaHolder
+		{
+			get
+			{
+				if ( null == this.formulaHolder )
+					this.formulaHolder = new FormulaHolder( this );
+
+				return this.formulaHolder;
+			}
+		}
+
+		internal bool HasFormulaHolder
+		{
+			get { return null != this.formulaHolder; }
+		}
+
+		/// <summary>
+		/// The summary's reference in the calc network.
+		/// </summary>
+		internal SummarySettingsReference CalcReference
+		{
+			get { return (SummarySettingsReference)this.FormulaHolder.CalcReference; }
+		}
+
+		#endregion // Formula
+
 		#region Appearances
 
 		private AppearanceBase GetAppearance( ref AppearanceHolder holder )
