@@ -88,6 +88,34 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>
+		/// The group-by column the rows are grouped by: the band's group-by column of the rows'
+		/// group-by level; null when the rows are data rows.
+		/// </summary>
+		internal UltraGridColumn GroupByColumn
+		{
+			get
+			{
+				if ( null == this.band || ! this.band.HasGroupBySortColumns )
+					return null;
+
+				int level = 0;
+				for ( UltraGridRow row = this.parentRow; row is UltraGridGroupByRow; row = row.ParentCollection.ParentRow )
+					level++;
+
+				SortedColumnsCollection sortedColumns = this.band.SortedColumns;
+				return level < sortedColumns.GroupBySortColumnsCount ? sortedColumns[ level ] : null;
+			}
+		}
+
+		/// <summary>
+		/// Whether the rows are group-by rows.
+		/// </summary>
+		internal bool IsGroupByRows
+		{
+			get { return null != this.GroupByColumn; }
+		}
+
 		#endregion // Band, layout and parent row
 
 		#region Sparse arrays
