@@ -11,6 +11,39 @@ namespace Infragistics.Win.UltraWinGrid
 		private int width;
 		private bool hidden;
 		private ColumnHeader header;
+		private bool isGroupByColumn;
+		private bool hiddenWhenParentGroupCollapsed;
+		private UltraGridGroup group;
+		private DefaultableBoolean autoEditMode;
+		private int synchronizedWidth;
+		private Component editorComponent;
+
+		/// <summary>
+		/// The comparer the band's rows are sorted by on this column; null compares the cells' values.
+		/// </summary>
+		public System.Collections.IComparer SortComparer
+		{
+			get { return this.comparer; }
+			set { this.comparer = value; }
+		}
+
+		/// <summary>
+		/// The comparer the group-by rows of this column are sorted by.
+		/// </summary>
+		public System.Collections.IComparer GroupByComparer
+		{
+			get { return this.groupByComparer; }
+			set { this.groupByComparer = value; }
+		}
+
+		/// <summary>
+		/// The comparer a row filter on this column compares values with.
+		/// </summary>
+		public System.Collections.IComparer RowFilterComparer
+		{
+			get { return this.rowFilterComparer; }
+			set { this.rowFilterComparer = value; }
+		}
 
 		/// <summary>
 		/// The type of the column's values: the type set for it, else the type of its data source
