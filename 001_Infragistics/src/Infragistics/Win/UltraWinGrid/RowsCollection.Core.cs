@@ -14,6 +14,41 @@ namespace Infragistics.Win.UltraWinGrid
 		private RowsCollectionReference calcReference;
 		private SummaryValuesCollection summaryValues;
 
+		// The special rows, the rows being added and the cached special and fixed rows.
+		private UltraGridRow templateAddRow;
+		private UltraGridRow currentAddRow;
+		private UltraGridFilterRow filterRow;
+		private UltraGridPlaceholderRow placeHolderRow;
+		private UltraGridRow firstVisibleCard;
+		private UltraGridRow[] cachedSpecialRowsTop;
+		private UltraGridRow[] cachedSpecialRowsBottom;
+		private UltraGridRow[] cachedFixedRowsTop;
+		private UltraGridRow[] cachedFixedRowsBottom;
+		private LastListChangedEventInfo listChanged_LastItemAddedNotification;
+
+		// The states and versions the rows were verified at.
+		private bool rowsDirty;
+		private bool dontSyncRows;
+		private bool hasMovedRows;
+		private bool inAddingTemplateAddRow;
+		private bool inEnsureFiltersEvaluated;
+		private bool inEnsureSortOrder;
+		private bool inInitGroupByRows;
+		private bool inInitNonGroupByRows;
+		private bool inSyncRows;
+		private bool fireInitializeRowsOnAllRow;
+		private bool verifiedGroupBySortDirectionAscending;
+		private int removedRowsVersion;
+		private int rowFiltersVersion;
+		private int sortVersion;
+		private int verifyVersion;
+		private int verifiedSpecialRowsCacheVersion;
+		private int verifiedGrandVersion_EnsureSortOrder;
+		private int verifiedGrandVersion_VerifyGroupByVersion;
+		private int verifiedGroupByHierarchyBandsVersion;
+		private int verifiedGroupByHierarchyVersion;
+		private int currentHeaderCheckBoxSynchronizationVersion;
+
 		#endregion // Fields
 
 		#region Constructor
