@@ -153,6 +153,34 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Band, layout and parent row
 
+		#region Rows
+
+		/// <summary>
+		/// The row at the index, in the shown order.
+		/// </summary>
+		public UltraGridRow this[ int index ]
+		{
+			get { return this.SparseArray.GetItem( index, true ); }
+		}
+
+		/// <summary>
+		/// The number of rows (without the special rows).
+		/// </summary>
+		public override int Count
+		{
+			get { return this.SparseArray.Count; }
+		}
+
+		/// <summary>
+		/// The row at the index.
+		/// </summary>
+		public override object GetItem( int index )
+		{
+			return this[ index ];
+		}
+
+		#endregion // Rows
+
 		#region Sparse arrays
 
 		/// <summary>
