@@ -4,7 +4,6 @@ using System.ComponentModel ;
 using System.Windows.Forms ;
 
 using UIElementBorderStyle = Infragistics.Win.UIElementBorderStyle ;
-using StyleUtils           = Infragistics.Win.AppStyling.StyleUtils ;
 
 
 namespace Infragistics.Win.UltraWinGrid
