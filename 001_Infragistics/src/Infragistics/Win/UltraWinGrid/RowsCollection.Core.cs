@@ -255,6 +255,15 @@ namespace Infragistics.Win.UltraWinGrid
 			#region Visible rows
 
 		/// <summary>
+		/// The first card shown in the card area of the rows.
+		/// </summary>
+		internal UltraGridRow FirstVisibleCard
+		{
+			get { return this.firstVisibleCard; }
+			set { this.firstVisibleCard = value; }
+		}
+
+		/// <summary>
 		/// The row shown at the visible index: the visible special rows on top, the rows that are
 		/// not hidden, then the visible special rows at the bottom; null past the last.
 		/// </summary>

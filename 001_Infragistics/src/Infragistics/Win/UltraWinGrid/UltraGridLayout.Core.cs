@@ -203,6 +203,52 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // ExitEditModeHelper
 
+		#region EmptyRowSettings
+
+		/// <summary>
+		/// The settings of the empty rows shown below the last row.
+		/// </summary>
+		public EmptyRowSettings EmptyRowSettings
+		{
+			get
+			{
+				if ( null == this.emptyRowSettings )
+					this.emptyRowSettings = new EmptyRowSettings( this );
+
+				return this.emptyRowSettings;
+			}
+		}
+
+		#endregion // EmptyRowSettings
+
+		#region EmbeddableElementBeingEdited
+
+		/// <summary>
+		/// The editor element in edit mode, with the scroll regions it was put in edit mode in.
+		/// </summary>
+		internal EmbeddableUIElementBase EmbeddableElementBeingEdited
+		{
+			get { return this.embeddableElementBeingEdited; }
+			set
+			{
+				this.embeddableElementBeingEdited = value;
+				this.embeddableElementBeingEdited_RowScrollRegion = null != value ? this.ActiveRowScrollRegion : null;
+				this.embeddableElementBeingEdited_ColScrollRegion = null != value ? this.ActiveColScrollRegion : null;
+			}
+		}
+
+		internal RowScrollRegion EmbeddableElementBeingEdited_RowScrollRegion
+		{
+			get { return this.embeddableElementBeingEdited_RowScrollRegion; }
+		}
+
+		internal ColScrollRegion EmbeddableElementBeingEdited_ColScrollRegion
+		{
+			get { return this.embeddableElementBeingEdited_ColScrollRegion; }
+		}
+
+		#endregion // EmbeddableElementBeingEdited
+
 		#region GrandVerifyVersion
 
 		/// <summary>
