@@ -142,6 +142,14 @@ namespace Infragistics.Shared
 		}
 
 		/// <summary>
+		/// Takes the Tag of the object this one is initialized from, without a change notification.
+		/// </summary>
+		protected void InitializeTag(object tag)
+		{
+			this.tagValue = tag;
+		}
+
+		/// <summary>
 		/// Adds the Tag under the name to the serialized values when it is set and can be serialized.
 		/// </summary>
 		protected void SerializeTag(System.Runtime.Serialization.SerializationInfo info, string name)

@@ -926,6 +926,12 @@ namespace Infragistics.Win
 			set { this.SelectedTextInternal = value; }
 		}
 
+		/// <summary>The length of the text while editing.</summary>
+		public int TextLength
+		{
+			get { return this.TextLengthInternal; }
+		}
+
 		/// <summary>Selects all the text while editing.</summary>
 		public void SelectAll()
 		{

@@ -220,6 +220,34 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// The size an image takes in the room of the given image size: scaled to fill it, or down to fit it
+		/// when it is larger and the scaling asks for that, keeping its proportions; the Office XP style keeps
+		/// room below and right of it for the shadow it draws under a hot tracked image.
+		/// </summary>
+		public static Size CalculateImageSize( Image image, ScaleImage scaleImage, Size imageSize, bool isOfficeXP )
+		{
+			if ( null == image )
+				return Size.Empty;
+
+			Size size = image.Size;
+			bool larger = size.Width > imageSize.Width || size.Height > imageSize.Height;
+			bool scale = scaleImage == ScaleImage.Always || scaleImage == ScaleImage.Yes
+				|| ( scaleImage == ScaleImage.OnlyWhenNeeded && larger )
+				|| ( scaleImage == ScaleImage.UpOnly && !larger );
+
+			if ( scale && size.Width > 0 && size.Height > 0 && imageSize.Width > 0 && imageSize.Height > 0 )
+			{
+				double factor = Math.Min( (double)imageSize.Width / size.Width, (double)imageSize.Height / size.Height );
+				size = new Size( Math.Max( 1, (int)( size.Width * factor ) ), Math.Max( 1, (int)( size.Height * factor ) ) );
+			}
+
+			if ( isOfficeXP )
+				size += new Size( 1, 1 );
+
+			return size;
+		}
+
+		/// <summary>
 		/// The size of a button that shows an image and a text: the parts with the offsets a pressed
 		/// button moves them by, their paddings, the button's borders and the outer padding. The
 		/// image alignment places the text beside, above or below the image; centred, the two

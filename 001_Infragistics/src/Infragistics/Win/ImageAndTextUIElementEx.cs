@@ -127,6 +127,36 @@ namespace Infragistics.Win
 
 		private TextPlacement textPlacement = TextPlacement.Default;
 
+		/// <summary>
+		/// True reads the text placement as a vertical element's, turned a quarter clockwise: the text right of the
+		/// image stands below it, the text below it stands left of it.
+		/// </summary>
+		public bool TranslateAlignments
+		{
+			get { return this.translateAlignments; }
+			set { if ( value != this.translateAlignments ) { this.translateAlignments = value; this.DirtyChildElements( ); } }
+		}
+
+		private bool translateAlignments;
+
+		private TextPlacement TextPlacementResolved
+		{
+			get
+			{
+				if ( !this.translateAlignments )
+					return this.textPlacement;
+
+				switch ( this.TextPlacementResolved )
+				{
+					case TextPlacement.RightOfImage: return TextPlacement.BelowImage;
+					case TextPlacement.LeftOfImage: return TextPlacement.AboveImage;
+					case TextPlacement.BelowImage: return TextPlacement.LeftOfImage;
+					case TextPlacement.AboveImage: return TextPlacement.RightOfImage;
+					default: return this.textPlacement;
+				}
+			}
+		}
+
 		/// <summary>The vertical alignment of the image (Default is middle).</summary>
 		public VAlign ImageVAlign
 		{

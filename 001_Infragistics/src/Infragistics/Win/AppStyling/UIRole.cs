@@ -76,6 +76,17 @@ namespace Infragistics.Win.AppStyling
 		}
 
 		/// <summary>
+		/// Resolves, of the requested properties, only those among the given ones, and clears their bits from the
+		/// requested properties as they are resolved.
+		/// </summary>
+		public void ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps, RoleState state, AppearancePropFlags propsToResolve)
+		{
+			AppearancePropFlags props = requestedProps & propsToResolve;
+			this.ResolveAppearance(ref appearance, ref props, state);
+			requestedProps = ( requestedProps & ~propsToResolve ) | props;
+		}
+
+		/// <summary>
 		/// Merges into the appearance the requested properties the style gives the role in the
 		/// state, and clears their bits from the requested properties.
 		/// </summary>

@@ -316,7 +316,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         /// Measures the value as the control shows it with the given appearance, wrapped at the constraining
         /// width when it is constrained (True), else on unwrapped lines.
         /// </summary>
-        public Size CalcSize(Control control, ref AppearanceData appearance, int constrainingWidth, DefaultableBoolean constrained)
+        public Size CalcSize(Control control, ref AppearanceData appearance, int constrainingWidth, DefaultableBoolean constrained = DefaultableBoolean.Default)
         {
             Graphics graphics = DrawUtility.GetCachedGraphics(control);
             try

@@ -1009,7 +1009,7 @@ namespace Infragistics.Win.UltraWinForm
         {
             get
             {
-                return Utilities.IsFormOrOwnedFormActive(this.Form, null);
+                return Utilities.IsFormOrOwnedFormActive(this.Form, (Form)null);
             }
         }
         #endregion //IsFormActiveInternal

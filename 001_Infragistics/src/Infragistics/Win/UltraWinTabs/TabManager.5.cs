@@ -334,6 +334,14 @@ namespace Infragistics.Win.UltraWinTabs
         }
 
         /// <summary>
+        /// Returns whether the element is the tab area the manager last created and renders into.
+        /// </summary>
+        public bool IsSameTabAreaUIElement(UIElement element)
+        {
+            return element != null && element == this.tabGroupUIElement;
+        }
+
+        /// <summary>
         /// Gets the image that will be used in the context menu for the specified tab
         /// </summary>
         /// <param name="tab">The tab whose image is being retrieved</param>

@@ -243,7 +243,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				Infragistics.Win.UltraWinToolbars.UltraToolbarsManager manager = this.ToolbarsManager;
 
 				if ( null != manager )
-					return Infragistics.Win.AppStyling.StyleUtils.GetRole( manager, Infragistics.Win.AppStyling.StyleUtils.Role.AddRemoveToolsMenu );
+					return StyleUtils.GetRole( manager, StyleUtils.Role.AddRemoveToolsMenu );
 
 				return null;
 			}

@@ -938,7 +938,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 var tool = menuItem?.Tool;
 
-                if (tool == null || !this.CanActivate(menuItem))
+                if (tool == null || !CanActivate(menuItem))
                     return false;
 
                 if (this.toolWithFocus == null)

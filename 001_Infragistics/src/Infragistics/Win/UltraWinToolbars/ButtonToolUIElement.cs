@@ -149,7 +149,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if (this.tool is SystemMenuTool)
                 {
-                    return base.ButtonState & ~(UIElementButtonState.MouseOver | UIElementButtonState.MouseDown | UIElementButtonState.Down);
+                    return base.ButtonState & ~(UIElementButtonState.MouseOver | UIElementButtonState.MouseDown | UIElementButtonState.StateButtonDown);
                 }
 
                 if (this.ButtonStyle == UIElementButtonStyle.Button3DOldStyle)

@@ -1166,7 +1166,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemVerticalComboBox : StyleUtils.Role.ToolbarItemHorizontalComboBox);
+				return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemComboBox : StyleUtils.Role.ToolbarItemComboBox);
 			}
 		}
 		#endregion //UIRoleOnToolbars

@@ -127,7 +127,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 UltraToolbarsManager tm = this.ToolbarsManager;
 
                 if (tm != null)
-                    return Infragistics.Win.AppStyling.StyleUtils.GetRole(tm, Infragistics.Win.AppStyling.StyleUtils.Role.PopupGalleryFilterListMenu);
+                    return StyleUtils.GetRole(tm, StyleUtils.Role.PopupGalleryFilterListMenu);
 
                 return null;
             }

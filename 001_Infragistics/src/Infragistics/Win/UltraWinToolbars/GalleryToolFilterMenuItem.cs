@@ -362,7 +362,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 UltraToolbarsManager tm = this.ToolbarsManager;
                 if (tm != null)
-                    return Infragistics.Win.AppStyling.StyleUtils.GetRole(tm, Infragistics.Win.AppStyling.StyleUtils.Role.MenuItemPopupGalleryFilterList);
+                    return StyleUtils.GetRole(tm, StyleUtils.Role.MenuItemPopupGalleryFilterList);
 
                 return null;
             }

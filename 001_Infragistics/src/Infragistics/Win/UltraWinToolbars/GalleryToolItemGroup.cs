@@ -125,7 +125,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		/// <param name="galleryTool">The parent tool.</param>
 		internal GalleryToolItemGroup(PopupGalleryTool galleryTool)
-			: this("<DefaultGroup>", null)
+			: this("<DefaultGroup>", (string)null)
 		{
 			// Shouldn't show the header by default
 			this.Settings.ShowHeader = DefaultableBoolean.False;

@@ -167,31 +167,31 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			switch ( gestureEventId )
 			{
-				case GestureEventIds.QueryStatus:
+				case GestureEventIds.GestureQueryStatus:
 					eventId = ToolbarEventIds.GestureQueryStatus;
 					break;
-				case GestureEventIds.Starting:
+				case GestureEventIds.GestureStarting:
 					eventId = ToolbarEventIds.GestureStarting;
 					break;
-				case GestureEventIds.Pan:
+				case GestureEventIds.PanGesture:
 					eventId = ToolbarEventIds.PanGesture;
 					break;
-				case GestureEventIds.Zoom:
+				case GestureEventIds.ZoomGesture:
 					eventId = ToolbarEventIds.ZoomGesture;
 					break;
-				case GestureEventIds.Rotate:
+				case GestureEventIds.RotateGesture:
 					eventId = ToolbarEventIds.RotateGesture;
 					break;
-				case GestureEventIds.PressAndTap:
+				case GestureEventIds.PressAndTapGesture:
 					eventId = ToolbarEventIds.PressAndTapGesture;
 					break;
-				case GestureEventIds.TwoFingerTap:
+				case GestureEventIds.TwoFingerTapGesture:
 					eventId = ToolbarEventIds.TwoFingerTapGesture;
 					break;
-				case GestureEventIds.PressAndHold:
+				case GestureEventIds.PressAndHoldGesture:
 					eventId = ToolbarEventIds.PressAndHoldGesture;
 					break;
-				case GestureEventIds.Completed:
+				case GestureEventIds.GestureCompleted:
 					eventId = ToolbarEventIds.GestureCompleted;
 					break;
 			}

@@ -1080,9 +1080,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				EditorWithMask editorWithMask = (EditorWithMask)editor;
 				// Each section is validated before the value is read, so Value reflects the
 				// current section text.
-				for ( int i = 0; i < editorWithMask.Sections.Count; i++ )
+				for ( int i = 0; i < editorWithMask.EditInfo.Sections.Count; i++ )
 				{
-					EditSectionBase section = editorWithMask.Sections[i] as EditSectionBase;
+					EditSectionBase section = editorWithMask.EditInfo.Sections[i] as EditSectionBase;
 
 					if ( null != section )
 						section.ValidateSection( true );

@@ -1744,7 +1744,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 UltraToolbarsManager tbMgr = this.ToolbarsManagerInControl;
 
                 // Unlike the other role getters, this one passes the manager even when it is null.
-                return StyleUtils.GetRole(tbMgr, this.IsVertical ? StyleUtils.Role.ToolbarItemVerticalControlContainer : StyleUtils.Role.ToolbarItemControlContainer);
+                return StyleUtils.GetRole(tbMgr, this.IsVertical ? StyleUtils.Role.ToolbarItemControlContainer : StyleUtils.Role.ToolbarItemControlContainer);
             }
         }        
 

@@ -1,5 +1,6 @@
 using PropChangeEventHandler = Infragistics.Shared.SubObjectPropChangeEventHandler;
 using System;
+using Infragistics.Shared;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;

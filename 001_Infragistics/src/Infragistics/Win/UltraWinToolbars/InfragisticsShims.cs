@@ -460,7 +460,7 @@ namespace Infragistics.Win.UltraWinToolbars {
             ToolbarsManager.AllowToolbarCaptureRelease = false;
             try {
               if (Tool.OwnerIsToolbarInternal) {
-                QuickCustomizeTool quickCustomizeTool = Tool.OwningToolbarInternal.QuickCustomizeTool;
+                QuickCustomizeTool quickCustomizeTool = Tool.OwningToolbarInternal.QuickCustomizeTool as QuickCustomizeTool;
                 if (quickCustomizeTool != null && quickCustomizeTool.IsOpen) {
                   // An open quick-customize menu is closed when the mouse moves onto another tool.
                   // Otherwise the toolbar's other open submenus are closed, and this tool's own

@@ -786,7 +786,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					return null;
 
 				// The toolbar role depends on the toolbar's orientation.
-				return StyleUtils.GetRole(tbMgr, this.IsVertical ? StyleUtils.Role.ToolbarItemLabelVertical : StyleUtils.Role.ToolbarItemLabelHorizontal);
+				return StyleUtils.GetRole(tbMgr, this.IsVertical ? StyleUtils.Role.ToolbarItemLabelVertical : StyleUtils.Role.ToolbarItemLabel);
 			}
 		}
 

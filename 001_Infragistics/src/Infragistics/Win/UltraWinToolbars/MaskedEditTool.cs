@@ -33,12 +33,12 @@ namespace Infragistics.Win.UltraWinToolbars {
         /// <summary>
         /// The type of edit tool.
         /// </summary>
-        public override UIRole UIRoleForEditArea => StyleUtils.GetRole(ToolbarsManagerInControl, IsVertical ? StyleUtils.Role.ToolMaskedEditVertical : StyleUtils.Role.MaskedEdit);
+        public override UIRole UIRoleForEditArea => StyleUtils.GetRole(ToolbarsManagerInControl, IsVertical ? StyleUtils.Role.ToolbarEditAreaMaskedEdit : StyleUtils.Role.ToolbarEditAreaMaskedEdit);
 
         /// <summary>
         /// The context of the tool.
         /// </summary>
-        public override UIRole UIRoleOnToolbars => StyleUtils.GetRole(ToolbarsManagerInControl, IsVertical ? StyleUtils.Role.ToolMaskedEditVertical : StyleUtils.Role.ToolMaskedEdit);
+        public override UIRole UIRoleOnToolbars => StyleUtils.GetRole(ToolbarsManagerInControl, IsVertical ? StyleUtils.Role.ToolbarItemMaskedEdit : StyleUtils.Role.ToolbarItemMaskedEdit);
         /// <summary>
         /// The context of the tool.
         /// </summary>

@@ -307,8 +307,8 @@ namespace Infragistics.Win.UltraWinToolbars
         [LocalizedCategory("LC_Behavior"),
         LocalizedDescription("LD_MaskedEditToolBase_P_MaskInput"),
         Localizable(true),
-        TypeConverterAttribute(typeof(Infragistics.Shared.MaskTypeConverter)),
-        Editor(typeof(Infragistics.Win.UltraWinMaskedEdit.MaskUITypeEditor),typeof(UITypeEditor))]
+        TypeConverterAttribute(typeof(Infragistics.Win.MaskTypeConverter)),
+        Editor(typeof(Infragistics.Win.MaskUITypeEditor),typeof(UITypeEditor))]
         public string MaskInput
         {
             get

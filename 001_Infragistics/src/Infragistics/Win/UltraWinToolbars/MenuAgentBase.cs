@@ -1522,7 +1522,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     while (null != agentBase && null == sourceControl)
                     {
 						sourceControl = agentBase.SourceControl;
-                        agentBase = agentBase.PopupTool == null ? null : agentBase.PopupTool.MenuAgent;
+                        agentBase = agentBase.PopupTool == null ? null : agentBase.PopupTool.MenuAgent as PopupToolAgentBase;
                     }
 
 					this.associatedMiniToolbarWindow = this.ToolbarsManager.MiniToolbar.CreateMiniToolbarWindow(Point.Empty, false, true, this.PopupTool, sourceControl);
@@ -2590,7 +2590,7 @@ namespace Infragistics.Win.UltraWinToolbars
             
 			AppStyling.ResolutionOrderInfo roles = StyleUtils.GetResolutionOrder(this.ToolbarsManager);
 			AppStyling.UIRole role = StyleUtils.GetRole(this.ToolbarsManager, 
-				( isExpanded ) ? StyleUtils.Role.MenuIconAreaExpanded : StyleUtils.Role.MenuIconArea);
+				( isExpanded ) ? StyleUtils.Role.MenuIconAreaNonRecentlyUsed : StyleUtils.Role.MenuIconArea);
 
 			// The application style runs before or after the control's own settings, depending on
 			// the resolution order. Because merged properties are removed from the request,
@@ -3131,7 +3131,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						if (this.PopupTool.OwnerIsToolbar)
 						{
-							this.ToolbarsManager.ToolOwnerWithCapture = (ToolbarBase)this.PopupTool.OwningToolbar;
+							this.ToolbarsManager.ToolOwnerWithCapture = (UltraToolbarBase)this.PopupTool.OwningToolbar;
 						}
 						else
 						{

@@ -77,13 +77,22 @@ namespace Infragistics.Win.UltraWinToolbars
 			get { return null; }
 		}
 
+		/// <summary>
+		/// The notification badge settings of the item's tool, which the item's metrics take in; none without a tool.
+		/// </summary>
+		protected virtual Infragistics.Win.Notifications.NotificationBadgeSettingsResolved GetMenuItemNotificationBadgeSettingsResolved()
+		{
+			ToolBase tool = this.Tool;
+			return tool != null ? ((Infragistics.Win.Notifications.INotificationBadgeProvider)tool).NotificationBadgeSettingsResolved : null;
+		}
+
 		public abstract UIRole UIRole { get; }
 
 		#endregion // Owner
 
 		#region State
 
-		internal bool IsActive
+		internal virtual bool IsActive
 		{
 			get { return this.isActive; }
 		}
@@ -193,6 +202,13 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				EmbeddableEditorBase editor = this.Editor;
 				return editor != null && editor.IsInEditMode;
+			}
+			set
+			{
+				// The item's editor tool enters or leaves edit mode.
+				EditorToolBase tool = this.Tool as EditorToolBase;
+				if (tool != null)
+					tool.IsInEditMode = value;
 			}
 		}
 
@@ -835,6 +851,14 @@ namespace Infragistics.Win.UltraWinToolbars
 					return name;
 
 				return base.GetDefaultName();
+			}
+
+			/// <summary>
+			/// The element that shows the menu item, if it is shown.
+			/// </summary>
+			internal UIElement UIElement
+			{
+				get { return this.MenuItem.UIElement; }
 			}
 
 			public override Rectangle GetBoundingRectangle()

@@ -260,7 +260,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.appearances = new AppearancesManager(AppearanceManagerPropIds);
 			this.appearances.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
 
-			IProvideAppearancesCollection provider = this.ToolbarsManager;
+			UltraToolbarsManager provider = this.ToolbarsManager;
 
 			if (provider != null)
 				this.appearances.Appearances = provider.Appearances;

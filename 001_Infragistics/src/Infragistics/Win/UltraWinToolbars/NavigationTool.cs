@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			ref ToolBase.ResolveAppearancePhaseInfo phaseInfo,
 			ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
-            if ( ToolBase.ResolveAppearancePhase.Appearance == phaseInfo.Phase )
+            if ( ToolBase.AppearanceResolutionPhase.Tool == phaseInfo.Phase )
             {
                 ResolutionOrderInfo orderInfo = phaseInfo.ResolutionOrder;
 
@@ -472,7 +472,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <summary>
     /// A Splitter class for the UltraTaskPaneToolbar's associated splitter
     /// </summary>
-    public class TaskPaneSplitterUIElement : Infragistics.Win.UltraWinToolbars.SplitterUIElement
+    public class TaskPaneSplitterUIElement : Infragistics.Win.SplitterUIElement
     {
         /// <summary>
         /// int.MinValue means no delta has been applied yet in the current drag.

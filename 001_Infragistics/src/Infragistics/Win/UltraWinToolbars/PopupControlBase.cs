@@ -682,7 +682,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#endregion //InitControlStyles
 
         #region AccessibilityNotifyClientsInternal
-        internal void AccessibilityNotifyClientsInternal( AccessibleEvents accEvent, int childID )
+        internal void AccessibilityNotifyClientsInternal( AccessibleEvents accEvent, int childID = -1 )
         {
             // Notifying accessibility clients is skipped once disposal has begun, so that no
             // message goes out against a handle that is being torn down.
@@ -1038,17 +1038,17 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		int Infragistics.Win.Touch.IGestureConsumer.ConvertItemsToScrollUnits(UIElement containerElement, Orientation orientation, int items)
 		{
-			return this.GestureConsumer.ConvertItemsToScrollUnits(containerElement, orientation, items);
+			return GestureConsumer.ConvertItemsToScrollUnits(containerElement, orientation, items);
 		}
 
 		int Infragistics.Win.Touch.IGestureConsumer.ConvertPixelsToScrollUnits(UIElement containerElement, Orientation orientation, int pixels)
 		{
-			return this.GestureConsumer.ConvertPixelsToScrollUnits(containerElement, orientation, pixels);
+			return GestureConsumer.ConvertPixelsToScrollUnits(containerElement, orientation, pixels);
 		}
 
 		GestureInfo Infragistics.Win.Touch.IGestureConsumer.GetGestureInfo(Point clientPos)
 		{
-			return this.GestureConsumer.GetGestureInfo(this, clientPos);
+			return GestureConsumer.GetGestureInfo(this, clientPos);
 		}
 
 		/// <summary>
@@ -1058,27 +1058,27 @@ namespace Infragistics.Win.UltraWinToolbars
 		
 		bool Infragistics.Win.Touch.IGestureConsumer.SupportsPressAndHold(Point clientPos)
 		{
-			return this.GestureConsumer.SupportsPressAndHold(this.ToolbarsManager, clientPos);
+			return GestureConsumer.SupportsPressAndHold(this.ToolbarsManager, clientPos);
 		}
 
 		SupportedPanningActions Infragistics.Win.Touch.IGestureConsumer.GetSupportedPanningActions(UIElement containerElement, Point clientPos)
 		{
-			return this.GestureConsumer.GetSupportedPanningActions(containerElement, clientPos);
+			return GestureConsumer.GetSupportedPanningActions(containerElement, clientPos);
 		}
 
 		bool Infragistics.Win.Touch.IGestureConsumer.PerformDefaultAction(GestureEventArgs eventArgs)
 		{
-			return this.GestureConsumer.PerformDefaultAction(eventArgs);
+			return GestureConsumer.PerformDefaultAction(eventArgs);
 		}
 
 		void Infragistics.Win.Touch.IGestureConsumer.StartGesture(Gesture gesture)
 		{
-			this.GestureConsumer.StartGesture(this.ToolbarsManager, gesture);
+			GestureConsumer.StartGesture(this.ToolbarsManager, gesture);
 		}
 
 		bool Infragistics.Win.Touch.IGestureConsumer.StartDragSelection(UIElement containerElement, Keys modifierKeys, out System.Collections.Generic.IEnumerable<Infragistics.Shared.ISelectableItem> initialSelection, out Type selectableItemType)
 		{
-			return this.GestureConsumer.StartDragSelection(containerElement, modifierKeys, out initialSelection, out selectableItemType);
+			return GestureConsumer.StartDragSelection(containerElement, modifierKeys, out initialSelection, out selectableItemType);
 		}
 
 		void Infragistics.Win.Touch.IGestureConsumer.RaiseEvent(Infragistics.Win.Touch.GestureEventIds eventId, EventArgs eventArgs)

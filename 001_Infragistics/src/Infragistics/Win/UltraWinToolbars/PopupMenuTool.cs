@@ -167,6 +167,18 @@ namespace Infragistics.Win.UltraWinToolbars
             }
         }
 
+        // Whether the instance stands, directly or through the menus that hold it, on a toolbar torn away from a tool.
+        private bool IsTearawayToolbarAncestor()
+        {
+            for (ToolBase tool = this; tool != null; tool = tool.OwningMenuInternal)
+            {
+                UltraToolbarBase toolbar = tool.OwningToolbarInternal;
+                if (toolbar != null)
+                    return toolbar.TearawayToolOwnerInternal != null;
+            }
+            return false;
+        }
+
         [EditorBrowsable(EditorBrowsableState.Never)]
         protected bool ShouldSerializeTools()
         {

@@ -204,7 +204,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get { return this.DisplayDropDownArrow && this.IsSegmentedDropDownArrowStyle; }
 		}
 
-		internal virtual ArrowUIElement.ArrowSize ArrowSize
+		protected internal virtual ArrowUIElement.ArrowSize ArrowSize
 		{
 			get { return ArrowUIElement.ArrowSize.Small; }
 		}
@@ -450,9 +450,31 @@ namespace Infragistics.Win.UltraWinToolbars
 			return true;
 		}
 
-		protected virtual SplitMonitorAction DefaultSplitMonitorAction
+		internal virtual SplitMonitorAction DefaultSplitMonitorAction
 		{
 			get { return SplitMonitorAction.ShiftToMonitorWithExclusionRect; }
+		}
+
+		/// <summary>
+		/// Returns the action opening or closing the popup takes; a disabled tool has none.
+		/// </summary>
+		protected override string DefaultAction
+		{
+			get
+			{
+				if (!this.EnabledResolved)
+					return null;
+
+				return SR.GetString(this.IsOpen ? "DefaultAction_Popup_Opened" : "DefaultAction_Popup_Closed");
+			}
+		}
+
+		/// <summary>
+		/// Returns the Type of the user interface element that displays the tool on a toolbar.
+		/// </summary>
+		protected internal override Type GetToolbarUIElementType()
+		{
+			return typeof(PopupToolUIElement);
 		}
 
 		internal SplitMonitorAction GetSplitMonitorAction()

@@ -922,7 +922,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 						dropDownButtonElement.InitializeElement( toolBase );
 					}
 
-					Bitmap arrowBitmap = manager.GetArrowBitmap( ArrowUIElement.ArrowOrientation.Down, popupTool.ArrowSize );
+					Bitmap arrowBitmap = (Bitmap)manager.GetArrowBitmap( ArrowUIElement.ArrowOrientation.Down, popupTool.ArrowSize );
 					arrowSize = arrowBitmap.Size;
 
 					dropDownButtonRect	= mainButtonBounds;
@@ -1239,7 +1239,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 
 				// MouseEnter is ignored; separators show only when the button is otherwise in no
 				// state at all, since a hot or pressed button draws its own borders.
-				UIElementButtonState buttonState = this.ButtonState & ~UIElementButtonState.MouseEnter;
+				UIElementButtonState buttonState = this.ButtonState & ~UIElementButtonState.HotTracked;
 
 				if (buttonState != UIElementButtonState.None)
 					return false;

@@ -55,7 +55,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Customize variants of the literals.
 				if (this.ToolbarsManager.Ribbon.QuickAccessToolbar.Location == QuickAccessToolbarLocation.AboveRibbon)
 				{
-					if (this.MenuAgent is QatCustomizeMenuAgent || this.MenuAgent is QatQuickCustomizeMenuAgent)
+					if (this.MenuAgent is QatQuickCustomizeMenuAgent)
 					{
 						return UltraToolbarsManager.CustomizeQatBelowRibbonLiteral;
 					}
@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 				else
 				{
-					if (this.MenuAgent is QatCustomizeMenuAgent || this.MenuAgent is QatQuickCustomizeMenuAgent)
+					if (this.MenuAgent is QatQuickCustomizeMenuAgent)
 					{
 						return UltraToolbarsManager.CustomizeQatAboveRibbonLiteral;
 					}

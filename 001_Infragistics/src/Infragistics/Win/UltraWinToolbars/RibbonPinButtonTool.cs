@@ -75,7 +75,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			Infragistics.Win.AppStyling.ResolutionOrderInfo order = phaseInfo.ResolutionOrder;
 			// The image on the button depends on the ribbon state.
-			if ( phaseInfo.Phase == Infragistics.Win.UltraWinToolbars.ToolBase.ResolveAppearancePhase.BeforeControlInfo &&
+			if ( phaseInfo.Phase == Infragistics.Win.UltraWinToolbars.ToolBase.AppearanceResolutionPhase.Initial &&
 				(requestedProps & Infragistics.Win.AppearancePropFlags.Image) == Infragistics.Win.AppearancePropFlags.Image)
 			{
 				Ribbon ribbon = this.ToolbarsManagerInControl == null ? null : this.ToolbarsManagerInControl.Ribbon;

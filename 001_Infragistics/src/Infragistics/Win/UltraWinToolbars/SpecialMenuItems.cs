@@ -17,6 +17,18 @@ namespace Infragistics.Win.UltraWinToolbars
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
     internal class AddRemoveButtonsMenuItem : MenuItemBase
     {
+		// The style of the item's button: the Vista toolbar button under the Vista style, else a borderless one.
+		private UIElementButtonStyle ButtonStyle
+		{
+			get
+			{
+				UltraToolbarsManager manager = this.ToolbarsManager;
+				return null != manager && manager.StyleResolved == ToolbarStyle.WindowsVista
+					? UIElementButtonStyle.WindowsVistaToolbarButton
+					: UIElementButtonStyle.Borderless;
+			}
+		}
+
         #region Member Variables
 
         /// <summary>

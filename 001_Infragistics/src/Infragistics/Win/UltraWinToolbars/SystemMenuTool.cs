@@ -246,7 +246,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get 
 			{
-				return Infragistics.Win.AppStyling.StyleUtils.GetRole(this.ToolbarsManagerInControl, Infragistics.Win.AppStyling.StyleUtils.Role.SystemMenu);
+				return StyleUtils.GetRole(this.ToolbarsManagerInControl, StyleUtils.Role.SystemMenu);
 			}
 		}
 
@@ -354,7 +354,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get 
             {
-                return Infragistics.Win.AppStyling.StyleUtils.GetRole(this.ToolbarsManagerInControl, Infragistics.Win.AppStyling.StyleUtils.Role.ToolbarItemSystemMenu);
+                return StyleUtils.GetRole(this.ToolbarsManagerInControl, StyleUtils.Role.ToolbarItemSystemMenu);
             }
         }
 

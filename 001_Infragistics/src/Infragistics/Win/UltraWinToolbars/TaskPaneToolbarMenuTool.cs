@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 UltraToolbarsManager toolbarsManager = this.ToolbarsManagerInControl;
                 // The full menu role is used with the header label, and the slim role without it,
                 // which matches the small 16x16 DefaultSize.
-                return StyleUtils.GetRole(toolbarsManager, this.OwningTaskPaneToolbar.ShowHeaderLabelInToolbar ?  StyleUtils.Role.TaskPaneToolbarMenu : StyleUtils.Role.TaskPaneToolbarMenuSlim);
+                return StyleUtils.GetRole(toolbarsManager, this.OwningTaskPaneToolbar.ShowHeaderLabelInToolbar ?  StyleUtils.Role.TaskPaneToolbarMenu : StyleUtils.Role.ToolbarItemTaskPaneMenu);
             }
         }
         #endregion UIRoleOnToolbars

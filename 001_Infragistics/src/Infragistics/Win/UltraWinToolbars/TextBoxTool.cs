@@ -792,7 +792,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				UltraToolbarsManager tbm = this.ToolbarsManagerInControl;
 				// Vertical and horizontal toolbar placements use different roles. This matches the
 				// element type choice in GetToolbarUIElementType.
-				return StyleUtils.GetRole( tbm, this.IsVertical ? StyleUtils.Role.ToolbarItemVButtonTextBox : StyleUtils.Role.ToolbarButtonTextBox );
+				return StyleUtils.GetRole( tbm, this.IsVertical ? StyleUtils.Role.ToolbarItemTextBox : StyleUtils.Role.ToolbarItemTextBox );
 			}
 		}
 

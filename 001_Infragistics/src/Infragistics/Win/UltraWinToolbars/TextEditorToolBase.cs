@@ -757,7 +757,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// See comment in the EditorToolbase.Appearance property for more info about when and how the appearance is resolved.
 			//
-			if ( ToolBase.ResolveAppearancePhaseInfo.PhaseConstant.DefaultAppearance == phaseInfo.Phase &&
+			if ( ToolBase.AppearanceResolutionPhase.Tool == phaseInfo.Phase &&
 				 !this.IsVertical && phaseInfo.EditArea )
 			{
 				if ( order.UseControlInfo && this.HasEditAppearance )
@@ -767,7 +767,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// back color to bleed through such as to apply it in combo buttons or when the tool is active or
 				// in the model.
 				// 
-				requestedProps = requestedProps & ~AppearancePropFlags.ButtonBackColor;
+				requestedProps = requestedProps & ~AppearancePropFlags.BackColor;
 			}
 
 			// Be sure to notify base class so that the Appearance property is applied

@@ -13,7 +13,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Win;
 	using System.Collections;
 	using Infragistics.Win.AppStyling;
-	using System.Windows.Automation.Peers;
 	using System.Windows.Automation;
 	using System.Linq;
 	using Infragistics.Win.Notifications;

@@ -714,7 +714,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <seealso cref="GetMenuUIElementType"/>
         protected internal virtual UIElement GetMenuUIElement(ToolBase tool, UIElement parentElement, object menuItemContext)
         {
-            return new PopupMenuItemUIElement(parentElement, menuItemContext);
+            return new PopupMenuItemUIElement(parentElement, menuItemContext as MenuItemBase);
         }
         #endregion //GetMenuUIElement
 

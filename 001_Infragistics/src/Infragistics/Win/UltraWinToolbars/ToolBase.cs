@@ -228,7 +228,7 @@ public abstract partial class ToolBase:
         if (key == null || key.Length < 1)
         {
             if (!this.IsSpecialTool)
-                throw new ArgumentNullException(StringUtility.GetString("LE_V2_Exception_64"));
+                throw new ArgumentNullException(SR.GetString("LE_V2_Exception_64"));
         }
 
         this.Key = key;

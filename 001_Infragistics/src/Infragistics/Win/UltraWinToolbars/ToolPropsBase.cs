@@ -1092,7 +1092,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					break;
 				}
-				case ToolBase.AppearanceResolutionPhase.ToolAppearance:
+				case ToolBase.AppearanceResolutionPhase.Tool:
 				{
 					if (onMenu)
 					{

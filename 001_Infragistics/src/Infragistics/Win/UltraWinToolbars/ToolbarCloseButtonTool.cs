@@ -110,7 +110,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         protected override void ResolveAppearancePhase(ref ResolveAppearancePhaseInfo phaseInfo, ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
-            if (phaseInfo.Phase == Infragistics.Win.UltraWinToolbars.ResolveAppearancePhase.Caller)
+            if (phaseInfo.Phase == AppearanceResolutionPhase.Tool)
             {
                 ResolutionOrderInfo order = phaseInfo.ResolutionOrder;
 

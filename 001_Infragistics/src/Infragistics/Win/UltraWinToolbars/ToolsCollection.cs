@@ -122,7 +122,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 UltraToolbarBase toolbar1 = this.Owner as UltraToolbarBase;
                 
-                TearawayToolbarOwner twOwner = toolbar1.TearawayToolOwnerInternal;
+                ToolBase twOwner = toolbar1.TearawayToolOwnerInternal;
 
                 if ( null != twOwner && null != twOwner.UnderlyingTool && twOwner.UnderlyingTool is PopupControlContainerToolBase )
                 {

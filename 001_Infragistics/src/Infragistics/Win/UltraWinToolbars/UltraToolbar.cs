@@ -3452,6 +3452,15 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
+		// Clears the same flags; unless the last docked position is kept, the toolbar no longer returns to it.
+		internal void ResetToolDockedSettings( bool keepLastDockedPosition )
+		{
+			this.ResetToolDockedSettings();
+
+			if ( !keepLastDockedPosition )
+				this.positionWhenLastDocked = DockedPosition.Floating;
+		}
+
 		#endregion //ResetToolDockedSettings
 		
 		#region RestoreLastDockedPosition

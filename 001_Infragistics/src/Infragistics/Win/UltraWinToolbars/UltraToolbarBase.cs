@@ -2751,7 +2751,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return Infragistics.Win.UltraWinToolbars.TextPlacement.RightOfImage;
+				return Infragistics.Win.TextPlacement.RightOfImage;
 			}
 		}
 
@@ -4553,8 +4553,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             switch (inputType)
             {
-                case UIElementInputType.MouseEnter:
-                case UIElementInputType.MouseLeave:
+                case UIElementInputType.MouseEnterLeave:
                 case UIElementInputType.MouseHover:
                 case UIElementInputType.MouseMove:
 					UltraToolbarsManager manager = this.ToolbarsManager;

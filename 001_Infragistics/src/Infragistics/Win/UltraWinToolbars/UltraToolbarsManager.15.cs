@@ -870,7 +870,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (tool is TaskPaneTool)
 				return false;
 
-			if (tool != null && Infragistics.Win.UltraWinToolbars.WPFInteropUtilities.GetWpfWindow(tool.ToolbarsManagerInControl.DockWithinContainer) != null)
+			if (tool != null && Infragistics.Win.WPFInteropUtilities.GetWpfWindow(tool.ToolbarsManagerInControl.DockWithinContainer) != null)
 				return false;
 
 			PopupControlContainerTool controlTool =
