@@ -1,0 +1,32 @@
+using System;
+using System.ComponentModel;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace JobManager.Tests.Win
+{
+    /// <summary>
+    /// The toolbars manager's tools. The manager itself is refused by its licence check, so its jobs are tested
+    /// through the tools and the tool collections it would hold.
+    /// </summary>
+    public class ToolbarsTests
+    {
+        [Fact]
+        public void AMenuHoldsItsToolsByKeyAndAMissingKeyGivesTheCollectionsErrorWhileTheManagerIsRefused()
+        {
+            Assert.Throws<LicenseException>(() => new UltraToolbarsManager());
+
+            PopupMenuTool file = new PopupMenuTool("File");
+            ButtonTool open = new ButtonTool("Open");
+            open.SharedProps.Caption = "&Open";
+            file.Tools.Add(open);
+            file.Tools.Add(new StateButtonTool("ReadOnly"));
+
+            Assert.Equal(2, file.Tools.Count);
+            Assert.True(file.Tools.Exists("ReadOnly"));
+            Assert.Equal("&Open", file.Tools["Open"].SharedProps.Caption);
+            Assert.IsType<StateButtonTool>(file.Tools["ReadOnly"]);
+            Assert.Throws<ArgumentException>(() => file.Tools["Print"]);
+        }
+    }
+}
