@@ -179,7 +179,6 @@ namespace Infragistics.Win
 			element.UseTextPlacement = this.useTextPlacement;
 			element.ScaledImageSize = this.scaledImageSize;
 			element.ShadowImage = this.shadowImage && this.IsShadowImageSupported;
-			element.ReserveShadowSpace = this.reserveShadowSpace && this.IsShadowImageSupported;
 			element.MultiLine = this.multiLine;
 			element.ShouldUseTypographicFormatString = this.shouldUseTypographicFormatString;
 			element.TextPlacement = this.textPlacement;
