@@ -331,9 +331,7 @@ namespace JobManagerResultClassification {
         [PropertyOrder(16)]
         [DisplayName("Job Control Activ Status Rules")]
         [Description("You can define 'Job Control Activ Status Rules' that will be triggered, when this Result Classification matches")]
-#if JOBSERVER_UI
         [Editor(typeof(JobControlActivStatusEditor), typeof(System.Drawing.Design.UITypeEditor))]
-#endif
         public List<JobControlActivStatus_cls> JobControlActivStatusRules {
             get {
                 return _JobControlActivStatusRules;

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using JobManager.CmdTools;
 using JobManager.CmdTools.DomainModel;
 using VALSALOR.PlmJobManager.JobServer;
@@ -60,6 +63,43 @@ namespace JobManager.Tests.JobServer
                 Assert.Equal(root.Path_DPNE("01-BinServer.Custom", "JobMangerV3_Licence-ACME.xml"), loaded.LicenceXML_DPNE);
                 Assert.Equal("Acme Engineering", loaded.ServerSettings.Licence_Customer_NameFull);
                 Assert.Equal(4, loaded.ServerSettings.Licence_ConCurrentJobClients);
+            }
+        }
+
+        [Fact]
+        public void TheCollectionEditorIsRefusedTheRulesEditedInItsListAreSavedWithTheSettings()
+        {
+            using (var root = new JobServerRoot())
+            {
+                var settings = SaveServerSettings(root);
+                settings.ServerSettings.OpenFileRules.Rules.Add(new OpenFileRule { RuleName = "A viewer" });
+                settings.ServerSettings.OpenFileRules.Rules.Add(new OpenFileRule { RuleName = "B viewer" });
+
+                // the dialog's control holds the toolbars manager, UltraPanel and UltraSplitter, which the licence refuses
+                Assert.Throws<LicenseException>(() => new OpenFileRulesEditor().EditValue(null, null, settings.ServerSettings.OpenFileRules));
+
+                // the editor hands the dialog a copy; the dialog's list box edits it through a binding list
+                var copy = (OpenFileRules)JF_Tools.CloneObject(settings.ServerSettings.OpenFileRules);
+                var items = new BindingList<OpenFileRule>(copy.Rules);
+                var added = (OpenFileRule)Activator.CreateInstance(typeof(OpenFileRule));
+                items.Insert(2, added);
+                items.Remove(items[0]);
+                items.Insert(0, items[1]);
+                items.RemoveAt(2);
+                added.RuleName = "C viewer";
+                added.Program_DPNE = "/bin/cp";
+                Assert.Equal(new[] { "A viewer", "B viewer" }, settings.ServerSettings.OpenFileRules.Rules.Select(r => r.RuleName));
+
+                // on OK the editor writes a new collection with the edited rules back to the settings object
+                var edited = new OpenFileRules { Rules = new List<OpenFileRule>() };
+                edited.Rules.AddRange(copy.Rules);
+                settings.ServerSettings.OpenFileRules = edited;
+                settings.ServerSettings_Save();
+                var loaded = new Settings_cls();
+                loaded.ServerSettings_Load();
+
+                Assert.Equal(new[] { "C viewer", "B viewer" }, loaded.ServerSettings.OpenFileRules.Rules.Select(r => r.RuleName));
+                Assert.Equal("/bin/cp", loaded.ServerSettings.OpenFileRules.Rules[0].Program_DPNE);
             }
         }
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace Infragistics.Win
+namespace Infragistics.Win.UltraWinToolbars
 {
 	/// <summary>
 	/// Where a toolbar stands: docked at an edge of its container or floating.

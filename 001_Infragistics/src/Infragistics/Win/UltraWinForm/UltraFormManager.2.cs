@@ -8,6 +8,7 @@ namespace Infragistics.Win.UltraWinForm
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
     using Infragistics.Win;
+    using Infragistics.Win.UltraWinToolbars;
     using System.Security.Permissions;
     using System.Collections.Generic;
     using System.ComponentModel.Design;

@@ -584,7 +584,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Set up the drawing tools toolbar
 			ultraToolbar1.DockedColumn = 0;
-			ultraToolbar1.DockedPosition = Infragistics.Win.DockedPosition.Right;
+			ultraToolbar1.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
 			ultraToolbar1.DockedRow = 0;
 			ultraToolbar1.FloatingSize = new System.Drawing.Size(410, 24);
 			ultraToolbar1.Text = "Drawing Tools";
@@ -1156,7 +1156,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(217)), ((System.Byte)(217)), ((System.Byte)(167)));
-			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.DockedPosition.Left;
+			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.ForeColor = System.Drawing.SystemColors.ControlText;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.Location = new System.Drawing.Point(0, 25);
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.Name = "_CustomizeDialogImageEditor_Toolbars_Dock_Area_Left";
@@ -1167,7 +1167,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(217)), ((System.Byte)(217)), ((System.Byte)(167)));
-			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.DockedPosition.Right;
+			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.ForeColor = System.Drawing.SystemColors.ControlText;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.Location = new System.Drawing.Point(443, 25);
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.Name = "_CustomizeDialogImageEditor_Toolbars_Dock_Area_Right";
@@ -1178,7 +1178,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(217)), ((System.Byte)(217)), ((System.Byte)(167)));
-			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.DockedPosition.Top;
+			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.ForeColor = System.Drawing.SystemColors.ControlText;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.Name = "_CustomizeDialogImageEditor_Toolbars_Dock_Area_Top";
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.Size = new System.Drawing.Size(480, 25);
@@ -1188,7 +1188,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(217)), ((System.Byte)(217)), ((System.Byte)(167)));
-			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.DockedPosition.Bottom;
+			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.ForeColor = System.Drawing.SystemColors.ControlText;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.Location = new System.Drawing.Point(0, 376);
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.Name = "_CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom";

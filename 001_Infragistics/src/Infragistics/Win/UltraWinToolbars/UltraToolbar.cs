@@ -2100,23 +2100,23 @@ namespace Infragistics.Win.UltraWinToolbars
 				//	to another dock area.
 				switch (this.DockedPosition)
 				{
-					case Infragistics.Win.DockedPosition.Top:
+					case Infragistics.Win.UltraWinToolbars.DockedPosition.Top:
 						return resolvedSettings.AllowDockRightResolved || 
 							resolvedSettings.AllowDockLeftResolved || 
 							resolvedSettings.AllowDockBottomResolved;
 
-					case Infragistics.Win.DockedPosition.Bottom:
+					case Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom:
 						return resolvedSettings.AllowDockRightResolved || 
 							resolvedSettings.AllowDockTopResolved || 
 							resolvedSettings.AllowDockLeftResolved;
 
 
-					case Infragistics.Win.DockedPosition.Left:
+					case Infragistics.Win.UltraWinToolbars.DockedPosition.Left:
 						return resolvedSettings.AllowDockRightResolved || 
 							resolvedSettings.AllowDockTopResolved || 
 							resolvedSettings.AllowDockBottomResolved;
 
-					case Infragistics.Win.DockedPosition.Right:
+					case Infragistics.Win.UltraWinToolbars.DockedPosition.Right:
 						return resolvedSettings.AllowDockLeftResolved || 
 							resolvedSettings.AllowDockTopResolved || 
 							resolvedSettings.AllowDockBottomResolved;
@@ -2374,8 +2374,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.DockedPosition == Infragistics.Win.DockedPosition.Left
-					|| this.DockedPosition == Infragistics.Win.DockedPosition.Right;
+				return this.DockedPosition == Infragistics.Win.UltraWinToolbars.DockedPosition.Left
+					|| this.DockedPosition == Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
 			}
 		}
 		#endregion //IsVertical	

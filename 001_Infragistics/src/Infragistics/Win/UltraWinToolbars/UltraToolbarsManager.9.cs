@@ -84,7 +84,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Retrieves the currently docked height of the specified dock area.
         /// </summary>
         /// <param name="dockArea">The dock area whose height is to be returned.</param>
-        /// <exception cref="ArgumentException">The specified dock area must not be <see cref="Infragistics.Win.DockedPosition.Floating"/>.</exception>
+        /// <exception cref="ArgumentException">The specified dock area must not be <see cref="Infragistics.Win.UltraWinToolbars.DockedPosition.Floating"/>.</exception>
         /// <returns>The dock height in pixels.</returns>
         public int GetDockHeight(DockedPosition dockArea)
         {
@@ -102,7 +102,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Retrieves the currently docked width of the specified dock area.
         /// </summary>
         /// <param name="dockArea">The dock area whose Width is to be returned.</param>
-        /// <exception cref="ArgumentException">The specified dock area must not be <see cref="Infragistics.Win.DockedPosition.Floating"/>.</exception>
+        /// <exception cref="ArgumentException">The specified dock area must not be <see cref="Infragistics.Win.UltraWinToolbars.DockedPosition.Floating"/>.</exception>
         /// <returns>The dock Width in pixels.</returns>
         public int GetDockWidth(DockedPosition dockArea)
         {

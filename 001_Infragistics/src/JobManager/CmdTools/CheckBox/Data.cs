@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
-#if JOBSERVER_UI // the collection editor dialog needs the UI control library
 using JFCollectionEditor;
-#endif
 
 namespace JobManager.CmdTools.CheckBox
 {
@@ -795,7 +793,6 @@ namespace JobManager.CmdTools.CheckBox
             L3_FullInfo = 4,
         }
     }
-#if JOBSERVER_UI // the collection editor dialog needs the UI control library
     public class AttributeMapper_Editor_cls : UITypeEditor
     {
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
@@ -830,5 +827,4 @@ namespace JobManager.CmdTools.CheckBox
             return System.Drawing.Design.UITypeEditorEditStyle.Modal;
         }
     }
-#endif
 }

@@ -772,9 +772,7 @@ namespace JobManager.CmdTools.CheckBox
         }
 
         [DisplayName("PH.Attribute Mapper"), Description("Defines Partheader 'Attribute Titel' mappings\r\nIt can be used to map attributes having diffrent 'Attribute Titel' between NX versions"), Category(Cat01_PartHeaderSection), PropertyOrder(32)]
-#if JOBSERVER_UI
         [Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
-#endif
         public List<Mapper_cls> PH_Attribute_Mapper
         {
             get
@@ -1111,9 +1109,7 @@ namespace JobManager.CmdTools.CheckBox
         /// defines Body Material mappings, if the Body Material name contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'
         /// </summary>
         [DisplayName("MD12 Body Material Mappers"), Description("defines Body Material mappings, if the Body Material name contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'"), Category(Cat02_ModelData), PropertyOrder(75)]
-#if JOBSERVER_UI
         [Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
-#endif
         public List<Mapper_cls> BodyMaterial_Mapper
         {
             get
@@ -1643,9 +1639,7 @@ namespace JobManager.CmdTools.CheckBox
         /// defines Text mappings, if the text contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'
         /// </summary>
         [DisplayName("EN.Text Mappers"), Description("defines Text mappings, if the text contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'"), Category(Cat05_EntitisGeneral), PropertyOrder(10)]
-#if JOBSERVER_UI
         [Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
-#endif
         public List<Mapper_cls> Entity_General_Text_Mapper
         {
             get
@@ -1662,9 +1656,7 @@ namespace JobManager.CmdTools.CheckBox
         /// defines ViewDependent mappings, if the ViewDependent name contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'
         /// </summary>
         [DisplayName("EN.ViewDependent Mappers"), Description("defines ViewDependent mappings, if the ViewDependent name contains the string of 'Text 1' or 'Text 2' then it will be replaced with the string in 'Map Alias'"), Category(Cat05_EntitisGeneral), PropertyOrder(20)]
-#if JOBSERVER_UI
         [Editor(typeof(AttributeMapper_Editor_cls), typeof(UITypeEditor))]
-#endif
         public List<Mapper_cls> Entity_General_ViewDependent_Mapper
         {
             get

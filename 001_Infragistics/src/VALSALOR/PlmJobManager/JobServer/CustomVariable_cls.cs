@@ -101,9 +101,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         [DisplayName("03 - Replacing Rules")]
         [PropertyOrder(30)]
         [Description("defines the replacing rules to edit this custom variable")]
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
         [Editor(typeof(ReplacingRulesEditor), typeof(UITypeEditor))]
-#endif
         public ReplacingRules_cls ReplacingRules
         {
             get

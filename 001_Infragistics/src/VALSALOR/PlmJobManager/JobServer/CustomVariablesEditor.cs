@@ -9,7 +9,6 @@ using VALSALOR.Tools.OrderedPropertyGrid;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     /// <summary>
     /// Modal editor for CustomVariables_cls; it follows the same clone/OK/cancel pattern as
     /// ReplacingRulesEditor.
@@ -49,5 +48,4 @@ namespace VALSALOR.PlmJobManager.JobServer
             return UITypeEditorEditStyle.Modal;
         }
     }
-#endif
 }

@@ -70,9 +70,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 		            "#Example for one Object: 'NX', 'UGMASTER', 'master (UGMASTER)', 'UGMASTER', 'Master', 'UGMASTER', 'UGPART'"),
 		Category(Category01),
 		OrderedPropertyGrid.PropertyOrder(4)]
-#if JOBSERVER_UI
 		[Editor(typeof(ProcessGroupConfig.ObjectTypeDefinitions_Editor_cls), typeof(UITypeEditor))]
-#endif
 		public DatsetObjectTypesList_cls ObjectTypeLists
 		{
 			// The getter mutates the backing list on every read: for each format flag it adds that
@@ -691,9 +689,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 		Description("define User Access Rules, that handle group filters etc.."),
 		Category(Category05),
 		OrderedPropertyGrid.PropertyOrder(100)]
-#if JOBSERVER_UI
 		[Editor(typeof(UserAccessRulesEditor), typeof(UITypeEditor))]
-#endif
 		public UserAccessRules UserAccessRules
 		{
 			get { return _UserAccessRules; }

@@ -6,7 +6,6 @@ using System.ComponentModel;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     /// <summary>
     /// JOB CONTROL ACTIV STATUS COLLECTION EDITOR
     /// </summary>
@@ -65,5 +64,4 @@ namespace VALSALOR.PlmJobManager.JobServer
 
 
     }
-#endif
 }

@@ -130,9 +130,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         [DisplayName("07 - Custom Variables")]
         [VALSALOR.Tools.OrderedPropertyGrid.PropertyOrder(70)]
         [Description("defines custom variables, that can be used in '06 - Arguments'")]
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
         [Editor(typeof(CustomVariablesEditor), typeof(UITypeEditor))]
-#endif
         public CustomVariables_cls CustomVariables
         {
             get

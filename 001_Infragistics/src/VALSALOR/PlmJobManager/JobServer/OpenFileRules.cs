@@ -1,7 +1,5 @@
 using Valsalor.InfoSys;
-#if JOBSERVER_UI
 using JFCollectionEditor;
-#endif
 using VALSALOR.Tools;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
@@ -84,7 +82,6 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
     }
 
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     public class OpenFileRulesEditor : UITypeEditor
     {
         public OpenFileRulesEditor()
@@ -104,7 +101,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             OpenFileRules Rules = (OpenFileRules)JF_Tools.CloneObject(RuntimeHelpers.GetObjectValue(value));
             using (JFCollectionEditorForm collectionEditorForm = new JFCollectionEditorForm())
             {
-                collectionEditorForm.JFCollectionEditorInitialize<OpenFileRule>(Rules.Rules, ".xml", (object)null, "", true, true, false);
+                collectionEditorForm.JFCollectionEditorInitialize<OpenFileRule>(Rules.Rules, ".xml", null, "", true, true, false);
                 collectionEditorForm.Text = "Setup - Open File Rules";
                 if (collectionEditorForm.ShowDialog() == DialogResult.OK)
                 {
@@ -122,5 +119,4 @@ namespace VALSALOR.PlmJobManager.JobServer
             return UITypeEditorEditStyle.Modal;
         }
     }
-#endif
 }

@@ -9,7 +9,6 @@ using VALSALOR.Tools.OrderedPropertyGrid;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     /// <summary>
     /// Modal property-grid editor for a ReplacingRules_cls value; edits run against a clone so that
     /// cancelling leaves the original untouched.
@@ -57,7 +56,6 @@ namespace VALSALOR.PlmJobManager.JobServer
             return UITypeEditorEditStyle.Modal;
         }
     }
-#endif
 
     /// <summary>
     /// Container of custom variables, applied one after another by CustomVarReplace.

@@ -234,9 +234,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         , Description("Please define the DTYPES Types which should be import" + "\r\n" + "#Info: seperate the types with a ','" + "\r\n" + "#Example: MM01,MM04,NM02,NM01,ND01,ND10,NS05")
         , Category(Category02)
         , OrderedPropertyGrid.PropertyOrderAttribute(4)
-#if JOBSERVER_UI
         , Editor(typeof(ProcessGroupConfig.SAPObjectTypeDefinitions_Editor_cls), typeof(System.Drawing.Design.UITypeEditor))
-#endif
         ]
         public DatsetObjectTypesList_cls ObjectTypeLists
         {

@@ -12,9 +12,7 @@ namespace VALSALOR.PlmJobManager.JobServer
     using System.Drawing.Design;
     using System.Windows.Forms;
     using System.Windows.Forms;
-#if JOBSERVER_UI
     using JFCollectionEditor;
-#endif
     /// <summary>
     /// Settings class for one access rule, edited through the property grid. The first rule whose
     /// user names match the OS user supplies that user's group filter.
@@ -165,7 +163,6 @@ namespace VALSALOR.PlmJobManager.JobServer
             return $"{Rules.Count} User Access Rules defined";
         }
     }
-#if JOBSERVER_UI // the collection editor dialog needs the UI control library
     //UserAccessRules_Editor
     //for PropertyGitter Editor
     public class UserAccessRulesEditor : UITypeEditor
@@ -205,5 +202,4 @@ namespace VALSALOR.PlmJobManager.JobServer
             return UITypeEditorEditStyle.Modal;
         }
     }
-#endif
 }

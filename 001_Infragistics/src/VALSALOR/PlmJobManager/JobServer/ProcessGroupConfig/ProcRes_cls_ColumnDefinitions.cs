@@ -283,7 +283,6 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
         }
     }
 
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     /// <summary>
     /// Modal editor for a ColumnDefinitions value. It passes the file extension and default
     /// directory to the dialog.
@@ -330,7 +329,6 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
             return Style_l;
         }
     }
-#endif
 
     [Serializable()]
     public class ColumnDefinitions : System.Collections.Generic.List<ColumnDefinition>

@@ -18,7 +18,6 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
     #region Editors
     
     
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     public class ProcStateDefinitions_Editor_cls : UITypeEditor
     {
         
@@ -63,10 +62,8 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
             return UITypeEditorEditStyle.Modal;
         }
     }
-#endif
     
     
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     public class ObjectTypeDefinitions_Editor_cls : UITypeEditor
     {
         
@@ -120,10 +117,8 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
             return UITypeEditorEditStyle.Modal;
         }
     }
-#endif
     
     
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
     public class SAPObjectTypeDefinitions_Editor_cls : UITypeEditor
     {
         
@@ -161,7 +156,6 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
             return UITypeEditorEditStyle.Modal;
         }
     }
-#endif
     #endregion
     
     
@@ -527,9 +521,7 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
         
         [System.ComponentModel.Description("Defines the customized ProcStates")]
         [System.ComponentModel.DisplayName("Process Group: Define customized Process States")]
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
         [System.ComponentModel.Editor(typeof(ProcStateDefinitions_Editor_cls), typeof(UITypeEditor))]
-#endif
         [PropertyOrder(14)]
         public ProcStates ProcStates
         {
@@ -545,9 +537,7 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
         
         [System.ComponentModel.Description("Additional columns based on regular expression parsing")]
         [System.ComponentModel.DisplayName("Process Group: Define customized Process Result Columes")]
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
         [System.ComponentModel.Editor(typeof(ResultColumnDefinitions_Editor_cls), typeof(UITypeEditor))]
-#endif
         [PropertyOrder(15)]
         public ColumnDefinitions ColumnDefinitions
         {

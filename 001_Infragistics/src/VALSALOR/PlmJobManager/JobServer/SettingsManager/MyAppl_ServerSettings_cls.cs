@@ -2342,9 +2342,7 @@ Tip: Also environ variables can be used")]
         [Description("define Open File Rules, that handle how specific object types for a specific site should be opend by click on 'Open File'")]
         [Category(Cat90_ExtendetSettings)]
         [PropertyOrder(20)]
-#if JOBSERVER_UI // the collection editor dialog (JFCollectionEditor) needs the UI control library's toolbars
         [Editor(typeof(OpenFileRulesEditor), typeof(System.Drawing.Design.UITypeEditor))]
-#endif
         public OpenFileRules OpenFileRules
         {
             get
