@@ -103,12 +103,16 @@ namespace JobManager.Tests.Win
                     form.Controls.Add(bar);
                     form.Show();
                     Cursor.Position = bar.PointToScreen(new Point(10, 20));
-                    // The filter takes the mouse message up once the mouse rests (on its timer's tick).
+                    // The filter takes the mouse message up once the mouse rests (on its timer's tick), then shows the tip.
                     DateTime end = DateTime.Now.AddSeconds(30);
-                    while (!asked && DateTime.Now < end)
+                    string tip = null;
+                    while ((!asked || tip == null) && DateTime.Now < end)
+                    {
                         Application.DoEvents();
+                        tip = Application.OpenForms.Cast<Form>().Select(f => f.AccessibleName).FirstOrDefault(name => name != null && name.Contains("UltraProgressBar"));
+                    }
 
-                    return Application.OpenForms.Cast<Form>().Select(f => f.AccessibleName).FirstOrDefault(name => name != null && name.Contains("UltraProgressBar"));
+                    return tip;
                 }
             }
             finally
