@@ -9,6 +9,7 @@ namespace Infragistics.Win.Misc
 	{
 		Default,
 		None,
-		Near
+		Near,
+		Far
 	}
 }

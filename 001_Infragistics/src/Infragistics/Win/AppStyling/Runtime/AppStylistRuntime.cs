@@ -25,7 +25,7 @@ namespace Infragistics.Win.AppStyling.Runtime
     [System.Drawing.ToolboxBitmap(typeof(AppStylistSupport), "ToolboxBitmaps.CLR2.AppStylistRuntime.png")]
     [ToolboxItemFilter("System.Windows.Forms", ToolboxItemFilterType.Allow)]
     [UltraLicense("AppStylistRuntime")]
-    public class AppStylistRuntime : Infragistics.Shared.UltraComponentBase, Infragistics.Shared.IUltraLicensedComponent
+    public class AppStylistRuntime : Infragistics.Win.UltraComponentBase, Infragistics.Shared.IUltraLicensedComponent
     {
         // Private variables.
 

@@ -141,7 +141,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._eddGradientStylePlaceHolder.Location = new System.Drawing.Point(193, 9);
 			this._eddGradientStylePlaceHolder.Name = "_eddGradientStylePlaceHolder";
 			this._eddGradientStylePlaceHolder.Size = new System.Drawing.Size(39, 26);
-			inboxControlStyler1.SetStyleSettings(this._eddGradientStylePlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._eddGradientStylePlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._eddGradientStylePlaceHolder.TabIndex = 2;
 			// 
 			// _tcsddColor1PlaceHolder
@@ -149,7 +149,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._tcsddColor1PlaceHolder.Location = new System.Drawing.Point(103, 9);
 			this._tcsddColor1PlaceHolder.Name = "_tcsddColor1PlaceHolder";
 			this._tcsddColor1PlaceHolder.Size = new System.Drawing.Size(39, 26);
-			inboxControlStyler1.SetStyleSettings(this._tcsddColor1PlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._tcsddColor1PlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._tcsddColor1PlaceHolder.TabIndex = 3;
 			// 
 			// _tcsddColor2PlaceHolder
@@ -157,7 +157,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._tcsddColor2PlaceHolder.Location = new System.Drawing.Point(137, 9);
 			this._tcsddColor2PlaceHolder.Name = "_tcsddColor2PlaceHolder";
 			this._tcsddColor2PlaceHolder.Size = new System.Drawing.Size(39, 26);
-			inboxControlStyler1.SetStyleSettings(this._tcsddColor2PlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._tcsddColor2PlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._tcsddColor2PlaceHolder.TabIndex = 4;
 			// 
 			// _eddHatchStylePlaceHolder
@@ -166,7 +166,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._eddHatchStylePlaceHolder.Location = new System.Drawing.Point(193, 9);
 			this._eddHatchStylePlaceHolder.Name = "_eddHatchStylePlaceHolder";
 			this._eddHatchStylePlaceHolder.Size = new System.Drawing.Size(39, 26);
-			inboxControlStyler1.SetStyleSettings(this._eddHatchStylePlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._eddHatchStylePlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._eddHatchStylePlaceHolder.TabIndex = 5;
 			// 
 			// _tcsddDisabledColor2PlaceHolder
@@ -174,7 +174,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._tcsddDisabledColor2PlaceHolder.Location = new System.Drawing.Point(98, 144);
 			this._tcsddDisabledColor2PlaceHolder.Name = "_tcsddDisabledColor2PlaceHolder";
 			this._tcsddDisabledColor2PlaceHolder.Size = new System.Drawing.Size(39, 26);
-			inboxControlStyler1.SetStyleSettings(this._tcsddDisabledColor2PlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._tcsddDisabledColor2PlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._tcsddDisabledColor2PlaceHolder.TabIndex = 18;
 			// 
 			// _tcsddDisabledColor1PlaceHolder
@@ -182,7 +182,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._tcsddDisabledColor1PlaceHolder.Location = new System.Drawing.Point(64, 144);
 			this._tcsddDisabledColor1PlaceHolder.Name = "_tcsddDisabledColor1PlaceHolder";
 			this._tcsddDisabledColor1PlaceHolder.Size = new System.Drawing.Size(39, 26);
-			inboxControlStyler1.SetStyleSettings(this._tcsddDisabledColor1PlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._tcsddDisabledColor1PlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._tcsddDisabledColor1PlaceHolder.TabIndex = 17;
 			// 
 			// _eddBackColorAlphaPlaceholder
@@ -190,7 +190,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._eddBackColorAlphaPlaceholder.Location = new System.Drawing.Point(225, 144);
 			this._eddBackColorAlphaPlaceholder.Name = "_eddBackColorAlphaPlaceholder";
 			this._eddBackColorAlphaPlaceholder.Size = new System.Drawing.Size(39, 26);
-			inboxControlStyler1.SetStyleSettings(this._eddBackColorAlphaPlaceholder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._eddBackColorAlphaPlaceholder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._eddBackColorAlphaPlaceholder.TabIndex = 20;
 			// 
 			// openFileDialog1
@@ -279,7 +279,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._eddImageDisabledPlaceHolder.Location = new System.Drawing.Point(83, 21);
 			this._eddImageDisabledPlaceHolder.Name = "_eddImageDisabledPlaceHolder";
 			this._eddImageDisabledPlaceHolder.Size = new System.Drawing.Size(34, 26);
-			inboxControlStyler1.SetStyleSettings(this._eddImageDisabledPlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._eddImageDisabledPlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._eddImageDisabledPlaceHolder.TabIndex = 36;
 			// 
 			// _eddImagePlaceHolder
@@ -287,7 +287,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._eddImagePlaceHolder.Location = new System.Drawing.Point(15, 21);
 			this._eddImagePlaceHolder.Name = "_eddImagePlaceHolder";
 			this._eddImagePlaceHolder.Size = new System.Drawing.Size(39, 26);
-			inboxControlStyler1.SetStyleSettings(this._eddImagePlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._eddImagePlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._eddImagePlaceHolder.TabIndex = 31;
 			// 
 			// lblOrigin
@@ -353,7 +353,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._eddImageAlphaPlaceholder.Location = new System.Drawing.Point(83, 78);
 			this._eddImageAlphaPlaceholder.Name = "_eddImageAlphaPlaceholder";
 			this._eddImageAlphaPlaceholder.Size = new System.Drawing.Size(34, 23);
-			inboxControlStyler1.SetStyleSettings(this._eddImageAlphaPlaceholder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._eddImageAlphaPlaceholder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._eddImageAlphaPlaceholder.TabIndex = 32;
 			// 
 			// _eddBackgroundOriginPlaceHolder
@@ -361,7 +361,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._eddBackgroundOriginPlaceHolder.Location = new System.Drawing.Point(220, 78);
 			this._eddBackgroundOriginPlaceHolder.Name = "_eddBackgroundOriginPlaceHolder";
 			this._eddBackgroundOriginPlaceHolder.Size = new System.Drawing.Size(39, 23);
-			inboxControlStyler1.SetStyleSettings(this._eddBackgroundOriginPlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._eddBackgroundOriginPlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._eddBackgroundOriginPlaceHolder.TabIndex = 30;
 			// 
 			// _eddBackgroundStylePlaceHolder
@@ -369,7 +369,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._eddBackgroundStylePlaceHolder.Location = new System.Drawing.Point(220, 21);
 			this._eddBackgroundStylePlaceHolder.Name = "_eddBackgroundStylePlaceHolder";
 			this._eddBackgroundStylePlaceHolder.Size = new System.Drawing.Size(39, 26);
-			inboxControlStyler1.SetStyleSettings(this._eddBackgroundStylePlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._eddBackgroundStylePlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._eddBackgroundStylePlaceHolder.TabIndex = 29;
 			// 
 			// lblDisabledImage
@@ -457,7 +457,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this._eddBackGradientAlignmentPlaceHolder.Location = new System.Drawing.Point(227, 9);
 			this._eddBackGradientAlignmentPlaceHolder.Name = "_eddBackGradientAlignmentPlaceHolder";
 			this._eddBackGradientAlignmentPlaceHolder.Size = new System.Drawing.Size(39, 26);
-			inboxControlStyler1.SetStyleSettings(this._eddBackGradientAlignmentPlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this._eddBackGradientAlignmentPlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this._eddBackGradientAlignmentPlaceHolder.TabIndex = 56;
 			// 
 			// AppearanceSegmentBackground
@@ -483,7 +483,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this.Name = "AppearanceSegmentBackground";
 			this.helpProvider1.SetShowHelp(this, true);
 			this.Size = new System.Drawing.Size(269, 169);
-			inboxControlStyler1.SetStyleSettings(this, new Infragistics.Win.AppStyling.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			inboxControlStyler1.SetStyleSettings(this, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			((System.ComponentModel.ISupportInitialize)(this.cboBackgroundStyle)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.grpBackgroundImage)).EndInit();
 			this.grpBackgroundImage.ResumeLayout(false);

@@ -45,7 +45,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this._tcsddBorderPlaceHolder.Location = new System.Drawing.Point(40, 9);
             this._tcsddBorderPlaceHolder.Name = "_tcsddBorderPlaceHolder";
             this._tcsddBorderPlaceHolder.Size = new System.Drawing.Size(39, 26);
-            this.inboxControlStyler1.SetStyleSettings(this._tcsddBorderPlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings("", Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetStyleSettings(this._tcsddBorderPlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings("", Infragistics.Win.DefaultableBoolean.Default));
             this._tcsddBorderPlaceHolder.TabIndex = 3;
             // 
             // _tcsddBorder3DPlaceHolder
@@ -53,7 +53,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this._tcsddBorder3DPlaceHolder.Location = new System.Drawing.Point(40, 97);
             this._tcsddBorder3DPlaceHolder.Name = "_tcsddBorder3DPlaceHolder";
             this._tcsddBorder3DPlaceHolder.Size = new System.Drawing.Size(39, 26);
-            this.inboxControlStyler1.SetStyleSettings(this._tcsddBorder3DPlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings("", Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetStyleSettings(this._tcsddBorder3DPlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings("", Infragistics.Win.DefaultableBoolean.Default));
             this._tcsddBorder3DPlaceHolder.TabIndex = 4;
             // 
             // _eddAlphaPlaceholder
@@ -61,7 +61,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this._eddAlphaPlaceholder.Location = new System.Drawing.Point(59, 144);
             this._eddAlphaPlaceholder.Name = "_eddAlphaPlaceholder";
             this._eddAlphaPlaceholder.Size = new System.Drawing.Size(39, 26);
-            this.inboxControlStyler1.SetStyleSettings(this._eddAlphaPlaceholder, new Infragistics.Win.AppStyling.InboxControlStyleSettings("", Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetStyleSettings(this._eddAlphaPlaceholder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings("", Infragistics.Win.DefaultableBoolean.Default));
             this._eddAlphaPlaceholder.TabIndex = 20;
             // 
             // lblBorder
@@ -112,7 +112,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this._tcsddBorder2PlaceHolder.Location = new System.Drawing.Point(40, 50);
             this._tcsddBorder2PlaceHolder.Name = "_tcsddBorder2PlaceHolder";
             this._tcsddBorder2PlaceHolder.Size = new System.Drawing.Size(39, 26);
-            this.inboxControlStyler1.SetStyleSettings(this._tcsddBorder2PlaceHolder, new Infragistics.Win.AppStyling.InboxControlStyleSettings("", Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetStyleSettings(this._tcsddBorder2PlaceHolder, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings("", Infragistics.Win.DefaultableBoolean.Default));
             this._tcsddBorder2PlaceHolder.TabIndex = 55;
             // 
             // lblBorder2
@@ -169,7 +169,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.Name = "AppearanceSegmentBorder";
             this.helpProvider1.SetShowHelp(this, true);
             this.Size = new System.Drawing.Size(113, 169);
-            this.inboxControlStyler1.SetStyleSettings(this, new Infragistics.Win.AppStyling.InboxControlStyleSettings("", Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetStyleSettings(this, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings("", Infragistics.Win.DefaultableBoolean.Default));
             ((System.ComponentModel.ISupportInitialize)(this.inboxControlStyler1)).EndInit();
             this.ResumeLayout(false);
 

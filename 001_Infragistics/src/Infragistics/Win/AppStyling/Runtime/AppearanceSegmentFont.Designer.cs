@@ -10,10 +10,8 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraMessageBox;
-using Infragistics.Win.AppStyling.Design;
 using Infragistics.Win.AppStyling;
 using Infragistics.Shared;
-using Infragistics.Shared.Resources;
 
 namespace Infragistics.Win.AppStyling.Runtime
 {

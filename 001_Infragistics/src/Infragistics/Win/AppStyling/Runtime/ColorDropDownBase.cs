@@ -111,7 +111,7 @@ namespace Infragistics.Win.AppStyling.Runtime {
             // 
             // ultraPopupControlContainer1
             // 
-            this.ultraPopupControlContainer1.DropDownResizeHandleStyle = Infragistics.Win.Misc.DropDownResizeHandleStyle.None;
+            this.ultraPopupControlContainer1.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.None;
             this.ultraPopupControlContainer1.PreferredDropDownSize = new System.Drawing.Size(0, 0);
             // 
             // ColorDropDownBase

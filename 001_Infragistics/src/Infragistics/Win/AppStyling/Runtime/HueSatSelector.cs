@@ -3,11 +3,9 @@ using System.Text;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinColorPicker;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.Misc;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinColorPicker.Internal;
 using Infragistics.Win.UltraImageEditor;
 
 namespace Infragistics.Win.AppStyling.Runtime

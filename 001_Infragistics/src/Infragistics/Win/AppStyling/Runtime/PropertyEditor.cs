@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Infragistics.Win;
-using Infragistics.Win.Interop;
 using System.Runtime.Serialization.Formatters.Soap;
 using Infragistics.Shared;
 using System.Resources;

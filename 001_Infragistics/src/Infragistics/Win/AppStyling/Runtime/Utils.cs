@@ -1015,7 +1015,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 		{
 			// A result that is not empty means the colour was a named colour; otherwise the input
 			// is returned unchanged.
-			Color actualColor = Infragistics.Win.AppStyling.Runtime.NamedColor.GetActualColor( color );
+			Color actualColor = Infragistics.Win.AppStyling.NamedColor.GetActualColor( color );
 			return actualColor.IsEmpty ? color : actualColor;
 		}
 		#endregion
