@@ -26,11 +26,13 @@ namespace JobManager.Tests.Forms
                 var args = (CommandLineArguments_cls)cla;
                 Assert.True(args.Compare);
 
-                // the settings the manager shows when no settings file is picked
+                // the settings the manager shows when no settings file is picked, compared as its Compare2XmlFiles
+                // compares them past the form (whose toolbars manager the licence rule refuses), with its own config
                 var settings = new Settings_cls();
                 settings.CheckUpdateAndStandards();
-                string report = new Tools_cls(settings, new CBReportSettings_cls())
-                    .CompairAndReturnResultString(args.CBXmlFile1, args.CBXmlFile2, null, new CheckBoxConfigSettings.CBConfig_Settings_cls());
+                var config = JobManager.CmdTools.CheckBox.SettingsManager.Tools_cls.GetTools_Obj().CBconfig_Obj;
+                string report = new JobManager.CmdTools.CheckBox.Tools_cls(settings, new CBReportSettings_cls())
+                    .CompairAndReturnResultString(args.CBXmlFile1, args.CBXmlFile2, null, config);
 
                 // the attribute difference under the part header's group, with both values
                 Assert.Contains("Section:PH:[Partheader Data] Result:[PH:WRN:Attr]", report);
