@@ -98,7 +98,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             // _CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Left
             // 
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Left.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.DockedPosition.Left;
+            this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Left.Location = new System.Drawing.Point(0, 25);
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Left.Name = "_CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Left";
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Left.Size = new System.Drawing.Size(0, 575);
@@ -107,7 +107,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             // _CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Right
             // 
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Right.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.DockedPosition.Right;
+            this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Right.Location = new System.Drawing.Point(900, 25);
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Right.Name = "_CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Right";
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Right.Size = new System.Drawing.Size(0, 575);
@@ -116,7 +116,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             // _CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Top
             // 
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Top.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.DockedPosition.Top;
+            this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Top.Location = new System.Drawing.Point(0, 0);
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Top.Name = "_CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Top";
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Top.Size = new System.Drawing.Size(900, 25);
@@ -125,7 +125,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             // _CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Bottom
             // 
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Bottom.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.DockedPosition.Bottom;
+            this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Bottom.Location = new System.Drawing.Point(0, 600);
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Bottom.Name = "_CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Bottom";
             this._CheckBoxSettingsManager_frm_Toolbars_Dock_Area_Bottom.Size = new System.Drawing.Size(900, 0);
