@@ -156,11 +156,16 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Rows
 
 		/// <summary>
-		/// The row at the index, in the shown order.
+		/// The row at the index, in the shown order (the rows are made from the list first when
+		/// they are dirty).
 		/// </summary>
 		public UltraGridRow this[ int index ]
 		{
-			get { return this.SparseArray.GetItem( index, true ); }
+			get
+			{
+				this.EnsureNotDirty( );
+				return this.SparseArray.GetItem( index, true );
+			}
 		}
 
 		/// <summary>
@@ -168,7 +173,11 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public override int Count
 		{
-			get { return this.SparseArray.Count; }
+			get
+			{
+				this.EnsureNotDirty( );
+				return this.SparseArray.Count;
+			}
 		}
 
 		/// <summary>
