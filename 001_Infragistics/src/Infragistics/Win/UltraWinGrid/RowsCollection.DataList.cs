@@ -12,6 +12,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private IBindingList oldBoundList;
 		private ListChangedEventHandler listChangedHandler;
 		private UltraGridChildBand parentChildBand;
+		private int dataChangedVersion;
 
 		#endregion // Fields
 
@@ -230,6 +231,27 @@ namespace Infragistics.Win.UltraWinGrid
 		internal UltraGridRow GetRowWithListIndex( int listIndex )
 		{
 			return this.GetRowWithListIndexHelper( listIndex, false );
+		}
+
+		/// <summary>
+		/// The version of the rows' data; the summaries computed at an older version are
+		/// computed again.
+		/// </summary>
+		internal int DataChangedVersion
+		{
+			get { return this.dataChangedVersion; }
+		}
+
+		/// <summary>
+		/// Marks the summaries of the rows, and of the group-by rows they stand under, for
+		/// computing again.
+		/// </summary>
+		internal void DataChanged_DirtySummaries( )
+		{
+			this.dataChangedVersion++;
+
+			if ( this.parentRow is UltraGridGroupByRow && null != this.parentRow.ParentCollection )
+				this.parentRow.ParentCollection.DataChanged_DirtySummaries( );
 		}
 
 		#endregion // Sync state
