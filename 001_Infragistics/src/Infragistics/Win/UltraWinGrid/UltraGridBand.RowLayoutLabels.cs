@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					this.rowLayoutLabelStyle = value;
 					this.DirtyRowLayoutCachedInfo( );
-					this.NotifyPropChange( PropertyIds.RowLayoutStyle );
+					this.NotifyPropChange( PropertyIds.RowLayoutLabelStyle );
 				}
 			}
 		}
@@ -65,7 +65,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					this.rowLayoutLabelPosition = value;
 					this.DirtyRowLayoutCachedInfo( );
-					this.NotifyPropChange( PropertyIds.LabelPosition );
+					this.NotifyPropChange( PropertyIds.RowLayoutLabelPosition );
 				}
 			}
 		}

@@ -77,7 +77,7 @@ namespace Infragistics.Win.UltraWinGrid
 						throw new System.ComponentModel.InvalidEnumArgumentException( "FilterComparisonStyle", (int)value, typeof( FilterComparisonStyle ) );
 
 					this.filterComparisonStyle = value;
-					this.NotifyPropChange( PropertyIds.FilterComparisonType );
+					this.NotifyPropChange( PropertyIds.FilterComparisonStyle );
 				}
 			}
 		}
@@ -311,6 +311,7 @@ namespace Infragistics.Win.UltraWinGrid
 						throw new System.ComponentModel.InvalidEnumArgumentException( "InvalidValueBehavior", (int)value, typeof( InvalidValueBehavior ) );
 
 					this.invalidValueBehavior = value;
+					this.NotifyPropChange( PropertyIds.InvalidValueBehavior );
 				}
 			}
 		}

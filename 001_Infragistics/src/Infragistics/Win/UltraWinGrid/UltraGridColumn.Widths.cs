@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.minWidth != value )
 				{
 					this.minWidth = value;
-					this.NotifyPropChange( PropertyIds.Width );
+					this.NotifyPropChange( PropertyIds.MinWidth );
 				}
 			}
 		}
@@ -68,7 +68,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.maxWidth != value )
 				{
 					this.maxWidth = value;
-					this.NotifyPropChange( PropertyIds.Width );
+					this.NotifyPropChange( PropertyIds.MaxWidth );
 				}
 			}
 		}
@@ -114,7 +114,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.lockedWidth != value )
 				{
 					this.lockedWidth = value;
-					this.NotifyPropChange( PropertyIds.Width );
+					this.NotifyPropChange( PropertyIds.LockedWidth );
 				}
 			}
 		}
@@ -150,7 +150,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.proportionalResize != value )
 				{
 					this.proportionalResize = value;
-					this.NotifyPropChange( PropertyIds.Width );
+					this.NotifyPropChange( PropertyIds.ProportionalResize );
 				}
 			}
 		}
