@@ -1,4 +1,5 @@
 using System;
+using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -103,5 +104,39 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // ResolveAppearance
+
+		#region GetBLOverrideAppearanceFontHeight
+
+		/// <summary>
+		/// The height of the font the band's and the layout's overrides (or the role's style) set
+		/// for the appearance; the layout's default font height when none sets a font.
+		/// </summary>
+		internal int GetBLOverrideAppearanceFontHeight( UltraGridOverride.OverrideAppearanceIndex index, StyleUtils.Role role, RoleState state )
+		{
+			return this.GetBLOverrideAppearanceFontHeight( index, true, role, state );
+		}
+
+		/// <summary>
+		/// The height of the font the band's and the layout's overrides (or the role's style) set
+		/// for the appearance; when none sets a font, the layout's default font height if
+		/// defaultWhenNotSet is true, else 0.
+		/// </summary>
+		internal int GetBLOverrideAppearanceFontHeight( UltraGridOverride.OverrideAppearanceIndex index, bool defaultWhenNotSet, StyleUtils.Role role, RoleState state )
+		{
+			UltraGridLayout layout = this.Layout;
+			if ( null == layout )
+				return 0;
+
+			AppearanceData appData = new AppearanceData( );
+			AppearancePropFlags flags = AppearancePropFlags.FontData;
+			this.MergeBLOverrideAppearances( ref appData, ref flags, index, role, state );
+
+			if ( !appData.HasFontData )
+				return defaultWhenNotSet ? layout.DefaultFontHeight : 0;
+
+			return layout.CalculateFontHeight( ref appData );
+		}
+
+		#endregion // GetBLOverrideAppearanceFontHeight
 	}
 }
