@@ -6,7 +6,7 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		#region Fields
 
-		private string maskInput;
+		private string maskInputString;
 		private char padChar = ' ';
 		private char promptChar = '_';
 		private Infragistics.Win.UltraWinMaskedEdit.MaskMode maskClipMode;
@@ -29,12 +29,12 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public string MaskInput
 		{
-			get { return this.maskInput; }
+			get { return this.maskInputString; }
 			set
 			{
-				if ( this.maskInput != value )
+				if ( this.maskInputString != value )
 				{
-					this.maskInput = value;
+					this.maskInputString = value;
 					this.NotifyPropChange( PropertyIds.MaskInput );
 				}
 			}
@@ -53,7 +53,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		protected bool ShouldSerializeMaskInput( )
 		{
-			return !string.IsNullOrEmpty( this.maskInput );
+			return !string.IsNullOrEmpty( this.maskInputString );
 		}
 
 		#endregion // MaskInput
@@ -497,7 +497,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal bool HasMask
 		{
-			get { return !string.IsNullOrEmpty( this.maskInput ); }
+			get { return !string.IsNullOrEmpty( this.maskInputString ); }
 		}
 
 		#endregion // HasMask
