@@ -42,6 +42,26 @@ namespace Infragistics.Win.UltraWinGrid
 		private AccessibleObject colHeadersAccessibilityObject;
 		private Image rowEditTemplateRowSelectorImageDefault;
 
+		// Settings copied with the band that have no property of their own here.
+		private int groupHeaderLines;
+		internal bool addedInBandsSerializer;
+
+		// Versions: the counters the band bumps, and the versions its caches were verified
+		// against (-1 before the first verification).
+		private int fixedHeadersVerifyVersion;
+		private int synchronizedRowHeightVersion;
+		private int verifiedFixedHeadersVersion = -1;
+		private int verifiedGrandVerifyVersion = -1;
+		private int verifiedIsFilterUIEnabledVersionNumber = -1;
+		private int currentHeaderCheckBoxSynchronizationVersion = -1;
+		private int cachedRowSelectorNumberWidth_VerifiedVersion = -1;
+
+		// Other cached values.
+		private int cachedRowConnectorLineOffset;
+		private bool cachedContainsCheckboxOnTopOrBottom;
+		private bool allColumnsDisallowFiltering;
+		private int bandExtent_BeforeAutoFitExtendLastColumn;
+
 		#endregion // Fields
 	}
 }
