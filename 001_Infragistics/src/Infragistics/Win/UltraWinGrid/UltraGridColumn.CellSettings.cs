@@ -133,5 +133,36 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Style
+
+		#region CellClickAction
+
+		/// <summary>
+		/// What a click on a cell of the column does; Default takes the override's setting.
+		/// </summary>
+		public CellClickAction CellClickAction
+		{
+			get { return this.cellClickAction; }
+			set
+			{
+				if ( this.cellClickAction != value )
+				{
+					if ( !Enum.IsDefined( typeof( CellClickAction ), value ) )
+						throw new System.ComponentModel.InvalidEnumArgumentException( "CellClickAction", (int)value, typeof( CellClickAction ) );
+
+					this.cellClickAction = value;
+					this.NotifyPropChange( PropertyIds.CellClickAction );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Used by property browser to determine if CellClickAction should be persisted.
+		/// </summary>
+		protected bool ShouldSerializeCellClickAction( )
+		{
+			return CellClickAction.Default != this.cellClickAction;
+		}
+
+		#endregion // CellClickAction
 	}
 }
