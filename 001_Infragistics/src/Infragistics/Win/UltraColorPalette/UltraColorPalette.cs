@@ -590,23 +590,9 @@ namespace Infragistics.Win.UltraColorPalette
 
 		private static void ResolveDefaults(ref AppearanceData appearance, ref AppearancePropFlags requestedProps, Color backColor, Color foreColor, Color borderColor)
 		{
-			if ((requestedProps & AppearancePropFlags.BackColor) != 0)
-			{
-				appearance.BackColor = backColor;
-				requestedProps &= ~AppearancePropFlags.BackColor;
-			}
-
-			if ((requestedProps & AppearancePropFlags.ForeColor) != 0)
-			{
-				appearance.ForeColor = foreColor;
-				requestedProps &= ~AppearancePropFlags.ForeColor;
-			}
-
-			if ((requestedProps & AppearancePropFlags.BorderColor) != 0)
-			{
-				appearance.BorderColor = borderColor;
-				requestedProps &= ~AppearancePropFlags.BorderColor;
-			}
+			// The defaults fill what is still requested and unset, as any other appearance merged after the others.
+			AppearanceData defaults = new AppearanceData { BackColor = backColor, ForeColor = foreColor, BorderColor = borderColor };
+			AppearanceData.Merge(ref appearance, ref defaults, ref requestedProps);
 		}
 
 		/// <summary>The image of a palette button (a blank image of the button's size).</summary>
