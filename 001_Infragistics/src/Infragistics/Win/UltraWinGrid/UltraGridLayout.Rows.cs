@@ -118,11 +118,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 			bool pageUp = UltraGridAction.PageUpRow == actionCode || UltraGridAction.PageUpCell == actionCode;
 
-			UltraGridRow target = pageUp ? rsr.GetFirstVisibleRow( band, false, true ) : rsr.GetLastVisibleRow( band, false, true );
+			// A cell moves to a row that has cells, so group-by rows are passed over.
+			bool nonGroupByRowsOnly = UltraGridAction.PageUpCell == actionCode || UltraGridAction.PageDownCell == actionCode;
+
+			UltraGridRow target = pageUp ? rsr.GetFirstVisibleRow( band, nonGroupByRowsOnly, true ) : rsr.GetLastVisibleRow( band, nonGroupByRowsOnly, true );
 			if ( null == target || target == row )
 			{
 				rsr.Scroll( pageUp ? RowScrollAction.PageUp : RowScrollAction.PageDown );
-				target = pageUp ? rsr.GetFirstVisibleRow( band, false, true ) : rsr.GetLastVisibleRow( band, false, true );
+				target = pageUp ? rsr.GetFirstVisibleRow( band, nonGroupByRowsOnly, true ) : rsr.GetLastVisibleRow( band, nonGroupByRowsOnly, true );
 			}
 
 			return null != target ? target : row;
@@ -274,9 +277,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 				synchedBandAbove = new SynchedBandAbove( band, synchedBandAbove );
 			}
-
-			// The linked columns take one another's widths, so the metrics are computed again.
-			this.ColScrollRegions.DirtyMetrics( );
 		}
 
 		#endregion // Scroll regions
