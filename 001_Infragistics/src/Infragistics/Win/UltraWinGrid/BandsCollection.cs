@@ -297,5 +297,98 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Layout
+
+		#region Metrics and caches
+
+		/// <summary>
+		/// Calculates the metrics of each band in turn (each band is placed after the bands before
+		/// it) and returns the overall extent of the visible bands.
+		/// </summary>
+		internal int CalculateBandMetrics( )
+		{
+			int overallExtent = 0;
+			UltraGridBand priorBand = null;
+
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				UltraGridBand band = this[i];
+				if ( null == band )
+					continue;
+
+				band.CalculateBandMetrics( priorBand );
+				priorBand = band;
+
+				if ( !band.HiddenResolved )
+					overallExtent = Math.Max( overallExtent, band.GetOrigin( ) + band.GetExtent( ) );
+			}
+
+			return overallExtent;
+		}
+
+		/// <summary>
+		/// Places each band again from its parent band, parents first.
+		/// </summary>
+		internal void DirtyOrigins( )
+		{
+			if ( null == this.layout || null == this.layout.ViewStyleImpl )
+				return;
+
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				UltraGridBand band = this[i];
+				if ( null != band && null != band.Layout )
+					band.ResetBandOrigins( false );
+			}
+		}
+
+		internal void ClearDrawCache( )
+		{
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				UltraGridBand band = this[i];
+				if ( null != band )
+					band.ClearDrawCache( );
+			}
+		}
+
+		internal void DirtyCachedContainsCheckboxOnTopOrBottom( )
+		{
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				UltraGridBand band = this[i];
+				if ( null != band )
+					band.DirtyCachedContainsCheckboxOnTopOrBottom( );
+			}
+		}
+
+		/// <summary>
+		/// Attaches the appearances of each band's override and headers to the layout's appearances,
+		/// which the named appearances they refer to are looked up in.
+		/// </summary>
+		internal void InitAppearanceHolders( )
+		{
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				UltraGridBand band = this[i];
+				if ( null == band || null == band.Layout )
+					continue;
+
+				if ( band.HasOverride )
+					band.Override.InitLayout( band.Layout );
+
+				band.Header.InitAppearanceHolder( );
+
+				foreach ( UltraGridColumn column in band.Columns )
+					column.Header.InitAppearanceHolder( );
+
+				if ( band.HasGroups )
+				{
+					foreach ( UltraGridGroup group in band.Groups )
+						group.Header.InitAppearanceHolder( );
+				}
+			}
+		}
+
+		#endregion // Metrics and caches
 	}
 }

@@ -274,5 +274,82 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Widths
+
+		#region Positions
+
+		/// <summary>
+		/// Sets visiblePosition to the column's position in the group; leaves it when the column
+		/// is not in the group.
+		/// </summary>
+		internal void GetVisiblePosition( UltraGridColumn column, ref int visiblePosition )
+		{
+			int index = this.IndexOf( column );
+			if ( index >= 0 )
+				visiblePosition = index;
+		}
+
+		/// <summary>
+		/// Moves the column to the position in the group; posChanged tells whether it moved.
+		/// </summary>
+		internal void SetVisiblePosition( UltraGridColumn column, short visiblePosition, ref bool posChanged )
+		{
+			posChanged = false;
+
+			int index = this.IndexOf( column );
+			if ( index < 0 || index == visiblePosition )
+				return;
+
+			this.InternalRemove( index );
+			this.InternalInsert( visiblePosition, column );
+			posChanged = true;
+		}
+
+		/// <summary>
+		/// Moves the column that goes to the level behind the columns already on that level, so
+		/// the group's columns stay in the order of their levels; posChanged tells whether the
+		/// level changes. The column takes the level itself.
+		/// </summary>
+		internal void SetLevel( UltraGridColumn column, short level, ref bool posChanged )
+		{
+			posChanged = false;
+
+			int index = this.IndexOf( column );
+			if ( index < 0 || column.Level == level )
+				return;
+
+			this.InternalRemove( index );
+
+			int insertAt = 0;
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				if ( this[i].Level <= level )
+					insertAt = i + 1;
+			}
+
+			this.InternalInsert( insertAt, column );
+			posChanged = true;
+		}
+
+		/// <summary>
+		/// Exchanges the positions and levels of two columns of the group.
+		/// </summary>
+		internal void Swap( UltraGridColumn column, UltraGridColumn swapColumn )
+		{
+			int index = this.IndexOf( column );
+			int swapIndex = this.IndexOf( swapColumn );
+			if ( index < 0 || swapIndex < 0 || index == swapIndex )
+				return;
+
+			this.InternalRemove( index );
+			this.InternalInsert( index, swapColumn );
+			this.InternalRemove( swapIndex );
+			this.InternalInsert( swapIndex, column );
+
+			int level = column.Level;
+			column.InternalSetLevel( swapColumn.Level, false );
+			swapColumn.InternalSetLevel( level, false );
+		}
+
+		#endregion // Positions
 	}
 }

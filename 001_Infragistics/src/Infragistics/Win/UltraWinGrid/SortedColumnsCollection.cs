@@ -159,6 +159,18 @@ namespace Infragistics.Win.UltraWinGrid
 
 			#endregion this[string]
 
+			#region GetEnumerator
+
+		/// <summary>
+		/// Returns a type-safe enumerator of the sorted columns.
+		/// </summary>
+		public SortedColumnEnumerator GetEnumerator( )
+		{
+			return new SortedColumnEnumerator( this );
+		}
+
+			#endregion GetEnumerator
+
 			#region AddSortedColHelper
 
 		/// <summary>

@@ -487,6 +487,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Appearances
 
+		/// <summary>
+		/// The data the summary rests on changed: its values calculate again on their next read.
+		/// </summary>
+		internal void DirtySummaryCalculations( )
+		{
+			this.summaryCalculationsVersion++;
+		}
+
 		private void OnCalculationChanged( PropertyIds propId )
 		{
 			this.summaryCalculationsVersion++;

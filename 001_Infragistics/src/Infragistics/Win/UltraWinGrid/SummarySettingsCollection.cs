@@ -313,6 +313,64 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// How far from the band's row selector origin the left-most summary of the area starts:
+		/// the left of the cells of the left-most column a fixed summary is shown under, 0 when a
+		/// free-form summary (which starts at the left of the footer) is shown or none is.
+		/// </summary>
+		internal int GetLeftOfLeftMostSummary( SummaryDisplayAreaContext context )
+		{
+			int left = int.MaxValue;
+
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				SummarySettings summary = this[i];
+				if ( !context.DoesSummaryMatch( summary ) )
+					continue;
+
+				if ( !IsFixed( summary ) )
+					return 0;
+
+				UltraGridColumn column = summary.SummaryPositionColumnResolved;
+				if ( null == column || column.HiddenResolved )
+					continue;
+
+				int columnLeft;
+				if ( this.band.UseRowLayoutResolved )
+					columnLeft = column.RowLayoutColumnInfo.CachedItemRectCell.Left;
+				else
+				{
+					HeaderBase header = column.Header;
+					columnLeft = header.Origin + ( header.FirstItem ? this.band.RowSelectorExtent : 0 );
+				}
+
+				left = Math.Min( left, columnLeft );
+			}
+
+			return int.MaxValue == left ? 0 : left;
+		}
+
+		/// <summary>
+		/// Makes the summaries over the band's columns calculate again on their next read; true
+		/// when there was any.
+		/// </summary>
+		internal bool DirtySummarySettings( UltraGridBand band )
+		{
+			bool dirtied = false;
+
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				SummarySettings summary = this[i];
+				if ( null != summary.SourceColumn && band == summary.SourceColumn.Band )
+				{
+					summary.DirtySummaryCalculations( );
+					dirtied = true;
+				}
+			}
+
+			return dirtied;
+		}
+
+		/// <summary>
 		/// Adds the free-form summaries of the area that are on the level: one level for each summary.
 		/// </summary>
 		internal void GetFreeFormSummariesForLevel( SummaryDisplayAreaContext context, int level, List<SummarySettings> resultList )

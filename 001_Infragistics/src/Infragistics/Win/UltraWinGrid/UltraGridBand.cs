@@ -157,6 +157,8 @@ namespace Infragistics.Win.UltraWinGrid
 				
 				bool debug = binding_debug;
 
+				this.InitBindingHandlers( );
+
 				CurrencyManager cm = this.BindingManager as CurrencyManager;
 
 				if (cm != null)

@@ -156,6 +156,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private Component editorComponent = null;
 		private ShowExpansionIndicator expansionIndicator = ShowExpansionIndicator.Default;
 		private FilterClearButtonLocation filterClearButtonLocation = FilterClearButtonLocation.Default;
+		private DefaultableBoolean filterIgnoreDiacritics = DefaultableBoolean.Default;
 		private FilterOperandDropDownItems filterOperandDropDownItems = FilterOperandDropDownItems.Default;
 		private string filterRowPrompt = null;
 		private int filterRowSpacingAfter = -1;
@@ -407,6 +408,9 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 					case "FilterClearButtonLocation":
 						this.filterClearButtonLocation = (FilterClearButtonLocation)Utils.DeserializeProperty( entry, typeof( FilterClearButtonLocation ), this.filterClearButtonLocation );
+						break;
+					case "FilterIgnoreDiacritics":
+						this.filterIgnoreDiacritics = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof( DefaultableBoolean ), this.filterIgnoreDiacritics );
 						break;
 					case "FilterOperandDropDownItems":
 						this.filterOperandDropDownItems = (FilterOperandDropDownItems)Utils.DeserializeProperty( entry, typeof( FilterOperandDropDownItems ), this.filterOperandDropDownItems );
@@ -746,6 +750,8 @@ namespace Infragistics.Win.UltraWinGrid
 				Utils.SerializeProperty( info, "ExpansionIndicator", this.expansionIndicator );
 			if ( this.ShouldSerializeFilterClearButtonLocation( ) )
 				Utils.SerializeProperty( info, "FilterClearButtonLocation", this.filterClearButtonLocation );
+			if ( this.ShouldSerializeFilterIgnoreDiacritics( ) )
+				Utils.SerializeProperty( info, "FilterIgnoreDiacritics", this.filterIgnoreDiacritics );
 			if ( this.ShouldSerializeFilterOperandDropDownItems( ) )
 				Utils.SerializeProperty( info, "FilterOperandDropDownItems", this.filterOperandDropDownItems );
 			if ( this.ShouldSerializeFilterRowPrompt( ) )
@@ -893,6 +899,172 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( this.ShouldSerializeAppearanceHolders( ) )
 				Utils.SerializeProperty( info, "AppearanceHolders", this.appearanceHolders );
 			this.SerializeTag( info );
+		}
+
+		/// <summary>
+		/// Takes the settings and appearances of the other override.
+		/// </summary>
+		internal void InitializeFrom( UltraGridOverride source, PropertyCategories propertyCategories )
+		{
+			this.activeAppearancesEnabled = source.activeAppearancesEnabled;
+			this.activeCellBorderThickness = source.activeCellBorderThickness;
+			this.addRowEditNotificationInterface = source.addRowEditNotificationInterface;
+			this.allowAddNew = source.allowAddNew;
+			this.allowColMoving = source.allowColMoving;
+			this.allowColSizing = source.allowColSizing;
+			this.allowColSwapping = source.allowColSwapping;
+			this.allowDelete = source.allowDelete;
+			this.allowEditingBandHeaders = source.allowEditingBandHeaders;
+			this.allowEditingColumnHeaders = source.allowEditingColumnHeaders;
+			this.allowEditingGroupHeaders = source.allowEditingGroupHeaders;
+			this.allowGroupBy = source.allowGroupBy;
+			this.allowGroupCollapsing = source.allowGroupCollapsing;
+			this.allowGroupMoving = source.allowGroupMoving;
+			this.allowGroupSwapping = source.allowGroupSwapping;
+			this.allowMultiCellOperations = source.allowMultiCellOperations;
+			this.allowRowFiltering = source.allowRowFiltering;
+			this.allowRowLayoutCellSizing = source.allowRowLayoutCellSizing;
+			this.allowRowLayoutCellSpanSizing = source.allowRowLayoutCellSpanSizing;
+			this.allowRowLayoutColMoving = source.allowRowLayoutColMoving;
+			this.allowRowLayoutLabelSizing = source.allowRowLayoutLabelSizing;
+			this.allowRowLayoutLabelSpanSizing = source.allowRowLayoutLabelSpanSizing;
+			this.allowRowSummaries = source.allowRowSummaries;
+			this.allowUpdate = source.allowUpdate;
+			this.autoEditMode = source.autoEditMode;
+			this.autoResizeColumnWidthOptions = source.autoResizeColumnWidthOptions;
+			this.borderStyleCardArea = source.borderStyleCardArea;
+			this.borderStyleCell = source.borderStyleCell;
+			this.borderStyleEmptyMessageRow = source.borderStyleEmptyMessageRow;
+			this.borderStyleFilterCell = source.borderStyleFilterCell;
+			this.borderStyleFilterOperator = source.borderStyleFilterOperator;
+			this.borderStyleFilterRow = source.borderStyleFilterRow;
+			this.borderStyleHeader = source.borderStyleHeader;
+			this.borderStyleRow = source.borderStyleRow;
+			this.borderStyleRowSelector = source.borderStyleRowSelector;
+			this.borderStyleSpecialRowSeparator = source.borderStyleSpecialRowSeparator;
+			this.borderStyleSummaryFooter = source.borderStyleSummaryFooter;
+			this.borderStyleSummaryFooterCaption = source.borderStyleSummaryFooterCaption;
+			this.borderStyleSummaryValue = source.borderStyleSummaryValue;
+			this.borderStyleTemplateAddRow = source.borderStyleTemplateAddRow;
+			this.buttonStyle = source.buttonStyle;
+			this.cardSpacing = source.cardSpacing;
+			this.cellClickAction = source.cellClickAction;
+			this.cellMultiLine = source.cellMultiLine;
+			this.cellPadding = source.cellPadding;
+			this.cellSpacing = source.cellSpacing;
+			this.columnAutoSizeMode = source.columnAutoSizeMode;
+			this.columnHeaderTextOrientation = source.columnHeaderTextOrientation;
+			this.columnSizingArea = source.columnSizingArea;
+			this.defaultColWidth = source.defaultColWidth;
+			this.defaultRowHeight = source.defaultRowHeight;
+			this.defaultSummaryRowHeight = source.defaultSummaryRowHeight;
+			this.editorComponent = source.editorComponent;
+			this.expansionIndicator = source.expansionIndicator;
+			this.filterClearButtonLocation = source.filterClearButtonLocation;
+			this.filterIgnoreDiacritics = source.filterIgnoreDiacritics;
+			this.filterOperandDropDownItems = source.filterOperandDropDownItems;
+			this.filterRowPrompt = source.filterRowPrompt;
+			this.filterRowSpacingAfter = source.filterRowSpacingAfter;
+			this.filterRowSpacingBefore = source.filterRowSpacingBefore;
+			this.filterUIProvider = source.filterUIProvider;
+			this.filterUIType = source.filterUIType;
+			this.fixHeadersOnRight = source.fixHeadersOnRight;
+			this.fixedCellSeparatorColor = source.fixedCellSeparatorColor;
+			this.fixedHeaderIndicator = source.fixedHeaderIndicator;
+			this.fixedRowIndicator = source.fixedRowIndicator;
+			this.fixedRowSortOrder = source.fixedRowSortOrder;
+			this.fixedRowStyle = source.fixedRowStyle;
+			this.fixedRowsLimit = source.fixedRowsLimit;
+			this.formulaRowIndexSource = source.formulaRowIndexSource;
+			this.groupByRowDescriptionMask = source.groupByRowDescriptionMask;
+			this.groupByRowExpansionStyle = source.groupByRowExpansionStyle;
+			this.groupByRowInitialExpansionState = source.groupByRowInitialExpansionState;
+			this.groupByRowPadding = source.groupByRowPadding;
+			this.groupByRowSpacingAfter = source.groupByRowSpacingAfter;
+			this.groupByRowSpacingBefore = source.groupByRowSpacingBefore;
+			this.groupBySummaryDisplayStyle = source.groupBySummaryDisplayStyle;
+			this.groupHeaderTextOrientation = source.groupHeaderTextOrientation;
+			this.headerCheckBoxAlignment = source.headerCheckBoxAlignment;
+			this.headerCheckBoxSynchronization = source.headerCheckBoxSynchronization;
+			this.headerCheckBoxVisibility = source.headerCheckBoxVisibility;
+			this.headerClickAction = source.headerClickAction;
+			this.headerPlacement = source.headerPlacement;
+			this.headerStyle = source.headerStyle;
+			this.initialSortDirection = source.initialSortDirection;
+			this.maxSelectedCells = source.maxSelectedCells;
+			this.maxSelectedRows = source.maxSelectedRows;
+			this.minRowHeight = source.minRowHeight;
+			this.minSummaryRowHeight = source.minSummaryRowHeight;
+			this.multiCellSelectionMode = source.multiCellSelectionMode;
+			this.noRowsInDataSourceMessageEnabled = source.noRowsInDataSourceMessageEnabled;
+			this.noRowsInDataSourceMessageText = source.noRowsInDataSourceMessageText;
+			this.noVisibleRowsMessageEnabled = source.noVisibleRowsMessageEnabled;
+			this.noVisibleRowsMessageText = source.noVisibleRowsMessageText;
+			this.rowEditTemplateRowSelectorImage = source.rowEditTemplateRowSelectorImage;
+			this.rowEditTemplateUIType = source.rowEditTemplateUIType;
+			this.rowFilterAction = source.rowFilterAction;
+			this.rowFilterMode = source.rowFilterMode;
+			this.rowLayoutCellNavigationVertical = source.rowLayoutCellNavigationVertical;
+			this.rowSelectorHeaderStyle = source.rowSelectorHeaderStyle;
+			this.rowSelectorNumberStyle = source.rowSelectorNumberStyle;
+			this.rowSelectorStyle = source.rowSelectorStyle;
+			this.rowSelectorWidth = source.rowSelectorWidth;
+			this.rowSelectors = source.rowSelectors;
+			this.rowSizing = source.rowSizing;
+			this.rowSizingArea = source.rowSizingArea;
+			this.rowSizingAutoMaxLines = source.rowSizingAutoMaxLines;
+			this.rowSpacingAfter = source.rowSpacingAfter;
+			this.rowSpacingBefore = source.rowSpacingBefore;
+			this.selectTypeCell = source.selectTypeCell;
+			this.selectTypeCol = source.selectTypeCol;
+			this.selectTypeGroupByRow = source.selectTypeGroupByRow;
+			this.selectTypeRow = source.selectTypeRow;
+			this.selectedAppearancesEnabled = source.selectedAppearancesEnabled;
+			this.sequenceEmptyMessageRow = source.sequenceEmptyMessageRow;
+			this.sequenceFilterRow = source.sequenceFilterRow;
+			this.sequenceFixedAddRow = source.sequenceFixedAddRow;
+			this.sequenceSummaryRow = source.sequenceSummaryRow;
+			this.specialRowSeparator = source.specialRowSeparator;
+			this.specialRowSeparatorHeight = source.specialRowSeparatorHeight;
+			this.summaryFooterCaptionVisible = source.summaryFooterCaptionVisible;
+			this.supportDataErrorInfo = source.supportDataErrorInfo;
+			this.templateAddRowPrompt = source.templateAddRowPrompt;
+			this.templateAddRowSpacingAfter = source.templateAddRowSpacingAfter;
+			this.templateAddRowSpacingBefore = source.templateAddRowSpacingBefore;
+			this.tipStyleCell = source.tipStyleCell;
+			this.tipStyleHeader = source.tipStyleHeader;
+			this.tipStyleRowConnector = source.tipStyleRowConnector;
+			this.tipStyleScroll = source.tipStyleScroll;
+			this.useExternalSummaryCalculator = source.useExternalSummaryCalculator;
+			this.wrapHeaderText = source.wrapHeaderText;
+
+			if ( null != source.appearanceHolders )
+			{
+				for ( int i = 0; i < source.appearanceHolders.Length; i++ )
+				{
+					AppearanceHolder sourceHolder = source.appearanceHolders[i];
+
+					// An appearance is copied only where the source has one, so unset appearances
+					// keep resolving from the layout.
+					if ( null != sourceHolder && sourceHolder.HasAppearance )
+					{
+						this.GetAppearance( (OverrideAppearanceIndex)i );
+						this.appearanceHolders[i].InitializeFrom( sourceHolder );
+					}
+					else if ( null != this.appearanceHolders && null != this.appearanceHolders[i] )
+						this.appearanceHolders[i].Reset( );
+				}
+			}
+			else if ( null != this.appearanceHolders )
+			{
+				foreach ( AppearanceHolder holder in this.appearanceHolders )
+				{
+					if ( null != holder )
+						holder.Reset( );
+				}
+			}
+
+			this.NotifyPropChange( PropertyIds.Override );
 		}
 
 		/// <summary>
@@ -2121,6 +2293,28 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>Clears the FilterClearButtonLocation setting.</summary>
 		public void ResetFilterClearButtonLocation( ) { this.filterClearButtonLocation = FilterClearButtonLocation.Default; }
+
+		/// <summary>
+		/// Whether filtering compares text without its diacritics (accents); DefaultableBoolean.Default when it is not set.
+		/// </summary>
+		public DefaultableBoolean FilterIgnoreDiacritics
+		{
+			get { return this.filterIgnoreDiacritics; }
+			set
+			{
+				if ( !Equals( value, this.filterIgnoreDiacritics ) )
+				{
+					this.filterIgnoreDiacritics = value;
+					this.NotifyPropChange( PropertyIds.FilterIgnoreDiacritics );
+				}
+			}
+		}
+
+		/// <summary>Whether the FilterIgnoreDiacritics setting is set.</summary>
+		public bool ShouldSerializeFilterIgnoreDiacritics( ) { return DefaultableBoolean.Default != this.filterIgnoreDiacritics; }
+
+		/// <summary>Clears the FilterIgnoreDiacritics setting.</summary>
+		public void ResetFilterIgnoreDiacritics( ) { this.filterIgnoreDiacritics = DefaultableBoolean.Default; }
 
 		/// <summary>
 		/// The override's FilterOperandDropDownItems setting; FilterOperandDropDownItems.Default when it is not set.
@@ -3997,6 +4191,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.ShouldSerializeEditorComponent( ) ||
 				this.ShouldSerializeExpansionIndicator( ) ||
 				this.ShouldSerializeFilterClearButtonLocation( ) ||
+				this.ShouldSerializeFilterIgnoreDiacritics( ) ||
 				this.ShouldSerializeFilterOperandDropDownItems( ) ||
 				this.ShouldSerializeFilterRowPrompt( ) ||
 				this.ShouldSerializeFilterRowSpacingAfter( ) ||
@@ -4136,6 +4331,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.ResetEditorComponent( );
 			this.ResetExpansionIndicator( );
 			this.ResetFilterClearButtonLocation( );
+			this.ResetFilterIgnoreDiacritics( );
 			this.ResetFilterOperandDropDownItems( );
 			this.ResetFilterRowPrompt( );
 			this.ResetFilterRowSpacingAfter( );

@@ -127,7 +127,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal virtual int RowSpacingBeforeResolvedBase
 		{
-			get { return this.rowSpacingBefore >= 0 ? this.rowSpacingBefore : this.BandInternal.RowSpacingBeforeResolved; }
+			get { return this.rowSpacingBefore >= 0 ? this.rowSpacingBefore : this.BandInternal.RowSpacingBeforeDefault; }
 		}
 
 		/// <summary>
@@ -135,7 +135,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal virtual int RowSpacingAfterResolvedBase
 		{
-			get { return this.rowSpacingAfter >= 0 ? this.rowSpacingAfter : this.BandInternal.RowSpacingAfterResolved; }
+			get { return this.rowSpacingAfter >= 0 ? this.rowSpacingAfter : this.BandInternal.RowSpacingAfterDefault; }
 		}
 
 		/// <summary>Whether a special row separator is drawn above the row.</summary>
