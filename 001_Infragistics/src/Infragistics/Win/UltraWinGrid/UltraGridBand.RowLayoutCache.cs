@@ -86,11 +86,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 			try
 			{
-				this.VerifyLayoutOrderedHeaders( );
-
 				if ( !this.UseRowLayoutResolved )
 				{
 					this.ClearRowLayoutManagers( );
+					this.VerifyLayoutOrderedHeaders( );
 					return;
 				}
 
@@ -110,7 +109,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				this.FillRowLayoutManagers( sortedColumns, sortedGroups, needCaptionLayout );
 
-				LayoutContainerCalcSize calcSize = this.GetCachedLayoutContainerCalcSize( );
+				LayoutContainerCalcSize calcSize = new LayoutContainerCalcSize( );
 				calcSize.Initialize( );
 
 				this.preferredRowLayoutSize = this.gridBagRowLayoutManager.CalculatePreferredSize( calcSize, null );
@@ -120,6 +119,9 @@ namespace Infragistics.Win.UltraWinGrid
 				this.minimumRowLayoutSize = this.gridBagRowLayoutManager.CalculateMinimumSize( calcSize, null );
 
 				this.CalcLayoutHelper( needCaptionLayout );
+
+				// The headers are ordered by the origins resolved above.
+				this.VerifyLayoutOrderedHeaders( );
 			}
 			finally
 			{
@@ -190,7 +192,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.gridBagLayoutManagerHelper.LayoutItems.Add( info, info );
 			}
 
-			LayoutContainerCalcSize calcSize = this.GetCachedLayoutContainerCalcSize( );
+			LayoutContainerCalcSize calcSize = new LayoutContainerCalcSize( );
 			calcSize.Initialize( );
 			GridBagLayoutItemDimensionsCollection dimensions = this.gridBagLayoutManagerHelper.GetLayoutItemDimensions( calcSize, null );
 
@@ -351,7 +353,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.layoutItemDimensionsHeaderArea = null;
 			this.layoutItemDimensionsCellArea = null;
 
-			LayoutContainerCalcSize calcSize = this.GetCachedLayoutContainerCalcSize( );
+			LayoutContainerCalcSize calcSize = new LayoutContainerCalcSize( );
 
 			if ( needCaptionLayout )
 			{
@@ -369,17 +371,18 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 
 			// The rectangles of the labels and cells, measured from the band's row selector origin
-			// as the elements lay them out.
+			// as the elements lay them out. The containers are the cache's own: an element may be
+			// laying out with the band's cached ones when the cache is verified.
 			int width = Math.Max( this.preferredRowLayoutSize.Width, this.preferredHeaderLayoutSize.Width );
 
 			if ( needCaptionLayout )
 			{
-				LayoutContainerHeaderArea headerArea = this.GetCachedLayoutContainerHeaderArea( );
+				LayoutContainerHeaderArea headerArea = LayoutContainerHeaderArea.CreateEmpty( );
 				headerArea.Initialize( this, new Rectangle( 0, 0, this.GetLayoutAreaWidth( width ), this.preferredHeaderLayoutSize.Height ) );
 				this.gridBagHeaderLayoutManager.LayoutContainer( headerArea, null );
 			}
 
-			LayoutContainerCellArea cellArea = this.GetCachedLayoutContainerCellArea( );
+			LayoutContainerCellArea cellArea = LayoutContainerCellArea.CreateEmpty( );
 			cellArea.Initialize( this, new Rectangle( 0, 0, this.GetLayoutAreaWidth( width ), this.GetLayoutRowHeight( false ) ) );
 			this.gridBagRowLayoutManager.LayoutContainer( cellArea, null );
 
