@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using Infragistics.Win.Layout;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -172,13 +174,19 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Widens or narrows the band's visible headers so the band is bandWidth wide: each header
 		/// takes a share of the difference in proportion to its width, and what rounding leaves
-		/// over is spread one pixel a header. A row layout fits its columns through their
+		/// over is spread one pixel a header. A row layout fits its items through their
 		/// preferred sizes instead, and a card view has no header widths.
 		/// </summary>
 		internal void FitColumnsToWidth( int bandWidth )
 		{
-			if ( this.CardView || this.UseRowLayoutResolved )
+			if ( this.CardView )
 				return;
+
+			if ( this.UseRowLayoutResolved )
+			{
+				this.FitRowLayoutToWidth( bandWidth );
+				return;
+			}
 
 			int delta = bandWidth - this.GetExtent( BandOrigin.PreRowArea );
 			if ( 0 == delta )
@@ -227,6 +235,41 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( newExtents[i] != headers[i].Extent )
 					headers[i].InternalSetWidth( Math.Max( 1, newExtents[i] ), true );
 			}
+		}
+
+		/// <summary>
+		/// Lays the cell layout (and the header layout when the headers have their own area) out
+		/// in the width the band's items get of bandWidth, and makes the widths the items take
+		/// there their preferred widths.
+		/// </summary>
+		private void FitRowLayoutToWidth( int bandWidth )
+		{
+			this.VerifyRowLayoutCache( );
+
+			GridBagLayoutManager rowManager = this.gridBagRowLayoutManager;
+			if ( null == rowManager )
+				return;
+
+			// What the area keeps beside its items: the row selectors and the row borders.
+			int areaInset = this.GetLayoutAreaWidth( 1 ) - 1;
+			int itemsWidth = bandWidth - this.PreRowAreaExtent - areaInset;
+
+			if ( itemsWidth <= 0 || itemsWidth == Math.Max( this.preferredRowLayoutSize.Width, this.preferredHeaderLayoutSize.Width ) )
+				return;
+
+			LayoutContainerCalcSize calcSize = new LayoutContainerCalcSize( );
+
+			calcSize.Initialize( new Size( itemsWidth, this.preferredRowLayoutSize.Height ) );
+			this.SetAutoFitColumnsPreferredSizeOverrides( rowManager, rowManager.GetLayoutItemDimensions( calcSize, null ), null, true, false, true );
+
+			GridBagLayoutManager headerManager = this.gridBagHeaderLayoutManager;
+			if ( this.AreColumnHeadersInSeparateLayoutArea && null != headerManager )
+			{
+				calcSize.Initialize( new Size( itemsWidth, this.preferredHeaderLayoutSize.Height ) );
+				this.SetAutoFitColumnsPreferredSizeOverrides( headerManager, headerManager.GetLayoutItemDimensions( calcSize, null ), null, true, false, true );
+			}
+
+			this.DirtyRowLayoutCachedInfo( );
 		}
 
 		/// <summary>
