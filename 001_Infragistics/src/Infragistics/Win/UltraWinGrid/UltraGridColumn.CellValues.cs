@@ -57,9 +57,12 @@ namespace Infragistics.Win.UltraWinGrid
 		internal bool ConvertValueToDataType( object val, out object convertedValue )
 		{
 			Type dataType = this.DataType;
+			Type underlyingType = Utilities.GetUnderlyingType( dataType );
 
+			// Empty text is a value only to a column of strings or of any objects.
 			bool isEmpty = null == val || val is DBNull
-				|| ( val is string && 0 == ( (string)val ).Length && typeof( string ) != Utilities.GetUnderlyingType( dataType ) );
+				|| ( val is string && 0 == ( (string)val ).Length
+					&& typeof( string ) != underlyingType && typeof( object ) != underlyingType );
 
 			if ( isEmpty )
 			{
@@ -106,7 +109,8 @@ namespace Infragistics.Win.UltraWinGrid
 			object value = text;
 			bool isValid = true;
 
-			EmbeddableEditorBase editor = this.GetEditor( row );
+			// Empty text stands for the column's null value, which the conversion below gives.
+			EmbeddableEditorBase editor = string.IsNullOrEmpty( text ) ? null : this.GetEditor( row );
 			if ( null != editor )
 			{
 				EmbeddableEditorOwnerBase owner = null != row ? row.GetEditorOwnerInfo( this ) : this.EditorOwnerInfo;

@@ -115,12 +115,22 @@ namespace Infragistics.Win.UltraWinGrid
 		#region ActivationResolved
 
 		/// <summary>
-		/// The activation of the column's cells: the column's CellActivation, Disabled for the
-		/// cells of a chaptered column.
+		/// The activation of the column's cells: the column's CellActivation, at least NoEdit when
+		/// the band's override allows no updates, Disabled for the cells of a chaptered column.
 		/// </summary>
 		internal Activation ActivationResolved
 		{
-			get { return this.IsChaptered ? Activation.Disabled : this.activation; }
+			get
+			{
+				if ( this.IsChaptered )
+					return Activation.Disabled;
+
+				if ( Activation.AllowEdit == this.activation && null != this.band
+					&& DefaultableBoolean.False == this.band.AllowUpdateResolved )
+					return Activation.NoEdit;
+
+				return this.activation;
+			}
 		}
 
 		#endregion // ActivationResolved
