@@ -234,8 +234,8 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 				}
 			}
-			else if ( null != this.band && null != this.Layout && null != this.Layout.Rows )
-				this.Layout.Rows.InternalTraverseRowsHelper( this.band, callback, true );
+			else if ( null != this.band && null != this.Layout && null != this.Layout.RowsIfAllocated )
+				this.Layout.RowsIfAllocated.InternalTraverseRowsHelper( this.band, callback, true );
 
 			return callback.State;
 		}
