@@ -18,8 +18,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.grid = grid;
 
-			// The calc reference and the view style are made for a grid.
-			this.calcReference = null;
+			// The view style is chosen for the kind of grid.
 			this.viewStyleImpl = null;
 		}
 

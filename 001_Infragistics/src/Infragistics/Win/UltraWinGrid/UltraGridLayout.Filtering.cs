@@ -1,4 +1,5 @@
 using System;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -58,20 +59,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// The name of the filter operator, as the list of every filter operator shows it; the
-		/// operator's member name when the list has no text for it.
+		/// The name of the filter operator from the grid's strings; the operator's member name when
+		/// the strings have none.
 		/// </summary>
 		internal string GetFilterComparisonOperatorName( FilterComparisionOperator filterOperator )
 		{
-			foreach ( ValueListItem item in this.FilterOperatorValueListAll.ValueListItems )
-			{
-				if ( item.DataValue is FilterComparisionOperator
-					&& filterOperator == (FilterComparisionOperator)item.DataValue
-					&& !string.IsNullOrEmpty( item.DisplayText ) )
-					return item.DisplayText;
-			}
+			string name = SR.GetString( "RowFilterDropDown_Operator_" + filterOperator.ToString( ) );
 
-			return filterOperator.ToString( );
+			return !string.IsNullOrEmpty( name ) ? name : filterOperator.ToString( );
 		}
 
 		#endregion // Filter operators
