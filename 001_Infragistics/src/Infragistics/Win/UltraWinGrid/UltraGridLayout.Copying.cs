@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Copies the settings of the categories from the source layout: the flat settings, the
 		/// override and the layout's own appearances (General), the appearances collection, the
-		/// value lists, the scroll regions and the settings of the bands of the same keys.
+		/// value lists, the scroll regions and the bands' settings.
 		/// </summary>
 		internal void InitializeFrom( UltraGridLayout source, PropertyCategories propertyCategories )
 		{
@@ -51,7 +51,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			try
 			{
-				this.Key = source.Key;
+				// A layout that has a key (in a collection, say) keeps it.
+				if ( 0 == this.Key.Length )
+					this.Key = source.Key;
 
 				if ( source.ShouldSerializeTag( ) )
 					this.tagValue = source.Tag;
@@ -76,9 +78,16 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( 0 != ( propertyCategories & PropertyCategories.RowScrollRegions ) && null != source.rowScrollRegions )
 					this.RowScrollRegions.InitializeFrom( source.rowScrollRegions, propertyCategories );
 
-				// Only the bands this layout has take settings: the bands come from the data source.
-				if ( 0 != ( propertyCategories & PropertyCategories.Bands ) && null != source.bands && null != this.bands )
-					this.bands.InitializeFrom( source.bands, propertyCategories );
+				// The bands this layout has take the settings of the source's bands of the same keys.
+				// Without bands yet, the bands of a layout that is no grid's (one loaded from a
+				// stream) wait to be applied when this layout binds to its data.
+				if ( 0 != ( propertyCategories & PropertyCategories.Bands ) && null != source.bands )
+				{
+					if ( null != this.bands && this.bands.Count > 0 )
+						this.bands.InitializeFrom( source.bands, propertyCategories );
+					else if ( null == source.grid )
+						this.InitializeBandsSerializeFromBandsHelper( source.bands );
+				}
 			}
 			finally
 			{
