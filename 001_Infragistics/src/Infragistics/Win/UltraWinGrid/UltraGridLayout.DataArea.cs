@@ -63,17 +63,23 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Main element
 
 		/// <summary>
-		/// Drops the grid's element, with the elements of the rows it showed; the next use makes a
-		/// new one.
+		/// Replaces the grid's element, with the elements of the rows it showed, by a new one of
+		/// the same rect.
 		/// </summary>
 		internal void ClearMainUIElement( )
 		{
 			if ( null == this.element )
 				return;
 
-			UIElement mainElement = this.element;
+			UIElement oldElement = this.element;
+			Rectangle rect = oldElement.Rect;
+
 			this.element = null;
-			mainElement.Dispose( );
+			oldElement.Dispose( );
+
+			UIElement newElement = this.UIElementInternal;
+			if ( null != newElement )
+				newElement.Rect = rect;
 		}
 
 		/// <summary>
