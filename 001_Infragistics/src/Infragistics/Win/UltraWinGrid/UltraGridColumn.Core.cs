@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private System.Collections.IComparer rowFilterComparer;
 		private SortIndicator sortIndicator;
 		private DefaultableBoolean supportDataErrorInfo;
-		private int tabIndex;
+		private int tabIndex = -1;
 		private bool tabStop;
 		private TipStyle tipStyleCell;
 		private int unboundRelativePosition;

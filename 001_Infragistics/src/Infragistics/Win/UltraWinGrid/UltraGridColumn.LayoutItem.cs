@@ -56,12 +56,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		Size ILayoutItem.MinimumSize
 		{
-			get { return this.RowLayoutColumnInfo.MinimumCellSize; }
+			get { return this.MinimumSize; }
 		}
 
 		Size ILayoutItem.PreferredSize
 		{
-			get { return this.RowLayoutColumnInfo.PreferredCellSize; }
+			get { return this.PreferredSize; }
 		}
 
 		bool ILayoutItem.IsVisible

@@ -690,7 +690,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             // XSD-supplied constraints are written whenever any are set, with no ShouldSerialize
             // check.
-            if (this.XsdSuppliedConstraints != XsdSuppliedConstraints.None)
+            if (this.XsdSuppliedConstraints != 0)
                 Infragistics.Shared.Serialization.Utils.SerializeProperty(info, "XsdSuppliedConstraints", this.XsdSuppliedConstraints);
 
             if (this.ShouldSerializeGroupByMode())
