@@ -357,11 +357,12 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Used by property browser to determine if EditorControl should be persisted.
+		/// Used by property browser to determine if EditorControl should be persisted: a control is
+		/// assigned, or the name of one still to be looked up after loading.
 		/// </summary>
 		protected bool ShouldSerializeEditorControl( )
 		{
-			return null != this.editorControl;
+			return null != this.editorControl || ( null != this.editorControlName && this.editorControlName.Length > 0 );
 		}
 
 		/// <summary>

@@ -237,30 +237,22 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Lines the columns of the synchronized list up: each takes the width of the first of them,
-		/// the column of the topmost band, and is marked synchronized so that the pass does it once.
+		/// Lines the column up with the synchronized list it is in: it takes the width of the first
+		/// column of the list, the one of the topmost band, which keeps its own. Done once a pass.
 		/// </summary>
 		internal void Synchronize( )
 		{
 			if ( this.isSynchronized )
 				return;
 
-			if ( null == this.prevLinkedListItem && null == this.nextLinkedListItem )
-				return;
+			this.isSynchronized = true;
 
 			UltraGridColumn first = this;
 			while ( null != first.prevLinkedListItem )
 				first = first.prevLinkedListItem;
 
-			first.synchronizedWidth = 0;
-			int width = first.Width;
-			first.isSynchronized = true;
-
-			for ( UltraGridColumn column = first.nextLinkedListItem; null != column; column = column.nextLinkedListItem )
-			{
-				column.synchronizedWidth = width;
-				column.isSynchronized = true;
-			}
+			if ( this != first )
+				this.synchronizedWidth = first.Width;
 		}
 
 		#endregion // Synchronized widths
