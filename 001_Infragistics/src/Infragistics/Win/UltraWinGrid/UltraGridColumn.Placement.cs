@@ -15,11 +15,6 @@ namespace Infragistics.Win.UltraWinGrid
 		private int relativeOrigin;
 		private bool lastItem;
 		private bool lastItemInLevel;
-		private int widthDuringDrag;
-
-		// The columns of the bands above and below whose widths follow this one's.
-		private UltraGridColumn nextLinkedListItem;
-		private UltraGridColumn prevLinkedListItem;
 
 		#endregion // Fields
 
@@ -40,48 +35,35 @@ namespace Infragistics.Win.UltraWinGrid
 		#region LastItem, LastItemInLevel
 
 		/// <summary>
-		/// Whether the column is the rightmost one of its band: its group sets it for the columns of a
-		/// displayed group, else it is its header's flag.
+		/// Whether the column is the rightmost one of its band: set by its group when the band shows
+		/// groups, else its header's flag.
 		/// </summary>
 		internal bool LastItem
 		{
 			get
 			{
-				if ( this.IsPlacedByGroup )
+				if ( null != this.band && this.band.GroupsDisplayed )
 					return this.lastItem;
 
-				return this.Header.LastItem;
+				return this.IsHeaderAllocated && this.Header.LastItem;
 			}
 			set { this.lastItem = value; }
 		}
 
 		/// <summary>
-		/// Whether the column is the rightmost one with a width on its level of its group; a column in
-		/// no displayed group is alone on its level, so it is its last item.
+		/// Whether the column is the rightmost one with a width on its level of its group; without
+		/// groups the columns are on one level, so the last item of the band.
 		/// </summary>
 		internal bool LastItemInLevel
 		{
 			get
 			{
-				if ( this.IsPlacedByGroup )
+				if ( null != this.band && this.band.GroupsDisplayed )
 					return this.lastItemInLevel;
 
 				return this.LastItem;
 			}
 			set { this.lastItemInLevel = value; }
-		}
-
-		/// <summary>
-		/// Whether the column's place is set by its group: the band displays its groups and lays its
-		/// columns out in them.
-		/// </summary>
-		private bool IsPlacedByGroup
-		{
-			get
-			{
-				return null != this.group && null != this.band && this.band.GroupsDisplayed
-					&& RowLayoutStyle.None == this.band.RowLayoutStyle;
-			}
 		}
 
 		#endregion // LastItem, LastItemInLevel
