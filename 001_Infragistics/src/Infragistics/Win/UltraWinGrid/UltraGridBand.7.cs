@@ -1115,13 +1115,13 @@ namespace Infragistics.Win.UltraWinGrid {
         {
             get
             {
-                string @field = this.SpecialRowPromptField;
+                string field = this.SpecialRowPromptField;
 
                 // A null, empty or unknown field name yields no column rather than an error.
-                if ( null == @field || @field.Length <= 0 || ! this.Columns.Exists( @field) )
+                if ( null == field || field.Length <= 0 || ! this.Columns.Exists( field) )
                     return null;
 
-                return this.Columns[@field];
+                return this.Columns[field];
             }
         }
         #endregion ShouldSpecialRowPrompt	
