@@ -107,11 +107,18 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Sizes and spacing
 
 		/// <summary>
-		/// The height of the row before auto sizing: the band's row height.
+		/// The height of the row: its own height while it is set and the band's heights have not
+		/// changed since, else the band's row height.
 		/// </summary>
 		internal virtual int BaseHeight
 		{
-			get { return this.BandInternal.RowHeightResolved; }
+			get
+			{
+				if ( this.rootHeight > 0 && ! this.IsRowHeightDirty )
+					return this.rootHeight;
+
+				return this.BandInternal.RowHeightResolved;
+			}
 		}
 
 		/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -55,6 +56,57 @@ namespace Infragistics.Win.UltraWinGrid
 		public void CancelUpdate( )
 		{
 			this.CancelEdit( );
+		}
+
+		/// <summary>
+		/// Removes the row's item from the data list (an add row not yet committed is cancelled
+		/// instead); lists that raise no list changes have the row taken out here.
+		/// </summary>
+		internal void DeleteHelper( )
+		{
+			if ( this.IsDeleted || ! this.IsDataRow )
+				return;
+
+			if ( this.IsAddRow )
+			{
+				this.CancelEdit( );
+				return;
+			}
+
+			RowsCollection rows = this.ParentCollection;
+			IList list = rows.Data_List;
+			int listIndex = this.ListIndex;
+			if ( null == list || listIndex < 0 )
+				return;
+
+			list.RemoveAt( listIndex );
+
+			if ( null == rows.BindingList && ! this.IsDeleted )
+			{
+				rows.UnSortedActualRows.Remove( this );
+				rows.SyncRows_Remove( this, true );
+				this.OnDeleted( );
+				RowsCollection.RowDeleted( this );
+			}
+		}
+
+		/// <summary>
+		/// Makes the row the current item of its band's binding manager, after its ancestors, so
+		/// that a child band's binding manager shows the row's siblings.
+		/// </summary>
+		internal void InternalPositionToRow( )
+		{
+			UltraGridRow parentRow = this.ParentRow;
+			if ( null != parentRow )
+				parentRow.InternalPositionToRow( );
+
+			if ( this.IsGroupByRow )
+				return;
+
+			System.Windows.Forms.BindingManagerBase bindingManager = this.BandInternal.BindingManager;
+			int listIndex = this.ListIndex;
+			if ( null != bindingManager && listIndex >= 0 && listIndex < bindingManager.Count && bindingManager.Position != listIndex )
+				bindingManager.Position = listIndex;
 		}
 
 		#endregion // Update

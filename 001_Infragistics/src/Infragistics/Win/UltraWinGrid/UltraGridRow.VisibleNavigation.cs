@@ -133,6 +133,65 @@ namespace Infragistics.Win.UltraWinGrid
 			return null;
 		}
 
+		/// <summary>
+		/// The visible row after the row among its siblings (across the parent's child bands with
+		/// spanBands); after the last, with spanParents, the first such row under a later parent.
+		/// </summary>
+		internal UltraGridRow GetNextVisibleRelative( bool spanBands, bool spanParents, bool excludeCardBands )
+		{
+			return this.GetNextPrevVisibleRelative( true, spanBands, spanParents, excludeCardBands );
+		}
+
+		/// <summary>
+		/// The visible row before the row among its siblings (across the parent's child bands with
+		/// spanBands); before the first, with spanParents, the last such row under an earlier parent.
+		/// </summary>
+		internal UltraGridRow GetPrevVisibleRelative( bool spanBands, bool spanParents, bool excludeCardBands )
+		{
+			return this.GetNextPrevVisibleRelative( false, spanBands, spanParents, excludeCardBands );
+		}
+
+		private UltraGridRow GetNextPrevVisibleRelative( bool next, bool spanBands, bool spanParents, bool excludeCardBands )
+		{
+			UltraGridRow row = spanBands
+				? this.GetSibling( next ? SiblingRow.Next : SiblingRow.Previous, true, excludeCardBands, IncludeRowTypes.SpecialRows )
+				: this.ParentCollection.GetRowAtVisibleIndexOffset( this, next ? 1 : -1 );
+
+			if ( row == this )
+				row = null;
+
+			if ( null == row && spanParents )
+				row = this.GetVisibleCrossParentSibling( ! next, spanBands );
+
+			return row;
+		}
+
+		/// <summary>
+		/// The nearest visible row before (or after) the row that sits under another parent row at
+		/// the row's level: of the row's band, or of any child band of the same parent band with
+		/// spanBands.
+		/// </summary>
+		internal UltraGridRow GetVisibleCrossParentSibling( bool previous, bool spanBands )
+		{
+			UltraGridBand band = this.BandInternal;
+
+			for ( UltraGridRow row = previous ? this.GetPrevVisibleRow( ) : this.GetNextVisibleRow( ); null != row;
+				row = previous ? row.GetPrevVisibleRow( ) : row.GetNextVisibleRow( ) )
+			{
+				if ( row.ParentCollection == this.ParentCollection || row.IsGroupByRow != this.IsGroupByRow )
+					continue;
+
+				UltraGridBand rowBand = row.BandInternal;
+				if ( spanBands ? rowBand.ParentBand == band.ParentBand : rowBand == band )
+				{
+					if ( ! this.IsGroupByRow || row.ParentCollection.GroupByColumn == this.ParentCollection.GroupByColumn )
+						return row;
+				}
+			}
+
+			return null;
+		}
+
 		#endregion // Visible navigation
 	}
 }
