@@ -1678,7 +1678,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// The first card stored in the collection survives rebuilds of this element, so it is
 			// the source of the scroll position.
-			UltraGridRow currentFirstCard = null != row ? row.ParentCollection.InternalFirstVisibleCard : null;
+			UltraGridRow currentFirstCard = null != row ? row.ParentCollection.FirstVisibleCard : null;
 
 			// A stored first card that is no longer visible, or a collection that fits entirely,
 			// resets to a valid first card.

@@ -23,6 +23,7 @@ namespace Infragistics.Win.UltraWinGrid
 		AfterBandHiddenChanged,
 		BeforeRowFilterDropDownPopulate,
 		AfterRowFilterDropDownPopulate,
-		FilterRow
+		FilterRow,
+		InitializeRowsCollection
 	}
 }

@@ -1642,7 +1642,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				UltraGridLayout printLayout = grid.PrintLayout;
 
-				printLayout.Rows.FirstVisibleCardRow = logicalPageInfo.FirstRow;
+				printLayout.Rows.FirstVisibleCard = logicalPageInfo.FirstRow;
 				printLayout.UIElementInternal.VerifyChildElements( true );
 				CardAreaUIElement cardAreaUIElement = printLayout.UIElementInternal.GetDescendant( typeof( CardAreaUIElement ) ) as CardAreaUIElement;
 

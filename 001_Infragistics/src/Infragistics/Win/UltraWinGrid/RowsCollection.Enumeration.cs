@@ -45,6 +45,52 @@ namespace Infragistics.Win.UltraWinGrid
 			return list.ToArray( );
 		}
 
+		/// <summary>
+		/// Enumerates the rows of the given types (data rows, group-by rows) of the bands from
+		/// lowestBand to highestBand (its descendant) under these rows and their expanded or
+		/// collapsed descendants, in their shown order; a null band leaves that end open.
+		/// </summary>
+		public IEnumerable GetRowEnumerator( GridRowType rowTypes, UltraGridBand lowestBand, UltraGridBand highestBand )
+		{
+			return this.GetRowsOfTypes( rowTypes, lowestBand, highestBand );
+		}
+
+		private IEnumerable<UltraGridRow> GetRowsOfTypes( GridRowType rowTypes, UltraGridBand lowestBand, UltraGridBand highestBand )
+		{
+			foreach ( UltraGridRow row in this )
+			{
+				UltraGridBand band = row.BandInternal;
+				bool inBands = ( null == lowestBand || band.IsTrivialDescendantOf( lowestBand ) )
+					&& ( null == highestBand || highestBand.IsTrivialDescendantOf( band ) );
+
+				UltraGridGroupByRow groupByRow = row as UltraGridGroupByRow;
+				if ( null != groupByRow )
+				{
+					if ( inBands && 0 != ( GridRowType.GroupByRow & rowTypes ) )
+						yield return row;
+
+					foreach ( UltraGridRow childRow in groupByRow.Rows.GetRowsOfTypes( rowTypes, lowestBand, highestBand ) )
+						yield return childRow;
+
+					continue;
+				}
+
+				if ( inBands && 0 != ( GridRowType.DataRow & rowTypes ) && row.IsDataRow )
+					yield return row;
+
+				ChildBandsCollection childBands = row.ChildBands;
+				for ( int i = 0; null != childBands && i < childBands.Count; i++ )
+				{
+					UltraGridChildBand childBand = childBands[ i ];
+					if ( null != highestBand && ! highestBand.IsTrivialDescendantOf( childBand.Band ) )
+						continue;
+
+					foreach ( UltraGridRow childRow in childBand.Rows.GetRowsOfTypes( rowTypes, lowestBand, highestBand ) )
+						yield return childRow;
+				}
+			}
+		}
+
 		#endregion // Enumeration
 
 		#region Expansion

@@ -40,6 +40,40 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Where the band's AllowAddNew puts the template add row among the rows: on top or at the
+		/// bottom, fixed there when the rows support fixed rows; None when there is none.
+		/// </summary>
+		internal TemplateAddRowLocation TemplateRowLocationDefault
+		{
+			get
+			{
+				if ( ! this.IsTemplateAddRowAllowed )
+					return TemplateAddRowLocation.None;
+
+				switch ( this.band.AllowAddNewResolved )
+				{
+					case AllowAddNew.TemplateOnBottom:
+						return TemplateAddRowLocation.Bottom;
+					case AllowAddNew.FixedAddRowOnTop:
+						return this.SupportsFixedRows ? TemplateAddRowLocation.Fixed : TemplateAddRowLocation.Top;
+					case AllowAddNew.FixedAddRowOnBottom:
+						return this.SupportsFixedRows ? TemplateAddRowLocation.BelowParentRowsFixed : TemplateAddRowLocation.Bottom;
+					default:
+						return TemplateAddRowLocation.Top;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Where the template add row shows: its default location while it is visible, None while
+		/// an add row made from it and not yet modified stands in its place.
+		/// </summary>
+		internal TemplateAddRowLocation TemplateRowLocationResolved
+		{
+			get { return this.IsTemplateAddRowVisible ? this.TemplateRowLocationDefault : TemplateAddRowLocation.None; }
+		}
+
+		/// <summary>
 		/// The template add row of the rows, made when first asked for; null when the band has
 		/// no template add row.
 		/// </summary>

@@ -1065,6 +1065,9 @@ namespace Infragistics.Win.UltraWinGrid {
 				case CommonEventIds.FilterRow:
 					this.OnFilterRow( (FilterRowEventArgs)e );
 					break;
+				case CommonEventIds.InitializeRowsCollection:
+					this.OnInitializeRowsCollection( (InitializeRowsCollectionEventArgs)e );
+					break;
 			}
 		}
 

@@ -1767,7 +1767,7 @@ namespace Infragistics.Win.UltraWinGrid
                 this.selectedValue = value;
                 // Merged cells span several rows, so a selection change must also reach the merged
                 // cells covering this row.
-                RowsCollection.MergedCell_RowStateChanged(
+                this.ParentCollection.MergedCell_RowStateChanged(
                     this, MergedCell.State.Selection);
 
                 this.NotifyPropChange(PropertyIds.Selected);
