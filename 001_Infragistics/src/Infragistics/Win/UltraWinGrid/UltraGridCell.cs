@@ -9,7 +9,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// A cell of the grid: the value of a column in a row. The value of a bound column is read from and written to the
 	/// row's list object; an unbound column's value is held by the cell.
 	/// </summary>
-	public class UltraGridCell : ActivateableGridItemBase, IKeyedSubObject
+	public partial class UltraGridCell : ActivateableGridItemBase, IKeyedSubObject
 	{
 		#region Private members
 
@@ -194,7 +194,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal virtual void CellChangeHelper( object sender, EventArgs e )
 		{
+			this.editValueChanged = true;
 			this.SetDataChanged( true );
+
+			UltraGrid grid = null != this.Layout ? this.Layout.Grid as UltraGrid : null;
+			if ( null != grid && ! this.IsFilterRowCell )
+				grid.FireEvent( GridEventIds.CellChange, new CellEventArgs( this ) );
 		}
 
 		#endregion // DataChanged
@@ -488,11 +493,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal virtual void OnAfterCellEnterEditMode( )
 		{
+			this.HookEditor( this.EditorResolved );
 			this.InvalidateItemAllRegions( );
 		}
 
 		internal virtual void OnAfterCellExitEditMode( )
 		{
+			this.UnhookEditor( );
+			this.editValueChanged = false;
 			this.InvalidateItemAllRegions( );
 		}
 
