@@ -23,6 +23,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private AppearanceHolder cellAppearanceHolder;
 		private AppearanceHolder emptyAreaAppearanceHolder;
 		private UltraGridRow firstEmptyRow;
+		private UltraGridRow emptyRow;
+		private UltraGridRow alternateEmptyRow;
 
 		internal EmptyRowSettings( UltraGridLayout layout )
 		{
@@ -137,12 +139,47 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// The first of the empty rows shown, set when the empty rows are laid out.
+		/// The first of the empty rows shown (the one that draws the separator above them), made
+		/// for the layout's rows when first asked for.
 		/// </summary>
 		internal UltraGridRow FirstEmptyRow
 		{
-			get { return this.firstEmptyRow; }
+			get
+			{
+				if ( null == this.firstEmptyRow && null != this.layout )
+					this.firstEmptyRow = new UltraGridEmptyRow( this.layout.Rows );
+
+				return this.firstEmptyRow;
+			}
 			set { this.firstEmptyRow = value; }
+		}
+
+		/// <summary>
+		/// The row shown for each of the other empty rows with the row appearance.
+		/// </summary>
+		internal UltraGridRow EmptyRow
+		{
+			get
+			{
+				if ( null == this.emptyRow && null != this.layout )
+					this.emptyRow = new UltraGridEmptyRow( this.layout.Rows, false );
+
+				return this.emptyRow;
+			}
+		}
+
+		/// <summary>
+		/// The row shown for each of the other empty rows with the alternate row appearance.
+		/// </summary>
+		internal UltraGridRow AlternateEmptyRow
+		{
+			get
+			{
+				if ( null == this.alternateEmptyRow && null != this.layout )
+					this.alternateEmptyRow = new UltraGridEmptyRow( this.layout.Rows, true );
+
+				return this.alternateEmptyRow;
+			}
 		}
 
 		#endregion // Settings

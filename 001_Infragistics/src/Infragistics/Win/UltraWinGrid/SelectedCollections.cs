@@ -728,6 +728,25 @@ namespace Infragistics.Win.UltraWinGrid
             return ret;
         }
         #endregion
+
+        #region InternalAddRange
+        /// <summary>
+        /// Adds the cells of the other collection, with no duplicate check.
+        /// </summary>
+        internal void InternalAddRange( SelectedCellsCollection cells )
+        {
+            for ( int i = 0; i < cells.Count; i++ )
+                base.InternalAdd( cells[i] );
+        }
+
+        /// <summary>
+        /// Adds the cells of the array, with no duplicate check.
+        /// </summary>
+        internal void InternalAddRange( object[] selectedCells )
+        {
+            this.InternalAdd( selectedCells );
+        }
+        #endregion
         
         #region InternalClear
         internal void InternalClear()
@@ -1469,6 +1488,30 @@ namespace Infragistics.Win.UltraWinGrid
             // Call the base class' InternalAdd to put the item in the collection for real.
             //
             return base.InternalAdd( selectedRow );
+        }
+        #endregion
+
+        #region InternalAddRange
+        /// <summary>
+        /// Adds the rows of the other collection, with no duplicate check.
+        /// </summary>
+        internal void InternalAddRange( SelectedRowsCollection rows )
+        {
+            for ( int i = 0; i < rows.Count; i++ )
+                base.InternalAdd( rows[i] );
+        }
+
+        /// <summary>
+        /// Adds the rows of the array, with no duplicate check; anything that is not a row is
+        /// skipped.
+        /// </summary>
+        internal void InternalAddRange( object[] selectedRows )
+        {
+            for ( int i = 0; i < selectedRows.Length; i++ )
+            {
+                if ( selectedRows[i] is UltraGridRow )
+                    base.InternalAdd( selectedRows[i] );
+            }
         }
         #endregion
         

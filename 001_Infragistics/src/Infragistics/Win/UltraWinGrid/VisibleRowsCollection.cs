@@ -104,6 +104,25 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// The first (or last) visible row that scrolls, that is not fixed; special rows are
+		/// skipped with excludeSpecialRows. Null when there is none.
+		/// </summary>
+		internal VisibleRow GetFirstLastScrollableRow( bool first, bool excludeSpecialRows )
+		{
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				VisibleRow visibleRow = this[ first ? i : this.Count - 1 - i ];
+				UltraGridRow row = visibleRow.Row;
+				if ( null == row || row.FixedResolved || ( excludeSpecialRows && ! row.IsDataRow && ! row.IsGroupByRow ) )
+					continue;
+
+				return visibleRow;
+			}
+
+			return null;
+		}
+
+		/// <summary>
 		/// The visible row showing the row, null when the region does not show it.
 		/// </summary>
 		internal VisibleRow GetAssociatedVisibleRow( UltraGridRow row )
