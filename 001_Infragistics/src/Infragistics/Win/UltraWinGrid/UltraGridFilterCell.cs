@@ -401,7 +401,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // clone existing column filter here to pass to the dlg
                     ColumnFilter columnFilterForDlg = columnFilter.Clone();
 
-                    bool result = this.ColumnHeader.RowFilterDropDownOwner.ShowCustomFilterDialogHelper(columnFilterForDlg, this.Row.ParentCollection);
+                    bool result = ColumnHeader.RowFilterDropDownOwner.ShowCustomFilterDialogHelper(columnFilterForDlg, this.Row.ParentCollection);
 
                     // if the dialog was not confirmed, leave the filters as they are
                     //

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -12,6 +13,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridColumn column;
 		private object commonValue;
 		private object editorContext;
+		private UltraGridSummaryRow inGroupByRowSummaryRow;
 
 		/// <summary>
 		/// Creates the group-by row of the column's value in the first row of the group.
@@ -139,6 +141,66 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.editorContext; }
 			set { this.editorContext = value; }
+		}
+
+		/// <summary>
+		/// The first data row of the group, looked for under the nested group-by rows; null when the
+		/// group has none.
+		/// </summary>
+		internal UltraGridRow FindFirstRegularRow( )
+		{
+			RowsCollection rows = this.Rows;
+			for ( int i = 0; null != rows && i < rows.Count; i++ )
+			{
+				UltraGridRow row = rows[ i ];
+				UltraGridGroupByRow groupByRow = row as UltraGridGroupByRow;
+				UltraGridRow regularRow = null != groupByRow ? groupByRow.FindFirstRegularRow( ) : row;
+				if ( null != regularRow )
+					return regularRow;
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// The text of the group's value: the column's text of it in the group's first row when
+		/// the rows are grouped by their values, else the value itself.
+		/// </summary>
+		internal string GetDisplayText( )
+		{
+			if ( null == this.column.GroupByEvaluatorResolved )
+			{
+				UltraGridRow firstRow = this.FindFirstRegularRow( );
+				if ( null != firstRow )
+					return firstRow.GetCellText( this.column ) ?? string.Empty;
+			}
+
+			object value = this.Value;
+			return null == value || value is DBNull ? string.Empty : value.ToString( );
+		}
+
+		/// <summary>
+		/// Resolves the appearance of the connector drawn from the row to its parent group-by row.
+		/// </summary>
+		internal void ResolveGroupByConnectorAppearance( ref AppearanceData appData, ref AppearancePropFlags flags )
+		{
+			this.BandInternal.MergeBLOverrideAppearances( ref appData, ref flags,
+				UltraGridOverride.OverrideAppearanceIndex.GroupByRowConnectorAppearance, StyleUtils.Role.GroupByRowConnector, RoleState.Normal );
+		}
+
+		/// <summary>
+		/// The summary row that shows the group's summaries in the group-by row, made when first
+		/// asked for.
+		/// </summary>
+		internal UltraGridSummaryRow InGroupByRowSummaryRow
+		{
+			get
+			{
+				if ( null == this.inGroupByRowSummaryRow )
+					this.inGroupByRowSummaryRow = new UltraGridSummaryRow( this.Rows, SummaryDisplayAreaContext.GetInGroupByRowsSummariesContext( this ) );
+
+				return this.inGroupByRowSummaryRow;
+			}
 		}
 
 		/// <summary>

@@ -31,6 +31,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// The summary row that shows the summaries inside the group-by row; null without one.
+		/// </summary>
+		internal static UltraGridSummaryRow GetInGroupByRowSummaryContext( UltraGridGroupByRow groupByRow )
+		{
+			return null != groupByRow ? groupByRow.InGroupByRowSummaryRow : null;
+		}
+
+		/// <summary>
 		/// Whether the footer of the rows of a group-by row starts after the group-by indent: it does for the
 		/// footers of the rows under group-by rows, whose summaries line up with the data rows.
 		/// </summary>
