@@ -75,6 +75,42 @@ namespace Infragistics.Win.UltraWinGrid
 			this.fixedResolvedLocationOverride = fixedStyle;
 		}
 
+		/// <summary>
+		/// The text shown beside the scroll thumb while the row is scrolled to: the row's text of
+		/// its band's scroll tip column (a group-by row's value); with includeAncestors the tips of
+		/// its parent rows come first, one a line. tipPlacement gets the number of lines.
+		/// </summary>
+		internal string GetScrollTip( ref int tipPlacement, bool includeAncestors )
+		{
+			string tip = null;
+
+			UltraGridGroupByRow groupByRow = this as UltraGridGroupByRow;
+			if ( null != groupByRow )
+				tip = groupByRow.GetDisplayText( );
+			else if ( this.SupportsCells )
+			{
+				UltraGridColumn scrollTipColumn = this.BandInternal.ScrollTipCol;
+				if ( null != scrollTipColumn )
+					tip = this.GetCellText( scrollTipColumn );
+			}
+
+			tipPlacement = string.IsNullOrEmpty( tip ) ? 0 : 1;
+
+			UltraGridRow parentRow = this.ParentRow;
+			if ( includeAncestors && null != parentRow )
+			{
+				int parentLines = 0;
+				string parentTip = parentRow.GetScrollTip( ref parentLines, true );
+				if ( ! string.IsNullOrEmpty( parentTip ) )
+				{
+					tip = string.IsNullOrEmpty( tip ) ? parentTip : parentTip + Environment.NewLine + tip;
+					tipPlacement += parentLines;
+				}
+			}
+
+			return tip;
+		}
+
 		#endregion // Display settings
 
 		#region Hot tracking
