@@ -6,6 +6,40 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		#region Card area
 
+		// The card area's height the user sized it to (variable height cards), or the number of
+		// card rows it was sized to show (other card styles); 0 while it was not sized.
+		private int cardAreaHeight;
+		private int cardAreaRows;
+
+		/// <summary>
+		/// The height of the card area that shows the rows as cards: the fewer pixels that
+		/// compressed or variable height cards need, else the height the user sized it to, or the
+		/// height of the card rows it shows (one, until it is sized).
+		/// </summary>
+		internal int CardAreaHeight
+		{
+			get
+			{
+				int height;
+				if ( this.ForceSingleColumnCompressedAndVariableCardView( out height ) )
+					return height;
+
+				UltraGridBand band = this.Band;
+				if ( CardStyle.VariableHeight == band.CardSettings.StyleResolved && this.cardAreaHeight > 0 )
+					return this.cardAreaHeight;
+
+				return band.CalculateRequiredCardAreaHeight( Math.Max( 1, this.cardAreaRows ) );
+			}
+			set
+			{
+				UltraGridBand band = this.Band;
+				if ( CardStyle.VariableHeight == band.CardSettings.StyleResolved )
+					this.cardAreaHeight = Math.Max( band.CalculateRequiredCardAreaHeight( 1 ) - band.CardHeight, value );
+				else
+					this.cardAreaRows = Math.Min( band.GetTotalRowsInCardArea( value ), Math.Max( 1, this.VisibleRowCount ) );
+			}
+		}
+
 		/// <summary>
 		/// The element of the card area that shows the rows as cards; null when it is not shown.
 		/// </summary>

@@ -49,6 +49,15 @@ namespace Infragistics.Win.UltraWinGrid
 			this.OnMergedCellsChanged( );
 		}
 
+		/// <summary>
+		/// A change of the cell may break or join the merged cells over it.
+		/// </summary>
+		internal void MergedCell_CellStateChanged( UltraGridCell cell, MergedCell.State state )
+		{
+			if ( null != cell )
+				this.MergedCell_CellStateChanged( cell.Row, cell.Column, state );
+		}
+
 		private void OnMergedCellsChanged( )
 		{
 			if ( null == this.mergedCells || 0 == this.mergedCells.Count )

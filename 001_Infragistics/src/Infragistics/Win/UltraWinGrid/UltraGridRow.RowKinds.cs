@@ -107,13 +107,17 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Sizes and spacing
 
 		/// <summary>
-		/// The height of the row: its own height while it is set and the band's heights have not
-		/// changed since, else the band's row height.
+		/// The height of the row: a card's is its card area's; else its own height while it is set
+		/// and the band's heights have not changed since, else the band's row height.
 		/// </summary>
 		internal virtual int BaseHeight
 		{
 			get
 			{
+				// A card stands for the card area of its rows among the visible rows.
+				if ( this.IsCard && null != this.ParentCollection )
+					return this.ParentCollection.CardAreaHeight;
+
 				if ( this.rootHeight > 0 && ! this.IsRowHeightDirty )
 					return this.rootHeight;
 
