@@ -189,6 +189,15 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// A right click on the row makes it the active row, so what the click shows applies to it.
+		/// </summary>
+		internal void ClickRight( )
+		{
+			if ( ! this.IsActiveRow )
+				this.Activate( );
+		}
+
+		/// <summary>
 		/// The summary row that shows the group's summaries in the group-by row, made when first
 		/// asked for.
 		/// </summary>
