@@ -25,9 +25,17 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Creates the manager of the indicator of a drag in a control, shown at the given opacity.
+		/// </summary>
+		public DragDropIndicatorManager( Orientation orientation, Control control, double opacity )
+			: this( Point.Empty, null, orientation, control, opacity )
+		{
+		}
+
+		/// <summary>
 		/// Sets the image of the indicator.
 		/// </summary>
-		public void InitializeDragIndicator( Bitmap image )
+		public void InitializeDragIndicator( Image image )
 		{
 			if ( this.indicatorForm == null )
 				this.indicatorForm = new IndicatorForm( this.opacity );
@@ -35,6 +43,16 @@ namespace Infragistics.Win
 			this.indicatorForm.BackgroundImage = image;
 			if ( image != null )
 				this.indicatorForm.Size = image.Size;
+		}
+
+		/// <summary>
+		/// Sets the image of the indicator and the region of it that shows; outside the region the window is
+		/// transparent.
+		/// </summary>
+		public void InitializeDragIndicator( Image image, Region region )
+		{
+			this.InitializeDragIndicator( image );
+			this.indicatorForm.Region = region;
 		}
 
 		/// <summary>
@@ -48,6 +66,14 @@ namespace Infragistics.Win
 			this.indicatorForm.Location = location;
 			if ( !this.indicatorForm.Visible )
 				this.indicatorForm.Show();
+		}
+
+		/// <summary>
+		/// Shows the indicator at the mouse.
+		/// </summary>
+		public void ShowDragIndicator()
+		{
+			this.ShowDragIndicator( Control.MousePosition );
 		}
 
 		/// <summary>

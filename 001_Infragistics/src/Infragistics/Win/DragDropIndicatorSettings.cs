@@ -22,6 +22,22 @@ namespace Infragistics.Win
 		private Image imageLeft;
 		private Image imageRight;
 
+		public DragDropIndicatorSettings()
+		{
+		}
+
+		/// <summary>
+		/// Creates the settings of the given side images and colour.
+		/// </summary>
+		public DragDropIndicatorSettings( Image imageBottom, Image imageLeft, Image imageRight, Image imageTop, Color color )
+		{
+			this.imageBottom = imageBottom;
+			this.imageLeft = imageLeft;
+			this.imageRight = imageRight;
+			this.imageTop = imageTop;
+			this.color = color;
+		}
+
 		/// <summary>
 		/// The colour of the indicator (empty: the default, black arrows).
 		/// </summary>

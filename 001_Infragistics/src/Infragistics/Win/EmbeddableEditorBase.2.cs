@@ -41,6 +41,15 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// The element that shows the owner's value with this editor: the value alone, without edit elements or outer
+		/// borders, not as a tool tip.
+		/// </summary>
+		public EmbeddableUIElementBase GetEmbeddableElement( UIElement parentElement, EmbeddableEditorOwnerBase owner, object ownerContext, EmbeddableUIElementBase previousElement )
+		{
+			return this.GetEmbeddableElement( parentElement, owner, ownerContext, false, false, false, false, previousElement );
+		}
+
+		/// <summary>
 		/// Lists, for an editor control property, the controls of the container that provide an embeddable editor.
 		/// </summary>
 		public class EmbeddableEditorControlConverter : ReferenceConverter

@@ -491,7 +491,25 @@ namespace Infragistics.Win
 
 		public object GetDataFilteredDestinationValue(object sourceVal, ConversionDirection direction, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
+			bool dataFilterHandled;
+			string message;
+
+			return this.GetDataFilteredDestinationValue(sourceVal, direction, out dataFilterHandled, owner, ownerContext, out message, false, true, out isValidConversion);
+		}
+
+		/// <summary>
+		/// Converts the value in the direction through the data filter, and says whether the filter handled it. When
+		/// it did not, the editor's own conversion runs only with convertWhenNotHandled (else the value comes back
+		/// unchanged); with validate the converted value is checked against the destination, the message saying why
+		/// a value is refused.
+		/// </summary>
+		public object GetDataFilteredDestinationValue(object sourceVal, ConversionDirection direction, out bool dataFilterHandled, EmbeddableEditorOwnerBase owner, object ownerContext, out string message, bool validate, bool convertWhenNotHandled, out bool isValidConversion)
+		{
 			Type destinationType = direction == ConversionDirection.EditorToOwner ? owner.GetDataType(ownerContext) : (direction == ConversionDirection.EditorToDisplay ? typeof(string) : null);
+			object converted = sourceVal;
+			dataFilterHandled = false;
+			isValidConversion = true;
+			message = null;
 			if (this.dataFilter != null)
 			{
 				EditorDataFilterConvertArgs args = new EditorDataFilterConvertArgs(this, direction, sourceVal, destinationType, owner, ownerContext);
@@ -499,11 +517,16 @@ namespace Infragistics.Win
 				this.dfCache.CanHandle[(int)direction] = args.Handled ? DefaultableBoolean.True : DefaultableBoolean.False;
 				if (args.Handled)
 				{
+					dataFilterHandled = true;
 					isValidConversion = args.IsValid;
-					return filtered;
+					converted = filtered;
 				}
 			}
-			return this.GetAutoConvertedDestinationValue(direction, sourceVal, destinationType, out isValidConversion, owner, ownerContext);
+			if (!dataFilterHandled && convertWhenNotHandled)
+				converted = this.GetAutoConvertedDestinationValue(direction, sourceVal, destinationType, out isValidConversion, owner, ownerContext);
+			if (validate && isValidConversion)
+				isValidConversion = this.IsDestinationValueValid(direction, converted, owner, ownerContext, out message);
+			return converted;
 		}
 
 		/// <summary>

@@ -10,6 +10,18 @@ namespace Infragistics.Win
 	/// </summary>
 	public abstract class TextProviderBase : IUIElementTextProvider, IUIElementProvider
 	{
+		/// <summary>The element the provider was created for, if any.</summary>
+		private readonly UIElement element;
+
+		protected TextProviderBase()
+		{
+		}
+
+		protected TextProviderBase( UIElement element )
+		{
+			this.element = element;
+		}
+
 		/// <summary>The text the element shows.</summary>
 		public abstract string GetText( DependentTextUIElement element );
 

@@ -422,6 +422,12 @@ namespace Infragistics.Win
 			point.X += this.rightToLeftXOffset;
 		}
 
+		/// <summary>Moves a rectangle of the element by the right-to-left offset into drawing coordinates.</summary>
+		public void AdjustForRightToLeft(ref Rectangle rect)
+		{
+			rect.X += this.rightToLeftXOffset;
+		}
+
 		/// <summary>Swaps the left and right sides when the element is drawn right to left.</summary>
 		public void MirrorBorderSidesIfNeeded(ref Border3DSide sides)
 		{
@@ -571,7 +577,7 @@ namespace Infragistics.Win
 
 		/// <summary>Draws the borders of a button round <paramref name="rect"/> (element coordinates).</summary>
 		public void DrawButtonBorders(UIElementButtonStyle buttonStyle, UIElementButtonState buttonState, Border3DSide sides,
-			Rectangle rect, Rectangle invalidRect, bool isDefault)
+			Rectangle rect, Rectangle invalidRect, bool isDefault = false)
 		{
 			this.AdjustForDrawing(ref rect);
 			this.MirrorBorderSidesIfNeeded(ref sides);

@@ -126,6 +126,16 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// The elements in an array of the given element type.
+		/// </summary>
+		public Array ToArray(Type type)
+		{
+			Array array = Array.CreateInstance(type, this.list.Count);
+			((ICollection)this.list).CopyTo(array, 0);
+			return array;
+		}
+
+		/// <summary>
 		/// Copies the elements into <paramref name="array"/> from <paramref name="arrayIndex"/> on.
 		/// </summary>
 		public void CopyTo(UIElement[] array, int arrayIndex)

@@ -381,6 +381,25 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// As <see cref="DefaultCompare(object, object, bool)"/>; during a sort, values whose comparison fails are
+		/// ordered by their texts, so that the sort completes.
+		/// </summary>
+		internal static int DefaultCompare( object x, object y, bool duringSort, bool ignoreCase )
+		{
+			if ( !duringSort )
+				return DefaultCompare( x, y, ignoreCase );
+
+			try
+			{
+				return DefaultCompare( x, y, ignoreCase );
+			}
+			catch ( Exception )
+			{
+				return string.Compare( x.ToString( ), y.ToString( ), ignoreCase, CultureInfo.CurrentCulture );
+			}
+		}
+
+		/// <summary>
 		/// A stable merge sort of the list in place.
 		/// </summary>
 		internal static void SortMerge( IList items, IComparer comparer )
@@ -401,12 +420,13 @@ namespace Infragistics.Win
 		/// <summary>
 		/// A stable merge sort of the list in place.
 		/// </summary>
-		internal static void SortMergeGeneric<T>( List<T> items, IComparer<T> comparer )
+		internal static void SortMergeGeneric<T>( IList<T> items, IComparer<T> comparer )
 		{
 			if ( null == items || items.Count < 2 )
 				return;
 
-			T[] array = items.ToArray( );
+			T[] array = new T[items.Count];
+			items.CopyTo( array, 0 );
 			T[] temp = new T[array.Length];
 
 			SortMergeHelper( array, temp, 0, array.Length - 1, comparer );

@@ -597,13 +597,13 @@ namespace Infragistics.Win
 			}
 		}
 
-		/// <summary>The matching mode a caller sets for one operation over the list's own, or Default.</summary>
-		internal ValueListItemMatchingMode ItemMatchingModeOverride;
+		/// <summary>The matching mode a caller sets for one operation over every list's own, or null.</summary>
+		internal static ValueListItemMatchingMode? ItemMatchingModeOverride;
 
 		/// <summary>The matching mode in force: the override when set, else the list's.</summary>
 		internal ValueListItemMatchingMode ItemMatchingModeResolved
 		{
-			get { return this.ItemMatchingModeOverride != ValueListItemMatchingMode.Default ? this.ItemMatchingModeOverride : this.itemMatchingMode; }
+			get { return ItemMatchingModeOverride ?? this.itemMatchingMode; }
 		}
 
 		/// <summary>The number of items the drop down shows at once.</summary>

@@ -31,7 +31,7 @@ namespace Infragistics.Documents.Excel.Collections
 		/// Adds a name of the given scope (the workbook, or a worksheet of it) with the formula, read in the workbook's
 		/// cell reference mode.
 		/// </summary>
-		public NamedReference Add( string name, string formula, object scope )
+		public NamedReference Add( string name, string formula, object scope = null )
 		{
 			if ( scope == null )
 				scope = this.workbook;

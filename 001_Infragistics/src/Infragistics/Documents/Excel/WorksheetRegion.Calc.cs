@@ -22,7 +22,7 @@ namespace Infragistics.Documents.Excel
 			}
 		}
 
-		internal string ToString( CellReferenceMode cellReferenceMode, bool includeWorksheetName )
+		public string ToString( CellReferenceMode cellReferenceMode, bool includeWorksheetName )
 		{
 			return this.ToString( cellReferenceMode, includeWorksheetName, false, false );
 		}

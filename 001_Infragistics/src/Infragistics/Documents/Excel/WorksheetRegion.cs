@@ -21,6 +21,15 @@ namespace Infragistics.Documents.Excel
 		#region Constructor
 
 		/// <summary>
+		/// Makes the region of the worksheet's cells from the first to the last row and column, checked against the
+		/// workbook's format.
+		/// </summary>
+		public WorksheetRegion( Worksheet worksheet, int firstRow, int firstColumn, int lastRow, int lastColumn )
+			: this( worksheet, firstRow, firstColumn, lastRow, lastColumn, true )
+		{
+		}
+
+		/// <summary>
 		/// Makes the region; with <paramref name="verify"/> the indexes are checked against the rows and columns of
 		/// the workbook's format and put in order.
 		/// </summary>

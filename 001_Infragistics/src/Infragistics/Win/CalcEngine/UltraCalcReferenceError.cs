@@ -11,7 +11,11 @@ namespace Infragistics.Win.CalcEngine
 		private string reference;
 		private string message;
 
-		public UltraCalcReferenceError(string reference) : this(reference, null)
+		public UltraCalcReferenceError(string reference) : this(reference, (string)null)
+		{
+		}
+
+		public UltraCalcReferenceError(string reference, Exception exception) : this(reference, exception != null ? exception.Message : null)
 		{
 		}
 

@@ -224,6 +224,18 @@ namespace Infragistics.Win.Layout
 		}
 
 		/// <summary>
+		/// Moves the items that overlap the item out of its way, to the right of it or else below it: the visible items
+		/// of the group, or the given items when the group is null.
+		/// </summary>
+		public static void EnsureItemDoesntOverlap( ILayoutItem item, ILayoutItem[] items, Hashtable constraints, bool right, ILayoutGroup group )
+		{
+			if ( null != group )
+				items = group.GetVisibleLayoutItems( ).ToArray( );
+
+			EnsureItemDoesntOverlap( item, items, constraints, right, !right, false );
+		}
+
+		/// <summary>
 		/// Moves the items that overlap the item out of its way: to the right of it, or below it (first, when
 		/// <paramref name="belowFirst"/>), as far as they must; items moved push the items they then overlap.
 		/// </summary>

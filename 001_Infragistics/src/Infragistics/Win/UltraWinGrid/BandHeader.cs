@@ -515,7 +515,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( this.FirstItem )
 				newWidth -= this.RowSelectorExtent;
 
-			this.Column.SetWidth( newWidth, true, true, true, true, true );
+			this.Column.SetWidth( newWidth, true, true, true, true, true, false, false );
 		}
 		#endregion // InternalSetWidth( int newWidth )
 	

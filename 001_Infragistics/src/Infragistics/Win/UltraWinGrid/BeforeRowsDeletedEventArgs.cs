@@ -31,11 +31,12 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// The display prompt msg passed to the event.
+		/// Whether the grid asks the user before it deletes the rows; a handler may turn the prompt off.
 		/// </summary>
 		public bool DisplayPromptMsg
 		{
 			get { return this.displayPromptMsg; }
+			set { this.displayPromptMsg = value; }
 		}
 	}
 }

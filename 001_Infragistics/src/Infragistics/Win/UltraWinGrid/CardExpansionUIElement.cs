@@ -4,6 +4,7 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {

@@ -913,7 +913,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( autofit )
 				this.Column.SetWidth( newWidth, false, !autofit, true /*fireinitializelayout*/, true, true, false, true ); 
 			else
-				this.Column.SetWidth( newWidth, true, !autofit, true /*fireinitializelayout*/, true, true );
+				this.Column.SetWidth( newWidth, true, !autofit, true /*fireinitializelayout*/, true, true, false, false );
 		}
 
 		internal override bool AllowSwapping

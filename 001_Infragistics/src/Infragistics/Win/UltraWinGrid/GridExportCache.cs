@@ -1715,7 +1715,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 						// Only group-by columns among the sorted columns are counted. The count is
 						// computed once and not refreshed if grouping changes later.
-						using ( IEnumerator enumerator = this.band.SortedColumns.GetEnumerator() )
+						IEnumerator enumerator = this.band.SortedColumns.GetEnumerator();
 						{
 							while ( enumerator.MoveNext() )
 							{

@@ -84,15 +84,23 @@ namespace Infragistics.Win.UltraWinGrid
 		public abstract UIElement GetUIElement( RowScrollRegion rsr, ColScrollRegion csr, bool verifyElements );
 
 		/// <summary>
+		/// The UI element that draws the item in the intersection of the scroll regions, the elements verified first.
+		/// </summary>
+		public UIElement GetUIElement( RowScrollRegion rsr, ColScrollRegion csr )
+		{
+			return this.GetUIElement( rsr, csr, true );
+		}
+
+		/// <summary>
 		/// The UI element that draws the item in the active scroll regions.
 		/// </summary>
-		public UIElement GetUIElement( )
+		public UIElement GetUIElement( bool verifyElements = true )
 		{
 			UltraGridBand band = this.Band;
 			if ( null == band || null == band.Layout )
 				return null;
 
-			return this.GetUIElement( band.Layout.ActiveRowScrollRegion, band.Layout.GetActiveColScrollRegion( false ), true );
+			return this.GetUIElement( band.Layout.ActiveRowScrollRegion, band.Layout.GetActiveColScrollRegion( false ), verifyElements );
 		}
 
 		internal virtual UltraGridRow GetRow( )
@@ -131,6 +139,14 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
+		/// <summary>
+		/// Sets the selected state; an item that redraws itself apart from the selection does so only with invalidate.
+		/// </summary>
+		internal virtual void InternalSelect( bool value, bool invalidate )
+		{
+			this.InternalSelect( value );
+		}
+
 		internal virtual void AddToCollection( Selected selected )
 		{
 		}
@@ -150,6 +166,16 @@ namespace Infragistics.Win.UltraWinGrid
 		internal virtual bool SetFocusAndActivate( bool byMouse, bool enterEditMode, bool byTabKey, UIElement element )
 		{
 			return false;
+		}
+
+		internal bool SetFocusAndActivate( bool byMouse, bool enterEditMode )
+		{
+			return this.SetFocusAndActivate( byMouse, enterEditMode, false, null );
+		}
+
+		internal bool SetFocusAndActivate( bool byMouse, bool enterEditMode, bool byTabKey )
+		{
+			return this.SetFocusAndActivate( byMouse, enterEditMode, byTabKey, null );
 		}
 
 		#endregion // Selection
@@ -195,16 +221,42 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Redraws the item in every scroll region.
+		/// Redraws the item in every scroll region; with verifyElements the elements are verified first.
 		/// </summary>
-		internal void InvalidateItemAllRegions( )
+		internal void InvalidateItemAllRegions( bool verifyElements = false )
 		{
 			UltraGridBand band = this.Band;
 			if ( null == band || null == band.Layout )
 				return;
 
 			foreach ( RowScrollRegion rsr in band.Layout.RowScrollRegions )
-				this.InvalidateItem( rsr, false );
+				this.InvalidateItem( rsr, verifyElements );
+		}
+
+		/// <summary>
+		/// Redraws the item in every scroll region; with dirtyChildElements its elements' children are
+		/// positioned again before they are drawn.
+		/// </summary>
+		internal void InvalidateItemAllRegions( bool verifyElements, bool dirtyChildElements )
+		{
+			UltraGridBand band = this.Band;
+			if ( null == band || null == band.Layout )
+				return;
+
+			foreach ( RowScrollRegion rsr in band.Layout.RowScrollRegions )
+			{
+				foreach ( ColScrollRegion csr in band.Layout.ColScrollRegions )
+				{
+					UIElement element = this.GetUIElement( rsr, csr, verifyElements );
+					if ( null == element )
+						continue;
+
+					if ( dirtyChildElements )
+						element.DirtyChildElements( );
+
+					element.Invalidate( );
+				}
+			}
 		}
 
 		#endregion // InvalidateItem

@@ -204,13 +204,13 @@ namespace Infragistics.Win.UltraWinGrid
 			private DummyUIElement( )
 			{
 			}
-			internal static object ExtractExistingElementHelper(ArrayList list, System.Type type, bool removeExtractedElement)
+			internal static object ExtractExistingElementHelper(IList list, System.Type type, bool removeExtractedElement)
 			{
 				return ExtractExistingElement(list, type, removeExtractedElement);
 			}
 		}
 
-		internal static object ExtractExistingElement(ArrayList list, System.Type type, bool removeExtractedElement)
+		internal static object ExtractExistingElement(IList list, System.Type type, bool removeExtractedElement)
 		{
 			return DummyUIElement.ExtractExistingElementHelper(list, type, removeExtractedElement);
 		}

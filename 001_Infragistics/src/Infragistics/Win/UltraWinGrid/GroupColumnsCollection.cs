@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -7,7 +8,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// The columns of a group, placed on the group's levels. The columns of a level share the group's width: the
 	/// group is as wide as its widest level, and the columns of each level are sized to fill it.
 	/// </summary>
-	public class GroupColumnsCollection : SubObjectsCollectionBase
+	public class GroupColumnsCollection : SubObjectsCollectionBase, IEnumerable<UltraGridColumn>
 	{
 		private UltraGridGroup group;
 
@@ -48,6 +49,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 5; }
 		}
 
+		IEnumerator<UltraGridColumn> IEnumerable<UltraGridColumn>.GetEnumerator( )
+		{
+			for ( int i = 0; i < this.Count; i++ )
+				yield return this[i];
+		}
+
 		#region Adding and removing
 
 		internal int InternalAdd( UltraGridColumn column )
@@ -58,6 +65,43 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void InternalInsert( int index, UltraGridColumn column )
 		{
 			base.InternalInsert( Math.Min( Math.Max( index, 0 ), this.Count ), column );
+		}
+
+		/// <summary>
+		/// Adds the column at the visible position among the columns of the level (after its last column when the
+		/// position is -1 or past them); returns the index in the collection.
+		/// </summary>
+		internal int InternalAdd( UltraGridColumn column, int visiblePosition, int level )
+		{
+			int index = this.Count;
+			int lastOfLevel = -1;
+			int position = 0;
+
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				if ( level != this[i].LevelResolved )
+					continue;
+
+				if ( position++ == visiblePosition )
+				{
+					index = i;
+					lastOfLevel = -1;
+					break;
+				}
+
+				lastOfLevel = i;
+			}
+
+			if ( lastOfLevel >= 0 )
+				index = lastOfLevel + 1;
+
+			this.InternalInsert( index, column );
+			return index;
+		}
+
+		internal void InternalRemove( UltraGridColumn column )
+		{
+			base.InternalRemove( column );
 		}
 
 		internal void Remove( UltraGridColumn column )

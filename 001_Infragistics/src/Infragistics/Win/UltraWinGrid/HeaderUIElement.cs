@@ -1325,7 +1325,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if (false == band.CardView)
 					{
 						Infragistics.Win.Layout.ILayoutItem layoutItem = this.Header.RowLayoutColumnInfoProvider.ResizeLayoutItem;
-						band.ResizeLayoutItem(layoutItem, new Size(containerSize.Width, 0), headerDelta);
+						band.ResizeLayoutItem(this, layoutItem, new Size(containerSize.Width, 0), headerDelta);
 
 						// The row layout cache is rebuilt between the two resizes only when both
 						// deltas are non-zero. The second resize must then see the sizes produced
@@ -1333,18 +1333,18 @@ namespace Infragistics.Win.UltraWinGrid
 						if (headerDelta.X != 0 && itemDelta.Y != 0)
 							band.VerifyRowLayoutCache();
 
-						band.ResizeLayoutItem(theHeader, containerSize, itemDelta);
+						band.ResizeLayoutItem(this, theHeader, containerSize, itemDelta);
 					}
 					else
 					{
-						band.ResizeLayoutItem(theHeader, containerSize, headerDelta);
+						band.ResizeLayoutItem(this, theHeader, containerSize, headerDelta);
 
                         if (headerDelta.X != 0 && itemDelta.Y != 0)
                             band.VerifyRowLayoutCache();
 
                         IProvideRowLayoutColumnInfo provider = this.Header.RowLayoutColumnInfoProvider;
 						Infragistics.Win.Layout.ILayoutItem layoutItem = provider.ResizeLayoutItem;
-						band.ResizeLayoutItem(layoutItem, new Size(0, containerSize.Height), itemDelta);
+						band.ResizeLayoutItem(this, layoutItem, new Size(0, containerSize.Height), itemDelta);
 					}
                 }
                 else

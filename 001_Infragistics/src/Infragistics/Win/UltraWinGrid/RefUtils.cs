@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Infragistics.Win.CalcEngine;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -134,7 +135,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return null;
 		}
 
-		internal static IUltraCalcReference GetBandReference( UltraGridBand band )
+		internal static BandReference GetBandReference( UltraGridBand band )
 		{
 			return band.CalcReference;
 		}
@@ -172,12 +173,12 @@ namespace Infragistics.Win.UltraWinGrid
 			return new UltraCalcReferenceError( name, SR.GetString( "LER_Calc_InvalidReference", band.CalcReferenceName + "/" + name ) );
 		}
 
-		internal static IUltraCalcReference GetColumnReference( UltraGridColumn column )
+		internal static ColumnReference GetColumnReference( UltraGridColumn column )
 		{
 			return column.CalcReference;
 		}
 
-		internal static IUltraCalcReference GetSummarySettingsReference( SummarySettings summary )
+		internal static SummarySettingsReference GetSummarySettingsReference( SummarySettings summary )
 		{
 			return summary.CalcReference;
 		}
@@ -209,7 +210,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Nested references
 
-		internal static IUltraCalcReference GetNestedColumnReference( RowsCollection rows, UltraGridColumn column )
+		internal static NestedColumnReference GetNestedColumnReference( RowsCollection rows, UltraGridColumn column )
 		{
 			return new NestedColumnReference( rows, column );
 		}

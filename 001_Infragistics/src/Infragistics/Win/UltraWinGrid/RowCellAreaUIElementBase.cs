@@ -341,14 +341,14 @@ namespace Infragistics.Win.UltraWinGrid
             //
             if (band.UseRowLayoutResolved)
             {
-                bool isActiveRow = row.IsActiveRowInternal;
+                bool isActive = row.IsActiveRowInternal;
                 bool isSelectedRow = row.Selected;
 
                 // In row-layout mode cells are re-laid out when marked dirty, when the row
                 // changed, or when its active or selected state changed since the last pass.
                 if (!row.IsCard)
                     this.PositionLayoutElements(dirtyCellElems || previousRow != row || 
-                        this.wasActiveRow != isActiveRow || 
+                        this.wasActiveRow != isActive || 
                         this.wasSelectedRow != isSelectedRow);
                 else
                     this.PositionChildElementsForCard();
@@ -356,7 +356,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // These are stored after positioning so the next pass compares against the state
                 // that was actually laid out.
                 this.previousRow      = row;
-                this.wasActiveRow     = isActiveRow;
+                this.wasActiveRow     = isActive;
                 this.wasSelectedRow   = isSelectedRow;
 
                 return;
@@ -1424,7 +1424,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.Row.ResolveAppearance( ref appearance,
 										ref requestedProps, 
 										false,
-										this.IsRowHotTracking );
+										this.IsRowHotTracking, false );
 		}
 		#endregion // InitAppearance
 

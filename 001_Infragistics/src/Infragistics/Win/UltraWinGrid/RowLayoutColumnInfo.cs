@@ -381,10 +381,8 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		internal float WeightXDefault
-		{
-			get { return 0f; }
-		}
+		/// <summary>The default X weight of the item; the group layout resets it before it fills its managers.</summary>
+		internal float WeightXDefault { get; set; }
 
 		#endregion // Sizes and weights
 

@@ -121,7 +121,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.dataList = null;
 		}
 
-		private void BindToList( )
+		internal void BindToList( )
 		{
 			this.BindToList( this.BindingList );
 		}

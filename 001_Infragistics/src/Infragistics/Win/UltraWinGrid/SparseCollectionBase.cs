@@ -13,5 +13,13 @@ namespace Infragistics.Shared
 		{
 			get { return 10; }
 		}
+
+		/// <summary>
+		/// Sorts the items in place with the comparer; items that compare equal keep their order.
+		/// </summary>
+		protected void Sort( System.Collections.IComparer comparer )
+		{
+			Infragistics.Win.Utilities.SortMerge( this.List, comparer );
+		}
 	}
 }

@@ -562,6 +562,11 @@ namespace Infragistics.Win.UltraWinGrid
 			return CachePropertyValue( GetComponentRole( band ), (int)prop, styleValue, controlVal, defVal, resolveVal );
 		}
 
+		internal static object CachePropertyValue( UltraGridBand band, CustomProperty prop, object styleValue, object controlVal, object defVal, object resolveVal )
+		{
+			return CachePropertyValue( GetComponentRole( band ), (int)prop, styleValue, controlVal, defVal, resolveVal );
+		}
+
 		internal static object CacheBorderStylePropertyValue( UltraGridLayout layout, CachedProperty prop, Role role,
 			UIElementBorderStyle controlVal, UIElementBorderStyle resolveVal )
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -263,7 +264,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             // get a the array list
             //
-            ArrayList invalidItems = this.childElementsCollection;
+            UIElementsCollection invalidItems = this.childElementsCollection;
 
             // Temporarily set childElementsCollection to null so a new one doesn't get created
             // each time.

@@ -1100,11 +1100,12 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Performs a grid action. Returns true when it was performed.
+		/// Performs a grid action, as if the keys with the shift and control states were pressed. Returns true when it
+		/// was performed.
 		/// </summary>
-		public bool PerformAction( UltraGridAction actionCode )
+		public bool PerformAction( UltraGridAction actionCode, bool shiftKeyDown = false, bool ctlKeyDown = false )
 		{
-			return this.PerformKeyAction( actionCode, false, false );
+			return this.PerformKeyAction( actionCode, shiftKeyDown, ctlKeyDown );
 		}
 
 		/// <summary>
@@ -1423,16 +1424,16 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Starts dragging a column in a band laid out as a row layout.
+		/// Starts dragging a column or a group in a band laid out as a row layout.
 		/// </summary>
-		internal void StartGridBagLayoutDrag( UltraGridColumn column, bool isGroupByButton )
+		internal void StartGridBagLayoutDrag( IProvideRowLayoutColumnInfo item, bool isGroupByButton )
 		{
 			this.ResetGridBagLayoutDragStrategy();
 
-			GridBagLayoutDragManager dragManager = new GridBagLayoutDragManager( column );
+			GridBagLayoutDragManager dragManager = new GridBagLayoutDragManager( item, GridBagLayoutDragManager.GridBagLayoutDragType.HeaderReposition );
 			this.gridBagLayoutDragStrategy = new GridBagLayoutDragStrategy( dragManager );
 
-			UIElement element = column.Header.GetUIElement( this.ActiveRowScrollRegion, this.ActiveColScrollRegion, false );
+			UIElement element = item.Header.GetUIElement( this.ActiveRowScrollRegion, this.ActiveColScrollRegion, false );
 			UIElement[] elements = null == element ? new UIElement[ 0 ] : new UIElement[] { element };
 
 			Point offset = Point.Empty;
@@ -1444,6 +1445,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( !this.gridBagLayoutDragStrategy.DragStart( elements, offset ) )
 				this.ResetGridBagLayoutDragStrategy();
+		}
+
+		/// <summary>
+		/// Starts dragging the column or group of the header in a band laid out as a row layout.
+		/// </summary>
+		internal void StartGridBagLayoutDrag( HeaderBase header, bool isGroupByButton )
+		{
+			this.StartGridBagLayoutDrag( header.RowLayoutColumnInfoProvider, isGroupByButton );
 		}
 
 		/// <summary>

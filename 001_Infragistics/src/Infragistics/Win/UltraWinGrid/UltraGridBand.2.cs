@@ -930,7 +930,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// Set the visibile positions to is same as the actual positions.
 			//
-			this.SetVisiblePositionsToActual( this.orderedColumns );
+			UltraGridBand.SetVisiblePositionsToActual( this.orderedColumns );
 
 			// Make sure we set the read only state of the collection before we return it
 			//
@@ -988,7 +988,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// Set the visibile positions to is same as the actual positions.
 			//
-			this.SetVisiblePositionsToActual( this.orderedGroups );
+			UltraGridBand.SetVisiblePositionsToActual( this.orderedGroups );
 
 			// Make sure we set the read only state of the collection before we return it
 			//

@@ -846,7 +846,7 @@ namespace Infragistics.Win.UltraWinGrid {
 
 				RowColRegionIntersectionUIElement rowColRegionIntersectionElem = 
 					this.Layout.UIElementInternal.GetDescendant( typeof( RowColRegionIntersectionUIElement ), 
-					this.Layout.ActiveRowScrollRegion, this.Layout.ActiveColScrollRegion ) as RowColRegionIntersectionUIElement;
+					new object[] { this.Layout.ActiveRowScrollRegion, this.Layout.ActiveColScrollRegion } ) as RowColRegionIntersectionUIElement;
 				if ( null != rowColRegionIntersectionElem )
 				{
 					foreach ( UIElement childElem in rowColRegionIntersectionElem.ChildElements )
@@ -1115,13 +1115,13 @@ namespace Infragistics.Win.UltraWinGrid {
         {
             get
             {
-                string field = this.SpecialRowPromptField;
+                string fieldName = this.SpecialRowPromptField;
 
                 // A null, empty or unknown field name yields no column rather than an error.
-                if ( null == field || field.Length <= 0 || ! this.Columns.Exists( field) )
+                if ( null == fieldName || fieldName.Length <= 0 || ! this.Columns.Exists( fieldName) )
                     return null;
 
-                return this.Columns[field];
+                return this.Columns[fieldName];
             }
         }
         #endregion ShouldSpecialRowPrompt	

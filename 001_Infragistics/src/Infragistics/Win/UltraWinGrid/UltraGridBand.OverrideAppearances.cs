@@ -79,5 +79,13 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.MergeBLOverrideAppearances( ref appData, ref context.UnresolvedProps, index, context.Role, context.ResolutionOrder, state );
 		}
+
+		/// <summary>
+		/// As the overload, with the given role in place of the context's, in the context's resolution order.
+		/// </summary>
+		internal void MergeBLOverrideAppearances( ref AppearanceData appData, ref ResolveAppearanceContext context, UltraGridOverride.OverrideAppearanceIndex index, UIRole role, RoleState state )
+		{
+			this.MergeBLOverrideAppearances( ref appData, ref context.UnresolvedProps, index, role, context.ResolutionOrder, state );
+		}
 	}
 }

@@ -4336,7 +4336,8 @@ namespace Infragistics.Win.UltraWinGrid {
 				return;
 
 			// The traversal visits all rows, including those in child bands.
-			this.Rows.InternalTraverseRowsHelper(new CommitRowCallback(), true, true);
+			foreach (UltraGridBand band in sortBands)
+				this.Rows.InternalTraverseRowsHelper(band, new CommitRowCallback(), true, true);
 		}
 
 		private class CommitRowCallback : IRowCallback
@@ -5143,7 +5144,7 @@ namespace Infragistics.Win.UltraWinGrid {
 				return;
 
 			GridBagLayoutDragManager gridBagLayoutDragManager
-				= new GridBagLayoutDragManager( (ILayoutItem)column, GridBagLayoutDragManager.GridBagLayoutDragType.HeaderReposition );
+				= new GridBagLayoutDragManager( column, GridBagLayoutDragManager.GridBagLayoutDragType.HeaderReposition );
 
 			GridBagLayoutDragStrategy gridBagLayoutDragStrategy = new GridBagLayoutDragStrategy( gridBagLayoutDragManager );
 			

@@ -524,7 +524,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.InternalSelect( value, true );
 		}
 
-		internal void InternalSelect( bool value, bool invalidate )
+		internal override void InternalSelect( bool value, bool invalidate )
 		{
 			if ( value == this.selectedValue )
 				return;

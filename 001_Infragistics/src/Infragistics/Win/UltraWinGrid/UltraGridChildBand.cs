@@ -343,7 +343,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // band's card area with the same parent row.
                 RowColRegionIntersectionUIElement intersection = this.band.Layout.UIElementInternal.GetDescendant(
                     typeof( RowColRegionIntersectionUIElement ),
-                    this.band.Layout.ActiveRowScrollRegion, this.band.Layout.ActiveColScrollRegion ) as RowColRegionIntersectionUIElement;
+                    new object[] { this.band.Layout.ActiveRowScrollRegion, this.band.Layout.ActiveColScrollRegion } ) as RowColRegionIntersectionUIElement;
 
                 if ( null != intersection )
                 {

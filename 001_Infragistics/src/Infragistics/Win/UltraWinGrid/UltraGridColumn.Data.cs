@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool hiddenWhenParentGroupCollapsed;
 		private UltraGridGroup group;
 		private DefaultableBoolean autoEditMode;
-		private int synchronizedWidth;
+		internal int synchronizedWidth;
 		private Component editorComponent;
 
 		/// <summary>

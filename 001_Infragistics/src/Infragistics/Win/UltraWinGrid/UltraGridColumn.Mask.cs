@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Used by property browser to determine if MinValue should be persisted.
 		/// </summary>
-		protected bool ShouldSerializeMinValue( )
+		internal bool ShouldSerializeMinValue( )
 		{
 			return null != this.minValue;
 		}
@@ -375,7 +375,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Used by property browser to determine if MaxValue should be persisted.
 		/// </summary>
-		protected bool ShouldSerializeMaxValue( )
+		internal bool ShouldSerializeMaxValue( )
 		{
 			return null != this.maxValue;
 		}

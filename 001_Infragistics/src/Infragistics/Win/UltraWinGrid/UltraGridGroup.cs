@@ -2968,7 +2968,7 @@ namespace Infragistics.Win.UltraWinGrid {
                 case RowLayoutStyle.ColumnLayout:
                     return band;
                 case RowLayoutStyle.GroupLayout:
-                    RowLayoutColumnInfo rowLayoutInfo = UltraGridBand.GetRowLayoutColumnInfo(layoutItem);
+                    RowLayoutColumnInfo rowLayoutInfo = UltraGridBand.GetRowLayoutColumnInfo(layoutItem as Infragistics.Win.Layout.ILayoutItem);
                     if (rowLayoutInfo == null)
                         return null;
 

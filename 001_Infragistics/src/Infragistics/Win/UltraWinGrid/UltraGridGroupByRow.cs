@@ -100,7 +100,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// Whether the row belongs to the group: its value equals the group's, and, when asked, it belongs to the groups
 		/// of the group-by rows above too.
 		/// </summary>
-		internal bool DoesRowMatchGroup( UltraGridRow row, bool includeParentGroups )
+		internal bool DoesRowMatchGroup( UltraGridRow row, bool includeParentGroups = false )
 		{
 			object value = this.GetGroupByValue( row );
 			bool valueIsNull = null == value || value is DBNull;

@@ -845,7 +845,7 @@ namespace Infragistics.Win.UltraWinGrid
 							this.cachedCaptionHeight = 0;
 
 							// fire the NotifyPropChange
-							this.NotifyPropChange( this.AppearancePropIds[i], propChange );
+							this.NotifyPropChange( UltraGridLayout.AppearancePropIds[i], propChange );
 
 							// Stop after the first match, so a change is never notified twice.
 							break;

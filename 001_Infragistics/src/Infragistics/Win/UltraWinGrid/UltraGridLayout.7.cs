@@ -1127,7 +1127,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{ 
 				// Padding is applied on both sides of the header button, so twice
 				// HEADER_BUTTON_PADDING is passed as the padding.
-				return this.AdjustForTouchMode(UltraGridLayout.FILTER_DROPDOWN_BUTTON_ELEMENT_WIDTH, 2 * UltraGridLayout.HEADER_BUTTON_PADDING);
+				return this.AdjustForTouchMode(this.FILTER_DROPDOWN_BUTTON_ELEMENT_WIDTH, 2 * this.HEADER_BUTTON_PADDING);
 			}
 		}
 
@@ -1135,7 +1135,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get 
 			{ 
-				return this.AdjustForTouchMode(UltraGridLayout.FIXED_HEADER_INDICATOR_BUTTON_WIDTH, 2 * UltraGridLayout.HEADER_BUTTON_PADDING);
+				return this.AdjustForTouchMode(this.FIXED_HEADER_INDICATOR_BUTTON_WIDTH, 2 * this.HEADER_BUTTON_PADDING);
 			}
 		}
 
@@ -1143,7 +1143,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{ 
 			get 
 			{ 
-				return this.AdjustForTouchMode(UltraGridLayout.FIXED_HEADER_INDICATOR_BUTTON_WIDTH, 2 * UltraGridLayout.HEADER_BUTTON_PADDING);
+				return this.AdjustForTouchMode(this.FIXED_HEADER_INDICATOR_BUTTON_WIDTH, 2 * this.HEADER_BUTTON_PADDING);
 			}
 		}
 
@@ -1170,7 +1170,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get 
 			{ 
-				int width = UltraGridLayout.GROUPBYROW_EXPANSION_INDICATOR_WIDTH;
+				int width = this.GROUPBYROW_EXPANSION_INDICATOR_WIDTH;
 
 				return this.AdjustForTouchMode(width);
 			}
@@ -1180,7 +1180,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{ 
 			get 
 			{ 
-				return this.AdjustForTouchMode(UltraGridLayout.PRE_ROW_SELECTOR_WIDTH);
+				return this.AdjustForTouchMode(this.PRE_ROW_SELECTOR_WIDTH);
 			}
 		}
 
@@ -1188,14 +1188,14 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			// Passes false for adjustByWidth, so the touch adjustment treats this extent as
 			// something other than a width, unlike the other button widths.
-			get { return this.AdjustForTouchMode(UltraGridLayout.ADDROW_INDICATOR_SIZE.Width, false); }
+			get { return this.AdjustForTouchMode(this.ADDROW_INDICATOR_SIZE.Width, false); }
 		}
 		
 		internal int RowSummariesButtonWidth
 		{
 			get 
 			{
-				return this.AdjustForTouchMode(UltraGridLayout.ROW_SUMMARIES_BUTTON_WIDTH, 2 * HEADER_BUTTON_PADDING);
+				return this.AdjustForTouchMode(this.ROW_SUMMARIES_BUTTON_WIDTH, 2 * HEADER_BUTTON_PADDING);
 			}
 		}
 
@@ -1210,7 +1210,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{ 
-				return this.AdjustForTouchMode(UltraGridLayout.ROW_SELECTOR_WIDTH);
+				return this.AdjustForTouchMode(this.ROW_SELECTOR_WIDTH);
 			}
 		}
 
@@ -1218,7 +1218,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get 
 			{ 
-				return this.AdjustForTouchMode(UltraGridLayout.SWAP_DROPDOWN_BUTTON_ELEMENT_WIDTH, 2 * UltraGridLayout.HEADER_BUTTON_PADDING);
+				return this.AdjustForTouchMode(this.SWAP_DROPDOWN_BUTTON_ELEMENT_WIDTH, 2 * this.HEADER_BUTTON_PADDING);
 			}
 		}		
 		#endregion UIElementButtonWidth properties

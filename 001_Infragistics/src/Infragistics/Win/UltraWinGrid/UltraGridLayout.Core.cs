@@ -119,9 +119,9 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// The layout's element, with its child elements verified.
 		/// </summary>
-		internal UIElement UIElement
+		internal UltraGridUIElement UIElement
 		{
-			get { return this.GetUIElement( true ); }
+			get { return this.GetUIElement( true ) as UltraGridUIElement; }
 		}
 
 		/// <summary>
@@ -240,11 +240,13 @@ namespace Infragistics.Win.UltraWinGrid
 		internal RowScrollRegion EmbeddableElementBeingEdited_RowScrollRegion
 		{
 			get { return this.embeddableElementBeingEdited_RowScrollRegion; }
+			set { this.embeddableElementBeingEdited_RowScrollRegion = value; }
 		}
 
 		internal ColScrollRegion EmbeddableElementBeingEdited_ColScrollRegion
 		{
 			get { return this.embeddableElementBeingEdited_ColScrollRegion; }
+			set { this.embeddableElementBeingEdited_ColScrollRegion = value; }
 		}
 
 		#endregion // EmbeddableElementBeingEdited
@@ -259,13 +261,19 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.grandVerifyVersion; }
 		}
 
-		internal void BumpGrandVerifyVersion( )
+		/// <summary>
+		/// Bumps the grand verify version; with bumpVerifyVersionNumber the root rows' verify version too.
+		/// </summary>
+		internal void BumpGrandVerifyVersion( bool bumpVerifyVersionNumber = false )
 		{
 			// Wraps to Int32.MinValue instead of overflowing, so the version always changes.
 			if ( this.grandVerifyVersion != Int32.MaxValue )
 				this.grandVerifyVersion++;
 			else
 				this.grandVerifyVersion = Int32.MinValue;
+
+			if ( bumpVerifyVersionNumber && this.IsRowsCollectionAllocated )
+				this.Rows.BumpVerifyVersion( );
 		}
 
 		#endregion // GrandVerifyVersion

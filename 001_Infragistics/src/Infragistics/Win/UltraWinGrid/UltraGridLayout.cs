@@ -290,7 +290,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private ActionHistory actionHistory = null;
 		private bool useOptimizedDataResetMode = false;
 
-		private BandExpansionIndicators bandExpansionIndicators = null;
+		private BandExpansionIndicators bandExpansionIndicators = BandExpansionIndicators.None;
 
 		#region XML Serialization
 

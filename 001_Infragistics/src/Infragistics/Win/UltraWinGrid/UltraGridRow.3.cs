@@ -941,7 +941,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// Fire the InitializeRow event of the grid.
 				//
-				FireInitializeRow( true );
+				FireInitializeRow( );
 			}
 		}
 

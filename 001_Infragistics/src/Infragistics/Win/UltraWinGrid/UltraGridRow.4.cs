@@ -859,7 +859,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="requestedProps">Identifies which properties are being requested.</param>
         protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
-			Row.ResolveAppearance( ref appearance, requestedProps, true );
+			Row.ResolveAppearance( ref appearance, ref requestedProps, true, false, false );
 		}
 		/// <summary>
 		/// Override called to position child elements (text).

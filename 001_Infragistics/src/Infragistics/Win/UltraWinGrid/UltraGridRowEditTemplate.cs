@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// the cells of the row, in a dialog or beside the grid.
 	/// </summary>
 	[ToolboxItem( true )]
-	public class UltraGridRowEditTemplate : ContainerControl
+	public class UltraGridRowEditTemplate : ContainerControl, IUltraControl
 	{
 		#region Member Variables
 
@@ -302,5 +302,69 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Appearance
+
+		#region IUltraControl
+
+		// The template's elements are part of the grid's UI: it shares the grid's filters, selection, style and
+		// element events.
+
+		private IUltraControl GridControl
+		{
+			get { return this.grid; }
+		}
+
+		ISelectionManager IUltraControl.SelectionManager
+		{
+			get { return null != this.GridControl ? this.GridControl.SelectionManager : null; }
+		}
+
+		bool IUltraControl.IsFlatMode
+		{
+			get { return null != this.GridControl && this.GridControl.IsFlatMode; }
+		}
+
+		bool IUltraControl.SupportThemes
+		{
+			get { return null != this.GridControl && this.GridControl.SupportThemes; }
+		}
+
+		Cursor IUltraControl.DefaultCursor
+		{
+			get { return null != this.GridControl ? this.GridControl.DefaultCursor : Cursors.Default; }
+		}
+
+		void IUltraControl.FireMouseEnterElement( UIElementEventArgs e )
+		{
+			if ( null != this.GridControl )
+				this.GridControl.FireMouseEnterElement( e );
+		}
+
+		void IUltraControl.FireMouseLeaveElement( UIElementEventArgs e )
+		{
+			if ( null != this.GridControl )
+				this.GridControl.FireMouseLeaveElement( e );
+		}
+
+		IUIElementDrawFilter IUltraControl.DrawFilter
+		{
+			get { return null != this.GridControl ? this.GridControl.DrawFilter : null; }
+		}
+
+		IUIElementCreationFilter IUltraControl.CreationFilter
+		{
+			get { return null != this.GridControl ? this.GridControl.CreationFilter : null; }
+		}
+
+		IUIElementCursorFilter IUltraControl.CursorFilter
+		{
+			get { return null != this.GridControl ? this.GridControl.CursorFilter : null; }
+		}
+
+		Infragistics.Win.AppStyling.ComponentRole IUltraControl.ComponentRole
+		{
+			get { return null != this.GridControl ? this.GridControl.ComponentRole : null; }
+		}
+
+		#endregion // IUltraControl
 	}
 }

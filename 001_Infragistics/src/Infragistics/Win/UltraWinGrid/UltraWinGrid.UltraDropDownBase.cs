@@ -2114,7 +2114,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// Get the resolution order which will indicate whether to apply the
 			// settings from the UIRole of the grid or local settings.
 			//
-			Infragistics.Win.AppStyling.ResolutionOrderInfo orderInfo = null;
+			Infragistics.Win.AppStyling.ResolutionOrderInfo orderInfo;
 
 			UIRole roleAutoCompleteResizeHandle = StyleUtils.GetRole(this.DisplayLayout, StyleUtils.Role.DropDownDropDownResizeHandle, out orderInfo);
 

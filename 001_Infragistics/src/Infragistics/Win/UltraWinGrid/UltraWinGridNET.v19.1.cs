@@ -55,8 +55,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 					if (row != null)
 					{
-						object rowObj1 = this.GetObjectForRowComparisionFromRow (row);
-                        object rowObj2 = this.GetObjectForRowComparision( boundList[i] );
+						object rowObj1 = RowsCollection.GetObjectForRowComparisionFromRow(row);
+                        object rowObj2 = RowsCollection.GetObjectForRowComparision( boundList[i] );
 
 						// Objects are compared by reference, and a null on either side counts as a
 						// mismatch. An item whose comparison object is null therefore always
@@ -106,7 +106,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					if (this.fireInitializeRowsOnAllRow)
 					{
-						this.FireInitializeRow (actualRows);
+						RowsCollection.FireInitializeRow(actualRows);
 					}
 
 					if (!groupByRows)
@@ -141,7 +141,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // is filled from scratch.
                 if ( boundList.Count == 0 )
                 {
-                    this.DisposeRows( actualRows );
+                    RowsCollection.DisposeRows( actualRows );
                     actualRows.Clear();
                 }
                 else
@@ -218,7 +218,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					// InitializeRow fires on every row before the group-by rows are rebuilt from
 					// them.
-					this.FireInitializeRow (actualRows);
+					RowsCollection.FireInitializeRow(actualRows);
 
 					this.InitGroupByRows( );
 
@@ -261,7 +261,7 @@ namespace Infragistics.Win.UltraWinGrid
 					{
 						object listObj = row.InternalCachedListObject;
 
-						object listObjForComparison = this.GetObjectForRowComparisionFromRow( row );
+						object listObjForComparison = RowsCollection.GetObjectForRowComparisionFromRow( row );
 
 						// A linear IndexOf is used for each row, which costs O(rows × list items).
 						// This path is taken only in virtual mode without the optimized data reset
@@ -312,7 +312,7 @@ namespace Infragistics.Win.UltraWinGrid
 					for( int i = 0; i < boundList.Count; ++i )
 					{
 						object obj = boundList[ i ];
-						object objForComparison = this.GetObjectForRowComparision( obj );
+						object objForComparison = RowsCollection.GetObjectForRowComparision( obj );
 						if ( null != objForComparison )
 						{
 							// ListObjectHolder serves as both key and value, so a probe built from
@@ -336,7 +336,7 @@ namespace Infragistics.Win.UltraWinGrid
 						if ( null != row && null != row.InternalCachedListObject )
 						{
 							object listObj = row.InternalCachedListObject;
-							object listObjForComparison = this.GetObjectForRowComparisionFromRow( row );
+							object listObjForComparison = RowsCollection.GetObjectForRowComparisionFromRow( row );
 							if ( null != listObjForComparison )
 								holder = (ListObjectHolder)lookupTable[ new ListObjectHolder( listObj, listObjForComparison, -1 ) ];
 						}
@@ -440,11 +440,11 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					if (this.fireInitializeRowsOnAllRow)
 					{
-						this.FireInitializeRow(actualRows);
+						RowsCollection.FireInitializeRow(actualRows);
 					}
 					else
 					{
-						this.FireInitializeRow(rowsFromUnboundIndices);
+						RowsCollection.FireInitializeRow(rowsFromUnboundIndices);
 					}
 
 					// In virtual mode, or when the band's group-by hierarchy version has moved on,
@@ -486,7 +486,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null != rowsWithNoMatchingValue )
 					// dispose all the rows that we didn't use anymore.
 					// 
-					this.DisposeRows(rowsWithNoMatchingValue);
+					RowsCollection.DisposeRows(rowsWithNoMatchingValue);
             }
 
             return true;

@@ -109,7 +109,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// The height of the headers fixed at the top of a region.
 		/// </summary>
-		protected int GetFixedHeaderHeight( )
+		internal int GetFixedHeaderHeight( )
 		{
 			return this.GetFixedHeaderHeight( true );
 		}

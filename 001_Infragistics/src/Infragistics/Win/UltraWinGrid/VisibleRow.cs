@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private int postRowSpacing;
 		private bool hasHeader;
 		private bool hasPrevSibling;
-		private bool isFullyVisibleOverride;
+		private DefaultableBoolean isFullyVisibleOverride;
 		private ViewStyleSpecialFlags specialFlags;
 
 		/// <summary>
@@ -121,7 +121,7 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.specialFlags = value; }
 		}
 
-		internal bool IsFullyVisibleOverride
+		internal DefaultableBoolean IsFullyVisibleOverride
 		{
 			get { return this.isFullyVisibleOverride; }
 			set { this.isFullyVisibleOverride = value; }

@@ -143,7 +143,7 @@ namespace Infragistics.Win.UltraWinGrid
 					UIElement rcrIntersectionElem = this.GetRCRIntersectionElem( ownerContext );
 
 					cellElem = null == rcrIntersectionElem ? null
-						: (CellUIElementBase)rcrIntersectionElem.GetDescendant( typeof( CellUIElementBase ), row, this.Column );
+						: (CellUIElementBase)rcrIntersectionElem.GetDescendant( typeof( CellUIElementBase ), new object[] { row, this.Column } );
 				}
 			}
 

@@ -250,7 +250,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null == rootElem )
 				return null;
 
-			return (RowColRegionIntersectionUIElement)rootElem.GetDescendant( typeof( RowColRegionIntersectionUIElement ), rsr, csr );
+			return (RowColRegionIntersectionUIElement)rootElem.GetDescendant( typeof( RowColRegionIntersectionUIElement ), new object[] { rsr, csr } );
 		}
 
 		#endregion // Internal methods

@@ -1376,7 +1376,7 @@ namespace Infragistics.Win.UltraWinGrid
                     case AccessibleNavigation.Next:
                     {
                         // navigate to the next header in the headers collection
-                        HeadersCollection headers = this.ParentInternal.Headers;
+                        System.Collections.Generic.List<HeaderBase> headers = this.ParentInternal.Headers;
                         HeaderBase header = this.Header;
                         int index = headers.IndexOf(header);
                         // The prefix increment moves to the following header, and the bound check
@@ -1389,7 +1389,7 @@ namespace Infragistics.Win.UltraWinGrid
                     case AccessibleNavigation.Previous:
                     {
                         // navigate to the previous header in the headers collection
-                        HeadersCollection headers = this.ParentInternal.Headers;
+                        System.Collections.Generic.List<HeaderBase> headers = this.ParentInternal.Headers;
                         HeaderBase header = this.Header;
                         int index = headers.IndexOf(header);
                         // An index of 0 or -1 has no previous header.

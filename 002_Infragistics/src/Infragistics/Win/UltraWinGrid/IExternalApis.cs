@@ -953,7 +953,7 @@ namespace Infragistics.Win.UltraWinGrid
 				UltraGridRow row = GridEmbeddableEditorOwnerInfoBase.GetRowFromOwnerContext( ownerContext );
 
 				if ( null != columnHeaderElem && null != row )
-					columnHeaderElem = columnHeaderElem.GetDescendant( typeof( FilterOperatorUIElement ), row, this.column );
+					columnHeaderElem = columnHeaderElem.GetDescendant( typeof( FilterOperatorUIElement ), new object[] { row, this.column } );
 			}
 
 			return null == columnHeaderElem ? null : CellUIElementBase.FindEmbeddableUIElement( columnHeaderElem.ChildElements, false );

@@ -482,7 +482,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if (null != this.Band && null != this.Band.Layout)
 				{
-					this.SetWidth(value, false, true, true, true, true);
+					this.SetWidth(value, false, true, true, true, true, false, false);
 					return; 
 				}
 
