@@ -16,6 +16,7 @@ namespace Infragistics.Win
 		private RectangleF layoutBounds;
 		private StringFormat format;
 		private GdiDrawStringFlags drawStringFlags;
+		private TextOrientationInfo textOrientation;
 
 		public DrawStringParameters( Graphics graphics, string text, Font font, SolidBrush brush, RectangleF layoutBounds, StringFormat format, GdiDrawStringFlags drawStringFlags )
 		{
@@ -26,6 +27,15 @@ namespace Infragistics.Win
 			this.layoutBounds = layoutBounds;
 			this.format = format;
 			this.drawStringFlags = drawStringFlags;
+		}
+
+		/// <summary>
+		/// As the other constructor, for text drawn in the given orientation (null: horizontal).
+		/// </summary>
+		public DrawStringParameters( Graphics graphics, string text, Font font, SolidBrush brush, RectangleF layoutBounds, StringFormat format, GdiDrawStringFlags drawStringFlags, TextOrientationInfo textOrientation )
+			: this( graphics, text, font, brush, layoutBounds, format, drawStringFlags )
+		{
+			this.textOrientation = textOrientation;
 		}
 
 		public Graphics Graphics
@@ -77,6 +87,14 @@ namespace Infragistics.Win
 		public GdiDrawStringFlags DrawStringFlags
 		{
 			get { return this.drawStringFlags; }
+		}
+
+		/// <summary>
+		/// The orientation of the text; null for horizontal text.
+		/// </summary>
+		public TextOrientationInfo TextOrientation
+		{
+			get { return this.textOrientation; }
 		}
 	}
 }

@@ -25,5 +25,33 @@ namespace Infragistics.Win
 		{
 			DrawImageBackground( graphics, ref appearanceData, alphaBlendMode, rect, control, invalidRect, drawCache, enabled );
 		}
+
+		/// <summary>
+		/// The size of the text of the parameters: text whose characters flow vertically is measured as the vertical
+		/// flow renderer lays it out; rotated text measures the bounds of the rotated text, which is not wrapped.
+		/// </summary>
+		public static SizeF MeasureString( ref DrawStringParameters parameters )
+		{
+			TextOrientationInfo orientation = parameters.TextOrientation;
+
+			if ( null != orientation && TextFlowDirection.Vertical == orientation.FlowDirection )
+			{
+				int charactersFitted;
+				int linesFilled;
+				return VerticalFlowTextRenderer.MeasureString( ref parameters, false, out charactersFitted, out linesFilled );
+			}
+
+			int degrees = null != orientation ? orientation.Degrees % 360 : 0;
+			SizeF size = MeasureString( parameters.Graphics, parameters.Text, parameters.Font, 0 == degrees ? parameters.LayoutSize : SizeF.Empty,
+				parameters.FormatResolved, parameters.DrawStringFlags );
+
+			if ( 0 == degrees )
+				return size;
+
+			double radians = degrees * Math.PI / 180;
+			double cos = Math.Abs( Math.Cos( radians ) );
+			double sin = Math.Abs( Math.Sin( radians ) );
+			return new SizeF( (float)( size.Width * cos + size.Height * sin ), (float)( size.Width * sin + size.Height * cos ) );
+		}
 	}
 }

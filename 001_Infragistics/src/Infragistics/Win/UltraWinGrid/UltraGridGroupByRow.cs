@@ -7,7 +7,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// A row that groups the rows of its band that share a value of a group-by column: the group's rows are the rows of
 	/// its one child band, of its own band.
 	/// </summary>
-	public class UltraGridGroupByRow : UltraGridRow
+	public partial class UltraGridGroupByRow : UltraGridRow
 	{
 		private UltraGridColumn column;
 		private object commonValue;

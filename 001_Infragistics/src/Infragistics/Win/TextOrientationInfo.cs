@@ -1,6 +1,6 @@
 using System;
 
-namespace Infragistics.Win.UltraWinGrid
+namespace Infragistics.Win
 {
 	/// <summary>
 	/// The orientation of a header's text: the angle it is rotated by and the direction its characters follow.
