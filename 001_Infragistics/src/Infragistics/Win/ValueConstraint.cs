@@ -132,20 +132,28 @@ namespace Infragistics.Win
 		/// </summary>
 		public void Merge(ValueConstraint source)
 		{
+			this.Merge(source, ValueConstraintFlags.All);
+		}
+
+		/// <summary>
+		/// Takes over the restrictions of the flags that the other constraint sets and this one does not.
+		/// </summary>
+		public void Merge(ValueConstraint source, ValueConstraintFlags flags)
+		{
 			if (source == null)
 				return;
-			if (!this.HasEnumeration) this.enumeration = source.enumeration;
-			if (!this.HasFixedValue) this.fixedValue = source.fixedValue;
-			if (!this.HasMaxExclusive) this.maxExclusive = source.maxExclusive;
-			if (!this.HasMaxInclusive) this.maxInclusive = source.maxInclusive;
-			if (!this.HasMinExclusive) this.minExclusive = source.minExclusive;
-			if (!this.HasMinInclusive) this.minInclusive = source.minInclusive;
-			if (!this.HasMaxLength) this.maxLength = source.maxLength;
-			if (!this.HasMinLength) this.minLength = source.minLength;
-			if (!this.HasRegexPattern) this.regexPattern = source.regexPattern;
-			if (!this.HasTotalDigits) this.totalDigits = source.totalDigits;
-			if (!this.HasFractionDigits) this.fractionDigits = source.fractionDigits;
-			if (this.nullable == DefaultableBoolean.Default) this.nullable = source.nullable;
+			if ((flags & ValueConstraintFlags.Enumeration) != 0 && !this.HasEnumeration) this.enumeration = source.enumeration;
+			if ((flags & ValueConstraintFlags.FixedValue) != 0 && !this.HasFixedValue) this.fixedValue = source.fixedValue;
+			if ((flags & ValueConstraintFlags.MaxExclusive) != 0 && !this.HasMaxExclusive) this.maxExclusive = source.maxExclusive;
+			if ((flags & ValueConstraintFlags.MaxInclusive) != 0 && !this.HasMaxInclusive) this.maxInclusive = source.maxInclusive;
+			if ((flags & ValueConstraintFlags.MinExclusive) != 0 && !this.HasMinExclusive) this.minExclusive = source.minExclusive;
+			if ((flags & ValueConstraintFlags.MinInclusive) != 0 && !this.HasMinInclusive) this.minInclusive = source.minInclusive;
+			if ((flags & ValueConstraintFlags.MaxLength) != 0 && !this.HasMaxLength) this.maxLength = source.maxLength;
+			if ((flags & ValueConstraintFlags.MinLength) != 0 && !this.HasMinLength) this.minLength = source.minLength;
+			if ((flags & ValueConstraintFlags.RegexPattern) != 0 && !this.HasRegexPattern) this.regexPattern = source.regexPattern;
+			if ((flags & ValueConstraintFlags.TotalDigits) != 0 && !this.HasTotalDigits) this.totalDigits = source.totalDigits;
+			if ((flags & ValueConstraintFlags.FractionDigits) != 0 && !this.HasFractionDigits) this.fractionDigits = source.fractionDigits;
+			if ((flags & ValueConstraintFlags.Nullable) != 0 && this.nullable == DefaultableBoolean.Default) this.nullable = source.nullable;
 			if (this.validateAsType == ValidateAsType.Unknown) this.validateAsType = source.validateAsType;
 		}
 
