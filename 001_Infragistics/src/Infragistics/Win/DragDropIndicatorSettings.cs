@@ -21,22 +21,7 @@ namespace Infragistics.Win
 		private Image imageBottom;
 		private Image imageLeft;
 		private Image imageRight;
-
-		public DragDropIndicatorSettings()
-		{
-		}
-
-		/// <summary>
-		/// Creates the settings of the given side images and colour.
-		/// </summary>
-		public DragDropIndicatorSettings( Image imageBottom, Image imageLeft, Image imageRight, Image imageTop, Color color )
-		{
-			this.imageBottom = imageBottom;
-			this.imageLeft = imageLeft;
-			this.imageRight = imageRight;
-			this.imageTop = imageTop;
-			this.color = color;
-		}
+		private bool shouldColorizeImage;
 
 		/// <summary>
 		/// The colour of the indicator (empty: the default, black arrows).
@@ -87,6 +72,15 @@ namespace Infragistics.Win
 		/// <summary>
 		/// True when an image is set for any side.
 		/// </summary>
+		/// <summary>
+		/// Whether the indicator's image is tinted with the Color (set when the image is a default one).
+		/// </summary>
+		internal bool ShouldColorizeImage
+		{
+			get { return this.shouldColorizeImage; }
+			set { this.shouldColorizeImage = value; }
+		}
+
 		public bool IsAnyDropIndicatorImageSet
 		{
 			get { return this.imageTop != null || this.imageBottom != null || this.imageLeft != null || this.imageRight != null; }
@@ -106,6 +100,7 @@ namespace Infragistics.Win
 		{
 			this.color = DEFAULT_COLOR;
 			this.imageTop = this.imageBottom = this.imageLeft = this.imageRight = null;
+			this.shouldColorizeImage = false;
 			base.Reset();
 		}
 
@@ -117,8 +112,38 @@ namespace Infragistics.Win
 			clone.imageBottom = this.imageBottom;
 			clone.imageLeft = this.imageLeft;
 			clone.imageRight = this.imageRight;
+			clone.shouldColorizeImage = this.shouldColorizeImage;
 			return clone;
 		}
+
+		#region Constructors
+
+		public DragDropIndicatorSettings()
+		{
+		}
+
+		/// <summary>
+		/// Creates the settings of the given side images and colour.
+		/// </summary>
+		public DragDropIndicatorSettings( Image imageBottom, Image imageLeft, Image imageRight, Image imageTop, Color color )
+		{
+			this.imageBottom = imageBottom;
+			this.imageLeft = imageLeft;
+			this.imageRight = imageRight;
+			this.imageTop = imageTop;
+			this.color = color;
+		}
+
+		/// <summary>
+		/// Creates the settings of the given side images and colour, and whether the images are tinted with the colour.
+		/// </summary>
+		public DragDropIndicatorSettings( Image imageBottom, Image imageLeft, Image imageRight, Image imageTop, Color color, bool shouldColorizeImage )
+			: this( imageBottom, imageLeft, imageRight, imageTop, color )
+		{
+			this.shouldColorizeImage = shouldColorizeImage;
+		}
+
+		#endregion // Constructors
 
 		/// <summary>The ids of the settings' properties in their change notifications.</summary>
 		internal enum PropertyIds
