@@ -140,7 +140,8 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Sets the selected state; an item that redraws itself apart from the selection does so only with invalidate.
+		/// Sets the selected state as InternalSelect does; an item that can leave its redraw to the caller does so when
+		/// invalidate is false.
 		/// </summary>
 		internal virtual void InternalSelect( bool value, bool invalidate )
 		{
