@@ -8,7 +8,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// A row that groups the rows of its band that share a value of a group-by column: the group's rows are the rows of
 	/// its one child band, of its own band.
 	/// </summary>
-	public class UltraGridGroupByRow : UltraGridRow
+	public partial class UltraGridGroupByRow : UltraGridRow
 	{
 		private UltraGridColumn column;
 		private object commonValue;
@@ -102,7 +102,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// Whether the row belongs to the group: its value equals the group's, and, when asked, it belongs to the groups
 		/// of the group-by rows above too.
 		/// </summary>
-		internal bool DoesRowMatchGroup( UltraGridRow row, bool includeParentGroups )
+		internal bool DoesRowMatchGroup( UltraGridRow row, bool includeParentGroups = false )
 		{
 			object value = this.GetGroupByValue( row );
 			bool valueIsNull = null == value || value is DBNull;
