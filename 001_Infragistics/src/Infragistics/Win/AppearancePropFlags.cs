@@ -54,6 +54,7 @@ namespace Infragistics.Win
 		DrawImageBackgroundInBorders = 1L<<38,
 		LightBackGradient = 1L<<39,
 		ImageAnimate = 1L<<42,
+		HAlignMultiline = 1L<<43,
 		// Framework-only properties of the editor buttons (their appearance and display style), which no appearance carries.
 		ButtonAppearance = 1L<<40,
 		ButtonDisplayStyle = 1L<<41,

@@ -34,5 +34,10 @@ namespace Infragistics.Win
 		/// Selects the item the keyboard moved to, as Shift and Ctrl ask; with toggle, Ctrl toggles the item's selection.
 		/// </summary>
 		bool ProcessKeyBoardItem(Infragistics.Shared.ISelectableItem item, bool shift, bool control, bool toggle);
+
+		/// <summary>
+		/// True when the keyboard may move to the item with the given Shift and Ctrl state.
+		/// </summary>
+		bool CanItemBeNavigatedTo(Infragistics.Shared.ISelectableItem item, bool shift, bool control);
 	}
 }

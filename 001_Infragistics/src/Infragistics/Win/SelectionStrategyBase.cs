@@ -188,6 +188,18 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// True when the keyboard may move to the item: with Shift, where the strategy selects ranges, the item
+		/// must be selectable along with the current selection, since moving there extends the range to it.
+		/// </summary>
+		public virtual bool CanItemBeNavigatedTo( ISelectableItem item, bool shift, bool control )
+		{
+			if ( null == item )
+				return false;
+
+			return !shift || !this.IsMultiSelect || this.selectionManager.IsItemSelectableWithCurrentSelection( item );
+		}
+
+		/// <summary>
 		/// Selects the item as the modifier keys ask: Shift a range from the pivot item, Ctrl (with toggle) the
 		/// item's selection toggled, else the item alone.
 		/// </summary>

@@ -43,5 +43,13 @@ namespace Infragistics.Win
 		{
 			get { return true; }
 		}
+
+		/// <summary>
+		/// True for this strategy: Ctrl adds items to the selection apart from the range.
+		/// </summary>
+		public virtual bool IsDiscontiguousAllowed
+		{
+			get { return true; }
+		}
 	}
 }

@@ -14,15 +14,15 @@ namespace Infragistics.Win.Layout
 	public class GridBagLayoutDragStrategy : IDisposable
 	{
 		/// <summary>
-		/// Where an item is dropped relative to the item under the point.
+		/// Where an item is dropped relative to the item under the point: the side of it nearest the point.
 		/// </summary>
 		public enum DropLocation
 		{
 			None,
-			Before,
-			After,
-			Above,
-			Below
+			Left,
+			Right,
+			Top,
+			Bottom
 		}
 
 		private IGridBagLayoutDragManager dragManager;
@@ -31,6 +31,22 @@ namespace Infragistics.Win.Layout
 		private bool spanHorizontal;
 		private ILayoutItem dropTarget;
 		private DropLocation dropLocation = DropLocation.None;
+
+		/// <summary>
+		/// The side of the rectangle nearest the point; left and right are swapped when the layout runs right to left.
+		/// </summary>
+		public static DropLocation GetDropLocation( Point point, Rectangle rect, bool rightToLeft )
+		{
+			int left = Math.Abs( point.X - rect.Left );
+			int right = Math.Abs( rect.Right - point.X );
+			int top = Math.Abs( point.Y - rect.Top );
+			int bottom = Math.Abs( rect.Bottom - point.Y );
+
+			if ( Math.Min( top, bottom ) < Math.Min( left, right ) )
+				return top <= bottom ? DropLocation.Top : DropLocation.Bottom;
+
+			return ( left <= right ) != rightToLeft ? DropLocation.Left : DropLocation.Right;
+		}
 
 		/// <summary>
 		/// Creates the strategy for the drag manager.
@@ -87,7 +103,7 @@ namespace Infragistics.Win.Layout
 
 				Rectangle rect = element.Rect;
 				this.dropTarget = item;
-				this.dropLocation = point.X < rect.Left + rect.Width / 2 ? DropLocation.Before : DropLocation.After;
+				this.dropLocation = point.X < rect.Left + rect.Width / 2 ? DropLocation.Left : DropLocation.Right;
 				return;
 			}
 		}
@@ -110,7 +126,7 @@ namespace Infragistics.Win.Layout
 				if ( null != dragged && null != target )
 				{
 					dragged.OriginY = target.OriginY;
-					dragged.OriginX = DropLocation.After == this.dropLocation ? target.OriginX + target.SpanX : target.OriginX;
+					dragged.OriginX = DropLocation.Right == this.dropLocation ? target.OriginX + target.SpanX : target.OriginX;
 
 					EnsureItemDoesntOverlap( item, this.dragManager.GetVisibleLayoutItems( ), constraints, true, false, false );
 					PackLayout( constraints );

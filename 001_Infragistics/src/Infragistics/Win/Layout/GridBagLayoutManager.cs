@@ -28,8 +28,20 @@ namespace Infragistics.Win.Layout
 			internal int Columns, Rows;
 		}
 
+		/// <summary>
+		/// How the items whose origin is Relative are placed.
+		/// </summary>
+		public enum GridBagLayoutMode
+		{
+			/// <summary>
+			/// A Relative item follows the previous item in its row, left to right.
+			/// </summary>
+			LeftToRight
+		}
+
 		private bool expandToFitWidth;
 		private bool expandToFitHeight;
+		private GridBagLayoutMode layoutMode = GridBagLayoutMode.LeftToRight;
 
 		/// <summary>
 		/// Creates the layout manager.
@@ -64,6 +76,23 @@ namespace Infragistics.Win.Layout
 		public int[] ColumnWidths
 		{
 			get { return this.GetSizes( this.CreateGrid( ), true, true ); }
+		}
+
+		/// <summary>
+		/// The preferred heights of the rows the visible items make, from the first row to the last.
+		/// </summary>
+		public int[] RowHeights
+		{
+			get { return this.GetSizes( this.CreateGrid( ), false, true ); }
+		}
+
+		/// <summary>
+		/// How the items whose origin is Relative are placed.
+		/// </summary>
+		public GridBagLayoutMode LayoutMode
+		{
+			get { return this.layoutMode; }
+			set { this.layoutMode = value; }
 		}
 
 		/// <summary>

@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinGrid
 			set 
 			{
 				// A band header's place is set by the band, so setting it is always rejected.
-				throw new System.NotSupportedException( Shared.hc.GetString("LE_NotSupportedException_21") );
+				throw new System.NotSupportedException( Shared.SR.GetString("LE_NotSupportedException_21") );
 			}
 		}
 		protected override bool ShouldSerializeVisiblePosition()

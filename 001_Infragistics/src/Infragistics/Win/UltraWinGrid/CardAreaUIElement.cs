@@ -304,7 +304,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="delta">Vertical delta for panning.</param>
 		protected override void OnMousePanVertical( int delta )
 		{
-			ScrollBarAction action = delta >= 0 ? ScrollBarAction.LineDown : ScrollBarAction.LineUp;
+			ScrollBarAction action = delta >= 0 ? ScrollBarAction.SmallIncrement : ScrollBarAction.SmallDecrement;
 
 			this.VScrollBarInfo.PerformAction( action );
 		}
@@ -327,13 +327,13 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// Left
 				//
-				action = absDelta <= 100 ? ScrollBarAction.LineLeft : ScrollBarAction.PageLeft;
+				action = absDelta <= 100 ? ScrollBarAction.SmallDecrement : ScrollBarAction.LargeDecrement;
 			}
 			else
 			{
 				// Right
 				//
-				action = absDelta <= 100 ? ScrollBarAction.LineRight : ScrollBarAction.PageRight;
+				action = absDelta <= 100 ? ScrollBarAction.SmallIncrement : ScrollBarAction.LargeIncrement;
 			}
 
 			this.HScrollBarInfo.PerformAction( action );
@@ -2183,7 +2183,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal bool OnMouseWheel( MouseEventArgs e )
 		{
 			// A positive wheel delta, meaning a forward turn, scrolls up or left.
-			ScrollBarAction action = e.Delta <= 0 ? ScrollBarAction.LineDown : ScrollBarAction.LineUp;
+			ScrollBarAction action = e.Delta <= 0 ? ScrollBarAction.SmallIncrement : ScrollBarAction.SmallDecrement;
 
 			Point loc = new Point( e.X, e.Y );
 

@@ -158,8 +158,8 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 // Selected rows use the special header bar, others the plain group header bar.
                 ThemedExplorer.BackgroundType type = (null == this.Row || false == this.Row.Selected)
-                    ? ThemedExplorer.BackgroundType.GroupHeaderBar
-                    : ThemedExplorer.BackgroundType.SpecialGroupHeaderBar;
+                    ? ThemedExplorer.BackgroundType.NormalGroupHeader
+                    : ThemedExplorer.BackgroundType.SpecialGroupHeader;
 
                 bRet = XPThemes.Explorer.DrawBackground(type, ref drawParams, this.Rect, drawParams.ElementDrawingClipRect);
             }

@@ -187,12 +187,12 @@ namespace Infragistics.Win.UltraWinGrid
             DrawUtility.AdjustVAlign(VAlign.Middle, ref buttonRect, insideRect);
 
             ThemedExplorer.ExplorerButtonType buttonType;
-            // Selected rows use the small glyphs and other rows the large ones; a compressed card
+            // Selected rows use the special group glyphs and other rows the normal group ones; a compressed card
             // shows expand, an expanded card shows collapse.
             if (selected)
-                buttonType = compressed ? ThemedExplorer.ExplorerButtonType.Expand : ThemedExplorer.ExplorerButtonType.Collapse;
+                buttonType = compressed ? ThemedExplorer.ExplorerButtonType.SpecialGroupExpand : ThemedExplorer.ExplorerButtonType.SpecialGroupCollapse;
             else
-                buttonType = compressed ? ThemedExplorer.ExplorerButtonType.ExpandLarge : ThemedExplorer.ExplorerButtonType.CollapseLarge;
+                buttonType = compressed ? ThemedExplorer.ExplorerButtonType.NormalGroupExpand : ThemedExplorer.ExplorerButtonType.NormalGroupCollapse;
 
             ThemedExplorer.ExplorerButtonState buttonState = this.IsMouseOver ? ThemedExplorer.ExplorerButtonState.Hot : ThemedExplorer.ExplorerButtonState.Normal;
 

@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             base.PositionChildElements();
 
-            string toolTip = hc.GetString("ColumnChooserButtonToolTip");
+            string toolTip = SR.GetString("ColumnChooserButtonToolTip");
             
             this.ToolTipItem = GridUtils.CreateToolTipItem(toolTip, this.ToolTipItem);
 		}

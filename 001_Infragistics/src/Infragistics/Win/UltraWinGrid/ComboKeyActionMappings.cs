@@ -543,27 +543,27 @@ namespace Infragistics.Win.UltraWinGrid
                     gridEventId = GridEventIds.GestureStarting;
                     break;
 
-                case GestureEventIds.Pan:
+                case GestureEventIds.PanGesture:
                     gridEventId = GridEventIds.PanGesture;
                     break;
 
-                case GestureEventIds.Zoom:
+                case GestureEventIds.ZoomGesture:
                     gridEventId = GridEventIds.ZoomGesture;
                     break;
 
-                case GestureEventIds.Rotate:
+                case GestureEventIds.RotateGesture:
                     gridEventId = GridEventIds.RotateGesture;
                     break;
 
-                case GestureEventIds.PressAndTap:
+                case GestureEventIds.PressAndTapGesture:
                     gridEventId = GridEventIds.PressAndTapGesture;
                     break;
 
-                case GestureEventIds.TwoFingerTap:
+                case GestureEventIds.TwoFingerTapGesture:
                     gridEventId = GridEventIds.TwoFingerTapGesture;
                     break;
 
-                case GestureEventIds.PressAndHold:
+                case GestureEventIds.PressAndHoldGesture:
                     gridEventId = GridEventIds.PressAndHoldGesture;
                     break;
 
@@ -597,27 +597,27 @@ namespace Infragistics.Win.UltraWinGrid
                     comboEventId = ComboEventIds.GestureStarting;
                     break;
 
-                case GestureEventIds.Pan:
+                case GestureEventIds.PanGesture:
                     comboEventId = ComboEventIds.PanGesture;
                     break;
 
-                case GestureEventIds.Zoom:
+                case GestureEventIds.ZoomGesture:
                     comboEventId = ComboEventIds.ZoomGesture;
                     break;
 
-                case GestureEventIds.Rotate:
+                case GestureEventIds.RotateGesture:
                     comboEventId = ComboEventIds.RotateGesture;
                     break;
 
-                case GestureEventIds.PressAndTap:
+                case GestureEventIds.PressAndTapGesture:
                     comboEventId = ComboEventIds.PressAndTapGesture;
                     break;
 
-                case GestureEventIds.TwoFingerTap:
+                case GestureEventIds.TwoFingerTapGesture:
                     comboEventId = ComboEventIds.TwoFingerTapGesture;
                     break;
 
-                case GestureEventIds.PressAndHold:
+                case GestureEventIds.PressAndHoldGesture:
                     comboEventId = ComboEventIds.PressAndHoldGesture;
                     break;
 

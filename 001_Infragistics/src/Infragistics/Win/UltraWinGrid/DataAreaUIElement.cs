@@ -67,7 +67,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             public DataAreaAccessibleObject(DataAreaUIElement dataAreaElement)
                 : base(dataAreaElement, AccessibleRole.Grouping,
-                hc.GetString("AccessibleName_DataArea"))
+                SR.GetString("AccessibleName_DataArea"))
             {
             }
 

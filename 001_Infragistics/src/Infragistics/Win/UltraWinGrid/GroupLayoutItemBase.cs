@@ -10,6 +10,7 @@ namespace Infragistics.Win.UltraWinGrid
 	internal abstract class GroupLayoutItemBase : ILayoutItem
 	{
 		private UltraGridGroup group;
+		private bool firstItem;
 
 		protected GroupLayoutItemBase( UltraGridGroup group )
 		{
@@ -22,6 +23,24 @@ namespace Infragistics.Win.UltraWinGrid
 		internal UltraGridGroup Group
 		{
 			get { return this.group; }
+		}
+
+		/// <summary>
+		/// The row layout settings of the group.
+		/// </summary>
+		internal RowLayoutColumnInfo RowLayoutGroupInfo
+		{
+			get { return this.group.RowLayoutGroupInfo; }
+		}
+
+		/// <summary>
+		/// Whether the item is the first of its area from the left, set as the area is positioned; the group's own
+		/// items are then offset for the row selectors.
+		/// </summary>
+		internal bool FirstItem
+		{
+			get { return this.firstItem; }
+			set { this.firstItem = value; }
 		}
 
 		/// <summary>

@@ -44,6 +44,9 @@ namespace Infragistics.Win.UltraWinGrid {
 		
 		private string  caption;
 
+		// Whether the header is selected; the column header sets it directly when its column is selected
+		internal bool    selectedValue;
+
 		internal AppearanceHolder appearanceHolder;
 
 		private ColScrollRegion exclusiveColScrollRegion;
@@ -2512,7 +2515,7 @@ namespace Infragistics.Win.UltraWinGrid {
 
 			// Alignment and trimming are removed from the request, so the drop-down list uses its
 			// own defaults for them.
-			requestedProps &= ~(AppearancePropFlags.TextTrimming | AppearancePropFlags.TextHAlignAsString | AppearancePropFlags.TextVAlignAsString);
+			requestedProps &= ~(AppearancePropFlags.TextTrimming | AppearancePropFlags.TextHAlign | AppearancePropFlags.TextVAlign);
 
             ResolveAppearanceContext context = new ResolveAppearanceContext(typeof(UltraGridLayout), requestedProps);
 

@@ -273,6 +273,20 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetValue( ref this.labelSpan, value, PropertyIds.LabelSpan ); }
 		}
 
+		/// <summary>
+		/// The grid bag rows (label above or below) or columns (label left or right) the label takes of the item's
+		/// span: the label span when the cell keeps room beside it, else one.
+		/// </summary>
+		internal int LabelSpanResolved
+		{
+			get
+			{
+				LabelPosition position = this.LabelPositionResolved;
+				int span = LabelPosition.Left == position || LabelPosition.Right == position ? this.SpanXResolved : this.SpanYResolved;
+				return this.labelSpan > 0 && this.labelSpan < span ? this.labelSpan : 1;
+			}
+		}
+
 		/// <summary>The insets around the label.</summary>
 		public Insets LabelInsets
 		{

@@ -201,7 +201,7 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 			}
 
-			if ( markedReference == true && referenceTuple.Marked == false && resolveReferenceType == ResolveReferenceType.Normal )
+			if ( markedReference == true && referenceTuple.Marked == false && resolveReferenceType == ResolveReferenceType.RightHandSide )
 				return reference;
 
 			// NOTE: for regular column references (not summary settings) we can't be here if the
@@ -270,9 +270,9 @@ namespace Infragistics.Win.UltraWinGrid
 			else // referencing a summary
 			{
 				SummarySettingsReference summaryReference = ( SummarySettingsReference ) reference;
-				// Under Normal resolution a summary is always taken from the top-level rows
+				// Under right-hand side resolution a summary is always taken from the top-level rows
 				// collection, not from the current rows.
-				if ( resolveReferenceType == ResolveReferenceType.Normal )
+				if ( resolveReferenceType == ResolveReferenceType.RightHandSide )
 					return RefUtils.GetNestedSummarySettingsReference( rows.TopLevelRowsCollection, summaryReference );
 				else
 				{

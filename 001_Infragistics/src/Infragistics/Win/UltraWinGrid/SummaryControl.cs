@@ -188,94 +188,94 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		protected virtual void InitializeDialogStrings()
 		{
-			this.averageCheckBox.Text = Infragistics.Shared.hc.GetString(
+			this.averageCheckBox.Text = Infragistics.Shared.SR.GetString(
 				"SummaryDialogAverage");
 
-			this.countCheckBox.Text = Infragistics.Shared.hc.GetString(
+			this.countCheckBox.Text = Infragistics.Shared.SR.GetString(
 				"SummaryDialogCount");
 
-			this.maximumCheckBox.Text = Infragistics.Shared.hc.GetString(
+			this.maximumCheckBox.Text = Infragistics.Shared.SR.GetString(
 				"SummaryDialogMaximum");
 
-			this.minimumCheckBox.Text = Infragistics.Shared.hc.GetString(
+			this.minimumCheckBox.Text = Infragistics.Shared.SR.GetString(
 				"SummaryDialogMinimum");
 
-			this.okButton.Text = Infragistics.Shared.hc.GetString(
+			this.okButton.Text = Infragistics.Shared.SR.GetString(
 				"SummaryDialog_Button_OK");
 
-			this.sumCheckBox.Text = Infragistics.Shared.hc.GetString(
+			this.sumCheckBox.Text = Infragistics.Shared.SR.GetString(
 				"SummaryDialogSum");
 
-			this.cancelButton.Text = Infragistics.Shared.hc.GetString(
+			this.cancelButton.Text = Infragistics.Shared.SR.GetString(
 				"SummaryDialog_Button_Cancel");
 
-			this.Text = Infragistics.Shared.hc.GetString("LDR_SelectSummaries");
+			this.Text = Infragistics.Shared.SR.GetString("LDR_SelectSummaries");
 
-			this.averageRadio.Text = Infragistics.Shared.hc.GetString("SummaryDialogAverage");
-			this.countRadio.Text = Infragistics.Shared.hc.GetString("SummaryDialogCount");
-			this.maximumRadio.Text = Infragistics.Shared.hc.GetString("SummaryDialogMaximum");
-			this.minimumRadio.Text = Infragistics.Shared.hc.GetString("SummaryDialogMinimum");
-			this.sumRadio.Text = Infragistics.Shared.hc.GetString("SummaryDialogSum");
-			this.noneRadio.Text = Infragistics.Shared.hc.GetString("SummaryDialogNone");
+			this.averageRadio.Text = Infragistics.Shared.SR.GetString("SummaryDialogAverage");
+			this.countRadio.Text = Infragistics.Shared.SR.GetString("SummaryDialogCount");
+			this.maximumRadio.Text = Infragistics.Shared.SR.GetString("SummaryDialogMaximum");
+			this.minimumRadio.Text = Infragistics.Shared.SR.GetString("SummaryDialogMinimum");
+			this.sumRadio.Text = Infragistics.Shared.SR.GetString("SummaryDialogSum");
+			this.noneRadio.Text = Infragistics.Shared.SR.GetString("SummaryDialogNone");
 			
 
 
 			// Copies the control's own caption, set just above.
 			this.AccessibleName = this.Text;
-			this.AccessibleDescription = Infragistics.Shared.hc.GetString("LDR_SelectSummaries_AccessibleDescription");
+			this.AccessibleDescription = Infragistics.Shared.SR.GetString("LDR_SelectSummaries_AccessibleDescription");
 			this.averageCheckBox.AccessibleName = this.averageCheckBox.Text;
 
-			this.averageCheckBox.AccessibleDescription = Infragistics.Shared.hc.GetString(
+			this.averageCheckBox.AccessibleDescription = Infragistics.Shared.SR.GetString(
 				"SummaryDialogAverage_AccessibleDescription");
 
 			this.averageRadio.AccessibleName = this.averageRadio.Text;
 
-			this.averageRadio.AccessibleDescription = Infragistics.Shared.hc.GetString(
+			this.averageRadio.AccessibleDescription = Infragistics.Shared.SR.GetString(
 				"SummaryDialogAverage_AccessibleDescription");
 
 			this.countCheckBox.AccessibleName = this.countCheckBox.Text;
 
-			this.countCheckBox.AccessibleDescription = Infragistics.Shared.hc.GetString(
+			this.countCheckBox.AccessibleDescription = Infragistics.Shared.SR.GetString(
 				"SummaryDialogCount_AccessibleDescription");
 
 			this.countRadio.AccessibleName = this.countRadio.Text;
 
-			this.countRadio.AccessibleDescription = Infragistics.Shared.hc.GetString(
+			this.countRadio.AccessibleDescription = Infragistics.Shared.SR.GetString(
 				"SummaryDialogCount_AccessibleDescription");
 
 			this.maximumCheckBox.AccessibleName = this.maximumCheckBox.Text;
 
-			this.maximumCheckBox.AccessibleDescription = Infragistics.Shared.hc.GetString(
+			this.maximumCheckBox.AccessibleDescription = Infragistics.Shared.SR.GetString(
 				"SummaryDialogMaximum_AccessibleDescription");
 
 			this.maximumRadio.AccessibleName = this.maximumRadio.Text;
 
-			this.maximumRadio.AccessibleDescription = Infragistics.Shared.hc.GetString(
+			this.maximumRadio.AccessibleDescription = Infragistics.Shared.SR.GetString(
 				"SummaryDialogMaximum_AccessibleDescription");
 
 			this.minimumCheckBox.AccessibleName = this.minimumCheckBox.Text;
 
-			this.minimumCheckBox.AccessibleDescription = Infragistics.Shared.hc.GetString(
+			this.minimumCheckBox.AccessibleDescription = Infragistics.Shared.SR.GetString(
 				"SummaryDialogMinimum_AccessibleDescription");
 
 			this.minimumRadio.AccessibleName = this.minimumRadio.Text;
 
-			this.minimumRadio.AccessibleDescription = Infragistics.Shared.hc.GetString(
+			this.minimumRadio.AccessibleDescription = Infragistics.Shared.SR.GetString(
 				"SummaryDialogMinimum_AccessibleDescription");
 
 			this.sumCheckBox.AccessibleName = this.sumCheckBox.Text;
 
-			this.sumCheckBox.AccessibleDescription = Infragistics.Shared.hc.GetString(
+			this.sumCheckBox.AccessibleDescription = Infragistics.Shared.SR.GetString(
 				"SummaryDialogSum_AccessibleDescription");
 
 			this.sumRadio.AccessibleName = this.sumRadio.Text;
 
-			this.sumRadio.AccessibleDescription = Infragistics.Shared.hc.GetString(
+			this.sumRadio.AccessibleDescription = Infragistics.Shared.SR.GetString(
 				"SummaryDialogSum_AccessibleDescription");
 
 			this.noneRadio.AccessibleName = this.noneRadio.Text;
 
-			this.noneRadio.AccessibleDescription = Infragistics.Shared.hc.GetString(
+			this.noneRadio.AccessibleDescription = Infragistics.Shared.SR.GetString(
 				"SummaryDialogNone_AccessibleDescription");
 
 			this.okButton.AccessibleName = this.okButton.Text;

@@ -54,10 +54,10 @@ namespace Infragistics.Win.UltraWinGrid {
         /// </summary>
         internal SummaryValue(SummaryValuesCollection parentCollection, SummarySettings summarySettings) {
             if ((parentCollection == null)) {
-                throw new System.ArgumentNullException(Infragistics.Shared.hc.GetString("LE_ArgumentNullException_43"), Infragistics.Shared.hc.GetString("LE_ArgumentNullException_358"));
+                throw new System.ArgumentNullException(Infragistics.Shared.SR.GetString("LE_ArgumentNullException_43"), Infragistics.Shared.SR.GetString("LE_ArgumentNullException_358"));
             }
             if ((summarySettings == null)) {
-                throw new System.ArgumentNullException(Infragistics.Shared.hc.GetString("LE_ArgumentNullException_359"), Infragistics.Shared.hc.GetString("LE_ArgumentNullException_360"));
+                throw new System.ArgumentNullException(Infragistics.Shared.SR.GetString("LE_ArgumentNullException_359"), Infragistics.Shared.SR.GetString("LE_ArgumentNullException_360"));
             }
             this.parentCollection = parentCollection;
             this.summarySettings = summarySettings;
@@ -228,7 +228,7 @@ namespace Infragistics.Win.UltraWinGrid {
                     // We need to take into consideration that the display format may be 
                     // invalid. In this case, we need to fail gracefully
                     //
-                    tempString = Infragistics.Shared.hc.GetString("SummaryValueInvalidDisplayFormat", new object[] {
+                    tempString = Infragistics.Shared.SR.GetString("SummaryValueInvalidDisplayFormat", new object[] {
                                 format, 
                                 ex.Message});
                 }
@@ -303,7 +303,7 @@ namespace Infragistics.Win.UltraWinGrid {
             // summarySettings is null the check is skipped and the value is stored anyway.
             if (((summarySettings != null) 
                         && !(summarySettings.IsExternal))) {
-                throw new System.NotSupportedException(Infragistics.Shared.hc.GetString("LE_SummaryTypeExternalNotSet"));
+                throw new System.NotSupportedException(Infragistics.Shared.SR.GetString("LE_SummaryTypeExternalNotSet"));
             }
             object oldSummaryValue = this.calculatedSummaryValue;
             this.calculatedSummaryValue = externalSummaryValue;

@@ -385,7 +385,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // A template may be bound to only one band; assigning one that belongs to another
                 // band throws.
                 if (value != null && value.Band != null && value.Band != this)
-                    throw new InvalidOperationException(Infragistics.Win.UltraWinGrid.SR.GetString(
+                    throw new InvalidOperationException(Infragistics.Shared.SR.GetString(
                         "LE_UltraGridRowEditTemplate_SetToMultipleBands"));
 
                 // The previous template is detached with Initialize(null) before the new one is
@@ -393,7 +393,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (this.rowEditTemplate != null)
                 {
                     if( this.rowEditTemplate.IsShown )
-                        throw new InvalidOperationException(Infragistics.Win.UltraWinGrid.SR.GetString(
+                        throw new InvalidOperationException(Infragistics.Shared.SR.GetString(
                             "LE_UltraGridRowOrBand_SetTemplateWhileShown"));
 
                     this.rowEditTemplate.Initialize(null);

@@ -203,7 +203,7 @@ namespace Infragistics.Win.UltraWinGrid {
 				{
 					bool isFilteredOut = IsFilteredOut;
 
-                    spanningBand.MergeBLOverrideAppearances(ref appData, ref context, isFilteredOut ? UltraGridOverride.OverrideAppearanceIndex.FilterRowAppearanceFilteredOut : UltraGridOverride.OverrideAppearanceIndex.FilterRowAppearanceHasFilters, isFilteredOut ? Infragistics.Win.AppStyling.RoleState.FilteredOut : Infragistics.Win.AppStyling.RoleState.HasFilters);
+                    spanningBand.MergeBLOverrideAppearances(ref appData, ref context, isFilteredOut ? UltraGridOverride.OverrideAppearanceIndex.FilterRowAppearanceFilteredOut : UltraGridOverride.OverrideAppearanceIndex.FilterRowAppearanceHasFilters, isFilteredOut ? Infragistics.Win.AppStyling.RoleState.FilteredOut : Infragistics.Win.AppStyling.RoleState.HasActiveFilters);
                 }
 
 				bool isFixedRow = this.ShouldApplyFixedAppearance();
