@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -107,6 +108,59 @@ namespace Infragistics.Win
 
 			return type.IsPrimitive || type.IsEnum || type == typeof( string ) || type == typeof( decimal )
 				|| type == typeof( DateTime ) || type == typeof( TimeSpan ) || type == typeof( Guid );
+		}
+
+		/// <summary>
+		/// A new value of a known type for a list of plain values: an empty string, the default value of a
+		/// value type, null otherwise.
+		/// </summary>
+		internal static object CreateObjectOfKnownType( Type type )
+		{
+			Type underlyingType = Utilities.GetUnderlyingType( type ) ?? type;
+
+			if ( typeof( string ) == underlyingType )
+				return string.Empty;
+
+			return null != underlyingType && underlyingType.IsValueType ? Activator.CreateInstance( underlyingType ) : null;
+		}
+
+		/// <summary>
+		/// True when the type is or implements IEnumerable&lt;T&gt; (a string, an enumerable of characters, does not
+		/// count).
+		/// </summary>
+		internal static bool ImplementsGenericIEnumerable( Type type )
+		{
+			Type enumeratedType;
+			return ImplementsGenericIEnumerable( type, out enumeratedType );
+		}
+
+		/// <summary>
+		/// True when the type is or implements IEnumerable&lt;T&gt; (a string, an enumerable of characters, does not
+		/// count); <paramref name="enumeratedType"/> is then T.
+		/// </summary>
+		internal static bool ImplementsGenericIEnumerable( Type type, out Type enumeratedType )
+		{
+			enumeratedType = null;
+
+			if ( null == type || typeof( string ) == type )
+				return false;
+
+			if ( type.IsInterface && type.IsGenericType && typeof( IEnumerable<> ) == type.GetGenericTypeDefinition( ) )
+			{
+				enumeratedType = type.GetGenericArguments( )[0];
+				return true;
+			}
+
+			foreach ( Type interfaceType in type.GetInterfaces( ) )
+			{
+				if ( interfaceType.IsGenericType && typeof( IEnumerable<> ) == interfaceType.GetGenericTypeDefinition( ) )
+				{
+					enumeratedType = interfaceType.GetGenericArguments( )[0];
+					return true;
+				}
+			}
+
+			return false;
 		}
 	}
 }

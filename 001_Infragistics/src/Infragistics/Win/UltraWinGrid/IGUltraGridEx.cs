@@ -769,7 +769,7 @@ namespace Infragistics.Win.UltraWinGrid
             Rectangle dst = this.Rect;
 
             // Without DPI awareness the image keeps a fixed 11 pixel width
-            if (DpiAwareness.None == DpiUtilities.DpiAwarenessResolved)
+            if (InfragisticsDpiAwareness.DpiUnaware == DpiUtilities.DpiAwarenessResolved)
                 dst.Width = 11;
             else
                 dst.Width = layout.FixedHeaderIndicatorWidth;

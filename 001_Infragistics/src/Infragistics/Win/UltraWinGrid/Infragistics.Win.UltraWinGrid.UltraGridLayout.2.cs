@@ -772,7 +772,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				if (destinationType == null)
 				{
-					throw new ArgumentNullException(SR.GetString(LocalizedString.LE_ArgumentNullException_20));
+					throw new ArgumentNullException(SR.GetString("LE_ArgumentNullException_20"));
 				}
 				if (destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor) && value is UltraGridLayout)
 				{

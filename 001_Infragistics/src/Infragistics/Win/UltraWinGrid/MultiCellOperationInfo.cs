@@ -617,7 +617,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// </summary>
         internal static bool IncludeColumnHeaders(UltraGridBand band)
         {
-            return 0 != (MultiCellOperations.CopyWithHeaders & band.AllowMultiCellOperationsResolved);
+            return 0 != (AllowMultiCellOperation.CopyWithHeaders & band.AllowMultiCellOperationsResolved);
         }
 
 

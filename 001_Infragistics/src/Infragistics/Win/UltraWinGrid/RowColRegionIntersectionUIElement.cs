@@ -198,7 +198,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region UI Automation
 
-		private UIElementUIAProviderStub GetStub( object key, UIElement element )
+		private UIElementUIAProviderStub GetStub( object key, UIElement element, Func<UIElement, UIElementUIAProviderStub> create )
 		{
 			if ( null == this.uiaStubs )
 				this.uiaStubs = new Dictionary<object, UIElementUIAProviderStub>();
@@ -207,7 +207,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( !this.uiaStubs.TryGetValue( key, out stub ) || stub.UIElement != element )
 			{
-				stub = new UIElementUIAProviderStubNavigateChildrenWrapper( null == element ? this : element );
+				stub = create( null == element ? this : element );
 				this.uiaStubs[ key ] = stub;
 			}
 
@@ -215,19 +215,23 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// The UI Automation provider stub of the row's element.
+		/// The UI Automation provider stub of the row's element (of the footer's element for a summary row).
 		/// </summary>
 		internal UIElementUIAProviderStub GetRowUiaProviderStub( UltraGridRow row )
 		{
-			return this.GetStub( row, this.GetDescendant( typeof( RowUIElementBase ), row ) );
+			if ( row is UltraGridSummaryRow )
+				return this.GetStub( row, this.GetDescendant( typeof( SummaryFooterUIElement ), row.ParentCollection ), e => new SummaryRowUiaProviderStub( e ) );
+
+			return this.GetStub( row, this.GetDescendant( typeof( RowUIElementBase ), row ), e => new RowUiaProviderStub( e ) );
 		}
 
 		/// <summary>
 		/// The UI Automation provider stub of the band headers of the rows.
 		/// </summary>
-		internal UIElementUIAProviderStub GetBandHeadersUiaProviderStub( RowsCollection rows )
+		internal BandHeadersUiaProviderStub GetBandHeadersUiaProviderStub( RowsCollection rows )
 		{
-			return this.GetStub( new KeyValuePair<Type, object>( typeof( BandHeadersUIElement ), rows ), this.GetDescendant( typeof( BandHeadersUIElement ), rows ) );
+			return (BandHeadersUiaProviderStub)this.GetStub( new KeyValuePair<Type, object>( typeof( BandHeadersUIElement ), rows ),
+				this.GetDescendant( typeof( BandHeadersUIElement ), rows ), e => new BandHeadersUiaProviderStub( e ) );
 		}
 
 		/// <summary>
@@ -264,23 +268,193 @@ namespace Infragistics.Win.UltraWinGrid
 			this.RaiseUIAutomationPropertyChangedEvent( propertyId, oldValue, newValue );
 		}
 
-		/// <summary>
-		/// The UI Automation provider stub of the label area of a card view: its headers'
-		/// stubs.
-		/// </summary>
-		internal class CardMergedLabelAreaUiaProviderStub : UIElementUIAProviderStubNavigateChildrenWrapper
+		private static HeaderUiaProviderStub GetHeaderUiaProviderStub( UIElement area, HeaderBase header )
 		{
-			internal CardMergedLabelAreaUiaProviderStub( UIElement labelArea ) : base( labelArea )
+			UIElement element = area.GetDescendant( typeof( HeaderUIElement ), header );
+			return new HeaderUiaProviderStub( null == element ? area : element );
+		}
+
+		/// <summary>
+		/// The UI Automation provider stub of a header's element.
+		/// </summary>
+		internal class HeaderUiaProviderStub : UIElementUIAProviderStubNavigateChildrenWrapper
+		{
+			internal HeaderUiaProviderStub( UIElement headerElement ) : base( headerElement )
+			{
+			}
+		}
+
+		/// <summary>
+		/// The UI Automation provider stub of the band headers above rows: its headers' stubs.
+		/// </summary>
+		internal class BandHeadersUiaProviderStub : UIElementUIAProviderStubNavigateChildrenWrapper
+		{
+			internal BandHeadersUiaProviderStub( UIElement bandHeaders ) : base( bandHeaders )
+			{
+			}
+
+			/// <summary>
+			/// The stub of the header's element among the band headers.
+			/// </summary>
+			internal HeaderUiaProviderStub GetHeaderUiaProviderStub( HeaderBase header )
+			{
+				return RowColRegionIntersectionUIElement.GetHeaderUiaProviderStub( this.UIElement, header );
+			}
+		}
+
+		/// <summary>
+		/// The UI Automation provider stub of the label area of a card: its headers' stubs.
+		/// </summary>
+		internal class CardLabelAreaUiaProviderStub : UIElementUIAProviderStubNavigateChildrenWrapper
+		{
+			internal CardLabelAreaUiaProviderStub( UIElement labelArea ) : base( labelArea )
 			{
 			}
 
 			/// <summary>
 			/// The stub of the header's element in the label area.
 			/// </summary>
-			internal UIElementUIAProviderStub GetHeaderUiaProviderStub( HeaderBase header )
+			internal HeaderUiaProviderStub GetHeaderUiaProviderStub( HeaderBase header )
 			{
-				UIElement element = this.UIElement.GetDescendant( typeof( HeaderUIElement ), header );
+				return RowColRegionIntersectionUIElement.GetHeaderUiaProviderStub( this.UIElement, header );
+			}
+		}
+
+		/// <summary>
+		/// The UI Automation provider stub of the label area that the cards of a card view share.
+		/// </summary>
+		internal class CardMergedLabelAreaUiaProviderStub : CardLabelAreaUiaProviderStub
+		{
+			internal CardMergedLabelAreaUiaProviderStub( UIElement labelArea ) : base( labelArea )
+			{
+			}
+		}
+
+		/// <summary>
+		/// The UI Automation provider stub of a row's element: the stubs of its card label area and of the
+		/// headers and cells of its row layout.
+		/// </summary>
+		internal class RowUiaProviderStub : UIElementUIAProviderStubNavigateChildrenWrapper
+		{
+			internal RowUiaProviderStub( UIElement rowElement ) : base( rowElement )
+			{
+			}
+
+			/// <summary>
+			/// The stub of the card's label area; null when the row is not shown as a card with labels.
+			/// </summary>
+			internal CardLabelAreaUiaProviderStub GetCardLabelAreaUiaProviderStub()
+			{
+				UIElement labelArea = this.UIElement.GetDescendant( typeof( CardLabelAreaUIElement ) );
+				return null == labelArea ? null : new CardLabelAreaUiaProviderStub( labelArea );
+			}
+
+			/// <summary>
+			/// The stub of the element of a row layout item of the row: a header's element, or the cell of a column.
+			/// </summary>
+			internal UIElementUIAProviderStub GetLayoutItemUiaProviderStub( Infragistics.Win.Layout.ILayoutItem item )
+			{
+				HeaderBase header = item as HeaderBase;
+				if ( null != header )
+					return RowColRegionIntersectionUIElement.GetHeaderUiaProviderStub( this.UIElement, header );
+
+				UIElement cellElement = this.UIElement.GetDescendant( typeof( CellUIElementBase ), item );
+				return null == cellElement ? new UIElementUIAProviderStubNavigateChildrenWrapper( this.UIElement ) : new CellUiaProviderStub( cellElement );
+			}
+		}
+
+		/// <summary>
+		/// The UI Automation provider stub of a summary row's footer: the stubs of its summary values.
+		/// </summary>
+		internal class SummaryRowUiaProviderStub : RowUiaProviderStub
+		{
+			internal SummaryRowUiaProviderStub( UIElement footerElement ) : base( footerElement )
+			{
+			}
+
+			/// <summary>
+			/// The stub of the summary value's element in the footer.
+			/// </summary>
+			internal UIElementUIAProviderStub GetSummaryValueUiaProviderStub( SummaryValue summaryValue )
+			{
+				UIElement element = this.UIElement.GetDescendant( typeof( SummaryValueUIElement ), summaryValue );
 				return new UIElementUIAProviderStubNavigateChildrenWrapper( null == element ? this.UIElement : element );
+			}
+		}
+
+		/// <summary>
+		/// The UI Automation provider stub of a cell's element, with the stub of the editor that shows the cell.
+		/// </summary>
+		internal class CellUiaProviderStub : UIElementUIAProviderStubNavigateChildrenWrapper
+		{
+			private EmbeddableEditorBase.EmbeddableEditorUIAProviderStub editorUIAProviderStub;
+
+			internal CellUiaProviderStub( UIElement cellElement ) : base( cellElement )
+			{
+			}
+
+			/// <summary>
+			/// The stub of the editor element in the cell, made again when the editor, the cell or the fragment root
+			/// changes; null when the cell shows no editor element.
+			/// </summary>
+			internal EmbeddableEditorBase.EmbeddableEditorUIAProviderStub EditorUIAProviderStub
+			{
+				get
+				{
+					EmbeddableUIElementBase editorElement = this.UIElement.GetDescendant( typeof( EmbeddableUIElementBase ) ) as EmbeddableUIElementBase;
+					if ( null == editorElement || null == editorElement.Editor )
+						return null;
+
+					System.Windows.Automation.Provider.IRawElementProviderFragmentRoot fragmentRoot = this.GetFragmentRoot();
+					EmbeddableEditorBase.EmbeddableEditorUIAProviderStub stub = this.editorUIAProviderStub;
+
+					if ( null == stub || stub.Editor != editorElement.Editor || stub.EditorOwnerContext != editorElement.OwnerContext ||
+						stub.GetFragmentRoot() != fragmentRoot )
+					{
+						Infragistics.Win.UIAutomation.Stubs.FragmentRootUIAProviderStub rootStub =
+							Infragistics.Win.UIAutomation.Utilities.GetStub( fragmentRoot ) as Infragistics.Win.UIAutomation.Stubs.FragmentRootUIAProviderStub;
+						this.editorUIAProviderStub = editorElement.Editor.CreateUIAutomationProvider( this, rootStub, editorElement.Owner, editorElement.OwnerContext );
+					}
+
+					return this.editorUIAProviderStub;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The accessible object of the element: a table of the rows and columns the two regions show, at the
+		/// element's bounds.
+		/// </summary>
+		public class RowColRegionAccessibleObject : AccessibleObjectWrapper
+		{
+			private RowColRegionIntersectionUIElement element;
+
+			/// <summary>
+			/// Creates the accessible object of the element.
+			/// </summary>
+			public RowColRegionAccessibleObject( RowColRegionIntersectionUIElement element )
+			{
+				this.element = element;
+			}
+
+			/// <summary>
+			/// The element's rectangle on the screen.
+			/// </summary>
+			public override Rectangle Bounds
+			{
+				get
+				{
+					System.Windows.Forms.Control control = this.element.Control;
+					return null == control ? Rectangle.Empty : control.RectangleToScreen( this.element.Rect );
+				}
+			}
+
+			/// <summary>
+			/// A table.
+			/// </summary>
+			public override System.Windows.Forms.AccessibleRole Role
+			{
+				get { return System.Windows.Forms.AccessibleRole.Table; }
 			}
 		}
 

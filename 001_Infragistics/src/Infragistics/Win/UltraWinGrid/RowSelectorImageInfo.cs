@@ -447,7 +447,7 @@ namespace Infragistics.Win.UltraWinGrid
                     (this.layout != null))
                 {
                     // DPI Crisp Effect
-                    if (DpiUtilities.DpiAwarenessResolved != DpiAwarenessResolved.Unaware)
+                    if (DpiUtilities.DpiAwarenessResolved != InfragisticsDpiAwareness.DpiUnaware)
                     {
                         // Size is dependant upon a resource image, so use this instead for get access:
                         Size size = this.layout.DATACHANGED_INDICATOR_SIZE;
@@ -489,7 +489,7 @@ namespace Infragistics.Win.UltraWinGrid
                     (this.layout != null))
                 {
                     // DPI Crisp Effect
-                    if (DpiUtilities.DpiAwarenessResolved != DpiAwarenessResolved.Unaware)
+                    if (DpiUtilities.DpiAwarenessResolved != InfragisticsDpiAwareness.DpiUnaware)
                     {
                         // Size is dependant upon a resource image, so use this instead for get access:
                         Size size = this.layout.DATACHANGED_INDICATOR_SIZE;

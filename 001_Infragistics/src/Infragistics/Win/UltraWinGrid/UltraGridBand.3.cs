@@ -602,14 +602,14 @@ public partial class UltraGridBand :
 
 	internal static object CreateObjectOfKnownType( System.Type type )
 	{
-		return Infragistics.Win.UltraWinGrid.DataBindingUtils.CreateObjectOfKnownType( type );
+		return Infragistics.Win.DataBindingUtils.CreateObjectOfKnownType( type );
 	}
 
 	internal System.ComponentModel.PropertyDescriptorCollection GetItemPropertiesHelper( )
 	{
         if (this.bindingManager != null)
 		{
-            return Infragistics.Win.UltraWinGrid.DataBindingUtils.GetItemProperties( this.bindingManager,
+            return Infragistics.Win.DataBindingUtils.GetItemProperties( this.bindingManager,
                 new DataBindingUtils.ValuePropertyDescriptorCreator(this.GetItemPropertiesCreator) );
 		}
 		else if ( null != this.ParentColumn )
@@ -652,7 +652,7 @@ public partial class UltraGridBand :
 			// "Value". Other element types expose their public properties.
 			if ( null != pdes && DataBindingUtils.ImplementsGenericIEnumerable( pdes.PropertyType, out tempEnumeratedType ) )
 			{
-				if ( Infragistics.Win.UltraWinGrid.DataBindingUtils.IsKnownType( tempEnumeratedType ) )
+				if ( Infragistics.Win.DataBindingUtils.IsKnownType( tempEnumeratedType ) )
 					return new System.ComponentModel.PropertyDescriptorCollection( new System.ComponentModel.PropertyDescriptor[]{this.GetItemPropertiesCreator( tempEnumeratedType, "Value" )} );
 				else
 				{

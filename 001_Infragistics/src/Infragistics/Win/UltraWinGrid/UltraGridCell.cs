@@ -9,7 +9,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// A cell of the grid: the value of a column in a row. The value of a bound column is read from and written to the
 	/// row's list object; an unbound column's value is held by the cell.
 	/// </summary>
-	public class UltraGridCell : ActivateableGridItemBase, IKeyedSubObject
+	public partial class UltraGridCell : ActivateableGridItemBase, IKeyedSubObject
 	{
 		#region Private members
 

@@ -41,6 +41,15 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool shouldCheckForImageCellValue = true;
 		internal bool isSynchronized;
 
+		// The data column behind the column's property descriptor, found once for the descriptor it was found for;
+		// both are cleared when the column gets another descriptor.
+		private System.Data.DataColumn cachedDataColumn;
+		private System.ComponentModel.PropertyDescriptor cachedDataColumn_lastPropDesc;
+
+		// The internal id of the column's group, read when the column is loaded and resolved to the group when the
+		// band's initialization ends; 0 for none.
+		internal int groupId;
+
 		// The sort indicator and group-by state a clone proposes to event handlers.
 		private SortIndicator tempSortIndicator;
 		private bool tempIsGroupByColumn;

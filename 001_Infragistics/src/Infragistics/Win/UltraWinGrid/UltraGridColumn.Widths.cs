@@ -100,6 +100,24 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // MaxWidth
 
+		#region GetColumnWidthRange
+
+		/// <summary>
+		/// The widths the column may be sized to: MinWidth and MaxWidthActual (0: no maximum), or, for a column in
+		/// a group, what the group leaves it beside its other columns on the same level.
+		/// </summary>
+		internal void GetColumnWidthRange( bool byMouse, bool adjustGroupWidthAlso, ref int minWidth, ref int maxWidth )
+		{
+			minWidth = this.minWidth;
+			maxWidth = this.MaxWidthActual;
+
+			UltraGridGroup group = this.Group;
+			if ( null != group )
+				group.GetColumnWidthRange( byMouse, adjustGroupWidthAlso, this, ref minWidth, ref maxWidth );
+		}
+
+		#endregion // GetColumnWidthRange
+
 		#region LockedWidth
 
 		/// <summary>

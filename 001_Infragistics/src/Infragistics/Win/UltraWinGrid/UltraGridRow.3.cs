@@ -688,7 +688,7 @@ namespace Infragistics.Win.UltraWinGrid
 						// If the backcolor was set because of the add-row settings, then shade it.
 						// 
 						if ( 1 == backColorSetState 
-							&& RowLocation.Default != this.ParentCollection.TemplateRowLocationDefault
+							&& TemplateAddRowLocation.None != this.ParentCollection.TemplateRowLocationDefault
 							&& appData.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
 						{
 							appData.BackColor = UltraGridLayout.GetColorShade( appData.BackColor, shouldApplyAddRowAppearance ? 25 : 50 );
