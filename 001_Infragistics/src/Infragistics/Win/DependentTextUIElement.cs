@@ -9,6 +9,7 @@ namespace Infragistics.Win
 	public class DependentTextUIElement : TextUIElementBase
 	{
 		private IUIElementTextProvider provider;
+		private AppStyling.UIRole uiRole;
 
 		/// <summary>Creates the element with the provider of its text.</summary>
 		public DependentTextUIElement( UIElement parent, IUIElementTextProvider provider ) : base( parent )
@@ -24,6 +25,18 @@ namespace Infragistics.Win
 				this.provider = provider;
 				this.Invalidate( );
 			}
+		}
+
+		/// <summary>Sets the application styling role the element resolves its appearance by.</summary>
+		public void SetUIRole( AppStyling.UIRole role )
+		{
+			this.uiRole = role;
+		}
+
+		/// <summary>The role set by <see cref="SetUIRole"/>, or the one the element inherits when none is set.</summary>
+		public override AppStyling.UIRole UIRole
+		{
+			get { return null != this.uiRole ? this.uiRole : base.UIRole; }
 		}
 
 		/// <summary>The provider of the element's text.</summary>

@@ -14,6 +14,8 @@ namespace Infragistics.Win
 		private IndicatorForm indicatorForm;
 		private IndicatorForm dropIndicatorForm;
 		private Color dropIndicatorColor = SystemColors.Highlight;
+		private ArrowSize dropIndicatorArrowSize = ArrowSize.Default;
+		private Point dragIndicatorOffset = Point.Empty;
 
 		/// <summary>
 		/// Creates the manager of the indicator of a drag of the given elements of a control, shown at the given
@@ -45,6 +47,7 @@ namespace Infragistics.Win
 			if ( this.indicatorForm == null )
 				return;
 
+			location.Offset( this.dragIndicatorOffset );
 			this.indicatorForm.Location = location;
 			if ( !this.indicatorForm.Visible )
 				this.indicatorForm.Show();
@@ -62,6 +65,40 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Sets the colour of the drop indicator, the bar that marks where the item drops.
 		/// </summary>
+		/// <summary>
+		/// How far the drag indicator is shown from the point it is shown at (the mouse position).
+		/// </summary>
+		public Point DragIndicatorOffset
+		{
+			get { return this.dragIndicatorOffset; }
+			set { this.dragIndicatorOffset = value; }
+		}
+
+		/// <summary>
+		/// True while the drag indicator is shown.
+		/// </summary>
+		public bool IsDragIndicatorVisible
+		{
+			get { return this.indicatorForm != null && this.indicatorForm.Visible; }
+		}
+
+		/// <summary>
+		/// The screen rectangle of the drag indicator; empty before it was made.
+		/// </summary>
+		public Rectangle DragIndicatorRectangle
+		{
+			get { return this.indicatorForm != null ? this.indicatorForm.Bounds : Rectangle.Empty; }
+		}
+
+		/// <summary>
+		/// The size of the drop indicator: a small one is drawn one pixel thick, a large one three, the default two.
+		/// </summary>
+		public ArrowSize DropIndicatorArrowSize
+		{
+			get { return this.dropIndicatorArrowSize; }
+			set { this.dropIndicatorArrowSize = value; }
+		}
+
 		public void InitializeDropIndicator( DragDropIndicatorSettings settings )
 		{
 			if ( settings != null && !settings.Color.IsEmpty )
@@ -74,7 +111,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public void ShowDropIndicator( Rectangle targetScreenRect, IndicatorAlignment alignment, Orientation orientation )
 		{
-			const int thickness = 2;
+			int thickness = ArrowSize.Small == this.dropIndicatorArrowSize ? 1 : ArrowSize.Large == this.dropIndicatorArrowSize ? 3 : 2;
 
 			if ( this.dropIndicatorForm == null )
 				this.dropIndicatorForm = new IndicatorForm( 1.0 );

@@ -21,6 +21,7 @@ namespace Infragistics.Win
 		private Image imageBottom;
 		private Image imageLeft;
 		private Image imageRight;
+		private bool shouldColorizeImage;
 
 		/// <summary>
 		/// The colour of the indicator (empty: the default, black arrows).
@@ -71,6 +72,15 @@ namespace Infragistics.Win
 		/// <summary>
 		/// True when an image is set for any side.
 		/// </summary>
+		/// <summary>
+		/// Whether the indicator's image is tinted with the Color (set when the image is a default one).
+		/// </summary>
+		internal bool ShouldColorizeImage
+		{
+			get { return this.shouldColorizeImage; }
+			set { this.shouldColorizeImage = value; }
+		}
+
 		public bool IsAnyDropIndicatorImageSet
 		{
 			get { return this.imageTop != null || this.imageBottom != null || this.imageLeft != null || this.imageRight != null; }
@@ -90,6 +100,7 @@ namespace Infragistics.Win
 		{
 			this.color = DEFAULT_COLOR;
 			this.imageTop = this.imageBottom = this.imageLeft = this.imageRight = null;
+			this.shouldColorizeImage = false;
 			base.Reset();
 		}
 
@@ -101,6 +112,7 @@ namespace Infragistics.Win
 			clone.imageBottom = this.imageBottom;
 			clone.imageLeft = this.imageLeft;
 			clone.imageRight = this.imageRight;
+			clone.shouldColorizeImage = this.shouldColorizeImage;
 			return clone;
 		}
 

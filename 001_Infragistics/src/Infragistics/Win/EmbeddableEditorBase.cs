@@ -572,6 +572,21 @@ namespace Infragistics.Win
 			return Size.Empty;
 		}
 
+		/// <summary>
+		/// Keeps one graphics object for the text the editor measures until <see cref="EndGdiTextMeasurementCaching"/>,
+		/// as when the values of many cells are measured in a row; the calls nest.
+		/// </summary>
+		public void BeginGdiTextMeasurementCaching()
+		{
+			DrawUtility.BeginGraphicsCaching();
+		}
+
+		/// <summary>Ends what <see cref="BeginGdiTextMeasurementCaching"/> began.</summary>
+		public void EndGdiTextMeasurementCaching()
+		{
+			DrawUtility.EndGraphicsCaching();
+		}
+
 		/// <summary>The accessible object of an element of this editor.</summary>
 		public virtual AccessibleObject CreateAccessibilityInstance(AccessibleObject parent, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{

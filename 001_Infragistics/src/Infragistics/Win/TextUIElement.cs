@@ -21,6 +21,7 @@ namespace Infragistics.Win
 		private bool useTextPlacement = true;
 		private bool vertical;
 		private bool rotateText;
+		private TextOrientationInfo textOrientation;
 		private bool shadowed;
 		private bool reserveShadowSpace;
 		private bool trackCharactersRendered;
@@ -72,6 +73,22 @@ namespace Infragistics.Win
 		public virtual bool Vertical { get { return this.vertical; } set { this.vertical = value; } }
 		/// <summary>True to draw the text turned a quarter turn.</summary>
 		public bool RotateText { get { return this.rotateText; } set { this.rotateText = value; } }
+		/// <summary>
+		/// The angle the text is turned by (counter-clockwise) and the direction its characters follow; null draws
+		/// it as the element's other settings say.
+		/// </summary>
+		public TextOrientationInfo TextOrientation
+		{
+			get { return this.textOrientation; }
+			set
+			{
+				if (!object.Equals(value, this.textOrientation))
+				{
+					this.textOrientation = value;
+					this.Invalidate();
+				}
+			}
+		}
 		/// <summary>True when the text is drawn vertical or rotated.</summary>
 		public bool Rotated { get { return this.Vertical || this.rotateText; } set { this.rotateText = value; } }
 		/// <summary>True to draw a shadow under the text.</summary>
@@ -154,7 +171,7 @@ namespace Infragistics.Win
 			StringFormat format = this.shouldUseTypographicFormatString ? (StringFormat)StringFormat.GenericTypographic.Clone() : new StringFormat();
 			if (!this.MultiLine || !this.WrapText)
 				format.FormatFlags |= StringFormatFlags.NoWrap;
-			if (this.Vertical)
+			if (this.Vertical || (this.textOrientation != null && TextFlowDirection.Vertical == this.textOrientation.FlowDirection))
 				format.FormatFlags |= StringFormatFlags.DirectionVertical;
 			format.HotkeyPrefix = this.HotkeyPrefix;
 			if (this.tabStops != null)
@@ -205,12 +222,18 @@ namespace Infragistics.Win
 
 				GraphicsState state = null;
 				RectangleF drawRect = rect;
-				if (this.rotateText && !this.Vertical)
+				int degrees = this.rotateText && !this.Vertical ? 90 : this.textOrientation != null ? this.textOrientation.Degrees % 360 : 0;
+				if (degrees != 0)
 				{
+					// Turned near a quarter turn either way, the text runs along the rectangle's height.
+					int quarter = Math.Abs(degrees) % 180;
+					bool across = quarter > 45 && quarter < 135;
 					state = g.Save();
 					g.TranslateTransform(rect.Left + rect.Width / 2f, rect.Top + rect.Height / 2f);
-					g.RotateTransform(270);
-					drawRect = new RectangleF(-rect.Height / 2f, -rect.Width / 2f, rect.Height, rect.Width);
+					g.RotateTransform(-degrees);
+					drawRect = across
+						? new RectangleF(-rect.Height / 2f, -rect.Width / 2f, rect.Height, rect.Width)
+						: new RectangleF(-rect.Width / 2f, -rect.Height / 2f, rect.Width, rect.Height);
 				}
 				try
 				{

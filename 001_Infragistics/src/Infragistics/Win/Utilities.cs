@@ -312,6 +312,14 @@ namespace Infragistics.Win
 			return null != underlying ? underlying : type;
 		}
 
+		/// <summary>
+		/// True for a nullable value type (Nullable&lt;T&gt;).
+		/// </summary>
+		internal static bool IsNullableType( Type type )
+		{
+			return null != type && null != Nullable.GetUnderlyingType( type );
+		}
+
 		internal static bool IsNumericType( Type type )
 		{
 			type = GetUnderlyingType( type );
@@ -791,6 +799,37 @@ namespace Infragistics.Win
 			catch ( SecurityException ) { }
 
 			return null;
+		}
+
+		/// <summary>
+		/// Where the scrollable control's display rectangle would be once it scrolled the control (a descendant)
+		/// into view: moved by as little as brings the control's far edges and then its near edges into the client
+		/// area, and kept within the scrollable range.
+		/// </summary>
+		internal static Point GetDisplayRectLocationToScrollControlIntoView( ScrollableControl scrollableControl, Control control )
+		{
+			Rectangle client = scrollableControl.ClientRectangle;
+			Rectangle display = scrollableControl.DisplayRectangle;
+			Control parent = GetParent( control );
+			Rectangle bounds = null == parent ? control.Bounds : scrollableControl.RectangleToClient( parent.RectangleToScreen( control.Bounds ) );
+
+			int x = display.X;
+			int y = display.Y;
+
+			if ( bounds.Right > client.Right )
+				x -= bounds.Right - client.Right;
+			if ( bounds.Left - ( display.X - x ) < client.Left )
+				x += client.Left - ( bounds.Left - ( display.X - x ) );
+
+			if ( bounds.Bottom > client.Bottom )
+				y -= bounds.Bottom - client.Bottom;
+			if ( bounds.Top - ( display.Y - y ) < client.Top )
+				y += client.Top - ( bounds.Top - ( display.Y - y ) );
+
+			x = Math.Min( 0, Math.Max( x, client.Width - display.Width ) );
+			y = Math.Min( 0, Math.Max( y, client.Height - display.Height ) );
+
+			return new Point( x, y );
 		}
 
 		internal static Form FindForm( Control control )

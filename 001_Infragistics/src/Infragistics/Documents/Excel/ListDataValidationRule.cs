@@ -95,5 +95,39 @@ namespace Infragistics.Documents.Excel
 		}
 
 		#endregion // Properties
+
+		#region Methods
+
+		/// <summary>
+		/// Sets the list's formula from its text (starting with an equals sign): a reference to the cells that hold
+		/// the values, or a text of values separated by commas, as it stands in the cell of the address (A1 when null).
+		/// The text is read in the cell reference mode of the rule's worksheet, else in A1 or R1C1, whichever reads it.
+		/// </summary>
+		/// <exception cref="FormulaParseException">The text is no formula.</exception>
+		public void SetValuesFormula( string valuesFormula, string address )
+		{
+			Worksheet worksheet = this.Worksheet;
+			WorkbookFormat format = worksheet != null && worksheet.Workbook != null ? worksheet.Workbook.CurrentFormat : WorkbookFormat.Excel2007;
+
+			FormulaParseException firstException = null;
+			foreach ( CellReferenceMode mode in worksheet != null
+				? new CellReferenceMode[] { worksheet.CellReferenceMode }
+				: new CellReferenceMode[] { CellReferenceMode.A1, CellReferenceMode.R1C1 } )
+			{
+				Formula formula;
+				FormulaParseException exception;
+				if ( Formula.TryParse( valuesFormula, mode, this.FormulaType, format, System.Globalization.CultureInfo.CurrentCulture, null, out formula, out exception ) )
+				{
+					this.SetFormula1( (SingleTargetFormula)formula, address );
+					return;
+				}
+
+				firstException = firstException ?? exception;
+			}
+
+			throw firstException;
+		}
+
+		#endregion // Methods
 	}
 }

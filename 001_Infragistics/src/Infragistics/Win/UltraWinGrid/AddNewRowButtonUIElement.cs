@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// First call the base class method to get the controls appearance
 			base.InitControlAppearance( ref appData, ref flags );
 
-			LayoutAddNewBox addNewBox = this.Band.Layout.AddNewBox;
+			AddNewBox addNewBox = this.Band.Layout.AddNewBox;
 
 			// Passing false resolves the control-level appearance used to lay out children; the
 			// default pass below passes true.
@@ -122,7 +122,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// First call the base class method to get the default appearance
 			base.InitializeDefaultAppearance( ref appData, ref flags );
 
-			LayoutAddNewBox addNewBox = this.Band.Layout.AddNewBox;
+			AddNewBox addNewBox = this.Band.Layout.AddNewBox;
 
 			// Runs after the base defaults, so the add-new box settings override only flags still
 			// left unresolved.

@@ -110,6 +110,14 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Internal IDs
 
 		/// <summary>
+		/// A type-safe enumerator of the groups.
+		/// </summary>
+		public GroupEnumerator GetEnumerator( )
+		{
+			return new GroupEnumerator( this );
+		}
+
+		/// <summary>
 		/// An internal ID no group of the band has.
 		/// </summary>
 		internal int GetUniqueID( )

@@ -433,7 +433,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			if ( decrementRowCount )
 			{
 				// Add the headers row if the header placement calls for it.
-				if ( layout.ViewStyleImpl.Using_CreateRowsList_FixedRowsFeature )
+				if ( layout.ViewStyleImpl.SupportsFixedRows )
 				{
 					bool showAppearanceRow = false;
 

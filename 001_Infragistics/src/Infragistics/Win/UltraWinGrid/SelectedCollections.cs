@@ -984,7 +984,7 @@ namespace Infragistics.Win.UltraWinGrid
 			hash.Keys.CopyTo( array, 0 );
 			hash = null;
 
-			Infragistics.Shared.Utilities.SortMerge( array, new Selected.SelectionPositionSortComparer() );
+			Infragistics.Win.Utilities.SortMerge( array, new Selected.SelectionPositionSortComparer() );
 
 			// The result is built in a detached Selected object, and the grid applies it as one
 			// change. The selected column headers are carried over so that they stay selected.
@@ -1755,7 +1755,7 @@ namespace Infragistics.Win.UltraWinGrid
 				hash.Keys.CopyTo( array, 0 );
 				hash = null;
 
-				Infragistics.Shared.Utilities.SortMerge( array, new Selected.SelectionPositionSortComparer() );
+				Infragistics.Win.Utilities.SortMerge( array, new Selected.SelectionPositionSortComparer() );
             }
 
 			// Without the event, the rows are written straight into this collection and flagged as

@@ -655,7 +655,7 @@ namespace Infragistics.Win.UltraWinGrid
 			ResolveAppearanceContext context = new ResolveAppearanceContext( typeof(SummaryValueUIElement), propFlags );
 
 			// Get the resolved role which might be specified as part of some other role.
-			context.Role = StyleUtils.GetRole( band, Infragistics.Win.StyleUtils.Role.SummaryValue, out context.ResolutionOrder );
+			context.Role = StyleUtils.GetRole( band, StyleUtils.Role.SummaryValue, out context.ResolutionOrder );
 			
 			// Use the base override of this band when resolving appearance because the Common Base 
 			// Appearance of this band might specify appearance from itself while this band uses
@@ -797,7 +797,7 @@ namespace Infragistics.Win.UltraWinGrid
 					ResolveAppearanceContext context = new ResolveAppearanceContext( typeof( SummaryFooterUIElement ), propFlags );
 
 					// Get the resolved role which might be specified as part of some other role.
-					context.Role = StyleUtils.GetRole( band, Infragistics.Win.StyleUtils.Role.SummaryFooter, out context.ResolutionOrder );
+					context.Role = StyleUtils.GetRole( band, StyleUtils.Role.SummaryFooter, out context.ResolutionOrder );
 			
 					band.ResolveAppearance( ref appData, ref context );
 				}
@@ -827,7 +827,7 @@ namespace Infragistics.Win.UltraWinGrid
 			ResolveAppearanceContext context = new ResolveAppearanceContext( typeof( SummaryFooterCaptionUIElement ), propFlags );
 
 			// Get the resolved role which might be specified as part of some other role.
-			context.Role = StyleUtils.GetRole( band, Infragistics.Win.StyleUtils.Role.SummaryFooterCaption, out context.ResolutionOrder );
+			context.Role = StyleUtils.GetRole( band, StyleUtils.Role.SummaryFooterCaption, out context.ResolutionOrder );
 
 			band.ResolveAppearance( ref appData, ref context );
 		}

@@ -79,7 +79,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // Create the strongly-typed collection
                     //
                     this.columnFilters = new ColumnFiltersCollection( this );
-                    this.columnFilters.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.columnFilters.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 return this.columnFilters;
@@ -759,7 +759,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.summaries )
 				{
 					this.summaries = new SummarySettingsCollection( this );
-					this.summaries.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.summaries.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.summaries;

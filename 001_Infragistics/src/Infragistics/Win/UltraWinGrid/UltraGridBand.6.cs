@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // call the CardSettings property accessor to ensure 
                 // that the settings object is created
                 //
-                CardSettings cardSettings = this.CardSettings;
+                UltraGridCardSettings cardSettings = this.CardSettings;
 
                 cardSettings.InitializeFrom( source.CardSettings, propCat );
             }

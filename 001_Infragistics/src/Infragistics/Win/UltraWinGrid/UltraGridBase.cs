@@ -2020,7 +2020,7 @@ namespace Infragistics.Win.UltraWinGrid {
 
 				// Set the DataMember accordingly.
 				//
-				if (Utilities.IsDataMemberChangeRequired(this, this.dataSource, this.dataMember))
+				if (Infragistics.Win.Utilities.IsDataMemberChangeRequired(this, this.dataSource, this.dataMember))
 				{
 					this.dataMember = string.Empty;
 				}

@@ -133,7 +133,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             // Clear the cached values of properties that depend on the locale.
             //
-            Infragistics.Win.StyleUtils.DirtyCachedPropertyVals( this );
+            StyleUtils.DirtyCachedPropertyVals( this );
 			
             // There are associated properties that we want to 
             // dirty depending on what changed

@@ -213,6 +213,25 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Rebuilds the region's visible rows when they were dirtied since they were last made.
+		/// </summary>
+		internal void VerifyRowList( RowScrollRegion rowScrollRegion, bool notify )
+		{
+			if ( rowScrollRegion.VisibleRows.Dirty )
+				this.RecreateRowList( rowScrollRegion, notify );
+		}
+
+		/// <summary>
+		/// True when the row is hidden and so leaves the region's rows; this view style fixes no hidden row in
+		/// place, so the row's fixing never changes here.
+		/// </summary>
+		internal bool VerifyShouldRemoveHiddenRow( RowScrollRegion rowScrollRegion, UltraGridRow row, out bool fixingStateChanged )
+		{
+			fixingStateChanged = false;
+			return null == row || row.HiddenResolved;
+		}
+
+		/// <summary>
 		/// Rebuilds the region's visible rows: from the region's first row down, each row is placed after the one before
 		/// it until the region is filled.
 		/// </summary>
@@ -584,6 +603,15 @@ namespace Infragistics.Win.UltraWinGrid
 			headerBandCount = level + 1;
 			for ( ; null != row && level >= 0; row = row.ParentRow, level-- )
 				headerBands[level] = row.Band;
+		}
+
+		/// <summary>
+		/// The width of the column the connectors of the band's group-by rows are drawn in, which fixed headers
+		/// start after: the band's group-by indent.
+		/// </summary>
+		internal int CalcGroupByConnectorsExtent( UltraGridBand band )
+		{
+			return CalculateGroupByIndent( band );
 		}
 
 		/// <summary>

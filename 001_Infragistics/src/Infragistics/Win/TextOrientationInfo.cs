@@ -1,9 +1,9 @@
 using System;
 
-namespace Infragistics.Win.UltraWinGrid
+namespace Infragistics.Win
 {
 	/// <summary>
-	/// The orientation of a header's text: the angle it is rotated by and the direction its characters follow.
+	/// The orientation of a text: the angle it is rotated by and the direction its characters follow.
 	/// </summary>
 	[Serializable]
 	public class TextOrientationInfo

@@ -1,4 +1,4 @@
-namespace Infragistics.Win.UltraWinGrid
+namespace Infragistics.Win
 {
 	/// <summary>
 	/// The direction in which the characters of a text follow one another.
