@@ -1329,6 +1329,16 @@ namespace Infragistics.Win
 			this.BumpContentsVersion();
 		}
 
+		/// <summary>Closes the drop down and releases its window; the list keeps its items.</summary>
+		internal void ReleaseResources()
+		{
+			if (this.dropDown != null)
+			{
+				this.dropDown.Dispose();
+				this.dropDown = null;
+			}
+		}
+
 		/// <summary>Closes the drop down and releases the items.</summary>
 		protected override void OnDispose()
 		{

@@ -15,6 +15,10 @@ namespace Infragistics.Win.UltraWinGrid
 		internal int valueDirtyCounter;
 		internal int visibleCounter;
 
+		// True while the registered formula only holds the reference's place in the calc network and computes no
+		// value, so the values of its targets are still set outside the calc engine.
+		internal bool dummyFormula;
+
 		internal FormulaRefBase( UltraGridLayout layout, object context ) : base( layout, context )
 		{
 		}

@@ -1446,7 +1446,7 @@ namespace Infragistics.Win.UltraWinGrid
         // Kept apart from CreateSubclasser since what we create here calls into unmanaged code.
         private void CreateSubclasserUnsafe()
         {
-            this.nativeWindow = new Infragistics.Win.UIAutomation.SubclassingNativeWindow(this);
+            this.nativeWindow = new Infragistics.Win.UIAutomation.UiaProviderControlNativeWindow(this);
         }
         #endregion //CreateSubclasser
 

@@ -214,7 +214,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // With fixed headers the rect is shifted left by the origin delta so the
                     // layout is computed in unscrolled coordinates; clipping (see ClipChildren)
                     // hides what falls outside.
-                    int originDelta = temp.Band.GetFixedHeaders_OriginDelta( temp );
+                    int originDelta = this.Row.Band.GetFixedHeaders_OriginDelta( temp );
 
                     rect.X -= originDelta;
                     rect.Width += originDelta;

@@ -456,7 +456,7 @@ namespace Infragistics.Win.UltraWinGrid
 			HeaderBase header = this.Header;
 
 			// Presses inside the row layout designer are ignored so the designer can handle them.
-			if ( null == header || Infragistics.Win.Layout.LayoutContainerHelper.IsRowLayoutDesignerElement( this ) )
+			if ( null == header || LayoutContainerHelper.IsRowLayoutDesignerElement( this ) )
 				return false;
 
 			// exit edit mode

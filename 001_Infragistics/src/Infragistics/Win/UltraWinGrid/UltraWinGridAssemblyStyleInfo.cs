@@ -79,7 +79,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// The column chooser hosts only check editors, so only that editor type is styled for
 			// it.
-			chooserDefinition.EditorType = typeof(Infragistics.Win.UltraWinEditors.CheckEditor);
+			chooserDefinition.EditorType = typeof(Infragistics.Win.CheckEditor);
 			chooserDefinition.RelatedRoles = StyleUtils.GetRoleNames(StyleUtils.ComponentType.ColumnChooser);
 			chooserDefinition.UsesScrollbars = true;
 			chooserDefinition.UsesToolTips = true;

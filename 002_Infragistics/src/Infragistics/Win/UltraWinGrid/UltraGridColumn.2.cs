@@ -658,8 +658,8 @@ namespace Infragistics.Win.UltraWinGrid
 				editor = new ColorPickerEditor( owner );
 			else if ( typeof( EmbeddableImageRenderer ) == desiredEditorType )
 				editor = new EmbeddableImageRenderer( owner );
-			else if ( typeof( TimeZoneEditor ) == desiredEditorType )
-				editor = new TimeZoneEditor( owner );
+			else if ( typeof( Infragistics.Win.UltraWinEditors.TimeZoneEditor ) == desiredEditorType )
+				editor = new Infragistics.Win.UltraWinEditors.TimeZoneEditor( owner );
 			else if ( typeof( EditorWithCombo ) == desiredEditorType )
 				editor = new EditorWithCombo( owner );
 			else if ( typeof( Infragistics.Win.FormattedLinkLabel.FormattedLinkEditor ) == desiredEditorType )
@@ -850,7 +850,7 @@ namespace Infragistics.Win.UltraWinGrid
 					break;
 				}
 				case ColumnStyle.TimeZone:
-					editor = this.GetCachedEditor( typeof( TimeZoneEditor ), columnStyle, out settings );
+					editor = this.GetCachedEditor( typeof( Infragistics.Win.UltraWinEditors.TimeZoneEditor ), columnStyle, out settings );
 					break;
 				case ColumnStyle.URL:
 				case ColumnStyle.FormattedText:

@@ -93,7 +93,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					case "Case":
 					{
-						Infragistics.Win.Case c = (Case)Utils.DeserializeProperty( entry, typeof(Case), GridUtils.CharacterCasingToCase( characterCasing ) );
+						Case c = (Case)Utils.DeserializeProperty( entry, typeof(Case), GridUtils.CharacterCasingToCase( characterCasing ) );
 
 						characterCasing = GridUtils.CaseToCharacterCasing( c );
 						break;
