@@ -22,14 +22,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// The rows collection whose rows these are.
-		/// </summary>
-		public RowsCollection Rows
-		{
-			get { return this.rows; }
-		}
-
-		/// <summary>
 		/// True when the rows are fixed on top, false when they are fixed at the bottom.
 		/// </summary>
 		public bool TopFixed
