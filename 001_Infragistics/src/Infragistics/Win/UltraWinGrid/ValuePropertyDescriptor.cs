@@ -5,7 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 {
 	/// <summary>
 	/// The single "Value" property of a band whose list holds plain values (strings, numbers, dates, ...): the value
-	/// is the list item itself, and setting it for a row replaces the row's item in the band's list.
+	/// is the list item itself, and setting it for a row replaces the row's item in the list of its rows.
 	/// </summary>
 	internal class ValuePropertyDescriptor : ValuePropertyDescriptorBase
 	{
@@ -23,12 +23,13 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Puts the value in the band's list at the row's list index.
+		/// Puts the value in the list the row's collection is made from (the band's list for band zero, the parent
+		/// row's list of the band's relation otherwise), at the row's list index.
 		/// </summary>
 		public override void SetValue( object component, object value )
 		{
 			UltraGridRow row = (UltraGridRow)component;
-			System.Collections.IList list = null != row.Band ? row.Band.List : this.band.List;
+			System.Collections.IList list = null != row.ParentCollection ? row.ParentCollection.ResolvedDataList : this.band.List;
 
 			list[ row.ListIndex ] = value;
 		}
