@@ -151,6 +151,34 @@ namespace Infragistics.Win
 
 		#endregion //Merge
 
+		#region InitializeFrom
+
+		/// <summary>
+		/// Takes over every restriction of the other constraint (a null one leaves none). The enumeration, a value
+		/// list that belongs to the other constraint's owner, is taken over only with <paramref name="copyEnumeration"/>.
+		/// </summary>
+		internal void InitializeFrom(ValueConstraint source, bool copyEnumeration)
+		{
+			if (source == null)
+				source = new ValueConstraint();
+			if (copyEnumeration)
+				this.enumeration = source.enumeration;
+			this.fixedValue = source.fixedValue;
+			this.maxExclusive = source.maxExclusive;
+			this.maxInclusive = source.maxInclusive;
+			this.minExclusive = source.minExclusive;
+			this.minInclusive = source.minInclusive;
+			this.maxLength = source.maxLength;
+			this.minLength = source.minLength;
+			this.regexPattern = source.regexPattern;
+			this.totalDigits = source.totalDigits;
+			this.fractionDigits = source.fractionDigits;
+			this.nullable = source.nullable;
+			this.validateAsType = source.validateAsType;
+		}
+
+		#endregion //InitializeFrom
+
 		#region Validate
 
 		/// <summary>
