@@ -12,8 +12,6 @@ using Infragistics.Win;
 
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinDockManager;
-using Infragistics.Win.UltraWinGrid.ExcelExport;
 
 using System.Xml.Serialization;
 using Infragistics.Win.Misc;
@@ -23,7 +21,6 @@ using Infragistics.Win.UltraWinEditors;
 using System.Windows.Forms.Design;
 using System.ComponentModel.Design;
 using Infragistics.Win.AppStyling;
-using ColorPicker;
 using Infragistics.Win.AppStyling.Definitions;
 
 #endregion Using directives
