@@ -10,6 +10,7 @@ using System.Runtime.Serialization;
 using System.ComponentModel.Design.Serialization;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
+using Utils = Infragistics.Shared.Serialization.Utils;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Win.UltraWinEditors;

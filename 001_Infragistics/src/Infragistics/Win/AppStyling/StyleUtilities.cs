@@ -2333,6 +2333,17 @@ namespace Infragistics.Win.AppStyling
 		#region Synchronize ComponentRole settings
 
 		/// <summary>
+		/// Synchronizes the ComponentRole settings of all the descendants of the specified Control, with
+		/// no style set name.
+		/// </summary>
+		/// <param name="parent"></param>
+		/// <param name="enableApplicationStyling"></param>
+		public static void SynchronizeComponentRoleSettingsOnChildren(Control parent, bool enableApplicationStyling)
+		{
+			SynchronizeComponentRoleSettingsOnChildren(parent, enableApplicationStyling, null, true);
+		}
+
+		/// <summary>
 		/// This method will iterate through the children of the specified Control and will
 		/// synchronize their ComponentRole settings to the desried values.
 		/// </summary>

@@ -8,6 +8,7 @@ namespace Infragistics.Win.UltraWinListView
 	public enum CheckBoxStyle
 	{
 		None,
+		CheckBox,
 		TriState
 	}
 }

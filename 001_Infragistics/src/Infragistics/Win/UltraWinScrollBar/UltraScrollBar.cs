@@ -148,6 +148,13 @@ namespace Infragistics.Win.UltraWinScrollBar
 			set { this.ScrollBarInfo.LargeChange = value; }
 		}
 
+		/// <summary>Whether the bar disables itself while its range holds no values to scroll through.</summary>
+		public bool AutoDisable
+		{
+			get { return this.ScrollBarInfo.AutoDisable; }
+			set { this.ScrollBarInfo.AutoDisable = value; }
+		}
+
 		/// <summary>The greatest value the thumb can be dragged to.</summary>
 		[Browsable(false)]
 		public int MaximumDragValue

@@ -23,6 +23,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		private bool visible = true;
 		private bool enabled = true;
 		private bool inherited;
+		private bool selectWhenAdded;
 		private int fixedWidth;
 		private DefaultableBoolean allowClosing = DefaultableBoolean.Default;
 		private DefaultableBoolean allowMoving = DefaultableBoolean.Default;
@@ -48,6 +49,15 @@ namespace Infragistics.Win.UltraWinTabControl
 		/// </summary>
 		public UltraTab()
 		{
+		}
+
+		/// <summary>
+		/// Initializes a new tab which, when <paramref name="selected"/> is true, becomes the selected tab of
+		/// the tab control it is added to.
+		/// </summary>
+		public UltraTab( bool selected )
+		{
+			this.selectWhenAdded = selected;
 		}
 
 		/// <summary>
@@ -85,6 +95,9 @@ namespace Infragistics.Win.UltraWinTabControl
 				if ( !this.TabControl.Controls.Contains( this.tabPage ) )
 					this.TabControl.Controls.Add( this.tabPage );
 			}
+
+			if ( this.selectWhenAdded && this.TabControl != null )
+				this.Selected = true;
 		}
 
 		/// <summary>

@@ -11,6 +11,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	using Infragistics.Shared;
 	using Infragistics.Shared.Serialization;
+	using Utils = Infragistics.Shared.Serialization.Utils;
 	using Infragistics.Win;
     using Infragistics.Win.Design;
 

@@ -18,6 +18,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		private ListToolItemsCollection listToolItems;
 		private bool displayCheckmark;
+		private ListToolItem selectedItem;
 
 		/// <summary>
 		/// Creates a list tool with the key.
@@ -65,7 +66,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				if (this.listToolItems == null)
-					this.listToolItems = new ListToolItemsCollection();
+					this.listToolItems = new ListToolItemsCollection(this);
 
 				return this.listToolItems;
 			}
@@ -74,6 +75,14 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Whether the menu shows a checkmark on the checked items.
 		/// </summary>
+		/// <summary>The item the user clicked last; null until one is clicked.</summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public ListToolItem SelectedItem
+		{
+			get { return this.selectedItem; }
+		}
+
 		[LocalizedDescription("LD_ListTool_P_DisplayCheckmark")]
 		[LocalizedCategory("LC_Appearance")]
 		[DefaultValue(false)]
@@ -179,6 +188,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected internal virtual void OnListToolItemClick(ListToolItem item)
 		{
 			UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
+
+			this.selectedItem = item;
 
 			if (toolbarsManager != null)
 				toolbarsManager.FireEvent(ToolbarEventIds.ToolClick, new ToolClickEventArgs(this, item));

@@ -15,6 +15,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private string text;
 		private object value;
 		private bool isChecked;
+		private ListToolItemsCollection parentCollection;
 
 		/// <summary>
 		/// Creates an item with the key; its text is the key.
@@ -75,6 +76,14 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.isChecked = value;
 				this.NotifyPropChange(PropertyIds.Checked);
 			}
+		}
+
+		/// <summary>The collection the item belongs to; null while it belongs to none.</summary>
+		[Browsable(false)]
+		public ListToolItemsCollection ParentCollection
+		{
+			get { return this.parentCollection; }
+			internal set { this.parentCollection = value; }
 		}
 
 		public override string ToString()

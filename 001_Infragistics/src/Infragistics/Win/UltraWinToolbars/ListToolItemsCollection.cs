@@ -12,8 +12,17 @@ namespace Infragistics.Win.UltraWinToolbars
 	[ListBindable(false)]
 	public class ListToolItemsCollection : KeyedSubObjectsCollectionBase
 	{
-		internal ListToolItemsCollection()
+		private ListTool listTool;
+
+		internal ListToolItemsCollection(ListTool listTool)
 		{
+			this.listTool = listTool;
+		}
+
+		/// <summary>The list tool whose items these are.</summary>
+		public ListTool ListTool
+		{
+			get { return this.listTool; }
 		}
 
 		public override bool AllowDuplicateKeys
@@ -58,6 +67,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.ValidateKeyDoesNotExist(item.Key);
 			item.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+			item.ParentCollection = this;
 
 			int index = this.InternalAdd(item);
 			this.NotifyPropChange(PropertyIds.Items);
@@ -81,6 +91,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 
 			item.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+			item.ParentCollection = null;
 			this.InternalRemove(item);
 			this.NotifyPropChange(PropertyIds.Items);
 		}
@@ -97,7 +108,10 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void ClearHelper(bool notify)
 		{
 			foreach (ListToolItem item in this)
+			{
 				item.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				item.ParentCollection = null;
+			}
 
 			this.InternalClear();
 

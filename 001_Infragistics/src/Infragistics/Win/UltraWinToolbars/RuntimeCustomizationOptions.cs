@@ -8,6 +8,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	[Flags]
 	public enum RuntimeCustomizationOptions
 	{
+		None = 0,
 		AllowCustomizeDialog = 1,
 		AllowAltClickToolDragging = 2,
 		AllowToolbarLocking = 4,

@@ -12,6 +12,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
     using Infragistics.Shared;
     using Infragistics.Shared.Serialization;
+    using Utils = Infragistics.Shared.Serialization.Utils;
     using Infragistics.Win.Layout;
     using System.ComponentModel.Design;
 	using Infragistics.Win.AppStyling;

@@ -215,7 +215,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// cboFontName
 			// 
-			this.cboFontName.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Append;
+			this.cboFontName.AutoCompleteMode = Infragistics.Win.AutoCompleteMode.Append;
 			this.cboFontName.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.None;
 			this.cboFontName.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
 			this.cboFontName.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));

@@ -202,7 +202,7 @@ namespace Infragistics.Win.AppStyling.Runtime
         {
             // Turns off application styling for this form, so its own button appearances and
             // images are kept.
-            Infragistics.Win.AppStyling.AppStylingControlBase.DisableAllAppStyling(this);
+            AppStylingControlBase.DisableAllAppStyling(this);
 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;

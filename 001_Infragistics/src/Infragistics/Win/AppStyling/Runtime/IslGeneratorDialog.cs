@@ -125,7 +125,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// The dialog's own controls must keep their designed look while the preview library is
 			// loaded into the style manager; this call follows HookEvents, so it also covers the
 			// info control already put in place.
-			Infragistics.Win.AppStyling.AppStylingControlBase.DisableAllAppStyling(this);
+			AppStylingControlBase.DisableAllAppStyling(this);
 
 			this.islGeneratorPreview = new IslGeneratorPreview();
 			Utils.ReplacePlaceHolderControl(this._previewPlaceHolder, islGeneratorPreview);

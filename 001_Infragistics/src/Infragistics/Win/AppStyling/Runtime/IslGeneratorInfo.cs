@@ -352,8 +352,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 			Color office2007CustomBlendColor = this.templateApplicationStyleLibrary.Office2007CustomBlendColor;            
 			// A non-empty custom blend color counts as a use of the Default category even when no
 			// resource or state names it, so it still gets an enabled selector.
-			if ( ! office2007CustomBlendColor.IsEmpty && ! uniqueColorCategoryList.Contains( Infragistics.Win.AppStyling.ColorCategory.Default ) )
-					uniqueColorCategoryList.Add( Infragistics.Win.AppStyling.ColorCategory.Default );
+			if ( ! office2007CustomBlendColor.IsEmpty && ! uniqueColorCategoryList.Contains( ColorCategory.Default ) )
+					uniqueColorCategoryList.Add( ColorCategory.Default );
 
 			return (ColorCategory[])uniqueColorCategoryList.ToArray( typeof( ColorCategory ) );
 		}

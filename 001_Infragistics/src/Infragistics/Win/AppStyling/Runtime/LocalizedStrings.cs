@@ -11,6 +11,11 @@ namespace Infragistics.Win.AppStyling.Runtime
 	/// </summary>
 	internal class LocalizedStrings
 	{
+		internal static string GetString(string name)
+		{
+			return SR.GetString(name);
+		}
+
 		internal static string PromptToSaveDialogTitle
 		{
 			get { return SR.GetString("PromptToSaveStyleLibrary_Dialog_Title"); }

@@ -486,7 +486,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.chShowPropertiesWindow.Location = new System.Drawing.Point(0, 110);
             this.chShowPropertiesWindow.Name = "chShowPropertiesWindow";
             this.chShowPropertiesWindow.Size = new System.Drawing.Size(264, 24);
-            this.chShowPropertiesWindow.Style = Infragistics.Win.UltraWinEditors.EditCheckStyle.Button;
+            this.chShowPropertiesWindow.Style = Infragistics.Win.EditCheckStyle.Button;
             this.chShowPropertiesWindow.TabIndex = 1;
             this.chShowPropertiesWindow.Text = "&Show/Hide Property Panel";
             this.toolTip1.SetToolTip(this.chShowPropertiesWindow, "Show the Property editing window");

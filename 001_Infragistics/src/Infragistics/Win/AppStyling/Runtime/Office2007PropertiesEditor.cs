@@ -155,7 +155,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
         private void InitializeUI()
         {
-            Utils.FillComboFromEnum(this.cboColorScheme, Infragistics.Win.AppStyling.Office2007ColorScheme.Default);
+            Utils.FillComboFromEnum(this.cboColorScheme, Infragistics.Win.Office2007ColorScheme.Default);
             // The first item stands for Office2007ColorScheme.Default and is shown as "use
             // application setting" rather than the enum name.
             this.cboColorScheme.Items[0].DisplayText = SR.GetString("StyleLibraryPropertiesEditor_UseApplicationSetting");

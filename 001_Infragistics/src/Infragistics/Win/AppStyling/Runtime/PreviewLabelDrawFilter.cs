@@ -34,7 +34,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             if ( color.IsEmpty )
                 return color;
 
-            return Infragistics.Win.Utils.GetActualColor( color );
+            return Utils.GetActualColor( color );
         }
 
         #endregion // GetActualColor

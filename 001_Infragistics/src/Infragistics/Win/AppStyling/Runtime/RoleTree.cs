@@ -171,7 +171,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.cboFilter.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.cboFilter.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.None;
-            this.cboFilter.DropDownStyle = Infragistics.Win.UltraWinEditors.DropDownStyle.DropDownList;
+            this.cboFilter.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
             this.cboFilter.Location = new System.Drawing.Point(107, 8);
             this.cboFilter.Name = "cboFilter";
             this.cboFilter.Size = new System.Drawing.Size(149, 21);
@@ -912,7 +912,7 @@ namespace Infragistics.Win.AppStyling.Runtime
         /// </summary>
         private bool DoesRoleHaveSettings(object role)
         {
-            Infragistics.Win.AppStyling.StyleSetSettings styleSet = AppStylistSupport.SelectedStyleSet;
+            StyleSetSettings styleSet = AppStylistSupport.SelectedStyleSet;
             if ( styleSet == null)
                 return false;
 
@@ -922,14 +922,14 @@ namespace Infragistics.Win.AppStyling.Runtime
             {
                 case RoleExplorerContext.UIRole:
                     RoleNode uiRoleNode = role as RoleNode;
-                    Infragistics.Win.AppStyling.StyleSettings roleSettings = styleSet.RoleStyles.GetStyle(uiRoleNode.Name, false);
+                    StyleSettings roleSettings = styleSet.RoleStyles.GetStyle(uiRoleNode.Name, false);
                     if (roleSettings != null)
                         return roleSettings.ShouldSerialize ();
                     return false;
 
                 case RoleExplorerContext.ComponentRole:
                     ComponentRoleInfo componentInfo = role as ComponentRoleInfo;
-                    Infragistics.Win.AppStyling.ComponentStyleSettings compSettings = styleSet.ComponentStyles.GetComponentStyle(componentInfo.Name, false);
+                    ComponentStyleSettings compSettings = styleSet.ComponentStyles.GetComponentStyle(componentInfo.Name, false);
                     if ( compSettings != null)
                         return compSettings.ShouldSerialize();
                     return false;
@@ -939,7 +939,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
                 case RoleExplorerContext.SharedObjectRole:
                     SharedObjectInfo roleSoInfo = role as SharedObjectInfo;
-                    Infragistics.Win.AppStyling.SharedObjectSettings soSettings = styleSet.SharedObjects.GetSharedObject(roleSoInfo.Name, false);
+                    SharedObjectSettings soSettings = styleSet.SharedObjects.GetSharedObject(roleSoInfo.Name, false);
                     if (soSettings != null)
                         return soSettings.ShouldSerialize();
                     return false;

@@ -19,18 +19,19 @@ namespace Infragistics.Win.AppStyling.Runtime
     }
 
     /// <summary>
-    /// Prompt is zero, so an unset action asks rather than choosing Rename, Replace or Skip on its
+    /// Prompt is zero, so an unset action asks rather than choosing UseNew, Overwrite or Skip on its
     /// own.
     /// </summary>
     internal enum ConflictAction : int
     {
         Prompt = 0,
-        Rename = 1,
-        RenameAll = 2,
-        Replace = 3,
-        ReplaceAll = 4,
+        UseNew = 1,
+        UseNewAlways = 2,
+        Overwrite = 3,
+        OverwriteAll = 4,
         Skip = 5,
         Stop = 6,
+        Cancel = 7,
     }
 
     internal enum CursorType : int

@@ -166,7 +166,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // colorSelector1
             // 
-            this.colorSelector1.ColorSelectorMode = Infragistics.Win.UltraImageEditor.ColorSelectorMode.Single;
+            this.colorSelector1.ColorSelectorMode = Infragistics.Win.ColorSelectorMode.Single;
             this.colorSelector1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.colorSelector1.IncludeKnownColors = false;
             this.colorSelector1.Location = new System.Drawing.Point(0, 0);

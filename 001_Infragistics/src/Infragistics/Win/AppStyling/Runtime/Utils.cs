@@ -82,7 +82,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			valueList.ValueListItems.Clear();
 			foreach ( object enumValue in Enum.GetValues( enumType.GetType() ) )
 				valueList.ValueListItems.Add( enumValue );
-			valueList.SelectedItem = enumType;
+			valueList.SelectedItemIndex = Array.IndexOf( Enum.GetValues( enumType.GetType() ), enumType );
 		}
 
 		#region Images
