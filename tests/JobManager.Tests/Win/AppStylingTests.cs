@@ -42,9 +42,11 @@ namespace JobManager.Tests.Win
             {
                 role.StyleLibraryName = LibraryName;
                 AppearanceData appearance = new AppearanceData();
-                AppearancePropFlags requested = AppearancePropFlags.BackColor;
+                AppearancePropFlags requested = AppearancePropFlags.BackColor | AppearancePropFlags.BorderColor;
                 role.GetRole("ScrollBarTrack").ResolveAppearance(ref appearance, ref requested, RoleState.Normal);
                 Assert.Equal(Color.DarkSlateBlue.ToArgb(), appearance.BackColor.ToArgb());
+                // A colour of a named colour group takes the value of its colour table.
+                Assert.Equal(Office2003ColorTable.Colors.ExplorerBarBorderColor.ToArgb(), appearance.BorderColor.ToArgb());
             }
         }
 

@@ -5,7 +5,7 @@
       <styles>
         <style role="ScrollBarTrack">
           <states>
-            <state name="Normal" backColor="DarkSlateBlue" />
+            <state name="Normal" backColor="DarkSlateBlue" borderColor="Office2003.ExplorerBarBorderColor" />
           </states>
         </style>
       </styles>
