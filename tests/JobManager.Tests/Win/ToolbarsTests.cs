@@ -28,5 +28,21 @@ namespace JobManager.Tests.Win
             Assert.IsType<StateButtonTool>(file.Tools["ReadOnly"]);
             Assert.Throws<ArgumentException>(() => file.Tools["Print"]);
         }
+
+        [Fact]
+        public void AStateButtonKeepsItsCheckedStateAndAComboBoxToolGivesTheValuePicked()
+        {
+            StateButtonTool readOnly = new StateButtonTool("ReadOnly");
+            readOnly.Checked = true;
+            Assert.True(readOnly.Checked);
+            readOnly.Checked = false;
+            Assert.False(readOnly.Checked);
+
+            ComboBoxTool units = new ComboBoxTool("Units");
+            units.ValueList.ValueListItems.Add("mm", "Millimetre");
+            units.ValueList.ValueListItems.Add("in", "Inch");
+            units.SelectedIndex = 1;
+            Assert.Equal("in", units.Value);
+        }
     }
 }
