@@ -15,6 +15,7 @@ namespace JobManager.Tests.Win
         public void AMenuHoldsItsToolsByKeyAndAMissingKeyGivesTheCollectionsErrorWhileTheManagerIsRefused()
         {
             Assert.Throws<LicenseException>(() => new UltraToolbarsManager());
+            Assert.Throws<LicenseException>(() => new Infragistics.Win.UltraWinForm.UltraFormManager());
 
             PopupMenuTool file = new PopupMenuTool("File");
             ButtonTool open = new ButtonTool("Open");
