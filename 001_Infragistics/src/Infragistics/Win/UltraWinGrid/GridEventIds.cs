@@ -79,6 +79,7 @@ namespace Infragistics.Win.UltraWinGrid
 		CellChange,
 		CellListSelect,
 		AfterRowUpdate,
-		BeforeEnterEditMode
+		BeforeEnterEditMode,
+		ClickCellButton
 	}
 }

@@ -49,6 +49,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 5; }
 		}
 
+		/// <summary>
+		/// Returns a type-safe enumerator of the group's columns.
+		/// </summary>
+		public GroupColumnEnumerator GetEnumerator( )
+		{
+			return new GroupColumnEnumerator( this );
+		}
+
 		IEnumerator<UltraGridColumn> IEnumerable<UltraGridColumn>.GetEnumerator( )
 		{
 			for ( int i = 0; i < this.Count; i++ )

@@ -10,6 +10,8 @@ namespace Infragistics.Win.UltraWinGrid
 		None = 0,
 		OnDoubleClickRow = 2,
 		OnEnterEditMode = 4,
-		RowSelectorImage = 8
+		RowSelectorImage = 8,
+		/// <summary>The template shows one row at a time: it is closed when another row becomes active.</summary>
+		SingleRow = 16
 	}
 }

@@ -83,6 +83,19 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Whether the rows are made as they are shown, not all at once: the layout's LoadStyle
+		/// is LoadOnDemand.
+		/// </summary>
+		internal bool VirtualModeResolved
+		{
+			get
+			{
+				UltraGridLayout layout = this.Layout;
+				return null != layout && LoadStyle.LoadOnDemand == layout.LoadStyle;
+			}
+		}
+
+		/// <summary>
 		/// The row the rows stand under: a row of the parent band, or the group-by row whose rows
 		/// these are; null for the rows of band zero.
 		/// </summary>

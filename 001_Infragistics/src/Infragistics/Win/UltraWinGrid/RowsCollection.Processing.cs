@@ -117,6 +117,40 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>
+		/// Raises InitializeRow again for the rows made so far (and those under them with
+		/// recursive), or redraws them, as the action says.
+		/// </summary>
+		public void Refresh( RefreshRow action, bool recursive )
+		{
+			foreach ( UltraGridRow row in this.NonNullItems )
+			{
+				if ( RefreshRow.FireInitializeRow == action )
+					row.FireInitializeRow( );
+
+				if ( ! recursive )
+					continue;
+
+				UltraGridGroupByRow groupByRow = row as UltraGridGroupByRow;
+				if ( null != groupByRow )
+				{
+					groupByRow.Rows.Refresh( action, true );
+					continue;
+				}
+
+				ChildBandsCollection childBands = row.childBands;
+				for ( int i = 0; null != childBands && i < childBands.Count; i++ )
+				{
+					if ( childBands[ i ].HaveRowsBeenInitialized )
+						childBands[ i ].Rows.Refresh( action, true );
+				}
+			}
+
+			UltraGridLayout layout = this.Layout;
+			if ( null != layout )
+				layout.DirtyGridElement( );
+		}
+
 		#endregion // Processing
 	}
 }

@@ -7,6 +7,8 @@ namespace Infragistics.Win.UltraWinGrid
 	public enum ScrollBounds
 	{
 		ScrollToLastItem,
-		ScrollToFill
+		ScrollToFill,
+		/// <summary>The rows are not scrolled to bounds: a change of the sort leaves them to be rebuilt when the grid is next drawn.</summary>
+		Disabled
 	}
 }

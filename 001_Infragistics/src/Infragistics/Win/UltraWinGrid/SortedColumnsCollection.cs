@@ -1526,7 +1526,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// regenerated now. The grid element is only marked dirty so rows are rebuilt and
 			// sorted later.
 			if ( null == grid || grid.InInitializeLayout || layout.isInInitializeFrom
-				|| UltraGridLayout.ScrollBoundsCounter.Disabled == layout.ScrollBoundsResolved
+				|| ScrollBounds.Disabled == layout.ScrollBoundsResolved
 				)
 			{
 				// Mark the layout as dirty so rows will get regenerated and sorted etc

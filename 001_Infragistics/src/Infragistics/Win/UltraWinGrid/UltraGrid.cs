@@ -160,6 +160,15 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Raised when the user clicks the button of a cell whose column shows a button.
+		/// </summary>
+		public event CellEventHandler ClickCellButton
+		{
+			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.ClickCellButton ), value ); }
+			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.ClickCellButton ), value ); }
+		}
+
+		/// <summary>
 		/// Raised when the user changes the value of a cell in edit mode.
 		/// </summary>
 		public event CellEventHandler CellChange

@@ -810,7 +810,7 @@ namespace Infragistics.Win.UltraWinGrid {
 						// The open template is closed when the new row would not show it in place:
 						// no row, a different template, a disabled or hidden row, or single-row UI
 						// mode. A refused close cancels the whole activation.
-						if (null == row || row.RowEditTemplateResolved != editTemplate || row.IsDisabled || row.HiddenResolved || UltraGridBand.RowEditTemplateUITypeResolved.SingleRow == row.Band.RowEditTemplateUITypeResolved)
+						if (null == row || row.RowEditTemplateResolved != editTemplate || row.IsDisabled || row.HiddenResolved || RowEditTemplateUIType.SingleRow == row.Band.RowEditTemplateUITypeResolved)
 						{
 							bool forceClose = this.ActiveRow.forceTemplateCloseOnActionRowChanged;
 

@@ -243,6 +243,16 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Raises the grid's ClickCellButton event for a click on the cell's button.
+		/// </summary>
+		internal void OnButtonClick( )
+		{
+			UltraGrid grid = null != this.Layout ? this.Layout.Grid as UltraGrid : null;
+			if ( null != grid )
+				grid.FireEvent( GridEventIds.ClickCellButton, new CellEventArgs( this ) );
+		}
+
+		/// <summary>
 		/// Takes the cell out of edit mode, dropping the value being edited.
 		/// </summary>
 		internal void CancelUpdate( )

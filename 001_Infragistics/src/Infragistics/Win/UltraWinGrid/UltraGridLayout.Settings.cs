@@ -403,6 +403,14 @@ namespace Infragistics.Win.UltraWinGrid
 			return null != this.fixedRowOffImage;
 		}
 
+		/// <summary>
+		/// When the layout creates the rows of its data source: all at once, or as they are shown.
+		/// </summary>
+		internal LoadStyle LoadStyle
+		{
+			get { return this.loadStyle; }
+		}
+
 		protected bool ShouldSerializeLoadStyle( )
 		{
 			return LoadStyle.PreloadRows != this.loadStyle;

@@ -224,11 +224,19 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Where the row is fixed: the location it was fixed at, else not fixed.
+		/// Where the row is fixed: the location its rows collection fixed it at, else the side of
+		/// the fixed rows when it is one of them and its rows can show fixed rows, else not fixed.
 		/// </summary>
 		internal virtual FixedRowStyle FixedResolvedLocation
 		{
-			get { return this.fixedResolvedLocationOverride; }
+			get
+			{
+				RowsCollection rows = this.ParentCollection;
+				if ( FixedRowStyle.Default == this.fixedResolvedLocationOverride && this.Fixed && rows.SupportsFixedRows )
+					return rows.FixedRows.TopFixed ? FixedRowStyle.Top : FixedRowStyle.Bottom;
+
+				return this.fixedResolvedLocationOverride;
+			}
 		}
 
 		internal virtual void OnActiveStateChanged( bool activated )
