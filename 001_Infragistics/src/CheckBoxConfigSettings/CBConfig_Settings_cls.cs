@@ -9,9 +9,7 @@ using VALSALOR.PlmJobManager.JobServer;
 using System.Drawing.Design;
 using System.IO;
 using VALSALOR.Tools;
-#if JOBSERVER_UI // the result class manager form needs the UI control library
 using JobmanagerResultClassManager;
-#endif
 using VALSALOR.Tools.OrderedPropertyGrid;
 using Microsoft.VisualBasic;
 using VALSALOR.Tools;
@@ -267,10 +265,7 @@ namespace CheckBoxConfigSettings
         ///' <summary>
         ///' set/get CBExtractionResultClassification
         ///' </summary>
-        [Category(Cat02_ExtractReportSettings), DisplayName("02.08 CBExtraxct Result Classification File"), Description("points to CBCompar result classification file" + "\r\n" + "HINT: delete current value to get default path")]
-#if JOBSERVER_UI
-        [Editor(typeof(ResultClassification_Editor_cls), typeof(UITypeEditor))]
-#endif
+        [Category(Cat02_ExtractReportSettings), DisplayName("02.08 CBExtraxct Result Classification File"), Description("points to CBCompar result classification file" + "\r\n" + "HINT: delete current value to get default path"), Editor(typeof(ResultClassification_Editor_cls), typeof(UITypeEditor))]
         [PropertyOrder(32)]
         public string CBExtractionResultClassification_DPNE
         {

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing.Design;
 using System.IO;
 using JobManagerResultClassification;
+using JobmanagerResultClassManager;
 using Xunit;
 
 namespace JobManager.Tests.Forms
@@ -9,7 +12,7 @@ namespace JobManager.Tests.Forms
     /// <summary>
     /// The result class manager (JobmanagerResultClassManager): new, save, load and delete of a result
     /// classification file, through the engine its form calls (ResultClassFileNew/Save, ActResultClassFileLoad,
-    /// ResultClassFileDelete). The form itself creates the toolbars manager, which the licence rule refuses.
+    /// ResultClassFileDelete). The form itself creates UltraPanel and the toolbars manager, which the licence rule refuses.
     /// </summary>
     public class ResultClassManagerTests : IDisposable
     {
@@ -54,6 +57,22 @@ namespace JobManager.Tests.Forms
             File.Delete(file);
             Assert.False(File.Exists(file));
             Assert.Empty(new ResultClassificationEngine_cls("").ResultClassi_Obj.ResultClassiRules_Obj);
+        }
+
+        [Fact]
+        public void TheSettingsPropertyGridOpensTheClassificationEditorWhoseFormIsRefused()
+        {
+            // the classification file of the CheckBox config settings and a rule list of the CheckBox settings
+            PropertyDescriptor file = TypeDescriptor.GetProperties(typeof(CheckBoxConfigSettings.CBConfig_Settings_cls))["CBExtractionResultClassification_DPNE"];
+            PropertyDescriptor rules = TypeDescriptor.GetProperties(typeof(JobManager.CmdTools.CheckBox.Settings_cls))["BOMLineProp_ResRules"];
+            var editor = Assert.IsType<ResultClassification_Editor_cls>(file.GetEditor(typeof(UITypeEditor)));
+            Assert.IsType<ResultClassification_Editor_cls>(rules.GetEditor(typeof(UITypeEditor)));
+            Assert.Equal(UITypeEditorEditStyle.Modal, editor.GetEditStyle(null));
+
+            // the dialog it opens is the result class manager's form, refused at its panel (UltraPanel)
+            LicenseException refused = Assert.Throws<LicenseException>(() => editor.EditValue(null, null, Path.Combine(Dir_DP, "CBResultClassification.xml")));
+            Assert.Equal(typeof(Infragistics.Win.Misc.UltraPanel), refused.LicensedType);
+            Assert.Throws<LicenseException>(() => editor.EditValue(null, null, new List<ResultClassiRule_cls>()));
         }
 
         [Fact]

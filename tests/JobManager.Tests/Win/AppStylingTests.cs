@@ -71,6 +71,20 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void TheRuntimeStyleLibraryEditorIsRefusedByTheLicenceRule()
+        {
+            // AppStylistRuntime passes; the editor it shows (MainForm, with its style set drop down) does not
+            using (AppStylistRuntime runtime = new AppStylistRuntime())
+            {
+                runtime.StyleLibraryName = LibraryName;
+                Assert.Null(runtime.CurrentFileName);
+                var refused = Assert.Throws<System.ComponentModel.LicenseException>(() => runtime.ShowRuntimeApplicationStylingEditor(null, "Style library"));
+                Assert.Equal(typeof(Infragistics.Win.Misc.UltraGroupBox), refused.LicensedType);
+                Assert.Null(runtime.CurrentFileName);
+            }
+        }
+
+        [Fact]
         public void WhileRoleSelectionIsOnATipListsTheRolesOfTheElementUnderTheMouse()
         {
             // A thread of its own runs the messages of this form alone (not those of windows other tests left).

@@ -10,6 +10,7 @@ using Infragistics.Shared.Serialization;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Win.UltraWinGrid.Design;
+using Utils = Infragistics.Shared.Serialization.Utils;
 using System.Collections.Generic;
 
 namespace Infragistics.Win.UltraWinGrid

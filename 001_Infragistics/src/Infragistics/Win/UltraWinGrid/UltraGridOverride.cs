@@ -57,6 +57,7 @@ namespace Infragistics.Win.UltraWinGrid
 			FormulaErrorAppearance,
 			GroupByColumn,
 			GroupByColumnHeader,
+			GroupByRow,
 			GroupByRowConnectorAppearance,
 			GroupBySummaryValueAppearance,
 			Header,
@@ -163,6 +164,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private int filterRowSpacingBefore = -1;
 		private IFilterUIProvider filterUIProvider = null;
 		private FilterUIType filterUIType = FilterUIType.Default;
+		private FilterEvaluationTrigger filterEvaluationTrigger = FilterEvaluationTrigger.Default;
+		private FilterOperatorDefaultValue filterOperatorDefaultValue = FilterOperatorDefaultValue.Default;
+		private FilterOperatorLocation filterOperatorLocation = FilterOperatorLocation.Default;
 		private DefaultableBoolean fixHeadersOnRight = DefaultableBoolean.Default;
 		private Color fixedCellSeparatorColor = Color.Empty;
 		private FixedHeaderIndicator fixedHeaderIndicator = FixedHeaderIndicator.Default;
@@ -2427,6 +2431,54 @@ namespace Infragistics.Win.UltraWinGrid
 		public void ResetFilterUIProvider( ) { this.filterUIProvider = null; }
 
 		/// <summary>
+		/// The override's FilterEvaluationTrigger setting.
+		/// </summary>
+		public FilterEvaluationTrigger FilterEvaluationTrigger
+		{
+			get { return this.filterEvaluationTrigger; }
+			set
+			{
+				if ( !Equals( value, this.filterEvaluationTrigger ) )
+				{
+					this.filterEvaluationTrigger = value;
+					this.NotifyPropChange( PropertyIds.FilterEvaluationTrigger );
+				}
+			}
+		}
+
+		/// <summary>
+		/// The override's FilterOperatorDefaultValue setting.
+		/// </summary>
+		public FilterOperatorDefaultValue FilterOperatorDefaultValue
+		{
+			get { return this.filterOperatorDefaultValue; }
+			set
+			{
+				if ( !Equals( value, this.filterOperatorDefaultValue ) )
+				{
+					this.filterOperatorDefaultValue = value;
+					this.NotifyPropChange( PropertyIds.FilterOperatorDefaultValue );
+				}
+			}
+		}
+
+		/// <summary>
+		/// The override's FilterOperatorLocation setting.
+		/// </summary>
+		public FilterOperatorLocation FilterOperatorLocation
+		{
+			get { return this.filterOperatorLocation; }
+			set
+			{
+				if ( !Equals( value, this.filterOperatorLocation ) )
+				{
+					this.filterOperatorLocation = value;
+					this.NotifyPropChange( PropertyIds.FilterOperatorLocation );
+				}
+			}
+		}
+
+		/// <summary>
 		/// The override's FilterUIType setting; FilterUIType.Default when it is not set.
 		/// </summary>
 		public FilterUIType FilterUIType
@@ -3972,6 +4024,52 @@ namespace Infragistics.Win.UltraWinGrid
 		public AppearanceBase CellAppearance
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.Cell ); }
+			set { this.SetAppearance( OverrideAppearanceIndex.Cell, value, PropertyIds.CellAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's CardAreaAppearance.
+		/// </summary>
+		public AppearanceBase CardAreaAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.CardArea ); }
+			set { this.SetAppearance( OverrideAppearanceIndex.CardArea, value, PropertyIds.CardAreaAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's GroupByRowAppearance.
+		/// </summary>
+		public AppearanceBase GroupByRowAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.GroupByRow ); }
+			set { this.SetAppearance( OverrideAppearanceIndex.GroupByRow, value, PropertyIds.GroupByRowAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's HeaderAppearance.
+		/// </summary>
+		public AppearanceBase HeaderAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.Header ); }
+			set { this.SetAppearance( OverrideAppearanceIndex.Header, value, PropertyIds.HeaderAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's RowAppearance.
+		/// </summary>
+		public AppearanceBase RowAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.Row ); }
+			set { this.SetAppearance( OverrideAppearanceIndex.Row, value, PropertyIds.RowAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's TemplateAddRowAppearance.
+		/// </summary>
+		public AppearanceBase TemplateAddRowAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.TemplateAddRowAppearance ); }
+			set { this.SetAppearance( OverrideAppearanceIndex.TemplateAddRowAppearance, value, PropertyIds.TemplateAddRowAppearance ); }
 		}
 
 		/// <summary>
@@ -4093,6 +4191,17 @@ namespace Infragistics.Win.UltraWinGrid
 		internal AppearanceBase GetAppearanceIfAllocated( OverrideAppearanceIndex index )
 		{
 			return this.HasAppearance( index ) ? this.GetAppearance( index ) : null;
+		}
+
+		internal void SetAppearance( OverrideAppearanceIndex index, AppearanceBase value, PropertyIds id )
+		{
+			this.GetAppearance( index );
+			AppearanceHolder holder = this.appearanceHolders[(int)index];
+			if ( holder.HasAppearance && holder.Appearance == value )
+				return;
+
+			holder.Appearance = value;
+			this.NotifyPropChange( id );
 		}
 
 		internal AppearanceBase GetAppearance( OverrideAppearanceIndex index )

@@ -2068,10 +2068,7 @@ namespace JobManager.CmdTools.CheckBox
         /// defines the result rules for BOM line properties (#New: 3.1436;09.11.2017)
         /// set key of result rule = name BOM line property (BL-IName, BL-SqNr, BL-qty_val etc..), for that it is valid
         /// </summary>
-        [DisplayName("BOM.Line properties result rules"), Description("defines the result rules for BOM line properties (#New: 3.1436;09.11.2017;M.Lang)\r\nset key of result rule = name BOM line property (BL-IName, BL-SqNr, BL-qty_val etc..), for that it is valid"), Category(Cat10_BOMInformation), PropertyOrder(8)]
-#if JOBSERVER_UI
-        [Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
-#endif
+        [DisplayName("BOM.Line properties result rules"), Description("defines the result rules for BOM line properties (#New: 3.1436;09.11.2017;M.Lang)\r\nset key of result rule = name BOM line property (BL-IName, BL-SqNr, BL-qty_val etc..), for that it is valid"), Category(Cat10_BOMInformation), PropertyOrder(8), Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
         public List<ResultClassiRule_cls> BOMLineProp_ResRules
         {
             get
@@ -2095,10 +2092,7 @@ namespace JobManager.CmdTools.CheckBox
         /// defines result classification rules for 'Occurence Notes' in BOM (#New: 3.1429;18.09.2017)
         /// set key of result rule = name of occurence note, for that it is valid
         /// </summary>
-        [DisplayName("BOM.Occurence Notes Result Rules"), Description("defines result classification rules for 'Occurence Notes' in BOM (#New: 3.1429;18.09.2017;M.Lang)\r\nset key of result rule = name of occurence note, for that it is valid"), Category(Cat10_BOMInformation), PropertyOrder(10)]
-#if JOBSERVER_UI
-        [Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
-#endif
+        [DisplayName("BOM.Occurence Notes Result Rules"), Description("defines result classification rules for 'Occurence Notes' in BOM (#New: 3.1429;18.09.2017;M.Lang)\r\nset key of result rule = name of occurence note, for that it is valid"), Category(Cat10_BOMInformation), PropertyOrder(10), Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
         public List<ResultClassiRule_cls> BOMOccurenceNotes_ResultClassiRules
         {
             get
@@ -2150,10 +2144,7 @@ namespace JobManager.CmdTools.CheckBox
         /// WRN: 0,1^-14 - 0,3^-14 
         /// ERR.: 0,3^-14 - ... 
         /// </summary>
-        [DisplayName("Trans.Matrix: transformation deviation absolute result rules"), Description("defines result classification rules for transformation deviation in the translation matrix (#New: 3.1433;16.10.2017;M.Lang)\r\nDefault values:\r\nOK.....: 0 - 0,1^-14 \r\nWRN: 0,1^-14 - 0,3^-14 \r\nERR.: 0,3^-14 - ... "), Category(Cat10_BOMInformation), PropertyOrder(12)]
-#if JOBSERVER_UI
-        [Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
-#endif
+        [DisplayName("Trans.Matrix: transformation deviation absolute result rules"), Description("defines result classification rules for transformation deviation in the translation matrix (#New: 3.1433;16.10.2017;M.Lang)\r\nDefault values:\r\nOK.....: 0 - 0,1^-14 \r\nWRN: 0,1^-14 - 0,3^-14 \r\nERR.: 0,3^-14 - ... "), Category(Cat10_BOMInformation), PropertyOrder(12), Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
         public List<ResultClassiRule_cls> TM_transforamtion_ResultClassiRules
         {
             get
@@ -2180,10 +2171,7 @@ namespace JobManager.CmdTools.CheckBox
         /// WRN: 0,1^-14 - 0,3^-14 
         /// ERR.: 0,3^-14 - ... 
         /// </summary>
-        [DisplayName("Trans.Matrix: rotation deviation absolute result rules"), Description("defines result classification rules for rotation deviation in the translation matrix (#New: 3.1433;16.10.2017;M.Lang)\r\nDefault values:\r\nOK.....: 0 - 0,1^-14 \r\nWRN: 0,1^-14 - 0,3^-14 \r\nERR.: 0,3^-14 - ... "), Category(Cat10_BOMInformation), PropertyOrder(13)]
-#if JOBSERVER_UI
-        [Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
-#endif
+        [DisplayName("Trans.Matrix: rotation deviation absolute result rules"), Description("defines result classification rules for rotation deviation in the translation matrix (#New: 3.1433;16.10.2017;M.Lang)\r\nDefault values:\r\nOK.....: 0 - 0,1^-14 \r\nWRN: 0,1^-14 - 0,3^-14 \r\nERR.: 0,3^-14 - ... "), Category(Cat10_BOMInformation), PropertyOrder(13), Editor(typeof(JobmanagerResultClassManager.ResultClassification_Editor_cls), typeof(UITypeEditor))]
         public List<ResultClassiRule_cls> TM_rotation_ResultClassiRules
         {
             get
