@@ -6,7 +6,9 @@ using System.Linq;
 using Valsalor.InfoSys;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
+using VALSALOR.PlmJobManager.JobServer.Objects_tbl_AND_TaskSheduler_tbl_UltraGridLayout;
 using VALSALOR.PlmJobManager.JobServer.ProcessState;
+using VALSALOR.PlmJobManager.UIControls;
 using VALSALOR.PlmJobManager.UIControls.ProcessState;
 using VALSALOR.Tools;
 using Xunit;
@@ -15,7 +17,7 @@ namespace JobManager.Tests.JobServer
 {
     /// <summary>
     /// The job server's UI parts: its info panel (status bar and log box) with the log file it keeps, the open-file
-    /// rules, its value lists of process groups and object types, and its process state selectors.
+    /// rules, its value lists of process groups and object types, its process state selectors and its grids.
     /// </summary>
     [Collection("JobServer")]
     public class InfoPanelTests
@@ -201,6 +203,36 @@ namespace JobManager.Tests.JobServer
                 GlobalInststances.MyApplSoftwareRegKey = null;
                 Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(subKey, false);
             }
+        }
+
+        [Fact]
+        public void TheObjectsGridIsRefusedItsResultCodeColoursAndLayoutFileNameStandWithoutIt()
+        {
+            // the objects and task scheduler grids, whose layouts, calculated columns and Excel and CSV export
+            // work on the grid, are refused by the licence
+            Assert.Throws<LicenseException>(() => new UltraGridCustomControl());
+
+            // the result code column of their layout: 0 is OK, a negative code an orange error, a positive one red
+            Infragistics.Win.ConditionValueAppearance colours = ProcessResultCode_Colume.SetColorCondition(null);
+            Func<object, Color> backColorOf = value =>
+            {
+                var data = new Infragistics.Win.AppearanceData();
+                var flags = Infragistics.Win.AppearancePropFlags.BackColor;
+                colours.ResolveAppearance(ref data, ref flags, value, null);
+                return data.BackColor;
+            };
+            Assert.Equal(Color.GreenYellow, backColorOf(0));
+            Assert.Equal(Color.FromArgb(0xff, 0x80, 0x00), backColorOf("-3"));
+            Assert.Equal(Color.Red, backColorOf(7));
+
+            // the last message column shows its text in a font of constant width
+            var appearance = new Infragistics.Win.Appearance();
+            Infragistics.Win.FontData font = appearance.FontData;
+            JF_Infragristics_UltraWinGrid_Tools_mod.UltraGrid_SetFontData(ref font, FontType_enum.ConstandWith);
+            Assert.Equal("Consolas", appearance.FontData.Name);
+
+            // a grid's layout is stored under its friendly name
+            Assert.Equal("Objects", JF_Infragristics_UltraWinGrid_Tools_mod.UltraGridFriendlyNameGet("UltraGrid_tbl_Objects"));
         }
     }
 }

@@ -67,6 +67,24 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// The number of the rows that the filters leave in.
+		/// </summary>
+		[Browsable( false )]
+		public int FilteredInRowCount
+		{
+			get
+			{
+				int count = 0;
+				foreach ( UltraGridRow row in this )
+				{
+					if ( !row.IsFilteredOut )
+						count++;
+				}
+				return count;
+			}
+		}
+
+		/// <summary>
 		/// Whether any of the filters that filter the rows has conditions.
 		/// </summary>
 		internal bool AreAnyFiltersActive

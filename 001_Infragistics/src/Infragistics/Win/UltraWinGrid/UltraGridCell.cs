@@ -123,6 +123,43 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// The value of the cell as its row holds it, not the one being edited.
+		/// </summary>
+		[Browsable( false ), DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public object OriginalValue
+		{
+			get { return this.Value; }
+		}
+
+		/// <summary>
+		/// Sets the value of the cell; storeInUndo has no undo history to go to.
+		/// </summary>
+		public void SetValue( object value, bool storeInUndo )
+		{
+			this.SetValueInternal( value );
+		}
+
+		/// <summary>
+		/// The start of the selected text while the cell is edited.
+		/// </summary>
+		[Browsable( false ), DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public int SelStart
+		{
+			get { return this.IsInEditMode ? this.EditorResolved.SelectionStart : 0; }
+			set { if ( this.IsInEditMode ) this.EditorResolved.SelectionStart = value; }
+		}
+
+		/// <summary>
+		/// The length of the selected text while the cell is edited.
+		/// </summary>
+		[Browsable( false ), DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public int SelLength
+		{
+			get { return this.IsInEditMode ? this.EditorResolved.SelectionLength : 0; }
+			set { if ( this.IsInEditMode ) this.EditorResolved.SelectionLength = value; }
+		}
+
+		/// <summary>
 		/// Whether the cell holds a value of an unbound column.
 		/// </summary>
 		internal bool HasUnboundData

@@ -140,9 +140,10 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Whether the columns are scrolled with their headers fixed.
 		/// </summary>
-		internal bool UseFixedHeaders
+		public bool UseFixedHeaders
 		{
 			get { return this.useFixedHeaders; }
+			set { this.useFixedHeaders = value; }
 		}
 
 		protected bool ShouldSerializeUseFixedHeaders( )

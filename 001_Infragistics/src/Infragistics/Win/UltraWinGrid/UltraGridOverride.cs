@@ -3983,6 +3983,102 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// The override's ActiveRowAppearance.
+		/// </summary>
+		public AppearanceBase ActiveRowAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.ActiveRow ); }
+		}
+
+		/// <summary>
+		/// The override's FilterCellAppearance.
+		/// </summary>
+		public AppearanceBase FilterCellAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.FilterCellAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's FilterCellAppearanceActive.
+		/// </summary>
+		public AppearanceBase FilterCellAppearanceActive
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.FilterCellAppearanceActive ); }
+		}
+
+		/// <summary>
+		/// The override's FilterClearButtonAppearance.
+		/// </summary>
+		public AppearanceBase FilterClearButtonAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.FilterClearButtonAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's FilterOperatorAppearance.
+		/// </summary>
+		public AppearanceBase FilterOperatorAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.FilterOperatorAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's FixedRowAppearance.
+		/// </summary>
+		public AppearanceBase FixedRowAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.FixedRowAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's RowSelectorAppearance.
+		/// </summary>
+		public AppearanceBase RowSelectorAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.RowSelector ); }
+		}
+
+		/// <summary>
+		/// The override's SelectedRowAppearance.
+		/// </summary>
+		public AppearanceBase SelectedRowAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.SelectedRow ); }
+		}
+
+		/// <summary>
+		/// The override's SpecialRowSeparatorAppearance.
+		/// </summary>
+		public AppearanceBase SpecialRowSeparatorAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.SpecialRowSeparatorAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's SummaryFooterAppearance.
+		/// </summary>
+		public AppearanceBase SummaryFooterAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.SummaryFooterAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's SummaryFooterCaptionAppearance.
+		/// </summary>
+		public AppearanceBase SummaryFooterCaptionAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.SummaryFooterCaptionAppearance ); }
+		}
+
+		/// <summary>
+		/// The override's SummaryValueAppearance.
+		/// </summary>
+		public AppearanceBase SummaryValueAppearance
+		{
+			get { return this.GetAppearance( OverrideAppearanceIndex.SummaryValueAppearance ); }
+		}
+
+		/// <summary>
 		/// Whether the override has the appearance allocated.
 		/// </summary>
 		public bool HasRowAlternateAppearance

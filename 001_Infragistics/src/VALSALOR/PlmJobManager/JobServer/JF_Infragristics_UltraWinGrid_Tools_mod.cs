@@ -21,13 +21,13 @@ namespace VALSALOR.PlmJobManager.JobServer
         private static NLog.Logger Debug_NLog = NLog.LogManager.GetCurrentClassLogger();
 
         /// <summary>
-        /// Only Editbox is handled; any other style leaves the column unchanged.
+        /// Only LargeTextStyle is handled; any other style leaves the column unchanged.
         /// </summary>
         public static void UltragridColumn_Setup(ref Infragistics.Win.UltraWinGrid.UltraGridColumn UltraGridColumn_p, UltragridColumn_Styles_enum UltragridColumn_Style_p)
         {
             switch (UltragridColumn_Style_p)
             {
-                case UltragridColumn_Styles_enum.Editbox:
+                case UltragridColumn_Styles_enum.LargeTextStyle:
                     {
                         var ultraTextEditor = new UltraTextEditor();
                         ultraTextEditor.Multiline = true;

@@ -16,7 +16,6 @@ namespace VALSALOR.PlmJobManager.JobServer
             get { return Settings_cls.GetFromUnity(); }
         }
 
-#if JOBSERVER_UI // Excel_CSV_Export_cls (UIControls) works on the grid (UltraGrid)
         /// <summary>
         /// Some APP-Logic-Related Settings, read via delegate from the main application.
         /// </summary>
@@ -27,7 +26,6 @@ namespace VALSALOR.PlmJobManager.JobServer
             // Bound to the method, so settings are fetched each time the delegate is invoked.
             VALSALOR.PlmJobManager.UIControls.Excel_CSV_Export_cls.MyAppl_Settings = new VALSALOR.PlmJobManager.UIControls.Excel_CSV_Export_cls.MyAppl_SettingsGet(Settings_cls.GetFromUnity);
         }
-#endif
 
         public static bool DataBaseSetup_AskDoExecute(string MsgText_inStr)
         {

@@ -91,8 +91,8 @@ namespace VALSALOR.PlmJobManager.JobServer.Objects_tbl_AND_TaskSheduler_tbl_Ultr
             var conditionGroup6 = new Infragistics.Win.ConditionGroup();
             conditionGroup6.Add(condition6);
             var line6 = new Infragistics.Win.Appearance("M=M(anuell)");
-            line6.BackColor = ProcStateColors.M_Manual.Background;
-            line6.ForeColor = ProcStateColors.M_Manual.Foreground;
+            line6.BackColor = ProcStateColors.M_Manual().Background;
+            line6.ForeColor = ProcStateColors.M_Manual().Foreground;
             Result.Add(conditionGroup6, line6);
 
             var condition7 =
@@ -101,8 +101,8 @@ namespace VALSALOR.PlmJobManager.JobServer.Objects_tbl_AND_TaskSheduler_tbl_Ultr
             var conditionGroup7 = new Infragistics.Win.ConditionGroup();
             conditionGroup7.Add(condition7);
             var line7 = new Infragistics.Win.Appearance("M*=M*(anuell)");
-            line7.BackColor = ProcStateColors.M_Manual_withN.Background;
-            line7.ForeColor = ProcStateColors.M_Manual_withN.Foreground;
+            line7.BackColor = ProcStateColors.M_Manual(true).Background;
+            line7.ForeColor = ProcStateColors.M_Manual(true).Foreground;
             Result.Add(conditionGroup7, line7);
 
 
