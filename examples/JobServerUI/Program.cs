@@ -90,6 +90,19 @@ namespace JobServerUI
 			OpenFileRule rule = settings_p.ServerSettings.OpenFileRules.OpenFileRuleByObjectTypeGet(part_p.ObjectFromSiteID, part_p.ObjectTypeEmptyRel);
 			rule.OpenFileExecute(part_p.ObjectCliName, part_p, ref InfoSys);
 			InfoSys.StatusBarProgressSetValue(60);
+
+			// the grids' Excel and CSV export reads the settings and reports to the info panel through what the job
+			// server hands it; the objects grid itself (its layout's bands and columns, its export) is refused by the
+			// licence, as the panel shows
+			MyAppl_Shared.Excel_CSV_Export_Obj_Init(() => InfoSys);
+			try
+			{
+				this.Controls.Add(new VALSALOR.PlmJobManager.UIControls.UltraGridCustomControl { Name = "UltraGrid_tbl_Objects", Dock = DockStyle.Bottom });
+			}
+			catch (System.ComponentModel.LicenseException ex)
+			{
+				InfoSys.PrintObject("Objects grid", ex.Message);
+			}
 		}
 
 		protected override void OnFormClosed(FormClosedEventArgs e)
