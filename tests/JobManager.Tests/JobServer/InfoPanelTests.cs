@@ -1,13 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using Infragistics.Win.UltraWinGrid;
 using Valsalor.InfoSys;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig;
 using VALSALOR.PlmJobManager.JobServer.Objects_tbl_AND_TaskSheduler_tbl_UltraGridLayout;
 using VALSALOR.PlmJobManager.JobServer.ProcessState;
+using VALSALOR.PlmJobManager.JobServer.SettingsManager;
 using VALSALOR.PlmJobManager.UIControls;
 using VALSALOR.PlmJobManager.UIControls.ProcessState;
 using VALSALOR.Tools;
@@ -206,24 +209,11 @@ namespace JobManager.Tests.JobServer
         }
 
         [Fact]
-        public void TheObjectsGridIsRefusedItsResultCodeColoursAndLayoutFileNameStandWithoutIt()
+        public void TheObjectsGridIsRefusedItsLastMessageFontAndLayoutFileNameStandWithoutIt()
         {
             // the objects and task scheduler grids, whose layouts, calculated columns and Excel and CSV export
             // work on the grid, are refused by the licence
             Assert.Throws<LicenseException>(() => new UltraGridCustomControl());
-
-            // the result code column of their layout: 0 is OK, a negative code an orange error, a positive one red
-            Infragistics.Win.ConditionValueAppearance colours = ProcessResultCode_Colume.SetColorCondition(null);
-            Func<object, Color> backColorOf = value =>
-            {
-                var data = new Infragistics.Win.AppearanceData();
-                var flags = Infragistics.Win.AppearancePropFlags.BackColor;
-                colours.ResolveAppearance(ref data, ref flags, value, null);
-                return data.BackColor;
-            };
-            Assert.Equal(Color.GreenYellow, backColorOf(0));
-            Assert.Equal(Color.FromArgb(0xff, 0x80, 0x00), backColorOf("-3"));
-            Assert.Equal(Color.Red, backColorOf(7));
 
             // the last message column shows its text in a font of constant width
             var appearance = new Infragistics.Win.Appearance();
@@ -233,6 +223,87 @@ namespace JobManager.Tests.JobServer
 
             // a grid's layout is stored under its friendly name
             Assert.Equal("Objects", JF_Infragristics_UltraWinGrid_Tools_mod.UltraGridFriendlyNameGet("UltraGrid_tbl_Objects"));
+        }
+
+        /// <summary>An object of a layout file, written as the grid writes its layouts: its type and entries.</summary>
+        [Serializable]
+        private class LayoutPart : System.Runtime.Serialization.ISerializable
+        {
+            private readonly Type type;
+            private readonly object[] entries;
+
+            public LayoutPart(Type type_p, params object[] entries_p)
+            {
+                type = type_p;
+                entries = entries_p;
+            }
+
+            public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+            {
+                info.SetType(type);
+                for (int i = 0; i < entries.Length; i += 2)
+                {
+                    var part = entries[i + 1] as LayoutPart;
+                    info.AddValue((string)entries[i], entries[i + 1], part != null ? part.type : entries[i + 1].GetType());
+                }
+            }
+        }
+
+        [Fact]
+        public void TheObjectsAndTaskSchedulerLayoutColoursItsStateResultTypeAndStepColumns()
+        {
+            // a layout file with the band of the objects and task scheduler tables and their columns: a layout that is no
+            // grid's keeps the bands it loads in its bands serializer
+            var keys = new[] { "ProcStateCol03", "ProcessResultCode", "ProcessProcStateCol", "ObjectUgMaster_Type", "ProcessStepControl", "ObjectName" };
+            var columns = new List<object>();
+            for (int i = 0; i < keys.Length; i++)
+            {
+                columns.Add(i.ToString());
+                columns.Add(new LayoutPart(typeof(UltraGridColumn), "Key", keys[i]));
+            }
+            var band = new LayoutPart(typeof(UltraGridBand), "Key", "Objects", "Columns", new LayoutPart(typeof(ColumnsCollection), columns.ToArray()));
+            var file = new LayoutPart(typeof(UltraGridLayout), "Bands", new LayoutPart(typeof(BandsCollection), "Band0", band));
+            var layout = new UltraGridLayout();
+            using (var stream = new MemoryStream())
+            {
+                new System.Runtime.Serialization.Formatters.Soap.SoapFormatter().Serialize(stream, file);
+                stream.Position = 0;
+                layout.LoadFromXml(stream);
+            }
+            UltraGridBand objects = layout.BandsSerializer[0];
+            objects.Columns["ProcStateCol03"].Hidden = true;
+            var groups = new ProcessGroups { new ProcessGroup("ProcStateCol03") { Name = "Print", Active = true } };
+            try
+            {
+                GlobalInststances.MyAppl_ProcessGroupSettings = new ProcessGroupSettings(groups);
+                Settings_cls.SetToUnity(new Settings_cls());
+
+                DisplayLayout_Band.SetUp(ref objects, "ProcStateCol03");
+
+                Assert.False(objects.Columns["ProcStateCol03"].Hidden);
+                Func<string, object, Color> backColorOf = (key, value) =>
+                {
+                    var data = new Infragistics.Win.AppearanceData();
+                    var flags = Infragistics.Win.AppearancePropFlags.BackColor;
+                    ((Infragistics.Win.ConditionValueAppearance)objects.Columns[key].ValueBasedAppearance).ResolveAppearance(ref data, ref flags, value, null);
+                    return data.BackColor;
+                };
+                Assert.Equal(Color.GreenYellow, backColorOf("ProcessResultCode", 0));
+                Assert.Equal(Color.FromArgb(0xff, 0x80, 0x00), backColorOf("ProcessResultCode", "-3"));
+                Assert.Equal(Color.Red, backColorOf("ProcessResultCode", 7));
+                Assert.Equal(Color.Yellow, backColorOf("ObjectUgMaster_Type", "SP"));
+                Assert.Equal(Color.LightSkyBlue, backColorOf("ObjectUgMaster_Type", "NPwB"));
+                Assert.Equal(Color.LightGreen, backColorOf("ProcessStepControl", "Done"));
+                Assert.Equal(Color.LightGray, backColorOf("ProcessStepControl", "step 1"));
+                int index = -1;
+                Assert.Equal("P.03 [Print]", objects.Columns["ProcessProcStateCol"].ValueList.GetText("ProcStateCol03", ref index));
+                // the other columns colour a row of another site's object
+                Assert.NotNull(objects.Columns["ObjectName"].ValueBasedAppearance);
+            }
+            finally
+            {
+                GlobalInststances.MyAppl_ProcessGroupSettings = null;
+            }
         }
     }
 }
