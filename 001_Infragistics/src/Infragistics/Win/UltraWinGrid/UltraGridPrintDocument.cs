@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Drawing.Printing;
 using Infragistics.Win.Printing;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -34,6 +35,43 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.grid; }
 			set { this.grid = value; }
+		}
+
+		/// <summary>
+		/// Takes a print copy of the grid's layout and has the grid lay its rows out on pages.
+		/// </summary>
+		protected override void OnBeginPrint( PrintEventArgs e )
+		{
+			base.OnBeginPrint( e );
+
+			if ( null == this.grid || e.Cancel )
+				return;
+
+			this.grid.PrepareForExport( new UltraGridLayout(), false );
+			this.grid.PrintManager.PrintDocument = this;
+			this.grid.PrintManager.BeginPrint( this, e );
+		}
+
+		/// <summary>
+		/// Prints the grid's rows of the page in the page's body.
+		/// </summary>
+		protected override void OnPrintPageBody( PrintPageEventArgs e )
+		{
+			base.OnPrintPageBody( e );
+
+			if ( null != this.grid )
+				this.grid.PrintManager.PrintPage( this, e );
+		}
+
+		/// <summary>
+		/// Ends the grid's print job.
+		/// </summary>
+		protected override void OnEndPrint( PrintEventArgs e )
+		{
+			if ( null != this.grid )
+				this.grid.PrintManager.EndPrint( this, e );
+
+			base.OnEndPrint( e );
 		}
 	}
 }

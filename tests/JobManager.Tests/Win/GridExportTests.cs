@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using Infragistics.Documents.Excel;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinGrid.ExcelExport;
+using Xunit;
+
+namespace JobManager.Tests.Win
+{
+    // The grid's Excel export and printing: the exporter writes an UltraGrid's rows and the print document prints one,
+    // and the grid stays refused by the licence rule, so both run here through what they hold without a grid: the
+    // exporter's hidden value-list and formula sheets saved and loaded back, and the print document's page printed as a
+    // print preview prints it.
+    public class GridExportTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "GridExportTests_" + Guid.NewGuid().ToString("N"));
+
+        public GridExportTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void ExporterTakesNoWorkbookSheetWithoutTheRefusedGrid()
+        {
+            Assert.Throws<LicenseException>(() => new UltraGrid());
+
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            using (UltraGridExcelExporter exporter = new UltraGridExcelExporter())
+            {
+                Assert.Throws<ArgumentNullException>(() => exporter.Export(null, workbook));
+                Assert.Throws<ArgumentNullException>(() => exporter.Export(null, Path.Combine(folder, "jobs.xlsx"), WorkbookFormat.Excel2007));
+            }
+
+            Assert.Equal(0, workbook.Worksheets.Count);
+            Assert.False(File.Exists(Path.Combine(folder, "jobs.xlsx")));
+        }
+
+        [Fact]
+        public void ValueListsGoToAHiddenSheetThatLoadsBackWithTheirTexts()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            workbook.Worksheets.Add("Jobs");
+            workbook.Worksheets.Add("ValueList_Helper");
+
+            ValueList states = new ValueList();
+            states.ValueListItems.Add(1, "Waiting");
+            states.ValueListItems.Add(2, "Running");
+            states.ValueListItems.Add(3, "Done");
+            ValueList servers = new ValueList();
+            servers.ValueListItems.Add("A", "Server A");
+
+            object manager = CreateValueListManager(workbook);
+            object statesRule = GetRule(manager, states);
+
+            Assert.IsType<ListDataValidationRule>(statesRule);
+            Assert.Same(statesRule, GetRule(manager, states));
+            Assert.NotSame(statesRule, GetRule(manager, servers));
+            Assert.Null(GetRule(manager, new ValueList()));
+            Assert.Null(GetRule(manager, null));
+
+            // A sheet of the name already there is kept; the lists take the columns of a new hidden one.
+            Assert.Equal(3, workbook.Worksheets.Count);
+            Worksheet helper = workbook.Worksheets["ValueList_Helper_1"];
+            Assert.Equal(WorksheetVisibility.Hidden, helper.DisplayOptions.Visibility);
+
+            string path = Path.Combine(folder, "lists.xlsx");
+            workbook.Save(path);
+            Worksheet loaded = Workbook.Load(path).Worksheets["ValueList_Helper_1"];
+
+            Assert.Equal("Waiting", loaded.Rows[0].Cells[0].Value);
+            Assert.Equal("Running", loaded.Rows[1].Cells[0].Value);
+            Assert.Equal("Done", loaded.Rows[2].Cells[0].Value);
+            Assert.Equal("Server A", loaded.Rows[0].Cells[1].Value);
+            Assert.Null(loaded.Rows[3].Cells[0].Value);
+            Assert.Equal(WorksheetVisibility.Hidden, loaded.DisplayOptions.Visibility);
+        }
+
+        [Fact]
+        public void FormulaCellsOfScatteredRowsAreGatheredIntoOneRangeOfAHiddenSheet()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet jobs = workbook.Worksheets.Add("Jobs");
+            workbook.Worksheets.Add("Calc_Helper");
+            jobs.Rows[1].Cells[2].Value = 12.5;
+            jobs.Rows[4].Cells[2].Value = 30.0;
+            jobs.Rows[2].Cells[2].Value = 7.5;
+
+            Type cellInfoType = FormulaType("WorksheetCellInfo");
+            System.Collections.IList cells = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(cellInfoType));
+            object scattered = Activator.CreateInstance(FormulaType("WorksheetCellRangeInfo"));
+            foreach (int row in new[] { 4, 1, 2 })
+            {
+                object cellInfo = Activator.CreateInstance(cellInfoType, jobs, row, (short)2);
+                cells.Add(cellInfo);
+                Call(scattered, "AddWorksheetCellInfo", cellInfo);
+            }
+
+            Assert.False((bool)Call(scattered, "get_IsContiguous"));
+            Assert.Throws<InvalidOperationException>(() => Rethrow(() => Call(scattered, "GetWorksheetRegion")));
+
+            object column = Activator.CreateInstance(typeof(UltraGridColumn), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { null, "Duration" }, null);
+            object hidden = Activator.CreateInstance(FormulaType("HiddenWorksheetManager"), null, workbook);
+            object gathered = Call(hidden, "GetHiddenWorksheetCells", column, cells);
+
+            WorksheetRegion region = (WorksheetRegion)Call(gathered, "GetWorksheetRegion");
+            Assert.Equal("Calc_Helper 0", region.Worksheet.Name);
+            Assert.Equal(WorksheetVisibility.Hidden, region.Worksheet.DisplayOptions.Visibility);
+            Assert.Equal(new[] { 0, 2, 0, 0 }, new[] { region.FirstRow, region.LastRow, region.FirstColumn, region.LastColumn });
+
+            string path = Path.Combine(folder, "formulas.xlsx");
+            workbook.Save(path);
+            Worksheet loaded = Workbook.Load(path).Worksheets["Calc_Helper 0"];
+            Assert.Equal(30.0, loaded.Rows[0].Cells[0].Value);
+            Assert.Equal(12.5, loaded.Rows[1].Cells[0].Value);
+            Assert.Equal(7.5, loaded.Rows[2].Cells[0].Value);
+        }
+
+        [Fact]
+        public void PrintDocumentPrintsItsPagesInAPrintPreviewWithoutTheRefusedGrid()
+        {
+            using (UltraGridPrintDocument document = new UltraGridPrintDocument())
+            {
+                Assert.Null(document.Grid);
+                Assert.Throws<LicenseException>(() => document.Grid = new UltraGrid());
+
+                document.Header.TextCenter = "Jobs";
+                int pages = 0;
+                document.PagePrinted += (sender, e) => pages++;
+
+                // No printer is installed, so no PrintController can start: the page is printed on a picture of an A4
+                // page as a print preview's controller prints it.
+                Bitmap page = new Bitmap(827, 1169);
+                PrintPageEventArgs e;
+                using (Graphics graphics = Graphics.FromImage(page))
+                {
+                    graphics.Clear(Color.White);
+                    e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 627, 969), new Rectangle(0, 0, 827, 1169), new PageSettings());
+                    Invoke(document, "OnBeginPrint", new PrintEventArgs());
+                    Invoke(document, "OnPrintPage", e);
+                    Invoke(document, "OnEndPrint", new PrintEventArgs());
+                }
+
+                Assert.Equal(1, pages);
+                Assert.False(e.HasMorePages);
+                Assert.True(HasInk(page, 100, 130), "the header is printed at the top of the page");
+                Assert.False(HasInk(page, 140, 1069), "no grid, no rows in the page's body");
+            }
+        }
+
+        private static bool HasInk(Bitmap page, int top, int bottom)
+        {
+            for (int y = top; y < bottom; y++)
+                for (int x = 0; x < page.Width; x++)
+                    if (page.GetPixel(x, y).GetBrightness() < 0.5f)
+                        return true;
+            return false;
+        }
+
+        private static Type FormulaType(string name)
+        {
+            return typeof(UltraGridExcelExporter).Assembly.GetType("Infragistics.Win.UltraWinGrid.ExcelExport.FormulaExporting." + name, true);
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Array.ConvertAll(args, a => a.GetType()), null).Invoke(target, args);
+        }
+
+        private static void Rethrow(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        private static void Invoke(PrintDocument document, string method, EventArgs e)
+        {
+            typeof(PrintDocument).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { e });
+        }
+
+        private static object CreateValueListManager(Workbook workbook)
+        {
+            Type type = typeof(UltraGridExcelExporter).Assembly.GetType("Infragistics.Win.UltraWinGrid.ExcelExport.ValueListExporting.ValueListManager", true);
+            return Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { workbook }, null);
+        }
+
+        private static object GetRule(object manager, IValueList valueList)
+        {
+            return manager.GetType().GetMethod("GetListDataValidationRule").Invoke(manager, new object[] { valueList });
+        }
+    }
+}
