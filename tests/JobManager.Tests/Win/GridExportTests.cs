@@ -128,7 +128,7 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
-        public void PrintDocumentPrintsItsPagesInAPrintPreviewWithoutTheRefusedGrid()
+        public void PrintDocumentPrintsItsPageWithoutTheRefusedGrid()
         {
             using (UltraGridPrintDocument document = new UltraGridPrintDocument())
             {
@@ -139,7 +139,7 @@ namespace JobManager.Tests.Win
                 int pages = 0;
                 document.PagePrinted += (sender, e) => pages++;
 
-                // No printer is installed, so no PrintController can start: the page is printed on a picture of an A4
+                // Under Mono no PrintController starts without an installed printer: the page is printed on a picture of an A4
                 // page as a print preview's controller prints it.
                 Bitmap page = new Bitmap(827, 1169);
                 PrintPageEventArgs e;
