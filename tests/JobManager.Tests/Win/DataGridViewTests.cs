@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -79,6 +80,12 @@ namespace JobManager.Tests.Win
                 grid.CancelEdit();
                 Assert.Equal("CD34", table.Rows[1]["Part"]);
             }
+        }
+
+        [Fact]
+        public void TheGridComboColumnIsRefusedWithTheComboThatHoldsItsList()
+        {
+            Assert.Throws<LicenseException>(() => new UltraGridComboColumn());
         }
     }
 }

@@ -302,8 +302,10 @@ namespace Infragistics.Win.UltraDataGridView
             // These removals must use the same handler methods that InitializeEditor attached.
             // While the handlers stay attached, the editor keeps a reference to this column and
             // would keep raising its events. The EmbeddableEditorButtonBase property returns null
-            // if the Editor is not an EmbeddableEditorButtonBase, and each line here dereferences
-            // it.
+            // if the Editor is not an EmbeddableEditorButtonBase or could not be created, and then
+            // there are no handlers to remove.
+            if (this.EmbeddableEditorButtonBase != null)
+            {
             this.EmbeddableEditorButtonBase.AfterEditorButtonCheckStateChanged -= new Infragistics.Win.UltraWinEditors.EditorButtonEventHandler(EmbeddableEditorButtonBase_AfterEditorButtonCheckStateChanged);
             this.EmbeddableEditorButtonBase.AfterEditorButtonCloseUp -= new Infragistics.Win.UltraWinEditors.EditorButtonEventHandler(EmbeddableEditorButtonBase_AfterEditorButtonCloseUp);
             this.EmbeddableEditorButtonBase.BeforeEditorButtonCheckStateChanged -= new Infragistics.Win.UltraWinEditors.BeforeCheckStateChangedEventHandler(EmbeddableEditorButtonBase_BeforeEditorButtonCheckStateChanged);
@@ -311,6 +313,7 @@ namespace Infragistics.Win.UltraDataGridView
             this.EmbeddableEditorButtonBase.EditorButtonClick -= new Infragistics.Win.UltraWinEditors.EditorButtonEventHandler(EmbeddableEditorButtonBase_EditorButtonClick);
             this.EmbeddableEditorButtonBase.EditorSpinButtonClick -= new Infragistics.Win.UltraWinEditors.SpinButtonClickEventHandler(EmbeddableEditorButtonBase_EditorSpinButtonClick);
             this.EmbeddableEditorButtonBase.InitializeEditorButtonCheckState -= new Infragistics.Win.UltraWinEditors.InitializeCheckStateEventHandler(EmbeddableEditorButtonBase_InitializeEditorButtonCheckState);
+            }
 
             // Unhook from the apppearance holders
             //

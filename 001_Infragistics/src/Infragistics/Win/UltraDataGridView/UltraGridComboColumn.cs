@@ -101,7 +101,9 @@ public class UltraGridComboColumn : UltraTextEditorColumnBase
 	{
 		// Unsubscribing needs the editor still alive, so it runs before the base dispose, which
 		// may release it. Each new delegate matches the one added earlier because it wraps the
-		// same instance method.
+		// same instance method. A column whose combo could not be created has none to release.
+		if (this.UltraGridComboEditor != null)
+		{
 		UltraCombo editor = this.UltraGridComboEditor.Control;
 		editor.AfterCloseUp -= new EventHandler(this.ultraCombo_AfterCloseUp);
 		editor.AfterDropDown -= new EventHandler(this.ultraCombo_AfterDropDown);
@@ -109,6 +111,7 @@ public class UltraGridComboColumn : UltraTextEditorColumnBase
 		editor.InitializeLayout -= new InitializeLayoutEventHandler(this.ultraCombo_InitializeLayout);
 		editor.InitializeRow -= new InitializeRowEventHandler(this.ultraCombo_InitializeRow);
 		editor.RowSelected -= new RowSelectedEventHandler(this.ultraCombo_RowSelected);
+		}
 				
 		base.Dispose(disposing);
 	}

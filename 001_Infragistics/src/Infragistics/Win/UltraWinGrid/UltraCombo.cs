@@ -121,7 +121,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raised when a row of the list was picked.
 		/// </summary>
-		public event EventHandler<RowSelectedEventArgs> RowSelected
+		public event RowSelectedEventHandler RowSelected
 		{
 			add { this.EventsOptimized.AddHandler( ComboEventIds.RowSelected, value ); }
 			remove { this.EventsOptimized.RemoveHandler( ComboEventIds.RowSelected, value ); }
