@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
+using Infragistics.Win.UltraWinToolbars;
 
 namespace Infragistics.Win.UltraWinStatusBar
 {
@@ -13,7 +14,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 	/// </summary>
 	[ToolboxItem(true)]
 	[DefaultProperty("Panels")]
-	public class UltraStatusBar : UltraControlBase, ISupportInitialize
+	public class UltraStatusBar : UltraControlBase, ISupportInitialize, IStatusBar
 	{
 		#region Member Variables
 
@@ -22,6 +23,9 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private UltraStatusBarUIElement controlElement;
 		private bool listensToTimer;
 		private DefaultableBoolean sizeGripVisible = DefaultableBoolean.Default;
+		private IToolbarsManager toolbarsManager;
+		private bool autoSense = true;
+		private string statusText;
 
 		#endregion // Member Variables
 
@@ -144,6 +148,100 @@ namespace Infragistics.Win.UltraWinStatusBar
 			get { return new Size(200, 23); }
 		}
 
+		/// <summary>
+		/// Whether the bar shows its panels; while false it shows <see cref="StatusText"/> in their place (the
+		/// manager of its form sets both as the mouse moves over the tools).
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool AutoSense
+		{
+			get { return this.autoSense; }
+			set
+			{
+				if (value == this.autoSense)
+					return;
+
+				this.autoSense = value;
+				this.DirtyElements();
+			}
+		}
+
+		/// <summary>The text shown in place of the panels while <see cref="AutoSense"/> is false.</summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string StatusText
+		{
+			get { return this.statusText; }
+			set
+			{
+				if (value == this.statusText)
+					return;
+
+				this.statusText = value;
+				this.DirtyElements();
+			}
+		}
+
+		/// <summary>
+		/// The manager that draws the caption and borders of the bar's form; it hands itself to the bars of its form.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public IToolbarsManager ToolbarsManager
+		{
+			get { return this.toolbarsManager; }
+			set
+			{
+				if (value == this.toolbarsManager)
+					return;
+
+				if (null != this.toolbarsManager)
+				{
+					this.toolbarsManager.Disposed -= this.OnToolbarsManagerDisposed;
+					this.toolbarsManager.FormDisplayStyleChanged -= this.OnToolbarsManagerChanged;
+					this.toolbarsManager.ToolbarFormBorderStyleChanged -= this.OnToolbarsManagerChanged;
+					this.toolbarsManager.FormActivationChanged -= this.OnToolbarsManagerChanged;
+				}
+
+				this.toolbarsManager = value;
+
+				if (null != value)
+				{
+					value.Disposed += this.OnToolbarsManagerDisposed;
+					value.FormDisplayStyleChanged += this.OnToolbarsManagerChanged;
+					value.ToolbarFormBorderStyleChanged += this.OnToolbarsManagerChanged;
+					value.FormActivationChanged += this.OnToolbarsManagerChanged;
+				}
+
+				this.DirtyElements();
+			}
+		}
+
+		/// <summary>The style of the borders the manager draws around the form; None without a manager.</summary>
+		internal ToolbarFormBorderStyle ToolbarFormBorderStyle
+		{
+			get { return null == this.toolbarsManager ? ToolbarFormBorderStyle.None : this.toolbarsManager.ToolbarFormBorderStyle; }
+		}
+
+		/// <summary>Whether the manager draws the form with rounded borders.</summary>
+		internal bool IsFormRounded
+		{
+			get { return null != this.toolbarsManager && this.toolbarsManager.FormDisplayStyle != FormDisplayStyle.Standard; }
+		}
+
+		/// <summary>The form the bar stands on directly.</summary>
+		internal Form ParentForm
+		{
+			get { return this.Parent as Form; }
+		}
+
+		/// <summary>Whether the bar is docked along the bottom edge of its container, outside all the others.</summary>
+		internal bool IsDockedBottom
+		{
+			get { return this.Dock == DockStyle.Bottom && null != this.Parent && this.Bottom == this.Parent.ClientSize.Height; }
+		}
+
 		#endregion // Properties
 
 		#region Events
@@ -200,6 +298,16 @@ namespace Infragistics.Win.UltraWinStatusBar
 			this.DirtyElements();
 		}
 
+		private void OnToolbarsManagerChanged(object sender, EventArgs e)
+		{
+			this.DirtyElements();
+		}
+
+		private void OnToolbarsManagerDisposed(object sender, EventArgs e)
+		{
+			this.ToolbarsManager = null;
+		}
+
 		private void DirtyElements()
 		{
 			if (null != this.controlElement)
@@ -247,6 +355,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 		{
 			if (disposing)
 			{
+				this.ToolbarsManager = null;
+
 				if (this.listensToTimer)
 				{
 					TimerManager.TimeElapsed -= this.OnTimeElapsed;

@@ -8,12 +8,17 @@ namespace Infragistics.Win.UltraWinStatusBar
 	/// <summary>
 	/// The main element of an <see cref="UltraStatusBar"/>: its visible panels side by side. A Fixed panel takes its
 	/// width, an Automatic one the width of its text, and the Spring panels share what is left (each at least its
-	/// width).
+	/// width). On a rounded form the bar docked at its bottom takes the form's left, right and bottom borders around them;
+	/// while the bar's AutoSense is off, its StatusText stands in place of the panels.
 	/// </summary>
 	public class UltraStatusBarUIElement : ControlUIElementBase
 	{
 		private const int PanelSpacing = 2;
 		private const int TextPadding = 6;
+		private const int BorderCornerSize = 8;
+
+		private UltraStatusBarBorderAreaResizeUIElement[] borderAreas;
+		private StatusPanelTextUIElement statusTextElement;
 
 		/// <summary>
 		/// Creates the element of the status bar.
@@ -41,6 +46,34 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 			UltraStatusPanelsCollection panels = this.StatusBar.Panels;
 			Rectangle rect = this.RectInsideBorders;
+
+			// The form's borders take the bar's sides and bottom.
+			UltraStatusBar bar = this.StatusBar;
+			if (bar.IsFormRounded && bar.IsDockedBottom)
+			{
+				int width = bar.ToolbarsManager.RoundedFormBorderWidth;
+				Rectangle outer = rect;
+				this.InitBorderArea(0, NativeWindowMethods.HTLEFT, new Rectangle(outer.X, outer.Y, width, outer.Height));
+				this.InitBorderArea(1, NativeWindowMethods.HTRIGHT, new Rectangle(outer.Right - width, outer.Y, width, outer.Height));
+				this.InitBorderArea(2, NativeWindowMethods.HTBOTTOM, new Rectangle(outer.X, outer.Bottom - width, outer.Width, width));
+				this.InitBorderArea(3, NativeWindowMethods.HTBOTTOMLEFT, new Rectangle(outer.X, outer.Bottom - BorderCornerSize, BorderCornerSize, BorderCornerSize));
+				this.InitBorderArea(4, NativeWindowMethods.HTBOTTOMRIGHT, new Rectangle(outer.Right - BorderCornerSize, outer.Bottom - BorderCornerSize, BorderCornerSize, BorderCornerSize));
+				rect = new Rectangle(outer.X + width, outer.Y, Math.Max(0, outer.Width - 2 * width), Math.Max(0, outer.Height - width));
+			}
+			else
+				this.borderAreas = null;
+
+			if (!bar.AutoSense)
+			{
+				if (null == this.statusTextElement)
+					this.statusTextElement = new StatusPanelTextUIElement(this);
+
+				this.statusTextElement.Text = bar.StatusText ?? string.Empty;
+				this.statusTextElement.Rect = rect;
+				this.ChildElements.Add(this.statusTextElement);
+				this.AddBorderAreas();
+				return;
+			}
 
 			// The size grip takes the right end of the bar.
 			SizeGripUIElement sizeGrip = null;
@@ -121,6 +154,27 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 			if (null != sizeGrip)
 				this.ChildElements.Add(sizeGrip);
+
+			this.AddBorderAreas();
+		}
+
+		// The border areas go over the panels, the corners over the edges.
+		private void AddBorderAreas()
+		{
+			if (null != this.borderAreas)
+				foreach (UltraStatusBarBorderAreaResizeUIElement area in this.borderAreas)
+					this.ChildElements.Add(area);
+		}
+
+		private void InitBorderArea(int index, int hitTestCode, Rectangle rect)
+		{
+			if (null == this.borderAreas)
+				this.borderAreas = new UltraStatusBarBorderAreaResizeUIElement[5];
+
+			if (null == this.borderAreas[index])
+				this.borderAreas[index] = new UltraStatusBarBorderAreaResizeUIElement(this, this.StatusBar, hitTestCode);
+
+			this.borderAreas[index].Rect = rect;
 		}
 
 		private int MeasureText(Graphics graphics, UltraStatusPanel panel)
