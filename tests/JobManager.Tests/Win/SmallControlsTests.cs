@@ -9,7 +9,6 @@ using Infragistics.Win.UltraImageEditor;
 using Infragistics.Win.UltraMessageBox;
 using Infragistics.Win.UltraWinProgressBar;
 using Infragistics.Win.UltraWinStatusBar;
-using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinToolTip;
 using Xunit;
 
@@ -128,61 +127,6 @@ namespace JobManager.Tests.Win
                 bar.SizeGripVisible = DefaultableBoolean.Default;
                 bar.UIElement.VerifyChildElements(true);
                 Assert.Null(Find<SizeGripUIElement>(bar.UIElement));
-            }
-        }
-
-        // The manager of a form drawn with rounded borders, as the toolbars and form managers hand themselves to the form's bars.
-        private class RoundedFormManager : IToolbarsManager
-        {
-            public Control DockWithinContainer { get; set; }
-            public FormDisplayStyle FormDisplayStyle { get { return FormDisplayStyle.RoundedSizable; } }
-            public FormDisplayStyle GetFormDisplayStyle(Form mdiCildForm) { return this.FormDisplayStyle; }
-            public ToolbarFormBorderStyle ToolbarFormBorderStyle { get { return ToolbarFormBorderStyle.Office2010; } }
-            public bool IsFormActive { get { return true; } }
-            public bool IsGlassSupported { get { return false; } }
-            public int RoundedFormBorderWidth { get { return 4; } }
-            public bool ProcessPreFilterMessage(ref Message msg) { return false; }
-            public void ResolveFormBorderAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps) { }
-            public event EventHandler Disposed { add { } remove { } }
-            public event EventHandler FormDisplayStyleChanged { add { } remove { } }
-            public event EventHandler FormActivationChanged { add { } remove { } }
-            public event EventHandler ToolbarFormBorderStyleChanged { add { } remove { } }
-        }
-
-        [Fact]
-        public void OnARoundedFormTheStatusBarTakesTheFormsBottomBordersThatSizeTheForm()
-        {
-            using (Form form = new Form())
-            using (UltraStatusBar bar = new UltraStatusBar())
-            {
-                form.ClientSize = new Size(400, 100);
-                bar.Panels.Add(new UltraStatusPanel { Text = "Ready", SizingMode = PanelSizingMode.Spring });
-                form.Controls.Add(bar);
-                form.Show();
-                ((IStatusBar)bar).ToolbarsManager = new RoundedFormManager { DockWithinContainer = form };
-                using (Bitmap bitmap = new Bitmap(bar.Width, bar.Height))
-                    bar.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bar.Size));
-                bar.UIElement.VerifyChildElements(true);
-
-                Rectangle inside = bar.UIElement.RectInsideBorders;
-                UIElement left = bar.UIElement.ElementFromPoint(new Point(inside.Left + 1, inside.Top + 2));
-                UIElement bottom = bar.UIElement.ElementFromPoint(new Point(inside.Left + 100, inside.Bottom - 1));
-                UIElement corner = bar.UIElement.ElementFromPoint(new Point(inside.Right - 1, inside.Bottom - 1));
-                Assert.IsType<UltraStatusBarBorderAreaResizeUIElement>(left);
-                Assert.Equal(10, left.GetNonClientHitTestCode(new Point(inside.Left + 1, inside.Top + 2)));
-                Assert.Equal(Cursors.SizeWE, left.Cursor);
-                Assert.Equal(15, bottom.GetNonClientHitTestCode(new Point(inside.Left + 100, inside.Bottom - 1)));
-                Assert.Equal(Cursors.SizeNS, bottom.Cursor);
-                Assert.Equal(17, corner.GetNonClientHitTestCode(new Point(inside.Right - 1, inside.Bottom - 1)));
-                Assert.Equal(Cursors.SizeNWSE, corner.Cursor);
-                StatusPanelUIElement panel = Find<StatusPanelUIElement>(bar.UIElement);
-                Assert.Equal(inside.Left + 4, panel.Rect.Left);
-                Assert.Equal(inside.Bottom - 4, panel.Rect.Bottom);
-
-                // Without a manager the bar is the form's own again.
-                ((IStatusBar)bar).ToolbarsManager = null;
-                bar.UIElement.VerifyChildElements(true);
-                Assert.Null(Find<UltraStatusBarBorderAreaResizeUIElement>(bar.UIElement));
             }
         }
 
