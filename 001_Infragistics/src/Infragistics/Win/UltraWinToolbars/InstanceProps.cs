@@ -27,6 +27,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		private DefaultableBoolean spring = DefaultableBoolean.Default;
 		private RibbonToolSize minimumSizeOnRibbon = RibbonToolSize.Default;
 		private RibbonToolSize preferredSizeOnRibbon = RibbonToolSize.Default;
+		private string toolTipText;
+		private string toolTipTitle;
 
 		#endregion // Member Variables
 
@@ -64,6 +66,12 @@ namespace Infragistics.Win.UltraWinToolbars
 						break;
 					case "PreferredSizeOnRibbon":
 						this.preferredSizeOnRibbon = (RibbonToolSize)Utils.DeserializeProperty(entry, typeof(RibbonToolSize), this.preferredSizeOnRibbon);
+						break;
+					case "ToolTipText":
+						this.toolTipText = (string)Utils.DeserializeProperty(entry, typeof(string), this.toolTipText);
+						break;
+					case "ToolTipTitle":
+						this.toolTipTitle = (string)Utils.DeserializeProperty(entry, typeof(string), this.toolTipTitle);
 						break;
 				}
 			}
@@ -103,6 +111,12 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if (this.ShouldSerializePreferredSizeOnRibbon())
 				Utils.SerializeProperty(info, "PreferredSizeOnRibbon", this.preferredSizeOnRibbon);
+
+			if (this.ShouldSerializeToolTipText())
+				Utils.SerializeProperty(info, "ToolTipText", this.toolTipText);
+
+			if (this.ShouldSerializeToolTipTitle())
+				Utils.SerializeProperty(info, "ToolTipTitle", this.toolTipTitle);
 		}
 
 		#endregion // Serialization
@@ -351,6 +365,60 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.PreferredSizeOnRibbon = RibbonToolSize.Default;
 		}
 
+		/// <summary>
+		/// The tool tip text of the instance; when set, it is shown instead of the tool's shared one.
+		/// </summary>
+		[LocalizedCategory("LC_Appearance")]
+		public string ToolTipText
+		{
+			get { return this.toolTipText ?? string.Empty; }
+			set
+			{
+				if (this.ToolTipText == (value ?? string.Empty))
+					return;
+
+				this.toolTipText = value;
+				this.NotifyPropChange(PropertyIds.ToolTipText);
+			}
+		}
+
+		internal bool ShouldSerializeToolTipText()
+		{
+			return !string.IsNullOrEmpty(this.toolTipText);
+		}
+
+		public void ResetToolTipText()
+		{
+			this.ToolTipText = null;
+		}
+
+		/// <summary>
+		/// The tool tip title of the instance; when set, it is shown instead of the tool's shared one.
+		/// </summary>
+		[LocalizedCategory("LC_Appearance")]
+		public string ToolTipTitle
+		{
+			get { return this.toolTipTitle ?? string.Empty; }
+			set
+			{
+				if (this.ToolTipTitle == (value ?? string.Empty))
+					return;
+
+				this.toolTipTitle = value;
+				this.NotifyPropChange(PropertyIds.ToolTipTitle);
+			}
+		}
+
+		internal bool ShouldSerializeToolTipTitle()
+		{
+			return !string.IsNullOrEmpty(this.toolTipTitle);
+		}
+
+		public void ResetToolTipTitle()
+		{
+			this.ToolTipTitle = null;
+		}
+
 		#endregion // Properties
 
 		#region Methods
@@ -366,6 +434,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.ResetSpring();
 			this.ResetMinimumSizeOnRibbon();
 			this.ResetPreferredSizeOnRibbon();
+			this.ResetToolTipText();
+			this.ResetToolTipTitle();
 		}
 
 		protected internal override bool ShouldSerialize()
@@ -377,7 +447,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.ShouldSerializeVisible() ||
 				this.ShouldSerializeSpring() ||
 				this.ShouldSerializeMinimumSizeOnRibbon() ||
-				this.ShouldSerializePreferredSizeOnRibbon();
+				this.ShouldSerializePreferredSizeOnRibbon() ||
+				this.ShouldSerializeToolTipText() ||
+				this.ShouldSerializeToolTipTitle();
 		}
 
 		/// <summary>
@@ -394,6 +466,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			clone.spring = this.spring;
 			clone.minimumSizeOnRibbon = this.minimumSizeOnRibbon;
 			clone.preferredSizeOnRibbon = this.preferredSizeOnRibbon;
+			clone.toolTipText = this.toolTipText;
+			clone.toolTipTitle = this.toolTipTitle;
 			return clone;
 		}
 

@@ -375,6 +375,10 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
+				// the instance's own text comes first
+				if (this.instanceProps != null && this.instanceProps.ShouldSerializeToolTipText())
+					return this.instanceProps.ToolTipText;
+
 				// get it from the underlying tool, if one is specified
 				ToolBase underlyingTool = this.UnderlyingTool;
 
@@ -399,6 +403,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				// get it from the underlying tool, if one is specified
+				if (this.instanceProps != null && this.instanceProps.ShouldSerializeToolTipTitle())
+					return this.instanceProps.ToolTipTitle;
+
 				ToolBase underlyingTool = this.UnderlyingTool;
 
 				if (underlyingTool != null && underlyingTool != this)

@@ -3157,6 +3157,10 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.DisplayDesignerButtons )
 						height += Math.Max( this.toolbarsManager.NewToolbarButtonSize.Height, this.toolbarsManager.ShowRibbonButtonSize.Height );
 				}
+
+				// A top or bottom dock area leaves the manager's horizontal borders around its rows.
+				if ( null != this.toolbarsManager && ! isVerticalDockArea )
+					height += this.toolbarsManager.DockAreaHorizontal.Borders.Vertical;
 				
 				int resizeAreaExtent = 0;
 

@@ -469,6 +469,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			Rectangle availableAreaRect = this.RectInsideBorders;
 			UltraToolbarsManager manager = this.ToolbarsManager;
+
+			if ( manager != null && ( this.ultraToolbarsDockArea.DockedPosition == DockedPosition.Top || this.ultraToolbarsDockArea.DockedPosition == DockedPosition.Bottom ) )
+			{
+				Padding borders = manager.DockAreaHorizontal.Borders;
+				availableAreaRect = new Rectangle( availableAreaRect.X + borders.Left, availableAreaRect.Y + borders.Top,
+					availableAreaRect.Width - borders.Horizontal, availableAreaRect.Height - borders.Vertical );
+			}
 			UltraToolbarsManager mdiParentManager = manager != null ? manager.MdiParentManagerInternal : null;
 			bool usingMdiParentManager = false;
 

@@ -94,7 +94,7 @@
             this.treelstvwOpenCBLs.Size = new System.Drawing.Size(178, 582);
             this.treelstvwOpenCBLs.TabIndex = 1;
             this.treelstvwOpenCBLs.AfterSelect += new Infragistics.Win.UltraWinTree.AfterNodeSelectEventHandler(this.treelstvwOpenCBLs_AfterSelect);
-            this.treelstvwOpenCBLs.AfterCheck += new Infragistics.Win.UltraWinTree.NodeEventHandler(this.treelstvwOpenCBLs_AfterCheck);
+            this.treelstvwOpenCBLs.AfterCheck += new Infragistics.Win.UltraWinTree.AfterNodeChangedEventHandler(this.treelstvwOpenCBLs_AfterCheck);
             // 
             // toolbarMgrRoleForm
             // 

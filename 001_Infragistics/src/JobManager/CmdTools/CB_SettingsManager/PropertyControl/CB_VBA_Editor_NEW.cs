@@ -42,5 +42,25 @@ namespace JobManager.CmdTools.CB_SettingsManager.PropertyControl
                     _controlSetSubscribers.Clear();
                 }
         }
+
+        /// <summary>
+        /// The reset, cancel and close tools act on the selected document, so they are enabled only while a
+        /// document of the tree is selected.
+        /// </summary>
+        private void treelstvwOpenCBLs_AfterSelect(object sender, SelectEventArgs e)
+        {
+            bool selected = e.NewSelections.Count > 0;
+            this.crbtnResetSelectedEditorDoc.SharedProps.Enabled = selected;
+            this.rbBtnCancelSelectedEditorChanges.SharedProps.Enabled = selected;
+            this.rbBtnCloseSelectedEditor.SharedProps.Enabled = selected;
+        }
+
+        private void treelstvwOpenCBLs_AfterCheck(object sender, NodeEventArgs e)
+        {
+        }
+
+        private void toolbarMgrRoleForm_ToolClick(object sender, ToolClickEventArgs e)
+        {
+        }
     }
 }
