@@ -292,17 +292,18 @@ namespace JobManager.Tests.Win
             }
         }
 
-        // The palette's parts react to the mouse through their own handlers (the palette info that lays them out is
-        // refused by its licence, so a well is made as the grid makes it and its handlers are called).
-        private static void Raise(UIElement element, string handler, params object[] args)
+        // Elements and controls react to the mouse through their own handlers, called here as the mouse reaches them
+        // (the palette info that lays out the palette's parts is refused by its licence, so a well is made as the grid
+        // makes it and its handlers are called).
+        private static void Raise(object target, string handler, params object[] args)
         {
-            foreach (System.Reflection.MethodInfo method in element.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+            foreach (System.Reflection.MethodInfo method in target.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
                 if (method.Name == handler && method.GetParameters().Length == args.Length)
                 {
-                    method.Invoke(element, args);
+                    method.Invoke(target, args);
                     return;
                 }
-            throw new MissingMethodException(element.GetType().Name, handler);
+            throw new MissingMethodException(target.GetType().Name, handler);
         }
 
         [Fact]
@@ -371,12 +372,6 @@ namespace JobManager.Tests.Win
                 picker.ExitEditMode(true, true);
             }
         }
-            private static void Mouse(Control control, string handler, int x, int y)
-        {
-            typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null)
-                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-        }
-
         [Fact]
         public void TheImageEditorDrawsARectangleWithOutlineAndFillOnItsImage()
         {
@@ -394,9 +389,9 @@ namespace JobManager.Tests.Win
                 editor.ImageChanged += (sender, e) => changes++;
 
                 // Each pixel shows as a square of 10: the drag goes from pixel (1, 1) to pixel (5, 4).
-                Mouse(editor, "OnMouseDown", 15, 15);
-                Mouse(editor, "OnMouseMove", 55, 45);
-                Mouse(editor, "OnMouseUp", 55, 45);
+                Raise(editor, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 15, 15, 0));
+                Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, 55, 45, 0));
+                Raise(editor, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 55, 45, 0));
 
                 Assert.Equal(1, changes);
                 using (Bitmap image = editor.Image)
