@@ -147,9 +147,9 @@ namespace JobManager.Tests.Win
                 {
                     graphics.Clear(Color.White);
                     e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 627, 969), new Rectangle(0, 0, 827, 1169), new PageSettings());
-                    Invoke(document, "OnBeginPrint", new PrintEventArgs());
-                    Invoke(document, "OnPrintPage", e);
-                    Invoke(document, "OnEndPrint", new PrintEventArgs());
+                    Call(document, "OnBeginPrint", new PrintEventArgs());
+                    Call(document, "OnPrintPage", e);
+                    Call(document, "OnEndPrint", new PrintEventArgs());
                 }
 
                 Assert.Equal(1, pages);
@@ -188,11 +188,6 @@ namespace JobManager.Tests.Win
             {
                 throw e.InnerException;
             }
-        }
-
-        private static void Invoke(PrintDocument document, string method, EventArgs e)
-        {
-            typeof(PrintDocument).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { e });
         }
 
         private static object CreateValueListManager(Workbook workbook)
