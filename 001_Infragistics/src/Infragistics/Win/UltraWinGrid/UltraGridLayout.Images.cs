@@ -37,15 +37,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public Image FilterDropDownButtonImage
 		{
 			get { return this.filterDropDownButtonImage; }
-			set
-			{
-				if ( value != this.filterDropDownButtonImage )
-				{
-					this.filterDropDownButtonImage = value;
-					this.DirtyGridElement( true );
-					this.NotifyPropChange( PropertyIds.FilterDropDownButtonImage );
-				}
-			}
+			set { this.SetImage( ref this.filterDropDownButtonImage, value, PropertyIds.FilterDropDownButtonImage ); }
 		}
 
 		/// <summary>
@@ -55,15 +47,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public Image FilterDropDownButtonImageActive
 		{
 			get { return null != this.filterDropDownButtonImageActive ? this.filterDropDownButtonImageActive : this.filterDropDownButtonImage; }
-			set
-			{
-				if ( value != this.filterDropDownButtonImageActive )
-				{
-					this.filterDropDownButtonImageActive = value;
-					this.DirtyGridElement( true );
-					this.NotifyPropChange( PropertyIds.FilterDropDownButtonImageActive );
-				}
-			}
+			set { this.SetImage( ref this.filterDropDownButtonImageActive, value, PropertyIds.FilterDropDownButtonImageActive ); }
 		}
 
 		#endregion // Filter drop down button images
@@ -86,15 +70,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				return this.fixedHeaderOnImageFromResource;
 			}
-			set
-			{
-				if ( value != this.fixedHeaderOnImage )
-				{
-					this.fixedHeaderOnImage = value;
-					this.DirtyGridElement( true );
-					this.NotifyPropChange( PropertyIds.FixedHeaderOnImage );
-				}
-			}
+			set { this.SetImage( ref this.fixedHeaderOnImage, value, PropertyIds.FixedHeaderOnImage ); }
 		}
 
 		/// <summary>
@@ -113,15 +89,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				return this.fixedHeaderOffImageFromResource;
 			}
-			set
-			{
-				if ( value != this.fixedHeaderOffImage )
-				{
-					this.fixedHeaderOffImage = value;
-					this.DirtyGridElement( true );
-					this.NotifyPropChange( PropertyIds.FixedHeaderOffImage );
-				}
-			}
+			set { this.SetImage( ref this.fixedHeaderOffImage, value, PropertyIds.FixedHeaderOffImage ); }
 		}
 
 		/// <summary>
@@ -130,15 +98,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public Image FixedRowOnImage
 		{
 			get { return this.fixedRowOnImage; }
-			set
-			{
-				if ( value != this.fixedRowOnImage )
-				{
-					this.fixedRowOnImage = value;
-					this.DirtyGridElement( true );
-					this.NotifyPropChange( PropertyIds.FixedRowOnImage );
-				}
-			}
+			set { this.SetImage( ref this.fixedRowOnImage, value, PropertyIds.FixedRowOnImage ); }
 		}
 
 		/// <summary>
@@ -147,15 +107,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public Image FixedRowOffImage
 		{
 			get { return this.fixedRowOffImage; }
-			set
-			{
-				if ( value != this.fixedRowOffImage )
-				{
-					this.fixedRowOffImage = value;
-					this.DirtyGridElement( true );
-					this.NotifyPropChange( PropertyIds.FixedRowOffImage );
-				}
-			}
+			set { this.SetImage( ref this.fixedRowOffImage, value, PropertyIds.FixedRowOffImage ); }
 		}
 
 		#endregion // Fixed header and fixed row images
