@@ -281,38 +281,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Top and height
 
-		#region Ancestry
-
-		/// <summary>
-		/// Whether the row shown is a descendant of the row.
-		/// </summary>
-		internal bool IsDescendantOf( UltraGridRow ancestor )
-		{
-			for ( UltraGridRow parent = this.ParentRow; null != parent; parent = parent.ParentRow )
-			{
-				if ( ancestor == parent )
-					return true;
-			}
-
-			return false;
-		}
-
-		/// <summary>
-		/// The nearest row that is an ancestor of both rows shown, null when they have none in common.
-		/// </summary>
-		internal UltraGridRow GetCommonParent( VisibleRow other )
-		{
-			for ( UltraGridRow parent = this.ParentRow; null != parent; parent = parent.ParentRow )
-			{
-				if ( other.IsDescendantOf( parent ) )
-					return parent;
-			}
-
-			return null;
-		}
-
-		#endregion // Ancestry
-
 		internal void Dispose( )
 		{
 			this.row = null;
