@@ -136,18 +136,13 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Events
 
-		private static object EventKey( GridEventIds id )
-		{
-			return id;
-		}
-
 		/// <summary>
 		/// Raised when the layout is initialized, after the data source is bound.
 		/// </summary>
 		public event InitializeLayoutEventHandler InitializeLayout
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.InitializeLayout ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.InitializeLayout ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.InitializeLayout, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.InitializeLayout, value ); }
 		}
 
 		/// <summary>
@@ -155,8 +150,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public event InitializeRowEventHandler InitializeRow
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.InitializeRow ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.InitializeRow ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.InitializeRow, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.InitializeRow, value ); }
 		}
 
 		/// <summary>
@@ -164,8 +159,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public event CellEventHandler ClickCellButton
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.ClickCellButton ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.ClickCellButton ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.ClickCellButton, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.ClickCellButton, value ); }
 		}
 
 		/// <summary>
@@ -173,8 +168,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public event CellEventHandler CellChange
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.CellChange ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.CellChange ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.CellChange, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.CellChange, value ); }
 		}
 
 		/// <summary>
@@ -182,8 +177,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public event CellEventHandler CellListSelect
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.CellListSelect ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.CellListSelect ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.CellListSelect, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.CellListSelect, value ); }
 		}
 
 		/// <summary>
@@ -191,8 +186,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public event RowEventHandler AfterRowUpdate
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.AfterRowUpdate ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.AfterRowUpdate ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.AfterRowUpdate, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.AfterRowUpdate, value ); }
 		}
 
 		/// <summary>
@@ -200,8 +195,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public event RowEventHandler AfterRowInsert
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.AfterRowInsert ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.AfterRowInsert ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.AfterRowInsert, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.AfterRowInsert, value ); }
 		}
 
 		/// <summary>
@@ -209,8 +204,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public event BeforeSelectChangeEventHandler BeforeSelectChange
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.BeforeSelectChange ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.BeforeSelectChange ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.BeforeSelectChange, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.BeforeSelectChange, value ); }
 		}
 
 		/// <summary>
@@ -218,8 +213,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public event AfterSelectChangeEventHandler AfterSelectChange
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.AfterSelectChange ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.AfterSelectChange ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.AfterSelectChange, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.AfterSelectChange, value ); }
 		}
 
 		/// <summary>
@@ -227,8 +222,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public event BeforeRowsDeletedEventHandler BeforeRowsDeleted
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.BeforeRowsDeleted ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.BeforeRowsDeleted ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.BeforeRowsDeleted, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.BeforeRowsDeleted, value ); }
 		}
 
 		/// <summary>
@@ -236,8 +231,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public event EventHandler AfterRowsDeleted
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.AfterRowsDeleted ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.AfterRowsDeleted ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.AfterRowsDeleted, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.AfterRowsDeleted, value ); }
 		}
 
 		/// <summary>
@@ -245,8 +240,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public event CancelEventHandler BeforeEnterEditMode
 		{
-			add { this.EventsOptimized.AddHandler( EventKey( GridEventIds.BeforeEnterEditMode ), value ); }
-			remove { this.EventsOptimized.RemoveHandler( EventKey( GridEventIds.BeforeEnterEditMode ), value ); }
+			add { this.EventsOptimized.AddHandler( GridEventIds.BeforeEnterEditMode, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.BeforeEnterEditMode, value ); }
 		}
 
 		/// <summary>
@@ -271,7 +266,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			try
 			{
-				this.InvokeEventHandlers( EventKey( id ), e );
+				this.InvokeEventHandlers( id, e );
 			}
 			finally
 			{
