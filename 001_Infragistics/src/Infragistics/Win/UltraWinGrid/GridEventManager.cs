@@ -47,11 +47,6 @@ namespace Infragistics.Win.UltraWinGrid
 			base.SetEnabled( (int)eventId, enabled );
 		}
 
-		internal bool CanFireEvent( GridEventIds eventId )
-		{
-			return this.IsEnabled( eventId );
-		}
-
 		internal void IncrementInProgress( GridEventIds eventId )
 		{
 			base.IncrementInProgress( (int)eventId );

@@ -259,7 +259,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal void FireEvent( GridEventIds id, EventArgs e )
 		{
-			if ( null == this.eventManager || !this.eventManager.CanFireEvent( id ) )
+			if ( null == this.eventManager || !this.eventManager.IsEnabled( id ) )
 				return;
 
 			this.eventManager.IncrementInProgress( id );
