@@ -21,6 +21,7 @@ namespace Infragistics.Win.UltraWinGrid.ExcelExport
 		private Worksheet worksheet;
 		private int currentRowIndex;
 		private UltraGridBand lastHeaderBand;
+		private List<UltraGridColumn> lastHeaderColumns;
 
 		#endregion // Member Variables
 
@@ -176,21 +177,23 @@ namespace Infragistics.Win.UltraWinGrid.ExcelExport
 			}
 
 			UltraGridBand band = row.Band;
-			List<UltraGridColumn> columns = GetExportedColumns( band );
 			short indent = (short)band.HierarchicalLevel;
 
 			// A band's column captions go above its first row and again wherever its rows follow
-			// rows of another band.
+			// rows of another band; its exported columns are looked up there, once for its rows.
 			if ( band != this.lastHeaderBand )
 			{
+				this.lastHeaderColumns = GetExportedColumns( band );
+				List<UltraGridColumn> headerColumns = this.lastHeaderColumns;
 				WorksheetRow headerRow = this.worksheet.Rows[ this.currentRowIndex++ ];
 
-				for ( int i = 0; i < columns.Count; i++ )
-					headerRow.Cells[ indent + i ].Value = columns[ i ].Header.Caption;
+				for ( int i = 0; i < headerColumns.Count; i++ )
+					headerRow.Cells[ indent + i ].Value = headerColumns[ i ].Header.Caption;
 
 				this.lastHeaderBand = band;
 			}
 
+			List<UltraGridColumn> columns = this.lastHeaderColumns;
 			WorksheetRow worksheetRow = this.worksheet.Rows[ this.currentRowIndex++ ];
 
 			for ( int i = 0; i < columns.Count; i++ )
@@ -215,6 +218,7 @@ namespace Infragistics.Win.UltraWinGrid.ExcelExport
 		void IUltraGridExporter.EndExport( bool cancelled )
 		{
 			this.lastHeaderBand = null;
+			this.lastHeaderColumns = null;
 		}
 
 		#endregion // IUltraGridExporter
