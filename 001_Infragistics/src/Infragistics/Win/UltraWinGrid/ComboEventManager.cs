@@ -8,11 +8,8 @@ namespace Infragistics.Win.UltraWinGrid
 	/// </summary>
 	public class ComboEventManager : EventManagerBase
 	{
-		private UltraCombo owner;
-
-		internal ComboEventManager( UltraCombo owner ) : base( Enum.GetValues( typeof( ComboEventIds ) ).Length )
+		internal ComboEventManager() : base( Enum.GetValues( typeof( ComboEventIds ) ).Length )
 		{
-			this.owner = owner;
 		}
 
 		/// <summary>

@@ -8,11 +8,8 @@ namespace Infragistics.Win.UltraWinGrid
 	/// </summary>
 	public class DropDownEventManager : EventManagerBase
 	{
-		private UltraDropDown owner;
-
-		internal DropDownEventManager( UltraDropDown owner ) : base( Enum.GetValues( typeof( DropDownEventIds ) ).Length )
+		internal DropDownEventManager() : base( Enum.GetValues( typeof( DropDownEventIds ) ).Length )
 		{
-			this.owner = owner;
 		}
 
 		/// <summary>

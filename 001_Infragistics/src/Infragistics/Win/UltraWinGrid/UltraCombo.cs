@@ -53,7 +53,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 			}
 
-			this.eventManager = new ComboEventManager( this );
+			this.eventManager = new ComboEventManager();
 		}
 
 		UltraLicense IUltraLicensedComponent.License

@@ -33,7 +33,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 			}
 
-			this.eventManager = new DropDownEventManager( this );
+			this.eventManager = new DropDownEventManager();
 		}
 
 		UltraLicense IUltraLicensedComponent.License
