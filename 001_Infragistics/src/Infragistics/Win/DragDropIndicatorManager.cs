@@ -89,9 +89,6 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// Sets the colour of the drop indicator, the bar that marks where the item drops.
-		/// </summary>
-		/// <summary>
 		/// How far the drag indicator is shown from the point it is shown at (the mouse position).
 		/// </summary>
 		public Point DragIndicatorOffset
@@ -125,6 +122,9 @@ namespace Infragistics.Win
 			set { this.dropIndicatorArrowSize = value; }
 		}
 
+		/// <summary>
+		/// Sets the colour of the drop indicator, the bar that marks where the item drops.
+		/// </summary>
 		public void InitializeDropIndicator( DragDropIndicatorSettings settings )
 		{
 			if ( settings != null && !settings.Color.IsEmpty )
