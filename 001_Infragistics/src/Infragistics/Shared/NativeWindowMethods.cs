@@ -41,22 +41,14 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// The hit test code of a window's bottom right corner.
 		/// </summary>
-		internal const int HTBOTTOMRIGHT = 17;
-
-		[DllImport("user32.dll")]
-		private static extern bool ReleaseCapture();
-
-		[DllImport("user32.dll")]
-		private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+		internal const int HTBOTTOMRIGHT = Infragistics.Win.NativeWindowMethods.HTBOTTOMRIGHT;
 
 		/// <summary>
-		/// Starts the system's sizing of the container from the border of the hit test code, as a press on that
-		/// border does; returns the result of the press's message.
+		/// Starts the system's sizing of the container from the border of the hit test code.
 		/// </summary>
 		internal static IntPtr StartContainerResize(System.Windows.Forms.Control container, int hitTest)
 		{
-			ReleaseCapture();
-			return SendMessage(container.Handle, 0x00A1, (IntPtr)hitTest, IntPtr.Zero);
+			return Infragistics.Win.NativeWindowMethods.StartContainerResize(container, hitTest);
 		}
 
 		#endregion
