@@ -251,11 +251,8 @@ namespace Infragistics.Win.UltraWinTabControl
 
 			for ( int i = 0; i < list.Count; i++ )
 			{
-				object row = list[ i ];
 				UltraTab tab = new UltraTab();
-				tab.InitListObject( row, this.sortMemberDescriptor == null ? null : this.sortMemberDescriptor.GetValue( row ) );
-				object text = this.displayMemberDescriptor == null ? row : this.displayMemberDescriptor.GetValue( row );
-				tab.Text = text == null ? string.Empty : text.ToString();
+				this.InitTabFromRow( tab, list[ i ] );
 				tabs[ i ] = tab;
 			}
 
@@ -269,15 +266,19 @@ namespace Infragistics.Win.UltraWinTabControl
 			this.OnPositionChanged( this.bindingManager, EventArgs.Empty );
 		}
 
+		// Gives the tab the row, its sort value and its text (the display member's value, else the row's).
+		private void InitTabFromRow( UltraTab tab, object row )
+		{
+			tab.InitListObject( row, this.sortMemberDescriptor == null ? null : this.sortMemberDescriptor.GetValue( row ) );
+			object text = this.displayMemberDescriptor == null ? row : this.displayMemberDescriptor.GetValue( row );
+			tab.Text = text == null ? string.Empty : text.ToString();
+		}
+
 		private void OnListChanged( object sender, ListChangedEventArgs e )
 		{
 			if ( e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0 && e.NewIndex < this.Tabs.Count )
 			{
-				UltraTab tab = this.Tabs[ e.NewIndex ];
-				object row = this.bindingManager.List[ e.NewIndex ];
-				tab.InitListObject( row, this.sortMemberDescriptor == null ? null : this.sortMemberDescriptor.GetValue( row ) );
-				object text = this.displayMemberDescriptor == null ? row : this.displayMemberDescriptor.GetValue( row );
-				tab.Text = text == null ? string.Empty : text.ToString();
+				this.InitTabFromRow( this.Tabs[ e.NewIndex ], this.bindingManager.List[ e.NewIndex ] );
 				this.sortVersion++;
 				return;
 			}
