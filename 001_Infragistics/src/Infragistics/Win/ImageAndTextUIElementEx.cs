@@ -139,24 +139,6 @@ namespace Infragistics.Win
 
 		private bool translateAlignments;
 
-		private TextPlacement TextPlacementResolved
-		{
-			get
-			{
-				if ( !this.translateAlignments )
-					return this.textPlacement;
-
-				switch ( this.TextPlacementResolved )
-				{
-					case TextPlacement.RightOfImage: return TextPlacement.BelowImage;
-					case TextPlacement.LeftOfImage: return TextPlacement.AboveImage;
-					case TextPlacement.BelowImage: return TextPlacement.LeftOfImage;
-					case TextPlacement.AboveImage: return TextPlacement.RightOfImage;
-					default: return this.textPlacement;
-				}
-			}
-		}
-
 		/// <summary>The vertical alignment of the image (Default is middle).</summary>
 		public VAlign ImageVAlign
 		{
