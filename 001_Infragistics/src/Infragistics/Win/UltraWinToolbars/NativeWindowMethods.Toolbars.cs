@@ -168,7 +168,6 @@ namespace Infragistics.Win
 		internal static void ResetTreeTooltips(System.Windows.Forms.TreeView tree)
 		{
 			const int TVM_GETTOOLTIPS = 0x1119;
-			const int GWL_HWNDPARENT = -8;
 
 			if (tree == null || !tree.IsHandleCreated)
 				return;

@@ -12,15 +12,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	public class UltraToolbarsDockAreaResizeUIElement : UIElement
 	{
-		private const int HTLEFT = 10;
-		private const int HTRIGHT = 11;
-		private const int HTTOP = 12;
-		private const int HTTOPLEFT = 13;
-		private const int HTTOPRIGHT = 14;
-		private const int HTBOTTOM = 15;
-		private const int HTBOTTOMLEFT = 16;
-		private const int HTBOTTOMRIGHT = 17;
-
 		private UltraToolbarsDockArea dockArea;
 		private int hitTestCode;
 
@@ -35,7 +26,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal bool IsTop
 		{
-			get { return this.hitTestCode == HTTOP || this.hitTestCode == HTTOPLEFT || this.hitTestCode == HTTOPRIGHT; }
+			get { return this.hitTestCode == NativeWindowMethods.HTTOP || this.hitTestCode == NativeWindowMethods.HTTOPLEFT || this.hitTestCode == NativeWindowMethods.HTTOPRIGHT; }
 		}
 
 		public override int GetNonClientHitTestCode( Point point )
@@ -49,14 +40,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				switch ( this.hitTestCode )
 				{
-					case HTLEFT:
-					case HTRIGHT:
+					case NativeWindowMethods.HTLEFT:
+					case NativeWindowMethods.HTRIGHT:
 						return Cursors.SizeWE;
-					case HTTOP:
-					case HTBOTTOM:
+					case NativeWindowMethods.HTTOP:
+					case NativeWindowMethods.HTBOTTOM:
 						return Cursors.SizeNS;
-					case HTTOPLEFT:
-					case HTBOTTOMRIGHT:
+					case NativeWindowMethods.HTTOPLEFT:
+					case NativeWindowMethods.HTBOTTOMRIGHT:
 						return Cursors.SizeNWSE;
 					default:
 						return Cursors.SizeNESW;
@@ -70,19 +61,19 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				switch ( this.hitTestCode )
 				{
-					case HTLEFT:
+					case NativeWindowMethods.HTLEFT:
 						return Border3DSide.Left;
-					case HTRIGHT:
+					case NativeWindowMethods.HTRIGHT:
 						return Border3DSide.Right;
-					case HTTOP:
+					case NativeWindowMethods.HTTOP:
 						return Border3DSide.Top;
-					case HTTOPLEFT:
+					case NativeWindowMethods.HTTOPLEFT:
 						return Border3DSide.Left | Border3DSide.Top;
-					case HTTOPRIGHT:
+					case NativeWindowMethods.HTTOPRIGHT:
 						return Border3DSide.Top | Border3DSide.Right;
-					case HTBOTTOM:
+					case NativeWindowMethods.HTBOTTOM:
 						return Border3DSide.Bottom;
-					case HTBOTTOMLEFT:
+					case NativeWindowMethods.HTBOTTOMLEFT:
 						return Border3DSide.Left | Border3DSide.Bottom;
 					default:
 						return Border3DSide.Right | Border3DSide.Bottom;
