@@ -245,7 +245,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( this.displayStyle != ApplicationMenu2010DisplayStyle.Default )
 					return this.displayStyle;
 
-				UltraToolbarsManager manager = this.Ribbon != null ? this.Ribbon.ToolbarsManager : null;
+				UltraToolbarsManager manager = this.ToolbarsManager;
 
 				return manager != null && manager.StyleResolved == ToolbarStyle.Office2013
 					? ApplicationMenu2010DisplayStyle.Office2013
