@@ -19,7 +19,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				const int WM_CREATE = 0x0001;
 				const int WM_DESTROY = 0x0002;
-				const int WM_SIZE = 0x0005;
 				const int WM_ACTIVATE = 0x0006;
 				const int WM_NCACTIVATE = 0x0086;
 
@@ -63,7 +62,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 						return;
 
-					case WM_SIZE:
+					case NativeWindowMethods.WM_SIZE:
 						base.WndProc(ref m);
 						if (this.needsLayoutWhenRestored && this.form.WindowState != FormWindowState.Minimized)
 						{
