@@ -1142,6 +1142,28 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#endregion // UIRole
 
+		#region ResolveRoleAndSettingsAppearance
+
+		/// <summary>
+		/// Resolves the area's role and the appearance of its settings, in the order the resolution order of the
+		/// toolbars manager sets.
+		/// </summary>
+		internal void ResolveRoleAndSettingsAppearance( UIRole role, ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			ResolutionOrderInfo orderInfo = StyleUtils.GetResolutionOrder( this.ToolbarsManager );
+
+			if ( orderInfo.UseStyleBefore && role != null )
+				role.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
+
+			if ( orderInfo.UseControlInfo && this.HasSettings && this.Settings.HasAppearance )
+				this.Settings.Appearance.MergeData( ref appearance, ref requestedProps );
+
+			if ( orderInfo.UseStyleAfter && role != null )
+				role.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
+		}
+
+		#endregion // ResolveRoleAndSettingsAppearance
+
 		#region Abstract Definitions
 
         internal abstract MenuItemsCollection MenuItems { get; }

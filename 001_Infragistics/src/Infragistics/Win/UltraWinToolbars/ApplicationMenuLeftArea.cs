@@ -76,16 +76,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal override void ResolveAppearance( UIRole role, ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
-			ResolutionOrderInfo orderInfo = StyleUtils.GetResolutionOrder( this.ToolbarsManager );
-
-			if ( orderInfo.UseStyleBefore && role != null )
-				role.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
-
-			if ( orderInfo.UseControlInfo && this.Settings.HasAppearance )
-				this.Settings.Appearance.MergeData( ref appearance, ref requestedProps );
-
-			if ( orderInfo.UseStyleAfter && role != null )
-				role.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
+			this.ResolveRoleAndSettingsAppearance( role, ref appearance, ref requestedProps );
 
 			if ( ( requestedProps & AppearancePropFlags.BackColor ) != 0 )
 			{
