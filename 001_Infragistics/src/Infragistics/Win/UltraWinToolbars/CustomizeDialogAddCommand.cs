@@ -44,12 +44,12 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.btnOK = new Button();
 			this.btnOK.Bounds = new Rectangle( 256, 266, 75, 25 );
-			this.btnOK.Text = ButtonText( "OKButtonText", "OK" );
+			this.btnOK.Text = DesignerUtilities.GetText( "OKButtonText", "OK" );
 			this.btnOK.DialogResult = DialogResult.OK;
 
 			this.btnCancel = new Button();
 			this.btnCancel.Bounds = new Rectangle( 337, 266, 75, 25 );
-			this.btnCancel.Text = ButtonText( "CancelButtonText", "Cancel" );
+			this.btnCancel.Text = DesignerUtilities.GetText( "CancelButtonText", "Cancel" );
 			this.btnCancel.DialogResult = DialogResult.Cancel;
 
 			this.AcceptButton = this.btnOK;
@@ -70,12 +70,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				ToolWrapper wrapper = this.lstCommands.SelectedItem as ToolWrapper;
 				return wrapper != null ? wrapper.Tool : null;
 			}
-		}
-
-		private static string ButtonText( string resourceName, string defaultText )
-		{
-			string text = SR.GetString( resourceName );
-			return string.IsNullOrEmpty( text ) ? defaultText : text;
 		}
 
 		private void OnCategoryChanged( object sender, EventArgs e )

@@ -65,12 +65,12 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.btnOK = new Button();
 			this.btnOK.Bounds = new Rectangle( 156, 138, 75, 25 );
-			this.btnOK.Text = GetText( "OKButtonText", "OK" );
+			this.btnOK.Text = DesignerUtilities.GetText( "OKButtonText", "OK" );
 			this.btnOK.Click += new EventHandler( this.OnOKClick );
 
 			this.btnCancel = new Button();
 			this.btnCancel.Bounds = new Rectangle( 237, 138, 75, 25 );
-			this.btnCancel.Text = GetText( "CancelButtonText", "Cancel" );
+			this.btnCancel.Text = DesignerUtilities.GetText( "CancelButtonText", "Cancel" );
 			this.btnCancel.DialogResult = DialogResult.Cancel;
 
 			this.AcceptButton = this.btnOK;
@@ -82,16 +82,10 @@ namespace Infragistics.Win.UltraWinToolbars
 				excludeCustomTypes, defaultToolID, lockToolType );
 		}
 
-		private static string GetText( string resourceName, string defaultText )
-		{
-			string text = SR.GetString( resourceName );
-			return string.IsNullOrEmpty( text ) ? defaultText : text;
-		}
-
 		private void AddRow( int row, string resourceName, string defaultText, Control editor )
 		{
 			Label label = new Label();
-			label.Text = GetText( resourceName, defaultText );
+			label.Text = DesignerUtilities.GetText( resourceName, defaultText );
 			label.Bounds = new Rectangle( 8, 11 + row * 30, 80, 20 );
 
 			editor.Bounds = new Rectangle( 92, 8 + row * 30, 220, 21 );

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Win.UltraWinToolbars.Design;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -41,10 +42,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.AddButton( "↑", new Rectangle( 186, 130, 58, 25 ), delegate { this.MoveSelected( -1 ); } );
 			this.AddButton( "↓", new Rectangle( 186, 160, 58, 25 ), delegate { this.MoveSelected( 1 ); } );
 
-			Button ok = this.AddButton( GetText( "OKButtonText", "OK" ), new Rectangle( 266, 258, 75, 25 ), null );
+			Button ok = this.AddButton( DesignerUtilities.GetText( "OKButtonText", "OK" ), new Rectangle( 266, 258, 75, 25 ), null );
 			ok.DialogResult = DialogResult.OK;
 
-			Button cancel = this.AddButton( GetText( "CancelButtonText", "Cancel" ), new Rectangle( 347, 258, 75, 25 ), null );
+			Button cancel = this.AddButton( DesignerUtilities.GetText( "CancelButtonText", "Cancel" ), new Rectangle( 347, 258, 75, 25 ), null );
 			cancel.DialogResult = DialogResult.Cancel;
 
 			this.AcceptButton = ok;
@@ -69,12 +70,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			base.OnLoad( e );
 			this.RefreshLists( null );
-		}
-
-		private static string GetText( string resourceName, string defaultText )
-		{
-			string text = SR.GetString( resourceName );
-			return string.IsNullOrEmpty( text ) ? defaultText : text;
 		}
 
 		private Button AddButton( string text, Rectangle bounds, EventHandler click )

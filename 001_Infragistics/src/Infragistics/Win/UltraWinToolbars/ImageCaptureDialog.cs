@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Win.UltraWinToolbars.Design;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -26,7 +27,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			this.imageSize = imageSize;
 
-			this.Text = GetText( "ImageCaptureDialog_Caption", "Capture Image" );
+			this.Text = DesignerUtilities.GetText( "ImageCaptureDialog_Caption", "Capture Image" );
 			this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
 			this.ShowInTaskbar = false;
 			this.TopMost = true;
@@ -41,12 +42,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			int width = Math.Max( imageSize.Width + 10, 170 );
 
 			this.btnOK = new Button();
-			this.btnOK.Text = GetText( "OKButtonText", "OK" );
+			this.btnOK.Text = DesignerUtilities.GetText( "OKButtonText", "OK" );
 			this.btnOK.Bounds = new Rectangle( width - 164, this.captureFrame.Bottom + 4, 75, 25 );
 			this.btnOK.Click += new EventHandler( this.OnOKClick );
 
 			this.btnCancel = new Button();
-			this.btnCancel.Text = GetText( "CancelButtonText", "Cancel" );
+			this.btnCancel.Text = DesignerUtilities.GetText( "CancelButtonText", "Cancel" );
 			this.btnCancel.Bounds = new Rectangle( width - 83, this.captureFrame.Bottom + 4, 75, 25 );
 			this.btnCancel.DialogResult = DialogResult.Cancel;
 
@@ -62,12 +63,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal Image Image
 		{
 			get { return this.image; }
-		}
-
-		private static string GetText( string resourceName, string defaultText )
-		{
-			string text = SR.GetString( resourceName );
-			return string.IsNullOrEmpty( text ) ? defaultText : text;
 		}
 
 		private void OnOKClick( object sender, EventArgs e )

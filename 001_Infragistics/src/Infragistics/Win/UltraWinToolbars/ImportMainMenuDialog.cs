@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Win.UltraWinToolbars.Design;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -25,7 +26,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			Form form = toolbarsManager.FindForm();
 			this.mainMenu = form != null ? form.Menu : null;
 
-			this.Text = GetText( "ImportMainMenu_Caption", "Import Main Menu" );
+			this.Text = DesignerUtilities.GetText( "ImportMainMenu_Caption", "Import Main Menu" );
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MinimizeBox = false;
 			this.MaximizeBox = false;
@@ -36,29 +37,23 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.lblMessage = new Label();
 			this.lblMessage.Bounds = new Rectangle( 8, 8, 304, 50 );
 			this.lblMessage.Text = this.mainMenu != null
-				? GetText( "ImportMainMenu_Prompt", "Import the form's main menu as the main menu bar?" )
-				: GetText( "ImportMainMenu_NoMenu", "The form has no main menu to import." );
+				? DesignerUtilities.GetText( "ImportMainMenu_Prompt", "Import the form's main menu as the main menu bar?" )
+				: DesignerUtilities.GetText( "ImportMainMenu_NoMenu", "The form has no main menu to import." );
 
 			this.btnOK = new Button();
 			this.btnOK.Bounds = new Rectangle( 156, 68, 75, 25 );
-			this.btnOK.Text = GetText( "OKButtonText", "OK" );
+			this.btnOK.Text = DesignerUtilities.GetText( "OKButtonText", "OK" );
 			this.btnOK.Enabled = this.mainMenu != null;
 			this.btnOK.Click += new EventHandler( this.OnOKClick );
 
 			this.btnCancel = new Button();
 			this.btnCancel.Bounds = new Rectangle( 237, 68, 75, 25 );
-			this.btnCancel.Text = GetText( "CancelButtonText", "Cancel" );
+			this.btnCancel.Text = DesignerUtilities.GetText( "CancelButtonText", "Cancel" );
 			this.btnCancel.DialogResult = DialogResult.Cancel;
 
 			this.AcceptButton = this.btnOK;
 			this.CancelButton = this.btnCancel;
 			this.Controls.AddRange( new Control[] { this.lblMessage, this.btnOK, this.btnCancel } );
-		}
-
-		private static string GetText( string resourceName, string defaultText )
-		{
-			string text = SR.GetString( resourceName );
-			return string.IsNullOrEmpty( text ) ? defaultText : text;
 		}
 
 		private void OnOKClick( object sender, EventArgs e )

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Win.UltraWinToolbars.Design;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -22,7 +23,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			this.toolbarsManager = toolbarsManager;
 
-			this.Text = GetText( "ImportToolbarControls_Caption", "Import Toolbars" );
+			this.Text = DesignerUtilities.GetText( "ImportToolbarControls_Caption", "Import Toolbars" );
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MinimizeBox = false;
 			this.MaximizeBox = false;
@@ -44,23 +45,17 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.btnOK = new Button();
 			this.btnOK.Bounds = new Rectangle( 156, 186, 75, 25 );
-			this.btnOK.Text = GetText( "OKButtonText", "OK" );
+			this.btnOK.Text = DesignerUtilities.GetText( "OKButtonText", "OK" );
 			this.btnOK.Click += new EventHandler( this.OnOKClick );
 
 			this.btnCancel = new Button();
 			this.btnCancel.Bounds = new Rectangle( 237, 186, 75, 25 );
-			this.btnCancel.Text = GetText( "CancelButtonText", "Cancel" );
+			this.btnCancel.Text = DesignerUtilities.GetText( "CancelButtonText", "Cancel" );
 			this.btnCancel.DialogResult = DialogResult.Cancel;
 
 			this.AcceptButton = this.btnOK;
 			this.CancelButton = this.btnCancel;
 			this.Controls.AddRange( new Control[] { this.lstToolbars, this.btnOK, this.btnCancel } );
-		}
-
-		private static string GetText( string resourceName, string defaultText )
-		{
-			string text = SR.GetString( resourceName );
-			return string.IsNullOrEmpty( text ) ? defaultText : text;
 		}
 
 		private static List<ToolBar> FindToolBars( Control parent )

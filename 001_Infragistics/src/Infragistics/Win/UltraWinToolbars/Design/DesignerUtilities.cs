@@ -601,7 +601,10 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			return menu.Tools.AddTool( key );
 		}
 
-		private static string GetText( string resourceName, string defaultText )
+		/// <summary>
+		/// The resource string <paramref name="resourceName"/>, or <paramref name="defaultText"/> when there is none.
+		/// </summary>
+		internal static string GetText( string resourceName, string defaultText )
 		{
 			string text = SR.GetString( resourceName );
 			return string.IsNullOrEmpty( text ) ? defaultText : text;
