@@ -97,15 +97,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private UltraToolbarsManager ToolbarsManager
 		{
-			get
-			{
-				PopupGalleryTool gallery = this.owner as PopupGalleryTool;
-
-				if (gallery == null && this.owner is GalleryToolItemGroup)
-					gallery = ((GalleryToolItemGroup)this.owner).GalleryTool;
-
-				return gallery != null ? gallery.ToolbarsManager : null;
-			}
+			get { return GalleryToolItemSettings.GetToolbarsManager(this.owner); }
 		}
 
 		/// <summary>

@@ -138,18 +138,24 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private UltraToolbarsManager ToolbarsManager
 		{
-			get
-			{
-				PopupGalleryTool gallery = this.owner as PopupGalleryTool;
+			get { return GetToolbarsManager(this.owner); }
+		}
 
-				if (gallery == null && this.owner is GalleryToolItemGroup)
-					gallery = ((GalleryToolItemGroup)this.owner).GalleryTool;
+		/// <summary>
+		/// The toolbars manager of the gallery that <paramref name="owner"/> (a gallery, one of its groups or
+		/// items) belongs to.
+		/// </summary>
+		internal static UltraToolbarsManager GetToolbarsManager(object owner)
+		{
+			PopupGalleryTool gallery = owner as PopupGalleryTool;
 
-				if (gallery == null && this.owner is GalleryToolItem)
-					gallery = ((GalleryToolItem)this.owner).GalleryTool;
+			if (gallery == null && owner is GalleryToolItemGroup)
+				gallery = ((GalleryToolItemGroup)owner).GalleryTool;
 
-				return gallery != null ? gallery.ToolbarsManager : null;
-			}
+			if (gallery == null && owner is GalleryToolItem)
+				gallery = ((GalleryToolItem)owner).GalleryTool;
+
+			return gallery != null ? gallery.ToolbarsManager : null;
 		}
 
 		/// <summary>
