@@ -95,12 +95,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>
 		/// Hooks the band's list change handler into the binding list the band is bound to now,
-		/// unhooking it from the list it listened to before when that is another list.
+		/// unhooking it from the list it listened to before when that is another list. Called once
+		/// WireDataSource has created the handlers.
 		/// </summary>
 		private void EnsureProperlyHookedIntoBindingListListChanged( )
 		{
-			this.InitBindingHandlers( );
-
 			IBindingList bindingList = null != this.bindingManager ? this.BindingList : null;
 
 			if ( bindingList == this.hookedBindingList )
