@@ -151,7 +151,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private void OnHeaderOrderChanged( )
 		{
-			this.DirtyTabOrderedColumns( );
+			// Dirtying the row layout's cache dirties the tab order too.
 			this.DirtyRowLayoutCachedInfo( );
 			this.BumpFixedHeadersVerifyVersion( );
 
@@ -161,8 +161,9 @@ namespace Infragistics.Win.UltraWinGrid
 			this.layout.SynchronizedColListsDirty = true;
 			this.layout.BumpCellChildElementsCacheVersion( );
 
-			if ( null != this.layout.GetColScrollRegions( false ) )
-				this.layout.GetColScrollRegions( false ).DirtyMetrics( );
+			ColScrollRegionsCollection colScrollRegions = this.layout.GetColScrollRegions( false );
+			if ( null != colScrollRegions )
+				colScrollRegions.DirtyMetrics( );
 
 			this.layout.DirtyGridElement( );
 		}
