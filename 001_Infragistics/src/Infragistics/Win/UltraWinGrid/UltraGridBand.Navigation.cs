@@ -69,10 +69,12 @@ namespace Infragistics.Win.UltraWinGrid
 				case NavigateType.Next:
 				case NavigateType.Prev:
 				{
-					List<UltraGridColumn> columns = this.GetNavigableColumns( null, includeNonActivateable, byTabKey );
 					if ( null == column )
-						return this.GetRelatedVisibleCol( null, NavigateType.Next == navigateType ? NavigateType.First : NavigateType.Last, includeNonActivateable, byTabKey );
+						return NavigateType.Next == navigateType
+							? this.GetFirstVisibleCol( null, includeNonActivateable, byTabKey )
+							: this.GetLastVisibleCol( null, includeNonActivateable, byTabKey );
 
+					List<UltraGridColumn> columns = this.GetNavigableColumns( null, includeNonActivateable, byTabKey );
 					int index = columns.IndexOf( column );
 					if ( index < 0 )
 						return null;
