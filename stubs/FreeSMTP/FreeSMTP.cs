@@ -1,5 +1,5 @@
 // Stand-in for Quiksoft FreeSMTP.Net, the outside SMTP component MailCmd (MailImplementsContracts.MailSend) sends
-// plain mails with; it is not served on NuGet. Only the members MailCmd calls, and they do the real work: the
+// plain mails with. Only the members MailCmd calls, and they do the real work: the
 // message is built and sent through System.Net.Mail to the first server of SMTPServers (port 25), the progress event
 // reports the bytes of the message, the session goes to LogFile, and failures come as the component's exceptions.
 using System;

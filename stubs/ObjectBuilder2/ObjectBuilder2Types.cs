@@ -1,7 +1,7 @@
 // Stand-in: the base types of Unity 2/3's ObjectBuilder2 (Microsoft.Practices.ObjectBuilder2), which
-// the interfaces copied into 001_Infragistics/src/Microsoft/Practices/ObjectBuilder2 build on. That old
-// Unity is not served by NuGet here (only Unity 5, which has no ObjectBuilder2). Nothing in the tree
-// calls these types, so they carry no members; they only let the copied interfaces compile.
+// the interfaces of 001_Infragistics/src/Microsoft/Practices/ObjectBuilder2 build on (Unity 5, the DI
+// container the code uses, has no ObjectBuilder2). Nothing calls these types, so they carry no members;
+// the interfaces are declared on them.
 namespace Microsoft.Practices.ObjectBuilder2
 {
     /// <summary>Marker of a build policy.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for Xceed's zip library (Xceed.Zip / Xceed.FileSystem), which NxDataProcessing_2013_09_06_Custom01_cls zips
-// each item revision's export folder with; it is commercial and not served on NuGet. Only the members the code calls:
+// each item revision's export folder with. Only the members the code calls:
 // Licenser.LicenseKey (kept as given; the stand-in has no licence of its own to check), DiskFolder, DiskFile, ZipArchive
 // and AbstractFolder.CopyFilesTo, which copies the folder's files into a zip file through System.IO.Compression.
 using System;

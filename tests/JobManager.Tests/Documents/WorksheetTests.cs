@@ -7,7 +7,7 @@ using Xunit;
 namespace JobManager.Tests.Documents
 {
     /// <summary>
-    /// The worksheet's own shift of cells (the first commit's Worksheet and row collection): cells inserted at a region
+    /// The worksheet's own shift of cells (Worksheet and its row collection): cells inserted at a region
     /// address (with or without the sheet name) and a row inserted move the cells after them, and the workbook is saved
     /// with the cells where they moved.
     /// </summary>
