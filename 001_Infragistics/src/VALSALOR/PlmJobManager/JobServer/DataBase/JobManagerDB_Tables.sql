@@ -1,6 +1,6 @@
 -- Tables of the JobManager database that the data access (MyAppl_DataSource_cls) reads and writes with
 -- plain statements, in the plainest form that SQL Server and SQLite both take. The columns are the ones the
--- statements and the data rows of the code name; no views, functions, stored procedures or indices.
+-- statements and the data rows of the code name. It holds no views, functions, stored procedures or indices.
 
 CREATE TABLE ProcessGroups_tbl (
     Id uniqueidentifier NOT NULL PRIMARY KEY,
