@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using JobManager.Tests.CmdTools;
@@ -22,6 +23,22 @@ namespace JobManager.Tests.Build
                 var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
                 Assert.Equal(6, result.ObjectDataSet_Obj.Count);
                 Assert.All(result.ObjectDataSet_Obj.Values, o => Assert.Equal("done", o.ProcessData_Obj.ProcessResultMsg));
+            }
+        }
+
+        [Fact]
+        public void TheProgramsOwnBuildHoldsTheAssembliesItLoads()
+        {
+            // build/JobManagerCmdTools/bin/<configuration>/net48, where the README starts the program
+            var tests_DI = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            string program_DP = Path.Combine(tests_DI.Parent.Parent.Parent.Parent.Parent.FullName, "build", "JobManagerCmdTools", "bin", tests_DI.Parent.Name, "net48");
+            using (var job = new JobFolder())
+            {
+                Assert.Equal(0, JobManager.Tests.Tc.TcDb.RunProgramIn(program_DP, job, "-Action", "JobDataEdit_2012_09", "-SubAction", "JobData2ResultsSetProcessValue",
+                    "-ObjProcessResultCode", "0", "-ObjProcessState", "D.OK", "-ObjProcessResultMsg", "done"));
+
+                string output = File.ReadAllText(Directory.GetFiles(job.Root_DP, "program-output-*.txt").Single());
+                Assert.DoesNotContain("Could not load", output);
             }
         }
 
