@@ -38,7 +38,7 @@ namespace JobServerUI
 			GlobalInststances.MyAppl_CommandLineArgs = new List<string> { "-ServerSettingsXML_DPNE", settings_DPNE }.AsReadOnly();
 			var settings = new Settings_cls();
 			settings.ServerSettings.MSSQL_DB_Dir = Path.Combine(work_DP, "MSSQL");
-			var rule = new OpenFileRule { RuleName = "Part viewer", SiteIDs = new[] { "tc10" }, ObjectTypes = new[] { "UG*" }, Program_DPNE = "/bin/cp", Arguments = "#ObjectFs_DPNE# #ViewerDir#" };
+			var rule = new OpenFileRule { RuleName = "Part viewer", SiteIDs = new[] { "tc10" }, ObjectTypes = new[] { "UG*" }, Program_DPNE = "/bin/cp", Arguments = "\"#ObjectFs_DPNE#\" \"#ViewerDir#\"" };
 			rule.CustomVariables.Variables.Add(new CustomVariable_cls { Name = "ViewerDir", Input = Path.Combine(work_DP, "Viewer") });
 			settings.ServerSettings.OpenFileRules.Rules.Add(rule);
 			settings.ServerSettings_Save();

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using JobManager.Tests.CmdTools;
@@ -29,9 +28,8 @@ namespace JobManager.Tests.Build
         [Fact]
         public void TheProgramsOwnBuildHoldsTheAssembliesItLoads()
         {
-            // build/JobManagerCmdTools/bin/<configuration>/net48, where the README starts the program
-            var tests_DI = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            string program_DP = Path.Combine(tests_DI.Parent.Parent.Parent.Parent.Parent.FullName, "build", "JobManagerCmdTools", "bin", tests_DI.Parent.Name, "net48");
+            // the program's own build folder, where the README starts it
+            string program_DP = Path.GetDirectoryName(JobManager.Tests.Refile.RefileJob.Built_DPNE(Path.Combine("build", "JobManagerCmdTools"), "JobManagerCmdTools.exe"));
             using (var job = new JobFolder())
             {
                 Assert.Equal(0, JobManager.Tests.Tc.TcDb.RunProgramIn(program_DP, job, "-Action", "JobDataEdit_2012_09", "-SubAction", "JobData2ResultsSetProcessValue",

@@ -95,6 +95,22 @@ namespace JobManager.Tests.JobServer
         }
 
         [Fact]
+        public void TheJobServerExamplesOpenFileRuleCopiesThePartIntoAFolderWithASpaceInItsPath()
+        {
+            string work_DP = Path.Combine(Path.GetTempPath(), "job server " + Guid.NewGuid().ToString("N"));
+            string copy_DPNE = Path.Combine(work_DP, "Viewer", "4711_A.prt");
+            string exe = JobManager.Tests.Refile.RefileJob.Built_DPNE(Path.Combine("examples", "JobServerUI"), "JobServerUI.exe");
+            using (var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(exe, "\"" + work_DP + "\"") { UseShellExecute = false }))
+            {
+                // the rule runs while the form is built; the form is not waited for
+                for (int i = 0; i < 600 && !File.Exists(copy_DPNE); i++) System.Threading.Thread.Sleep(100);
+                process.Kill();
+            }
+            Assert.Equal("part 4711 revision A", File.ReadAllText(copy_DPNE));
+            Directory.Delete(work_DP, true);
+        }
+
+        [Fact]
         public void AnOpenFileRuleOpensTheObjectsFileWithItsProgram()
         {
             string work_DP = Path.Combine(Path.GetTempPath(), "openfile-" + Guid.NewGuid().ToString("N"));

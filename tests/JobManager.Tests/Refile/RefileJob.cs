@@ -110,17 +110,20 @@ namespace JobManager.Tests.Refile
         }
 
         /// <summary>The path of a stand-in program built beside the tests (stubs/&lt;name&gt;).</summary>
-        public static string Stub_DPNE(string project, string exe)
+        public static string Stub_DPNE(string project, string exe) => Built_DPNE(Path.Combine("stubs", project), exe);
+
+        /// <summary>The path of a program built beside the tests (build/&lt;name&gt;, examples/&lt;name&gt;, stubs/&lt;name&gt;).</summary>
+        public static string Built_DPNE(string project_DP, string exe)
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "stubs")))
             {
                 dir = dir.Parent;
             }
-            string file_l = Path.Combine(dir.FullName, "stubs", project, "bin", "Debug", "net48", exe);
+            string file_l = Path.Combine(dir.FullName, project_DP, "bin", "Debug", "net48", exe);
             if (!File.Exists(file_l))
             {
-                throw new FileNotFoundException("stand-in not built", file_l);
+                throw new FileNotFoundException("program not built", file_l);
             }
             return file_l;
         }
