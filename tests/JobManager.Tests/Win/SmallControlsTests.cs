@@ -369,6 +369,9 @@ namespace JobManager.Tests.Win
                 Assert.True(box.ProcessKey(Keys.Enter));
                 Assert.False(picker.IsDroppedDown);
                 Assert.Equal(Color.FromArgb(255, 255, 0), (Color)picker.Value);
+                // the palette style's colour palette lays itself out by its palette info, which the licence refuses
+                picker.Style = Infragistics.Win.UltraWinEditors.ColorPickerEditorStyle.ColorPalette;
+                Assert.Throws<System.ComponentModel.LicenseException>(() => picker.DropDown());
                 picker.ExitEditMode(true, true);
             }
         }

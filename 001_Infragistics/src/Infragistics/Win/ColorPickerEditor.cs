@@ -346,17 +346,7 @@ namespace Infragistics.Win
 				dropDown = this.ColorPalette;
 			}
 
-			Size size;
-
-			try
-			{
-				size = dropDown.GetPreferredSize( Size.Empty );
-			}
-			catch ( LicenseException )
-			{
-				// The palette lays itself out by its palette info, which its licence refuses: nothing drops down.
-				return false;
-			}
+			Size size = dropDown.GetPreferredSize( Size.Empty );
 
 			Rectangle exclusion = element.Control.RectangleToScreen( element.Rect );
 			this.droppedDownControl = dropDown;
