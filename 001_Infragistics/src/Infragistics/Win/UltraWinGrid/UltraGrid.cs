@@ -982,9 +982,34 @@ namespace Infragistics.Win.UltraWinGrid
 			return true;
 		}
 
+		/// <summary>
+		/// True when selecting the row or cell would take the selected rows or cells past their band's
+		/// MaxSelectedRows or MaxSelectedCells; a maximum of 0 or less (not set) is no limit, and headers have
+		/// none.
+		/// </summary>
 		bool ISelectionManager.IsMaxSelectedItemsExceeded( ISelectableItem item )
 		{
-			return false;
+			if ( null == item || item.IsSelected )
+				return false;
+
+			int max, count;
+			UltraGridRow row = item as UltraGridRow;
+			UltraGridCell cell = item as UltraGridCell;
+
+			if ( null != row )
+			{
+				max = row.Band.MaxSelectedRowsResolved;
+				count = null != this.selected && this.selected.HasRows ? this.selected.Rows.Count : 0;
+			}
+			else if ( null != cell )
+			{
+				max = cell.Band.MaxSelectedCellsResolved;
+				count = null != this.selected && this.selected.HasCells ? this.selected.Cells.Count : 0;
+			}
+			else
+				return false;
+
+			return max > 0 && count >= max;
 		}
 
 		ISelectableItem ISelectionManager.ItemNearestPoint( Point point, ISelectableItem lastItem )
@@ -1006,21 +1031,76 @@ namespace Infragistics.Win.UltraWinGrid
 			return lastItem is UltraGridRow ? visibleRow.Row : lastItem;
 		}
 
+		/// <summary>
+		/// Ends the drag of headers at the mouse position: a row layout drag moves the item there, else the drag
+		/// effect drops the headers where its last move found them a place; the column choosers take the columns
+		/// dropped on them. A cancelled drag drops nothing.
+		/// </summary>
 		void ISelectionManager.OnDragEnd( bool cancelled )
 		{
+			Point mouseLoc = this.EditorContainerControl.PointToClient( Control.MousePosition );
+			GridBagLayoutDragStrategy layoutDrag = this.gridBagLayoutDragStrategy;
+
+			if ( null != layoutDrag )
+			{
+				try
+				{
+					if ( !cancelled )
+						layoutDrag.DragEnd( mouseLoc );
+				}
+				finally
+				{
+					this.ResetGridBagLayoutDragStrategy();
+				}
+			}
+
+			// While a row layout drag runs the drag effect follows no move (DragMoveHelper), so it only ends.
+			if ( null != this.dragEffect && null != this.dragEffect.DragStrategy )
+			{
+				if ( cancelled || null != layoutDrag )
+					this.dragEffect.OnCancelMode();
+				else
+					this.dragEffect.OnLeftButtonUp( mouseLoc );
+			}
+
+			this.ColumnChooser_OnDragEnd( cancelled, mouseLoc );
 		}
 
+		/// <summary>
+		/// Moves the dragged headers to the mouse, scrolling the column region when the mouse is past its edge.
+		/// </summary>
 		void ISelectionManager.OnDragMove( ref MouseMessageInfo msginfo )
 		{
+			Point mouseLoc = new Point( msginfo.X, msginfo.Y );
+			ISelectionManager selectionManager = this;
+			int timerInterval = 0;
+
+			if ( null != this.ActiveColScrollRegion && selectionManager.DoesDragNeedScrollHorizontal( mouseLoc, ref timerInterval ) )
+				selectionManager.DoDragScrollHorizontal( timerInterval );
+
+			this.DragMoveHelper( mouseLoc, false );
 		}
 
+		/// <summary>
+		/// Starts dragging a selected column or group header (the header's StartDrag, which asks for the
+		/// selection the band's select type needs); false for the other items, which the grid does not drag.
+		/// </summary>
 		bool ISelectionManager.OnDragStart( ISelectableItem item, Point mousePosition )
 		{
-			return false;
+			ColumnHeader columnHeader = item as ColumnHeader;
+			if ( null != columnHeader )
+				return columnHeader.StartDrag();
+
+			GroupHeader groupHeader = item as GroupHeader;
+			return null != groupHeader && groupHeader.StartDrag();
 		}
 
+		/// <summary>
+		/// Ends the mouse press: the next click of a cell raises ClickCell again.
+		/// </summary>
 		void ISelectionManager.OnMouseUp( ref MouseMessageInfo msginfo )
 		{
+			this.hasFiredCellClick = false;
 		}
 
 		bool ISelectionManager.SelectItem( ISelectableItem item, bool clearExistingSelection )
