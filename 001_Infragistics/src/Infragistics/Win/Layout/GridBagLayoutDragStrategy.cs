@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace Infragistics.Win.Layout
 {
@@ -31,6 +32,7 @@ namespace Infragistics.Win.Layout
 		private bool spanHorizontal;
 		private ILayoutItem dropTarget;
 		private DropLocation dropLocation = DropLocation.None;
+		private DropIndicatorControl spanIndicator;
 
 		/// <summary>
 		/// The side of the rectangle nearest the point; left and right are swapped when the layout runs right to left.
@@ -155,10 +157,43 @@ namespace Infragistics.Win.Layout
 		}
 
 		/// <summary>
-		/// Follows the span drag; the span is changed on its end.
+		/// Follows the span drag: frames, in the dragged element's control, the cells the dragged item would span
+		/// were the drag to end at the point (from the element's near edge to the far edge of the item under the
+		/// point); over no item the frame is hidden. The span is changed on the drag's end.
 		/// </summary>
 		public void DragSpanMove( Point point, UIElement dragElement, ILayoutItem headerDragItem, ILayoutItem cellDragItem )
 		{
+			Control control = null == dragElement ? null : dragElement.Control;
+			Hashtable constraints = this.isSpanDragging && null != control ? this.dragManager.GetResolvedGCs( ) : null;
+			GridBagConstraint dragged = null == constraints ? null : constraints[this.dragManager.ItemBeingDragged] as GridBagConstraint;
+			UIElement targetElement = null;
+			GridBagConstraint target = null == dragged ? null : this.GetSpanTarget( point, constraints, out targetElement );
+
+			if ( null == target )
+			{
+				this.HideDropIndicator( );
+				return;
+			}
+
+			// The span is at least one cell: the item under the point may end before the dragged item begins.
+			Rectangle rect = dragElement.Rect;
+			Rectangle targetRect = targetElement.Rect;
+
+			if ( this.spanHorizontal )
+				rect.Width = target.OriginX + target.SpanX > dragged.OriginX ? targetRect.Right - rect.Left : rect.Width / Math.Max( 1, dragged.SpanX );
+			else
+				rect.Height = target.OriginY + target.SpanY > dragged.OriginY ? targetRect.Bottom - rect.Top : rect.Height / Math.Max( 1, dragged.SpanY );
+
+			if ( null == this.spanIndicator )
+				this.spanIndicator = new DropIndicatorControl( ) { DropIndicatorShape = DragDropIndicatorManager.IndicatorShape.Rectangle };
+
+			if ( this.spanIndicator.Parent != control )
+				control.Controls.Add( this.spanIndicator );
+
+			this.spanIndicator.ItemSize = rect.Size;
+			this.spanIndicator.Location = this.spanIndicator.GetDropIndicatorLocation( rect, IndicatorAlignment.Near );
+			this.spanIndicator.Visible = true;
+			this.spanIndicator.BringToFront( );
 		}
 
 		/// <summary>
@@ -174,45 +209,71 @@ namespace Infragistics.Win.Layout
 			ILayoutItem item = this.dragManager.ItemBeingDragged;
 			Hashtable constraints = this.dragManager.GetResolvedGCs( );
 			GridBagConstraint dragged = constraints[item] as GridBagConstraint;
-			UIElement[] elements = this.dragManager.GetLayoutItemElementsFromPoint( point );
-			if ( null == dragged || null == elements )
+			UIElement targetElement;
+			GridBagConstraint target = null == dragged ? null : this.GetSpanTarget( point, constraints, out targetElement );
+			if ( null == target )
 				return;
 
-			foreach ( UIElement element in elements )
-			{
-				GridBagConstraint target = constraints[this.dragManager.GetLayoutItemFromElement( element ) ?? item] as GridBagConstraint;
-				if ( null == target )
-					continue;
+			if ( this.spanHorizontal )
+				dragged.SpanX = Math.Max( 1, target.OriginX + target.SpanX - dragged.OriginX );
+			else
+				dragged.SpanY = Math.Max( 1, target.OriginY + target.SpanY - dragged.OriginY );
 
-				if ( this.spanHorizontal )
-					dragged.SpanX = Math.Max( 1, target.OriginX + target.SpanX - dragged.OriginX );
-				else
-					dragged.SpanY = Math.Max( 1, target.OriginY + target.SpanY - dragged.OriginY );
-
-				EnsureItemDoesntOverlap( item, this.dragManager.GetVisibleLayoutItems( ), constraints, this.spanHorizontal, !this.spanHorizontal, !this.spanHorizontal );
-				PackLayout( constraints );
-				this.dragManager.SetResolvedGCs( constraints, null );
-				return;
-			}
+			EnsureItemDoesntOverlap( item, this.dragManager.GetVisibleLayoutItems( ), constraints, this.spanHorizontal, !this.spanHorizontal, !this.spanHorizontal );
+			PackLayout( constraints );
+			this.dragManager.SetResolvedGCs( constraints, null );
 		}
 
 		/// <summary>
-		/// Forgets the place the dragged item would be dropped at.
+		/// The constraint of the first item under the point (an element of no item stands for the dragged item)
+		/// and its element; null when the point is over no item.
+		/// </summary>
+		private GridBagConstraint GetSpanTarget( Point point, Hashtable constraints, out UIElement targetElement )
+		{
+			targetElement = null;
+			UIElement[] elements = this.dragManager.GetLayoutItemElementsFromPoint( point );
+			if ( null == elements )
+				return null;
+
+			foreach ( UIElement element in elements )
+			{
+				GridBagConstraint target = constraints[this.dragManager.GetLayoutItemFromElement( element ) ?? this.dragManager.ItemBeingDragged] as GridBagConstraint;
+				if ( null != target )
+				{
+					targetElement = element;
+					return target;
+				}
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// Forgets the place the dragged item would be dropped at and hides the frame of a span drag.
 		/// </summary>
 		public void HideDropIndicator( )
 		{
 			this.dropTarget = null;
 			this.dropLocation = DropLocation.None;
+
+			if ( null != this.spanIndicator )
+				this.spanIndicator.Visible = false;
 		}
 
 		/// <summary>
-		/// Ends any drag.
+		/// Ends any drag and removes the frame of a span drag from its control.
 		/// </summary>
 		public void Dispose( )
 		{
 			this.isDragging = false;
 			this.isSpanDragging = false;
 			this.HideDropIndicator( );
+
+			if ( null != this.spanIndicator )
+			{
+				this.spanIndicator.Dispose( );
+				this.spanIndicator = null;
+			}
 		}
 
 		/// <summary>
