@@ -13,6 +13,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private string errorText;
 		private DataErrorInfo dataErrorInfo;
 		private MultiCellOperationErrorInfo multiCellOperationErrorInfo;
+		private MaskErrorInfo maskErrorInfo;
 
 		/// <summary>
 		/// Creates the event data of an error with a message.
@@ -45,6 +46,15 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Creates the event data of a mask error; a handler that cancels it keeps the mask editor from beeping.
+		/// </summary>
+		/// <param name="maskErrorInfo">The error.</param>
+		public ErrorEventArgs( MaskErrorInfo maskErrorInfo ) : this( ErrorType.Mask, null == maskErrorInfo ? null : maskErrorInfo.ErrorText )
+		{
+			this.maskErrorInfo = maskErrorInfo;
+		}
+
+		/// <summary>
 		/// The kind of error.
 		/// </summary>
 		public ErrorType ErrorType
@@ -74,6 +84,14 @@ namespace Infragistics.Win.UltraWinGrid
 		public MultiCellOperationErrorInfo MultiCellOperationErrorInfo
 		{
 			get { return this.multiCellOperationErrorInfo; }
+		}
+
+		/// <summary>
+		/// The mask error, for an error of the kind Mask.
+		/// </summary>
+		public MaskErrorInfo MaskErrorInfo
+		{
+			get { return this.maskErrorInfo; }
 		}
 	}
 }

@@ -18,6 +18,11 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// A copy, cut, paste, delete, undo or redo of several cells failed.
 		/// </summary>
-		MultiCellOperation
+		MultiCellOperation,
+
+		/// <summary>
+		/// The mask of the cell being edited refused a character or an edit.
+		/// </summary>
+		Mask
 	}
 }

@@ -21,14 +21,18 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// The editor of the cells with a mask.
+		/// The editor of the cells with a mask; its mask errors raise the grid's Error event.
 		/// </summary>
 		internal EditorWithMask EditorWithMask
 		{
 			get
 			{
 				if ( null == this.editorWithMask )
+				{
 					this.editorWithMask = new EditorWithMask( );
+					this.editorWithMask.InvalidChar += new EditorWithMask.InvalidCharEventHandler( this.OnMaskEditControlInvalidChar );
+					this.editorWithMask.InvalidOperation += new EditorWithMask.InvalidOperationEventHandler( this.OnMaskEditControlInvalidOperation );
+				}
 
 				return this.editorWithMask;
 			}

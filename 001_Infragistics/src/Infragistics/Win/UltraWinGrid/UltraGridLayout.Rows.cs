@@ -183,13 +183,30 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Masked editing
 
-		// The mask editor beeps on invalid input itself; the grid has nothing to add to it.
+		// A character or an edit the mask of the cell being edited refuses raises the grid's Error event; a handler
+		// that cancels it keeps the mask editor from beeping.
 		private void OnMaskEditControlInvalidChar( object sender, InvalidCharEventArgs e )
 		{
+			if ( this.FireMaskError( e.Char, e.DisplayChar, null ) )
+				e.Beep = false;
 		}
 
 		private void OnMaskEditControlInvalidOperation( object sender, InvalidOperationEventArgs e )
 		{
+			if ( this.FireMaskError( '\0', null, e.Message ) )
+				e.Beep = false;
+		}
+
+		// Returns true when a handler of the Error event cancelled it.
+		private bool FireMaskError( char invalidChar, DisplayCharBase displayChar, string errorText )
+		{
+			UltraGrid grid = this.Grid as UltraGrid;
+			if ( null == grid )
+				return false;
+
+			ErrorEventArgs e = new ErrorEventArgs( new MaskErrorInfo( grid.ActiveCellInternal, invalidChar, displayChar, errorText ) );
+			grid.FireEvent( GridEventIds.Error, e );
+			return e.Cancel;
 		}
 
 		#endregion // Masked editing
