@@ -245,6 +245,16 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Raised on an error of several cells' data, of a mask or of printing; a handler that cancels it keeps the grid's
+		/// own message box (or a mask's beep) from showing.
+		/// </summary>
+		public event ErrorEventHandler Error
+		{
+			add { this.EventsOptimized.AddHandler( GridEventIds.Error, value ); }
+			remove { this.EventsOptimized.RemoveHandler( GridEventIds.Error, value ); }
+		}
+
+		/// <summary>
 		/// The object that counts the events in progress and turns events on and off.
 		/// </summary>
 		[Browsable( false )]
