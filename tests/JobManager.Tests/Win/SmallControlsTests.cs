@@ -405,5 +405,126 @@ namespace JobManager.Tests.Win
                 }
             }
         }
+
+        [Fact]
+        public void TheImageEditorMovesASelectionAndDrawsATextIntoItsImage()
+        {
+            using (UltraImageEditor editor = new UltraImageEditor())
+            using (Bitmap white = new Bitmap(32, 24))
+            {
+                using (Graphics g = Graphics.FromImage(white))
+                {
+                    g.Clear(Color.White);
+                    g.FillRectangle(Brushes.Red, 1, 1, 2, 2);
+                }
+                editor.Size = new Size(320, 240);
+                editor.Image = white;
+                editor.EditMode = ImageEditMode.SelectRectangle;
+                int changes = 0;
+                editor.ImageChanged += (sender, e) => changes++;
+
+                // Each pixel shows as a square of 10: the red pixels (1, 1) to (2, 2) are selected, then dragged by (4, 3).
+                Raise(editor, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 15, 15, 0));
+                Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, 25, 25, 0));
+                Raise(editor, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 25, 25, 0));
+                Assert.Equal(new Rectangle(1, 1, 2, 2), editor.SelectionRectangle);
+                Assert.Equal(0, changes);
+                Raise(editor, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 15, 15, 0));
+                Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, 55, 45, 0));
+                Raise(editor, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 55, 45, 0));
+                Assert.Equal(new Rectangle(5, 4, 2, 2), editor.SelectionRectangle);
+                Assert.Equal(1, changes);
+                using (Bitmap image = editor.Image)
+                {
+                    Assert.Equal(Color.Red.ToArgb(), image.GetPixel(5, 4).ToArgb());
+                    Assert.Equal(Color.Red.ToArgb(), image.GetPixel(6, 5).ToArgb());
+                    Assert.Equal(0, image.GetPixel(1, 1).A);
+                    Assert.Equal(Color.White.ToArgb(), image.GetPixel(3, 3).ToArgb());
+                }
+
+                // The text tool types at the pixel clicked, (10, 8), in the fore colour.
+                editor.EditMode = ImageEditMode.DrawText;
+                Assert.Equal(Rectangle.Empty, editor.SelectionRectangle);
+                editor.DrawingForeColor = Color.Blue;
+                Raise(editor, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 105, 85, 0));
+                Raise(editor, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 105, 85, 0));
+                Raise(editor, "OnKeyPress", new KeyPressEventArgs('T'));
+                Rectangle text = editor.SelectionRectangle;
+                Assert.Equal(new Point(10, 8), text.Location);
+                Assert.False(text.IsEmpty);
+                using (Bitmap image = editor.Image)
+                {
+                    int blue = 0;
+                    for (int x = 0; x < 32; x++)
+                        for (int y = 0; y < 24; y++)
+                        {
+                            int argb = image.GetPixel(x, y).ToArgb();
+                            if (argb == Color.Blue.ToArgb())
+                                Assert.True(text.Contains(x, y), x + ", " + y + " is blue");
+                            if (argb == Color.Blue.ToArgb())
+                                blue++;
+                        }
+                    Assert.True(blue > 3, blue + " blue pixels");
+                    Assert.Equal(Color.Red.ToArgb(), image.GetPixel(5, 4).ToArgb());
+                }
+            }
+        }
+
+        // Undo takes back a move with the selection it made, redo does it again; Delete takes the selected pixels away (the
+        // image under them stays); the text tool's backspace takes the last character out of the image.
+        [Fact]
+        public void TheImageEditorUndoesAMovedSelectionAndDeletesSelectedPixelsAndTypedText()
+        {
+            using (UltraImageEditor editor = new UltraImageEditor())
+            using (Bitmap white = new Bitmap(32, 24))
+            {
+                using (Graphics g = Graphics.FromImage(white))
+                {
+                    g.Clear(Color.White);
+                    g.FillRectangle(Brushes.Red, 1, 1, 2, 2);
+                }
+                editor.Size = new Size(320, 240);
+                editor.Image = white;
+                editor.EditMode = ImageEditMode.SelectRectangle;
+                Action<int, int, int, int> drag = (x1, y1, x2, y2) =>
+                {
+                    Raise(editor, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x1, y1, 0));
+                    Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0));
+                    Raise(editor, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0));
+                };
+                drag(15, 15, 25, 25);
+                drag(15, 15, 55, 45);
+
+                editor.Undo();
+                Assert.Equal(Rectangle.Empty, editor.SelectionRectangle);
+                Assert.Equal(Color.Red.ToArgb(), editor.GetPixel(1, 1).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), editor.GetPixel(5, 4).ToArgb());
+                editor.Redo();
+                Assert.Equal(new Rectangle(5, 4, 2, 2), editor.SelectionRectangle);
+                Assert.Equal(Color.Red.ToArgb(), editor.GetPixel(5, 4).ToArgb());
+
+                Raise(editor, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(Rectangle.Empty, editor.SelectionRectangle);
+                Assert.Equal(Color.White.ToArgb(), editor.GetPixel(5, 4).ToArgb());
+                Assert.Equal(0, editor.GetPixel(1, 1).A);
+
+                editor.EditMode = ImageEditMode.DrawText;
+                Raise(editor, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 105, 85, 0));
+                Raise(editor, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 105, 85, 0));
+                Func<int> inked = () =>
+                {
+                    int black = 0;
+                    for (int x = 0; x < 32; x++)
+                        for (int y = 0; y < 24; y++)
+                            black += editor.GetPixel(x, y).ToArgb() == Color.Black.ToArgb() ? 1 : 0;
+                    return black;
+                };
+                Raise(editor, "OnKeyPress", new KeyPressEventArgs('T'));
+                Assert.True(inked() > 3);
+                Raise(editor, "OnKeyPress", new KeyPressEventArgs('\b'));
+                Assert.Equal(Rectangle.Empty, editor.SelectionRectangle);
+                Assert.Equal(0, inked());
+            }
+        }
     }
 }

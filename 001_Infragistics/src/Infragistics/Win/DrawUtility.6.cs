@@ -229,7 +229,12 @@ namespace Infragistics.Win
 				}
 			}
 
-			TextRenderer.DrawText(gr, text, font, bounds, brush.Color, textFormatFlags);
+			// As on the GDI+ path, text of the point overloads (both sides int.MaxValue) is laid out from its location alone: a
+			// layout rectangle that large draws nothing under Mono's libgdiplus.
+			if (bounds.Width == int.MaxValue && bounds.Height == int.MaxValue)
+				TextRenderer.DrawText(gr, text, font, bounds.Location, brush.Color, textFormatFlags);
+			else
+				TextRenderer.DrawText(gr, text, font, bounds, brush.Color, textFormatFlags);
 		}
 
 		#endregion Private Methods		

@@ -80,7 +80,7 @@ namespace Infragistics.Win
             InitializeComponent();
 
             // Localize various UI elements.
-            this.Text = bo.GetString("frmTextToolbar_Text");
+            this.Text = SR.GetString("frmTextToolbar_Text");
 
             // the Tag of each style button holds whether the button is pressed in
             this.cmdBold.Tag        = false;
@@ -100,10 +100,10 @@ namespace Infragistics.Win
             this.cboFontSize.Validating     += new System.ComponentModel.CancelEventHandler(this.cboFontSize_Validating);
 
             // initialize ToolTip strings
-            this.toolTip1.SetToolTip(this.cmdBold, bo.GetString("frmTextToolbar_cmdBold_ToolTipText"));
-            this.toolTip1.SetToolTip(this.cmdItalic, bo.GetString("frmTextToolbar_cmdItalic_ToolTipText"));
-            this.toolTip1.SetToolTip(this.cmdUnderline, bo.GetString("frmTextToolbar_cmdUnderline_ToolTipText"));
-            this.toolTip1.SetToolTip(this.cmdStrikeout, bo.GetString("frmTextToolbar_cmdStrikeout_ToolTipText"));
+            this.toolTip1.SetToolTip(this.cmdBold, SR.GetString("frmTextToolbar_cmdBold_ToolTipText"));
+            this.toolTip1.SetToolTip(this.cmdItalic, SR.GetString("frmTextToolbar_cmdItalic_ToolTipText"));
+            this.toolTip1.SetToolTip(this.cmdUnderline, SR.GetString("frmTextToolbar_cmdUnderline_ToolTipText"));
+            this.toolTip1.SetToolTip(this.cmdStrikeout, SR.GetString("frmTextToolbar_cmdStrikeout_ToolTipText"));
 
             // load the installed font names
             this.PopulateFontNamesDropdown();
@@ -374,8 +374,8 @@ namespace Infragistics.Win
                 this.cboFontSize.SelectAll();
 
                 // display an error message so the user knows why they're still stuck on the control
-                UltraMessageBoxManager.Show(this, bo.GetString("frmTextToolbar_InvalidFontSizeError_Message"),
-                     bo.GetString("frmTextToolbar_InvalidFontSizeError_Title"));
+                UltraMessageBoxManager.Show(this, SR.GetString("frmTextToolbar_InvalidFontSizeError_Message"),
+                     SR.GetString("frmTextToolbar_InvalidFontSizeError_Title"));
             }
         }
 
@@ -407,8 +407,8 @@ namespace Infragistics.Win
                     // of the editable combo box
                     if ( val <= 0 )
                     {
-                        UltraMessageBoxManager.Show(this, bo.GetString("frmTextToolbar_InvalidFontSizeError_Message"),
-                             bo.GetString("frmTextToolbar_InvalidFontSizeError_Title"));
+                        UltraMessageBoxManager.Show(this, SR.GetString("frmTextToolbar_InvalidFontSizeError_Message"),
+                             SR.GetString("frmTextToolbar_InvalidFontSizeError_Title"));
 
                         // Setting Text raises TextChanged again and re-enters this handler;
                         // lastFontSize always parsed earlier, so the nested call notifies the
@@ -421,8 +421,8 @@ namespace Infragistics.Win
                     // if it fails, notify the user and reset the value of the editable combo box
                 catch
                 {
-                    UltraMessageBoxManager.Show(this, bo.GetString("frmTextToolbar_InvalidFontSizeError_Message"),
-                         bo.GetString("frmTextToolbar_InvalidFontSizeError_Title"));
+                    UltraMessageBoxManager.Show(this, SR.GetString("frmTextToolbar_InvalidFontSizeError_Message"),
+                         SR.GetString("frmTextToolbar_InvalidFontSizeError_Title"));
 
                     this.cboFontSize.Text = lastFontSize;
 

@@ -70,6 +70,26 @@ namespace Infragistics.Win.UltraImageEditor
 			return false;
 		}
 
+		/// <summary>A key was pressed down on the editor.</summary>
+		public virtual void KeyDown(KeyEventArgs e)
+		{
+		}
+
+		/// <summary>Adds what the state needs to take back the change being committed to <paramref name="ei"/>.</summary>
+		public virtual void PopulateEditInfo(EditInfo ei)
+		{
+		}
+
+		/// <summary>The editor is about to apply an undo or redo step.</summary>
+		public virtual void BeforeEditInfoApplied()
+		{
+		}
+
+		/// <summary>The editor applied the undo or redo step <paramref name="ei"/> to its image.</summary>
+		public virtual void AfterEditInfoApplied(EditInfo ei)
+		{
+		}
+
 		/// <summary>Repaints the magnified view over the pixels of <paramref name="virtualRect"/> (all of it with <paramref name="entireView"/>).</summary>
 		protected void RepaintVirtualRectangle(Rectangle virtualRect, bool entireView)
 		{

@@ -110,6 +110,10 @@ namespace Infragistics.Win.UltraImageEditor
 
 				this.drawingFont = value;
 
+				EditStateBase text;
+				if (this.states.TryGetValue(ImageEditMode.DrawText, out text))
+					((DrawTextState)text).SetFont(this.DrawingFont);
+
 				if (null != this.DrawingFontChanged)
 					this.DrawingFontChanged(this, new DrawingFontChangedEventArgs(this.DrawingFont));
 			}
@@ -213,11 +217,15 @@ namespace Infragistics.Win.UltraImageEditor
 			get { return new Size(this.image.GetLength(0), this.image.GetLength(1)); }
 		}
 
-		/// <summary>The rectangle of the image that is selected; empty, as no tool selects a part of the image.</summary>
+		/// <summary>The rectangle of the image that the selection or text tool selects (or that is being marked); empty when there is none.</summary>
 		[Browsable(false)]
 		public Rectangle SelectionRectangle
 		{
-			get { return Rectangle.Empty; }
+			get
+			{
+				SelectRectangleState select = this.state as SelectRectangleState;
+				return null != select ? select.SelectionRectangle : Rectangle.Empty;
+			}
 		}
 
 		/// <summary>Returns a copy of the image.</summary>
@@ -302,9 +310,16 @@ namespace Infragistics.Win.UltraImageEditor
 			this.Transform(delegate(int x, int y, int[,] source) { return source[source.GetLength(0) - 1 - y, x]; }, true);
 		}
 
-		/// <summary>Inverts the colour of each pixel, keeping its transparency.</summary>
+		/// <summary>Inverts the colour of each pixel (each selected one while there is a selection), keeping its transparency.</summary>
 		public void InvertColors()
 		{
+			SelectRectangleState select = this.state as SelectRectangleState;
+			if (null != select && select.HasSelection)
+			{
+				select.InvertColors();
+				return;
+			}
+
 			this.Transform(delegate(int x, int y, int[,] source) { return source[x, y] ^ 0x00FFFFFF; }, false);
 		}
 

@@ -21,8 +21,8 @@ namespace Infragistics.Win.UltraImageEditor
 
 		private int[,] image = new int[16, 16];
 		private int[,] editImage = new int[16, 16];
-		private readonly Stack<int[,]> undoStack = new Stack<int[,]>();
-		private readonly Stack<int[,]> redoStack = new Stack<int[,]>();
+		private readonly Stack<EditInfo> undoStack = new Stack<EditInfo>();
+		private readonly Stack<EditInfo> redoStack = new Stack<EditInfo>();
 		private bool modified;
 		private Color drawingForeColor = Color.Black;
 		private Color drawingBackColor = Color.White;
@@ -83,6 +83,8 @@ namespace Infragistics.Win.UltraImageEditor
 				if (null == value)
 					throw new ArgumentNullException("value");
 
+				this.EndSelection();
+
 				// The image's pixels come indexed [row, column]; the editor keeps them [x, y].
 				int[,] rows = ConvertBitmapToIntMatrix(value);
 				int width = value.Width, height = value.Height;
@@ -125,7 +127,7 @@ namespace Infragistics.Win.UltraImageEditor
 		}
 
 		/// <summary>What the mouse does to the image.</summary>
-		/// <exception cref="NotSupportedException">DrawText, DrawAirbrush, DrawArc and SelectRectangle: the text, airbrush, arc and selection tools are not supported.</exception>
+		/// <exception cref="NotSupportedException">DrawAirbrush and DrawArc: the airbrush and arc tools are not supported.</exception>
 		[DefaultValue(ImageEditMode.DrawPoint)]
 		public ImageEditMode EditMode
 		{
@@ -133,10 +135,11 @@ namespace Infragistics.Win.UltraImageEditor
 			set
 			{
 				EditStateBase newState = this.GetState(value);
-				this.ResetEditImage();
+				this.EndSelection();
 				bool changed = value != this.editMode;
 				this.editMode = value;
 				this.state = newState;
+				this.ResetEditImage();
 				this.RepaintMagView();
 
 				if (changed && null != this.EditModeChanged)
@@ -188,6 +191,12 @@ namespace Infragistics.Win.UltraImageEditor
 				case ImageEditMode.ColorSelect:
 					result = new ColorSelectState(this);
 					break;
+				case ImageEditMode.SelectRectangle:
+					result = new SelectRectangleState(this);
+					break;
+				case ImageEditMode.DrawText:
+					result = new DrawTextState(this) { Font = this.DrawingFont };
+					break;
 				default:
 					throw new NotSupportedException("The " + mode + " edit mode is not supported.");
 			}
@@ -211,6 +220,7 @@ namespace Infragistics.Win.UltraImageEditor
 		internal int[,] EditImage
 		{
 			get { return this.editImage; }
+			set { this.editImage = value; }
 		}
 
 		/// <summary>The button pressed on the magnified view, None once released.</summary>
@@ -276,12 +286,63 @@ namespace Infragistics.Win.UltraImageEditor
 				this.editImage = new int[this.image.GetLength(0), this.image.GetLength(1)];
 
 			Array.Copy(this.image, this.editImage, this.image.Length);
+
+			SelectRectangleState select = this.state as SelectRectangleState;
+			if (null != select)
+				select.EditImageReset();
+		}
+
+		/// <summary>The selection or text tool drops its selection, the image taking it where it is.</summary>
+		private void EndSelection()
+		{
+			SelectRectangleState select = this.state as SelectRectangleState;
+			if (null != select && !select.SelectionRectangle.IsEmpty)
+				select.ResetSelection(true);
+		}
+
+		/// <summary>The undo step back to <paramref name="image"/>, with what the current state keeps of its own.</summary>
+		private EditInfo CreateEditInfo(int[,] image)
+		{
+			EditInfo ei = new EditInfo(image, this.State.EditMode);
+			this.State.PopulateEditInfo(ei);
+			return ei;
+		}
+
+		/// <summary>
+		/// Takes the image back to the step (and, when the step says so, the mode and its state); returns the step that takes
+		/// it back to what it is now.
+		/// </summary>
+		private EditInfo ApplyEditInfo(EditInfo ei)
+		{
+			this.State.BeforeEditInfoApplied();
+			EditInfo back = this.CreateEditInfo(this.image);
+			this.image = ei.Image;
+
+			if (ei.ChangeState && ei.EditMode != this.editMode)
+			{
+				this.editMode = ei.EditMode;
+				this.state = this.GetState(ei.EditMode);
+
+				if (null != this.EditModeChanged)
+					this.EditModeChanged(this, EventArgs.Empty);
+			}
+
+			this.State.AfterEditInfoApplied(ei);
+			this.ResetEditImage();
+			this.OnImageEdited();
+
+			// Undo can give the text tool another font; the editor's drawing font follows it.
+			DrawTextState text = this.State as DrawTextState;
+			if (null != text && text.Font != this.DrawingFont)
+				this.DrawingFont = text.Font;
+
+			return back;
 		}
 
 		/// <summary>The image takes what the stroke drew; raises <see cref="ImageChanged"/>.</summary>
 		internal void CommitChanges()
 		{
-			this.undoStack.Push((int[,])this.image.Clone());
+			this.undoStack.Push(this.CreateEditInfo((int[,])this.image.Clone()));
 			this.redoStack.Clear();
 			Array.Copy(this.editImage, this.image, this.image.Length);
 			this.OnImageEdited();
@@ -290,7 +351,8 @@ namespace Infragistics.Win.UltraImageEditor
 		/// <summary>The image takes <paramref name="pixels"/> (of any size) as one edit that can be undone.</summary>
 		internal void CommitImage(int[,] pixels)
 		{
-			this.undoStack.Push(this.image);
+			this.EndSelection();
+			this.undoStack.Push(this.CreateEditInfo(this.image));
 			this.redoStack.Clear();
 			this.image = pixels;
 			this.ResetEditImage();
@@ -321,10 +383,7 @@ namespace Infragistics.Win.UltraImageEditor
 			if (this.undoStack.Count == 0)
 				return;
 
-			this.redoStack.Push(this.image);
-			this.image = this.undoStack.Pop();
-			this.ResetEditImage();
-			this.OnImageEdited();
+			this.redoStack.Push(this.ApplyEditInfo(this.undoStack.Pop()));
 		}
 
 		/// <summary>Does again the last edit that <see cref="Undo"/> took back.</summary>
@@ -333,10 +392,7 @@ namespace Infragistics.Win.UltraImageEditor
 			if (this.redoStack.Count == 0)
 				return;
 
-			this.undoStack.Push(this.image);
-			this.image = this.redoStack.Pop();
-			this.ResetEditImage();
-			this.OnImageEdited();
+			this.undoStack.Push(this.ApplyEditInfo(this.redoStack.Pop()));
 		}
 
 		/// <summary>Whether there is an edit that <see cref="Undo"/> takes back.</summary>
@@ -540,6 +596,29 @@ namespace Infragistics.Win.UltraImageEditor
 			this.pressedMouseButton &= ~e.Button;
 		}
 
+		/// <summary>The state shows the pixel the mouse is over again.</summary>
+		internal void ShowMousedOverPixel()
+		{
+			this.State.ShowMousedOverPixel(this.lastVirtualPosition, this.lastVirtualPosition);
+		}
+
+		/// <summary>Hands the key to the state (Delete clears the selection).</summary>
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			this.State.KeyDown(e);
+		}
+
+		/// <summary>The text tool types the character.</summary>
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			base.OnKeyPress(e);
+
+			DrawTextState text = this.State as DrawTextState;
+			if (null != text)
+				text.KeyPress(e);
+		}
+
 		/// <summary>Clears the position of the mouse once it leaves the editor.</summary>
 		protected override void OnMouseLeave(EventArgs e)
 		{
@@ -630,6 +709,17 @@ namespace Infragistics.Win.UltraImageEditor
 							graphics.FillRectangle(shade, cell);
 					}
 				}
+			}
+
+			// The selection (or the rectangle being marked) is outlined, with the handle that stretches it beyond its bottom
+			// right corner.
+			Rectangle selection = this.SelectionRectangle;
+			if (!selection.IsEmpty)
+			{
+				using (Pen pen = new Pen(Color.Black) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash })
+					graphics.DrawRectangle(pen, selection.X * zoom, selection.Y * zoom, selection.Width * zoom - 1, selection.Height * zoom - 1);
+
+				graphics.FillRectangle(Brushes.Black, selection.Right * zoom, selection.Bottom * zoom, Math.Max(2, zoom / 2), Math.Max(2, zoom / 2));
 			}
 
 			if (this.drawPixelGrid && zoom > 2)
