@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 	/// Type editor that edits the progress bar value with a track bar limited to the progress bar's range.
 	/// </summary>
 	[ComVisible(false)]
-	public class ProgressBarValueTypeEditor : TrackBarEditor
+	public class ProgressBarValueTypeEditor : Design.TrackBarEditor
 	{
 		#region ProgressBarValueTypeEditor()
 		/// <summary>
