@@ -54,7 +54,7 @@ namespace Infragistics.Documents.Excel
 		{
 
 
-			bool wrapText = format.ComputedWrapText;
+			bool wrapText = format.WrapTextResolved == ExcelDefaultableBoolean.True;
 
 			// Count the CRLFs in the string so we can compensate for them in later size calculations.
 			int crlfCount = GetCrlfCount(cellText);
