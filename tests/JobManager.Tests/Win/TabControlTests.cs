@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinTabs;
 using Xunit;
@@ -56,6 +57,33 @@ namespace JobManager.Tests.Win
 
                 Assert.Same(tabs["CB Config"], manager.SelectedTabItem);
                 Assert.Equal(new[] { "Changing CB Config", "Changed CB Config" }, events);
+            }
+        }
+
+        [Fact]
+        public void ATabOfTheTabControlsDefaultStyleIsDrawnWithARaisedBorder()
+        {
+            using (Form form = new Form())
+            using (UltraScrollBar host = new UltraScrollBar())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                host.Bounds = new System.Drawing.Rectangle(0, 0, 300, 30);
+
+                // The tab control hands its tab manager the PropertyPage style when its own style is left at default.
+                TabInfo manager = new TabInfo();
+                manager.Settings = new TabSettings { TabStyle = TabStyle.PropertyPage };
+                manager.AssociatedControl = form;
+                UltraTab tab = new UltraTabsCollection(null).Add("Compare", "Compare");
+                manager.Tabs.Add(tab);
+                manager.AvailableSize = new System.Drawing.Size(300, 30);
+
+                // The tab area the manager lays out in its host's element holds an element per tab in view.
+                UIElement tabArea = manager.CreateTabAreaUIElement(host.UIElement);
+                tabArea.Rect = new System.Drawing.Rectangle(0, 0, 300, 30);
+                tabArea.VerifyChildElements(true);
+
+                Assert.Equal(UIElementBorderStyle.Raised, manager.GetUIElement(tab).BorderStyle);
             }
         }
     }

@@ -128,11 +128,14 @@ namespace Infragistics.Win.UltraWinTabs
 			{
 				switch( this.StyleResolved )
 				{
+					case TabStyle.Standard:
+					case TabStyle.PropertyPage:
 					case TabStyle.InternetExplorer:
 					case TabStyle.IDE:
 					case TabStyle.FlatThin:
 						return UIElementBorderStyle.Raised;
 
+					case TabStyle.Flat:
 					case TabStyle.ButtonsInternetExplorer:
 						return UIElementBorderStyle.RaisedSoft;
 
