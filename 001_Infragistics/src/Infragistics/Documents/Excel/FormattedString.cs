@@ -65,14 +65,14 @@ namespace Infragistics.Documents.Excel
 
 		/// <summary>
 		/// Makes the element that holds the text a formatted string element with the same text, so formatting runs can
-		/// be added to it (the readers fill a comment's text run by run).
+		/// be added to it (the readers fill a comment's text run by run); returns that element.
 		/// </summary>
-		internal void ConvertToFormattedStringElement()
+		internal FormattedStringElement ConvertToFormattedStringElement()
 		{
-			if ( this.element is FormattedStringElement )
-				return;
+			if ( ( this.element is FormattedStringElement ) == false )
+				this.element = new FormattedStringElement( this.element.UnformattedString );
 
-			this.element = new FormattedStringElement( this.element.UnformattedString );
+			return (FormattedStringElement)this.element;
 		}
 
 		/// <summary>

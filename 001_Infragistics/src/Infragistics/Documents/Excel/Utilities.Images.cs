@@ -66,7 +66,7 @@ namespace Infragistics.Documents.Excel
 		}
 
 		// The image of the bytes; the stream stays open for the life of the image, as GDI+ reads from it.
-		private static Image ToImage( byte[] bytes )
+		internal static Image ToImage( byte[] bytes )
 		{
 			return Image.FromStream( new MemoryStream( bytes ) );
 		}

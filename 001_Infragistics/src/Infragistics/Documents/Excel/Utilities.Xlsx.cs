@@ -99,6 +99,18 @@ namespace Infragistics.Documents.Excel
 
 		#endregion // TwipsToEMU
 
+		#region EMUToTwips
+
+		/// <summary>
+		/// A distance in English Metric Units (the DrawingML and Office Art coordinates) as twips.
+		/// </summary>
+		internal static double EMUToTwips( long emus )
+		{
+			return Infragistics.Documents.Core.Utilities.EMUToTwips( emus );
+		}
+
+		#endregion // EMUToTwips
+
 		#region Points and EMUs
 
 		/// <summary>

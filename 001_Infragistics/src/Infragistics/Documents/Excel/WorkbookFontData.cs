@@ -111,6 +111,14 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// A copy of the font for the workbook.
+		/// </summary>
+		internal WorkbookFontData CloneInternal( Workbook workbook )
+		{
+			return (WorkbookFontData)this.Clone( workbook );
+		}
+
+		/// <summary>
 		/// A copy of the font with the values not set resolved: first by the resolver (the defaults of the text the font
 		/// belongs to), then to the workbook's default font name and height.
 		/// </summary>

@@ -20,9 +20,10 @@ namespace Infragistics.Documents.Excel
 
 		/// <summary>
 		/// The option flags and the text rotation of the shape's TXO record as read ([MS-XLS] TxO): a save writes the
-		/// bits the model does not set back as they were.
+		/// bits the model does not set back as they were. A shape made through the API has its text aligned left and
+		/// top, locked with the sheet (hAlignment 1, vAlignment 1, fLockText).
 		/// </summary>
-		internal ushort TxoOptionFlags { get; set; }
+		internal ushort TxoOptionFlags { get; set; } = 0x0212;
 
 		internal ushort TxoRotation { get; set; }
 

@@ -37,6 +37,18 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
+		/// The margins between the shape's edges and its text, in twips, as an .xls drawing gives them (dxTextLeft,
+		/// dyTextTop, dxTextRight, dyTextBottom; null where it gives none).
+		/// </summary>
+		internal double? LeftMargin { get; set; }
+
+		internal double? TopMargin { get; set; }
+
+		internal double? RightMargin { get; set; }
+
+		internal double? BottomMargin { get; set; }
+
+		/// <summary>
 		/// The text of a shape is written with the shape style the .xlsx drawing writer gives shapes (its font
 		/// reference: the theme's minor font in the theme's first light colour): a font of the text that sets no name or
 		/// colour takes those.

@@ -16,6 +16,7 @@ using Infragistics.Documents.Excel.FormulaUtilities.Constants;
 using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 using Infragistics.Documents.Excel.Serialization.BIFF8;
 using Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords;
+using Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords;
 using Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords;
 
 
@@ -276,6 +277,14 @@ namespace Infragistics.Documents.Excel.Serialization
         public WorkItem LoadCurrentRecord()
         {
             Biff8RecordStream stream = this.CurrentRecordStream;
+
+            // The drawing records of a sheet go on through the OBJ and TXO records of their shapes.
+            if (this.CurrentDrawing != null &&
+                stream.RecordType != BIFF8RecordType.MSODRAWING && stream.RecordType != BIFF8RecordType.OBJ && stream.RecordType != BIFF8RecordType.TXO)
+            {
+                this.CurrentDrawing.OnOtherRecordLoading(this, stream.RecordType == BIFF8RecordType.EOF);
+            }
+
             Biff8RecordBase record = this._commonData.GetBiffRecord(stream.RecordType);
 
             if (record == null)
@@ -1352,6 +1361,11 @@ namespace Infragistics.Documents.Excel.Serialization
         {
             get { return this._currentExternalWorksheetReference; }
         }
+
+        /// <summary>
+        /// The drawing of the sheet being read, from its first drawing record until its last shape is complete.
+        /// </summary>
+        public DrawingContainer CurrentDrawing { get; set; }
 
         public Biff8RecordStream CurrentRecordStream
         {

@@ -10,14 +10,17 @@ using Infragistics.Documents.Excel.FormulaUtilities.Constants;
 using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 using Infragistics.Documents.Excel.Serialization.BIFF8;
 using Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords;
+using Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords;
 
 namespace Infragistics.Documents.Excel.Serialization
 {
 	/// <summary>
 	/// Writes a workbook as an .xls file: the BIFF8 workbook stream ([MS-XLS]) in the "Workbook" stream of a compound
 	/// file, with the document properties and the other streams the workbook kept from the file it was read from. The workbook globals (BOF, WINDOW1, the date system, fonts, number formats, extended formats, the Normal
-	/// style, the sheets, the shared strings, EOF) are followed by a substream for each worksheet (BOF, DIMENSIONS, the
-	/// blocks of rows with their cells, each block ending in a DBCELL record, WINDOW2, EOF).
+	/// style, the sheets, the drawing group with the pictures when there are shapes, the shared strings, EOF) are
+	/// followed by a substream for each worksheet (BOF, DIMENSIONS, the blocks of rows with their cells, each block
+	/// ending in a DBCELL record, the drawing of its shapes and comments with their OBJ and TXO records, the NOTE
+	/// record of each comment, WINDOW2, EOF).
 	/// </summary>
 	internal class WorkbookSaveManagerExcel2003 : WorkbookSaveManager
 	{
@@ -36,6 +39,7 @@ namespace Infragistics.Documents.Excel.Serialization
 		private readonly Dictionary<Worksheet, long> _boundSheetPositions = new Dictionary<Worksheet, long>();
 		private readonly ContextStack _contextStack = new ContextStack();
 		private readonly List<ExtSstItem> _extSstData = new List<ExtSstItem>();
+		private readonly List<WorkbookSerializationDataExcel2003.ImageHolder> _images = new List<WorkbookSerializationDataExcel2003.ImageHolder>();
 		private readonly Dictionary<WorksheetCellFormatData, ushort> _formatIndexes = new Dictionary<WorksheetCellFormatData, ushort>();
 		private readonly List<WorksheetCellFormatData> _formats = new List<WorksheetCellFormatData>();
 		private readonly Dictionary<StringElement, int> _sharedStringIndexes = new Dictionary<StringElement, int>();
@@ -94,6 +98,12 @@ namespace Infragistics.Documents.Excel.Serialization
 			get { return _extSstData; }
 		}
 
+		/// <summary>The images of the pictures of all sheets, each once with the number of pictures that show it.</summary>
+		public List<WorkbookSerializationDataExcel2003.ImageHolder> Images
+		{
+			get { return _images; }
+		}
+
 		protected override bool OnlyAssignShapeIdsToCommentShapes
 		{
 			get { return false; }
@@ -146,6 +156,18 @@ namespace Infragistics.Documents.Excel.Serialization
 				return index;
 
 			return WorkbookSerializationDataExcel2003.DefaultCellFormatXfId;
+		}
+
+		/// <summary>
+		/// Takes the image of a picture into the pictures of the drawing group (counting its uses).
+		/// </summary>
+		protected override void InitImageShape( IWorksheetImage imageShape )
+		{
+			int index = this.GetImageIndex( imageShape.Image );
+			if ( index < 0 )
+				_images.Add( new WorkbookSerializationDataExcel2003.ImageHolder( imageShape.Image ) );
+			else
+				_images[ index ].ReferenceCount++;
 		}
 
 		public override ushort GetStyleFormatIndex( WorkbookStyle style )
@@ -287,6 +309,14 @@ namespace Infragistics.Documents.Excel.Serialization
 			return 0;
 		}
 
+		/// <summary>
+		/// Gets the place of the image among the pictures of the drawing group (-1 when it is not among them).
+		/// </summary>
+		public int GetImageIndex( System.Drawing.Image image )
+		{
+			return _images.FindIndex( holder => holder.Image == image );
+		}
+
 		public void OnRecordSaved( Biff8RecordStream stream )
 		{
 			_currentRecordStream = stream.ParentStream;
@@ -352,6 +382,16 @@ namespace Infragistics.Documents.Excel.Serialization
 			}
 
 			return size;
+		}
+
+		/// <summary>
+		/// Ends the drawing record being written and writes the record (the OBJ or TXO record of the shape on the
+		/// context stack) after it; the drawing goes on in another drawing record.
+		/// </summary>
+		public void SaveRecordInDrawing( Biff8RecordBase record )
+		{
+			_currentRecordStream.WriteRecordAndStartNext();
+			this.SaveRecord( record );
 		}
 
 		#endregion // Public Methods
@@ -420,6 +460,9 @@ namespace Infragistics.Documents.Excel.Serialization
 					this.SaveRecord( new BOUNDSHEETRecord(), sheet );
 			}
 
+			if ( this.WorkbookHasShapes )
+				this.SaveRecord( new MSODRAWINGGROUPRecord() );
+
 			using ( Biff8RecordStream stream = new Biff8RecordStream( this, BIFF8RecordType.SST ) )
 			{
 				WorkbookSaveManagerExcel2003.RunSynchronously( new SSTRecord().SaveAsync( this ) );
@@ -482,6 +525,13 @@ namespace Infragistics.Documents.Excel.Serialization
 
 				this.SaveRecord( new DBCELLRecord(), block );
 			}
+
+			// The drawing with the shapes and the comments of the cells, then the note of each comment.
+			if ( DrawingContainer.GetShapesToSave( this, worksheet ).Count > 0 )
+				this.SaveRecord( new MSODRAWINGRecord() );
+
+			foreach ( WorksheetCellComment comment in this.GetSerializationCache( worksheet ).CommentShapes )
+				this.SaveRecord( new NOTERecord(), comment.Cell );
 
 			this.SaveRecord( new WINDOW2Record() );
 			this.SaveRecord( new EOFRecord() );

@@ -49,6 +49,9 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.MERGEDCELLS: return new MERGEDCELLSRecord();
 				case BIFF8RecordType.MMS: return new MMSRecord();
 				case BIFF8RecordType.MULBLANK: return new MULBLANKRecord();
+				case BIFF8RecordType.MSODRAWING: return new MSODRAWINGRecord();
+				case BIFF8RecordType.MSODRAWINGGROUP: return new MSODRAWINGGROUPRecord();
+				case BIFF8RecordType.MSODRAWINGSELECTION: return new MSODRAWINGSELECTIONRecord();
 				case BIFF8RecordType.MULRK: return new MULRKRecord();
 				case BIFF8RecordType.NOTE: return new NOTERecord();
 				case BIFF8RecordType.NUMBER: return new NUMBERRecord();
@@ -93,6 +96,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.TEMPLATE: return new TEMPLATERecord();
 				case BIFF8RecordType.THEME: return new THEMERecord();
 				case BIFF8RecordType.TOPMARGIN: return new TOPMARGINRecord();
+				case BIFF8RecordType.TXO: return new TXORecord();
 				case BIFF8RecordType.USERSVIEWBEGIN: return new USERSVIEWBEGINRecord();
 				case BIFF8RecordType.USERSVIEWEND: return new USERSVIEWENDRecord();
 				case BIFF8RecordType.USESELFS: return new USESELFSRecord();

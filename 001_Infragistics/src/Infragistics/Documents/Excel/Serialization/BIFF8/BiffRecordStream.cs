@@ -28,7 +28,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 
 		private readonly bool _isLoading;
 		private readonly Stream _workbookStream;
-		private readonly long _startOfRecord;
+		private long _startOfRecord;
 		private readonly ushort _recordType;
 		private readonly ushort _continueType;
 
@@ -39,6 +39,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		private readonly List<int> _blockStarts = new List<int>();
 		private readonly List<long> _blockStreamPositions = new List<long>();
 		private bool _isTransformed;
+		private bool _hasWrittenPart;
 		private List<BiffRecordStream> _subStreams;
 		private BiffRecordStream _parentStream;
 
@@ -234,7 +235,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 
 		protected override void Dispose( bool disposing )
 		{
-			if ( disposing && _isLoading == false && _workbookStream != null )
+			if ( disposing && _isLoading == false && _workbookStream != null && ( _length > 0 || _hasWrittenPart == false ) )
 				this.WriteRecord();
 
 			base.Dispose( disposing );
@@ -254,6 +255,23 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 
 			if ( _blockStarts[ _blockStarts.Count - 1 ] != _length )
 				_blockStarts.Add( _length );
+		}
+
+		/// <summary>
+		/// Writes the data written so far as a record of its own (with its CONTINUE records): the data written next
+		/// goes into another record of the same type, after the records written in between (the drawing records of a
+		/// sheet, between which the OBJ and TXO records of its shapes go). One left without data is not written.
+		/// </summary>
+		public void WriteRecordAndStartNext()
+		{
+			this.WriteRecord();
+
+			_hasWrittenPart = true;
+			_startOfRecord = _workbookStream.Position;
+			_length = 0;
+			_position = 0;
+			_blockStarts.Clear();
+			_blockStarts.Add( 0 );
 		}
 
 		/// <summary>
@@ -762,16 +780,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			string value = element.UnformattedString ?? string.Empty;
 			List<KeyValuePair<int, int>> runs = this.GetFormattingRuns( element );
 
-			bool isHighByte = false;
-			foreach ( char c in value )
-			{
-				if ( c > 0xFF )
-				{
-					isHighByte = true;
-					break;
-				}
-			}
-
+			bool isHighByte = BiffRecordStream.IsHighByte( value );
 			byte options = (byte)( ( isHighByte ? 0x01 : 0 ) | ( runs.Count > 0 ? 0x08 : 0 ) );
 			int headerLength = ( lengthType == LengthType.EightBit ? 1 : 2 ) + 1 + ( runs.Count > 0 ? 2 : 0 );
 			int characterSize = isHighByte ? 2 : 1;
@@ -789,6 +798,46 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			if ( runs.Count > 0 )
 				this.Write( (ushort)runs.Count );
 
+			this.WriteCharacters( value, isHighByte );
+
+			foreach ( KeyValuePair<int, int> run in runs )
+			{
+				if ( _position == _length && this.BytesAvailableInCurrentBlock < 4 )
+					this.CapCurrentBlock();
+
+				this.Write( (ushort)run.Key );
+				this.Write( (ushort)run.Value );
+			}
+		}
+
+		/// <summary>
+		/// Writes the option flags and characters of a string without its count ([MS-XLS] XLUnicodeStringNoCch, the
+		/// text of a TXO record); characters going on in a new block are preceded by the option flags again.
+		/// </summary>
+		public void Write( string value )
+		{
+			bool isHighByte = BiffRecordStream.IsHighByte( value );
+			this.WriteByte( (byte)( isHighByte ? 0x01 : 0 ) );
+			this.WriteCharacters( value, isHighByte );
+		}
+
+		// Whether a character of the string takes two bytes.
+		private static bool IsHighByte( string value )
+		{
+			foreach ( char c in value )
+			{
+				if ( c > 0xFF )
+					return true;
+			}
+
+			return false;
+		}
+
+		// The characters of a string, one or two bytes each; those going on in a new block after the first character
+		// are preceded by the option flags.
+		private void WriteCharacters( string value, bool isHighByte )
+		{
+			int characterSize = isHighByte ? 2 : 1;
 			for ( int i = 0; i < value.Length; i++ )
 			{
 				if ( i > 0 && _position == _length && this.BytesAvailableInCurrentBlock < characterSize )
@@ -801,15 +850,6 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 					this.Write( (ushort)value[ i ] );
 				else
 					this.WriteByte( (byte)value[ i ] );
-			}
-
-			foreach ( KeyValuePair<int, int> run in runs )
-			{
-				if ( _position == _length && this.BytesAvailableInCurrentBlock < 4 )
-					this.CapCurrentBlock();
-
-				this.Write( (ushort)run.Key );
-				this.Write( (ushort)run.Value );
 			}
 		}
 

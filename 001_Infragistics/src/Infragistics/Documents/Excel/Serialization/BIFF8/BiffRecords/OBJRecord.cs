@@ -5,7 +5,8 @@ using Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords;
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 {
 	/// <summary>
-	/// Handles the object record. Load builds an Obj from its sub-records; Save writes nothing.
+	/// Handles the object record of the shape on the context stack (the shape whose drawing record comes before it):
+	/// Load builds an Obj from its sub-records and gives it the shape; Save writes the shape's Obj.
 	/// </summary>
 	internal class OBJRecord : Biff8RecordBase
 	{
@@ -17,9 +18,11 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 		{
 			// Go through all the sub-record structures, this is handled by LoadObj
 			Obj obj = new Obj( );
-			// LoadObj consumes the sub-records and is responsible for keeping the result it
-			// produces.
 			ObjExtensionMethods.LoadObj( obj, loadManager );
+
+			WorksheetShape shape = loadManager.ContextStack.Get<WorksheetShape>( );
+			if ( shape != null )
+				shape.Obj = obj;
 		}
 
 		#endregion // Load
@@ -28,6 +31,9 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
 		public override void Save( WorkbookSaveManagerExcel2003 saveManager )
 		{
+			WorksheetShape shape = saveManager.ContextStack.Get<WorksheetShape>( );
+			if ( shape != null && shape.Obj != null )
+				shape.Obj.Save( saveManager );
 		}
 
 		#endregion // Save

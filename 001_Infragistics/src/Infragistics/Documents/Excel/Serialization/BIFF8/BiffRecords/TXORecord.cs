@@ -74,7 +74,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
                     }
                 }
 
-                cellComment.Text = new FormattedString( loadManager.Workbook, formattedStringElement, false, false );
+                cellComment.Text = new FormattedString( loadManager.Workbook, formattedStringElement );
             }
             else if ( shapeWithText != null )
             {
@@ -210,7 +210,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
         /// </summary>
         private static WorkbookFontData ResolveFont( WorkbookLoadManagerExcel2003 loadManager, int fontIndex, bool isComment )
         {
-            WorkbookFontData font = loadManager.Fonts[fontIndex];
+            // The font index 4 is not used: fonts 5 and on are the FONT records after the fourth.
+            WorkbookFontData font = loadManager.Fonts[fontIndex < 4 ? fontIndex : fontIndex - 1];
             if ( font.ColorInfo != null && font.ColorInfo.IsSystemColor )
             {
                 int paletteColorIndex = loadManager.Workbook.Palette.FindIndex( font.ColorInfo, ColorableItem.CellFont );
@@ -420,7 +421,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
                 WorkbookFontProxy font = run.GetFontInternal(saveManager.Workbook);
 
                 // A font with no save index is written as font 0.
-                ushort fontIndex = font.SaveIndex ?? 0;
+                ushort fontIndex = (ushort)saveManager.GetFontIndex( font );
 
                 // Run positions are absolute from the start of the whole text, which is what Load
                 // expects.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using Infragistics.Documents.Core;
+using Infragistics.Documents.Core.Packaging;
 
 namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 {
@@ -76,7 +77,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 
 			if (office2007DataBuffer != null)
 			{
-				IWorkbookPackageFactory factory = loadManager.PackageFactory;
+				IPackageFactory factory = loadManager.PackageFactory;
 			}
 		}
 		#endregion Load

@@ -11,6 +11,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 		TextTop = 0x0082,					// dyTextTop
 		TextRight = 0x0083,					// dxTextRight
 		TextBottom = 0x0084,				// dyTextBottom
+		TextBooleanProperties = 0x00BF,		// the Text Boolean Properties
 		BLIPPictureId = 0x0104,				// pib
 		BLIPName = 0x0105,					// pibName
 		FillStyleColor = 0x0181,			// fillColor
@@ -29,6 +30,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 
 		GroupShapeName = 0x0380,			// wzName
 		GroupShapeDescription = 0x0381,		// wzDescription
+		GroupShapeBooleanProperties = 0x03BF,	// the Group Shape Boolean Properties (fHidden, fPrint, ...)
 		Office2007Data = 0x03A9,			// metroBlob, the Office Open XML form of the shape
 	}
 }
