@@ -8,7 +8,8 @@ namespace JobManager.Tests.Documents
     /// <summary>
     /// Shapes on a worksheet: placed by bounds in twips they are anchored to the cells their corners fall in (and
     /// where in them); they move with their rows and go when all their rows are deleted; a group's bounds hold its
-    /// shapes; an image placed keeping its aspect ratio is fitted and centred in the bounds.
+    /// shapes, also when written to an .xls file and read back; an image placed keeping its aspect ratio is fitted and
+    /// centred in the bounds.
     /// </summary>
     public class ShapeTests
     {
@@ -77,6 +78,38 @@ namespace JobManager.Tests.Documents
             Assert.Equal(1, group.TopLeftCornerCell.RowIndex);
             Assert.Equal(2, group.BottomRightCornerCell.RowIndex);
             Assert.Equal(0f, group.BottomRightCornerPosition.Y);
+        }
+
+        [Fact]
+        public void XlsGroupKeepsItsShapesWhereTheyWere()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            Worksheet worksheet = workbook.Worksheets.Add("Shapes");
+            WorksheetShapeGroup group = new WorksheetShapeGroup();
+            RectangleShape rectangle = new RectangleShape();
+            rectangle.SetBoundsInTwips(worksheet, new Rectangle(600, 3000, 1200, 600));
+            rectangle.Text = new FormattedText("Press 1");
+            EllipseShape ellipse = new EllipseShape();
+            ellipse.SetBoundsInTwips(worksheet, new Rectangle(2400, 3600, 900, 900));
+            group.Shapes.Add(rectangle);
+            group.Shapes.Add(ellipse);
+            worksheet.Shapes.Add(group);
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            workbook.Save(stream);
+
+            stream.Position = 0;
+            Worksheet loaded = Workbook.Load(stream).Worksheets[0];
+
+            WorksheetShapeGroup loadedGroup = Assert.IsType<WorksheetShapeGroup>(Assert.Single(loaded.Shapes));
+            Assert.Equal(2, loadedGroup.Shapes.Count);
+            RectangleShape loadedRectangle = Assert.IsType<RectangleShape>(loadedGroup.Shapes[0]);
+            Assert.Equal("Press 1", loadedRectangle.Text.ToString());
+            EllipseShape loadedEllipse = Assert.IsType<EllipseShape>(loadedGroup.Shapes[1]);
+            Assert.Equal(ellipse.TopLeftCornerCell.ToString(), loadedEllipse.TopLeftCornerCell.ToString());
+            Assert.Equal(ellipse.BottomRightCornerCell.ToString(), loadedEllipse.BottomRightCornerCell.ToString());
+            // Within a twip or two of where it was: the shapes' bounds in the group are rounded to whole twips.
+            Assert.InRange(loadedEllipse.TopLeftCornerPosition.X, ellipse.TopLeftCornerPosition.X - 0.5f, ellipse.TopLeftCornerPosition.X + 0.5f);
+            Assert.InRange(loadedEllipse.BottomRightCornerPosition.Y, ellipse.BottomRightCornerPosition.Y - 0.5f, ellipse.BottomRightCornerPosition.Y + 0.5f);
         }
 
         [Fact]

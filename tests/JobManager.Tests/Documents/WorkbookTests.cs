@@ -10,7 +10,8 @@ namespace JobManager.Tests.Documents
 {
     /// <summary>
     /// The spreadsheet jobs the command tools run: a workbook made, filled, saved to .xlsx and read back;
-    /// an .xlsx written by LibreOffice Calc read; a file that is no workbook refused.
+    /// an .xlsx written by LibreOffice Calc read; a file that is no workbook refused; the same with .xls files, with
+    /// their comments and pictures.
     /// </summary>
     public class WorkbookTests : IDisposable
     {
@@ -340,6 +341,70 @@ namespace JobManager.Tests.Documents
             Assert.Equal(new DateTime(2024, 3, 15).ToOADate(), loadedChecks.Rows[0].Cells[0].Value);
             Assert.Equal(true, loadedChecks.Rows[0].Cells[1].Value);
             Assert.Equal(false, loadedChecks.Rows[1].Cells[1].Value);
+        }
+
+        [Fact]
+        public void XlsCommentsAndPictureAreSavedAndLoadedBack()
+        {
+            string path = Path.Combine(folder, "checked.xls");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            Worksheet parts = workbook.Worksheets.Add("Parts");
+            parts.Rows[1].Cells[0].Value = "4711/A";
+            WorksheetCellComment comment = new WorksheetCellComment();
+            comment.Author = "Anna Muster";
+            comment.Text = new FormattedString("Checked by job 4711");
+            comment.Visible = true;
+            parts.Rows[1].Cells[0].Comment = comment;
+            System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(4, 3);
+            bitmap.SetPixel(1, 2, System.Drawing.Color.Red);
+            WorksheetImage image = new WorksheetImage(bitmap);
+            image.SetBoundsInTwips(parts, new System.Drawing.Rectangle(3000, 600, 1500, 900), false);
+            parts.Shapes.Add(image);
+            // A second sheet's drawing takes the next shape ids; its note finds its own comment.
+            Worksheet log = workbook.Worksheets.Add("Log");
+            WorksheetCellComment logComment = new WorksheetCellComment();
+            logComment.Author = "Job server";
+            logComment.Text = new FormattedString("Step 2 of 3");
+            log.Rows[4].Cells[2].Comment = logComment;
+            workbook.Save(path);
+
+            Workbook loaded = Workbook.Load(path);
+
+            Worksheet loadedParts = loaded.Worksheets["Parts"];
+            WorksheetCellComment loadedComment = loadedParts.Rows[1].Cells[0].Comment;
+            Assert.Equal("Anna Muster", loadedComment.Author);
+            Assert.Equal("Checked by job 4711", loadedComment.Text.UnformattedString);
+            Assert.True(loadedComment.Visible);
+            WorksheetImage loadedImage = Assert.IsType<WorksheetImage>(Assert.Single(loadedParts.Shapes));
+            Assert.Equal(image.TopLeftCornerCell.ToString(), loadedImage.TopLeftCornerCell.ToString());
+            Assert.Equal(image.BottomRightCornerCell.ToString(), loadedImage.BottomRightCornerCell.ToString());
+            // The points in the corner cells go in 1/1024 of a column's width and 1/256 of a row's height.
+            Assert.InRange(loadedImage.TopLeftCornerPosition.X, image.TopLeftCornerPosition.X - 0.2f, image.TopLeftCornerPosition.X + 0.2f);
+            Assert.InRange(loadedImage.BottomRightCornerPosition.Y, image.BottomRightCornerPosition.Y - 0.4f, image.BottomRightCornerPosition.Y + 0.4f);
+            System.Drawing.Bitmap loadedBitmap = new System.Drawing.Bitmap(loadedImage.Image);
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), loadedBitmap.GetPixel(1, 2).ToArgb());
+            WorksheetCellComment loadedLogComment = loaded.Worksheets["Log"].Rows[4].Cells[2].Comment;
+            Assert.Equal("Job server", loadedLogComment.Author);
+            Assert.Equal("Step 2 of 3", loadedLogComment.Text.UnformattedString);
+            Assert.False(loadedLogComment.Visible);
+        }
+
+        [Fact]
+        public void XlsWithCommentAndAutoFilterWrittenByLibreOfficeLoadsTheComment()
+        {
+            // CommentAndAutoFilterMadeWithLibreOffice.xls (LibreOffice Calc 7.4, "MS Excel 97"): the sheet Parts with
+            // Part, Status, Weight in A1:C1 and three parts below, an autofilter over A1:C4 whose column Status shows
+            // "Released", and on B2 the hidden comment "Released after the check of job 4711" by Anna Muster.
+            Workbook workbook = Workbook.Load(TestDataPath("CommentAndAutoFilterMadeWithLibreOffice.xls"));
+
+            Worksheet parts = workbook.Worksheets["Parts"];
+            WorksheetCellComment comment = parts.Rows[1].Cells[1].Comment;
+            Assert.Equal("Anna Muster", comment.Author);
+            Assert.Equal("Released after the check of job 4711", comment.Text.UnformattedString);
+            Assert.False(comment.Visible);
+            // The drop-down arrows of the autofilter are objects of the drawing, but no shapes of the sheet.
+            Assert.Empty(parts.Shapes);
+            Assert.Equal("Released", parts.Rows[1].Cells[1].Value);
         }
 
         [Fact]
