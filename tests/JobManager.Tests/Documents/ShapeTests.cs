@@ -81,7 +81,7 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
-        public void XlsGroupKeepsItsShapesWhereTheyWere()
+        public void XlsGroupKeepsItsShapesWhereTheyWereAndHiddenAsTheyWere()
         {
             Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
             Worksheet worksheet = workbook.Worksheets.Add("Shapes");
@@ -91,6 +91,7 @@ namespace JobManager.Tests.Documents
             rectangle.Text = new FormattedText("Press 1");
             EllipseShape ellipse = new EllipseShape();
             ellipse.SetBoundsInTwips(worksheet, new Rectangle(2400, 3600, 900, 900));
+            ellipse.Visible = false;
             group.Shapes.Add(rectangle);
             group.Shapes.Add(ellipse);
             worksheet.Shapes.Add(group);
@@ -104,7 +105,9 @@ namespace JobManager.Tests.Documents
             Assert.Equal(2, loadedGroup.Shapes.Count);
             RectangleShape loadedRectangle = Assert.IsType<RectangleShape>(loadedGroup.Shapes[0]);
             Assert.Equal("Press 1", loadedRectangle.Text.ToString());
+            Assert.True(loadedRectangle.Visible);
             EllipseShape loadedEllipse = Assert.IsType<EllipseShape>(loadedGroup.Shapes[1]);
+            Assert.False(loadedEllipse.Visible);
             Assert.Equal(ellipse.TopLeftCornerCell.ToString(), loadedEllipse.TopLeftCornerCell.ToString());
             Assert.Equal(ellipse.BottomRightCornerCell.ToString(), loadedEllipse.BottomRightCornerCell.ToString());
             // Within a twip or two of where it was: the shapes' bounds in the group are rounded to whole twips.

@@ -168,6 +168,20 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 			if ( this.shape == null || worksheet == null )
 				return;
 
+			// A shape is hidden by its group flags (a comment by its NOTE record).
+			if ( child is PropertyTable1 && ( this.shape is WorksheetCellComment ) == false )
+			{
+				PropertyTableBase_PropertyValue flags = this.shape.DrawingProperties1.Find( p => p.PropertyType == PropertyType.GroupShapeBooleanProperties );
+				if ( flags != null && flags.Value is uint )
+				{
+					uint value = (uint)flags.Value;
+					this.shape.Visible = Utilities.TestBit( value, PropertyTableBase.GroupShapeProp_fUsefHidden ) == false ||
+						Utilities.TestBit( value, PropertyTableBase.GroupShapeProp_fHidden ) == false;
+				}
+
+				return;
+			}
+
 			ClientAnchor clientAnchor = child as ClientAnchor;
 			if ( clientAnchor != null )
 			{
