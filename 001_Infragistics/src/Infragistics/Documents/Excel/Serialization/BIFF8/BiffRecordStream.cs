@@ -332,6 +332,11 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			{
 				int start = _blockStarts[ i ];
 				int end = i + 1 < _blockStarts.Count ? _blockStarts[ i + 1 ] : _length;
+
+				// A block capped at the end of the data, with nothing written after it, starts no CONTINUE record.
+				if ( i > 0 && end == start )
+					continue;
+
 				ushort type = i == 0 ? _recordType : _continueType;
 
 				_workbookStream.Write( BitConverter.GetBytes( type ), 0, 2 );
