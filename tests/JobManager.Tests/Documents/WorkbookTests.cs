@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -337,9 +338,76 @@ namespace JobManager.Tests.Documents
             Assert.Equal("=SUM(B2:B3)*2", formula.ToString(CellReferenceMode.A1));
             Assert.Equal(19d, ((Infragistics.Documents.Excel.CalcEngine.ExcelCalcValue)formula.GetType().GetProperty("CalculatedValue").GetValue(formula)).Value);
             Worksheet loadedChecks = loaded.Worksheets["Checks"];
-            Assert.Equal(new DateTime(2024, 3, 15).ToOADate(), loadedChecks.Rows[0].Cells[0].Value);
+            Assert.Equal(new DateTime(2024, 3, 15), loadedChecks.Rows[0].Cells[0].Value);
             Assert.Equal(true, loadedChecks.Rows[0].Cells[1].Value);
             Assert.Equal(false, loadedChecks.Rows[1].Cells[1].Value);
+        }
+
+        [Fact]
+        public void XlsWorkbookKeepsDatesMergedCellsColumnWidthsFillAndStyle()
+        {
+            string path = Path.Combine(folder, "lager.xls");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            Worksheet lager = workbook.Worksheets.Add("Lager 7");
+            lager.Rows[0].Cells[0].Value = new DateTime(2022, 6, 30);
+            CellFormat(lager.Rows[0], 0).FormatString = "dd.mm.yyyy";
+            lager.Rows[1].Cells[0].Value = "Schraube";
+            CallInternal(CellFormat(lager.Rows[1], 0), "SetValue", CellFormatValue.Fill, CellFill.CreateSolidFill(Color.FromArgb(0xFF, 0xE6, 0x99)));
+            lager.MergedCellsRegions.Add(2, 0, 2, 2);
+            CallInternal(lager, "OnColumnBlockLoaded", (short)1, (short)1, 6400, false, (byte)0, null, true);
+            WorkbookStyle style = workbook.Styles.AddUserDefinedStyle(workbook.Styles.NormalStyle.StyleFormat, "Pruefstil");
+            style.StyleFormat.BottomBorderStyle = CellBorderLineStyle.Thick;
+            lager.Rows[3].Cells[0].Value = "geprueft";
+            CellFormat(lager.Rows[3], 0).GetType().GetProperty("Style", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(CellFormat(lager.Rows[3], 0), style);
+            workbook.Save(path);
+
+            Worksheet sheet = Workbook.Load(path).Worksheets["Lager 7"];
+            Assert.Equal(new DateTime(2022, 6, 30), sheet.Rows[0].Cells[0].Value);
+            Assert.Equal("dd.mm.yyyy", CellFormat(sheet.Rows[0], 0).FormatString);
+            CellFillPattern fill = (CellFillPattern)CallInternal(CellFormat(sheet.Rows[1], 0), "GetValue", CellFormatValue.Fill);
+            Assert.Equal(Color.FromArgb(0xFF, 0xE6, 0x99), fill.BackgroundColorInfo.Color);
+            Assert.Equal("A3:C3", Assert.Single(sheet.MergedCellsRegions).ToString());
+            Assert.Equal(6400, CallInternal(sheet, "GetColumnWidthIn256ths", 1, false));
+            IWorksheetCellFormat styled = CellFormat(sheet.Rows[3], 0);
+            Assert.Equal("Pruefstil", ((WorkbookStyle)styled.GetType().GetProperty("Style", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(styled)).Name);
+            Assert.Equal(CellBorderLineStyle.Thick, styled.BottomBorderStyle);
+        }
+
+        [Fact]
+        public void XlsFillColoursComeBackThroughThePaletteAndASecondSave()
+        {
+            // A colour set in the palette is named by its index and needs the palette written with the file; a colour
+            // the palette lacks is kept beside its nearest palette colour, also when a loaded file is saved again.
+            string path = Path.Combine(folder, "colours.xls");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            workbook.Palette[3] = Color.FromArgb(0x12, 0x34, 0x56);
+            Worksheet sheet = workbook.Worksheets.Add("Farben");
+            sheet.Rows[0].Cells[0].Value = "Palette";
+            CallInternal(CellFormat(sheet.Rows[0], 0), "SetValue", CellFormatValue.Fill, CellFill.CreateSolidFill(Color.FromArgb(0x12, 0x34, 0x56)));
+            sheet.Rows[1].Cells[0].Value = "Eigene";
+            CallInternal(CellFormat(sheet.Rows[1], 0), "SetValue", CellFormatValue.Fill, CellFill.CreateSolidFill(Color.FromArgb(0xFF, 0xE6, 0x99)));
+            workbook.Save(path);
+            Workbook.Load(path).Save(path);
+
+            Workbook loaded = Workbook.Load(path);
+            Assert.Equal(Color.FromArgb(0x12, 0x34, 0x56), loaded.Palette[3]);
+            Func<int, Color?> fillColor = row => ((CellFillPattern)CallInternal(CellFormat(loaded.Worksheets[0].Rows[row], 0), "GetValue", CellFormatValue.Fill)).BackgroundColorInfo.Color;
+            Assert.Equal(Color.FromArgb(0x12, 0x34, 0x56), fillColor(0));
+            Assert.Equal(Color.FromArgb(0xFF, 0xE6, 0x99), fillColor(1));
+        }
+
+        // The format of a cell, which the library hands to its own callers only.
+        private static IWorksheetCellFormat CellFormat(WorksheetRow row, int column)
+        {
+            return (IWorksheetCellFormat)CallInternal(row, "GetCellFormatInternal", (short)column);
+        }
+
+        private static object CallInternal(object target, string method, params object[] arguments)
+        {
+            return target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
+                .First(m => m.Name == method && m.GetParameters().Length == arguments.Length
+                    && m.GetParameters().Select((p, i) => arguments[i] == null || p.ParameterType.IsInstanceOfType(arguments[i])).All(fits => fits))
+                .Invoke(target, arguments);
         }
 
         [Fact]

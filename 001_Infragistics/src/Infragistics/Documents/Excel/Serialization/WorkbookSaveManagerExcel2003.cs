@@ -15,9 +15,10 @@ namespace Infragistics.Documents.Excel.Serialization
 {
 	/// <summary>
 	/// Writes a workbook as an .xls file: the BIFF8 workbook stream ([MS-XLS]) in the "Workbook" stream of a compound
-	/// file, with the document properties and the other streams the workbook kept from the file it was read from. The workbook globals (BOF, WINDOW1, the date system, fonts, number formats, extended formats, the Normal
-	/// style, the sheets, the shared strings, EOF) are followed by a substream for each worksheet (BOF, DIMENSIONS, the
-	/// blocks of rows with their cells, each block ending in a DBCELL record, WINDOW2, EOF).
+	/// file, with the document properties and the other streams the workbook kept from the file it was read from. The workbook globals (BOF, WINDOW1, the date system, fonts, number formats, extended formats with the
+	/// full colours the palette lacks, the styles, a custom palette, the sheets, the shared strings, EOF) are followed
+	/// by a substream for each worksheet (BOF, the column settings, DIMENSIONS, the blocks of rows with their cells,
+	/// each block ending in a DBCELL record, WINDOW2, the default column width, the merged regions, EOF).
 	/// </summary>
 	internal class WorkbookSaveManagerExcel2003 : WorkbookSaveManager
 	{
@@ -150,22 +151,35 @@ namespace Infragistics.Documents.Excel.Serialization
 
 		public override ushort GetStyleFormatIndex( WorkbookStyle style )
 		{
-			return 0;
+			// A style that is not written gives 0, the Normal style's format.
+			ushort index;
+			this.StyleFormatXfIds.TryGetValue( style, out index );
+			return index;
 		}
 
 		/// <summary>
 		/// Lists the extended formats to write: the 15 style formats of the file (the first the Normal style, the
-		/// others the built-in outline styles the records require), the default cell format, then each format the
-		/// cells of the workbook use.
+		/// others the built-in outline styles the records require), the default cell format, the formats of the other
+		/// styles to save, then each format the columns and cells of the workbook use.
 		/// </summary>
 		public override void InitializeCellFormats()
 		{
 			Workbook workbook = this.Workbook;
-			WorksheetCellFormatData normal = workbook.CreateNewWorksheetCellFormatInternal( WorksheetCellFormatType.StyleFormat );
+			WorkbookStyle normalStyle = workbook.Styles.NormalStyle;
+			this.StyleFormatXfIds.Add( normalStyle, 0 );
 			for ( int i = 0; i < WorkbookSerializationDataExcel2003.DefaultCellFormatXfId; i++ )
-				_formats.Add( normal );
+				_formats.Add( normalStyle.StyleFormatInternal );
 
 			_formats.Add( workbook.CreateNewWorksheetCellFormatInternal( WorksheetCellFormatType.CellFormat ) );
+
+			foreach ( WorkbookStyle style in workbook.Styles )
+			{
+				if ( style != normalStyle && style.ShouldSaveIn2003 )
+				{
+					this.StyleFormatXfIds.Add( style, (ushort)_formats.Count );
+					_formats.Add( style.StyleFormatInternal );
+				}
+			}
 
 			// A date in a cell without a number format of its own is written as a number with a date format.
 			_dateFormatXfIndex = this.AddNumberFormat( null, DateFormatIndex );
@@ -173,6 +187,12 @@ namespace Infragistics.Documents.Excel.Serialization
 
 			foreach ( Worksheet worksheet in workbook.Worksheets )
 			{
+				foreach ( WorksheetColumnBlock columnBlock in worksheet.ColumnBlocks )
+				{
+					if ( columnBlock.CellFormat.IsEmpty == false )
+						this.AddCellFormat( columnBlock.CellFormat );
+				}
+
 				foreach ( WorksheetRow row in this.GetRowsToSave( worksheet ) )
 				{
 					foreach ( CellDataContext cell in row.GetCellsWithData( 0, workbook.MaxColumnCountInternal - 1, true ) )
@@ -189,17 +209,29 @@ namespace Infragistics.Documents.Excel.Serialization
 								indexes.Add( format, this.AddNumberFormat( format, hasTime ? DateTimeFormatIndex : DateFormatIndex ) );
 						}
 
-						if ( format == null || _formatIndexes.ContainsKey( format ) )
-							continue;
-
-						_formatIndexes.Add( format, (ushort)_formats.Count );
-						_formats.Add( format );
+						if ( format != null )
+							this.AddCellFormat( format );
 					}
 				}
 			}
 
 			foreach ( WorksheetCellFormatData format in _formats )
+			{
 				this.AddFont( format.FontInternal, format );
+
+				// A custom number format gets its index when first asked for; the FORMAT records, written before the XF
+				// records, list the indexes the formats have then.
+				_ = format.FormatStringIndexResolved;
+			}
+		}
+
+		private void AddCellFormat( WorksheetCellFormatData format )
+		{
+			if ( _formatIndexes.ContainsKey( format ) )
+				return;
+
+			_formatIndexes.Add( format, (ushort)_formats.Count );
+			_formats.Add( format );
 		}
 
 		// Adds the format (a new cell format for null) with the number format of the index.
@@ -280,11 +312,11 @@ namespace Infragistics.Documents.Excel.Serialization
 		}
 
 		/// <summary>
-		/// Gets the index of the style format a cell format is based on (the Normal style).
+		/// Gets the index of the style format a cell format is based on (the Normal style's where it has no style).
 		/// </summary>
 		public int GetParentStyleIndex( WorksheetCellFormatData format )
 		{
-			return 0;
+			return format.Style == null ? 0 : this.GetStyleFormatIndex( format.Style );
 		}
 
 		public void OnRecordSaved( Biff8RecordStream stream )
@@ -406,13 +438,18 @@ namespace Infragistics.Documents.Excel.Serialization
 			foreach ( WorksheetCellFormatData format in _formats )
 				this.SaveRecord( new XFRecord(), format );
 
-			// The Normal style: a built-in style (0x8000) of the style format 0.
-			using ( Biff8RecordStream stream = new Biff8RecordStream( this, BIFF8RecordType.STYLE ) )
+			for ( int i = 0; i < _formats.Count; i++ )
 			{
-				stream.Write( (ushort)0x8000 );
-				stream.Write( (byte)BuiltInStyleType.Normal );
-				stream.Write( (byte)0xFF );
+				XFEXTRecordInfo fullColors = this.GetFullColors( i, _formats[ i ] );
+				if ( fullColors != null )
+					this.SaveRecord( new XFEXTRecord(), fullColors );
 			}
+
+			foreach ( WorkbookStyle style in this.StyleFormatXfIds.Keys )
+				this.SaveRecord( new STYLERecord(), style );
+
+			if ( workbook.Palette.IsCustom )
+				this.SaveRecord( new PALETTERecord() );
 
 			foreach ( Sheet sheet in this.Sheets )
 			{
@@ -451,6 +488,13 @@ namespace Infragistics.Documents.Excel.Serialization
 			_contextStack.Push( worksheet );
 
 			this.SaveRecord( new BOFRecord() );
+
+			foreach ( WorksheetColumnBlock columnBlock in worksheet.ColumnBlocks )
+			{
+				if ( columnBlock.IsEmpty == false || this.DoesColumnBlockHaveCollapseIndicator( columnBlock ) )
+					this.SaveRecord( new COLINFORecord(), columnBlock );
+			}
+
 			this.SaveRecord( new DIMENSIONSRecord() );
 
 			List<WorksheetRow> rows = new List<WorksheetRow>();
@@ -484,6 +528,11 @@ namespace Infragistics.Documents.Excel.Serialization
 			}
 
 			this.SaveRecord( new WINDOW2Record() );
+			this.SaveRecord( new STANDARDWIDTHRecord() );
+
+			if ( this.HasMergedCellRegions( worksheet ) )
+				this.SaveRecord( new MERGEDCELLSRecord() );
+
 			this.SaveRecord( new EOFRecord() );
 
 			_contextStack.Pop();
@@ -582,6 +631,38 @@ namespace Infragistics.Documents.Excel.Serialization
 				return index;
 
 			return formatIndex;
+		}
+
+		// The fill colours of the format that the palette does not hold (another colour, a theme colour or a tint), which
+		// an XFEXT record keeps exactly beside the nearest colours of the palette the XF record names; null when none.
+		private XFEXTRecordInfo GetFullColors( int formatIndex, WorksheetCellFormatData format )
+		{
+			XFEXTRecordInfo info = new XFEXTRecordInfo();
+			info.FormatIndex = formatIndex;
+
+			CellFillPattern fill = format.FillResolved as CellFillPattern;
+			if ( fill != null && fill.PatternStyle != FillPatternStyle.None )
+			{
+				this.AddFullColor( info, fill.GetFileFormatForegroundColorInfo( format ), ExtPropType.ForegroundColor );
+				this.AddFullColor( info, fill.GetFileFormatBackgroundColorInfo( format ), ExtPropType.BackgroundColor );
+			}
+
+			return info.Properties.Count == 0 ? null : info;
+		}
+
+		private void AddFullColor( XFEXTRecordInfo info, WorkbookColorInfo colorInfo, ExtPropType type )
+		{
+			if ( colorInfo == null || colorInfo.IsAutomatic )
+				return;
+
+			if ( colorInfo.Color.HasValue && colorInfo.Tint == null && colorInfo.Transform == null )
+			{
+				int index = WorkbookColorPalette.FindIndex( this.Workbook, colorInfo, ColorableItem.CellFill );
+				if ( WorkbookColorPalette.GetColorAtAbsoluteIndex( this.Workbook, index ).ToArgb() == colorInfo.Color.Value.ToArgb() )
+					return;
+			}
+
+			info.Properties.Add( new ExtPropColor( colorInfo, type ) );
 		}
 
 		private static object GetFormulaResult( object value )

@@ -38,6 +38,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		SAVERECALC = 0x005F,
 		TEMPLATE = 0x0060,
 		OBJPROTECT = 0x0063,
+		COLINFO = 0x007D,					// ColInfo
 		VCENTER = 0x0084,
 		BOUNDSHEET = 0x0085,				// BoundSheet8
 		PALETTE = 0x0092,

@@ -26,6 +26,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.BOF: return new BOFRecord();
 				case BIFF8RecordType.BOOLERR: return new BOOLERRRecord();
 				case BIFF8RecordType.BOUNDSHEET: return new BOUNDSHEETRecord();
+				case BIFF8RecordType.COLINFO: return new COLINFORecord();
 				case BIFF8RecordType.DBCELL: return new DBCELLRecord();
 				case BIFF8RecordType.DIMENSIONS: return new DIMENSIONSRecord();
 				case BIFF8RecordType.DSF: return new DSFRecord();
