@@ -71,12 +71,13 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
             }
             catch (Exception ex) {
                 Return_Obj_pr.Ex = ex;
+                SolidEdgeTools_cls.UnprocessedObjectsMark(ResGroupDef, ex);
             }
 
-            // The result is always rebuilt from the job data, whether or not an exception
-            // happened, so the exception stored above is replaced by whatever JobData2Result_Write
-            // returns.
-            Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write();
+            // The result file is written whether or not an exception happened; the result of
+            // writing it is returned only when the run set no error.
+            JF_Return_cls Write_Obj = CLAGlobal.Instance.JobData2Result_Write();
+            if (Return_Obj_pr.ResultIsEverythingOk) Return_Obj_pr = Write_Obj;
             return Return_Obj_pr;
         }
 

@@ -123,6 +123,7 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
             {
                 // first catch unknown exceptions
                 Return_Obj_pr.Ex = ex;
+                SolidEdgeTools_cls.UnprocessedObjectsMark(ResGroupDef, ex);
             }
             //////////////////////////////////////////////////////////////////////////
 
@@ -133,8 +134,9 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
 
 
             //////////////////////////////////////////////////////////////////////////
-            // end function - create result file
-            Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write();
+            // end function - create result file; its result is returned only when the run set no error
+            JF_Return_cls Write_Obj = CLAGlobal.Instance.JobData2Result_Write();
+            if (Return_Obj_pr.ResultIsEverythingOk) Return_Obj_pr = Write_Obj;
 
             // return finally value
             return Return_Obj_pr;

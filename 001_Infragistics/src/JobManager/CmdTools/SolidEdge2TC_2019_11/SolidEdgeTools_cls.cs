@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using JobManager.CmdTools.Controller;
 using JobManagerResultSections;
 using VALSALOR.PlmJobManager.JobServer;
@@ -11,7 +12,8 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
 {
     /// <summary>
     /// Reads a Solid Edge document through the Solid Edge application: its file properties into
-    /// SolidEdgeProperties and, for an assembly, its occurrences as references.
+    /// SolidEdgeProperties and, for an assembly, its occurrences as references; marks the objects
+    /// an exception left unprocessed.
     /// </summary>
     public static class SolidEdgeTools_cls
     {
@@ -78,6 +80,25 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
                     ResSecRefs.ResMsg = "ERR";
                     ResSecRefs.ResMsgExtendet.Append("ERR:method[SolidEdgePropertiesGet.Occurrences]");
                     Controller.Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex, "Ex on reading Solid Edge CYRETIX components");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sets the exception that ended an import run in each job object still OK: in its first result
+        /// section still "np" (not processed), the step the exception stopped or never reached, so
+        /// the object ends not OK. An object the run had not yet given its result sections
+        /// (ResGroupDef_p) gets them first.
+        /// </summary>
+        public static void UnprocessedObjectsMark(ResultSecs_cls ResGroupDef_p, Exception ex_p)
+        {
+            foreach (ObjectData_cls ObjectData in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values)
+            {
+                if (ObjectData.ProcessData_Obj.ResGroups == null) ObjectData.ProcessData_Obj.ResGroupCopyAdd(ref ResGroupDef_p, true, true);
+                ResultSecs_cls ResGroup = ObjectData.ProcessData_Obj.ResGroups.Default;
+                if (ResGroup.EntireResOK())
+                {
+                    ResGroup.ResultSec_Objs.FirstOrDefault(ResSec => ResSec.ResMsg == "np")?.SetDefaultException(ex_p);
                 }
             }
         }
