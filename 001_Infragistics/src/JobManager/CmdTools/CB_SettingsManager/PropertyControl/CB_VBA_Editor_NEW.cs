@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Linq.Expressions;
 using System.Windows.Forms;
 using Xceed.FileSystem;
@@ -55,12 +56,41 @@ namespace JobManager.CmdTools.CB_SettingsManager.PropertyControl
             this.rbBtnCloseSelectedEditor.SharedProps.Enabled = selected;
         }
 
+        /// <summary>
+        /// A document checked in the tree joins the selection and an unchecked one leaves it, so the reset, cancel
+        /// and close tools act on the checked documents.
+        /// </summary>
         private void treelstvwOpenCBLs_AfterCheck(object sender, NodeEventArgs e)
         {
+            e.TreeNode.Selected = e.TreeNode.CheckedState == System.Windows.Forms.CheckState.Checked;
         }
 
+        /// <summary>
+        /// The tools of the selected documents (the rows of the tree's CBL list): Reset takes a document back to
+        /// its state as loaded, Cancel drops its current edit, Close takes it out of the open documents.
+        /// </summary>
         private void toolbarMgrRoleForm_ToolClick(object sender, ToolClickEventArgs e)
         {
+            foreach (UltraTreeNode node in this.treelstvwOpenCBLs.SelectedNodes.Cast<UltraTreeNode>().ToArray())
+            {
+                System.Data.DataRowView document = node.ListObject as System.Data.DataRowView;
+                switch (e.Tool.Key)
+                {
+                    case "crbtnResetSelectedEditorDoc":
+                        document?.CancelEdit();
+                        document?.Row.RejectChanges();
+                        break;
+                    case "rbBtnCancelSelectedEditorChanges":
+                        document?.CancelEdit();
+                        break;
+                    case "rbBtnCloseSelectedEditor":
+                        if (document != null)
+                            document.Row.Table.Rows.Remove(document.Row);
+                        else
+                            node.Remove();
+                        break;
+                }
+            }
         }
     }
 }
