@@ -108,22 +108,42 @@ namespace JobManager.Tests.Elastic
                 table.Rows.Cast<DataRow>().Select(r => r["name"] + "=" + r["value"]));
         }
 
+        /// <summary>
+        /// An empty settings tree under its master node, with the guide column given, as the settings manager starts
+        /// an export: no tree, job or pane path is kept from an export before.
+        /// </summary>
+        static TreeNode SettingsTree(string[] colGuide, string fieldsConfig = "")
+        {
+            SchedulerMethods.globalTreenodeMap.Clear();
+            SchedulerMethods.forCacheTreenodeMap.Clear();
+            SchedulerMethods.globalTPaneStack.Clear();
+            SchedulerMethods.globalBGridDatasetTree = new DataSet();
+            SchedulerMethods.cachedJD = null;
+            SchedulerMethods.globalPTopNode = null;
+            SchedulerMethods.globalFieldsConfigFile = fieldsConfig;
+            var top = new TreeView().Nodes.Add("settings");
+            top.Nodes.Add(new cbXMLExport.UIControlElement(ServerParams.intNativeEasyFlowKeyID.ToString()));
+            SchedulerMethods.globalTopNode = top;
+            SchedulerMethods.globalBGridColsetTree = new[] {new cbXMLExport.UIColumn {colGuide = colGuide, headerText = "Flow"}};
+            return top;
+        }
+
+        static cbXMLExport.XMLJobDetails Job(ScheduleSettings settings, string id, string property, string key)
+        {
+            return new cbXMLExport.XMLJobDetails
+            {
+                Id_Scheduler = id, Id_Type = new[] {settings.Application}, Id_ComponentType = new[] {settings.Component},
+                Id_ComponentAssembly = new[] {settings.Subcomponent}, forTreenodeMap1 = {{key, property}}
+            };
+        }
+
         [Fact]
         public void AJobsSettingsFillTheSettingsTree()
         {
             Index("talreria_tbl_scheduler_plant5", Input("99", "FlowName", "CheckBox"));
             var settings = JobSettingsRetriever.GetSettings(client, "plant5", 99);
-            var top = new TreeView().Nodes.Add("settings");
-            top.Nodes.Add(new cbXMLExport.UIControlElement(ServerParams.intNativeEasyFlowKeyID.ToString()));
-            SchedulerMethods.globalTopNode = top;
-            SchedulerMethods.globalBGridColsetTree = new[]
-                {new cbXMLExport.UIColumn {colGuide = new[] {"SCH", "FUP", "SCHEDULE_FLOW"}, headerText = "Flow"}};
-            var job = new cbXMLExport.XMLJobDetails
-            {
-                Id_Scheduler = "99", Id_Type = new[] {settings.Application}, Id_ComponentType = new[] {settings.Component},
-                Id_ComponentAssembly = new[] {settings.Subcomponent},
-                forTreenodeMap1 = {{"SchInputPathType_SCHEDULE_FLOW", "SCHEDULE_FLOW"}}
-            };
+            var top = SettingsTree(new[] {"SCH", "FUP", "SCHEDULE_FLOW"});
+            var job = Job(settings, "99", "SCHEDULE_FLOW", "SchInputPathType_SCHEDULE_FLOW");
 
             Assert.Equal(0, SchedulerMethods.setTree(SchedulerMethods.GetFieldMaps(""), job, "export"));
 
@@ -132,6 +152,50 @@ namespace JobManager.Tests.Elastic
                 path.Add(node.Text);
             Assert.Equal(new[] {"0", "NX", "CB_", "CB_FUP", "SCHEDULE_FLOW"}, path);
             Assert.Same(job, SchedulerMethods.globalTreenodeMap["SCHEDULE_FLOW"].Tag);
+        }
+
+        [Fact]
+        public void AnExportWritesTheConfiguredFieldsUnderTheJobsPanes()
+        {
+            Index("talreria_tbl_scheduler_plant6", Input("66", "FlowName", "CheckBox"));
+            var settings = JobSettingsRetriever.GetSettings(client, "plant6", 66);
+            var top = SettingsTree(new[] {"SCH", "FUP", "SCHEDULE_FLOW"},
+                "<Fields><Schedule><Field sysFieldName='FrequencyType' trueFieldName='frequencyType' tagAttribute='Schedule'/>" +
+                "<Field sysFieldName='Duration' tagAttribute='Schedule'/></Schedule>" +
+                "<Field sysFieldName='FlowValue' trueFieldName='flow'/><Field sysFieldName='Note01' tagAttribute='Notes'/></Fields>");
+            var job = Job(settings, "66", "SCHEDULE_FLOW", "SchInputPathType_SCHEDULE_FLOW");
+            job.fields["FrequencyType"] = settings.FrequencyType;
+            job.fields["Duration"] = settings.Duration;
+            job.fields["FlowValue"] = settings.FlowValue;
+
+            Assert.Equal(0, SchedulerMethods.setTree(SchedulerMethods.GetFieldMaps(""), job, "export"));
+
+            var panes = top.Nodes[0].Nodes["NX"].Nodes["CB_"].Nodes["CB_FUP"];
+            Assert.Equal(new object[] {"WEEK", "90", "12"}, new[]
+            {
+                panes.Nodes["Schedule"].Nodes["frequencyType"].Tag, panes.Nodes["Schedule"].Nodes["Duration"].Tag,
+                panes.Nodes["flow"].Tag
+            });
+            Assert.Null(panes.Nodes["Notes"]);
+            Assert.Empty(SchedulerMethods.globalTPaneStack);
+        }
+
+        [Fact]
+        public void AJobOfTheCachedShapeTakesTheGuideColumnsOfTheCachedJobsTopNode()
+        {
+            Index("talreria_tbl_scheduler_plant7", Input("70", "FlowName", "CheckBox"));
+            var settings = JobSettingsRetriever.GetSettings(client, "plant7", 70);
+            SettingsTree(new[] {"FM", "FUP", "JOB_CMD"});
+            var jobs = new[] {"70", "71", "72"}.Select(id => Job(settings, id, "JOB_CMD", "SchInputPathType_JOB_CMD")).ToArray();
+            jobs[0].fields["Flow_JOB"] = settings.FlowValue;
+
+            foreach (var job in jobs)
+                Assert.Equal(0, SchedulerMethods.setTree(SchedulerMethods.GetFieldMaps(""), job, "export"));
+
+            Assert.Equal("JOB", jobs[0].topNode);
+            Assert.Equal("12", jobs[2].fields["Flow_JOB"]);
+            var column = SchedulerMethods.globalBGridDatasetTree.Tables["GuideCols"].Columns["Flow_JOB"];
+            Assert.Equal(new object[] {"Flow", 0, "12"}, new object[] {column.Caption, column.Ordinal, column.Table.Rows[0][column]});
         }
 
         [Fact]

@@ -27,7 +27,7 @@ namespace GettingSettingsFromElastic.ExportToTree
         public static Stack<string> globalTPaneStack = new Stack<string>();
         public static Stack<string> globalSubPropTypeStack = new Stack<string>();
         public static Stack<string> globalSubPropValueStack = new Stack<string>();
-        /// <summary>The values of the guide columns, by property.</summary>
+        /// <summary>The values of the guide columns, by property, and the grid's table of them.</summary>
         public static DataSet globalBGridDatasetTree = new DataSet();
         public static cbXMLExport globalCBXmlExport = new cbXMLExport();
         /// <summary>The contents of the fields configuration file the export follows.</summary>
@@ -67,13 +67,26 @@ namespace GettingSettingsFromElastic.ExportToTree
         }
 
         /// <summary>
-        /// Gives the job the value of one guide column and keeps it under the column's property.
+        /// Gives the job the value of one guide column and keeps it under the column's property and in the grid's
+        /// table of the tree: in the column of the field, captioned with the header, which a new column takes at
+        /// columnNo (the number of guide columns kept before it).
         /// </summary>
         internal static void processGuideCols(cbXMLExport.XMLJobDetails jd, string[] colGuide, string headerText,
             string name, string value, int columnNo)
         {
             jd.fields[name] = value;
             globalBGridDatasetTree.ExtendedProperties[colGuide[2]] = value;
+
+            var table = globalBGridDatasetTree.Tables["GuideCols"] ?? globalBGridDatasetTree.Tables.Add("GuideCols");
+            var column = table.Columns[name];
+            if (column == null)
+            {
+                column = table.Columns.Add(name);
+                column.SetOrdinal(Math.Min(columnNo, table.Columns.Count - 1));
+            }
+
+            column.Caption = headerText;
+            (table.Rows.Count > 0 ? table.Rows[0] : table.Rows.Add())[column] = value;
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 
 namespace GettingSettingsFromElastic.ExportToTree
 {
@@ -82,11 +83,12 @@ namespace GettingSettingsFromElastic.ExportToTree
             }
 
             /// <summary>
-            /// The field a column header shows.
+            /// The field a column header shows: for a job whose top node is set (fixup), the header's field of that
+            /// node, named as a tree path key names a property's field ("&lt;field&gt;_&lt;node&gt;"); else the header.
             /// </summary>
             public string fieldname(string headerText)
             {
-                return headerText;
+                return string.IsNullOrEmpty(topNode) ? headerText : headerText + "_" + topNode;
             }
 
             public string fieldval(string headerText)
@@ -114,7 +116,16 @@ namespace GettingSettingsFromElastic.ExportToTree
         }
 
         /// <summary>
+        /// The pane path (type, component type and assembly ids) of the last export, for a job that reuses its tree.
+        /// </summary>
+        private string[] panes = new string[0];
+
+        /// <summary>
         /// Binds the job to the tree: each of its property nodes, found in treenodeMap, and the top node hold it.
+        /// The pane stack, emptied, gives the path of the job's node below the top node. An "export" then writes
+        /// the fields the fields configuration names (elements with sysFieldName, and trueFieldName and
+        /// tagAttribute when they differ) below that node: a node per tag, in it a node per field named as the
+        /// exported file names it, with the job's value as its tag. Other operations only bind the job.
         /// </summary>
         public void CBXmlExport(string fieldsConfig, XMLJobDetails jobDetails, string operation,
             Dictionary<string, UIControlElement> treenodeMap, Stack<string> paneStack, UIControlElement topNode)
@@ -129,6 +140,40 @@ namespace GettingSettingsFromElastic.ExportToTree
 
             if (topNode != null)
                 topNode.Tag = jobDetails;
+
+            if (paneStack.Count > 0)
+                panes = paneStack.Reverse().ToArray();
+            paneStack.Clear();
+
+            var paneNode = topNode == null ? null : GetTreeNode(topNode.childNodes, "", panes);
+            if (jobDetails == null || paneNode == null || string.IsNullOrEmpty(fieldsConfig) ||
+                !string.Equals(operation, "export", StringComparison.OrdinalIgnoreCase))
+                return;
+
+            foreach (var field in XDocument.Parse(fieldsConfig).Descendants().Where(e => e.Attribute("sysFieldName") != null))
+            {
+                string value;
+                if (!jobDetails.fields.TryGetValue((string) field.Attribute("sysFieldName"), out value))
+                    continue;
+
+                var parent = paneNode;
+                var tag = (string) field.Attribute("tagAttribute");
+                if (!string.IsNullOrEmpty(tag))
+                    parent = ChildNode(parent, tag);
+                ChildNode(parent, (string) field.Attribute("trueFieldName") ?? (string) field.Attribute("sysFieldName"))
+                    .Tag = value;
+            }
+        }
+
+        /// <summary>
+        /// The child of parent named name, made when missing.
+        /// </summary>
+        private static UIControlElement ChildNode(UIControlElement parent, string name)
+        {
+            var child = parent.Nodes[name] as UIControlElement;
+            if (child == null)
+                parent.Nodes.Add(child = new UIControlElement(name));
+            return child;
         }
     }
 }
