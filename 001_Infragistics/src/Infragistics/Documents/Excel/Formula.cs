@@ -303,6 +303,19 @@ namespace Infragistics.Documents.Excel
 
 				foreach ( FormulaToken token in this.postfixTokenList )
 				{
+					// A name the formula's text gave is connected to the defined name of its text: the worksheet's
+					// own first, then the workbook's.
+					NameToken nameToken = token as NameToken;
+					if ( nameToken != null && nameToken.NamedReference is NamedReferenceUnconnected && ( token is NameXToken ) == false )
+					{
+						NamedReferenceBase namedReference = null;
+						workbook.FindNamedReference( nameToken.NamedReference.Name, context.Worksheet, ref namedReference );
+						if ( namedReference != null )
+							nameToken.NamedReference = namedReference;
+
+						continue;
+					}
+
 					ReferenceToken referenceToken = token as ReferenceToken;
 					if ( referenceToken == null )
 						continue;

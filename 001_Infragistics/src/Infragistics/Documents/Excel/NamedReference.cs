@@ -20,10 +20,6 @@ namespace Infragistics.Documents.Excel
 		private readonly NamedReferenceCollection collection;
 		private NamedCalcReference calcReference;
 		private SingleTargetFormula formula;
-		private string comment;
-		private bool hidden;
-		private bool isFunction;
-		private bool isMacroName;
 		private bool isInitializing;
 
 		#endregion // Member Variables
@@ -42,7 +38,7 @@ namespace Infragistics.Documents.Excel
 			: base( scope, false )
 		{
 			this.collection = collection;
-			this.hidden = hidden;
+			this.Hidden = hidden;
 		}
 
 		#endregion // Constructor
@@ -103,7 +99,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// Makes the formula the formula of the name and, in a workbook, of its calc reference.
 		/// </summary>
-		internal void SetFormulaInternal( SingleTargetFormula formula, bool canClearPreviouslyCalculatedValue )
+		internal override void SetFormulaInternal( SingleTargetFormula formula, bool canClearPreviouslyCalculatedValue )
 		{
 			this.formula = formula;
 
@@ -167,15 +163,6 @@ namespace Infragistics.Documents.Excel
 		#region Properties
 
 		/// <summary>
-		/// Gets or sets the comment of the name.
-		/// </summary>
-		public string Comment
-		{
-			get { return this.comment; }
-			set { this.comment = value; }
-		}
-
-		/// <summary>
 		/// Gets the formula of the name (null when none is set).
 		/// </summary>
 		public Formula Formula
@@ -187,33 +174,6 @@ namespace Infragistics.Documents.Excel
 		{
 			get { return this.formula; }
 			set { this.SetFormulaInternal( value, true ); }
-		}
-
-		/// <summary>
-		/// Whether the name is hidden (not shown to the user: the names the workbook keeps for its own use).
-		/// </summary>
-		internal bool Hidden
-		{
-			get { return this.hidden; }
-			set { this.hidden = value; }
-		}
-
-		/// <summary>
-		/// Whether the name stands for a function or command (the definedName function attribute).
-		/// </summary>
-		internal bool IsFunction
-		{
-			get { return this.isFunction; }
-			set { this.isFunction = value; }
-		}
-
-		/// <summary>
-		/// Whether the name is the name of a macro (the definedName vbProcedure and xlm attributes).
-		/// </summary>
-		internal bool IsMacroName
-		{
-			get { return this.isMacroName; }
-			set { this.isMacroName = value; }
 		}
 
 		/// <summary>

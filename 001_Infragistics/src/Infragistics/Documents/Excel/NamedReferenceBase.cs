@@ -17,6 +17,10 @@ namespace Infragistics.Documents.Excel
 		private readonly object scope;
 		private readonly bool isBuiltIn;
 		private SingleTargetFormula formulaInternal;
+		private string comment;
+		private bool hidden;
+		private bool isFunction;
+		private bool isMacroName;
 
 		#endregion // Member Variables
 
@@ -77,6 +81,27 @@ namespace Infragistics.Documents.Excel
 			throw new ArgumentOutOfRangeException( "builtInName" );
 		}
 
+		// The built-in name whose text the name is, without regard to case; null for none.
+		private static BuiltInName? BuiltInNameFromName( string name )
+		{
+			for ( BuiltInName builtInName = BuiltInName.ConsolidateArea; builtInName <= BuiltInName.FilterDatabase; builtInName++ )
+			{
+				if ( String.Equals( name, NamedReferenceBase.NameFromBuiltInName( builtInName ), StringComparison.OrdinalIgnoreCase ) )
+					return builtInName;
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// Makes the formula the formula of the name (<see cref="NamedReference"/> also sets it in the calculation
+		/// network).
+		/// </summary>
+		internal virtual void SetFormulaInternal( SingleTargetFormula formula, bool canClearPreviouslyCalculatedValue )
+		{
+			this.formulaInternal = formula;
+		}
+
 		#endregion // Methods
 
 		#region Properties
@@ -105,9 +130,57 @@ namespace Infragistics.Documents.Excel
 			get { return this.scope; }
 		}
 
+		/// <summary>
+		/// Whether the name is a built-in name: made as one, or named with the text of one (Print_Area,
+		/// _FilterDatabase, ...), as Excel takes such a name.
+		/// </summary>
 		internal bool IsBuiltIn
 		{
-			get { return this.isBuiltIn; }
+			get { return this.isBuiltIn || NamedReferenceBase.BuiltInNameFromName( this.name ).HasValue; }
+		}
+
+		/// <summary>
+		/// Gets the built-in name the text of the name is (the first one for another name).
+		/// </summary>
+		internal BuiltInName BuiltInName
+		{
+			get { return NamedReferenceBase.BuiltInNameFromName( this.name ).GetValueOrDefault(); }
+		}
+
+		/// <summary>
+		/// Gets or sets the comment of the name.
+		/// </summary>
+		public string Comment
+		{
+			get { return this.comment; }
+			set { this.comment = value; }
+		}
+
+		/// <summary>
+		/// Whether the name is hidden (not shown to the user: the names the workbook keeps for its own use).
+		/// </summary>
+		internal bool Hidden
+		{
+			get { return this.hidden; }
+			set { this.hidden = value; }
+		}
+
+		/// <summary>
+		/// Whether the name stands for a function or command (the definedName function attribute).
+		/// </summary>
+		internal bool IsFunction
+		{
+			get { return this.isFunction; }
+			set { this.isFunction = value; }
+		}
+
+		/// <summary>
+		/// Whether the name is the name of a macro (the definedName vbProcedure and xlm attributes).
+		/// </summary>
+		internal bool IsMacroName
+		{
+			get { return this.isMacroName; }
+			set { this.isMacroName = value; }
 		}
 
 		internal virtual NameType Type

@@ -7,7 +7,7 @@ namespace Infragistics.Documents.Excel
 	/// A name a formula uses that the workbook does not define (yet): it has no target, and the formula's value is
 	/// #NAME? while the name stays unconnected.
 	/// </summary>
-	internal sealed class NamedReferenceUnconnected : NamedReferenceBase
+	internal class NamedReferenceUnconnected : NamedReferenceBase
 	{
 		#region Member Variables
 

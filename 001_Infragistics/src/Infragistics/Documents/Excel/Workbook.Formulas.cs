@@ -139,7 +139,7 @@ namespace Infragistics.Documents.Excel
 		}
 
 		// The defined name of the text a formula names: the worksheet's own name first, then the workbook's.
-		partial void FindNamedReference( string name, Worksheet worksheet, ref NamedReferenceBase namedReference );
+		internal partial void FindNamedReference( string name, Worksheet worksheet, ref NamedReferenceBase namedReference );
 
 		#endregion // ParseReference
 

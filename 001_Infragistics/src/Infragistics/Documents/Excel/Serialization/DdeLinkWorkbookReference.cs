@@ -45,6 +45,26 @@ namespace Infragistics.Documents.Excel.Serialization
 		}
 
 		#endregion // Properties
+
+		#region Methods
+
+		protected override NamedReferenceBase CreateNamedReference( string name, object scope )
+		{
+			return new DdeLinkNamedReference( name, scope );
+		}
+
+		#endregion // Methods
+	}
+
+	/// <summary>
+	/// An item of a DDE conversation as the name formulas use it ([MS-XLS] ExternName of a DDE link).
+	/// </summary>
+	internal sealed class DdeLinkNamedReference : NamedReferenceUnconnected
+	{
+		public DdeLinkNamedReference( string name, object scope )
+			: base( name, scope )
+		{
+		}
 	}
 
 	/// <summary>

@@ -46,6 +46,31 @@ namespace Infragistics.Documents.Excel.Serialization
 		}
 
 		#endregion // Properties
+
+		#region Methods
+
+		protected override NamedReferenceBase CreateNamedReference( string name, object scope )
+		{
+			return new OleLinkNamedReference( name, scope );
+		}
+
+		#endregion // Methods
+	}
+
+	/// <summary>
+	/// An item of an OLE object as the name formulas use it ([MS-XLS] ExternName of an OLE link).
+	/// </summary>
+	internal sealed class OleLinkNamedReference : NamedReferenceUnconnected
+	{
+		public OleLinkNamedReference( string name, object scope )
+			: base( name, scope )
+		{
+		}
+
+		internal override NameType Type
+		{
+			get { return NameType.OleObject; }
+		}
 	}
 
 	/// <summary>

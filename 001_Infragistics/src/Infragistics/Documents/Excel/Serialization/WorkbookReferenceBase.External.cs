@@ -57,9 +57,17 @@ namespace Infragistics.Documents.Excel.Serialization
 			if ( createIfMissing == false )
 				return null;
 
-			NamedReferenceBase newReference = new NamedReferenceUnconnected( name, scope );
+			NamedReferenceBase newReference = this.CreateNamedReference( name, scope );
 			this.namedReferences.Add( newReference );
 			return newReference;
+		}
+
+		/// <summary>
+		/// Makes a name of the referenced workbook known only by its text and scope.
+		/// </summary>
+		protected virtual NamedReferenceBase CreateNamedReference( string name, object scope )
+		{
+			return new NamedReferenceUnconnected( name, scope );
 		}
 
 		/// <summary>

@@ -16,7 +16,7 @@ namespace Infragistics.Documents.Excel.Serialization
 	/// <summary>
 	/// Writes a workbook as an .xls file: the BIFF8 workbook stream ([MS-XLS]) in the "Workbook" stream of a compound
 	/// file, with the document properties and the other streams the workbook kept from the file it was read from. The workbook globals (BOF, WINDOW1, the date system, fonts, number formats, extended formats, the Normal
-	/// style, the sheets, the shared strings, EOF) are followed by a substream for each worksheet (BOF, DIMENSIONS, the
+	/// style, the sheets, the workbooks and sheets the formulas refer to, the defined names, the shared strings, EOF) are followed by a substream for each worksheet (BOF, DIMENSIONS, the
 	/// blocks of rows with their cells, each block ending in a DBCELL record, WINDOW2, EOF).
 	/// </summary>
 	internal class WorkbookSaveManagerExcel2003 : WorkbookSaveManager
@@ -312,7 +312,7 @@ namespace Infragistics.Documents.Excel.Serialization
 				stream.Write( (ushort)0 );
 
 			long start = stream.Position;
-			SaveTokenVisitor visitor = new SaveTokenVisitor( stream );
+			SaveTokenVisitor visitor = new SaveTokenVisitor( this, stream );
 			List<ArrayToken> arrays = new List<ArrayToken>();
 
 			foreach ( FormulaToken token in formula.PostfixTokenList )
@@ -418,6 +418,32 @@ namespace Infragistics.Documents.Excel.Serialization
 			{
 				if ( sheet is Worksheet )
 					this.SaveRecord( new BOUNDSHEETRecord(), sheet );
+			}
+
+			// The workbooks the formulas refer to with the names they use of other workbooks, the sheets of the 3D
+			// references, then the defined names of the workbook with their comments.
+			if ( this.WorksheetReferences.Count > 0 || workbook.CurrentWorkbookReference.NamedReferences.Count > 0 )
+			{
+				foreach ( WorkbookReferenceBase reference in this.WorkbookReferences )
+				{
+					this.SaveRecord( new SUPBOOKRecord(), reference );
+
+					if ( reference is CurrentWorkbookReference == false )
+					{
+						foreach ( NamedReferenceBase namedReference in reference.NamedReferences )
+							this.SaveRecord( new EXTERNNAMERecord(), namedReference );
+					}
+				}
+
+				this.SaveRecord( new EXTERNSHEETRecord() );
+			}
+
+			foreach ( NamedReferenceBase namedReference in workbook.CurrentWorkbookReference.NamedReferences )
+			{
+				this.SaveRecord( new NAMERecord(), namedReference );
+
+				if ( String.IsNullOrEmpty( namedReference.Comment ) == false )
+					this.SaveRecord( new NAMEEXTRecord(), namedReference );
 			}
 
 			using ( Biff8RecordStream stream = new Biff8RecordStream( this, BIFF8RecordType.SST ) )
@@ -682,17 +708,29 @@ namespace Infragistics.Documents.Excel.Serialization
 		/// </summary>
 		private class SaveTokenVisitor : FormulaTokenVisitor
 		{
+			private readonly WorkbookSaveManagerExcel2003 _saveManager;
 			private readonly Biff8RecordStream _stream;
 
-			public SaveTokenVisitor( Biff8RecordStream stream )
+			public SaveTokenVisitor( WorkbookSaveManagerExcel2003 saveManager, Biff8RecordStream stream )
 			{
+				_saveManager = saveManager;
 				_stream = stream;
 			}
 
 			public override void DefaultVisit( FormulaToken token ) { }
 
-			// The references to other worksheets and to names need the EXTERNSHEET, SUPBOOK and NAME records.
-			public override void VisitArea3DToken( Area3DToken token ) { SaveTokenVisitor.ThrowNotSupported(); }
+			// A 3D reference names its sheets by their entry in the EXTERNSHEET record (ixti).
+			public override void VisitArea3DToken( Area3DToken token )
+			{
+				this.WriteIxti( token );
+				_stream.WriteFormulaCellAddressRange( token.CellAddressRange );
+			}
+
+			public override void VisitAreaErr3DToken( AreaErr3DToken token )
+			{
+				this.WriteIxti( token );
+				_stream.Write( new byte[ 8 ] );
+			}
 
 			public override void VisitAreaErrToken( AreaErrToken token ) { _stream.Write( new byte[ 8 ] ); }
 
@@ -743,13 +781,34 @@ namespace Infragistics.Documents.Excel.Serialization
 
 			public override void VisitMissArgToken( MissArgToken token ) { }
 
-			public override void VisitNameToken( NameToken token ) { SaveTokenVisitor.ThrowNotSupported(); }
+			// A defined name by its 1-based position among the NAME records, a name of another workbook by its sheets'
+			// entry and its position among the EXTERNNAME records of its SUPBOOK.
+			public override void VisitNameToken( NameToken token )
+			{
+				_stream.Write( (ushort)( _saveManager.Workbook.CurrentWorkbookReference.NamedReferences.IndexOf( token.NamedReference ) + 1 ) );
+				_stream.Write( (ushort)0 );
+			}
 
-			public override void VisitNameXToken( NameXToken token ) { SaveTokenVisitor.ThrowNotSupported(); }
+			public override void VisitNameXToken( NameXToken token )
+			{
+				this.WriteIxti( token );
+				_stream.Write( (ushort)( token.NamedReference.WorkbookReference.NamedReferences.IndexOf( token.NamedReference ) + 1 ) );
+				_stream.Write( (ushort)0 );
+			}
 
 			public override void VisitNumberToken( NumberToken token ) { _stream.Write( token.Value ); }
 
-			public override void VisitRef3DToken( Ref3DToken token ) { SaveTokenVisitor.ThrowNotSupported(); }
+			public override void VisitRef3DToken( Ref3DToken token )
+			{
+				this.WriteIxti( token );
+				_stream.WriteFormulaCellAddress( token.CellAddress );
+			}
+
+			public override void VisitRefErr3DToken( RefErr3dToken token )
+			{
+				this.WriteIxti( token );
+				_stream.Write( 0u );
+			}
 
 			public override void VisitRefErrToken( RefErrToken token ) { _stream.Write( 0u ); }
 
@@ -763,9 +822,9 @@ namespace Infragistics.Documents.Excel.Serialization
 				_stream.Write( (ushort)token.CellAddress.Column );
 			}
 
-			private static void ThrowNotSupported()
+			private void WriteIxti( ReferenceToken token )
 			{
-				throw new NotSupportedException( "Formulas that refer to other worksheets or to names cannot be written to an .xls file." );
+				_stream.Write( (ushort)_saveManager.WorksheetReferences.IndexOf( token.WorksheetReference ) );
 			}
 		}
 

@@ -65,6 +65,14 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 			get { return this._formula; }
 		}
 
+		/// <summary>
+		/// The references of the name's formula precede it.
+		/// </summary>
+		public override IExcelCalcReferenceCollectionEx Predecessors
+		{
+			get { return (IExcelCalcReferenceCollectionEx)this._formula ?? base.Predecessors; }
+		}
+
 		public override int GetHashCode()
 		{
 			return this._namedReference.GetHashCode();
@@ -99,7 +107,9 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 		}
 
 		/// <summary>
-		/// A name with no formula stands for nothing: #NAME?.
+		/// The formula evaluated for the formula that reads the name (its relative references count from that
+		/// formula's cell), or for the name itself when no formula reads it; it is kept as the formula's value. A name
+		/// with no formula stands for nothing: #NAME?.
 		/// </summary>
 		protected sealed override ExcelCalcValue ValueInternal
 		{
@@ -107,6 +117,19 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 			{
 				if ( this._formula == null )
 					return new ExcelCalcValue( ExcelCalcErrorValue.NameError );
+
+				Workbook workbook = this.Workbook;
+				if ( workbook != null )
+				{
+					IExcelCalcReference owner = CalculationContext.GetFormulaOwner( ref this.CalculationContext );
+					ExcelCalcValue value = this._formula.EvaluateHelper( workbook, owner ?? this, false );
+					this._formula.CalculatedValue = value;
+
+					// The cells the name stands for precede it, so that their change recalculates the formulas that
+					// read the name.
+					if ( value != null && value.IsReference )
+						this._formula.AddDynamicReference( value.ToReference(), workbook.CalcEngine );
+				}
 
 				return this._formula.CalculatedValue;
 			}

@@ -70,6 +70,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		USERBVIEW = 0x01A9,
 		USERSVIEWBEGIN = 0x01AA,
 		USERSVIEWEND = 0x01AB,
+		SUPBOOK = 0x01AE,
 		PROT4REV = 0x01AF,
 		DVAL = 0x01B2,
 		TXO = 0x01B6,

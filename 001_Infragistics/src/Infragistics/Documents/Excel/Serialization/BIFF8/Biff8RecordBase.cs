@@ -33,6 +33,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.DXF: return new DXFRecord();
 				case BIFF8RecordType.EOF: return new EOFRecord();
 				case BIFF8RecordType.EXCEL9FILE: return new EXCEL9FILERecord();
+				case BIFF8RecordType.EXTERNNAME: return new EXTERNNAMERecord();
+				case BIFF8RecordType.EXTERNSHEET: return new EXTERNSHEETRecord();
 				case BIFF8RecordType.EXTSST: return new EXTSSTRecord();
 				case BIFF8RecordType.FILESHARING: return new FILESHARINGRecord();
 				case BIFF8RecordType.FONT: return new FONTRecord();
@@ -50,6 +52,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.MMS: return new MMSRecord();
 				case BIFF8RecordType.MULBLANK: return new MULBLANKRecord();
 				case BIFF8RecordType.MULRK: return new MULRKRecord();
+				case BIFF8RecordType.NAME: return new NAMERecord();
+				case BIFF8RecordType.NAMEEXT: return new NAMEEXTRecord();
 				case BIFF8RecordType.NOTE: return new NOTERecord();
 				case BIFF8RecordType.NUMBER: return new NUMBERRecord();
 				case BIFF8RecordType.OBJ: return new OBJRecord();
@@ -85,6 +89,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.STRING: return new STRINGRecord();
 				case BIFF8RecordType.STYLE: return new STYLERecord();
 				case BIFF8RecordType.STYLEEXT: return new STYLEEXTRecord();
+				case BIFF8RecordType.SUPBOOK: return new SUPBOOKRecord();
 				case BIFF8RecordType.TABID: return new TABIDRecord();
 				case BIFF8RecordType.TABLE: return new TABLERecord();
 				case BIFF8RecordType.TABLESTYLE: return new TABLESTYLERecord();

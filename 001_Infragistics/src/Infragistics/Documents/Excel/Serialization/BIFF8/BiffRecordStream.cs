@@ -623,6 +623,15 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				? this.ReadByteFromBuffer( ref data, ref dataIndex )
 				: this.ReadUInt16FromBuffer( ref data, ref dataIndex );
 
+			return this.ReadFormattedStringFromBuffer( length, ref data, ref dataIndex );
+		}
+
+		/// <summary>
+		/// Reads a string of the number of characters whose count has been read (its option flags, characters and
+		/// formatting runs; [MS-XLS] XLUnicodeStringNoCch).
+		/// </summary>
+		public StringElement ReadFormattedStringFromBuffer( int length, ref byte[] data, ref int dataIndex )
+		{
 			// The string is read from the record's data, where its blocks are known.
 			if ( data != _data )
 			{
@@ -825,6 +834,12 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		public void WriteXLUnicodeString( string value )
 		{
 			this.Write( value, LengthType.SixteenBit );
+		}
+
+		/// <summary>Writes the option flags and characters of a string without its count ([MS-XLS] XLUnicodeStringNoCch).</summary>
+		public void Write( string value )
+		{
+			this.WriteXLUnicodeStringNoCch( value );
 		}
 
 		/// <summary>Writes the option flags and characters of a string without its count ([MS-XLS] XLUnicodeStringNoCch).</summary>

@@ -33,7 +33,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 				// iSUPBOOK indexes the workbook references loaded before this record, so those
 				// must already be in place.
 				WorkbookReferenceBase book = books[(int)iSUPBOOK];
-				WorksheetReferenceSingle f = book.GetWorksheetReference(itabFirst);
+				WorksheetReference f = book.GetWorksheetReference(itabFirst) ?? new WorksheetReferenceNoWorksheet(book, itabFirst);
 				WorksheetReference cr;
 				// Equal first and last indexes give a single-sheet reference; otherwise a
 				// multi-sheet range is built.
@@ -43,8 +43,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 				}
 				else
 				{
-					WorksheetReferenceSingle l = book.GetWorksheetReference(itabLast);
-					cr = book.GetMultiSheetReference(f, l);
+					WorksheetReference l = book.GetWorksheetReference(itabLast);
+					cr = book.GetWorksheetReference(f.Name, l.Name);
 				}
 
 				// The order of this list fixes the index formulas use to refer to each entry, so

@@ -92,7 +92,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			NamedReference namedRef = new NamedReference( loadManager.Workbook.NamedReferences, scope, isHidden );
 			// The name is set before AddNamedReference registers it, so the registered entry
 			// already carries its final text.
-			namedRef.SetNameInternal( name, false );
+			namedRef.Name = name;
 
 			loadManager.Workbook.CurrentWorkbookReference.AddNamedReference( namedRef );
 
