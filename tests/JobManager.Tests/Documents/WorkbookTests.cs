@@ -342,6 +342,128 @@ namespace JobManager.Tests.Documents
             Assert.Equal(false, loadedChecks.Rows[1].Cells[1].Value);
         }
 
+        private static void ApplyFormula(Worksheet sheet, int row, int column, string formula)
+        {
+            typeof(Formula).GetMethod("ApplyTo", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(WorksheetRow), typeof(short), typeof(Formula).Assembly.GetType("Infragistics.Documents.Excel.ApplyFormulaFlags", true) }, null)
+                .Invoke(Formula.Parse(formula, CellReferenceMode.A1), new object[] { sheet.Rows[row], (short)column, 0 });
+        }
+
+        // The formula of the cell as text, and its value calculated anew.
+        private static string FormulaAndValue(Worksheet sheet, int row, int column)
+        {
+            sheet.Workbook.Recalculate();
+            object reference = typeof(WorksheetRow).GetMethod("GetCellCalcReference", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(sheet.Rows[row], new object[] { (short)column });
+            object value = ((Infragistics.Documents.Excel.CalcEngine.ExcelCalcValue)reference.GetType().GetProperty("Value").GetValue(reference)).Value;
+            return ((Formula)sheet.Rows[row].Cells[column].Value).ToString(CellReferenceMode.A1) + " " + value;
+        }
+
+        private static Workbook CreateWorkbookWithNames(WorkbookFormat format)
+        {
+            Workbook workbook = new Workbook(format);
+            Worksheet data = workbook.Worksheets.Add("Daten");
+            Worksheet store = workbook.Worksheets.Add("Lager 7");
+            store.Rows[1].Cells[1].Value = 21d;
+            store.Rows[2].Cells[1].Value = 5d;
+            workbook.NamedReferences.Add("Rate", "='Lager 7'!$B$3").Comment = "per part";
+            workbook.NamedReferences.Add("Base", "='Lager 7'!$B$2", data);
+            ApplyFormula(data, 0, 0, "='Lager 7'!B2*2");
+            ApplyFormula(data, 1, 0, "=Rate*10");
+            ApplyFormula(data, 2, 0, "=SUM('Lager 7'!B2:B3)+Base");
+            return workbook;
+        }
+
+        [Fact]
+        public void XlsWorkbookWithNamesAndSheetReferencesKeepsItsFormulasAndValues()
+        {
+            string path = Path.Combine(folder, "names.xls");
+            Workbook workbook = CreateWorkbookWithNames(WorkbookFormat.Excel97To2003);
+            Assert.Equal("=Rate*10 50", FormulaAndValue(workbook.Worksheets[0], 1, 0));
+            workbook.Save(path);
+
+            Workbook loaded = Workbook.Load(path);
+
+            Worksheet data = loaded.Worksheets["Daten"];
+            NamedReference rate = loaded.NamedReferences.Find("Rate");
+            Assert.Equal("='Lager 7'!$B$3", rate.Formula.ToString(CellReferenceMode.A1));
+            Assert.Equal("per part", rate.Comment);
+            Assert.Equal("='Lager 7'!$B$2", loaded.NamedReferences.Find("Base", data).Formula.ToString(CellReferenceMode.A1));
+            Assert.Null(loaded.NamedReferences.Find("Base"));
+            Assert.Equal("='Lager 7'!B2*2 42", FormulaAndValue(data, 0, 0));
+            Assert.Equal("=Rate*10 50", FormulaAndValue(data, 1, 0));
+            Assert.Equal("=SUM('Lager 7'!B2:B3)+Base 47", FormulaAndValue(data, 2, 0));
+
+            // A change of the cell the name stands for recalculates the formula that reads the name.
+            loaded.Worksheets["Lager 7"].Rows[2].Cells[1].Value = 7d;
+            Assert.Equal("=Rate*10 70", FormulaAndValue(data, 1, 0));
+
+            // Through .xlsx the file keeps the value of the formula with the name, not #NAME?.
+            string xlsx = Path.Combine(folder, "names.xlsx");
+            CreateWorkbookWithNames(WorkbookFormat.Excel2007).Save(xlsx);
+            Formula named = (Formula)Workbook.Load(xlsx).Worksheets[0].Rows[1].Cells[0].Value;
+            Assert.Equal(50d, ((Infragistics.Documents.Excel.CalcEngine.ExcelCalcValue)named.GetType().GetProperty("CalculatedValue").GetValue(named)).Value);
+        }
+
+        [Fact]
+        public void XlsWithNamesWrittenByLibreOfficeLoadsAndIsSavedBack()
+        {
+            // NamesMadeWithLibreOffice.xls: the name Rate ('Lager 7'!$B$3), Daten!A1:A3 ='Lager 7'!B2*2, =Rate*10,
+            // =SUM('Lager 7'!B2:B3)+Rate, and A4 a reference to a sheet of another file that LibreOffice wrote as a
+            // sheet it does not know (an EXTERNSHEET entry of index -1).
+            Workbook workbook = Workbook.Load(TestDataPath("NamesMadeWithLibreOffice.xls"));
+            string path = Path.Combine(folder, "resaved.xls");
+            workbook.Save(path);
+
+            foreach (Workbook loaded in new[] { workbook, Workbook.Load(path) })
+            {
+                Worksheet data = loaded.Worksheets["Daten"];
+                Assert.Equal("='Lager 7'!$B$3", loaded.NamedReferences.Find("Rate").Formula.ToString(CellReferenceMode.A1));
+                Assert.Equal("='Lager 7'!B2*2 42", FormulaAndValue(data, 0, 0));
+                Assert.Equal("=Rate*10 50", FormulaAndValue(data, 1, 0));
+                Assert.Equal("=SUM('Lager 7'!B2:B3)+Rate 31", FormulaAndValue(data, 2, 0));
+                Assert.Equal("=#REF!*2 #REF!", FormulaAndValue(data, 3, 0));
+            }
+        }
+
+        [Fact]
+        public void BuiltInNamesAreSavedAsBuiltInNames()
+        {
+            // The print area of a sheet and the hidden filter database name of its filter region are built-in names:
+            // .xls writes them by their number, .xlsx with the _xlnm. prefix; both are read back by their text.
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            Worksheet parts = workbook.Worksheets.Add("Parts");
+            parts.Rows[0].Cells[0].Value = "Name";
+            parts.Rows[1].Cells[0].Value = "Bracket";
+            workbook.NamedReferences.Add("Print_Area", "=Parts!$A$1:$B$2", parts);
+            parts.FilterSettings.SetRegion("A1:A2");
+            string path = Path.Combine(folder, "builtin.xls");
+            workbook.Save(path);
+
+            Workbook loaded = Workbook.Load(path);
+
+            Assert.Equal("=Parts!$A$1:$B$2", loaded.NamedReferences.Find("Print_Area", loaded.Worksheets[0]).Formula.ToString(CellReferenceMode.A1));
+            var hidden = (System.Collections.Generic.List<NamedReference>)typeof(Workbook).GetProperty("HiddenNamedReferences", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loaded);
+            NamedReference filter = Assert.Single(hidden);
+            Assert.Equal("_FilterDatabase", filter.Name);
+            Assert.Same(loaded.Worksheets[0], filter.Scope);
+            Assert.Equal("=Parts!$A$1:$A$2", filter.Formula.ToString(CellReferenceMode.A1));
+            byte[] name = System.Text.Encoding.Unicode.GetBytes("Print_Area");
+            byte[] bytes = File.ReadAllBytes(path);
+            Assert.DoesNotContain(Enumerable.Range(0, bytes.Length - name.Length), i => bytes.Skip(i).Take(name.Length).SequenceEqual(name));
+
+            typeof(Workbook).GetMethod("SetCurrentFormatInternal", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(loaded, new object[] { WorkbookFormat.Excel2007 });
+            string xlsx = Path.Combine(folder, "builtin.xlsx");
+            loaded.Save(xlsx);
+            using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.OpenRead(xlsx))
+            using (StreamReader reader = new StreamReader(zip.GetEntry("xl/workbook.xml").Open()))
+            {
+                string workbookXml = reader.ReadToEnd();
+                Assert.Contains("name=\"_xlnm.Print_Area\"", workbookXml);
+                Assert.Contains("name=\"_xlnm._FilterDatabase\"", workbookXml);
+            }
+        }
+
         [Fact]
         public void FailedSaveLeavesTheFileAsItWas()
         {

@@ -12,7 +12,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>A function of an add-in (or a function of a later Excel version), called by name.</summary>
 		AddInFunctionName,
 
-		/// <summary>An object of an OLE link.</summary>
+		/// <summary>An item of an OLE object or DDE conversation that formulas link to.</summary>
 		OleObject,
 	}
 }

@@ -45,15 +45,6 @@ namespace Infragistics.Documents.Excel.Serialization
 		}
 
 		#endregion // Properties
-
-		#region Methods
-
-		protected override NamedReferenceBase CreateNamedReference( string name, object scope )
-		{
-			return new DdeLinkNamedReference( name, scope );
-		}
-
-		#endregion // Methods
 	}
 
 	/// <summary>
@@ -64,6 +55,11 @@ namespace Infragistics.Documents.Excel.Serialization
 		public DdeLinkNamedReference( string name, object scope )
 			: base( name, scope )
 		{
+		}
+
+		internal override NameType Type
+		{
+			get { return NameType.OleObject; }
 		}
 	}
 

@@ -46,15 +46,6 @@ namespace Infragistics.Documents.Excel.Serialization
 		}
 
 		#endregion // Properties
-
-		#region Methods
-
-		protected override NamedReferenceBase CreateNamedReference( string name, object scope )
-		{
-			return new OleLinkNamedReference( name, scope );
-		}
-
-		#endregion // Methods
 	}
 
 	/// <summary>

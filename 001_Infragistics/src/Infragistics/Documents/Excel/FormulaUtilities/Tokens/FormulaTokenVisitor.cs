@@ -209,7 +209,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 
 		public virtual void VisitNameXToken( NameXToken token )
 		{
-			this.VisitOperandToken( token );
+			this.VisitNameToken( token );
 		}
 
 		public virtual void VisitNumberToken( NumberToken token )
@@ -513,7 +513,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 
 		public virtual TResult VisitNameXToken( NameXToken token )
 		{
-			return this.VisitOperandToken( token );
+			return this.VisitNameToken( token );
 		}
 
 		public virtual TResult VisitNumberToken( NumberToken token )
@@ -746,7 +746,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
 
 		public virtual TResult VisitNameXToken( NameXToken token, TArgument argument )
 		{
-			return this.VisitOperandToken( token, argument );
+			return this.VisitNameToken( token, argument );
 		}
 
 		public virtual TResult VisitNumberToken( NumberToken token, TArgument argument )

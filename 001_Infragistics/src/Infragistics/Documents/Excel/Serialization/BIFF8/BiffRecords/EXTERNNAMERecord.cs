@@ -92,8 +92,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 		public override void Save(WorkbookSaveManagerExcel2003 saveManager)
 		{
 			NamedReferenceBase namedReference = saveManager.ContextStack.Get<NamedReferenceBase>();
-			// Names without a formula produce no record body.
-			if (namedReference == null || namedReference.FormulaInternal == null)
+			if (namedReference == null)
 				return;
 
 			bool fWantAdvise = false;
@@ -200,7 +199,12 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
 				saveManager.CurrentRecordStream.Write((ushort)0);
 				saveManager.CurrentRecordStream.Write(name, LengthType.EightBit);
-				saveManager.SaveFormula(namedReference.FormulaInternal, true, true, true);
+
+				// A name without a formula (a name of an add-in, or one the file gave none) has an empty one.
+				if (namedReference.FormulaInternal != null)
+					saveManager.SaveFormula(namedReference.FormulaInternal, true, true, true);
+				else
+					saveManager.CurrentRecordStream.Write((ushort)0);
 			}
 		}
 
