@@ -406,6 +406,20 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void NamesThatReadEachOtherInACircleGiveTheNameError()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            Worksheet data = workbook.Worksheets.Add("Daten");
+            NamedReference first = workbook.NamedReferences.Add("First", "=5");
+            workbook.NamedReferences.Add("Second", "=First+1");
+            ApplyFormula(data, 0, 0, "=Second*2");
+            Assert.Equal("=Second*2 12", FormulaAndValue(data, 0, 0));
+
+            first.SetFormula("=Second+1");
+            Assert.Equal("=Second*2 #NAME?", FormulaAndValue(data, 0, 0));
+        }
+
+        [Fact]
         public void XlsWithNamesWrittenByLibreOfficeLoadsAndIsSavedBack()
         {
             // NamesMadeWithLibreOffice.xls: the name Rate ('Lager 7'!$B$3), Daten!A1:A3 ='Lager 7'!B2*2, =Rate*10,

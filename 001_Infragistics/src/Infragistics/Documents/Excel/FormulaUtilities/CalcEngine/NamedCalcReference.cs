@@ -1,4 +1,5 @@
 using Infragistics.Documents.Excel.CalcEngine;
+using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 
 namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 {
@@ -13,6 +14,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 
 		private readonly NamedReferenceBase _namedReference;
 		private SingleTargetFormula _formula;
+		private bool _isEvaluating;
 
 		#endregion // Member Variables
 
@@ -109,26 +111,43 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 		/// <summary>
 		/// The formula evaluated for the formula that reads the name (its relative references count from that
 		/// formula's cell), or for the name itself when no formula reads it; it is kept as the formula's value. A name
-		/// with no formula stands for nothing: #NAME?.
+		/// with no formula stands for nothing, and a name read again while its formula is evaluated is a circle of
+		/// names: #NAME?.
 		/// </summary>
 		protected sealed override ExcelCalcValue ValueInternal
 		{
 			get
 			{
-				if ( this._formula == null )
+				if ( this._formula == null || this._isEvaluating )
 					return new ExcelCalcValue( ExcelCalcErrorValue.NameError );
 
 				Workbook workbook = this.Workbook;
 				if ( workbook != null )
 				{
 					IExcelCalcReference owner = CalculationContext.GetFormulaOwner( ref this.CalculationContext );
-					ExcelCalcValue value = this._formula.EvaluateHelper( workbook, owner ?? this, false );
+					ExcelCalcValue value;
+					this._isEvaluating = true;
+					try
+					{
+						value = this._formula.EvaluateHelper( workbook, owner ?? this, false );
+					}
+					finally
+					{
+						this._isEvaluating = false;
+					}
+
 					this._formula.CalculatedValue = value;
 
-					// The cells the name stands for precede it, so that their change recalculates the formulas that
-					// read the name.
-					if ( value != null && value.IsReference )
-						this._formula.AddDynamicReference( value.ToReference(), workbook.CalcEngine );
+					// The cells and names the formula reads precede the name, so that their change recalculates the
+					// formulas that read the name.
+					FormulaContext context = new FormulaContext( workbook, this._formula );
+					foreach ( FormulaToken token in this._formula.PostfixTokenList )
+					{
+						ReferenceToken referenceToken = token as ReferenceToken;
+						IExcelCalcReference reference = referenceToken != null ? referenceToken.GetCalcValue( context ) as IExcelCalcReference : null;
+						if ( reference != null )
+							this._formula.AddDynamicReference( reference, workbook.CalcEngine );
+					}
 				}
 
 				return this._formula.CalculatedValue;
