@@ -48,6 +48,22 @@ namespace Infragistics.Documents.Excel.Serialization
 	}
 
 	/// <summary>
+	/// An item of a DDE conversation as the name formulas use it ([MS-XLS] ExternName of a DDE link).
+	/// </summary>
+	internal sealed class DdeLinkNamedReference : NamedReferenceUnconnected
+	{
+		public DdeLinkNamedReference( string name, object scope )
+			: base( name, scope )
+		{
+		}
+
+		internal override NameType Type
+		{
+			get { return NameType.OleObject; }
+		}
+	}
+
+	/// <summary>
 	/// A linked item of a DDE conversation (ddeItem).
 	/// </summary>
 	internal sealed class DdeItem

@@ -49,6 +49,22 @@ namespace Infragistics.Documents.Excel.Serialization
 	}
 
 	/// <summary>
+	/// An item of an OLE object as the name formulas use it ([MS-XLS] ExternName of an OLE link).
+	/// </summary>
+	internal sealed class OleLinkNamedReference : NamedReferenceUnconnected
+	{
+		public OleLinkNamedReference( string name, object scope )
+			: base( name, scope )
+		{
+		}
+
+		internal override NameType Type
+		{
+			get { return NameType.OleObject; }
+		}
+	}
+
+	/// <summary>
 	/// A linked item of an OLE object (oleItem).
 	/// </summary>
 	internal sealed class OleItem

@@ -1,4 +1,5 @@
 using Infragistics.Documents.Excel.CalcEngine;
+using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 
 namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 {
@@ -13,6 +14,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 
 		private readonly NamedReferenceBase _namedReference;
 		private SingleTargetFormula _formula;
+		private bool _isEvaluating;
 
 		#endregion // Member Variables
 
@@ -65,6 +67,14 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 			get { return this._formula; }
 		}
 
+		/// <summary>
+		/// The references of the name's formula precede it.
+		/// </summary>
+		public override IExcelCalcReferenceCollectionEx Predecessors
+		{
+			get { return (IExcelCalcReferenceCollectionEx)this._formula ?? base.Predecessors; }
+		}
+
 		public override int GetHashCode()
 		{
 			return this._namedReference.GetHashCode();
@@ -99,14 +109,46 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 		}
 
 		/// <summary>
-		/// A name with no formula stands for nothing: #NAME?.
+		/// The formula evaluated for the formula that reads the name (its relative references count from that
+		/// formula's cell), or for the name itself when no formula reads it; it is kept as the formula's value. A name
+		/// with no formula stands for nothing, and a name read again while its formula is evaluated is a circle of
+		/// names: #NAME?.
 		/// </summary>
 		protected sealed override ExcelCalcValue ValueInternal
 		{
 			get
 			{
-				if ( this._formula == null )
+				if ( this._formula == null || this._isEvaluating )
 					return new ExcelCalcValue( ExcelCalcErrorValue.NameError );
+
+				Workbook workbook = this.Workbook;
+				if ( workbook != null )
+				{
+					IExcelCalcReference owner = CalculationContext.GetFormulaOwner( ref this.CalculationContext );
+					ExcelCalcValue value;
+					this._isEvaluating = true;
+					try
+					{
+						value = this._formula.EvaluateHelper( workbook, owner ?? this, false );
+					}
+					finally
+					{
+						this._isEvaluating = false;
+					}
+
+					this._formula.CalculatedValue = value;
+
+					// The cells and names the formula reads precede the name, so that their change recalculates the
+					// formulas that read the name.
+					FormulaContext context = new FormulaContext( workbook, this._formula );
+					foreach ( FormulaToken token in this._formula.PostfixTokenList )
+					{
+						ReferenceToken referenceToken = token as ReferenceToken;
+						IExcelCalcReference reference = referenceToken != null ? referenceToken.GetCalcValue( context ) as IExcelCalcReference : null;
+						if ( reference != null )
+							this._formula.AddDynamicReference( reference, workbook.CalcEngine );
+					}
+				}
 
 				return this._formula.CalculatedValue;
 			}
