@@ -494,5 +494,89 @@ namespace JobManager.Tests.Win
                 Assert.True(options.ExitEditMode(true, true));
             }
         }
+
+        // A mouse message as the platform hands it to the control's window.
+        private static void Send(Control control, int msg, Point point)
+        {
+            Message message = Message.Create(control.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((point.Y << 16) | point.X));
+            typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { message });
+        }
+
+        [Fact]
+        public void AComboDropsItsListUnderItselfAndAClickOnAnItemPicksIt()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                ValueList parts = new ValueList();
+                parts.ValueListItems.Add(9301, "9301 Housing");
+                parts.ValueListItems.Add(9302, "9302 Cover");
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.ValueList = parts;
+                EditorWithCombo combo = new EditorWithCombo();
+                EmbeddableUIElementBase element = ElementOf(combo, new Owner(settings) { Control = host, Value = 9302 }, host);
+                Rectangle editor = host.RectangleToScreen(element.Rect);
+                Assert.True(combo.EnterEditMode(element));
+
+                // Each time the list drops, it holds the mouse while the press on the drop-down button lasts; the release
+                // reaches it at the editor's point (as Mono hands it on) and leaves it open, and so does its close-up timer
+                // (the editor's form holds the focus). It fills its drop-down under the editor, and a click on an item
+                // picks the item and closes the list.
+                foreach (int value in new[] { 9301, 9302 })
+                {
+                    Assert.True(combo.DropDown());
+                    Control list = DropDownManager.GetCurrentDropDownControl(host);
+                    object before = combo.Value;
+                    list.Capture = true;
+                    Send(list, 0x202, new Point(140, 10));
+                    list.GetType().GetMethod("OnAutoCloseUpTimerTick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { null, EventArgs.Empty });
+                    Assert.True(DropDownManager.IsDroppedDown(host));
+                    Assert.Equal(before, combo.Value);
+                    Assert.True(list.Visible && list.FindForm().Visible);
+                    Assert.Equal(list.FindForm().ClientSize, list.Size);
+                    Rectangle dropped = list.RectangleToScreen(list.ClientRectangle);
+                    Assert.Equal(new Point(editor.Left, editor.Bottom), dropped.Location);
+
+                    Point item = new Point(10, (value - 9301) * list.Height / 2 + 5);
+                    Send(list, 0x200, item);
+                    Send(list, 0x201, item);
+                    Send(list, 0x202, item);
+                    Assert.False(DropDownManager.IsDroppedDown(host));
+                    Assert.Equal(value, combo.Value);
+                }
+                Assert.True(combo.ExitEditMode(true, true));
+            }
+        }
+
+        [Fact]
+        public void ADateEditorDropsItsCalendarUnderItselfAndAClickElsewhereClosesIt()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                DateTimeEditor dates = new DateTimeEditor();
+                EmbeddableUIElementBase element = ElementOf(dates, OwnerOf(host, new DateTime(2026, 12, 13)), host);
+                Assert.True(dates.EnterEditMode(element));
+
+                // A drop-down open on the editor's control gives way to the calendar.
+                using (Control other = new Control())
+                {
+                    DropDownManager.DropDown(host, other, null, null, Rectangle.Empty, new Size(50, 20), form.PointToScreen(Point.Empty), false);
+                    Assert.True(dates.DropDown());
+                }
+                MonthCalendar calendar = (MonthCalendar)DropDownManager.GetCurrentDropDownControl(host);
+                Assert.True(calendar.Visible && calendar.FindForm().Visible);
+                Assert.Equal(host.RectangleToScreen(element.Rect).Bottom, calendar.RectangleToScreen(calendar.ClientRectangle).Top);
+                Assert.Equal(new DateTime(2026, 12, 13), calendar.SelectionStart);
+
+                // A press on the form away from the editor and its calendar reaches the drop-down manager's filter first.
+                Cursor.Position = form.PointToScreen(new Point(5, 60));
+                IMessageFilter manager = (IMessageFilter)typeof(DropDownManager).GetMethod("GetManager", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { host });
+                Message press = Message.Create(form.Handle, 0x201, (IntPtr)1, IntPtr.Zero);
+                manager.PreFilterMessage(ref press);
+                Assert.False(DropDownManager.IsDroppedDown(host));
+                Assert.True(dates.ExitEditMode(true, true));
+            }
+        }
     }
 }

@@ -1333,6 +1333,10 @@ namespace Infragistics.Win
 			catch ( SecurityException )
 			{
 			}
+			catch ( EntryPointNotFoundException )
+			{
+				// Without user32's GetWindow (Mono) the owner chain of the window is not walked.
+			}
 
 			return false;
 		}
@@ -1423,6 +1427,10 @@ namespace Infragistics.Win
 					}
 					catch ( SecurityException )
 					{
+					}
+					catch ( EntryPointNotFoundException )
+					{
+						// Without user32's GetWindow and GetClassName (Mono) no owner is walked: the click closes up.
 					}
 
 					isMouseDown = true;
@@ -2090,6 +2098,22 @@ namespace Infragistics.Win
 			SetUnmanagedFormOwner(form);
 		}
 
+		/// <summary>
+		/// Shows a drop-down's control without activating it. Where user32 has no ShowWindow (Mono), the control shows
+		/// through Visible.
+		/// </summary>
+		internal static void ShowNoActivate( Control control )
+		{
+			try
+			{
+				NativeWindowMethods.ShowWindow( control.Handle, (int)SW.SHOWNA );
+			}
+			catch ( EntryPointNotFoundException )
+			{
+				control.Visible = true;
+			}
+		}
+
 		private void SetUnmanagedFormOwner( Form form )
 		{
 			if ( this.ownersFormIsUnmanaged )
@@ -2358,7 +2382,11 @@ namespace Infragistics.Win
 
 				// To prevent having any other controls which may have been expanded within the 
 				// dropdown from showing up, set the Dock property to None.
+				// The docked size is kept as the control's own first: Mono's Dock None puts back the size from
+				// before docking without resizing the window, and the next drop-down's resize to the window's size
+				// is then lost, which leaves the control drawing nothing in its window.
 				//
+				dropdownControl.Size = dropdownControl.Size;
 				dropdownControl.Dock = DockStyle.None;
 				if ( null != dropDownResizeControl )
 					dropDownResizeControl.Dock = DockStyle.None;

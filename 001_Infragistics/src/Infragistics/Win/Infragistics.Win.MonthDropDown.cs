@@ -268,7 +268,7 @@ namespace Infragistics.Win
 			this.originalSelectedDate = this.SelectionStart;
 			DropDownManager.DropDown(element.Owner.GetControl(element.OwnerContext), this, null, new System.EventHandler(this.OnDropDownManagerCloseUp), wb, monthDropDownSize, p, false);
 			// Shows the window without activating it, so focus stays with the owning control.
-			NativeWindowMethods.ShowWindow(base.Handle, 8);
+			DropDownManager.ShowNoActivate(this);
 			DateTimeEditorDropDownButtonUIElement element2 = element.GetDescendant(typeof(DateTimeEditorDropDownButtonUIElement)) as DateTimeEditorDropDownButtonUIElement;
 			if (element2 != null)
 			{

@@ -909,7 +909,19 @@ namespace Infragistics.Win
 			{
 				try
 				{
-					return Form.ActiveForm;
+					Form active = Form.ActiveForm;
+					if ( null != active )
+						return active;
+
+					// Under X without a window manager (Mono on Xvfb) no form is ever active; the open form that
+					// holds the focus stands in for the active one.
+					foreach ( Form form in Application.OpenForms )
+					{
+						if ( form.ContainsFocus )
+							return form;
+					}
+
+					return null;
 				}
 				catch ( SecurityException )
 				{

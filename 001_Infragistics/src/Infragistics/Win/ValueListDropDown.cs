@@ -1690,6 +1690,8 @@ namespace Infragistics.Win
 			if ( controlUIElement != null )
 				elementWithCapture = controlUIElement.ElementWithMouseCapture;
 
+			bool mouseEnteredBefore = this.mouseHasEnteredControl;
+
 			// JJD 9/14/01
 			// Call base class so it can release the mouse capture
 			base.OnMouseUp( e );
@@ -1699,6 +1701,12 @@ namespace Infragistics.Win
 			// hence we should not terminate the drop down
 			//
 			if ( elementWithCapture is ScrollThumbUIElement )
+				return;
+
+			// The release picks or closes only when the mouse entered the list before it. Mono hands a release that
+			// was queued before the list took the capture (the press on the owner let go at once) to the list, at the
+			// coordinates of the window it was pressed in.
+			if ( !mouseEnteredBefore )
 				return;
 
 			if ( e.Button == MouseButtons.Left )
