@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -80,12 +79,6 @@ namespace JobManager.Tests.Win
                 grid.CancelEdit();
                 Assert.Equal("CD34", table.Rows[1]["Part"]);
             }
-        }
-
-        [Fact]
-        public void TheGridComboColumnIsRefusedWithTheComboThatHoldsItsList()
-        {
-            Assert.Throws<LicenseException>(() => new UltraGridComboColumn());
         }
     }
 }

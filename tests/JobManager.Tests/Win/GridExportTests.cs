@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -32,10 +31,8 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
-        public void ExporterTakesNoWorkbookSheetWithoutTheRefusedGrid()
+        public void ExporterTakesNoWorkbookSheetWithoutAGrid()
         {
-            Assert.Throws<LicenseException>(() => new UltraGrid());
-
             Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
             using (UltraGridExcelExporter exporter = new UltraGridExcelExporter())
             {
@@ -133,7 +130,6 @@ namespace JobManager.Tests.Win
             using (UltraGridPrintDocument document = new UltraGridPrintDocument())
             {
                 Assert.Null(document.Grid);
-                Assert.Throws<LicenseException>(() => document.Grid = new UltraGrid());
 
                 document.Header.TextCenter = "Jobs";
                 int pages = 0;

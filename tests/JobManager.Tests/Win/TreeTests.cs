@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinTree;
 using Xunit;
@@ -7,7 +6,7 @@ using Xunit;
 namespace JobManager.Tests.Win
 {
     // The tree's nodes as the control holds them: nodes added by key and text with their children, found by key,
-    // expanded and collapsed; the control itself stays refused by the licence rule.
+    // expanded and collapsed.
     public class TreeTests
     {
         [Fact]
@@ -30,12 +29,6 @@ namespace JobManager.Tests.Win
             Assert.False(first.Expanded);
 
             Assert.ThrowsAny<ArgumentException>(() => root.Nodes["CBL3"]);
-        }
-
-        [Fact]
-        public void TheTreeControlIsRefusedByTheLicenceRule()
-        {
-            Assert.Throws<LicenseException>(() => new UltraTree());
         }
     }
 }

@@ -1,7 +1,15 @@
+using System;
 using System.ComponentModel;
+using System.Reflection;
 using Infragistics.Shared;
+using Infragistics.Win.Misc;
 using Infragistics.Win.Touch;
+using Infragistics.Win.UltraDataGridView;
 using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinListView;
+using Infragistics.Win.UltraWinTree;
+using JobManager.CmdTools.CB_SettingsManager.PropertyControl;
 using Xunit;
 
 namespace JobManager.Tests.WinShared
@@ -22,11 +30,36 @@ namespace JobManager.Tests.WinShared
             }
         }
 
-        // UltraControlContainerEditor's lists the registered products, and none is registered.
-        [Fact]
-        public void AComponentWhoseListRefusesItIsNotCreated()
+        // These components' lists name the registered products, and none is registered: the component is not created,
+        // nor a column or form that creates one; the licensed type is the one whose check refuses (the created
+        // component's base, or the component a column or form creates).
+        [Theory]
+        [InlineData(typeof(UltraControlContainerEditor), null)]
+        [InlineData(typeof(UltraTree), null)]
+        [InlineData(typeof(UltraListView), null)]
+        [InlineData(typeof(UltraButton), null)]
+        [InlineData(typeof(UltraDropDownButton), null)]
+        [InlineData(typeof(UltraLabel), null)]
+        [InlineData(typeof(UltraPanel), null)]
+        [InlineData(typeof(UltraGroupBox), null)]
+        [InlineData(typeof(UltraExpandableGroupBox), typeof(UltraGroupBox))]
+        [InlineData(typeof(UltraSplitter), null)]
+        [InlineData(typeof(UltraValidator), null)]
+        [InlineData(typeof(UltraDesktopAlert), null)]
+        [InlineData(typeof(UltraTilePanel), null)]
+        [InlineData(typeof(UltraTile), null)]
+        [InlineData(typeof(UltraNavigationBar), null)]
+        [InlineData(typeof(UltraGrid), null)]
+        [InlineData(typeof(UltraCombo), null)]
+        [InlineData(typeof(UltraDropDown), null)]
+        [InlineData(typeof(UltraGridComboColumn), typeof(UltraCombo))]
+        [InlineData(typeof(CB_VBA_Editor_NEW), typeof(UltraTree))]
+        public void AComponentWhoseListRefusesItIsNotCreated(Type created, Type licensed)
         {
-            Assert.Throws<LicenseException>(() => new UltraControlContainerEditor());
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Activator.CreateInstance(created));
+
+            LicenseException refused = Assert.IsType<LicenseException>(thrown.InnerException);
+            Assert.Equal(licensed ?? created, refused.LicensedType);
         }
     }
 }
