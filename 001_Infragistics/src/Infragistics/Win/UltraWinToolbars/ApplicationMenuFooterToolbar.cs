@@ -61,10 +61,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				if ( this.settings == null )
-				{
-					this.settings = new ApplicationMenuFooterToolbarSettings( this );
-					this.settings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
+					this.settings = this.HookSettings( new ApplicationMenuFooterToolbarSettings( this ) );
 
 				return this.settings;
 			}
@@ -104,9 +101,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.applicationMenu = menu;
 
 			base.Initialize( owner );
-
-			if ( this.settings != null )
-				this.settings.Initialize( this );
+			this.InitializeSettings( this.settings );
 		}
 
 		public override UltraToolbarsManager ToolbarsManager
@@ -118,88 +113,40 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		public override UIRole UIRole
+		public override UIRole UIRole => this.GetRole( StyleUtils.Role.ApplicationMenuFooterToolbar );
+
+		private UltraToolbarsDockArea FooterDockArea
 		{
-			get
-			{
-				UltraToolbarsManager tbm = this.ToolbarsManager;
-				return tbm != null ? StyleUtils.GetRole( tbm, StyleUtils.Role.ApplicationMenuFooterToolbar ) : null;
-			}
+			get { return this.applicationMenu != null ? this.applicationMenu.FooterDockArea : null; }
 		}
 
 		internal override AccessibleObject AccessibleParent
 		{
-			get
-			{
-				UltraToolbarsDockArea dockArea = this.applicationMenu != null ? this.applicationMenu.FooterDockArea : null;
-				return dockArea != null ? dockArea.AccessibilityObject : null;
-			}
+			get { return this.FooterDockArea != null ? this.FooterDockArea.AccessibilityObject : null; }
 		}
 
-		internal override bool CanBeDragged
-		{
-			get { return false; }
-		}
+		internal override bool CanBeDragged => false;
 
-		internal override ToolbarSettingsBase SettingsInternal
-		{
-			get { return this.Settings; }
-		}
+		internal override ToolbarSettingsBase SettingsInternal => this.Settings;
 
-		internal override ToolbarType ToolbarType
-		{
-			get { return ToolbarType.ApplicationMenuFooterToolbar; }
-		}
+		internal override ToolbarType ToolbarType => ToolbarType.ApplicationMenuFooterToolbar;
 
-		internal override Type UIElementType
-		{
-			get { return typeof( ToolbarUIElement ); }
-		}
+		internal override Type UIElementType => typeof( ToolbarUIElement );
 
-		internal override bool ShowQuickCustomizeTool
-		{
-			get { return false; }
-		}
+		internal override bool ShowQuickCustomizeTool => false;
 
-		internal override void AccessibilityNotifyClientsInternal( AccessibleEvents accEvent, int childID )
-		{
-			UltraToolbarsDockArea dockArea = this.applicationMenu != null ? this.applicationMenu.FooterDockArea : null;
-			if ( dockArea != null )
-				dockArea.AccessibilityNotifyClientsInternal( accEvent, childID );
-		}
+		internal override void AccessibilityNotifyClientsInternal( AccessibleEvents accEvent, int childID ) => AccessibilityNotifyClients( this.FooterDockArea, accEvent, childID );
 
 		/// <summary>
 		/// Always throws: an application menu has one footer toolbar.
 		/// </summary>
-		internal override UltraToolbarBase Clone()
-		{
-			throw new NotSupportedException( SR.GetString( "RibbonTabItemToolbarCantBeCloned" ) );
-		}
+		internal override UltraToolbarBase Clone() => throw new NotSupportedException( SR.GetString( "RibbonTabItemToolbarCantBeCloned" ) );
 
-		internal override AccessibleObject Navigate( AccessibleNavigation navdir )
-		{
-			return null;
-		}
-
-		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
-		{
-			if ( propChange.Source == this.settings )
-			{
-				this.NotifyPropChange( PropertyIds.Settings, propChange );
-				return;
-			}
-
-			base.OnSubObjectPropChanged( propChange );
-		}
+		internal override AccessibleObject Navigate( AccessibleNavigation navdir ) => null;
 
 		protected override void OnDispose()
 		{
-			if ( this.settings != null )
-			{
-				this.settings.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-				this.settings.Dispose();
-				this.settings = null;
-			}
+			this.DisposeSubObject( ref this.settings );
 
 			base.OnDispose();
 			this.applicationMenu = null;

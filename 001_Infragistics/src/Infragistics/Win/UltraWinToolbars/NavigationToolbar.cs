@@ -55,10 +55,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				if ( this.settings == null )
-				{
-					this.settings = new NavigationToolbarSettings( this );
-					this.settings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
+					this.settings = this.HookSettings( new NavigationToolbarSettings( this ) );
 
 				return this.settings;
 			}
@@ -73,10 +70,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				if ( this.menuSettings == null )
-				{
-					this.menuSettings = new MenuSettings( this );
-					this.menuSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
+					this.menuSettings = this.HookSubObject( new MenuSettings( this ) );
 
 				return this.menuSettings;
 			}
@@ -341,11 +335,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		void IDeserializationCallback.OnDeserialization( object sender )
 		{
-			if ( this.settings != null )
-				this.settings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-
-			if ( this.menuSettings != null )
-				this.menuSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+			this.HookSettings( this.settings );
+			this.HookSubObject( this.menuSettings );
 		}
 
 		internal override void Initialize( object owner )
@@ -355,9 +346,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.toolbarsManager = manager;
 
 			base.Initialize( owner );
-
-			if ( this.settings != null )
-				this.settings.Initialize( this );
+			this.InitializeSettings( this.settings );
 		}
 
 		public override UltraToolbarsManager ToolbarsManager
@@ -365,14 +354,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get { return this.toolbarsManager == null || this.toolbarsManager.Initializing ? null : this.toolbarsManager; }
 		}
 
-		public override UIRole UIRole
-		{
-			get
-			{
-				UltraToolbarsManager tbm = this.ToolbarsManager;
-				return tbm != null ? StyleUtils.GetRole( tbm, StyleUtils.Role.NavigationToolbar ) : null;
-			}
-		}
+		public override UIRole UIRole => this.GetRole( StyleUtils.Role.NavigationToolbar );
 
 		internal override AccessibleObject AccessibleParent
 		{
@@ -383,72 +365,27 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		internal override bool CanBeDragged
-		{
-			get { return false; }
-		}
+		internal override bool CanBeDragged => false;
 
-		internal override ToolbarSettingsBase SettingsInternal
-		{
-			get { return this.Settings; }
-		}
+		internal override ToolbarSettingsBase SettingsInternal => this.Settings;
 
-		internal override ToolbarType ToolbarType
-		{
-			get { return ToolbarType.NavigationToolbar; }
-		}
+		internal override ToolbarType ToolbarType => ToolbarType.NavigationToolbar;
 
-		internal override Type UIElementType
-		{
-			get { return typeof( NavigationToolbarUIElement ); }
-		}
+		internal override Type UIElementType => typeof( NavigationToolbarUIElement );
 
-		internal override void AccessibilityNotifyClientsInternal( AccessibleEvents accEvent, int childID )
-		{
-			UltraToolbarsDockArea container = this.NavigationToolbarContainer;
-			if ( container != null )
-				container.AccessibilityNotifyClientsInternal( accEvent, childID );
-		}
+		internal override void AccessibilityNotifyClientsInternal( AccessibleEvents accEvent, int childID ) => AccessibilityNotifyClients( this.NavigationToolbarContainer, accEvent, childID );
 
 		/// <summary>
 		/// Always throws: a toolbars manager has one navigation toolbar.
 		/// </summary>
-		internal override UltraToolbarBase Clone()
-		{
-			throw new NotSupportedException( SR.GetString( "RibbonTabItemToolbarCantBeCloned" ) );
-		}
+		internal override UltraToolbarBase Clone() => throw new NotSupportedException( SR.GetString( "RibbonTabItemToolbarCantBeCloned" ) );
 
-		internal override AccessibleObject Navigate( AccessibleNavigation navdir )
-		{
-			return null;
-		}
-
-		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
-		{
-			if ( propChange.Source == this.settings )
-			{
-				this.NotifyPropChange( PropertyIds.Settings, propChange );
-				return;
-			}
-
-			base.OnSubObjectPropChanged( propChange );
-		}
+		internal override AccessibleObject Navigate( AccessibleNavigation navdir ) => null;
 
 		protected override void OnDispose()
 		{
-			if ( this.settings != null )
-			{
-				this.settings.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-				this.settings.Dispose();
-				this.settings = null;
-			}
-
-			if ( this.menuSettings != null )
-			{
-				this.menuSettings.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-				this.menuSettings.Dispose();
-				this.menuSettings = null;
-			}
+			this.DisposeSubObject( ref this.settings );
+			this.DisposeSubObject( ref this.menuSettings );
 
 			base.OnDispose();
 			this.toolbarsManager = null;

@@ -94,10 +94,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				if ( this.settings == null )
-				{
-					this.settings = new QuickAccessToolbarSettings( this );
-					this.settings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
+					this.settings = this.HookSettings( new QuickAccessToolbarSettings( this ) );
 
 				return this.settings;
 			}
@@ -112,10 +109,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				if ( this.contextMenuTools == null )
-				{
-					this.contextMenuTools = new ToolsCollection( this );
-					this.contextMenuTools.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
+					this.contextMenuTools = this.HookSubObject( new ToolsCollection( this ) );
 
 				return this.contextMenuTools;
 			}
@@ -324,11 +318,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		void IDeserializationCallback.OnDeserialization( object sender )
 		{
-			if ( this.settings != null )
-				this.settings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-
-			if ( this.contextMenuTools != null )
-				this.contextMenuTools.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+			this.HookSettings( this.settings );
+			this.HookSubObject( this.contextMenuTools );
 		}
 
 		internal override void Initialize( object owner )
@@ -338,9 +329,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.ribbon = ribbon;
 
 			base.Initialize( owner );
-
-			if ( this.settings != null )
-				this.settings.Initialize( this );
+			this.InitializeSettings( this.settings );
 		}
 
 		public override UltraToolbarsManager ToolbarsManager
@@ -352,86 +341,34 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		public override UIRole UIRole
-		{
-			get
-			{
-				UltraToolbarsManager tbm = this.ToolbarsManager;
-				return tbm != null ? StyleUtils.GetRole( tbm, StyleUtils.Role.QuickAccessToolbar ) : null;
-			}
-		}
+		public override UIRole UIRole => this.GetRole( StyleUtils.Role.QuickAccessToolbar );
 
 		internal override AccessibleObject AccessibleParent
 		{
 			get { return this.ribbon != null ? this.ribbon.AccessibilityObject : null; }
 		}
 
-		internal override bool CanBeDragged
-		{
-			get { return false; }
-		}
+		internal override bool CanBeDragged => false;
 
-		internal override ToolbarSettingsBase SettingsInternal
-		{
-			get { return this.Settings; }
-		}
+		internal override ToolbarSettingsBase SettingsInternal => this.Settings;
 
-		internal override ToolbarType ToolbarType
-		{
-			get { return ToolbarType.QuickAccessToolbar; }
-		}
+		internal override ToolbarType ToolbarType => ToolbarType.QuickAccessToolbar;
 
-		internal override Type UIElementType
-		{
-			get { return typeof( ToolbarUIElement ); }
-		}
+		internal override Type UIElementType => typeof( ToolbarUIElement );
 
-		internal override void AccessibilityNotifyClientsInternal( AccessibleEvents accEvent, int childID )
-		{
-			UltraToolbarsDockArea dockArea = this.ribbon != null ? this.ribbon.RibbonContainer : null;
-			if ( dockArea != null )
-				dockArea.AccessibilityNotifyClientsInternal( accEvent, childID );
-		}
+		internal override void AccessibilityNotifyClientsInternal( AccessibleEvents accEvent, int childID ) => AccessibilityNotifyClients( this.ribbon != null ? this.ribbon.RibbonContainer : null, accEvent, childID );
 
 		/// <summary>
 		/// Always throws: a ribbon has one quick access toolbar.
 		/// </summary>
-		internal override UltraToolbarBase Clone()
-		{
-			throw new NotSupportedException( SR.GetString( "RibbonTabItemToolbarCantBeCloned" ) );
-		}
+		internal override UltraToolbarBase Clone() => throw new NotSupportedException( SR.GetString( "RibbonTabItemToolbarCantBeCloned" ) );
 
-		internal override AccessibleObject Navigate( AccessibleNavigation navdir )
-		{
-			return null;
-		}
-
-		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
-		{
-			if ( propChange.Source == this.settings )
-			{
-				this.NotifyPropChange( PropertyIds.Settings, propChange );
-				return;
-			}
-
-			base.OnSubObjectPropChanged( propChange );
-		}
+		internal override AccessibleObject Navigate( AccessibleNavigation navdir ) => null;
 
 		protected override void OnDispose()
 		{
-			if ( this.settings != null )
-			{
-				this.settings.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-				this.settings.Dispose();
-				this.settings = null;
-			}
-
-			if ( this.contextMenuTools != null )
-			{
-				this.contextMenuTools.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-				this.contextMenuTools.Dispose();
-				this.contextMenuTools = null;
-			}
+			this.DisposeSubObject( ref this.settings );
+			this.DisposeSubObject( ref this.contextMenuTools );
 
 			base.OnDispose();
 			this.ribbon = null;

@@ -3680,6 +3680,91 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 		#endregion // OnSubObjectPropChanged
 
+		#region Toolbars that stand once in their owner
+
+		// The navigation, quick access and application menu footer toolbars: each owns its settings, tells the
+		// accessibility clients of its one dock area about its events and takes its role from its manager.
+
+		[NonSerialized]
+		private SubObjectPropChangeEventHandler settingsPropChangeHandler;
+
+		/// <summary>
+		/// Hooks settings the toolbar owns (null is passed over): a change of them is reported as a change of the
+		/// toolbar's Settings.
+		/// </summary>
+		internal T HookSettings<T>( T settings ) where T : SubObjectBase
+		{
+			if ( this.settingsPropChangeHandler == null )
+				this.settingsPropChangeHandler = new SubObjectPropChangeEventHandler( this.OnSettingsPropChanged );
+
+			if ( settings != null )
+				settings.SubObjectPropChanged += this.settingsPropChangeHandler;
+
+			return settings;
+		}
+
+		private void OnSettingsPropChanged( PropChangeInfo propChange )
+		{
+			this.NotifyPropChange( PropertyIds.Settings, propChange );
+		}
+
+		/// <summary>
+		/// Hooks another sub object the toolbar owns (null is passed over) to <see cref="OnSubObjectPropChanged"/>.
+		/// </summary>
+		internal T HookSubObject<T>( T subObject ) where T : SubObjectBase
+		{
+			if ( subObject != null )
+				subObject.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+
+			return subObject;
+		}
+
+		/// <summary>
+		/// Hands the toolbar's own settings (if it has any yet) to the toolbar once it has its owner.
+		/// </summary>
+		internal void InitializeSettings( SettingsBase settings )
+		{
+			if ( settings != null )
+				settings.Initialize( this );
+		}
+
+		/// <summary>
+		/// Unhooks a sub object the toolbar owns and disposes it.
+		/// </summary>
+		internal void DisposeSubObject<T>( ref T subObject ) where T : SubObjectBase
+		{
+			if ( subObject == null )
+				return;
+
+			subObject.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+
+			if ( this.settingsPropChangeHandler != null )
+				subObject.SubObjectPropChanged -= this.settingsPropChangeHandler;
+
+			subObject.Dispose();
+			subObject = null;
+		}
+
+		/// <summary>
+		/// Tells the accessibility clients of the dock area the toolbar is shown in about an event; nothing without one.
+		/// </summary>
+		internal static void AccessibilityNotifyClients( UltraToolbarsDockArea dockArea, AccessibleEvents accEvent, int childID )
+		{
+			if ( dockArea != null )
+				dockArea.AccessibilityNotifyClientsInternal( accEvent, childID );
+		}
+
+		/// <summary>
+		/// The toolbar's role in the style library of its manager; null without a manager.
+		/// </summary>
+		internal UIRole GetRole( StyleUtils.Role role )
+		{
+			UltraToolbarsManager manager = this.ToolbarsManager;
+			return manager != null ? StyleUtils.GetRole( manager, role ) : null;
+		}
+
+		#endregion // Toolbars that stand once in their owner
+
 		#region GetObjectData
 
 		/// <summary>
