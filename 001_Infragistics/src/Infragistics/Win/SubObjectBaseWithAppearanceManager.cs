@@ -194,6 +194,25 @@ namespace Infragistics.Win
 
         #endregion //GetObjectData	
 
+        #region SetEnumProperty
+
+        /// <summary>
+        /// Sets the field of an enum property: a value that is not a member of the enum throws, and a new value is
+        /// notified under <paramref name="propId"/>.
+        /// </summary>
+        protected void SetEnumProperty<T>( ref T field, T value, Enum propId ) where T : struct, Enum
+        {
+            if ( field.Equals( value ) )
+                return;
+
+            Utilities.VerifyEnumIsValid( value, "value" );
+
+            field = value;
+            this.NotifyPropChange( propId );
+        }
+
+        #endregion //SetEnumProperty
+
         #endregion //Methods
 
         #region Constructors

@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	[Serializable]
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class GalleryToolItemGroupSettings : SubObjectBase, ISerializable, IDeserializationCallback
+	public class GalleryToolItemGroupSettings : SubObjectBaseWithAppearanceManager
 	{
 		#region Appearance ids
 
@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			ItemArea,
 		}
 
-		private static Enum[] AppearanceManagerPropIds
+		protected override Enum[] AppearanceManagerPropIds
 		{
 			get { return new Enum[] { PropertyIds.HeaderAppearance, PropertyIds.ItemAreaAppearance }; }
 		}
@@ -35,14 +35,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region Member Variables
 
 		private object owner;
-		private AppearancesManager appearances;
 		private DefaultableBoolean showHeader = DefaultableBoolean.Default;
 
 		#endregion // Member Variables
 
 		#region Constructors
 
-		internal GalleryToolItemGroupSettings(object owner)
+		internal GalleryToolItemGroupSettings(object owner) : base((AppearancesCollection)null)
 		{
 			this.owner = owner;
 		}
@@ -50,55 +49,27 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Creates the settings from their serialized values.
 		/// </summary>
-		protected GalleryToolItemGroupSettings(SerializationInfo info, StreamingContext context)
+		protected GalleryToolItemGroupSettings(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 			foreach (SerializationEntry entry in info)
 			{
-				switch (entry.Name)
-				{
-					case "Appearances":
-						this.appearances = (AppearancesManager)Utils.DeserializeProperty(entry, typeof(AppearancesManager), null);
-						break;
-					case "ShowHeader":
-						this.showHeader = (DefaultableBoolean)Utils.DeserializeProperty(entry, typeof(DefaultableBoolean), this.showHeader);
-						break;
-					default:
-						if (entry.Name == TagSerializationName)
-							this.DeserializeTag(entry);
-						break;
-				}
+				if (entry.Name == "ShowHeader")
+					this.showHeader = (DefaultableBoolean)Utils.DeserializeProperty(entry, typeof(DefaultableBoolean), this.showHeader);
 			}
 		}
 
 		[SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
-		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
+		protected override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			if (this.appearances != null && this.appearances.ShouldSerialize())
-				Utils.SerializeProperty(info, "Appearances", this.appearances);
+			base.GetObjectData(info, context);
 
 			if (this.ShouldSerializeShowHeader())
 				Utils.SerializeProperty(info, "ShowHeader", this.showHeader);
-
-			this.SerializeTag(info);
-		}
-
-		void IDeserializationCallback.OnDeserialization(object sender)
-		{
-			if (this.appearances != null)
-			{
-				this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				this.appearances.Initialize(null, AppearanceManagerPropIds);
-			}
 		}
 
 		#endregion // Constructors
 
 		#region Owner
-
-		private UltraToolbarsManager ToolbarsManager
-		{
-			get { return GalleryToolItemSettings.GetToolbarsManager(this.owner); }
-		}
 
 		/// <summary>
 		/// Hands the settings to their owner after deserialization.
@@ -106,10 +77,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void Initialize(object owner)
 		{
 			this.owner = owner;
-
-			UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
-			if (this.appearances != null && toolbarsManager != null)
-				this.appearances.Appearances = toolbarsManager.Appearances;
 		}
 
 		/// <summary>
@@ -134,21 +101,15 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Properties
 
-		private AppearancesManager AppearanceManager
+		/// <summary>
+		/// The appearances, on the appearances of the toolbars manager that the owner belongs to.
+		/// </summary>
+		private AppearancesManager OwnerAppearances
 		{
 			get
 			{
-				if (this.appearances == null)
-				{
-					this.appearances = new AppearancesManager(AppearanceManagerPropIds);
-					this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-
-					UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
-					if (toolbarsManager != null)
-						this.appearances.Appearances = toolbarsManager.Appearances;
-				}
-
-				return this.appearances;
+				this.appearances = GalleryToolItemSettings.GetAppearances(this.owner, this.appearances);
+				return this.AppearanceManager;
 			}
 		}
 
@@ -157,15 +118,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		[LocalizedCategory("LC_Appearance")]
 		public AppearanceBase HeaderAppearance
 		{
-			get { return this.AppearanceManager.GetAppearance((int)AppearanceIds.Header); }
-			set { this.AppearanceManager.SetAppearance((int)AppearanceIds.Header, value); }
+			get { return this.OwnerAppearances.GetAppearance((int)AppearanceIds.Header); }
+			set { this.OwnerAppearances.SetAppearance((int)AppearanceIds.Header, value); }
 		}
 
 		/// <summary>Whether a header appearance is set.</summary>
 		[Browsable(false)]
 		public bool HasHeaderAppearance
 		{
-			get { return this.appearances != null && this.appearances.HasAppearance((int)AppearanceIds.Header); }
+			get { return this.AppearanceManager.HasAppearance((int)AppearanceIds.Header); }
 		}
 
 		/// <summary>The appearance of the area that holds a group's items.</summary>
@@ -173,15 +134,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		[LocalizedCategory("LC_Appearance")]
 		public AppearanceBase ItemAreaAppearance
 		{
-			get { return this.AppearanceManager.GetAppearance((int)AppearanceIds.ItemArea); }
-			set { this.AppearanceManager.SetAppearance((int)AppearanceIds.ItemArea, value); }
+			get { return this.OwnerAppearances.GetAppearance((int)AppearanceIds.ItemArea); }
+			set { this.OwnerAppearances.SetAppearance((int)AppearanceIds.ItemArea, value); }
 		}
 
 		/// <summary>Whether an item area appearance is set.</summary>
 		[Browsable(false)]
 		public bool HasItemAreaAppearance
 		{
-			get { return this.appearances != null && this.appearances.HasAppearance((int)AppearanceIds.ItemArea); }
+			get { return this.AppearanceManager.HasAppearance((int)AppearanceIds.ItemArea); }
 		}
 
 		/// <summary>
@@ -192,17 +153,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public DefaultableBoolean ShowHeader
 		{
 			get { return this.showHeader; }
-			set
-			{
-				if (this.showHeader == value)
-					return;
-
-				if (!Enum.IsDefined(typeof(DefaultableBoolean), value))
-					throw new InvalidEnumArgumentException("value", (int)value, typeof(DefaultableBoolean));
-
-				this.showHeader = value;
-				this.NotifyPropChange(PropertyIds.ShowHeader);
-			}
+			set { this.SetEnumProperty(ref this.showHeader, value, PropertyIds.ShowHeader); }
 		}
 
 		/// <summary>Whether the header setting differs from Default.</summary>
@@ -221,44 +172,15 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Base Class Overrides
 
-		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
-		{
-			if (propChange.Source == this.appearances)
-			{
-				this.NotifyPropChange(propChange.PropId, propChange.Trigger);
-				return;
-			}
-
-			base.OnSubObjectPropChanged(propChange);
-		}
-
 		public override bool ShouldSerialize()
 		{
-			return base.ShouldSerialize()
-				|| (this.appearances != null && this.appearances.ShouldSerialize())
-				|| this.ShouldSerializeShowHeader();
+			return base.ShouldSerialize() || this.ShouldSerializeShowHeader();
 		}
 
 		public override void Reset()
 		{
 			base.Reset();
-
-			if (this.appearances != null)
-				this.appearances.Reset();
-
 			this.ResetShowHeader();
-		}
-
-		protected override void OnDispose()
-		{
-			if (this.appearances != null)
-			{
-				this.appearances.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-				this.appearances.Dispose();
-				this.appearances = null;
-			}
-
-			base.OnDispose();
 		}
 
 		#endregion // Base Class Overrides

@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	[Serializable]
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class GalleryToolItemSettings : SubObjectBase, ISerializable, IDeserializationCallback
+	public class GalleryToolItemSettings : SubObjectBaseWithAppearanceManager
 	{
 		#region Appearance ids
 
@@ -31,7 +31,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			ImageHighlight,
 		}
 
-		private static Enum[] AppearanceManagerPropIds
+		protected override Enum[] AppearanceManagerPropIds
 		{
 			get
 			{
@@ -52,7 +52,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region Member Variables
 
 		private object owner;
-		private AppearancesManager appearances;
 		private Size imageAreaSize = Size.Empty;
 		private Margins imagePadding;
 		private SelectionDisplayStyle selectionDisplayStyle = SelectionDisplayStyle.Default;
@@ -62,7 +61,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Constructors
 
-		internal GalleryToolItemSettings(object owner)
+		internal GalleryToolItemSettings(object owner) : base((AppearancesCollection)null)
 		{
 			this.owner = owner;
 		}
@@ -70,20 +69,20 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Creates the settings from their serialized values.
 		/// </summary>
-		protected GalleryToolItemSettings(SerializationInfo info, StreamingContext context)
+		protected GalleryToolItemSettings(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 			foreach (SerializationEntry entry in info)
 			{
 				switch (entry.Name)
 				{
-					case "Appearances":
-						this.appearances = (AppearancesManager)Utils.DeserializeProperty(entry, typeof(AppearancesManager), null);
-						break;
 					case "ImageAreaSize":
 						this.imageAreaSize = (Size)Utils.DeserializeProperty(entry, typeof(Size), this.imageAreaSize);
 						break;
 					case "ImagePadding":
 						this.imagePadding = (Margins)Utils.DeserializeProperty(entry, typeof(Margins), null);
+
+						if (this.imagePadding != null)
+							this.imagePadding.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 					case "SelectionDisplayStyle":
 						this.selectionDisplayStyle = (SelectionDisplayStyle)Utils.DeserializeProperty(entry, typeof(SelectionDisplayStyle), this.selectionDisplayStyle);
@@ -91,19 +90,14 @@ namespace Infragistics.Win.UltraWinToolbars
 					case "TextPlacement":
 						this.textPlacement = (TextPlacement)Utils.DeserializeProperty(entry, typeof(TextPlacement), this.textPlacement);
 						break;
-					default:
-						if (entry.Name == TagSerializationName)
-							this.DeserializeTag(entry);
-						break;
 				}
 			}
 		}
 
 		[SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
-		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
+		protected override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			if (this.appearances != null && this.appearances.ShouldSerialize())
-				Utils.SerializeProperty(info, "Appearances", this.appearances);
+			base.GetObjectData(info, context);
 
 			if (this.ShouldSerializeImageAreaSize())
 				Utils.SerializeProperty(info, "ImageAreaSize", this.imageAreaSize);
@@ -116,30 +110,11 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if (this.ShouldSerializeTextPlacement())
 				Utils.SerializeProperty(info, "TextPlacement", this.textPlacement);
-
-			this.SerializeTag(info);
-		}
-
-		void IDeserializationCallback.OnDeserialization(object sender)
-		{
-			if (this.appearances != null)
-			{
-				this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				this.appearances.Initialize(null, AppearanceManagerPropIds);
-			}
-
-			if (this.imagePadding != null)
-				this.imagePadding.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
 		#endregion // Constructors
 
 		#region Owner
-
-		private UltraToolbarsManager ToolbarsManager
-		{
-			get { return GetToolbarsManager(this.owner); }
-		}
 
 		/// <summary>
 		/// The toolbars manager of the gallery that <paramref name="owner"/> (a gallery, one of its groups or
@@ -159,15 +134,21 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
+		/// The appearances of the toolbars manager that <paramref name="owner"/> belongs to; without one,
+		/// <paramref name="appearances"/>.
+		/// </summary>
+		internal static AppearancesCollection GetAppearances(object owner, AppearancesCollection appearances)
+		{
+			UltraToolbarsManager toolbarsManager = GetToolbarsManager(owner);
+			return toolbarsManager != null ? toolbarsManager.Appearances : appearances;
+		}
+
+		/// <summary>
 		/// Hands the settings to their owner after deserialization.
 		/// </summary>
 		internal void Initialize(object owner)
 		{
 			this.owner = owner;
-
-			UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
-			if (this.appearances != null && toolbarsManager != null)
-				this.appearances.Appearances = toolbarsManager.Appearances;
 		}
 
 		/// <summary>
@@ -179,8 +160,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			for (int i = 0; i <= (int)AppearanceIds.ImageHighlight; i++)
 			{
-				if (this.appearances != null && this.appearances.HasAppearance(i))
-					clone.AppearanceManager.SetAppearance(i, (AppearanceBase)this.appearances.GetAppearance(i).Clone());
+				if (this.AppearanceManager.HasAppearance(i))
+					clone.OwnerAppearances.SetAppearance(i, (AppearanceBase)this.AppearanceManager.GetAppearance(i).Clone());
 			}
 
 			clone.imageAreaSize = this.imageAreaSize;
@@ -201,27 +182,21 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Appearances
 
-		private AppearancesManager AppearanceManager
+		/// <summary>
+		/// The appearances, on the appearances of the toolbars manager that the owner belongs to.
+		/// </summary>
+		private AppearancesManager OwnerAppearances
 		{
 			get
 			{
-				if (this.appearances == null)
-				{
-					this.appearances = new AppearancesManager(AppearanceManagerPropIds);
-					this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-
-					UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
-					if (toolbarsManager != null)
-						this.appearances.Appearances = toolbarsManager.Appearances;
-				}
-
-				return this.appearances;
+				this.appearances = GetAppearances(this.owner, this.appearances);
+				return this.AppearanceManager;
 			}
 		}
 
 		private bool HasAppearanceOf(AppearanceIds id)
 		{
-			return this.appearances != null && this.appearances.HasAppearance((int)id);
+			return this.AppearanceManager.HasAppearance((int)id);
 		}
 
 		/// <summary>The appearance of the items.</summary>
@@ -229,8 +204,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		[LocalizedCategory("LC_Appearance")]
 		public AppearanceBase Appearance
 		{
-			get { return this.AppearanceManager.GetAppearance((int)AppearanceIds.Appearance); }
-			set { this.AppearanceManager.SetAppearance((int)AppearanceIds.Appearance, value); }
+			get { return this.OwnerAppearances.GetAppearance((int)AppearanceIds.Appearance); }
+			set { this.OwnerAppearances.SetAppearance((int)AppearanceIds.Appearance, value); }
 		}
 
 		/// <summary>Whether an appearance of the items is set.</summary>
@@ -245,8 +220,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		[LocalizedCategory("LC_Appearance")]
 		public AppearanceBase HotTrackAppearance
 		{
-			get { return this.AppearanceManager.GetAppearance((int)AppearanceIds.HotTrack); }
-			set { this.AppearanceManager.SetAppearance((int)AppearanceIds.HotTrack, value); }
+			get { return this.OwnerAppearances.GetAppearance((int)AppearanceIds.HotTrack); }
+			set { this.OwnerAppearances.SetAppearance((int)AppearanceIds.HotTrack, value); }
 		}
 
 		/// <summary>Whether a hot-track appearance is set.</summary>
@@ -261,8 +236,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		[LocalizedCategory("LC_Appearance")]
 		public AppearanceBase HotTrackSelectedAppearance
 		{
-			get { return this.AppearanceManager.GetAppearance((int)AppearanceIds.HotTrackSelected); }
-			set { this.AppearanceManager.SetAppearance((int)AppearanceIds.HotTrackSelected, value); }
+			get { return this.OwnerAppearances.GetAppearance((int)AppearanceIds.HotTrackSelected); }
+			set { this.OwnerAppearances.SetAppearance((int)AppearanceIds.HotTrackSelected, value); }
 		}
 
 		/// <summary>Whether a hot-track appearance of selected items is set.</summary>
@@ -277,8 +252,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		[LocalizedCategory("LC_Appearance")]
 		public AppearanceBase PressedAppearance
 		{
-			get { return this.AppearanceManager.GetAppearance((int)AppearanceIds.Pressed); }
-			set { this.AppearanceManager.SetAppearance((int)AppearanceIds.Pressed, value); }
+			get { return this.OwnerAppearances.GetAppearance((int)AppearanceIds.Pressed); }
+			set { this.OwnerAppearances.SetAppearance((int)AppearanceIds.Pressed, value); }
 		}
 
 		/// <summary>Whether a pressed appearance is set.</summary>
@@ -293,8 +268,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		[LocalizedCategory("LC_Appearance")]
 		public AppearanceBase SelectedAppearance
 		{
-			get { return this.AppearanceManager.GetAppearance((int)AppearanceIds.Selected); }
-			set { this.AppearanceManager.SetAppearance((int)AppearanceIds.Selected, value); }
+			get { return this.OwnerAppearances.GetAppearance((int)AppearanceIds.Selected); }
+			set { this.OwnerAppearances.SetAppearance((int)AppearanceIds.Selected, value); }
 		}
 
 		/// <summary>Whether a selected appearance is set.</summary>
@@ -309,8 +284,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		[LocalizedCategory("LC_Appearance")]
 		public AppearanceBase ImageHighlightAppearance
 		{
-			get { return this.AppearanceManager.GetAppearance((int)AppearanceIds.ImageHighlight); }
-			set { this.AppearanceManager.SetAppearance((int)AppearanceIds.ImageHighlight, value); }
+			get { return this.OwnerAppearances.GetAppearance((int)AppearanceIds.ImageHighlight); }
+			set { this.OwnerAppearances.SetAppearance((int)AppearanceIds.ImageHighlight, value); }
 		}
 
 		/// <summary>Whether an image highlight appearance is set.</summary>
@@ -393,17 +368,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public SelectionDisplayStyle SelectionDisplayStyle
 		{
 			get { return this.selectionDisplayStyle; }
-			set
-			{
-				if (this.selectionDisplayStyle == value)
-					return;
-
-				if (!Enum.IsDefined(typeof(SelectionDisplayStyle), value))
-					throw new InvalidEnumArgumentException("value", (int)value, typeof(SelectionDisplayStyle));
-
-				this.selectionDisplayStyle = value;
-				this.NotifyPropChange(PropertyIds.SelectionDisplayStyle);
-			}
+			set { this.SetEnumProperty(ref this.selectionDisplayStyle, value, PropertyIds.SelectionDisplayStyle); }
 		}
 
 		internal bool ShouldSerializeSelectionDisplayStyle()
@@ -425,17 +390,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public TextPlacement TextPlacement
 		{
 			get { return this.textPlacement; }
-			set
-			{
-				if (this.textPlacement == value)
-					return;
-
-				if (!Enum.IsDefined(typeof(TextPlacement), value))
-					throw new InvalidEnumArgumentException("value", (int)value, typeof(TextPlacement));
-
-				this.textPlacement = value;
-				this.NotifyPropChange(PropertyIds.TextPlacement);
-			}
+			set { this.SetEnumProperty(ref this.textPlacement, value, PropertyIds.TextPlacement); }
 		}
 
 		internal bool ShouldSerializeTextPlacement()
@@ -517,12 +472,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
 		{
-			if (propChange.Source == this.appearances)
-			{
-				this.NotifyPropChange(propChange.PropId, propChange.Trigger);
-				return;
-			}
-
 			if (propChange.Source == this.imagePadding)
 			{
 				this.NotifyPropChange(PropertyIds.ImagePadding, propChange);
@@ -535,7 +484,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		public override bool ShouldSerialize()
 		{
 			return base.ShouldSerialize()
-				|| (this.appearances != null && this.appearances.ShouldSerialize())
 				|| this.ShouldSerializeImageAreaSize()
 				|| this.ShouldSerializeImagePadding()
 				|| this.ShouldSerializeSelectionDisplayStyle()
@@ -545,10 +493,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		public override void Reset()
 		{
 			base.Reset();
-
-			if (this.appearances != null)
-				this.appearances.Reset();
-
 			this.ResetImageAreaSize();
 			this.ResetImagePadding();
 			this.ResetSelectionDisplayStyle();
@@ -557,13 +501,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		protected override void OnDispose()
 		{
-			if (this.appearances != null)
-			{
-				this.appearances.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-				this.appearances.Dispose();
-				this.appearances = null;
-			}
-
 			if (this.imagePadding != null)
 			{
 				this.imagePadding.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
