@@ -83,6 +83,39 @@ namespace Infragistics.Shared
 			this.inProgressCount[eventIndex]--;
 		}
 		#endregion InProgress Methods (see remarks section)
+
+		#region Raise
+
+		/// <summary>
+		/// Calls <paramref name="raise"/> when the event with the index is enabled, counting the event in progress
+		/// while it runs.
+		/// </summary>
+		internal void Raise(int eventIndex, Action raise)
+		{
+			if (!this.IsEnabled(eventIndex))
+				return;
+
+			this.IncrementInProgress(eventIndex);
+
+			try
+			{
+				raise();
+			}
+			finally
+			{
+				this.DecrementInProgress(eventIndex);
+			}
+		}
+
+		/// <summary>
+		/// Whether the event with the index is being raised.
+		/// </summary>
+		internal bool IsInProgress(int eventIndex)
+		{
+			return this.InProgress(eventIndex);
+		}
+
+		#endregion Raise
 		#region Suspended/Event Enabled Methods (see remarks section)
 
 		/// <summary>

@@ -17,7 +17,6 @@ namespace Infragistics.Win.UltraWinGrid
 	public class UltraCombo : UltraDropDownBase, IUltraLicensedComponent
 	{
 		private UltraLicense license;
-		private ComboEventManager eventManager;
 		private Appearance appearance;
 		private CheckedListSettings checkedListSettings;
 		private DefaultableBoolean allowNull = DefaultableBoolean.Default;
@@ -43,23 +42,12 @@ namespace Infragistics.Win.UltraWinGrid
 		/// Creates the combo. The combo is a licensed component: without a licence the constructor
 		/// throws <see cref="LicenseException"/>.
 		/// </summary>
-		public UltraCombo()
+		public UltraCombo() : base( new ComboEventManager() )
 		{
-			try
-			{
-				this.license = LicenseManager.Validate( typeof( UltraCombo ), this ) as UltraLicense;
-			}
-			catch ( System.IO.FileNotFoundException )
-			{
-			}
-
-			this.eventManager = new ComboEventManager();
+			this.license = Infragistics.Win.Misc.Utilities.ValidateLicense( typeof( UltraCombo ), this );
 		}
 
-		UltraLicense IUltraLicensedComponent.License
-		{
-			get { return this.license; }
-		}
+		UltraLicense IUltraLicensedComponent.License => this.license;
 
 		#region Events
 
@@ -68,55 +56,18 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		[Browsable( false )]
 		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
-		public ComboEventManager EventManager
-		{
-			get { return this.eventManager; }
-		}
+		public ComboEventManager EventManager => (ComboEventManager)this.EventManagerInternal;
 
 		/// <summary>
-		/// Raised when the layout is initialized, after the data source is bound.
+		/// The combo's ids of the events it shares with the drop down, in the order of <see cref="DropDownEventIds"/>.
 		/// </summary>
-		public event InitializeLayoutEventHandler InitializeLayout
+		private static readonly ComboEventIds[] SharedEventIds =
 		{
-			add { this.EventsOptimized.AddHandler( ComboEventIds.InitializeLayout, value ); }
-			remove { this.EventsOptimized.RemoveHandler( ComboEventIds.InitializeLayout, value ); }
-		}
+			ComboEventIds.InitializeLayout, ComboEventIds.InitializeRow, ComboEventIds.BeforeDropDown,
+			ComboEventIds.AfterDropDown, ComboEventIds.AfterCloseUp, ComboEventIds.RowSelected,
+		};
 
-		/// <summary>
-		/// Raised when a row is created or its data changes.
-		/// </summary>
-		public event InitializeRowEventHandler InitializeRow
-		{
-			add { this.EventsOptimized.AddHandler( ComboEventIds.InitializeRow, value ); }
-			remove { this.EventsOptimized.RemoveHandler( ComboEventIds.InitializeRow, value ); }
-		}
-
-		/// <summary>
-		/// Raised before the list drops down; a handler may cancel it.
-		/// </summary>
-		public event CancelEventHandler BeforeDropDown
-		{
-			add { this.EventsOptimized.AddHandler( ComboEventIds.BeforeDropDown, value ); }
-			remove { this.EventsOptimized.RemoveHandler( ComboEventIds.BeforeDropDown, value ); }
-		}
-
-		/// <summary>
-		/// Raised after the list dropped down.
-		/// </summary>
-		public event EventHandler AfterDropDown
-		{
-			add { this.EventsOptimized.AddHandler( ComboEventIds.AfterDropDown, value ); }
-			remove { this.EventsOptimized.RemoveHandler( ComboEventIds.AfterDropDown, value ); }
-		}
-
-		/// <summary>
-		/// Raised after the list closed.
-		/// </summary>
-		public event EventHandler AfterCloseUp
-		{
-			add { this.EventsOptimized.AddHandler( ComboEventIds.AfterCloseUp, value ); }
-			remove { this.EventsOptimized.RemoveHandler( ComboEventIds.AfterCloseUp, value ); }
-		}
+		internal override Enum GetEventId( DropDownEventIds id ) => SharedEventIds[ (int)id ];
 
 		/// <summary>
 		/// Raised when a row of the list was picked.
@@ -127,97 +78,13 @@ namespace Infragistics.Win.UltraWinGrid
 			remove { this.EventsOptimized.RemoveHandler( ComboEventIds.RowSelected, value ); }
 		}
 
-		private void FireEvent( ComboEventIds id, EventArgs e )
-		{
-			if ( !this.eventManager.IsEnabled( id ) )
-				return;
+		protected override bool FireBeforeDropDown() => this.FireCancelableEvent( DropDownEventIds.BeforeDropDown );
 
-			this.eventManager.IncrementInProgress( id );
+		protected override void FireAfterDropDown() => this.FireEvent( DropDownEventIds.AfterDropDown, EventArgs.Empty );
 
-			try
-			{
-				this.InvokeEventHandlers( id, e );
-			}
-			finally
-			{
-				this.eventManager.DecrementInProgress( id );
-			}
-		}
+		protected override void FireAfterCloseUp() => this.FireEvent( DropDownEventIds.AfterCloseUp, EventArgs.Empty );
 
-		/// <summary>
-		/// Raises the BeforeDropDown event; returns true when a handler cancelled it.
-		/// </summary>
-		protected override bool FireBeforeDropDown()
-		{
-			CancelEventArgs e = new CancelEventArgs();
-			this.FireEvent( ComboEventIds.BeforeDropDown, e );
-			return e.Cancel;
-		}
-
-		/// <summary>
-		/// Raises the AfterDropDown event.
-		/// </summary>
-		protected override void FireAfterDropDown()
-		{
-			this.FireEvent( ComboEventIds.AfterDropDown, EventArgs.Empty );
-		}
-
-		/// <summary>
-		/// Raises the AfterCloseUp event.
-		/// </summary>
-		protected override void FireAfterCloseUp()
-		{
-			this.FireEvent( ComboEventIds.AfterCloseUp, EventArgs.Empty );
-		}
-
-		/// <summary>
-		/// Raises the RowSelected event.
-		/// </summary>
-		protected override void FireRowSelected( RowSelectedEventArgs e )
-		{
-			this.FireEvent( ComboEventIds.RowSelected, e );
-		}
-
-		/// <summary>
-		/// Raises the InitializeLayout event.
-		/// </summary>
-		protected internal override void FireInitializeLayout( InitializeLayoutEventArgs e )
-		{
-			base.FireInitializeLayout( e );
-			this.FireEvent( ComboEventIds.InitializeLayout, e );
-		}
-
-		/// <summary>
-		/// Raises the InitializeRow event.
-		/// </summary>
-		protected internal override void FireInitializeRow( InitializeRowEventArgs e )
-		{
-			this.FireEvent( ComboEventIds.InitializeRow, e );
-		}
-
-		internal override bool FireCommonEvent( CommonEventIds id, EventArgs e, bool checkInProgress )
-		{
-			this.RaiseCommonEvent( id, e );
-
-			// The event was raised; a handler's Cancel is read from the event data.
-			return true;
-		}
-
-		/// <summary>
-		/// Returns true while the event with the id is being raised.
-		/// </summary>
-		protected internal override bool IsEventInProgress( Enum eventId )
-		{
-			return eventId is ComboEventIds && this.eventManager.InProgress( (ComboEventIds)eventId );
-		}
-
-		/// <summary>
-		/// True while the InitializeLayout event is being raised.
-		/// </summary>
-		protected internal override bool InInitializeLayout
-		{
-			get { return this.eventManager.InProgress( ComboEventIds.InitializeLayout ); }
-		}
+		protected override void FireRowSelected( RowSelectedEventArgs e ) => this.FireEvent( DropDownEventIds.RowSelected, e );
 
 		#endregion // Events
 
@@ -336,29 +203,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Settings
 
-		#region Active row and keys
-
-		/// <summary>
-		/// The drop down has no row to write back when another row becomes active.
-		/// </summary>
-		protected internal override bool OnActiveRowCleared( bool update )
-		{
-			this.currentActiveRow = null;
-			return true;
-		}
-
-		/// <summary>
-		/// Makes the row the active row and scrolls it into view when asked.
-		/// </summary>
-		protected internal override bool OnActiveRowChange( UltraGridRow newActiveRow, bool scrollIntoView )
-		{
-			this.currentActiveRow = newActiveRow;
-
-			if ( null != newActiveRow && scrollIntoView && null != this.ActiveRowScrollRegion )
-				this.ActiveRowScrollRegion.ScrollRowIntoView( newActiveRow );
-
-			return true;
-		}
+		#region Keys
 
 		private ComboKeyActionMappings keyActionMappings;
 
@@ -430,14 +275,6 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
-		/// <summary>
-		/// The drop down's main element.
-		/// </summary>
-		protected override ControlUIElementBase ControlUIElement
-		{
-			get { return this.DisplayLayout.GetUIElement( false ) as ControlUIElementBase; }
-		}
-
-		#endregion // Active row and keys
+		#endregion // Keys
 	}
 }

@@ -269,19 +269,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal void FireEvent( GridEventIds id, EventArgs e )
 		{
-			if ( null == this.eventManager || !this.eventManager.IsEnabled( id ) )
-				return;
-
-			this.eventManager.IncrementInProgress( id );
-
-			try
-			{
-				this.InvokeEventHandlers( id, e );
-			}
-			finally
-			{
-				this.eventManager.DecrementInProgress( id );
-			}
+			this.FireEvent( this.eventManager, id, e );
 		}
 
 		internal override bool FireCommonEvent( CommonEventIds id, EventArgs e, bool checkInProgress )

@@ -979,6 +979,17 @@ namespace Infragistics.Win.UltraWinGrid {
 		}
 
 		/// <summary>
+		/// Raises an event of the control: when <paramref name="eventManager"/> has it turned on, the handlers
+		/// registered under <paramref name="eventId"/> (a value of the manager's event ids) are called while the event
+		/// counts as in progress.
+		/// </summary>
+		internal void FireEvent( Infragistics.Shared.EventManagerBase eventManager, Enum eventId, EventArgs e )
+		{
+			if ( null != eventManager )
+				eventManager.Raise( Convert.ToInt32( eventId ), () => this.InvokeEventHandlers( eventId, e ) );
+		}
+
+		/// <summary>
 		/// Calls the handlers registered under the event key with the event data.
 		/// </summary>
 		internal void InvokeEventHandlers( object eventKey, EventArgs e )

@@ -195,6 +195,14 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
+		/// <summary>
+		/// Creates a combo or drop down whose events <paramref name="eventManager"/> counts and turns on and off.
+		/// </summary>
+		internal UltraDropDownBase( EventManagerBase eventManager ) : this()
+		{
+			this.EventManagerInternal = eventManager;
+		}
+
 		#endregion Constructor
 
 		#region Event hooks
@@ -224,6 +232,160 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion //Event hooks
+
+		#region Events of the combo and the drop down
+
+		/// <summary>
+		/// The object that counts the control's events in progress and turns them on and off.
+		/// </summary>
+		internal EventManagerBase EventManagerInternal { get; }
+
+		/// <summary>
+		/// The control's own id (a value of its event manager's ids) of an event the combo and the drop down share.
+		/// </summary>
+		internal abstract Enum GetEventId( DropDownEventIds id );
+
+		/// <summary>
+		/// Raises an event the combo and the drop down share, unless it is turned off.
+		/// </summary>
+		internal void FireEvent( DropDownEventIds id, EventArgs e )
+		{
+			this.FireEvent( this.EventManagerInternal, this.GetEventId( id ), e );
+		}
+
+		/// <summary>
+		/// Raises an event the combo and the drop down share with a <see cref="CancelEventArgs"/>; returns true when a
+		/// handler cancelled it.
+		/// </summary>
+		internal bool FireCancelableEvent( DropDownEventIds id )
+		{
+			CancelEventArgs e = new CancelEventArgs();
+			this.FireEvent( id, e );
+			return e.Cancel;
+		}
+
+		/// <summary>
+		/// Raised when the layout is initialized, after the data source is bound.
+		/// </summary>
+		public event InitializeLayoutEventHandler InitializeLayout
+		{
+			add { this.EventsOptimized.AddHandler( this.GetEventId( DropDownEventIds.InitializeLayout ), value ); }
+			remove { this.EventsOptimized.RemoveHandler( this.GetEventId( DropDownEventIds.InitializeLayout ), value ); }
+		}
+
+		/// <summary>
+		/// Raised when a row is created or its data changes.
+		/// </summary>
+		public event InitializeRowEventHandler InitializeRow
+		{
+			add { this.EventsOptimized.AddHandler( this.GetEventId( DropDownEventIds.InitializeRow ), value ); }
+			remove { this.EventsOptimized.RemoveHandler( this.GetEventId( DropDownEventIds.InitializeRow ), value ); }
+		}
+
+		/// <summary>
+		/// Raised before the list drops down; a handler may cancel it.
+		/// </summary>
+		public event CancelEventHandler BeforeDropDown
+		{
+			add { this.EventsOptimized.AddHandler( this.GetEventId( DropDownEventIds.BeforeDropDown ), value ); }
+			remove { this.EventsOptimized.RemoveHandler( this.GetEventId( DropDownEventIds.BeforeDropDown ), value ); }
+		}
+
+		/// <summary>
+		/// Raised after the list dropped down.
+		/// </summary>
+		public event EventHandler AfterDropDown
+		{
+			add { this.EventsOptimized.AddHandler( this.GetEventId( DropDownEventIds.AfterDropDown ), value ); }
+			remove { this.EventsOptimized.RemoveHandler( this.GetEventId( DropDownEventIds.AfterDropDown ), value ); }
+		}
+
+		/// <summary>
+		/// Raised after the list closed.
+		/// </summary>
+		public event EventHandler AfterCloseUp
+		{
+			add { this.EventsOptimized.AddHandler( this.GetEventId( DropDownEventIds.AfterCloseUp ), value ); }
+			remove { this.EventsOptimized.RemoveHandler( this.GetEventId( DropDownEventIds.AfterCloseUp ), value ); }
+		}
+
+		/// <summary>
+		/// Raises the InitializeLayout event.
+		/// </summary>
+		protected internal override void FireInitializeLayout( InitializeLayoutEventArgs e )
+		{
+			base.FireInitializeLayout( e );
+			this.FireEvent( DropDownEventIds.InitializeLayout, e );
+		}
+
+		/// <summary>
+		/// Raises the InitializeRow event.
+		/// </summary>
+		protected internal override void FireInitializeRow( InitializeRowEventArgs e )
+		{
+			this.FireEvent( DropDownEventIds.InitializeRow, e );
+		}
+
+		internal override bool FireCommonEvent( CommonEventIds id, EventArgs e, bool checkInProgress )
+		{
+			this.RaiseCommonEvent( id, e );
+
+			// The event was raised; a handler's Cancel is read from the event data.
+			return true;
+		}
+
+		/// <summary>
+		/// Returns true while the event with the id (one of the control's own event ids) is being raised.
+		/// </summary>
+		protected internal override bool IsEventInProgress( Enum eventId )
+		{
+			return null != eventId && eventId.GetType() == this.GetEventId( DropDownEventIds.InitializeLayout ).GetType()
+				&& this.EventManagerInternal.IsInProgress( Convert.ToInt32( eventId ) );
+		}
+
+		/// <summary>
+		/// True while the InitializeLayout event is being raised.
+		/// </summary>
+		protected internal override bool InInitializeLayout
+		{
+			get { return this.IsEventInProgress( this.GetEventId( DropDownEventIds.InitializeLayout ) ); }
+		}
+
+		#endregion //Events of the combo and the drop down
+
+		#region Active row
+
+		/// <summary>
+		/// The drop down has no row to write back when another row becomes active.
+		/// </summary>
+		protected internal override bool OnActiveRowCleared( bool update )
+		{
+			this.currentActiveRow = null;
+			return true;
+		}
+
+		/// <summary>
+		/// Makes the row the active row and scrolls it into view when asked.
+		/// </summary>
+		protected internal override bool OnActiveRowChange( UltraGridRow newActiveRow, bool scrollIntoView )
+		{
+			this.currentActiveRow = newActiveRow;
+
+			if ( null != newActiveRow && scrollIntoView && null != this.ActiveRowScrollRegion )
+				this.ActiveRowScrollRegion.ScrollRowIntoView( newActiveRow );
+
+			return true;
+		}
+
+		/// <summary>
+		/// The drop down's main element.
+		/// </summary>
+		protected override ControlUIElementBase ControlUIElement
+		{
+			get { return this.DisplayLayout.GetUIElement( false ) as ControlUIElementBase; }
+		}
+
+		#endregion //Active row
 
 		#region IncludeVerticalScrollbar
 
