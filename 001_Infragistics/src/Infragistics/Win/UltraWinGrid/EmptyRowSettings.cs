@@ -188,21 +188,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private AppearanceBase GetAppearance( ref AppearanceHolder holder )
 		{
-			if ( null == holder )
-			{
-				holder = new AppearanceHolder( );
-				holder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
-			}
-
-			if ( null != this.layout )
-				holder.Collection = this.layout.Appearances;
-
-			return holder.Appearance;
-		}
-
-		private static bool HasAppearance( AppearanceHolder holder )
-		{
-			return null != holder && holder.HasAppearance;
+			return GridUtils.GetAppearanceHolder( ref holder, this.SubObjectPropChangeHandler, this.layout ).Appearance;
 		}
 
 		/// <summary>The appearance of the empty rows.</summary>
@@ -232,7 +218,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>Whether the empty area appearance was allocated.</summary>
 		public bool HasEmptyAreaAppearance
 		{
-			get { return HasAppearance( this.emptyAreaAppearanceHolder ); }
+			get { return GridUtils.HasAppearance( this.emptyAreaAppearanceHolder ); }
 		}
 
 		/// <summary>
@@ -240,10 +226,10 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal void ResolveRowAppearance( ref AppearanceData appData, ref ResolveAppearanceContext context, bool alternate )
 		{
-			if ( alternate && HasAppearance( this.alternateRowAppearanceHolder ) )
+			if ( alternate && GridUtils.HasAppearance( this.alternateRowAppearanceHolder ) )
 				this.alternateRowAppearanceHolder.Appearance.MergeData( ref appData, ref context.UnresolvedProps );
 
-			if ( HasAppearance( this.rowAppearanceHolder ) )
+			if ( GridUtils.HasAppearance( this.rowAppearanceHolder ) )
 				this.rowAppearanceHolder.Appearance.MergeData( ref appData, ref context.UnresolvedProps );
 		}
 
@@ -252,7 +238,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal void ResolveCellAppearance( ref AppearanceData appData, ref ResolveAppearanceContext context )
 		{
-			if ( HasAppearance( this.cellAppearanceHolder ) )
+			if ( GridUtils.HasAppearance( this.cellAppearanceHolder ) )
 				this.cellAppearanceHolder.Appearance.MergeData( ref appData, ref context.UnresolvedProps );
 		}
 
@@ -261,7 +247,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal void ResolveEmptyAreaAppearance( ref AppearanceData appData, ref AppearancePropFlags flags )
 		{
-			if ( HasAppearance( this.emptyAreaAppearanceHolder ) )
+			if ( GridUtils.HasAppearance( this.emptyAreaAppearanceHolder ) )
 				this.emptyAreaAppearanceHolder.Appearance.MergeData( ref appData, ref flags );
 		}
 
@@ -273,8 +259,8 @@ namespace Infragistics.Win.UltraWinGrid
 		public override bool ShouldSerialize( )
 		{
 			return this.showEmptyRows || EmptyRowStyle.PrefixWithEmptyCell != this.style
-				|| HasAppearance( this.rowAppearanceHolder ) || HasAppearance( this.alternateRowAppearanceHolder )
-				|| HasAppearance( this.cellAppearanceHolder ) || HasAppearance( this.emptyAreaAppearanceHolder )
+				|| GridUtils.HasAppearance( this.rowAppearanceHolder ) || GridUtils.HasAppearance( this.alternateRowAppearanceHolder )
+				|| GridUtils.HasAppearance( this.cellAppearanceHolder ) || GridUtils.HasAppearance( this.emptyAreaAppearanceHolder )
 				|| base.ShouldSerialize( );
 		}
 

@@ -34,6 +34,36 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 		#endregion // Constructor
 
+		#region Appearance holders
+
+		/// <summary>
+		/// The holder of one of a grid object's appearances: created on first use with its changes going to
+		/// <paramref name="handler"/>, and on the appearances of <paramref name="layout"/> once the object has a layout.
+		/// </summary>
+		internal static AppearanceHolder GetAppearanceHolder( ref AppearanceHolder holder, SubObjectPropChangeEventHandler handler, UltraGridLayout layout )
+		{
+			if ( null == holder )
+			{
+				holder = new AppearanceHolder( );
+				holder.SubObjectPropChanged += handler;
+			}
+
+			if ( null != layout )
+				holder.Collection = layout.Appearances;
+
+			return holder;
+		}
+
+		/// <summary>
+		/// Whether the holder exists and holds an appearance.
+		/// </summary>
+		internal static bool HasAppearance( AppearanceHolder holder )
+		{
+			return null != holder && holder.HasAppearance;
+		}
+
+		#endregion // Appearance holders
+
 		#region Validation
 
 		private static bool IsEnumFlags( Type enumType)

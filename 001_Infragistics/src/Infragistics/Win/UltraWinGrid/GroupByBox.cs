@@ -232,21 +232,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private AppearanceHolder GetHolder( ref AppearanceHolder holder )
 		{
-			if ( null == holder )
-			{
-				holder = new AppearanceHolder();
-				holder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
-			}
-
-			if ( null != this.Layout )
-				holder.Collection = this.Layout.Appearances;
-
-			return holder;
+			return GridUtils.GetAppearanceHolder( ref holder, this.SubObjectPropChangeHandler, this.Layout );
 		}
 
 		private void SetAppearance( ref AppearanceHolder holder, AppearanceBase value, PropertyIds propId )
 		{
-			if ( null != holder && holder.HasAppearance && holder.Appearance == value )
+			if ( GridUtils.HasAppearance( holder ) && holder.Appearance == value )
 				return;
 
 			this.GetHolder( ref holder ).Appearance = value;
@@ -267,7 +258,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public bool HasButtonAppearance
 		{
-			get { return null != this.buttonAppearanceHolder && this.buttonAppearanceHolder.HasAppearance; }
+			get { return GridUtils.HasAppearance( this.buttonAppearanceHolder ); }
 		}
 
 		/// <summary>
@@ -284,7 +275,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public bool HasBandLabelAppearance
 		{
-			get { return null != this.bandLabelAppearanceHolder && this.bandLabelAppearanceHolder.HasAppearance; }
+			get { return GridUtils.HasAppearance( this.bandLabelAppearanceHolder ); }
 		}
 
 		/// <summary>
@@ -301,7 +292,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public bool HasPromptAppearance
 		{
-			get { return null != this.promptAppearanceHolder && this.promptAppearanceHolder.HasAppearance; }
+			get { return GridUtils.HasAppearance( this.promptAppearanceHolder ); }
 		}
 
 		/// <summary>

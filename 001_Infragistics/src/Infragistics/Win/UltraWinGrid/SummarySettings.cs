@@ -438,52 +438,25 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Appearances
 
-		private AppearanceBase GetAppearance( ref AppearanceHolder holder )
-		{
-			if ( null == holder )
-			{
-				holder = new AppearanceHolder( );
-				holder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
-			}
-
-			UltraGridLayout layout = this.Layout;
-			if ( null != layout )
-				holder.Collection = layout.Appearances;
-
-			return holder.Appearance;
-		}
-
 		/// <summary>
 		/// The appearance of the summary's value.
 		/// </summary>
-		public AppearanceBase Appearance
-		{
-			get { return this.GetAppearance( ref this.appearanceHolder ); }
-		}
+		public AppearanceBase Appearance => GridUtils.GetAppearanceHolder( ref this.appearanceHolder, this.SubObjectPropChangeHandler, this.Layout ).Appearance;
 
 		/// <summary>
 		/// Whether the appearance was allocated.
 		/// </summary>
-		public bool HasAppearance
-		{
-			get { return null != this.appearanceHolder && this.appearanceHolder.HasAppearance; }
-		}
+		public bool HasAppearance => GridUtils.HasAppearance( this.appearanceHolder );
 
 		/// <summary>
 		/// The appearance of the summary's value in group-by rows.
 		/// </summary>
-		public AppearanceBase GroupBySummaryValueAppearance
-		{
-			get { return this.GetAppearance( ref this.groupBySummaryValueAppearanceHolder ); }
-		}
+		public AppearanceBase GroupBySummaryValueAppearance => GridUtils.GetAppearanceHolder( ref this.groupBySummaryValueAppearanceHolder, this.SubObjectPropChangeHandler, this.Layout ).Appearance;
 
 		/// <summary>
 		/// Whether the group-by value appearance was allocated.
 		/// </summary>
-		public bool HasGroupBySummaryValueAppearance
-		{
-			get { return null != this.groupBySummaryValueAppearanceHolder && this.groupBySummaryValueAppearanceHolder.HasAppearance; }
-		}
+		public bool HasGroupBySummaryValueAppearance => GridUtils.HasAppearance( this.groupBySummaryValueAppearanceHolder );
 
 		#endregion // Appearances
 

@@ -611,84 +611,45 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Appearances
 
-		private AppearanceBase GetAppearance( ref AppearanceHolder holder )
-		{
-			if ( null == holder )
-			{
-				holder = new AppearanceHolder( );
-				holder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
-			}
-
-			UltraGridLayout layout = this.Layout;
-			if ( null != layout )
-				holder.Collection = layout.Appearances;
-
-			return holder.Appearance;
-		}
-
 		/// <summary>
 		/// The cell's appearance.
 		/// </summary>
-		public AppearanceBase Appearance
-		{
-			get { return this.GetAppearance( ref this.appearanceHolder ); }
-		}
+		public AppearanceBase Appearance => GridUtils.GetAppearanceHolder( ref this.appearanceHolder, this.SubObjectPropChangeHandler, this.Layout ).Appearance;
 
 		/// <summary>
 		/// Whether the cell's appearance was allocated.
 		/// </summary>
-		public bool HasAppearance
-		{
-			get { return null != this.appearanceHolder && this.appearanceHolder.HasAppearance; }
-		}
+		public bool HasAppearance => GridUtils.HasAppearance( this.appearanceHolder );
 
 		/// <summary>
 		/// The cell's appearance while it is selected.
 		/// </summary>
-		public AppearanceBase SelectedAppearance
-		{
-			get { return this.GetAppearance( ref this.selectedAppearanceHolder ); }
-		}
+		public AppearanceBase SelectedAppearance => GridUtils.GetAppearanceHolder( ref this.selectedAppearanceHolder, this.SubObjectPropChangeHandler, this.Layout ).Appearance;
 
 		/// <summary>
 		/// Whether the selected appearance was allocated.
 		/// </summary>
-		public bool HasSelectedAppearance
-		{
-			get { return null != this.selectedAppearanceHolder && this.selectedAppearanceHolder.HasAppearance; }
-		}
+		public bool HasSelectedAppearance => GridUtils.HasAppearance( this.selectedAppearanceHolder );
 
 		/// <summary>
 		/// The cell's appearance while it is active.
 		/// </summary>
-		public AppearanceBase ActiveAppearance
-		{
-			get { return this.GetAppearance( ref this.activeAppearanceHolder ); }
-		}
+		public AppearanceBase ActiveAppearance => GridUtils.GetAppearanceHolder( ref this.activeAppearanceHolder, this.SubObjectPropChangeHandler, this.Layout ).Appearance;
 
 		/// <summary>
 		/// Whether the active appearance was allocated.
 		/// </summary>
-		public bool HasActiveAppearance
-		{
-			get { return null != this.activeAppearanceHolder && this.activeAppearanceHolder.HasAppearance; }
-		}
+		public bool HasActiveAppearance => GridUtils.HasAppearance( this.activeAppearanceHolder );
 
 		/// <summary>
 		/// The appearance of the cell's buttons.
 		/// </summary>
-		public AppearanceBase ButtonAppearance
-		{
-			get { return this.GetAppearance( ref this.buttonAppearanceHolder ); }
-		}
+		public AppearanceBase ButtonAppearance => GridUtils.GetAppearanceHolder( ref this.buttonAppearanceHolder, this.SubObjectPropChangeHandler, this.Layout ).Appearance;
 
 		/// <summary>
 		/// Whether the button appearance was allocated.
 		/// </summary>
-		public bool HasButtonAppearance
-		{
-			get { return null != this.buttonAppearanceHolder && this.buttonAppearanceHolder.HasAppearance; }
-		}
+		public bool HasButtonAppearance => GridUtils.HasAppearance( this.buttonAppearanceHolder );
 
 		#endregion // Appearances
 
