@@ -225,12 +225,10 @@ namespace JobManager.Tests.JobServer
         }
 
         [Fact]
-        public void TheObjectsGridIsRefusedItsLastMessageFontAndLayoutFileNameStandWithoutIt()
+        public void TheObjectsGridsLastMessageFontAndLayoutFileNameStandWithoutTheGrid()
         {
             // the objects and task scheduler grids, whose layouts, calculated columns and Excel and CSV export
-            // work on the grid, are refused by the licence
-            Assert.Throws<LicenseException>(() => new UltraGridCustomControl());
-
+            // work on the grid, are refused by the licence (LicenceTests)
             // the last message column shows its text in a font of constant width
             var appearance = new Infragistics.Win.Appearance();
             Infragistics.Win.FontData font = appearance.FontData;

@@ -11,10 +11,8 @@ namespace JobManager.Tests.Win
     public class ExplorerBarTests
     {
         [Fact]
-        public void GroupsHoldTheirItemsByKeyAndExpandAndCollapseWhileTheControlIsRefused()
+        public void GroupsHoldTheirItemsByKeyAndExpandAndCollapse()
         {
-            Assert.Throws<LicenseException>(() => new UltraExplorerBar());
-
             UltraExplorerBarGroupsCollection groups = new UltraExplorerBarGroupsCollection(null);
             UltraExplorerBarGroup jobs = groups.Add("Jobs", "Jobs");
             jobs.Items.Add("Run", "Run job");

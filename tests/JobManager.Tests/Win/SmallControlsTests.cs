@@ -248,7 +248,6 @@ namespace JobManager.Tests.Win
         [Fact]
         public void TheFormattedLinkLabelsEditorShowsFormattedTextAndALinkRaisesItsClick()
         {
-            Assert.Throws<System.ComponentModel.LicenseException>(() => new UltraFormattedLinkLabel());
             using (Form form = new Form())
             using (Infragistics.Win.UltraWinScrollBar.UltraScrollBar host = new Infragistics.Win.UltraWinScrollBar.UltraScrollBar())
             {

@@ -21,8 +21,6 @@ namespace JobManager.Tests.Win
         [Fact]
         public void TabsHoldTheirPagesAndAreSelectedByKeyAndByClickWithTheSelectionEvents()
         {
-            Assert.Throws<LicenseException>(() => new UltraTabControl());
-
             UltraTabsCollection tabs = new UltraTabsCollection(null);
             tabs.AddRange(new[] { new UltraTab("Compare", "Compare"), new UltraTab("CB Settings", "CB Settings"), new UltraTab("CB Config", "CB Config") });
             UltraTabPageControl configPage = new UltraTabPageControl();

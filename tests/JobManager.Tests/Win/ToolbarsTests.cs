@@ -12,11 +12,8 @@ namespace JobManager.Tests.Win
     public class ToolbarsTests
     {
         [Fact]
-        public void AMenuHoldsItsToolsByKeyAndAMissingKeyGivesTheCollectionsErrorWhileTheManagerIsRefused()
+        public void AMenuHoldsItsToolsByKeyAndAMissingKeyGivesTheCollectionsError()
         {
-            Assert.Throws<LicenseException>(() => new UltraToolbarsManager());
-            Assert.Throws<LicenseException>(() => new Infragistics.Win.UltraWinForm.UltraFormManager());
-
             PopupMenuTool file = new PopupMenuTool("File");
             ButtonTool open = new ButtonTool("Open");
             open.SharedProps.Caption = "&Open";

@@ -5,11 +5,17 @@ using Infragistics.Shared;
 using Infragistics.Win.Misc;
 using Infragistics.Win.Touch;
 using Infragistics.Win.UltraDataGridView;
+using Infragistics.Win.FormattedLinkLabel;
 using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinExplorerBar;
+using Infragistics.Win.UltraWinForm;
+using Infragistics.Win.UltraWinTabControl;
+using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTree;
 using JobManager.CmdTools.CB_SettingsManager.PropertyControl;
+using VALSALOR.PlmJobManager.UIControls;
 using Xunit;
 
 namespace JobManager.Tests.WinShared
@@ -54,6 +60,12 @@ namespace JobManager.Tests.WinShared
         [InlineData(typeof(UltraDropDown), null)]
         [InlineData(typeof(UltraGridComboColumn), typeof(UltraCombo))]
         [InlineData(typeof(CB_VBA_Editor_NEW), typeof(UltraTree))]
+        [InlineData(typeof(UltraGridCustomControl), typeof(UltraGrid))]
+        [InlineData(typeof(UltraExplorerBar), null)]
+        [InlineData(typeof(UltraToolbarsManager), null)]
+        [InlineData(typeof(UltraFormManager), null)]
+        [InlineData(typeof(UltraTabControl), null)]
+        [InlineData(typeof(UltraFormattedLinkLabel), typeof(UltraFormattedTextEditorBase))]
         public void AComponentWhoseListRefusesItIsNotCreated(Type created, Type licensed)
         {
             TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Activator.CreateInstance(created));
