@@ -125,8 +125,8 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 		}
 
 		/// <summary>
-		/// Gets whether the text is a reference a defined name can stand for (a cell, an area or a union of them,
-		/// with or without a sheet).
+		/// Gets whether the text is the name of a defined name (a named reference is found by it), not a cell or area
+		/// reference.
 		/// </summary>
 		internal static bool IsValidNamedReference( string text, WorkbookFormat format, CultureInfo culture )
 		{
@@ -135,16 +135,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 			Formula formula = FormulaParser.ParseFormula( formulaText, CellReferenceMode.A1, FormulaType.NamedReferenceFormula, format,
 				culture, null, -1, -1, out exception );
 
-			if ( formula == null || formula.PostfixTokenList.Length == 0 )
-				return false;
-
-			foreach ( FormulaToken token in formula.PostfixTokenList )
-			{
-				if ( ( token is ReferenceToken || token is UnionOperator || token is ParenToken ) == false )
-					return false;
-			}
-
-			return true;
+			return formula != null && formula.PostfixTokenList.Length == 1 && formula.PostfixTokenList[ 0 ] is NameToken;
 		}
 
 		#endregion // Public Methods
