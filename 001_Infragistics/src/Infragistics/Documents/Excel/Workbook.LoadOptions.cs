@@ -18,11 +18,7 @@ namespace Infragistics.Documents.Excel
 				loadOptions = new WorkbookLoadOptions();
 
 			using ( FileStream stream = new FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read ) )
-			{
-				Workbook workbook = Workbook.Load( stream, loadOptions );
-				loadOptions.SetOpenPasswordOnWorkbook( workbook );
-				return workbook;
-			}
+				return Workbook.Load( stream, loadOptions );
 		}
 	}
 }

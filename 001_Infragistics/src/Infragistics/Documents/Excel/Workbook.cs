@@ -140,7 +140,7 @@ namespace Infragistics.Documents.Excel
 
 		/// <summary>
 		/// Reads the workbook in the stream with the options: the package is made by their factory, the workbook takes
-		/// their culture (null for the current culture).
+		/// their culture (null for the current culture) and keeps their open password, with which the file is read.
 		/// </summary>
 		private static Workbook Load( Stream stream, WorkbookLoadOptions loadOptions )
 		{
@@ -154,6 +154,7 @@ namespace Infragistics.Documents.Excel
 
 			Workbook workbook = new Workbook( format.Value );
 			workbook.culture = loadOptions.Culture;
+			loadOptions.SetOpenPasswordOnWorkbook( workbook );
 			workbook.isLoading = true;
 			try
 			{
