@@ -66,6 +66,18 @@ namespace Infragistics.Documents.Excel
 
 		#region Methods
 
+		/// <summary>
+		/// Adds a view with the name, which keeps the print options and the hidden rows and columns of the worksheets
+		/// when they are set.
+		/// </summary>
+		internal CustomView Add( string name, bool savePrintOptions, bool saveHiddenRowsAndColumns )
+		{
+			CustomView customView = new CustomView( this.workbook, savePrintOptions, saveHiddenRowsAndColumns );
+			customView.Name = name;
+			this.Add( customView );
+			return customView;
+		}
+
 		internal void Add( CustomView customView )
 		{
 			if ( customView == null )

@@ -50,7 +50,7 @@ namespace Infragistics.Documents.Excel
 		/// A colour given by its XColorType: automatic, an index of the palette, a LongRGBA or an index of the theme's
 		/// colours; a colour that is not set is null.
 		/// </summary>
-		private static WorkbookColorInfo ResolveXColor( Workbook workbook, XColorType type, uint value, double tint )
+		internal static WorkbookColorInfo ResolveXColor( Workbook workbook, XColorType type, uint value, double tint )
 		{
 			double? tintValue = tint == 0 ? (double?)null : tint;
 

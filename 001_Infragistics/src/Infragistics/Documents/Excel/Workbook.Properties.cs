@@ -307,6 +307,11 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal Infragistics.Documents.Core.MsoCrypto.OleDataSpacesEncryptionMode Preferred2007EncryptionMode { get; set; }
 
+		/// <summary>
+		/// The encryption an .xls file saved with an open password gets.
+		/// </summary>
+		internal Infragistics.Documents.Core.MsoCrypto.InPlaceTransformEncryptionMode Preferred2003EncryptionMode { get; set; }
+
 		#endregion // Open password
 	}
 }

@@ -376,8 +376,16 @@ namespace Infragistics.Documents.Excel.Serialization
 
 		private void SaveRecord( Biff8RecordBase record )
 		{
+			// A record that is never encrypted (BOF) is written as it is after the FILEPASS record too.
+			InPlaceTransform transform = record.CanBeEncrypted ? null : this.WriteRecordTransform;
+			if ( transform != null )
+				transform.SuspendTransformations();
+
 			using ( new Biff8RecordStream( this, record.Type ) )
 				record.Save( this );
+
+			if ( transform != null )
+				transform.ResumeTransformations();
 		}
 
 		private void SaveRecord( Biff8RecordBase record, object context )
@@ -393,6 +401,11 @@ namespace Infragistics.Documents.Excel.Serialization
 			_contextStack.Push( workbook );
 
 			this.SaveRecord( new BOFRecord() );
+
+			// The records after it are encrypted with the workbook's open password.
+			if ( workbook.HasOpenPassword )
+				this.SaveRecord( new FILEPASSRecord() );
+
 			this.SaveRecord( new WINDOW1Record() );
 			this.SaveRecord( new Record1904() );
 
@@ -412,6 +425,12 @@ namespace Infragistics.Documents.Excel.Serialization
 				stream.Write( (ushort)0x8000 );
 				stream.Write( (byte)BuiltInStyleType.Normal );
 				stream.Write( (byte)0xFF );
+			}
+
+			if ( workbook.HasCustomViews )
+			{
+				foreach ( CustomView customView in workbook.CustomViews )
+					this.SaveRecord( new USERBVIEWRecord(), customView );
 			}
 
 			foreach ( Sheet sheet in this.Sheets )
@@ -484,6 +503,52 @@ namespace Infragistics.Documents.Excel.Serialization
 			}
 
 			this.SaveRecord( new WINDOW2Record() );
+
+			// The settings of each custom view for the worksheet.
+			if ( this.Workbook.HasCustomViews )
+			{
+				foreach ( CustomView customView in this.Workbook.CustomViews )
+				{
+					_contextStack.Push( customView );
+					this.SaveRecord( new USERSVIEWBEGINRecord() );
+					this.SaveRecord( new USERSVIEWENDRecord() );
+					_contextStack.Pop();
+				}
+			}
+
+			if ( worksheet.HasHyperlinks )
+			{
+				foreach ( WorksheetHyperlink hyperlink in worksheet.Hyperlinks )
+				{
+					this.SaveRecord( new HLINKRecord(), hyperlink );
+					if ( hyperlink.ToolTip != null )
+						this.SaveRecord( new HLINKTOOLTIPRecord(), hyperlink );
+				}
+			}
+
+			if ( worksheet.HasDataValidationRules && worksheet.DataValidationRules.Count > 0 )
+			{
+				this.SaveRecord( new DVALRecord() );
+				foreach ( KeyValuePair<DataValidationRule, WorksheetReferenceCollection> entry in worksheet.DataValidationRules )
+				{
+					List<CellAddressRange> ranges = new List<CellAddressRange>();
+					foreach ( WorksheetRegionAddress region in entry.Value.Regions )
+					{
+						ranges.Add( new CellAddressRange(
+							new CellAddress( region.FirstRowIndex, false, region.FirstColumnIndex, false ),
+							new CellAddress( region.LastRowIndex, false, region.LastColumnIndex, false ) ) );
+					}
+
+					_contextStack.Push( entry.Key );
+					this.SaveRecord( new DVRecord(), ranges );
+					_contextStack.Pop();
+				}
+			}
+
+			// The tab colour.
+			if ( worksheet.TabColorInfo != null )
+				this.SaveRecord( new SHEETEXTRecord() );
+
 			this.SaveRecord( new EOFRecord() );
 
 			_contextStack.Pop();

@@ -29,15 +29,19 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.DBCELL: return new DBCELLRecord();
 				case BIFF8RecordType.DIMENSIONS: return new DIMENSIONSRecord();
 				case BIFF8RecordType.DSF: return new DSFRecord();
+				case BIFF8RecordType.DV: return new DVRecord();
 				case BIFF8RecordType.DVAL: return new DVALRecord();
 				case BIFF8RecordType.DXF: return new DXFRecord();
 				case BIFF8RecordType.EOF: return new EOFRecord();
 				case BIFF8RecordType.EXCEL9FILE: return new EXCEL9FILERecord();
 				case BIFF8RecordType.EXTSST: return new EXTSSTRecord();
+				case BIFF8RecordType.FILEPASS: return new FILEPASSRecord();
 				case BIFF8RecordType.FILESHARING: return new FILESHARINGRecord();
 				case BIFF8RecordType.FONT: return new FONTRecord();
 				case BIFF8RecordType.FORMAT: return new FORMATRecord();
 				case BIFF8RecordType.FORMULA: return new FORMULARecord();
+				case BIFF8RecordType.HLINK: return new HLINKRecord();
+				case BIFF8RecordType.HLINKTOOLTIP: return new HLINKTOOLTIPRecord();
 				case BIFF8RecordType.HORIZONTALPAGEBREAKS: return new HORIZONTALPAGEBREAKSRecord();
 				case BIFF8RecordType.INDEX: return new INDEXRecord();
 				case BIFF8RecordType.INTERFACEEND: return new INTERFACEENDRecord();
@@ -79,6 +83,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.SCL: return new SCLRecord();
 				case BIFF8RecordType.SELECTION: return new SELECTIONRecord();
 				case BIFF8RecordType.SETUP: return new SETUPRecord();
+				case BIFF8RecordType.SHEETEXT: return new SHEETEXTRecord();
 				case BIFF8RecordType.SHRFMLA: return new SHRFMLARecord();
 				case BIFF8RecordType.SST: return new SSTRecord();
 				case BIFF8RecordType.STANDARDWIDTH: return new STANDARDWIDTHRecord();
@@ -93,6 +98,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.TEMPLATE: return new TEMPLATERecord();
 				case BIFF8RecordType.THEME: return new THEMERecord();
 				case BIFF8RecordType.TOPMARGIN: return new TOPMARGINRecord();
+				case BIFF8RecordType.USERBVIEW: return new USERBVIEWRecord();
 				case BIFF8RecordType.USERSVIEWBEGIN: return new USERSVIEWBEGINRecord();
 				case BIFF8RecordType.USERSVIEWEND: return new USERSVIEWENDRecord();
 				case BIFF8RecordType.USESELFS: return new USESELFSRecord();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using Infragistics.Documents.Core.MsoCrypto;
 
@@ -23,8 +24,18 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 
 		private readonly WorkbookLoadManagerExcel2003 _loadManager;
 		private readonly WorkbookSaveManagerExcel2003 _saveManager;
+		private readonly InPlaceTransform _writeTransform;
 
 		#endregion // Member Variables
+
+		#region Static Variables
+
+		private static readonly Guid UrlMonikerClsid = new Guid( 0x79EAC9E0, 0xBAF9, 0x11CE, 0x8C, 0x82, 0x00, 0xAA, 0x00, 0x4B, 0xA9, 0x0B );
+		// The single-byte characters of a file moniker's path.
+		private static readonly Encoding AnsiEncoding = Encoding.GetEncoding( "iso-8859-1" );
+		private static readonly Guid FileMonikerClsid = new Guid( 0x00000303, 0x0000, 0x0000, 0xC0, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x46 );
+
+		#endregion // Static Variables
 
 		#region Constructors
 
@@ -45,6 +56,9 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			: base( saveManager.WorkbookStream, (ushort)recordType, ContinueRecordType )
 		{
 			_saveManager = saveManager;
+
+			// The records after the FILEPASS record are encrypted (the FILEPASS record sets the transform as it is saved).
+			_writeTransform = saveManager.WriteRecordTransform;
 			saveManager.OnRecordSaving( this );
 		}
 
@@ -71,7 +85,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		{
 			get
 			{
-				InPlaceTransform transform = _loadManager != null ? _loadManager.ReadRecordTransform : null;
+				InPlaceTransform transform = _loadManager != null ? _loadManager.ReadRecordTransform : _writeTransform;
 				return transform ?? InPlaceTransform.NoTransform;
 			}
 		}
@@ -124,7 +138,227 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			this.WriteUnicodeString( value );
 		}
 
+		/// <summary>
+		/// Reads the header of a future record that names a range ([MS-XLS] FrtRefHeaderNoGrbit): its type and the
+		/// range of the worksheet.
+		/// </summary>
+		public WorksheetRegion ReadFrtRefHeaderNoGrbit( Worksheet worksheet )
+		{
+			this.ReadUInt16();
+			return this.ReadRef8U( worksheet );
+		}
+
+		/// <summary>
+		/// Writes the header of a future record that names a range ([MS-XLS] FrtRefHeaderNoGrbit).
+		/// </summary>
+		public void WriteFrtRefHeaderNoGrbit( WorksheetRegion region )
+		{
+			this.Write( (ushort)this.RecordType );
+			this.WriteRef8U( region );
+		}
+
+		/// <summary>
+		/// Reads a colour ([MS-XLS] CFColor): its type, the palette index, LongRGBA or theme index, and its tint.
+		/// </summary>
+		public WorkbookColorInfo ReadCFColor()
+		{
+			XColorType type = (XColorType)this.ReadUInt32();
+			uint value = this.ReadUInt32();
+			return Utilities.ResolveXColor( _loadManager.Workbook, type, value, this.ReadDouble() );
+		}
+
 		#endregion // Future records
+
+		#region Hyperlinks
+
+		/// <summary>
+		/// Reads a range as its first and last rows and first and last columns, 2 bytes each ([MS-XLS] Ref8U).
+		/// </summary>
+		public WorksheetRegion ReadRef8U( Worksheet worksheet )
+		{
+			int firstRow = this.ReadUInt16();
+			int lastRow = this.ReadUInt16();
+			int firstColumn = this.ReadUInt16();
+			int lastColumn = this.ReadUInt16();
+			return worksheet.GetCachedRegion( firstRow, firstColumn, lastRow, lastColumn );
+		}
+
+		/// <summary>
+		/// Writes a range as its first and last rows and first and last columns, 2 bytes each ([MS-XLS] Ref8U).
+		/// </summary>
+		public void WriteRef8U( WorksheetRegion region )
+		{
+			this.Write( (ushort)region.FirstRow );
+			this.Write( (ushort)region.LastRow );
+			this.Write( (ushort)region.FirstColumn );
+			this.Write( (ushort)region.LastColumn );
+		}
+
+		/// <summary>
+		/// Reads a string of 2-byte characters with the number of characters, the closing null included, before it
+		/// ([MS-OSHARED] HyperlinkString).
+		/// </summary>
+		public string ReadHyperlinkString()
+		{
+			string value = this.ReadUnicodeString( (int)this.ReadUInt32() );
+			int end = value.IndexOf( '\0' );
+			return end < 0 ? value : value.Substring( 0, end );
+		}
+
+		/// <summary>
+		/// Writes a string as a HyperlinkString ([MS-OSHARED]): the number of characters with the closing null, the
+		/// characters and the null.
+		/// </summary>
+		public void WriteHyperlinkString( string value )
+		{
+			value = value ?? string.Empty;
+			this.Write( (uint)( value.Length + 1 ) );
+			this.WriteNullTerminatedUnicodeString( value );
+		}
+
+		/// <summary>
+		/// Reads the target of a hyperlink kept as an OLE moniker ([MS-OSHARED] HyperlinkMoniker): the address of a
+		/// URL moniker or the path of a file moniker; null for the other monikers, which are not read.
+		/// </summary>
+		public string ReadHyperlinkMoniker()
+		{
+			Guid monikerClsid = new Guid( this.ReadBytes( 16 ) );
+
+			if ( monikerClsid == Biff8RecordStream.UrlMonikerClsid )
+			{
+				long end = this.ReadUInt32() + this.Position;
+				string url = this.ReadNullTerminatedUnicodeString();
+
+				// The URL may be followed by a GUID, a version and flags.
+				this.Position = Math.Min( end, this.Length );
+				return url;
+			}
+
+			if ( monikerClsid == Biff8RecordStream.FileMonikerClsid )
+			{
+				int parentCount = this.ReadUInt16();
+				byte[] ansiPath = this.ReadBytes( (int)this.ReadUInt32() );
+				string path = Biff8RecordStream.AnsiEncoding.GetString( ansiPath ).TrimEnd( '\0' );
+
+				// The end of the server part, the version, 20 reserved bytes.
+				this.ReadBytes( 24 );
+				if ( this.ReadUInt32() > 0 )
+				{
+					int unicodePathLength = (int)this.ReadUInt32();
+					this.ReadUInt16();
+					path = this.ReadUnicodeString( unicodePathLength / 2 );
+				}
+
+				StringBuilder builder = new StringBuilder();
+				for ( int i = 0; i < parentCount; i++ )
+					builder.Append( "..\\" );
+
+				return builder.Append( path ).ToString();
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// Writes the target of a hyperlink as an OLE moniker ([MS-OSHARED] HyperlinkMoniker): an absolute address
+		/// other than a file's as a URL moniker, a path as a file moniker.
+		/// </summary>
+		public void WriteHyperlinkMoniker( string target )
+		{
+			Uri uri;
+			if ( Uri.TryCreate( target, UriKind.Absolute, out uri ) && uri.IsFile == false )
+			{
+				this.Write( Biff8RecordStream.UrlMonikerClsid.ToByteArray() );
+				this.Write( (uint)( ( target.Length + 1 ) * 2 ) );
+				this.WriteNullTerminatedUnicodeString( target );
+				return;
+			}
+
+			string path = uri != null ? uri.LocalPath : target;
+			int parentCount = 0;
+			while ( path.StartsWith( "..\\" ) || path.StartsWith( "../" ) )
+			{
+				path = path.Substring( 3 );
+				parentCount++;
+			}
+
+			byte[] ansiPath = Biff8RecordStream.AnsiEncoding.GetBytes( path + "\0" );
+			bool isAnsi = Biff8RecordStream.AnsiEncoding.GetString( ansiPath, 0, ansiPath.Length - 1 ) == path;
+
+			this.Write( Biff8RecordStream.FileMonikerClsid.ToByteArray() );
+			this.Write( (ushort)parentCount );
+			this.Write( (uint)ansiPath.Length );
+			this.Write( ansiPath );
+			this.Write( (ushort)0xFFFF );
+			this.Write( (ushort)0xDEAD );
+			this.Write( new byte[ 20 ] );
+
+			// A path that the code page cannot hold follows in 2-byte characters.
+			if ( isAnsi )
+			{
+				this.Write( 0u );
+				return;
+			}
+
+			byte[] unicodePath = Encoding.Unicode.GetBytes( path );
+			this.Write( (uint)( unicodePath.Length + 6 ) );
+			this.Write( (uint)unicodePath.Length );
+			this.Write( (ushort)3 );
+			this.Write( unicodePath );
+		}
+
+		/// <summary>
+		/// Reads a time as the number of 100-nanosecond intervals since 1601 (UTC) ([MS-DTYP] FILETIME); a value out of
+		/// range gives the default time.
+		/// </summary>
+		public DateTime ReadFileTime()
+		{
+			long value = (long)( this.ReadUInt32() | ( (ulong)this.ReadUInt32() << 32 ) );
+			return 0 <= value && value <= DateTime.MaxValue.ToFileTimeUtc() ? DateTime.FromFileTimeUtc( value ) : new DateTime();
+		}
+
+		/// <summary>Reads 2-byte characters up to and with a null character.</summary>
+		public string ReadNullTerminatedUnicodeString()
+		{
+			return Infragistics.Documents.Core.Utilities.ReadNullTerminatedUnicodeString( new BinaryReader( this ) );
+		}
+
+		/// <summary>Writes the 2-byte characters of the string and a null character.</summary>
+		public void WriteNullTerminatedUnicodeString( string value )
+		{
+			Infragistics.Documents.Core.Utilities.WriteNullTerminatedUnicodeString( new BinaryWriter( this ), value );
+		}
+
+		#endregion // Hyperlinks
+
+		#region Encryption
+
+		/// <summary>Reads the version of an encryption ([MS-OFFCRYPTO] Version).</summary>
+		public CryptoVersion ReadVersion()
+		{
+			return CryptoVersion.Read( new BinaryReader( this ) );
+		}
+
+		public void Write( CryptoVersion version )
+		{
+			version.Write( new BinaryWriter( this ) );
+		}
+
+		/// <summary>Reads an encryption header ([MS-OFFCRYPTO] EncryptionHeader).</summary>
+		public EncryptionHeader ReadEncryptionHeader()
+		{
+			return EncryptionHeader.Read( new BinaryReader( this ) );
+		}
+
+		/// <summary>
+		/// Reads an encryption verifier ([MS-OFFCRYPTO] EncryptionVerifier) whose encrypted verifier hash has the size.
+		/// </summary>
+		public EncryptionVerifier ReadEncryptionVerifier( int encryptedVerifierHashSize )
+		{
+			return EncryptionVerifier.Read( new BinaryReader( this ), encryptedVerifierHashSize );
+		}
+
+		#endregion // Encryption
 
 		#region XFProps
 

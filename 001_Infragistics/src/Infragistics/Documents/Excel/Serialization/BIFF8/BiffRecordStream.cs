@@ -151,7 +151,10 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		/// <summary>The manager of the save that writes the stream.</summary>
 		public abstract WorkbookSerializationManager SaveManager { get; }
 
-		/// <summary>The transform that decrypts the data of a loaded record (no transform when the file is not encrypted).</summary>
+		/// <summary>
+		/// The transform that decrypts the data of a loaded record or encrypts that of a saved one (no transform when the
+		/// file is not encrypted).
+		/// </summary>
 		public abstract InPlaceTransform Transform { get; }
 
 		protected Stream WorkbookStream { get { return _workbookStream; } }
@@ -336,6 +339,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 
 				_workbookStream.Write( BitConverter.GetBytes( type ), 0, 2 );
 				_workbookStream.Write( BitConverter.GetBytes( (ushort)( end - start ) ), 0, 2 );
+				this.Transform.Transform( _workbookStream.Position, _data, start, end - start );
 				_workbookStream.Write( _data, start, end - start );
 			}
 		}
@@ -874,6 +878,36 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			this.Write( (byte)region.LastColumn );
 		}
 
+		/// <summary>
+		/// Writes a count of ranges and the ranges, each the first and last rows and columns ([MS-XLS] SqRefU of Ref8U,
+		/// or of RefU with 1-byte columns when columnsAsBytes is set), as many as the record's block has room for.
+		/// Returns the number of ranges written.
+		/// </summary>
+		public int Write( List<CellAddressRange> ranges, bool columnsAsBytes )
+		{
+			int count = Math.Min( ranges.Count, ( this.BytesAvailableInCurrentBlock - 2 ) / ( columnsAsBytes ? 6 : 8 ) );
+			this.Write( (ushort)count );
+			for ( int i = 0; i < count; i++ )
+			{
+				CellAddress first = ranges[ i ].TopLeftCellAddress;
+				CellAddress last = ranges[ i ].BottomRightCellAddress;
+				this.Write( (ushort)first.Row );
+				this.Write( (ushort)last.Row );
+				if ( columnsAsBytes )
+				{
+					this.Write( (byte)first.Column );
+					this.Write( (byte)last.Column );
+				}
+				else
+				{
+					this.Write( (ushort)first.Column );
+					this.Write( (ushort)last.Column );
+				}
+			}
+
+			return count;
+		}
+
 		private static ushort GetFormulaColumn( CellAddress address )
 		{
 			int column = address.Column & 0x3FFF;
@@ -899,6 +933,20 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			this.Write( (short)Math.Round( tint * 32767 ) );
 			this.Write( value );
 			this.Write( new byte[ 8 ] );
+		}
+
+		/// <summary>
+		/// Writes a colour as a CFColor ([MS-XLS]): its type, the palette index, LongRGBA or theme index, and its tint.
+		/// </summary>
+		public void WriteCFColor( WorkbookColorInfo colorInfo, ColorableItem item )
+		{
+			XColorType type;
+			uint value;
+			BiffRecordStream.GetXColor( colorInfo, out type, out value );
+
+			this.Write( (uint)type );
+			this.Write( value );
+			this.Write( colorInfo == null ? 0.0 : colorInfo.Tint.GetValueOrDefault() );
 		}
 
 		/// <summary>

@@ -8,11 +8,6 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 	/// </summary>
 	internal class BOUNDSHEETRecord : Biff8RecordBase
 	{
-		public override bool CanBeEncrypted
-		{
-			get { return false; }
-		}
-
 		public override void Load( WorkbookLoadManagerExcel2003 loadManager )
 		{
 			Biff8RecordStream stream = loadManager.CurrentRecordStream;

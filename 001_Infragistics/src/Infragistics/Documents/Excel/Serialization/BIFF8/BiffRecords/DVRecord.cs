@@ -32,7 +32,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			// Load DataValidationOptions
 			uint flags = loadManager.CurrentRecordStream.ReadUInt32FromBuffer(ref recordBuffer, ref bufferIndex);
 			DataValidationType validationType = (DataValidationType)(byte)((flags & 0xF));
-			ErrorAlertStyle errorStyle = (ErrorAlertStyle)(byte)((flags & 0x70) >> 4);
+			DataValidationErrorStyle errorStyle = (DataValidationErrorStyle)(byte)((flags & 0x70) >> 4);
 			bool isForFormula = (flags & 0x80) != 0;
 			bool allowBlank = (flags & 0x100) != 0;
 			bool suppressCombo = (flags & 0x200) != 0;
