@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -340,6 +341,66 @@ namespace JobManager.Tests.Documents
             Assert.Equal(new DateTime(2024, 3, 15).ToOADate(), loadedChecks.Rows[0].Cells[0].Value);
             Assert.Equal(true, loadedChecks.Rows[0].Cells[1].Value);
             Assert.Equal(false, loadedChecks.Rows[1].Cells[1].Value);
+        }
+
+        [Fact]
+        public void XlsHyperlinksDataValidationAndTabColourComeBack()
+        {
+            // LinkRuleTab.xls (LibreOffice Calc): on the sheet Data, A5 links to https://example.com/parts as "Parts
+            // list"; B2:B3 take a whole number from 1 to 100 (a warning with its titles and messages); the tab is blue.
+            Workbook workbook = Workbook.Load(TestDataPath("LinkRuleTab.xls"));
+            Worksheet data = workbook.Worksheets["Data"];
+            data.Hyperlinks.Add(new WorksheetHyperlink("C1", data.GetRegion("B2:B3"), "Counts", "Go to the counts"));
+            data.Hyperlinks.Add(new WorksheetHyperlink("C2", @"..\Reports\Week 12.xls", "Report"));
+            string path = Path.Combine(folder, "links.xls");
+            workbook.Save(path);
+
+            foreach (Workbook checkedWorkbook in new[] { workbook, Workbook.Load(path) })
+            {
+                Worksheet sheet = checkedWorkbook.Worksheets["Data"];
+                Assert.Equal(42d, sheet.Rows[1].Cells[1].Value);
+                Assert.Equal(new[] { "A5 https://example.com/parts Parts list ", "C1 Data!B2:B3 Counts Go to the counts", @"C2 ..\Reports\Week 12.xls Report " },
+                    sheet.Hyperlinks.Select(h => h.SourceAddress + " " + h.TargetAddress + " " + h.DisplayText + " " + h.ToolTip).ToArray());
+                Assert.Equal(data.GetRegion("B2:B3").ToString(), Assert.IsType<WorksheetRegion>(sheet.Hyperlinks[1].Target).ToString());
+
+                KeyValuePair<DataValidationRule, WorksheetReferenceCollection> entry = sheet.DataValidationRules.Single();
+                TwoConstraintDataValidationRule rule = Assert.IsType<TwoConstraintDataValidationRule>(entry.Key);
+                Assert.Equal(TwoConstraintDataValidationOperator.Between, rule.ValidationOperator);
+                Assert.Equal(DataValidationCriteria.WholeNumber, rule.ValidationCriteria);
+                Assert.Equal(new[] { "=1", "=100" }, new[] { "GetFormula1", "GetFormula2" }.Select(name =>
+                    ((Formula)typeof(DataValidationRule).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rule, new object[] { null })).ToString(CellReferenceMode.A1)).ToArray());
+                Assert.Equal(DataValidationErrorStyle.Warning, rule.ErrorStyle);
+                Assert.True(rule.AllowNull && rule.ShowInputMessage && rule.ShowErrorMessageForInvalidValue);
+                Assert.Equal(new[] { "Count", "A whole number from 1 to 100", "Wrong count", "Give 1 to 100" },
+                    new[] { rule.InputMessageTitle, rule.InputMessageDescription, rule.ErrorMessageTitle, rule.ErrorMessageDescription });
+                Assert.Equal("$B$2:$B$3", entry.Value.ToString());
+
+                Assert.Equal(System.Drawing.Color.FromArgb(0x33, 0x66, 0xFF).ToArgb(), sheet.DisplayOptions.TabColorInfo.GetResolvedColor(checkedWorkbook).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void XlsWithAnOpenPasswordLoadsWithItAndIsRefusedWithoutIt()
+        {
+            // OpenPassword.xls (LibreOffice Calc, RC4 encrypted with the password "secret"): Item/Count, Bolt 42, Nut 7.5.
+            string file = TestDataPath("OpenPassword.xls");
+            Assert.Throws<InvalidPasswordException>(() => Workbook.Load(file));
+            Assert.Throws<InvalidPasswordException>(() => Workbook.Load(file, new WorkbookLoadOptions("wrong")));
+
+            Workbook workbook = Workbook.Load(file, new WorkbookLoadOptions("secret"));
+            // Saved again, the workbook is encrypted with the password it was opened with.
+            string path = Path.Combine(folder, "saved.xls");
+            workbook.Save(path);
+            Assert.Throws<InvalidPasswordException>(() => Workbook.Load(path));
+
+            foreach (Workbook checkedWorkbook in new[] { workbook, Workbook.Load(path, new WorkbookLoadOptions("secret")) })
+            {
+                Worksheet sheet = checkedWorkbook.Worksheets["Data"];
+                Assert.Equal(new[] { "Item", "Count" }, sheet.Rows[0].Cells.Select(c => c.GetText()).ToArray());
+                Assert.Equal("Bolt", sheet.Rows[1].Cells[0].Value);
+                Assert.Equal(42d, sheet.Rows[1].Cells[1].Value);
+                Assert.Equal(7.5, sheet.Rows[2].Cells[1].Value);
+            }
         }
 
         [Fact]
