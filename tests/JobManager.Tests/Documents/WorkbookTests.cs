@@ -527,7 +527,7 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
-        public void XlsWithCommentAndAutoFilterWrittenByLibreOfficeLoadsTheComment()
+        public void XlsWithCommentAndAutoFilterWrittenByLibreOfficeLoadsTheCommentAndTheFilter()
         {
             // CommentAndAutoFilterMadeWithLibreOffice.xls (LibreOffice Calc 7.4, "MS Excel 97"): the sheet Parts with
             // Part, Status, Weight in A1:C1 and three parts below, an autofilter over A1:C4 whose column Status shows
@@ -542,6 +542,123 @@ namespace JobManager.Tests.Documents
             // The drop-down arrows of the autofilter are objects of the drawing, but no shapes of the sheet.
             Assert.Empty(parts.Shapes);
             Assert.Equal("Released", parts.Rows[1].Cells[1].Value);
+            // The region comes from the sheet's _FilterDatabase name; the AUTOFILTER record of the column Status holds
+            // the condition equal to "Released" (not marked as a value picked from the list).
+            Assert.Equal("A1:C4", parts.FilterSettings.Region.ToString());
+            Assert.Null(parts.FilterSettings.GetFilter(0));
+            Assert.IsType<Infragistics.Documents.Excel.Filtering.CustomFilter>(parts.FilterSettings.GetFilter(1));
+            parts.FilterSettings.ReapplyFilters();
+            Assert.Equal(new[] { false, true, false }, new[] { 1, 2, 3 }.Select(r => parts.Rows[r].Hidden).ToArray());
+        }
+
+        [Fact]
+        public void XlsAutoFilterIsSavedAndLoadedBackWithItsFilter()
+        {
+            string path = Path.Combine(folder, "filtered.xls");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            Worksheet parts = workbook.Worksheets.Add("Parts");
+            string[] statuses = { "Status", "Released", "In work", "Released", "Obsolete" };
+            for (int i = 0; i < statuses.Length; i++)
+            {
+                parts.Rows[i].Cells[0].Value = i == 0 ? "Part" : "P" + i;
+                parts.Rows[i].Cells[1].Value = statuses[i];
+            }
+
+            parts.FilterSettings.SetRegion("A1:B5");
+            parts.FilterSettings.ApplyFixedValuesFilter(1, false, "Released", "Obsolete");
+            workbook.Save(path);
+
+            Worksheet loaded = Workbook.Load(path).Worksheets["Parts"];
+
+            Assert.Equal("A1:B5", loaded.FilterSettings.Region.ToString());
+            Assert.Null(loaded.FilterSettings.GetFilter(0));
+            var filter = Assert.IsType<Infragistics.Documents.Excel.Filtering.FixedValuesFilter>(loaded.FilterSettings.GetFilter(1));
+            Assert.Equal(new[] { "Released", "Obsolete" }, filter.DisplayValues.ToArray());
+            Assert.False(filter.IncludeBlanks);
+            Assert.Equal(new[] { false, true, false, false }, new[] { 1, 2, 3, 4 }.Select(r => loaded.Rows[r].Hidden).ToArray());
+            // The drop-down buttons of the filter are objects of the drawing, but no shapes of the sheet.
+            Assert.Empty(loaded.Shapes);
+        }
+
+        [Fact]
+        public void XlsFiltersBeyondAnAutoFilterRecordAndFiltersOfTableColumnsComeBack()
+        {
+            // Three texts and blanks need an AUTOFILTER12 record with its conditions in ContinueFrt12 records, a fill
+            // one with the differential format of the colour, a top filter an AUTOFILTER record with its count; a table's column keeps a value filter in its field and an
+            // average filter in an AUTOFILTER12 record of the table.
+            string path = Path.Combine(folder, "filters.xls");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            object[,] cells = { { "Part", "Status", "Weight" }, { "P1", "Released", 4d }, { "P2", "In work", 12d }, { "P3", "Obsolete", 7d }, { "P4", null, 9d } };
+            Worksheet parts = workbook.Worksheets.Add("Parts");
+            Worksheet stock = workbook.Worksheets.Add("Stock");
+            for (int r = 0; r < cells.GetLength(0); r++)
+                for (int c = 0; c < cells.GetLength(1); c++)
+                    parts.Rows[r].Cells[c].Value = stock.Rows[r].Cells[c].Value = cells[r, c];
+            parts.FilterSettings.SetRegion("A1:C5");
+            parts.FilterSettings.ApplyFixedValuesFilter(1, true, "Released", "Obsolete", "In work");
+            parts.FilterSettings.ApplyTopOrBottomFilter(2, Infragistics.Documents.Excel.Filtering.TopOrBottomFilterType.TopValues, 2);
+            parts.FilterSettings.ApplyFillFilter(0, CellFill.CreateSolidFill(Color.FromArgb(0xFF, 0xE6, 0x99)));
+            var table = (WorksheetTable)CallInternal(stock.Tables, "Add", stock.GetRegion("A1:C5"), true, workbook.StandardTableStyles["TableStyleMedium2"], null, false);
+            table.IsFilterUIVisible = true;
+            var released = (Infragistics.Documents.Excel.Filtering.FixedValuesFilter)Activator.CreateInstance(typeof(Infragistics.Documents.Excel.Filtering.FixedValuesFilter), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { table.Columns[1] }, null);
+            released.DisplayValues.Add("Released");
+            typeof(WorksheetTableColumn).GetProperty("Filter").GetSetMethod(true).Invoke(table.Columns[1], new object[] { released });
+            object aboveAverage = Activator.CreateInstance(typeof(Infragistics.Documents.Excel.Filtering.AverageFilter), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { table.Columns[2], Infragistics.Documents.Excel.Filtering.AverageFilterType.AboveAverage, 8d }, null);
+            typeof(WorksheetTableColumn).GetProperty("Filter").GetSetMethod(true).Invoke(table.Columns[2], new[] { aboveAverage });
+            workbook.Save(path);
+
+            Workbook loaded = Workbook.Load(path);
+
+            var filterSettings = loaded.Worksheets["Parts"].FilterSettings;
+            var values = Assert.IsType<Infragistics.Documents.Excel.Filtering.FixedValuesFilter>(filterSettings.GetFilter(1));
+            Assert.Equal(new[] { "Released", "Obsolete", "In work" }, values.DisplayValues.ToArray());
+            Assert.True(values.IncludeBlanks);
+            var top = Assert.IsType<Infragistics.Documents.Excel.Filtering.TopOrBottomFilter>(filterSettings.GetFilter(2));
+            Assert.Equal(Infragistics.Documents.Excel.Filtering.TopOrBottomFilterType.TopValues, top.Type);
+            Assert.Equal(2, top.Value);
+            var fill = Assert.IsType<Infragistics.Documents.Excel.Filtering.FillFilter>(filterSettings.GetFilter(0));
+            Assert.Equal(CellFill.CreateSolidFill(Color.FromArgb(0xFF, 0xE6, 0x99)), fill.Fill);
+            WorksheetTable loadedTable = Assert.Single(loaded.Worksheets["Stock"].Tables);
+            Assert.True(loadedTable.IsFilterUIVisible);
+            Assert.Null(loadedTable.Columns[0].Filter);
+            var loadedReleased = Assert.IsType<Infragistics.Documents.Excel.Filtering.FixedValuesFilter>(loadedTable.Columns[1].Filter);
+            Assert.Equal(new[] { "Released" }, loadedReleased.DisplayValues.ToArray());
+            var average = Assert.IsType<Infragistics.Documents.Excel.Filtering.AverageFilter>(loadedTable.Columns[2].Filter);
+            Assert.Equal(Infragistics.Documents.Excel.Filtering.AverageFilterType.AboveAverage, average.Type);
+            Assert.Equal(8d, average.Average);
+        }
+
+        [Fact]
+        public void XlsTableIsSavedAndLoadedBackWithItsStyleAndSortOrder()
+        {
+            string path = Path.Combine(folder, "stock.xls");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            Worksheet stock = workbook.Worksheets.Add("Stock");
+            object[,] cells = { { "Part", "Qty" }, { "Bracket", 4d }, { "Bolt", 12d }, { "Washer", 7d } };
+            for (int r = 0; r < cells.GetLength(0); r++)
+                for (int c = 0; c < cells.GetLength(1); c++)
+                    stock.Rows[r].Cells[c].Value = cells[r, c];
+            var table = (WorksheetTable)CallInternal(stock.Tables, "Add", stock.GetRegion("A1:B4"), true, workbook.StandardTableStyles["TableStyleLight9"], null, false);
+            table.DisplayBandedRows = true;
+            table.DisplayFirstColumnFormatting = true;
+            table.SortSettings.SortConditions.Add(table.Columns[1], new Infragistics.Documents.Excel.Sorting.OrderedSortCondition(Infragistics.Documents.Excel.Sorting.SortDirection.Descending));
+            workbook.Save(path);
+
+            Worksheet loaded = Workbook.Load(path).Worksheets["Stock"];
+
+            WorksheetTable loadedTable = Assert.Single(loaded.Tables);
+            Assert.Equal(table.Name, loadedTable.Name);
+            Assert.Equal("A1:B4", loadedTable.WholeTableRegion.ToString());
+            Assert.True(loadedTable.IsHeaderRowVisible);
+            Assert.Equal(new[] { "Part", "Qty" }, loadedTable.Columns.Select(c => c.Name).ToArray());
+            Assert.Equal("TableStyleLight9", loadedTable.Style.Name);
+            Assert.True(loadedTable.DisplayBandedRows);
+            Assert.True(loadedTable.DisplayFirstColumnFormatting);
+            Assert.False(loadedTable.DisplayBandedColumns);
+            var sort = Assert.Single(loadedTable.SortSettings.SortConditions);
+            Assert.Same(loadedTable.Columns[1], sort.Key);
+            Assert.IsType<Infragistics.Documents.Excel.Sorting.OrderedSortCondition>(sort.Value);
+            Assert.Equal(Infragistics.Documents.Excel.Sorting.SortDirection.Descending, sort.Value.SortDirection);
         }
 
         [Fact]

@@ -112,12 +112,17 @@ namespace Infragistics.Documents.Excel
 		}
 
 		/// <summary>
-		/// Called when the name joins the workbook's names: its formula joins the calculation.
+		/// Called when the name joins the workbook's names: its formula joins the calculation. The hidden _FilterDatabase
+		/// name of a worksheet gives the worksheet's filter region (an .xls file keeps the region in that name alone).
 		/// </summary>
 		internal void OnAddedToCollection()
 		{
 			if ( this.formula != null )
 				this.SetFormulaInternal( this.formula, false );
+
+			Worksheet worksheet = this.Scope as Worksheet;
+			if ( worksheet != null && this.formula != null && this.IsBuiltIn && this.BuiltInName == BuiltInName.FilterDatabase )
+				worksheet.FilterSettings.SynchronizeWithNamedReference( this, false );
 		}
 
 		/// <summary>

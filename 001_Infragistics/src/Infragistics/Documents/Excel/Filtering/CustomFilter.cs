@@ -59,6 +59,13 @@ namespace Infragistics.Documents.Excel.Filtering
 
 		#region Methods
 
+		internal override bool ShouldSaveIn2003Formats(out bool needsAUTOFILTER12Record, out System.Collections.Generic.IList<string> allowedTextValues)
+		{
+			needsAUTOFILTER12Record = false;
+			allowedTextValues = null;
+			return true;
+		}
+
 		internal override bool HasSameData(Filter filter)
 		{
 			CustomFilter other = filter as CustomFilter;

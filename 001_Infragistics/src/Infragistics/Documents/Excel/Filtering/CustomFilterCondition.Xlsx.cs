@@ -5,13 +5,13 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel.Serialization;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
-	// The values the .xlsx save manager writes the condition with.
+	// The values the .xlsx and .xls save managers write the condition with.
 	public partial class CustomFilterCondition
 	{
 		/// <summary>
-		/// The operator and the value the customFilter element is written with (a date as its serial number).
+		/// The operator and the value the customFilter element (or the .xls AUTOFILTER record) is written with (a date as its serial number).
 		/// </summary>
-		internal void GetSaveValues(WorkbookSaveManagerExcel2007 saveManager, out ST_FilterOperator filterOperator, out object value)
+		internal void GetSaveValues(WorkbookSaveManager saveManager, out ST_FilterOperator filterOperator, out object value)
 		{
 			filterOperator = _operator;
 			value = _value;

@@ -5,14 +5,15 @@ namespace Infragistics.Documents.Excel.Filtering
 	using Infragistics.Documents.Excel.Serialization;
 	using Infragistics.Documents.OfficeOpenXml.Excel;
 
-	// The filter of a dynamicFilter element as the .xlsx load manager reads it.
+	// The filter of a dynamicFilter element as the .xlsx load manager reads it, or of an AUTOFILTER12 record as the .xls
+	// load manager reads it (its bounds are serial dates in both).
 	public abstract partial class DynamicValuesFilter : Filter
 	{
 		/// <summary>
 		/// The filter of a dynamicFilter element of a transitional file, whose dates are serial numbers of the loaded
 		/// workbook's date system.
 		/// </summary>
-		internal static DynamicValuesFilter CreateDynamicValuesFilter(WorkbookLoadManagerExcel2007 loadManager, IFilterable owner, ST_DynamicFilterType type, double? val, double? maxVal)
+		internal static DynamicValuesFilter CreateDynamicValuesFilter(WorkbookLoadManager loadManager, IFilterable owner, ST_DynamicFilterType type, double? val, double? maxVal)
 		{
 			Workbook workbook = loadManager != null ? loadManager.Workbook : null;
 			DateTime? valDate = null;

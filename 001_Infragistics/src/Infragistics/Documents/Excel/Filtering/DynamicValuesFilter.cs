@@ -30,6 +30,15 @@ namespace Infragistics.Documents.Excel.Filtering
 		/// </summary>
 		internal abstract ST_DynamicFilterType Type2007 { get; }
 
+		/// <summary>
+		/// The filter type (cft) of the AUTOFILTER12 record of the filter in an .xls file: the number of its
+		/// dynamicFilter type.
+		/// </summary>
+		internal int Type2003
+		{
+			get { return (int)this.Type2007; }
+		}
+
 		#endregion // Properties
 
 		#region Methods

@@ -60,6 +60,18 @@ namespace Infragistics.Documents.Excel.Filtering
 		internal abstract bool MeetsCriteria(Worksheet worksheet, WorksheetRow row, int rowIndex, short columnIndex);
 
 		/// <summary>
+		/// Whether an .xls AUTOFILTER record, which holds two conditions or a top ten filter, can hold the filter;
+		/// needsAUTOFILTER12Record tells whether the filter needs the AUTOFILTER12 record of later versions instead, and
+		/// allowedTextValues gives the texts of a values filter. A dynamic, colour or icon filter needs that record.
+		/// </summary>
+		internal virtual bool ShouldSaveIn2003Formats(out bool needsAUTOFILTER12Record, out System.Collections.Generic.IList<string> allowedTextValues)
+		{
+			needsAUTOFILTER12Record = true;
+			allowedTextValues = null;
+			return false;
+		}
+
+		/// <summary>
 		/// Called before the rows from firstRowIndex to lastRowIndex are tested, so a filter that depends on all the
 		/// values of the column (an average, the top values) or on the current date can prepare; false stops the
 		/// reapply.

@@ -94,6 +94,17 @@ namespace Infragistics.Documents.Excel.Filtering
 
 		#region Methods
 
+		/// <summary>
+		/// An AUTOFILTER record holds up to two texts (an empty cell counts as one) joined by Or; more texts or dates
+		/// need an AUTOFILTER12 record, which lists all the texts.
+		/// </summary>
+		internal override bool ShouldSaveIn2003Formats(out bool needsAUTOFILTER12Record, out IList<string> allowedTextValues)
+		{
+			allowedTextValues = _displayValues;
+			needsAUTOFILTER12Record = _dateGroups.Count != 0 || _displayValues.Count + (_includeBlanks ? 1 : 0) > 2;
+			return needsAUTOFILTER12Record == false;
+		}
+
 		internal override bool HasSameData(Filter filter)
 		{
 			FixedValuesFilter other = filter as FixedValuesFilter;

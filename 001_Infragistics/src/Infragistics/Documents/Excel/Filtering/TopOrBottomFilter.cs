@@ -88,6 +88,13 @@ namespace Infragistics.Documents.Excel.Filtering
 
 		#region Methods
 
+		internal override bool ShouldSaveIn2003Formats(out bool needsAUTOFILTER12Record, out System.Collections.Generic.IList<string> allowedTextValues)
+		{
+			needsAUTOFILTER12Record = false;
+			allowedTextValues = null;
+			return true;
+		}
+
 		internal static TopOrBottomFilterType GetFilterType(bool isPercent, bool isTop)
 		{
 			if (isPercent)

@@ -488,6 +488,18 @@ namespace Infragistics.Documents.Excel.Serialization
 
 		#region Protected Methods
 
+		#region GetFilterButtonShapes
+
+		/// <summary>
+		/// The shapes of the file that show the drop-down buttons of the worksheet's filter region (none unless the
+		/// format keeps them as shapes).
+		/// </summary>
+		internal virtual IList<WorksheetShape> GetFilterButtonShapes(Worksheet worksheet)
+		{
+			return new WorksheetShape[0];
+		}
+		#endregion // GetFilterButtonShapes
+
 		#region InitImageShape
 
 		protected virtual void InitImageShape(IWorksheetImage imageShape){}
@@ -992,6 +1004,9 @@ namespace Infragistics.Documents.Excel.Serialization
 			{
 				// Comment shapes always get ids, whatever OnlyAssignShapeIdsToCommentShapes says.
 				this.InitShapesHelper(cache, ((WorksheetSerializationCache)cache).CommentShapes,
+					true, ref nextShapeId, ref nextObjId);
+
+				this.InitShapesHelper(cache, this.GetFilterButtonShapes((Worksheet)sheet),
 					true, ref nextShapeId, ref nextObjId);
 			}
 

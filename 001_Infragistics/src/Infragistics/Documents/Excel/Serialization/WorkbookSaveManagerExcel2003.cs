@@ -11,6 +11,7 @@ using Infragistics.Documents.Excel.FormulaUtilities.Tokens;
 using Infragistics.Documents.Excel.Serialization.BIFF8;
 using Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords;
 using Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords;
+using Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords;
 
 namespace Infragistics.Documents.Excel.Serialization
 {
@@ -42,6 +43,7 @@ namespace Infragistics.Documents.Excel.Serialization
 		private readonly List<ExtSstItem> _extSstData = new List<ExtSstItem>();
 		private readonly List<WorkbookSerializationDataExcel2003.ImageHolder> _images = new List<WorkbookSerializationDataExcel2003.ImageHolder>();
 		private readonly Dictionary<WorksheetCellFormatData, ushort> _formatIndexes = new Dictionary<WorksheetCellFormatData, ushort>();
+		private readonly Dictionary<Worksheet, List<WorksheetShape>> _filterButtons = new Dictionary<Worksheet, List<WorksheetShape>>();
 		private readonly List<WorksheetCellFormatData> _formats = new List<WorksheetCellFormatData>();
 		private readonly Dictionary<StringElement, int> _sharedStringIndexes = new Dictionary<StringElement, int>();
 		private readonly List<StringElement> _stringsAddedForSave = new List<StringElement>();
@@ -121,6 +123,62 @@ namespace Infragistics.Documents.Excel.Serialization
 		#endregion // Properties
 
 		#region Methods
+
+		#region GetFilterButtonShapes
+
+		/// <summary>
+		/// The drop-down buttons of the worksheet's filter region, one over the header cell of each column: objects of the
+		/// sheet's drawing that the user does not place (drop-downs of an autofilter, [MS-XLS] Obj with fUIObj), which a
+		/// spreadsheet program shows the filter with. Made once for a save.
+		/// </summary>
+		internal override IList<WorksheetShape> GetFilterButtonShapes( Worksheet worksheet )
+		{
+			List<WorksheetShape> buttons;
+			if ( _filterButtons.TryGetValue( worksheet, out buttons ) )
+				return buttons;
+
+			buttons = new List<WorksheetShape>();
+			WorksheetRegion region = worksheet.FilterSettings.Region;
+			for ( int column = region != null ? region.FirstColumn : 0; region != null && column <= region.LastColumn; column++ )
+			{
+				UnknownShape button = new UnknownShape();
+				button.SetType( ShapeType.HostControl, Infragistics.Documents.OfficeOpenXml.Core.ST_ShapeType.rect );
+				button.TopLeftCornerCell = worksheet.Rows[ region.FirstRow ].Cells[ column ];
+				button.BottomRightCornerCell = worksheet.Rows[ region.FirstRow + 1 ].Cells[ column + 1 ];
+				button.PositioningMode = ShapePositioningMode.DontMoveOrSizeWithCells;
+
+				// Locked, a user interface object, with automatic fill and line; a simple drop-down of 8 lines (wStyle 2)
+				// of an autofilter (lct 3).
+				Obj obj = new Obj();
+				obj.cmo = new FtCmo();
+				obj.cmo.ot = ObjectType.ComboBox;
+				obj.cmo.optionFlags = 0x2101;
+				obj.sbs = new FtSbs();
+				obj.list = new FtLbsData();
+				obj.list.cbFContinued = 0x1FEE;
+				obj.list.fmla = new ObjFmla();
+				obj.list.flags = 0x0301;
+				obj.list.dropData = new LbsDropData();
+				obj.list.dropData.wStyle = 2;
+				obj.list.dropData.cLine = 8;
+				obj.list.dropData.str = string.Empty;
+				button.Obj = obj;
+
+				// Locked against grouping, text fitted to the shape.
+				button.DrawingProperties1 = new List<PropertyTableBase_PropertyValue>
+				{
+					new PropertyTableBase_PropertyValue( (PropertyType)0x007F, 0x01040104u ),
+					new PropertyTableBase_PropertyValue( PropertyType.TextBooleanProperties, 0x00080008u ),
+				};
+
+				buttons.Add( button );
+			}
+
+			_filterButtons.Add( worksheet, buttons );
+			return buttons;
+		}
+
+		#endregion // GetFilterButtonShapes
 
 		#region SaveBIFF8File
 
@@ -564,6 +622,7 @@ namespace Infragistics.Documents.Excel.Serialization
 					this.SaveRecord( new COLINFORecord(), columnBlock );
 			}
 
+			this.SaveSortAndFilter( worksheet );
 			this.SaveRecord( new DIMENSIONSRecord() );
 
 			List<WorksheetRow> rows = new List<WorksheetRow>();
@@ -609,11 +668,109 @@ namespace Infragistics.Documents.Excel.Serialization
 			if ( this.HasMergedCellRegions( worksheet ) )
 				this.SaveRecord( new MERGEDCELLSRecord() );
 
+			this.SaveTables( worksheet );
+
 			this.SaveRecord( new EOFRecord() );
 
 			_contextStack.Pop();
 			_contextStack.Pop();
 			_contextStack.Pop();
+		}
+
+		// The sort and filter of the worksheet's filter region ([MS-XLS] SORTANDFILTER): its sort conditions, that rows
+		// are filtered, the number of its columns, an AUTOFILTER record for each filter the record holds and an
+		// AUTOFILTER12 record for each of the others; its region is the _FilterDatabase name of the worksheet.
+		private void SaveSortAndFilter( Worksheet worksheet )
+		{
+			Filtering.WorksheetFilterSettings filterSettings = worksheet.FilterSettings;
+			WorksheetRegion region = filterSettings.Region;
+			if ( region == null )
+				return;
+
+			if ( filterSettings.SortSettings.SortConditions.Count > 0 )
+				this.SaveRecord( new SORTDATA12Record(), filterSettings );
+
+			List<TableColumnFilterData> filters = new List<TableColumnFilterData>();
+			for ( int i = 0; i < region.Width; i++ )
+			{
+				Filtering.Filter filter = filterSettings.GetFilter( i );
+				if ( filter != null )
+					filters.Add( new TableColumnFilterData( i, filter ) );
+			}
+
+			// FilterMode, a record without data.
+			if ( filters.Count > 0 )
+			{
+				using ( new Biff8RecordStream( this, BIFF8RecordType.FILTERMODE ) )
+				{
+				}
+			}
+
+			this.SaveRecord( new AUTOFILTERINFORecord() );
+
+			foreach ( TableColumnFilterData filter in filters.FindAll( f => f.ShouldSaveIn2003Formats ) )
+				this.SaveRecord( new AUTOFILTERRecord(), filter );
+
+			foreach ( TableColumnFilterData filter in filters.FindAll( f => f.NeedsAUTOFILTER12Record ) )
+				this.SaveRecord( new AUTOFILTER12Record(), filter );
+		}
+
+		// The tables of the worksheet ([MS-XLS] FEAT11): the common header of the tables, then for each table its
+		// feature record with its fields, its formats, style and name, its sort conditions and the filters of its
+		// columns that an AutoFilter of a field does not hold.
+		private void SaveTables( Worksheet worksheet )
+		{
+			if ( worksheet.Tables.Count == 0 )
+				return;
+
+			uint nextId = 1;
+			foreach ( Worksheet sheet in this.Workbook.Worksheets )
+			{
+				foreach ( WorksheetTable table in sheet.Tables )
+					nextId = Math.Max( nextId, table.Id + 1 );
+			}
+
+			// FeatHdr11: the FrtHeader, the table feature type, reserved fields and the id of the next table.
+			using ( Biff8RecordStream stream = new Biff8RecordStream( this, BIFF8RecordType.FEATHEADR11 ) )
+			{
+				stream.WriteFrtHeader();
+				stream.Write( (ushort)SharedFeatureType.Table );
+				stream.Write( (byte)1 );
+				stream.Write( uint.MaxValue );
+				stream.Write( uint.MaxValue );
+				stream.Write( nextId );
+				stream.Write( (ushort)0 );
+			}
+
+			foreach ( WorksheetTable table in worksheet.Tables )
+			{
+				SortedList<int, TableColumnFilterData> filters = new SortedList<int, TableColumnFilterData>();
+				foreach ( WorksheetTableColumn column in table.Columns )
+				{
+					if ( column.Filter != null )
+						filters.Add( column.Index, new TableColumnFilterData( column.Index, column ) );
+				}
+
+				_contextStack.Push( table );
+				_contextStack.Push( filters );
+
+				this.SaveRecord( new FEAT11Record() );
+				this.SaveRecord( new LIST12Record(), LIST12Record.LIST12DataType.BlockLevelFormatting );
+				this.SaveRecord( new LIST12Record(), LIST12Record.LIST12DataType.StyleInfo );
+				this.SaveRecord( new LIST12Record(), LIST12Record.LIST12DataType.DisplayName );
+
+				if ( table.SortSettings.SortConditions.Count > 0 )
+					this.SaveRecord( new SORTDATA12Record() );
+
+				foreach ( TableColumnFilterData filter in filters.Values )
+				{
+					if ( filter.NeedsAUTOFILTER12Record )
+						this.SaveRecord( new AUTOFILTER12Record(), filter );
+				}
+
+				_contextStack.Pop();
+				_contextStack.Pop();
+			}
 		}
 
 		private void SaveCells( WorksheetRow row )

@@ -1,14 +1,15 @@
 namespace Infragistics.Documents.OfficeOpenXml.Excel
 {
 	/// <summary>
-	/// The values of the simple type DynamicFilterType of ECMA-376 (Office Open XML), named as in the schema.
+	/// The values of the simple type DynamicFilterType of ECMA-376 (Office Open XML), named as in the schema. Their
+	/// numbers are the filter types (cft) of an .xls AUTOFILTER12 record ([MS-XLS]), which leave 3 to 7 unused.
 	/// </summary>
 	internal enum ST_DynamicFilterType
 	{
 		_null,
 		aboveAverage,
 		belowAverage,
-		tomorrow,
+		tomorrow = 8,
 		today,
 		yesterday,
 		nextWeek,

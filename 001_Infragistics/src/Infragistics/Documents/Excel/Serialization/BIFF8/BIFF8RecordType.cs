@@ -42,6 +42,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		VCENTER = 0x0084,
 		BOUNDSHEET = 0x0085,				// BoundSheet8
 		PALETTE = 0x0092,
+		FILTERMODE = 0x009B,				// FilterMode
 		AUTOFILTERINFO = 0x009D,
 		AUTOFILTER = 0x009E,
 		STANDARDWIDTH = 0x0099,			// DxGCol
@@ -100,6 +101,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		HLINKTOOLTIP = 0x0800,
 		BOF = 0x0809,
 		SHEETEXT = 0x0862,
+		FEATHEADR11 = 0x0871,				// FeatHdr11
 		FEAT11 = 0x0872,
 		LIST12 = 0x0877,
 		FEAT12 = 0x0878,

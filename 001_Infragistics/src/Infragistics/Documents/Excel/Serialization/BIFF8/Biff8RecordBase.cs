@@ -20,6 +20,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			{
 				case BIFF8RecordType.ACTIVEXMARKER: return new ACTIVEXMARKERRecord();
 				case BIFF8RecordType.ARRAY: return new ARRAYRecord();
+				case BIFF8RecordType.AUTOFILTER: return new AUTOFILTERRecord();
+				case BIFF8RecordType.AUTOFILTER12: return new AUTOFILTER12Record();
 				case BIFF8RecordType.AUTOFILTERINFO: return new AUTOFILTERINFORecord();
 				case BIFF8RecordType.BACKUP: return new BACKUPRecord();
 				case BIFF8RecordType.BLANK: return new BLANKRecord();
@@ -37,6 +39,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.EXTERNNAME: return new EXTERNNAMERecord();
 				case BIFF8RecordType.EXTERNSHEET: return new EXTERNSHEETRecord();
 				case BIFF8RecordType.EXTSST: return new EXTSSTRecord();
+				case BIFF8RecordType.FEAT11: return new FEAT11Record();
+				case BIFF8RecordType.FEAT12: return new FEAT12Record();
 				case BIFF8RecordType.FILESHARING: return new FILESHARINGRecord();
 				case BIFF8RecordType.FONT: return new FONTRecord();
 				case BIFF8RecordType.FORMAT: return new FORMATRecord();
@@ -49,6 +53,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.LABEL: return new LABELRecord();
 				case BIFF8RecordType.LABELSST: return new LABELSSTRecord();
 				case BIFF8RecordType.LEFTMARGIN: return new LEFTMARGINRecord();
+				case BIFF8RecordType.LIST12: return new LIST12Record();
 				case BIFF8RecordType.MERGEDCELLS: return new MERGEDCELLSRecord();
 				case BIFF8RecordType.MMS: return new MMSRecord();
 				case BIFF8RecordType.MULBLANK: return new MULBLANKRecord();
@@ -88,6 +93,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				case BIFF8RecordType.SELECTION: return new SELECTIONRecord();
 				case BIFF8RecordType.SETUP: return new SETUPRecord();
 				case BIFF8RecordType.SHRFMLA: return new SHRFMLARecord();
+				case BIFF8RecordType.SORTDATA12: return new SORTDATA12Record();
 				case BIFF8RecordType.SST: return new SSTRecord();
 				case BIFF8RecordType.STANDARDWIDTH: return new STANDARDWIDTHRecord();
 				case BIFF8RecordType.STRING: return new STRINGRecord();

@@ -10,7 +10,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 	/// a load manager or written to that of a save manager. The stream is the manager's current record stream while it
 	/// is open.
 	/// </summary>
-	internal class Biff8RecordStream : BiffRecordStream
+	internal partial class Biff8RecordStream : BiffRecordStream
 	{
 		#region Constants
 

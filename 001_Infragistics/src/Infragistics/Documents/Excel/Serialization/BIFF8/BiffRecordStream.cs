@@ -69,6 +69,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			}
 
 			_recordType = BitConverter.ToUInt16( header, 0 );
+			_continueType = continueType = this.GetContinueType( _recordType, continueType );
 			int length = BitConverter.ToUInt16( header, 2 );
 
 			MemoryStream data = new MemoryStream( length );
@@ -98,7 +99,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			_isLoading = false;
 			_workbookStream = workbookStream;
 			_recordType = recordType;
-			_continueType = continueType;
+			_continueType = this.GetContinueType( recordType, continueType );
 			_startOfRecord = workbookStream.Position;
 			_data = new byte[ 64 ];
 			_blockStarts.Add( 0 );
@@ -244,6 +245,15 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 		#endregion // Stream
 
 		#region Blocks
+
+		/// <summary>
+		/// Gets the type of the records that carry on the data of a record of the type (the continue type the stream is
+		/// opened with, unless a record type has its own).
+		/// </summary>
+		protected virtual ushort GetContinueType( ushort recordType, ushort continueType )
+		{
+			return continueType;
+		}
 
 		/// <summary>
 		/// Ends the block being written: the next byte written starts a CONTINUE record.

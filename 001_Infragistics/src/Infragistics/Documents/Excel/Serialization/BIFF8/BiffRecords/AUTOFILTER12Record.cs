@@ -339,7 +339,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
                 if (filter is AverageFilter)
                 {
-                    ST_FilterOperator averageOperator = ((AverageFilter)filter).Type == AverageType.Above ? ST_FilterOperator.greaterThan : ST_FilterOperator.lessThan;
+                    ST_FilterOperator averageOperator = ((AverageFilter)filter).Type == AverageFilterType.AboveAverage ? ST_FilterOperator.greaterThan : ST_FilterOperator.lessThan;
                     conditions.Add(new Biff8RecordStream.AFDOper(((AverageFilter)filter).Average, averageOperator));
                 }
                 else if (filter is DatePeriodFilter)

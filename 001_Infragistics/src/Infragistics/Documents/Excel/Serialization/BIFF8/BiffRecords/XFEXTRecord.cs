@@ -20,8 +20,17 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			stream.ReadUInt16(); // reserved
 			info.FormatIndex = stream.ReadUInt16();
 			stream.ReadUInt16(); // reserved
-			int count = stream.ReadUInt16();
+			XFEXTRecord.ReadExtProps( stream, stream.ReadUInt16(), info.Properties );
 
+			loadManager.DeferredXFEXTRecords.Add( info );
+		}
+
+		/// <summary>
+		/// Reads the number of properties ([MS-XLS] ExtProp): each a type, a size and the data. Other properties than
+		/// the full colours and the gradient fill are skipped.
+		/// </summary>
+		public static void ReadExtProps( Biff8RecordStream stream, int count, List<ExtProp> properties )
+		{
 			for ( int i = 0; i < count && stream.Position + 4 <= stream.Length; i++ )
 			{
 				ExtPropType type = (ExtPropType)stream.ReadUInt16();
@@ -30,7 +39,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
 				if ( type == ExtPropType.GradientFill )
 				{
-					info.Properties.Add( new ExtPropGradientFillLoaded( XFEXTRecord.ReadGradient( stream ) ) );
+					properties.Add( new ExtPropGradientFillLoaded( XFEXTRecord.ReadGradient( stream ) ) );
 				}
 				else if ( ( ExtPropType.ForegroundColor <= type && type <= ExtPropType.DiagonalBorderColor ) || type == ExtPropType.FontColor )
 				{
@@ -38,13 +47,11 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 					color.colorType = (XColorType)stream.ReadUInt16();
 					color.nTintShade = stream.ReadInt16();
 					color.xClrValue = stream.ReadUInt32();
-					info.Properties.Add( new ExtPropColorLoaded( color, type ) );
+					properties.Add( new ExtPropColorLoaded( color, type ) );
 				}
 
 				stream.Position = end;
 			}
-
-			loadManager.DeferredXFEXTRecords.Add( info );
 		}
 
 		private static XFExtGradientInfo ReadGradient( Biff8RecordStream stream )
@@ -102,8 +109,15 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			stream.Write( (ushort)info.FormatIndex );
 			stream.Write( (ushort)0 );
 			stream.Write( (ushort)info.Properties.Count );
+			XFEXTRecord.WriteExtProps( stream, info.Properties );
+		}
 
-			foreach ( ExtProp property in info.Properties )
+		/// <summary>
+		/// Writes the properties ([MS-XLS] ExtProp): each its type, its size and its data.
+		/// </summary>
+		public static void WriteExtProps( Biff8RecordStream stream, IList<ExtProp> properties )
+		{
+			foreach ( ExtProp property in properties )
 			{
 				long start = stream.Position;
 				stream.Write( (ushort)property.ExtType );

@@ -128,7 +128,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 		}
 
 		// A colour index of the palette: the system colours and the automatic index give no colour of their own.
-		private static WorkbookColorInfo GetColor( Workbook workbook, int index )
+		internal static WorkbookColorInfo GetColor( Workbook workbook, int index )
 		{
 			if ( index < WorkbookColorPalette.FirstPaletteIndex || index >= WorkbookColorPalette.SystemForegroundIndex )
 				return null;
@@ -214,12 +214,12 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			stream.Write( fillColors );
 		}
 
-		private static int GetBorderStyleValue( CellBorderLineStyle style )
+		internal static int GetBorderStyleValue( CellBorderLineStyle style )
 		{
 			return Math.Max( 0, Array.IndexOf( Biff8RecordStream.BorderStyles, style ) );
 		}
 
-		private static int GetColorIndex( Workbook workbook, WorkbookColorInfo colorInfo, ColorableItem item )
+		internal static int GetColorIndex( Workbook workbook, WorkbookColorInfo colorInfo, ColorableItem item )
 		{
 			return WorkbookColorPalette.FindIndex( workbook, colorInfo, item ) & 0x7F;
 		}

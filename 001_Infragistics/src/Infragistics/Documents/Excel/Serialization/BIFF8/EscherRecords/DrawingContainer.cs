@@ -77,12 +77,14 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 
 		/// <summary>
 		/// The shapes of the worksheet written to its drawing: its shapes as the save resolved them (charts, which an
-		/// .xls drawing does not hold, left out) and the comments of its cells.
+		/// .xls drawing does not hold, left out), the comments of its cells and the drop-down buttons of its filter
+		/// region.
 		/// </summary>
 		public static List<WorksheetShape> GetShapesToSave( WorkbookSaveManagerExcel2003 saveManager, Worksheet worksheet )
 		{
 			List<WorksheetShape> shapes = DrawingContainer.GetShapesToSave( saveManager, worksheet.ShapesInternal );
 			shapes.AddRange( saveManager.GetSerializationCache( worksheet ).CommentShapes );
+			shapes.AddRange( saveManager.GetFilterButtonShapes( worksheet ) );
 			return shapes;
 		}
 
