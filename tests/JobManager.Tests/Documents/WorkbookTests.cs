@@ -12,7 +12,7 @@ namespace JobManager.Tests.Documents
     /// <summary>
     /// The spreadsheet jobs the command tools run: a workbook made, filled, saved to .xlsx and read back;
     /// an .xlsx written by LibreOffice Calc read; a file that is no workbook refused; the same with .xls files, with
-    /// their comments and pictures.
+    /// their comments, pictures, autofilters and tables.
     /// </summary>
     public class WorkbookTests : IDisposable
     {

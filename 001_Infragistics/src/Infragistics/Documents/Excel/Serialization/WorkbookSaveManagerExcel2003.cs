@@ -143,8 +143,11 @@ namespace Infragistics.Documents.Excel.Serialization
 			{
 				UnknownShape button = new UnknownShape();
 				button.SetType( ShapeType.HostControl, Infragistics.Documents.OfficeOpenXml.Core.ST_ShapeType.rect );
+				// The button's corners: the header cell and the cell after it down and right (the last of the sheet at
+				// its edge).
 				button.TopLeftCornerCell = worksheet.Rows[ region.FirstRow ].Cells[ column ];
-				button.BottomRightCornerCell = worksheet.Rows[ region.FirstRow + 1 ].Cells[ column + 1 ];
+				button.BottomRightCornerCell = worksheet.Rows[ Math.Min( region.FirstRow + 1, worksheet.Rows.MaxCount - 1 ) ]
+					.Cells[ Math.Min( column + 1, worksheet.Columns.MaxCount - 1 ) ];
 				button.PositioningMode = ShapePositioningMode.DontMoveOrSizeWithCells;
 
 				// Locked, a user interface object, with automatic fill and line; a simple drop-down of 8 lines (wStyle 2)
