@@ -222,6 +222,19 @@ namespace Infragistics.Documents.Excel.Serialization
 
         #endregion // GetGroupShapeChildBoundsInEmus
 
+        #region GetFontListIndex
+
+        /// <summary>
+        /// Gets the place among the loaded fonts of the font of an index of the file (the index 4 is not used: fonts 5
+        /// and on are the FONT records after the fourth).
+        /// </summary>
+        public int GetFontListIndex(int fontIndex)
+        {
+            return fontIndex < 4 ? fontIndex : fontIndex - 1;
+        }
+
+        #endregion // GetFontListIndex
+
         #region GetLoadedStyle
         public WorkbookStyle GetLoadedStyle(int styleIndex)
         {

@@ -556,7 +556,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			if ( _loadManager == null )
 				return;
 
-			int index = fontIndex < 4 ? fontIndex : fontIndex - 1;
+			int index = _loadManager.GetFontListIndex( fontIndex );
 			if ( 0 <= index && index < _loadManager.Fonts.Count )
 				run.GetFontInternal( _loadManager.Workbook ).SetFontFormatting( _loadManager.Fonts[ index ] );
 		}

@@ -210,8 +210,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
         /// </summary>
         private static WorkbookFontData ResolveFont( WorkbookLoadManagerExcel2003 loadManager, int fontIndex, bool isComment )
         {
-            // The font index 4 is not used: fonts 5 and on are the FONT records after the fourth.
-            WorkbookFontData font = loadManager.Fonts[fontIndex < 4 ? fontIndex : fontIndex - 1];
+            WorkbookFontData font = loadManager.Fonts[loadManager.GetFontListIndex(fontIndex)];
             if ( font.ColorInfo != null && font.ColorInfo.IsSystemColor )
             {
                 int paletteColorIndex = loadManager.Workbook.Palette.FindIndex( font.ColorInfo, ColorableItem.CellFont );

@@ -62,8 +62,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			WorksheetCellFormatData format = workbook.CreateNewWorksheetCellFormatInternal(
 				isStyle ? WorksheetCellFormatType.StyleFormat : WorksheetCellFormatType.CellFormat );
 
-			// The font index 4 is not used: fonts 5 and on are the records after the fourth.
-			int fontListIndex = fontIndex < 4 ? fontIndex : fontIndex - 1;
+			int fontListIndex = loadManager.GetFontListIndex( fontIndex );
 			if ( 0 <= fontListIndex && fontListIndex < loadManager.Fonts.Count )
 				format.FontInternal.SetFontFormatting( loadManager.Fonts[ fontListIndex ] );
 
