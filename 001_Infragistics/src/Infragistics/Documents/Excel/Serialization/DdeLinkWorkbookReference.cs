@@ -45,6 +45,18 @@ namespace Infragistics.Documents.Excel.Serialization
 		}
 
 		#endregion // Properties
+
+		#region Methods
+
+		/// <summary>
+		/// A name formulas use of the link is an item of the DDE conversation.
+		/// </summary>
+		protected override NamedReferenceBase CreateNamedReference( string name, object scope )
+		{
+			return new DdeLinkNamedReference( name, scope );
+		}
+
+		#endregion // Methods
 	}
 
 	/// <summary>

@@ -32,16 +32,5 @@ namespace Infragistics.Documents.Excel.Serialization
 		{
 			return null;
 		}
-
-		/// <summary>
-		/// A name formulas use of the link is an item of the OLE object or DDE conversation.
-		/// </summary>
-		protected override NamedReferenceBase CreateNamedReference( string name, object scope )
-		{
-			if ( this is OleLinkWorkbookReference )
-				return new OleLinkNamedReference( name, scope );
-
-			return new DdeLinkNamedReference( name, scope );
-		}
 	}
 }

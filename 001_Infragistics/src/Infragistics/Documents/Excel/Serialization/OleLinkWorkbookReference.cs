@@ -46,6 +46,18 @@ namespace Infragistics.Documents.Excel.Serialization
 		}
 
 		#endregion // Properties
+
+		#region Methods
+
+		/// <summary>
+		/// A name formulas use of the link is an item of the OLE object.
+		/// </summary>
+		protected override NamedReferenceBase CreateNamedReference( string name, object scope )
+		{
+			return new OleLinkNamedReference( name, scope );
+		}
+
+		#endregion // Methods
 	}
 
 	/// <summary>
