@@ -17,12 +17,13 @@ namespace Infragistics.Documents.Excel.Serialization
 {
 	/// <summary>
 	/// Writes a workbook as an .xls file: the BIFF8 workbook stream ([MS-XLS]) in the "Workbook" stream of a compound
-	/// file, with the document properties and the other streams the workbook kept from the file it was read from. The workbook globals (BOF, WINDOW1, the date system, fonts, number formats, extended formats with the
-	/// full colours the palette lacks, the styles, a custom palette, the sheets, the workbooks and sheets the formulas
+	/// file, with the document properties and the other streams the workbook kept from the file it was read from. The workbook globals (BOF, FILEPASS when the workbook has an open password, WINDOW1, the date system, fonts, number formats, extended formats with the
+	/// full colours the palette lacks, the styles, a custom palette, the custom views, the sheets, the workbooks and sheets the formulas
 	/// refer to, the defined names, the drawing group with the pictures when there are shapes, the shared strings, EOF)
-	/// are followed by a substream for each worksheet (BOF, the column settings, DIMENSIONS, the blocks of rows with
+	/// are followed by a substream for each worksheet (BOF, the column settings, the sort and filter of its filter region, DIMENSIONS, the blocks of rows with
 	/// their cells, each block ending in a DBCELL record, the drawing of its shapes and comments with their OBJ and TXO
-	/// records, the NOTE record of each comment, WINDOW2, the default column width, the merged regions, EOF).
+	/// records, the NOTE record of each comment, WINDOW2, the custom views' settings, the default column width, the merged regions, the
+	/// hyperlinks, the data validation rules, the tab colour, the tables, EOF).
 	/// </summary>
 	internal class WorkbookSaveManagerExcel2003 : WorkbookSaveManager
 	{
