@@ -648,7 +648,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			{
 				WorkbookColorInfo foreground = pattern.GetFileFormatForegroundColorInfo( dxf );
 				WorkbookColorInfo background = pattern.GetFileFormatBackgroundColorInfo( dxf );
-				this.Write( (ushort)( Math.Max( 0, Array.IndexOf( Biff8RecordStream.FillPatterns, pattern.PatternStyle ) ) << 10 ) );
+				this.Write( (ushort)( XFRecord.GetFillPatternValue( pattern.PatternStyle ) << 10 ) );
 				this.Write( (ushort)( XFRecord.GetColorIndex( workbook, foreground, ColorableItem.CellFill )
 					| ( XFRecord.GetColorIndex( workbook, background, ColorableItem.CellFill ) << 7 ) ) );
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Infragistics.Documents.Core.MsoCrypto;
+using Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords;
 
 namespace Infragistics.Documents.Excel.Serialization.BIFF8
 {
@@ -462,7 +463,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 
 			CellFillPattern fill = format.Fill as CellFillPattern;
 			if ( fill != null )
-				props.Add( new KeyValuePair<XFPropType, byte[]>( XFPropType.PatternFill, new byte[] { (byte)Math.Max( 0, Array.IndexOf( Biff8RecordStream.FillPatterns, fill.PatternStyle ) ) } ) );
+				props.Add( new KeyValuePair<XFPropType, byte[]>( XFPropType.PatternFill, new byte[] { (byte)XFRecord.GetFillPatternValue( fill.PatternStyle ) } ) );
 
 			if ( format.Font.ColorInfo != null )
 				props.Add( new KeyValuePair<XFPropType, byte[]>( XFPropType.FontColor, Biff8RecordStream.GetXFPropColor( workbook, format.Font.ColorInfo, ColorableItem.CellFont ) ) );
@@ -498,7 +499,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 
 			byte[] data = new byte[ 10 ];
 			Buffer.BlockCopy( Biff8RecordStream.GetXFPropColor( this.SaveManager.Workbook, color, ColorableItem.CellBorder ), 0, data, 0, 8 );
-			Buffer.BlockCopy( BitConverter.GetBytes( (ushort)Math.Max( 0, Array.IndexOf( Biff8RecordStream.BorderStyles, style ) ) ), 0, data, 8, 2 );
+			Buffer.BlockCopy( BitConverter.GetBytes( (ushort)XFRecord.GetBorderStyleValue( style ) ), 0, data, 8, 2 );
 			props.Add( new KeyValuePair<XFPropType, byte[]>( type, data ) );
 		}
 

@@ -202,7 +202,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			CellFillPattern fill = format.FillResolved as CellFillPattern;
 			if ( fill != null && fill.PatternStyle != FillPatternStyle.None )
 			{
-				int pattern = Math.Max( 0, Array.IndexOf( Biff8RecordStream.FillPatterns, fill.PatternStyle ) );
+				int pattern = XFRecord.GetFillPatternValue( fill.PatternStyle );
 				borders2 |= (uint)pattern << 26;
 				fillColors = (ushort)( XFRecord.GetColorIndex( workbook, fill.GetFileFormatForegroundColorInfo( format ), ColorableItem.CellFill )
 					| ( XFRecord.GetColorIndex( workbook, fill.GetFileFormatBackgroundColorInfo( format ), ColorableItem.CellFill ) << 7 ) );
@@ -216,6 +216,11 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 		internal static int GetBorderStyleValue( CellBorderLineStyle style )
 		{
 			return Math.Max( 0, Array.IndexOf( Biff8RecordStream.BorderStyles, style ) );
+		}
+
+		internal static int GetFillPatternValue( FillPatternStyle style )
+		{
+			return Math.Max( 0, Array.IndexOf( Biff8RecordStream.FillPatterns, style ) );
 		}
 
 		internal static int GetColorIndex( Workbook workbook, WorkbookColorInfo colorInfo, ColorableItem item )
