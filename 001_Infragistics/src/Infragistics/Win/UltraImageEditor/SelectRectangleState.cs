@@ -263,6 +263,12 @@ namespace Infragistics.Win.UltraImageEditor
 		public virtual void CommitChanges()
 		{
 			this.owner.CommitChanges();
+			this.KeepSelectionAsOriginal();
+		}
+
+		/// <summary>The selection as it is now becomes the one undo returns to.</summary>
+		private void KeepSelectionAsOriginal()
+		{
 			this.originalCopyImage = Copy(this.copyImage);
 			this.originalWorkingImage = this.workingImage;
 			this.originalSelectRect = this.selectRect;
@@ -318,9 +324,7 @@ namespace Infragistics.Win.UltraImageEditor
 
 		public override void BeforeEditInfoApplied()
 		{
-			this.originalCopyImage = Copy(this.copyImage);
-			this.originalWorkingImage = this.workingImage;
-			this.originalSelectRect = this.selectRect;
+			this.KeepSelectionAsOriginal();
 		}
 
 		/// <summary>The selection returns to the one the step kept; a step of another state keeps none.</summary>
