@@ -327,13 +327,15 @@ namespace Infragistics.Win.UltraImageEditor
 					this.EditModeChanged(this, EventArgs.Empty);
 			}
 
+			// Undo can give the text tool another font; the editor's drawing font follows it.
+			DrawTextState text = this.State as DrawTextState;
+			bool fontChanges = null != text && text.WillFontChange(ei);
+
 			this.State.AfterEditInfoApplied(ei);
 			this.ResetEditImage();
 			this.OnImageEdited();
 
-			// Undo can give the text tool another font; the editor's drawing font follows it.
-			DrawTextState text = this.State as DrawTextState;
-			if (null != text && text.Font != this.DrawingFont)
+			if (fontChanges)
 				this.DrawingFont = text.Font;
 
 			return back;
