@@ -156,24 +156,13 @@ namespace GettingSettingsFromElastic.ExportToTree
                 if (!jobDetails.fields.TryGetValue((string) field.Attribute("sysFieldName"), out value))
                     continue;
 
-                var parent = paneNode;
+                TreeNode parent = paneNode;
                 var tag = (string) field.Attribute("tagAttribute");
                 if (!string.IsNullOrEmpty(tag))
-                    parent = ChildNode(parent, tag);
-                ChildNode(parent, (string) field.Attribute("trueFieldName") ?? (string) field.Attribute("sysFieldName"))
+                    parent = SchedulerMethods.insertNodebyNo(parent, tag, null, true);
+                SchedulerMethods.insertNodebyNo(parent, (string) field.Attribute("trueFieldName") ?? (string) field.Attribute("sysFieldName"), null, true)
                     .Tag = value;
             }
-        }
-
-        /// <summary>
-        /// The child of parent named name, made when missing.
-        /// </summary>
-        private static UIControlElement ChildNode(UIControlElement parent, string name)
-        {
-            var child = parent.Nodes[name] as UIControlElement;
-            if (child == null)
-                parent.Nodes.Add(child = new UIControlElement(name));
-            return child;
         }
     }
 }
