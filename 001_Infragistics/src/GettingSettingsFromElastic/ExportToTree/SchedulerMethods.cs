@@ -404,9 +404,8 @@ namespace GettingSettingsFromElastic.ExportToTree
                                 gRootNode = globalTreeModel.Nodes[0];
                         }
 
-                        // && binds tighter than ||, so this reads (no root and no type) or no
-                        // component type or no assembly.
-                        if (gRootNode == null && extJD.Id_Type == null
+                        // Returns when there is no type, no component type or no assembly.
+                        if (extJD.Id_Type == null
                                               || extJD.Id_ComponentType == null ||
                                               extJD.Id_ComponentAssembly == null)
                         {
@@ -532,7 +531,7 @@ namespace GettingSettingsFromElastic.ExportToTree
                         }
                     }
                 }
-                else
+                else if (jd == null)
                 {
                     // Without a job to cache, the top node is cleared so the next call rebuilds
                     // the tree.
