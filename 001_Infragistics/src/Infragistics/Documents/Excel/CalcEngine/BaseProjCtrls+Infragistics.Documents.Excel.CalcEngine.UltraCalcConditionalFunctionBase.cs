@@ -315,9 +315,10 @@ namespace Infragistics.Documents.Excel.CalcEngine
 					}
 					else
 					{
-						// Only non-numeric operands become wildcard patterns, so "1*" is matched
-						// against text rather than as a number.
-						if ( operandStr.Contains( "*" ) || operandStr.Contains( "?" ) )
+						// Only non-numeric operands of = or <> become wildcard patterns, so "1*" is
+						// matched against text rather than as a number, and ">a*" compares as text.
+						if ( ( _operator == Operator.Equals || _operator == Operator.NotEquals ) &&
+							( operandStr.Contains( "*" ) || operandStr.Contains( "?" ) ) )
 						{
 							bool temp;
 							_regex = Utilities.CreateWildcardRegex( operandStr, out temp);
@@ -367,9 +368,9 @@ namespace Infragistics.Documents.Excel.CalcEngine
 				if (ExcelCalcValue.IsBooleanHelper( resolvedValue ) != ExcelCalcValue.IsBooleanHelper( _operandResolvedValue ))
 					return false;
 
-				// The wildcard match overrides the operator, so "<>a*" still tests for a match.
+				// The wildcard match is inverted for the not-equal operator, so "<>a*" tests for no match.
 				if (_regex != null)
-					return _regex.Match(testValue.ToStringHelper( resolvedValue, testValue.Culture )).Success;
+					return _regex.Match(testValue.ToStringHelper( resolvedValue, testValue.Culture )).Success != (_operator == Operator.NotEquals);
 
 				int comparison = ExcelCalcValue.CompareToHelper(testValue, resolvedValue, _operand, valueAsString ? this._operandResolvedStrValue : this._operandResolvedValue);
 
