@@ -28,7 +28,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
             double crossDeviation = UltraCalcFunctionTwoMatrixFunction.SumElements(elements, otherElements, (element1, element2) => element1 * element2) - (total * otherTotal) / ((double)count);
             // A constant series has zero spread, so the correlation is undefined and gives
             // #DIV/0!.
-            if ((deviation == 0.0) || (otherDeviation == 0.0))
+            if ((count == 0) || (deviation == 0.0) || (otherDeviation == 0.0))
             {
                 return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Div));
             }
