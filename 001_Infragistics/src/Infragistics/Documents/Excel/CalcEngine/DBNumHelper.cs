@@ -143,7 +143,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
                                 lastPrintedFactor = factorOrder;
                             }
                             int localOrder = (digitOrder - 5) % 4;
-                            if (localOrder > 0 || (!ignoreOneIn5 && digit == 1))
+                            if (localOrder > 0 || (!ignoreOneIn5 && ignoreOneIn10 && digit == 1))
                                 result.Insert(0, factors[localOrder]);
                         }
                         else if (digitOrder == 2)
