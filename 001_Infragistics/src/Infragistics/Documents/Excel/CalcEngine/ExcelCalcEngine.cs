@@ -795,12 +795,17 @@ namespace Infragistics.Documents.Excel.CalcEngine
 						// reset the dirty tables collection first
 						HashSet<WorksheetDataTable> dirtyTables = this._dirtyTables;
 						this._dirtyTables = new HashSet<WorksheetDataTable>();
-						foreach (WorksheetDataTable dataTable in dirtyTables)
+						try
 						{
-							this.EvaluateFormulasForDataTable(dataTable);
+							foreach (WorksheetDataTable dataTable in dirtyTables)
+							{
+								this.EvaluateFormulasForDataTable(dataTable);
+							}
 						}
-
-						this._isEvaluatingDataTables = false;
+						finally
+						{
+							this._isEvaluatingDataTables = false;
+						}
 					}
 
 					// for formulas, the following implementation implements the Depth-first search topological sorting algorithm
