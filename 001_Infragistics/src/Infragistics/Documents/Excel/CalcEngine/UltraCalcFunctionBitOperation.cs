@@ -55,7 +55,8 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			}
 			else
 			{
-				num2 <<= num;
+				// Shifted as a double, since the result can pass the range of a long.
+				return new ExcelCalcValue(value * Math.Pow(2.0, num));
 			}
 			return new ExcelCalcValue(num2);
 		}
