@@ -26,11 +26,14 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			if ( value.IsError )
 				return new ExcelCalcValue( value.ToErrorValue() );
 
-			// The number is used directly as a UTF-16 code unit. Convert.ToChar throws for values
-			// below 0 or above 65535.
-			int ascii = value.ToInt32();
+			// The number is used directly as a UTF-16 code unit; below 0 or above 65535 gives
+			// #VALUE!.
+			double ascii = Math.Truncate( value.ToDouble() );
 
-			return new ExcelCalcValue( Convert.ToChar( ascii ) );
+			if ( ascii < 0 || ascii > 65535 )
+				return new ExcelCalcValue( new ExcelCalcErrorValue( ExcelCalcErrorCode.Value ) );
+
+			return new ExcelCalcValue( Convert.ToChar( (int)ascii ) );
 		}
 
 		public override string Name
