@@ -31,9 +31,9 @@ namespace Infragistics.Documents.Excel.CalcEngine
             {
                 return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
             }
-            // Flooring first keeps the rule for fractions and negatives. For example, 2.7 becomes
-            // 2 and is even, and -1.5 becomes -2 and is even.
-            dValue = Math.Floor(dValue);
+            // Truncating first keeps the rule for fractions and negatives. For example, 2.7 becomes
+            // 2 and is even, and -1.5 becomes -1 and is odd.
+            dValue = Math.Truncate(dValue);
             return new ExcelCalcValue(0 == (dValue % 2.0));
         }
 
@@ -113,9 +113,9 @@ namespace Infragistics.Documents.Excel.CalcEngine
             {
                 return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
             }
-            dValue = Math.Floor(dValue);
+            dValue = Math.Truncate(dValue);
             // In C# the % operator keeps the sign of the dividend, so negative odd numbers give
-            // -1. For example, Floor(-3.2)=-4 gives 0, while -3 gives -1, which is why both 1 and
+            // -1. For example, Truncate(-3.2)=-3 gives -1, while -4 gives 0, which is why both 1 and
             // -1 count as odd.
             int iMod = (int)(dValue % 2.0);
 			return new ExcelCalcValue(1 == iMod || -1 == iMod);
