@@ -13,8 +13,8 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 		protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
 		{
-			// At x = 0, Math.Tanh is 0 and the double division yields infinity.
-			return CalcFunctionUtilities.CalculateOneNumber(numberStack, true, (double d) => (d <= -134217728.0 || d >= 134217728.0) ? new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num)) : new ExcelCalcValue(1.0 / Math.Tanh(d)));
+			// At x = 0, Math.Tanh is 0, so the result is #DIV/0!.
+			return CalcFunctionUtilities.CalculateOneNumber(numberStack, true, (double d) => (d <= -134217728.0 || d >= 134217728.0) ? new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num)) : (d == 0.0) ? new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Div)) : new ExcelCalcValue(1.0 / Math.Tanh(d)));
 		}
 
 		public override string Name => "coth";
