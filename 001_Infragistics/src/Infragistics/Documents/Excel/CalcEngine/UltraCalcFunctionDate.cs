@@ -69,6 +69,15 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			int newMonth, yearsOver, daysInMonth;
 			while (true)
 			{
+				// Months below 1 roll back into earlier years; for example, month 0 of 2020
+				// becomes December 2019.
+				if (month < 1)
+				{
+					yearsOver = (month - 12) / 12;
+					year += yearsOver;
+					month -= yearsOver * 12;
+				}
+
 				// Months above 12 roll over into later years; for example, month 14 of 2020
 				// becomes February 2021.
 				newMonth = month - 1;
@@ -81,10 +90,18 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 				// The year is checked inside the loop because DateTime.DaysInMonth throws for
 				// years beyond 9999.
-				if (10000 <= year)
+				if (10000 <= year || year < 1)
 					return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
 
 				daysInMonth = System.DateTime.DaysInMonth(year, month);
+				// Days below 1 borrow from the preceding months. For example, March 0 becomes
+				// the last day of February.
+				if (day < 1)
+				{
+					--month;
+					day += (month < 1) ? 31 : System.DateTime.DaysInMonth(year, month);
+					continue;
+				}
 				// Days past the end of the month carry into the following months. For example,
 				// January 40 becomes February 9.
 				if (day <= daysInMonth)
@@ -95,8 +112,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 				++month;
 			}
 
-			// Only forward overflow is normalised. A month or day of zero or less is not rolled
-			// back, so a small enough year still gets #NUM! here.
+			// A date that falls before 1900 after normalisation gets #NUM! here.
 			if (year < 1900)
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
 
@@ -111,8 +127,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
             if (10000 <= year)
                 return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
 
-			// month and day below 1 reach this constructor unnormalised, and DateTime throws for
-			// them.
+			// month and day have been normalised into valid ranges by this point.
 			System.DateTime dt = new System.DateTime(year, month, day);
 			return new ExcelCalcValue(dt);
 		}
