@@ -30,7 +30,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
                 return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
             }
 
-            return new ExcelCalcValue(dt);
+            return new ExcelCalcValue(dt.Date);
         }
 
 		/// <summary>
