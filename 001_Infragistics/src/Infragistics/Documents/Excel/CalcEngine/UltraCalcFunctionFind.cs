@@ -59,12 +59,12 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
             string findString = numberStack.Pop().ToString();
 
-            // An empty find_text skips the search. pos is set to 1 here and gets +1 below, so FIND
-            // returns 2, not start_num.
+            // An empty find_text skips the search. pos is set to startIndex here and gets +1 below,
+            // so FIND returns start_num.
             if (findString.Length == 0)
             {
-                // QUIRK: Microsoft Excel considers an empty findString to be LOCATED at 1
-                pos = 1;
+                // QUIRK: Microsoft Excel considers an empty findString to be LOCATED at start_num
+                pos = startIndex;
             }
             else
             {
