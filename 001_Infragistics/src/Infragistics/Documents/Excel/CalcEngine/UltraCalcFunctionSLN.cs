@@ -29,7 +29,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
             //     * life can be any unit, such as months, days or years, and must be equal to or 
             //       greater than 1.
 
-            int life = numberStack.Pop().ToInt32();
+            double life = numberStack.Pop().ToDouble();
             // Arguments come off the stack in reverse order, so life is popped first. Only zero is
             // rejected here, because it would divide by zero; a negative life is not rejected and
             // produces a negative result.
