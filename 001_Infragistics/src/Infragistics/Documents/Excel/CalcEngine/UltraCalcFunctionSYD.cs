@@ -30,7 +30,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
             // depreciable life of the asset (sometimes called the salvage value of the asset), 
             // and the life of the asset.
 
-            int per = numberStack.Pop().ToInt32();
+            double per = numberStack.Pop().ToDouble();
             // Period is popped first, then life, then salvage, then cost; a period of zero or less
             // returns #NUM!.
             if (per <= 0)
@@ -38,10 +38,10 @@ namespace Infragistics.Documents.Excel.CalcEngine
                 return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
             }
 
-            int life = numberStack.Pop().ToInt32();
+            double life = numberStack.Pop().ToDouble();
             // A life of zero or less would make the denominator life * (life + 1) zero or
             // negative, so it returns #NUM!.
-            if (life <= 0)
+            if (life <= 0 || per > life)
             {
                 return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
             }
@@ -55,8 +55,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
             }
 
             // Worked example: cost 30000, salvage 7500, life 10, period 1 gives 22500 * 10 * 2 /
-            // (10 * 11) = 4090.91. The denominator is computed in integer arithmetic, so a very
-            // large life could overflow before the division.
+            // (10 * 11) = 4090.91.
             return new ExcelCalcValue(((initialCost - salvageValue) * (life - per + 1) * 2.0) / (life * (life + 1)));
         }
 		
