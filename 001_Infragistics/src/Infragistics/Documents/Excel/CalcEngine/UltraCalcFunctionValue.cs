@@ -66,8 +66,8 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
             if (!success)
             {
-                // A value that neither parse path accepts yields #NUM!.
-                return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
+                // A value that neither parse path accepts yields #VALUE!.
+                return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
             }
 
             return new ExcelCalcValue(number);
