@@ -319,9 +319,10 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			if (!calcValue.ToDouble(out number))
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
 
-			// Math.Log(0) returns negative infinity, and that case is turned into #NUM here.
+			// Math.Log(0) returns negative infinity and a negative number gives NaN; both cases are
+			// turned into #NUM here.
 			double result = Math.Log(number);
-			if (double.IsInfinity(result))
+			if (double.IsInfinity(result) || double.IsNaN(result))
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
 
 			return new ExcelCalcValue(result);
@@ -395,8 +396,9 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			if (!calcValue.ToDouble(out number))
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
 
-			// Zero is sent to #NUM here, before Math.Log10 would return negative infinity.
-			if (number == 0)
+			// Zero and negative numbers are sent to #NUM here, before Math.Log10 would return
+			// negative infinity or NaN.
+			if (number <= 0)
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
 
 			return new ExcelCalcValue(Math.Log10(number));
@@ -487,9 +489,14 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			if (!calcValueNumber.ToDouble(out x))
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
 
-			// Zero is rejected before Math.Log(x, b) would return negative infinity.
-			if (x == 0)
+			// A non-positive number or base is rejected before Math.Log(x, b) would return
+			// negative infinity or NaN.
+			if (x <= 0 || b <= 0)
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
+
+			// A base of 1 has a logarithm of 0 to divide by.
+			if (b == 1)
+				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Div));
 
 			return new ExcelCalcValue(Math.Log(x, b));
 		}
@@ -766,6 +773,9 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			// The formula is -(pmt * ((1+r)^(n+type) - 1) / r - type * pmt + pv * (1+r)^n). With r
 			// = 0.1, n = 2, pmt = -100 and pv = 0, end-of-period gives -(-100 * 2.1) = 210.
 			// Beginning-of-period gives -(-100 * 3.31 + 100) = 231.
+			if (rate == 0)
+				return (startingValue + payment * period) * -1;
+
 			double nominator = paymentValue * ((Math.Pow(rateValue, exponentValue) - 1) / (rate)) - ((option != 0) ? payment : 0) + startingValue * Math.Pow(1 + rate, period);
 			return nominator * -1;
 		}
@@ -869,6 +879,9 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 			// PV is -(pmt * (1 - (1+r)^-n) / r + fv / (1+r)^n). PV(0.1, 2, -100) = -(-100 *
 			// 0.17355 / 0.1) = 173.55.
+			if (interestPerPeriod == 0)
+				return new ExcelCalcValue((payment * endPeriod + startingValue) * -1);
+
 			double result = (((payment * (1 - Math.Pow(1 + interestPerPeriod, -endPeriod)) / interestPerPeriod)) + (startingValue / Math.Pow(1 + interestPerPeriod, endPeriod))) * -1;
 			return new ExcelCalcValue(result);
 		}
@@ -975,10 +988,9 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			}
 			else
 			{
-				// With a zero rate there is no interest, so the present value is simply spread
-				// evenly over the periods. The future value is subtracted as it was given, without
-				// conversion.
-				return new ExcelCalcValue(((discount / endPeriod) - startingValue) * -1);
+				// With a zero rate there is no interest, so the present and future values are
+				// simply spread evenly over the periods.
+				return new ExcelCalcValue(((discount + startingValue) / endPeriod) * -1);
 			}
 		}
 
@@ -1054,7 +1066,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			// second, and discountRatePerPeriod receives the rate. They are passed on to
 			// Financial.NPer as Rate, Pmt and PV in that order.
 			if (!numberStack.Pop().ToDouble(out payment) ||
-				!numberStack.Pop().ToDouble(out discount) || discount == 0 ||
+				!numberStack.Pop().ToDouble(out discount) ||
 				!numberStack.Pop().ToDouble(out discountRatePerPeriod))
 			{
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
@@ -1066,7 +1078,8 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			{
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
 			}
-			if (discountRatePerPeriod == 0 && discount == 0)
+			// With no payment, the present and future values must have opposite signs.
+			if (discount == 0 && (discountRatePerPeriod == 0 || payment * startingValue >= 0))
 			{
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
 			}
