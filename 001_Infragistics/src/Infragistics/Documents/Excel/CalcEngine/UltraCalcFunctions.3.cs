@@ -954,7 +954,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
                     // Each search restarts one character after the previous match, so overlapping
                     // matches count. For example, in "aaa", instance 2 of "aa" is found at index
                     // 1.
-                    while (num > 0)
+                    while (num > 0 && num2 >= 0)
                     {
                         num2 = text.IndexOf(oldValue, num2);
                         num--;
@@ -1118,7 +1118,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
                     if (flag)
                     {
                         CalcArgumentSource sourceFlags = CalcArgumentSource.Value | CalcArgumentSource.Indirect;
-                        CalcArgumentFlags flags = CalcArgumentFlags.Nonnegative | CalcArgumentFlags.IgnoreNonPrimitives | CalcArgumentFlags.IgnoreNulls;
+                        CalcArgumentFlags flags = CalcArgumentFlags.IgnoreNonPrimitives | CalcArgumentFlags.IgnoreNulls;
                         ExcelCalcValue result = CalcArgumentHelper.AddValue(excelCalcValue, sourceFlags, flags, new Action<double>(numbers.Add));
                         if (result != null)
                         {
