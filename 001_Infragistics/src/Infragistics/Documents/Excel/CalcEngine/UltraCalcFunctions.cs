@@ -293,8 +293,15 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			double result;
 
 			// Base is the left operand: for 2^3, value2 = 2 and value1 = 3, giving 8. Math.Pow
-			// results such as NaN or infinity are passed on as they are.
+			// results such as NaN or infinity become #NUM!.
 			result = System.Math.Pow(value2, value1);
+
+			// 0 to a negative power divides by zero.
+			if (value2 == 0 && value1 < 0)
+				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Div));
+
+			if (double.IsNaN(result) || double.IsInfinity(result))
+				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Num));
 
 			return new ExcelCalcValue(result);
 		} // Evaluate()
