@@ -13,8 +13,7 @@ namespace Infragistics.Documents.Excel
 		private WorksheetCellBlock cellBlock;
 		private WorksheetCellFormatData cellFormatData;
 		/// <summary>
-		/// Once set, this flag is never reset, including by GetOrCreate, so it stays set for the
-		/// rest of the enumeration.
+		/// Once set, this flag stays set until the instance is reused by GetOrCreate.
 		/// </summary>
 		bool cellFormatDataWasCleared;
 		private short columnIndex;
@@ -191,6 +190,7 @@ namespace Infragistics.Documents.Excel
 				value.columnIndex = columnIndex;
 				value.cellBlock = cellBlock;
 				value.cellFormatData = cellFormatData;
+				value.cellFormatDataWasCleared = false;
 				value.hasFormat = hasFormat;
 				value.cellValue = cellValue;
 				value.dataType = dataType;
