@@ -1256,10 +1256,10 @@ namespace Infragistics.Documents.Excel.Charts
 				if (isSeriesAxis)
 					crossAxis = primaryValueAxis ?? secondaryValueAxis ?? primaryCategoryAxis;
 
-				// This chain is evaluated after the series-axis assignment above. For example, a
+				// This chain is evaluated only when the axis is not a series axis. For example, a
 				// secondary value axis with no secondary category axis falls back to the primary
 				// category axis, and then to the primary value axis.
-				if (isPrimary && isCategory)
+				else if (isPrimary && isCategory)
 					crossAxis = primaryValueAxis;
 				else if (isSecondary && isCategory)
 					crossAxis = secondaryValueAxis ?? primaryValueAxis;
