@@ -41,8 +41,9 @@ namespace Infragistics.Documents.Excel.Charts
 
 		internal override void IterateFormulasImpl(Action<Sheet, Formula> callback)
 		{
-			// This loop reads the cached list directly without synchronizing, so it only covers
-			// axes since the last rebuild.
+			// The cached list is rebuilt from the slots before this loop reads it, so it covers
+			// every present axis.
+			this.SynchronizeAxisList( );
 			for (int i = 0; i < _axisList.Count; i++)
 			{
 				_axisList[i].IterateFormulasImpl(callback);
@@ -51,6 +52,7 @@ namespace Infragistics.Documents.Excel.Charts
 
 		internal override bool IsReferencingAnythingInRegionImpl(Worksheet ws, WorksheetRegionAddress region)
 		{
+			this.SynchronizeAxisList( );
 			for (int i = 0; i < _axisList.Count; i++)
 			{
 				Axis axis = _axisList[i];
@@ -63,6 +65,7 @@ namespace Infragistics.Documents.Excel.Charts
 
 		internal override void OnShiftRegionImpl(Action<IChartObject, object> callback, CellShiftOperation shiftOperation, ICellShiftOperationOverride operationOverride)
 		{
+			this.SynchronizeAxisList( );
 			for (int i = 0; i < _axisList.Count; i++)
 			{
 				_axisList[i].OnShiftRegionImpl(callback, shiftOperation, operationOverride);
@@ -71,6 +74,7 @@ namespace Infragistics.Documents.Excel.Charts
 
 		internal override void VerifyFormulasImpl(Worksheet removedWorksheet)
 		{
+			this.SynchronizeAxisList( );
 			for (int i = 0; i < _axisList.Count; i++)
 			{
 				_axisList[i].VerifyFormulasImpl(removedWorksheet);
