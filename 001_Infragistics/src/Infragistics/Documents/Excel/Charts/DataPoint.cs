@@ -666,8 +666,8 @@ namespace Infragistics.Documents.Excel.Charts
     }
 
     /// <summary>
-    /// The point's own fill comes first. For a pie or doughnut chart without VaryColors, the
-    /// series' fill for this index is used, so all slices match. Otherwise, or with no series or
+    /// The point's own fill comes first. For a chart without VaryColors, the
+    /// series' fill for this index is used, so all points match. Otherwise, or with no series or
     /// chart, a contrasting fill is chosen for the index so each point looks different.
     /// </summary>
     internal ChartFillBase GetResolvedFill(int index)
@@ -680,8 +680,7 @@ namespace Infragistics.Documents.Excel.Charts
       WorksheetChart chart = base.Chart;
       if (series != null && chart != null)
       {
-        bool flag = WorksheetChart.IsPieOrDoughnutChart(series.ChartType);
-        if (flag && !chart.VaryColors)
+        if (!chart.VaryColors)
         {
           return series.GetResolvedFill(index);
         }
