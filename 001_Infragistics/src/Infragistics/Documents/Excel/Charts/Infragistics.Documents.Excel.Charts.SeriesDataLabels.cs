@@ -214,7 +214,7 @@ namespace Infragistics.Documents.Excel.Charts
 			{
 				formula = '=' + formula;
 			}
-			FormulaInternal = ConditionBase.ParseSingleTargetFormula(formula, Workbook, cellReferenceMode);
+			DataLabelsRangeInternal = ConditionBase.ParseSingleTargetFormula(formula, Workbook, cellReferenceMode);
 		}
 
 		internal void SetDataLabelsRange(Sheet sheet, SingleTargetFormula formula)
@@ -287,7 +287,7 @@ namespace Infragistics.Documents.Excel.Charts
 			// The current text is captured before the old text is applied, so the returned tuple
 			// can redo the change. Undo and redo swap the two in turn.
 			string text = _dataLabelsRange?.ToString(CellReferenceMode.A1, provider);
-			SetFormula(tuple.Item2, CellReferenceMode.A1);
+			SetDataLabelsRange(tuple.Item2, CellReferenceMode.A1);
 			return Tuple.Create(200, text);
 		}
 
