@@ -286,9 +286,15 @@ namespace Infragistics.Documents.Excel.Charts
 		public ReadingOrder ReadingOrder
 		{
 			get { return _readingOrder; }
-			// Unlike the other setters this one assigns directly, so a change here records no undo
-			// step and runs no permission check even though a change info exists for it.
-			set { _readingOrder = value; }
+			// Like the other setters this one goes through the property helper, so a change here
+			// records an undo step and runs the permission check from its change info.
+			set
+			{
+				if ( value != _readingOrder )
+				{
+					SetEnumProperty( this, ReadingOrderID, ref _readingOrder, value );
+				}
+			}
 		}
 
 		/// <summary>
