@@ -180,7 +180,7 @@ namespace Infragistics.Documents.Excel
 		public void Protect( bool? allowEditObjects = null, bool? allowEditContents = null )
 		{
 			// A null password protects the sheet without requiring a password to unprotect it.
-			this.Protection.Protect( null, allowEditObjects, allowEditContents );
+			this.Protection.Protect( (string)null, allowEditObjects, allowEditContents );
 		}
 
 		#endregion Public Methods
