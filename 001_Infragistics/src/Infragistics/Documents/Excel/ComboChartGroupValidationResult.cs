@@ -84,9 +84,10 @@ namespace Infragistics.Documents.Excel
         {
             Charts.ChartType[] seriesChartTypes = FlattenGroups(chartTypes);
 
-            // This is sized to the input length, but its entries follow group order: every
-            // primary-group entry comes first, then every secondary-group entry.
+            // This is sized to the input length and its entries follow the order of chartTypes.
             List<Charts.AxisGroup> result = new List<Charts.AxisGroup>(chartTypes.Length);
+            List<Charts.ChartType> pendingTypes = new List<Charts.ChartType>();
+            List<Charts.AxisGroup> pendingGroups = new List<Charts.AxisGroup>();
 
             for (int i = 0; i < SeriesAxisGroups.Count; i++)
             {
@@ -96,8 +97,23 @@ namespace Infragistics.Documents.Excel
                 SeriesAxisGroup axisGroup = SeriesAxisGroups[i];
                 foreach (Charts.ChartType chartType in axisGroup)
                 {
-                    result.Add(group);
+                    pendingTypes.Add(chartType);
+                    pendingGroups.Add(group);
                 }
+            }
+
+            foreach (Charts.ChartType chartType in chartTypes)
+            {
+                int index = pendingTypes.IndexOf(chartType);
+                if (index < 0)
+                {
+                    result.Add(Charts.AxisGroup.Primary);
+                    continue;
+                }
+
+                result.Add(pendingGroups[index]);
+                pendingTypes.RemoveAt(index);
+                pendingGroups.RemoveAt(index);
             }
             return result.ToArray();
         }
