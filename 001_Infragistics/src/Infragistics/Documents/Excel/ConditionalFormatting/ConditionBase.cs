@@ -1210,17 +1210,17 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 					{
 						if (isVertical)
 						{
-							if (address2.Value.LastRowIndex < 0) address2 = address2.Value.WithFirstRowIndex(0);
+							if (address2.Value.LastRowIndex < 0) address2 = address2.Value.WithLastRowIndex(0);
 							if (address2.Value.FirstRowIndex < 0) address2 = address2.Value.WithFirstRowIndex(0);
 							else if (address2.Value.FirstRowIndex >= maxRows) address2 = address2.Value.WithFirstRowIndex(maxRows - 1);
-							if (address2.Value.LastRowIndex >= maxRows) address2 = address2.Value.WithFirstRowIndex(maxRows - 1);
+							if (address2.Value.LastRowIndex >= maxRows) address2 = address2.Value.WithLastRowIndex(maxRows - 1);
 						}
 						else
 						{
-							if (address2.Value.LastColumnIndex < 0) address2 = address2.Value.WithFirstColumnIndex(0);
+							if (address2.Value.LastColumnIndex < 0) address2 = address2.Value.WithLastColumnIndex(0);
 							if (address2.Value.FirstColumnIndex < 0) address2 = address2.Value.WithFirstColumnIndex(0);
 							else if (address2.Value.FirstColumnIndex >= maxColumns) address2 = address2.Value.WithFirstColumnIndex((short)(maxColumns - 1));
-							if (address2.Value.LastColumnIndex >= maxColumns) address2 = address2.Value.WithFirstColumnIndex((short)(maxColumns - 1));
+							if (address2.Value.LastColumnIndex >= maxColumns) address2 = address2.Value.WithLastColumnIndex((short)(maxColumns - 1));
 						}
 
 						tempRegionWorkList.Add(this.Worksheet.GetCachedRegion(address2.Value));
