@@ -303,7 +303,7 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 						// We need to raise notification in case where ColorScale type 
 						// is set to ThreeColor
 						if ( ColorScaleType.TwoColor == this._colorScaleType )
-							throw new Exception( "This instance supports only the minimum and maximum thresholds." );
+							return;
 
 						prefix = MidpointThresholdPropertyName;
 						break;
@@ -348,9 +348,9 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 			// The maximum is tested first, so when the minimum and maximum are equal the maximum
 			// color wins.
 			if ( maxThreshold <= cellNumericValue )
-				resultColor = MaximumThreshold.FormatColor;
+				resultColor = MaximumThreshold.FormatColorResolved;
 			else if ( minThreshold >= cellNumericValue )
-				resultColor = MinimumThreshold.FormatColor;
+				resultColor = MinimumThreshold.FormatColorResolved;
 			else
 			{
 				WorkbookColorInfo color1 = null, color2 = null;
@@ -364,28 +364,28 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 				if ( !double.IsNaN( midThreshold ) )
 				{
 					if ( midThreshold == cellNumericValue )
-						color1 = color2 = MidpointThreshold.FormatColor;
+						color1 = color2 = MidpointThreshold.FormatColorResolved;
 					else if ( midThreshold > cellNumericValue )
 					{
 						actualMin = minThreshold;
 						actualMax = midThreshold;
-						color1 = MinimumThreshold.FormatColor;
-						color2 = MidpointThreshold.FormatColor;
+						color1 = MinimumThreshold.FormatColorResolved;
+						color2 = MidpointThreshold.FormatColorResolved;
 					}
 					else
 					{
 						actualMin = midThreshold;
 						actualMax = maxThreshold;
-						color1 = MidpointThreshold.FormatColor;
-						color2 = MaximumThreshold.FormatColor;
+						color1 = MidpointThreshold.FormatColorResolved;
+						color2 = MaximumThreshold.FormatColorResolved;
 					}
 				}
 				else
 				{
 					actualMin = minThreshold;
 					actualMax = maxThreshold;
-					color1 = MinimumThreshold.FormatColor;
-					color2 = MaximumThreshold.FormatColor;
+					color1 = MinimumThreshold.FormatColorResolved;
+					color2 = MaximumThreshold.FormatColorResolved;
 				}
 
 				double actualRange = actualMax - actualMin;
@@ -641,7 +641,7 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 			bool isMidPoint = isMaximum;
 				
 			bool throwException = false;
-			// Formula and Percentage value types are always rejected for color scale thresholds.
+			// The automatic minimum and maximum value types are always rejected for color scale thresholds.
 			switch ( valueType )
 			{
 				case FormatConditionValueType.LowestValue:
@@ -650,8 +650,8 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 				case FormatConditionValueType.HighestValue:
 					throwException = !isMidPoint;
 					break;
-				case FormatConditionValueType.Formula:
-				case FormatConditionValueType.Percentage:
+				case FormatConditionValueType.AutomaticMinimum:
+				case FormatConditionValueType.AutomaticMaximum:
 					throwException = true;
 					break;
 				default:
