@@ -966,7 +966,7 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 							// fill 0 to 100, the length is 0.5 * 1 + 0 = 0.5.
 							barLength = ((value - minPoint) / (double)(maxPoint - minPoint)) * 
 								((percentMax - percentMin) / (double)100) +
-								percentMin / (double)200;
+								percentMin / (double)100;
 						}
 						else 
 						{
