@@ -136,11 +136,11 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 				}
 				if (this._operatorFunction2 != null)
 				{
-					// A two-operand operator without a second formula cannot match. Operand1 stays
-					// cached, so later calls skip this block and fall through with the second
-					// comparison treated as absent.
+					// A two-operand operator without a second formula cannot match. Operand1 is
+					// cleared, so later calls reach this check again.
 					if (this._operandFormula2 == null)
 					{
+						this._operandValue1 = null;
 						return ConditionMatchResult.NoMatch;
 					}
 					this._operandValue2 = this._operandFormula2.EvaluateHelper(this.Workbook, cellRef, false);
