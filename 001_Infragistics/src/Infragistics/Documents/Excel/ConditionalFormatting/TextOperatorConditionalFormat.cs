@@ -14,7 +14,7 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 
         /// <summary>
         /// Each template takes the cell reference as {0} and the pattern as {1}; the pattern is
-        /// inserted verbatim inside quotes, and LEN of the pattern fixes how many characters LEFT
+        /// inserted inside quotes with any quote doubled, and LEN of the pattern fixes how many characters LEFT
         /// compares.
         /// </summary>
         internal const string Formula_BeginsWith = "LEFT({0},LEN(\"{1}\"))=\"{1}\"";
@@ -246,6 +246,8 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
         internal static string GetFormulaForSerialization(string text, FormatConditionTextOperator containsOperator, string rangeSpecifier = "A1")
         {
             string formula = null;
+            if (text != null)
+                text = text.Replace("\"", "\"\"");
             switch (containsOperator)
             {
                 case FormatConditionTextOperator.BeginsWith:

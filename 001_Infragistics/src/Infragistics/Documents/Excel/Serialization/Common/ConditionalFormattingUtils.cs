@@ -95,8 +95,8 @@ namespace Infragistics.Documents.Excel.Serialization.Common
                 return null;
 
             string formula = null;
-            // A null text is treated as empty.
-            string text = condition.Text ?? String.Empty;
+            // A null text is treated as empty; a quote in it is doubled inside the string literal.
+            string text = (condition.Text ?? String.Empty).Replace("\"", "\"\"");
             switch (condition.TextOperator) {
                 case FormatConditionTextOperator.BeginsWith:
                     // Text "ab" gives LEFT(A1,LEN("ab"))="ab".
