@@ -67,7 +67,7 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
             {
                 // The formula is cloned so the copy and the source never share one formula object,
                 // then bound to this condition's target.
-                this._formula = source.InitializeTargetReference(src._formula.Clone() as SingleTargetFormula);
+                this._formula = this.InitializeTargetReference(src._formula.Clone() as SingleTargetFormula);
             }
         } 
         #endregion //InitializeFrom
