@@ -64,7 +64,7 @@ namespace Infragistics.Documents.Excel
 		{
 			// Fields are set directly, so no range checks run and no property-changed events are
 			// raised for them.
-			boundsInPixels = new Rectangle( 10, 50, defaultTabBarWidth, 400 );
+			boundsInPixels = defaultBoundsInPixels;
 			maximized = true;
 			showFormulaBar = true;
 			showStatusBar = true;
