@@ -89,8 +89,8 @@ namespace Infragistics.Documents.Excel.Filtering
 			// on the current hour.
 			now = now.Date;
 			end = now.AddDays( 1 );
-			// The year is taken from the end date, which is one day after today.
-			start = new DateTime( end.Year, 1, 1 );
+			// The year is taken from today's date.
+			start = new DateTime( now.Year, 1, 1 );
 		}
 		#endregion ReinitializeRangeHelper
 
