@@ -1008,8 +1008,8 @@ namespace Infragistics.Documents.Excel.Filtering
 
 		#region GetSortRegion
 		/// <summary>
-		/// Returns the data rows of one region column for sorting, or null without a data row. Row
-		/// and column indexes are cast to short.
+		/// Returns the data rows of one region column for sorting, or null without a data row. The
+		/// column index is cast to short.
 		/// </summary>
 		internal WorksheetRegion GetSortRegion(RelativeIndex index)
 		{
@@ -1017,7 +1017,7 @@ namespace Infragistics.Documents.Excel.Filtering
 				return null;
 
 			short columnIndex = (short)(this._regionAddress.Value.FirstColumnIndex + index.Index);
-			short startRow = (short)(this._regionAddress.Value.FirstRowIndex + 1);
+			int startRow = this._regionAddress.Value.FirstRowIndex + 1;
 
 			Worksheet worksheet = this._owner;
 			return worksheet.GetCachedRegion(new WorksheetRegionAddress(startRow, this._regionAddress.Value.LastRowIndex, columnIndex, columnIndex));
@@ -1085,9 +1085,9 @@ namespace Infragistics.Documents.Excel.Filtering
 							foreach (var columnFilter in this._filters.Keys)
 							{
 								// Filters whose column index is past the new width are dropped.
-								// The comparison uses ColumnIndex, the same value the other
-								// methods treat as an overall worksheet column.
-								if (columnFilter.ColumnIndex >= newAddress.Width)
+								// ColumnIndex is an overall worksheet column, so it is made
+								// relative to the region before the comparison.
+								if (columnFilter.ColumnIndex - newAddress.FirstColumnIndex >= newAddress.Width)
 									list.Add(columnFilter);
 							}
 
@@ -1514,6 +1514,8 @@ namespace Infragistics.Documents.Excel.Filtering
 
 			if (trans != null)
 				ci.OnAfterChange(workBook, trans);
+
+			this.OnTransactionalChangeEnd(trans);
 		}
 		#endregion // ClearColumnFilterHelper
 
