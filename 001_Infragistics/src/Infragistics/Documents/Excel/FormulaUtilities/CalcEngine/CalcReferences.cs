@@ -208,7 +208,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 
 			if (this.firstWorksheetReference == otherReference.firstWorksheetReference &&
                 this.lastWorksheetReference == otherReference.lastWorksheetReference)
-                return this.regionGroup == otherReference.regionGroup;
+                return this.regionAddress.Equals(otherReference.regionAddress);
 
             return false;
 		}
@@ -222,13 +222,13 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 		/// <returns></returns>
 		public override int GetHashCode()
 		{
-            // The << operator binds tighter than ^, so this is first ^ (last << 1) ^ (group << 2).
-            // The shifts stop a swapped first and last sheet from giving the same hash. The list's
-            // hash is its instance hash, which matches the instance comparison in
+            // The << operator binds tighter than ^, so this is first ^ (last << 1) ^ (address << 2).
+            // The shifts stop a swapped first and last sheet from giving the same hash. The region
+            // address's hash matches the address comparison in
             // EqualsReferenceHelper.
             return this.firstWorksheetReference.GetHashCode() ^
                 this.lastWorksheetReference.GetHashCode() << 1 ^
-                this.regionGroup.GetHashCode() << 2;
+                this.regionAddress.GetHashCode() << 2;
 		}
 		#endregion // GetHashCode
 
