@@ -40,7 +40,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
 			CellCalcReference cellReference = inRef as CellCalcReference;
 			// Another single cell is contained only when it compares equal to this one.
 			if (cellReference != null)
-				return this == cellReference;
+				return this.EqualsReferenceHelper(cellReference);
 
 			// For ranges, this cell is contained when any region in the group covers it.
 			IList<WorksheetRegion> regionGroup = CalcUtilities.GetRegionGroup(inRef);
