@@ -102,8 +102,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
                         uint cbSize = loadManager.CurrentRecordStream.ReadUInt32();
 
                         EncryptionHeader encryptionHeader = loadManager.CurrentRecordStream.ReadEncryptionHeader();
-                        // The verifier is read with a 32-byte size for its hash field.
-                        EncryptionVerifier encryptionVerifier = loadManager.CurrentRecordStream.ReadEncryptionVerifier(32);
+                        // The verifier is read with a 20-byte size for its hash field.
+                        EncryptionVerifier encryptionVerifier = loadManager.CurrentRecordStream.ReadEncryptionVerifier(20);
 
                         // A key size of 0 means 40 bits.
                         if (encryptionHeader.KeySize == 0)
