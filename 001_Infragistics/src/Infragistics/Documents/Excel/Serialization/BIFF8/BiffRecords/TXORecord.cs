@@ -112,8 +112,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
                             loadManager.CurrentRecordStream.Seek( 4, System.IO.SeekOrigin.Current );
 
                             // A run at or past the next paragraph's start moves the current
-                            // paragraph forward, by one paragraph per run.
-                            if ( nextParagraph != null && nextParagraph.StartIndex <= startIndex )
+                            // paragraph forward until the run falls in it.
+                            while ( nextParagraph != null && nextParagraph.StartIndex <= startIndex )
                             {
                                 // If a run starts inside the next paragraph rather than at its
                                 // start, the line break itself had no run. The last run's
@@ -371,8 +371,10 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
                 }
                 else
                 {
-                    // None of these are present for shapes with no text.
+                    // Shapes with no text write zero counts and no text or runs.
                     saveManager.CurrentRecordStream.Write( (ushort)0 ); // Cch
+                    saveManager.CurrentRecordStream.Write( (ushort)0 ); // Cbrun
+                    saveManager.CurrentRecordStream.Write( new byte[4] ); // Not used
                 }
             }
         }
