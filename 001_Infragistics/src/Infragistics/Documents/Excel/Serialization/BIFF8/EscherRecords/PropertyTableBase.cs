@@ -416,7 +416,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 						properties[i].PropertyType == PropertyType.GroupShapeName ||
 						properties[i].PropertyType == PropertyType.GroupShapeDescription)
 					{
-						sb.AppendFormat("\tValue: {0}\n", Encoding.Unicode.GetString((byte[])this.properties[i].Value, 0, ((byte[])this.properties[i].Value).Length - 2));
+						sb.AppendFormat("\tValue: {0}\n", Encoding.Unicode.GetString(((BinaryData)this.properties[i].Value).Buffer, 0, ((BinaryData)this.properties[i].Value).Buffer.Length - 2));
 					}
 					else if (this.properties[i].Value is byte[])
 					{
