@@ -186,7 +186,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             CT_OfPieChart parentCT = Get<CT_OfPieChart>(manager, false);
             if (parentCT != null)
             {
-                CT_CustSplit ctChild = new CT_CustSplit();
+                CT_CustSplit ctChild = new CT_CustSplit { SecondPiePt = new System.Collections.Generic.List<CT_UnsignedInt>() };
                 parentCT.CustSplit = ctChild.SecondPiePt;
                 // Pushed so that the secondPiePt elements read next attach to this custom split.
                 Push(manager, ctChild);
