@@ -198,7 +198,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			int? fontScale = null, lnSpcReduction = null;
 			CT_TextNormalAutofit.Read( opm, out fontScale, out lnSpcReduction );
 			var val = new CT_TextNormalAutofit { FontScale = fontScale, LnSpcReduction = lnSpcReduction };
-			parent.SetProperty( ElementPropertyIds.NoAutofit, val );
+			parent.SetProperty( ElementPropertyIds.NormAutofit, val );
 		}
 		public static void LoadSpAutoFit( XmlPartManagerBase partManager )
 		{
@@ -233,7 +233,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			var parent = SerializationUtils.GetISupportSetPropertyImpl( opm, retTypes, false );
 			if ( parent == null )
 				return;
-			parent.SetProperty( ElementPropertyIds.Scene3d, newObj );
+			parent.SetProperty( ElementPropertyIds.Sp3d, newObj );
 			Push( opm, newObj );
 		}
 		public static void LoadFlatTx( XmlPartManagerBase partManager )

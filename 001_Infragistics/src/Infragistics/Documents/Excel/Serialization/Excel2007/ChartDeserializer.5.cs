@@ -149,7 +149,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             if (parent != null)
             {
                 CT_HslColor clr = CT_HslColor.Read(manager);
-                parent.SetProperty(ElementPropertyIds.SrgbClr, clr);
+                parent.SetProperty(ElementPropertyIds.HslClr, clr);
                 Push(manager, clr);
             }
         }
