@@ -190,6 +190,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 // the other color kinds.
                 CT_PresetColor clr = CT_PresetColor.Read(manager);
                 parent.SetProperty(ElementPropertyIds.PrstClr, clr);
+                Push(manager, clr);
             }
         }
 
