@@ -297,7 +297,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			// once built and is not pushed.
 			CT_TextBulletSizePercent.Read(objectmodel, out val);
 			CT_TextBulletSizePercent bulletsize = new CT_TextBulletSizePercent() { Val = val };
-			textparaprop.SetProperty(ElementPropertyIds.BuSzTx, bulletsize);
+			textparaprop.SetProperty(ElementPropertyIds.BuSzPct, bulletsize);
 		}
 
 		public static void LoadBuSzPts(XmlPartManagerBase partManager)
