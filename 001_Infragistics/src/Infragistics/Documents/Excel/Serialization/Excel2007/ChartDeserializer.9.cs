@@ -176,7 +176,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			if (dataModel == null) return;
 
 			var type = M.Read_CT_TextFont(objectModelPartManager, "http://purl.oclc.org/ooxml/drawingml/main/sym");
-			dataModel.Latin = type;
+			dataModel.Sym = type;
 		}
 		#endregion
 		
@@ -254,6 +254,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			if (dataModel == null) return;
 
 			var type = new CT_LineJoinRound();
+			dataModel.SetProperty(ElementPropertyIds.Round, type);
 			Push(objectModelPartManager, type);
 		}
 		#endregion
