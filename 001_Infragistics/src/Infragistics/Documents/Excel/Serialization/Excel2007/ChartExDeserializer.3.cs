@@ -342,7 +342,11 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			// The rig and direction attributes are read here, which advances past them whether or
 			// not they are used.
 			CT_LightRig.Read(xmlPartManager, out rig, out dir);
-			CT_LightRig lightRig = new CT_LightRig();
+			CT_LightRig lightRig = new CT_LightRig()
+			{
+				Rig = rig,
+				Dir = dir
+			};
 			scene3d.LightRig = lightRig;
 
 			// Pushed so that a rot child can find the light rig as its parent in LoadRot.
