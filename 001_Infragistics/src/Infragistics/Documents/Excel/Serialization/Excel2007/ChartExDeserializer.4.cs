@@ -104,9 +104,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007 {
 
             var manager = partManager as ObjectModelChartExPartManager;
 
-            // Unlike the other colour loaders, no Read call is made here, so no attributes are
-            // read and the object keeps its constructor defaults.
-            var obj = new CT_PresetColor();
+            var obj = CT_PresetColor.Read(manager);
 
             var isp = SerializationUtils.GetISupportSetPropertyImpl(manager, ctorArgTypes, false);
 
@@ -129,9 +127,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007 {
 
             var manager = partManager as ObjectModelChartExPartManager;
 
-            // A new object is created without reading the element, so any value carried on the
-            // element is not transferred to it; the same holds for Shade, Comp, Inv and Gray.
-            var obj = new CT_PositiveFixedPercentage();
+            var obj = DMLUtils.Read_CT_PositiveFixedPercentage(manager);
 
             var isp = SerializationUtils.GetISupportSetPropertyImpl(manager, ctorArgTypes, false);
 
@@ -146,7 +142,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007 {
 
             var manager = partManager as ObjectModelChartExPartManager;
 
-            var obj = new CT_PositiveFixedPercentage();
+            var obj = DMLUtils.Read_CT_PositiveFixedPercentage(manager);
 
             var isp = SerializationUtils.GetISupportSetPropertyImpl(manager, ctorArgTypes, false);
 
