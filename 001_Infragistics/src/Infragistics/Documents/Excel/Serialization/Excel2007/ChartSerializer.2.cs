@@ -205,6 +205,10 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			rotationX = (int)Utilities.MakeAnglePositiveCoterminal(rotationX);
 			rotationY = (int)Utilities.MakeAnglePositiveCoterminal(rotationY);
 
+			// RotX is signed, so it is brought back into the signed range.
+			if (rotationX > 180)
+				rotationX -= 360;
+
 			CT_View3D view = new CT_View3D
 			{
 				DepthPercent = new CT_DepthPercent { Val = (ushort)depthPercent },
