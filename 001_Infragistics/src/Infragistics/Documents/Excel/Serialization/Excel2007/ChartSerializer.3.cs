@@ -107,7 +107,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			for (int i = 0; i < igChart.SeriesCollection.Count; i++)
 			{
 				// Retrieve the values series
-				Infragistics.Documents.Excel.Charts.Series igYSeries = igChart.SeriesCollection[0];
+				Infragistics.Documents.Excel.Charts.Series igYSeries = igChart.SeriesCollection[i];
 
 				// Retrieve the display series
 				Infragistics.Documents.Excel.Charts.Series igXSeries = igChart.SeriesCollection[i];

@@ -265,9 +265,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			//
 			if ( !isCombo )
 			{
-				// Only the first series' x values are written for every scatter series, so all
-				// series share one x axis; when the first series has no XValues, its Values stand
-				// in as the x data.
+				// The x values come from firstSeries, which the scatter chart passes as the series
+				// itself; when it has no XValues, its Values stand in as the x data.
 				Infragistics.Documents.Excel.Charts.SeriesValuesBase xvalues = ( firstSeries.XValues == null ) ? firstSeries.Values : firstSeries.XValues;
 				Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_AxDataSource ctAxDataSource = To_CT_AxDataSource( igChart, xvalues );
 
