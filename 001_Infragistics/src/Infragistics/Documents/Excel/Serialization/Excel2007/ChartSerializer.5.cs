@@ -569,10 +569,10 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 			Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Tx result = new Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_Tx();
 
-			// Unlike the data references above, this formula is written without its equals sign
-			// being removed.
+			// Like the data references above, this formula is written without its equals sign
+			// at the start.
 			if (formula != null)
-				result.StrRef = new CT_StrRef() { F = formula.ToString(sheet.CellReferenceMode) };
+				result.StrRef = new CT_StrRef() { F = SerializationUtils.RemoveEqualsSign(formula.ToString(sheet.CellReferenceMode)) };
 
 			if (fs != null)
 				result.Rich = To_CT_TextBody_DML(bodyPr, defaultFont, fs, readingOrder, sheet, null, false);
