@@ -783,11 +783,13 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				}
 			}
 
-			// Only the first error-bar entry is written. Any further entries in the list are not
-			// emitted.
+			// Each error-bar entry is written in list order.
 			if (instance.ErrBars != null && instance.ErrBars.Count > 0)
 			{
-				instance.ErrBars[0].Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/errBars");
+				foreach (var errBars in instance.ErrBars)
+				{
+					errBars.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/errBars");
+				}
 			}
 
 			if (instance.XVal != null)
