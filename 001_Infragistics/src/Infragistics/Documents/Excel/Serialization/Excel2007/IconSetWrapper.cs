@@ -158,11 +158,11 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                     }
                 }
 
-                // Loops over rule.Values, so condition.IconCriteria and rule.IconSet.Criteria must
+                // Loops over rule.Values, so condition.IconCriteria and x14.IconSet.Criteria must
                 // each hold at least that many items or indexing throws.
                 for (int i = 0; i < n; i++)
                 {
-                    IconCriterionExtensions.InitializeFrom(condition.IconCriteria[i], rule.IconSet.Criteria[i], rule.Values[i]);
+                    IconCriterionExtensions.InitializeFrom(condition.IconCriteria[i], x14.IconSet.Criteria[i], rule.Values[i]);
                 }
 
                 return;
