@@ -105,11 +105,11 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				}
 			}
 
-			// The reference is written without its leading equals sign. It uses the sheet's cell
-			// reference mode, so it matches how the workbook stores formulas.
+			// The reference is written without its leading equals sign, in A1 style as the file
+			// stores every reference.
 			if (igXValues._formula != null)
 			{
-				string formula = igXValues._formula.ToString(sheet.CellReferenceMode);
+				string formula = igXValues._formula.ToString(CellReferenceMode.A1);
 				formula = SerializationUtils.RemoveEqualsSign(formula);
 				if (multiCategory)
 				{
@@ -176,7 +176,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				#region Formula
 				if (yValues._formula != null)
 				{
-					formula = yValues._formula.ToString(sheet.CellReferenceMode);
+					formula = yValues._formula.ToString(CellReferenceMode.A1);
 					formula = SerializationUtils.RemoveEqualsSign(formula);
 					result.NumRef.F = formula;
 				}
@@ -207,7 +207,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 				if (yValues._formula != null)
 				{
-					formula = yValues._formula.ToString(sheet.CellReferenceMode);
+					formula = yValues._formula.ToString(CellReferenceMode.A1);
 					formula = SerializationUtils.RemoveEqualsSign(formula);
 					if (result.StrRef == null)
 						result.StrRef = new CT_StrRef();
@@ -257,7 +257,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 			if (yValues._formula != null)
 			{
-				formula = yValues._formula.ToString(sheet.CellReferenceMode);
+				formula = yValues._formula.ToString(CellReferenceMode.A1);
 				formula = SerializationUtils.RemoveEqualsSign(formula);
 				if (result.NumRef == null)
 					result.NumRef = new CT_NumRef();
@@ -572,7 +572,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			// Like the data references above, this formula is written without its equals sign
 			// at the start.
 			if (formula != null)
-				result.StrRef = new CT_StrRef() { F = SerializationUtils.RemoveEqualsSign(formula.ToString(sheet.CellReferenceMode)) };
+				result.StrRef = new CT_StrRef() { F = SerializationUtils.RemoveEqualsSign(formula.ToString(CellReferenceMode.A1)) };
 
 			if (fs != null)
 				result.Rich = To_CT_TextBody_DML(bodyPr, defaultFont, fs, readingOrder, sheet, null, false);
