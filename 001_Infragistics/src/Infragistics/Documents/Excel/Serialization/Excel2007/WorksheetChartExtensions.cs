@@ -1074,6 +1074,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 }
 
                 //Numeric Dimensions
+                formula = null;
                 if (data.NumDim != null)
                 {
                     if (data.NumDim.F != null && chartSpace.NamedReferences.TryGetValue(data.NumDim.F.Value, out namedReference))
