@@ -271,10 +271,6 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 				, custom
 				);
 
-			// The rule formula is written a second time here, inside the iconSet element. When the
-			// formula is null, this call still runs because it is not guarded.
-			ConditionalFormattingSerializer.WriteFElement( partManager, saveManager, writer, condition.Formula );
-
 			Worksheet ws = condition.Worksheet;
 
 			// The cfvo thresholds are always written in stored order, whatever IsReverseOrder
