@@ -493,6 +493,9 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
     }
     
     private void SaveSheetProtectionElement() {
+      if (!_chartsheet.IsProtected)
+        return;
+
       var protection = _chartsheet.Protection;
 
       // AllowEditObjects actually maps to the xsd attribute "objects"

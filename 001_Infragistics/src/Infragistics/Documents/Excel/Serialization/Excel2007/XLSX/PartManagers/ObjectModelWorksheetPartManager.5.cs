@@ -414,9 +414,9 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             protection.InitializeSelectionMode(!selectLockedCellsProtected, !selectUnlockedCellsProtected);
             protection.PasswordInfo.PendingValidationInfo = passwordValidationInfo;
-            // The sheet counts as protected if any one of the sheet, object or scenario flags is
-            // set, not only the sheet flag.
-            protection.PasswordInfo.InitializeIsProtected(sheetProtected || objectProtected || scenarioProtected);
+            // Only the sheet flag protects the sheet; objects and scenarios say what is locked
+            // while it is protected, and are written for an unprotected sheet too.
+            protection.PasswordInfo.InitializeIsProtected(sheetProtected);
         }
 
         private static void LoadSheetViewElement(XmlPartManagerBase partManager)
