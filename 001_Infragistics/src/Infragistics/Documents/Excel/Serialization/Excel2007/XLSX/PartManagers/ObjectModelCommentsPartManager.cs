@@ -83,8 +83,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                 if (comment.Cell.Worksheet == null)
                     return null;
 
-                // authorIndex is the position in the sorted author list, matching the order the
-                // authors are written below.
+                // authorIndex is the position in the author list so far; the index written for each
+                // comment is looked up again once all authors are known.
                 WorksheetCellCommentData commentData = new WorksheetCellCommentData(comment, (uint)authorIndex, (int)comment.Cell.RowIndex, (short)comment.Cell.ColumnIndex);
                 comments.Add(commentData);
             }
@@ -118,7 +118,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                                               true, true, -1, -1, false, Infragistics.Documents.Excel.CellReferenceMode.A1);
                 Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions.SpreadsheetMLMain.WriteCommentElement(this,
                                                            cellReferenceValue,
-                                                           commentData.AuthorId, null, null);
+                                                           (uint)authors.BinarySearch(commentData.Comment.Author), null, null);
                 
               
                 ObjectModelCommonPartHelpers.SaveFormattedStringElement(this, saveManager, commentData.Comment.Text.Element, Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions.SpreadsheetMLMain.WriteTextElement);
