@@ -664,8 +664,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                 if (tintAmount != null)
                 {
                     // A negative tint darkens: lumMod is (1+t)*100, so t=-0.25 gives 75. A
-                    // positive tint lightens with lumMod t*100 and lumOff (1-t)*100, so t=0.4
-                    // gives 40 and 60.
+                    // positive tint lightens with lumMod (1-t)*100 and lumOff t*100, so t=0.4
+                    // gives 60 and 40.
                     var t = tintAmount.Value;
                     if (t < 0)
                     {
@@ -673,8 +673,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                     }
                     else
                     {
-                        colorChoice.ColorTransforms.Add(new ColorTransform_LumMod { Value = (t * 100) });
-                        colorChoice.ColorTransforms.Add(new ColorTransform_LumOff { Value = ((1.0 - t) * 100) });
+                        colorChoice.ColorTransforms.Add(new ColorTransform_LumMod { Value = ((1.0 - t) * 100) });
+                        colorChoice.ColorTransforms.Add(new ColorTransform_LumOff { Value = (t * 100) });
                     }
                 }
             }
