@@ -51,12 +51,11 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                     {
                         // For column-oriented sorts the condition key selects a row, so the
                         // address is narrowed to the single row at FirstRowIndex + key.Index; e.g.
-                        // region rows 4..20 with key 2 gives row 6 only. The short cast assumes
-                        // the result fits the row index range.
-                        withFirstIndex = address.WithFirstRowIndex((short) (address.FirstRowIndex + key.Index));
+                        // region rows 4..20 with key 2 gives row 6 only.
+                        withFirstIndex = address.WithFirstRowIndex(address.FirstRowIndex + key.Index);
                         // The last index is computed from the original address, not from
                         // withFirstIndex, so first and last end up equal.
-                        address = withFirstIndex.WithLastRowIndex((short) (address.FirstRowIndex + key.Index));
+                        address = withFirstIndex.WithLastRowIndex(address.FirstRowIndex + key.Index);
                     }
                     else
                     {
