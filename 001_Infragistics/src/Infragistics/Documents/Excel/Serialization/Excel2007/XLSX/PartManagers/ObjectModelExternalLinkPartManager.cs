@@ -204,8 +204,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             uint rowIndex;
             SpreadsheetMLMain.ReadRowElement(partManager, out rowIndex);
 
-            // The row index read from the file is passed through without conversion.
-            WorksheetReferenceExternalRowValues rowValues = worksheetReference.GetRowValues((int)rowIndex);
+            // The row index read from the file is one-based, so it is converted to the zero-based model index.
+            WorksheetReferenceExternalRowValues rowValues = worksheetReference.GetRowValues((int)rowIndex - 1);
             partManager.ContextStack.Push(rowValues);
         }
 
