@@ -871,9 +871,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             ST_FilterOperator filterOperator;
             object valueObj;
             customFilterCondition.GetSaveValues(saveManager, out filterOperator, out valueObj);
-            // The value is written with ToString, so a number is formatted by the current culture,
-            // while load parses with the invariant culture.
-            SpreadsheetMLMain.WriteCustomFilterElement(partManager, valueObj.ToString(), filterOperator);
+            // The value is written with the invariant culture, matching how load parses it.
+            SpreadsheetMLMain.WriteCustomFilterElement(partManager, Convert.ToString(valueObj, CultureInfo.InvariantCulture), filterOperator);
             partManager.XmlWriteManager.WriteEndElement();
         }
 
