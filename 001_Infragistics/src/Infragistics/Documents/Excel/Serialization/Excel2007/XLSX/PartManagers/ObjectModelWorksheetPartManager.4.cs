@@ -703,7 +703,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 					// A later shape with the same id overwrites this entry.
 					documentManager.LoadManager.LoadedLegacyShapesByShapeId[unknownShape.ShapeId] = unknownShape;
 					
-					worksheetShapes.Add(unknownShape);
+					if ( worksheetShape != unknownShape )
+						worksheetShapes.Add(unknownShape);
 				}
 			}
 		}
