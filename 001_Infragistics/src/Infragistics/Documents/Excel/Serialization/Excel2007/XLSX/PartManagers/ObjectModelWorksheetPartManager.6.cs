@@ -535,9 +535,10 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // data validations, then slicers. Slicers come last because they may finish
             // asynchronously.
             SaveExtElement_DataValidations(saveManager, dataValidations3d);
-            // The <extLst> element opened above is not closed here.
+            // The <extLst> element opened above is closed once the slicers have been written.
             return SaveExtElement_SlicerList().Then(delegate
             {
+                XmlWriteManager.WriteEndElement();
             });
         }
 
