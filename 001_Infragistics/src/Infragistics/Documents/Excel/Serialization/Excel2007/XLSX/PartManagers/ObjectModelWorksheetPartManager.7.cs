@@ -105,9 +105,9 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             } else {
                 UnfrozenPaneSettings unfrozenSettings = displayOptions.UnfrozenPaneSettings;
                 string topLeftCell = null;
-                // For split panes a top-left cell is written only when both the first row and the
-                // first column are past zero; a split in only one direction leaves it out.
-                if (unfrozenSettings.FirstColumnInRightPane > 0 && unfrozenSettings.FirstRowInBottomPane > 0) {
+                // For split panes a top-left cell is written when either the first row or the
+                // first column is past zero, so a split in only one direction keeps it.
+                if (unfrozenSettings.FirstColumnInRightPane > 0 || unfrozenSettings.FirstRowInBottomPane > 0) {
                     topLeftCell = Infragistics.Documents.Excel.FormulaUtilities.CellAddress.GetCellReferenceString(unfrozenSettings.FirstRowInBottomPane, unfrozenSettings.FirstColumnInRightPane, workbook.CurrentFormat, true, true, -1, -1, false, CellReferenceMode.A1);
                 }
                 Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions.SpreadsheetMLMain.WritePaneElement(this, unfrozenSettings.LeftPaneWidth, unfrozenSettings.TopPaneHeight, topLeftCell, activePane, Infragistics.Documents.OfficeOpenXml.Excel.ST_PaneState.split);
