@@ -407,17 +407,17 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle
 
 			if (formatScheme != null && this.EffectRef != null && this.EffectRef.Idx != 0)
 			{
-				// The effect index is used directly as a list position with no adjustment, so a
-				// value beyond the end of the list throws.
-				index = (int)this.EffectRef.Idx;
+				// The one-based effect index is converted to a list position, so a value beyond
+				// the end of the list throws.
+				index = (int)this.EffectRef.Idx - 1;
 				this.Effect = formatScheme.EffectStyleLst.EffectStyle[index];
 			}
 
 			if (formatScheme != null && this.LnRef != null && this.LnRef.Idx != 0)
 			{
-				// Like the effect index, the line index is used as given and must lie within the
+				// Like the effect index, the line index is one-based and must lie within the
 				// theme's line style list.
-				index = (int)this.LnRef.Idx;
+				index = (int)this.LnRef.Idx - 1;
 				this.LineProperties = formatScheme.LnStyleLst.Ln[index];
 			}
 
