@@ -180,9 +180,9 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 			XmlWriteManager writer
 		)
 		{
-			// Writes an srgbClr element holding r, g and b attributes, so the element name on
-			// reload differs from the scRGB type read here.
-			writer.WriteStartElement("http://purl.oclc.org/ooxml/drawingml/main/srgbClr", "a");
+			// Writes an scrgbClr element holding r, g and b attributes, matching the scRGB type
+			// read here.
+			writer.WriteStartElement("http://purl.oclc.org/ooxml/drawingml/main/scrgbClr", "a");
 
 			WriteAttributes(partManager, this.R, this.G, this.B);
 
