@@ -118,7 +118,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         #region Base Class Overrides
         /// <summary>
         /// Writes the overlay element, then each fill child that is set, in the order blip,
-        /// gradient, group, none, pattern, and finally closes the element Write opened.
+        /// gradient, group, none, pattern, solid, and finally closes the element Write opened.
         /// </summary>
         public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName)
         {
@@ -155,6 +155,12 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
             if (pattFill != null)
             {
                 pattFill.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/pattFill");
+            }
+
+            var solidFill = this.Group.SolidFill;
+            if (solidFill != null)
+            {
+                solidFill.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/solidFill");
             }
 
             writer.WriteEndElement();
