@@ -228,7 +228,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			long? z, extrusionH, contourW;
 			DML.ST_PresetMaterialType? prstMaterial;
 			CT_Shape3D.Read( partManager, out z, out extrusionH, out contourW, out prstMaterial );
-			var newObj = new CT_Shape3D { Z = z, ExtrusionH = extrusionH, ContourW = contourW };
+			var newObj = new CT_Shape3D { Z = z, ExtrusionH = extrusionH, ContourW = contourW, PrstMaterial = prstMaterial };
 			Type[] retTypes = new Type[]{ typeof( CT_TextBodyProperties_DML ), typeof( CT_ShapeProperties_DML ) };
 			var parent = SerializationUtils.GetISupportSetPropertyImpl( opm, retTypes, false );
 			if ( parent == null )

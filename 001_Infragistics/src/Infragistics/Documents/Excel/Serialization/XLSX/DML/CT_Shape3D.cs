@@ -157,11 +157,12 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 			ST_PresetMaterialType? prstMaterial = null;
 			
 			Read(partManager, out z, out extrusionH, out contourW, out prstMaterial);
-            // Only ExtrusionH, ContourW and Z are copied onto the new object.
+            // ExtrusionH, ContourW, PrstMaterial and Z are copied onto the new object.
             CT_Shape3D shape3d = new CT_Shape3D()
 			{
 				ExtrusionH = extrusionH,
 				ContourW = contourW,
+				PrstMaterial = prstMaterial,
 				Z = z
 			};
 
