@@ -450,8 +450,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 			// Attributes must be written before any child element, so this call has to come first.
 			CT_TextParagraphProperties_DML.Write(partManager, elementName, this.Algn, this.DefTabSz, this.EaLnBrk, this.FontAlgn, this.HangingPunct, (int?)this.Indent, this.LatinLnBrk, (int?)this.Lvl, (int?)this.MarL, (int?)this.MarR, this.Rtl);
 
-			// Children follow in the order lnSpc, spcBef, spcAft, tabLst, defRPr, extLst, then the
-			// bullet groups; changing this order changes the XML output.
+			// Children follow in the order lnSpc, spcBef, spcAft, the bullet groups, tabLst, defRPr,
+			// then extLst; changing this order changes the XML output.
 			if(this.LnSpc != null)
 				this.LnSpc.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/lnSpc");
 
@@ -467,17 +467,32 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 			if(this.SpcAft != null)
 				this.SpcAft.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/spcAft");
 
+			// The getter creates the group, so this check is always true and all four groups are
+			// always saved; a null name lets each group choose its own element names.
+			if(this.Group1 != null)
+				this.Group1.Save(partManager, saveManager, writer, null);
+
+			if(this.Group2 != null)
+				this.Group2.Save(partManager, saveManager, writer, null);
+
+			if(this.Group3 != null)
+				this.Group3.Save(partManager, saveManager, writer, null);
+
+			if(this.Group4 != null)
+				this.Group4.Save(partManager, saveManager, writer, null);
+
 
 
 
 			if(this.TabLst != null)
 			{
+				partManager.XmlWriteManager.WriteStartElement("http://purl.oclc.org/ooxml/drawingml/main/tabLst", "a");
 				foreach (var listItem in this.TabLst)
 				{
-					// Each tab stop is saved on its own under the tabLst name, so a list of n
-					// stops gives n elements rather than a single wrapper.
-					listItem.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/tabLst");
+					// Each tab stop is saved under the tab name inside a single tabLst wrapper.
+					listItem.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/tab");
 				}
+				writer.WriteEndElement();
 			}
 
 
@@ -493,29 +508,6 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 
 			if(this.ExtLst != null)
 				this.ExtLst.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/extLst");
-
-			// The getter creates the group, so this check is always true and all four groups are
-			// always saved; a null name lets each group choose its own element names.
-			if(this.Group1 != null)
-				this.Group1.Save(partManager, saveManager, writer, null);
-
-
-
-
-			if(this.Group2 != null)
-				this.Group2.Save(partManager, saveManager, writer, null);
-
-
-
-
-			if(this.Group3 != null)
-				this.Group3.Save(partManager, saveManager, writer, null);
-
-
-
-
-			if(this.Group4 != null)
-				this.Group4.Save(partManager, saveManager, writer, null);
 
 
 
