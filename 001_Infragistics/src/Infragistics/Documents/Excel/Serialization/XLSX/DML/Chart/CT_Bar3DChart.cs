@@ -271,9 +271,9 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                 }
                 else {
                     if (isColumn == false) {
-                        return Charts.ChartType.Bar3DStacked100;
+                        return Charts.ChartType.Bar3DStacked;
                     }
-                    return Charts.ChartType.Column3DStacked100;
+                    return Charts.ChartType.Column3D;
 
                 }
                 break;
