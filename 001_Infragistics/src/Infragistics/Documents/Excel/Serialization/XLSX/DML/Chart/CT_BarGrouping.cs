@@ -47,12 +47,12 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         #region Methods
 
         /// <summary>
-        /// Read starts from percentStacked, not from DefaultVal, so an element with no val
-        /// attribute reads as percentStacked.
+        /// Read starts from DefaultVal, so an element with no val
+        /// attribute reads as DefaultVal.
         /// </summary>
         internal static void Read(XmlPartManagerBase partManager, out ST_BarGrouping val)
         {
-            val = ST_BarGrouping.percentStacked;
+            val = DefaultVal;
             foreach (AttributeValue curValue in partManager.XmlReadManager.CurrentElementAttributes)
             {
                 QualifiedNameInfo curQualifiedName = curValue.AttributeName;
@@ -60,8 +60,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                 switch (qualifiedName)
                 {
                     case "val":
-                        // Text that does not parse as a grouping also gives percentStacked.
-                        val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<ST_BarGrouping>(curValue.Value, ST_BarGrouping.percentStacked);
+                        // Text that does not parse as a grouping also gives DefaultVal.
+                        val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<ST_BarGrouping>(curValue.Value, DefaultVal);
                         break;
 
                 }
