@@ -30,7 +30,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         {
             // Set default value.
             //
-			val = ST_BuiltInUnit.hundreds;
+			val = DefaultVal;
 
             foreach (AttributeValue attr in partManager.XmlReadManager.CurrentElementAttributes)
             {
@@ -41,7 +41,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                     case "val":
                         // Set Value property.
                         //
-                        val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<ST_BuiltInUnit>(attr.Value, ST_BuiltInUnit.hundreds);
+                        val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<ST_BuiltInUnit>(attr.Value, DefaultVal);
                         break;
                 }
             }
