@@ -16,7 +16,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 
 		/// <summary>
 		/// Value the header and footer flags take when the element carries no matching attribute,
-		/// per these constants; Read below starts from false for every flag instead.
+		/// per these constants; Read below starts each flag from its constant.
 		/// </summary>
 		internal const bool DefaultDifferentFirst = false;
 		internal const bool DefaultDifferentOddEven = false;
@@ -186,9 +186,9 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		/// <param name="differentFirst">Output Different First attribute</param>
 		internal static void Read(XmlPartManagerBase partManager, out bool alignWithMargins, out bool differentOddEven, out bool differentFirst)
 		{
-			// Each output starts at false, so a missing attribute yields false, including
-			// alignWithMargins.
-			alignWithMargins = false;
+			// Each output starts at its default, so a missing attribute yields false, except
+			// alignWithMargins, which yields true.
+			alignWithMargins = DefaultAlignWithMargins;
 			differentOddEven = false;
 			differentFirst = false;
 
