@@ -12,7 +12,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// </summary>
         private byte valField;
         /// <summary>
-        /// Default of 10, while the constructor and Read start from 0.
+        /// Default of 10, while the constructor starts from 0.
         /// </summary>
         internal const byte DefaultVal = 10;
 
@@ -32,12 +32,12 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		
         #region Read
         /// <summary>
-        /// Reads val with invariant culture; an absent attribute gives 0, and values above 255 or
+        /// Reads val with invariant culture; an absent attribute gives DefaultVal, and values above 255 or
         /// negative throw.
         /// </summary>
         internal static void Read(XmlPartManagerBase partManager, out byte val)
         {
-            val = 0;
+            val = DefaultVal;
 
             foreach (AttributeValue attr in partManager.XmlReadManager.CurrentElementAttributes)
             {
