@@ -15,7 +15,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		#region Constants
 
 		/// <summary>
-		/// Schema default mode; Read below uses edge when the attribute is missing or unparsable.
+		/// Schema default mode; Read below uses it when the attribute is missing or unparsable.
 		/// </summary>
 		internal const ST_LayoutMode DefaultVal = ST_LayoutMode.factor;
 
@@ -49,16 +49,16 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		internal static void Read(Infragistics.Documents.OfficeOpenXml.Core.PartManagers.XmlPartManagerBase partManager, out ST_LayoutMode val)
 		{
 			// Value used when the element carries no val attribute.
-			val = ST_LayoutMode.edge;
+			val = DefaultVal;
 			foreach (AttributeValue attributeValue in partManager.XmlReadManager.CurrentElementAttributes)
 			{
 				var attributeName = attributeValue.AttributeName;
 				switch (attributeName.GetStrictQualifiedName(partManager.DocumentManager))
 				{
 					case "val":
-						// Unrecognized text falls back to edge instead of throwing, so loading
+						// Unrecognized text falls back to the schema default instead of throwing, so loading
 						// continues.
-						val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<ST_LayoutMode>(attributeValue.Value, ST_LayoutMode.edge);
+						val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<ST_LayoutMode>(attributeValue.Value, DefaultVal);
 						break;
 				}
 			}
