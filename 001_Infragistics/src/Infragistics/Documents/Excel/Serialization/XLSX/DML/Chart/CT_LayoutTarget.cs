@@ -14,7 +14,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		#region Constants
 
 		/// <summary>
-		/// Schema default target; Read below uses inner when the attribute is missing or
+		/// Schema default target; Read below uses it when the attribute is missing or
 		/// unparsable.
 		/// </summary>
 		internal const ST_LayoutTarget DefaultVal = ST_LayoutTarget.outer;
@@ -49,15 +49,15 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		internal static void Read(Infragistics.Documents.OfficeOpenXml.Core.PartManagers.XmlPartManagerBase partManager, out ST_LayoutTarget val)
 		{
 			// Value used when the element has no val attribute.
-			val = ST_LayoutTarget.inner;
+			val = DefaultVal;
 			foreach (AttributeValue attributeValue in partManager.XmlReadManager.CurrentElementAttributes)
 			{
 				var attributeName = attributeValue.AttributeName;
 				switch (attributeName.GetStrictQualifiedName(partManager.DocumentManager))
 				{
 					case "val":
-						// Unknown text falls back to inner instead of throwing.
-						val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<ST_LayoutTarget>(attributeValue.Value, ST_LayoutTarget.inner);
+						// Unknown text falls back to the default instead of throwing.
+						val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<ST_LayoutTarget>(attributeValue.Value, DefaultVal);
 						break;
 				}
 			}
