@@ -17,7 +17,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 	    #region Constants
 
 		/// <summary>
-		/// Declared default label offset. Read below starts from 0, not from this value.
+		/// Declared default label offset. Read below starts from this value.
 		/// </summary>
 		internal const ushort DefaultVal = 100;
 
@@ -75,11 +75,11 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		#region Read
 		
 		/// <summary>
-		/// Reads the offset from val. An element without val yields 0 rather than DefaultVal.
+		/// Reads the offset from val. An element without val yields DefaultVal.
 		/// </summary>
 		internal static void Read(XmlPartManagerBase partManager, out ushort val)
 		{
-			val = 0;
+			val = DefaultVal;
 			
 			foreach (AttributeValue attributeValue in partManager.XmlReadManager.CurrentElementAttributes)
 			{
