@@ -15,8 +15,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		#region Constants
 
 		/// <summary>
-		/// Schema default legend position; Read below uses b when the attribute is missing or
-		/// unparsable.
+		/// Schema default legend position; Read below uses it when the attribute is missing, and b
+		/// when it is unparsable.
 		/// </summary>
 		internal const ST_LegendPos DefaultVal = ST_LegendPos.r;
 
@@ -50,7 +50,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		internal static void Read(Infragistics.Documents.OfficeOpenXml.Core.PartManagers.XmlPartManagerBase partManager, out ST_LegendPos val)
 		{
 			// Value used when the element has no val attribute.
-			val = ST_LegendPos.b;
+			val = DefaultVal;
 			foreach (AttributeValue attributeValue in partManager.XmlReadManager.CurrentElementAttributes)
 			{
 				var attributeName = attributeValue.AttributeName;
