@@ -16,8 +16,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 	    #region Constants
 
 		/// <summary>
-		/// Declared default for a tick-label position. Read below starts from high, not from this
-		/// constant.
+		/// Declared default for a tick-label position. Read below starts from this constant.
 		/// </summary>
 		internal const ST_TickLblPos DefaultVal =  ST_TickLblPos.nextTo;
 
@@ -80,9 +79,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		/// </summary>
 		internal static void Read(XmlPartManagerBase partManager, out ST_TickLblPos val)
 		{
-			// With no val attribute the result is high, not DefaultVal, so the two defaults
-			// differ.
-			val = ST_TickLblPos.high;
+			// With no val attribute the result is DefaultVal.
+			val = DefaultVal;
 			
 			foreach (AttributeValue attributeValue in partManager.XmlReadManager.CurrentElementAttributes)
 			{
