@@ -1854,10 +1854,15 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 					trendline.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/trendline");
 			}
 			
-			// Only the first error bar set is written for a scatter series. Any further sets in
-			// the list are not saved.
-			if (instance.ErrBars != null && instance.ErrBars[0] != null)
-				instance.ErrBars[0].Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/errBars");
+			// Each error bar set in the list is written in turn.
+			if (instance.ErrBars != null)
+			{
+				foreach (var errBars in instance.ErrBars)
+				{
+					if (errBars != null)
+						errBars.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/errBars");
+				}
+			}
 			if (instance.XVal != null)
 				instance.XVal.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/xVal");
 			if (instance.YVal != null)
@@ -2876,16 +2881,16 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 			if (instance.PPr != null)
 				instance.PPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/pPr");
 
-			// endParaRPr is written before the runs here.
-			if (instance.EndParaRPr != null)
-				instance.EndParaRPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/endParaRPr");
-
 			// Runs save themselves with their own element names, so no name is passed.
 			if (instance.Runs != null)
 			{
 				foreach (var r in instance.Runs)
 					r.Save(partManager, saveManager, writer);
 			}
+
+			// endParaRPr is written after the runs here.
+			if (instance.EndParaRPr != null)
+				instance.EndParaRPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/endParaRPr");
 
 			writer.WriteEndElement();
 		}
@@ -3063,6 +3068,18 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 				instance.SpcBef.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/spcBef");
 			if (instance.SpcAft != null)
 				instance.SpcAft.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/spcAft");
+
+			// The four groups hold the bullet color, size, typeface and kind choices, written in
+			// that schema order.
+			if (instance.Group1 != null)
+				instance.Group1.Save(partManager, saveManager, writer);
+			if (instance.Group2 != null)
+				instance.Group2.Save(partManager, saveManager, writer);
+			if (instance.Group3 != null)
+				instance.Group3.Save(partManager, saveManager, writer);
+			if (instance.Group4 != null)
+				instance.Group4.Save(partManager, saveManager, writer);
+
 			// The tab list is written only when it has entries.
 			if (instance.TabLst != null && instance.TabLst.Count > 0)
 			{
@@ -3077,17 +3094,6 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 			var defRPr = instance.DefRPr as CT_TextCharacterProperties_DML;
 			if (defRPr != null)
                 defRPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/defRPr");
-
-			// The four groups hold the bullet color, size, typeface and kind choices, written in
-			// that schema order.
-			if (instance.Group1 != null)
-				instance.Group1.Save(partManager, saveManager, writer);
-			if (instance.Group2 != null)
-				instance.Group2.Save(partManager, saveManager, writer);
-			if (instance.Group3 != null)
-				instance.Group3.Save(partManager, saveManager, writer);
-			if (instance.Group4 != null)
-				instance.Group4.Save(partManager, saveManager, writer);
 
 			writer.WriteEndElement();
 		}
