@@ -672,7 +672,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             string originalFormula = numRef == null ? null : numRef.F;
             CT_NumData numCache = numRef == null ? null : numRef.NumCache;
             // A missing or zero PtCount leaves values null rather than an empty array. Points
-            // whose V is missing or fails double.TryParse (current culture) are dropped. The array
+            // whose V is missing or fails double.TryParse (invariant culture) are dropped. The array
             // can then be shorter than PtCount, and later values move to earlier positions.
             if (numCache != null && numCache.PtCount != null && numCache.PtCount.Val > 0)
             {
@@ -681,7 +681,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                 foreach (CT_NumVal numVal in numCache.Pt)
                 {
                     double v = 0d;
-                    if (numVal.V != null && double.TryParse(numVal.V, out v))
+                    if (numVal.V != null && double.TryParse(numVal.V, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out v))
                         valuesCollection.Add(v);
                 }
             }
@@ -1202,7 +1202,12 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                 {
                     sysClrVal = XlsxUtilities.ToST_SystemColorVal(rgb);
                     if (sysClrVal != null)
+                    {
+                        sysClr = new CT_SystemColor { Val = sysClrVal.Value };
+                        if (colorInfo.Transform != null)
+                            sysClr.Group.InitializeFrom(colorInfo.Transform);
                         return;
+                    }
                 }
 
                 // last ditch: we'll just assume that it really just an rgb
