@@ -25,11 +25,11 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart {
         }
         
         /// <summary>
-        /// Starts from exp and passes exp as the parse fallback, so a missing or unrecognised "val"
-        /// yields exp even though DefaultVal is linear.
+        /// Starts from DefaultVal and passes DefaultVal as the parse fallback, so a missing or unrecognised "val"
+        /// yields DefaultVal (linear).
         /// </summary>
         internal static void Read(XmlPartManagerBase partManager, out ST_TrendlineType val) {
-            val = ST_TrendlineType.exp;
+            val = DefaultVal;
             foreach (AttributeValue attr in partManager.XmlReadManager.CurrentElementAttributes) {
                 QualifiedNameInfo attrName = attr.AttributeName;
                 string strictQualifiedName = (attrName).GetStrictQualifiedName(partManager.DocumentManager);
@@ -38,7 +38,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart {
                 switch (strictQualifiedName) {
                 case "val":
                     val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<ST_TrendlineType>((attr).Value
-                                                                                              , ST_TrendlineType.exp);
+                                                                                              , DefaultVal);
                     break;								
                 }
             }
