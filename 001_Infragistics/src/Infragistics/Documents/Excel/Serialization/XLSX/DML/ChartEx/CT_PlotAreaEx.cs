@@ -61,6 +61,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx
 			switch (propId)
 			{ 
 				case ElementPropertyIds.ExtLst:
+					if (this.ExtLst == null)
+						this.ExtLst = new List<CT_Extension>(); 
 					this.ExtLst.Add( value as CT_Extension); 
 					break; 
 				case ElementPropertyIds.PlotAreaRegion:
