@@ -32,10 +32,11 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx
 		private string nameField; 
 		
 		/// <summary>
-		/// Pt is not created here.
+		/// Pt is created here as an empty list.
 		/// </summary>
 		public CT_StringLevel()
 		{
+			this.ptField = new List<CT_StringValue>();
 		}
 		
 		public List<CT_StringValue> Pt
