@@ -67,7 +67,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx
 
 			// Write the element start tag. 
 			partManager.XmlWriteManager.WriteStartElement(elementName, "cx"); 
-			partManager.XmlWriteManager.WriteAttribute("http://schemas.microsoft.com/office/drawing/2014/chartex/idx", idx.ToString(global::System.Globalization.CultureInfo.InvariantCulture)); 
+			partManager.XmlWriteManager.WriteAttribute("idx", idx.ToString(global::System.Globalization.CultureInfo.InvariantCulture)); 
 		}
 	}
 }
