@@ -871,7 +871,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx
 			if (instance.GeoPolygons != null)
 				Save(instance.GeoPolygons, partManager, saveManager, writer);
 			if (instance.Copyrights != null)
-				Save(instance.Copyrights, partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2014/chartex/copyrights", "http://schemas.microsoft.com/office/drawing/2014/chartex/copyright", "cx");
+				Save(instance.Copyrights, partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2014/chartex/copyright", "http://schemas.microsoft.com/office/drawing/2014/chartex/copyrights", "cx");
 
 			writer.WriteEndElement();
 		}
@@ -1178,6 +1178,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx
 
 			if (instance.ExtLst != null)
 				instance.ExtLst.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/extLst");
+
+			writer.WriteEndElement();
 		}
 
 		internal static void Save(this List<CT_FormatOverride> instance, XmlPartManagerBase partManager, 
