@@ -60,9 +60,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         {
             if (null == instance)
                 return;
-            writer.WriteStartElement(elementName, "a");
 
-            // Writes the state of the blip into the element that was just opened, before any
+            // Opens the blip element and writes its state, before any
             // effect children are added.
             CT_Blip_DML.Write(partManager, elementName, instance.CState);
 
@@ -340,12 +339,11 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 
             if (null != instance.List)
             {
-                // Each list item writes itself under the list's own elementName rather than its
-                // own ElementName. Items therefore take the bgFillStyleLst name passed in by the
-                // caller.
+                // Each list item writes itself under its own ElementName, so the different fill
+                // kinds keep their distinct tags.
                 foreach (ISaveToXLSX item in instance.List)
                 {
-                    item.Save(partManager, writer, elementName, saveManager);
+                    item.Save(partManager, writer, item.ElementName, saveManager);
                 }
             }
 
@@ -380,7 +378,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
 
             if (null != instance.List)
             {
-                // Unlike the background list, each fill item writes under its own ElementName, so
+                // As in the background list, each fill item writes under its own ElementName, so
                 // solid, gradient, blip and other fills keep their distinct tags.
                 foreach (ISaveToXLSX item in instance.List)
                 {
@@ -1647,10 +1645,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
             if (null != instance.PPr)
                 instance.PPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/pPr");
 
-            if (null != instance.EndParaRPr)
-                instance.EndParaRPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/endParaRPr");
-
-            // Runs are written after pPr and endParaRPr, in collection order. Each run is passed a
+            // Runs are written after pPr and before endParaRPr, in collection order. Each run is passed a
             // null element name, so every run type must supply its own name.
             if (null != instance.Runs)
             {
@@ -1659,6 +1654,9 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
                     item.Save(partManager, saveManager, writer,null);
                 }
             }
+
+            if (null != instance.EndParaRPr)
+                instance.EndParaRPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/endParaRPr");
             writer.WriteEndElement();
         }
 
