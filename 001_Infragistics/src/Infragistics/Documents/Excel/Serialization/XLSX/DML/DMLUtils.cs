@@ -650,7 +650,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
                     case "builtIn":
                         builtIn = ST_OnOff.ParseBool(attr.Value);
                         break;
-                    case "http://schemas.openxmlformats.org/officeDocument/2006/relationships:embed":
+                    case "http://purl.oclc.org/ooxml/officeDocument/relationships/embed":
                         embed = attr.Value;
                         break;
                         case "name":
