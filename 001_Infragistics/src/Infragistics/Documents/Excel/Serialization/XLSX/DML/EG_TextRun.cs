@@ -1,4 +1,5 @@
 using System;
+using Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart;
 using Infragistics.Documents.OfficeOpenXml.Core;
 using Infragistics.Documents.OfficeOpenXml.Core.PartManagers;
 
@@ -63,6 +64,10 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         {
             if (this.R != null)
                 this.R.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/r");
+            if (this.Br != null)
+                this.Br.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/br");
+            if (this.Fld != null)
+                this.Fld.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/fld");
         }
         #endregion // Save implementation
 
