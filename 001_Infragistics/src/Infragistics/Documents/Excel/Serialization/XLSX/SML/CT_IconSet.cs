@@ -85,14 +85,14 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 
 		#region Methods
 		/// <summary>
-		/// percent is a plain bool that starts false, even though DefaultPercent is true. A file
-		/// without the attribute therefore reads as false, and Write then emits percent="0".
+		/// percent is a plain bool that starts at DefaultPercent. A file without the attribute
+		/// therefore reads as true, and Write then emits percent as on.
 		/// </summary>
 		internal static void Read(XmlPartManagerBase partManager, out ST_IconSetType? iconSet, out bool? showValue, out bool percent, out bool? reverse)
 		{
 			iconSet = null;
 			showValue = null;
-			percent = false;
+			percent = DefaultPercent;
 			reverse = null;
 
 			// iterate through the attributes of the current element
