@@ -226,8 +226,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 		#region Constants
 
 		/// <summary>
-		/// The Default constants are not applied by Read or Write here; Read starts every flag
-		/// false and type none, so a caller must substitute these when an attribute is absent.
+		/// Read starts each flag and the type at these Default constants, so an absent attribute
+		/// takes its default value.
 		/// </summary>
 		internal const bool DefaultCollapsedLevelsAreSubtotals = false;
 
@@ -249,9 +249,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 		#region Read
 
 		/// <summary>
-		/// Every output is first reset to false, none or null, then set only for attributes that
-		/// are present. Outline and dataOnly therefore read false when absent, though their
-		/// defaults are true.
+		/// Every output is first reset to its default or null, then set only for attributes that
+		/// are present.
 		/// </summary>
 		internal static void Read
 			( XmlPartManagerBase partManager
@@ -270,13 +269,13 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 			)
 		{
 			field = null;
-			type = ST_PivotAreaType.none;
-			dataOnly = false;
+			type = DefaultType;
+			dataOnly = DefaultDataOnly;
 			labelOnly = false;
 			grandRow = false;
 			grandCol = false;
 			cacheIndex = false;
-			outline = false;
+			outline = DefaultOutline;
 			offset = null;
 			collapsedLevelsAreSubtotals = false;
 			axis = null;
@@ -296,8 +295,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 						break;
 
 					case "type":
-						// Unrecognised text falls back to none, the same value an absent attribute
-						// gives.
+						// Unrecognised text falls back to none.
 						type = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<ST_PivotAreaType>(item.Value, ST_PivotAreaType.none);
 						break;
 
@@ -452,7 +450,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 
 			// 12.) ST_PivotAreaType (Discriminated Union) [Default: normal]
 			attName = "type";
-			// A type of none, which Read gives when the attribute is absent or unrecognised, is
+			// A type of none, which Read gives when the attribute is unrecognised, is
 			// written out as such rather than as normal.
 			valueStr = XmlNamespaceDefinitionBase.GetEnumAttributeString<ST_PivotAreaType>(type);
 			partManager.XmlWriteManager.WriteAttribute(attName, valueStr);
