@@ -99,10 +99,9 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
         {
             field = null;
             count = 0;
-            // Absent "selected" reads as false here, although DefaultSelected is true, so a caller
-            // that relies on the default constant and one that relies on this method see different
-            // values for the same markup.
-            selected = false;
+            // Absent "selected" reads as DefaultSelected, so a caller that relies on the default
+            // constant and one that relies on this method see the same value for the same markup.
+            selected = DefaultSelected;
             byPosition = false;
             relative = false;
             defaultSubtotal = false;
