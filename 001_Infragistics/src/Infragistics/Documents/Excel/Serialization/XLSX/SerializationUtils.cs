@@ -1161,8 +1161,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX
 
 		#region Action
 		/// <summary>
-		/// The grayscale effect is attached under the FillOverlay property id rather than a
-		/// grayscale-specific one. It returns without pushing when no blip is on the stack.
+		/// The grayscale effect is attached under its own Grayscl property id. It returns without
+		/// pushing when no blip is on the stack.
 		/// </summary>
 		public static void LoadGrayscl(Infragistics.Documents.OfficeOpenXml.Core.PartManagers.XmlPartManagerBase pm, Type[] parentTypes = null)
 		{
@@ -1174,7 +1174,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX
 				return;
 
 			var value = new Infragistics.Documents.Excel.Serialization.XLSX.DML.CT_GrayscaleEffect();
-			parentEffect.SetProperty(Infragistics.Documents.OfficeOpenXml.Core.ElementPropertyIds.FillOverlay, value);
+			parentEffect.SetProperty(Infragistics.Documents.OfficeOpenXml.Core.ElementPropertyIds.Grayscl, value);
 
 			pm.ContextStack.Push(value);
 		}
