@@ -165,8 +165,9 @@ namespace Infragistics.Documents.Excel.Sorting
                     // forced to false.
                     Owner.Workbook.PreventUndoUnitCreation = true;
                     foreach (KeyValuePair<RelativeIndex, SortCondition> kvp in conditionsToMove)
-                    {
                         SortConditions.Remove(kvp.Key);
+                    foreach (KeyValuePair<RelativeIndex, SortCondition> kvp in conditionsToMove)
+                    {
                         // The new index is clamped at 0, so a shift larger than the index moves
                         // the condition to the first position instead of a negative key.
                         SortConditions.Add(new RelativeIndex(Math.Max(0, kvp.Key.Index + shiftAmount)), kvp.Value, false);
