@@ -1185,6 +1185,7 @@ namespace Infragistics.Documents.Excel.Filtering
 				{
 					isBeforeRegion = false;
 					newRegionAddress = this._regionAddressSnaphot.Value;
+					shiftOperation.ShiftRegionAddress(ref newRegionAddress, false);
 				}
 
 			}

@@ -377,6 +377,7 @@ namespace Infragistics.Documents.Excel.Sorting
 				{
 					useRegion = false;
 					shiftedRegion = _regionAddressSnaphot.Value;
+					shiftOperation.ShiftRegionAddress( ref shiftedRegion, false );
 				}
 			}
 			else
