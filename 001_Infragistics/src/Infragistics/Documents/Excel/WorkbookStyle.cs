@@ -56,7 +56,7 @@ namespace Infragistics.Documents.Excel
 
         /// <summary>
         /// The format ends up as a WorksheetCellFormatData in one of three ways: used directly,
-        /// taken from a proxy's Element, or applied with SetFormatting onto
+        /// taken from a proxy's Element, or applied with SetFormatting onto a copy of
         /// CellFormats.DefaultElement.
         /// </summary>
         internal WorkbookStyle(Workbook workbook, IWorksheetCellFormat styleFormat)
@@ -72,7 +72,7 @@ namespace Infragistics.Documents.Excel
                     styleFormatEle = styleFormatProxy.Element;
                 else
                 {
-                    styleFormatEle = workbook.CellFormats.DefaultElement;
+                    styleFormatEle = (WorksheetCellFormatData)workbook.CellFormats.DefaultElement.CloneInternal(workbook, false);
                     styleFormatEle.SetFormatting(styleFormat);
                 }
             }
