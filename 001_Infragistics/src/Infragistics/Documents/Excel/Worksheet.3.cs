@@ -781,13 +781,13 @@ namespace Infragistics.Documents.Excel
 
 			if (null != changeOwnershipList)
 			{
+				// All old keys are removed before any new one is written, so a new address
+				// cannot overwrite an entry that has yet to move.
 				foreach (KeyValuePair<WorksheetCellAddress, WorksheetCellComment> kvp in changeOwnershipList)
-				{
-					// The old key is removed before the new one is written, in case the new
-					// address overwrites another entry.
 					this.CellOwnedComments.Remove(kvp.Key);
+
+				foreach (KeyValuePair<WorksheetCellAddress, WorksheetCellComment> kvp in changeOwnershipList)
 					this.CellOwnedComments[kvp.Value.Cell.Address] = kvp.Value;
-				}
 			}
 
 			if (null != commentsWithLostOwnership)
