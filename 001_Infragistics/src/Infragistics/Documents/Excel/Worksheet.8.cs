@@ -586,7 +586,7 @@ namespace Infragistics.Documents.Excel
                     // rows only drop their cached resolved height.
                     foreach ( WorksheetRow row in this.Rows )
                     {
-                        if (row.Height < 0 || row.Height == oldDefaultRowHeight)
+                        if (0 <= row.Height && row.Height == oldDefaultRowHeight)
                         {
                             row.Height = value;
                         }
