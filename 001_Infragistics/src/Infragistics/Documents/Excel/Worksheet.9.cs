@@ -157,6 +157,14 @@ namespace Infragistics.Documents.Excel
                     this._worksheet.SplitColumnBlock((short)this._firstIndex, (short)this._firstIndex);
                     this._worksheet.SplitColumnBlock((short)this._lastIndex, (short)this._lastIndex);
 
+                    // Each changed range is split at its own ends too, so columns in gaps between
+                    // ranges never share a block with a changed column.
+                    foreach (IndexRange splitRange in this._changedRanges)
+                    {
+                        this._worksheet.SplitColumnBlock((short)splitRange.FirstIndex, (short)splitRange.FirstIndex);
+                        this._worksheet.SplitColumnBlock((short)splitRange.LastIndex, (short)splitRange.LastIndex);
+                    }
+
                     foreach (WorksheetColumnBlock columnBlock in this._worksheet.ColumnBlocks)
                     {
                         bool columnRangeOverlaps = false;
