@@ -1546,10 +1546,13 @@ namespace Infragistics.Documents.Excel
 						if ( null != seriesChartTypes && seriesChartTypes.Length > 0 )
 						{
 							// A combo chart needs at least two series to assign its types to. The
-							// exception is thrown inside the transaction, after the old series
-							// were cleared.
+							// transaction is closed before the exception is thrown, after the old
+							// series were cleared.
 							if ( this.SeriesCollection.Count < 2 )
+							{
+								OnTransactionalChangeEnd( transactionCookie );
 								throw new Exception( Utilities.GetString( "LE_WorksheetChart_SetSourceData_NotEnoughSeries" ) );
+							}
 
 							var axisGroups2 = validationResult.GetAxisGroups( seriesChartTypes );
 
@@ -2508,8 +2511,8 @@ namespace Infragistics.Documents.Excel
 				if ( usesBars )
 				{
 					position = isCategory
-						? isPrimary ? AxisPosition.Bottom : AxisPosition.Right
-						: isPrimary ? AxisPosition.Left : AxisPosition.Top;
+						? isPrimary ? AxisPosition.Left : AxisPosition.Right
+						: isPrimary ? AxisPosition.Bottom : AxisPosition.Top;
 				}
 				else if ( isCategory )
 				{
@@ -2809,7 +2812,7 @@ namespace Infragistics.Documents.Excel
 
 		/// <summary>
 		/// Extended charts always get a single series here. Leading text splits become X
-		/// categories, the first split that is a single value becomes the values, and a text first
+		/// categories, the first split that is numeric becomes the values, and a text first
 		/// cell becomes the series name.
 		/// </summary>
 		private void AddSeriesForSplits_ChartEx( WorksheetChart chart, Sheet sheet, List<Tuple<Worksheet, WorksheetRegionAddress, string>> splits, ChartType chartType )
@@ -2882,13 +2885,13 @@ namespace Infragistics.Documents.Excel
 			Sheet valueSheet = null;
 			string valueSheetName = null;
 
-			// loop through and find the first singular value range
+			// loop through and find the first numeric value range
 			//
 			for ( int i = 0; i < valueTypes.Length; i++ )
 			{
 				var valueType = valueTypes[ i ];
 
-				if ( valueType == SeriesValuesType.Singular )
+				if ( valueType == SeriesValuesType.Numeric )
 				{
 					valueRegionAddress = splits[ i ].Item2;
 					valueSheet = splits[ i ].Item1;
@@ -2897,7 +2900,7 @@ namespace Infragistics.Documents.Excel
 				}
 			}
 
-			// When no split is classified as a single value, the first split is used for the
+			// When no split is classified as numeric, the first split is used for the
 			// values and any X categories are dropped, because they would otherwise overlap the
 			// values.
 			var useXValues = !valueRegionAddress.HasValue;
