@@ -206,7 +206,7 @@ namespace Infragistics.Documents.Excel
 					d => d._data._index,
 					(d, v) => UndoAdd(d, v),
 					null,
-					WorksheetPermissions.InsertRows));
+					WorksheetPermissions.InsertColumns));
 
 			ChangeInfo.PopulateArray(
 				changeInfos,
@@ -217,7 +217,7 @@ namespace Infragistics.Documents.Excel
 					d => d._data._index,
 					(d, v) => UndoRemove(d, v),
 					null,
-					WorksheetPermissions.DeleteRows));
+					WorksheetPermissions.DeleteColumns));
 
 					return changeInfos;
 		}

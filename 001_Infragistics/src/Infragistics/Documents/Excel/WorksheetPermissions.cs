@@ -10,5 +10,7 @@ namespace Infragistics.Documents.Excel
 		InsertRows = 0x8,
 		DeleteRows = 0x10,
 		FormatColumns = 0x20,
+		InsertColumns = 0x40,
+		DeleteColumns = 0x80,
 	}
 }
