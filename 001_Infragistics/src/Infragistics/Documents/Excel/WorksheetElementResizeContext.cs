@@ -124,6 +124,9 @@ namespace Infragistics.Documents.Excel
                 if (firstIndex == _index && lastIndex == _index)
                     return this.GetOriginalNativeExtent(_index, false);
 
+                if (_index < firstIndex || lastIndex < _index)
+                    return this.GetCurrentNativeExtent(firstIndex, lastIndex, false);
+
 
                 int current = this.GetCurrentNativeExtent(firstIndex, lastIndex, false);
                 int diff = this.GetCurrentNativeExtent(_index, false) - this.GetOriginalNativeExtent(_index, false);
