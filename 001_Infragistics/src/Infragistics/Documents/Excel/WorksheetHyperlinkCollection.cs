@@ -707,7 +707,7 @@ namespace Infragistics.Documents.Excel
 							hyperlink.SetWorksheet(null, removeStyle: true, allowSheetToBeNull: true);
 							// The index and address are recorded so that undoing this undo can
 							// reinsert the link where it was.
-							addedHyperlinks.Add(Tuple.Create(hyperlink, index, hyperlink.SourceRegionAddressSnapshot));
+							addedHyperlinks.Add(Tuple.Create(hyperlink, index + addedHyperlinks.Count, hyperlink.SourceRegionAddressSnapshot));
 						}
 					}
 				}
