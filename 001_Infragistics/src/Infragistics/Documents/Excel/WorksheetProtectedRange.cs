@@ -229,9 +229,9 @@ namespace Infragistics.Documents.Excel
 			if ( permissions == null )
 				throw new ArgumentNullException( "permissions" );
 
-			// The ACL revision is 0 and the capacity equals the permission count, with each ACE
+			// The ACL uses the standard revision and the capacity equals the permission count, with each ACE
 			// inserted at its array index so the order is kept.
-			RawAcl dacl = new RawAcl( 0, permissions.Length );
+			RawAcl dacl = new RawAcl( GenericAcl.AclRevision, permissions.Length );
 
 			for ( int i = 0; i < permissions.Length; i++ )
 			{
