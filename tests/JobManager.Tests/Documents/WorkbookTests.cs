@@ -423,6 +423,67 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void CountIfKeepsTheOperatorBeforeAWildcard()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet fruit = workbook.Worksheets.Add("Fruit");
+            string[] names = { "apple", "banana", "cherry", "date" };
+            for (int i = 0; i < names.Length; i++)
+                fruit.Rows[i].Cells[0].Value = names[i];
+            ApplyFormula(fruit, 0, 1, "=COUNTIF(A1:A4,\"<>a*\")");
+            ApplyFormula(fruit, 1, 1, "=COUNTIF(A1:A4,\"<c*\")");
+
+            Assert.Equal("=COUNTIF(A1:A4,\"<>a*\") 3", FormulaAndValue(fruit, 0, 1));
+            Assert.Equal("=COUNTIF(A1:A4,\"<c*\") 2", FormulaAndValue(fruit, 1, 1));
+        }
+
+        [Fact]
+        public void DateTakesAZeroMonthOrDayFromTheMonthBeforeAndDateValueDropsTheTime()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet dates = workbook.Worksheets.Add("Dates");
+            ApplyFormula(dates, 0, 0, "=DATE(2020,3,0)*1");
+            ApplyFormula(dates, 1, 0, "=DATE(2020,0,1)*1");
+            ApplyFormula(dates, 2, 0, "=DATEVALUE(\"2020-03-15 13:45\")*1");
+
+            Assert.Equal("=DATE(2020,3,0)*1 43890", FormulaAndValue(dates, 0, 0));
+            Assert.Equal("=DATE(2020,0,1)*1 43800", FormulaAndValue(dates, 1, 0));
+            Assert.Equal("=DATEVALUE(\"2020-03-15 13:45\")*1 43905", FormulaAndValue(dates, 2, 0));
+        }
+
+        [Fact]
+        public void FinancialFunctionsTakeAZeroRateAndAFractionalLife()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet loans = workbook.Worksheets.Add("Loans");
+            ApplyFormula(loans, 0, 0, "=FV(0,10,-100,-1000)");
+            ApplyFormula(loans, 1, 0, "=PV(0,10,-100,-1000)");
+            ApplyFormula(loans, 2, 0, "=PMT(0,10,-1000,-500)");
+            ApplyFormula(loans, 3, 0, "=SLN(1000,0,2.5)");
+            ApplyFormula(loans, 4, 0, "=SYD(1000,0,1.5,1)");
+
+            Assert.Equal("=FV(0,10,-100,-1000) 2000", FormulaAndValue(loans, 0, 0));
+            Assert.Equal("=PV(0,10,-100,-1000) 2000", FormulaAndValue(loans, 1, 0));
+            Assert.Equal("=PMT(0,10,-1000,-500) 150", FormulaAndValue(loans, 2, 0));
+            Assert.Equal("=SLN(1000,0,2.5) 400", FormulaAndValue(loans, 3, 0));
+            Assert.Equal("=SYD(1000,0,1.5,1) 800", FormulaAndValue(loans, 4, 0));
+        }
+
+        [Fact]
+        public void FindOfEmptyTextAndSubstituteOfAMissingInstance()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet texts = workbook.Worksheets.Add("Texts");
+            ApplyFormula(texts, 0, 0, "=FIND(\"\",\"abc\")");
+            ApplyFormula(texts, 1, 0, "=FIND(\"\",\"abc\",3)");
+            ApplyFormula(texts, 2, 0, "=SUBSTITUTE(\"abcabc\",\"b\",\"X\",4)");
+
+            Assert.Equal("=FIND(\"\",\"abc\") 1", FormulaAndValue(texts, 0, 0));
+            Assert.Equal("=FIND(\"\",\"abc\",3) 3", FormulaAndValue(texts, 1, 0));
+            Assert.Equal("=SUBSTITUTE(\"abcabc\",\"b\",\"X\",4) abcabc", FormulaAndValue(texts, 2, 0));
+        }
+
+        [Fact]
         public void XlsWithNamesWrittenByLibreOfficeLoadsAndIsSavedBack()
         {
             // NamesMadeWithLibreOffice.xls: the name Rate ('Lager 7'!$B$3), Daten!A1:A3 ='Lager 7'!B2*2, =Rate*10,
