@@ -866,6 +866,20 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void TextConditionWithAQuoteIsSavedWithTheQuoteDoubledInItsFormula()
+        {
+            string path = Path.Combine(folder, "quoted.xlsx");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet = workbook.Worksheets.Add("Parts");
+            sheet.ConditionalFormats.AddTextCondition("A1:A5", "6\" bolt", Infragistics.Documents.Excel.ConditionalFormatting.FormatConditionTextOperator.Contains);
+
+            workbook.Save(path);
+
+            using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.OpenRead(path))
+                Assert.Contains("<x:formula>NOT(ISERROR(SEARCH(\"6\"\" bolt\",A1)))</x:formula>", ReadPart(zip, "xl/worksheets/sheet1.xml"));
+        }
+
+        [Fact]
         public void WorksheetNamesAreUniqueAndLookedUp()
         {
             Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
