@@ -1,7 +1,10 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Infragistics.Documents.Excel;
+using Infragistics.Documents.Excel.ConditionalFormatting;
 using Xunit;
 
 namespace JobManager.Tests.Documents
@@ -47,6 +50,47 @@ namespace JobManager.Tests.Documents
             Assert.Equal(new object[] { "Name", "Count" }, loaded.Rows[0].Cells.Select(c => c.Value).ToArray());
             Assert.Equal(new[] { 1, 2 }, loaded.Rows[2].Cells.Select(c => c.ColumnIndex).ToArray());
             Assert.Equal(new object[] { "Bracket", 12d }, loaded.Rows[2].Cells.Select(c => c.Value).ToArray());
+        }
+
+        // The colour a conditional format gives a cell: its fill's background (the effective format is internal).
+        private static Color? ConditionalFillColour(Worksheet sheet, int row, int column)
+        {
+            IWorksheetCellFormat format = sheet.GetCellConditionalFormat(row, column).CellFormat;
+            if (format == null)
+                return null;
+
+            PropertyInfo fill = format.GetType().GetProperty("Fill", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return ((CellFillPattern)fill.GetValue(format)).BackgroundColorInfo.Color;
+        }
+
+        [Fact]
+        public void ColourScaleAndDataBarFollowTheirThresholdsAndLengths()
+        {
+            Worksheet sheet = new Workbook(WorkbookFormat.Excel2007).Worksheets.Add("Parts");
+            for (int row = 0; row < 3; row++)
+            {
+                sheet.Rows[row].Cells[0].Value = row * 50d;
+                sheet.Rows[row].Cells[1].Value = row * 5d;
+            }
+
+            // A two-colour scale from 10 to 90 percent of the range, with its default colours.
+            ColorScaleConditionalFormat scale = sheet.ConditionalFormats.AddColorScaleCondition("A1:A3", ColorScaleType.TwoColor);
+            scale.MinimumThreshold.SetValue(10, FormatConditionValueType.Percentage);
+            scale.MaximumThreshold.SetValue(90, FormatConditionValueType.Percentage);
+
+            Assert.Equal(Color.FromArgb(0xFF, 0x71, 0x28), ConditionalFillColour(sheet, 0, 0));
+            Assert.Equal(Color.FromArgb(0xFF, 0xEF, 0x9C), ConditionalFillColour(sheet, 2, 0));
+
+            // A data bar from 10 to 90 percent of the cell, its axis placed automatically: the lowest value gets the
+            // shortest bar, the highest the longest.
+            DataBarConditionalFormat bar = sheet.ConditionalFormats.AddDataBarCondition("B1:B3");
+            bar.AxisPosition = DataBarAxisPosition.Automatic;
+            bar.FillPercentMin = 10;
+            bar.FillPercentMax = 90;
+
+            Assert.Equal(0.1, sheet.GetCellConditionalFormat(0, 1).DataBarInfo.BarPositionTo, 6);
+            Assert.Equal(0.5, sheet.GetCellConditionalFormat(1, 1).DataBarInfo.BarPositionTo, 6);
+            Assert.Equal(0.9, sheet.GetCellConditionalFormat(2, 1).DataBarInfo.BarPositionTo, 6);
         }
 
         [Fact]
