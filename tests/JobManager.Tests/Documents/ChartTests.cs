@@ -101,5 +101,18 @@ namespace JobManager.Tests.Documents
             // The series' formula refers to no cell now (#REF!): its values are the empty array the chart checks for.
             Assert.Empty(chart.SeriesCollection[0].Values.GetValues());
         }
+
+        [Fact]
+        public void DataLabelsRangeGivenAsTextIsTheRangeTheLabelsShow()
+        {
+            Worksheet worksheet = NewWorksheetWithData();
+            WorksheetChart chart = AddChart(worksheet, ChartType.ColumnClustered);
+            SeriesDataLabels labels = chart.SeriesCollection[0].DataLabels;
+
+            labels.SetDataLabelsRange("Data!A2:A4");
+
+            Assert.Equal("=Data!A2:A4", labels.DataLabelsRange?.ToString());
+            Assert.Null(labels.Formula);
+        }
     }
 }
