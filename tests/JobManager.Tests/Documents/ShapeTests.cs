@@ -1,4 +1,8 @@
+using System;
+using System.Collections;
 using System.Drawing;
+using System.IO;
+using System.Reflection;
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.PredefinedShapes;
 using Xunit;
@@ -113,6 +117,38 @@ namespace JobManager.Tests.Documents
             // Within a twip or two of where it was: the shapes' bounds in the group are rounded to whole twips.
             Assert.InRange(loadedEllipse.TopLeftCornerPosition.X, ellipse.TopLeftCornerPosition.X - 0.5f, ellipse.TopLeftCornerPosition.X + 0.5f);
             Assert.InRange(loadedEllipse.BottomRightCornerPosition.Y, ellipse.BottomRightCornerPosition.Y - 0.5f, ellipse.BottomRightCornerPosition.Y + 0.5f);
+        }
+
+        [Fact]
+        public void XlsTextBoxKeepsTheFormattingOfALineAfterAnUnformattedOne()
+        {
+            // The runs of a shape's text are internal: the third line is made bold through them.
+            BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            Type runType = typeof(Workbook).Assembly.GetType("Infragistics.Documents.Excel.FormattedTextRun", true);
+            Func<object, Workbook, IWorkbookFont> font = (run, book) => (IWorkbookFont)runType.GetMethod("GetFont", members).Invoke(run, new object[] { book });
+            Func<FormattedTextParagraph, IList> runs = paragraph => (IList)typeof(FormattedTextParagraph).GetMethod("GetFormattingRuns", members).Invoke(paragraph, new object[] { null });
+
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            Worksheet worksheet = workbook.Worksheets.Add("Shapes");
+            RectangleShape rectangle = new RectangleShape();
+            rectangle.SetBoundsInTwips(worksheet, new Rectangle(600, 3000, 2400, 1200));
+            rectangle.Text = new FormattedText("Bolt\nNut\nWasher");
+            FormattedTextParagraph washer = rectangle.Text.Paragraphs[2];
+            object boldRun = Activator.CreateInstance(runType, members, null, new object[] { washer, 0 }, null);
+            font(boldRun, workbook).Bold = ExcelDefaultableBoolean.True;
+            typeof(FormattedTextParagraph).GetMethod("AddFormattingRun", members).Invoke(washer, new[] { boldRun });
+            worksheet.Shapes.Add(rectangle);
+            MemoryStream stream = new MemoryStream();
+            workbook.Save(stream);
+
+            stream.Position = 0;
+            Workbook loadedWorkbook = Workbook.Load(stream);
+            RectangleShape loaded = Assert.IsType<RectangleShape>(Assert.Single(loadedWorkbook.Worksheets[0].Shapes));
+
+            Assert.Empty(runs(loaded.Text.Paragraphs[1]));
+            object loadedRun = Assert.Single(runs(loaded.Text.Paragraphs[2]));
+            Assert.Equal(0, runType.GetProperty("FirstFormattedCharInOwner", members).GetValue(loadedRun));
+            Assert.Equal(ExcelDefaultableBoolean.True, font(loadedRun, loadedWorkbook).Bold);
         }
 
         [Fact]
