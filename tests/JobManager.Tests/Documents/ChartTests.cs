@@ -1,4 +1,7 @@
 using System.Drawing;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.Charts;
 using Xunit;
@@ -8,7 +11,8 @@ namespace JobManager.Tests.Documents
     /// <summary>
     /// Charts over the cells of a worksheet: the series take their names and values from the cells of the chart's
     /// source range and follow the cells when they change; a title can show the text of a cell; removing the rows a
-    /// series reads leaves it with no values.
+    /// series reads leaves it with no values; a chart's rotation, series x values and title reference are saved to
+    /// .xlsx as set.
     /// </summary>
     public class ChartTests
     {
@@ -37,6 +41,22 @@ namespace JobManager.Tests.Documents
             WorksheetChart chart = worksheet.Shapes.AddChart(chartType, new Rectangle(0, 2000, 6000, 4000), null);
             chart.SetSourceData("A1:C4");
             return chart;
+        }
+
+        // The workbook saved as .xlsx into memory, and the saved bytes.
+        private static byte[] SaveToBytes(Workbook workbook)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                workbook.Save(stream);
+                return stream.ToArray();
+            }
+        }
+
+        private static WorksheetChart SavedAndLoaded(WorksheetChart chart)
+        {
+            Workbook loaded = Workbook.Load(new MemoryStream(SaveToBytes(chart.Sheet.Workbook)));
+            return Assert.Single(loaded.Worksheets[0].Shapes.OfType<WorksheetChart>());
         }
 
         [Theory]
@@ -113,6 +133,50 @@ namespace JobManager.Tests.Documents
 
             Assert.Equal("=Data!A2:A4", labels.DataLabelsRange?.ToString());
             Assert.Null(labels.Formula);
+        }
+
+        [Fact]
+        public void ThreeDChartKeepsANegativeXRotationThroughSaveAndLoad()
+        {
+            WorksheetChart chart = AddChart(NewWorksheetWithData(), ChartType.Column3DClustered);
+            chart.RotationX = -20;
+
+            Assert.Equal(-20, SavedAndLoaded(chart).RotationX);
+        }
+
+        [Fact]
+        public void ScatterSeriesKeepTheirOwnXValuesThroughSaveAndLoad()
+        {
+            Worksheet worksheet = NewWorksheetWithData();
+            for (int row = 1; row <= 3; row++)
+            {
+                worksheet.Rows[row].Cells[4].Value = (double)row;
+                worksheet.Rows[row].Cells[5].Value = row * 10d;
+            }
+            WorksheetChart chart = AddChart(worksheet, ChartType.XYScatter);
+            chart.SeriesCollection[0].XValues = new XValues(worksheet, "=Data!$E$2:$E$4");
+            chart.SeriesCollection[1].XValues = new XValues(worksheet, "=Data!$F$2:$F$4");
+
+            WorksheetChart loaded = SavedAndLoaded(chart);
+
+            // X values set from a reference are text values.
+            Assert.Equal(new object[] { "1", "2", "3" }, loaded.SeriesCollection[0].XValues.GetValues());
+            Assert.Equal(new object[] { "10", "20", "30" }, loaded.SeriesCollection[1].XValues.GetValues());
+            Assert.Equal(new object[] { 4d, 5d, 7d }, loaded.SeriesCollection[1].Values.GetValues());
+        }
+
+        [Fact]
+        public void TitleOfACellIsSavedAsAReferenceWithoutAnEqualsSign()
+        {
+            Worksheet worksheet = NewWorksheetWithData();
+            worksheet.Rows[6].Cells[0].Value = "Sales";
+            WorksheetChart chart = AddChart(worksheet, ChartType.ColumnClustered);
+            chart.ChartTitle = new ChartTitle();
+            chart.ChartTitle.SetFormula("=Data!A7");
+
+            using (ZipArchive zip = new ZipArchive(new MemoryStream(SaveToBytes(worksheet.Workbook))))
+            using (StreamReader reader = new StreamReader(zip.Entries.Single(e => e.FullName.StartsWith("xl/charts/chart")).Open()))
+                Assert.Contains("<c:title><c:tx><c:strRef><c:f>Data!A7</c:f>", reader.ReadToEnd());
         }
     }
 }
