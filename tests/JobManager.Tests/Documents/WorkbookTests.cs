@@ -219,6 +219,36 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void WorkbookInR1C1StyleWithAChartAndASparklineLoadsBack()
+        {
+            // The file stores chart and sparkline references in A1 style whatever the workbook's reference style.
+            string path = Path.Combine(folder, "r1c1.xlsx");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet sheet = workbook.Worksheets.Add("Output");
+            sheet.Rows[0].Cells[1].Value = "Press 1";
+            sheet.Rows[1].Cells[0].Value = "Jan";
+            sheet.Rows[1].Cells[1].Value = 120d;
+            sheet.Rows[1].Cells[2].Value = 125d;
+            sheet.Rows[2].Cells[0].Value = "Feb";
+            sheet.Rows[2].Cells[1].Value = 132d;
+            workbook.CellReferenceMode = CellReferenceMode.R1C1;
+            sheet.Shapes.AddChart(Infragistics.Documents.Excel.Charts.ChartType.ColumnClustered,
+                new System.Drawing.Rectangle(3000, 2000, 6000, 4000), chart => chart.SetSourceData("R1C1:R3C2"));
+            sheet.SparklineGroups.Add(Infragistics.Documents.Excel.Sparklines.SparklineType.Line, "R2C5", "Output!R2C2:R2C3");
+            workbook.Save(path);
+
+            Workbook loaded = Workbook.Load(path);
+
+            Assert.Equal(CellReferenceMode.R1C1, loaded.CellReferenceMode);
+            Worksheet loadedSheet = loaded.Worksheets[0];
+            WorksheetChart loadedChart = Assert.Single(loadedSheet.Shapes.OfType<WorksheetChart>());
+            Assert.Equal(new object[] { 120d, 132d }, loadedChart.SeriesCollection[0].Values.GetValues());
+            WorksheetRegion location = loadedSheet.SparklineGroups[0].Sparklines[0].Location;
+            Assert.Equal(1, location.FirstRow);
+            Assert.Equal(4, location.FirstColumn);
+        }
+
+        [Fact]
         public void WorkbookWrittenByLibreOfficeLoads()
         {
             Workbook workbook = Workbook.Load(TestDataPath("MadeWithLibreOffice.xlsx"));
