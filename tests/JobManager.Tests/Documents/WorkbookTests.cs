@@ -219,6 +219,27 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void SheetsLeftUnprotectedStayUnprotectedThroughSaveAndLoad()
+        {
+            // A sheet never protected has its permissions off; they must not come back as a protection.
+            string path = Path.Combine(folder, "protection.xlsx");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            workbook.Worksheets.Add("Open").Rows[0].Cells[0].Value = 1d;
+            workbook.Worksheets.Add("Locked").Protect();
+            workbook.Save(path);
+
+            Workbook loaded = Workbook.Load(path);
+
+            Assert.False(loaded.Worksheets["Open"].IsProtected);
+            Assert.True(loaded.Worksheets["Locked"].IsProtected);
+            // WithChartsheet.xlsx's chartsheet is not protected, so no protection is written for it.
+            string chartsheetPath = Path.Combine(folder, "chartsheet.xlsx");
+            Workbook.Load(TestDataPath("WithChartsheet.xlsx")).Save(chartsheetPath);
+            using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.OpenRead(chartsheetPath))
+                Assert.DoesNotContain("sheetProtection", ReadPart(zip, "xl/chartsheets/sheet1.xml"));
+        }
+
+        [Fact]
         public void WorkbookInR1C1StyleWithAChartAndASparklineLoadsBack()
         {
             // The file stores chart and sparkline references in A1 style whatever the workbook's reference style.
