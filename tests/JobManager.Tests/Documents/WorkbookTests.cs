@@ -240,6 +240,31 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void CommentsKeepTheirAuthorsWhenALaterAuthorSortsFirst()
+        {
+            // The second author sorts before the first, so the comments part's list of authors is reordered after
+            // the first comment was taken in.
+            string path = Path.Combine(folder, "comments.xlsx");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet parts = workbook.Worksheets.Add("Parts");
+            string[] authors = { "Job server", "Anna Muster", "Job server" };
+            for (int i = 0; i < authors.Length; i++)
+            {
+                WorksheetCellComment comment = new WorksheetCellComment();
+                comment.Author = authors[i];
+                comment.Text = new FormattedString("Step " + (i + 1));
+                comment.SetBoundsInTwips(parts, new System.Drawing.Rectangle(1500, 300 * i, 1500, 600));
+                parts.Rows[i].Cells[0].Comment = comment;
+            }
+            workbook.Save(path);
+
+            Worksheet loaded = Workbook.Load(path).Worksheets["Parts"];
+
+            Assert.Equal(authors, new[] { 0, 1, 2 }.Select(r => loaded.Rows[r].Cells[0].Comment.Author).ToArray());
+            Assert.Equal("Step 2", loaded.Rows[1].Cells[0].Comment.Text.UnformattedString);
+        }
+
+        [Fact]
         public void WorkbookInR1C1StyleWithAChartAndASparklineLoadsBack()
         {
             // The file stores chart and sparkline references in A1 style whatever the workbook's reference style.
