@@ -265,6 +265,24 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void PaneSplitOnlyAcrossKeepsTheRowItsBottomPaneIsScrolledTo()
+        {
+            string path = Path.Combine(folder, "split.xlsx");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet parts = workbook.Worksheets.Add("Parts");
+            parts.DisplayOptions.PanesAreFrozen = false;
+            parts.DisplayOptions.UnfrozenPaneSettings.TopPaneHeight = 1500;
+            parts.DisplayOptions.UnfrozenPaneSettings.FirstRowInBottomPane = 20;
+            workbook.Save(path);
+
+            Worksheet loaded = Workbook.Load(path).Worksheets["Parts"];
+
+            Assert.False(loaded.DisplayOptions.PanesAreFrozen);
+            Assert.Equal(1500, loaded.DisplayOptions.UnfrozenPaneSettings.TopPaneHeight);
+            Assert.Equal(20, loaded.DisplayOptions.UnfrozenPaneSettings.FirstRowInBottomPane);
+        }
+
+        [Fact]
         public void WorkbookInR1C1StyleWithAChartAndASparklineLoadsBack()
         {
             // The file stores chart and sparkline references in A1 style whatever the workbook's reference style.
