@@ -283,6 +283,29 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void AutoFilterWithAnIconFilterIsSavedAndLoadedBack()
+        {
+            string path = Path.Combine(folder, "iconfilter.xlsx");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet parts = workbook.Worksheets.Add("Parts");
+            for (int i = 0; i < 5; i++)
+            {
+                parts.Rows[i].Cells[0].Value = i == 0 ? "Part" : "P" + i;
+                parts.Rows[i].Cells[1].Value = i == 0 ? (object)"Weight" : i * 4d;
+            }
+            parts.FilterSettings.SetRegion("A1:B5");
+            parts.FilterSettings.ApplyIconFilter(1, FormatConditionIconSet.IconSet3Arrows, 1);
+            workbook.Save(path);
+
+            Worksheet loaded = Workbook.Load(path).Worksheets["Parts"];
+
+            Assert.Equal("A1:B5", loaded.FilterSettings.Region.ToString());
+            var filter = Assert.IsType<Infragistics.Documents.Excel.Filtering.IconFilter>(loaded.FilterSettings.GetFilter(1));
+            Assert.Equal(FormatConditionIconSet.IconSet3Arrows, filter.IconSet);
+            Assert.Equal(1, filter.IconIndex);
+        }
+
+        [Fact]
         public void WorkbookInR1C1StyleWithAChartAndASparklineLoadsBack()
         {
             // The file stores chart and sparkline references in A1 style whatever the workbook's reference style.
