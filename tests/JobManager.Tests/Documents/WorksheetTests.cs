@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.ConditionalFormatting;
+using Infragistics.Documents.Excel.Sorting;
 using Xunit;
 
 namespace JobManager.Tests.Documents
@@ -12,7 +13,8 @@ namespace JobManager.Tests.Documents
     /// <summary>
     /// The worksheet's own shift of cells (Worksheet and its row collection): cells inserted at a region
     /// address (with or without the sheet name) and a row inserted move the cells after them, and the workbook is saved
-    /// with the cells where they moved.
+    /// with the cells where they moved; sort conditions, sort and filter regions and comments move with inserted
+    /// columns and rows; rows without a height of their own follow the default row height.
     /// </summary>
     public class WorksheetTests : IDisposable
     {
@@ -99,6 +101,64 @@ namespace JobManager.Tests.Documents
             Worksheet parts = new Workbook(WorkbookFormat.Excel2007).Worksheets.Add("Parts");
 
             Assert.Throws<ArgumentException>(() => parts.InsertCells("A1:", true));
+        }
+
+        [Fact]
+        public void SortConditionsAndSortAndFilterRegionsMoveWithInsertedColumnsAndRows()
+        {
+            Worksheet parts = new Workbook(WorkbookFormat.Excel2007).Worksheets.Add("Parts");
+            for (int row = 0; row < 6; row++)
+                for (int column = 0; column < 4; column++)
+                    parts.Rows[row].Cells[column].Value = row * 10d + column;
+            parts.SortSettings.SetRegion("A1:D6");
+            parts.SortSettings.SortConditions.Add(new RelativeIndex(1), new OrderedSortCondition(SortDirection.Ascending));
+            parts.SortSettings.SortConditions.Add(new RelativeIndex(2), new OrderedSortCondition(SortDirection.Descending));
+            parts.FilterSettings.SetRegion("A1:D6");
+
+            parts.Columns.Insert(1);
+            parts.Rows.Insert(0);
+            parts.Rows.Insert(0);
+
+            Assert.Equal(new[] { "2 Ascending", "3 Descending" },
+                parts.SortSettings.SortConditions.Select(c => c.Key.Index + " " + ((OrderedSortCondition)c.Value).SortDirection).ToArray());
+            Assert.Equal("A3:E8", parts.SortSettings.Region.ToString());
+            Assert.Equal("A3:E8", parts.FilterSettings.Region.ToString());
+        }
+
+        [Fact]
+        public void CommentsInConsecutiveRowsMoveWithAnInsertedRowAndAreSaved()
+        {
+            string path = Path.Combine(folder, "notes.xls");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            Worksheet parts = workbook.Worksheets.Add("Parts");
+            for (int row = 4; row < 7; row++)
+            {
+                WorksheetCellComment comment = new WorksheetCellComment();
+                comment.Text = new FormattedString("Note " + row);
+                parts.Rows[row].Cells[0].Comment = comment;
+            }
+
+            parts.Rows.Insert(0);
+            workbook.Save(path);
+
+            Worksheet loaded = Workbook.Load(path).Worksheets["Parts"];
+            Assert.Equal(new[] { "Note 4", "Note 5", "Note 6" },
+                new[] { 5, 6, 7 }.Select(r => loaded.Rows[r].Cells[0].Comment?.Text.UnformattedString).ToArray());
+        }
+
+        [Fact]
+        public void RowsWithoutAHeightOfTheirOwnFollowEachNewDefaultRowHeight()
+        {
+            Worksheet parts = new Workbook(WorkbookFormat.Excel2007).Worksheets.Add("Parts");
+            parts.DefaultRowHeight = 400;
+            parts.Rows[0].Cells[0].Value = "Bracket";
+            parts.Rows[1].Height = 600;
+
+            parts.DefaultRowHeight = 500;
+            parts.DefaultRowHeight = 300;
+
+            Assert.Equal(-1, parts.Rows[0].Height);
+            Assert.Equal(600, parts.Rows[1].Height);
         }
     }
 }
