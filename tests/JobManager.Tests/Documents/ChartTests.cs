@@ -12,7 +12,7 @@ namespace JobManager.Tests.Documents
     /// Charts over the cells of a worksheet: the series take their names and values from the cells of the chart's
     /// source range and follow the cells when they change; a title can show the text of a cell; removing the rows a
     /// series reads leaves it with no values; a chart's rotation, series x values and title reference are saved to
-    /// .xlsx as set.
+    /// .xlsx as set; an extended chart's one series takes its categories from the text column.
     /// </summary>
     public class ChartTests
     {
@@ -177,6 +177,19 @@ namespace JobManager.Tests.Documents
             using (ZipArchive zip = new ZipArchive(new MemoryStream(SaveToBytes(worksheet.Workbook))))
             using (StreamReader reader = new StreamReader(zip.Entries.Single(e => e.FullName.StartsWith("xl/charts/chart")).Open()))
                 Assert.Contains("<c:title><c:tx><c:strRef><c:f>Data!A7</c:f>", reader.ReadToEnd());
+        }
+
+        [Fact]
+        public void ExtendedChartTakesItsValuesFromTheFirstNumberColumnAndItsCategoriesFromTheTextColumn()
+        {
+            Worksheet worksheet = NewWorksheetWithData();
+
+            WorksheetChart chart = AddChart(worksheet, ChartType.Waterfall);
+
+            Series series = Assert.Single(chart.SeriesCollection);
+            Assert.Equal("North", series.Name.ToString());
+            Assert.Equal(new object[] { 10d, 12d, 15d }, series.Values.GetValues());
+            Assert.Equal(new object[] { "Q1", "Q2", "Q3" }, series.XValues.GetValues());
         }
     }
 }
