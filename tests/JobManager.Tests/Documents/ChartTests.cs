@@ -2,6 +2,7 @@ using System.Drawing;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.Charts;
 using Xunit;
@@ -190,6 +191,54 @@ namespace JobManager.Tests.Documents
             Assert.Equal("North", series.Name.ToString());
             Assert.Equal(new object[] { 10d, 12d, 15d }, series.Values.GetValues());
             Assert.Equal(new object[] { "Q1", "Q2", "Q3" }, series.XValues.GetValues());
+        }
+
+        // Saves the chart's workbook, lets edit change the chart part's XML and loads the workbook back.
+        private static WorksheetChart SaveEditAndLoad(WorksheetChart chart, System.Func<string, string> edit)
+        {
+            MemoryStream saved = new MemoryStream();
+            chart.Sheet.Workbook.Save(saved);
+            MemoryStream edited = new MemoryStream();
+            edited.Write(saved.ToArray(), 0, (int)saved.Length);
+            using (ZipArchive zip = new ZipArchive(edited, ZipArchiveMode.Update, true))
+            {
+                ZipArchiveEntry entry = zip.GetEntry("xl/charts/chart1.xml");
+                string xml;
+                using (StreamReader reader = new StreamReader(entry.Open()))
+                    xml = reader.ReadToEnd();
+                entry.Delete();
+                using (StreamWriter writer = new StreamWriter(zip.CreateEntry("xl/charts/chart1.xml").Open()))
+                    writer.Write(edit(xml));
+            }
+
+            edited.Position = 0;
+            return (WorksheetChart)Workbook.Load(edited).Worksheets[0].Shapes[0];
+        }
+
+        [Fact]
+        public void AChartElementWithoutItsValAttributeLoadsWithTheSchemaDefault()
+        {
+            // ECMA-376's chart schema: grouping clustered, legendPos r, tickLblPos nextTo, trendlineType linear,
+            // holeSize 10; a 3-D bar chart without a shape is a box.
+            System.Func<string, string> dropVal = xml => Regex.Replace(xml,
+                "<c:(grouping|legendPos|tickLblPos|trendlineType|holeSize) val=\"[^\"]*\" />", "<c:$1 />");
+
+            WorksheetChart column = AddChart(NewWorksheetWithData(), ChartType.ColumnClustered);
+            column.Legend = new Legend { Position = LegendPosition.Left };
+            column.AxisCollection[AxisType.Category].TickLabelPosition = TickLabelPosition.Low;
+            column.SeriesCollection[0].TrendlineCollection.Add().TrendlineType = TrendlineType.Polynomial;
+            column = SaveEditAndLoad(column, dropVal);
+            Assert.Equal(ChartType.ColumnClustered, column.ChartType);
+            Assert.Equal(LegendPosition.Right, column.Legend.Position);
+            Assert.Equal(TickLabelPosition.NextToAxis, column.AxisCollection[AxisType.Category].TickLabelPosition);
+            Assert.Equal(TrendlineType.Linear, column.SeriesCollection[0].TrendlineCollection[0].TrendlineType);
+
+            WorksheetChart doughnut = SaveEditAndLoad(AddChart(NewWorksheetWithData(), ChartType.Doughnut), dropVal);
+            Assert.Equal(10, doughnut.DoughnutHoleSize);
+
+            WorksheetChart column3D = SaveEditAndLoad(AddChart(NewWorksheetWithData(), ChartType.Column3D),
+                xml => Regex.Replace(xml, "<c:shape val=\"box\" />", string.Empty));
+            Assert.Equal(ChartType.Column3D, column3D.ChartType);
         }
     }
 }
