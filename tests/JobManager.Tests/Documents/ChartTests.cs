@@ -240,5 +240,17 @@ namespace JobManager.Tests.Documents
                 xml => Regex.Replace(xml, "<c:shape val=\"box\" />", string.Empty));
             Assert.Equal(ChartType.Column3D, column3D.ChartType);
         }
+
+        [Theory]
+        [InlineData(ChartType.Surface)]
+        [InlineData(ChartType.SurfaceWireframe)]
+        [InlineData(ChartType.SurfaceTopView)]
+        [InlineData(ChartType.SurfaceTopViewWireframe)]
+        public void ASurfaceChartIsLoadedBackWithTheTypeItWasSavedWith(ChartType chartType)
+        {
+            WorksheetChart chart = SaveEditAndLoad(AddChart(NewWorksheetWithData(), chartType), xml => xml);
+
+            Assert.Equal(chartType, chart.ChartType);
+        }
     }
 }
