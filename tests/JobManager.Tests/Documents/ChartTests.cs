@@ -252,5 +252,18 @@ namespace JobManager.Tests.Documents
 
             Assert.Equal(chartType, chart.ChartType);
         }
+
+        [Fact]
+        public void AChartWithFixedAxisUnitsIsSavedAndLoadedBack()
+        {
+            WorksheetChart chart = AddChart(NewWorksheetWithData(), ChartType.ColumnClustered);
+            chart.AxisCollection[AxisType.Value].SetMajorMinorUnit(5, 1);
+
+            chart = SaveEditAndLoad(chart, xml => xml);
+
+            Axis valueAxis = chart.AxisCollection[AxisType.Value];
+            Assert.False(valueAxis.MajorUnitIsAuto);
+            Assert.False(valueAxis.MinorUnitIsAuto);
+        }
     }
 }
