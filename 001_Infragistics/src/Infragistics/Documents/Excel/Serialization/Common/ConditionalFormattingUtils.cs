@@ -90,34 +90,8 @@ namespace Infragistics.Documents.Excel.Serialization.Common
 
         public static string GetFormula(TextOperatorConditionalFormat condition)
         {
-            string cellReference = "A1";
-            if (String.IsNullOrEmpty(cellReference))
-                return null;
-
-            string formula = null;
-            // A null text is treated as empty; a quote in it is doubled inside the string literal.
-            string text = (condition.Text ?? String.Empty).Replace("\"", "\"\"");
-            switch (condition.TextOperator) {
-                case FormatConditionTextOperator.BeginsWith:
-                    // Text "ab" gives LEFT(A1,LEN("ab"))="ab".
-                    formula = String.Format("LEFT({1},LEN(\"{0}\"))=\"{0}\"", text, cellReference);
-                    break;
-                case FormatConditionTextOperator.EndsWith:
-                    formula = String.Format("RIGHT({1},LEN(\"{0}\"))=\"{0}\"", text, cellReference);
-                    break;
-                case FormatConditionTextOperator.Contains:
-                    // SEARCH ignores case and returns an error when the text is absent, so ISERROR
-                    // turns a miss into false.
-                    formula = String.Format("NOT(ISERROR(SEARCH(\"{0}\",{1})))", text, cellReference);
-                    break;
-                case FormatConditionTextOperator.DoesNotContain:
-                    formula = String.Format("ISERROR(SEARCH(\"{0}\",{1}))", text, cellReference);
-                    break;
-                default:
-                    formula = null;
-                    break;
-            }
-            return formula;
+            // A null text is treated as empty; the condition's own templates double any quote.
+            return TextOperatorConditionalFormat.GetFormulaForSerialization(condition.Text ?? String.Empty, condition.TextOperator);
         }
 
         public static string GetFormula(DateTimeConditionalFormat condition)
