@@ -196,10 +196,9 @@ namespace JobManager.Tests.Documents
         // Saves the chart's workbook, lets edit change the chart part's XML and loads the workbook back.
         private static WorksheetChart SaveEditAndLoad(WorksheetChart chart, System.Func<string, string> edit)
         {
-            MemoryStream saved = new MemoryStream();
-            chart.Sheet.Workbook.Save(saved);
+            byte[] saved = SaveToBytes(chart.Sheet.Workbook);
             MemoryStream edited = new MemoryStream();
-            edited.Write(saved.ToArray(), 0, (int)saved.Length);
+            edited.Write(saved, 0, saved.Length);
             using (ZipArchive zip = new ZipArchive(edited, ZipArchiveMode.Update, true))
             {
                 ZipArchiveEntry entry = zip.GetEntry("xl/charts/chart1.xml");
@@ -248,7 +247,7 @@ namespace JobManager.Tests.Documents
         [InlineData(ChartType.SurfaceTopViewWireframe)]
         public void ASurfaceChartIsLoadedBackWithTheTypeItWasSavedWith(ChartType chartType)
         {
-            WorksheetChart chart = SaveEditAndLoad(AddChart(NewWorksheetWithData(), chartType), xml => xml);
+            WorksheetChart chart = SavedAndLoaded(AddChart(NewWorksheetWithData(), chartType));
 
             Assert.Equal(chartType, chart.ChartType);
         }
@@ -259,7 +258,7 @@ namespace JobManager.Tests.Documents
             WorksheetChart chart = AddChart(NewWorksheetWithData(), ChartType.ColumnClustered);
             chart.AxisCollection[AxisType.Value].SetMajorMinorUnit(5, 1);
 
-            chart = SaveEditAndLoad(chart, xml => xml);
+            chart = SavedAndLoaded(chart);
 
             Axis valueAxis = chart.AxisCollection[AxisType.Value];
             Assert.False(valueAxis.MajorUnitIsAuto);
