@@ -352,8 +352,8 @@ namespace Infragistics.Documents.Excel
 
         internal void InitializeSelectionMode(bool selectLockedCells, bool selectUnlockedCells)
         {
-            SelectionMode = (selectLockedCells ? (!selectUnlockedCells ? WorksheetProtectedSelectionMode.AllCells : WorksheetProtectedSelectionMode.UnlockedCells)
-                    : (selectUnlockedCells ? WorksheetProtectedSelectionMode.NoCells : WorksheetProtectedSelectionMode.LockedCells));
+            SelectionMode = (selectLockedCells ? (selectUnlockedCells ? WorksheetProtectedSelectionMode.AllCells : WorksheetProtectedSelectionMode.LockedCells)
+                    : (selectUnlockedCells ? WorksheetProtectedSelectionMode.UnlockedCells : WorksheetProtectedSelectionMode.NoCells));
             
         }
 
