@@ -772,13 +772,10 @@ namespace Infragistics.Documents.Excel
 						extent = node.GetItemExtent(row, i);
 					}
 					if (extent < 0)
-						distanceToItem = distanceToItem - defaultItemExtent;
-					else
-					{
-						if (distanceToItem < extent)
-							return i;
-						distanceToItem = distanceToItem - extent;
-					}
+						extent = defaultItemExtent;
+					if (distanceToItem < extent)
+						return i;
+					distanceToItem = distanceToItem - extent;
 				}
 
 				// A distance past the end of the node settles on its last slot.
