@@ -194,7 +194,7 @@ namespace Infragistics.Documents.Excel
 			if (operationWrapper.BeginReturnValue != null)
 				cachedChangeInfo.OnAfterChange(this.Worksheet.Workbook, operationWrapper.BeginReturnValue);
 
-			foreach (var row in this.GetItemsInRange(index + count, this.MaxCount - 1))
+			foreach (var row in this.GetItemsInRange(index, this.MaxCount - 1))
 				row.DirtyCellCalcReferences();
 
 
