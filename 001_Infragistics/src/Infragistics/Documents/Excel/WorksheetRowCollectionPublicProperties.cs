@@ -89,10 +89,17 @@ namespace Infragistics.Documents.Excel
 						this.ProcessCellShiftResult(CellShiftResult.ErrorSplitTable);
 				}
 
-				// A table's data area cannot become empty. The first removed row is cleared and
+				// A table's data area cannot become empty. The first data row is cleared and
 				// kept instead of being deleted, and the rest of the range is removed.
 				if (removeRequest.Contains(wholeTable.DataAreaRegion.Address))
 				{
+					int rowsAboveData = wholeTable.DataAreaRegion.FirstRow - index;
+					if (rowsAboveData > 0)
+					{
+						this.RemoveInternal(index, rowsAboveData, rowToClear: null);
+						count -= rowsAboveData;
+					}
+
 					rowCleared = this.GetIfCreated(index);
 					if (count == 1)
 					{
