@@ -12,5 +12,6 @@ namespace Infragistics.Documents.Excel
 		FormatColumns = 0x20,
 		InsertColumns = 0x40,
 		DeleteColumns = 0x80,
+		FormatRows = 0x100,
 	}
 }

@@ -12,7 +12,7 @@ namespace Infragistics.Documents.Excel
 		// Cached because of high frequency of use
 		private static readonly ChangeInfo[] _ChangeInfos = WorksheetCellFormatProxy.CreateChangeInfos(
 			ExcelChangeAction.RowFormat,
-			WorksheetPermissions.FormatCells | WorksheetPermissions.FormatColumns);
+			WorksheetPermissions.FormatCells | WorksheetPermissions.FormatRows);
 
 		#endregion Private members
 
