@@ -607,7 +607,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
                     break;
                 case ST_UniversalMeasure_UnitType.pc:
                 case ST_UniversalMeasure_UnitType.pi:
-                    numericValue = numericValue / 12;
+                    numericValue = numericValue * 12;
                     break;
                 case ST_UniversalMeasure_UnitType.points:
                     break;
