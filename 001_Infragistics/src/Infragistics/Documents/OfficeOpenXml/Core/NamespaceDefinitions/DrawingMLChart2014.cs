@@ -23,7 +23,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
         // The string form of the namespace.
         private const string NamespaceTransitional = "http://schemas.microsoft.com/office/drawing/2014/chartex";
         /// <summary>
-        /// Unlike the other chartex namespaces, strict documents reuse the transitional address
+        /// As with the other chartex namespaces, strict documents reuse the transitional address
         /// here, so GetNamespaceUri yields the same string for both conformance classes.
         /// </summary>
         private const string NamespaceStrict = "http://schemas.microsoft.com/office/drawing/2014/chartex";

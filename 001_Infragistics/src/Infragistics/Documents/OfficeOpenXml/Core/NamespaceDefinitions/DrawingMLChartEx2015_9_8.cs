@@ -21,10 +21,9 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
         // The string form of the namespace.
         private const string NamespaceTransitional = "http://schemas.microsoft.com/office/drawing/2015/9/8/chartex";
         /// <summary>
-        /// Strict documents use a purl.oclc.org address, so a reader has to accept both forms for
-        /// this namespace.
+        /// Strict documents use the same address, so this namespace has only one form.
         /// </summary>
-        private const string NamespaceStrict = "http://purl.oclc.org/ooxml/drawing/2015/9/8/chartex";
+        private const string NamespaceStrict = NamespaceTransitional;
 
 		/// <summary>
 		/// The prefix of the namespace, which can be used in formulas.

@@ -21,9 +21,9 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
         // The string form of the namespace.
         private const string NamespaceTransitional = "http://schemas.microsoft.com/office/drawing/2016/5/10/chartex";
         /// <summary>
-        /// Strict documents use a purl.oclc.org address, so this namespace has two valid forms.
+        /// Strict documents use the same address, so this namespace has only one form.
         /// </summary>
-        private const string NamespaceStrict = "http://purl.oclc.org/ooxml/drawing/2016/5/10/chartex";
+        private const string NamespaceStrict = NamespaceTransitional;
 
 		/// <summary>
 		/// The prefix of the namespace, which can be used in formulas.
