@@ -187,7 +187,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
         {
           Embed = embed,
           Link = link,
-          CState = cstate.Value,
+          CState = cstate,
         };
       currentBlipFillProperties.Blip = blip;
       partManager.ContextStack.Push(blip);
