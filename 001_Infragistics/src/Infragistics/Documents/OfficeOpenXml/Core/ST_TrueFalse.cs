@@ -45,12 +45,12 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		{
 			// bool.Parse() does not understand the short forms "t" and "f",
 			// so those are handled first.
-			if (value == "t")
+			if (value == "t" || value == "1")
 				return True;
-			// Comparisons are exact and case-sensitive; anything other than "t" or "f" falls
-			// through to bool.Parse, which accepts "true" or "false" in any case and throws on
-			// other text such as "1".
-			if (value == "f")
+			// Comparisons are exact and case-sensitive; anything other than "t", "f", "1" or "0"
+			// falls through to bool.Parse, which accepts "true" or "false" in any case and throws
+			// on other text.
+			if (value == "f" || value == "0")
 				return False;
 
 			return bool.Parse(value);
