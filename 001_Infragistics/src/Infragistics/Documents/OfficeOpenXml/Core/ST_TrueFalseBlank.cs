@@ -49,13 +49,17 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 			if (String.IsNullOrEmpty(value)
 				||
 				value == "t" ||
-				value == "True")
+				value == "True" ||
+				value == "true" ||
+				value == "1")
 				return true;
 
-			// Only the exact spellings "f" and "False" mean false; other text, such as "false" or
-			// "0", throws a format exception.
+			// Only the spellings "f", "False", "false" and "0" mean false; other text throws a
+			// format exception.
 			if (value == "f" ||
-				value == "False")
+				value == "False" ||
+				value == "false" ||
+				value == "0")
 				return false;
 
             throw Utilities.CreateFormatException<ST_TrueFalseBlank>(value);
