@@ -37,7 +37,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Excel.PartManagers
 		/// <remarks>
 		/// <para class="note"><b>Note:</b> The relationship type value must be the same as that used in Mirosoft Office 2007, otherwise Excel may not open the file.</para>
 		/// </remarks>
-		public const string RelationshipTypeValueStrict = "http://purl.oclc.org/ooxml/officeDocument/relationships/chart";
+		public const string RelationshipTypeValueStrict = "http://purl.oclc.org/ooxml/officeDocument/relationships/chartUserShapes";
 		#endregion //Private/Internal constants
 
 		#region PartManagerBase Members
@@ -78,7 +78,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Excel.PartManagers
 		/// <param name="conformance">The conformance of the file being read or written.</param>
 		public sealed override string GetRelationshipType( ST_ConformanceClass conformance )
 		{
-			// The strict value here is the chart relationship type, not a chartUserShapes one.
+			// The strict value here is the chartUserShapes relationship type.
 			switch ( conformance )
 			{
 				case ST_ConformanceClass.transitional:
