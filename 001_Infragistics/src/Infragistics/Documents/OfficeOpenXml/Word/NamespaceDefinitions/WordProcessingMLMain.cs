@@ -1098,7 +1098,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Word.NamespaceDefinitions
 
 		#region anchorLock
 
-		public const String anchorLock = "http://purl.oclc.org/ooxml/wordprocessingml/main/anchor";
+		public const String anchorLock = "http://purl.oclc.org/ooxml/wordprocessingml/main/anchorLock";
 
 		#endregion // anchorLock
 
