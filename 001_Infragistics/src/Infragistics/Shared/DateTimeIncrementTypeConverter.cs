@@ -101,7 +101,14 @@ namespace Infragistics.Shared
 			// Parsing is left to DateTimeIncrement.Parse, so any format errors surface from there
 			// and not from this converter.
 			if (value is string)
-				return DateTimeIncrement.Parse((string)value);
+			{
+				// The text may use the list separator of the passed culture, while Parse splits
+				// on the current culture's separator, so the separator is swapped first.
+				string text = (string)value;
+				if ( culture != null && culture.TextInfo.ListSeparator.Length > 0 && CultureInfo.CurrentCulture.TextInfo.ListSeparator.Length > 0 )
+					text = text.Replace(culture.TextInfo.ListSeparator[0], CultureInfo.CurrentCulture.TextInfo.ListSeparator[0]);
+				return DateTimeIncrement.Parse(text);
+			}
 			else	
 				return base.ConvertFrom(context, culture, value);
 		}
