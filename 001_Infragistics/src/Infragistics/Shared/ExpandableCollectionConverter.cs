@@ -62,7 +62,7 @@ namespace Infragistics.Shared
 					object item = ilist[i];
 
 					// Null items leave a null slot in the descriptor array, and that slot is
-					// passed on to the PropertyDescriptorCollection.
+					// dropped before the PropertyDescriptorCollection is built.
 					if ( null != item )
 					{
 						string itemName = this.GetItemName( i, item, itemCount );
@@ -96,7 +96,7 @@ namespace Infragistics.Shared
 			}
 
 			// populate the propertydescriptor collection with the items collection
-			props = new PropertyDescriptorCollection(pdItemsCollection);			
+			props = new PropertyDescriptorCollection(Array.FindAll(pdItemsCollection, pd => null != pd));			
 			return props;
 		}
 	
