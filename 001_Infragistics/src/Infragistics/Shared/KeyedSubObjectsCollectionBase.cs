@@ -300,9 +300,9 @@ namespace Infragistics.Shared
 				if (this.IsReadOnly)
 					throw new NotSupportedException();
 
-				// The list is cleared without calling OnRemovedFromCollection on the old items or
-				// marking the cache stale, unlike InternalClear.
-				this.List.Clear();
+				// The list is cleared through InternalClear, so the old items are notified and the
+				// cache is marked stale.
+				this.InternalClear();
 				if (value != null  && value.Length != 0)
 				{
 					// Each element is cast to IKeyedSubObject and validated in order, so a
