@@ -160,7 +160,7 @@ namespace Infragistics.Shared
 			/// <returns></returns>
 			public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
 			{
-				if (value is Enum)
+				if (value is Enum && destinationType == typeof(string))
 				{
 					string result;
 					// Values with no localized name, or combinations of flags, fall through to the
