@@ -952,7 +952,7 @@ namespace Infragistics.Shared
 				try
 				{
 					this.treeViewObjects.BeginUpdate();
-					this.InitializeProperties( baseObject );
+					this.InitializeProperties( selectedObject );
 				}
 				finally
 				{
