@@ -548,9 +548,8 @@ namespace Infragistics.Win.AppStyling
 			try
 			{
 				this.manager = StyleManager.FromComponentRole(this);
-				// Dereferences manager before the null test on the next line, so FromComponentRole
-				// returning null throws here.
-				this.managerVersion = this.manager.StyleVersion;
+				// FromComponentRole may return null; the version is then left at 0.
+				this.managerVersion = this.manager != null ? this.manager.StyleVersion : 0;
 
 				this.info = manager != null ? manager.CreateComponentStyleInfo(this) : ComponentStyleInfo.Empty;
 
