@@ -675,6 +675,8 @@ namespace Infragistics.Win.AppStyling.Runtime
                 return;
             }
             this.RoleExplorer.RefreshResources();
+            this.BumpResourcesListVersion();
+            this.SetIsDirty(true);
             if (promote)
                 RefreshPropertyEditor(true);
         }
@@ -1214,15 +1216,15 @@ namespace Infragistics.Win.AppStyling.Runtime
         }
 
         /// <summary>
-        /// The stream is loaded into a new library and then installed. The current file name is
-        /// kept, so OnStyleLibraryOpened and OnFileNameChanged report the file name that was
-        /// already in use.
+        /// The stream is loaded into a new library and then installed with no file name, so
+        /// OnStyleLibraryOpened and OnFileNameChanged report null and the first save asks for a
+        /// path.
         /// </summary>
         private void LoadLibraryFromStream(Stream stream)
         {
             ApplicationStyleLibrary newLibrary = new ApplicationStyleLibrary();
             newLibrary.Load(stream);
-            this.SetCurrentApplicationStyleLibrary(newLibrary, this.fileName, false);
+            this.SetCurrentApplicationStyleLibrary(newLibrary, null, false);
             // The opened event fires before FileNameChanged, so handlers see the library as
             // already opened.
             this.OnStyleLibraryOpened(this.fileName);
@@ -2640,7 +2642,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                                     // of Image may return other objects, which come back as null
                                     // here.
                                     Image exportImage = propertyDescriptor.GetValue(customProperties) as Image;
-                                    bool exportSucceeded = this.ExportImage(exportImage, fileName, ref conflictAction);
+                                    bool exportSucceeded = exportImage != null && this.ExportImage(exportImage, fileName, ref conflictAction);
                                     if (exportSucceeded)
                                         imageCounter += 1;
                                 }
@@ -2668,7 +2670,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                                 {
                                     string fileName = GetExportImageFileName(folderName, styleSet, sharedObjectSettings, propertyDescriptor.Name);
                                     Image exportImage = propertyDescriptor.GetValue(customProperties) as Image;
-                                    bool exportSucceeded = this.ExportImage(exportImage, fileName, ref conflictAction);
+                                    bool exportSucceeded = exportImage != null && this.ExportImage(exportImage, fileName, ref conflictAction);
                                     if (exportSucceeded)
                                         imageCounter += 1;
                                 }
