@@ -348,8 +348,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 		protected override void ResetUI()
 		{
 			base.ResetUI();
-			this.eddHAlign.Value = Infragistics.Win.VAlign.Default;
-			this.eddVAlign.Value = Infragistics.Win.HAlign.Default;
+			this.eddHAlign.Value = Infragistics.Win.HAlign.Default;
+			this.eddVAlign.Value = Infragistics.Win.VAlign.Default;
 			this.eddImage.Value = Infragistics.Win.AppStyling.Runtime.ImageType.None;
             this.eddAlpha.Value = Infragistics.Win.Alpha.Default;
 		}
