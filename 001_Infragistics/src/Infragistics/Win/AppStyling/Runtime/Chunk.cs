@@ -231,6 +231,8 @@ namespace Infragistics.Win.AppStyling.Runtime
                     // The same control is also set as the popup content, so collapsing reveals it
                     // through the drop-down button.
                     this.ultraPopupControlContainer1.PopupControl = this.control;
+                    if (this.IsHandleCreated)
+                        this.control.Visible = this.controlVisible;
                 }
 				this.BumpChunkSizeVersion();
 				UpdateSize();
