@@ -69,6 +69,9 @@ namespace Infragistics.Win.AppStyling.Runtime
 			{
 				int index = this.IndexOf( name );
 
+				if ( index < 0 )
+					return null;
+
 				return this[index];
 			}
 		}
