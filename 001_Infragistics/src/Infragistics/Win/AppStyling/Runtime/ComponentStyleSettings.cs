@@ -251,6 +251,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this.ViewStyle			= ViewStyle.Default;
 			this.UseFlatMode		= DefaultableBoolean.Default;
 			this.UseOsThemes		= DefaultableBoolean.Default;
+			this.CheckBoxGlyphInfo	= null;
+			this.RadioButtonGlyphInfo	= null;
 
 			// this will call reset on the CustomProperty manager
 			base.Reset();
