@@ -93,8 +93,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 
         #region InitializeFromColor
         /// <summary>
-        /// This writes to the field directly rather than through SharedHueSatSelector, so it needs
-        /// the selector to have been created already.
+        /// This writes through SharedHueSatSelector, so the selector is built if it does not
+        /// exist yet.
         /// </summary>
         internal void InitializeFromColor(System.Drawing.Color color)
         {
@@ -104,7 +104,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// done at this point, we need to temporarily set the current
 			// color to the intialize color first.
 			//
-			sharedHueSatSelector.Color = base.Color;
+			SharedHueSatSelector.Color = base.Color;
 
             // The events are hooked only for the length of the assignment, so the resulting
             // HueSatChanged updates this instance's hue, saturation and colour. The finally block
@@ -113,7 +113,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
 			try
 			{
-            sharedHueSatSelector.Color = color;
+            SharedHueSatSelector.Color = color;
 			}
 			finally
 			{
@@ -328,12 +328,12 @@ namespace Infragistics.Win.AppStyling.Runtime
 
         #region OnColorChanged
         /// <summary>
-        /// The hue and saturation are read from the shared selector rather than from this
-        /// instance's fields, so the preview shows the selector's current values.
+        /// The hue and saturation are read from this instance's fields rather than from the
+        /// shared selector, so the preview shows this instance's own values.
         /// </summary>
         internal override void OnColorChanged(Color originalColor)
         {
-            this.hueSatPreview.SetHueSat(sharedHueSatSelector.Hue, sharedHueSatSelector.Saturation);
+            this.hueSatPreview.SetHueSat(this.Hue, this.Saturation);
 
             base.OnColorChanged(originalColor);
         }
