@@ -367,7 +367,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 {
                     // Each pixel uses the same x to value mapping as a mouse click, so the color
                     // under the thumb centre matches Value.
-                    int hue = GetValueFromXCoord( i + this.TrackRect.X );
+                    int hue = GetValueFromXCoord( i );
                     clr = XPItemColor.ColorFromHLS( hue, .5f, 1 );
                 }
 
