@@ -1237,8 +1237,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 			}
 
 			/// <summary>
-			/// Component and shared object rows always report Default here, whatever the property
-			/// manager holds.
+			/// Component and shared object rows report the category held by the property manager
+			/// for their property.
 			/// </summary>
 			private ColorCategory GetColorCategory()
 			{
@@ -1251,6 +1251,9 @@ namespace Infragistics.Win.AppStyling.Runtime
 					case RoleExplorerContext.Resource:
 						ResourceSettings resourceSettings = (ResourceSettings)this.context;
 						return resourceSettings.ColorCategory;
+					case RoleExplorerContext.ComponentRole:
+					case RoleExplorerContext.SharedObjectRole:
+						return ((CustomPropertyOwnerSettingsBase)this.context).CustomProperties.GetColorCategory(this.propertyName);
 				}
 				return ColorCategory.Default;
 			}
