@@ -312,6 +312,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 				{
 					ColorCategory colorCategory = customPropertyManager.GetColorCategory( myPropDescriptor.Name );
 					HueSatSelectorDropDown hueSatSelectorDropDown = this.islGeneratorInfo.GetHueSatSelectorDropDown( colorCategory );
+					if ( null == hueSatSelectorDropDown )
+						continue;
 					int hue = hueSatSelectorDropDown.Hue;
 					float saturation = hueSatSelectorDropDown.Saturation;
 
