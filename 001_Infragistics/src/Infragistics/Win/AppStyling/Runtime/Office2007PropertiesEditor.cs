@@ -174,12 +174,14 @@ namespace Infragistics.Win.AppStyling.Runtime
         {
             this.tcsddTransformColor.ColorChanged += new ColorChangedEventHandler(this.tcsddTransformColor_ColorChanged);
             this.cboColorScheme.ValueChanged += new System.EventHandler(this.cboColorScheme_ValueChanged);
+            this.chkApply.CheckedChanged += new System.EventHandler(this.chkApply_CheckedChanged);
         }
 
         private void UnhookEvents()
         {
             this.tcsddTransformColor.ColorChanged -= new ColorChangedEventHandler(this.tcsddTransformColor_ColorChanged);
             this.cboColorScheme.ValueChanged -= new System.EventHandler(this.cboColorScheme_ValueChanged);
+            this.chkApply.CheckedChanged -= new System.EventHandler(this.chkApply_CheckedChanged);
         }
 
         /// <summary>
@@ -315,8 +317,8 @@ namespace Infragistics.Win.AppStyling.Runtime
         {
             UltraCheckEditor checkEditor = sender as UltraCheckEditor;
 
-            // The check box may be toggled during UpdateUI; that call goes ahead regardless,
-            // because this handler is never detached.
+            // The check box may be toggled during UpdateUI; this handler is detached while
+            // UpdateUI loads the controls.
             bool applyEnabled = checkEditor.Checked;
             this.tcsddTransformColor.Enabled = applyEnabled;
 

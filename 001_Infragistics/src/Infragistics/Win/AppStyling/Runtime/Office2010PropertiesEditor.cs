@@ -171,6 +171,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 		{
 			this.tcsddTransformColor.ColorChanged += new ColorChangedEventHandler( tcsddTransformColor_ColorChanged );
 			this.cboColorScheme.ValueChanged += new System.EventHandler( this.cboColorScheme_ValueChanged );
+			this.chkApply.CheckedChanged += new System.EventHandler( this.chkApply_CheckedChanged );
 		}
 
 		#endregion // Hook Events
@@ -181,6 +182,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 		{
 			this.tcsddTransformColor.ColorChanged -= new ColorChangedEventHandler( tcsddTransformColor_ColorChanged );
 			this.cboColorScheme.ValueChanged -= new System.EventHandler( this.cboColorScheme_ValueChanged );
+			this.chkApply.CheckedChanged -= new System.EventHandler( this.chkApply_CheckedChanged );
 		}
 
 		#endregion // Unhook Events
@@ -206,8 +208,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 					this.cboColorScheme.Value = this.ApplicationStyleLibrary.Office2010ColorScheme;
 					this.tcsddTransformColor.Color = this.ApplicationStyleLibrary.Office2010CustomBlendColor;
 					// An empty stored blend color means no blend, so the check box shows whether a
-					// color is stored. chkApply's CheckedChanged is wired in the designer, not in
-					// HookEvents, so it still fires from this assignment.
+					// color is stored.
 					this.chkApply.Checked = this.tcsddTransformColor.Color != System.Drawing.Color.Empty;
 				}
 				else

@@ -208,6 +208,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this.tcsddTransformColor.ColorChanged += new ColorChangedEventHandler( tcsddTransformColor_ColorChanged );
 			this.cboColorScheme.ValueChanged += new System.EventHandler( this.cboColorScheme_ValueChanged );
 			this.cboTheme.ValueChanged += new System.EventHandler(this.cboTheme_ValueChanged);
+			this.chkApply.CheckedChanged += new System.EventHandler( this.chkApply_CheckedChanged );
 		}
 
 		#endregion // Hook Events
@@ -219,6 +220,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this.tcsddTransformColor.ColorChanged -= new ColorChangedEventHandler( tcsddTransformColor_ColorChanged );
 			this.cboColorScheme.ValueChanged -= new System.EventHandler( this.cboColorScheme_ValueChanged );
 			this.cboTheme.ValueChanged -= new System.EventHandler(this.cboTheme_ValueChanged);
+			this.chkApply.CheckedChanged -= new System.EventHandler( this.chkApply_CheckedChanged );
 		}
 
 		#endregion // Unhook Events
@@ -243,9 +245,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 				{
 					this.cboColorScheme.Value = this.ApplicationStyleLibrary.Office2013ColorScheme;
 					this.tcsddTransformColor.Color = this.ApplicationStyleLibrary.Office2013CustomBlendColor;
-					// An empty stored color means no blend is applied. chkApply's CheckedChanged
-					// is wired in the designer rather than in HookEvents, so this assignment still
-					// runs its handler.
+					// An empty stored color means no blend is applied.
 					this.chkApply.Checked = ( this.tcsddTransformColor.Color != System.Drawing.Color.Empty );
 				}
 				else
