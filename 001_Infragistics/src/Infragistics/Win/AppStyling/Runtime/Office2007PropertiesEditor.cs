@@ -237,9 +237,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
         private bool HasApplicationStyleLibrary
         {
-            // Unlike ApplicationStyleLibrary, this dereferences AppStylistSupport without a null
-            // test.
-            get { return this.AppStylistSupport.ApplicationStyleLibrary != null; }
+            get { return this.ApplicationStyleLibrary != null; }
         }
 
         /// <summary>

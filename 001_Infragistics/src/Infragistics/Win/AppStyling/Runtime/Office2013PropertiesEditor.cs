@@ -288,7 +288,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 		{
 			get
 			{
-				return null != this.AppStylistSupport.ApplicationStyleLibrary;
+				return null != this.ApplicationStyleLibrary;
 			}
 		}
 
