@@ -243,6 +243,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
 				if ( libraryAvailable )
 				{
+					this.cboTheme.Value = this.ApplicationStyleLibrary.Office2013Theme;
 					this.cboColorScheme.Value = this.ApplicationStyleLibrary.Office2013ColorScheme;
 					this.tcsddTransformColor.Color = this.ApplicationStyleLibrary.Office2013CustomBlendColor;
 					// An empty stored color means no blend is applied.
@@ -250,6 +251,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 				}
 				else
 				{
+					this.cboTheme.Value = Office2013Theme.Default;
 					this.cboColorScheme.Value = Office2013ColorScheme.Default;
 					this.tcsddTransformColor.Color = System.Drawing.Color.Empty;
 					this.chkApply.Checked = false;
