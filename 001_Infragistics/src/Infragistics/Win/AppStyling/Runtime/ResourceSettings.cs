@@ -112,7 +112,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// Copies every render and cursor property from the source info, then reloads this
 			// object's runtime appearance from the new info.
 			this.Info.InitializeFrom( resource.Info, AppearancePropFlags.AllRenderAndCursor );
-			resource.InitializeColorCategory( );
+			this.InitializeColorCategory( );
 			this.RefreshAppearanceFromInfo( );
 		}
 
