@@ -91,9 +91,10 @@ namespace Infragistics.Win.AppStyling.Runtime
         {
             get
             {
-				// IndexOf returns -1 for an unknown name, so what happens on a miss depends on the
+				// IndexOf returns -1 for an unknown name, so a miss returns null instead of reaching the
 				// base list indexer.
-				return this[ this.IndexOf( name ) ];
+				int index = this.IndexOf( name );
+				return index >= 0 ? this[ index ] : null;
             }
         }
 
