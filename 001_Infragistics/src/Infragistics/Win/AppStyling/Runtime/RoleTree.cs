@@ -1588,8 +1588,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 
         /// <summary>
         /// Re-points each node's Tag at the object with the same name or key in the current
-        /// library, and refreshes selectedObject from the selected node. Only the given level is
-        /// walked; child nodes are not visited.
+        /// library, and refreshes selectedObject from the selected node. Child nodes are walked
+        /// after their parent, so each parent's Tag is already current.
         /// </summary>
         private void UpdateReferences(TreeNodesCollection nodes)
         {
@@ -1609,8 +1609,9 @@ namespace Infragistics.Win.AppStyling.Runtime
                         break;
 
                     case RoleExplorerContext.StyleSet:
-                        StyleSetSettings styleSetSettings = (StyleSetSettings)node.Tag;
-                        UpdateReference(node, styleSetSettings);
+                        StyleSetSettings styleSetSettings = node.Tag as StyleSetSettings;
+                        if (styleSetSettings != null)
+                            UpdateReference(node, styleSetSettings);
                         break;
 
                     case RoleExplorerContext.SharedObjectRole:
@@ -1629,6 +1630,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 }
                 if (node.Selected)
                     selectedObject = node.Tag;
+                UpdateReferences(node.Nodes);
             }
         }
 
