@@ -425,7 +425,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             ResourceSettings res = selectedItem.Value as ResourceSettings;
 
             // The move itself is done by the support object, and the refresh afterwards rebuilds
-            // the items in the new order. Unlike add and remove, no Resources property change is
+            // the items in the new order. As with add and remove, a Resources property change is
             // raised.
             this.AppStylistSupport.MoveResourceInState(this.State, res, up);
 
@@ -434,6 +434,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // update the list.
             //
             this.RefreshResourceList();
+
+            this.OnRolePropertyChanged(this.State, "Resources");
         }
 
         private void PopulateResourcesMenu()
