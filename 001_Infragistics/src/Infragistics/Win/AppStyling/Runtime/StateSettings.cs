@@ -254,13 +254,14 @@ namespace Infragistics.Win.AppStyling.Runtime
             
             // The merged style info is asked for the same state, so the appearance reflects the
             // requested merge and not the raw state settings.
-            StateInfo stateInfo = styleInfo.GetState( this.State );
+            StateInfo stateInfo = styleInfo != null ? styleInfo.GetState( this.State ) : null;
 
             // A fresh appearance is returned on every call; later edits to the state do not flow
             // into earlier results.
             appearance = new Appearance();
 
-            stateInfo.Initialize( appearance );
+            if ( stateInfo != null )
+                stateInfo.Initialize( appearance );
 
             return appearance;
         }
