@@ -339,7 +339,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // By default select the previous node. (Explorer style)
                 // If this was the first node so take the first node. (Which has the next index)
                 //
-                newIndex = (deletedIndex > 0 ? deletedIndex - 1 : deletedIndex);
+                newIndex = (deletedIndex > 0 ? deletedIndex - 1 : deletedIndex + 1);
 
                 // The Tag is captured now because RefreshList rebuilds every node, so node
                 // references go stale while the StyleSetSettings objects still match.
