@@ -273,6 +273,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 		private void cboButtonStyle_ValueChanged(object sender, EventArgs e)
 		{
 			UltraComboEditor combo = sender as UltraComboEditor;
+			if (!(combo.Value is UIElementButtonStyle))
+				return;
 			UIElementButtonStyle buttonStyle = (UIElementButtonStyle)combo.Value;
 			bool lAllowed = false;
 			if (SendPropChangeRequests)
