@@ -848,8 +848,6 @@ namespace Infragistics.Win.AppStyling
                         // order.
                         long stateFlags = (long)currentStyle.StateFlags & (long)mergedStates;
 
-                        int stateIndex = 0;
-
                         while (0 != stateFlags)
                         {
                             if (0 != (stateFlags & mask))
@@ -862,7 +860,7 @@ namespace Infragistics.Win.AppStyling
                                 int index = StyleUtilities.IndexOfBit(mask, (long)mergedStates);
 
                                 // get the StateInfo for this role
-                                StateInfo nextState = currentStyle.States[stateIndex];
+                                StateInfo nextState = currentStyle.States[StyleUtilities.IndexOfBit(mask, (long)currentStyle.StateFlags)];
 
                                 // merge the prop flags - we may need this to determine which elements to allocate
                                 mergedPropFlags[index] = mergedPropFlags[index] | nextState.AppearanceFlags;
@@ -882,10 +880,6 @@ namespace Infragistics.Win.AppStyling
                                         }
                                     }
                                 }
-
-                                // stateIndex advances only on set bits, because StyleInfo.States
-                                // is packed. It is never indexed by bit position.
-                                stateIndex++;
                             }
 
                             mask = mask << 1;
@@ -936,8 +930,6 @@ namespace Infragistics.Win.AppStyling
                         long mask = 1L;
                         long stateFlags = (long)currentStyle.StateFlags & (long)mergedStates;
 
-                        int stateIndex = 0;
-
                         while (0 != stateFlags)
                         {
                             if (0 != (stateFlags & mask))
@@ -947,7 +939,7 @@ namespace Infragistics.Win.AppStyling
 
                                 int index = StyleUtilities.IndexOfBit(mask, (long)mergedStates);
                                 // get the StateInfo for this role
-                                StateInfo nextState = currentStyle.States[stateIndex];
+                                StateInfo nextState = currentStyle.States[StyleUtilities.IndexOfBit(mask, (long)currentStyle.StateFlags)];
 
                                 StyleUtilities.MergeArrays(nextState.AppearanceValues, (long)nextState.AppearanceFlags,
                                     mergedAppearanceValues[index], (long)mergedPropFlags[index]);
@@ -964,7 +956,6 @@ namespace Infragistics.Win.AppStyling
                                                 mergedAppearanceValues[index], (long)mergedPropFlags[index]);
                                     }
                                 }
-                                stateIndex++;
                             }
 
                             mask = mask << 1;
