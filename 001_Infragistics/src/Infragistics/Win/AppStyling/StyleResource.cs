@@ -238,7 +238,7 @@ namespace Infragistics.Win.AppStyling
             try
             {
                 this.library = Infragistics.Win.AppStyling.StyleManager.GetLibrary(this.libraryName);
-                this.libraryVersion = null != this.library ? this.library.Version : 0;
+                this.libraryVersion = null != this.library ? this.library.StyleVersion : 0;
                 // The info is null when the library, its library info or the named resource cannot
                 // be found; every caller treats null as "no styling" and falls back.
                 this.info = null != this.library && null != this.library.LibraryInfo ? this.library.LibraryInfo.GetResource(this.resourceName) : null;
