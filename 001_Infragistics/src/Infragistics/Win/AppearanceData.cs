@@ -600,10 +600,9 @@ namespace Infragistics.Win
 		{
 			// Figure out the properties that are excluded from merging.
             AppearancePropFlags propsToSaveBeforeMerging = AppearancePropFlags.AllRenderAndCursor;
-            // The exclusion set is every render and cursor flag except the font flags, so only
-            // font properties can merge through this path. The includedProps argument plays no
-            // part in the result.
-            propsToSaveBeforeMerging = propsToSaveBeforeMerging & ~( AppearancePropFlags.FontName | AppearancePropFlags.FontSize | AppearancePropFlags.FontBold | AppearancePropFlags.FontItalic | AppearancePropFlags.FontStrikeout | AppearancePropFlags.FontUnderline );
+            // The exclusion set is every render and cursor flag except the included flags, so
+            // only the included properties can merge through this path.
+            propsToSaveBeforeMerging = propsToSaveBeforeMerging & ~includedProps;
 
 			// Call the same method as MergeExclude
 			//
