@@ -570,7 +570,7 @@ namespace Infragistics.Win.CalcEngine
 
 			// For a rooted base and a relative merge reference, base tuples are copied until the
 			// merge reference's first name is found, so /a/b/c merged with b/x starts from "a".
-			if ( baseRP.IsRoot && ! mergeRP.IsRoot )
+			if ( baseRP.IsRoot && ! mergeRP.IsRoot && mergeIndex < mergeCount )
 			{
 				// Determine if the names are not the same in which case the bas does not apply...
 				//
