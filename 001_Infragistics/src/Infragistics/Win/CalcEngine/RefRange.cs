@@ -509,7 +509,7 @@ namespace Infragistics.Win.CalcEngine
 
 			// Ends are swapped if needed so from has the lower number; for example a range from 5
 			// to 2 is stored as 2 to 5.
-			if (fromRP[empos].IsNumericScopeLTE(toRP[empos]))
+			if (newFrom[empos].IsNumericScopeLTE(newTo[empos]))
 			{
 				normalizedFrom = (RefBase)n1;
 				normalizedTo = (RefBase)n2;
