@@ -361,10 +361,10 @@ namespace Infragistics.Win.CalcEngine
 						sb.Append( this.scopeIndex );
 						break;
 					case RefScope.RelativeIndex:
-						// Positive relative indexes get an explicit '+' so the sign survives a
+						// Non-negative relative indexes get an explicit '+' so the sign survives a
 						// round trip; negative values already carry '-' from the integer
 						// formatting, e.g. +2 prints "(+2)" and -1 prints "(-1)".
-						if ( this.scopeIndex > 0 )
+						if ( this.scopeIndex >= 0 )
 							sb.Append( '+' );
 
 						sb.Append( this.scopeIndex );
