@@ -149,7 +149,7 @@ namespace Infragistics.Win.CalcEngine
             }
             else if (e is InvalidCastException)
             {
-                this.value = new UltraCalcErrorValue(UltraCalcErrorCode.Num, e.Message, e);
+                this.value = new UltraCalcErrorValue(UltraCalcErrorCode.Value, e.Message, e);
                 return;
             }
             else if (e is FormatException)
@@ -633,9 +633,10 @@ namespace Infragistics.Win.CalcEngine
                     string textX = x.ToStringHelper(resolvedXValue, originalCulture);
                     string textY = y.ToStringHelper(resolvedYValue, originalCulture);
                     // Text against text uses a culture-sensitive comparison that is
-                    // case-sensitive. This is not the case-insensitive test used by
+                    // case-insensitive. This matches the case-insensitive test used by
                     // AreValuesEqual.
-                    return String.Compare(textX, textY);
+                    return StringUtilities.StringCompare(
+                        textX, textY, originalCulture, CompareOptions.IgnoreCase);
                 }
 
                 #endregion // Excel Compatibility

@@ -185,7 +185,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 		#region GetErrorValue
 
 		// An exception as the error it stands for: a calc error keeps its value; a division by zero is #DIV/0!,
-		// other arithmetic and cast failures #NUM!, anything else #VALUE!.
+		// other arithmetic failures #NUM!, anything else (a failed cast too) #VALUE!.
 		private static ExcelCalcErrorValue GetErrorValue( Exception e )
 		{
 			UltraCalcErrorException calcErrorException = e as UltraCalcErrorException;
@@ -195,7 +195,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			if ( e is DivideByZeroException )
 				return new ExcelCalcErrorValue( ExcelCalcErrorCode.Div, e.Message, e );
 
-			if ( e is ArithmeticException || e is InvalidCastException )
+			if ( e is ArithmeticException )
 				return new ExcelCalcErrorValue( ExcelCalcErrorCode.Num, e.Message, e );
 
 			return new ExcelCalcErrorValue( ExcelCalcErrorCode.Value, e.Message, e );
