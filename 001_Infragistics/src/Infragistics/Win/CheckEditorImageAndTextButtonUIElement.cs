@@ -136,10 +136,10 @@ namespace Infragistics.Win
 			{
 				bool showHotKeyPrefix = this.CheckUIElement.Owner.ShowHotkeyPrefix( this.CheckUIElement.OwnerContext );
 					
-				// Unlike the check box element, a shown prefix leaves the ampersand as plain text,
-				// and a hidden prefix hides it.
-				this.HotkeyPrefix = !showHotKeyPrefix ? 
-					System.Drawing.Text.HotkeyPrefix.Hide :
+				// As with the check box element, a shown prefix underlines the mnemonic,
+				// and otherwise the ampersand is left as plain text.
+				this.HotkeyPrefix = showHotKeyPrefix ? 
+					System.Drawing.Text.HotkeyPrefix.Show :
 					System.Drawing.Text.HotkeyPrefix.None;
 
 			}
