@@ -71,8 +71,8 @@ namespace Infragistics.Win
         {
             get
             {
-		// Reads List without calling VerifyCollection, so the contents reflect the last rebuild;
-		// reading Count or another property first brings it up to date.
+		// Calls VerifyCollection before reading List, so the contents reflect the current check states.
+		this.VerifyCollection();
 		return this.List[index] as ValueListItem;
             }
         }
@@ -224,6 +224,11 @@ namespace Infragistics.Win
                                 {
                                     this.checkedItems.Add( dataValue, item );
                                     this.List.Add( item );
+                                }
+                                else if ( CheckState.Checked != oldCheckState && this.checkedItems.ContainsKey( dataValue ) && this.checkedItems[ dataValue ] == item )
+                                {
+                                    this.checkedItems.Remove( dataValue );
+                                    this.List.Remove( item );
                                 }
                             }
                         }
