@@ -454,7 +454,7 @@ namespace Infragistics.Win
 						Regex rex = condVal2 as Regex;
 						if (null == rex)
 						{
-							string pattern = ConvertToString(condVal2, !caseSensitive);
+							string pattern = ConvertToString(condVal2, false);
 							if (null != pattern)
 							{
 								// ExplicitCapture is always set because only IsMatch is used and
@@ -467,8 +467,8 @@ namespace Infragistics.Win
 								// The compiled Regex is reused only when the pattern text and the
 								// options both equal the cached ones, so toggling case sensitivity
 								// or editing the pattern forces a new Regex to be built. The
-								// pattern has already been lowered when the comparison is
-								// case-insensitive, so the cache key is the lowered text.
+								// pattern is used as given, with IgnoreCase handling case,
+								// so the cache key is the original text.
 								if (null != cachedRegEx && cachedRegExPattern == pattern && cachedRegExOptions == regOptions)
 									rex = cachedRegEx;
 								else
