@@ -63,10 +63,11 @@ namespace Infragistics.Win
 					this.valueList = valueList;
 					this.list = null;
 				}
-				else if (this.list != value)
+				else if (this.list != value || this.valueList != null)
 				{
 					flag = true;
 					this.list = value;
+					this.valueList = null;
 				}
 				if (flag)
 				{
@@ -157,12 +158,12 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// A clone built from List always gets the plain-list constructor, so a ValueList source
-		/// comes across as its items collection held as an IList.
+		/// A clone keeps the same source: a ValueList source is passed to the ValueList
+		/// constructor, and a plain list to the plain-list constructor.
 		/// </summary>
 		public ContainedInListCondition Clone()
 		{
-			ContainedInListCondition containedInListCondition = new ContainedInListCondition(this.List, this.ListItemMatchMode);
+			ContainedInListCondition containedInListCondition = (this.valueList != null ? new ContainedInListCondition(this.valueList, this.ListItemMatchMode) : new ContainedInListCondition(this.list, this.ListItemMatchMode));
 			return containedInListCondition;
 		}
 
