@@ -108,6 +108,8 @@ namespace Infragistics.Win
 		{
 			get
 			{
+				if (!isInitialized)
+					processDpiAwareness = NativeWindowMethods.GetProcessDpiAwarenessApi();
 				switch (MaxInfragisticsDpiAwareness)
 				{
 					case InfragisticsDpiAwareness.SystemDpiAware:
@@ -138,12 +140,12 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// Passing 0 to MonitorFromRect gives no monitor when the rectangle is off every screen.
+		/// Passing 2 to MonitorFromRect gives the nearest monitor when the rectangle is off every screen.
 		/// Only the horizontal DPI is returned.
 		/// </summary>
 		private static int GetDpiFromRect(ref Rectangle rect)
 		{
-			IntPtr monitor = NativeWindowMethods.MonitorFromRectApi(ref rect, 0u);
+			IntPtr monitor = NativeWindowMethods.MonitorFromRectApi(ref rect, 2u);
 			uint dpiX, dpiY;
 			NativeWindowMethods.GetDpiForMonitorApi(monitor, NativeWindowMethods.DpiType.MDT_Effective_DPI, out dpiX, out dpiY);
 			return (int)dpiX;
