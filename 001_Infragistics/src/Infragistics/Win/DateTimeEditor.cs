@@ -267,7 +267,11 @@ namespace Infragistics.Win
                 if (ButtonDisplayStyle.Never == dateEditor.DropDownButtonDisplayStyle)
                     return false;
 
-                return (dateEditor.DropDownButtonAlignment == alignment);
+                ButtonAlignment actual = dateEditor.DropDownButtonAlignment;
+                if (ButtonAlignment.Default == actual)
+                    actual = ButtonAlignment.Right;
+
+                return (actual == alignment);
             }
             #endregion //protected Methods
         } 

@@ -272,7 +272,11 @@ namespace Infragistics.Win
                 EditorWithCombo editorWithCombo = this.EditorWithCombo;
                 if (editorWithCombo.ButtonDisplayStyle == ButtonDisplayStyle.Never)
                     return false;
-                return editorWithCombo.ButtonAlignment == alignment;
+                ButtonAlignment actual = editorWithCombo.ButtonAlignment;
+                if (ButtonAlignment.Default == actual)
+                    actual = ButtonAlignment.Right;
+
+                return actual == alignment;
             }
             #endregion //IsDropDownButtonAligned
 
