@@ -244,11 +244,15 @@ namespace Infragistics.Win
 
 					this.ChildElements.Add(button);
 				}
+				else if (this.ReserveSpaceForEditElements && ButtonDisplayStyle.Never != dateTimeEditor.DropDownButtonDisplayStyle)
+				{
+					dropDownButtonWidth = EditorWithTextBaseDropDownButtonUIElement.GetButtonWidth(displayStyle, this);
+				}
 
                 int actualDropDownButtonWidth = 0;
 
-                // When only ReserveSpaceForEditElements is set, dropDownButtonWidth is still 0
-                // here, because the button is never measured.
+                // When only ReserveSpaceForEditElements is set, dropDownButtonWidth is the measured
+                // width of a button that is not shown, or 0 when the button is never shown.
                 if ( ( this.IncludeEditElements && ShouldDisplayDropDownButton ) || this.ReserveSpaceForEditElements )
                 {
                     actualDropDownButtonWidth = dropDownButtonWidth;
