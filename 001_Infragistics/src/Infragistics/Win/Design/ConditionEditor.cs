@@ -105,6 +105,7 @@ namespace Infragistics.Win.Design
             // the switch prompt.
             lstConditions.SelectedIndexChanged += OnSelectedIndexChanged;
             cmdOk.Click += OnButtonClick;
+            cmdCancel.Click += OnButtonClick;
             propGrid.PropertyValueChanged += OnPropertyGridPropertyValueChanged;
         }
 
