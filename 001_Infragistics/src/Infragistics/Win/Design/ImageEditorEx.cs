@@ -92,8 +92,8 @@ namespace Infragistics.Win.Design
             colorMap.OldColor = Color.Magenta;
             attributes.SetRemapTable(new ColorMap[] { colorMap });
 
-            // The glyph is drawn at its own size from the origin, not scaled to e.Bounds.
-            Rectangle destRect = new Rectangle(0, 0, graphic.Size.Width, graphic.Size.Height);
+            // The glyph is drawn at its own size from the top-left of e.Bounds, not scaled to e.Bounds.
+            Rectangle destRect = new Rectangle(e.Bounds.X, e.Bounds.Y, graphic.Size.Width, graphic.Size.Height);
             e.Graphics.DrawImage(graphic, destRect, 0, 0, destRect.Width, destRect.Height, GraphicsUnit.Pixel, attributes);
         }
 
