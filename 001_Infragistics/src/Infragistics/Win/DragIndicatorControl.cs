@@ -123,6 +123,7 @@ namespace Infragistics.Win
 			}
 
 			this.Initialize(image, region);
+			this.imageToDispose = image;
 		}
 
 
@@ -143,6 +144,11 @@ namespace Infragistics.Win
 		public void Initialize(Image image, Region imageRegion)
 		{
 			this.image = image;
+			if (this.imageToDispose != null && this.imageToDispose != image)
+			{
+				this.imageToDispose.Dispose();
+				this.imageToDispose = null;
+			}
 			if (image != null)
 			{
 				// A null image keeps the current size, and only the region is reset.
