@@ -403,7 +403,7 @@ namespace Infragistics.Win
 
 			// create the new bitmap
 			//
-			Image newImage = new Bitmap(original, destinationSize);
+			Image newImage = new Bitmap(destinationSize.Width, destinationSize.Height);
 			Rectangle destRectangle = new Rectangle(Point.Empty, destinationSize);
 			Graphics gg = Graphics.FromImage(newImage);
 
