@@ -241,7 +241,7 @@ namespace Infragistics.Win
 
                         if ( isMouseDown && isMouseOver )
                         {
-                            Pen pressedPen = ( !isColorControl ) ? drawCache.GetPen( DrawCache.PenType.Dark, borderColor3DBase ) : drawCache.GetPen( DrawCache.PenType.ControlDark, borderColor );
+                            Pen pressedPen = ( !isColorControl ) ? drawCache.GetPen( DrawCache.PenType.Dark, borderColor3DBase ) : drawCache.GetPen( DrawCache.PenType.ControlDark, borderColor3DBase );
 
                             darkDarkPen = pressedPen;
                             lightLightPen = pressedPen;
