@@ -2345,7 +2345,7 @@ namespace Infragistics.Win
 			// Should not deactivate the form which will cause the app to go to another window.
 			// Only try to find a control we can focus.
 			//
-			if (owner != null && form.ContainsFocus)
+			if (owner != null && null != form && form.ContainsFocus)
 			{
 				Control topMostControl = owner;
 				IContainerControl containerControl;
@@ -2364,7 +2364,7 @@ namespace Infragistics.Win
 					Utilities.FocusControl( this.owner );
 			}
 
-			if ( this.shouldFadeOnClose && SystemInformation.IsMenuAnimationEnabled )
+			if ( null != form && this.shouldFadeOnClose && SystemInformation.IsMenuAnimationEnabled )
 			{
 				try
 				{
