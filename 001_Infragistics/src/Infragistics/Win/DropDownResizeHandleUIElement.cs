@@ -266,13 +266,28 @@ namespace Infragistics.Win
 
 		private void DrawGrabHandleImage( ref UIElementDrawParams drawParams )
 		{
-			this.ResizeHandleImageUIElement.Image = this.currentGrabHandleThumbImage;
+			if ( this.orientedGrabHandleThumbImage != null && this.orientedGrabHandleThumbSource == this.currentGrabHandleThumbImage && this.orientedGrabHandleLocation == this.grabHandleLocation )
+			{
+				this.ResizeHandleImageUIElement.Image = this.orientedGrabHandleThumbImage;
+				return;
+			}
+
+			if ( this.orientedGrabHandleThumbImage != null )
+			{
+				this.orientedGrabHandleThumbImage.Dispose( );
+			}
+
+			this.orientedGrabHandleThumbImage = this.currentGrabHandleThumbImage != null ? (Image)this.currentGrabHandleThumbImage.Clone( ) : null;
+			this.orientedGrabHandleThumbSource = this.currentGrabHandleThumbImage;
+			this.orientedGrabHandleLocation = this.grabHandleLocation;
+
+			this.ResizeHandleImageUIElement.Image = this.orientedGrabHandleThumbImage;
 
 			switch ( this.grabHandleLocation )
 			{
 				case GrabHandleLocation.BottomLeft:
-					// The image is flipped or rotated in place on each draw, so it is the
-					// thumbnail that changes, not the source image.
+					// A copy of the thumbnail is flipped or rotated once for the current
+					// location, so neither the shared thumbnail nor the source image changes.
 					this.ResizeHandleImageUIElement.Image.RotateFlip( RotateFlipType.RotateNoneFlipX );
 					break;
 
@@ -1365,6 +1380,9 @@ namespace Infragistics.Win
         private ImageUIElement resizeHandleImageUIElement;
         private Image currentGrabHandleImage;
         private Image currentGrabHandleThumbImage;
+        private Image orientedGrabHandleThumbImage;
+        private Image orientedGrabHandleThumbSource;
+        private GrabHandleLocation orientedGrabHandleLocation;
 
         // role information
         private Infragistics.Win.AppStyling.UIRoleCache roleCache;
