@@ -144,6 +144,8 @@ namespace Infragistics.Win
 				// brush that was set.
 				//
 				this.brush = value != null ? value.Clone( ) as Brush : null;
+
+				this.ClearCachedValues( );
 			}
 		}
 
@@ -200,7 +202,7 @@ namespace Infragistics.Win
 				// valid until it is first computed.
 				if ( null != this.componentRole )
 					return !ReferenceEquals( this.componentRole.StyleManager, this.styleManager ) ||
-						this.styleManagerVersion != this.styleManager.Version;
+						( null != this.styleManager && this.styleManagerVersion != this.styleManager.Version );
 
 				return false;
 			}
@@ -243,6 +245,8 @@ namespace Infragistics.Win
 			set
 			{
 				this.dragDropIndicatorSettings = value;
+
+				this.ClearCachedValues( );
 
 				if ( this.HasDragDropIndicatorSettings )
 				{
@@ -728,6 +732,9 @@ namespace Infragistics.Win
 		{
 			if ( this.disposeBrushResolved )
 				this.brushResolved.Dispose( );
+
+			this.brushResolved = null;
+			this.disposeBrushResolved = false;
 		}
 
 		private void VerifyCache( )
