@@ -2975,9 +2975,8 @@ namespace Infragistics.Win
                             if (ddIndex >= 0)
                             {
                                 ddList.BringItemIntoView(ddIndex, ValueListDropDownAction.SelectPreviousItem);
-                                // The highlight goes one row before the matched item because
-                                // SelectPreviousItem brought it into view.
-                                ddList.HighlightItemIndex = ddIndex - 1;
+                                // The matched item is brought into view and highlighted.
+                                ddList.HighlightItemIndex = ddIndex;
                             }
                         }
                     }
@@ -3434,9 +3433,9 @@ namespace Infragistics.Win
             {
                 if (object.Equals(valAtIdx, mruList[i]))
                 {
-                    // A value that is also in the MRU list is selected at its MRU position i, not
-                    // at its value-list index.
-                    valueList.SelectedItemIndex = i;
+                    // A value that is also in the MRU list is selected at its value-list index,
+                    // with i giving its MRU position.
+                    this.SetSelectedItemIndex(valueList, newSelectedIndex, i, mruList.Length);
                     return true;
                 }
             }
@@ -4827,7 +4826,7 @@ namespace Infragistics.Win
                 if (index == baseChildCount && !buttonOnLeft)
                     return this.DropDownButton;
 
-                if (index == baseChildCount + 1)
+                if (index == (buttonOnLeft ? baseChildCount : baseChildCount + 1))
                     return this.ValueListObject;
 
                 return base.GetChild(index);
