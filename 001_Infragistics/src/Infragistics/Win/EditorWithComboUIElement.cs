@@ -155,12 +155,12 @@ namespace Infragistics.Win
                 if (DefaultableBoolean.False == drawAsActive)
                     return false;
 
-                // With hot tracking off and no forced active state, the button stays hidden even
-                // under the mouse or in edit mode.
+                // With hot tracking off and no forced active state, the button shows only in
+                // edit mode, not under the mouse.
                 bool isHotTracking = Owner.IsHotTrackingEnabled(OwnerContext);
 
                 if (!isHotTracking)
-                    return false;
+                    return this.IsInEditMode;
 
                 // With hot tracking on, the button shows while the mouse is over the element or
                 // while it is editing, and hides otherwise.
