@@ -332,7 +332,7 @@ namespace Infragistics.Win
 			// ----------------------------------------------------------------------------
 			// Resolve the edit area appearance relative to the owner
 			// ----------------------------------------------------------------------------
-			this.Owner.ResolveAppearance( this.OwnerContext, ref appData, ref requestedProps, EmbeddableEditorArea.Custom, false, "SelectedText" );
+			this.Owner.ResolveAppearance( this.OwnerContext, ref appData, ref requestedProps, EmbeddableEditorArea.Default, false, null );
 			EmbeddableEditorBase.MergeDisplayStyleAppearance( displayStyle, ref appData, ref requestedProps, this );
 
 			EmbeddableEditorBase.MergeThemedEditAreaAppearance( this, ref appData, ref requestedProps );
