@@ -2195,9 +2195,9 @@ namespace Infragistics.Win
             if (img != null && appData.ImageHAlign != HAlign.Center)
                 result = Math.Max(result, img.Width);
 
-			// The result is never narrower than constrainingWidth. Continuing the example, an
-			// owner image size of 16 gives 20, and the border pixel makes 21.
-			result = Math.Max( result, constrainingWidth );
+			// The result is never wider than constrainingWidth. For example, with a
+			// constrainingWidth of 20, an owner image size of 24 gives 20, and the border pixel makes 21.
+			result = Math.Min( result, constrainingWidth );
 
 			// add 1 pixel for border
 			result += 1;
