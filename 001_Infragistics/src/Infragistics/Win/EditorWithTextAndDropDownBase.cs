@@ -866,7 +866,7 @@ namespace Infragistics.Win
 			}
 			
 				// We may get F4 and Escape instead of Alt+Down/Alt+Up
-			else if (e.KeyData == Keys.F4 || e.KeyData == Keys.Escape)
+			else if (e.KeyData == Keys.F4 || (e.KeyData == Keys.Escape && this.IsDroppedDown))
 			{
 				this.ToggleDropDownStateByKeyboard( );
 				e.Handled = true;
