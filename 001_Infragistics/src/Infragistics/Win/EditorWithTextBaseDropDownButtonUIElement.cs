@@ -110,6 +110,7 @@ namespace Infragistics.Win
                 if (this.pushed != value)
                 {
                     this.pushed = value;
+                    this.Invalidate();
                 }
             }
         }
