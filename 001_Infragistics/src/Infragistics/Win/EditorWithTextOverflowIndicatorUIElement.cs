@@ -103,6 +103,12 @@ namespace Infragistics.Win
                 // without a null check.
                 ControlUIElementBase controlElement = this.ControlElement;
 
+                if (this.toolTip != null && !this.toolTip.Disposed)
+                {
+                    this.toolTip.Hide();
+                    this.toolTip.Dispose();
+                }
+
                 // Create our tool tip.
                 this.toolTip = new ToolTip(controlElement.Control, controlElement.ComponentRole);
 
