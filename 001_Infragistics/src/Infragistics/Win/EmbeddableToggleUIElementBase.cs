@@ -445,7 +445,7 @@ namespace Infragistics.Win
 			// The check state is initialized after ThreeState is set, so that an indeterminate
 			// state is accepted.
 			stateButtonElement.InitializeCheckState( this.GetOwnerCheckState( ) );
-			stateButtonElement.Image = (Image)appearance.Image;
+			stateButtonElement.Image = appearance.GetImage( Owner.GetImageList( this.OwnerContext ) );
 			stateButtonElement.Rect = RectInsideBorders;
 			stateButtonElement.Text = ToggleEditorBase.Text;
 			stateButtonElement.Vertical = vertical;
@@ -476,7 +476,7 @@ namespace Infragistics.Win
 
 			customButtonElement.ThreeState = ToggleEditorBase.IsThreeState;
 			customButtonElement.UseDefaultAppearance = false;
-			customButtonElement.Image = (Image)appearance.Image;
+			customButtonElement.Image = appearance.GetImage( Owner.GetImageList( this.OwnerContext ) );
 			customButtonElement.Rect = RectInsideBorders;
 			customButtonElement.Text = ToggleEditorBase.Text;
 			customButtonElement.Vertical = vertical;
