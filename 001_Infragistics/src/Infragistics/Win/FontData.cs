@@ -256,10 +256,9 @@ namespace Infragistics.Win
 			
 			// An explicit size is multiplied by scalingFactor; the base font's size is used
 			// unscaled. Example: a size of 10 with a factor of 1.5 gives 15pt. An explicit size
-			// equal to the base size also keeps the unscaled base size, even when the factor is
-			// not 1.
+			// equal to the base size is scaled in the same way.
 			float        fontSizeInPoints = baseFont.SizeInPoints;
-			if(this.sizeinpoints > 0 && this.sizeinpoints != fontSizeInPoints)
+			if(this.sizeinpoints > 0)
 				fontSizeInPoints = this.sizeinpoints * scalingFactor;
 
 			FontFamily fontFamily = baseFont.FontFamily;
