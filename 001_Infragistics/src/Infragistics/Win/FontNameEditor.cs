@@ -514,7 +514,7 @@ namespace Infragistics.Win
 						if (null != itemFont)
 							itemFont.Dispose();
 
-						itemFont = new Font(itemFont.Name, currentSize, style);
+						itemFont = new Font(name, currentSize, style);
 
 						dimensions2 = DrawUtility.MeasureString(graphics2, args.ValueListItem.DisplayText, itemFont, DrawUtility.GetGdiDrawStringFlags(
 							this.InternalValueList.Owner));
@@ -528,7 +528,7 @@ namespace Infragistics.Win
 
 							// The first size that reaches the row height is one step too large, so
 							// the previous step is used.
-							itemFont = new Font(itemFont.Name, currentSize - 0.05f, style);
+							itemFont = new Font(name, currentSize - 0.05f, style);
 							break;
 						}
 					}
