@@ -1482,10 +1482,10 @@ namespace Infragistics.Win
                     blend.AlphaFormat = NativeWindowMethods.AC_SRC_ALPHA;
 
                     screenDC = NativeWindowMethods.GetDC(IntPtr.Zero);
-                    // Passing black as the background keeps the alpha channel. UpdateLayeredWindow
+                    // Passing a fully transparent background keeps the alpha channel. UpdateLayeredWindow
                     // with ULW_ALPHA expects premultiplied colour, and the bitmap is drawn
                     // straight.
-                    hBitmap = bitmap.GetHbitmap(Color.Black);
+                    hBitmap = bitmap.GetHbitmap(Color.FromArgb(0));
                     memDC = NativeWindowMethods.CreateCompatibleDC(screenDC);
                     hOldBitmap = NativeWindowMethods.SelectObject(memDC, hBitmap);
 
@@ -1503,7 +1503,7 @@ namespace Infragistics.Win
                         NativeWindowMethods.SelectObject(memDC, hOldBitmap);
 
                         // remove our Bitmap from memory
-                        NativeWindowMethods.DeleteObject(memDC);
+                        NativeWindowMethods.DeleteDC(memDC);
                     }
 
                     // remove our Bitmap from memory
@@ -1545,7 +1545,7 @@ namespace Infragistics.Win
                 // the high 16 bits, each signed. The short casts keep negative coordinates on
                 // monitors left of or above the primary one, so 0xFFF6 becomes -10 rather than
                 // 65526.
-                int coor = lParam.ToInt32();
+                int coor = unchecked((int)lParam.ToInt64());
                 // The point arrives in screen coordinates. Converting it to client coordinates
                 // lets GetHitTest compare X against this edge window's own width.
                 Point pt = new Point((short)(coor & 0xFFFF), ((short)((coor >> 0x10) & 0xFFFF)));

@@ -233,7 +233,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // The original bitmap has to be back in the DC before the DC and hBitmap are
                     // deleted, or hBitmap would still be selected when deleted.
                     NativeWindowMethods.SelectObject(memDc, oldBitmap);
-                    NativeWindowMethods.DeleteObject(memDc);
+                    NativeWindowMethods.DeleteDC(memDc);
                 }
                 if (hBitmap != IntPtr.Zero)
                 {
