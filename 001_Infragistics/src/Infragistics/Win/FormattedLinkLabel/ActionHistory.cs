@@ -74,6 +74,10 @@ namespace Infragistics.Win.FormattedLinkLabel
 		internal void AddUndoAction( ActionBase action )
 		{
 			this.UndoActions.Push( action );
+
+			// A new edit starts a new branch, so the redo snapshots of the old one are dropped.
+			if ( null != this.redoActions )
+				this.redoActions.Clear( );
 		}
 
 		#endregion //UndoActions
@@ -269,11 +273,16 @@ namespace Infragistics.Win.FormattedLinkLabel
 		#region PerformAction
 
 		/// <summary>
-		/// A new action pushes its inverse onto the undo stack. The redo stack is left as it is.
+		/// A new action pushes its inverse onto the undo stack. A successful new action empties the redo stack.
 		/// </summary>
 		internal bool PerformAction( object actionContext, ActionBase action )
 		{
-			return this.PerformActionHelper( actionContext, action, this.UndoActions );
+			bool result = this.PerformActionHelper( actionContext, action, this.UndoActions );
+
+			if ( result && null != this.redoActions )
+				this.redoActions.Clear( );
+
+			return result;
 		}
 
 		#endregion //PerformAction
