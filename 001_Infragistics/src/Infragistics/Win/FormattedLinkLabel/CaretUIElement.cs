@@ -123,6 +123,11 @@ namespace Infragistics.Win.FormattedLinkLabel
 						// If CaretVisible is set to false, invalidate caret area to make it disappear.
 						this.Invalidate();
 					}
+					else
+					{
+						// If CaretVisible is set to true, invalidate caret area to make it reappear.
+						this.Invalidate();
+					}
 				}
 			}
 		}
