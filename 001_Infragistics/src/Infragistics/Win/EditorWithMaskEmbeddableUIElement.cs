@@ -895,8 +895,10 @@ namespace Infragistics.Win
 				}
 			}
 			
-			if ( this.HighestLevelEmbeddableElement != null )
-				this.RaiseDoubleClickEvent(this, onSpinButton);
+			EmbeddableUIElementBase containerElement = this.HighestLevelEmbeddableElement;
+
+			if ( containerElement != null )
+				containerElement.RaiseDoubleClickEvent(containerElement, onSpinButton);
 		}
 
 		/// <summary>

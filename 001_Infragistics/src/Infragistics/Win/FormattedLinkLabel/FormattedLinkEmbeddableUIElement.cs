@@ -544,7 +544,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			EmbeddableUIElementBase element2 = this.HighestLevelEmbeddableElement;
 
 			if (null != element2)
-				this.RaiseDoubleClickEvent( this, isOverButtonElement );
+				element2.RaiseDoubleClickEvent( element2, isOverButtonElement );
 		}
 
 		/// <summary>
