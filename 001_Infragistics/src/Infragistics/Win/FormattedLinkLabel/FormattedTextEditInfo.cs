@@ -762,7 +762,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					}
 
 					//delete postfix
-					range2 = FormattedTextEditInfo.Range.Intersect(range, info.PostfixRangeRelative);
+					range2 = FormattedTextEditInfo.Range.Intersect(range, info.PostfixRange);
 
 					if (false == range2.IsEmpty)
 					{
