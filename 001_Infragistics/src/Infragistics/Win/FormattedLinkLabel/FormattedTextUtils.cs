@@ -846,8 +846,10 @@ namespace Infragistics.Win.FormattedLinkLabel
 					if (removeNode)
 						next = null == prev ? n.FirstChildNode : prev.NextSiblingNode;
 					else
+					{
 						next = child.NextSiblingNode;
-					prev = child;
+						prev = child;
+					}
 				}
 			}
 
