@@ -1316,13 +1316,15 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         internal StyleInfo Clone()
         {            
-            // The appearance, margins and font size get copies of their own. The other fields are
+            // The appearance, margins, padding and font size get copies of their own. The other fields are
             // shared with the original through MemberwiseClone.
             StyleInfo cp = (StyleInfo)this.MemberwiseClone();
             if (this.appearance != null)
                 cp.appearance = (AppearanceBase)this.appearance.Clone();
             if (this.margins != null)
                 cp.margins = this.margins.Clone();
+            if (this.padding != null)
+                cp.padding = this.padding.Clone();
             if (this.fontSize != null)
                 cp.fontSize = this.fontSize.Clone();
             
@@ -2478,8 +2480,8 @@ namespace Infragistics.Win.FormattedLinkLabel
                         for (int i = 0; i < dims.Length; ++i)
                         {
                             // Each element keeps the space that follows the separator when it was
-                            // written. DimensionInfo.Parse receives the element as split.
-                            dims[i] = DimensionInfo.Parse(values[i]);
+                            // written. DimensionInfo.Parse receives the element trimmed.
+                            dims[i] = DimensionInfo.Parse(values[i].Trim());
                         }
 
                         return new MarginsInfo(dims[0], dims[1], dims[2], dims[3]);
