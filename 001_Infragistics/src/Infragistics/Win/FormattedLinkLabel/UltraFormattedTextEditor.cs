@@ -775,7 +775,8 @@ namespace Infragistics.Win.FormattedLinkLabel
                                 base.WndProc(ref msg);
                                 return;
                             }
-                            NativeWindowMethods.CHARFORMAT2 charFormat2 = (NativeWindowMethods.CHARFORMAT2) Marshal.PtrToStructure(msg.LParam, typeof(NativeWindowMethods.CHARFORMAT2));
+                            int charFormatBytes = Math.Max(0, Math.Min(Marshal.ReadInt32(msg.LParam), charFormat2Size));
+                            NativeWindowMethods.CHARFORMAT2 charFormat2 = ReadCharFormat2(msg.LParam, charFormatBytes);
                             Font baseFont = this.control.Font;
                             if (useDefaultFormat)
                             {
@@ -804,14 +805,15 @@ namespace Infragistics.Win.FormattedLinkLabel
                                     else
                                     {
                                         NativeWindowMethods.CHARFORMAT2 mergeCharFormat2 = new NativeWindowMethods.CHARFORMAT2();
+                                        mergeCharFormat2.cbSize = charFormat2.cbSize;
                                         this.GetCharFormat(ref mergeCharFormat2, ref appData, appearancePropFlags, baseFont);
-                                        this.MergeCharFormats(charFormat2, mergeCharFormat2);
+                                        this.MergeCharFormats(ref charFormat2, mergeCharFormat2);
                                     }
                                 }
                             }
                             // The result value is the final mask, which reports which fields are
                             // uniform.
-                            Marshal.StructureToPtr(charFormat2, msg.LParam, false);
+                            WriteCharFormat2(charFormat2, msg.LParam, charFormatBytes);
                             msg.Result = new IntPtr(charFormat2.dwMask);
                             return;
                         }
@@ -948,18 +950,18 @@ namespace Infragistics.Win.FormattedLinkLabel
             }
 
             /// <summary>
-            /// The struct is passed by value, so clearing a mask bit here changes only a copy, and
-            /// values are compared as boxed objects by reference.
+            /// The struct is passed by reference, so clearing a mask bit here changes the caller's
+            /// struct, and values are compared by value.
             /// </summary>
-            private void MergeCharFormatProperty(NativeWindowMethods.CHARFORMAT2 charFormat2, NativeWindowMethods.CHARFORMAT2 mergedCharFormat2, int maskPropFlag, object firstValue, object mergeValue)
+            private void MergeCharFormatProperty(ref NativeWindowMethods.CHARFORMAT2 charFormat2, NativeWindowMethods.CHARFORMAT2 mergedCharFormat2, int maskPropFlag, object firstValue, object mergeValue)
             {
-                if (this.IsMaskPropFlagSet(charFormat2, maskPropFlag) && (firstValue != mergeValue))
+                if (this.IsMaskPropFlagSet(charFormat2, maskPropFlag) && !object.Equals(firstValue, mergeValue))
                 {
                     charFormat2.dwMask &= ~maskPropFlag;
                 }
             }
 
-            private void MergeCharFormatProperty(NativeWindowMethods.CHARFORMAT2 charFormat2, NativeWindowMethods.CHARFORMAT2 mergedCharFormat2, int maskPropFlag)
+            private void MergeCharFormatProperty(ref NativeWindowMethods.CHARFORMAT2 charFormat2, NativeWindowMethods.CHARFORMAT2 mergedCharFormat2, int maskPropFlag)
             {
                 int effectsPropFlag = this.GetEffectsFlag(maskPropFlag);
                 if (this.IsMaskPropFlagSet(charFormat2, maskPropFlag) && !CompareEffects(ref charFormat2, ref mergedCharFormat2, effectsPropFlag))
@@ -1019,38 +1021,70 @@ namespace Infragistics.Win.FormattedLinkLabel
                 return (charFormat2.dwEffects & effectPropFlag) == effectPropFlag;
             }
 
-            private void MergeCharFormats(NativeWindowMethods.CHARFORMAT2 firstCharFormat2, NativeWindowMethods.CHARFORMAT2 mergeCharFormat2)
+            private void MergeCharFormats(ref NativeWindowMethods.CHARFORMAT2 firstCharFormat2, NativeWindowMethods.CHARFORMAT2 mergeCharFormat2)
             {
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_ANIMATION, firstCharFormat2.bAnimation, mergeCharFormat2.bAnimation);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_BACKCOLOR, firstCharFormat2.crBackColor, mergeCharFormat2.crBackColor);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_CHARSET, firstCharFormat2.bCharSet, mergeCharFormat2.bCharSet);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_COLOR, firstCharFormat2.crTextColor, mergeCharFormat2.crTextColor);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_FACE, firstCharFormat2.szFaceName, mergeCharFormat2.szFaceName);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_KERNING, firstCharFormat2.wKerning, mergeCharFormat2.wKerning);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_LCID, firstCharFormat2.lcid, mergeCharFormat2.lcid);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_OFFSET, firstCharFormat2.yOffset, mergeCharFormat2.yOffset);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_REVAUTHOR, firstCharFormat2.bRevAuthor, mergeCharFormat2.bRevAuthor);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_SIZE, firstCharFormat2.yHeight, mergeCharFormat2.yHeight);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_SPACING, firstCharFormat2.sSpacing, mergeCharFormat2.sSpacing);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_STYLE, firstCharFormat2.sStyle, mergeCharFormat2.sStyle);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_UNDERLINETYPE, firstCharFormat2.bUnderlineType, mergeCharFormat2.bUnderlineType);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_WEIGHT, firstCharFormat2.wWeight, mergeCharFormat2.wWeight);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_ALLCAPS);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_BOLD);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_DISABLED);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_EMBOSS);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_HIDDEN);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_IMPRINT);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_ITALIC);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_LINK);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_OUTLINE);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_PROTECTED);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_REVISED);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_SHADOW);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_SMALLCAPS);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_STRIKEOUT);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_UNDERLINE);
-                this.MergeCharFormatProperty(firstCharFormat2, mergeCharFormat2, CFM_SUBSCRIPT_SUPERSCRIPT);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_ANIMATION, firstCharFormat2.bAnimation, mergeCharFormat2.bAnimation);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_BACKCOLOR, firstCharFormat2.crBackColor, mergeCharFormat2.crBackColor);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_CHARSET, firstCharFormat2.bCharSet, mergeCharFormat2.bCharSet);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_COLOR, firstCharFormat2.crTextColor, mergeCharFormat2.crTextColor);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_FACE, firstCharFormat2.szFaceName, mergeCharFormat2.szFaceName);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_KERNING, firstCharFormat2.wKerning, mergeCharFormat2.wKerning);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_LCID, firstCharFormat2.lcid, mergeCharFormat2.lcid);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_OFFSET, firstCharFormat2.yOffset, mergeCharFormat2.yOffset);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_REVAUTHOR, firstCharFormat2.bRevAuthor, mergeCharFormat2.bRevAuthor);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_SIZE, firstCharFormat2.yHeight, mergeCharFormat2.yHeight);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_SPACING, firstCharFormat2.sSpacing, mergeCharFormat2.sSpacing);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_STYLE, firstCharFormat2.sStyle, mergeCharFormat2.sStyle);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_UNDERLINETYPE, firstCharFormat2.bUnderlineType, mergeCharFormat2.bUnderlineType);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_WEIGHT, firstCharFormat2.wWeight, mergeCharFormat2.wWeight);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_ALLCAPS);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_BOLD);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_DISABLED);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_EMBOSS);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_HIDDEN);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_IMPRINT);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_ITALIC);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_LINK);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_OUTLINE);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_PROTECTED);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_REVISED);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_SHADOW);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_SMALLCAPS);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_STRIKEOUT);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_UNDERLINE);
+                this.MergeCharFormatProperty(ref firstCharFormat2, mergeCharFormat2, CFM_SUBSCRIPT_SUPERSCRIPT);
+            }
+
+            private static NativeWindowMethods.CHARFORMAT2 ReadCharFormat2(IntPtr source, int size)
+            {
+                byte[] bytes = new byte[charFormat2Size];
+                Marshal.Copy(source, bytes, 0, size);
+                IntPtr buffer = Marshal.AllocHGlobal(charFormat2Size);
+                try
+                {
+                    Marshal.Copy(bytes, 0, buffer, charFormat2Size);
+                    return (NativeWindowMethods.CHARFORMAT2) Marshal.PtrToStructure(buffer, typeof(NativeWindowMethods.CHARFORMAT2));
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(buffer);
+                }
+            }
+
+            private static void WriteCharFormat2(NativeWindowMethods.CHARFORMAT2 charFormat2, IntPtr target, int size)
+            {
+                IntPtr buffer = Marshal.AllocHGlobal(charFormat2Size);
+                try
+                {
+                    Marshal.StructureToPtr(charFormat2, buffer, false);
+                    byte[] bytes = new byte[size];
+                    Marshal.Copy(buffer, bytes, 0, size);
+                    Marshal.Copy(bytes, 0, target, size);
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(buffer);
+                }
             }
 
             private void control_HandleCreated(object sender, EventArgs e)
