@@ -2014,9 +2014,9 @@ namespace Infragistics.Win.FormattedLinkLabel
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public void ResetBorderStyle()
         {
-            // Sets the field directly, so unlike the BorderStyle setter it dirties no cache or
-            // element and raises no notification.
-            this.borderStyle = UIElementBorderStyle.Default;
+            // Goes through the BorderStyle setter, so the cache and element are dirtied and a
+            // notification is raised.
+            this.BorderStyle = UIElementBorderStyle.Default;
         } 
         #endregion //ResetBorderStyle
 
@@ -2262,8 +2262,8 @@ namespace Infragistics.Win.FormattedLinkLabel
                 if (this.element == null)
                 {
                     this.element = this.CreateControlUIElement();
-                    // A new element starts at the control's bounds.
-                    this.element.Rect = this.Bounds;
+                    // A new element starts at the control's client rectangle.
+                    this.element.Rect = this.ClientRectangle;
                 }
 
                 return this.element;
