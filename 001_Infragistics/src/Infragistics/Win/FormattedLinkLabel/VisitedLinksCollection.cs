@@ -20,6 +20,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 	{
 		private Hashtable table = null;
 
+		[Serializable]
 		private sealed class NullLinkRef
 		{
             // A singleton is used so the hashtable lookup can
