@@ -80,12 +80,12 @@ namespace Infragistics.Win
 		#region RotatePoint180Degrees
 
 		/// <summary>
-		/// Both quarter turns use the same referenceRect.
+		/// The second quarter turn uses referenceRect with width and height swapped.
 		/// </summary>
 		internal static void RotatePoint180Degrees( System.Drawing.Rectangle referenceRect, ref System.Drawing.Point point )
 		{
 			RotatePoint90DegreesRight( referenceRect, ref point );
-			RotatePoint90DegreesRight( referenceRect, ref point );
+			RotatePoint90DegreesRight( new Rectangle( referenceRect.Left, referenceRect.Top, referenceRect.Height, referenceRect.Width ), ref point );
 
 		}
 
@@ -104,7 +104,7 @@ namespace Infragistics.Win
 		internal static void FlipPointVertically( System.Drawing.Rectangle referenceRect, ref System.Drawing.Point point )
 		{
 			// With the reference at top 0 and height 10, y 0 becomes 9 and y 9 becomes 0.
-			point = new Point( point.X, referenceRect.Bottom - point.Y - 1 );
+			point = new Point( point.X, referenceRect.Top + referenceRect.Bottom - point.Y - 1 );
 		}	
 		#endregion FlipPointVertically
 
@@ -120,7 +120,7 @@ namespace Infragistics.Win
 		internal static void FlipPointHorizontally( System.Drawing.Rectangle referenceRect, ref System.Drawing.Point point )
 		{
 			// With the reference at left 0 and width 10, x 0 becomes 9 and x 9 becomes 0.
-			point = new Point( referenceRect.Right - point.X - 1, point.Y );
+			point = new Point( referenceRect.Left + referenceRect.Right - point.X - 1, point.Y );
 		}
 		#endregion FlipPointHorizontally
 	}

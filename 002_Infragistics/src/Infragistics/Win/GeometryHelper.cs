@@ -224,7 +224,7 @@ namespace Infragistics.Win
             ref Point point)
         {
             RotatePoint90DegreesRight(referenceRect, ref point);
-            RotatePoint90DegreesRight(referenceRect, ref point);
+            RotatePoint90DegreesRight(new Rectangle(referenceRect.Left, referenceRect.Top, referenceRect.Height, referenceRect.Width), ref point);
         }
 
         internal static void RotatePoints90DegreesRight(
@@ -285,7 +285,7 @@ namespace Infragistics.Win
 			ref Point point)
 		{
 			// Pixel index mirror: with Right 10, x 0 maps to 9.
-			point = new Point( referenceRect.Right - point.X  - 1 , point.Y );
+			point = new Point( referenceRect.Left + referenceRect.Right - point.X  - 1 , point.Y );
 		}
 
 		internal static void FlipPointsVertically(
@@ -302,7 +302,7 @@ namespace Infragistics.Win
 			Rectangle referenceRect,
 			ref Point point)
 		{
-			point = new Point( point.X , referenceRect.Bottom - point.Y - 1 );
+			point = new Point( point.X , referenceRect.Top + referenceRect.Bottom - point.Y - 1 );
 		}
 
 		/// <summary>
