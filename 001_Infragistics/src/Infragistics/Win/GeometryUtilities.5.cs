@@ -208,10 +208,10 @@ namespace Infragistics.Win {
         /// <param name="point">The point to rotate.</param>
         internal static void RotatePoint180Degrees( Rectangle referenceRect, ref Point point )
         {            
-            // Two quarter turns give a half turn only when referenceRect is square; otherwise the
-            // second turn uses the unrotated rect and the result is off.
-            RotatePoint90DegreesRight( referenceRect, ref point );
-            RotatePoint90DegreesRight( referenceRect, ref point );
+            // A half turn is a horizontal flip followed by a vertical flip, which works for any
+            // referenceRect, square or not.
+            FlipPointHorizontally( referenceRect, ref point );
+            FlipPointVertically( referenceRect, ref point );
             	
         }
 
@@ -264,7 +264,7 @@ namespace Infragistics.Win {
         {
             // Maps Left to Right-1, so in a rect 10 wide at X 0 the point X 3 becomes 6; applying
             // it twice returns the original point.
-            point = new Point( referenceRect.Right - point.X - 1, point.Y );
+            point = new Point( referenceRect.Left + referenceRect.Right - point.X - 1, point.Y );
         }
 
         internal static void FlipPointsVertically( Rectangle referenceRect, ref Point[] points )
@@ -278,7 +278,7 @@ namespace Infragistics.Win {
         internal static void FlipPointVertically( Rectangle referenceRect, ref Point point )
         {
             // Same as the horizontal flip but on rows, with Bottom exclusive.
-            point = new Point( point.X, referenceRect.Bottom - point.Y - 1 );
+            point = new Point( point.X, referenceRect.Top + referenceRect.Bottom - point.Y - 1 );
         }
 
         internal static Bitmap TrimImage( Bitmap originalImage, Color backColor )
