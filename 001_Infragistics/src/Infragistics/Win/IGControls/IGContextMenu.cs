@@ -162,10 +162,10 @@ namespace Infragistics.Win.IGControls
                     return;
                 }
 
-                // This checks the stored size, not the incoming value, so a negative value is
-                // still accepted. The check only throws if a negative size is already stored.
-                if (this.imageSize.Width < 0 ||
-                    this.imageSize.Height < 0)
+                // The incoming value is checked, so a negative width or height is rejected
+                // before it is stored.
+                if (value.Width < 0 ||
+                    value.Height < 0)
                 {
                     throw new ArgumentOutOfRangeException("Width and Height must be at least 0.");
                 }
