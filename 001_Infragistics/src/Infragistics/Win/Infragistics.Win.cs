@@ -219,9 +219,12 @@ namespace Infragistics.Win
                 return false;
             }
 
-            // A suspended image reports as not animatable, so AnimateHelper and SuspendAnimation
-            // both do nothing for it until it is resumed.
-            if (AnimatedImageManager.IsImageAnimationSuspended(image))
+            // An explicitly suspended image reports as not animatable, so AnimateHelper and
+            // SuspendAnimation both do nothing for it until it is resumed.
+            AnimationInfo suspendedInfo;
+            if (AnimatedImageManager.animationInfoDictionary != null &&
+                AnimatedImageManager.animationInfoDictionary.TryGetValue(image, out suspendedInfo) &&
+                suspendedInfo.IsSuspended)
             {
                 return false;
             }
@@ -586,7 +589,12 @@ namespace Infragistics.Win
                 map.Remove(owningElement);
                 AnimationInfo info = AnimatedImageManager.GetAnimationInfo(mappedImage, false);
 
-                // we should not get a null info...
+                // the info may already be gone if the animation was stopped
+                if (info == null)
+                {
+                    return;
+                }
+
                 info.UnmapElement(owningElement, isBackgroundImage);
 
                 // stop the animation once no element uses the image
@@ -629,9 +637,12 @@ namespace Infragistics.Win
 
         private static void OnAnimationResumed(EventArgs e)
         {
-            // Throws if nothing ever subscribed, because the delegate is created only in the add
-            // accessor.
-            animationResumedDelegate.Invoke(null, e);
+            // Does nothing if nothing ever subscribed, because the delegate is created only in the
+            // add accessor.
+            if (animationResumedDelegate != null)
+            {
+                animationResumedDelegate.Invoke(null, e);
+            }
         }
 
         /// <summary>
