@@ -157,7 +157,19 @@ namespace Infragistics.Win
             {
                 throw new ArgumentNullException("appearance");
             }
-            this.conditionList.Add(condition);
+            if (!this.conditionList.Contains(condition))
+            {
+                this.conditionList.Add(condition);
+            }
+            else
+            {
+                Infragistics.Win.Appearance oldAppearance = this.appearanceTable[condition] as Infragistics.Win.Appearance;
+                if (oldAppearance != null)
+                {
+                    oldAppearance.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.OnSubObjectPropChanged);
+                }
+                condition.PropertyChanged -= new EventHandler(this.OnConditionPropertyChanged);
+            }
             this.appearanceTable[condition] = appearance;
             appearance.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.OnSubObjectPropChanged);
             condition.PropertyChanged += new EventHandler(this.OnConditionPropertyChanged);
