@@ -545,7 +545,7 @@ namespace Infragistics.Win.LayeredForm
 
 				screenDC = NativeWindowMethods.GetDC ( IntPtr.Zero );
 				// GetHbitmap makes a new GDI bitmap that the finally block must delete.
-				hBitmap = tempBitmap.GetHbitmap( Color.Black );
+				hBitmap = tempBitmap.GetHbitmap( Color.FromArgb( 0 ) );
 				tempDC = NativeWindowMethods.CreateCompatibleDC( screenDC );
 
 				hOldBitmap = NativeWindowMethods.SelectObject ( tempDC, hBitmap );

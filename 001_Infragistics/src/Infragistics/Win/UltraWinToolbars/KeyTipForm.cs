@@ -216,7 +216,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // Each GDI handle obtained here is released in finally. The order is to reselect
                 // the old bitmap, then delete the memory DC and HBITMAP, then release the screen
                 // DC.
-                hBitmap = bmp.GetHbitmap(Color.Black);
+                hBitmap = bmp.GetHbitmap(Color.FromArgb(0));
                 memDc = NativeWindowMethods.CreateCompatibleDC(pii);
                 oldBitmap = NativeWindowMethods.SelectObject(memDc, hBitmap);
 
