@@ -86,10 +86,11 @@ namespace Infragistics.Win.Layout
 			this.anchor = anchor;
 			this.fill = fill;
 			// The insets are cloned so that later edits to the caller's object do not change this
-			// constraint. The clone gets no change handler here, so changes to insets passed in
-			// this way are not forwarded until the Insets getter creates its own object, which it
-			// does only when the field is null.
+			// constraint. The clone is hooked to the change handler, so edits to it are reported
+			// as an Insets change on this constraint.
 			this.insets = insets != null ? (Insets)insets.Clone() : null;
+			if (this.insets != null)
+				this.insets.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 		}
 
 		#endregion //Constructor	
@@ -406,7 +407,10 @@ namespace Infragistics.Win.Layout
 			GridBagConstraint clone = (GridBagConstraint)this.MemberwiseClone();
 
 			if (this.insets != null)
+			{
 				clone.insets = (Insets)this.insets.Clone();
+				clone.insets.SubObjectPropChanged += new SubObjectPropChangeEventHandler(clone.SubObjectPropChangeHandler);
+			}
 
 			return clone;
 		}
