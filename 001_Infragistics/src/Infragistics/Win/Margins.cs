@@ -69,8 +69,8 @@ namespace Infragistics.Win
 
 		/// <summary>
 		/// Deserialization constructor. Entries are matched by name, so missing or unknown entries
-		/// are ignored. A side that was not written (because it equalled its default) stays 0
-		/// unless the stream holds a value for it.
+		/// are ignored. A side that was not written (because it equalled its default) takes its
+		/// default unless the stream holds a value for it.
 		/// </summary>
 		private Margins( SerializationInfo info, StreamingContext context )
 		{
@@ -98,18 +98,22 @@ namespace Infragistics.Win
 
 					case "LeftDefault":
 						this.leftDefault = (int)Utils.DeserializeProperty( entry, typeof(int), this.leftDefault );
+						this.left = this.leftDefault;
 						break;
 
 					case "TopDefault":
 						this.topDefault = (int)Utils.DeserializeProperty( entry, typeof(int), this.topDefault );
+						this.top = this.topDefault;
 						break;
 
 					case "RightDefault":
 						this.rightDefault = (int)Utils.DeserializeProperty( entry, typeof(int), this.rightDefault );
+						this.right = this.rightDefault;
 						break;
 
 					case "BottomDefault":
 						this.bottomDefault = (int)Utils.DeserializeProperty( entry, typeof(int), this.bottomDefault );
+						this.bottom = this.bottomDefault;
 						break;
 				}
 			}
