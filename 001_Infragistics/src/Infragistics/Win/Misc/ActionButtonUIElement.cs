@@ -406,9 +406,14 @@ namespace Infragistics.Win.Misc
 
 		void UltraWinNavigationBar.IAccessibleEntity.DoDefaultAction()
 		{
-			// The accessible default action goes through OnClick, which fires the button event
-			// only if the last mouse button down was the left one.
-			this.OnClick();
+			// The accessible default action runs the base click handling and always fires the
+			// button event, whichever mouse button was last pressed.
+			base.OnClick();
+
+			UltraNavigationBar nb = this.NavigationBar;
+
+			if (nb != null)
+				nb.OnActionButtonClick(this.ActionButton);
 		}
 
 		#endregion //IAccessibleEntity Members

@@ -1123,7 +1123,14 @@ namespace Infragistics.Win.Misc
         {
             if (this.ButtonKind == LocationButtonKind.Text)
             {
-                this.OnClick();
+                // Runs as a left click, whichever mouse button was last pressed.
+                base.OnClick();
+                UltraNavigationBar navBar = this.NavigationBar;
+                if (navBar != null)
+                {
+                    navBar.OnLocationElementClick(this.Location, LocationElementKind.TextButton, this);
+                    this.DirtyChildElements(true);
+                }
             }
             else
             {
