@@ -71,7 +71,7 @@ namespace Infragistics.Win.Touch
 					short y = 0, x = 0;
 					// The low and high words of LParam are split into the y and x outputs in that
 					// order; the point is built as (x, y) to match.
-					TouchSupport.SplitInt32(m.LParam.ToInt32(), out y, out x);
+					TouchSupport.SplitInt32(unchecked((int)m.LParam.ToInt64()), out y, out x);
 					var screenPos = new Point((int)x, (int)y);
 					TouchSupport.TranslatePhysicalToLogicalPoint(m.HWnd, ref screenPos);
 					GestureModes gestureModes;

@@ -735,9 +735,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region PointFromLParam
 		internal static Point PointFromLParam(IntPtr lParam)
 		{
-			// ToInt32 throws OverflowException on a 64-bit process if the value does not fit in 32
-			// bits.
-			int lParamInteger = lParam.ToInt32();
+			int lParamInteger = unchecked((int)lParam.ToInt64());
 			// Each 16-bit half is cast to short before widening so coordinates left of or above a
 			// monitor origin come back negative; a low word of 0xFFF6 yields X = -10 rather than
 			// 65526.

@@ -380,7 +380,7 @@ namespace Infragistics.Win.Misc.CommonControls
             if (m.Msg == wmNcHitest)
             {
 				IntPtr lparam = m.LParam;
-				int value = lparam.ToInt32();
+				int value = unchecked((int)lparam.ToInt64());
 				// The low and high 16 bits hold signed screen coordinates, for example 0xFFF60064
 				// gives x = 100, y = -10.
 				int x = (short)(value & MaxFrameNumber);
