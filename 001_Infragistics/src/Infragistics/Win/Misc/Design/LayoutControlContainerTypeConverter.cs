@@ -28,8 +28,8 @@ namespace Infragistics.Win.Misc.Design
 		/// <returns>True if a standard set of valid values can be retrieved; otherwise, false.</returns>
 		public override bool GetStandardValuesSupported( ITypeDescriptorContext context )
 		{
-			// Returning false means the designer shows no standard-values list for this property.
-			return false;
+			// Returning true means the designer shows a standard-values list for this property.
+			return true;
 		}
 
 		/// <summary>
