@@ -257,13 +257,13 @@ namespace Infragistics.Win.Misc.Design
 				// the two options are mutually exclusive
 				otherCheckBox.Checked = !isChecked;
 
-				if ( checkBox == this.chkUseSystemSounds )
+				if ( this.chkUseSystemSounds.Checked )
 				{
 					this.cboSystemSounds.Enabled = true;
 					this.txtFileOrURL.Enabled = false;
 					this.cmdBrowse.Enabled = false;
 				}
-				else if ( checkBox == this.chkUseFileOrURL )
+				else if ( this.chkUseFileOrURL.Checked )
 				{
 					this.txtFileOrURL.Enabled = true;
 					this.cmdBrowse.Enabled = true;
