@@ -405,8 +405,8 @@ namespace Infragistics.Win.Misc
 		#region RemoveHelper
 
 		/// <summary>
-		/// Unlike InsertHelper, this always clears the button's collection, including when called
-		/// from a non-main collection.
+		/// Like InsertHelper, this clears the button's collection only when called from the main
+		/// collection.
 		/// </summary>
 		internal void RemoveHelper( UltraDesktopAlertButton button, bool notify )
 		{
@@ -424,7 +424,8 @@ namespace Infragistics.Win.Misc
 
 
 			// De-initialize the element.
-			button.InitCollection( null );
+			if ( this.isMainCollection )
+				button.InitCollection( null );
 			this.OnCollectionModified( );
 
 			if ( notify && this.isMainCollection )
@@ -490,9 +491,9 @@ namespace Infragistics.Win.Misc
 			{
 				UltraDesktopAlertButton b = value as UltraDesktopAlertButton;
 
-				// The old item is taken out with InternalRemoveAt, which skips RemoveHelper, so
-				// its event hook and collection link are not undone here.
-				this.InternalRemoveAt( index );
+				// The old item is taken out with RemoveHelper, so its event hook and collection
+				// link are undone here.
+				this.RemoveHelper( this[ index ], false );
 				this.InsertHelper( index, b, true );
 			}
 		}
