@@ -64,12 +64,12 @@ namespace Infragistics.Win.Misc
             string rawText = string.Empty;
 
             // WindowInfo is null when the element is not hosted in an UltraDesktopAlertWindow.
-            // Reading the resolved text from it would then throw before the try block is reached.
+            // The text is then left empty instead of being read from it.
             UltraDesktopAlertWindowInfo windowInfo = this.WindowInfo;
 
             // Types other than Caption, Text and Footer leave the text empty, so the element
             // parses an empty string and shows nothing.
-            switch (this.linkType)
+            switch (windowInfo == null ? DesktopAlertLinkType.None : this.linkType)
             {
                 case DesktopAlertLinkType.Caption: rawText = windowInfo.CaptionResolved; break;
                 case DesktopAlertLinkType.Text: rawText = windowInfo.TextResolved; break;
