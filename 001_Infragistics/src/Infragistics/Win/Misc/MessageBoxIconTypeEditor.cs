@@ -64,19 +64,31 @@ namespace Infragistics.Win.Misc
 		{
 			// The editor service is stored before the list is built, because the list box captures
 			// it only once, when it is first created.
-			this.edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
+			IWindowsFormsEditorService svc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
+			if (svc != this.edSvc && this.lstValues != null)
+			{
+				this.lstValues.Dispose();
+				this.lstValues = null;
+			}
+			this.edSvc = svc;
 
 			IFormatProvider fp = value as IFormatProvider;
 
-			// The same list box is reused across edits. It stays bound to the service of the first
-			// edit, and its previous selection stays in place.
+			// The same list box is reused while the editor service stays the same. Its selection
+			// is reset to the current value before each edit.
 			ListBox ctrl = this.Control;
+			ctrl.SelectedIndex = -1;
+			foreach (MessageBoxIconWrapper item in ctrl.Items)
+			{
+				if (value is MessageBoxIcon && item.value == (MessageBoxIcon)value)
+					ctrl.SelectedItem = item;
+			}
 
 			edSvc.DropDownControl(ctrl);
 
 			MessageBoxIconWrapper wrapper = ctrl.SelectedItem as MessageBoxIconWrapper;
-			// If nothing is selected, 0 is returned as a boxed int rather than a MessageBoxIcon.
-			value = wrapper != null ? wrapper.value : 0;
+			// If nothing is selected, the original value is returned.
+			value = wrapper != null ? wrapper.value : value;
 
 			return value;
 		}
