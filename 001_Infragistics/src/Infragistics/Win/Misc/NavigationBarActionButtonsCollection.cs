@@ -449,7 +449,7 @@ namespace Infragistics.Win.Misc
 			/// <returns>An enumerator that can be used to iterate through a VisibleActionButtonsCollection instance.</returns>
 			public override System.Collections.IEnumerator GetEnumerator()
 			{
-				return this.Enumerator;
+				return new VisibleActionButtonsEnumerator(this);
 			}
 			#endregion //Enumerator
 
@@ -529,7 +529,7 @@ namespace Infragistics.Win.Misc
             #region Enumerator
 
             /// <summary>
-            /// A single cached enumerator is handed out on each GetEnumerator call.
+            /// A single cached enumerator. GetEnumerator hands out a new one on each call.
             /// </summary>
             IEnumerator Enumerator
             {
