@@ -665,7 +665,7 @@ namespace Infragistics.Win.Misc
         /// <param name="sortComparer"></param>
         public void Sort( IComparer<UltraNavigationBarLocation> sortComparer )
         {
-            this.Sort(sortComparer);
+            this.SortHelper(sortComparer.Compare);
         } 
 
         /// <summary>
@@ -674,8 +674,22 @@ namespace Infragistics.Win.Misc
         /// <param name="sortComparer"></param>
         public void Sort( IComparer sortComparer )
         {
-            this.Sort(sortComparer);
+            this.SortHelper(delegate(UltraNavigationBarLocation x, UltraNavigationBarLocation y) { return sortComparer.Compare(x, y); });
         } 
+
+        private void SortHelper(Comparison<UltraNavigationBarLocation> comparison)
+        {
+            int count = this.Count;
+            List<UltraNavigationBarLocation> list = new List<UltraNavigationBarLocation>(count);
+            for (int i = 0; i < count; i++)
+                list.Add(this[i]);
+            list.Sort(comparison);
+            for (int i = count - 1; i >= 0; i--)
+                this.InternalRemoveAt(i);
+            for (int i = 0; i < count; i++)
+                this.InternalInsert(i, list[i]);
+            this.OnCollectionChanged();
+        }
 
         #endregion // Nav Bar Locations Sorting 
 
@@ -956,8 +970,7 @@ namespace Infragistics.Win.Misc
             /// </summary>
             private SortOrder lastSortOrder;
             /// <summary>
-            /// A single enumerator is cached and handed to every caller, so two enumerations
-            /// running at the same time share one position.
+            /// A single enumerator is cached by the Enumerator property.
             /// </summary>
             private VisibleLocationsEnumerator enumerator;
 
@@ -1065,9 +1078,8 @@ namespace Infragistics.Win.Misc
             /// </summary>
             public override IEnumerator GetEnumerator()
             {
-                // This is always the shared cached enumerator. It is not rewound here, so callers
-                // may need to call Reset on it before iterating.
-                return this.Enumerator;
+                // Each caller gets its own enumerator, starting before the first location.
+                return new VisibleLocationsEnumerator(this);
             }
 
             private IEnumerator Enumerator
