@@ -274,7 +274,7 @@ namespace Infragistics.Win.Misc
 		/// Prunes lazily. The list is only rechecked when the navigation bar's locations version
 		/// differs from the last one seen. It then drops every entry whose NavigationBar is no
 		/// longer this control's, i.e. locations that have left the tree. It works on the inner
-		/// List directly, so it raises no notifications and does not bump collectionVersion.
+		/// List directly, so it raises no notifications, but it bumps collectionVersion for each removal.
 		/// </summary>
 		private void VerifyCollection()
 		{
@@ -295,7 +295,10 @@ namespace Infragistics.Win.Misc
 					UltraNavigationBarLocation location = list[i] as UltraNavigationBarLocation;
 
 					if (location != null && location.NavigationBar != this.navigationBar)
+					{
 						list.RemoveAt(i);
+						this.OnCollectionChanged();
+					}
 				}
 			}
 		}
@@ -577,6 +580,8 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		internal void PopulateValueList(ValueList valueList, ref int previousLocationsCollectionVersion)
 		{
+			this.VerifyCollection();
+
 			if (valueList == null || previousLocationsCollectionVersion == this.collectionVersion)
 				return;
 
