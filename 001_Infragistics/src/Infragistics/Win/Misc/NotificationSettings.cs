@@ -198,6 +198,10 @@ namespace Infragistics.Win.Misc
                 if (this.isReadOnly)
                     throw new NotSupportedException(SR.GetString("NotificationSettings_Exception_ReadOnly"));
 
+                // A system sound is stored as its constant, which saves and loads by name.
+                if (value is SystemSound)
+                    value = SoundEditor.ToSystemSoundConstant((SystemSound)value);
+
                 if (value != this.sound)
                 {
                     // An empty string is stored as null, so an empty sound and no sound are
@@ -248,7 +252,7 @@ namespace Infragistics.Win.Misc
                 try
                 {
                     // A name that parses as a SystemSoundConstants value is stored as the matching
-                    // SystemSound. Any other text falls through to line 239 and is kept as given,
+                    // constant. Any other text falls through to line 239 and is kept as given,
                     // for example a file name.
                     object soundObj = Enum.Parse(typeof(SoundEditor.SystemSoundConstants), value);
 
@@ -257,7 +261,7 @@ namespace Infragistics.Win.Misc
                         isSetAsConstant = true;
                         // When a parsed constant has been stored, the guard below leaves it
                         // unchanged.
-                        this.sound = SoundEditor.ToSystemSound((SoundEditor.SystemSoundConstants)soundObj);
+                        this.sound = soundObj;
                     }
                 }
                 catch{};
