@@ -336,10 +336,10 @@ namespace Infragistics.Win.Misc
         string IAccessibleEntity.DefaultAction { get { return Infragistics.Shared.SR.GetString("NavigationBarButtonElementAccessibleObject_DefaultAction"); } }
 
         /// <summary>
-        /// The default action goes through OnClick, so it acts only when LastMouseButtonDown is the
-        /// left button.
+        /// The default action runs the base click handling and raises the button click on the bar,
+        /// whatever the last mouse button was.
         /// </summary>
-        void IAccessibleEntity.DoDefaultAction() { this.OnClick(); } 
+        void IAccessibleEntity.DoDefaultAction() { base.OnClick(); UltraNavigationBar nav = this.NavigationBar; if (null != nav) nav.OnPreviousLocationsDropDownButtonClick(); } 
         #endregion
     }
 }
