@@ -433,6 +433,9 @@ namespace Infragistics.Win.Misc
         #region Private Members
 
         private ISplitterOwner splitterOwner;
+        private Image defaultButtonImage;
+        private Stream defaultButtonImageStream;
+        private string defaultButtonImageName;
         #endregion Private Members
 
         #region Constructor
@@ -455,10 +458,27 @@ namespace Infragistics.Win.Misc
             string buttonState = this.splitterOwner.Collapsed ? "Collapsed" : "Normal";
             string resourceName = string.Format(resourceNameTemplate, dockStyleName, buttonState);
 
+            if (this.defaultButtonImage != null && resourceName == this.defaultButtonImageName)
+                return this.defaultButtonImage;
+
+            if (this.defaultButtonImage != null)
+            {
+                this.defaultButtonImage.Dispose();
+                this.defaultButtonImage = null;
+            }
+            if (this.defaultButtonImageStream != null)
+            {
+                this.defaultButtonImageStream.Dispose();
+                this.defaultButtonImageStream = null;
+            }
+
             Type thisType = this.GetType();
             Stream manifestResourceStream = thisType.Module.Assembly.GetManifestResourceStream(thisType, resourceName);
+            this.defaultButtonImageStream = manifestResourceStream;
              
-            return Image.FromStream(manifestResourceStream);
+            this.defaultButtonImage = Image.FromStream(manifestResourceStream);
+            this.defaultButtonImageName = resourceName;
+            return this.defaultButtonImage;
         }
         #endregion //Private Methods
 
