@@ -991,7 +991,7 @@ namespace Infragistics.Win.Misc
 			Role.UltraGroupBoxHeaderVerticalLeft, "UltraGroupBoxHeaderVerticalLeft", Role.UltraGroupBoxHeaderVertical, ComponentType.UltraExpandableGroupBox | ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyle, (RoleState)68723671045L,
 			Role.UltraGroupBoxHeaderVerticalRight, "UltraGroupBoxHeaderVerticalRight", Role.UltraGroupBoxHeaderVertical, ComponentType.UltraExpandableGroupBox | ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyle, (RoleState)68723671045L,
 			Role.UltraGroupBoxContentArea, "UltraGroupBoxContentArea", "Base", ComponentType.UltraGroupBox, SupportedRoleProperties.None, RoleState.Normal,
-			Role.UltraGroupBoxExpansionIndicator, "UltraGroupBoxExpansionIndicator", "Base", ComponentType.UltraGroupBox, SupportedRoleProperties.ButtonStyle, (RoleState)5L,
+			Role.UltraGroupBoxExpansionIndicator, "UltraGroupBoxExpansionIndicator", "Base", ComponentType.UltraExpandableGroupBox, SupportedRoleProperties.ButtonStyle, (RoleState)5L,
 			Role.UltraLabelBase, "UltraLabelBase", "ControlArea", ComponentType.UltraFormattedLinkLabel | ComponentType.UltraLabel, SupportedRoleProperties.BorderStyle, RoleState.Normal,
 			Role.UltraLabel, "UltraLabel", Role.UltraLabelBase, ComponentType.UltraLabel, SupportedRoleProperties.BorderStyle, (RoleState)5L,
 			Role.UltraPrintPreviewControlBase, "UltraPrintPreviewControlBase", "ControlArea", ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyle, RoleState.Normal,
