@@ -372,6 +372,11 @@ namespace Infragistics.Win.Misc
 
 					// now that we've gotten our hands on the old tile, copy the settings from the new tile
 					oldTile.InitializeFrom( tile );
+					// A reused tile still carries the handlers from its earlier insertion; detach them
+					// so the insertion below subscribes them only once.
+					oldTile.Disposed -= this.TileDisposedHandler;
+					oldTile.ParentChanged -= this.TileParentChangedHandler;
+					oldTile.PropertyChanged -= this.TilePropertyChangedHandler;
 					// Appending in template order makes the final order follow tileCollection, not
 					// the previous contents.
 					this.InternalInsert( this.Count, oldTile );
