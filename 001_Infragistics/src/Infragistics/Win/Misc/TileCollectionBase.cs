@@ -90,6 +90,8 @@ namespace Infragistics.Win.Misc
             // list.
             for ( int i = 0; i < this.Count; ++i )
                 Utils.SerializeProperty( info, i.ToString(), this[i] );
+
+            this.SerializeTag( info );
         }
 
         #endregion //ISerializable_Members	
