@@ -432,10 +432,13 @@ namespace Infragistics.Win.Misc
                 // immediate click and then the full delay again.
                 this.ResetAutoRepeatKeyInfo();
 
+                bool hadKeyDown = this.lastKeyDownKeyData.HasValue;
+                this.lastKeyDownKeyData = null;
+
                 // Only provide a click event when not handled, not auto repeating,
-                // and lastKeyDownKeyData is not null
+                // and a space key-down preceded this key-up
                 if (!e.Handled && !this.AutoRepeat
-                    && this.lastKeyDownKeyData.HasValue)// Do not allow keyup without corresponding keydown to generate a click event
+                    && hadKeyDown)// Do not allow keyup without corresponding keydown to generate a click event
                 {
                     this.OnClick(EventArgs.Empty);
                     e.Handled = true;
