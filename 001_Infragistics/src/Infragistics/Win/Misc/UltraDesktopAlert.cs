@@ -837,7 +837,7 @@ namespace Infragistics.Win.Misc
                 // A style value from application styling overrides the control's own setting; any
                 // value other than WindowsLiveMessenger resolves to Office2007.
                 var styledValue = role.GetPropertyValue(UltraDesktopAlertApplicationStylingCustomProperty.Style, alertStyle);
-                if (styledValue is DesktopAlertStyle)
+                if (styledValue is DesktopAlertStyle && (DesktopAlertStyle)styledValue != DesktopAlertStyle.Default)
                     return (DesktopAlertStyle)styledValue;
                 return alertStyle == DesktopAlertStyle.WindowsLiveMessenger
                     ? DesktopAlertStyle.WindowsLiveMessenger
@@ -1727,8 +1727,7 @@ namespace Infragistics.Win.Misc
 
         protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)
         {
-            // Only changes from the first six appearance slots are mapped here; changes in the
-            // other slots are not reported.
+            // Changes from each appearance slot are mapped to the matching property id.
             var propertyId = DesktopAlertPropertyIds.Undefined;
 
             if (appearanceHolder != null)
@@ -1745,6 +1744,18 @@ namespace Infragistics.Win.Misc
                     propertyId = DesktopAlertPropertyIds.CaptionAreaAppearance;
                 else if (IsRootAppearanceOf(GRIPAREAAPPEARANCE_INDEX, propChange))
                     propertyId = DesktopAlertPropertyIds.GripAreaAppearance;
+                else if (IsRootAppearanceOf(CAPTIONAPPEARANCE_INDEX, propChange))
+                    propertyId = DesktopAlertPropertyIds.CaptionAppearance;
+                else if (IsRootAppearanceOf(TEXTAPPEARANCE_INDEX, propChange))
+                    propertyId = DesktopAlertPropertyIds.TextAppearance;
+                else if (IsRootAppearanceOf(FOOTERTEXTAPPEARANCE_INDEX, propChange))
+                    propertyId = DesktopAlertPropertyIds.FooterTextAppearance;
+                else if (IsRootAppearanceOf(CAPTIONHOTTRACKAPPEARANCE_INDEX, propChange))
+                    propertyId = DesktopAlertPropertyIds.CaptionHotTrackAppearance;
+                else if (IsRootAppearanceOf(TEXTHOTTRACKAPPEARANCE_INDEX, propChange))
+                    propertyId = DesktopAlertPropertyIds.TextHotTrackAppearance;
+                else if (IsRootAppearanceOf(FOOTERTEXTHOTTRACKAPPEARANCE_INDEX, propChange))
+                    propertyId = DesktopAlertPropertyIds.FooterTextHotTrackAppearance;
             }
 
             if (alertButtons != null && ReferenceEquals(propChange.Source, alertButtons))
