@@ -123,6 +123,8 @@ namespace Infragistics.Win.Misc
 
                     windowImageElement = UIElement.ExtractExistingElement(oldElements, typeof(WindowImageUIElement), false) as WindowImageUIElement;
 
+                    this.childElementsCollection = null;
+
                     if (windowImageElement == null)
                     {
                         // A disposed animation manager has no image to show, so no element is
