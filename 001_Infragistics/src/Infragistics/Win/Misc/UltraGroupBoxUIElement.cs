@@ -718,7 +718,7 @@ namespace Infragistics.Win.Misc
 
 			// Unbounded space means wrapped text is measured as if it had unlimited room. The
 			// result is the length the caption wants, not what fits.
-			Size textSize = this.GetSizeOfCaption( groupBox, ref appData, new Size( int.MaxValue, int.MaxValue ), false );
+			Size textSize = this.GetSizeOfCaption( groupBox, ref appData, new Size( int.MaxValue, int.MaxValue ), true );
 
 			// Preferred length = measured text length + all non-text space. For example, 60 + 34 =
 			// 94.
