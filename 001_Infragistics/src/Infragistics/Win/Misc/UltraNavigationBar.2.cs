@@ -1173,6 +1173,7 @@ namespace Infragistics.Win.Misc
 						throw new Exception( Shared.SR.GetString("UltraNavigationBar_Exception_PathSeparatorCannotBeEmpty") );
 					
 
+					string oldPathSeparator = this.pathSeparator;
 					this.pathSeparator = value;
 					try
 					{
@@ -1183,6 +1184,7 @@ namespace Infragistics.Win.Misc
 					}
 					catch
 					{
+						this.pathSeparator = oldPathSeparator;
 						throw new Exception( Shared.SR.GetString("UltraNavigationBar_Exception_PathSeparator", value ) );
 					}
 
@@ -2149,6 +2151,7 @@ namespace Infragistics.Win.Misc
 					{
 						foundFirstMatch = true;
 						this.BuildDescendantLocationPathHelper( child, ref fullPaths, selectedLocations );
+						break;
 					}
 				}
 			}
@@ -2853,14 +2856,16 @@ namespace Infragistics.Win.Misc
 
 			// Cause a propchange only if the appearance instance is different.
 			//
-			if ( value != this.appearanceHolder[index].Appearance )
-			{
+			bool changed = value != this.appearanceHolder[index].Appearance;
+			if ( changed )
 				this.appearanceHolder[index].Appearance = value;
 
-				return true;
-			}
+			// Turn the prop change notifications back on, hooked exactly once.
+			//
+			this.appearanceHolder[index].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+			this.appearanceHolder[index].SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
-			return false;
+			return changed;
 		}
 
 		private void CreateAppearanceHolderArray( int propertyCount )
@@ -3851,7 +3856,7 @@ namespace Infragistics.Win.Misc
 					}
 
 					if ( index < count - 1 )
-						this.RemoveRange( index, count - index );
+						this.RemoveRange( index + 1, count - ( index + 1 ) );
 				}
 
 				// And finally just in case add the root loc if there's none already.
