@@ -274,11 +274,11 @@ namespace Infragistics.Win.Misc
             get { return GetAppearance(ButtonAppearancesBase.BUTTON_APPEARANCE_INDEX); }
             set
             {
-                // All three button appearances report the shared Appearance id, while the list
-                // appearance reports its own id. Listeners that tell them apart must use the id.
+                // Each button appearance reports its own id, as does the list appearance.
+                // Listeners that tell them apart must use the id.
                 if (SetAppearance(ButtonAppearancesBase.BUTTON_APPEARANCE_INDEX, value))
                 {
-                    NotifyPropChange(NavigationBarPropertyIds.Appearance);
+                    NotifyPropChange(NavigationBarPropertyIds.DropDownButtonAppearance);
                 }
             }
         }
@@ -318,7 +318,7 @@ namespace Infragistics.Win.Misc
             {
                 if (SetAppearance(ButtonAppearancesBase.BUTTON_HOTTRACK_APPEARANCE_INDEX, value))
                 {
-                    NotifyPropChange(NavigationBarPropertyIds.Appearance);
+                    NotifyPropChange(NavigationBarPropertyIds.DropDownButtonHotTrackAppearance);
                 }
             }
         }
@@ -358,7 +358,7 @@ namespace Infragistics.Win.Misc
             {
                 if (SetAppearance(ButtonAppearancesBase.BUTTON_PRESSED_APPEARANCE_INDEX, value))
                 {
-                    NotifyPropChange(NavigationBarPropertyIds.Appearance);
+                    NotifyPropChange(NavigationBarPropertyIds.DropDownButtonPressedAppearance);
                 }
             }
         }
