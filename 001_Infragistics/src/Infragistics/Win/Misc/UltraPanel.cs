@@ -879,20 +879,20 @@ namespace Infragistics.Win.Misc
 			if ( 0 == deltaWidth && 0 == deltaHeight )
 				return;
 
-			// Only adjust the client area by the difference between the requested size
-			// and the size that was actually applied.
+			// Only adjust the client area by the change in size
+			// that was actually applied.
 			//
 			int clientWidth = this.Width;
 			// This runs only when the applied width differs from the request, for instance when a
 			// size limit clamped it. Example: width 200, request 260, applied 240. Then width -
-			// clientWidth is 20, which differs from deltaWidth 60, so deltaWidth becomes 20. When
+			// clientWidth is 20, which differs from deltaWidth 60, so deltaWidth becomes 40. When
 			// the two are equal, deltaWidth becomes 0.
 			if ( 0 != deltaWidth && width != clientWidth )
 			{
 				if ( deltaWidth == width - clientWidth )
 					deltaWidth = 0;
 				else
-					deltaWidth = width - clientWidth;
+					deltaWidth -= width - clientWidth;
 			}
 
 			int clientHeight = this.Height;
@@ -902,7 +902,7 @@ namespace Infragistics.Win.Misc
 				if ( deltaHeight == height - clientHeight )
 					deltaHeight = 0;
 				else
-					deltaHeight = height - clientHeight;
+					deltaHeight -= height - clientHeight;
 			}
 
 			// If both deltas were cancelled, the client area keeps its current bounds.
