@@ -552,9 +552,9 @@ namespace Infragistics.Win.Misc
 
                 EventHandler eventHandler = new EventHandler( this.OnDropDownManagerCloseUp );
 
-                // The popup opens at the control's current size, not at PreferredDropDownSize.
-                // That property only takes effect when it changes while the popup is open.
-                Size size = this.popupControl.Size;
+                // The popup opens at PreferredDropDownSize when it is set, otherwise at the
+                // control's current size.
+                Size size = this.preferredDropDownSize.IsEmpty ? this.popupControl.Size : this.preferredDropDownSize;
 
                 DropDownPosition position = info.Position;
                 
