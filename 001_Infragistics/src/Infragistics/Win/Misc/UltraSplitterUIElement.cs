@@ -421,9 +421,9 @@ namespace Infragistics.Win.Misc
 		{
 			get
 			{
-				// Reads the field directly, so unlike SplitterOwner this does not fall back to the
-				// hosting control and fails if no owner was passed.
-				return this.splitterOwner.SplitterBorderStyle;
+				// Uses the SplitterOwner property, so the hosting control is used when no owner
+				// was passed.
+				return this.SplitterOwner.SplitterBorderStyle;
 			}
 		}
 
