@@ -1948,8 +1948,8 @@ namespace Infragistics.Win.Misc {
 				// both moves go ahead.
 				TileMovingEventArgs otherMovingArgs = new TileMovingEventArgs( otherTile, this.PositionInNormalMode, UIAction.None );
 				otherMovingArgs.ShouldAnimate = shouldAnimate;
-				// The event is raised through this tile but its arguments name the other tile.
-				this.FireEvent( TilePanelEventID.TileMoving, otherMovingArgs );
+				// The event is raised through the other tile, whose arguments name it.
+				otherTile.FireEvent( TilePanelEventID.TileMoving, otherMovingArgs );
 
 				if ( otherMovingArgs.Cancel )
 					return false;
