@@ -904,6 +904,8 @@ namespace Infragistics.Win.Misc
 					// would be skipped silently on load.
 					case "AppearancesManager":
 						this.appearancesManager = (AppearancesManager)Utils.DeserializeProperty( entry, typeof( AppearancesManager ), this.appearancesManager );
+						if ( null != this.appearancesManager )
+							this.appearancesManager.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 					case "BorderStyle":
 						this.borderStyle = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyle );
