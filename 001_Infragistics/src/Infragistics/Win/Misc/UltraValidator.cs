@@ -1833,7 +1833,7 @@ namespace Infragistics.Win.Misc
                 // The owner is asked for the control using the element's owner context.
                 control = owner.GetControl( ownerContext );
 
-                settings = validationSettingsTable.ContainsKey( control ) ? 
+                settings = null != control && validationSettingsTable.ContainsKey( control ) ? 
                     validationSettingsTable[ control ] : null;
             }
 
