@@ -133,10 +133,10 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
             Size areaSize = new Size(contentWidth + margins.Width, contentHeight + margins.Height + CAPTION_AREA_BORDER_WIDTH);
 
             Size fixedSize = desktopAlert.FixedSizeResolved;
-            // With no fixed width, the width is at least the default width. Margins are not added
-            // on this path, but the height keeps them.
+            // With no fixed width, the width is at least the default width. Margins are added
+            // to the width as well as the height.
             if (fixedSize.Width == 0)
-                areaSize.Width = Math.Max(contentWidth, defaultWindowWidth);
+                areaSize.Width = Math.Max(contentWidth + margins.Width, defaultWindowWidth);
             else
                 areaSize.Width = fixedSize.Width - BorderWidth * 2;
 
