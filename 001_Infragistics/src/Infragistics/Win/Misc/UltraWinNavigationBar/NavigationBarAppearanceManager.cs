@@ -1584,7 +1584,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
             // false so built-in defaults never enter the maximum.
             this.ResolveLocationAppearancePhase( null, NavigationBarAppearanceManager.AppearanceResolutionPhase.HotTracked, 
                 context, ref appData, ref requestedProps, 
-				LocationUIState.TextButtonHotTracked,
+				isListItem ? LocationUIState.ListItemHotTracked : LocationUIState.TextButtonHotTracked,
 				false );
 			// SizeInPoints of an unresolved AppearanceData is taken as it stands; Math.Max keeps
 			// the largest, e.g. 9 from the incoming data and 11 from hot tracking gives 11.
