@@ -1154,9 +1154,9 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 
             // The Graphics is created per call and released in finally, even if measuring throws.
             System.Drawing.Graphics graphics = this.navigationBar.CreateGraphics();
-            // When the appearance has no font data, font stays null and null is what gets
-            // measured. It is not baseFont.
-            try { size = Size.Ceiling(DrawUtility.MeasureString(graphics, text, font)); }
+            // When the appearance has no font data, font stays null and the control's font
+            // (baseFont) is what gets measured.
+            try { size = Size.Ceiling(DrawUtility.MeasureString(graphics, text, baseFont)); }
             finally
             {
                 if (null != graphics)
