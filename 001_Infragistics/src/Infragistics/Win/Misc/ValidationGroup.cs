@@ -439,6 +439,8 @@ namespace Infragistics.Win.Misc
         {
             // Only values that differ from their defaults are written; the deserialization
             // constructor leaves anything missing at its default.
+            SerializationUtils.SerializeProperty(info, "Key", this.Key);
+
             if (this.ShouldSerializeEnabled())
                 SerializationUtils.SerializeProperty(info, "Enabled", this.Enabled);
 
@@ -458,6 +460,10 @@ namespace Infragistics.Win.Misc
             {
                 switch (entry.Name)
                 {
+                    case "Key":
+                        this.Key = (string)SerializationUtils.DeserializeProperty(entry, typeof(string), this.Key);
+                        break;
+
                     case "Enabled":
                         // The current field value is passed as the fallback, so this is the
                         // default true if the entry cannot be read.
