@@ -225,6 +225,7 @@ namespace Infragistics.Win.Misc
 				// so the key is compared with the existing items.
 				if ( this.Exists(group.Key) )
 					throw new Exception(SR.GetString("ValidationGroupsCollection_KeyMustBeUnique", group.Key));
+				throw;
 			}
 
 			// The handler is attached and the parent is set only after the insert, so a rejected
