@@ -1157,7 +1157,7 @@ namespace Infragistics.Win.Misc
 			// If ValidationPropertyName is unset, this resolves to "Text". A name that the control
 			// does not expose gives a null descriptor here.
 			PropertyDescriptor descriptor = props[this.ValidationPropertyNameResolved];
-			object controlPropertyValue = descriptor.GetValue( ctrl );
+			object controlPropertyValue = null != descriptor ? descriptor.GetValue( ctrl ) : null;
 
 			return controlPropertyValue;
 		}
