@@ -436,14 +436,13 @@ namespace Infragistics.Win.Misc
 
 					AppearanceData captionAppearanceData = new AppearanceData();
 					AppearancePropFlags captionFlags = DesktopAlertMetricsBase.LinkMeasurementAppearanceProperties;
-					// The text appearance resolved here is stored in captionAppearanceData and is
-					// not used afterwards. The caption is measured with aData, which holds only
-					// the alignment properties.
-					alert.AppearanceManager.ResolveFormattedTextAppearance(DesktopAlertLinkType.Text, ref captionAppearanceData, ref captionFlags, FormattedTextUIState.Normal, true, true, true);
+					// The caption appearance resolved here is stored in captionAppearanceData and
+					// is used to measure the caption.
+					alert.AppearanceManager.ResolveFormattedTextAppearance(DesktopAlertLinkType.Caption, ref captionAppearanceData, ref captionFlags, FormattedTextUIState.Normal, true, true, true);
 
 					// Measure to see if there is enough wording to fit more
 					//
-					Size szCaption = DesktopAlertMetricsBase.GetLinkSize(usingCaption ? windowInfo.Caption : "", windowInfo.DesktopAlertWindow, ref aData, 0);
+					Size szCaption = DesktopAlertMetricsBase.GetLinkSize(usingCaption ? windowInfo.Caption : "", windowInfo.DesktopAlertWindow, ref captionAppearanceData, 0);
 
 					// This is the height left for the caption after the preferred text and footer
 					// heights. For example, 120 - 60 - 30 = 30.
