@@ -69,9 +69,11 @@ namespace Infragistics.Win.Notifications
                         break;
                     case "Appearance":
                         // Assigns the field directly, bypassing the Appearance setter, so a holder
-                        // restored this way is not hooked to SubObjectPropChangeHandler and
-                        // changes made inside it are not forwarded by OnSubObjectPropChanged.
+                        // restored this way is hooked to SubObjectPropChangeHandler here so that
+                        // changes made inside it are forwarded by OnSubObjectPropChanged.
                         appearanceHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(entry, typeof(AppearanceHolder), appearanceHolder);
+                        if (appearanceHolder != null)
+                            appearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                         break;
 
                     case "PreferredDisplayArea":
