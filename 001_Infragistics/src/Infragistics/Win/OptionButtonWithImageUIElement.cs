@@ -110,10 +110,9 @@ namespace  Infragistics.Win
                             textRect.X += imageRect.Width;
                         }
 
-                        // For any alignment other than the three Left ones, the text is moved back
-                        // left by the image width. After a MiddleRight shift this cancels it out,
-                        // so the text sits at its old X with a narrower width.
-                        if (this.ImageAlign != ContentAlignment.TopLeft && this.ImageAlign != ContentAlignment.MiddleLeft && this.ImageAlign != ContentAlignment.BottomLeft)
+                        // Only for MiddleRight, the text is moved back left by the image width. This
+                        // cancels the shift above, so the text sits at its old X with a narrower width.
+                        if (this.ImageAlign == ContentAlignment.MiddleRight)
                             textRect.Offset(-imageRect.Width, 0);
                         textElement.Rect = textRect;
                     }
