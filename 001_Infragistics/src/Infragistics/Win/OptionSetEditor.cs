@@ -484,10 +484,9 @@ namespace Infragistics.Win
 				for ( int i = 0; i < columnHeights.Count; i++ )
 				{
 					width += columnHeights[i];
-					// Spacing is added only for columns after the first and before the last. Three
-					// columns of 50 with spacing 5 give 50+50+5+50 = 155, so one gap is counted.
-					// Two columns get no gap at all.
-					if ( i > 0 && i < columnHeights.Count - 1 )
+					// Spacing is added before every column after the first. Three columns of 50
+					// with spacing 5 give 50+5+50+5+50 = 160, so two gaps are counted.
+					if ( i > 0 )
 						width += horizSpacing;
 				}
 
