@@ -570,8 +570,8 @@ namespace Infragistics.Win.Printing
 		}
 		private void RemoveTailItems( int count )
 		{
-			// The count is capped at the items from the current position onward.
-			count = System.Math.Min( this.count - this.position, count );
+			// The count is capped at the items after the current position.
+			count = System.Math.Min( this.count - this.position - 1, count );
 			if ( count <= 0 )
 				return;
 
@@ -586,13 +586,6 @@ namespace Infragistics.Win.Printing
 			this.tailItem = item;
 
 			this.count -= count;
-			if ( this.position - count < 1 )
-			{
-				this.currentItem = this.tailItem;
-				this.position = 0;
-			}
-			else
-				this.position -= count;
 		}
 		/// <summary>
 		/// When the list is already at maximum depth, the oldest item is dropped first so the depth
@@ -859,7 +852,7 @@ namespace Infragistics.Win.Printing
 		{
 			get
 			{
-				return null == this.textMarkersHorz || null == this.textMarkersVert;
+				return null != this.textMarkersHorz && null != this.textMarkersVert;
 			}
 		}
 
