@@ -271,7 +271,7 @@ namespace Infragistics.Win.Printing
 
 			// Calculate the text sizes.
 			// 
-			if ( rulerInfo.IsTextSizeCalculated )
+			if ( !rulerInfo.IsTextSizeCalculated )
 				rulerInfo.CalculateTextSizes(font, g);
 
 			// Save the original clip
