@@ -299,6 +299,8 @@ namespace Infragistics.Win.Printing
 
         private void StopBackgroundThread()
         {
+            Thread thread = null;
+
             // Acquire a lock so that only one thread is killed.
             Monitor.Enter(this.syncObject);
             try
@@ -332,12 +334,8 @@ namespace Infragistics.Win.Printing
                         this.dialog = null;
                     }
 
-                    // Wait for the thread to end (if it didn't receive the close message).
-                    if (this.dialogThread.IsAlive)
-                    {
-                        this.dialogThread.Join();
-                    }
-
+                    // Joined after the lock is released, so the dialog thread can finish its start routine.
+                    thread = this.dialogThread;
                     this.dialogThread = null;
                 }
             }
@@ -345,6 +343,12 @@ namespace Infragistics.Win.Printing
             {
                 // Release the lock so that other background threads can proceed.
                 Monitor.Exit(this.syncObject);
+            }
+
+            // Wait for the thread to end (if it didn't receive the close message).
+            if (thread != null && thread.IsAlive)
+            {
+                thread.Join();
             }
         }
 
@@ -427,6 +431,10 @@ namespace Infragistics.Win.Printing
                 // Release the lock so that other background threads can proceed.
                 Monitor.Exit(this.syncObject);
             }
+
+            // Nothing to run when stopping began before the dialog was built.
+            if (dialog == null)
+                return;
 
             // Runs outside the lock so the printing thread can post updates and close the dialog
             // while it is open.
