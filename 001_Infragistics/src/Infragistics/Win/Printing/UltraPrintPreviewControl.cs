@@ -335,7 +335,8 @@ namespace Infragistics.Win.Printing
 
                 this.maximumPreviewPages = value;
 
-                // Simple property set. No need to invalidate the preview.
+                // Invalidate the preview so that it reflects the new page limit.
+                this.InvalidatePreviewInfo();
                 this.NotifyPropChange(UltraPrintPreviewControlPropertyIds.MaximumPreviewPages);
             }
         }
