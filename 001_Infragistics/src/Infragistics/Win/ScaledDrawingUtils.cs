@@ -191,10 +191,8 @@ namespace Infragistics.Win
 
         internal static void RotatePoint180Degrees(Rectangle referenceRect, ref Point point)
         {
-            // Two clockwise quarter turns make a half turn. This only maps the point back inside
-            // referenceRect when the reference is square.
-            RotatePoint90DegreesRight(referenceRect, ref point);
-            RotatePoint90DegreesRight(referenceRect, ref point);
+            // A half turn mirrors the point about the centre of referenceRect on both axes.
+            point = new Point(referenceRect.Left + referenceRect.Right - point.X - 1, referenceRect.Top + referenceRect.Bottom - point.Y - 1);
         }
 
         internal static void RotatePoints90DegreesRight(Rectangle referenceRect, ref Point[] points)
@@ -224,10 +222,10 @@ namespace Infragistics.Win
 
         internal static void RotatePoint90DegreesLeft(Rectangle referenceRect, ref Point point)
         {
-            // Unlike the rightward turn, newX takes point.Y without subtracting referenceRect.Top,
-            // and newY does not subtract referenceRect.Left.
+            // Unlike the rightward turn, newY is measured back from referenceRect.Right, so it
+            // does not subtract referenceRect.Left.
             int newY = referenceRect.Right - point.X - 1;
-            int newX = point.Y;
+            int newX = point.Y - referenceRect.Top;
             point = new Point(referenceRect.Left + newX, referenceRect.Top + newY);
         }
 
@@ -243,7 +241,7 @@ namespace Infragistics.Win
         {
             // The result is an absolute mirror about referenceRect: Right - 1 maps to Left, and
             // Left maps to Right - 1.
-            point = new Point(referenceRect.Right - point.X - 1, point.Y);
+            point = new Point(referenceRect.Left + referenceRect.Right - point.X - 1, point.Y);
         }
 
         internal static void FlipPointsVertically(Rectangle referenceRect, ref Point[] points)
@@ -256,7 +254,7 @@ namespace Infragistics.Win
 
         internal static void FlipPointVertically(Rectangle referenceRect, ref Point point)
         {
-            point = new Point(point.X, referenceRect.Bottom - point.Y - 1);
+            point = new Point(point.X, referenceRect.Top + referenceRect.Bottom - point.Y - 1);
         }
 
         /// <summary>

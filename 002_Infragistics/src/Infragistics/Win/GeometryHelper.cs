@@ -263,9 +263,7 @@ namespace Infragistics.Win
 			ref Point point)
 		{
 			int fromXEdge =  referenceRect.Right - point.X - 1;
-			// Unlike the right rotation, Y is not taken relative to referenceRect.Top, so the
-			// result matches only when Top is 0.
-			int fromYEdge = point.Y ;
+			int fromYEdge = point.Y - referenceRect.Top;
 
 			point = new Point( referenceRect.Left + fromYEdge, referenceRect.Top + fromXEdge );
 		}
