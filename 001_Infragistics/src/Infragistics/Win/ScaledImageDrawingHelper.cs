@@ -24,6 +24,12 @@ namespace Infragistics.Win
 
             UIElementButtonStyle buttonStyle = button.ButtonStyle;
             bool enabled = drawParams.Element.Enabled;
+            if ( !fillColor.HasValue )
+            {
+                fillColor = drawParams.AppearanceData.GetForeColor( enabled );
+                if ( fillColor.Value.IsEmpty )
+                    fillColor = SystemColors.ControlText;
+            }
 
             Rectangle drawRect = button.DrawingRectInsideBorders;
             Control ctl = drawParams.Element.Control;
@@ -565,6 +571,12 @@ namespace Infragistics.Win
 
             UIElementButtonStyle buttonStyle = button.ButtonStyle;
             bool enabled = drawParams.Element.Enabled;
+            if ( !fillColor.HasValue )
+            {
+                fillColor = drawParams.AppearanceData.GetForeColor( enabled );
+                if ( fillColor.Value.IsEmpty )
+                    fillColor = SystemColors.ControlText;
+            }
 
             Rectangle rect = button.DrawingRectInsideBorders;
             Control ctl = drawParams.Element.Control;
