@@ -25,6 +25,7 @@ namespace Infragistics.Win.Serialization
             //	Infragistics.Win.Appearance is not in the 2.Win.Misc
             //	assembly and must be bound to the standard 2.Win assembly.
             Type returnType = null;
+            string originalAssemblyName = assemblyName;
             try
             {
                 // Every matching type is looked up in the assembly that holds Appearance, whatever
@@ -41,9 +42,9 @@ namespace Infragistics.Win.Serialization
             // full name>"; GetType returns null when the type is not there.
             returnType = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
 
-            // The base binder gets the rewritten assembly name, not the one from the stream.
+            // The base binder gets the assembly name recorded in the stream.
             return returnType == null ? 
-				base.BindToType(assemblyName, typeName):returnType;
+				base.BindToType(originalAssemblyName, typeName):returnType;
 		}
 		#endregion //BindToType
 	}
