@@ -1025,6 +1025,10 @@ namespace Infragistics.Win
 				// Now let GDI+ know we're done
 				if( hDC != IntPtr.Zero )
 					Utilities.ReleaseGraphicsHdc( g, hDC );
+
+				// Only want to release if its not the shared handle.
+				if( IntPtr.Zero != sharedHandle )
+					XPThemes.NativeWindowMethods.CloseThemeData( hTheme );
 			}
 
 			return Size.Empty;
@@ -1129,7 +1133,8 @@ namespace Infragistics.Win
             Color c;
             try
             {
-                GetThemeColorApi(hTheme, part, state, (int)property, ref color);
+                if (GetThemeColorApi(hTheme, part, state, (int)property, ref color) != 0)
+                    return Color.Empty;
                 // The API fills a Win32 COLORREF, and FromWin32 turns that 0x00BBGGRR value into a
                 // Color.
                 c = ColorTranslator.FromWin32(color);
