@@ -152,12 +152,12 @@ namespace Infragistics.Win
             double newValueInItemType = 0;
 
             // A fractional value snaps to the nearest whole unit in the direction of the step. Up
-            // from 2.8 gives Math.Floor, which is 2, while down gives 3. A whole value moves by
+            // from 2.8 gives 3, while down gives Math.Floor, which is 2. A whole value moves by
             // exactly one unit.
             if (fractionNeedsAdjusting)
             {
                 newValueInItemType = Math.Floor(refValueInItemType);
-                if (down)
+                if (!down)
                     newValueInItemType += 1;
             }
             else
