@@ -181,9 +181,10 @@ namespace Infragistics.Win
 		protected override void OnOwnerKeyUp(System.Windows.Forms.KeyEventArgs e)
 		{
 			base.OnOwnerKeyUp( e );
-			// Every key-up toggles the state, whatever the key. IsInputKey only claims Space, but
-			// WantsOwnerKeyEvents returning true still routes the other keys here.
-			this.SetNextState();
+			// Only the Space key toggles the state. WantsOwnerKeyEvents returning true still
+			// routes the other keys here, so they are ignored.
+			if ( e.KeyCode == Keys.Space )
+				this.SetNextState();
 		}
 		#endregion //OnOwnerKeyUp
     
@@ -1123,9 +1124,9 @@ namespace Infragistics.Win
 		{
 			base.InitializeFrom( source );
 
-			// State is only copied from a CheckEditor source. Other sources get just the base
+			// State is only copied from a ToggleEditorBase source. Other sources get just the base
 			// initialisation.
-			CheckEditor editorSrc = source as CheckEditor;
+			ToggleEditorBase editorSrc = source as ToggleEditorBase;
 
 			if ( null == editorSrc )
 				return;
