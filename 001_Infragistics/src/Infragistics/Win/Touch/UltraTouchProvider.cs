@@ -137,6 +137,8 @@ namespace Infragistics.Win.Touch
 				if (this.Container != null)
 					TouchProviderManager.UnRegisterTouchProvider(this.Container);
 			}
+
+			base.Dispose(disposing);
 		}
 		#endregion //Dispose
 
