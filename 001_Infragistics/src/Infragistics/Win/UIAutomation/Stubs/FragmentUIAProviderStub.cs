@@ -1159,10 +1159,10 @@ namespace Infragistics.Win.UIAutomation.Stubs
             {
             	if ( null == nextProxy )
 				{
-					// Assumes a parent exists whenever no sibling proxy is found; a null parent
-					// stub throws here.
+					// When no sibling proxy is found, the move continues from a delegating parent,
+					// if there is one.
 					FragmentUIAProviderStub parentStub = this.GetParentStub();
-					if ( parentStub.IsDelegatingProvider )
+					if ( null != parentStub && parentStub.IsDelegatingProvider )
 						return parentStub.Navigate(direction);
 				}
 				else if ( nextProxy.IsDelegatingProvider )
