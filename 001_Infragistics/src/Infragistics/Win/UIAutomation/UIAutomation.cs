@@ -551,6 +551,8 @@ namespace Infragistics.Win.UIAutomation
 			if (targetControl.IsHandleCreated)
 			{
 				this.AssignHandle(targetControl.Handle);
+				targetControl.HandleCreated +=
+					new EventHandler(control_HandleCreated);
 			}
 			else
 			{
@@ -580,7 +582,7 @@ namespace Infragistics.Win.UIAutomation
 
 						// Only requests for the UI Automation root object id are answered; every
 						// other WM_GETOBJECT goes to the default handling.
-						if (lParam.ToInt64() == -25 && this.uiaProvider.UIAutomationProvider != null)
+						if (unchecked((int)lParam.ToInt64()) == -25 && this.uiaProvider.UIAutomationProvider != null)
 						{
 							// The automation cache is checked before the provider is handed back.
 							Utilities.VerifyAutomationCache();
@@ -602,9 +604,20 @@ namespace Infragistics.Win.UIAutomation
 
 		private void control_HandleCreated(object sender, EventArgs e)
 		{
-			// Unsubscribed first so that a recreated handle does not trigger this a second time.
-			this.Control.HandleCreated -= new EventHandler(control_HandleCreated);
-			AssignHandle(this.Control.Handle);
+			// Stays subscribed so that a recreated handle is hooked again. The handle hooked in the
+			// constructor, which runs in OnHandleCreated before this event, is not assigned twice.
+			if (this.Handle != this.Control.Handle)
+				AssignHandle(this.Control.Handle);
+		}
+
+		protected override void OnHandleChange()
+		{
+			// A handle destroyed other than by a recreation gets a new subclasser from the
+			// control when it is created again, so this one lets the control go.
+			if (this.Handle == IntPtr.Zero && !this.Control.RecreatingHandle)
+				this.Control.HandleCreated -= new EventHandler(control_HandleCreated);
+
+			base.OnHandleChange();
 		}
 	}
 
