@@ -668,7 +668,13 @@ namespace Infragistics.Win.UIAutomation
 
 			// The event args carry the same AutomationEvent that is passed to
 			// RaiseAutomationEvent. Both must refer to the same event.
-			SysWinAutomation.AutomationEventArgs args = new SysWinAutomation.AutomationEventArgs( autoEvent );
+			SysWinAutomation.AutomationEventArgs args;
+			if ( automationEventId == AutomationEventIds.AsyncContentLoaded )
+				args = new SysWinAutomation.AsyncContentLoadedEventArgs( SysWinAutomation.AsyncContentLoadedState.Completed, 100.0 );
+			else if ( automationEventId == AutomationEventIds.WindowClosed )
+				args = new SysWinAutomation.WindowClosedEventArgs( provider.GetRuntimeId() );
+			else
+				args = new SysWinAutomation.AutomationEventArgs( autoEvent );
 
 			SysWinAutomationProvider.AutomationInteropProvider.RaiseAutomationEvent( autoEvent, provider, args );
 		} 
