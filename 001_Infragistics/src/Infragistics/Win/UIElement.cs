@@ -271,17 +271,16 @@ namespace Infragistics.Win
                     childElementsCollectionDirty = false;
                     IUltraControl ultraControl = controlElement.UltraControl;
                     IUIElementCreationFilter creationFilter = ultraControl == null ? null : ultraControl.CreationFilter;
-                    if (creationFilter != null && creationFilter.BeforeCreateChildElements(this))
+                    if (creationFilter == null || !creationFilter.BeforeCreateChildElements(this))
                     {
-                        return;
+                        PositionChildElements();
+                        Infragistics.Win.Notifications.NotificationUIElement.AddNotificationUIElementIfPossible(this, NotificationBadgeProvider);
+                        if (creationFilter != null)
+                        {
+                            creationFilter.AfterCreateChildElements(this);
+                        }
+                        RaiseAfterPositionChildElements();
                     }
-                    PositionChildElements();
-                    Infragistics.Win.Notifications.NotificationUIElement.AddNotificationUIElementIfPossible(this, NotificationBadgeProvider);
-                    if (creationFilter != null)
-                    {
-                        creationFilter.AfterCreateChildElements(this);
-                    }
-                    RaiseAfterPositionChildElements();
                 }
                 if (recursive && childElementsCollection != null)
                 {
@@ -450,11 +449,10 @@ namespace Infragistics.Win
                         break;
                     }
                 }
-                if (!hasAllContexts)
+                if (hasAllContexts)
                 {
-                    return null;
+                    return this;
                 }
-                return this;
             }
             if (HasChildElements)
             {
