@@ -235,7 +235,7 @@ using Infragistics.Shared;
             // The resolution order decides whether the style role is applied before, after or
             // around the control's own Appearance.
             ResolutionOrderInfo resOrder = ComponentRole.GetResolutionOrderInfo(cr);
-            UIRole role = cr.GetRole("ActivityIndicator");
+            UIRole role = cr != null ? cr.GetRole("ActivityIndicator") : null;
             if (resOrder.UseStyleBefore && role != null)
                 role.ResolveAppearance(ref appearance, ref requestedProps, renderstate);
             if (resOrder.UseControlInfo && this.Appearance != null)
