@@ -79,7 +79,13 @@ namespace Infragistics.Win.UltraActivityIndicator
             set
             {
                 if (!object.ReferenceEquals(this.activityIndicatorInfo, value))
+                {
+                    if (this.activityIndicatorInfo != null)
+                        ActivityIndicatorManager.UnRegister(this.activityIndicatorInfo);
                     this.activityIndicatorInfo = value;
+                    if (value != null && (this.Control == null || this.Control.IsHandleCreated))
+                        ActivityIndicatorManager.Register(value);
+                }
             }
         }
 
