@@ -149,7 +149,7 @@ namespace Infragistics.Win.UltraActivityIndicator
 
             internal const int MainRoleIndex = 0;
             internal const int PropertyBorderStyle     = 0;
-            internal const int PropertyViewStyle       = 0;
+            internal const int PropertyViewStyle       = 1;
 
             /// <summary>
             /// ActivityIndicatorRole contructor.
@@ -377,7 +377,7 @@ namespace Infragistics.Win.UltraActivityIndicator
             Infragistics.Shared.PropChangeInfo trigger = e.ChangeInfo.FindTrigger(null);
             // Appearance property changes from either holder arrive here with an appearance id as
             // trigger, and only need a repaint.
-            if (trigger.PropId is Infragistics.Win.AppearancePropIds)
+            if (trigger != null && trigger.PropId is Infragistics.Win.AppearancePropIds)
             {
                 this.ControlUIElement.DirtyChildElements();
             }
