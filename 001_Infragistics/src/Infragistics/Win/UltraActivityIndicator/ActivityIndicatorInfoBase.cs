@@ -84,7 +84,7 @@ using Infragistics.Shared;
         /// <summary>
         /// Return or sets the UIElementBorderStyle for the indicator.
         /// </summary>
-        public UIElementBorderStyle BorderStyle { get { return this.borderStyle; } set { this.borderStyle = value; this.ComponentRole.ClearCachedPropertyValues(); } }
+        public UIElementBorderStyle BorderStyle { get { return this.borderStyle; } set { this.borderStyle = value; if (this.ComponentRole != null) this.ComponentRole.ClearCachedPropertyValues(); } }
         /// <summary>
         /// The ComponentRole property is dereferenced without a null check, so this getter requires
         /// a role to exist.
@@ -156,7 +156,8 @@ using Infragistics.Shared;
                     // The resolved flag is reset to null so it is recalculated from the role on
                     // the next read.
                     this.useOsThemesResolved = null;
-                    this.ComponentRole.ClearCachedPropertyValues();
+                    if (this.ComponentRole != null)
+                        this.ComponentRole.ClearCachedPropertyValues();
                     ActivityIndicatorManager.RecalculateIntervals();
                 }
             }
@@ -183,7 +184,7 @@ using Infragistics.Shared;
         public ActivityIndicatorViewStyle ViewStyle
         {
             get { return this.viewStyle; }
-            set { this.viewStyle = value; this.ComponentRole.ClearCachedPropertyValues(); }
+            set { this.viewStyle = value; if (this.ComponentRole != null) this.ComponentRole.ClearCachedPropertyValues(); }
         }
         internal ActivityIndicatorViewStyle ViewStyleResolved
         {

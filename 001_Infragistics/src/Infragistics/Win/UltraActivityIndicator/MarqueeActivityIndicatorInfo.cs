@@ -83,12 +83,11 @@ namespace Infragistics.Win.UltraActivityIndicator {
                     // step to 5.
                     if (AnimationSpeed < 100) {
                         this.animationSpeedResolved = AnimationSpeed;
-                        // Assigning the step here drops its sign, so a right-to-left direction set
-                        // earlier turns positive again until ResetSignOfStep runs.
-                        this.step = tmpStep;
+                        // The step keeps its current sign, so the animation direction is preserved.
+                        this.step = this.step < 0 ? -tmpStep : tmpStep;
                     } else {
                         this.animationSpeedResolved = AnimationSpeed / 2;
-                        this.step = tmpStep / 2;
+                        this.step = this.step < 0 ? -(tmpStep / 2) : tmpStep / 2;
                     }					
 				}
                 return this.animationSpeedResolved;
@@ -113,7 +112,7 @@ namespace Infragistics.Win.UltraActivityIndicator {
             // would create and attach a new one during disposal.
             if (this.HasThemedOverlay) {
                 // The overlay is removed from the host's Controls before it is disposed.
-                if (this.Element.Control.Controls.Contains(this.themedOverlay))
+                if (null != this.Element.Control && this.Element.Control.Controls.Contains(this.themedOverlay))
                     this.Element.Control.Controls.Remove(this.themedOverlay);
                 this.themedOverlay.Dispose();
                 this.themedOverlay = null;
@@ -200,7 +199,8 @@ namespace Infragistics.Win.UltraActivityIndicator {
                 this.marqueeMarkerWidth = value;
 				// The resolved marker width may be cached by the role, so the cache is cleared for
 				// the new width to take effect.
-				this.ComponentRole.ClearCachedPropertyValues();
+				if (this.ComponentRole != null)
+					this.ComponentRole.ClearCachedPropertyValues();
             }
         }
 
