@@ -667,7 +667,7 @@ internal class ColorPaletteMetrics
         // The width is then reused as the narrow column's width: the widest of the shown hex box,
         // preview and grabber, or 0 when none of them is shown.
         colorPreviewAreaSize.Width = ((!colorPalette.ShowHexColorTextBoxResolved) ? 0 : hexColorEditorAreaSize.Width);
-        colorPreviewAreaSize.Width = Math.Max(colorPreviewAreaSize.Width, colorPalette.ShowColorPreviewBoxResolved ? colorPreviewAreaSize.Width : 0);
+        colorPreviewAreaSize.Width = Math.Max(colorPreviewAreaSize.Width, colorPalette.ShowColorPreviewBoxResolved ? width : 0);
         colorPreviewAreaSize.Width = Math.Max(colorPreviewAreaSize.Width, colorPalette.ShowColorGrabberResolved ? colorGrabberSize.Width : 0);
         totalRequiredSize = Size.Empty;
         totalRequiredSize.Width = continuousPaletteSize.Width;
