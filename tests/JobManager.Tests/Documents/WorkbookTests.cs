@@ -240,6 +240,23 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void AProtectedSheetKeepsWhichCellsCanBeSelectedThroughSaveAndLoad()
+        {
+            string path = Path.Combine(folder, "selection.xlsx");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            workbook.Worksheets.Add("All").Protect();
+            Worksheet unlocked = workbook.Worksheets.Add("Unlocked");
+            unlocked.Protect();
+            unlocked.Protection.SelectionMode = WorksheetProtectedSelectionMode.UnlockedCells;
+            workbook.Save(path);
+
+            Workbook loaded = Workbook.Load(path);
+
+            Assert.Equal(WorksheetProtectedSelectionMode.AllCells, loaded.Worksheets["All"].Protection.SelectionMode);
+            Assert.Equal(WorksheetProtectedSelectionMode.UnlockedCells, loaded.Worksheets["Unlocked"].Protection.SelectionMode);
+        }
+
+        [Fact]
         public void CommentsKeepTheirAuthorsWhenALaterAuthorSortsFirst()
         {
             // The second author sorts before the first, so the comments part's list of authors is reordered after
