@@ -31,6 +31,14 @@ namespace JobManager.Tests.WinShared
         }
 
         [Fact]
+        public void ARelativeIndexOfNoneStaysRelativeWhenItsTextIsParsedAgain()
+        {
+            RefParser rp = new RefParser("//ultraGrid1/Orders(+0)/Amount");
+
+            Assert.Equal(RefTuple.RefScope.RelativeIndex, new RefParser(rp.ToString())[1].Scope);
+        }
+
+        [Fact]
         public void MergingIntoARelativeBaseFailsWithItsMessage()
         {
             RefParser resolved = new RefParser();
