@@ -4,7 +4,7 @@ using Xunit;
 
 namespace JobManager.Tests.Win
 {
-    // The Win core's appearance resolution.
+    // The Win core's appearance resolution and its conditions.
     public class AppearanceTests
     {
         [Fact]
@@ -67,6 +67,13 @@ namespace JobManager.Tests.Win
             Assert.Equal(Color.Black, target.ForeColor);
             Assert.Equal(HAlign.Default, target.TextHAlign);
             Assert.Equal(AppearancePropFlags.TextHAlign, requested);
+        }
+
+        [Fact]
+        public void ACaseInsensitiveMatchConditionKeepsTheCaseOfItsPattern()
+        {
+            // \D is any character but a digit; lowered it would be \d, a digit.
+            Assert.True(new OperatorCondition(ConditionOperator.Match, @"^\D+$", false).Matches("abc", null));
         }
     }
 }
