@@ -1,10 +1,12 @@
 using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using Infragistics.Win;
 using Xunit;
 
 namespace JobManager.Tests.Win
 {
-    // The Win core's appearance resolution and its conditions.
+    // The Win core's appearance resolution, its conditions and margins.
     public class AppearanceTests
     {
         [Fact]
@@ -74,6 +76,18 @@ namespace JobManager.Tests.Win
         {
             // \D is any character but a digit; lowered it would be \d, a digit.
             Assert.True(new OperatorCondition(ConditionOperator.Match, @"^\D+$", false).Matches("abc", null));
+        }
+
+        [Fact]
+        public void MarginsLeftAtTheirDefaultsComeBackFromSerialization()
+        {
+            BinaryFormatter formatter = new BinaryFormatter();
+            MemoryStream stream = new MemoryStream();
+            formatter.Serialize(stream, new Margins(1, 2, 3, 4, false));
+            stream.Position = 0;
+
+            Margins loaded = (Margins)formatter.Deserialize(stream);
+            Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { loaded.Left, loaded.Top, loaded.Right, loaded.Bottom });
         }
     }
 }
