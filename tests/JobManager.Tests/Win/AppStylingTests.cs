@@ -71,6 +71,18 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void AStatesOwnAppearanceIsTakenAfterAnEarlierStateOfTheRole()
+        {
+            ApplicationStyleLibrary library = new ApplicationStyleLibrary();
+            library.Load(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(
+                "<styleLibrary><styleSets defaultStyleSet=\"JobManager\"><styleSet name=\"JobManager\"><styles><style role=\"ScrollBarTrack\"><states>" +
+                "<state name=\"Normal\" backColor=\"DarkSlateBlue\" /><state name=\"HotTracked\" backColor=\"Orange\" />" +
+                "</states></style></styles></styleSet></styleSets></styleLibrary>")));
+            StateSettings hotTracked = library.StyleSets["JobManager"].RoleStyles["ScrollBarTrack"].States[RoleState.HotTracked];
+            Assert.Equal(Color.Orange.ToArgb(), hotTracked.CreateAppearance(false, false, false).BackColor.ToArgb());
+        }
+
+        [Fact]
         public void TheRuntimeStyleLibraryEditorIsRefusedByTheLicenceRule()
         {
             // AppStylistRuntime passes; the editor it shows (MainForm, with its style set drop down) does not
