@@ -83,6 +83,18 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void ACopiedResourceTakesTheColourCategoryOfItsSource()
+        {
+            ApplicationStyleLibrary library = new ApplicationStyleLibrary();
+            ColorCategory blue = library.ColorCategories.Add("Blue");
+            ResourceSettings source = library.Resources.Add("Source");
+            source.ColorCategory = blue;
+            ResourceSettings copy = library.Resources.Add("Copy");
+            copy.InitializeFrom(source);
+            Assert.Same(blue, copy.ColorCategory);
+        }
+
+        [Fact]
         public void TheRuntimeStyleLibraryEditorIsRefusedByTheLicenceRule()
         {
             // AppStylistRuntime passes; the editor it shows (MainForm, with its style set drop down) does not
