@@ -7,6 +7,7 @@ using Xunit;
 namespace JobManager.Tests.Win
 {
     // The Win core's appearance resolution, its conditions and margins.
+    // The Win core's appearance resolution and its image helpers.
     public class AppearanceTests
     {
         [Fact]
@@ -88,6 +89,15 @@ namespace JobManager.Tests.Win
 
             Margins loaded = (Margins)formatter.Deserialize(stream);
             Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { loaded.Left, loaded.Top, loaded.Right, loaded.Bottom });
+        public void AScaledImageOfAPartShowsOnlyThatPart()
+        {
+            using (Bitmap original = new Bitmap(2, 1))
+            {
+                original.SetPixel(0, 0, Color.Red);
+
+                using (Bitmap part = (Bitmap)DrawUtility.CreateScaledImage(original, new Size(1, 1), new Rectangle(1, 0, 1, 1)))
+                    Assert.Equal(0, part.GetPixel(0, 0).A);
+            }
         }
     }
 }
