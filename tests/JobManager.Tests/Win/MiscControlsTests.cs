@@ -28,5 +28,18 @@ namespace JobManager.Tests.Win
             Assert.Equal(@"Jobs\4711\JobTemp", temp.GetFullPath(FullPathFormat.EditMode));
             Assert.Equal(@"Desktop\C:\Jobs\4711\JobTemp", temp.GetFullPath(FullPathFormat.AllAncestors));
         }
+
+        [Fact]
+        public void LocationsAreSortedByText()
+        {
+            UltraNavigationBarLocation desktop = new UltraNavigationBarLocation("Desktop");
+            desktop.Locations.Add("D", "D:");
+            desktop.Locations.Add("C", "C:");
+
+            desktop.Locations.Sort(System.Windows.Forms.SortOrder.Ascending);
+
+            Assert.Equal(new[] { "C:", "D:" }, new[] { desktop.Locations[0].Text, desktop.Locations[1].Text });
+            Assert.Equal(1, desktop.Locations["D"].Index);
+        }
     }
 }
