@@ -4,8 +4,8 @@ using Xunit;
 namespace JobManager.Tests.Win
 {
     /// <summary>
-    /// The Misc controls: the navigation bar's path, through the locations it holds (the controls themselves are
-    /// refused by their licence check).
+    /// The Misc controls: the navigation bar's path, through the locations it holds, and the tile panel's tile collection
+    /// (the controls themselves are refused by their licence check).
     /// </summary>
     public class MiscControlsTests
     {
@@ -40,6 +40,22 @@ namespace JobManager.Tests.Win
 
             Assert.Equal(new[] { "C:", "D:" }, new[] { desktop.Locations[0].Text, desktop.Locations[1].Text });
             Assert.Equal(1, desktop.Locations["D"].Index);
+        }
+
+        [Fact]
+        public void ATileCollectionKeepsItsTagThroughSaveAndLoad()
+        {
+            TileCollection tiles = (TileCollection)System.Activator.CreateInstance(typeof(TileCollection),
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { null }, null);
+            tiles.Tag = "Job 4711";
+
+            using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+            {
+                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                formatter.Serialize(stream, tiles);
+                stream.Position = 0;
+                Assert.Equal("Job 4711", ((TileCollection)formatter.Deserialize(stream)).Tag);
+            }
         }
     }
 }
