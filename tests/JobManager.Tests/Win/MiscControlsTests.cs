@@ -1,3 +1,5 @@
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using Infragistics.Win.Misc;
 using Xunit;
 
@@ -6,9 +8,31 @@ namespace JobManager.Tests.Win
     /// <summary>
     /// The Misc controls: the navigation bar's path, through the locations it holds, and the tile panel's tile collection
     /// (the controls themselves are refused by their licence check).
+    /// The Misc controls: the navigation bar's path, through the locations it holds, and the validator's settings
+    /// saved and loaded (the controls themselves are refused by their licence check).
     /// </summary>
     public class MiscControlsTests
     {
+        private static T SaveAndLoad<T>(T value)
+        {
+            BinaryFormatter formatter = new BinaryFormatter();
+            using (MemoryStream stream = new MemoryStream())
+            {
+                formatter.Serialize(stream, value);
+                stream.Position = 0;
+                return (T)formatter.Deserialize(stream);
+            }
+        }
+
+        [Fact]
+        public void ANotificationsSystemSoundIsSavedAndLoadedByItsName()
+        {
+            NotificationSettings settings = new NotificationSettings { SoundAsString = "Hand" };
+
+            Assert.Equal("Hand", settings.SoundAsString);
+            Assert.Equal("Hand", SaveAndLoad(settings).SoundAsString);
+        }
+
         [Fact]
         public void ALocationOfAPathIsFoundByKeyAndGivesItsPath()
         {
