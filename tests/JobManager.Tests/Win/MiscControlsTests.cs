@@ -6,10 +6,8 @@ using Xunit;
 namespace JobManager.Tests.Win
 {
     /// <summary>
-    /// The Misc controls: the navigation bar's path, through the locations it holds, and the tile panel's tile collection
-    /// (the controls themselves are refused by their licence check).
-    /// The Misc controls: the navigation bar's path, through the locations it holds, and the validator's settings
-    /// saved and loaded (the controls themselves are refused by their licence check).
+    /// The Misc controls: the navigation bar's path, through the locations it holds, the tile panel's tile collection,
+    /// and the validator's settings saved and loaded (the controls themselves are refused by their licence check).
     /// </summary>
     public class MiscControlsTests
     {
@@ -31,6 +29,12 @@ namespace JobManager.Tests.Win
 
             Assert.Equal("Hand", settings.SoundAsString);
             Assert.Equal("Hand", SaveAndLoad(settings).SoundAsString);
+        }
+
+        [Fact]
+        public void AValidationGroupKeepsItsKeyWhenSavedAndLoaded()
+        {
+            Assert.Equal("Required", SaveAndLoad(new ValidationGroup("Required")).Key);
         }
 
         [Fact]
@@ -73,13 +77,7 @@ namespace JobManager.Tests.Win
                 System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { null }, null);
             tiles.Tag = "Job 4711";
 
-            using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
-            {
-                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                formatter.Serialize(stream, tiles);
-                stream.Position = 0;
-                Assert.Equal("Job 4711", ((TileCollection)formatter.Deserialize(stream)).Tag);
-            }
+            Assert.Equal("Job 4711", SaveAndLoad(tiles).Tag);
         }
     }
 }
