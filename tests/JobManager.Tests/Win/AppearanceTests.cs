@@ -98,6 +98,18 @@ namespace JobManager.Tests.Win
                 using (Bitmap part = (Bitmap)DrawUtility.CreateScaledImage(original, new Size(1, 1), new Rectangle(1, 0, 1, 1)))
                     Assert.Equal(0, part.GetPixel(0, 0).A);
             }
+        public void AConditionAddedTwiceIsGoneAfterClear()
+        {
+            ConditionValueAppearance conditions = new ConditionValueAppearance();
+            OperatorCondition condition = new OperatorCondition(ConditionOperator.Equals, 1);
+            conditions.Add(condition, new Appearance());
+            conditions.Add(condition, new Appearance());
+            conditions.Clear();
+
+            AppearanceData appData = new AppearanceData();
+            AppearancePropFlags flags = AppearancePropFlags.BackColor;
+            conditions.ResolveAppearance(ref appData, ref flags, 1, null);
+            Assert.Equal(AppearancePropFlags.BackColor, flags);
         }
     }
 }
