@@ -1,13 +1,14 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
 using Infragistics.Win;
 using Xunit;
 
 namespace JobManager.Tests.Win
 {
-    // The Win core's appearance resolution, its conditions and margins.
-    // The Win core's appearance resolution and its image helpers.
+    // The Win core's appearance resolution, its conditions, margins and image helpers.
     public class AppearanceTests
     {
         [Fact]
@@ -89,6 +90,9 @@ namespace JobManager.Tests.Win
 
             Margins loaded = (Margins)formatter.Deserialize(stream);
             Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { loaded.Left, loaded.Top, loaded.Right, loaded.Bottom });
+        }
+
+        [Fact]
         public void AScaledImageOfAPartShowsOnlyThatPart()
         {
             using (Bitmap original = new Bitmap(2, 1))
@@ -98,6 +102,9 @@ namespace JobManager.Tests.Win
                 using (Bitmap part = (Bitmap)DrawUtility.CreateScaledImage(original, new Size(1, 1), new Rectangle(1, 0, 1, 1)))
                     Assert.Equal(0, part.GetPixel(0, 0).A);
             }
+        }
+
+        [Fact]
         public void AConditionAddedTwiceIsGoneAfterClear()
         {
             ConditionValueAppearance conditions = new ConditionValueAppearance();
@@ -110,6 +117,21 @@ namespace JobManager.Tests.Win
             AppearancePropFlags flags = AppearancePropFlags.BackColor;
             conditions.ResolveAppearance(ref appData, ref flags, 1, null);
             Assert.Equal(AppearancePropFlags.BackColor, flags);
+        }
+
+        [Fact]
+        public void ResumingAnimationBeforeAnyControlExistsOnTheThreadDoesNotThrow()
+        {
+            // The manager's state is per thread, so a new thread has no control subscribed yet.
+            Exception error = null;
+            Thread thread = new Thread(() =>
+            {
+                try { AnimatedImageManager.ResumeAnimation(); }
+                catch (Exception e) { error = e; }
+            });
+            thread.Start();
+            thread.Join();
+            Assert.Null(error);
         }
     }
 }
