@@ -291,6 +291,24 @@ namespace JobManager.Tests.Win
             }
         }
 
+        // A visited link of no reference is saved with the others and loaded again.
+        [Fact]
+        public void VisitedLinksWithALinkOfNoReferenceAreSavedAndLoaded()
+        {
+            VisitedLinksCollection links = new VisitedLinksCollection();
+            links.Add("http://localhost/job/4711");
+            links.Add(null);
+            using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+            {
+                links.SaveAsBinary(stream);
+                stream.Position = 0;
+                VisitedLinksCollection loaded = new VisitedLinksCollection();
+                loaded.LoadFromBinary(stream);
+                Assert.True(loaded.Contains("http://localhost/job/4711"));
+                Assert.True(loaded.Contains(null));
+            }
+        }
+
         // Elements and controls react to the mouse through their own handlers, called here as the mouse reaches them
         // (the palette info that lays out the palette's parts is refused by its licence, so a well is made as the grid
         // makes it and its handlers are called).
