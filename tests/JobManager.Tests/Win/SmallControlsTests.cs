@@ -309,6 +309,34 @@ namespace JobManager.Tests.Win
             }
         }
 
+        // An edit after an undo leaves nothing to redo, so a redo does not bring the undone state back over the edit.
+        [Fact]
+        public void AnEditAfterAnUndoInTheFormattedEditorLeavesNothingToRedo()
+        {
+            using (Form form = new Form())
+            using (Infragistics.Win.UltraWinScrollBar.UltraScrollBar host = new Infragistics.Win.UltraWinScrollBar.UltraScrollBar())
+            {
+                host.Bounds = new Rectangle(0, 0, 300, 20);
+                form.Controls.Add(host);
+                form.Show();
+                FormattedLinkEditor editor = new FormattedLinkEditor(true);
+                EmbeddableUIElementBase element = editor.GetEmbeddableElement(host.UIElement, new LinkOwner { Control = host }, null, true, true, true, false, null);
+                element.Rect = new Rectangle(0, 0, 300, 20);
+                Assert.True(editor.EnterEditMode(element));
+
+                editor.EditInfo.SelectAll();
+                Assert.True(editor.PerformAction(FormattedLinkEditorAction.Delete, false, false));
+                Assert.Equal(string.Empty, editor.GetText(true));
+                Assert.True(editor.PerformAction(FormattedLinkEditorAction.Undo, false, false));
+                Assert.Equal("Results of job 4711 are in.", editor.GetText(true));
+
+                editor.PerformAction(FormattedLinkEditorAction.DocumentEnd, false, false);
+                Assert.True(editor.PerformAction(FormattedLinkEditorAction.Backspace, false, false));
+                editor.PerformAction(FormattedLinkEditorAction.Redo, false, false);
+                Assert.Equal("Results of job 4711 are in", editor.GetText(true));
+            }
+        }
+
         // Elements and controls react to the mouse through their own handlers, called here as the mouse reaches them
         // (the palette info that lays out the palette's parts is refused by its licence, so a well is made as the grid
         // makes it and its handlers are called).
