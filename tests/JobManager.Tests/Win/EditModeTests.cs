@@ -465,6 +465,43 @@ namespace JobManager.Tests.Win
             }
         }
 
+        // An owner whose appearance names its image by the index in its image list.
+        private class ImageListOwner : Owner
+        {
+            public ImageList Images;
+            public ImageListOwner(DefaultEditorOwnerSettings settings) : base(settings) { }
+            public override ImageList GetImageList(object ownerContext) { return this.Images; }
+            public override bool ResolveAppearance(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking, string customArea)
+            {
+                if ((requestedProps & AppearancePropFlags.Image) != 0)
+                {
+                    appearance.Image = 0;
+                    requestedProps &= ~AppearancePropFlags.Image;
+                }
+                return true;
+            }
+        }
+
+        [Fact]
+        public void ACheckEditorDrawnAsAButtonShowsTheImageItsOwnerNamesInItsImageList()
+        {
+            using (Form form = new Form())
+            using (ImageList images = new ImageList())
+            {
+                UltraScrollBar host = ScrollBarOn(form);
+                images.Images.Add(new Bitmap(16, 16));
+                DefaultEditorOwnerSettings settings = new DefaultEditorOwnerSettings();
+                settings.DataType = typeof(bool);
+                ImageListOwner owner = new ImageListOwner(settings) { Control = host, Value = true, Images = images };
+                CheckEditor check = new CheckEditor();
+                check.Style = EditCheckStyle.Button;
+
+                EmbeddableUIElementBase element = ElementOf(check, owner, host);
+                CheckEditorImageAndTextButtonUIElement button = (CheckEditorImageAndTextButtonUIElement)element.GetDescendant(typeof(CheckEditorImageAndTextButtonUIElement));
+                Assert.NotNull(button.Image);
+            }
+        }
+
         [Fact]
         public void AnOptionSetEditorTakesTheOwnersItemAndAnotherAndSelectsNoneForAValueOfNoItem()
         {
