@@ -1,7 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using Infragistics.Win;
 using Xunit;
@@ -83,12 +81,7 @@ namespace JobManager.Tests.Win
         [Fact]
         public void MarginsLeftAtTheirDefaultsComeBackFromSerialization()
         {
-            BinaryFormatter formatter = new BinaryFormatter();
-            MemoryStream stream = new MemoryStream();
-            formatter.Serialize(stream, new Margins(1, 2, 3, 4, false));
-            stream.Position = 0;
-
-            Margins loaded = (Margins)formatter.Deserialize(stream);
+            Margins loaded = MiscControlsTests.SaveAndLoad(new Margins(1, 2, 3, 4, false));
             Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { loaded.Left, loaded.Top, loaded.Right, loaded.Bottom });
         }
 

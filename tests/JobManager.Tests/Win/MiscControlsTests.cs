@@ -11,7 +11,7 @@ namespace JobManager.Tests.Win
     /// </summary>
     public class MiscControlsTests
     {
-        private static T SaveAndLoad<T>(T value)
+        internal static T SaveAndLoad<T>(T value)
         {
             BinaryFormatter formatter = new BinaryFormatter();
             using (MemoryStream stream = new MemoryStream())

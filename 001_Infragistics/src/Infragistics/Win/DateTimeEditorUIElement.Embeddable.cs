@@ -249,14 +249,8 @@ namespace Infragistics.Win
 					dropDownButtonWidth = EditorWithTextBaseDropDownButtonUIElement.GetButtonWidth(displayStyle, this);
 				}
 
-                int actualDropDownButtonWidth = 0;
-
                 // When only ReserveSpaceForEditElements is set, dropDownButtonWidth is the measured
                 // width of a button that is not shown, or 0 when the button is never shown.
-                if ( ( this.IncludeEditElements && ShouldDisplayDropDownButton ) || this.ReserveSpaceForEditElements )
-                {
-                    actualDropDownButtonWidth = dropDownButtonWidth;
-                }
 
                 // Both branches leave the width at 0, so the text area never makes room for spin
                 // buttons.
@@ -297,22 +291,22 @@ namespace Infragistics.Win
                 {
                     if ( dateTimeEditor.DropDownButtonAlignment == ButtonAlignment.Left )
                     {
-                        startOffset += actualDropDownButtonWidth;
+                        startOffset += dropDownButtonWidth;
                     }
 
                     editWithMaskElement.Rect = new Rectangle( startOffset, clientRect.Top,
-                        clientRect.Width - ( actualDropDownButtonWidth + spinButtonWidth ) - borderOffset, clientRect.Height );
+                        clientRect.Width - ( dropDownButtonWidth + spinButtonWidth ) - borderOffset, clientRect.Height );
                 }
                 else
                 {
                     if ( dateTimeEditor.DropDownButtonAlignment == ButtonAlignment.Left )
                     {
-                        startOffset += actualDropDownButtonWidth;
+                        startOffset += dropDownButtonWidth;
                     }
 
                     // Unlike the Standard branch, startOffset comes from clientRect.Left while the
                     // top and height come from rcBorders.
-                    editWithMaskElement.Rect = new Rectangle( startOffset, rcBorders.Top + borderOffset, rcBorders.Width - actualDropDownButtonWidth - ( borderOffset * 2 ), rcBorders.Height - ( borderOffset * 2 ) );
+                    editWithMaskElement.Rect = new Rectangle( startOffset, rcBorders.Top + borderOffset, rcBorders.Width - dropDownButtonWidth - ( borderOffset * 2 ), rcBorders.Height - ( borderOffset * 2 ) );
                 }
 
                 this.ChildElements.Add(editWithMaskElement);

@@ -3428,17 +3428,10 @@ namespace Infragistics.Win
             if (false == retVal || null == ddValueList)
                 return false;
 
-            object valAtIdx = valueList.GetValue(newSelectedIndex);
-            for (int i = 0; i < mruList.Length; i++)
-            {
-                if (object.Equals(valAtIdx, mruList[i]))
-                {
-                    // A value that is also in the MRU list is selected at its value-list index,
-                    // with i giving its MRU position.
-                    this.SetSelectedItemIndex(valueList, newSelectedIndex, i, mruList.Length);
-                    return true;
-                }
-            }
+            // A value that is also in the MRU list is selected at its value-list index, with its
+            // MRU position.
+            if (this.SetSelectedItemIndex(valueList, newSelectedIndex, mruList))
+                return true;
 
             int oldSelectdIndex = valueList.SelectedItemIndex;
             ValueListDropDown dd = ddValueList.DropDown;

@@ -104,16 +104,13 @@ namespace  Infragistics.Win
                         }
                         else if (this.ImageAlign == ContentAlignment.MiddleLeft || this.ImageAlign == ContentAlignment.MiddleRight)
                         {
-                            // Both Left and Right middle alignments shift the text right by the
-                            // image width; the offset below then moves it back for MiddleRight.
+                            // The text loses the image width; with the image on the left it also
+                            // moves right by it, with the image on the right it keeps its X.
                             textRect.Width -= imageRect.Width;
-                            textRect.X += imageRect.Width;
+                            if (this.ImageAlign == ContentAlignment.MiddleLeft)
+                                textRect.X += imageRect.Width;
                         }
 
-                        // Only for MiddleRight, the text is moved back left by the image width. This
-                        // cancels the shift above, so the text sits at its old X with a narrower width.
-                        if (this.ImageAlign == ContentAlignment.MiddleRight)
-                            textRect.Offset(-imageRect.Width, 0);
                         textElement.Rect = textRect;
                     }
 

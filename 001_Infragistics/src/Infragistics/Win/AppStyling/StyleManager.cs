@@ -860,7 +860,7 @@ namespace Infragistics.Win.AppStyling
                                 int index = StyleUtilities.IndexOfBit(mask, (long)mergedStates);
 
                                 // get the StateInfo for this role
-                                StateInfo nextState = currentStyle.States[StyleUtilities.IndexOfBit(mask, (long)currentStyle.StateFlags)];
+                                StateInfo nextState = currentStyle.GetState((RoleState)mask);
 
                                 // merge the prop flags - we may need this to determine which elements to allocate
                                 mergedPropFlags[index] = mergedPropFlags[index] | nextState.AppearanceFlags;
@@ -939,7 +939,7 @@ namespace Infragistics.Win.AppStyling
 
                                 int index = StyleUtilities.IndexOfBit(mask, (long)mergedStates);
                                 // get the StateInfo for this role
-                                StateInfo nextState = currentStyle.States[StyleUtilities.IndexOfBit(mask, (long)currentStyle.StateFlags)];
+                                StateInfo nextState = currentStyle.GetState((RoleState)mask);
 
                                 StyleUtilities.MergeArrays(nextState.AppearanceValues, (long)nextState.AppearanceFlags,
                                     mergedAppearanceValues[index], (long)mergedPropFlags[index]);

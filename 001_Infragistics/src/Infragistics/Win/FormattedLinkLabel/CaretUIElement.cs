@@ -118,16 +118,8 @@ namespace Infragistics.Win.FormattedLinkLabel
 				{
 					this.caretVisible = value;
 
-					if (!this.caretVisible)
-					{
-						// If CaretVisible is set to false, invalidate caret area to make it disappear.
-						this.Invalidate();
-					}
-					else
-					{
-						// If CaretVisible is set to true, invalidate caret area to make it reappear.
-						this.Invalidate();
-					}
+					// Invalidate the caret area to make it disappear or reappear.
+					this.Invalidate();
 				}
 			}
 		}

@@ -409,7 +409,6 @@ namespace Infragistics.Win.Misc
 			#region Member Variables
 
 			private List<UltraNavigationBarActionButton> visibleMembers;
-			private VisibleActionButtonsEnumerator enumerator;
 			private NavigationBarActionButtonsCollection actionButtonsCollection;
 
 			#endregion //Member Variables
@@ -525,22 +524,6 @@ namespace Infragistics.Win.Misc
 			#endregion //Methods
 
 			#region Enumerator
-
-            #region Enumerator
-
-            /// <summary>
-            /// A single cached enumerator. GetEnumerator hands out a new one on each call.
-            /// </summary>
-            IEnumerator Enumerator
-            {
-                get
-                {
-                    if (this.enumerator == null)
-                        this.enumerator = new VisibleActionButtonsEnumerator(this);
-                    return this.enumerator;
-                }
-            }
-            #endregion //Enumerator
 
 			#region Nested Class
 

@@ -969,10 +969,6 @@ namespace Infragistics.Win.Misc
             /// does nothing. It goes back to None on Reset or after a custom comparer is used.
             /// </summary>
             private SortOrder lastSortOrder;
-            /// <summary>
-            /// A single enumerator is cached by the Enumerator property.
-            /// </summary>
-            private VisibleLocationsEnumerator enumerator;
 
             internal VisibleLocationsCollection(NavigationBarLocationsCollection locationsCollection)
             {
@@ -1080,17 +1076,6 @@ namespace Infragistics.Win.Misc
             {
                 // Each caller gets its own enumerator, starting before the first location.
                 return new VisibleLocationsEnumerator(this);
-            }
-
-            private IEnumerator Enumerator
-            {
-                get
-                {
-                    if (this.enumerator == null)
-                        this.enumerator = new VisibleLocationsEnumerator(this);
-
-                    return this.enumerator;
-                }
             }
 
             /// <summary>

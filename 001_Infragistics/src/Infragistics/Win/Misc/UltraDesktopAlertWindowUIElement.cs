@@ -115,6 +115,9 @@ namespace Infragistics.Win.Misc
                 UIElementsCollection oldElements = this.ChildElements;
                 var animationManager = windowInfo.AnimationManager;
 
+                // Drops the old children so that only the elements reused below are added again.
+                this.childElementsCollection = null;
+
                 // While animating, only the captured window bitmap is drawn, so the live content
                 // is not laid out on every frame.
                 if (animationManager.IsAnimating)
@@ -122,8 +125,6 @@ namespace Infragistics.Win.Misc
                     WindowImageUIElement windowImageElement = null;
 
                     windowImageElement = UIElement.ExtractExistingElement(oldElements, typeof(WindowImageUIElement), false) as WindowImageUIElement;
-
-                    this.childElementsCollection = null;
 
                     if (windowImageElement == null)
                     {
@@ -146,9 +147,6 @@ namespace Infragistics.Win.Misc
 
                     return;
                 }
-
-                // Drops the old children so that only the elements reused below are added again.
-                this.childElementsCollection = null;
 
                 bool isOffice2007 = windowInfo.DesktopAlertPropertyCache.IsOffice2007Style;
 

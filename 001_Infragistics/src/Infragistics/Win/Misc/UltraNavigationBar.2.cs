@@ -2140,13 +2140,10 @@ namespace Infragistics.Win.Misc
 				//
 				for ( int i = 0; i < count; i++ )
 				{
-					if ( fullPaths.Length == 0 )
-						break;
-
 					UltraNavigationBarLocation child = childLocations[i];
 
-					// TextEquals decides the match for each segment. Once the segments run out,
-					// the check at the top of the loop stops further scanning.
+					// TextEquals decides the match for each segment; the first match takes the
+					// rest of the path, and scanning stops there.
 					if ( child.TextEquals( fullPaths[0] ) )
 					{
 						foundFirstMatch = true;

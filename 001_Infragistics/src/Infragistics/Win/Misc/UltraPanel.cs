@@ -888,22 +888,12 @@ namespace Infragistics.Win.Misc
 			// clientWidth is 20, which differs from deltaWidth 60, so deltaWidth becomes 40. When
 			// the two are equal, deltaWidth becomes 0.
 			if ( 0 != deltaWidth && width != clientWidth )
-			{
-				if ( deltaWidth == width - clientWidth )
-					deltaWidth = 0;
-				else
-					deltaWidth -= width - clientWidth;
-			}
+				deltaWidth -= width - clientWidth;
 
 			int clientHeight = this.Height;
 			// The same rule as for the width, applied to the height.
 			if ( 0 != deltaHeight && height != clientHeight )
-			{
-				if ( deltaHeight == height - clientHeight )
-					deltaHeight = 0;
-				else
-					deltaHeight -= height - clientHeight;
-			}
+				deltaHeight -= height - clientHeight;
 
 			// If both deltas were cancelled, the client area keeps its current bounds.
 			if ( 0 == deltaWidth && 0 == deltaHeight )

@@ -551,16 +551,11 @@ namespace Infragistics.Win.UIAutomation
 			if (targetControl.IsHandleCreated)
 			{
 				this.AssignHandle(targetControl.Handle);
-				targetControl.HandleCreated +=
-					new EventHandler(control_HandleCreated);
 			}
-			else
-			{
-				// When the handle does not exist yet, the hook is attached as soon as it is
-				// created.
-				targetControl.HandleCreated +=
-					new EventHandler(control_HandleCreated);
-			}
+
+			// The hook is attached whenever the handle is created, the first time or again.
+			targetControl.HandleCreated +=
+				new EventHandler(control_HandleCreated);
 		}
 
 		private Control Control

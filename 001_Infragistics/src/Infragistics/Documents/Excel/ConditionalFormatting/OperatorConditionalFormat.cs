@@ -130,19 +130,18 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 			// later cell until the cache is dirtied.
 			if (this._operandValue1 == null)
 			{
+				// A two-operand operator without a second formula cannot match. Operand1 stays
+				// null, so later calls reach this check again.
+				if (this._operatorFunction2 != null && this._operandFormula2 == null)
+				{
+					return ConditionMatchResult.NoMatch;
+				}
 				if (this._operatorFunction1 != null)
 				{
 					this._operandValue1 = this._operandFormula1.EvaluateHelper(this.Workbook, cellRef, false);
 				}
 				if (this._operatorFunction2 != null)
 				{
-					// A two-operand operator without a second formula cannot match. Operand1 is
-					// cleared, so later calls reach this check again.
-					if (this._operandFormula2 == null)
-					{
-						this._operandValue1 = null;
-						return ConditionMatchResult.NoMatch;
-					}
 					this._operandValue2 = this._operandFormula2.EvaluateHelper(this.Workbook, cellRef, false);
 				}
 			}

@@ -1171,7 +1171,6 @@ namespace Infragistics.Documents.Excel.Filtering
 
 			WorksheetRegionAddress newRegionAddress = regionAddress;
 
-			bool isBeforeRegion = true;
 			bool changedFilters = false;
 			bool wasSnaphottingRegion = this._isSnapshottingRegion;
 
@@ -1183,9 +1182,7 @@ namespace Infragistics.Documents.Excel.Filtering
 
 				if (this._regionAddressSnaphot.HasValue)
 				{
-					isBeforeRegion = false;
 					newRegionAddress = this._regionAddressSnaphot.Value;
-					shiftOperation.ShiftRegionAddress(ref newRegionAddress, false);
 				}
 
 			}
@@ -1194,8 +1191,7 @@ namespace Infragistics.Documents.Excel.Filtering
 				return ShiftAddressResult.NoShiftResult;
 			}
 
-			if (isBeforeRegion == true)
-				shiftOperation.ShiftRegionAddress(ref newRegionAddress, false);
+			shiftOperation.ShiftRegionAddress(ref newRegionAddress, false);
 
 			// Unchanged after the shift means nothing moved. The named reference and filters are
 			// left untouched.

@@ -45,15 +45,15 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
 		{
 			// bool.Parse() does not understand the short forms "t" and "f",
 			// so those are handled first.
-			if (value == "t" || value == "1")
+			if (value == "t")
 				return True;
-			// Comparisons are exact and case-sensitive; anything other than "t", "f", "1" or "0"
-			// falls through to bool.Parse, which accepts "true" or "false" in any case and throws
-			// on other text.
-			if (value == "f" || value == "0")
+			// Comparisons are exact and case-sensitive; anything other than "t" or "f" falls
+			// through to ST_OnOff.ParseBool, which takes "1", "0", and "true" or "false" in any
+			// case, and throws on other text.
+			if (value == "f")
 				return False;
 
-			return bool.Parse(value);
+			return ST_OnOff.ParseBool(value);
 		}
 		#endregion // Parse
 

@@ -225,10 +225,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		public static void LoadSp3d( XmlPartManagerBase partManager )
 		{
 			var opm = partManager as ObjectModelChartPartManager;
-			long? z, extrusionH, contourW;
-			DML.ST_PresetMaterialType? prstMaterial;
-			CT_Shape3D.Read( partManager, out z, out extrusionH, out contourW, out prstMaterial );
-			var newObj = new CT_Shape3D { Z = z, ExtrusionH = extrusionH, ContourW = contourW, PrstMaterial = prstMaterial };
+			var newObj = CT_Shape3D.Read( partManager );
 			Type[] retTypes = new Type[]{ typeof( CT_TextBodyProperties_DML ), typeof( CT_ShapeProperties_DML ) };
 			var parent = SerializationUtils.GetISupportSetPropertyImpl( opm, retTypes, false );
 			if ( parent == null )

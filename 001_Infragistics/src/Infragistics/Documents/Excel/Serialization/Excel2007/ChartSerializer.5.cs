@@ -17,7 +17,6 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		/// </summary>
 		private static Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_AxDataSource To_CT_AxDataSource(WorksheetChart igChart, Infragistics.Documents.Excel.Charts.Series igSeries)
 		{
-			Sheet sheet;
 			Infragistics.Documents.Excel.Charts.XValues igXValues;
 			object[] values;
 			List<List<string>> lists;
@@ -27,7 +26,6 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			//
 			// Generate category label
 			//
-			sheet = igChart.Sheet;
 
 			igXValues = igSeries.XValues;
 			if (igXValues == null)
@@ -142,8 +140,6 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		private static Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_AxDataSource To_CT_AxDataSource(WorksheetChart igChart, Infragistics.Documents.Excel.Charts.SeriesValuesBase yValues)
 		{
 
-			Sheet sheet = igChart.Sheet;
-
 			#region Check and Generate category label
 
 			if (yValues == null)
@@ -240,8 +236,6 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 		/// </summary>
 		private static Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_NumDataSource To_CT_NumDataSource(WorksheetChart igChart, Infragistics.Documents.Excel.Charts.SeriesValues yValues, Infragistics.Documents.Excel.Charts.Series igSeries)
 		{
-			Sheet sheet = igChart.Sheet;
-
 			if (yValues == null)
 				return null;
 

@@ -371,10 +371,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
                 }
                 else
                 {
-                    // Shapes with no text write zero counts and no text or runs.
-                    saveManager.CurrentRecordStream.Write( (ushort)0 ); // Cch
-                    saveManager.CurrentRecordStream.Write( (ushort)0 ); // Cbrun
-                    saveManager.CurrentRecordStream.Write( new byte[4] ); // Not used
+                    // Shapes with no text write the zero counts of empty text and no text or runs.
+                    SaveText( saveManager, string.Empty, new List<FormattingRunBase>() );
                 }
             }
         }
