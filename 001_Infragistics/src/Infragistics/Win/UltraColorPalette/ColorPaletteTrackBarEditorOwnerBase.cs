@@ -96,6 +96,8 @@ namespace Infragistics.Win.UltraColorPalette
 				// The thumb uses a foreground image only, so no background image is drawn behind
 				// it.
 				appearance.ImageBackground = null;
+
+				requestedProps &= ~(AppearancePropFlags.ImageAlpha | AppearancePropFlags.ImageHAlign | AppearancePropFlags.ImageVAlign | AppearancePropFlags.ImageBackground);
 			}
 
 			appearance.BackColor = Color.Transparent;
@@ -111,11 +113,12 @@ namespace Infragistics.Win.UltraColorPalette
 			if ("Thumb" != customArea)
 			{
 				appearance.ImageBackgroundStyle = ImageBackgroundStyle.Default;
+				requestedProps &= ~AppearancePropFlags.ImageBackgroundStyle;
 			}
 
-			// Every requested property is reported as resolved, so no further appearance layers
-			// are applied.
-			requestedProps = AppearancePropFlags.None;
+			// The properties set above are reported as resolved, so no further appearance layers
+			// are applied to them.
+			requestedProps &= ~(AppearancePropFlags.BackColor | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle | AppearancePropFlags.ImageBackgroundOrigin | AppearancePropFlags.ImageBackgroundDisabled | AppearancePropFlags.ImageBackgroundStretchMargins);
 
 			return true;
 		}
