@@ -551,9 +551,10 @@ namespace Infragistics.Win.UltraColorPalette
         {
             foreach (T item in this.List)
             {
-                // Hooks SubObjectPropChangeHandler for every listed item; items added in the
+                // Ensures each listed item is hooked exactly once; items added in the
                 // constructor were already hooked there by Add.
-                item.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+                item.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.OnSubObjectPropChanged);
+                item.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.OnSubObjectPropChanged);
             }
             this.OnDeserialization();
         }
