@@ -69,9 +69,12 @@ namespace Infragistics.Win.UltraColorPalette
 
 			public override object GetValue(object ownerContext)
 			{
-				// ToHtml can return a known color name instead of a #RRGGBB string, so the text
-				// shown may not always be hex digits.
-				return System.Drawing.ColorTranslator.ToHtml(this.ColorPalette.Color);
+				// ToHtml returns a known color name for named colors, so named colors are first
+				// converted to an unnamed color with the same ARGB value to get a #RRGGBB string.
+				Color color = this.ColorPalette.Color;
+				if (!color.IsEmpty)
+					color = Color.FromArgb(color.ToArgb());
+				return System.Drawing.ColorTranslator.ToHtml(color);
 			}
 
 			#endregion //GetValue
