@@ -553,6 +553,7 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
                 // pointer leaves it, so a plain click does not open the magnifier.
                 this.dragBounds = new Rectangle(e.X - dragSize.Width / 2, e.Y - dragSize.Height / 2, dragSize.Width, dragSize.Height);
                 this.colorGrabberInitializing = true;
+                this.oldColor = this.ColorPalette.Color;
                 // Capturing the mouse keeps move and up events arriving here while the pointer is
                 // anywhere on screen.
                 captureMouseForElement = this;
