@@ -1528,7 +1528,7 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
             // A column of -1 marks a row's single-button well, since the single button is built
             // with coordinates (-1, row index). Left and Right do nothing on such a row because it
             // holds only one well.
-            bool isCustom = point.X == -1;
+            bool isCustom = point.X == -1 && point != GridPaletteUIElementBase.nullPoint;
 
             switch (e.KeyCode)
             {
