@@ -67,7 +67,7 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
             Color selectedColor = this.SelectedColor;
             // Alpha is dropped so the marker always shows the opaque color, whatever the palette
             // beneath it.
-            if (selectedColor.A < 255)
+            if (selectedColor.A < 255 && !selectedColor.IsEmpty)
             {
                 selectedColor = Color.FromArgb(selectedColor.R, selectedColor.G, selectedColor.B);
             }
