@@ -1400,6 +1400,11 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
 			if ( null != colorPaletteElement )
 				return colorPaletteElement.TabIndexResolved;
 
+			ColorPaletteButtonUIElementBase colorPaletteButtonElement = element as ColorPaletteButtonUIElementBase;
+
+			if ( null != colorPaletteButtonElement )
+				return colorPaletteButtonElement.TabIndex;
+
 			return (decimal) -1;
 		}
 
