@@ -1831,7 +1831,7 @@ namespace Infragistics.Win.UltraColorPalette
                     Utils.SerializeProperty(info, "ShowSwapButton", this.showSwapButton);
 
 				if (this.ShouldSerializeShowColorPreviewBox())
-                    Utils.SerializeProperty(info, "ShowOptionsButton", this.showColorPreviewBox);
+                    Utils.SerializeProperty(info, "ShowColorPreviewBox", this.showColorPreviewBox);
 
 				if (this.ShouldSerializeShowHexColorTextBox())
     				Utils.SerializeProperty(info, "ShowHexColorTextBox", this.showHexColorTextBox);
