@@ -2023,15 +2023,15 @@ namespace Infragistics.Win
                 {
                     return;
                 }
+                if (IsHandleCreated && !value)
+                {
+                    // Turning zooming off resets the factor to 1, but only when a handle
+                    // exists.
+                    ZoomFactor = 1f;
+                }
                 supportsZooming = value;
                 if (IsHandleCreated)
                 {
-                    if (!supportsZooming)
-                    {
-                        // Turning zooming off resets the factor to 1, but only when a handle
-                        // exists.
-                        ZoomFactor = 1f;
-                    }
                     Invalidate();
                 }
                 NotifyPropChange(UltraControlPropIds.SupportsZooming);
@@ -2131,7 +2131,7 @@ namespace Infragistics.Win
                 // An empty collection gives index -1 for the last child; the lookup helper is left
                 // to handle that.
                 int index = first ? 0 : children.Count - 1;
-                UIElement related = UIElement.UIElementUIAProviderStub.GetRelatedUiaElement(true, children, index);
+                UIElement related = UIElement.UIElementUIAProviderStub.GetRelatedUiaElement(first, children, index);
                 if (related == null)
                 {
                     return null;
