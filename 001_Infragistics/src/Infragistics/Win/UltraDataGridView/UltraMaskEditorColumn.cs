@@ -17,10 +17,9 @@ namespace Infragistics.Win.UltraDataGridView
         #region Private Members
 
         /// <summary>
-        /// A char field starts as '\0', not the ' ' named by the DefaultValue attribute, until
-        /// something sets it.
+        /// Starts as ' ', the value named by the DefaultValue attribute, until something sets it.
         /// </summary>
-        private char padChar;
+        private char padChar = ' ';
 
         /// <summary>
         /// Both holders are created lazily by their property accessors and stay null until first
