@@ -76,7 +76,7 @@ namespace Infragistics.Win.UltraDataGridView
         {
             get
             {
-                // Double maps to double and Integer to int. Any other NumericType falls back to
+                // Double maps to double, Integer to int and Decimal to decimal. Any other NumericType falls back to
                 // the base type, which is string.
                 switch (this.numericType)
                 {
@@ -84,6 +84,8 @@ namespace Infragistics.Win.UltraDataGridView
                         return typeof(double);
                     case UltraWinEditors.NumericType.Integer:
                         return typeof(int);
+                    case UltraWinEditors.NumericType.Decimal:
+                        return typeof(decimal);
                 }
 
                 return base.DefaultValueType;
