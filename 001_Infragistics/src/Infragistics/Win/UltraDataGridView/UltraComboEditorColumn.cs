@@ -630,7 +630,7 @@ namespace Infragistics.Win.UltraDataGridView
 		{
 			get
 			{
-                // The change handler is attached only to lists this column creates.
+                // A list is created on first read and hooked for change notice.
                 if (this.valueList == null)
                 {
                     this.valueList = new ValueList();
@@ -641,14 +641,18 @@ namespace Infragistics.Win.UltraDataGridView
 			}
             set
             {
-                // A list assigned from outside is not hooked for change notice, though the old one
-                // is unhooked; a null value makes the next read create a fresh list.
+                // The old list is unhooked and a list assigned here is hooked for change notice;
+                // a null value makes the next read create a fresh list.
                 if (this.valueList != null)
                 {
                     this.valueList.SubObjectPropChanged -= this.SubObjectPropChangeEventHandler;
                 }
 
                 this.valueList = value;
+                if (this.valueList != null)
+                {
+                    this.valueList.SubObjectPropChanged += this.SubObjectPropChangeEventHandler;
+                }
 
                 this.SafeDirtyChildElements();
             }

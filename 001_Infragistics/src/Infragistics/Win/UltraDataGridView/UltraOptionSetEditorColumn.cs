@@ -118,13 +118,15 @@ namespace Infragistics.Win.UltraDataGridView
         /// <param name="disposing">Specifies whether or not this objects Dispose method was explicitly called</param>
         protected override void Dispose(bool disposing)
 		{
-			// Only the handler is detached here; base.Dispose is not called from this override.
+			// The handler is detached here before the base releases its own resources.
 			if (this.valueList != null)
 			{
 				// Unsubscribing keeps a ValueList shared with other columns from calling back into
 				// this disposed column.
 				this.valueList.SubObjectPropChanged -= this.SubObjectPropChangeEventHandler;
 			}
+
+			base.Dispose(disposing);
 		}
 		#endregion //Dispose
 
@@ -234,10 +236,10 @@ namespace Infragistics.Win.UltraDataGridView
                 return false;
 
             // With the caret at the end of the value text, Right goes to the option set rather
-            // than the text. Editor.Value must not be null here, or ToString throws.
+            // than the text. A null Editor.Value counts as empty text.
             if (keyData == Keys.Right &&
                 Editor.IsInEditMode &&
-                Editor.SelectionStart == Editor.Value.ToString().Length)
+                Editor.SelectionStart == Convert.ToString(Editor.Value).Length)
                 return false;
 
             // Any key not handled above follows the base rule.
@@ -283,8 +285,8 @@ namespace Infragistics.Win.UltraDataGridView
 			this.ItemSpacingHorizontal = optionSetColumnSource.ItemSpacingHorizontal;
 			this.ItemSpacingVertical = optionSetColumnSource.ItemSpacingVertical;
 			this.TextIndentation = optionSetColumnSource.TextIndentation;
-			// The ValueList instance is shared with the source, not copied. The setter does not
-			// hook this column's handler onto it.
+			// The ValueList instance is shared with the source, not copied. The setter hooks
+			// this column's handler onto it.
 			this.ValueList = optionSetColumnSource.ValueList;
 		}
 		#endregion //InitializeFrom
@@ -507,14 +509,16 @@ namespace Infragistics.Win.UltraDataGridView
 			}
 			set 
 			{
-				// The old list is unhooked before being replaced. A list assigned here is not
-				// hooked, and only the getter's own new list is.
+				// The old list is unhooked before being replaced, and a list assigned here is
+				// hooked.
 				if (this.valueList != null)
 					this.valueList.SubObjectPropChanged -= this.SubObjectPropChangeEventHandler;
 
 				// Setting null is allowed; the next read then creates and hooks a fresh empty
 				// list.
 				this.valueList = value;
+				if (this.valueList != null)
+					this.valueList.SubObjectPropChanged += this.SubObjectPropChangeEventHandler;
 				this.SafeDirtyChildElements();
 			}
 		}
