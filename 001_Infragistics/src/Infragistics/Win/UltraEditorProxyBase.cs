@@ -366,11 +366,10 @@ namespace Infragistics.Win
 						if ( null != element && !this.Editor.EnterEditMode(element) )
 							return;
 
-						// If the editor could take focus but did not get it, edit mode is exited
-						// again without cancelling, so the editor is not left in edit mode without
-						// focus.
+						// If the editor could take focus but did not get it, the editor is focused
+						// so that it is not left in edit mode without focus.
 						if ( this.Editor.CanFocus && !this.Editor.Focused )
-							this.Editor.ExitEditMode( false, true );
+							this.Editor.Focus( );
 					}
 				}
 				else if ( this.Editor.CanFocus && ! this.Editor.Focused )
