@@ -507,7 +507,7 @@ namespace Infragistics.Win.UltraImageEditor
         {
             if (this.ultraScrollBar1 != null)
             {
-                Rectangle bounds = this.Bounds;
+                Rectangle bounds = this.ClientRectangle;
 
                 if (bounds.Contains(e.X, e.Y))
                 {
@@ -1602,6 +1602,7 @@ namespace Infragistics.Win.UltraImageEditor
 
 					Brush brush = new SolidBrush(this.palette[index]);
 					g.FillRectangle(brush, box);
+					brush.Dispose();
 
                     // The active box gets a focus rectangle drawn against its own color so it
                     // stays visible on both light and dark boxes.
