@@ -48,10 +48,10 @@ namespace Infragistics.Win.UltraMessageBox
 		internal List<int> Dialog_PossibleDialogWidth;
 		internal readonly Size GeneralImagePadding;
 		/// <summary>
-		/// Starts as the primary screen, so DisplayScreen calls GetDialogScreen only after
+		/// Starts as null, so DisplayScreen calls GetDialogScreen on first use and again after
 		/// ResetDisplayScreen has cleared it.
 		/// </summary>
-		private Screen displayScreen = Screen.PrimaryScreen;
+		private Screen displayScreen = null;
 
 		internal Size Dialog_Size = Size.Empty;
 		internal Size MessageBoxControl_Size = Size.Empty;
