@@ -200,7 +200,7 @@ namespace Infragistics.Win.UltraWinEditors
             return ToggleEditor.ShouldSerializeIndeterminateAppearance();
         }
         /// <summary>
-        /// Click cycle: Unchecked and Indeterminate both go to Checked; Checked goes to
+        /// Click cycle: Unchecked goes to Checked and Indeterminate to Unchecked; Checked goes to
         /// Indeterminate only when ThreeState is on, otherwise back to Unchecked. So with
         /// ThreeState the order is Unchecked, Checked, Indeterminate, Unchecked.
         /// </summary>
@@ -213,7 +213,7 @@ namespace Infragistics.Win.UltraWinEditors
             }
             if (CheckState == CheckState.Indeterminate)
             {
-                CheckState = CheckState.Checked;
+                CheckState = CheckState.Unchecked;
                 return;
             }
             if (ThreeState)
