@@ -497,7 +497,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				// allow the editor button a chance to provide its style which in turn
 				// may determine the remaining appearance
-				UIElementButtonStyle buttonStyle =this.Button.GetButtonStyleHelper( this );
+				UIElementButtonStyle buttonStyle = this.Button != null ? this.Button.GetButtonStyleHelper( this ) : UIElementButtonStyle.Default;
 				EmbeddableElementDisplayStyle displayStyle = Utilities.GetButtonDisplayStyle( editorElement, buttonStyle );
 
 				// outside the standard style, we make it transparent so that the alignment technique
