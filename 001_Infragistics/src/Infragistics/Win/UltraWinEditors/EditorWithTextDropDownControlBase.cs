@@ -1023,7 +1023,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetDropDownButtonDisplayStyle()
 		{
-			this.dropdownButtonDisplayStyle = ButtonDisplayStyle.Always;
+			this.DropDownButtonDisplayStyle = ButtonDisplayStyle.Always;
 			this.ControlUIElement.DirtyChildElements(true);
 		}
 		

@@ -604,7 +604,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetDropDownButtonDisplayStyle()
 		{
-			this.dropDownButtonDisplayStyle = UltraDateTimeEditor.defaultDropDownButtonDisplayStyle;
+			this.DropDownButtonDisplayStyle = UltraDateTimeEditor.defaultDropDownButtonDisplayStyle;
 			this.mainElement.DirtyChildElements(true);
 		}
 
