@@ -848,7 +848,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 			bool alignRight = this.RightAlignDropDownResolved;
 
-			Rectangle elementRect = this.editorElement.Rect;
+			Rectangle elementRect = this.GetEditorElement( ).Rect;
 			Rectangle rect = control.RectangleToScreen( elementRect );
 
 			Point point = alignRight 
