@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinEditors
             // check is skipped and the event is raised with a null owner and context.
             if (!this.Button.Editor.IsInEditMode && (highestEditorElement != null) && !highestEditorElement.Owner.AlwaysRaiseEditorButtonEvents(highestEditorElement.OwnerContext))
             {
-                throw new NotSupportedException("The editor must be in edit mode.");
+                return;
             }
             // Left and Down count as the start direction, for both horizontal and vertical
             // orientation.
