@@ -1248,7 +1248,7 @@ namespace Infragistics.Win.UltraWinEditors
 				IComparable compareI = item.DataValue as IComparable;
 				// Compares each stored MRU value with the item's DataValue through Equals. Any MRU
 				// entry that is not IComparable is null at this point.
-				if (compareT.Equals(compareI))
+				if (compareT != null && compareT.Equals(compareI))
 					return true;
 			}
 
