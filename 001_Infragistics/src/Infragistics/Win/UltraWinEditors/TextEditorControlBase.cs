@@ -308,7 +308,7 @@ namespace Infragistics.Win.UltraWinEditors
 								int upper = length - 1;
 								int middle = -1;
 
-								while ( currentLine != lineNumber )
+								while ( currentLine != lineNumber && lower <= upper )
 								{									
 									middle = lower + (upper - lower) / 2;
 									currentLine = textUIElement.GetLineNumber( middle );
@@ -317,14 +317,14 @@ namespace Infragistics.Win.UltraWinEditors
 										break;
 
 									if ( currentLine < lineNumber )
-										lower = middle;
+										lower = middle + 1;
 									else
-										upper = middle;										
+										upper = middle - 1;										
 								}
 								
 								// An empty text leaves middle at -1. The message then falls back
 								// to the default handling rather than reading outside the text.
-								if ( middle < 0 || middle >= length )
+								if ( currentLine != lineNumber || middle < 0 || middle >= length )
 									break;
 
 								// Back up from the current point to the beginning of the line.
