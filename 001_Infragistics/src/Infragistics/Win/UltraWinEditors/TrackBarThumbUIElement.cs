@@ -176,9 +176,9 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			((TrackBarEmbeddableUIElement)this.parentElement).ResolveThumbAppearance( ref appearanceData, ref requestedProps, this.ButtonState, this.UIRole );
             
-            // The Image flag is toggled after the thumb appearance resolves, which changes what
+            // The Image flag is cleared after the thumb appearance resolves, which changes what
             // the base resolution will look at.
-            requestedProps = requestedProps ^ AppearancePropFlags.Image;
+            requestedProps = requestedProps & ~AppearancePropFlags.Image;
 
 			// Base appearance defaults apply only in the Standard view style. Other styles rely
 			// solely on the resolved thumb appearance.
