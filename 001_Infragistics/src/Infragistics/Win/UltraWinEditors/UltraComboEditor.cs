@@ -587,6 +587,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// Position handlers move from the old manager to the new one around the source
 				// change.
 				this.HookDataSourceEvents( false );
+				this.currencyManager = null;
 
 				this.BindableValueList.DataSource = value;
 
@@ -3800,6 +3801,7 @@ namespace Infragistics.Win.UltraWinEditors
 			// Unhook and hook the currency manager events based on the new binding context
 			//
 			CurrencyManager oldCurrencyManager = this.currencyManager;
+			this.currencyManager = null;
 			// The getter is read after the old field so a change in binding context can be
 			// detected by comparison.
 			CurrencyManager newCurrencyManager = this.CurrencyManager;
