@@ -341,8 +341,8 @@ namespace Infragistics.Win.UltraWinEditors
 				control.ControlEditor.GetEmbeddableElementType(), 
 				true);
  
-			// No recyclable element means this is the first positioning, which is the only time
-			// editor mouse events are hooked. This avoids hooking the same element twice.
+			// Editor mouse events are hooked only on a newly created element (always the case at
+			// the first positioning). This avoids hooking the same element twice.
 			bool firstTimePosition = existingElement == null;
  
 			// Now get an element for this control, reusing the existing element if there
@@ -363,7 +363,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 			// now that we have the element hooked up, setup the event handlers
 			//
-			if ( firstTimePosition )
+			if ( firstTimePosition || dropDownElement != existingElement )
 			{
 				control.HookIntoEditorMouseEvents( dropDownElement );
 			}

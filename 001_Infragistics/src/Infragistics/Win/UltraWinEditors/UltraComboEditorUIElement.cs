@@ -49,8 +49,8 @@ namespace Infragistics.Win.UltraWinEditors
 			// if it can be reused.
 			EditorWithComboUIElement leftover = (EditorWithComboUIElement)UIElement.ExtractExistingElement(oldElements, typeof(EditorWithComboUIElement), true);
 
-			// Recorded before the call, because only a newly created element still needs the
-			// control's mouse hooks; hooking a reused one again would attach handlers twice.
+			// Only a newly created element still needs the control's mouse hooks; hooking a
+			// reused one again would attach handlers twice.
 			bool isNewEditor = leftover == null;
 			EditorWithComboUIElement element = combo.EditorWithCombo.GetEmbeddableElement(this, combo.Owner, combo, true, false, true, leftover) as EditorWithComboUIElement;
 			// The editor element fills the area inside this element's borders.
@@ -58,7 +58,7 @@ namespace Infragistics.Win.UltraWinEditors
 			this.ChildElements.Add( element );
 
 			// make sure the control listens for events from the element
-			if (isNewEditor)
+			if (isNewEditor || element != leftover)
 			   combo.HookIntoEditorMouseEvents(element);
 
 		}

@@ -48,7 +48,7 @@ namespace Infragistics.Win.UltraWinEditors
 
             // Mouse events are hooked only for a newly created element; hooking a reused element
             // again would add duplicate handlers.
-            if (isEditorNew)
+            if (isEditorNew || editorWithTextUIElement != existingEditor)
             {
                 uie.HookIntoEditorMouseEvents(editorWithTextUIElement);
             }
