@@ -545,13 +545,13 @@ namespace Infragistics.Win.UltraWinEditors
 			//
 			if ( isPressed && isMouseOver ) 
 			{
-				if (orderInfo.UseStyleBefore)
+				if (orderInfo.UseStyleBefore && role != null)
 					role.ResolveAppearance(ref appearance, ref requestedPropFlags, RoleState.Pressed);
 
 				if ( this.HasPressedAppearance && orderInfo.UseControlInfo) 
 					this.PressedAppearance.MergeData( ref appearance, ref requestedPropFlags );
 
-				if (orderInfo.UseStyleAfter)
+				if (orderInfo.UseStyleAfter && role != null)
 					role.ResolveAppearance(ref appearance, ref requestedPropFlags, RoleState.Pressed);
 			}
 
@@ -766,7 +766,7 @@ namespace Infragistics.Win.UltraWinEditors
 			ComponentRole componentRole = editorButtonElem.GetComponentRole();
 			UIRole role = editorButtonElem.UIRole;
 
-			UIElementButtonStyle styleOnRole = componentRole != null ? role.GetButtonStyle(componentRole) : default(UIElementButtonStyle);
+			UIElementButtonStyle styleOnRole = componentRole != null && role != null ? role.GetButtonStyle(componentRole) : default(UIElementButtonStyle);
 
 			// The component role decides whether the role's style or the button's own ButtonStyle
 			// wins, and Default is treated as unset.
