@@ -330,9 +330,9 @@ namespace Infragistics.Win.UltraWinEditors
 		[ EditorBrowsable( EditorBrowsableState.Advanced ) ]
 		public void ResetShowFontTypeIndicator( )
 		{
-			// The Reset methods change only the field, with no sync to the editors and no change
-			// notice, unlike the property setters.
-			this.showFontTypeIndicator = UltraFontNameEditor.defaultShowFontTypeIndicator;
+			// The Reset methods go through the property setters, which sync the editors and raise
+			// the change notice.
+			this.ShowFontTypeIndicator = UltraFontNameEditor.defaultShowFontTypeIndicator;
 		}
 
 		/// <summary>
@@ -341,7 +341,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[ EditorBrowsable( EditorBrowsableState.Advanced ) ]
 		public void ResetShowFontNamesInFont( )
 		{
-			this.showFontNamesInFont = UltraFontNameEditor.defaultShowFontNamesInFont;
+			this.ShowFontNamesInFont = UltraFontNameEditor.defaultShowFontNamesInFont;
 		}
 		#endregion // Resets
 
