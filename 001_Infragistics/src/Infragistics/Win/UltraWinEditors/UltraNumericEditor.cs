@@ -627,10 +627,10 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				return true;
 			}
-			// The value is converted to Int32 first, whatever the NumericType. The Double and
-			// Decimal branches then compare their own converted value with zero, so 0.5 is
+			// The value is converted to Int32 only for the Integer type. The Double and
+			// Decimal branches compare their own converted value with zero, so 0.5 is
 			// serialized.
-			int intValue = Convert.ToInt32(editorValue, FormatProvider);
+			int intValue = this.NumericType == NumericType.Integer ? Convert.ToInt32(editorValue, FormatProvider) : 0;
 			if (this.NumericType == NumericType.Integer)
 			{
 				return intValue != 0;
@@ -657,18 +657,18 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		protected bool ShouldSerializeMinValue()
 		{
-			// The minimum is converted to Int32 before the numeric type is checked, so a bound
-			// outside the Int32 range throws OverflowException here.
-			int intValue = Convert.ToInt32(this.controlMinValue, FormatProvider); 
+			// The minimum is converted to Int32 only for the Integer type, so a bound outside the
+			// Int32 range throws OverflowException only there.
+			int intValue = this.NumericType == NumericType.Integer ? Convert.ToInt32(this.controlMinValue, FormatProvider) : 0; 
 			if (this.NumericType == NumericType.Integer)
 			{
 				return (intValue != defaultMinValue);
 			}
 			else if (this.NumericType == NumericType.Double)
 			{
-				int defIntVal = Convert.ToInt32(defaultMinValue, FormatProvider);
+				double defIntVal = Convert.ToDouble(defaultMinValue, FormatProvider);
 				
-				return (intValue != defIntVal);
+				return (Convert.ToDouble(this.controlMinValue, FormatProvider) != defIntVal);
 			}
 			else if (this.NumericType == NumericType.Decimal)
 			{
@@ -689,16 +689,16 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			// The same conversion rules as ShouldSerializeMinValue apply here, using the default
 			// maximum.
-			int intValue = Convert.ToInt32(this.controlMaxValue, FormatProvider); 
+			int intValue = this.NumericType == NumericType.Integer ? Convert.ToInt32(this.controlMaxValue, FormatProvider) : 0; 
 			if (this.NumericType == NumericType.Integer)
 			{
 				return (intValue != defaultMaxValue);
 			}
 			else if (this.NumericType == NumericType.Double)
 			{
-				int defIntVal = Convert.ToInt32(defaultMaxValue, FormatProvider);
+				double defIntVal = Convert.ToDouble(defaultMaxValue, FormatProvider);
 				
-				return (intValue != defIntVal);
+				return (Convert.ToDouble(this.controlMaxValue, FormatProvider) != defIntVal);
 			}
 			else if (this.NumericType == NumericType.Decimal)
 			{
