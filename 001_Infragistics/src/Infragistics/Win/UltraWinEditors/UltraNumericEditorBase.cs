@@ -1146,6 +1146,12 @@ namespace Infragistics.Win.UltraWinEditors
 			// base leave processing still ran normally.
 			if ( retainFocus )			
 			{				
+				if ( null != this.takeFocusTimer )
+				{
+					this.takeFocusTimer.Tick -= new System.EventHandler(this.OnTakeFocusTimerTick);
+					this.takeFocusTimer.Dispose();
+				}
+
 				this.takeFocusTimer = Utilities.CreateTimer();
 				this.takeFocusTimer.Tick += new System.EventHandler(this.OnTakeFocusTimerTick);
 				this.takeFocusTimer.Interval = 50; //   50 milli-seconds
@@ -1166,6 +1172,8 @@ namespace Infragistics.Win.UltraWinEditors
 				return;
 
 			this.takeFocusTimer.Tick -= new System.EventHandler(this.OnTakeFocusTimerTick);
+			this.takeFocusTimer.Stop();
+			this.takeFocusTimer.Dispose();
 			this.takeFocusTimer = null;
 
 			try
