@@ -1113,8 +1113,6 @@ namespace Infragistics.Win.Misc
 						return this.backColorInternal;
 					}
 					// The equality check keeps a repeated value from triggering another resolve.
-					// Assigning BackColor from SyncBackColor writes back the already-resolved
-					// color.
 					set
 					{
 						if ( value != this.backColorInternal )
@@ -1503,10 +1501,9 @@ namespace Infragistics.Win.Misc
 		internal void SyncBackColor()
 		{
 			// The effective back color combines the role, the resolution order, the Appearance,
-			// and BackColorInternal. The result is written to base BackColor through the override,
-			// which also stores it in BackColorInternal. That store is reached only through the
-			// public setter, not from here.
-			this.BackColor = Infragistics.Win.Utilities.ResolveControlBackColor(
+			// and BackColorInternal. The result is written to base BackColor, so BackColorInternal
+			// keeps the user's own color.
+			base.BackColor = Infragistics.Win.Utilities.ResolveControlBackColor(
 				this.MainRole, StyleUtils.GetResolutionOrder( this ), this.HasAppearance ? this.Appearance : null, 
 				this.backColorInternal );
 		}

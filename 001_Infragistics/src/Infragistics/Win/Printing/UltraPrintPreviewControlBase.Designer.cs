@@ -192,7 +192,7 @@ namespace Infragistics.Win.Printing {
 		/// </summary>
         internal void SyncBackColor()
         {
-            this.BackColor = Utilities.ResolveControlBackColor(StyleUtils.GetMainRole(this),
+            base.BackColor = Utilities.ResolveControlBackColor(StyleUtils.GetMainRole(this),
                 StyleUtils.GetResolutionOrder(this), null != this.settings && this.Settings.HasAppearance ? this.Settings.Appearance : null,
                 this.backColorInternal);
         }

@@ -681,7 +681,10 @@ namespace Infragistics.Win.UltraWinEditors
 					return;
 
 				if (this.inInit)
+				{
 					this.storedCheckedIndex = value;
+					return;
+				}
 
 				this.VerifyEditorIsInEditMode( );
 
@@ -1462,7 +1465,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 		private void SyncBackColor()
 		{
-            this.BackColor = Infragistics.Win.Utilities.ResolveControlBackColor(               
+            base.BackColor = Infragistics.Win.Utilities.ResolveControlBackColor(               
                 StyleUtils.GetRole(this, StyleUtils.Role.UltraOptionSet), 
                 StyleUtils.GetResolutionOrder(this),
                 this.HasAppearance ? this.Appearance : null,

@@ -815,7 +815,7 @@ namespace Infragistics.Win.UltraWinTabControl
             Infragistics.Win.AppStyling.UIRole role = StyleUtils.GetMainRole((UltraControlBase)this);
             Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrder = StyleUtils.GetResolutionOrder(this);
             AppearanceBase appearance = this.HasAppearance ? this.Appearance : null;
-            this.BackColor = Utilities.ResolveControlBackColor(role, resolutionOrder, appearance, this.backColorInternal);
+            base.BackColor = Utilities.ResolveControlBackColor(role, resolutionOrder, appearance, this.backColorInternal);
         }
 
         internal void VerifyCanCloseTabs()
