@@ -316,8 +316,10 @@ namespace Infragistics.Win.UltraWinEditors
 
                 // The previous public Value, not _value, is the comparison base, so the dirty test
                 // matches what callers saw, including the zero substitution for a non-nullable
-                // control.
+                // control; a plain TimeSpan carries the stored Format.
                 object oldValue = this.Value;
+                if ( oldValue is TimeSpan )
+                    oldValue = new FormattedTimeSpan((TimeSpan)oldValue, oldFormat);
 
                 TimeSpan newTimeSpan = DefaultValue.TimeSpan;
                 TimeSpanFormat newFormat = DefaultValue.Format;
@@ -598,7 +600,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if ( disposing )
+            if ( disposing && this._editor != null )
             {
                 this._editor.TextChanged -= new EventHandler(OnEditorTextChanged);
                 this._editor.Dispose();
