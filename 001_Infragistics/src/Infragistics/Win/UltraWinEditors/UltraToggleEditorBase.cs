@@ -248,8 +248,7 @@ namespace Infragistics.Win.UltraWinEditors
             set
             {
                 // The value is also recorded in BackColorInternal, whose setter calls
-                // SyncBackColor, which assigns BackColor again. The cycle stops because
-                // BackColorInternal ignores a value equal to the one it holds.
+                // SyncBackColor, which assigns the resolved colour to the base BackColor.
                 base.BackColor = value;
                 BackColorInternal = value;
             }
@@ -837,8 +836,7 @@ namespace Infragistics.Win.UltraWinEditors
             }
             set
             {
-                // Only a changed value triggers SyncBackColor, and this is what ends the loop
-                // started by the BackColor setter.
+                // Only a changed value triggers SyncBackColor.
                 if (value != backColorInternal)
                 {
                     backColorInternal = value;
@@ -1482,9 +1480,9 @@ namespace Infragistics.Win.UltraWinEditors
                 appearance = this.Appearance;
             }
             // The colour is resolved from the style role, the resolution order, the Appearance if
-            // one exists, and BackColorInternal. Assigning it goes back through the BackColor
-            // override.
-            this.BackColor = Infragistics.Win.Utilities.ResolveControlBackColor(role, resolutionOrder, appearance, BackColorInternal);
+            // one exists, and BackColorInternal. It is assigned to the base BackColor, so
+            // BackColorInternal keeps the user's own colour.
+            base.BackColor = Infragistics.Win.Utilities.ResolveControlBackColor(role, resolutionOrder, appearance, BackColorInternal);
         }
 
         [System.ComponentModel.Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.CheckBoxGlyphInfoUITypeEditor, Infragistics4.Win.SupportDialogs.v19.1, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
