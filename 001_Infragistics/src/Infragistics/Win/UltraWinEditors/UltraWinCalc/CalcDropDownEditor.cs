@@ -141,10 +141,10 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 				try
 				{
 					// Parsing only checks that the text is a number; the value is then re-entered
-					// one character at a time as if typed. For "-12.5" the sign is pushed first
+					// one character at a time as if typed. For "-12.5" the sign is skipped
 					// and "+/-" is applied afterward.
 					decimal currentValue = decimal.Parse(this.TextBox.Text);
-					for (int buttonIndex = 0; buttonIndex < this.TextBox.Text.Length; buttonIndex++)
+					for (int buttonIndex = this.TextBox.Text.StartsWith("-") ? 1 : 0; buttonIndex < this.TextBox.Text.Length; buttonIndex++)
 						this.Calculator.PushButton(this.TextBox.Text[buttonIndex].ToString());
 
 					if (this.TextBox.Text.StartsWith("-"))
