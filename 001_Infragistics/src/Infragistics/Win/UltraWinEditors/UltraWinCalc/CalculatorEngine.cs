@@ -526,9 +526,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 					else
 						memVal = 0.0;
 					memVal = memVal + number;
-					// The result is written with the current culture, unlike the invariant parse
-					// above.
-					this.MemoryValue.Key = memVal.ToString();
+					this.MemoryValue.Key = memVal.ToString( this.FormatProvider );
 				}
 
 			}
@@ -566,10 +564,9 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 
 				memVal = memVal + number;
 
-				// Formatted with the current culture, while the reads use the invariant culture.
-				// Under a comma-decimal culture, a fractional result may not parse back the same
-				// way.
-				this.MemoryValue.Key = memVal.ToString();
+				// Formatted with the invariant culture, the same culture the reads use, so the
+				// result parses back the same way.
+				this.MemoryValue.Key = memVal.ToString( this.FormatProvider );
 			}
 			catch
 			{
@@ -622,7 +619,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		/// Stores a number as the calculator memory value.
 		/// </summary>
 		/// <param name="number">The number to store.</param>
-		public void MemoryStore( decimal number ) { this.memoryValue.Key = number.ToString(); }
+		public void MemoryStore( decimal number ) { this.memoryValue.Key = number.ToString( this.FormatProvider ); }
 
 		/// <summary>
 		/// Stores a string as the calculator's memory value.
@@ -1426,7 +1423,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 
 					// A value that is only the decimal symbol (the user typed just a point) is
 					// treated as zero.
-					if ( calcValString != null && calcValString.Trim( ) == this.DecimalSymbol )
+					if ( calcValString != null && ( calcValString.Trim( ) == "." || calcValString.Trim( ) == this.DecimalSymbol ) )
 						calcValString = "0";
 
 					try
