@@ -1260,17 +1260,19 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                     // M+, r gives MR, and any other character gives C.
                     if (text[index] == ':')
                     {
-                        for (int next = index; next < text.Length; next++)
+                        int command = text.Length;
+                        for (int next = index + 1; next < text.Length; next++)
                         {
                             if (text[next] != ' ')
                             {
-                                index = next;
+                                command = next;
                                 break;
                             }
                         }
-                        if (index != text.Length)
+                        index = command;
+                        if (index == text.Length)
                         {
-                            index++;
+                            break;
                         }
                         // A colon followed by an operator or a digit gives an empty array.
                         // ParseString then pushes no buttons, unlike the null result that reports
