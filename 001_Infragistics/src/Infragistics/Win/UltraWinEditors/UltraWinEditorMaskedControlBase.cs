@@ -836,10 +836,13 @@ namespace Infragistics.Win.UltraWinEditors
         /// <param name="e">Standard event handler signature. Not used.</param>
         protected override void OnFontChanged(EventArgs e)
         {
+            // Sizing runs before the base raises FontChanged, so handlers see the new height.
             this.AutoSizeControl();
             
             if (this.ControlUIElement != null)
                 this.ControlUIElement.DirtyChildElements(true);
+
+            base.OnFontChanged(e);
         }
 
         /// <summary>
