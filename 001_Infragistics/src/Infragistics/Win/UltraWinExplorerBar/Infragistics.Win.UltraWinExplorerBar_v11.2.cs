@@ -174,6 +174,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				Utils.SerializeProperty( info, "HeaderAppearance", this.headerAppearanceHolder );
 			if ( this.ShouldSerializeHeaderHotTrackAppearance() )
 				Utils.SerializeProperty( info, "HeaderHotTrackAppearance", this.headerHotTrackAppearanceHolder );
+			if ( this.ShouldSerializeHotTrackAppearance() )
+				Utils.SerializeProperty( info, "HotTrackAppearance", this.hotTrackAppearanceHolder );
 			if ( this.ShouldSerializeNavigationOverflowButtonAppearance())
 				Utils.SerializeProperty( info, "NavigationOverflowButtonAppearance", this.navigationOverflowButtonAppearanceHolder );	
 			if ( this.ShouldSerializeNavigationOverflowButtonSelectedAppearance())
@@ -518,7 +520,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 					if (false == this.isInitializing)
 					{
-						this.NotifyPropChange(PropertyIds.Appearance);
+						this.NotifyPropChange(PropertyIds.ActiveAppearance);
 					}
 				}
 			}
@@ -2718,6 +2720,24 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					this.selectedHeaderAppearanceHolder.Collection = this.ExplorerBar.Appearances;
 					this.selectedHeaderAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
+
+				if (null != this.scrollButtonAppearanceHolder)
+				{
+					this.scrollButtonAppearanceHolder.Collection = this.ExplorerBar.Appearances;
+					this.scrollButtonAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				if (null != this.scrollButtonHotTrackAppearanceHolder)
+				{
+					this.scrollButtonHotTrackAppearanceHolder.Collection = this.ExplorerBar.Appearances;
+					this.scrollButtonHotTrackAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				if (null != this.itemAreaAppearanceHolder)
+				{
+					this.itemAreaAppearanceHolder.Collection = this.ExplorerBar.Appearances;
+					this.itemAreaAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
 			}
 		}
 		#endregion Initialize
@@ -2772,6 +2792,20 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					this.NavigationOverflowButtonSelectedAppearance = (AppearanceBase)source.NavigationOverflowButtonSelectedAppearance.Clone();
 				if (source.HasNavigationPaneHeaderAppearance)
 					this.NavigationPaneHeaderAppearance = (AppearanceBase)source.NavigationPaneHeaderAppearance.Clone();
+				if (source.HasNavigationPaneExpansionButtonAppearance)
+					this.NavigationPaneExpansionButtonAppearance = (AppearanceBase)source.NavigationPaneExpansionButtonAppearance.Clone();
+				if (source.HasNavigationPaneExpansionButtonHotTrackAppearance)
+					this.NavigationPaneExpansionButtonHotTrackAppearance = (AppearanceBase)source.NavigationPaneExpansionButtonHotTrackAppearance.Clone();
+				if (source.HasNavigationPaneCollapsedGroupAreaAppearance)
+					this.NavigationPaneCollapsedGroupAreaAppearance = (AppearanceBase)source.NavigationPaneCollapsedGroupAreaAppearance.Clone();
+				if (source.HasNavigationPaneCollapsedGroupAreaHotTrackAppearance)
+					this.NavigationPaneCollapsedGroupAreaHotTrackAppearance = (AppearanceBase)source.NavigationPaneCollapsedGroupAreaHotTrackAppearance.Clone();
+
+				if ( source.HasScrollButtonAppearance )
+					this.ScrollButtonAppearance = (AppearanceBase) source.ScrollButtonAppearance.Clone();
+
+				if ( source.HasScrollButtonHotTrackAppearance )
+					this.ScrollButtonHotTrackAppearance = (AppearanceBase) source.ScrollButtonHotTrackAppearance.Clone();
 
 				if ( source.HasSelectedAppearance )
 					this.SelectedAppearance = (AppearanceBase) source.SelectedAppearance.Clone();
