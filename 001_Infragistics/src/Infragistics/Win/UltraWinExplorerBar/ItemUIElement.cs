@@ -383,6 +383,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     return false;
                 }
 
+                // a checked item is always drawn pressed
+                if ( this.Item.CheckedResolved )
+                    return true;
+
                 // make sure the mouse is actually over the item
                 if (!this.Item.IsPointInClickArea() )
                     return false;
@@ -390,8 +394,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if ( this.ExplorerBar.IsDragging )
                     return false;
 
-                // A checked item stays pressed while the pointer is in its click area; an
-                // unchecked one only while the left button is down over it.
+                // A checked item was already drawn pressed above; an unchecked one only
+                // while the left button is down over it.
                 return this.Item.CheckedResolved ? true : this.IsMouseDownAndOver;
             }
         }
