@@ -572,7 +572,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if ((this.ActiveGroup != null && this.ActiveGroup != currentTargetGroup) || 
                     (this.ActiveItem != null && this.ActiveItem.Group != currentTargetGroup))
                 {
-                    if (currentTargetGroup.ActivateableItems.Count > 1)
+                    if (currentTargetGroup.ActivateableItems.Count > 0)
                     {
                         return currentTargetGroup.ActivateableItems[currentTargetGroup.ActivateableItems.Count - 1];
                     }
@@ -1032,7 +1032,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             }
             else
             {
-                inner = groupElement.GetDescendant(typeof(ItemAreaInnerUIElement)) as ItemAreaInnerUIElement;
+                inner = groupElement == null ? null : groupElement.GetDescendant(typeof(ItemAreaInnerUIElement)) as ItemAreaInnerUIElement;
             }
             
             return inner;
