@@ -890,7 +890,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 							// Raise the the item dropped event after placing the new item
 							//
-							ItemDragAction dragAction = ( this.ItemDragDropInfo.DragItem.DragOperationType == ItemDragOperation.Move ? ItemDragAction.Move : ItemDragAction.Copy );
+							ItemDragAction dragAction = this.ItemDragDropInfo.DragAction;
                         
 							// For a copy the event carries the new clone; for a move it carries
 							// the dragged item itself, with its old group passed alongside.
