@@ -462,15 +462,17 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					//Navigation Pane Expansion Button
 					if (index == 0)
 					{
-						// This assumes SelectedGroup is non-null whenever the navigation pane
-						// style has children.
+						// With no selected group the header slot has no object and yields null.
+						if (this.ExplorerBar.SelectedGroup == null)
+							return null;
+
 						return this.ExplorerBar.SelectedGroup.NavigationPaneHeaderAccesibleObject;
 					}
 
 					index--;
 
 					// Side Bar Buttons
-					int visibleItemsCount = this.ExplorerBar.SelectedGroup.VisibleItems.Count;
+					int visibleItemsCount = this.ExplorerBar.SelectedGroup != null ? this.ExplorerBar.SelectedGroup.VisibleItems.Count : 0;
 
 					if (index < visibleItemsCount)
 						return this.ExplorerBar.SelectedGroup.VisibleItems[index].AccessibilityObject;
