@@ -121,10 +121,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
                                     //
                                     if (lastItemThatIsCompletelyVisible == null)
                                     {
-                                        // groupUIElement is dereferenced here even when the
-                                        // as-cast above produced null for a non-group child
-                                        // element.
-                                        if (groupUIElement.Group.IsActivateable &&
+                                        // A non-group child element (null as-cast result) is
+                                        // skipped.
+                                        if (groupUIElement != null && groupUIElement.Group.IsActivateable &&
                                             groupUIElement.Rect.Top + groupUIElement.Group.HeaderHeight < containerUIElement.Rect.Bottom
                                             )
                                         {
@@ -727,9 +726,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					this.ExitEditMode();
 
-					// This case takes NextActivateableGroup, not NextVisibleGroup as the similar
-					// cases do.
-					UltraExplorerBarGroup nextVisibleGroup = this.NextActivateableGroup;
+					// This case takes NextVisibleGroup, as the similar cases do.
+					UltraExplorerBarGroup nextVisibleGroup = this.NextVisibleGroup;
 
 					if ( nextVisibleGroup != null && 
 						nextVisibleGroup.ActivateableItems.Count > 0 )
@@ -847,24 +845,24 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// Rename the active group
 				case UltraExplorerBarAction.RenameGroup:
 				{
-					// ActiveGroup is dereferenced here before the null test below, so this action
-					// requires an active group.
-					this.ActiveGroup.InternalEnsureGroupHeaderInView( true );
-
+					// Nothing happens when no group is active.
 					if ( this.ActiveGroup != null )
+					{
+						this.ActiveGroup.InternalEnsureGroupHeaderInView( true );
 						this.ActiveGroup.Rename();
+					}
 				}
 				break;
 
 				// Rename the active item
 				case UltraExplorerBarAction.RenameItem:
 				{
-					// As with renaming groups, the active item is dereferenced before its null
-					// check, so an active item is required.
-					this.ActiveItem.EnsureItemInView( false );
-
+					// As with renaming groups, nothing happens when no item is active.
 					if ( this.ActiveItem != null )
+					{
+						this.ActiveItem.EnsureItemInView( false );
 						this.ActiveItem.Rename();
+					}
 				}
 				break;
 
