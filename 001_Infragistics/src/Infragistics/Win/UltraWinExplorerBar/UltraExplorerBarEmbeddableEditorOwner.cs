@@ -647,7 +647,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     {
                         // If a user singe clicks on a selected item, we want to drop into edit mode.
                         //
-                        if ( e.IsButton && item.SettingsResolved.AllowEdit )
+                        if ( item == this.explorerBar.ActiveItem && item.SettingsResolved.AllowEdit )
                             item.Rename( );
                         
                         // Runs after any rename, so the item still gets its normal mouse-down
