@@ -1395,7 +1395,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
                         this.containerControl = control as UltraExplorerBarContainerControl;
                         this.containerControl.Initialize(this.ExplorerBar, this);
-                        this.containerControl.Resize -= this.ContainerControlResizedEventHandler;
+                        this.containerControl.Resize += this.ContainerControlResizedEventHandler;
                         break;
                     }
                 }
