@@ -71,7 +71,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             switch (phase)
             {
                 case ScrollButtonAppearanceResolutionPhase.HotTrack:
-                    if (!roi.UseControlInfo && isHotTracking && appearances.HasScrollButtonHotTrackAppearance && requestedProps != 0)
+                    if (roi.UseControlInfo && isHotTracking && appearances.HasScrollButtonHotTrackAppearance && requestedProps != 0)
                         appearances.ScrollButtonHotTrackAppearance.MergeData(ref appearance, ref requestedProps);
 
                     if (ExplorerBar.IsViewStyleOffice2003)
