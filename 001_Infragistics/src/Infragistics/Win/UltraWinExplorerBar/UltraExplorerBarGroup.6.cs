@@ -669,7 +669,7 @@ namespace Infragistics.Win.UltraWinExplorerBar {
 
 						// A click on the expansion indicator has already toggled the group, so
 						// toggling again here would undo it.
-						UIElement element = this.UIElement.ElementFromPoint( Control.MousePosition );
+						UIElement element = this.UIElement.ElementFromPoint( this.ExplorerBar.PointToClient( Control.MousePosition ) );
 						GroupExpansionIndicatorUIElement expansionIndicatorElement = null;
 
 						if ( null != element )
@@ -979,7 +979,7 @@ namespace Infragistics.Win.UltraWinExplorerBar {
 		/// <summary>
 		/// The unique key used with the Groups collection to identify an individual groups. (<b>Unavailable at design time</b>).
 		/// </summary>
-		public string Key
+		public override string Key
 		{
 			get
 			{

@@ -3301,7 +3301,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <summary>
         /// A string that identifies an object in a collection.
         /// </summary>
-        public new string Key
+        public override string Key
         {
             get
             {
