@@ -620,10 +620,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <summary> Resolves the NavigationPaneCollapsedGroupArea appearance</summary>
         public void ResolveNavigationPaneCollapsedGroupAreaAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps, bool hotTracking)
         {
-            // Unlike the expansion-button overload, this one always resolves as hot-tracked and
-            // ignores the hotTracking value. Normal is not included, so only the hot-track pass
-            // and the final defaults run.
-            RoleState state = RoleState.HotTracked;
+            // Normal is always included; the hot-track pass also runs when hotTracking is true.
+            RoleState state = hotTracking ? (RoleState.Normal | RoleState.HotTracked) : RoleState.Normal;
 
             ResolveNavigationPaneCollapsedGroupAreaAppearanceHelper(ref appearance, ref requestedProps, state, this, this.ExplorerBar);
         }
