@@ -431,13 +431,13 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 
 			/// <summary>
-			/// The toggle pattern is answered by this provider itself; all other patterns,
+			/// The toggle pattern is not offered by this provider; all other patterns,
 			/// including expand/collapse and scroll item, go through the base lookup.
 			/// </summary>
 			public override object GetPatternProvider( AutomationPatternIds patternId )
 			{
 				if ( patternId == AutomationPatternIds.TogglePatternId )
-					return this;
+					return null;
 
 				return base.GetPatternProvider( patternId );
 			}
