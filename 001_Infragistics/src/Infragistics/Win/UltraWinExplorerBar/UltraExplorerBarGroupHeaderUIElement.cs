@@ -32,7 +32,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// </summary>
         internal void InitializeElement()
         {
-		    if ( this.Group.SettingsResolved.ShowToolTips )
+		    if ( this.Group != null && this.Group.SettingsResolved.ShowToolTips )
 			{
 				// The header acts as its own tooltip item only while the group allows tooltips;
 				// call again after that setting changes.
