@@ -101,8 +101,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						break;
 
 					case "AppearancesLarge":
-						// The deserialized appearances are stored without a change handler
-						// attached. Initialize only re-initializes them against this object.
+						// The change handler is attached after the loop.
 						this.appearancesLarge = (UltraExplorerBarGroupAppearances)Utils.DeserializeProperty(enumerator.Current, typeof(UltraExplorerBarGroupAppearances), this.appearancesLarge);
 						break;
 
@@ -127,8 +126,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						break;
 
 					case "ItemAreaOuterMargins":
-						// The deserialized margins are stored straight into the field, so no
-						// change handler is attached to them here.
+						// The change handler is attached after the loop.
 						this.itemAreaOuterMargins = (Margins)Utils.DeserializeProperty(enumerator.Current, typeof(Margins), this.itemAreaOuterMargins);
 						break;
 
@@ -167,6 +165,18 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 
 			#endregion //While loop through the SerializationInfo
+
+			if (this.appearancesLarge != null)
+				this.appearancesLarge.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+
+			if (this.appearancesSmall != null)
+				this.appearancesSmall.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+
+			if (this.itemAreaOuterMargins != null)
+				this.itemAreaOuterMargins.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+
+			if (this.itemAreaInnerMargins != null)
+				this.itemAreaInnerMargins.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
 			#endregion //Deserialize your members from the passed in value and context
 		}
@@ -1178,9 +1188,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		[EditorBrowsable( EditorBrowsableState.Advanced )]
 		public void ResetNavigationPaneCollapsedGroupAreaText()
 		{
-			// This stores an empty string, not null, so after a reset
-			// ShouldSerializeNavigationPaneCollapsedGroupAreaText still returns true.
-			this.NavigationPaneCollapsedGroupAreaText = string.Empty;
+			// This stores null, so after a reset
+			// ShouldSerializeNavigationPaneCollapsedGroupAreaText returns false.
+			this.NavigationPaneCollapsedGroupAreaText = null;
 		}
 
 		internal bool HasNavigationPaneCollapsedGroupAreaText
@@ -1576,6 +1586,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// A brand new all -1 instance replaces the old one instead of resetting its sides in
 			// place, and the change is announced for the property as a whole.
 			this.itemAreaOuterMargins = new Margins(-1, -1, -1, -1, false);
+			this.itemAreaOuterMargins.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.NotifyPropChange(PropertyIds.ItemAreaOuterMargins);
 		}
 
@@ -1589,6 +1600,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// The inner margins are replaced with a fresh all -1 instance, and a single property
 			// change is raised for the whole object.
 			this.itemAreaInnerMargins = new Margins(-1, -1, -1, -1, false);
+			this.itemAreaInnerMargins.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.NotifyPropChange(PropertyIds.ItemAreaInnerMargins);
 		}
 
@@ -1705,18 +1717,34 @@ namespace Infragistics.Win.UltraWinExplorerBar
             // exist before cloning, so the copy always ends up with its own large and small
             // appearance instances, even when the source never touched them.
             this.appearancesLarge = sourceGroupSettings.AppearancesLarge.Clone();
+            this.appearancesLarge.SubObjectPropChanged += this.SubObjectPropChangeHandler;
             this.appearancesSmall = sourceGroupSettings.AppearancesSmall.Clone();
+            this.appearancesSmall.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.borderStyleItemArea = sourceGroupSettings.borderStyleItemArea;
 			this.headerButtonStyle = sourceGroupSettings.headerButtonStyle;
 			this.headerVisible = sourceGroupSettings.headerVisible;
-			this.itemAreaInnerMargins = sourceGroupSettings.itemAreaInnerMargins;
-			this.itemAreaOuterMargins = sourceGroupSettings.itemAreaOuterMargins;
+			this.itemAreaInnerMargins = this.CloneMargins(sourceGroupSettings.itemAreaInnerMargins);
+			this.itemAreaOuterMargins = this.CloneMargins(sourceGroupSettings.itemAreaOuterMargins);
 			this.itemSort = sourceGroupSettings.itemSort;
 			this.itemSortComparer = sourceGroupSettings.itemSortComparer;
 			this.navigationAllowHide = sourceGroupSettings.navigationAllowHide;
 			this.style = sourceGroupSettings.style;
 			this.tagValue = sourceGroupSettings.tagValue;
+			this.containerHeight = sourceGroupSettings.containerHeight;
+			this.showExpansionIndicator = sourceGroupSettings.showExpansionIndicator;
+			this.navigationPaneCollapsedGroupAreaText = sourceGroupSettings.navigationPaneCollapsedGroupAreaText;
+			this.NotificationBadgeSettings = sourceGroupSettings.HasNotificationBadgeSettings ? (NotificationBadgeSettings)sourceGroupSettings.NotificationBadgeSettings.Clone() : null;
         }
+
+		private Margins CloneMargins(Margins source)
+		{
+			if (source == null)
+				return null;
+
+			Margins margins = (Margins)source.Clone();
+			margins.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+			return margins;
+		}
 		#endregion //InitializeFrom
 
 		#region Group
