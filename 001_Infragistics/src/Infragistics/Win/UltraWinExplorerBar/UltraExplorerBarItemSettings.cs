@@ -99,8 +99,15 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					case "Style": this.style = (ItemStyle)Utils.DeserializeProperty(entry, typeof(ItemStyle), this.style); break;
 					case "UseDefaultImage": this.useDefaultImage = (DefaultableBoolean)Utils.DeserializeProperty(entry, typeof(DefaultableBoolean), this.useDefaultImage); break;
 					case "ReserveImageSpace": this.reserveImageSpace = (DefaultableBoolean)Utils.DeserializeProperty(entry, typeof(DefaultableBoolean), this.reserveImageSpace); break;
+					case "SeparatorStyle": this.separatorStyle = (SeparatorStyle)Utils.DeserializeProperty(entry, typeof(SeparatorStyle), this.separatorStyle); break;
 				}
 			} 
+
+			if (this.appearancesLarge != null)
+				this.appearancesLarge.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+
+			if (this.appearancesSmall != null)
+				this.appearancesSmall.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 		#endregion //Constructor
 
@@ -156,6 +163,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 			if (this.ShouldSerializeReserveImageSpace())
 				Utils.SerializeProperty(info, "ReserveImageSpace", this.reserveImageSpace);
+
+			if (this.ShouldSerializeSeparatorStyle())
+				Utils.SerializeProperty(info, "SeparatorStyle", this.separatorStyle);
 		}
 		#endregion //ISerializable Members
 
@@ -1059,7 +1069,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// objects if it had none. The copy then receives its own clones rather than shared
 			// references.
 			this.appearancesLarge = src.AppearancesLarge.Clone();
+			this.appearancesLarge.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.appearancesSmall = src.AppearancesSmall.Clone();
+			this.appearancesSmall.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.enabled = src.enabled;
 			this.height = src.height;
 			this.hotTrackStyle = src.hotTrackStyle;
@@ -1067,6 +1079,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			this.indent = src.indent;
 			this.style = src.style;
 			this.useDefaultImage = src.useDefaultImage;
+			this.separatorStyle = src.separatorStyle;
 			this.reserveImageSpace = src.reserveImageSpace;
 		}
 		#endregion // InitializeFrom
