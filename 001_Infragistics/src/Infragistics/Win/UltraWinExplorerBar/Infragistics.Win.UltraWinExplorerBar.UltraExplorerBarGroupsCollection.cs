@@ -396,10 +396,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		public UltraExplorerBarGroup Insert( int index )
 		{
             UltraExplorerBarGroup toReturn = new UltraExplorerBarGroup();
-			this.InsertHelper( toReturn, index );
-			// The result depends only on the index passed in, not on whether InsertHelper was
-			// cancelled, so a cancelled insert at a non-negative index still returns the
-			// unattached group.
+			index = this.InsertHelper( toReturn, index );
+			// A result of -1 from InsertHelper means the Adding event was cancelled, so null is
+			// returned instead of a group that is not in the list.
 			if ( index > -1 )
 				return toReturn;
 			else
@@ -414,7 +413,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		public UltraExplorerBarGroup Insert( int index, string key )
 		{
 			UltraExplorerBarGroup toReturn = new UltraExplorerBarGroup(key);
-			this.InsertHelper( toReturn, index );
+			index = this.InsertHelper( toReturn, index );
 			if ( index > -1 )
 				return toReturn;
 			else
@@ -431,7 +430,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			UltraExplorerBarGroup toReturn = new UltraExplorerBarGroup(key);
 			toReturn.Text = text;
-			this.InsertHelper( toReturn, index );
+			index = this.InsertHelper( toReturn, index );
 			if ( index > -1 )
 				return toReturn;
 			else
@@ -1000,9 +999,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			if ( group == null )
 				throw new ArgumentException( SR.GetString( "LER_Exception_2", value.GetType().Name ) );
 
-			// Unlike the typed Insert, this goes directly to InternalInsert, so no GroupAdding or
-			// GroupAdded event is raised and the group's change handler is not attached.
-			this.InternalInsert( index, group );
+			this.InsertHelper( group, index );
 		}
 
 		#endregion

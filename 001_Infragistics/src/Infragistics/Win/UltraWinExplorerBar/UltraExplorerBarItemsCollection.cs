@@ -440,10 +440,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			UltraExplorerBarItem item = new UltraExplorerBarItem();   
 
 			// Add the new item to the list
-			this.InsertHelper( item, index );
+			index = this.InsertHelper( item, index );
 
-			// The result depends on the index passed in, not on whether the Adding event was
-			// cancelled.
+			// A result of -1 from InsertHelper means the Adding event was cancelled, so null is
+			// returned instead of an item that is not in the list.
 			if ( index > -1 )
 				return item;
 			else
@@ -461,7 +461,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			UltraExplorerBarItem item = new UltraExplorerBarItem( key );   
 
 			// Add the new item to the list
-			this.InsertHelper( item, index );
+			index = this.InsertHelper( item, index );
 
 			if ( index > -1 )
 				return item;
@@ -483,7 +483,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			item.Text = text;
 
 			// Add the new item to the list
-			this.InsertHelper( item, index );
+			index = this.InsertHelper( item, index );
 
 			if ( index > -1 )
 				return item;
@@ -864,7 +864,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			if ( item == null )
 				throw new System.ArgumentException( Shared.SR.GetString( "LER_Exception_5", value.GetType().Name ) );
 
-			InternalInsert( index, item );
+			this.InsertHelper( item, index );
 		}
 		
 		/// <summary>
@@ -1020,7 +1020,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						break;
 				}
 
-				if (rItem != null)
+				if (rItem != null && rItem.VisibleResolved)
 					return rItem;
 				return null;
 			}
