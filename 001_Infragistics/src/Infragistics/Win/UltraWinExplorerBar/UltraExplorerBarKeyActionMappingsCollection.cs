@@ -119,7 +119,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 SpecialKeys.None, SpecialKeys.None),
 
                 // Special Case 4 (Also serves this purpose for PRIOR key)
-                new UltraExplorerBarKeyActionMapping(Keys.Prior, UltraExplorerBarAction.ActivateFirstCurrentlyVisibleItem, UltraExplorerBarStates.InEditMode, UltraExplorerBarStates.ActiveItemExists | UltraExplorerBarStates.ListbarMode | UltraExplorerBarStates.OutlookNavigationPaneMode,
+                new UltraExplorerBarKeyActionMapping(Keys.Prior, UltraExplorerBarAction.ActivateFirstCurrentlyVisibleItem, UltraExplorerBarStates.InEditMode | UltraExplorerBarStates.VisualStudio2005ToolboxMode, UltraExplorerBarStates.ActiveItemExists,
                 SpecialKeys.None, SpecialKeys.None),
 
                 // Special Case 5 (Also serves this purpose for PRIOR key)
@@ -588,7 +588,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 new Infragistics.Win.KeyActionMappingsBase.ActionStateMapping(UltraExplorerBarAction.ActivateLastCurrentlyVisibleItem, (long)UltraExplorerBarStates.ActiveItemIsLastCurrentlyVisibleItemInGroup, (long)UltraExplorerBarStates.None),
                 new Infragistics.Win.KeyActionMappingsBase.ActionStateMapping(UltraExplorerBarAction.ActivateFirstCurrentlyVisibleGroupOrItem, (long)UltraExplorerBarStates.ActiveGroupOrItemIsFirstCurrentlyVisibleGroupOrItem, (long)UltraExplorerBarStates.None),
                 new Infragistics.Win.KeyActionMappingsBase.ActionStateMapping(UltraExplorerBarAction.ActivateLastCurrentlyVisibleGroupOrItem, (long)UltraExplorerBarStates.ActiveGroupOrItemIsLastCurrentlyVisibleGroupOrItem, (long)UltraExplorerBarStates.None),
-                new Infragistics.Win.KeyActionMappingsBase.ActionStateMapping(UltraExplorerBarAction.ActivateQuickCustomizeButton, (long)UltraExplorerBarStates.None, (long)UltraExplorerBarStates.QuickCustomizeButtonActive),
+                new Infragistics.Win.KeyActionMappingsBase.ActionStateMapping(UltraExplorerBarAction.ActivateQuickCustomizeButton, (long)UltraExplorerBarStates.QuickCustomizeButtonActive, (long)UltraExplorerBarStates.None),
                 new Infragistics.Win.KeyActionMappingsBase.ActionStateMapping(UltraExplorerBarAction.DisplayQuickCustomizeMenu, (long)UltraExplorerBarStates.None, (long)UltraExplorerBarStates.QuickCustomizeButtonActive),
                 new Infragistics.Win.KeyActionMappingsBase.ActionStateMapping(UltraExplorerBarAction.DoNothing, (long)UltraExplorerBarStates.None, (long)UltraExplorerBarStates.None),
                 new Infragistics.Win.KeyActionMappingsBase.ActionStateMapping(UltraExplorerBarAction.ActivateAndCheckNextGroupOrItem, (long)UltraExplorerBarStates.None, (long)UltraExplorerBarStates.ActiveGroupOrItemExists),
