@@ -756,6 +756,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				this.maxLines = sourceSettingsBase.maxLines;
 				this.showToolTips = sourceSettingsBase.showToolTips;
 				this.showInkButton = sourceSettingsBase.showInkButton;
+				this.useMnemonics = sourceSettingsBase.useMnemonics;
 			}
 			#endregion InitializeFrom
 
