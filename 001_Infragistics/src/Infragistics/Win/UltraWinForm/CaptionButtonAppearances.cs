@@ -352,10 +352,11 @@ namespace Infragistics.Win.UltraWinForm
             }
             else
             {
-                // The handler is taken off an existing holder and is not put back afterwards. From
-                // then on, changes inside that holder's appearance don't reach
+                // The handler is taken off an existing holder and hooked again, so it is attached
+                // exactly once and changes inside that holder's appearance reach
                 // OnSubObjectPropChanged.
                 this.appearanceHolder[index].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+                this.appearanceHolder[index].SubObjectPropChanged += this.SubObjectPropChangeHandler;
             }
 
             this.SetCollection( this.appearanceHolder[index] );
