@@ -79,6 +79,16 @@ namespace Infragistics.Win.UltraWinForm
 						break;
                 }
             }
+
+            // Hook each loaded appearance so its changes reach OnSubObjectPropChanged.
+            if (null != this.buttonAppearancesCache)
+            {
+                foreach (CaptionButtonAppearances butAppear in this.buttonAppearancesCache.Values)
+                {
+                    if (null != butAppear)
+                        butAppear.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+                }
+            }
         }
 
         #region Base Overrides
