@@ -70,6 +70,7 @@ namespace Infragistics.Win.UltraWinForm
                 }
                 else
                 {
+                    this.UnhookControlEvents();
                     this.HookControlEvents();
                 }
             }
