@@ -2002,13 +2002,13 @@ namespace Infragistics.Win.UltraWinForm
         /// </summary>
         private void ProcessPropChange(PropChangeInfo propChange)
         {
-            if (propChange == null || false == (propChange.PropId is UltraFormManagerPropertyIds))
+            if (propChange == null)
                 return;
 
-            FormStyleSettingsPropertyIds propId = (FormStyleSettingsPropertyIds)propChange.PropId;
-
-            if (propChange.Source == (object)this.appearances)
+            if (propChange.PropId is FormStyleSettingsPropertyIds && propChange.Source == (object)this.appearances)
             {
+                FormStyleSettingsPropertyIds propId = (FormStyleSettingsPropertyIds)propChange.PropId;
+
                 switch (propId)
                 {
                     case FormStyleSettingsPropertyIds.CaptionAreaAppearance:
