@@ -95,8 +95,8 @@ namespace Infragistics.Win.UltraWinForm
 					var bottomDockArea = formManager.GetDockAreas()[1];
 					if (this.dockArea.DockedPosition == DockedPosition.Top || this.dockArea.DockedPosition == DockedPosition.Bottom)
 					{
-						var leftAnchoredDockArea2 = validMdiParentManagerForUIManager.GetValidDockArea(DockedPosition.Left);
-						var rightAnchoredDockArea2 = validMdiParentManagerForUIManager.GetValidDockArea(DockedPosition.Right);
+						var leftAnchoredDockArea2 = formManager.GetValidDockArea(DockedPosition.Left);
+						var rightAnchoredDockArea2 = formManager.GetValidDockArea(DockedPosition.Right);
 						var flag2 = leftAnchoredDockArea2?.ContainsResizingArea ?? false;
 						var flag3 = rightAnchoredDockArea2?.ContainsResizingArea ?? false;
 						var roundedFormBorderWidth = formManager.RoundedFormBorderWidth;
