@@ -438,8 +438,8 @@ namespace Infragistics.Win.UltraWinForm {
 			if (childForm == null || childForm.WindowState != System.Windows.Forms.FormWindowState.Maximized)
 				return;
 
-			// The image is taken from the parent form's icon, not the child's.
-			System.Drawing.Icon icon = form.Icon;
+			// The image is taken from the active child's icon.
+			System.Drawing.Icon icon = childForm.Icon;
 			if ( icon != null)
 			{
 				UltraFormUtilities.GetImageFromIcon( icon, this.imageSizeSmall, out this.mdiChildControlBoxImage, out this.mdiChildControlBoxImageStream );
