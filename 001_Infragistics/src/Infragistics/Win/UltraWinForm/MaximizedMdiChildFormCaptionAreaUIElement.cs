@@ -81,8 +81,12 @@ namespace Infragistics.Win.UltraWinForm
         /// <param name="requestedProps"></param>
         protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
-            // No null check on FormManager here, unlike DrawBackColor and UIRole.
-            this.FormManager.ResolveMdiParentMainMenuBarAppearance( ref appearance, ref requestedProps );
+            // Nothing is resolved when no form manager is assigned, as in DrawBackColor and UIRole.
+            UltraFormManager formManager = this.FormManager;
+            if ( null == formManager )
+                return;
+
+            formManager.ResolveMdiParentMainMenuBarAppearance( ref appearance, ref requestedProps );
         }
 
         #endregion // InitAppearance
