@@ -301,8 +301,8 @@ namespace Infragistics.Win.UltraWinForm
 				UltraFormDockArea dockArea = this.Control as UltraFormDockArea;
 				UltraFormManager formManager = dockArea == null ? null : dockArea.FormManager;
 				Image image = formManager == null ? null : formManager.ControlBoxImage;
-				// formManager is dereferenced here without the null check used on the lines above.
-				Form ownerForm = formManager.Form;
+				// The owner form comes from the form manager when one is available.
+				Form ownerForm = formManager == null ? null : formManager.Form;
 
 				// Recycle the existing element if any.
 				// 
