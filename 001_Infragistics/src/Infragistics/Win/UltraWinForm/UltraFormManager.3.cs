@@ -1281,7 +1281,10 @@ namespace Infragistics.Win.UltraWinForm
                 if (null != dockAreas)
                 {
                     for (int i = 0; i < this.dockAreas.Length; i++)
-                        this.dockAreas[i].InvalidateNonClientAreas();
+                    {
+                        if (null != this.dockAreas[i])
+                            this.dockAreas[i].InvalidateNonClientAreas();
+                    }
                 }
 
                 return;
