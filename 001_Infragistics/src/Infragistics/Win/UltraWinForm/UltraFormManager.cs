@@ -939,11 +939,10 @@ namespace Infragistics.Win.UltraWinForm
 
 					// When the hidden parent is the container itself, nothing needs to move.
 					// Otherwise it is detached here and its controls are moved to the new
-					// container below. If the two differ and oldParent is null, the else branch
-					// throws.
+					// container below. A null oldParent is left as it is.
 					if (oldParent == container)
 						oldParent = null;
-					else
+					else if (oldParent != null)
 						oldParent.Parent = null;
 
 					if (null != this.form)
@@ -1749,7 +1748,7 @@ namespace Infragistics.Win.UltraWinForm
 		{
 			// JM 7-2-07 BR24971 
 			// Must always return 0 if Glass is used.
-			if (this.formStyleSettings.HasGlassArea)
+			if (this.FormStyleSettings.HasGlassArea)
 				return 0;
 			// MRS 1/21/08 - NA 2008 Vol 1 
 			else if (this.StyleResolved == UltraFormStyle.Office2013 && windowState != FormWindowState.Maximized)
