@@ -351,8 +351,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool PerformAction(object actionContext, ActionBase action)
 		{
-			// A fresh user action goes to the undo stack. The redo stack is left as it is.
-			return this.PerformActionHelper(actionContext, action, this.UndoActions);
+			// A fresh user action goes to the undo stack. Once it runs, the redo stack is cleared.
+			bool retVal = this.PerformActionHelper(actionContext, action, this.UndoActions);
+			if (retVal && this.HasRedoActions)
+				this.RedoActions.Clear();
+			return retVal;
 		}
 
 		#endregion  PerformAction
@@ -783,7 +786,7 @@ namespace Infragistics.Win.UltraWinGrid
 							bool resume = currRow.Layout.SuspendInitializeRowFor(currRow);
 
 							// The row is remembered only if this call did the suspending; when
-							// false, the row was already suspended and this code does not resume
+							// true, the row was already suspended and this code does not resume
 							// it.
 							if (!resume) lastRow_InitializeRowSuspended = currRow;
 						}
