@@ -11,13 +11,14 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Private Members
 
 		/// <summary>
-		/// Every field is per thread, so each UI thread has its own queue, timer, settings and
-		/// status list.
+		/// Every field except the defaults is per thread, so each UI thread has its own queue,
+		/// timer, settings and status list.
 		/// </summary>
-		[ThreadStatic]
 		static private readonly int DEFAULT_AsynchronousExportInterval = 50;
-		[ThreadStatic]
 		static private readonly int DEFAULT_AsynchronousExportDuration = 30;
+
+		[ThreadStatic]
+		static private bool settingsInitialized;
 
 		[ThreadStatic]
 		static private int asynchronousExportDuration = DEFAULT_AsynchronousExportDuration;
@@ -39,23 +40,35 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Internal/Friend Members
 
+		private static void EnsureDefaultSettings()
+		{
+			if (!settingsInitialized)
+			{
+				settingsInitialized = true;
+				asynchronousExportDuration = DEFAULT_AsynchronousExportDuration;
+				asynchronousExportInterval = DEFAULT_AsynchronousExportInterval;
+			}
+		}
+
 		/// <summary>
 		/// Milliseconds of work allowed per slice before control returns to the message loop.
 		/// </summary>
 		public static int AsynchronousExportDuration
 		{
-			get { return asynchronousExportDuration; }
-			set { asynchronousExportDuration = value; }
+			get { EnsureDefaultSettings(); return asynchronousExportDuration; }
+			set { EnsureDefaultSettings(); asynchronousExportDuration = value; }
 		}
 
 		public static int AsynchronousExportInterval
 		{
 			get
 			{
+				EnsureDefaultSettings();
 				return asynchronousExportInterval;
 			}
 			set
 			{
+				EnsureDefaultSettings();
 				asynchronousExportInterval = value;
 
 				// An interval change also applies to a timer that already exists. Otherwise the
@@ -959,6 +972,8 @@ namespace Infragistics.Win.UltraWinGrid
 			// If successfull continue down the chain
 			if(!moved)
 				return false;
+
+			this.currentColumnEnumerator = this.currentBandEnumerator.Current.columns.GetEnumerator();
 
 			return this.MoveNext();
 		}
