@@ -129,12 +129,12 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 case AutoSizePhase.Initial:
                 case AutoSizePhase.Header:
-                    break;
                 case AutoSizePhase.CellsAndSummaries_Initial:
+                    break;
                 case AutoSizePhase.CellsAndSummaries_ProcessRows:
+                case AutoSizePhase.CellsAndSummaries_CleanUp:
                     ProcessCellsAndSummariesPhase_CleanUp();
                     break;
-                case AutoSizePhase.CellsAndSummaries_CleanUp:
                 case AutoSizePhase.Miscellaneous:
                 case AutoSizePhase.Complete:
                     break;
@@ -384,6 +384,13 @@ namespace Infragistics.Win.UltraWinGrid
         {
             RowScrollRegion rsr = this.layout.RowScrollRegions[this.rowScrollRegionIndex];
             VisibleRowsCollection visibleRows = rsr.VisibleRows;
+
+            if (this.visibleRowIndex >= visibleRows.Count)
+            {
+                this.visibleRowIndex = 0;
+                this.rowScrollRegionIndex++;
+                return;
+            }
 
             UltraGridRow row = visibleRows[this.visibleRowIndex].Row;
             this.ProcessCellsAndSummariesPhase_ProcessRows_VisibleRow(row);
