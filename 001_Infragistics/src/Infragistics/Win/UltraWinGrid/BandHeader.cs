@@ -210,9 +210,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				// Height reports the size the header would have even when the band hides it, so
-				// layout can reserve room before it is shown.
-				return this.GetBandHeaderHeight( true );
+				// Height follows the band's header visibility, so a hidden header reports zero.
+				return this.GetBandHeaderHeight( false );
 			}
 		}
 
