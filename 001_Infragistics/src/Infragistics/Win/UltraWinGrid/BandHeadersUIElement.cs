@@ -492,7 +492,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					newRect.Y      = rectHeaderBand.Top + bandHeaderHeight + bandHeaderMetricsCache.GroupHeaderHeight;
 					// Column headers sit below the band header and the group header row.
-					newRect.Height = rectHeaderBand.Height - ( bandHeaderHeight - bandHeaderMetricsCache.GroupHeaderHeight );
+					newRect.Height = rectHeaderBand.Height - ( bandHeaderHeight + bandHeaderMetricsCache.GroupHeaderHeight );
 				}
 
 				newRect.X       = vi.Header.GetOnScreenOrigin( colScrollRegion, true );
