@@ -82,6 +82,8 @@ namespace Infragistics.Win.UltraWinGrid
                     UIElement.ExtractExistingElement(children, typeof(ImageUIElement), true);
                 if (imageElement == null)
                     imageElement = new ImageUIElement(this, image);
+                else
+                    imageElement.Image = image;
 
 
                 AppearanceData appData = new AppearanceData();
