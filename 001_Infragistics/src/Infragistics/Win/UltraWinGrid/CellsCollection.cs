@@ -151,8 +151,13 @@ namespace Infragistics.Win.UltraWinGrid
         /// <returns>True is such a column exists</returns>
         public bool HasCell(string key)
         {
-            // A key that is not found gives -1, which goes on to HasCell(int) unchanged.
-            return HasCell(this.Row.Band.Columns.IndexOf(key));
+            // A key that is not found gives -1, which means there is no cell.
+            int index = this.Row.Band.Columns.IndexOf(key);
+
+            if (index < 0)
+                return false;
+
+            return HasCell(index);
         }
 
 
