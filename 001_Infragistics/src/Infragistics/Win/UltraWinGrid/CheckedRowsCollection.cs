@@ -92,7 +92,8 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				// Reads the base list, which holds rows in the order they were added during the
-				// last rebuild; unlike the other members it does not call VerifyCollection first.
+				// last rebuild; VerifyCollection runs first so the list is current.
+				this.VerifyCollection();
 				return this.List[ index ] as UltraGridRow;
 			}
 		}
