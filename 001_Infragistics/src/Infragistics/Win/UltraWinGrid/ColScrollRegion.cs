@@ -146,7 +146,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			clone.clonedFromRegion = this;
 
-			if (clone.VisibleHeaders == null)
+			if (this.VisibleHeaders == null)
 				return null;
 
 			clone.visibleHeaders = this.visibleHeaders.Clone(clone);
