@@ -151,13 +151,13 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal ColScrollRegionsCollection Clone()
 		{
-			// Each new region is built against this collection and then copied from the matching
+			// Each new region is built against the new collection and then copied from the matching
 			// source region, so the clone keeps the same count and order.
 			ColScrollRegionsCollection newColScrollRegions = new ColScrollRegionsCollection(this.Layout);
 
 			for (int i = 0; i < this.Count; i++)
 			{
-				ColScrollRegion newRegion = new ColScrollRegion( this ) ;
+				ColScrollRegion newRegion = new ColScrollRegion( newColScrollRegions ) ;
 				newRegion.InitializeFrom( this[i] );
 				newColScrollRegions.AddScrollRegionHelper(newRegion);
 			}
