@@ -140,7 +140,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
       // The band comes from the first header only, so every header passed in is assumed to share
       // that band.
-      UltraGridBand band = headers == null || headers.Length == 0 ? (UltraGridBand) null : headers[0].Column?.Band;
+      UltraGridBand band = headers == null || headers.Length == 0 ? (UltraGridBand) null : headers[0]?.Column?.Band;
       UltraGridLayout layout = band?.Layout;
       UltraGrid sourceGrid = layout == null ? (UltraGrid) null : layout.Grid as UltraGrid;
       if (sourceGrid == null)
