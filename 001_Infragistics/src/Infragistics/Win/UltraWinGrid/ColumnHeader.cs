@@ -652,9 +652,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			else if (RowFilterMode.SiblingRowsOnly == this.Band.RowFilterModeResolved)
 			{
-				// The rows context is cast and dereferenced directly, so the header element must
-				// carry a RowsCollection context in sibling mode.
-				rows = ((RowsCollection)(headerElem.GetContext(typeof(RowsCollection), true))).TopLevelRowsCollection;
+				// The rows context may be absent; the row and band-0 fallbacks below then supply
+				// the rows collection.
+				RowsCollection contextRows = (RowsCollection)(headerElem.GetContext(typeof(RowsCollection), true));
+				rows = contextRows == null ? null : contextRows.TopLevelRowsCollection;
 
 				if (rows == null)
 				{
