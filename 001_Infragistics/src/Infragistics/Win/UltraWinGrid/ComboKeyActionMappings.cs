@@ -209,9 +209,9 @@ namespace Infragistics.Win.UltraWinGrid
             if (containerElement == null)
                 return items;
 
-            // Panning by inertia moves four items per scroll unit, so a request for 10 items
-            // scrolls 2 units and anything below 4 scrolls none. The orientation is not consulted.
-            int scrollUnit = 4;
+            // Panning by inertia moves one item per scroll unit, so a request for 10 items
+            // scrolls 10 units. The orientation is not consulted.
+            int scrollUnit = 1;
             return items / scrollUnit;
         }
 
