@@ -140,10 +140,12 @@ namespace Infragistics.Win.UltraWinGrid
         /// </summary>
         public void ResetIconDialog()
         {
-            // The Reset methods do not dirty the cache, so a cached resolved value may outlive the
-            // reset until something else invalidates it.
+            // The Reset methods dirty the cache so that a cached resolved value does not outlive
+            // the reset.
             iconDialogAssigned = false;
             iconDialog = null;
+
+            StyleUtils.DirtyCachedPropertyVals(this.layout);
         }
 
         /// <summary>
@@ -196,6 +198,8 @@ namespace Infragistics.Win.UltraWinGrid
         {
             imageAddButtonAssigned = false;
             imageAddButton = null;
+
+            StyleUtils.DirtyCachedPropertyVals(this.layout);
         }
 
         /// <summary>
@@ -246,6 +250,8 @@ namespace Infragistics.Win.UltraWinGrid
         {
             imageDeleteButtonAssigned = false;
             imageDeleteButton = null;
+
+            StyleUtils.DirtyCachedPropertyVals(this.layout);
         }
 
         /// <summary>

@@ -158,10 +158,11 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public void ResetIconDialog( ) 
 		{
-			// Unlike the setter, Reset does not dirty the style cache, so a cached resolved value
-			// can outlive the reset.
+			// Like the setter, Reset dirties the style cache, so a cached resolved value does not
+			// outlive the reset.
 			this.iconDialogAssigned = false;
 			this.iconDialog = null;
+			StyleUtils.DirtyCachedPropertyVals(this.layout);
 		}
 
 		#endregion // ResetIconDialog
@@ -230,6 +231,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.imageAddButtonAssigned = false;
 			this.imageAddButton = null;
+			StyleUtils.DirtyCachedPropertyVals(this.layout);
 		}
 
 		#endregion // ResetImageAddButton
@@ -293,6 +295,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.imageDeleteButtonAssigned = false;
 			this.imageDeleteButton = null;
+			StyleUtils.DirtyCachedPropertyVals(this.layout);
 		}
 
 		#endregion // ResetImageDeleteButton
