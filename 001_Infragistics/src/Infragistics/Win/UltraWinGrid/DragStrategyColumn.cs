@@ -1470,8 +1470,8 @@ namespace Infragistics.Win.UltraWinGrid
 					else
 					{
 						// The HashSet keeps each header once while the list is rebuilt in order.
-						// The dragged headers go right after the drop header, or right after the
-						// header that follows it for an After drop.
+						// The dragged headers go right before the drop header, or right after it
+						// for an After drop.
 						HashSet<ColumnHeader> uniqueHeadersHash = new HashSet<ColumnHeader>( );
 						List<HeaderBase> uniqueHeadersList = new List<HeaderBase>( );
 
@@ -1492,20 +1492,30 @@ namespace Infragistics.Win.UltraWinGrid
 							}
 							else if ( i == dropHeaderIndex )
 							{
-								if ( uniqueHeadersHash.Add( colHeader ) )
-									uniqueHeadersList.Add( colHeader );
-
 								for ( int j = 0; j < this.dragItems.Count; j++ )
 								{
-									colHeader = this.dragItems[j] as ColumnHeader;
-									if ( null != colHeader && uniqueHeadersHash.Add( colHeader ) )
-										uniqueHeadersList.Add( colHeader );
+									ColumnHeader dragColHeader = this.dragItems[j] as ColumnHeader;
+									if ( null != dragColHeader && uniqueHeadersHash.Add( dragColHeader ) )
+										uniqueHeadersList.Add( dragColHeader );
 								}
+
+								if ( uniqueHeadersHash.Add( colHeader ) )
+									uniqueHeadersList.Add( colHeader );
 							}
 							else
 							{
 								if ( uniqueHeadersHash.Add( colHeader ) )
 									uniqueHeadersList.Add( colHeader );
+							}
+						}
+
+						if ( dropHeaderIndex == clonedColHeadersList.Count )
+						{
+							for ( int j = 0; j < this.dragItems.Count; j++ )
+							{
+								ColumnHeader dragColHeader = this.dragItems[j] as ColumnHeader;
+								if ( null != dragColHeader && uniqueHeadersHash.Add( dragColHeader ) )
+									uniqueHeadersList.Add( dragColHeader );
 							}
 						}
 
