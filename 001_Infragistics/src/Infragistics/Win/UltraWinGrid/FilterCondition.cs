@@ -477,13 +477,15 @@ namespace Infragistics.Win.UltraWinGrid
 
 					// StripDiacritics receives null whenever a side is not a string after the
 					// steps above.
+					object displayCompareValue = compareValue;
+
 					if ( this.IgnoreDiacriticsResolved )
 					{
 						val1 = Utilities.StripDiacritics( val1 as string );
-						compareValue = Utilities.StripDiacritics( compareValue as string );
+						displayCompareValue = Utilities.StripDiacritics( compareValue as string );
 					}
 
-					result = this.Evaluate( val1, compareValue );
+					result = this.Evaluate( val1, displayCompareValue );
 				}
 
 				// The value text is tried only when the display text pass failed or was skipped,
@@ -1352,10 +1354,12 @@ namespace Infragistics.Win.UltraWinGrid
         /// <returns>true if the row should be displayed, false if it should not.</returns>
         public override bool MeetsCriteria( UltraGridRow row )
         {
-            // With no error info on the row, or with no column, only a NonErrorCellValue condition
-            // matches. This holds even for NotEquals.
+            // With no error info on the row, or with no column, the row is treated as having no
+            // error, so Equals matches only NonErrorCellValue and NotEquals matches the rest.
             if ( null == row.GetDataErrorInfo( ) || null == this.Column )
-                return this.CompareValue is NonErrorsClass;
+                return FilterComparisionOperator.NotEquals == this.ComparisionOperator
+                    ? !( this.CompareValue is NonErrorsClass )
+                    : this.CompareValue is NonErrorsClass;
             
             string dataError = row.GetDataError( this.Column );
 
