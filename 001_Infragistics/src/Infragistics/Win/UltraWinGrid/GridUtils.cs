@@ -339,10 +339,10 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			// After the steps above, propFlagsResolved holds only the allowed flags that no step
-			// handled. This line clears exactly those from the caller's flags, while the flags
-			// that were assigned stay set. Any change to the bookkeeping above changes what the
-			// caller sees.
-			requestedPropFlags = requestedPropFlags & ~propFlagsResolved;
+			// handled. This line keeps exactly those, plus the flags outside the mask, in the
+			// caller's flags, while the flags that were assigned are cleared. Any change to the
+			// bookkeeping above changes what the caller sees.
+			requestedPropFlags = ( requestedPropFlags & ~onlyResolveTheseProps ) | propFlagsResolved;
 		}
 
 		#region ResolveAlignments
