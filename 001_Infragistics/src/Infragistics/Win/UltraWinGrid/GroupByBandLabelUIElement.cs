@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// update the button text
 			Infragistics.Win.TextUIElement textElem = (Infragistics.Win.TextUIElement)UIElement.ExtractExistingElement(
-				this.childElementsCollection, typeof(Infragistics.Win.TextUIElement), true);
+				this.childElementsCollection, typeof(Infragistics.Win.TextUIElement), false);
 
 			// On first construction there may be no text element yet, so this can be null; the
 			// caption is then applied when the children are positioned.
