@@ -703,7 +703,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					UltraGridColumn column = header.Column;
 					if ( null != column && null != column.Band )
-						return column.Band.HeaderStyleUnresolved;
+						return column.Band.HeaderStyleResolved;
 				}
 
 				return HeaderStyle.Default;
