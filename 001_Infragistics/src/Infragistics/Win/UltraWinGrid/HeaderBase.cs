@@ -3777,7 +3777,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			// exit any existing edit mode
 			//
 			if (!this.Layout.ExitEditModeHelper(true, true))
-				return false;
+				return true;
 			
 			// Exiting edit mode can run user code that disables this header, so the check is
 			// repeated.
@@ -4586,14 +4586,14 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		private void DirtyCachedEditor()
 		{
-			// Dereferences Layout without a check, so Editor can only be changed once the header
-			// belongs to a band with a layout.
+			// The grid element is only dirtied once the header belongs to a band with a layout.
 			this.verifiedCachedEditorVersion--;
 
 			// Mark the grid element dirty so it gets regenerated the next time it's used
 			//
 			UltraGridLayout layout = this.Layout;
-			layout.DirtyGridElement();
+			if (null != layout)
+				layout.DirtyGridElement();
 		}
 
 		/// <summary>
