@@ -2509,7 +2509,7 @@ namespace Infragistics.Win.UltraWinGrid
             RowCellAreaUIElement rowCellAreaElem = (RowCellAreaUIElement)this.GetAncestor(typeof(RowCellAreaUIElement));
 
             if (null != rowCellAreaElem)
-                rowCellAreaElem.GetLayoutContainerSize();
+                return rowCellAreaElem.GetLayoutContainerSize();
 
             return Size.Empty;
         }
