@@ -333,9 +333,9 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public void ResetButtonConnectorStyle() 
 		{
-			// This writes the field directly, so unlike the setter it neither dirties the
-			// resolved-value cache nor raises a property change.
-			this.buttonConnectorStyle = UIElementBorderStyle.Default;
+			// This goes through the setter, so the resolved-value cache is dirtied and a
+			// property change is raised.
+			this.ButtonConnectorStyle = UIElementBorderStyle.Default;
 		}
 		#endregion // ButtonConnectorStyle
 
