@@ -211,8 +211,8 @@ namespace Infragistics.Win.UltraWinGrid
 				bool forceExit    = this.ForceExitEditOperationFlag; 
 				bool cancelEdit   = this.CancellingEditOperationFlag; 
 				// Reads the editor's current value before the event is raised, so handlers get the
-				// typed text as the proposed caption. This throws if the editor's Value is null.
-				string newValue        = header.EditorResolved.Value.ToString();
+				// typed text as the proposed caption. A null Value gives a null proposed caption.
+				string newValue        = header.EditorResolved.Value != null ? header.EditorResolved.Value.ToString() : null;
                 
 				BeforeHeaderExitEditModeEventArgs args = new BeforeHeaderExitEditModeEventArgs( header, forceExit, cancelEdit, newValue );
 
