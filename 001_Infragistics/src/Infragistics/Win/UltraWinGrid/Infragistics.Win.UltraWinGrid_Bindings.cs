@@ -286,7 +286,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			UltraGridColumn column = new UltraGridColumn( this.band );	
             
-			column.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.InternalAdd( column );
 
 			// notify the band that a column has been added
@@ -815,7 +814,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 			column.InitializeFrom( source, categories );	
             
-			column.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			this.InternalAdd( column );
 		}
 		#endregion InitializeFrom
