@@ -238,11 +238,9 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 Size optimalTouchElementSize = TouchUtilities.GetTouchElementSize(this.Control, TouchElementSizes.Optimal);
                 Rectangle valueRect = this.Rect;
-                // The touch-sized area is shifted up and left by half its size from Rect's
-                // top-left corner, not centred on the element. For example, a 40x40 touch size
-                // with Rect at (10, 10) gives an area from (-10, -10) to (30, 30).
-                Rectangle adjustedValueRect = new Rectangle(valueRect.X - optimalTouchElementSize.Width / 2,
-                    valueRect.Y - optimalTouchElementSize.Height / 2,
+                // The touch-sized area is centred on the element's centre.
+                Rectangle adjustedValueRect = new Rectangle(valueRect.X + valueRect.Width / 2 - optimalTouchElementSize.Width / 2,
+                    valueRect.Y + valueRect.Height / 2 - optimalTouchElementSize.Height / 2,
                     optimalTouchElementSize.Width, optimalTouchElementSize.Height);
                 return adjustedValueRect.Contains(point);
             }

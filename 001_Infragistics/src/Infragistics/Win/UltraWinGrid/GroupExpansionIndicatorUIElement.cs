@@ -239,12 +239,9 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 Size optimalTouchElementSize = TouchUtilities.GetTouchElementSize(this.Control, TouchElementSizes.Optimal);
                 Rectangle valueRect = this.Rect;
-                // The hit area is the optimal touch size placed with its top-left half a touch
-                // size above and left of the element's top-left corner. For example, with a 40x40
-                // touch size and Rect at (100, 50), the area spans (80, 30) to (120, 70). It is
-                // not centred on the element, and the element's own size is not added.
-                Rectangle adjustedValueRect = new Rectangle(valueRect.X - optimalTouchElementSize.Width / 2,
-                    valueRect.Y - optimalTouchElementSize.Height / 2,
+                // The hit area is the optimal touch size centred on the element's centre.
+                Rectangle adjustedValueRect = new Rectangle(valueRect.X + valueRect.Width / 2 - optimalTouchElementSize.Width / 2,
+                    valueRect.Y + valueRect.Height / 2 - optimalTouchElementSize.Height / 2,
                     optimalTouchElementSize.Width, optimalTouchElementSize.Height);
                 return adjustedValueRect.Contains(point);
             }

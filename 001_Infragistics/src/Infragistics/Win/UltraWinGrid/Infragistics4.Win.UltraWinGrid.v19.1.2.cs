@@ -144,9 +144,9 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public bool	PrintColors
 		{
-			// This reports whether the printer supports colour, read from
-			// PrinterSettings.SupportsColor.
-			get { return printDocument.PrinterSettings.SupportsColor; }
+			// This reports whether the document prints in colour, read from
+			// DefaultPageSettings.Color.
+			get { return printDocument.DefaultPageSettings.Color; }
 		}
 
 		/// <summary>
@@ -1591,11 +1591,9 @@ namespace Infragistics.Win.UltraWinGrid
 							//
 							if ( null != firstChild )
 								rowScrollRegion.ScrollRowIntoView( firstChild );
-
-							// The row itself is scrolled after the child, so the row wins if both
-							// cannot be shown. This also covers the case where the row has no
-							// children.
-							rowScrollRegion.ScrollRowIntoView( row );
+							// The row itself is scrolled only when the row has no children.
+							else
+								rowScrollRegion.ScrollRowIntoView( row );
 						}
 						finally
 						{
@@ -1797,11 +1795,9 @@ namespace Infragistics.Win.UltraWinGrid
 					this.Control, Infragistics.Win.Touch.TouchElementSizes.Optimal );
 				
 				System.Drawing.Rectangle rect = this.Rect;
-				// The hit area is a touch-sized square centred on the element's top-left corner,
-				// not on its centre. For example, with a 40x40 touch size and Rect at (100, 50),
-				// the square spans (80, 30) to (120, 70).
+				// The hit area is a touch-sized square centred on the element's centre.
 				System.Drawing.Rectangle touchTargetRect = new System.Drawing.Rectangle( 
-					rect.X - touchTargetSize.Width / 2, rect.Y - touchTargetSize.Height / 2, touchTargetSize.Width, touchTargetSize.Height );
+					rect.X + rect.Width / 2 - touchTargetSize.Width / 2, rect.Y + rect.Height / 2 - touchTargetSize.Height / 2, touchTargetSize.Width, touchTargetSize.Height );
 				return touchTargetRect.Contains( point );
 			}
 			else

@@ -178,14 +178,12 @@ namespace Infragistics.Win.UltraWinTree
         public override bool Contains(Point point, bool ignoreClipping)
         {
             // With touch metrics and clipping ignored, the hit area is a touch-sized box centred
-            // on the drawing rect's top-left corner, not the drawn bounds.
+            // on the drawing rect's centre.
             if (this.AreTouchMetricsEnabled && ignoreClipping)
             {
                 Size touchSize = Touch.TouchUtilities.GetTouchElementSize(this.Control, Touch.TouchElementSizes.Optimal);
                 Rectangle rectDrawing = this.DrawingRect;
-                // Example: a 20x20 touch size and a drawing rect at (100,50) give a hit box from
-                // (90,40) to (110,60).
-                Rectangle rectTouch = new Rectangle(rectDrawing.X - touchSize.Width / 2, rectDrawing.Y - touchSize.Height / 2, touchSize.Width, touchSize.Height);
+                Rectangle rectTouch = new Rectangle(rectDrawing.X + rectDrawing.Width / 2 - touchSize.Width / 2, rectDrawing.Y + rectDrawing.Height / 2 - touchSize.Height / 2, touchSize.Width, touchSize.Height);
                 return rectTouch.Contains(point);
             }
 
