@@ -123,7 +123,8 @@ namespace Infragistics.Win.UltraWinGrid
 									// The column metrics have changed.
 									//
 									this.layout.SynchronizedColListsDirty = true;
-									this.layout.GetColScrollRegions( false ).DirtyMetrics( );
+									if ( null != this.layout.GetColScrollRegions( false ) )
+										this.layout.GetColScrollRegions( false ).DirtyMetrics( );
 									this.ClearCachedHeightValues( );
 									this.BumpMajorRowHeightVersion( );
 									this.layout.BumpCellChildElementsCacheVersion( );
