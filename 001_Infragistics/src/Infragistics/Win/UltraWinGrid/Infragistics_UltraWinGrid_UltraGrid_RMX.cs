@@ -759,11 +759,11 @@ namespace Infragistics.Win.UltraWinGrid
             UltraGridRefBase fromBase = RefUtils.GetUnderlyingReference(fromReference) as UltraGridRefBase;
             Infragistics.Win.CalcEngine.RefParser fromParser =
                 (fromReference is Infragistics.Win.CalcEngine.RefUnAnchored) ?
-                ((Infragistics.Win.CalcEngine.RefUnAnchored)fromReference).ParsedReference : fromBase.ParsedReference;
+                ((Infragistics.Win.CalcEngine.RefUnAnchored)fromReference).ParsedReference : (fromBase != null ? fromBase.ParsedReference : null);
             UltraGridRefBase toBase = RefUtils.GetUnderlyingReference(toReference) as UltraGridRefBase;
             Infragistics.Win.CalcEngine.RefParser toParser =
                 (toReference is Infragistics.Win.CalcEngine.RefUnAnchored) ?
-                ((Infragistics.Win.CalcEngine.RefUnAnchored)toReference).ParsedReference : toBase.ParsedReference;
+                ((Infragistics.Win.CalcEngine.RefUnAnchored)toReference).ParsedReference : (toBase != null ? toBase.ParsedReference : null);
 
             // References with fewer than two tuples, or with ends that are not grid references,
             // fall back to the base range handling.
