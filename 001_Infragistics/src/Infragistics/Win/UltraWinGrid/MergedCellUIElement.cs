@@ -1005,10 +1005,10 @@ namespace Infragistics.Win.UltraWinGrid
 							row.ResolveMergedCellAppearance(mergedCell.Column, ref appData, ref flags, state);
 						}
 
-						// Toggling the requested bits leaves set only the color properties the
+						// Masking to the requested bits leaves set only the color properties the
 						// state appearance did not resolve. Those are then filled from the normal
 						// draw appearance.
-						flags ^= AppearancePropFlags.ForeColor
+						flags &= AppearancePropFlags.ForeColor
 							| AppearancePropFlags.BackColor
 							| AppearancePropFlags.BackColorAlpha
 							| AppearancePropFlags.ForegroundAlpha
