@@ -964,12 +964,13 @@ namespace Infragistics.Win.UltraWinGrid
 			int totalWidth = rowUIElementRect.Right;
 			logicalPageDimensions.Width = 0;
 			logicalPageDimensions.Height = 0;
-			// Card areas that fit on one page leave Width at 0 here; the origins are only filled
+			// Card areas that fit on one page get a single page width; the origins are only filled
 			// in when cards overflow horizontally.
 			if (totalWidth > physicalPageMarginBoundsSizeTemp.Width)
 			{
 				ClipRowBehavior clipRowBehavior = this.ClipRowBehaviorResolved;
 				int currentOffset = 0;
+				int shiftedOffset = 0;
 				SetPageHOrigin(logicalPageDimensions.Width, currentOffset);
 				logicalPageDimensions.Width++;
 				currentOffset = physicalPageMarginBoundsSizeTemp.Width;
@@ -985,11 +986,14 @@ namespace Infragistics.Win.UltraWinGrid
 					logicalPageDimensions.Width++;
 
 					// move the elements of the temporary card area to the next page
-					AdjustCardElementHorizontalPositions(cardAreaUIElement, -currentOffset);
+					AdjustCardElementHorizontalPositions(cardAreaUIElement, shiftedOffset - currentOffset);
+					shiftedOffset = currentOffset;
 
 					currentOffset += physicalPageMarginBoundsSizeTemp.Width;
 				}
 			}
+			else
+				logicalPageDimensions.Width = 1;
 
 			return;
 		}
@@ -1767,6 +1771,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private void SaveToCache( )
 		{
+			LogicalPageLayoutInfo defaultLayoutInfo = this.DefaultLayoutInfo;
 			this.cachedLogicalPageLayoutInfo = new LogicalPageLayoutInfo( this.grid );
 			this.cachedPrintDocument = new System.Drawing.Printing.PrintDocument( );
                 
