@@ -94,6 +94,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.SkipDescendants = false;
 			this.SkipSiblings    = false;
 			this.TerminateExport = false;
+			this.SkipRow         = false;
 		} 
 
 		#endregion Reset
