@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 // The copies are added through AddScrollRegionHelper, so the clone's change
                 // handler is wired to each of them.
-                RowScrollRegion rowScrollRegion = new RowScrollRegion( this );
+                RowScrollRegion rowScrollRegion = new RowScrollRegion( collection );
                 rowScrollRegion.InitializeFrom( this[i] );
                 collection.AddScrollRegionHelper( rowScrollRegion );
             }
