@@ -1000,7 +1000,7 @@ namespace Infragistics.Win.UltraWinGrid
                 UltraGridRow firstRow = region.InternalFirstRow;
                 UltraGridRow newFirstRow = null;
 
-                if (firstRow == null || Band != firstRow.Band || !firstRow.Band.IsDescendantOfBand(Band))
+                if (firstRow == null || Band != firstRow.Band && !firstRow.Band.IsDescendantOfBand(Band))
                 {
                     continue;
                 }
@@ -1009,6 +1009,12 @@ namespace Infragistics.Win.UltraWinGrid
                 while (firstRow != null && Band != firstRow.Band && firstRow.ParentCollection != null && firstRow.ParentCollection.parentRow != null)
                 {
                     firstRow = firstRow.ParentCollection.parentRow;
+                }
+
+                // A first row under another parent row is not among these rows.
+                if (firstRow != null && firstRow.ParentCollection != null && firstRow.ParentCollection.TopLevelRowsCollection != this)
+                {
+                    continue;
                 }
 
                 if (firstRow != null)
