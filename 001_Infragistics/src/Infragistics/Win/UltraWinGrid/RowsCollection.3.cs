@@ -158,9 +158,9 @@ namespace Infragistics.Win.UltraWinGrid {
 				// If this was fixed, also move the fixed rows collections item.
 				if ( isFixedRow )
 				{
-					// The FixedRowsCollection is given the same newIndex so its order follows the
-					// sparse array.
-					fixedRows.Move( row, newIndex );
+					// The FixedRowsCollection is given newIndex relative to the fixed section so its
+					// order follows the sparse array.
+					fixedRows.Move( row, fixedRows.TopFixed ? newIndex : newIndex - ( sparseArray.Count - fixedRows.Count ) );
 				}
 
 				// Called only when the row actually moved.
