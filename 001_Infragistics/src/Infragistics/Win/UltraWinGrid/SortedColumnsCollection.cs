@@ -72,10 +72,12 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 if ( this.band.Columns.IndexOf( this[i] ) < 0 )
                 {
+                    int countBefore = this.Count;
                     this.RemoveAt(i);
                     // The index is stepped back after a removal so the column that shifted into
                     // slot i is checked too.
-                    i--;
+                    if ( this.Count < countBefore )
+                        i--;
                 }
             }
         }
@@ -945,6 +947,9 @@ namespace Infragistics.Win.UltraWinGrid
 			{
                 column = null;
 
+                if ( colids[i] == null )
+                    continue;
+
                 try
                 {
 	                // first give the collection a chance to resolve the column
@@ -1437,6 +1442,7 @@ namespace Infragistics.Win.UltraWinGrid
 			finally
 			{
 				this.inProcessingNewSortedColumns = false;
+				this.firingBeforeSortChange = false;
 			}
 
 			return cancel;			
