@@ -17,6 +17,7 @@ public partial class UltraGridBand :
 			return null;
 		
 		UltraGridRow activeRow = grid.ActiveRow;
+		UltraGridRow row = null;
 
 		// If the ActiveRow is an unmodified AddRow invoke the logic in EnterEditMode
 		// that puts the cell into edit mode or adds a new row.
@@ -49,7 +50,7 @@ public partial class UltraGridBand :
 			if ( layout != null && !layout.ExitEditModeHelper( true, true ) )
 				throw new InvalidOperationException( Shared.SR.GetString("LE_InvalidOperationException_4") );
 
-			UltraGridRow row = this.AddNew( false );
+			row = this.AddNew( false );
 
 			if ( null != row && null == grid.ActiveCell 
 				&& this.Layout.ActiveRow == row )
@@ -63,9 +64,8 @@ public partial class UltraGridBand :
 			grid.InternalHandleDataError( data );
 		}
 
-		// Null is also returned after a successful add. Callers of this method do not get the new
-		// row.
-		return null;
+		// The new row is returned after a successful add, otherwise null.
+		return row;
 	}
 
 	/// <summary>
