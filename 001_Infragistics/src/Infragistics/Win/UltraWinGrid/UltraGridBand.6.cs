@@ -193,8 +193,9 @@ namespace Infragistics.Win.UltraWinGrid
             this.Header.InitializeFrom( source.Header, propCat );
             
             // Both ordered lists are rebuilt after columns, groups and header have been copied, so
-            // they reflect the new structure.
-            this.InitializeOrderedColumns( );
+            // they reflect the new structure. Ordered columns are kept when groups are displayed.
+            if ( ! this.GroupsDisplayed )
+                this.InitializeOrderedColumns( );
             this.InitializeOrderedGroups( );
 
             this.Hidden = source.hidden;
