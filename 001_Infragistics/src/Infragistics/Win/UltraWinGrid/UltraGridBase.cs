@@ -2832,7 +2832,8 @@ namespace Infragistics.Win.UltraWinGrid {
 					UltraCombo combo = ultraDropDownBase as UltraCombo;
 
 					// A DropDownList combo moves its selection on the wheel: a positive delta
-					// selects the next item and a negative one the previous item.
+					// selects the previous item and a negative one the next item (the argument is
+					// 'previous').
 					if (null != combo && combo.DropDownStyle == UltraComboStyle.DropDownList && e.Delta != 0 )
 					{
 						bool next = (e.Delta > 0);
