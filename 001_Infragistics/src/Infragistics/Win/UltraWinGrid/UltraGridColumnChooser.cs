@@ -494,7 +494,7 @@ namespace Infragistics.Win.UltraWinGrid
             displayGridLayout.Override.SelectTypeCol = SelectType.None;
             // Row selection with drag is enabled only in multi-select mode. Otherwise clicks must
             // toggle checkboxes rather than change the selection.
-            displayGridLayout.Override.SelectTypeRow = multiSelectEnabled ? SelectType.SingleAutoDrag : SelectType.None;
+            displayGridLayout.Override.SelectTypeRow = multiSelectEnabled ? SelectType.ExtendedAutoDrag : SelectType.None;
             if (this.multiSelectEnabled)
                 this.displayGrid.DisplayLayout.SelectionOverlayColor = System.Drawing.Color.FromArgb(64, System.Drawing.SystemColors.Highlight);
             else
