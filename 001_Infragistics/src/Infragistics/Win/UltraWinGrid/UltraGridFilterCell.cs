@@ -83,8 +83,8 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                // This reads FilterOperandStyle, not the resolved value that Hidden uses.
-                if (FilterOperandStyle.Disabled == this.Column.FilterOperandStyle)
+                // This reads the resolved FilterOperandStyle, the same value that Hidden uses.
+                if (FilterOperandStyle.Disabled == this.Column.FilterOperandStyleResolved)
                     return Infragistics.Win.UltraWinGrid.Activation.Disabled;
 
                 return base.ActivationResolvedInternal;
@@ -127,7 +127,7 @@ namespace Infragistics.Win.UltraWinGrid
             EmbeddableEditorBase editor = this.Column.FilterOperatorEditor;
             // The operator is written to the filter row only from a valid value of an operator
             // editor that is in edit mode, so partial input is ignored.
-            if (editor.IsInEditMode && editor.IsValid == true)
+            if (editor != null && editor.IsInEditMode && editor.IsValid == true)
                 this.FilterRow.SetOperatorValue(this.Column, editor.Value);
 
             base.CellChangeHelper(sender, ev);
