@@ -812,7 +812,7 @@ namespace Infragistics.Win.UltraWinGrid {
 
 		internal void OnColumnsChanged( )
 		{
-            this.Layout.SynchronizedColListsDirty = false;                
+            this.Layout.SynchronizedColListsDirty = true;                
 
 			this.band.Layout.GetColScrollRegions( false ).DirtyMetrics( );
 		}
