@@ -535,6 +535,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // uses row layout.
                     if ( null == band )
                     {
+                        if ( null != this.bands )
                         foreach ( UltraGridBand layoutBand in this.bands )
                         {
                             if ( layoutBand.UseRowLayoutResolved )
