@@ -826,7 +826,7 @@ namespace Infragistics.Win.UltraWinGrid
 						if ( caption != null )
 						{
 							Size fontSize = this.CalculateFontSize( ref appData, caption );
-							cachedCaptionHeight	= fontSize.Height;
+							cachedCaptionHeight	+= fontSize.Height;
 
 							if ( 0 != cachedCaptionHeight )
 							{
