@@ -417,11 +417,11 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     ViewStyleBase viewStyle = this.band.Layout.ViewStyleImpl;
 
-                    // Same edge test as the Before side, using the parent's resolved After
-                    // spacing. Example: own 0 and parent 3 gives 3.
+                    // Mirror of the Before side's edge test, checking for later siblings and
+                    // using the parent's resolved After spacing. Example: own 0 and parent 3 gives 3.
                     if ( viewStyle.HasMultiRowTiers &&
-                    !this.HasPrevSibling( false, true, IncludeRowTypes.SpecialRows ) &&
-                    !this.HasSiblingInPrevSiblingBand( true ) )
+                    null == this.GetSibling( SiblingRow.Next, false, true, IncludeRowTypes.SpecialRows ) &&
+                    null == this.GetSibling( SiblingRow.Next, true, true, IncludeRowTypes.SpecialRows ) )
                     {
                         spacingAfter = System.Math.Max( spacingAfter, parentRow.RowSpacingAfterResolved );
                     }
