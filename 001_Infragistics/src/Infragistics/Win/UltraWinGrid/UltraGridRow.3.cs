@@ -155,7 +155,7 @@ namespace Infragistics.Win.UltraWinGrid
 							// IsActiveRow is only set when not resolving for the row selector area
 							// and not doing a proxy resolution. In those cases the cell's active
 							// appearance is skipped.
-							if ( context.IsActiveRow )
+							if ( context.IsActiveRow && context.IsActiveCell )
 							{
 								cell.ActiveAppearance.MergeData( ref appData, ref context.UnresolvedProps );
 							}
