@@ -845,7 +845,7 @@ namespace Infragistics.Win.UltraWinGrid
                 column.AdjustForRowBorders(ref rect);
                 column.Header.AdjustForCellPadding(ref rect);
                 rect.X = left;
-                rect.Width = rect.Right - rect.X + right;
+                rect.Width = right - left;
             }
         }
 
