@@ -558,7 +558,7 @@ namespace Infragistics.Win.UltraWinGrid
 				switch( entry.Name )
 				{
 					case "Hidden":
-						this.Hidden = (bool)Utils.DeserializeProperty( entry, typeof( bool ), this.hidden );
+						this.hidden = (bool)Utils.DeserializeProperty( entry, typeof( bool ), this.hidden );
 						break;
 					case "Scrollbar":
 						this.Scrollbar = (Scrollbar)Utils.DeserializeProperty( entry, typeof( Scrollbar ), this.scrollbar );
