@@ -153,11 +153,11 @@ namespace Infragistics.Win.UltraWinGrid
 					{
 						if ( this.rowScrollRegion.Layout.RowScrollRegions[ i ].SizingMode == SizingMode.Free )
 						{
-							this.rowScrollRegion.Layout.RowScrollRegions.OnResize( this.rowScrollRegion.Layout.RowScrollRegions[ i ], delta.X );
+							this.rowScrollRegion.Layout.RowScrollRegions.OnResize( this.rowScrollRegion.Layout.RowScrollRegions[ i ], delta.Y );
 							break;
 						}
 						else
-							this.rowScrollRegion.Layout.RowScrollRegions.OnResize( this.rowScrollRegion.Layout.RowScrollRegions[ i ], delta.X );
+							this.rowScrollRegion.Layout.RowScrollRegions.OnResize( this.rowScrollRegion.Layout.RowScrollRegions[ i ], delta.Y );
 					}
 				}
 				else
@@ -171,7 +171,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( this.rowScrollRegion.Layout.RowScrollRegions[ i ].SizingMode == SizingMode.Free )
 						break;
 
-					this.rowScrollRegion.Layout.RowScrollRegions.OnResize( this.rowScrollRegion.Layout.RowScrollRegions[ i ], delta.X );
+					this.rowScrollRegion.Layout.RowScrollRegions.OnResize( this.rowScrollRegion.Layout.RowScrollRegions[ i ], delta.Y );
 				}
 			}
 		}
