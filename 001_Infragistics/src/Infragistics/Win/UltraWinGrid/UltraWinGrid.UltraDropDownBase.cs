@@ -1238,7 +1238,14 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public void ResetValueMember()
 		{
-			this.valueMember = string.Empty;
+			if ( this.valueMember != string.Empty )
+			{
+				this.valueMember = string.Empty;
+
+				NotifyPropChange( PropertyIds.ValueMember );
+
+				this.BumpListVersion();
+			}
 		}
 		#endregion ValueMember
         
