@@ -158,7 +158,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			else if ( typeof(CardAreaUIElement) == context.ObjectType )
 			{
-				this.MergeOverrideAppearances( ref appData, ref context, UltraGridOverride.OverrideAppearanceIndex.CardArea, RoleState.Normal );
+				this.MergeOverrideAppearances( ref appData, ref tmpContext, UltraGridOverride.OverrideAppearanceIndex.CardArea, RoleState.Normal );
 
 				tmpContext.UnresolvedProps &= ~(AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor | AppearancePropFlags.ImageBackground | AppearancePropFlags.ImageBackgroundDisabled);
 				tmpFlags |= AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor | AppearancePropFlags.ImageBackground | AppearancePropFlags.ImageBackgroundDisabled;
@@ -537,12 +537,12 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( backPropExists )
 			{
 				appData.BackColor = preferenceBack;
-				context.UnresolvedProps ^= AppearancePropFlags.BackColor;
+				context.UnresolvedProps &= ~AppearancePropFlags.BackColor;
 			}				
 			else if ( forePropExists )
 			{
 				appData.ForeColor = preferenceFore;
-				context.UnresolvedProps ^= AppearancePropFlags.ForeColor;
+				context.UnresolvedProps &= ~AppearancePropFlags.ForeColor;
 			}
 		}
 
