@@ -213,8 +213,8 @@ namespace Infragistics.Win.UltraWinGrid
                         postSpace = this.Layout.InterBandSpacing;
                     }
                 }
-                else if ( ! ( context.lastRowInserted.Row is UltraGridGroupByRow ) &&
-                        ( visibleRow.Row.ParentRow == context.lastRowInserted.Row ) )
+                else if ( ! ( visibleRow.Row is UltraGridGroupByRow ) &&
+                        ( context.lastRowInserted.Row.ParentRow == visibleRow.Row ) )
                 {
                     postSpace = this.Layout.InterBandSpacing;
                 }
