@@ -710,14 +710,15 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					ColumnFilter cf = this[i];
 
-					// Each target column takes the first unresolved source filter it accepts. The
-					// same source filter can still be applied to more than one column.
+					// Each target column takes the first unresolved source filter it accepts. A
+					// source filter is applied to one column at most.
 					for ( int j = 0; j < unresolvedFilters.Count; j++ )
 					{
 						ColumnFilter unresolved =  unresolvedFilters[j];
 						if ( null != unresolved && cf.CanInitializeFrom( unresolved ) )
 						{
 							cf.InitializeFrom( unresolved );
+							unresolvedFilters[j] = null;
 							break;
 						}
 					}
