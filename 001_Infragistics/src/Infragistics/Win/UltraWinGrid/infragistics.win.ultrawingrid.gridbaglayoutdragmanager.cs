@@ -560,16 +560,16 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( spanXLast != gbConstraint.SpanX )
 				{
 					resizeType = RowLayoutItemResizeType.SpanXChange;
-					// newSpan takes the value before the change and originalSpan the value after
+					// newSpan takes the value after the change and originalSpan the value before
 					// it; the event args receive them in that order.
-					newSpan = spanXLast;
-					originalSpan = gbConstraint.SpanX;
+					newSpan = gbConstraint.SpanX;
+					originalSpan = spanXLast;
 				}
 				else if ( spanYLast != gbConstraint.SpanY )
 				{
 					resizeType = RowLayoutItemResizeType.SpanYChange;
-					newSpan = spanYLast;
-					originalSpan = gbConstraint.SpanY;
+					newSpan = gbConstraint.SpanY;
+					originalSpan = spanYLast;
 				}
 				else
 				{
@@ -577,11 +577,11 @@ namespace Infragistics.Win.UltraWinGrid
 					// switch applies e.NewSpan to SpanY rather than LabelSpan whenever a handler
 					// alters it.
 					resizeType = RowLayoutItemResizeType.SpanYChange;
-					newSpan = labelSpanLast;
-					originalSpan = itemRlci.LabelSpan;
+					newSpan = itemRlci.LabelSpan;
+					originalSpan = labelSpanLast;
 				}
 
-				int previousSpan = originalSpan;
+				int previousSpan = newSpan;
                 BeforeRowLayoutItemResizedEventArgs e = new BeforeRowLayoutItemResizedEventArgs( itemBeingDragged, originalSize, preferredSize, resizeType, newSpan, originalSpan );
                 grid.FireEvent( GridEventIds.BeforeRowLayoutItemResized, e );
 
