@@ -55,7 +55,7 @@ namespace Infragistics.Win.UltraWinListView
 			get
 			{
 				if (this.listView.View == UltraListViewStyle.Details &&
-					this.listView.ViewSettingsDetails.ColumnsShowSortIndicators)
+					this.listView.ViewSettingsDetails.ColumnHeadersVisible)
 				{
 					if (this.columnHeaderAreaHeight == 0)
 					{
