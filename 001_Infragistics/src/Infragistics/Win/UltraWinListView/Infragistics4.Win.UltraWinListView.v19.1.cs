@@ -885,8 +885,8 @@ namespace Infragistics.Win.UltraWinListView
                         continue;
                     }
                     string text = ultraListViewItem.Text;
-                    string str = ((text.Length >= this.keyboardSearchString.Length) ? text.Substring(0, this.keyboardSearchString.Length) : string.Empty);
-                    if (str.Length != 0 && this.keyboardSearchString.ToLower().Equals(str.ToLower()))
+                    string str = ((text.Length >= value.Length) ? text.Substring(0, value.Length) : string.Empty);
+                    if (str.Length != 0 && value.ToLower().Equals(str.ToLower()))
                     {
                         return ultraListViewItem;
                     }
