@@ -285,9 +285,8 @@ namespace Infragistics.Win.UltraWinListView
 
 			UltraListViewItemAppearanceManager itemAppHelper = list.ItemSettingsResolved.AppearanceManager;
 
-			// Needs a non-null item; the later null check on item comes after this call and does
-			// not guard it.
-			ItemStates itemState = item.GetItemState( true );
+			// Uses the default state when the owner context is not an item.
+			ItemStates itemState = item == null ? default(ItemStates) : item.GetItemState( true );
 
 			if ( area == EmbeddableEditorArea.Element || area == EmbeddableEditorArea.Text )
 			{
@@ -371,7 +370,7 @@ namespace Infragistics.Win.UltraWinListView
             {
                 // A link click only activates the item and consumes the message if activation
                 // succeeds; no editing starts.
-                e.EatMessage = item.Activate();
+                e.EatMessage = item != null && item.Activate();
                 return;
             }
 
