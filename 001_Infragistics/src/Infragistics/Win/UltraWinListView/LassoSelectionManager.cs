@@ -666,6 +666,8 @@ namespace Infragistics.Win.UltraWinListView
 			
 			origin.Offset(diffOfs);
 
+			this.DragOrigin = origin;
+
 			this.cursorPosition = cursorPosition;
 		} //TranslateCoordinates
 
@@ -1267,7 +1269,7 @@ namespace Infragistics.Win.UltraWinListView
 			{
 				UltraListView listView = sender as UltraListView;
 
-				if (this.state != State.Inactive)
+				if (this.state != State.Inactive || this.selectionManager.IsActive)
 				{
 					// A completed gesture ends the drag as not cancelled, so the lasso selection
 					// is kept.
