@@ -611,15 +611,14 @@ namespace Infragistics.Win.UltraWinListView
 			Rectangle itemBounds = new Rectangle( Point.Empty, itemSize );
 			Size imageSize = settings.ImageSize;
 
-			// When the image is on left, the text occupies the whole area to the right of the image,
-			// and there's no need to left or right adjust the text area by the image width. Hence
-			// in such a case, skip it.
+			// When the text is above or below the image, the text occupies the whole width of the
+			// item, and there's no need to adjust the text area by the image width. Hence in such
+			// a case, skip it; beside the image, on either side, the image and the gap are taken off.
 			//
 			switch ( this.listView.ItemSettingsResolved.TextAreaAlignment )
 			{
 				case TextAreaAlignment.Top:
 				case TextAreaAlignment.Bottom:
-				case TextAreaAlignment.Left:
 					break;
 				default:
 				{
