@@ -149,8 +149,11 @@ namespace Infragistics.Win.UltraWinListView
 					case AccessibleNavigation.Left:
 					case AccessibleNavigation.Right:
 						// HeaderUIElement is null when the header is not shown, so a spatial move
-						// then throws.
-						return this.column.HeaderUIElement.Navigate( navdir );
+						// then goes nowhere.
+						UltraListViewColumnHeaderUIElement headerElement = this.column.HeaderUIElement;
+						if ( headerElement == null )
+							return null;
+						return headerElement.Navigate( navdir );
 
 					// Navigates to the next column header AccessibleObject.
 					case AccessibleNavigation.Next:

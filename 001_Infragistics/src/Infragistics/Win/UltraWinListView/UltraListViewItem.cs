@@ -2667,9 +2667,10 @@ namespace Infragistics.Win.UltraWinListView
                     case AccessibleNavigation.Down:
                     case AccessibleNavigation.Left:
                     case AccessibleNavigation.Right:
-                        // Throws if the item has no UI element, for example when it is scrolled
-                        // out.
-                        return this.ListViewItem.UIElement.Navigate(navdir);
+                        // Goes nowhere if the item has no UI element, for example when it is
+                        // scrolled out.
+                        UltraListViewItemUIElement itemElement = this.ListViewItem.UIElement;
+                        return itemElement != null ? itemElement.Navigate(navdir) : null;
 
                     case AccessibleNavigation.Next:
                     {
