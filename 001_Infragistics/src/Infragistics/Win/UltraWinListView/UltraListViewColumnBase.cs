@@ -804,7 +804,7 @@ namespace Infragistics.Win.UltraWinListView
 			UltraListView listView = this.Control;
 			// During deserialization the editor and data type may be restored in any order, so the
 			// check is skipped until loading is done.
-			if (null != listView && listView.IsDeserializing)
+			if (null == listView || listView.IsDeserializing)
 				return;
 
 			// EditorControl is checked with the same rules as Editor.
