@@ -54,6 +54,7 @@ namespace Infragistics.Win.UltraWinListView
         private Size columnHeaderImageSize = UltraListViewDetailsSettings.defaultColumnHeaderImageSize;
 		private HeaderStyle columnHeaderStyle = HeaderStyle.Default;
 		private bool columnsShowSortIndicators = UltraListViewDetailsSettings.defaultColumnsShowSortIndicators;
+		private bool columnHeadersVisible = UltraListViewDetailsSettings.defaultColumnHeadersVisible;
 		private bool columnsVisibleByDefault = UltraListViewDetailsSettings.defaultSubItemColumnsVisibleByDefault;
 		private bool fullRowSelect = UltraListViewDetailsSettings.defaultFullRowSelect;
 		private string nullText = string.Empty;
@@ -1086,12 +1087,12 @@ namespace Infragistics.Win.UltraWinListView
 		[LocalizedCategory("LC_Behavior")]
 		public bool ColumnHeadersVisible
 		{
-			get { return this.columnsShowSortIndicators; }
+			get { return this.columnHeadersVisible; }
 			set
 			{
-				if ( value != this.columnsShowSortIndicators )
+				if ( value != this.columnHeadersVisible )
 				{
-					this.columnsShowSortIndicators = value;
+					this.columnHeadersVisible = value;
 					this.NotifyPropChange( PropertyIds.ColumnHeadersVisible );
 				}
 			}
@@ -1104,7 +1105,7 @@ namespace Infragistics.Win.UltraWinListView
 		[ EditorBrowsable(EditorBrowsableState.Advanced) ]
 		protected bool ShouldSerializeColumnHeadersVisible()
 		{ 
-			return UltraListViewDetailsSettings.defaultColumnHeadersVisible != this.columnsShowSortIndicators;
+			return UltraListViewDetailsSettings.defaultColumnHeadersVisible != this.columnHeadersVisible;
 		}
 
 		/// <summary>
@@ -1134,9 +1135,11 @@ namespace Infragistics.Win.UltraWinListView
 			this.ResetAllowColumnSizing();
 			this.ResetAllowColumnSorting();
 			this.ResetColumnHeaderAppearance();
+			this.ResetColumnHeaderBorderStyle();
 			this.ResetColumnHeaderImageList();
 			this.ResetColumnHeaderImageSize();
 			this.ResetColumnHeaderStyle();
+			this.ResetColumnHeadersVisible();
 			this.ResetColumnsShowSortIndicators();
 			this.ResetSubItemColumnsVisibleByDefault();
 			this.ResetFullRowSelect();
@@ -1172,6 +1175,7 @@ namespace Infragistics.Win.UltraWinListView
 				this.ShouldSerializeColumnHeaderImageList() ||
 				this.ShouldSerializeColumnHeaderImageSize() ||
 				this.ShouldSerializeColumnHeaderStyle() ||
+				this.ShouldSerializeColumnHeadersVisible() ||
 				this.ShouldSerializeColumnsShowSortIndicators() ||
 				this.ShouldSerializeSubItemColumnsVisibleByDefault() ||
 				this.ShouldSerializeFullRowSelect() ||
@@ -1272,6 +1276,12 @@ namespace Infragistics.Win.UltraWinListView
 			if ( this.ShouldSerializeColumnHeaderStyle() )
 			Utils.SerializeProperty( info, "ColumnHeaderStyle",
 				this.columnHeaderStyle);
+
+			// ColumnHeadersVisible
+			//
+			if ( this.ShouldSerializeColumnHeadersVisible() )
+			Utils.SerializeProperty( info, "ColumnHeadersVisible",
+				this.columnHeadersVisible);
 
 			// ColumnsShowSortIndicators
 			//
@@ -1379,6 +1389,12 @@ namespace Infragistics.Win.UltraWinListView
 					//
 					case "ColumnHeaderStyle":
 						this.columnHeaderStyle = (HeaderStyle)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof(HeaderStyle), this.columnHeaderStyle);
+						break;
+
+					// ColumnHeadersVisible
+					//
+					case "ColumnHeadersVisible":
+						this.columnHeadersVisible = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof(bool), this.columnHeadersVisible);
 						break;
 
 					// ColumnsShowSortIndicators
