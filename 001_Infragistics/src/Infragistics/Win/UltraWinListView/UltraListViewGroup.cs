@@ -1536,10 +1536,11 @@ namespace Infragistics.Win.UltraWinListView
                     case AccessibleNavigation.Right:
                     case AccessibleNavigation.Up:
 
-                        // Directional navigation is passed to the header UI element. This needs
-                        // the group to have a control and a header element that is currently laid
-                        // out.
-                        return this.group.HeaderUIElement.Navigate(navdir);
+                        // Directional navigation is passed to the header UI element. Without a
+                        // control or a header element that is currently laid out, there is
+                        // nothing to navigate to.
+                        UltraListViewGroupHeaderUIElement headerElement = this.group.HeaderUIElement;
+                        return headerElement != null ? headerElement.Navigate(navdir) : null;
 
                     case AccessibleNavigation.FirstChild:
                     case AccessibleNavigation.LastChild:
