@@ -176,7 +176,7 @@ namespace Infragistics.Win.UltraWinListView
 				UltraListViewItemAppearanceManager.MapImageTransparentColor(imageElement, listView.ImageTransparentColorResolved);
 
 				imageElement.Rect = imageRect;
-				childElements.Add(imageElement);
+				this.ChildElements.Add(imageElement);
 			}
 			#endregion //Add Image UIElement
 
@@ -192,7 +192,7 @@ namespace Infragistics.Win.UltraWinListView
 			textElement.TextHAlign = appearance.TextHAlign;
 
 			textElement.Rect = textRect;
-			childElements.Add(textElement);
+			this.ChildElements.Add(textElement);
 
 			#endregion //Position Text Element
 		}
