@@ -126,7 +126,7 @@ namespace Infragistics.Win.UltraWinListView
 				rForHeader.Height = listView.GroupMetrics.GroupHeaderTextHeightWithPadding;
 
 				headerElement.Rect = rForHeader;
-				childElements.Add(headerElement);
+				this.ChildElements.Add(headerElement);
 
 				// The line sits directly under the header at the left margin and has the fixed
 				// headerLineSize, whatever the header width.
@@ -136,7 +136,7 @@ namespace Infragistics.Win.UltraWinListView
 				rForHeaderLine.Size = GroupMetrics.headerLineSize;
 				
 				headerLineElement.Rect = rForHeaderLine;
-				childElements.Add(headerLineElement);
+				this.ChildElements.Add(headerLineElement);
 			}
 
 			// Item area is made up of all remaining space.
@@ -144,7 +144,7 @@ namespace Infragistics.Win.UltraWinListView
 			rForItemContainer.Height -= headerHeight;
 			rForItemContainer.Y += headerHeight;
 			itemContainerElement.Rect = rForItemContainer;
-			childElements.Add(itemContainerElement);
+			this.ChildElements.Add(itemContainerElement);
 		}
 		#endregion Overrides
 
