@@ -369,8 +369,9 @@ namespace Infragistics.Win.UltraWinListView
 			if ( this.control != null && this.control.Initializing == false )
 				item.InitializeSubItems( );
 
-			// This line reads control without a null check, unlike the test just above.
-			this.control.DirtyCheckedItems( );
+			// This line reads control with a null check, like the test just above.
+			if ( this.control != null )
+				this.control.DirtyCheckedItems( );
 
 			if ( notify )
 			{
