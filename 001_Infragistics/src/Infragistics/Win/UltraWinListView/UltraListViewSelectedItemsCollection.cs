@@ -102,12 +102,17 @@ namespace Infragistics.Win.UltraWinListView
 		/// <param name="clearExistingSelection">True if a clear other items before adding the new one.</param>
 		public void AddRange( UltraListViewItem[] items, bool clearExistingSelection )
 		{
-			// On a copy that is not the main instance the items are not added at all.
+			// On a copy that is not the main instance the items are added to the list directly.
 			if ( this.isMainControlInstance )
 			{
 				// call the selection manager's SelectRange method
 				// this will also handle the row template changes.
 				bool selectionChanged = ListView.SelectionManager.SelectRange(items, clearExistingSelection, false);
+			}
+			else
+			{
+				foreach ( UltraListViewItem item in items )
+					this.Add( item, clearExistingSelection );
 			}
 		}
 
