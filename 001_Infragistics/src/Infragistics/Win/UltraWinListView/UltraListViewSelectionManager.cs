@@ -375,7 +375,7 @@ namespace Infragistics.Win.UltraWinListView
 			for ( int i = pivotItemVisibleIndex; i <= activeItemVisibleIndex; i++ )
 			{
 				UltraListViewItem listItem = visibleItems[i];
-				if (this.listView.ItemSettingsResolved.IsEnabled(listItem))
+				if (!skipBecauseOfNoUIRules && this.listView.ItemSettingsResolved.IsEnabled(listItem))
 				{
 					if ( deselect )
 					{
