@@ -420,19 +420,23 @@ namespace Infragistics.Win.UltraWinListView
             set
             {
                 UltraListViewSubItemColumn column = value as UltraListViewSubItemColumn;
-                InternalRemoveAt(index);
+
+                if (column == null)
+                    throw new ArgumentNullException("value");
+
+                RemoveHelper(this[index], false);
                 InsertHelper(index, column, true);
             }
         }
 
         void System.Collections.IList.Clear()
         {
-            this.InternalClear();
+            this.Clear();
         }
 
         void System.Collections.IList.RemoveAt(int index)
         {
-            this.InternalRemoveAt(index);
+            this.RemoveAt(index);
         }
 
 		#endregion IList Members - Explcitly implemented
