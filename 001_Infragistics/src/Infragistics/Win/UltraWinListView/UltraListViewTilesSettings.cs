@@ -237,8 +237,7 @@ namespace Infragistics.Win.UltraWinListView
 			if ( includeBaseClassProperties )
 				base.Reset();
 
-			// NullText is not reset here, serialized or read back, so it keeps its value across
-			// Reset and through a save and restore.
+			// NullText is not reset here, so it keeps its value across Reset.
 			this.ResetSubItemAppearance( );
 			
 			this.ResetSubItemsVisibleByDefault( );
@@ -266,6 +265,7 @@ namespace Infragistics.Win.UltraWinListView
 		public override bool ShouldSerialize()
 		{
 			return base.ShouldSerialize() ||
+				this.ShouldSerializeNullText( ) ||
 				this.ShouldSerializeSubItemAppearance( ) ||
 				this.ShouldSerializeSubItemsVisibleByDefault( );
 		}
@@ -317,6 +317,9 @@ namespace Infragistics.Win.UltraWinListView
 
 			if ( this.ShouldSerializeSubItemsVisibleByDefault() )
 				Utils.SerializeProperty( info, "SubItemsVisibleByDefault", this.subItemsVisibleByDefault );
+
+			if ( this.ShouldSerializeNullText() )
+				Utils.SerializeProperty( info, "NullText", this.nullText );
 		}
 
 		#endregion GetObjectData
@@ -350,6 +353,10 @@ namespace Infragistics.Win.UltraWinListView
 
 					case "SubItemsVisibleByDefault":
 						this.subItemsVisibleByDefault = (bool)Utils.DeserializeProperty( entry, typeof(bool), this.subItemsVisibleByDefault );
+						break;
+
+					case "NullText":
+						this.nullText = (string)Utils.DeserializeProperty( entry, typeof(string), this.nullText );
 						break;
 				}
 			}
