@@ -38,7 +38,7 @@ namespace Infragistics.Win.UltraWinListView
 		{
 			get 
 			{
-				UIElementBorderStyle style = this.listView.BorderStyle;
+				UIElementBorderStyle style = this.listView.BorderStyleResolved;
 
 				// When the border is themed, any visible style is reported as Solid, because
 				// DrawTheme paints the frame. None is still honoured, so a borderless control
