@@ -25,8 +25,9 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				DisplayCharBase dc = DisplayChars[i];
 				if (dc.IsEditable)
 				{
-					// The char is assigned without a MatchChar check.
-					dc.Char = n < text.Length ? text[n++] : default(char);
+					// The char is assigned only when it passes the MatchChar check.
+					char c = n < text.Length ? text[n++] : default(char);
+					dc.Char = c != default(char) && dc.MatchChar(c) ? c : default(char);
 				}
 			}
 		}
