@@ -68,9 +68,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		
 		protected override void OnPopup (EventArgs e)
 		{
-			// This assumes an element is being edited whenever the menu pops up. Only editInfo
-			// itself is checked for null.
-			EditInfo editInfo = this.MaskedEdit.MaskedEditElementBeingEdited.EditInfo;
+			// No element may be being edited when the menu pops up, in which case editInfo
+			// stays null.
+			EditInfo editInfo = null != this.MaskedEdit.MaskedEditElementBeingEdited
+				? this.MaskedEdit.MaskedEditElementBeingEdited.EditInfo : null;
 
 			// Handle paste menu item
 			// 
