@@ -882,7 +882,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 if (dc != null &&
                     dc.IsEmpty &&
                     dc.MatchChar(c))
+                {
                     dc.Char = c;
+                    return true;
+                }
                 else
                     return false;
             }
@@ -3964,7 +3967,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 else if (editAreaRect.Left >= clipRect.Left)
                     this.editAreaElementOffset = 0;
                 else if (editAreaRect.Right < clipRect.Right - 2)
-                    this.editAreaElementOffset = -editAreaRect.Width - (clipRect.Width - 2);
+                    this.editAreaElementOffset = -editAreaRect.Width + (clipRect.Width - 2);
 
                 if (oldOffset != this.editAreaElementOffset)
                     maskEditElem.DirtyChildElements();
