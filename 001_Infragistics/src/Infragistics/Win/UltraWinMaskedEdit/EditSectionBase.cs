@@ -298,9 +298,8 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal virtual bool ReplaceCharAt(int pos, char c)
 		{
-			// This check lets pos equal Count through, and the indexer is then reached with that
-			// value.
-			if (pos < 0 || pos > DisplayChars.Count)
+			// This check keeps pos within 0..Count-1 before the indexer is reached.
+			if (pos < 0 || pos >= DisplayChars.Count)
 				return false;
 			DisplayCharBase dc = DisplayChars[pos];
 			if (dc == null)
@@ -315,7 +314,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal virtual bool CanInsertCharAt(int pos, char c)
 		{
-			if (pos < 0 || pos > DisplayChars.Count)
+			if (pos < 0 || pos >= DisplayChars.Count)
 				return false;
 			DisplayCharBase dc = DisplayChars[pos];
 			if (dc == null)
