@@ -52,6 +52,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             if (CanInsertCharAt(pos, c))
             {
                 char insertedChar = FirstDisplayChar.Char;
+                if (pos >= DisplayChars.Count) pos = DisplayChars.Count - 1;
 
                 // The leftmost fraction digit has to be empty or accepted by the integer section
                 // before anything shifts, so no digit is lost.
