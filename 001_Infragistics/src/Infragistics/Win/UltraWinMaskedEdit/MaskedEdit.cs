@@ -1490,6 +1490,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				this[ i ].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
 			this.InternalClear();
+			this.cachedArray = null;
 		}
 
         /// <summary>
