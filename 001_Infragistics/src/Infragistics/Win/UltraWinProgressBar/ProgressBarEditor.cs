@@ -707,9 +707,8 @@ namespace Infragistics.Win.UltraWinProgressBar
 			if ( null == type )
 				return false;
 
-            // Reference types other than string are rejected; object can still pass the check
-            // below because it is tested only after this line.
-            if (!type.IsValueType && type != typeof(string))
+            // Reference types other than string and object are rejected.
+            if (!type.IsValueType && type != typeof(string) && type != typeof(object))
                 return false;
 
             // allow editing of object columns since if no rows are present
