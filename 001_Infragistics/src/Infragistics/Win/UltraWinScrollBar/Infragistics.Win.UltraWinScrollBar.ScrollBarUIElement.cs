@@ -151,7 +151,10 @@ namespace Infragistics.Win.UltraWinScrollBar
 							num2 /= 2;
 						}
 						// Integer division can leave a few pixels over, and the track takes them.
-						btnSize.Width = rect.Width / num;
+						if (num2 > rect.Width)
+						{
+							btnSize.Width = rect.Width / num;
+						}
 					}
 				}
 				else
@@ -166,7 +169,10 @@ namespace Infragistics.Win.UltraWinScrollBar
 							num /= 2;
 							num3 /= 2;
 						}
-						btnSize.Height = rect.Height / num;
+						if (num3 > rect.Height)
+						{
+							btnSize.Height = rect.Height / num;
+						}
 					}
 				}
 				switch (scrollBarArrowStyleResolved)
