@@ -57,7 +57,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 					return styleInfo.ButtonStyleResolved;
 
 				// The same fallback is used here as in the style resolution below.
-				return ScrollBarInfo.GetButtonStyleResolved(ScrollInfo, this.GetComponentRole(), null, styleInfo.ViewStyleResolved);
+				return ScrollBarInfo.GetButtonStyleResolved(ScrollInfo, this.GetComponentRole(), null, default(ScrollBarViewStyle));
 			}
 		}
 
