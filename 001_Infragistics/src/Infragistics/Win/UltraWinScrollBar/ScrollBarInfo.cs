@@ -2118,6 +2118,9 @@ namespace Infragistics.Win.UltraWinScrollBar
 			double value = this.Value;
 
 			// For example, Value 45 with Minimum 0 and a drag maximum of 90 gives 50 percent.
+			if ( max == min )
+				return 0;
+
 			return ( value - min ) / ( max - min ) * 100d;
 		}
 
@@ -2463,6 +2466,9 @@ namespace Infragistics.Win.UltraWinScrollBar
 			this.smallChange = smallChange;
 			this.largeChange = largeChange;
 
+			if ( prop1 || prop2 || prop4 )
+				this.ScrollThumbVersionChanged( );
+
 			// Notify the property change after setting all the values,
 			// so that count listeners get the correct counts with each
 			// event trigger.
@@ -2517,7 +2523,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 			// The page size is capped at the range size, just as the LargeChange getter does. For
 			// example, minimum 0, maximum 100 and a page of 10 give 100 - 10 + 1 = 91.
-			int c = Math.Min( this.largeChange, maximum - minimum + 1 );
+			int c = Math.Min( largeChange, maximum - minimum + 1 );
 
 			return maximum - c + 1;
 		}
