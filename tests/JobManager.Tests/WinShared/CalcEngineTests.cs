@@ -1,4 +1,7 @@
+using System.Globalization;
+using System.Threading;
 using Infragistics.Win.CalcEngine;
+using Infragistics.Win.UltraWinEditors.UltraWinCalc;
 using Xunit;
 
 namespace JobManager.Tests.WinShared
@@ -53,6 +56,22 @@ namespace JobManager.Tests.WinShared
         {
             Assert.Equal(0, UltraCalcValue.CompareTo(new UltraCalcValue(0.1 + 0.2), new UltraCalcValue(0.3)));
             Assert.True(UltraCalcValue.CompareTo(new UltraCalcValue(2.5), new UltraCalcValue("10")) < 0);
+        }
+
+        [Fact]
+        public void TheCalculatorsMemoryAddsAFractionUnderACommaDecimalCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                CalculatorEngine engine = new CalculatorEngine();
+                engine.MemoryStore(1.5m);
+                engine.MemoryAdd(1m);
+
+                Assert.Equal("2.5", engine.MemoryValue.Key);
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
         }
     }
 }
