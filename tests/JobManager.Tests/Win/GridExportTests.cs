@@ -196,5 +196,17 @@ namespace JobManager.Tests.Win
         {
             return manager.GetType().GetMethod("GetListDataValidationRule").Invoke(manager, new object[] { valueList });
         }
+
+        [Fact]
+        public void AHeaderTakesAnEditorBeforeItsColumnBelongsToABand()
+        {
+            UltraGridColumn column = (UltraGridColumn)Activator.CreateInstance(typeof(UltraGridColumn), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { null, "State" }, null);
+            EditorWithText editor = new EditorWithText();
+
+            column.Header.Editor = editor;
+
+            Assert.Same(editor, column.Header.Editor);
+        }
+
     }
 }
