@@ -208,5 +208,21 @@ namespace JobManager.Tests.Win
             Assert.Same(editor, column.Header.Editor);
         }
 
+        [Fact]
+        public void AnExportStartedOnAnotherThreadHasTheDefaultSlices()
+        {
+            // the settings are per thread: the first thread's were set by the class's initializer, another's must be too
+            Assert.True(AsynchronousExportManager.AsynchronousExportInterval > 0);
+            int interval = 0, duration = 0;
+            System.Threading.Thread thread = new System.Threading.Thread(() =>
+            {
+                interval = AsynchronousExportManager.AsynchronousExportInterval;
+                duration = AsynchronousExportManager.AsynchronousExportDuration;
+            });
+            thread.Start();
+            thread.Join();
+
+            Assert.Equal(new[] { 50, 30 }, new[] { interval, duration });
+        }
     }
 }
