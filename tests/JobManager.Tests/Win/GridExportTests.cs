@@ -224,5 +224,15 @@ namespace JobManager.Tests.Win
 
             Assert.Equal(new[] { 50, 30 }, new[] { interval, duration });
         }
+
+        [Fact]
+        public void AFreshLayoutsOverrideTakesTheRowLayoutCellSizing()
+        {
+            // a layout that has no bands yet
+            UltraGridLayout layout = new UltraGridLayout();
+            layout.Override.AllowRowLayoutCellSizing = RowLayoutSizing.Vertical;
+
+            Assert.Equal(RowLayoutSizing.Vertical, layout.Override.AllowRowLayoutCellSizing);
+        }
     }
 }
