@@ -234,5 +234,17 @@ namespace JobManager.Tests.Win
 
             Assert.Equal(RowLayoutSizing.Vertical, layout.Override.AllowRowLayoutCellSizing);
         }
+
+        [Fact]
+        public void ARowScrollRegionSavedHiddenIsLoadedHidden()
+        {
+            // a layout file's region is read before it belongs to the layout's regions
+            var info = new System.Runtime.Serialization.SerializationInfo(typeof(RowScrollRegion), new System.Runtime.Serialization.FormatterConverter());
+            info.AddValue("Hidden", true);
+            RowScrollRegion region = (RowScrollRegion)Activator.CreateInstance(typeof(RowScrollRegion), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { info, new System.Runtime.Serialization.StreamingContext() }, null);
+
+            Assert.True(region.Hidden);
+        }
     }
 }
