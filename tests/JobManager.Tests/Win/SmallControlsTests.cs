@@ -574,5 +574,14 @@ namespace JobManager.Tests.Win
                 Assert.Equal(0, inked());
             }
         }
+
+        [Fact]
+        public void AProgressBarEditorRendersAnObjectColumnButNoOtherReferenceType()
+        {
+            ProgressBarEditor editor = new ProgressBarEditor();
+
+            Assert.True(editor.CanRenderType(typeof(object)));
+            Assert.False(editor.CanRenderType(typeof(Form)));
+        }
     }
 }
