@@ -615,5 +615,27 @@ namespace JobManager.Tests.Win
                 Assert.True(dates.ExitEditMode(true, true));
             }
         }
+
+        private static int WidthOf(UltraScrollBar scrollBar, Type type)
+        {
+            scrollBar.UIElement.Rect = scrollBar.ClientRectangle;
+            scrollBar.UIElement.DirtyChildElements();
+            scrollBar.UIElement.VerifyChildElements(true);
+            return scrollBar.UIElement.GetDescendant(type).Rect.Width;
+        }
+
+        [Fact]
+        public void AScrollBarJustTooShortForItsJumpButtonsDropsThemAndKeepsItsArrowsWidth()
+        {
+            using (Form form = new Form())
+            {
+                UltraScrollBar scrollBar = ScrollBarOn(form);
+                scrollBar.ScrollBarInfo.ScrollBarLook.ShowMinMaxButtons = DefaultableBoolean.True;
+                int arrow = WidthOf(scrollBar, typeof(ScrollArrowUIElement));
+
+                scrollBar.Width = 4 * arrow - 1;
+                Assert.Equal(arrow, WidthOf(scrollBar, typeof(ScrollArrowUIElement)));
+            }
+        }
     }
 }
