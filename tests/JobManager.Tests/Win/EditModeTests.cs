@@ -637,5 +637,12 @@ namespace JobManager.Tests.Win
                 Assert.Equal(arrow, WidthOf(scrollBar, typeof(ScrollArrowUIElement)));
             }
         }
+
+        [Fact]
+        public void AScrollBarWhoseRangeFitsOnePageIsAtZeroPercent()
+        {
+            using (UltraScrollBar scrollBar = new UltraScrollBar { Minimum = 0, Maximum = 9, LargeChange = 10 })
+                Assert.Equal(0d, scrollBar.ScrollBarInfo.GetScrollPercent());
+        }
     }
 }
