@@ -1,6 +1,7 @@
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinListView;
 using Xunit;
 
 namespace JobManager.Tests.Win
@@ -78,6 +79,15 @@ namespace JobManager.Tests.Win
             tiles.Tag = "Job 4711";
 
             Assert.Equal("Job 4711", SaveAndLoad(tiles).Tag);
+        }
+
+        [Fact]
+        public void AListViewsTilesKeepTheirNullTextWhenSavedAndLoaded()
+        {
+            UltraListViewTilesSettings tiles = new UltraListViewTilesSettings { NullText = "(none)" };
+
+            Assert.True(tiles.ShouldSerialize());
+            Assert.Equal("(none)", SaveAndLoad(tiles).NullText);
         }
     }
 }
