@@ -89,5 +89,18 @@ namespace JobManager.Tests.Win
             Assert.True(tiles.ShouldSerialize());
             Assert.Equal("(none)", SaveAndLoad(tiles).NullText);
         }
+
+        [Fact]
+        public void AListViewsDetailsHideTheirHeadersApartFromTheSortIndicatorsAndResetTheHeadersBorder()
+        {
+            UltraListViewDetailsSettings details = new UltraListViewDetailsSettings { ColumnHeadersVisible = false, ColumnHeaderBorderStyle = Infragistics.Win.UIElementBorderStyle.Dotted };
+
+            Assert.True(details.ColumnsShowSortIndicators);
+            Assert.False(SaveAndLoad(details).ColumnHeadersVisible);
+
+            details.Reset();
+            Assert.True(details.ColumnHeadersVisible);
+            Assert.Equal(Infragistics.Win.UIElementBorderStyle.Default, details.ColumnHeaderBorderStyle);
+        }
     }
 }
