@@ -1,4 +1,6 @@
+using System.Collections;
 using System.ComponentModel;
+using System.Drawing;
 using Infragistics.Win.UltraWinExplorerBar;
 using Xunit;
 
@@ -30,6 +32,17 @@ namespace JobManager.Tests.Win
             Assert.False(jobs.Expanded);
             jobs.Expanded = true;
             Assert.True(jobs.Expanded);
+        }
+
+        [Fact]
+        public void AGroupsHotTrackAppearanceIsSavedAndLoaded()
+        {
+            UltraExplorerBarGroup group = new UltraExplorerBarGroup("Jobs");
+            group.Settings.AppearancesSmall.HotTrackAppearance.ForeColor = Color.Red;
+
+            UltraExplorerBarGroupAppearances loaded = MiscControlsTests.SaveAndLoad(group.Settings.AppearancesSmall);
+
+            Assert.Equal(Color.Red, loaded.HotTrackAppearance.ForeColor);
         }
     }
 }
