@@ -44,5 +44,14 @@ namespace JobManager.Tests.Win
 
             Assert.Equal(Color.Red, loaded.HotTrackAppearance.ForeColor);
         }
+
+        [Fact]
+        public void AnItemsSeparatorStyleIsSavedAndLoaded()
+        {
+            UltraExplorerBarItem item = new UltraExplorerBarItem("Line");
+            item.Settings.SeparatorStyle = SeparatorStyle.Vertical;
+
+            Assert.Equal(SeparatorStyle.Vertical, MiscControlsTests.SaveAndLoad(item.Settings).SeparatorStyle);
+        }
     }
 }
