@@ -53,5 +53,17 @@ namespace JobManager.Tests.Win
 
             Assert.Equal(SeparatorStyle.Vertical, MiscControlsTests.SaveAndLoad(item.Settings).SeparatorStyle);
         }
+
+        [Fact]
+        public void AClonedGroupHasItsOwnItemAreaMargins()
+        {
+            UltraExplorerBarGroup group = new UltraExplorerBarGroup("Jobs");
+            group.Settings.ItemAreaOuterMargins.Left = 5;
+
+            UltraExplorerBarGroup copy = group.Clone();
+            copy.Settings.ItemAreaOuterMargins.Left = 9;
+
+            Assert.Equal(5, group.Settings.ItemAreaOuterMargins.Left);
+        }
     }
 }
