@@ -65,5 +65,20 @@ namespace JobManager.Tests.Win
 
             Assert.Equal(5, group.Settings.ItemAreaOuterMargins.Left);
         }
+
+        [Fact]
+        public void AnItemInsertedThroughIListReportsItsChangesToTheCollection()
+        {
+            UltraExplorerBarGroup group = new UltraExplorerBarGroupsCollection(null).Add("Jobs");
+            UltraExplorerBarItem item = new UltraExplorerBarItem("Run");
+            ((IList)group.Items).Insert(0, item);
+            int changes = 0;
+            group.Items.SubObjectPropChanged += change => changes++;
+
+            item.Text = "Run job";
+
+            Assert.Same(item, group.Items["Run"]);
+            Assert.True(changes > 0);
+        }
     }
 }
