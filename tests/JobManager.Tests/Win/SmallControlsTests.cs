@@ -583,5 +583,26 @@ namespace JobManager.Tests.Win
             Assert.True(editor.CanRenderType(typeof(object)));
             Assert.False(editor.CanRenderType(typeof(Form)));
         }
+
+        // A grab remembers the colour it starts from: Escape on a later grab puts back that grab's colour.
+        [Fact]
+        public void EscapeOnASecondColorGrabPutsBackTheColorFromBeforeThatGrab()
+        {
+            using (UltraColorPalette palette = new UltraColorPalette())
+            {
+                palette.Color = Color.Red;
+                ColorGrabberUIElement grabber = new ColorGrabberUIElement(palette.UIElement);
+                MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+
+                Raise(grabber, "OnMouseDown", press, false, null);
+                palette.Color = Color.Blue;
+                Raise(grabber, "OnMouseUp", press);
+
+                Raise(grabber, "OnMouseDown", press, false, null);
+                palette.Color = Color.Green;
+                Assert.True(grabber.CancelCaptureOnEscape);
+                Assert.Equal(Color.Blue.ToArgb(), palette.Color.ToArgb());
+            }
+        }
     }
 }
