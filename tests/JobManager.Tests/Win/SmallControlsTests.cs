@@ -604,5 +604,28 @@ namespace JobManager.Tests.Win
                 Assert.Equal(Color.Blue.ToArgb(), palette.Color.ToArgb());
             }
         }
+
+        private class WheelColorSelector : ColorSelector
+        {
+            public void Wheel(int delta)
+            {
+                this.OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 5, 5, delta));
+            }
+        }
+
+        [Fact]
+        public void TheColorSelectorScrollsItsColorsWithTheMouseWheelAwayFromItsParentsCorner()
+        {
+            using (Form form = new Form { ClientSize = new Size(300, 400) })
+            {
+                WheelColorSelector selector = new WheelColorSelector { Location = new Point(20, 200), Size = new Size(150, 100) };
+                form.Controls.Add(selector);
+                form.Show();
+                Color first = selector.GetColorFromPoint(5, 5);
+
+                selector.Wheel(-120);
+                Assert.NotEqual(first, selector.GetColorFromPoint(5, 5));
+            }
+        }
     }
 }
