@@ -627,5 +627,20 @@ namespace JobManager.Tests.Win
                 Assert.NotEqual(first, selector.GetColorFromPoint(5, 5));
             }
         }
+
+        // A palette's columns saved and loaded report a change of one column once, as before the save.
+        [Fact]
+        public void ALoadedPaletteColumnsCollectionReportsAColumnsChangeOnce()
+        {
+            GridPaletteColumnsCollection columns = (GridPaletteColumnsCollection)Activator.CreateInstance(typeof(GridPaletteColumnsCollection),
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { 4, null }, null);
+            columns.Add();
+            GridPaletteColumnsCollection loaded = MiscControlsTests.SaveAndLoad(columns);
+            int changes = 0;
+            loaded.SubObjectPropChanged += propChange => changes++;
+
+            loaded[0].SpacingAfter = 3;
+            Assert.Equal(1, changes);
+        }
     }
 }
