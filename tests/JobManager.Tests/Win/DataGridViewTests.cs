@@ -80,5 +80,25 @@ namespace JobManager.Tests.Win
                 Assert.Equal("CD34", table.Rows[1]["Part"]);
             }
         }
+
+        [Fact]
+        public void ANumericColumnOfDecimalsKeepsATypedValueAsADecimal()
+        {
+            using (Form form = new Form())
+            {
+                Grid grid = new Grid { AllowUserToAddRows = false, Dock = DockStyle.Fill };
+                UltraNumericEditorColumn price = new UltraNumericEditorColumn { NumericType = Infragistics.Win.UltraWinEditors.NumericType.Decimal };
+                grid.Columns.Add(price);
+                form.Controls.Add(grid);
+                grid.Rows.Add();
+                form.Show();
+
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                Assert.True(grid.BeginEdit(false));
+                grid.Type("7");
+                Assert.True(grid.EndEdit());
+                Assert.Equal(7m, grid.Rows[0].Cells[0].Value);
+            }
+        }
     }
 }
