@@ -100,5 +100,37 @@ namespace JobManager.Tests.Win
                 Assert.Equal(7m, grid.Rows[0].Cells[0].Value);
             }
         }
+
+        private class PreviewGrid : Grid
+        {
+            public bool Preview(Keys key)
+            {
+                PreviewKeyDownEventArgs e = new PreviewKeyDownEventArgs(key);
+                this.OnPreviewKeyDown(e);
+                return e.IsInputKey;
+            }
+        }
+
+        // Right at the end of a cell's text moves to the options, also in a cell that has no value yet.
+        [Fact]
+        public void RightInAnOptionSetCellWithoutAValueGoesToTheOptions()
+        {
+            using (Form form = new Form())
+            {
+                PreviewGrid grid = new PreviewGrid { AllowUserToAddRows = false, Dock = DockStyle.Fill };
+                UltraOptionSetEditorColumn state = new UltraOptionSetEditorColumn();
+                state.ValueList.ValueListItems.Add(1, "Open");
+                state.ValueList.ValueListItems.Add(2, "Done");
+                grid.Columns.Add(state);
+                form.Controls.Add(grid);
+                grid.Rows.Add();
+                form.Show();
+
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                Assert.True(grid.BeginEdit(false));
+                Assert.True(state.Editor.IsInEditMode);
+                Assert.False(grid.Preview(Keys.Right));
+            }
+        }
     }
 }
