@@ -341,10 +341,6 @@ namespace Infragistics.Win.UltraWinEditors
 				control.ControlEditor.GetEmbeddableElementType(), 
 				true);
  
-			// Editor mouse events are hooked only on a newly created element (always the case at
-			// the first positioning). This avoids hooking the same element twice.
-			bool firstTimePosition = existingElement == null;
- 
 			// Now get an element for this control, reusing the existing element if there
 			// is one.
 			//
@@ -361,9 +357,11 @@ namespace Infragistics.Win.UltraWinEditors
 
 			this.ChildElements.Add( dropDownElement );
 
-			// now that we have the element hooked up, setup the event handlers
+			// now that we have the element hooked up, setup the event handlers; only a newly
+			// created element (always the case at the first positioning) is hooked, so the same
+			// element is not hooked twice.
 			//
-			if ( firstTimePosition || dropDownElement != existingElement )
+			if ( dropDownElement != existingElement )
 			{
 				control.HookIntoEditorMouseEvents( dropDownElement );
 			}

@@ -49,16 +49,14 @@ namespace Infragistics.Win.UltraWinEditors
 			// if it can be reused.
 			EditorWithComboUIElement leftover = (EditorWithComboUIElement)UIElement.ExtractExistingElement(oldElements, typeof(EditorWithComboUIElement), true);
 
-			// Only a newly created element still needs the control's mouse hooks; hooking a
-			// reused one again would attach handlers twice.
-			bool isNewEditor = leftover == null;
 			EditorWithComboUIElement element = combo.EditorWithCombo.GetEmbeddableElement(this, combo.Owner, combo, true, false, true, leftover) as EditorWithComboUIElement;
 			// The editor element fills the area inside this element's borders.
 			element.Rect = this.RectInsideBorders;
 			this.ChildElements.Add( element );
 
-			// make sure the control listens for events from the element
-			if (isNewEditor || element != leftover)
+			// make sure the control listens for events from the element; only a newly created
+			// element still needs the hooks, hooking a reused one again would attach them twice.
+			if (element != leftover)
 			   combo.HookIntoEditorMouseEvents(element);
 
 		}

@@ -630,10 +630,9 @@ namespace Infragistics.Win.UltraWinEditors
 			// The value is converted to Int32 only for the Integer type. The Double and
 			// Decimal branches compare their own converted value with zero, so 0.5 is
 			// serialized.
-			int intValue = this.NumericType == NumericType.Integer ? Convert.ToInt32(editorValue, FormatProvider) : 0;
 			if (this.NumericType == NumericType.Integer)
 			{
-				return intValue != 0;
+				return Convert.ToInt32(editorValue, FormatProvider) != 0;
 			}
 			else if (this.NumericType == NumericType.Double)
 			{
@@ -659,10 +658,9 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			// The minimum is converted to Int32 only for the Integer type, so a bound outside the
 			// Int32 range throws OverflowException only there.
-			int intValue = this.NumericType == NumericType.Integer ? Convert.ToInt32(this.controlMinValue, FormatProvider) : 0; 
 			if (this.NumericType == NumericType.Integer)
 			{
-				return (intValue != defaultMinValue);
+				return (Convert.ToInt32(this.controlMinValue, FormatProvider) != defaultMinValue);
 			}
 			else if (this.NumericType == NumericType.Double)
 			{
@@ -689,10 +687,9 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			// The same conversion rules as ShouldSerializeMinValue apply here, using the default
 			// maximum.
-			int intValue = this.NumericType == NumericType.Integer ? Convert.ToInt32(this.controlMaxValue, FormatProvider) : 0; 
 			if (this.NumericType == NumericType.Integer)
 			{
-				return (intValue != defaultMaxValue);
+				return (Convert.ToInt32(this.controlMaxValue, FormatProvider) != defaultMaxValue);
 			}
 			else if (this.NumericType == NumericType.Double)
 			{

@@ -41,14 +41,13 @@ namespace Infragistics.Win.UltraWinEditors
             // The last argument removes the found element from oldElements, so it cannot end up in
             // the new collection twice.
             EditorWithTextUIElement existingEditor = (EditorWithTextUIElement)UIElement.ExtractExistingElement(oldElements, typeof(EditorWithTextUIElement), true);
-            bool isEditorNew = null == existingEditor;
             EditorWithTextUIElement editorWithTextUIElement = uie.ControlEditor.GetEmbeddableElement(this, uie.Owner, uie, true, true, true, existingEditor) as EditorWithTextUIElement;
             editorWithTextUIElement.Rect = this.RectInsideBorders;
             this.ChildElements.Add(editorWithTextUIElement);
 
             // Mouse events are hooked only for a newly created element; hooking a reused element
             // again would add duplicate handlers.
-            if (isEditorNew || editorWithTextUIElement != existingEditor)
+            if (editorWithTextUIElement != existingEditor)
             {
                 uie.HookIntoEditorMouseEvents(editorWithTextUIElement);
             }
