@@ -142,6 +142,8 @@ namespace JobManager.Tests.Win
                 {
                     form.Controls.Add(bar);
                     form.Show();
+                    // Painted first, as a window is before a user points at it: the bar lays its elements out when it paints.
+                    form.Refresh();
                     Cursor.Position = bar.PointToScreen(new Point(10, 20));
                     // The filter takes the mouse message up once the mouse rests (on its timer's tick), then shows the tip.
                     DateTime end = DateTime.Now.AddSeconds(30);
