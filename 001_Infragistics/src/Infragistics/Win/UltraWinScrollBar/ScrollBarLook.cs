@@ -3660,6 +3660,14 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 			clone.viewStyle = this.viewStyle;
 
+			clone.minimumThumbWidth = this.minimumThumbWidth;
+			clone.minimumThumbHeight = this.minimumThumbHeight;
+			clone.horizontalScrollBarArrowWidth = this.horizontalScrollBarArrowWidth;
+			clone.horizontalScrollBarHeight = this.horizontalScrollBarHeight;
+			clone.verticalScrollBarArrowHeight = this.verticalScrollBarArrowHeight;
+			clone.verticalScrollBarWidth = this.verticalScrollBarWidth;
+			clone.Tag = this.Tag;
+
 			return clone;
 		}
 
