@@ -848,10 +848,9 @@ namespace Infragistics.Win.UltraWinTabControl
 						this.WizardUIElement.Rect = childRect;
 						this.ChildElements.Add( this.WizardUIElement );
 					}
-					// The note page style adds only the design-time wizard strip; it never adds a
-					// page area or tab header element here, so the remaining layout below does not
-					// apply.
-					return;
+					// The note page style adds the design-time wizard strip here; the page area
+					// and tab header elements are laid out below.
+					break;
 				
 				case UltraTabControlStyle.VisualStudio2005:
 				case UltraTabControlStyle.VisualStudio2003:
@@ -909,9 +908,9 @@ namespace Infragistics.Win.UltraWinTabControl
 						this.ChildElements.Add( RightEarMarkUIElement );
 					}
 					}
-					// The Visual Studio styles also stop here, so only ear marks and the
-					// design-time page number are laid out, never the page area or tab header.
-					return;
+					// The Visual Studio styles add ear marks and the design-time page number
+					// here; the page area and tab header are laid out below.
+					break;
 			}
 
 			// set the rect of the tab header area to the same width as its
