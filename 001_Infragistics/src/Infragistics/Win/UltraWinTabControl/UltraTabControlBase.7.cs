@@ -576,7 +576,7 @@ namespace Infragistics.Win.UltraWinTabControl
 
                 if ((requestedProps & AppearancePropFlags.BorderColor) == AppearancePropFlags.BorderColor && !appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor))
                 {
-                    if ((state & TabState.Active) != 0 && !tab.Selected)
+                    if ((state & TabState.Active) != 0 && (tab != null ? !tab.Selected : (state & TabState.Selected) == 0))
                     {
                         appearance.BorderColor = DrawUtility.LightLight(Office2007ColorTable.Colors.ContextualTabGroupBackColorFirstDefault);
                     }
