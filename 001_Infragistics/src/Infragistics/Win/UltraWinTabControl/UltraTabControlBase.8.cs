@@ -224,7 +224,7 @@ namespace Infragistics.Win.UltraWinTabControl
 
 		private void LoadHelper( Stream stream, IFormatter formatter )
 		{
-			formatter.Binder = new Serialization.Binder( );
+			formatter.Binder = new TabOrderBinder( );
 
 			ObjectStreamer overallStreamer = formatter.Deserialize( stream ) as ObjectStreamer;
 

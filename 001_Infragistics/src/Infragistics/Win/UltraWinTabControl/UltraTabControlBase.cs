@@ -293,6 +293,21 @@ namespace Infragistics.Win.UltraWinTabControl
             this.SaveAsXml( stream );
         }
 
+        // The tab order holds only the library's own streamer and tab serializers, so a type of
+        // any other assembly is refused.
+        private class TabOrderBinder : Serialization.Binder
+        {
+            public override Type BindToType( string assemblyName, string typeName )
+            {
+                Type type = base.BindToType( assemblyName, typeName );
+
+                if ( type == null || type.Assembly != typeof( UltraTabVisibleOrderSerializer ).Assembly )
+                    throw new InvalidCastException( SR.GetString( "LE_V2_Exception_9" ) );
+
+                return type;
+            }
+        }
+
         #endregion // LoadFromXml/SaveAsXml
         
         #region Event Handlers
