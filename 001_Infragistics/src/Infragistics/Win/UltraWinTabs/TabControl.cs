@@ -101,8 +101,8 @@ namespace Infragistics.Win.UltraWinTabs
 	public class TabRowUIElement : UIElement
 	{
 		/// <summary>
-		/// Set through Initialize before layout; PositionChildElements dereferences it without a
-		/// null check.
+		/// Set through Initialize before layout; PositionChildElements lays out no tabs while it
+		/// is null.
 		/// </summary>
 		private ITabItem firstDisplayedTabItem;
 
@@ -260,10 +260,10 @@ namespace Infragistics.Win.UltraWinTabs
 				highlightTab = tabManager.HotTrackTabItem;
 			}
 
-			// firstIndex is read without a null check, even though the block below tests
-			// FirstDisplayedTabItem for null.
-			int rowNumber = tabManager.GetTabItemRowNumber( this.FirstDisplayedTabItem );
-			int firstIndex = this.FirstDisplayedTabItem.Index;
+			// The row number and first index default to zero when no first tab has been set;
+			// the block below tests FirstDisplayedTabItem for null and is skipped then.
+			int rowNumber = null != this.FirstDisplayedTabItem ? tabManager.GetTabItemRowNumber( this.FirstDisplayedTabItem ) : 0;
+			int firstIndex = null != this.FirstDisplayedTabItem ? this.FirstDisplayedTabItem.Index : 0;
 			Rectangle rowRect = workRect;
 
 			// Reserves room so the selected tab can grow toward the outside and other tabs stay
