@@ -1334,9 +1334,9 @@ namespace Infragistics.Win.UltraWinTabs
 			// Stop the timer.
 			this.StopTimer();
 
-			// Release is forwarded through Dispose once the timer is stopped, so the tick handler
+			// Release is forwarded to the base class once the timer is stopped, so the tick handler
 			// is unhooked before the element goes away.
-			base.Dispose();
+			base.OnDispose();
 		}
 		#endregion //OnDispose	    
 
@@ -1593,7 +1593,7 @@ namespace Infragistics.Win.UltraWinTabs
 					tm.ButtonSize, 
 					tm.GetCloseButtonTabOrientation( tabItem ),
 					ref childRect,
-					this.ImageAndTextElement.TextVAlign,
+					tm.ButtonAlignment,
 					childRect, 
 					2,
 					false );
