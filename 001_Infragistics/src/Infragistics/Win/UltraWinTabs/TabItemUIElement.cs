@@ -904,7 +904,7 @@ namespace Infragistics.Win.UltraWinTabs
         protected override void OnDispose()
         {
             this.StopTimer();
-            base.Dispose();
+            base.OnDispose();
         }
         #endregion
 
@@ -1004,7 +1004,7 @@ namespace Infragistics.Win.UltraWinTabs
                         {
                             // when using this style, anything other than the selected tab 
                             // should be drawn normally without any theme
-                            return true;
+                            return false;
                         }
 
                         // The left and right flags tell the theme whether the tab sits at the
@@ -1233,7 +1233,7 @@ namespace Infragistics.Win.UltraWinTabs
                 manager.RemoveTabPadding(ref rect);
 
                 Rectangle clipRect = TabGroupUIElement.GetButtonRectangle(manager.ButtonSize,
-                    manager.GetCloseButtonTabOrientation(tabItem), ref rect, this.TextVAlign, rect, 2, false);
+                    manager.GetCloseButtonTabOrientation(tabItem), ref rect, manager.ButtonAlignment, rect, 2, false);
 
                 this.CloseBtnElement.Rect = clipRect;
                 this.ChildElements.Add(this.CloseBtnElement);
