@@ -682,7 +682,7 @@ namespace Infragistics.Win.UltraWinTabControl
 
 			list.RemoveAt( index );
 
-			int relativeIndex = relativeTab == null ? list.Count - 1 : list.IndexOf( relativeTab );
+			int relativeIndex = relativeTab == null ? -1 : list.IndexOf( relativeTab );
 			if ( relativeIndex < 0 )
 				relativeIndex = 0;
 			else if ( relativePosition == RelativePosition.After )

@@ -1036,7 +1036,7 @@ namespace Infragistics.Win.UltraWinTabs
 			if (null != relativeTab)
 				tabIndex = tabs.IndexOf(relativeTab);
 			else
-				tabIndex = tabs.Count -1;
+				tabIndex = -1;
 
 			// A relativeTab that is not in the list, or an empty list, puts the tab at index 0.
 			if (tabIndex < 0)
@@ -1677,10 +1677,10 @@ namespace Infragistics.Win.UltraWinTabs
 			{
 				ITabItem tab = tabs[i] as ITabItem;
 
-				// Scanning backward, the first match is the last tab on the previous row, not the
-				// first.
+				// Scanning backward, the first match is the last tab on the previous row, so the
+				// first visible tab of that row is returned instead.
 				if ( tab != null && tab.Visible && this.GetTabItemRowNumber( tab ) == prevRowNumber )
-					return tab;
+					return this.GetFirstVisibleTabOnRow( prevRowNumber );
 			}
 
 			return null;
