@@ -598,10 +598,10 @@ namespace Infragistics.Win.UltraWinTabs
 					Color darkColor = isControlColor ? SystemColors.ControlDarkDark : DrawUtility.DarkDark( baseColor );
 					Color lightColor = isControlColor ? SystemColors.ControlLightLight : DrawUtility.LightLight( baseColor );
 
-					// Bottom and right edges get the dark color and top and left edges the light
+					// Top and left edges get the dark color and bottom and right edges the light
 					// color, which makes the selected state button look pressed in.
-					Border3DSide darkSides = borderSides & ~( Border3DSide.Left | Border3DSide.Top );
-					Border3DSide lightSides = borderSides & ~( Border3DSide.Right | Border3DSide.Bottom );
+					Border3DSide darkSides = borderSides & ~( Border3DSide.Right | Border3DSide.Bottom );
+					Border3DSide lightSides = borderSides & ~( Border3DSide.Left | Border3DSide.Top );
 
 					// In right-to-left layouts the lit and shaded sides are swapped, so the 3D
 					// effect appears mirrored.
