@@ -76,7 +76,8 @@ namespace Infragistics.Win.UltraWinTabs
             {
                 // No thumb is contained unless the resolved scroll button types include the Thumb
                 // flag. Returning null gives the spin button no contained element.
-                if ((this.TabManager.ScrollButtonTypesResolved & ScrollButtonTypes.Thumb) == 0)
+                TabManager manager = this.TabManager;
+                if (null == manager || (manager.ScrollButtonTypesResolved & ScrollButtonTypes.Thumb) == 0)
                     return null;
 
                 return this.ScrollBarElement;
