@@ -1503,6 +1503,9 @@ namespace Infragistics.Win.UltraWinTabs
             this.ImageList = null;
             this.ScrollArrowStyle = ScrollArrowStyleDefault;
             this.TabsPerRow = TabsPerRowDefault;
+            this.TabHeight = TabHeightDefault;
+            this.ScaleImages = ScaleImageDefault;
+            this.MaxTabWidth = MaxTabWidthDefault;
         }
 
         #endregion Reset
@@ -1548,7 +1551,8 @@ namespace Infragistics.Win.UltraWinTabs
                 this.ImageList == null &&
                 this.ScrollArrowStyle == ScrollArrowStyleDefault &&
                 this.ShouldSerializedPadding() == false &&
-                this.TabsPerRow == TabsPerRowDefault)
+                this.TabsPerRow == TabsPerRowDefault &&
+                this.MaxTabWidth == MaxTabWidthDefault)
             {
                 // Reached only when every checked setting still equals its default, so the
                 // designer writes nothing for this object.
