@@ -576,6 +576,8 @@ namespace Infragistics.Win.UltraWinToolTip
             this.ResetToolTipText();
             this.ResetEnabled();
 			this.ResetTag();
+			this.ResetToolTipTextFormatted();
+			this.ResetToolTipTextStyle();
 		}
 
 		#endregion Internal Methods
