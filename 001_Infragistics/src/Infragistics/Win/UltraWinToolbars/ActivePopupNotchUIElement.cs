@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // so adding a point means adding a type here.
             byte[] types = 
 				{
-					(byte) System.Drawing.Drawing2D.PathPointType.Line,
+					(byte) System.Drawing.Drawing2D.PathPointType.Start,
 					(byte) System.Drawing.Drawing2D.PathPointType.Line,
 					(byte) System.Drawing.Drawing2D.PathPointType.Line,
 					(byte) System.Drawing.Drawing2D.PathPointType.Line
