@@ -510,14 +510,10 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// Returns null while the manager is still initializing, so callers must handle
-				// null; the ribbon must be set.
+				// Returns the manager even while it is still initializing; the ribbon must be set.
 				UltraToolbarsManager mgr = this.fileMenu.Ribbon.ToolbarsManager;
 
-				if ( mgr.Initializing )
-					return null;
-
-				return this.fileMenu.Ribbon.ToolbarsManager;
+				return mgr;
 			}
 		}
 		#endregion //ToolbarsManager
@@ -593,8 +589,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				metric.Width = this.MaxWidthResolved;
 
 			// Borders are added after clamping, so the returned width may exceed MaxWidthResolved.
-			// Example: content 180, min 200, borders 1 and 1 gives 202. This throws if
-			// ToolbarsManager is null during initialization.
+			// Example: content 180, min 200, borders 1 and 1 gives 202.
 			UIElementBorderWidths borderWidths = this.ToolbarsManager.CalculateBorderWidths( this.BorderStyle, this.BorderSides );
 
 			metric.Width += (borderWidths.Right + borderWidths.Left);
