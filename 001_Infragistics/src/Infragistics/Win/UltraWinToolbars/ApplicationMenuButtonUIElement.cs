@@ -399,9 +399,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 ApplicationMenuBase appMenu = this.Ribbon.GetResolvedFileMenu();
 
-                // A menu that turns tooltips off for the button ends hover handling here, before
-                // base.OnMouseHover runs.
-                if (appMenu != null && !appMenu.ShouldShowToolTipOnFileMenuButton)
+                // A missing menu, or one that turns tooltips off for the button, ends hover
+                // handling here, before base.OnMouseHover runs.
+                if (appMenu == null || !appMenu.ShouldShowToolTipOnFileMenuButton)
                     return;
 
                 // Use the DisplayToolTipHelper method to go through the various steps.
@@ -409,8 +409,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // be allowed for everything.
                 //
                 mgr.ImmediateToolTipDisplayMode = true;
-                // appMenu is read without a null check here, so a null resolved menu reaches this
-                // line.
+                // appMenu is known to be non-null here.
                 string toolText = appMenu.ToolTipText;
                 string toolTitle = appMenu.ToolTipTitle;
                 string toolTextFormatted = appMenu.ToolTipTextFormatted;
