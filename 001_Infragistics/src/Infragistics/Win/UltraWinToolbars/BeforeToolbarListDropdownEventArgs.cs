@@ -29,15 +29,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		private ToolBase tool;
 		
 		/// <summary>
-		/// The ribbon-related flags below are never set by either constructor, so they start false
-		/// until a handler sets them.
+		/// The ribbon-related flags below are set to true by the two-argument constructor, and a
+		/// handler may clear them.
 		/// </summary>
 		private bool showQuickAccessToolbarAddRemoveMenuItem;
 		private bool showQuickAccessToolbarPositionMenuItem;
 		private bool showMinimizeRibbonMenuItem;
 		/// <summary>
-		/// Also starts false, unlike the customize and lock items, even though the remarks
-		/// recommend leaving it true.
+		/// Also set to true by the two-argument constructor, like the customize and lock items, as
+		/// the remarks recommend.
 		/// </summary>
 		private bool showToolbarMenuItems;
 		private bool showCustomizeRibbonMenuItem;
@@ -60,9 +60,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			// The point is kept as given; nothing here converts it between client and screen
 			// coordinates.
 			this.screenPoint = screenPoint;
-			// Only these two items default to true; every other Show flag keeps the bool default
-			// of false.
+			// Every Show flag defaults to true; a handler may clear any of them.
 			this.showCustomizeMenuItem = this.showLockToolbarsMenuItem = true;
+			this.showToolbarMenuItems = this.showQuickAccessToolbarAddRemoveMenuItem = this.showQuickAccessToolbarPositionMenuItem = true;
+			this.showMinimizeRibbonMenuItem = this.showCustomizeRibbonMenuItem = this.showCustomizeQuickAccessToolbarMenuItem = true;
 			// May be null when the list was opened over an empty area; handlers must check before
 			// use.
 			this.tool = tool;
