@@ -79,6 +79,15 @@ namespace Infragistics.Win.UltraWinToolbars
 						break;
 				}
 			}
+
+			if ( null != this.buttonAppearancesCache )
+			{
+				foreach ( CaptionButtonAppearances loadedAppearances in this.buttonAppearancesCache.Values )
+				{
+					if ( null != loadedAppearances )
+						loadedAppearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+			}
 		}
 
 
@@ -542,7 +551,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					return null;
 
 				CaptionButtonAppearances appearances = new CaptionButtonAppearances( this.Manager, menuId );
-				// The handler is attached only here and detached in OnDispose. Without it, edits
+				// The handler is attached here, and to loaded entries in the deserialization
+				// constructor, and detached in OnDispose. Without it, edits
 				// to a button would not reach OnSubObjectPropChanged.
 				appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				this.ButtonAppearancesCache[ menuId ] = appearances;
