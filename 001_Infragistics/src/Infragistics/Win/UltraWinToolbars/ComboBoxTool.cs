@@ -1063,7 +1063,7 @@ namespace Infragistics.Win.UltraWinToolbars
 								else if ( DropDownStyle.DropDown == this.DropDownStyle )
 								{
 									if ( null != this.ExtraSharedProps )
-										this.ExtraSharedProps.toolValue = newValue;
+										this.ExtraSharedProps.toolValue = text;
 								}
 								else
 								{
