@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Puts the control back to its first recorded size and clears the record, so the next
 			// Size or MinimumSize call records it again.
-			if ( control != null )
+			if ( control != null && !this.originalControlSize.IsEmpty )
 				control.Size = this.originalControlSize;
 
 			this.originalControlSize = Size.Empty;
