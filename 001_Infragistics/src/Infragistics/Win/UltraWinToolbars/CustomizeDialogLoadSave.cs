@@ -323,7 +323,14 @@ namespace Infragistics.Win.UltraWinToolbars
 				System.IO.FileStream  fileStream;
 				// FileMode.Create truncates an existing file without asking. The overwrite prompt
 				// appears only when the name comes from the file picker, not when it is typed.
-				fileStream = new System.IO.FileStream( this.txtFilename.Text, System.IO.FileMode.Create );
+				try
+				{
+					fileStream = new System.IO.FileStream( this.txtFilename.Text, System.IO.FileMode.Create );
+				}
+				catch
+				{
+					fileStream = null;
+				}
 				if ( fileStream != null )
 				{
 					fileStream.Seek( 0, System.IO.SeekOrigin.Begin );
@@ -361,7 +368,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				System.IO.FileStream  fileStream;
 				// The file is opened read-only, so loading never changes the file on disk.
-				fileStream = new System.IO.FileStream( this.txtFilename.Text, System.IO.FileMode.Open, System.IO.FileAccess.Read );
+				try
+				{
+					fileStream = new System.IO.FileStream( this.txtFilename.Text, System.IO.FileMode.Open, System.IO.FileAccess.Read );
+				}
+				catch
+				{
+					fileStream = null;
+				}
 				if ( fileStream != null )
 				{
 					fileStream.Seek( 0, System.IO.SeekOrigin.Begin );
