@@ -446,7 +446,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				}
 
 				// make sure appearance reflects the ToolbarsManager being designed
-				if (this.ManagerBeingDesigned != null)
+				if (this.ManagerBeingDesigned != null && this.internalToolbarsManager != null)
 				{
 					// The styling is copied on every access, so menu appearance keeps up with
 					// style changes on the designed manager.
