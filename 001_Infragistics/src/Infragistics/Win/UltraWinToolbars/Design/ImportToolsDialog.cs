@@ -1470,19 +1470,22 @@ namespace Infragistics.Win.UltraWinToolbars.Design
         /// <param name="tools">The tools of the toolbar or menu that has changed</param>
         private void ProcessPendingListViewChecks( ListView list, List<ItemCheckEventArgs> argList, ToolsCollectionBase tools )
         {
-            // Every pending change in the batch uses the tools collection captured when the first
-            // change posted the call, so a second item checked before processing runs cascades
-            // with the first item's tools.
-            foreach ( ItemCheckEventArgs arg in argList )
-            {
-                if ( arg.NewValue == CheckState.Checked )
-                    this.EnsureToolsAreSelected( tools );
-                else if ( arg.NewValue == CheckState.Unchecked )
-                    this.UncheckToolHelper( tools );
-            }
+            // Each pending change cascades with the tools of its own toolbar or menu item.
+            List<ItemCheckEventArgs> pending = new List<ItemCheckEventArgs>( argList );
 
             // Clearing the list lets the next check change post a fresh call.
             argList.Clear();
+
+            foreach ( ItemCheckEventArgs arg in pending )
+            {
+                object tag = list.Items[arg.Index].Tag;
+                ToolsCollectionBase itemTools = tag is UltraToolbar ? (ToolsCollectionBase)( (UltraToolbar)tag ).Tools : ( (PopupMenuTool)tag ).Tools;
+
+                if ( arg.NewValue == CheckState.Checked )
+                    this.EnsureToolsAreSelected( itemTools );
+                else if ( arg.NewValue == CheckState.Unchecked )
+                    this.UncheckToolHelper( itemTools );
+            }
         }
 
         #endregion // ProcessPendingListViewChecks
