@@ -598,7 +598,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			// insert the tool at the end of the list
 			// (removing the need for those negatives)
 			if ( dragInsertionIndex < 0 )
-				dragInsertionIndex = menu.Tools.Count;
+				dragInsertionIndex = list.Items.Count;
 
 			// store this for later
 			int originatingDropIndex = dragInsertionIndex;
