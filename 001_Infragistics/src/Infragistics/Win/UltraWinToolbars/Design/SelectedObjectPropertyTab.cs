@@ -112,6 +112,8 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // A null context is passed because the caller's context describes the manager, not the
             // picked object.
             PropertyDescriptorCollection oldProps = converter.GetProperties((ITypeDescriptorContext)null, selectedObject, attributes); 
+            if (oldProps == null)
+                oldProps = TypeDescriptor.GetProperties(selectedObject, attributes);
 
             List<PropertyDescriptor> newProps = new List<PropertyDescriptor>(); 
 
