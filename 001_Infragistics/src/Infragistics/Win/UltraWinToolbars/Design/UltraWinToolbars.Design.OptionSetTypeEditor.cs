@@ -68,6 +68,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					
 					// Blocks until the drop-down closes; the closing handler stores the chosen key
 					// before this returns.
+					this.selectedOptionSet = string.Empty;
 					edSvc.DropDownControl( this.editorForm );
 					
 					// An empty selection leaves the incoming value unchanged.
