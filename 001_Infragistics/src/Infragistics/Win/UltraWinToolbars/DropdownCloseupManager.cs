@@ -279,7 +279,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			foreach ( MenuAgentBase menuAgent in agents )
 				menuAgent.CloseDropDown( false );
 
-			this.pendingCloseups.Clear( );
+			foreach ( MenuAgentBase menuAgent in agents )
+				this.pendingCloseups.Remove( menuAgent );
 		}
 
 		private void StartTimer( )
