@@ -252,9 +252,9 @@ namespace Infragistics.Win.UltraWinToolbars
                 return;
             }
 
-			// HasNotificationBadgeSettings is checked first because the NotificationBadgeSettings
+			// The field is compared directly because the NotificationBadgeSettings
 			// getter would otherwise create an empty settings object just to make this comparison.
-			if (((Infragistics.Win.Notifications.INotificationBadgeSettingsOwner)this).HasNotificationBadgeSettings && this.NotificationBadgeSettings == propChange.Source)
+			if (this.notificationBadgeSettings != null && this.notificationBadgeSettings == propChange.Source)
             {
                 this.NotifyPropChange(PropertyIds.NotificationBadgeSettings, propChange);
                 return;
@@ -779,8 +779,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
         private AccessibleObject GetRelativeItemInPreview(PopupGalleryTool galleryInstance, bool forward)
         {
-            // The preview area also returns null while the gallery is not open.
-            if (!galleryInstance.IsOpen)
+            // The preview area returns null while the preview is not visible.
+            if (!galleryInstance.IsPreviewVisible)
                 return null;
 
             int newItemIndex = galleryInstance.PreviewInfo.Items.IndexOf(this) + (forward ? 1 : -1);
