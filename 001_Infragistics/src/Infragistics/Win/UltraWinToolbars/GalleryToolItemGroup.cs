@@ -1477,9 +1477,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.isFilteredIn == false )
 				return null;
 
-			// This reads the field directly, so a group whose Items collection was never created
-			// throws here.
-			GalleryToolItem newItem = this.items.NavigateFromItem( startLocation.Item,
+			// The Items property creates the collection when it does not exist yet, so a group
+			// without items is navigated like any other.
+			GalleryToolItem newItem = this.Items.NavigateFromItem( startLocation.Item,
 				direction, startingColumn, wrapAround, this.GetColumns() );
 
 			if ( newItem == null )
