@@ -385,9 +385,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			// this is also a no-op on a fresh collection.
 			foreach( GalleryToolItemGroupFilter filter in this.DeserializedFilters )
 			{
-				// InternalAdd(filter) is the base class overload, which does not hook up change
-				// notices as the indexed InternalAdd here does.
-				this.InternalAdd( filter );
+				// The indexed InternalAdd hooks up change notices, which the base class
+				// InternalAdd(filter) overload does not.
+				this.InternalAdd( this.Count, filter );
 			}
 		}
 			#endregion Initialize
