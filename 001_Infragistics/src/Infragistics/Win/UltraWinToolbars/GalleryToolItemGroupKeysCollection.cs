@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="context"></param>
 		protected GalleryToolItemGroupKeysCollection(SerializationInfo info, StreamingContext context)
 		{
-			// Every string-valued entry is treated as a group key, whatever its name. Other
+			// Every string-valued entry other than the tag is treated as a group key. Other
 			// entries are ignored except the tag. Items are added while unhooked, so they are
 			// stored as keys only.
 			SerializationInfoEnumerator	iter = info.GetEnumerator();
@@ -62,15 +62,15 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				SerializationEntry entry = iter.Current;
 
-				if (entry.Value is string)
+				if (entry.Name == TagSerializationName)
+					this.DeserializeTag(entry);
+				else if (entry.Value is string)
 				{
 					string key = (string)Utils.DeserializeProperty( entry, typeof(string), null);
 
 					if ( key != null )
 						this.Add(key);
 				}
-				else if (entry.Name == TagSerializationName)
-					this.DeserializeTag(entry);
 			}
 		}
 		#endregion // Constructor
@@ -82,11 +82,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		[SecurityPermission( SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter )]
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			int count = this.Count;
-			// Entries are named by position, 0 to Count-1. A key is read back in the order the
-			// entries are enumerated.
-			for (int i = 0; i < count; i++)
-				Utils.SerializeProperty(info, i.ToString(), this[i].Key);
+			this.VerifyContents();
+			string[] keys = this.GetKeys();
+			// Entries are named by position, 0 to one less than the number of keys. A key is
+			// read back in the order the entries are enumerated.
+			for (int i = 0; i < keys.Length; i++)
+				Utils.SerializeProperty(info, i.ToString(), keys[i]);
 
 			this.SerializeTag(info);
 		}
@@ -544,7 +545,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public bool ShouldSerialize()
 		{
 			return ( this.ShouldSerializeTag() ) || 
-				this.Count > 0;
+				this.Count > 0 || this.groupKeys.Count > 0;
 		}
 		#endregion // ShouldSerialize
 		
