@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // Inside a ribbon button group, rounding depends on whether this segment's right
                 // edge meets the group's right edge.
                 flag = base.Rect.Right == ancestor.Rect.Right;
-                if (flag && (popupTool == null))
+                if (flag && (popupTool != null))
                 {
                     none |= Corners.Right;
                 }
@@ -263,7 +263,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     }
                 }
             }
-            else if (!popupToolElement.IsHotTrackedSegmentedOffice2013RibbonButton() || !this.isMouseOver)
+            else if ((popupToolElement == null) || !popupToolElement.IsHotTrackedSegmentedOffice2013RibbonButton() || !this.isMouseOver)
             {
                 if (((requestedProps & AppearancePropFlags.BackColorAlpha) == AppearancePropFlags.BackColorAlpha) && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColorAlpha))
                 {
