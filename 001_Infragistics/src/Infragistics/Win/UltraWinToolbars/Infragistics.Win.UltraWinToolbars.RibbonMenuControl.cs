@@ -819,7 +819,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 AppearancePropFlags flags = AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.BorderColor | AppearancePropFlags.BackGradientStyle;
                 // In Scenic style, each colour the caller asked for and has not set gets a Scenic
                 // default and is removed from the request. Anything not requested or already set
-                // is left alone, and the base class is not called on this branch.
+                // is left alone, and the base class then resolves what is still requested.
                 if ((flags & requestedProps) != 0)
                 {                  
                      if ((requestedProps & AppearancePropFlags.BackColor) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
@@ -843,6 +843,8 @@ namespace Infragistics.Win.UltraWinToolbars
                          requestedProps &= ~AppearancePropFlags.BorderColor;
                      }
                 }
+
+                base.InitAppearance(ref appearance, ref requestedProps);
             }
             else
             {
