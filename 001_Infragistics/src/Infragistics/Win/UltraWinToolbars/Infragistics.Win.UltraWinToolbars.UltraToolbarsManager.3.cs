@@ -189,6 +189,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (editor == null)
 				return;
 
+			if (editor.ElementBeingEdited == null)
+				return;
+
 			ToolBase tool = editor.ElementBeingEdited.GetContext(typeof(ToolBase)) as ToolBase;
 
 			if (tool == null)
