@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				UltraToolbarsManager containersMdiParentFormManager = this.ContainersMdiParentFormManager;
 				if (base.Visible)
 				{
-					if (this.formDisplayStyle != FormDisplayStyle.Standard)
+					if (this.formDisplayStyle != FormDisplayStyle.Default)
 					{
 						// Past the guard above, an explicitly chosen non-standard style is
 						// returned as-is.
