@@ -594,7 +594,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // styles, only BackColor is resolved as if on a menu. The flag is cleared from
             // requestedProps only if it was fully resolved, and the remaining properties go
             // through the normal path below.
-            if (menuSettings != null || (parentToolbar != null && parentToolbar.RootToolbars != null))
+            if (menuSettings != null || (parentToolbar != null && parentToolbar.RootToolbars == null))
             {
                 if (parentToolbar != null && parentToolbar.RootToolbars == null && this.ToolbarsManagerInControl.IsNonOffice2000Style)
                 {
