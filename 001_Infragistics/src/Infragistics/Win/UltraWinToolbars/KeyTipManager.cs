@@ -867,7 +867,13 @@ namespace Infragistics.Win.UltraWinToolbars
 			// if the key typed is a valid Key-tip, process it and show the window again.
 			if (ProcessKey(charCode, false))
 			{
-				ShowKeyTipsInCurrentContainer();
+				if (this.IsActive)
+				{
+					if (this.keyTipForm == null)
+						this.keyTipForm = new KeyTipForm(this);
+
+					this.UpdateVisibleKeyTips();
+				}
 				return true;
 			}
 
