@@ -40,6 +40,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             this.toolbarsManager = toolbarsManager;
             this.settings = new MdiParentMainMenuBarSettings(this);
+            this.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
         }
 
         internal override bool AllowCustomizeResolved
@@ -94,6 +95,22 @@ namespace Infragistics.Win.UltraWinToolbars
             base.OnDispose();
         }
         #endregion //OnDispose
+
+        #region OnSubObjectPropChanged
+        /// <summary>
+        /// Reports a change of the bar's settings as a change of its Settings.
+        /// </summary>
+        protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
+        {
+            if (propChange.Source == this.settings)
+            {
+                this.NotifyPropChange(PropertyIds.Settings, propChange);
+                return;
+            }
+
+            base.OnSubObjectPropChanged(propChange);
+        }
+        #endregion //OnSubObjectPropChanged
         //
         #endregion //Misc Overrides
 
