@@ -325,7 +325,12 @@ namespace Infragistics.Win.UltraWinToolbars
             public override IRawElementProviderFragment GetParent()
             {
                 // the parent should be the first visible accessible parent
-                UIElement parent = this.UIElement.Parent;
+                UIElement element = this.UIElement;
+
+                if (null == element)
+                    return null;
+
+                UIElement parent = element.Parent;
 
                 while (null != parent)
                 {
@@ -335,7 +340,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     parent = parent.Parent;
                 }
 
-                IProvideUIAutomation provider = this.UIElement.Control as IProvideUIAutomation;
+                IProvideUIAutomation provider = element.Control as IProvideUIAutomation;
 
                 if (null != provider)
                 {
