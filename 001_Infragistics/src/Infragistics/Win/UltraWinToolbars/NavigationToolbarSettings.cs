@@ -530,9 +530,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		[EditorBrowsable( EditorBrowsableState.Advanced )]
 		public void ResetRecentHistoryButtonOffset()
 		{
-			// Unlike the setter, this writes the field directly, so it neither clears the cached
-			// resolved value nor raises a property change.
-			this.recentHistoryButtonOffset = RECENT_HISTORY_OFFSET_DEFAULT;
+			// Goes through the setter so the cached resolved value is cleared and a property
+			// change is raised.
+			this.RecentHistoryButtonOffset = RECENT_HISTORY_OFFSET_DEFAULT;
 		}
 
 
