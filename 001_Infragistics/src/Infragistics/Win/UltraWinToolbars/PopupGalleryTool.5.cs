@@ -497,7 +497,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             internal void ResetItems()
             {
-                this.items.Reset();
+                this.Items.Reset();
             }
             #endregion Items
             #endregion Internal members
@@ -580,13 +580,13 @@ namespace Infragistics.Win.UltraWinToolbars
                     this.activationActionDelay = source.activationActionDelay;
                     this.activationInitialActionDelay = source.activationInitialActionDelay;
                     this.allowResizeDropDown = source.allowResizeDropDown;
-                    this.groupFilters = source.groupFilters.Clone(this.owningTool);
-                    this.groupItemAreaPadding = (Margins)source.groupItemAreaPadding.Clone();
-                    this.groups = source.groups.Clone(this.owningTool);
-                    this.groupSettings = source.groupSettings.Clone(this.owningTool);
-                    this.itemPadding = (Margins)source.itemPadding.Clone();
-                    this.items = source.items.Clone(this.owningTool);
-                    this.itemSettings = source.itemSettings.Clone(this.owningTool);
+                    this.groupFilters = source.groupFilters != null ? source.groupFilters.Clone(this.owningTool) : null;
+                    this.groupItemAreaPadding = source.groupItemAreaPadding != null ? (Margins)source.groupItemAreaPadding.Clone() : null;
+                    this.groups = source.groups != null ? source.groups.Clone(this.owningTool) : null;
+                    this.groupSettings = source.groupSettings != null ? source.groupSettings.Clone(this.owningTool) : null;
+                    this.itemPadding = source.itemPadding != null ? (Margins)source.itemPadding.Clone() : null;
+                    this.items = source.items != null ? source.items.Clone(this.owningTool) : null;
+                    this.itemSettings = source.itemSettings != null ? source.itemSettings.Clone(this.owningTool) : null;
                     this.itemSizeInDropDown = source.itemSizeInDropDown;
                     this.itemSizeInPreview = source.itemSizeInPreview;
                     this.itemStyle = source.itemStyle;
