@@ -117,8 +117,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					: menuItemAreaElement.RectInsideBorders;
 
 				drawParams.DrawImageBackground( ref appearance, menuItemAreaRect, drawRect, this.Enabled ); 
-
-				base.DrawBackColor( ref drawParams ); 
 			}
 
 			// finish drawing the back color for this element
