@@ -528,9 +528,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			else
 			{
 				r.Y = r.Bottom - image.Size.Height - (12 - image.Size.Height) / 2;
-				// After Y is moved, the height is taken back from the original bottom, which comes
-				// to the image height.
-				r.Height = r.Bottom - r.Y;
+				// After Y is moved, the height is set to the image height.
+				r.Height = image.Size.Height;
 			}
 
 			arrowElement.Rect = r;
