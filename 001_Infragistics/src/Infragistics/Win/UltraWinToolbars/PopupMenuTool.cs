@@ -1305,9 +1305,14 @@ namespace Infragistics.Win.UltraWinToolbars
             internal void VerifyOwnerIsRootTool()
             {
                 // After a root tool changes, a non-root instance that still owns the shared
-                // objects hands them back to its recorded owner.
+                // objects hands them to the current root tool.
                 if (owningTool != null && !owningTool.IsRootTool)
                 {
+                    PopupMenuTool rootTool = owningTool.SharedProps.RootTool as PopupMenuTool;
+                    if (rootTool != null)
+                    {
+                        owningTool = rootTool;
+                    }
                     if (settingsResolved != null && settingsResolved.OwningTool != owningTool)
                     {
                         settingsResolved.InitializeOwningTool(owningTool);
