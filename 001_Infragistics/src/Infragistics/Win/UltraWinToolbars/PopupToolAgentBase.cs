@@ -287,7 +287,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     // Tracked through the last entered element, so a popup closed while the
                     // pointer still rests on the button keeps it active and hot-tracked.
-                    this.ToolbarsManager.InternalSetActiveTool(this.PopupTool, false, false);
+                    this.ToolbarsManager.InternalSetActiveTool(null, false, false);
 
                     if (uiElement != null)
                         uiElement.Invalidate();
