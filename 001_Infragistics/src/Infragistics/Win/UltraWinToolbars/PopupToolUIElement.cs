@@ -198,14 +198,12 @@ namespace Infragistics.Win.UltraWinToolbars {
 						}
 
 						// Non-segmented styles and idle segmented buttons get no glow color, so
-						// the method ends here and the scenic pressed shadow below is skipped.
-						if (glowColor.IsEmpty)
-							return;
-
+						// no glow is drawn for them.
 						// The glow is drawn over the whole element rect from the bottom edge.
-						DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.Bottom,
-							drawParams.Graphics, glowColor, ToolBase.OuterGlowColor,
-							50, 0, 100);
+						if (glowColor.IsEmpty == false)
+							DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.Bottom,
+								drawParams.Graphics, glowColor, ToolBase.OuterGlowColor,
+								50, 0, 100);
 					}
 				}
 			}
@@ -1255,8 +1253,8 @@ namespace Infragistics.Win.UltraWinToolbars {
 
 		/// <summary>
 		/// Works out which corners are rounded. A tool alone gets all four, or only the left ones
-		/// for a segmented scenic ribbon button. In a button group it gets the left corners only
-		/// when it lies on the group's left edge.
+		/// for a segmented scenic ribbon button. In a button group it gets the left corners
+		/// when it lies on the group's left edge and the right corners on its right edge.
 		/// </summary>
 		private Corners CalculateRoundCorners()
 		{
@@ -1295,9 +1293,8 @@ namespace Infragistics.Win.UltraWinToolbars {
 					corners |= Corners.Left;
 
 				isRightEdgeOfGroup	= this.Rect.Right == buttonGroupElement.Rect.Right;
-				// popupTool is never null past ShouldDrawRoundedBorders, so a grouped popup tool
-				// never receives right corners from this test.
-				if ( isRightEdgeOfGroup && popupTool == null )
+				// popupTool is never null past ShouldDrawRoundedBorders.
+				if ( isRightEdgeOfGroup && popupTool != null )
 					corners |= Corners.Right;
 			}
 
