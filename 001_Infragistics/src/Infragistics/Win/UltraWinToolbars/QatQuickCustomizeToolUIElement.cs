@@ -193,9 +193,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					Point screenPoint = control.PointToScreen(new Point(e.X, e.Y));
 					this.QuickCustomizeTool.ShowPopup(screenPoint);
 
-					// After the popup is shown, false is returned without calling the base
+					// After the popup is shown, true is returned without calling the base
 					// handler.
-					return false;
+					return true;
 				}
 			}
 
