@@ -400,10 +400,11 @@ namespace Infragistics.Win.UltraWinToolbars
             Ribbon ribbon = this.Ribbon;
             if (ribbon != null)
             {
-                // Office2013 is not in this list, so it falls through to the custom curved border,
-                // unlike in the DrawBackColor override.
+                // Office2013 is in this list as in the DrawBackColor override, so it uses the
+                // base border.
                 if (ribbon.Style == RibbonStyle.Scenic ||
-                    ribbon.Style == RibbonStyle.Office2010)
+                    ribbon.Style == RibbonStyle.Office2010 ||
+                    ribbon.Style == RibbonStyle.Office2013)
                 {
                     base.DrawBorders(ref drawParams);
                     return;
