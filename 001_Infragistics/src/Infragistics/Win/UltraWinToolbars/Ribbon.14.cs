@@ -468,12 +468,15 @@ namespace Infragistics.Win.UltraWinToolbars
 						return this.ribbon.Navigate(RibbonAccessibleChildItem.RibbonCaption, navdir);
 
 					case AccessibleNavigation.FirstChild:
-						// This assumes at least one contextual tab group. With none, index 0 and
-						// Count - 1 are out of range.
+						// With no contextual tab groups, there is no first or last child.
+						if (this.ribbon.ContextualTabGroups.Count == 0)
+							return null;
 						return this.ribbon.ContextualTabGroups[0].ContextualTabGroupAccessibilityObject;
 
 					case AccessibleNavigation.LastChild:
 						int lastIndex = this.ribbon.ContextualTabGroups.Count - 1;
+						if (lastIndex < 0)
+							return null;
 						return this.ribbon.ContextualTabGroups[lastIndex].ContextualTabGroupAccessibilityObject;
 				}
 				return null;
