@@ -391,9 +391,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // copy restore point
                 ultraToolbarsManagerMain.restorePointStream = new MemoryStream();
-                // Copies the live manager's restore point into the copy; this assumes
-                // restorePointStream on the live manager is already set, since it is not created
-                // here the way the MDI child's is.
+                // Copies the live manager's restore point into the copy, creating it first on the
+                // live manager if needed, the same way the MDI child's is.
+                if ( this.ToolbarsManager.HasRestorePoint == false )
+                    this.ToolbarsManager.CreateRestorePoint();
                 this.ToolbarsManager.restorePointStream.WriteTo( ultraToolbarsManagerMain.restorePointStream );
 
                 UltraToolbarsManager ultraToolbarsManagerMdiChild = null;
