@@ -508,7 +508,7 @@ namespace Infragistics.Win.UltraWinToolbars
             }
 
             if (resolutionOrder.UseStyleAfter && tabPageRole != null)
-                tabPageRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.HotTracked);
+                tabPageRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
 
             // The themed element is always requested as transparent unless something earlier set
             // it. Nothing above can have cleared the bit except the merges, so a style or
