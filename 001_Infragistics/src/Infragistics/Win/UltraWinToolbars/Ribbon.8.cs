@@ -314,7 +314,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                     {
                                         result = new RibbonItem(RibbonItemType.ApplicationMenu, this);
                                     }
-                                    else
+                                    else if (result == null)
                                     {
                                         result = CreateTabItemToolbarItem(true, null);
                                     }
