@@ -53,7 +53,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// An open or opening group popup is treated as pressed, because the button doesn't receive
 			// mouse down events after opening a popup.
-			bool isPressed = Utilities.IsPressed(state) || (group.IsGroupPopupOpen || group.IsGroupPopupOpening );
+			bool isPressed = Utilities.IsPressed(state) || (group != null && (group.IsGroupPopupOpen || group.IsGroupPopupOpening ));
 			// CanHotTrack can turn hot-tracking off even when the element state reports it, so the
 			// hot-track appearances and colours are then skipped.
 			bool isHotTracked = Utilities.IsHotTracked( state ) && this.CanHotTrack( null );
