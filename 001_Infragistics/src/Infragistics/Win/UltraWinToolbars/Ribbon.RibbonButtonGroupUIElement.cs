@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         public string ButtonGroup
         {
-            get { return this.layoutItem.ButtonGroup; }
+            get { return this.layoutItem != null ? this.layoutItem.ButtonGroup : null; }
         }
 
         private MicrosoftColorTable ColorTable
