@@ -354,7 +354,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             RibbonItem ribbonItem = obj as RibbonItem;
             if (ribbonItem != null && ribbonItem.itemType == this.itemType)
-                return object.Equals(this.context, ribbonItem.context);
+                return object.Equals(this.Context, ribbonItem.Context);
 
             return false;
         }
