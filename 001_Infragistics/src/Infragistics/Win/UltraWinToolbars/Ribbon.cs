@@ -416,14 +416,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		{            
             get
             {
-                // When a toolbars manager exists, its accessible object is returned without being
-                // stored in the field, so each read asks the manager again; only the fallback
-                // object is kept.
+                // When a toolbars manager exists, its accessible object is created once and
+                // stored in the field; otherwise the fallback object is kept.
                 if (this.accessibleObject == null)
                 {                    
                     if (this.ToolbarsManager != null)
                     {
-                        return this.ToolbarsManager.CreateAccessibilityInstance(this);
+                        this.accessibleObject = this.ToolbarsManager.CreateAccessibilityInstance(this);
                     }
                     else
                         this.accessibleObject = new RibbonAccessibleObject( this ).AccessibleObject;                        
