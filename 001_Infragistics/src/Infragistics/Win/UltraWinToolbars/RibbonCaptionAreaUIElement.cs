@@ -128,7 +128,7 @@ namespace Infragistics.Win.UltraWinToolbars {
             Ribbon ribbon = this.Ribbon;
 
             if (Utilities.IsHighContrast == false &&
-                ribbon.IsOnGlassArea &&
+                !ribbon.IsOnGlassArea &&
                 ribbon.ToolbarsManager.Style != ToolbarStyle.Office2010 &&
                 ribbon.ToolbarsManager.Style != ToolbarStyle.Office2013 )
             {
