@@ -408,7 +408,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected override void OnCheckStateChange()
 		{
 			if (this.tool is StateButtonTool)
-				((StateButtonTool)this.tool).Checked = !(this.CheckState == CheckState.Checked);
+				((StateButtonTool)this.tool).Checked = (this.CheckState == CheckState.Checked);
 
 			base.OnCheckStateChange();
 		}
