@@ -285,14 +285,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.cachedMinimumSize == UncachedSize || this.HasMetricsChanged)
 				{
 					// The minimum size starts from the preferred size, which already includes the
-					// adjustment, and then adds the adjustment again. A width set from
-					// MinWidthResolved gets it only once.
+					// adjustment. A width set from MinWidthResolved gets it only once.
 					this.cachedMinimumSize = this.PreferredSize;
 
 					if (this.tool.ShouldSerializeWidthProperties)
-						this.cachedMinimumSize.Width = this.tool.MinWidthResolved;
-
-					this.cachedMinimumSize += this.sizeAdjustment;
+						this.cachedMinimumSize.Width = this.tool.MinWidthResolved + this.sizeAdjustment.Width;
 				}
 
 				return this.cachedMinimumSize;
@@ -339,6 +336,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     this.toolMetricsVersion = this.tool.SharedProps.MetricsVersion;
                     this.cachedPreferredSize = size;
 					this.cachedPreferredSize += this.sizeAdjustment;
+					this.cachedMinimumSize = UncachedSize;
 				}
 
 				return this.cachedPreferredSize;
