@@ -1107,7 +1107,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (this.toolbarsManager != null)
             {
                 if (this.toolbarsManager.CurrentFormDisplayStyle == FormDisplayStyle.StandardWithRibbon)
-                    requestedProps = requestedProps ^ AppearancePropFlags.ThemedElementAlpha;
+                    requestedProps = requestedProps & ~AppearancePropFlags.ThemedElementAlpha;
 
                 this.ResolveCaptionAreaAppearance(isActive, this.toolbarsManager.HasGlassArea, ref appearance, ref requestedProps);
             }
