@@ -2765,10 +2765,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if (bringIntoView && !this.Ribbon.IsTabPopupOpen)
                 {
-                    if (this.Ribbon.SelectedTab != null)
-                    {
-                        this.Ribbon.SetSelectedTab(this, true);
-                    }
+                    this.Ribbon.SetSelectedTab(this, true);
 
                     if (!this.Ribbon.IsTabPopupOpen)
                     {
