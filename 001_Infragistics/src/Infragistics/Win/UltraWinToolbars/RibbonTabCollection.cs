@@ -537,9 +537,8 @@ namespace Infragistics.Win.UltraWinToolbars {
             }
 
             /// <summary>
-            /// Rebuilds lazily: the whole collection plus the designer add-tab is copied and
-            /// sorted. No visibility filter is applied here, so the list holds every tab whatever
-            /// its VisibleResolved.
+            /// Rebuilds lazily: the tabs whose VisibleResolved is true plus the designer add-tab
+            /// are copied and sorted.
             /// </summary>
             private void VerifySortOrder()
             {
@@ -551,7 +550,11 @@ namespace Infragistics.Win.UltraWinToolbars {
                     BumpVersion();
 
                     list.Clear();
-                    list.AddRange(this.tabs);
+                    for (int i = 0, itemCount = this.tabs.Count; i < itemCount; i++)
+                    {
+                        if (this.tabs[i].VisibleResolved)
+                            list.Add(this.tabs[i]);
+                    }
 
                     if (this.tabs.Ribbon.DesignerAddTab != null)
                     {
