@@ -1309,7 +1309,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// insert the pin button tool
 
-				oChildList.Insert(0, this.RibbonPinButtonToolStub);
+				ToolBase.ToolBaseUiaProviderStub pinStub = this.RibbonPinButtonToolStub;
+
+				if (pinStub != null)
+					oChildList.Insert(0, pinStub);
 
 				return oChildList;
 			}
