@@ -753,8 +753,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				if(!this.tab.VisibleResolved)
 					return false;
 
-				// Only a tab wrapped by a group menu agent reports itself visible here.
-				return this.groupMenuAgent != null;
+				// A tab that is visible reports itself visible here.
+				return true;
 			} 
 		}
 
