@@ -193,10 +193,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			ToolbarStyle toolbarStyle = this.ToolbarsManager != null ? this.ToolbarsManager.StyleResolved : ToolbarStyle.ScenicRibbon;
 
 			bool drawAsActive = this.DrawAsActive;
-			// This reads ribbon without a null check, although ribbon is tested for null further
+			// A missing ribbon counts as a closed menu, as ribbon is also tested for null further
 			// down.
-			bool menuIsOpen = (ribbon.HasApplicationMenu2010 && ribbon.ApplicationMenu2010.IsOpen) ||
-							  (ribbon.HasApplicationMenu && ribbon.ApplicationMenu.IsOpen);
+			bool menuIsOpen = ribbon != null && ((ribbon.HasApplicationMenu2010 && ribbon.ApplicationMenu2010.IsOpen) ||
+							  (ribbon.HasApplicationMenu && ribbon.ApplicationMenu.IsOpen));
 
 			// Appearance resolution fills only properties not yet set, so whatever merges first
 			// wins. The hot-tracked state is merged before pressed, pressed before normal, so a
