@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinToolbars.Serialization
         {
             // Only toolbar assemblies are redirected; any other name, or null, goes to the base
             // binder unchanged.
-            if (assemblyName == null || !assemblyName.StartsWith("Infragistics.Win.UltraWinToolbars"))
+            if (assemblyName == null || !(assemblyName.StartsWith("Infragistics") && assemblyName.Contains(".Win.UltraWinToolbars")))
 				return base.BindToType(assemblyName, typeName);
 			
 			Type type = null;
