@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			StyleUtils.Role.RibbonDisplayOptionsMenuItem, "RibbonDisplayOptionsMenuItem", "MenuItem", new RoleState[] { RoleState.Normal |
 												 RoleState.HotTracked |
 												 RoleState.Active }, SupportedRoleProperties.None,
-			StyleUtils.Role.RibbonContextualTabGroupCaption, "RibbonContextualTabGroupCaption ", "Header", new RoleState[] { RoleState.Normal }, SupportedRoleProperties.None,
+			StyleUtils.Role.RibbonContextualTabGroupCaption, "RibbonContextualTabGroupCaption", "Header", new RoleState[] { RoleState.Normal }, SupportedRoleProperties.None,
 			StyleUtils.Role.ApplicationMenuButton, "ApplicationMenuButton", "Base", new RoleState[] { RoleState.Normal |
 												 RoleState.Pressed |
 												 RoleState.HotTracked }, SupportedRoleProperties.None,
