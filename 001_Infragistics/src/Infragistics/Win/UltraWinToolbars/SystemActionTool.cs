@@ -622,12 +622,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			try
 			{
 				// Commands other than next-window and close are sent straight to the form as
-				// WM_SYSCOMMAND, and need no MDI follow-up.
+				// WM_SYSCOMMAND, and then get the same MDI follow-up below.
 				if ( this.menuID != NativeWindowMethods.SC_NEXTWINDOW && this.menuID != NativeWindowMethods.SC_CLOSE )
 				{
 					NativeWindowMethods.SendMessageApi(form.Handle, NativeWindowMethods.WM_SYSCOMMAND, 
 						(IntPtr)this.menuID, IntPtr.Zero );
-					return;
 				}
 
 				if ( this.menuID == NativeWindowMethods.SC_NEXTWINDOW )
@@ -656,12 +655,13 @@ namespace Infragistics.Win.UltraWinToolbars
 					
 				// lParam is -1 when the command comes from a shortcut key and 0 when it comes from
 				// a click.
-				NativeWindowMethods.SendMessageApi(form.Handle, NativeWindowMethods.WM_SYSCOMMAND, 
-					(IntPtr)this.menuID, shortcutKeyPressed ? (IntPtr)(-1) : IntPtr.Zero );
+				if ( this.menuID == NativeWindowMethods.SC_NEXTWINDOW || this.menuID == NativeWindowMethods.SC_CLOSE )
+					NativeWindowMethods.SendMessageApi(form.Handle, NativeWindowMethods.WM_SYSCOMMAND, 
+						(IntPtr)this.menuID, shortcutKeyPressed ? (IntPtr)(-1) : IntPtr.Zero );
 
 				if (isMdiChild)
 				{
-					// After a close or next-window on an MDI child, the manager re-checks the
+					// After a system command on an MDI child, the manager re-checks the
 					// active child. The hosting form is then redrawn, including its frame and all
 					// child windows, so the merged menus and caption buttons refresh.
 					this.ToolbarsManager.VerifyActiveMdiChildHasChanged(form);
@@ -714,8 +714,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 			}
 			
-			// Reached after the close and next-window paths and after the fallback. The early
-			// return for other commands leaves this flag as it was.
+			// Reached after the command paths and after the fallback, except where next-window
+			// has nothing to advance to.
 			this.ToolbarsManager.ProcessingSysCommand = false;
 		}
 
