@@ -156,6 +156,18 @@ namespace Infragistics.Win.UltraWinToolbars
 					case "PressedAppearanceOnRibbonGroup":
 						this.pressedAppearanceOnRibbonGroupHolder = (AppearanceHolder)Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), null );
 						break;
+					case "HotTrackPressedAppearance":
+						this.hotTrackPressedAppearanceHolder = (AppearanceHolder)Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), null );
+						break;
+					case "HotTrackPressedAppearanceOnMenu":
+						this.hotTrackPressedAppearanceOnMenuHolder = (AppearanceHolder)Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), null );
+						break;
+					case "HotTrackPressedAppearanceOnToolbar":
+						this.hotTrackPressedAppearanceOnToolbarHolder = (AppearanceHolder)Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), null );
+						break;
+					case "HotTrackPressedAppearanceOnRibbonGroup":
+						this.hotTrackPressedAppearanceOnRibbonGroupHolder = (AppearanceHolder)Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), null );
+						break;
 				}
 
 			}
@@ -213,6 +225,18 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( this.ShouldSerializePressedAppearanceOnRibbonGroup() )
 				Utils.SerializeProperty( info, "PressedAppearanceOnRibbonGroup", this.pressedAppearanceOnRibbonGroupHolder );
+
+			if ( this.ShouldSerializeHotTrackPressedAppearance() )
+				Utils.SerializeProperty( info, "HotTrackPressedAppearance", this.hotTrackPressedAppearanceHolder );
+
+			if ( this.ShouldSerializeHotTrackPressedAppearanceOnMenu() )
+				Utils.SerializeProperty( info, "HotTrackPressedAppearanceOnMenu", this.hotTrackPressedAppearanceOnMenuHolder );
+
+			if ( this.ShouldSerializeHotTrackPressedAppearanceOnToolbar() )
+				Utils.SerializeProperty( info, "HotTrackPressedAppearanceOnToolbar", this.hotTrackPressedAppearanceOnToolbarHolder );
+
+			if ( this.ShouldSerializeHotTrackPressedAppearanceOnRibbonGroup() )
+				Utils.SerializeProperty( info, "HotTrackPressedAppearanceOnRibbonGroup", this.hotTrackPressedAppearanceOnRibbonGroupHolder );
 		}
 		#endregion // GetObjectData
 
@@ -378,6 +402,14 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.NotifyPropChange( PropertyIds.HotTrackAppearanceOnRibbonGroup, propChange );
 			else if ( this.HasPressedAppearanceOnRibbonGroup && this.pressedAppearanceOnRibbonGroupHolder.RootAppearance == propChange.Source )
 				this.NotifyPropChange( PropertyIds.PressedAppearanceOnRibbonGroup, propChange );
+			else if ( this.HasHotTrackPressedAppearance && this.hotTrackPressedAppearanceHolder.RootAppearance == propChange.Source )
+				this.NotifyPropChange( PropertyIds.HotTrackPressedAppearance, propChange );
+			else if ( this.HasHotTrackPressedAppearanceOnMenu && this.hotTrackPressedAppearanceOnMenuHolder.RootAppearance == propChange.Source )
+				this.NotifyPropChange( PropertyIds.HotTrackPressedAppearanceOnMenu, propChange );
+			else if ( this.HasHotTrackPressedAppearanceOnToolbar && this.hotTrackPressedAppearanceOnToolbarHolder.RootAppearance == propChange.Source )
+				this.NotifyPropChange( PropertyIds.HotTrackPressedAppearanceOnToolbar, propChange );
+			else if ( this.HasHotTrackPressedAppearanceOnRibbonGroup && this.hotTrackPressedAppearanceOnRibbonGroupHolder.RootAppearance == propChange.Source )
+				this.NotifyPropChange( PropertyIds.HotTrackPressedAppearanceOnRibbonGroup, propChange );
 		}
 
 		#endregion // OnSubObjectPropChanged
