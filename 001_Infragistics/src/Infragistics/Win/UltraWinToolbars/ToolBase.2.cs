@@ -556,8 +556,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					&& null == this.Control )
 					return false;
 
-				// The remaining checks apply only while the manager is enabled. When the manager
-				// is disabled, this getter can still return true at the end.
+				// A disabled manager disables all of its tools.
+				if ( null != manager && ! manager.Enabled )
+					return false;
+
+				// The remaining checks apply only while the manager is enabled.
 				if ( null != manager && manager.Enabled )
 				{                    
 					// SSP 2/5/08 BR29779
