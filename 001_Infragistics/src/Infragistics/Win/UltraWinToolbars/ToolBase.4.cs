@@ -46,7 +46,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// match by SharedProps, so several instances of one tool all report edit mode
 				// together.
 				ToolEditorAreaUIElement editorArea = this.Editor.ElementBeingEdited.OwnerContext as ToolEditorAreaUIElement;
-				ToolBase tool = editorArea.Tool;
+				ToolBase tool = null != editorArea ? editorArea.Tool : null;
 				if ( tool != null && tool.SharedProps == this.SharedProps)
 					return true;
 				// An MDI-merged tool wraps the child tool, so the comparison is retried against
@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		
 				// Use the underlying tool for default values.
 				//
-				if ( ownerToUse is PopupMenuTool || owner is ApplicationMenuArea)
+				if ( ownerToUse is PopupMenuTool || owner is ApplicationMenuArea || owner is ContentArea)
 					return utool.DefaultInstanceDisplaysImageOnMenus;
 				else if ( ownerToUse is NavigationMenu )
 					return utool.DefaultInstanceDisplaysImageOnNavigationMenu;
@@ -362,11 +362,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( i < 0 )
 						return null;
 
-					// The loop stops two characters short of the end, so a trailing '&' or "&&"
+					// The loop stops one character short of the end, so a trailing '&' or "&&"
 					// pair at the end never yields a mnemonic. "&&" escapes a literal ampersand:
 					// for "Save && E&xit" the first '&' is followed by '&', the search resumes
 					// past the pair and returns "x".
-					while ( i < caption.Length - 2 )
+					while ( i < caption.Length - 1 )
 					{
 						char ch = caption[i + 1];
 						if ( char.IsLetterOrDigit( ch ) )
