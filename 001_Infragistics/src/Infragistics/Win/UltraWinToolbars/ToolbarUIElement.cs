@@ -389,7 +389,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							path.CloseFigure();
 						}
 
-						if (!isMainMenuBar || this.ToolbarInternal.IsVertical)
+						if (!isMainMenuBar || !this.ToolbarInternal.IsVertical)
 						{
 							path.AddPolygon(new Point[] { new Point(rect.Right, rect.Bottom), new Point(rect.Right, rect.Bottom - 2), new Point(rect.Right - 3, rect.Bottom) });
 							path.CloseFigure();
