@@ -66,9 +66,9 @@ namespace Infragistics.Win.UltraWinToolbars
 						return (Border3DSide)0;
 
 					Rectangle controlRect = control.RectangleToScreen( this.Rect );
-					// Both rectangles are converted to screen coordinates because the button and
+					// Both rectangles are compared in screen coordinates because the button and
 					// the popup belong to different controls.
-					Rectangle popupRect   = popupControl.RectangleToScreen( quick.MenuAgent.PopupControl.Bounds );
+					Rectangle popupRect   = popupControl.Bounds;
 
 					switch ( quick.DropDownLocation )
 					{
