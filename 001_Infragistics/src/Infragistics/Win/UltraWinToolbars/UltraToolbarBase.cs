@@ -2869,9 +2869,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// Throws if no toolbar has the capture, because Equals is called on a null
-				// ToolbarWithCapture.
-				return this.ToolbarsManager.ToolbarWithCapture.Equals( this );
+				// Returns false if no toolbar has the capture.
+				return object.Equals( this.ToolbarsManager.ToolbarWithCapture, this );
 			}
 		}
 		#endregion // HasCapture
