@@ -3596,6 +3596,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			Rectangle glassRect = this.CalculateGlassRect();
 			if (glassRect != Rectangle.Empty)
 			{
+				this.ClearTransparentRegion();
 				this.transparentRegion = new Region(glassRect);
 				return;
 			}
