@@ -761,7 +761,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // The row index can equal the row count when a new row is added at the end, which
                 // has no row yet.
-                DockRow targetDockRow = dockRowIndex >= targetDockArea.DockRows.Count
+                DockRow targetDockRow = dockRowIndex < 0 || dockRowIndex >= targetDockArea.DockRows.Count
                     ? null
                     : targetDockArea.DockRows[dockRowIndex];
                 if (targetDockRow != null)
