@@ -141,18 +141,18 @@ namespace Infragistics.Win.UltraWinToolbars
 					|| this.toolResizeInitialEdge == ToolResizeEdges.Right )
 				{
 					rect = new Rectangle( 
-						this.toolResizeInitialRect.X + 1, 
+						this.toolResizeInitialRect.X + ( this.toolResizeInitialEdge == ToolResizeEdges.Left ? 1 : 0 ), 
 						this.toolResizeInitialRect.Y + 1, 
-						this.toolResizeInitialRect.Width - 1, 
+						this.toolResizeInitialRect.Width - ( this.toolResizeInitialEdge == ToolResizeEdges.Left ? 1 : 0 ), 
 						this.toolResizeInitialRect.Height - 1 );
 				}
 				else
 				{	
 					rect = new Rectangle( 
 						this.toolResizeInitialRect.X + 1, 
-						this.toolResizeInitialRect.Y + 1, 
+						this.toolResizeInitialRect.Y + ( this.toolResizeInitialEdge == ToolResizeEdges.Top ? 1 : 0 ), 
 						this.toolResizeInitialRect.Width - 1, 
-						this.toolResizeInitialRect.Height - 1 );
+						this.toolResizeInitialRect.Height - ( this.toolResizeInitialEdge == ToolResizeEdges.Top ? 1 : 0 ) );
 				}
 
 				// DrawReversibleFrame inverts screen pixels, and drawing the same rectangle again
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					else if ( this.toolResizeInitialEdge == ToolResizeEdges.Top )
 						rectDraw = new Rectangle( rect.X + 1, rect.Y + 1, rect.Width - 1, rect.Height - 1 );
 					else // if ( this.toolResizeInitialEdge == ToolResizeEdges.Bottom )
-						rectDraw = new Rectangle( rect.X + 1, rect.Y + 1, rect.Width - 1, rect.Height - 1 );
+						rectDraw = new Rectangle( rect.X + 1, rect.Y, rect.Width - 1, rect.Height );
 
 					ControlPaint.DrawReversibleFrame( rectDraw, SystemColors.Control, FrameStyle.Thick );
 
