@@ -461,7 +461,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 for (int j = 0; j < containerCount; j++)
                 {
-                    if (managers[i].DockWithinContainer == containers[j])
+                    if (containers[j] != null && managers[i].DockWithinContainer == containers[j])
                     {
                         // A container that is already claimed is nulled out rather than removed.
                         // For example, 3 containers with 1 claimed give a result of length 2,
