@@ -182,10 +182,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
                                         content = control as Form;
 
-                                        // Only maximized child forms whose handle does not exist
-                                        // yet are added here.
+                                        // Only maximized child forms whose handle already
+                                        // exists are added here.
                                         if (null != content &&
-                                            !content.IsHandleCreated &&
+                                            content.IsHandleCreated &&
                                             FormWindowState.Maximized == content.WindowState)
                                             this.toolbarsManager.AddMaximizedMdiChildForm(content);
                                     }
@@ -274,7 +274,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			private void OnControlHandleCreated( object sender, EventArgs e )
 			{
-				this.UnhookControlEvents();
+				this.mdiClient.HandleCreated -= new EventHandler( this.OnControlHandleCreated );
+				this.mdiClient.Disposed -= new EventHandler( this.OnControlDisposed );
 				// Hooks are removed first so a later handle change can add them again without
 				// doubling them.
 				this.AssignHandle( this.mdiClient.Handle );
