@@ -992,10 +992,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						UltraToolbarsManager.KeyDownInfo previousKeyDownInfo = toolbarsManager.currentKeyDownInfo;
 						try
 						{
-							if (null != mgrToSkip)
-								toolbarsManager.currentKeyDownInfo = mgrToSkip.currentKeyDownInfo;
-							else
-								toolbarsManager.currentKeyDownInfo = keyDownInfo;
+							toolbarsManager.currentKeyDownInfo = keyDownInfo;
 
 							if (((System.Windows.Forms.IMessageFilter)toolbarsManager).PreFilterMessage(ref msg))
 								return true;
