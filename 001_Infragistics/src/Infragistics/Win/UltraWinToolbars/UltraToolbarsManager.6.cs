@@ -278,6 +278,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				if (null != value)
 					value.ActiveMdiChildManager = this;
+
+				this.mdiParentManager = value;
 			}
 		}
 
