@@ -73,7 +73,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 Ribbon ribbon = this.tab == null ? null : this.tab.Ribbon;
 
                 if (ribbon == null)
-                    ribbon = this.GetContext(typeof(Ribbon), true) as Ribbon;
+                    ribbon = base.GetContext(typeof(Ribbon), true) as Ribbon;
 
                 return ribbon;
             }
@@ -359,9 +359,10 @@ namespace Infragistics.Win.UltraWinToolbars
                     rect.Height);
 
                 this.PagerAreaElement.ScrollHandler = ribbon == null ? null : ribbon.ScrollPositionChangedCallback;
-                // This reads ribbon without a null check, so tab.Ribbon must be non-null whenever
-                // a tab is set.
-                this.PagerAreaElement.Position = ribbon.CurrentGroupAreaScrollPosition;
+                // The scroll position is taken from the ribbon only when the tab is attached to
+                // one.
+                if (ribbon != null)
+                    this.PagerAreaElement.Position = ribbon.CurrentGroupAreaScrollPosition;
                 this.PagerAreaElement.ContentElement = this.GroupAreaElement;
 
                 // The inner rectangle is stored on the layout so that later scroll and hit
