@@ -217,7 +217,7 @@ namespace Infragistics.Win.UltraWinTree
 				try
 				{
 					this.inPositionChanged = true;
-					this.treeControl.ActiveNode = this.GetActiveNode( this.parentBandName );
+					this.treeControl.ActiveNode = this.GetActiveNode( this.bandName );
 				}
 				finally
 				{
