@@ -138,7 +138,7 @@ namespace Infragistics.Win.UltraWinTree
 				// The cached size is recomputed whenever the tree's MetricsVersion changes; with
 				// no control the version is -1, which matches the initial value, so the first read
 				// then returns the ultimate default size unmeasured.
-				if (this.metricsVersion != currentMetricsVersion)
+				if (this.metricsVersion != currentMetricsVersion || this.cachedDefaultHeaderSize.Width < 0)
 				{
 					this.metricsVersion = currentMetricsVersion;
 					// Zero means unconstrained, giving the natural single-line header size.
@@ -170,10 +170,8 @@ namespace Infragistics.Win.UltraWinTree
 
 			Image image = appearance.GetImage(column.Control == null ? null : column.Control.ImageList);
 			Size imageSize = image == null ? Size.Empty : column.SettingsResolved.ColumnHeaderImageSize;
-			// The second test compares ImageHAlign with Right, but the outer test already requires
-			// ImageHAlign to be Center, so only ImageVAlign Top makes the image count as above the
-			// text.
-			bool imageAbove = imageSize.IsEmpty == false && (appearance.ImageHAlign == HAlign.Center && (appearance.ImageVAlign == VAlign.Top || appearance.ImageHAlign == HAlign.Right));
+			// A centered image aligned to the top or bottom counts as stacked with the text.
+			bool imageAbove = imageSize.IsEmpty == false && (appearance.ImageHAlign == HAlign.Center && (appearance.ImageVAlign == VAlign.Top || appearance.ImageVAlign == VAlign.Bottom));
 			// An image counted as beside the text adds its width, and the header height becomes at
 			// least the image height rather than growing by it.
 			bool imageBesideLeft = imageSize.IsEmpty == false && (appearance.ImageHAlign == HAlign.Left || appearance.ImageHAlign == HAlign.Right);
@@ -354,8 +352,8 @@ namespace Infragistics.Win.UltraWinTree
 
 		internal void DirtyHeaderTextSize()
 		{
-			// A -1 size only marks the cached value; DefaultHeaderSize still returns it until
-			// MetricsVersion changes.
+			// A -1 size marks the cached value as stale; DefaultHeaderSize recomputes it on the
+			// next read.
 			cachedDefaultHeaderSize = new Size(-1,-1);
 		}
 		#endregion
