@@ -558,6 +558,8 @@ namespace Infragistics.Win.UltraWinTree
 
             // Handlers may replace the proposed size; the value they leave is stored here.
             containerRect = e.NewSize;
+            deltaX = containerRect.Width - actualLayoutSizeTest.Width;
+            deltaY = containerRect.Height - actualLayoutSizeTest.Height;
 
 			try
 			{
@@ -1473,14 +1475,15 @@ namespace Infragistics.Win.UltraWinTree
 				get 
 				{ 
 					// Asking for either table lays out the node once and fills both, as long as
-					// the other table already exists; a table first created after that pass stays
-					// empty until the version changes again.
+					// the other table already exists; a table first created after that pass is
+					// laid out on its first read.
 					UltraTreeColumnSet columnSet = node.DisplayColumnSetResolved;
 					if (columnSet != null)
 					{
 						VisibleColumnsCollection cols = columnSet.VisibleColumns;
 
-						if (this.cellPositions == null)
+						bool cellTableCreated = this.cellPositions == null;
+						if (cellTableCreated)
 							this.cellPositions = new Hashtable(cols.Count);
 
 						UltraTree control = columnSet.Control;
@@ -1491,11 +1494,14 @@ namespace Infragistics.Win.UltraWinTree
 
 						// Once the control is gone, the current version equals the stored one, so
 						// no layout is attempted and the previous positions are returned.
-						if (this.versionNumber != currentVersion)
+						if (this.versionNumber != currentVersion
+							|| (cellTableCreated && control != null))
 						{			
 							this.versionNumber = control.MetricsVersion;
 
 							this.cellPositions.Clear();
+							if (this.labelPositions != null)
+								this.labelPositions.Clear();
 							columnSet.LayoutManager.NodeLayoutManager.LayoutContainer(this, null);
 						}
 					}
@@ -1513,7 +1519,8 @@ namespace Infragistics.Win.UltraWinTree
 					{
 						VisibleColumnsCollection cols = columnSet.VisibleColumns;
 
-						if (this.labelPositions == null)
+						bool labelTableCreated = this.labelPositions == null;
+						if (labelTableCreated)
 							this.labelPositions = new Hashtable(cols.Count);
 					
 						UltraTree control = columnSet.Control;
@@ -1522,12 +1529,15 @@ namespace Infragistics.Win.UltraWinTree
 						int currentVersion = control != null 
 							? control.MetricsVersion  : this.versionNumber;
 
-						if (this.versionNumber != currentVersion)
+						if (this.versionNumber != currentVersion
+							|| (labelTableCreated && control != null))
 						{	
 
 							this.versionNumber = control.MetricsVersion;
 
 							this.labelPositions.Clear();
+							if (this.cellPositions != null)
+								this.cellPositions.Clear();
 							columnSet.LayoutManager.NodeLayoutManager.LayoutContainer(this, null);
 						}
 					}
