@@ -1026,9 +1026,8 @@ namespace Infragistics.Win.UltraWinTree
 						if (control != null &&
 							control.IsViewStyleOutlookExpress)
 							value = UIElementBorderStyle.None;
-
-
-						value = UIElementBorderStyle.RaisedSoft;
+						else
+							value = UIElementBorderStyle.RaisedSoft;
 						}
 
 					if ( value == UIElementBorderStyle.Default )
