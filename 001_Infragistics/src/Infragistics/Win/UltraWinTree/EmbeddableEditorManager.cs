@@ -83,11 +83,6 @@ namespace Infragistics.Win.UltraWinTree
 			if (column == null)
 				throw new ArgumentNullException("column");
 
-			// Columns whose AllowCellEdit was never set always get the plain text editor, whatever
-			// their data type.
-			if (!column.HasAllowCellEditPropertyBeenSet)
-				return this.EditorWithText;
-
 			EmbeddableEditorBase result = null;
 
 			// A type match wins over a ValueList, so a DateTime column with a ValueList still gets
