@@ -538,7 +538,7 @@ namespace Infragistics.Win.UltraWinTree {
             if ( node == null )
                 throw new System.ArgumentException( SR.GetString("LE_ArgumentException_30") );
 
-            node.ForceSuppresionOfExpansionIndicator = false;
+            node.ResetForceSuppresionOfExpansionIndicator( );
 
             this.UIElement.DirtyChildElements( );
         }
@@ -1069,8 +1069,8 @@ namespace Infragistics.Win.UltraWinTree {
             // dirtied, since the optimized rect would no longer be valid
             // once the control repaints from the cache.
             //
-            this.UIElement.DirtyChildElements(false);
 			this.Update();
+            this.UIElement.DirtyChildElements(false);
 
             Rectangle rect    = Utilities.GetRectangleForZoomFactor( this.ViewableArea, ZoomFactor, false);
 						
