@@ -85,7 +85,7 @@ namespace Infragistics.Win.UltraWinTree
 
                 this.Location = p;
 
-                this.Size = this.GetAdjustedSize(this.Size);
+                this.Size = this.GetAdjustedSize(new Size(node.TextRectangle.Width, textBoxHeight));
             }
 
             // Record size
