@@ -76,9 +76,9 @@ namespace Infragistics.Win.UltraWinTree
 
             // Fire AfterCheck after the BeforeCheck was not cancelled.
             //
-            if (null != this.Control)
+            if (null != this.Control && this.Node.EnabledResolved)
             {
-                // This also runs when the node is disabled, even though nothing was changed above.
+                // Skipped when the node is disabled, since nothing was changed above.
                 NodeEventArgs args = new NodeEventArgs(this.Node);
                 ((UltraTree)this.Control).FireEvent(TreeEventIds.AfterCheck, args);
 
