@@ -365,7 +365,7 @@ namespace Infragistics.Win.UltraWinTree
 					int lastVerticalPostion = offsetY;
 					heightNextItem = 0;
 					bool firstFind = true;
-					int startIndex	= tree.TopNode.VisibleIndex;
+					int startIndex	= (tree.TopNode.VisibleIndex < 0 ? 0 : tree.TopNode.VisibleIndex);
 					int endIdx		= endIndex;
 
 					for (int i = startIndex; i <= endIdx; i++)
@@ -766,8 +766,8 @@ namespace Infragistics.Win.UltraWinTree
 
 
 		/// <summary>
-		/// Returns the first expanded element at the level after the index; when none matches the
-		/// last element seen in the loop is returned, which may be null or any node element.
+		/// Returns the first expanded element at the level after the index; when none matches
+		/// null is returned.
 		/// </summary>
 		private TreeNodeUIElement GetNextExpandedNodeUIElement( int level, int visibleIndex )
 		{
@@ -785,7 +785,7 @@ namespace Infragistics.Win.UltraWinTree
 					return element;
 			}
 
-			return element;
+			return null;
 		}
 
 

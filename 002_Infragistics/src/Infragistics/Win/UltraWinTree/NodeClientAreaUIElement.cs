@@ -208,7 +208,7 @@ namespace Infragistics.Win.UltraWinTree
 				{
 					connectorTop = workRect.Top;
 					bool isFirst = true;
-					int topIndex = tree.TopNode.VisibleIndex;
+					int topIndex = Math.Max( 0, tree.TopNode.VisibleIndex );
 					int endIndex = lastIndex;
 
 					for ( int index = topIndex; index <= endIndex; index++ )
@@ -543,7 +543,7 @@ namespace Infragistics.Win.UltraWinTree
 				}
 			}
 
-			return element;
+			return null;
 		}
 
 		#endregion // GetNextExpandedNodeUIElement
