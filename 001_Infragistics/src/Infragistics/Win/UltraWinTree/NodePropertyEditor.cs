@@ -328,6 +328,11 @@ namespace Infragistics.Win.UltraWinTree
             // treeView1_SelectionDragStart. It is cloned because repositioning nodes changes the
             // live selection while the loop runs.
             SelectedNodesCollection Nodes = (SelectedNodesCollection)e.Data.GetData(typeof(SelectedNodesCollection));
+            if (Nodes == null)
+            {
+                UltraTree_DropHightLight_DrawFilter.ClearDropHighlight();
+                return;
+            }
             Nodes = Nodes.Clone() as SelectedNodesCollection;
 
 
