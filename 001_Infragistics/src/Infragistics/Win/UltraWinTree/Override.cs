@@ -288,6 +288,9 @@ namespace Infragistics.Win.UltraWinTree
 				|| this.ShouldSerializeColumnSet() == true
 				|| this.ShouldSerializeShowColumns() == true 
 				|| this.ShouldSerializeCellClickAction() == true  
+				|| this.ShouldSerializeLabelEditAppearance() == true
+				|| this.ShouldSerializeDrawImageBackground() == true
+				|| this.ShouldSerializeGlyphPadding() == true
 				)
 				return true;
 
