@@ -659,6 +659,12 @@ namespace Infragistics.Win.UltraWinTree.Printing
                 List<HorizontalPrintPageInfo> horizontalPrintPageInfos = new List<HorizontalPrintPageInfo>();
 
                 int horizontalEnd = ((IScrollableControl)tree).MaxSize(ScrollBarType.horizontal);
+
+                if (pageBodyWidth <= 0 && horizontalEnd > 0)
+                {
+                    errorText = Shared.xRes.GetString("UltraTreePrintDocument_Error_NothingToPrint");
+                    return;
+                }
                 
                 // A zero or negative width would never advance this loop, so it depends on the
                 // tree having a positive width.
@@ -668,7 +674,7 @@ namespace Infragistics.Win.UltraWinTree.Printing
                     horizontalPrintPageInfos.Add(printPageInfo);
                 }
 
-                // errorText is never set above, so this return cannot be taken as written.
+                // errorText is only set above before an early return, so this return cannot be taken as written.
                 if (!string.IsNullOrEmpty(errorText))
                     return;
 
