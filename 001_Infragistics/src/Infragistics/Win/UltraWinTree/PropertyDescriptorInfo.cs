@@ -220,6 +220,9 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		public string [] GetNonChapteredPropertyDescriptorNames()
 		{
+			if ( this.nonChapteredPropHash == null )
+				return new string[0];
+
 			string [] returnKeys = new string[ this.NonChapteredPropHash.Keys.Count ];
 
 			this.NonChapteredPropHash.Keys.CopyTo( returnKeys, 0 );
@@ -241,6 +244,8 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		public string [] GetChapteredPropertyDescriptorNames( UltraTreeColumnSet columnSet )
 		{
+			if ( this.chapteredPropHash == null )
+				return new string[0];
 			if ( columnSet == null )
 			{
 				string [] returnKeys = new string[ this.ChapteredPropHash.Keys.Count ];
