@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				// The setter is used instead of the field because it also recalculates the
 				// horizontal bar and bumps metrics when columns auto-fit.
-				if ( !VScrollVisible )
+				if ( this.VerticalScroll != null && !VScrollVisible )
 				{					
 					this.VScrollVisible = true;
 				}
