@@ -379,13 +379,13 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				// Walking backwards keeps the indexes of the columns not yet visited valid while
 				// each removal shifts the list. Per-column notification is suppressed, and a
-				// single ColumnSets change is raised after the loop.
+				// single Columns change is raised after the loop.
 				for ( int i = this.Count - 1; i >= 0; i-- )
 				{
 					this.RemoveHelper( this[i], false );
 				}
 
-				this.NotifyPropChange( PropertyIds.ColumnSets );
+				this.NotifyPropChange( PropertyIds.Columns );
 			}
 
 			/// <summary>
