@@ -69,7 +69,7 @@ namespace Infragistics.Win.UltraWinTree
 					new TreeKeyActionMapping(Keys.Space,	UltraTreeAction.CheckOptionButton,	UltraTreeState.InEdit | UltraTreeState.ActiveCell,										UltraTreeState.IsOptionButton,							SpecialKeys.AltCtrl,  0),
 
 					//Deleting nodes
-					new TreeKeyActionMapping(Keys.Delete,		UltraTreeAction.DeleteNodes, UltraTreeState.InEdit | UltraTreeState.ActiveCell,	0,	SpecialKeys.AltCtrl,  0),
+					new TreeKeyActionMapping(Keys.Delete,		UltraTreeAction.DeleteNodes, UltraTreeState.InEdit | UltraTreeState.ActiveCell,	0,	SpecialKeys.All,  0),
 					
 					//Expand with ctrl modifier
 					new TreeKeyActionMapping(Keys.Right, 	UltraTreeAction.ExpandNode,		UltraTreeState.InEdit | UltraTreeState.ActiveCell,				UltraTreeState.NodeExpandable,							SpecialKeys.Alt, SpecialKeys.Ctrl),
@@ -295,7 +295,7 @@ namespace Infragistics.Win.UltraWinTree
 					new KeyActionMappingsBase.ActionStateMapping(UltraTreeAction.LastCellInTree,			(long)UltraTreeState.CellInEditMode,				(long)UltraTreeState.ActiveCell),
 
 					new KeyActionMappingsBase.ActionStateMapping(UltraTreeAction.AboveCell,					(long)UltraTreeState.CellInEditMode,				(long)UltraTreeState.ActiveCell),
-					new KeyActionMappingsBase.ActionStateMapping(UltraTreeAction.BelowCell,					(long)UltraTreeState.CellInEditMode,				(long)UltraTreeState.ActiveCell | (long)UltraTreeState.ActiveCellIsOnLastLogicalRow),
+					new KeyActionMappingsBase.ActionStateMapping(UltraTreeAction.BelowCell,					(long)UltraTreeState.CellInEditMode,				(long)UltraTreeState.ActiveCell),
 					new KeyActionMappingsBase.ActionStateMapping(UltraTreeAction.EnterEditModeOnCell,		(long)UltraTreeState.CellInEditMode,				(long)UltraTreeState.ActiveCell),
 					new KeyActionMappingsBase.ActionStateMapping(UltraTreeAction.ExitEditModeOnCellSaveChanges,0,												(long)UltraTreeState.ActiveCell | (long)UltraTreeState.CellInEditMode),
 					
