@@ -789,9 +789,10 @@ namespace Infragistics.Win.UltraWinTree
 						? UltraTreeNodeColumnDragManager.DragType.HeaderSpanResize 
 						: UltraTreeNodeColumnDragManager.DragType.CellSpanResize;
 
-					// The result is not checked; if creation is refused, dragStrategy stays null
-					// after the reset and the next line uses it.
-					this.CreateDragStrategy(column, dragType);
+					// If creation is refused, dragStrategy stays null after the reset and no span
+					// resize starts.
+					if (!this.CreateDragStrategy(column, dragType))
+						return false;
 
 					bool separateHeaderArea = cs.SettingsResolved.HeadersInSeparateArea;
 					bool isLabelPositionOnSideOfCells = column.SettingsResolved.LabelPosition == NodeLayoutLabelPosition.Left || column.SettingsResolved.LabelPosition == NodeLayoutLabelPosition.Right;
