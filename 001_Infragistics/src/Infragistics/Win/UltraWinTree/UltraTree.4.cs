@@ -218,7 +218,7 @@ namespace Infragistics.Win.UltraWinTree
 				TreeNodesCollection workingNodes = null;
 				// A collection still owned by another tree is deep-cloned through a serialization
 				// binder, so the two trees never share node instances.
-				if (null != value.Control && value.Control != this)
+				if (null != value && null != value.Control && value.Control != this)
 				{
 					// We need to force the use of a serialization binder in this case.
 					//
