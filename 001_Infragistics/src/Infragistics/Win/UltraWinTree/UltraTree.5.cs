@@ -470,7 +470,7 @@ namespace Infragistics.Win.UltraWinTree
                     // When unselecting, the node at the pivot position must not
                     // be re-added from the initial selection.
                     //
-                    if ( select == true || node.Index != pivotItemIndex )
+                    if ( select == true || node.VisibleIndex != pivotItemIndex )
                         newSelection.InternalInsert( 0, node );
                 }
             }
@@ -731,12 +731,12 @@ namespace Infragistics.Win.UltraWinTree
 		}
 
         /// <summary>
-        /// This keeps a reference to the current selection so a later range selection can keep the
+        /// This keeps a copy of the current selection so a later range selection can keep the
         /// nodes that were selected before it.
         /// </summary>
         void ISelectionManager.SetInitialSelection(ISelectableItem item)
         {
-            this.initialSelection = this.selectedNodes;
+            this.initialSelection = this.SelectedNodes.Clone() as SelectedNodesCollection;
         }
 
         void ISelectionManager.TranslateItem(ref ISelectableItem item)
