@@ -304,7 +304,7 @@ namespace Infragistics.Win.UltraWinTree
             }
             // In non-standard view styles Tab is left to the form when tab navigation is set to
             // move to the next control.
-            if (ViewStyleResolved != Infragistics.Win.UltraWinTree.ViewStyle.Standard && (keyData & System.Windows.Forms.Keys.Tab) == System.Windows.Forms.Keys.Tab && ColumnSettings.TabNavigationResolved == TabNavigation.NextControl)
+            if (ViewStyleResolved != Infragistics.Win.UltraWinTree.ViewStyle.Standard && (keyData & System.Windows.Forms.Keys.KeyCode) == System.Windows.Forms.Keys.Tab && ColumnSettings.TabNavigationResolved == TabNavigation.NextControl)
             {
                 return false;
             }
@@ -682,6 +682,7 @@ namespace Infragistics.Win.UltraWinTree
                 Infragistics.Win.UIElement nodeElement = ActiveNode.UIElement;
                 if (nodeElement == null)
                 {
+                    ActiveNode.InternalSetEditing(false);
                     return false;
                 }
                 // The text rectangle is reset so the node's size is recalculated for edit mode.
@@ -694,6 +695,7 @@ namespace Infragistics.Win.UltraWinTree
                     EmbeddableUIElementBase embeddableElement = nodeElement.GetDescendant(typeof(EmbeddableUIElementBase)) as EmbeddableUIElementBase;
                     if (embeddableElement == null)
                     {
+                        ActiveNode.InternalSetEditing(false);
                         return false;
                     }
                     HookIntoEditorEvents(editor);
@@ -704,6 +706,8 @@ namespace Infragistics.Win.UltraWinTree
                         editor.EnterEditMode(embeddableElement);
                         if (!editor.IsInEditMode)
                         {
+                            UnHookFromEditorEvents(editor);
+                            ActiveNode.InternalSetEditing(false);
                             return false;
                         }
                         ActiveNode.RecalcSize = true;
