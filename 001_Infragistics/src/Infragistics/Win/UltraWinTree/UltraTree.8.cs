@@ -81,7 +81,7 @@ namespace Infragistics.Win.UltraWinTree
                     // 
                     if ( null != editor && editor.IsInEditMode && editor.ElementBeingEdited.OwnerContext == node )
 					{
-						if ( !cancel && editor.IsValid && editor.IsInEditMode )
+						if ( !cancel && editor.IsInEditMode )
 						{
 							// SSP 11/27/07 BR27494
 							// If the value is valid then allow the cell to exit edit mode. If the
