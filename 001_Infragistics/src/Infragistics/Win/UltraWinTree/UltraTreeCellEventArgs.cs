@@ -178,8 +178,8 @@ namespace Infragistics.Win.UltraWinTree
 		#region Private Members
 	
 		/// <summary>
-		/// May be null; IsValid and CurrentValue read from it directly, so they only work when an
-		/// editor was supplied.
+		/// May be null; IsValid and CurrentValue read from it when an editor was supplied, and fall
+		/// back to the cell otherwise.
 		/// </summary>
 		private EmbeddableEditorBase activeEditor;						// active cell editor
 
@@ -222,7 +222,7 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			get
 			{
-                return this.activeEditor.IsValid;
+                return null == this.activeEditor || this.activeEditor.IsValid;
 			}
 		} 
 
@@ -233,7 +233,9 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			get
 			{
-				return this.activeEditor.Value;
+				return null != this.activeEditor
+					? this.activeEditor.Value
+					: this.Node.GetCellValueHelper( this.Column, false );
 			}
 		} 
 
