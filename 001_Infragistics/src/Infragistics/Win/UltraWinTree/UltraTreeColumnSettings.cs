@@ -1609,10 +1609,10 @@ namespace Infragistics.Win.UltraWinTree
 		[ EditorBrowsable( EditorBrowsableState.Advanced ) ]
 		public void ResetShowBandNodes() 
 		{
-			// Sets OnlyForSiblingBands, the value held in defaultShowBandNodes, while
-			// ShouldSerializeShowBandNodes compares against ShowBandNodes.Default. After this
-			// reset, the property is therefore still reported as needing serialization.
-			this.ShowBandNodes = ShowBandNodes.OnlyForSiblingBands;
+			// Sets ShowBandNodes.Default, the value ShouldSerializeShowBandNodes compares
+			// against. After this reset, the property is no longer reported as needing
+			// serialization.
+			this.ShowBandNodes = ShowBandNodes.Default;
 		}
 
 		#endregion // ShowBandNodes
