@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinTree
             }
             else if (relativePosition == NodePosition.Last)
             {
-                newIndex = targetNodes.Count - 1;
+                newIndex = targetNodes.Count;
             }
             else if (relativePosition == NodePosition.Next)
             {
@@ -212,9 +212,9 @@ namespace Infragistics.Win.UltraWinTree
                 newParent.Nodes.Insert(index, (object)this);
             }
 
-            // This dereferences newNodesCollection.Control without a null check. A node inserted
+            // A collection without a control has no top node. A node inserted
             // at the front of the root collection becomes the top node.
-            if (index == 0 && newNodesCollection == newNodesCollection.Control.Nodes)
+            if (index == 0 && newNodesCollection.Control != null && newNodesCollection == newNodesCollection.Control.Nodes)
                 newNodesCollection.Control.TopNode = this;
 
             if (owningControl != null)
