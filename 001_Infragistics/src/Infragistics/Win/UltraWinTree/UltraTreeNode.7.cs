@@ -415,7 +415,7 @@ namespace Infragistics.Win.UltraWinTree
 							// left unchanged.
 							for ( int i = topIndex + 1; i <= currentVisibleNodeIndex; i++ )
 							{
-								height -= extents[ i - topIndex ];
+								height -= extents[ i - 1 - topIndex ];
 							
 								// If the height can now fit into the viewable area ,the node is the TopNode.
 								if ( height <= viewableArea.Height )
