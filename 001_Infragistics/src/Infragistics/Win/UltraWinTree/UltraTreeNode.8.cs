@@ -60,12 +60,14 @@ namespace Infragistics.Win.UltraWinTree
 
 					Hashtable cellValues = this.CellValues;
 
-					// Only columns that already have an entry in the hash are updated; a column
-					// without an entry silently keeps no value.
+					// Columns that already have an entry in the hash are updated; a column
+					// without an entry gets one added.
 					if ( cellValues.ContainsKey( column ) )
 					{
 						cellValues[column] = value;
 					}
+					else
+						cellValues.Add( column, value );
 				}
             
 				// Re-apply the sorting if the column has sorting enabled.
@@ -110,10 +112,12 @@ namespace Infragistics.Win.UltraWinTree
 			// 
 			Hashtable hash = this.ChangedBoundCellsHash;
 
-			// Only columns already present in the changed-cells hash are flagged; a missing column
-			// isn't added.
+			// Columns already present in the changed-cells hash are flagged; a missing column
+			// is added.
 			if ( hash.Contains( column ) )
 				hash[column] = true;
+			else
+				hash.Add( column, true );
 		}
 		#endregion SetCellValue
 
@@ -1292,9 +1296,9 @@ namespace Infragistics.Win.UltraWinTree
             if ( null == this.owningControl )
                 return;
 
-            // The edit is ended with a commit, not a cancel; if that exit fails, pending values
+            // The edit is ended with a cancel; if that exit fails, pending values
             // are left untouched rather than undone.
-            if ( this.owningControl.IsCellInEditMode && !this.EndCellEdit( false ) )
+            if ( this.owningControl.IsCellInEditMode && !this.EndCellEdit( true ) )
                 return;
 
             this.UndoEdit( true, true );
