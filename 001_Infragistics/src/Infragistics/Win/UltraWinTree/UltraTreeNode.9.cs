@@ -514,9 +514,9 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				get 
 				{
-					// The expand and collapse action is offered only when there is more than one
+					// The expand and collapse action is offered only when there is at least one
 					// child node, and DoDefaultAction below keeps the same rule.
-					if (this.node.HasNodes && this.node.Nodes.Count > 1)
+					if (this.node.HasNodes && this.node.Nodes.Count > 0)
 					{
 						if (this.node.Expanded)
 							return SR.GetString("DefaultAction_Collapse");
@@ -545,7 +545,7 @@ namespace Infragistics.Win.UltraWinTree
 			/// </summary>
 			public override void DoDefaultAction()
 			{
-				if (this.node.HasNodes && this.node.Nodes.Count > 1)
+				if (this.node.HasNodes && this.node.Nodes.Count > 0)
 					this.node.Expanded = !this.node.Expanded;
 			}
 
