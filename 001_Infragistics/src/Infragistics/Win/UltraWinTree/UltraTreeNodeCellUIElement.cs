@@ -435,7 +435,7 @@ namespace Infragistics.Win.UltraWinTree
         protected override void PositionChildElements()
         {
             UltraTreeNode		node   = this.Node;
-            UltraTreeNodeColumn column = this.Column;
+            UltraTreeNodeColumn column = this.DataColumn;
             UltraTree			tree   = this.UltraTree;
             Rectangle			rect   = this.RectInsideBorders;
 
