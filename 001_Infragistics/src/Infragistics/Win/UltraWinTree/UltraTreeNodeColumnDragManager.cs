@@ -174,7 +174,7 @@ namespace Infragistics.Win.UltraWinTree
 			}
 
 			// We may not have found the node element, so we should still return results if we found the header.
-			if (headerUIElement != null && headerUIElement.Column != null && headerUIElement.Column.VisibleResolved == false)
+			if (headerUIElement != null)
 				return new UIElement[] { headerUIElement };
 
 			// If we didn't find result element then return null
