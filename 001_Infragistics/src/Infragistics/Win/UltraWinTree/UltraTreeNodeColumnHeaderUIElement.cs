@@ -506,15 +506,14 @@ namespace Infragistics.Win.UltraWinTree
             if (imageSize.Width == 0 || imageSize.Height == 0)
                 return null;
 
-            // This is integer division before the conversion to double. Example: a 20x16 size
-            // gives a ratio of 1, not 1.25.
-            double imageSizeRatio = imageSize.Width / imageSize.Height;
+            // The ratio is computed in floating point. Example: a 20x16 size gives a ratio of 1.25.
+            double imageSizeRatio = (double)imageSize.Width / imageSize.Height;
             // The height is capped to the inner height minus padding on top and bottom.
             imageSize.Height = Math.Min(imageSize.Height, rect.Height - padding.Height * 2);
-            // When the capped height is smaller than the source image, the height is recomputed
-            // from the width and the integer ratio.
+            // When the capped height is smaller than the source image, the width is recomputed
+            // from the height and the ratio.
             if (imageSize.Height < image.Height)
-                imageSize.Height = (int)(imageSize.Width / imageSizeRatio);
+                imageSize.Width = (int)(imageSize.Height * imageSizeRatio);
 
             Point center = new Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
 
