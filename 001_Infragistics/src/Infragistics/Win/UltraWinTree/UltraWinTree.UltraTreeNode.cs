@@ -356,7 +356,7 @@ namespace Infragistics.Win.UltraWinTree
             int hScrollPosition = this.owningControl.ScrollbarControl.HScrollPosition;
 
             if (myBounds.Left < viewableArea.Left)
-                delta = viewableArea.Left + myBounds.Left;
+                delta = myBounds.Left - viewableArea.Left;
             else if (rightMost > viewableArea.Right && !leftOnly)
             {
                 delta = rightMost - viewableArea.Right;
