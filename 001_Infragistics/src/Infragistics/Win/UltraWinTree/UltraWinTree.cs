@@ -701,7 +701,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		public void Clear()
 		{
-			if ( this.Control != null )
+			if ( this.Count > 0 )
 			{
 				// Walks backwards so removing items does not shift the ones still to visit. Items
 				// are removed without individual notifications, and a single notification follows.
