@@ -3,7 +3,7 @@ using System;
 namespace Infragistics.Win.UltraWinTree
 {
 	/// <summary>
-	/// Reports read-only even though SetValue writes into the data list.
+	/// Reports writable, since SetValue writes into the data list.
 	/// </summary>
 	internal class ValuePropertyDescriptor : ValuePropertyDescriptorBase
 	{
@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			get
 			{ 
-				return true;
+				return false;
 			}
 		}
 
