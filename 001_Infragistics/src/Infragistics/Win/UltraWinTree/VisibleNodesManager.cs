@@ -75,7 +75,7 @@ namespace Infragistics.Win.UltraWinTree
 				{
 
 					UltraTreeNode treeTopNode = treeControl.TopNode;
-					int			  topNodeVisIndex = -1;
+					int			  topNodeVisIndex = Math.Max( treeTopNode != null ? treeTopNode.VisibleIndex : 0, 0 );
             
 					 
 
@@ -702,8 +702,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 
 		/// <summary>
-		/// Checks only the immediate parent's Visible and Expanded; ancestors higher up are not
-		/// examined.
+		/// Checks Visible and Expanded on every ancestor, from the immediate parent up to the root.
 		/// </summary>
 		private bool IsHiddenByAncestor( UltraTreeNode node )
 		{
@@ -715,10 +714,13 @@ namespace Infragistics.Win.UltraWinTree
 
 			UltraTreeNode parent = node.Parent;
 
-			if ( ! parent.Visible || ! parent.Expanded)
-				return true;
+			while ( parent != null )
+			{
+				if ( ! parent.Visible || ! parent.Expanded)
+					return true;
 
-			parent = parent.Parent;
+				parent = parent.Parent;
+			}
 
 			return false;
 		}
