@@ -1207,7 +1207,7 @@ namespace Infragistics.Win
 			// Get the min width as well.
 			//
 			if ( dropDownListMinWidth > 0 )
-				width = Math.Min( width, dropDownListMinWidth );
+				width = Math.Max( width, dropDownListMinWidth );
 
 			// SSP 8/5/05 BR05512
 			// Added an overload that takes in includeBorderWidth and includeBorderHeight flags.
