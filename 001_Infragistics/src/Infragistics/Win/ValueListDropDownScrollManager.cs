@@ -422,8 +422,8 @@ namespace Infragistics.Win
 		/// </param>
 		public void OnDragScrollPositionChanged(int magnitude, int sign)
 		{
-			// A zero magnitude stops scrolling; a positive sign scrolls up one line per tick and a
-			// negative sign down, since lines is -sign.
+			// A zero magnitude stops scrolling; a positive sign scrolls down one line per tick and a
+			// negative sign up, since lines is sign.
 			if (magnitude == 0)
 			{
                 this.dragScrollLines = 0;
@@ -431,7 +431,7 @@ namespace Infragistics.Win
 			}
 			else 
 			{
-				this.dragScrollLines = sign * -1;
+				this.dragScrollLines = sign;
 				this.dragScrollInterval = GetDragScrollTimerInterval(magnitude);
 				this.DragScrollTimer.Start();
 			}
