@@ -265,6 +265,9 @@ namespace Infragistics.Win
 
 			// Only erase the background for the Office display styles.
 			//
+			if ( owner == null )
+				return;
+
 			switch(owner.DisplayStyle)
 			{
 				case EmbeddableElementDisplayStyle.Office2007:
@@ -351,7 +354,7 @@ namespace Infragistics.Win
             get
             {
                 IValueListOwner owner = this.owningControl.ValueListOwner;
-                IUltraControlElement uce = owner.Control as IUltraControlElement;
+                IUltraControlElement uce = owner != null ? owner.Control as IUltraControlElement : null;
 
                 if (uce == null)
                     return base.TextRenderingMode;
