@@ -13,7 +13,7 @@ namespace Infragistics.Win
         {
             this.dropDownUltraControl = dropDown;
             // With no host the dropdown stands in for it, so members never see a null host; each
-            // mouse event is then raised on the dropdown twice.
+            // mouse event is then raised on the dropdown once.
             this.ownerUltraControl = null != ownerUltraControl ? ownerUltraControl : this.dropDownUltraControl;
         }
 
@@ -27,13 +27,15 @@ namespace Infragistics.Win
         public void FireMouseEnterElement( UIElementEventArgs e )
         {
             this.dropDownUltraControl.FireMouseEnterElement( e );
-            this.ownerUltraControl.FireMouseEnterElement( e );
+            if ( this.ownerUltraControl != this.dropDownUltraControl )
+                this.ownerUltraControl.FireMouseEnterElement( e );
         }
 
         public void FireMouseLeaveElement( UIElementEventArgs e )
         {
             this.dropDownUltraControl.FireMouseLeaveElement( e );
-            this.ownerUltraControl.FireMouseLeaveElement( e );
+            if ( this.ownerUltraControl != this.dropDownUltraControl )
+                this.ownerUltraControl.FireMouseLeaveElement( e );
         }
 
         public bool IsFlatMode
