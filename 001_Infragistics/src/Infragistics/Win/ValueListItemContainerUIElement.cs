@@ -1012,6 +1012,8 @@ namespace Infragistics.Win
                 return;
             }
 
+            this.isOwnerDrawn = false;
+
             base.DrawBackColor(ref drawParams);
         }
 
