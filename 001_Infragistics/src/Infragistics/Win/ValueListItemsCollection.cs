@@ -129,6 +129,11 @@ namespace Infragistics.Win
 			if ( null != this.valueList && this.valueList.IsBound )
 				throw new InvalidOperationException( SR.GetString("LD_ValueListItemsCollection_Add_NotWhenBound") );
 
+			// If the valuelist is readonly, throw a readonly exception
+			// 
+			if ( this.IsReadOnly )
+				throw new ArgumentException(SR.GetString("LE_ArgumentException_173"));
+
 			if ( null == value )
 				throw new ArgumentException( SR.GetString("LE_ArgumentException_122") );
 
@@ -329,6 +334,11 @@ namespace Infragistics.Win
 		{
 			if ( null != this.valueList && this.valueList.IsBound )
 				throw new InvalidOperationException( SR.GetString("LD_ValueListItemsCollection_Insert_NotWhenBound") );
+
+			// If the valuelist is readonly, throw a readonly exception
+			// 
+			if ( this.IsReadOnly )
+				throw new ArgumentException(SR.GetString("LE_ArgumentException_123"));
 
 			// Validate the value
 			//
