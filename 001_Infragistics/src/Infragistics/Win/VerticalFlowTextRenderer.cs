@@ -979,7 +979,7 @@ namespace Infragistics.Win
                             bool flag3 = VerticalFlowTextRenderer.IsEllipsisPathSeparator(c);
                             if (flag3)
                             {
-                                return new CharacterRange(firstCharacterIndexInColumn, i);
+                                return new CharacterRange(firstCharacterIndexInColumn, i - firstCharacterIndexInColumn);
                             }
                             i--;
                         }
@@ -1335,8 +1335,8 @@ namespace Infragistics.Win
             if (!flag)
             {
                 // Each '&' is removed and the index of the character after it is recorded; i--
-                // re-checks that position. In "&&x", both are removed and 0 is recorded twice. The
-                // later Contains check still draws only a single '&' before 'x'.
+                // re-checks that position. In "&&x", only the first is removed and 0 is recorded,
+                // so the remaining '&' is kept and drawn as a literal '&'.
                 List<char> list = new List<char>(this.characters);
                 for (int i = 0; i < list.Count; i++)
                 {
@@ -1345,7 +1345,11 @@ namespace Infragistics.Win
                     {
                         list.RemoveAt(i);
                         this.mnemonicCharacterIndices.Add(i);
-                        i--;
+                        bool flag4 = i < list.Count && list[i] == '&';
+                        if (!flag4)
+                        {
+                            i--;
+                        }
                     }
                 }
                 bool flag3 = list.Count == this.characters.Length;
