@@ -72,21 +72,21 @@ namespace Infragistics.Win
         public void Invoke(object sender, EventArgsType e)
         {
             // Handlers run while the lock is held. Monitor is reentrant, so a handler that adds or
-            // removes on the same thread changes the list mid-loop; Count is re-read on each pass.
+            // removes on the same thread changes the list mid-loop; the loop walks a copy taken
+            // before the first handler runs.
             lock (this.eventLock)
             {
-                for (int i = 0; i < this.proxies.Count; i++)
+                WeakReferenceProxyEventHandler[] snapshot = this.proxies.ToArray();
+                for (int i = 0; i < snapshot.Length; i++)
                 {
-                    WeakReferenceProxyEventHandler proxy = this.proxies[i];
+                    WeakReferenceProxyEventHandler proxy = snapshot[i];
                     // An exception from a handler, wrapped by DynamicInvoke in
                     // TargetInvocationException, leaves the loop, so later handlers do not run for
                     // this event.
                     if (proxy.OnEventFired(sender, e, this.delegateType) == false)
                     {
-                        // Dead entries are dropped here and i is stepped back so the entry that
-                        // moves into this index is not skipped.
-                        this.proxies.RemoveAt(i);
-                        --i;
+                        // Dead entries are dropped from the list here.
+                        this.proxies.Remove(proxy);
                     }
                 }
             }
