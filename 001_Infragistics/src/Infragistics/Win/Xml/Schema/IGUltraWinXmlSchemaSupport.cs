@@ -712,15 +712,16 @@ namespace Infragistics.Win.Xml.Schema
 				}
 				else
 				{
+					bool moved;
 					if (this.IsDataTypeComplex(nav))
-						this.MoveToGloballyDefinedComplexType(ref nav);
+						moved = this.MoveToGloballyDefinedComplexType(ref nav);
 					else
-						this.MoveToGloballyDefinedSimpleType(ref nav);
+						moved = this.MoveToGloballyDefinedSimpleType(ref nav);
 
 					// Returning true starts a fresh pass of the filters at the base type's
 					// definition, so facets from derived restrictions are read before those of
 					// their bases.
-					return true;
+					return moved;
 				}
 			}
 
@@ -1084,10 +1085,10 @@ namespace Infragistics.Win.Xml.Schema
 			XPathNodeIterator nodes = this.SelectNodeSet(this.XPathToValueSet);
 			while (nodes.MoveNext())
 			{
-                // The scan stops at the first match that is not an element, so matches listed
-                // after it in document order are ignored.
+                // Matches that are not elements are skipped, and the scan goes on to the
+                // matches listed after them in document order.
                 if (XsdConstraintBase.GetNodeType(nodes.Current) != XsdNodeType.Element)
-                    break;
+                    continue;
 
 				XPathNavigator nav = nodes.Current.Clone();
 
