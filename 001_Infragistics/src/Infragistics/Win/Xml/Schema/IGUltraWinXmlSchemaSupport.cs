@@ -203,7 +203,7 @@ namespace Infragistics.Win.Xml.Schema
 			string prefix = this.XsdNamespacePrefix;
 			string typeLocalName = isSimpleType ? "simpleType" : "complexType";
 
-			return string.Format(xpathStringFormat, prefix, typeLocalName, typeName);
+			return string.Format(xpathStringFormat, prefix, typeLocalName, XsdConstraintBase.RemoveNamespacePrefix(typeName));
 		}
 
 		#endregion // CreateXPathToGloballyDefinedType

@@ -104,7 +104,13 @@ namespace Infragistics.Win.Xml.Schema {
 				// Extension and Restriction nodes use a 'base' attribute instead
 				typeName = nav.GetAttribute("base", "");
 			}
-			return typeName;
+			// A built-in type keeps the XSD namespace's prefix, so it never matches a name in the
+			// document and stays primitive; any other prefix is removed.
+			int colon = typeName.IndexOf(':');
+			if (colon > 0 && nav.LookupNamespace(typeName.Substring(0, colon)) == XsdUri) {
+				return typeName;
+			}
+			return XsdConstraintBase.RemoveNamespacePrefix(typeName);
 		}
 		/// <summary>
 		/// Only follows a non-empty "ref" attribute, and only for attributes, attribute groups,
