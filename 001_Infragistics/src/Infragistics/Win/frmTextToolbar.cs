@@ -400,8 +400,10 @@ namespace Infragistics.Win
                 try
                 {
                     // Runs on every keystroke through TextChanged, so a partly typed value such as
-                    // "-" or "." already shows the message and is reset.
-                    float val = float.Parse(this.cboFontSize.Text);
+                    // "-" or "." is left as typed here and checked by cboFontSize_Validating.
+                    float val;
+                    if ( ! float.TryParse(this.cboFontSize.Text, out val) )
+                        return;
 
                     // if it is 0 (or less), notify the user of the proper behavior and reset the value
                     // of the editable combo box
