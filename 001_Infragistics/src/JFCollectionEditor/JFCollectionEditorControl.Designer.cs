@@ -1068,19 +1068,40 @@ namespace JFCollectionEditor
 			dialog.InitialDirectory = InitialImportExportlDirecoryGet();
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{
+				string backup_DPNE = null;
+				bool written = false;
 				try
 				{
 					if ((System.IO.File.Exists(dialog.FileName)))
 					{
-						System.IO.File.Delete(dialog.FileName);
+						backup_DPNE = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(dialog.FileName), System.IO.Path.GetRandomFileName());
+						System.IO.File.Move(dialog.FileName, backup_DPNE);
 					}
 					VALSALOR.Tools.JF_ObjectSerialization_cls oobj = new VALSALOR.Tools.JF_ObjectSerialization_cls();
 					oobj.WriteToXML_DPNE(List_obj, dialog.FileName);
+					if (oobj.ReturnValues.ExUp)
+					{
+						throw oobj.ReturnValues.Ex;
+					}
+					written = true;
+					if (backup_DPNE != null)
+					{
+						System.IO.File.Delete(backup_DPNE);
+					}
 				}
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
 					Exception ex1 = ex;
+					if (!written && backup_DPNE != null && System.IO.File.Exists(backup_DPNE))
+					{
+						if (System.IO.File.Exists(dialog.FileName))
+						{
+							System.IO.File.Delete(dialog.FileName);
+						}
+						System.IO.File.Move(backup_DPNE, dialog.FileName);
+					}
+					Interaction.MsgBox("Export failed: \r\n[" + ex1.Message + "]", MsgBoxStyle.Exclamation, null);
                     ProjectData.ClearProjectError();
 				}
 			}
