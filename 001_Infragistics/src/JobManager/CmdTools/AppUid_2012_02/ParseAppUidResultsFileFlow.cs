@@ -250,6 +250,8 @@ namespace JobManager.CmdTools.AppUid_2012_02
                 objectData = JobDataObjectsPackage_Obj_p.ObjectDataSet_Obj[key];
             else
             {//create new ODUI(ItemID-Rev-UGMASTER)
+                if (processedRevision_p == null)
+                    return;
                 string itemId = ProcessedItem_p.Name;
                 string itemRev = processedRevision_p.Name;
                 string dsName = "";
