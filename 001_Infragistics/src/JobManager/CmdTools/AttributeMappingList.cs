@@ -103,10 +103,10 @@ namespace JobManager.CmdTools
 
 				foreach (ReplaceCondition condition in ReplaceConditions)
 				{
-					// Dictionary.Add throws on a key already present. A repeated FromChar, or a
-					// character already held from an earlier call, ends in the catch with a null
-					// result. Convert.ToChar needs FromChar to be exactly one character.
-					DicX.Add(Convert.ToChar(condition.FromChar), condition.ToThatString);
+					// A repeated FromChar, or a character already held from an earlier call, is
+					// overwritten with the latest value. Convert.ToChar needs FromChar to be
+					// exactly one character.
+					DicX[Convert.ToChar(condition.FromChar)] = condition.ToThatString;
 				}
 
 				// Every worksheet is read, but with the column indices taken from the second
@@ -248,24 +248,13 @@ namespace JobManager.CmdTools
 					}
 					else
 					{
-						// The character is always appended first. On its first sighting a '?' is
-						// appended after it and it is mapped to "?". On later sightings Replace
-						// rewrites every copy of it already in the builder, including that first
-						// one. Example: "a#b#" gives "a#?" and then "a#?b", and the second '#'
-						// turns the result into "a??b?".
-						CleanupStringBuilder.Append(k);
-
+						// On its first sighting the character is mapped to "?". Its mapped text
+						// is appended in its place.
 						if (!DicX.ContainsKey(k))
 						{
-							CleanupStringBuilder.Append('?');
 							DicX.Add(k, "?");
 						}
-						else
-						{
-							// Replace acts on the whole builder, so a mapped character that
-							// reappears in a ToThatString value is also rewritten.
-							CleanupStringBuilder.Replace(Conversions.ToString(k), DicX[k]);
-						}
+						CleanupStringBuilder.Append(DicX[k]);
 					}
 				}
 				Result = CleanupStringBuilder.ToString();
