@@ -94,9 +94,9 @@ namespace JobManager.CmdTools {
                         AddAttributesToCSVTemplate(MetaData, ref CSV_TemplateFile, ObjectData_iv.ObjectUgMaster_Type, I_IR_BOM_DS_Info);
 
                         if(CLAs_Obj.SetReleaseStateCheck_ON==true) {
-                            // Each dataset of every item revision gets one release state row. All
-                            // rows carry the part's revision, with the date of the revision being
-                            // iterated.
+                            // Each dataset of every item revision gets one release state row. Each
+                            // row carries the revision being iterated, with the date of that
+                            // revision.
                             foreach(VALSALOR.PlmJobManager.JobServer.ItemRev_Info_cls ItemRevInfo_iv in I_IR_BOM_DS_Info.ItemRevInfos) {
                                 JobManager.CmdTools.Controller.Tools.PrintLine(Controller.Tools.PrintType_enum.Verbose, '-');
                                 JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.Verbose, "Item Revioson", ItemRevInfo_iv.ItemRevID);
@@ -299,7 +299,7 @@ namespace JobManager.CmdTools {
         {
             // The field order must match the seven-column header from CreateReleaseStateTemplate.
             string VaildRecord = MetaData_p.TcName + ";";
-            VaildRecord += MetaData_p.Revision + ";";
+            VaildRecord += ItemRevisionInfo_p.RevId + ";";
             VaildRecord += DataSetInfo_p.DatasetName + ";";
             VaildRecord += DataSetInfo_p.DatasetType + ";";
             VaildRecord += DataSetInfo_p.DatasetRelation + ";";
@@ -469,17 +469,15 @@ namespace JobManager.CmdTools {
                     ret = JobManager.CmdTools.Controller.Tools.ShellExecute("NX - TC attribute sync"
                         , CLAs_Obj.ShellExecProg_AttrSync_DPNE, AttrSyncArgs
                         , ref ShellExecOption_ON, ref ProcessOutputTxt, ref ErrorOutputTxt, (int)Math.Round(Math.Floor(ts_maxDuration.TotalMilliseconds), 0));
-                    // A nonzero tool result is recorded as 410 and an exception as 411, on the
-                    // class-level AttrSync section.
+                    // A nonzero tool result is recorded as 410 and an exception as 411, on each
+                    // object's result section for this run.
                     if (ret.ResultCode != 0) {
-                        this.RSecAttrSync.ResCode = "410";
-                        this.RSecAttrSync.ResMsg = "error executing attr sync";
+                        ResultToObjectsSet(setStatus_p ? this.RSecSetReleaseState : this.RSecAttrSync, "410", "error executing attr sync");
 
                     }
                 }
                 catch (Exception ex) {
-                    this.RSecAttrSync.ResCode = "411";
-                    this.RSecAttrSync.ResMsg = "ex on executing attr sync";
+                    ResultToObjectsSet(setStatus_p ? this.RSecSetReleaseState : this.RSecAttrSync, "411", "ex on executing attr sync");
                     JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, "exception on executing attr sync: ", ex);
 
                 }
@@ -527,6 +525,14 @@ namespace JobManager.CmdTools {
                 }
             }
             #endregion
+        }
+
+        private void ResultToObjectsSet(JobManagerResultSections.ResultSec_cls RSecTemplate_p, string ResCode_p, string ResMsg_p) {
+            foreach (VALSALOR.PlmJobManager.JobServer.ObjectData_cls ObjectData_iv in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values) {
+                JobManagerResultSections.ResultSec_cls ResultSec = ObjectData_iv.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecTemplate_p);
+                ResultSec.ResCode = ResCode_p;
+                ResultSec.ResMsg = ResMsg_p;
+            }
         }
 
         private static string EscapeArgValue(string value_p) {

@@ -291,17 +291,23 @@ namespace JobManager.CmdTools
                     // seconds becomes 90000.
                     ShellExecRes_Obj = Tools.ShellExecute("NX - TC attribute sync", CLAs_Obj.ShellExecProg_AttrSync_DPNE, parameter, ref waitForExit, ref processSTD
                                                           , ref processERROUT, (int)System.Math.Round((Math.Floor(processwait.TotalMilliseconds))), null, null, "", "", "");
-                    // A non-zero code or an exception only sets the job-level section; the log is
-                    // still parsed afterwards.
+                    // A non-zero code or an exception is set on each object's AttrSync section; the
+                    // log is still parsed afterwards.
                     if ((ShellExecRes_Obj.ResultCode != 0)) {
-                        RSecAttrSync.ResCode = "410";
-                        RSecAttrSync.ResMsg = "error executing attr sync";
+                        foreach (ObjectData_cls ObjectData_obj in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values) {
+                            JobManagerResultSections.ResultSec_cls RS = ObjectData_obj.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecAttrSync);
+                            RS.ResCode = "410";
+                            RS.ResMsg = "error executing attr sync";
+                        }
                     }
 
                 }
                 catch (Exception ex) {
-                    RSecAttrSync.ResCode = "411";
-                    RSecAttrSync.ResMsg = "ex on executing attr sync";
+                    foreach (ObjectData_cls ObjectData_obj in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values) {
+                        JobManagerResultSections.ResultSec_cls RS = ObjectData_obj.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecAttrSync);
+                        RS.ResCode = "411";
+                        RS.ResMsg = "ex on executing attr sync";
+                    }
                     Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintEXC, "exception on executing attr sync: ", ex);
                 }
 
