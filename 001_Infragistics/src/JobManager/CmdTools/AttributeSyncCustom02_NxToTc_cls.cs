@@ -125,8 +125,8 @@ namespace JobManager.CmdTools
                     string ItemId = "";
                     // An empty ref_prt means the part uses its own item id and DIS_CA3; otherwise
                     // both come from the row whose Filename equals ref_prt, compared trimmed and
-                    // ignoring case. If no row matches, the reference lookup returns null and
-                    // reading its fields throws.
+                    // ignoring case. If no row matches, the object is marked as metadata not found
+                    // and left out of the CSV.
                     if (MetaDataLoop_Obj.ref_prt == "") {
                         //it is a default part
                         DIS_CA3 = MetaDataLoop_Obj.DIS_CA3;
@@ -135,6 +135,12 @@ namespace JobManager.CmdTools
                     else {
                         //it is a alteranive part reference needs to be used
                         UG_Import_cls MetaDataLoopRef_Obj = MappingList.FirstOrDefault(x => x.Filename.ToLower().Trim() == MetaDataLoop_Obj.ref_prt.ToLower().Trim());
+                        if (MetaDataLoopRef_Obj == null) {
+                            Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("{0} MetaData: reference not found", ObjectData_Obj_loop.ObjectIr.ir_puid));
+                            RSecLoop_Obj.ResCode = "11";
+                            RSecLoop_Obj.ResMsg = "MetaDataNf";
+                            continue;
+                        }
                         DIS_CA3 = MetaDataLoopRef_Obj.DIS_CA3;
                         ItemId = MetaDataLoopRef_Obj.ItemID;
                     }
@@ -359,6 +365,9 @@ namespace JobManager.CmdTools
                 }
                 else {
                     UG_Import_cls _MetaData = MappingList.FirstOrDefault(x => x.Filename.ToLower().Trim() == MetaData.ref_prt.ToLower().Trim());
+                    if (_MetaData == null) {
+                        return;
+                    }
                     strFnrToSearch = _MetaData.ItemID;
                 }
 

@@ -138,10 +138,16 @@ namespace JobManager.CmdTools
 					}
 					else
 					{
-						// Assumes the referenced part has its own row. If not, refMetaData is null
-						// and the next access throws.
+						// A referenced part without its own row counts as metadata not found.
 						UG_Import_cls refMetaData = MappingList.FirstOrDefault(x => x.Filename.ToLower().Trim() == mappingData.ref_prt.ToLower().Trim());
 						ResultSec_cls resultSec = ObjectDataSetCur_Obj.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecMetaData);
+						if (refMetaData == null)
+						{
+							MetaDataOfAllCompFound = false;
+							resultSec.ResCode = "13";
+							resultSec.ResMsg = $"MetaNotFound";
+							continue;
+						}
 						resultSec.SetDefaultOk();
 						resultSec.ResMsgExtendet.Append($"TC.tg.ID:{refMetaData.ItemID}/{mappingData.Revision}");
 					}
