@@ -84,5 +84,23 @@ namespace JobManager.Tests.Win
                 Assert.Equal(UIElementBorderStyle.Raised, manager.GetUIElement(tab).BorderStyle);
             }
         }
+
+        [Fact]
+        public void ATabMovedWithNoRelativeTabGoesToTheBeginning()
+        {
+            using (Form form = new Form())
+            {
+                TabInfo manager = new TabInfo();
+                manager.Settings = new TabSettings();
+                manager.AssociatedControl = form;
+                UltraTabsCollection tabs = new UltraTabsCollection(null);
+                foreach (string key in new[] { "Compare", "CB Settings", "CB Config" })
+                    manager.Tabs.Add(tabs.Add(key, key));
+
+                Assert.True(manager.MoveTabItem(tabs["CB Config"], null, RelativePosition.Before));
+
+                Assert.Equal(new object[] { tabs["CB Config"], tabs["Compare"], tabs["CB Settings"] }, new object[] { manager.Tabs[0], manager.Tabs[1], manager.Tabs[2] });
+            }
+        }
     }
 }
