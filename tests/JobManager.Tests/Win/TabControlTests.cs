@@ -102,5 +102,36 @@ namespace JobManager.Tests.Win
                 Assert.Equal(new object[] { tabs["CB Config"], tabs["Compare"], tabs["CB Settings"] }, new object[] { manager.Tabs[0], manager.Tabs[1], manager.Tabs[2] });
             }
         }
+
+        // The tab's element, of the state buttons style and of the others, releases its caption's element with itself.
+        [Theory]
+        [InlineData(TabStyle.Default)]
+        [InlineData(TabStyle.StateButtons)]
+        public void ADisposedTabElementDisposesItsChildElements(TabStyle style)
+        {
+            using (Form form = new Form())
+            using (UltraScrollBar host = new UltraScrollBar())
+            {
+                form.Controls.Add(host);
+                form.Show();
+                host.Bounds = new System.Drawing.Rectangle(0, 0, 300, 30);
+
+                TabInfo manager = new TabInfo();
+                manager.Settings = new TabSettings { TabStyle = style };
+                manager.AssociatedControl = form;
+                UltraTab tab = new UltraTabsCollection(null).Add("Compare", "Compare");
+                manager.Tabs.Add(tab);
+                manager.AvailableSize = new System.Drawing.Size(300, 30);
+                UIElement tabArea = manager.CreateTabAreaUIElement(host.UIElement);
+                tabArea.Rect = new System.Drawing.Rectangle(0, 0, 300, 30);
+                tabArea.VerifyChildElements(true);
+
+                UIElement tabElement = manager.GetUIElement(tab);
+                UIElement caption = tabElement.ChildElements[0];
+                tabElement.Dispose();
+
+                Assert.True(caption.Disposed);
+            }
+        }
     }
 }
