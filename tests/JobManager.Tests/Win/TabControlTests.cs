@@ -133,5 +133,15 @@ namespace JobManager.Tests.Win
                 Assert.True(caption.Disposed);
             }
         }
+
+        [Fact]
+        public void ResetRestoresTheTabHeightScaleImagesAndMaximumTabWidth()
+        {
+            TabSettings settings = new TabSettings { TabHeight = 30, ScaleImages = ScaleImage.Always, MaxTabWidth = 120 };
+
+            settings.Reset();
+
+            Assert.Equal(new object[] { -1, ScaleImage.OnlyWhenNeeded, 0 }, new object[] { settings.TabHeight, settings.ScaleImages, settings.MaxTabWidth });
+        }
     }
 }
