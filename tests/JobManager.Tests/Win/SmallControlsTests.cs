@@ -642,5 +642,21 @@ namespace JobManager.Tests.Win
             loaded[0].SpacingAfter = 3;
             Assert.Equal(1, changes);
         }
+
+        [Fact]
+        public void ResettingAControlsToolTipResetsItsFormattedTextAndStyle()
+        {
+            using (Button button = new Button())
+            using (UltraToolTipManager manager = new UltraToolTipManager())
+            {
+                UltraToolTipInfo info = new UltraToolTipInfo();
+                info.ToolTipTextFormatted = "<b>Saved</b> three files";
+                info.ToolTipTextStyle = ToolTipTextStyle.Formatted;
+                manager.SetUltraToolTip(button, info);
+
+                manager.ResetUltraToolTip(button);
+                Assert.False(manager.GetUltraToolTip(button).ShouldSerialize());
+            }
+        }
     }
 }
