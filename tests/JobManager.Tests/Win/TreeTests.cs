@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinTree;
 using Xunit;
 
@@ -29,6 +30,17 @@ namespace JobManager.Tests.Win
             Assert.False(first.Expanded);
 
             Assert.ThrowsAny<ArgumentException>(() => root.Nodes["CBL3"]);
+        }
+
+        [Fact]
+        public void ShiftDeleteCutsTheNodesWithoutDeletingThem()
+        {
+            TreeKeyActionMappings mappings = new TreeKeyActionMappings();
+
+            KeyActionMappingBase[] shiftDelete = mappings.GetActionMappings(Keys.Delete, (long)UltraTreeState.AllowCut, SpecialKeys.Shift);
+
+            Assert.Equal(UltraTreeAction.Cut, (UltraTreeAction)Assert.Single(shiftDelete).ActionCode);
+            Assert.Equal(UltraTreeAction.DeleteNodes, (UltraTreeAction)Assert.Single(mappings.GetActionMappings(Keys.Delete, 0, 0)).ActionCode);
         }
     }
 }
