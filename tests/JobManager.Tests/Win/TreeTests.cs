@@ -42,5 +42,20 @@ namespace JobManager.Tests.Win
             Assert.Equal(UltraTreeAction.Cut, (UltraTreeAction)Assert.Single(shiftDelete).ActionCode);
             Assert.Equal(UltraTreeAction.DeleteNodes, (UltraTreeAction)Assert.Single(mappings.GetActionMappings(Keys.Delete, 0, 0)).ActionCode);
         }
+
+        [Fact]
+        public void NodeMovedToTheFrontOfAnotherNodesChildrenOutsideATreeLandsThere()
+        {
+            UltraTreeNode from = new UltraTreeNode("From", "From");
+            UltraTreeNode to = new UltraTreeNode("To", "To");
+            UltraTreeNode moved = from.Nodes.Add("Moved", "Moved");
+            to.Nodes.Add("Kept", "Kept");
+
+            moved.Reposition(to.Nodes, 0);
+
+            Assert.Same(moved, to.Nodes[0]);
+            Assert.Same(to, moved.Parent);
+            Assert.Equal(0, from.Nodes.Count);
+        }
     }
 }
