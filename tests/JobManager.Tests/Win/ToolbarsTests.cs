@@ -1,5 +1,8 @@
 using System;
 using System.ComponentModel;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
@@ -41,6 +44,20 @@ namespace JobManager.Tests.Win
             units.ValueList.ValueListItems.Add("in", "Inch");
             units.SelectedIndex = 1;
             Assert.Equal("in", units.Value);
+        }
+
+        [Fact]
+        public void AGroupFiltersKeysOutsideAGalleryComeBackFromItsSavedLayout()
+        {
+            GalleryToolItemGroupFilter warm = new GalleryToolItemGroupFilter("Warm", new[] { "Red", "Orange" });
+            BinaryFormatter formatter = new BinaryFormatter();
+            MemoryStream stream = new MemoryStream();
+            formatter.Serialize(stream, warm);
+            stream.Position = 0;
+            GalleryToolItemGroupFilter loaded = (GalleryToolItemGroupFilter)formatter.Deserialize(stream);
+
+            MethodInfo getKeys = typeof(GalleryToolItemGroupKeysCollection).GetMethod("GetKeys", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.Equal(new[] { "Red", "Orange" }, (string[])getKeys.Invoke(loaded.Groups, null));
         }
     }
 }
