@@ -59,5 +59,15 @@ namespace JobManager.Tests.Win
             MethodInfo getKeys = typeof(GalleryToolItemGroupKeysCollection).GetMethod("GetKeys", BindingFlags.Instance | BindingFlags.NonPublic);
             Assert.Equal(new[] { "Red", "Orange" }, (string[])getKeys.Invoke(loaded.Groups, null));
         }
+
+        [Fact]
+        public void AComboBoxToolOfDropDownStyleKeepsTextTypedOutsideItsList()
+        {
+            ComboBoxTool units = new ComboBoxTool("Units");
+            units.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
+            units.ValueList.ValueListItems.Add("mm", "Millimetre");
+            units.Text = "Furlong";
+            Assert.Equal("Furlong", units.Value);
+        }
     }
 }
