@@ -69,5 +69,13 @@ namespace JobManager.Tests.Win
             units.Text = "Furlong";
             Assert.Equal("Furlong", units.Value);
         }
+
+        [Fact]
+        public void AGalleryToolResetsItsItemsBeforeTheyWereEverRead()
+        {
+            PopupGalleryTool styles = new PopupGalleryTool("Styles");
+            styles.ResetItems();
+            Assert.Equal(0, styles.Items.Count);
+        }
     }
 }
