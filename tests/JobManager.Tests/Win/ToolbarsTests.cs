@@ -77,5 +77,15 @@ namespace JobManager.Tests.Win
             styles.ResetItems();
             Assert.Equal(0, styles.Items.Count);
         }
+
+        [Fact]
+        public void AGalleryToolTakesTheSettingsOfAGalleryWhoseItemsWereNeverRead()
+        {
+            PopupGalleryTool source = new PopupGalleryTool("Styles");
+            source.MaxDropDownColumns = 3;
+            PopupGalleryTool copy = new PopupGalleryTool("Styles2");
+            typeof(ToolBase).GetMethod("CopyToolSettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(copy, new object[] { source });
+            Assert.Equal(3, copy.MaxDropDownColumns);
+        }
     }
 }
