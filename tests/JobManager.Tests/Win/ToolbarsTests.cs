@@ -87,5 +87,17 @@ namespace JobManager.Tests.Win
             typeof(ToolBase).GetMethod("CopyToolSettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(copy, new object[] { source });
             Assert.Equal(3, copy.MaxDropDownColumns);
         }
+
+        [Fact]
+        public void AChangedSettingOfTheMdiParentMenuBarIsReportedByTheBar()
+        {
+            Type barType = typeof(ToolBase).Assembly.GetType("Infragistics.Win.UltraWinToolbars.MdiParentMainMenuBar");
+            UltraToolbarBase bar = (UltraToolbarBase)Activator.CreateInstance(barType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { null }, null);
+            ToolbarSettingsBase settings = (ToolbarSettingsBase)barType.GetProperty("SettingsInternal", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bar, null);
+            int reported = 0;
+            bar.SubObjectPropChanged += propChange => reported++;
+            settings.PaddingTop = 5;
+            Assert.Equal(1, reported);
+        }
     }
 }
