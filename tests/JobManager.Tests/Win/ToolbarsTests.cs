@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
@@ -98,6 +99,15 @@ namespace JobManager.Tests.Win
             bar.SubObjectPropChanged += propChange => reported++;
             settings.PaddingTop = 5;
             Assert.Equal(1, reported);
+        }
+
+        [Fact]
+        public void TheRibbonCaptionAreaHasNoFirstOrLastChildWithoutContextualTabGroups()
+        {
+            Ribbon ribbon = (Ribbon)Activator.CreateInstance(typeof(Ribbon), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { null }, null);
+            Ribbon.RibbonCaptionAreaAccessibleObject captionArea = new Ribbon.RibbonCaptionAreaAccessibleObject(ribbon);
+            Assert.Null(captionArea.Navigate(AccessibleNavigation.FirstChild));
+            Assert.Null(captionArea.Navigate(AccessibleNavigation.LastChild));
         }
     }
 }
