@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
+using System.Drawing;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
@@ -108,6 +109,17 @@ namespace JobManager.Tests.Win
             Ribbon.RibbonCaptionAreaAccessibleObject captionArea = new Ribbon.RibbonCaptionAreaAccessibleObject(ribbon);
             Assert.Null(captionArea.Navigate(AccessibleNavigation.FirstChild));
             Assert.Null(captionArea.Navigate(AccessibleNavigation.LastChild));
+        }
+
+        [Fact]
+        public void AToolsHotTrackedPressedAppearanceIsSavedAndLoaded()
+        {
+            ButtonTool open = new ButtonTool("Open");
+            open.SharedProps.AppearancesSmall.HotTrackPressedAppearance.BackColor = Color.Red;
+
+            ToolAppearances loaded = MiscControlsTests.SaveAndLoad(open.SharedProps.AppearancesSmall);
+            Assert.True(loaded.HasHotTrackPressedAppearance);
+            Assert.Equal(Color.Red, loaded.HotTrackPressedAppearance.BackColor);
         }
     }
 }
