@@ -44,5 +44,29 @@ namespace JobManager.Tests.Tc
                 Assert.Equal("0", added.ProcessData_Obj.ProcessResultCode);
             }
         }
+
+        [Fact]
+        public void AnItemWithoutDatasetLinesThatTheJobLacksLeavesTheOtherObjectsMarked()
+        {
+            using (var job = new JobFolder())
+            {
+                string results = job.File_DPNE("appuid_results.log");
+                File.WriteAllLines(results, new[]
+                {
+                    "Processing upgrade-set #1",
+                    "  Processing Item 4799",
+                    "  Processing Item 4711",
+                    "    Process 4711-A[UGMASTER/A] for AUID objects",
+                });
+
+                ParseAppUidResultsFileFlow.Process(new FileInfo(results), new FileInfo(job.File_DPNE("JobData1ToProcess.xml")),
+                    new FileInfo(job.File_DPNE("JobData2Result.xml")), "(test)");
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("AppUid:OK:Upgraded", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
+                Assert.Equal("AppUid:OK", job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj.ProcessResultMsg);
+                Assert.DoesNotContain(result.ObjectDataSet_Obj.Values, o => o.ObjectCliName.Contains("4799"));
+            }
+        }
     }
 }
