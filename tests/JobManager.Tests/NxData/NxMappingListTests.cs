@@ -79,5 +79,18 @@ namespace JobManager.Tests.NxData
                 Assert.False(notListed.ResSecGet("AttrSync").ResOk);
             }
         }
+
+        /// <summary>
+        /// A character outside the allowed set that no replace condition names becomes a '?' in the cell's text.
+        /// </summary>
+        [Fact]
+        public void ACellsCharacterOutsideTheAllowedSetBecomesAQuestionMark()
+        {
+            var workbook = new Infragistics.Documents.Excel.Workbook(Infragistics.Documents.Excel.WorkbookFormat.Excel2007);
+            var row = workbook.Worksheets.Add("Parts").Rows[1];
+            row.Cells[0].Value = "Plate\u00a4 4\u00a4";
+
+            Assert.Equal("Plate? 4?", JobManager.CmdTools.AttributeMappingList.ReadValueFromExcelCell(row, 0));
+        }
     }
 }
