@@ -92,5 +92,31 @@ namespace JobManager.Tests.NxData
 
             Assert.Equal("Plate? 4?", JobManager.CmdTools.AttributeMappingList.ReadValueFromExcelCell(row, 0));
         }
+
+        /// <summary>
+        /// AttrSync_Custom02 on a mapping list (its XML, as newer than the workbook) whose row for bracket.prt refers to
+        /// a part that has no row: bracket has no metadata (11), and the other part is still synced and graded.
+        /// </summary>
+        [Fact]
+        public void AttrSyncCustom02GivesAPartWhoseReferencedPartHasNoRowNoMetaDataAndGradesTheOthers()
+        {
+            using (var job = new JobFolder())
+            {
+                var db = NxDataProcessingTests.NativePartsJob(job, new[] { "bracket" }, new[] { "housing" });
+                new VALSALOR.Tools.JF_ObjectSerialization_cls().WriteToXML_DPNE(new System.Collections.Generic.List<JobManager.CmdTools.UG_Import_cls>
+                {
+                    new JobManager.CmdTools.UG_Import_cls { Filename = "bracket.prt", ItemID = "4711", Revision = "A", ref_prt = "frame.prt" },
+                    new JobManager.CmdTools.UG_Import_cls { Filename = "housing.prt", ItemID = "4712", Revision = "B" },
+                }, job.File_DPNE("MappingList.xml"), System.Text.Encoding.Unicode);
+                File.SetLastWriteTime(job.File_DPNE("MappingList.xml"), File.GetLastWriteTime(MappingList_DPNE).AddMinutes(1));
+
+                Assert.Equal(0, NxDataProcessingTests.RunWithTcDb(job, db, new[] { "-SubAction", "AttrSync_Custom02",
+                    "-ShellExecProg_AttrSync_DPNE", RefileJob.Stub_DPNE("TcpbDataImport", "tcpb_data_import.exe"), "-u", "infodba", "-p", "infodba",
+                    "-AttrSyncDryRun", "False" }.Concat(MappingListArgs(job)).ToArray()));
+
+                Assert.Equal("11", NxDataProcessingTests.Sections(job, "bracket").ResSecGet("MetaData").ResCode);
+                Assert.Equal("420", NxDataProcessingTests.Sections(job, "housing").ResSecGet("AttrSync").ResCode);
+            }
+        }
     }
 }
