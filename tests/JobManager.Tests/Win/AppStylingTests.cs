@@ -163,5 +163,29 @@ namespace JobManager.Tests.Win
                 RoleSelectionUI.QueryDisplayRoleUI -= allow;
             }
         }
+
+        [Fact]
+        public void AStyleChangedHandlerThatRemovesItselfLeavesTheNextHandlerToRun()
+        {
+            ApplicationStyleLibrary library = new ApplicationStyleLibrary();
+            library.Load(TestDataPath("StyleLibrary.isl"));
+            int calls = 0;
+            StyleChangedEventHandler once = null;
+            once = (sender, e) => StyleManager.StyleChanged -= once;
+            StyleChangedEventHandler counter = (sender, e) => calls++;
+            StyleManager.StyleChanged += once;
+            StyleManager.StyleChanged += counter;
+            try
+            {
+                library.UpdateStyleManager(LibraryName);
+            }
+            finally
+            {
+                StyleManager.StyleChanged -= once;
+                StyleManager.StyleChanged -= counter;
+            }
+
+            Assert.Equal(1, calls);
+        }
     }
 }
