@@ -132,5 +132,30 @@ namespace JobManager.Tests.NxData
                 Assert.Equal("", Query(db, "SELECT pobject_desc FROM PWORKSPACEOBJECT WHERE puid = 'i4711'"));
             }
         }
+
+        /// <summary>
+        /// Release status of an item with two revisions (4712: A, and B of the part's metadata): each revision's dataset
+        /// is released under its own revision.
+        /// </summary>
+        [Fact]
+        public void AttrSyncCustom01ReleasesTheDatasetOfEachRevisionUnderItsOwnRevision()
+        {
+            using (var job = new JobFolder())
+            {
+                var db = PartsJob(job);
+                Query(db, "INSERT INTO PITEMREVISION VALUES ('ir4712B', 'i4712', 'B')");
+                Query(db, "INSERT INTO PDATASET VALUES ('ds4712B', 'a4712B')");
+                Query(db, "INSERT INTO PWORKSPACEOBJECT VALUES ('ir4712B', 'Housing', '', 'ItemRevision'), ('ds4712B', '4712-B', 'master part', 'UGMASTER')");
+                Query(db, "INSERT INTO PPOM_APPLICATION_OBJECT VALUES ('ir4712B', '2016-02-01 09:00:00', '2016-02-01 09:30:00', 'u_smith', 'g_eng', 'u_smith'), " +
+                    "('ds4712B', '2016-02-01 09:01:00', '2016-02-01 09:30:00', 'u_smith', 'g_eng', 'u_smith')");
+                Query(db, "INSERT INTO PIMANRELATION VALUES ('r4712B', 'ir4712B', 'ds4712B', 't_spec')");
+                Query(db, "INSERT INTO PREVISIONS VALUES ('a4712B', 0, 'ds4712B')");
+
+                Assert.Equal(0, Run(job, db, "-p", "infodba", "-SetReleaseStateCheck", "ON", "-ReleaseStatus", "Released"));
+
+                Assert.Equal("Released", Query(db, "SELECT s.pname FROM PRELEASE_STATUS_LIST l JOIN PRELEASESTATUS s ON s.puid = l.pvalu_0 WHERE l.puid = 'ds4712A'"));
+                Assert.Equal("Released", Query(db, "SELECT s.pname FROM PRELEASE_STATUS_LIST l JOIN PRELEASESTATUS s ON s.puid = l.pvalu_0 WHERE l.puid = 'ds4712B'"));
+            }
+        }
     }
 }
