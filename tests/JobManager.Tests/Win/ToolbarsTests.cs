@@ -1,10 +1,10 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
-using System.Drawing;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
