@@ -263,11 +263,11 @@ namespace Infragistics.Win
         {
 			IValueListOwner owner = this.owningControl.ValueListOwner;
 
-			// Only erase the background for the Office display styles.
-			//
 			if ( owner == null )
 				return;
 
+			// Only erase the background for the Office display styles.
+			//
 			switch(owner.DisplayStyle)
 			{
 				case EmbeddableElementDisplayStyle.Office2007:

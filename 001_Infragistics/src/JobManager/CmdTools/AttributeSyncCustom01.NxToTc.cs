@@ -527,7 +527,7 @@ namespace JobManager.CmdTools {
             #endregion
         }
 
-        private void ResultToObjectsSet(JobManagerResultSections.ResultSec_cls RSecTemplate_p, string ResCode_p, string ResMsg_p) {
+        internal static void ResultToObjectsSet(JobManagerResultSections.ResultSec_cls RSecTemplate_p, string ResCode_p, string ResMsg_p) {
             foreach (VALSALOR.PlmJobManager.JobServer.ObjectData_cls ObjectData_iv in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values) {
                 JobManagerResultSections.ResultSec_cls ResultSec = ObjectData_iv.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecTemplate_p);
                 ResultSec.ResCode = ResCode_p;

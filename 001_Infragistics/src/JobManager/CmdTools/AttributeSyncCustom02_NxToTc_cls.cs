@@ -300,20 +300,12 @@ namespace JobManager.CmdTools
                     // A non-zero code or an exception is set on each object's AttrSync section; the
                     // log is still parsed afterwards.
                     if ((ShellExecRes_Obj.ResultCode != 0)) {
-                        foreach (ObjectData_cls ObjectData_obj in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values) {
-                            JobManagerResultSections.ResultSec_cls RS = ObjectData_obj.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecAttrSync);
-                            RS.ResCode = "410";
-                            RS.ResMsg = "error executing attr sync";
-                        }
+                        AttributeSyncCustom01_NxToTc_cls.ResultToObjectsSet(RSecAttrSync, "410", "error executing attr sync");
                     }
 
                 }
                 catch (Exception ex) {
-                    foreach (ObjectData_cls ObjectData_obj in CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.Values) {
-                        JobManagerResultSections.ResultSec_cls RS = ObjectData_obj.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecAttrSync);
-                        RS.ResCode = "411";
-                        RS.ResMsg = "ex on executing attr sync";
-                    }
+                    AttributeSyncCustom01_NxToTc_cls.ResultToObjectsSet(RSecAttrSync, "411", "ex on executing attr sync");
                     Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintEXC, "exception on executing attr sync: ", ex);
                 }
 

@@ -511,9 +511,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				// Returns the manager even while it is still initializing; the ribbon must be set.
-				UltraToolbarsManager mgr = this.fileMenu.Ribbon.ToolbarsManager;
-
-				return mgr;
+				return this.fileMenu.Ribbon.ToolbarsManager;
 			}
 		}
 		#endregion //ToolbarsManager

@@ -561,7 +561,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					return false;
 
 				// The remaining checks apply only while the manager is enabled.
-				if ( null != manager && manager.Enabled )
+				if ( null != manager )
 				{                    
 					// SSP 2/5/08 BR29779
 					// 

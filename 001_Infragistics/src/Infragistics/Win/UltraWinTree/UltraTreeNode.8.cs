@@ -60,14 +60,8 @@ namespace Infragistics.Win.UltraWinTree
 
 					Hashtable cellValues = this.CellValues;
 
-					// Columns that already have an entry in the hash are updated; a column
-					// without an entry gets one added.
-					if ( cellValues.ContainsKey( column ) )
-					{
-						cellValues[column] = value;
-					}
-					else
-						cellValues.Add( column, value );
+					// The indexer updates a column's entry, or adds one for a column without it.
+					cellValues[column] = value;
 				}
             
 				// Re-apply the sorting if the column has sorting enabled.
@@ -112,12 +106,8 @@ namespace Infragistics.Win.UltraWinTree
 			// 
 			Hashtable hash = this.ChangedBoundCellsHash;
 
-			// Columns already present in the changed-cells hash are flagged; a missing column
-			// is added.
-			if ( hash.Contains( column ) )
-				hash[column] = true;
-			else
-				hash.Add( column, true );
+			// The indexer flags a column already present, or adds a missing one.
+			hash[column] = true;
 		}
 		#endregion SetCellValue
 
