@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.IO;
 using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
@@ -52,11 +50,7 @@ namespace JobManager.Tests.Win
         public void AGroupFiltersKeysOutsideAGalleryComeBackFromItsSavedLayout()
         {
             GalleryToolItemGroupFilter warm = new GalleryToolItemGroupFilter("Warm", new[] { "Red", "Orange" });
-            BinaryFormatter formatter = new BinaryFormatter();
-            MemoryStream stream = new MemoryStream();
-            formatter.Serialize(stream, warm);
-            stream.Position = 0;
-            GalleryToolItemGroupFilter loaded = (GalleryToolItemGroupFilter)formatter.Deserialize(stream);
+            GalleryToolItemGroupFilter loaded = MiscControlsTests.SaveAndLoad(warm);
 
             MethodInfo getKeys = typeof(GalleryToolItemGroupKeysCollection).GetMethod("GetKeys", BindingFlags.Instance | BindingFlags.NonPublic);
             Assert.Equal(new[] { "Red", "Orange" }, (string[])getKeys.Invoke(loaded.Groups, null));
