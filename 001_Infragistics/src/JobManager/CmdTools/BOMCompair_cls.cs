@@ -196,7 +196,8 @@ namespace JobManager.CmdTools
         /// Runs the compare only for AP masters of type IdeasAssembly or ProCyretix. A missing pre file
         /// is only a warning, while a missing post file is an error. The field comparison itself
         /// runs only when both files exist. For SP masters and other types, only an explanatory
-        /// message is set. Exceptions are swallowed, and the results gathered so far are returned.
+        /// message is set. Exceptions are logged and marked as an error in BOM103, and the results
+        /// gathered so far are returned.
         /// </summary>
         private BOMCompairResults_cls BOMCompairObjectDataControl(VALSALOR.PlmJobManager.JobServer.ObjectData_cls ObjectData_Obj, string Xml_1pre_DPNE_p, string Xml_2post_DPNE_p)
         {
@@ -305,6 +306,10 @@ namespace JobManager.CmdTools
             {
                 ProjectData.SetProjectError(ex);
                 Exception ex2 = ex;
+                BOMCompairResults_Obj_l.BOM103_Xml_Files_Obj.ResCode_SetTo_ResCodeOnError();
+                BOMCompairResults_Obj_l.BOM103_Xml_Files_Obj.ResMsg = $"ERR {BOMCompairResults_Obj_l.BOM103_Xml_Files_Obj.ResCodeOnError}";
+                BOMCompairResults_Obj_l.BOM103_Xml_Files_Obj.ResMsgExtendet.AppendLine($"ERR on BOM compare:{ex2.Message}");
+                JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, $"ERROR on BOM compare {Xml_1pre_DPNE_p} / {Xml_2post_DPNE_p}" + Environment.NewLine + $",{ex2.Message}");
                 ProjectData.ClearProjectError();
             }
             return BOMCompairResults_Obj_l;
@@ -909,8 +914,8 @@ namespace JobManager.CmdTools
                                 {
                                     AddOCNs_l.Add(ocn_old_h);
                                 }
-                                ocnResult_wk_l.Key = ocnResult_wkKeyOrg_l;
                             }
+                            ocnResult_wk_l.Key = ocnResult_wkKeyOrg_l;
                         }
                         // These errors go to whichever section ocnResult_wk_l was last switched
                         // to. That depends on the name of the last pre note processed, not on the
