@@ -53,21 +53,17 @@ namespace JobManager.CmdTools.CBTools
                 {
                     fp.FileReadAllText();
                     // Line 1 is taken as the first element after the XML declaration; its tag name
-                    // is the text after "<" up to the first space. This throws when the file has
-                    // fewer than two lines, and the catch below then leaves the flag unchanged.
-                    string firstTag = fp.ListOfString[1].Substring(1, fp.ListOfString[1].Length - 1).Split(' ')[0];
+                    // is the text after "<" up to the first space or ">". This throws when the file has
+                    // fewer than two lines, and the catch below then marks the report as corrupt.
+                    string firstTag = fp.ListOfString[1].Substring(1, fp.ListOfString[1].Length - 1).Split(' ', '>')[0];
                     int lastLineLength = fp.ListOfString[fp.ListOfString.Count - 1].Length;
                     // The last line is expected to look like "</tag>": two characters are cut at
                     // the start and one at the end. A last line shorter than three characters
                     // throws.
                     string lastTag = fp.ListOfString[fp.ListOfString.Count - 1].Substring(2, lastLineLength - 3);
                     bool fTakeOnlyFirstNameFromZip = false;
-                    // This only ever sets the flag to false. A mismatch does not set it to true
-                    // here, so the result is whatever value the flag already held.
-                    if ((firstTag.Equals(lastTag)))
-                    {
-                        CBxml_isCorrupt = false;
-                    }
+                    // The report is corrupt when the first and last tags do not match.
+                    CBxml_isCorrupt = !firstTag.Equals(lastTag);
                     foreach (string line in fp.ListOfString)
                     {
                         // Reading stops after the PartHistory_3 line. Tags that appear later in
@@ -137,6 +133,7 @@ namespace JobManager.CmdTools.CBTools
                 }
                 catch (Exception ex)
                 {
+                    CBxml_isCorrupt = true;
                     JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, string.Format(VALSALOR.Tools.JF_ErrHandler_cls.MyAppl_ExToStr(VALSALOR.Tools.JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0001_NotSpec, ex, "CBxml_ParseValues")), true);
                 }
             }
