@@ -167,14 +167,12 @@ namespace JobManager.CmdTools.CBTools_2012_05
                     {
                         // Column 0 must hold the item ID; rows are read positionally, so cells 1
                         // to 6 must be object, revision and date for site 1, then the same for
-                        // site 2.
-                        if (item2.csvRowCell[0].Equals(this.Item_ID))
+                        // site 2. A row with either date unreadable is skipped.
+                        if (item2.csvRowCell[0].Equals(this.Item_ID) && DateTime.TryParse(item2.csvRowCell[3], out DateTime t) && DateTime.TryParse(item2.csvRowCell[6], out t))
                         {
                             // Populate the job object
                             ObjectFromSite1 = item2.csvRowCell[1].ToString();
                             Rev_Id1 = item2.csvRowCell[2].ToString();
-                            // If the cell cannot be read as a date, this conversion throws, and
-                            // nothing checks it beforehand here.
                             Rev_Date1 = Microsoft.VisualBasic.CompilerServices.Conversions.ToDate(item2.csvRowCell[3]);
                             ObjectFromSite2 = item2.csvRowCell[4].ToString();
                             Rev_Id2 = item2.csvRowCell[5].ToString();
@@ -221,9 +219,9 @@ namespace JobManager.CmdTools.CBTools_2012_05
                         {
                             // Test if isLineValid
                             string DT = item2.csvRowCell[3];
-                            // Only the site 1 date is checked here; the site 2 date in cell 6 is
-                            // converted below without a check and throws if it is unreadable.
-                            if(!DateTime.TryParse(DT, out DateTime t))
+                            // Both the site 1 date in cell 3 and the site 2 date in cell 6 are
+                            // checked here; a row with either date unreadable is skipped.
+                            if(!DateTime.TryParse(DT, out DateTime t) || !DateTime.TryParse(item2.csvRowCell[6], out t))
                             {
                                 // the Date is not readable; cancel!
                                 isLineValid = false;
@@ -287,7 +285,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
                         {
                             string DT1 = item2.csvRowCell[3];
                             DateTime t;
-                            if(DateTime.TryParse(DT1, out t))
+                            if(DateTime.TryParse(DT1, out t) && DateTime.TryParse(item2.csvRowCell[6], out t))
                             {
                                 job.Item_ID = item2.csvRowCell[0].ToString();
                                 job.ObjectFromSite1 = item2.csvRowCell[1].ToString();
