@@ -60,14 +60,19 @@ namespace JobManager.CmdTools.CBTools_2012_05
             double add_cnt = 0;
             object cnt_lock = new object();
 
-            Bitmap tifOrgPPM = new Bitmap(tif1_DPNE);
-            Bitmap tifWithSMT = new Bitmap(tif2_DPNE);
-
             // -1 stays the result unless the calculation at the end completes.
             PPMValue = -1;
 
-            Bitmap tifSmaler = new Bitmap(tif1_DPNE);
-            Bitmap tifBigger = new Bitmap(tif2_DPNE);
+            Bitmap tifOrgPPM = null, tifWithSMT = null, tifSmaler = null, tifBigger = null, tif_baseImage = null;
+            byte[] argbValues_1, argbValues_2, argbValues_pUpdate;
+
+            try
+            {
+            tifOrgPPM = new Bitmap(tif1_DPNE);
+            tifWithSMT = new Bitmap(tif2_DPNE);
+
+            tifSmaler = new Bitmap(tif1_DPNE);
+            tifBigger = new Bitmap(tif2_DPNE);
 
             int height_diff = 0;
             int width_diff = 0;
@@ -84,6 +89,8 @@ namespace JobManager.CmdTools.CBTools_2012_05
                     // The second file is the bigger one here. The red and lime colours swap so
                     // that each colour still marks the same kind of difference relative to the
                     // files.
+                    tifSmaler.Dispose();
+                    tifBigger.Dispose();
                     tifSmaler = new Bitmap(tif2_DPNE);
                     tifBigger = new Bitmap(tif1_DPNE);
 
@@ -94,6 +101,8 @@ namespace JobManager.CmdTools.CBTools_2012_05
                 {
                     height_diff = tifOrgPPM.Height - tifWithSMT.Height;
                     width_diff = tifOrgPPM.Width - tifWithSMT.Width;
+                    tifSmaler.Dispose();
+                    tifBigger.Dispose();
                     tifSmaler = new Bitmap(tif1_DPNE);
                     tifBigger = new Bitmap(tif2_DPNE);
 
@@ -109,17 +118,13 @@ namespace JobManager.CmdTools.CBTools_2012_05
 
             // The output has the bigger image's size. Its pixel buffer is filled separately and
             // copied in afterwards.
-            Bitmap tif_baseImage = new Bitmap(width_2, height_1);
+            tif_baseImage = new Bitmap(width_2, height_1);
 
             // The half difference centres the smaller image. Math.Round rounds halves to even, so
             // a difference of 101 gives 50 and a difference of 3 gives 2.
             int width_half = (int) Math.Round(width_diff / 2d);
             int height_half = (int) Math.Round(height_diff / 2d);
 
-            byte[] argbValues_1, argbValues_2, argbValues_pUpdate;
-
-            try
-            {
                 argbValues_1 = ARGBValuesFromImageGet(tifSmaler);
                 argbValues_2 = ARGBValuesFromImageGet(tifBigger);
 
@@ -131,10 +136,10 @@ namespace JobManager.CmdTools.CBTools_2012_05
                     argbValues_pUpdate = new byte[(argbValues_2.Length + 1)];
 
                     //Parallel.For for tifSmaler_x 
-                    System.Threading.Tasks.Parallel.For(0, (width_2 - 1), tifSmaler_x =>
+                    System.Threading.Tasks.Parallel.For(0, width_2, tifSmaler_x =>
                     {
                         //Parallel.For for tifSmaler_y
-                        System.Threading.Tasks.Parallel.For(0, (height_1 - 1), tifSmaler_y =>
+                        System.Threading.Tasks.Parallel.For(0, height_1, tifSmaler_y =>
                         {
                             int xPos_1 = tifSmaler_x + width_half;
                             int yPos_1 = tifSmaler_y + height_half;
@@ -211,6 +216,14 @@ namespace JobManager.CmdTools.CBTools_2012_05
                 this.Return_Obj_r.Ex = ex_General;
                 this.Return_Obj_r.ResultMsg = string.Format(@"in CBMakeMergeTifandGetPPMValue tif1_DPNE:[{0}] tif2_DPNE:[{1}] tifMerge_DPNE:[{2}]",
                                                                   tif1_DPNE, tif2_DPNE, tifMerge_DPNE);
+            }
+            finally
+            {
+                if (tif_baseImage != null) tif_baseImage.Dispose();
+                if (tifBigger != null) tifBigger.Dispose();
+                if (tifSmaler != null) tifSmaler.Dispose();
+                if (tifWithSMT != null) tifWithSMT.Dispose();
+                if (tifOrgPPM != null) tifOrgPPM.Dispose();
             }
 
             // The stopwatch also stops after a failure, so the duration always covers the whole
