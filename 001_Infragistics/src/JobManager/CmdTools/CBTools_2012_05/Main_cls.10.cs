@@ -627,7 +627,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
                 // these entries can change the classification.
                 var classificatedSection_obj_01 = new ObjectSectionCBLog_cls(sectionNameShort_p: "PL", sectionStartKey_p: "Loading part", sectionEndKey_p: "partname =", sectionErrorCode_p: "CBExtr-02");
                 var classificatedSection_obj_02 = new ObjectSectionCBLog_cls(sectionNameShort_p: "UF", sectionStartKey_p: "Update: All Features", sectionEndKey_p: "Update: All Features ---> passed", sectionErrorCode_p: "CBExtr-03");
-                var classificatedSection_obj_03 = new ObjectSectionCBLog_cls(sectionNameShort_p: "UF", sectionStartKey_p: "Update: Via Feature Replay", sectionEndKey_p: "Update: Update: Via Feature Replay ---> passed", sectionErrorCode_p: "CBExtr-03");
+                var classificatedSection_obj_03 = new ObjectSectionCBLog_cls(sectionNameShort_p: "UF", sectionStartKey_p: "Update: Via Feature Replay", sectionEndKey_p: "Update: Via Feature Replay ---> passed", sectionErrorCode_p: "CBExtr-03");
                 var classificatedSection_obj_04 = new ObjectSectionCBLog_cls(sectionNameShort_p: "US", sectionStartKey_p: "Update: Structure Sync", sectionEndKey_p: "Update: Structure Sync ---> passed", sectionErrorCode_p: "CBExtr-12");
                 var classificatedSection_obj_05 = new ObjectSectionCBLog_cls(sectionNameShort_p: "UD", sectionStartKey_p: "Update: Drawing views", sectionEndKey_p: "Update: Drawing views ---> passed", sectionErrorCode_p: "CBExtr-04");
                 var classificatedSection_obj_06 = new ObjectSectionCBLog_cls(sectionNameShort_p: "PH", sectionStartKey_p: "Part Header Section", sectionEndKey_p: "Part Header Section --> passed", sectionErrorCode_p: "CBExtr-05");
