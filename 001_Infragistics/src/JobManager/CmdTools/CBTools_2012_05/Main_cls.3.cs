@@ -172,6 +172,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
         {
             VALSALOR.Tools.JF_Return_cls rtrn = new VALSALOR.Tools.JF_Return_cls();
             string cgmDest = "";
+            VALSALOR.Tools.JF_Return_cls rtrnFirstErr = null;
 
             try
             {
@@ -226,6 +227,10 @@ namespace JobManager.CmdTools.CBTools_2012_05
                             // for later steps. Drawing files below are moved unless test mode is
                             // set.
                             rtrn = FileToArchiv(ObjectDataSet_p, CB_Result_Obj_p.CBxmlSourceFound_fd.File_DPNE, CB_Result_Obj_p.CBxmlArchiv_fd.File_DPNE, true);
+                            if (!rtrn.ResultIsEverythingOk && rtrnFirstErr == null)
+                            {
+                                rtrnFirstErr = rtrn;
+                            }
                             Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "Move result", rtrn.ResultMsgEvaluate);
                         }
 
@@ -238,10 +243,13 @@ namespace JobManager.CmdTools.CBTools_2012_05
                                 {
                                     Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "CB.cgm from", cgm);
                                     Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "CB.cgm to", cgmDest);
-                                    // rtrn is overwritten for each file, so the success check
-                                    // below reflects only the last file archived, and earlier
-                                    // failures are only printed and logged.
+                                    // rtrn is overwritten for each file; the first failure is
+                                    // kept and used for the success check below.
                                     rtrn = FileToArchiv(ObjectDataSet_p, cgm, cgmDest);
+                                    if (!rtrn.ResultIsEverythingOk && rtrnFirstErr == null)
+                                    {
+                                        rtrnFirstErr = rtrn;
+                                    }
                                     Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "Move result", rtrn.ResultMsgEvaluate);
                                 }
                             }
@@ -249,6 +257,10 @@ namespace JobManager.CmdTools.CBTools_2012_05
                         else
                         {
                             Tools.PrintObjectValue(Tools.PrintType_enum.DoPrint, "CB.cgm", "NO");
+                        }
+                        if (rtrnFirstErr != null)
+                        {
+                            rtrn = rtrnFirstErr;
                         }
                     }
                     catch (Exception ex)
@@ -465,9 +477,8 @@ namespace JobManager.CmdTools.CBTools_2012_05
             try
             {
                 string histoString = Microsoft.VisualBasic.FileIO.FileSystem.ReadAllText(HistoFile_DPNE);
-                // Lines are split on CRLF only. With LF-only files the whole text is one element,
-                // and then only a colour name at the very end of the file is matched.
-                string[] histoFileAsStr = histoString.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                // Lines are split on CRLF or LF.
+                string[] histoFileAsStr = histoString.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 
                 int i = 0;
                 while (i < histoFileAsStr.Length)
