@@ -152,7 +152,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
                 Image tempBitmap;
                 using (var fs3 = File.OpenRead(tif_DPNEOfTooLong))
                 {
-                    tempBitmap = Image.FromStream(fs3);
+                    tempBitmap = new Bitmap(Image.FromStream(fs3));
                 }
 
                 // Target size equals the smaller image: the larger size minus the full difference.
@@ -160,19 +160,19 @@ namespace JobManager.CmdTools.CBTools_2012_05
                 using (Graphics gfx = Graphics.FromImage(cropedTifImageOrg_Obj))
                 {
                     Rectangle imageRectCropedTifImage = new Rectangle(0, 0, cropedTifImageOrg_Obj.Width, cropedTifImageOrg_Obj.Height);
-                    // The source rectangle runs from the offset to the far edge, so it is one
-                    // offset larger than the target in each axis; DrawImage scales it into the
-                    // target rectangle instead of copying pixels 1:1.
-                    Rectangle imageRectTifImageOrg = new Rectangle(charToDeleteXPos, charToDeleteYPos, tempBitmap.Width - charToDeleteXPos, tempBitmap.Height - charToDeleteYPos);
+                    // The source rectangle starts at the offset and has the size of the target,
+                    // so DrawImage copies pixels 1:1 from the centre.
+                    Rectangle imageRectTifImageOrg = new Rectangle(charToDeleteXPos, charToDeleteYPos, cropedTifImageOrg_Obj.Width, cropedTifImageOrg_Obj.Height);
 
                     gfx.DrawImage(tempBitmap, imageRectCropedTifImage, imageRectTifImageOrg, GraphicsUnit.Pixel);
                 }
 
-                // The original file is deleted before the crop is saved, so a failing Save leaves
-                // neither version on disk. Save with no format argument writes PNG, whatever the
-                // file extension.
+                // The crop is saved as TIFF to a temporary file first; the original file is only
+                // replaced once that Save has succeeded.
+                String tifTmp_DPNE = tif_DPNEOfTooLong + ".tmp";
+                cropedTifImageOrg_Obj.Save(tifTmp_DPNE, System.Drawing.Imaging.ImageFormat.Tiff);
                 File.Delete(tif_DPNEOfTooLong);
-                cropedTifImageOrg_Obj.Save(tif_DPNEOfTooLong);
+                File.Move(tifTmp_DPNE, tif_DPNEOfTooLong);
             }
         }
         
