@@ -254,7 +254,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
 						{
 							ObjectData_Obj.ProcessData_Obj.ProcessResultMsg = "EXP:File:[" + fileName_NE + "]";
 							ObjectData_Obj.ProcessData_Obj.ProcessResultLink = pathNewTifOrPdf_DPNE;
-							ObjectData_Obj.ProcessData_Obj.ProcessResultCode = "0";
+							ObjectData_Obj.ProcessData_Obj.ProcessResultCode = "FileExtr-101";
 							ObjectData_Obj.ProcessData_Obj.ProcessResultCodeBinary = 0;
 							ObjectData_Obj.ObjectProcStateColStatusCur = Controller.Tools.ProcessStateInterpreted_Obj.ProcessStateInterpreted(ref ObjectData_Obj, CLAGlobal.Instance.JobData1ToProcess.JobData_Obj);
 							MoveToArchiv_LogFileWrite(ObjectData_Obj.ObjectCliNameForOutput, "AddTo File Archiv", pathNewTifOrPdf_DPNE);
