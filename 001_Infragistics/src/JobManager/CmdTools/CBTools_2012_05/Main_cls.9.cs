@@ -177,15 +177,14 @@ namespace JobManager.CmdTools.CBTools_2012_05
                     catch (Exception ex)
                     {
                         // A failure in one object is recorded as CB-105 and the loop goes on with
-                        // the next object. CB_Tools_LoopObj is assigned before this try, so the
-                        // message is taken from its overall result.
+                        // the next object. The message carries the text of the exception.
                         ProjectData.SetProjectError(ex);
                         Exception ex1 = ex;
                         ObjectDataSetCur_Loop.ProcessData_Obj.ProcessResultCode = "CB-105";
 
                         if ((CB_Tools_LoopObj) is object)
                         {
-                            ObjectDataSetCur_Loop.ProcessData_Obj.ProcessResultMsg = CB_Tools_LoopObj.CB_Tools_Obj.CheckBoxData_CompairResult.EntireResultData.ResultMsgShort;
+                            ObjectDataSetCur_Loop.ProcessData_Obj.ProcessResultMsg = String.Format("CB-ERR:" + JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException, ex1, "CB-COMPAIR"));
                         }
                         else
                         {
