@@ -137,7 +137,7 @@ namespace JobManager.CmdTools.CBTools_2012_05 {
                                         string sectionResultTxtCur = "";
                                         string resultStatusCur = "";
 
-                                        if (!ObjectSectionCBLog_Cur_Obj.SectionErrorText.Equals(""))
+                                        if (bjq != null && !ObjectSectionCBLog_Cur_Obj.SectionErrorText.Equals(""))
                                         {
                                             // Rules are tried in list order and the first rule
                                             // that matches wins because of the break. Reordering
