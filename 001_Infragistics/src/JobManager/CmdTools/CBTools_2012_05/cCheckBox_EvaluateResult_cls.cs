@@ -277,6 +277,7 @@ public class CheckBox_EvaluateResult_cls
   {
         
     string cmdResultFile_Content_lv = ""; 
+    Exception compareEx_lv = null;
 
 
 
@@ -331,6 +332,7 @@ public class CheckBox_EvaluateResult_cls
         // On any comparison failure the result file receives only the exception message, with none
         // of the set lines.
         cmdResultFile_Content_lv =                                        ex.Message;
+        compareEx_lv = ex;
 
     }
 
@@ -356,8 +358,12 @@ public class CheckBox_EvaluateResult_cls
         }
     }
             
-    // If the comparison threw, this still returns whatever result object was held before this
-    // call, initially the empty one created in the constructor.
+    // If the comparison threw, the exception is passed on to the caller once the result file
+    // has been written.
+    if (compareEx_lv != null)
+    {
+        throw new InvalidOperationException(compareEx_lv.Message, compareEx_lv);
+    }
     return CheckBoxData_CompareResultEntire_Obj;
 
   }
