@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Data.SqlClient;
 using System.Data;
 using System.Windows;
+using System.Globalization;
 
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.Tools;
@@ -522,10 +523,10 @@ namespace JobManager.CmdTools
                                     {
                                         try
                                         {
-                                            // Dots become commas before parsing, so "0.25" is read
-                                            // as "0,25". This parse relies on a current culture
-                                            // that uses a comma as the decimal separator.
-                                            dbValStr.Value = double.Parse(cadiqChecker.Extreme.Replace(".", ","));
+                                            // Commas become dots before parsing, so "0,25" is read
+                                            // as "0.25". This parse uses the invariant culture,
+                                            // whatever the current culture is.
+                                            dbValStr.Value = double.Parse(cadiqChecker.Extreme.Replace(",", "."), CultureInfo.InvariantCulture);
                                         }
                                         catch (Exception)
                                         {
