@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
@@ -1337,12 +1338,12 @@ namespace JobManager.CmdTools
                                     {
                                         try
                                         {
-                                            // The dot is swapped for a comma before parsing, so a
-                                            // value such as "0.0025" becomes "0,0025".
-                                            // double.Parse then reads it with the current thread
-                                            // culture, so the stored number depends on that
-                                            // culture's decimal separator.
-                                            sp.Value = double.Parse(checker_Obj.Extreme.Replace(".", ","));
+                                            // The comma is swapped for a dot before parsing, so a
+                                            // value such as "0,0025" becomes "0.0025".
+                                            // double.Parse then reads it with the invariant
+                                            // culture, so the stored number does not depend on
+                                            // the thread culture's decimal separator.
+                                            sp.Value = double.Parse(checker_Obj.Extreme.Replace(",", "."), CultureInfo.InvariantCulture);
                                         }
                                         catch (Exception)
                                         {
