@@ -396,7 +396,10 @@ namespace JobManager.CmdTools
             // Id
             Id.Value = Guid.NewGuid();
             // PacketUId
-            PUID.Value = "check quellcode";
+            if (PUID.Value == DBNull.Value)
+            {
+                PUID.Value = "check quellcode";
+            }
 
             // LT-Settings-Version
             if (LTSettingsVersion_p == null || LTSettingsVersion_p.Equals(""))

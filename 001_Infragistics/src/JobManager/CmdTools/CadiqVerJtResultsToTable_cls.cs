@@ -327,7 +327,10 @@ namespace JobManager.CmdTools
             this.Id.Value = Guid.NewGuid();
 
             //PUID wird im hauptcode im instanziierten obj gesetzt
-            this.PUID.Value = "check quellcode";
+            if (this.PUID.Value == DBNull.Value)
+            {
+                this.PUID.Value = "check quellcode";
+            }
 
             // A null or empty settings version is stored as the text "N/A" rather than NULL.
             if (LTSettingsVersion_p == null || LTSettingsVersion_p.Equals(""))
@@ -407,8 +410,11 @@ namespace JobManager.CmdTools
                                     // parameter name with underscores goes in the values list. For
                                     // a column "G-FA-EM-Status", the pair is [G-FA-EM-Status] and
                                     // @G_FA_EM_Status.
-                                    sqlQryInsertColumns += "[" + checker_Obj.status_tableName + "]" + ",";
-                                    sqlQryInsertValues += column.ParameterName + ",";
+                                    if (!sqlQryInsertValues.Contains(column.ParameterName + ","))
+                                    {
+                                        sqlQryInsertColumns += "[" + checker_Obj.status_tableName + "]" + ",";
+                                        sqlQryInsertValues += column.ParameterName + ",";
+                                    }
 
                                     prop.SetValue(this, column, null);
                                     checkerIsInSql = true;
@@ -421,8 +427,11 @@ namespace JobManager.CmdTools
                                 {
                                     // Hot is written to the count column.
                                     column.Value = checker_Obj.Hot;
-                                    sqlQryInsertColumns += "[" + checker_Obj.totalSetCount_tableName + "]" + ",";
-                                    sqlQryInsertValues += column.ParameterName + ",";
+                                    if (!sqlQryInsertValues.Contains(column.ParameterName + ","))
+                                    {
+                                        sqlQryInsertColumns += "[" + checker_Obj.totalSetCount_tableName + "]" + ",";
+                                        sqlQryInsertValues += column.ParameterName + ",";
+                                    }
 
                                     prop.SetValue(this, column, null);
                                     checkerIsInSql = true;
@@ -441,12 +450,12 @@ namespace JobManager.CmdTools
                                     {
                                         try
                                         {
-                                            // Every "." is replaced by "," before parsing, so the
-                                            // text is read with a comma as the decimal separator.
-                                            // How that parses depends on the current thread
-                                            // culture. For example, under a German culture "0.05"
-                                            // becomes "0,05" and is read as 0.05.
-                                            column.Value = Double.Parse(checker_Obj.Extreme.Replace(".", ","));
+                                            // Every "," is replaced by "." before parsing, and the
+                                            // text is read with the invariant culture, so a point
+                                            // is the decimal separator whatever the thread
+                                            // culture. For example, "0.05" and "0,05" are both
+                                            // read as 0.05.
+                                            column.Value = Double.Parse(checker_Obj.Extreme.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
                                         }
                                         catch (Exception exc)
                                         {
@@ -465,8 +474,11 @@ namespace JobManager.CmdTools
                                     // The column is appended even when the value came from the
                                     // fallback in the catch above. A checker with an unparsable
                                     // Extreme therefore stores -2147483648 in its Max column.
-                                    sqlQryInsertColumns += "[" + checker_Obj.maxError_tableName + "]" + ",";
-                                    sqlQryInsertValues += column.ParameterName + ",";
+                                    if (!sqlQryInsertValues.Contains(column.ParameterName + ","))
+                                    {
+                                        sqlQryInsertColumns += "[" + checker_Obj.maxError_tableName + "]" + ",";
+                                        sqlQryInsertValues += column.ParameterName + ",";
+                                    }
 
                                     prop.SetValue(this, column, null);
                                     checkerIsInSql = true;
@@ -561,6 +573,7 @@ namespace JobManager.CmdTools
             {
                 // Close runs whether the insert succeeds or fails. Calling it on a connection that
                 // never opened has no effect.
+                custom_Cmd.Parameters.Clear();
                 myConnection.Close();
 
 

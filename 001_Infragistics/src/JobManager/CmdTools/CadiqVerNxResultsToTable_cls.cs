@@ -1206,7 +1206,10 @@ namespace JobManager.CmdTools
             // A new key is generated on every call, so each run inserts a new row rather than
             // updating an existing one.
             this.Id.Value = Guid.NewGuid();
-            this.PUID.Value = "check quellcode";
+            if (this.PUID.Value == DBNull.Value)
+            {
+                this.PUID.Value = "check quellcode";
+            }
 
             // Null and empty are both stored as "N/A", so this column is never NULL from this
             // path.
