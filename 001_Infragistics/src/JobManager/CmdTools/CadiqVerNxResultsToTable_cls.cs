@@ -1315,9 +1315,9 @@ namespace JobManager.CmdTools
                                     {
                                         try
                                         {
-                                            // The '.' is turned into ',' before parsing with the
-                                            // current culture. For example, "0.25" becomes "0,25".
-                                            _dbTableParameter.Value = double.Parse(checker.Extreme.Replace(".",","));
+                                            // A ',' is turned into '.' before parsing with the
+                                            // invariant culture. For example, "0,25" becomes "0.25".
+                                            _dbTableParameter.Value = double.Parse(checker.Extreme.Replace(",","."), System.Globalization.CultureInfo.InvariantCulture);
                                         }
                                         catch (Exception)
                                         {
