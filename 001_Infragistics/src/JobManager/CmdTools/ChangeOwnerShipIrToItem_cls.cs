@@ -140,7 +140,7 @@ namespace JobManager.CmdTools
             {
                 try
                 {
-                    // Items only supply the group for the input file. They are taken out of both
+                    // Items only supply the owner and group for the input file. They are taken out of both
                     // the job set and the result set before the result file is written. First
                     // throws when no entry matches, and that exception is ignored here.
                     KeyValuePair<ObjectDataUniqueIdentifier_cls, ObjectData_cls> kvp = CLAGlobal.Instance.JobData1ToProcess.ObjectDataSet_Obj.First(x => x.Value.ObjectPuid == jrr.ObjectPuid & x.Value.ObjectClass == "I");
@@ -160,7 +160,12 @@ namespace JobManager.CmdTools
             }
 
             // write result file
+            Exception runEx = JF_returnobj.Ex;
             JF_returnobj = CLAGlobal.Instance.JobData2Result_Write();
+            if (runEx != null && JF_returnobj != null)
+            {
+                JF_returnobj.Ex = runEx;
+            }
 
             return JF_returnobj;
         }
@@ -268,11 +273,11 @@ namespace JobManager.CmdTools
 
                 // The header also acts as the line template. Its leading '!' and '~' are removed,
                 // then the column names ItemID, RevID, Owner and Group are replaced by this
-                // revision's values. The group is taken from the item, not from the revision.
+                // revision's values. The owner and group are taken from the item, not from the revision.
                 string curLine = CLAs_Obj.ChangeOwnerInputFileHeader.TrimStart('!').TrimStart('~');
                 curLine = curLine.Replace("ItemID", jrr.ObjectIr.ItemName);
                 curLine = curLine.Replace("RevID", jrr.ObjectIr.Rev);
-                curLine = curLine.Replace("Owner", jrr.ObjectOwner);
+                curLine = curLine.Replace("Owner", itemObject.ObjectOwner);
                 curLine = curLine.Replace("Group", itemObject.ObjectGroup);
                 input_strbldr.AppendLine(curLine);
 
