@@ -587,7 +587,7 @@ namespace JobManager.CmdTools.CheckBox
                     if (!string.IsNullOrEmpty(PartHistoryText))
                     {
                         tmp_I = new PartHistoryItem_cls(PartHistoryText);
-                        if ((!PartHistoryList.Contains(tmp_I)))
+                        if ((!PartHistoryList.Exists(x => x == tmp_I)))
                         {
                             PartHistoryList.Add(tmp_I);
                             // A NumMin of -1 means no entry has been added yet, so the first
@@ -760,8 +760,9 @@ namespace JobManager.CmdTools.CheckBox
                     UserName = "";
                     NxVersionInfo = "";
                     ProcessInfo = "";
+                    isRefile = false;
 
-                    String txt = PartHistory;
+                    String txt = PartHistory ?? "";
 
                     System.Text.RegularExpressions.Match match = new System.Text.RegularExpressions.Regex(regexCore).Match(txt);
                     if (match.Success)
