@@ -927,7 +927,7 @@ namespace JobManager.CmdTools.CheckBox
                     string TextAngleInDegres_as_String_Loc;
                     try
                     {
-                        TextAngleInDegres_Loc = Convert.ToDouble(TextAngle.Replace(".", ",")) * (180 / System.Math.PI);
+                        TextAngleInDegres_Loc = Convert.ToDouble(TextAngle.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture) * (180 / System.Math.PI);
                         TextAngleInDegres_as_String_Loc = TextAngleInDegres_Loc.ToString("0.00") + " degree";
                     }
                    catch (Exception)

@@ -333,19 +333,17 @@ namespace JobManager.CmdTools.CheckBox
             }
 
             /// <summary>
-            /// '.' is swapped for ',' before the check and the conversion, and back afterwards. The
-            /// round trip therefore expects a culture whose decimal separator is a comma, e.g.
-            /// "010.304" to "10.304" and "7.6540" to "7.654". Non-numeric input, and any exception,
-            /// returns the input unchanged.
+            /// The text is read and written with the invariant culture, whose decimal separator is
+            /// '.', e.g. "010.304" to "10.304" and "7.6540" to "7.654". Non-numeric input, and any
+            /// exception, returns the input unchanged.
             /// </summary>
             public string LTZCleanUp(string ConVertMeToDblTostr_p)
             {
                 try
                 {
-                    if (Microsoft.VisualBasic.Information.IsNumeric(ConVertMeToDblTostr_p.Replace(".", ",")))
+                    if (double.TryParse(ConVertMeToDblTostr_p, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double mWork_lp))
                     {
-                        double mWork_lp = Microsoft.VisualBasic.CompilerServices.Conversions.ToDouble(ConVertMeToDblTostr_p.Replace(".", ","));
-                        return mWork_lp.ToString().Replace(",", ".");
+                        return mWork_lp.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
                     else
                     {

@@ -330,7 +330,7 @@ namespace JobManager.CmdTools.CheckBox
                                 
                                 // The numeric compare needs both values to parse. Example: "1.0"
                                 // and "1" are equal as numbers, although they differ as text.
-                                if (att_isnumber && (double.TryParse(CB1Att_Value.Replace(".", ","), out CB1Attr_Value_Num) == true) && (double.TryParse(CB2Att_Value.Replace(".", ","), out CB2Attr_Value_Num) == true))
+                                if (att_isnumber && (double.TryParse(CB1Att_Value.Replace(",", "."), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out CB1Attr_Value_Num) == true) && (double.TryParse(CB2Att_Value.Replace(",", "."), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out CB2Attr_Value_Num) == true))
                                 {
                                     // Exact double equality; no tolerance is applied.
                                     if (CB1Attr_Value_Num != CB2Attr_Value_Num)
