@@ -150,7 +150,7 @@ namespace JobManager.CmdTools.CheckBox
                                             TextParsingProcessInfos.Add(string.Format("I: Text with relationships converted from:[{0}] to:[{1}]", @"<W" + mText, TextWorkNew));
                                         }
                                         else
-                                            TextWork = TextWork + mText;
+                                            TextWork = TextWork + ((mPos1 > 0 || mText_OrigXml.StartsWith("<W")) ? "<W" : "") + mText;
                                     }
                                 }
                             }
