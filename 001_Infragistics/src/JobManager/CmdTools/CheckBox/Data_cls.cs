@@ -75,7 +75,8 @@ using Microsoft.VisualBasic.CompilerServices;
                     //            '                     012345678901234567890123456
                     //            'runtimestamp example 2018-10-16::07:30:51:91:48 (DateValue::TimeOfDay:Hundredth:rest) 
                     //            'runtimestamp example 2014-09-22 21:22:37        (DateValue + TimeOfDay)
-                    RunDateTimeConvertToDateTime_Ret = new System.DateTime(Conversions.ToInteger(StartDateTime_p.Substring(0, 4)), Conversions.ToInteger(StartDateTime_p.Substring(5, 2)), Conversions.ToInteger(StartDateTime_p.Substring(8, 2)), Conversions.ToInteger(StartDateTime_p.Substring(11, 2)), Conversions.ToInteger(StartDateTime_p.Substring(14, 2)), Conversions.ToInteger(StartDateTime_p.Substring(17, 2)));
+                    int wTimeOffset = (StartDateTime_p.Substring(10, 2) == "::") ? 1 : 0;
+                    RunDateTimeConvertToDateTime_Ret = new System.DateTime(Conversions.ToInteger(StartDateTime_p.Substring(0, 4)), Conversions.ToInteger(StartDateTime_p.Substring(5, 2)), Conversions.ToInteger(StartDateTime_p.Substring(8, 2)), Conversions.ToInteger(StartDateTime_p.Substring(11 + wTimeOffset, 2)), Conversions.ToInteger(StartDateTime_p.Substring(14 + wTimeOffset, 2)), Conversions.ToInteger(StartDateTime_p.Substring(17 + wTimeOffset, 2)));
                 }
                 catch (System.Exception Ex)
                 {
