@@ -506,7 +506,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             }
             else
             {
-                bitmapDataOrig = currImg_p.LockBits(rect, System.Drawing.Imaging.ImageLockMode.WriteOnly, currImg_p.PixelFormat);
+                bitmapDataOrig = currImg_p.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, currImg_p.PixelFormat);
                 IntPtr pNative = bitmapDataOrig.Scan0;
                 // Example: a stride of 400 and a height of 300 gives 120000 bytes.
                 memSizeOrig = (int)(Math.Abs(bitmapDataOrig.Stride) * height);
@@ -557,6 +557,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             System.Runtime.InteropServices.Marshal.Copy(argbValuesNew, 0, pNativeNew, memSize);
 
             imgNew_p.UnlockBits(bitmapCacheNew);
+            imgNew_p.Tag = currImg_p.Tag;
 
             return imgNew_p;
         }
@@ -601,6 +602,8 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                 Thread.Sleep(50);
             }
 
+            this.Invoke(new Action(() =>
+            {
             byte[] argbValues = null;
             // Black pixels turn red to match the red label and border of thumbnail 1. The
             // thumbnail was already built from the unrecoloured bitmap, so only the main-view
@@ -617,6 +620,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                 // must map from this colour, not from white.
                 this.img1BackColorDefault = background1Img;
             }
+            }));
         }
         private void extention2PictureBox_BackColorSet()
         {
@@ -625,6 +629,8 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                 Thread.Sleep(50);
             }
 
+            this.Invoke(new Action(() =>
+            {
             byte[] argbValues = null;
             // The same steps as for image 1, with LimeGreen to match the green label and border.
             extention2Img = PixelColorOfBitmapChange(extention2Img, Color.Black, Color.LimeGreen, ref argbValues);
@@ -635,6 +641,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                 extention2Img = PixelColorOfBitmapChange(extention2Img, this.img2BackColorDefault, background2Img, ref argbValues);
                 this.img2BackColorDefault = background2Img;
             }
+            }));
         }
         private void mergePictureBox_BackColorSet(string Tif_DPNE_p)
         {
@@ -652,10 +659,13 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             // Later picker changes map from the colour now in mergeImg.
             this.mergeBackColorDefault = backgroundMergeImg;
             // Unlike the other two thumbnails, this one is built after recolouring.
-            this.mergePictureBox.Image = ResizedBitmapWithTextCreate(mergeImg, "#Merge", imgNewText);
-            this.mergePictureBox.Tag = Tif_DPNE_p;
-            // Raises ColorChanged. The handler then finds old and new equal and does nothing.
-            this.ImgBackColorUltraColorPicker.Color = backgroundMergeImg;
+            this.Invoke(new Action(() =>
+            {
+                this.mergePictureBox.Image = ResizedBitmapWithTextCreate(mergeImg, "#Merge", imgNewText);
+                this.mergePictureBox.Tag = Tif_DPNE_p;
+                // Raises ColorChanged. The handler then finds old and new equal and does nothing.
+                this.ImgBackColorUltraColorPicker.Color = backgroundMergeImg;
+            }));
         }
         #endregion
     }
