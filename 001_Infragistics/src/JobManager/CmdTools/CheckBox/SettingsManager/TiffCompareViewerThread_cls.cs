@@ -36,23 +36,30 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
 
         public void LoadTiffByThread(string tiff_DPNE_p)
         {
-            // The catch only covers creating and starting the thread; failures while reading the
-            // file on the worker never reach the message box.
+            // The outer catch only covers creating and starting the thread; failures while reading the
+            // file on the worker are caught inside the thread and shown in the same message box.
             try
             {
                 Thread LoadExtentionThread;
                 LoadExtentionThread = new Thread(() =>
                 {
-                    System.Drawing.Bitmap newImage;
-                    using (var srcImage = new System.Drawing.Bitmap(tiff_DPNE_p))
+                    try
                     {
-                        // Copy the bitmap while the file is still open so the callback's image
-                        // stays valid after the file-backed source is disposed.
-                        newImage = new System.Drawing.Bitmap(srcImage);
+                        System.Drawing.Bitmap newImage;
+                        using (var srcImage = new System.Drawing.Bitmap(tiff_DPNE_p))
+                        {
+                            // Copy the bitmap while the file is still open so the callback's image
+                            // stays valid after the file-backed source is disposed.
+                            newImage = new System.Drawing.Bitmap(srcImage);
+                        }
+                        // This runs on the worker thread, so the callback must marshal to the UI
+                        // thread itself.
+                        SetExtentionImgByThreadDelegateHandler.Invoke(newImage, tiff_DPNE_p);
                     }
-                    // This runs on the worker thread, so the callback must marshal to the UI
-                    // thread itself; exceptions raised here are not caught by the surrounding try.
-                    SetExtentionImgByThreadDelegateHandler.Invoke(newImage, tiff_DPNE_p);
+                    catch (Exception loadEx)
+                    {
+                        Interaction.MsgBox("The picture '" + tiff_DPNE_p + "' couldn't be loaded correcty. Please check the file!", MsgBoxStyle.Critical, null);
+                    }
                 });
 
                 LoadExtentionThread.Start();
