@@ -1454,7 +1454,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.selectCompareGroupComboBox.SelectedIndex = 0;
 
             {
-                if ((File.Exists(JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.xml1TextBox.Text) && File.Exists(JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.xml1TextBox.Text) && (JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.xml1TextBox.Text.Contains("_") && JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.xml2TextBox.Text.Contains("_"))))
+                if ((File.Exists(JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.xml1TextBox.Text) && File.Exists(JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.xml1TextBox.Text) && (JF_ToolsFile.ParsePath_N(JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.xml1TextBox.Text).Contains("_") && JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.xml2TextBox.Text.Contains("_"))))
                 {
                     string cbGroupDir = JF_ToolsFile.ParsePath_DP(JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.xml1TextBox.Text);
                     this.cbGroupDir = cbGroupDir;
