@@ -125,8 +125,8 @@ namespace JobManager.Tests.CheckBox
                 Assert.Equal("D.OK", same.ProcessState);
                 Assert.StartsWith("[PH:OK][MD:OK]", same.ProcessResultMsg);
                 var differ = job.Result("@DB/4712/A/master/4712-A");
-                Assert.Equal("D.WRN", differ.ProcessState);
-                Assert.StartsWith("[PH:WRN:Attr]", differ.ProcessResultMsg);
+                Assert.Equal("D.ERR", differ.ProcessState);
+                Assert.StartsWith("[PH:ERR:Attr]", differ.ProcessResultMsg);
                 string report = File.ReadAllText(Path.Combine(job.ArchiveDir_DP("4712"), "4712_A_master_4712-A_#CB2_#CB1_CBDif.txt"));
                 Assert.Contains("ALU", report);
                 Assert.Contains("TITAN", report);
@@ -147,7 +147,7 @@ namespace JobManager.Tests.CheckBox
 
                 Assert.Equal(0, controller.ExitCode);
                 string report = File.ReadAllText(cb.File_DPNE("4711_A_#CB2_#CB1_CBDif.txt"));
-                Assert.Contains("[PH:WRN:Attr]", report);
+                Assert.Contains("[PH:ERR:Attr]", report);
                 Assert.True(report.IndexOf("STEEL") < report.IndexOf("TITAN"));
             }
         }
@@ -271,7 +271,7 @@ namespace JobManager.Tests.CheckBox
 
                 job.Run("CBGeomComp_Custom02", "-CBGeoCompWorkingDirectory_DP", job.File_DPNE("GeoComp"));
 
-                Assert.StartsWith("[PH:WRN:Attr,WRN:Cli]", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
+                Assert.StartsWith("[PH:ERR:Attr,WRN:Cli]", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
                 string report = File.ReadAllText(job.File_DPNE(Path.Combine("GeoComp", "ResultData", "4711_tc10_RevA_tc20_RevB", "4711_tc10_RevA_tc20_RevB_UGMASTER_4711-A_CBDiv.txt")));
                 Assert.Contains("TITAN", report);
                 Assert.Equal("CB-104", job.Result("@DB/4712/A/master/4712-A").ProcessResultCode);

@@ -35,7 +35,7 @@ namespace JobManager.Tests.Forms
                     .CompairAndReturnResultString(args.CBXmlFile1, args.CBXmlFile2, null, config);
 
                 // the attribute difference under the part header's group, with both values
-                Assert.Contains("Section:PH:[Partheader Data] Result:[PH:WRN:Attr]", report);
+                Assert.Contains("Section:PH:[Partheader Data] Result:[PH:ERR:Attr]", report);
                 Assert.Contains("Attr:[MATERIAL]: Val.Dif:[Is not equal]", report);
                 Assert.Contains("[MD:OK]", report);
                 Assert.Matches(@"STEEL\s*\r?\n.*ALU", report);

@@ -64,7 +64,7 @@ namespace JobManager.CmdTools.CheckBox
         /// Old boolean kept only so that older files can still be read. It is hidden from the grid
         /// and read once by the migration to derive the attribute rating.
         /// </summary>
-        private bool _Attribute_Dif_AsErr;
+        private bool _Attribute_Dif_AsErr = true;
         private Nullable<DiffEsimated_As_enum> _Attribute_DiffAs_enum;
         /// <summary>
         /// Nullable so that the property grid and XML can represent "not set". Reset assigns ERR
@@ -85,7 +85,7 @@ namespace JobManager.CmdTools.CheckBox
         /// <summary>
         /// Old boolean read by the migration: true becomes ERR, false becomes WRN.
         /// </summary>
-        private bool _PartHistoryCheck_AsErr;
+        private bool _PartHistoryCheck_AsErr = true;
 
         private bool _CliNameDif_AsWarning;
         private bool CliNameDif_AsWarning_lp = true;
@@ -185,7 +185,7 @@ namespace JobManager.CmdTools.CheckBox
         /// Old do-compare flag read by the migration to derive the arrangement rating: enabled
         /// becomes ERR, disabled becomes WRN.
         /// </summary>
-        private bool _Arrangement_DoCompare;
+        private bool _Arrangement_DoCompare = true;
         private bool _Callout_DoCompare;
         private bool Callout_DoCompareDefault_lp = true;
         private bool _Callout_RemoveLeading0;
@@ -214,7 +214,7 @@ namespace JobManager.CmdTools.CheckBox
         /// Old boolean read by the migration to derive the member-count rating: true becomes ERR,
         /// false becomes WRN.
         /// </summary>
-        private bool _MemberCount_Dif_AsErr;
+        private bool _MemberCount_Dif_AsErr = true;
         private bool _ReferenceComponent_DoCompare;
         private bool ReferenceComponent_DoCompareDefault_lp = true;
         private bool _RefsetCurr_DoCompare;
