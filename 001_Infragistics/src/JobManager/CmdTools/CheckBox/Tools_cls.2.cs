@@ -254,15 +254,15 @@ namespace JobManager.CmdTools.CheckBox
                 string mappAtt1 = Mapper_s.AttrName1;
                 string mappAtt2 = Mapper_s.AttrName2;
 
-                var regex = new System.Text.RegularExpressions.Regex(mappAtt1);
-                if (!string.IsNullOrEmpty(mappAtt1) &
+                var regex = string.IsNullOrEmpty(mappAtt1) ? null : new System.Text.RegularExpressions.Regex(mappAtt1);
+                if (!string.IsNullOrEmpty(mappAtt1) &&
                     regex.IsMatch(entity_p.ViewDependent))
                 {
                     entity_p.ViewDependent = regex.Replace(entity_p.ViewDependent, Mapper_s.MapAlias);
                 }
 
-                var regex2 = new System.Text.RegularExpressions.Regex(mappAtt2);
-                if (!string.IsNullOrEmpty(mappAtt2) &
+                var regex2 = string.IsNullOrEmpty(mappAtt2) ? null : new System.Text.RegularExpressions.Regex(mappAtt2);
+                if (!string.IsNullOrEmpty(mappAtt2) &&
                     regex2.IsMatch(entity_p.ViewDependent))
                 {
                     entity_p.ViewDependent = regex2.Replace(entity_p.ViewDependent, Mapper_s.MapAlias);
