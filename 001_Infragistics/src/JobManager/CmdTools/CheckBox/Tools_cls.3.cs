@@ -45,7 +45,7 @@ namespace JobManager.CmdTools.CheckBox
             var argrCheckBoxData_CompairResult_PartHeader = CheckBoxData_CompairResult.PartHeaderRes;
             // DiffReport_NO switches off the whole capture-date check block; no condition lines
             // are written then.
-            if (CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum != VALSALOR.PlmJobManager.JobServer.DiffEsimated_As_enum.DiffReport_NO)
+            if (CBConfigSettings_Obj != null && CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum != VALSALOR.PlmJobManager.JobServer.DiffEsimated_As_enum.DiffReport_NO)
             {
                 // init
                 string cond0;
@@ -345,7 +345,7 @@ namespace JobManager.CmdTools.CheckBox
                                         }
                                     }
                                 }
-                                else if (!TextCompairEqual(CB1Att.Value, CB2Att.Value))
+                                else if (!TextCompairEqual(CB1Att_Value, CB2Att_Value))
                                 {
                                     CheckBoxData_CompairResult.PartHeaderRes.ResultMsgDetailedListAddValueDif(CBCompairSettings_Obj.Attribute_DiffAs_enum, SectionSub, SectionSub+":["+CB1Att.Titel+"]", "", CB1Att_Value, CB2Att_Value);
                                     if (CheckBoxDataColl_obj_p != null)
@@ -408,7 +408,7 @@ namespace JobManager.CmdTools.CheckBox
 
             }
 
-            else if (CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum == VALSALOR.PlmJobManager.JobServer.DiffEsimated_As_enum.DiffReport_NO)
+            else if (CBConfigSettings_Obj == null || CBConfigSettings_Obj.CBDataBaseCompareDef_Obj.DiffEsimated_As_enum == VALSALOR.PlmJobManager.JobServer.DiffEsimated_As_enum.DiffReport_NO)
             {
                 // The header result is reset only when both the header compare and the
                 // capture-date check are off. If the date block ran, its lines are kept.
