@@ -131,6 +131,7 @@ namespace JobManager.CmdTools.CheckBox
 
                 Tools_cls.CompairResult_cls partInf = this.PartInfRes;
                 PerformanceRes.ResetToDefaultValue();
+                partInf.ResetToDefaultValue();
                 partInf.SectionSub = CheckBoxSections.PI;
                 partInf.CBData1 = CBData1;
                 partInf.CBData2 = CBData2;
