@@ -345,6 +345,7 @@ namespace JobManager.CmdTools.CheckBox
             public CompairPartHeader_cls() : base(Tools_cls.CheckBoxSections.PH)
             {
                 _ExecutionReturn = new VALSALOR.Tools.JF_Return_cls();
+                ResetToDefaultValue();
             }
 
             /// <summary>
