@@ -300,9 +300,9 @@ namespace JobManager.CmdTools.CheckBox
                     ProtoTypeDCOfGrMoOfIn_Diff_as_Error = JobServer.DiffEsimated_As_enum.DiffReport_as_WRN;
                 }
 
-                // The full, non-normalised values are checked only after N1 has failed. They use
-                // the same rule sets as N1.
-                if (!N1_ResOK)
+                // The full, non-normalised values are checked when N1 has failed or no N1 data was
+                // found. They use the same rule sets as N1.
+                if (!N1_ResOK | !N1_Data_found)
                 {
 
 
