@@ -1359,10 +1359,10 @@ public void InsertDataIntoTable(LOTAR_2014_02_01_CheckMate_cls checkMate_obj_p, 
 	//LT runtime
 	try {
 		// The runtime text may use a comma as decimal separator. It is turned into a dot before
-		// parsing, for example "12,5" becomes "12.5" and then 12.5. double.Parse still uses the
-		// current culture. Any parse failure or null runtime stores NULL instead of stopping the
+		// parsing, for example "12,5" becomes "12.5" and then 12.5. double.Parse uses the
+		// invariant culture. Any parse failure or null runtime stores NULL instead of stopping the
 		// insert.
-		RT.Value = double.Parse(checkMate_obj_p.CheckMateRunTime.Replace(",", "."));
+		RT.Value = double.Parse(checkMate_obj_p.CheckMateRunTime.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
 	} catch (System.Exception ex) {
 		// Falls back to NULL, which the parameter allows through IsNullable.
 		RT.Value = DBNull.Value;

@@ -386,18 +386,18 @@ namespace JobManager.CmdTools
                                 for (int i = 0; i < messageInfoStrs_l.Length; i++)
                                 {
                                     var linePart = messageInfoStrs_l[i];
-                                    // Dots are swapped for commas before double.TryParse, which
-                                    // uses the current culture. A text of "value: 0.5" parses as
-                                    // 0.5 only where comma is the decimal separator. If parsing
+                                    // Commas are swapped for dots before double.TryParse, which
+                                    // uses the invariant culture. A text of "value: 0.5" or
+                                    // "value: 0,5" parses as 0.5 whatever the current culture. If parsing
                                     // fails, errValue stays 0 and the maximum is left unchanged.
-                                    linePart = linePart.Trim().Replace(".", ",");
+                                    linePart = linePart.Trim().Replace(",", ".");
                                     if (linePart.StartsWith("value: "))
                                     {
                                         // The 7 skips the prefix "value: ", which has seven
                                         // characters including the space.
                                         var errValueStr = linePart.Substring(7);
                                         double errValue = 0;
-                                        double.TryParse(errValueStr, out errValue);
+                                        double.TryParse(errValueStr, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out errValue);
                                         if (errValue > checkMateChecker_obj_p.maxErrorValue)
                                         {
                                             checkMateChecker_obj_p.maxErrorValue = errValue;
