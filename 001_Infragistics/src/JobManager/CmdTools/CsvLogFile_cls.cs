@@ -261,8 +261,7 @@ namespace JobManager.CmdTools
 
         /// <summary>
         /// Builds one row in the column order above and hands it to objectLineToCsvFile. An
-        /// exception while building is logged, and the row built up to that point is still passed
-        /// on to be written.
+        /// exception while building is logged, and the row is then not written.
         /// </summary>
         private void WriteObjectLine(string file_DPNE_p, ObjectLine_cls object_p, bool expternal_p = false)
         {
@@ -411,8 +410,7 @@ namespace JobManager.CmdTools
                                 tmp = tmp + this.SeperatorReplace(checker_csv_p.MaxError) + ";";
                             }
                             // An empty CM_Checkers leaves tmp empty, so Substring(0, -1) throws.
-                            // The catch then logs the error, and the row is written only up to
-                            // this column.
+                            // The catch then logs the error, and the row is not written.
                             sb.Append(tmp.Substring(0, tmp.Length - 1));
                             // Setting i to 156 makes the next increment land on 157, which is
                             // CadiqStartIndex. This holds only when the checker count times 4
@@ -527,6 +525,7 @@ namespace JobManager.CmdTools
                 Exception ex = eErr;
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, ex.Message, true, "");
                 ProjectData.ClearProjectError();
+                return;
             }
             this.objectLineToCsvFile(file_DPNE_p, sb.ToString());
         }
