@@ -279,10 +279,10 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
                         JobData1_ObjectDataSet_Obj_pr.ProcessData_Obj.ResGroups.Default.ResSecGet(RSec33_ExtMsgEvalMbDif).ResMsg = (fSizeAfter.SizeInMb-fSizeBefore.SizeInMb).ToString(".000");
                         JobData1_ObjectDataSet_Obj_pr.ProcessData_Obj.ResGroups.Default.ResSecGet(RSec33_ExtMsgEvalMbDif).ResCode = "0";
                     }
-                    else if (Operators.CompareString(RSec30_RF.ResCode, "0", false) == 0 & CLAGlobal.Instance.Test == false)
+                    else if (Operators.CompareString(RSec30_RF_Obj.ResCode, "0", false) == 0 & CLAGlobal.Instance.Test == false)
                     {
-                        RSec30_RF.ResCode = "21";
-                        RSec30_RF.ResMsg += ",ERR:fnf";
+                        RSec30_RF_Obj.ResCode = "21";
+                        RSec30_RF_Obj.ResMsg += ",ERR:fnf";
                     }
 
                     // Both the section link and the object's process link point to the same refile
