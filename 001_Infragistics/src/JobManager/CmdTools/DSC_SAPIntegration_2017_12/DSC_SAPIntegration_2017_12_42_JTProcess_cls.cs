@@ -1067,8 +1067,9 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
                                 foreach (String Item in FileInf_FromFn)
                                 {
                                     // Here the whole rule set is matched per line, and a later
-                                    // matching line overwrites ResMsg and ResCode; ResMsgExtendet
-                                    // keeps growing with each match.
+                                    // matching line overwrites ResMsg and ResCode until an ERR
+                                    // match ends the scan; ResMsgExtendet keeps growing with each
+                                    // match.
                                     JobManagerResultClassification.ResultClassiRule_cls ResCTRuleItem_res = JobManagerResultClassification.ResultClassificationEngine_cls.StringMatch(ResCl_Custom_Obj_p.ResultClassi_Obj, Item, default(ResultStatus_enum));
 
                                     JobManagerResultSections.ResultSecs_cls ResultSecsLoc = ObjectDataObj.ProcessData_Obj.ResGroups.Default;
@@ -1078,6 +1079,11 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
                                         ResultSecsLoc.ResSecGet(JTLogEvalResSecObj_p).ResMsg = ResCTRuleItem_res.ResultMsg;
                                         ResultSecsLoc.ResSecGet(JTLogEvalResSecObj_p).ResCode = ResCTRuleItem_res.ResultCode;
                                         ResultSecsLoc.ResSecGet(JTLogEvalResSecObj_p).ResMsgExtendet.Append(ResCTRuleItem_res.ResultMsgExtData);
+
+                                        if (ResCTRuleItem_res.ResultStatus == ResultStatus_enum.ERR)
+                                        {
+                                            break; // EOR... End Of Results
+                                        }
                                     }
                                 }
                             }
