@@ -338,7 +338,7 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
         private void CustomProcessExecute(ref VALSALOR.PlmJobManager.JobServer.JobDataObjectsPackage_cls JobDataObjectsPackage_Obj_pr, ResultSec_cls RSec_CustomJobExecuteRes_p, string DisDataToProcess_DP_p)
         {
             VALSALOR.Tools.JF_Return_cls Result = new VALSALOR.Tools.JF_Return_cls();
-            ResultSec_cls RsecDefault = new ResultSec_cls("", "0", "UNK", false);
+            ResultSec_cls RsecDefault = RSec_CustomJobExecuteRes_p;
             try
             {
                 //write JobPackage locaclly
@@ -387,6 +387,14 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
             }
             //Read From TempXml
             JobDataObjectsPackage_Obj_pr = VALSALOR.PlmJobManager.JobServer.JobDataObjectsPackage_cls.ReadFromXml(CLAGlobal.Instance.JobRoot_DP, VALSALOR.PlmJobManager.JobServer.JobDataObjectsPackage_cls.JobDataXmlFileType.JobData3Temp_xml);
+            // A failed custom process is copied into each object's own section, so none is checked in.
+            if (!RsecDefault.ResOk)
+            {
+                foreach (VALSALOR.PlmJobManager.JobServer.ObjectData_cls objectData_obj in JobDataObjectsPackage_Obj_pr.ObjectDataSet_Obj.Values)
+                {
+                    objectData_obj.ProcessData_Obj.ResGroups.Default.ResSecGet(RsecDefault).CopyResultData(RsecDefault);
+                }
+            }
         }
 
         private void CustomProcessEvaluate(ref VALSALOR.PlmJobManager.JobServer.JobDataObjectsPackage_cls JobDataObjectsPackage_Obj_pr, ResultSec_cls CustomProcessResSecObj_p)
