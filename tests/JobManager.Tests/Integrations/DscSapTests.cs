@@ -86,7 +86,7 @@ namespace JobManager.Tests.Integrations
                     Assert.False(File.Exists(Path.Combine(store_DP, Key4711 + ".lock")));
                     var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
                     Assert.Equal("[PContr:OK][SAPget:OK][CPRes:OK][SAPback:CI:OK]", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
-                    Assert.Equal("[PContr:OK][SAPget:OK][CPRes:OK][SAPback:UL:OK]", job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj.ProcessResultMsg);
+                    Assert.Equal("[PContr:OK][SAPget:DSC010][CPRes:UNK][SAPback:UL:OK]", job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj.ProcessResultMsg);
                     Assert.Contains("PlmServiceFunctionDocCheckoutCancel", sap.Requests.Last());
                 }
             }

@@ -177,6 +177,7 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
         {
             VALSALOR.Tools.JF_ToolsList.INC_cls INC_1 = new VALSALOR.Tools.JF_ToolsList.INC_cls();
             bool IndicateMissingObject = false;
+            List<string> CheckedOutOkPuids_loc = new List<string>();
             List<ObjectHeaderData_cls> ObjSAPRefAll_loc = new List<ObjectHeaderData_cls>();
 
             // Des: catchs result obj
@@ -379,6 +380,7 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
                             {
                                 // set both ok
                                 gSAPCoiItem.Value.ObjectData.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecCheckOut_p).SetDefaultOk();
+                                CheckedOutOkPuids_loc.Add(gSAPCoiItem.Value.ObjectData.ObjectPuid);
                                 // Grades are written to both the checkout entry and the matched
                                 // job object, since they may be separate instances.
                                 if (gObjectData_loc != null) {
@@ -428,9 +430,13 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
                     }
 
 
-                    // set all result sections OK for the objects found by the existence check
+                    // set all result sections OK for the objects found by the existence check and checked out OK
                     foreach (KeyValuePair<string, ExistenceInfo> EinItem in DSC_DATAExistence_loc.DocExistsAsDict())
                     {
+                        if (!CheckedOutOkPuids_loc.Contains(EinItem.Key))
+                        {
+                            continue;
+                        }
                         ObjectData_cls obj_dat = (from s in JobDataObjectsPackage_Obj_pr.ObjectDataSet_Obj.Values where s.ObjectPuid == EinItem.Key select s).FirstOrDefault();
                         foreach (ResultSec_cls ResSecItem_loc in obj_dat.ProcessData_Obj.ResGroups.Default.ResultSec_Objs)
                         {
