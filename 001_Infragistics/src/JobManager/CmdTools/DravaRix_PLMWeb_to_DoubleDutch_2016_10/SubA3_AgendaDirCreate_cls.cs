@@ -184,8 +184,8 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
                 FilesValues = VALSALOR.Tools.JF_ToolsFile.FileFindAllFilesInSubDir(str_Dir, "*.pdf", Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly);
                 if (FilesValues is object)
                 {
-                    // Exactly one PDF is required; zero or several give an error text but the row
-                    // is not added to the error list.
+                    // Exactly one PDF is required; zero or several give an error text and the row
+                    // is added to the error list.
                     if (FilesValues.Count == 1)
                     {
                         // copy....
@@ -222,11 +222,13 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
                         {
                             _Row.ResStatus.ErrMsg = string.Format("Copy PDF -//- {0}", ex.Message);
                             _Row.ResStatus.Ex = ex;
+                            this.AgendaData1_PLMEuropeERR_Objs.DataList.Add(_Row);
                         }
                     }
                     else
                     {
                         _Row.ResStatus.ErrMsg = string.Format("More then 1 .pdf has {0}n", FilesValues.Count);
+                        this.AgendaData1_PLMEuropeERR_Objs.DataList.Add(_Row);
                     }
                 }
                 else
