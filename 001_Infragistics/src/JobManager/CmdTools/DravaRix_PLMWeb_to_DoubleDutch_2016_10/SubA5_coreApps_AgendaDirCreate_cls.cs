@@ -177,8 +177,8 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
                 if (F != null)
                 {
                     // Exactly one PDF is required, because it is copied to a single target name. A
-                    // count of zero or of two or more only sets ErrMsg and does not add the
-                    // session to the ERR list.
+                    // count of two or more sets ErrMsg and adds the session to the ERR list; the
+                    // file search gives null, not an empty list, when there is no PDF.
                     if (F.Count == 1)
                     {
                         try
@@ -279,9 +279,10 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
                         catch (Exception ex)
                         {
                             // A copy failure records its message and exception on the session,
-                            // then pauses. The session is not added to the ERR list.
+                            // then pauses. The session is added to the ERR list.
                             ae.ResStatus.ErrMsg = string.Format("Copy PDF -//- {0}", ex.Message);
                             ae.ResStatus.Ex = ex;
+                            AgendaData1_ElriZoERR_Objs.DataList.Add(ae);
 
                             Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintEXC, "ISSUE Copy pdf source", F[0], true, "");
                             Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintEXC, "ISSUE to ToWeb", path2, true, "");
@@ -294,15 +295,15 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
                     else
                     {
                         // The message reports the count. For example, 3 PDFs gives "More then 1
-                        // .pdf has 3n", and 0 PDFs gives the same wording.
+                        // .pdf has 3n".
                         ae.ResStatus.ErrMsg = string.Format("More then 1 .pdf has {0}n", F.Count);
+                        AgendaData1_ElriZoERR_Objs.DataList.Add(ae);
                     }//END: if (F.Count == 1) 
 
                 }
                 else
                 {
-                    // A null result from the file search is the only case that reaches the issues
-                    // report.
+                    // A null result from the file search also reaches the issues report.
                     ae.ResStatus.ErrMsg = string.Format("No .pdf found in Dir: {0}", path1);
                     AgendaData1_ElriZoERR_Objs.DataList.Add(ae);
                 }//END: if (F != null)
