@@ -205,9 +205,14 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
             if (GB_SAPJobProcessEval_what_p.JFEqualsAnyOf(GB_SAPJobProcessEval_what.P1Expo))
             {
 
+                GB_SAP21Expo_ReadRes = new JF_Return_cls();
                 var aaa = GB_SAP21Expo_CheckOutLockNO;
                 Tools.GB_SAPJobObj_ReadFromJobResultFile(ref aaa, GB_SAP21Expo_ReadRes);
                 GB_SAP21Expo_CheckOutLockNO = aaa;
+                if (!GB_SAP21Expo_ReadRes.ResultIsEverythingOk)
+                {
+                    return GB_SAP21Expo_ReadRes;
+                }
             }
 
             /// for each comp
@@ -221,10 +226,11 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
                 {
                     var aaa = RSec10_SAPExpo;
                     // Appends "1" to the section's code to mark an object missing from the
-                    // connector answer; its process result is not set here and is filled later by
-                    // Run.
+                    // connector answer; its process result is set here from that section.
                     aaa.ResCode = aaa.ResCode + "1";
                     RSec10_SAPExpo.ResMsg = $"ERR:Exp.Prosses no JobMgr-SAP RefData found";
+                    aObjectData.ProcessData_Obj.ProcessResultCode = PResToJobMgr_ResultSecs.EntireResCodes(false, ':');
+                    aObjectData.ProcessData_Obj.ProcessResultMsg = PResToJobMgr_ResultSecs.EntireResMsg(false);
                 }
 
                 else
