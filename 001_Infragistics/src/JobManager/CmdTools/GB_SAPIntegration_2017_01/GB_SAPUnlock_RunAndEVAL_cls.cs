@@ -193,6 +193,10 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
                 var aaa = GB_SAP21Unlock;
                 Tools.GB_SAPJobObj_ReadFromJobResultFile(ref aaa, GB_SAP21JobUnlock_ReadRes);
                 GB_SAP21Unlock = aaa;
+                if (!GB_SAP21JobUnlock_ReadRes.ResultIsEverythingOk)
+                {
+                    return GB_SAP21JobUnlock_ReadRes;
+                }
             }
 
             /// for each comp
@@ -203,10 +207,11 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
                 var GBSAP21JDObj = Tools.SAPJobData_FindFor_ObjectDataSet(GB_SAP21Unlock, aObjectData);
                 if (GBSAP21JDObj == null)
                 {
-                    // Appends "1" to mark an object with no entry in the connector answer; Run
-                    // fills its process result later.
+                    // Appends "1" to mark an object with no entry in the connector answer.
                     RSec10_SAPBackUnlock.ResCode = RSec10_SAPBackUnlock.ResCode + "1";
                     RSec10_SAPBackUnlock.ResMsg = $"ERR:CO.Process no JobMgr-SAP RefData found";
+                    aObjectData.ProcessData_Obj.ProcessResultCode = PResToJobMgr_ResultSecs.EntireResCodes(false, ':');
+                    aObjectData.ProcessData_Obj.ProcessResultMsg = PResToJobMgr_ResultSecs.EntireResMsg(false);
                 }
 
                 else
