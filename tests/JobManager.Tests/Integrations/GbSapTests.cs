@@ -151,7 +151,7 @@ namespace JobManager.Tests.Integrations
                 // the compare finds no extractions in the archive (CBTools matched no NX CheckBox result to the job's
                 // objects: its command line takes no parts folder): the part is not refiled, the document unlocked
                 var part = job.Object(job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml), "@DB/4711/A/master/4711-A").ProcessData_Obj;
-                Assert.Equal(new[] { "CB-104", "[CB1:OK][CB2:OK][CBC1-2:UNK]" }, new[] { part.ProcessResultCode, part.ProcessResultMsg });
+                Assert.Equal(new[] { "CBC1-2-CB-104,RF-21", "[CO:OK][CB1:OK][CB2:OK][CBC1-2:UNK][RF:Rf:NO][CB3:np][CBC2-3:np][CI:UL:OK]" }, new[] { part.ProcessResultCode, part.ProcessResultMsg });
                 Assert.True(File.Exists(job.File_DPNE("04-RfDoNotRefile/4711-a.prt")));
                 Assert.False(File.Exists(job.File_DPNE("SAPVault/4711-a.prt.lock")));
             }

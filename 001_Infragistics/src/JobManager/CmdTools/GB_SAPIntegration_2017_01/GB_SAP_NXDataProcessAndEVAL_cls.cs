@@ -1152,7 +1152,7 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
 
 
                         /*#Region " - - - P5gC CheckIn? Save part - - - "*/
-                        if (!VALSALOR.Tools.Extensions.Extensions_Enum.JFEqualsAnyOf(GB_SAPJobProcessEval_what.P2CBc12, GB_SAPJobProcessEvals_what_p))
+                        if (!VALSALOR.Tools.Extensions.Extensions_Enum.JFEqualsAnyOf(GB_SAPJobProcessEval_what.P2CBc12, GB_SAPJobProcessEvals_what_p) || VALSALOR.Tools.Extensions.Extensions_Enum.JFEqualsAnyOf(GB_SAPJobProcessEval_what.P3Rf, GB_SAPJobProcessEvals_what_p))
                         {
                             JobData1_ObjectData_Obj.ProcessData_Obj.ProcessResultCode = PResToJobMgr_ResultSecs.EntireResCodes(true, '-');
                             JobData1_ObjectData_Obj.ProcessData_Obj.ProcessResultMsg = PResToJobMgr_ResultSecs.EntireResMsg(false);
