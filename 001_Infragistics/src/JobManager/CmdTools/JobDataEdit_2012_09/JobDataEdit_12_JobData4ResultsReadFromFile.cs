@@ -138,7 +138,7 @@ namespace JobManager.CmdTools.JobDataEdit_2012_09
                 {
                     ObjectData_cls ObjectData_cls_Obj = null;
                     // A row too short to reach the PUID column leaves the object null, and the
-                    // next field write then throws.
+                    // row is then skipped.
                     if (line.csvRowCell.Count > e_pantIndex)
                     {
                         jlt = line.csvRowCell[e_pantIndex];
@@ -152,6 +152,9 @@ namespace JobManager.CmdTools.JobDataEdit_2012_09
                             continue;
                         }
                     }
+
+                    if (ObjectData_cls_Obj == null)
+                        continue;
 
                     // Each field is written only when the row has a cell at its index. Missing
                     // trailing cells leave the earlier values in place.
