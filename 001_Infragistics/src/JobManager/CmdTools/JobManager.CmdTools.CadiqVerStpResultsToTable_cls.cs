@@ -9,6 +9,7 @@ using System.Reflection;
 using VALSALOR.PlmJobManager.JobServer;
 using VALSALOR.Tools;
 using System.Data.OleDb;
+using System.Globalization;
 
 namespace JobManager.CmdTools
 {
@@ -1848,13 +1849,10 @@ namespace JobManager.CmdTools
                                         try
                                         {
 
-                                            // The point is swapped for a comma before parsing with
-                                            // the current culture. With a culture that uses a
-                                            // comma as the decimal separator, "0.0125" becomes
-                                            // "0,0125" and parses to 0.0125. Under a culture that
-                                            // uses a point, the comma is read as a group
-                                            // separator, and the same text parses to 125.
-                                            cadiqParameterf.Value = double.Parse(myCadiqChecker.Extreme.Replace(".", ","));
+                                            // A comma is swapped for a point before parsing with
+                                            // the invariant culture, so "0.0125" and "0,0125"
+                                            // both parse to 0.0125 under any current culture.
+                                            cadiqParameterf.Value = double.Parse(myCadiqChecker.Extreme.Replace(",", "."), CultureInfo.InvariantCulture);
                                         }
                                         catch (Exception)
                                         {
