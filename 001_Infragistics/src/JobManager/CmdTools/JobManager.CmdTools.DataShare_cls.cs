@@ -352,7 +352,7 @@ namespace JobManager.CmdTools
                             string CLI_ObjLine_objectname = o.ObjectName.Trim().ToUpper();
 
                             // line may start with the item id or with the object name
-                            if (dshareFile_line_local.StartsWith(CLI_ObjLine_Itemid) | dshareFile_line_local.StartsWith(CLI_ObjLine_objectname))
+                            if (LineStartsWithToken(dshareFile_line_local, CLI_ObjLine_Itemid) | LineStartsWithToken(dshareFile_line_local, CLI_ObjLine_objectname))
                             {
                                 if (dshareFile_line_local.EndsWith("SUCCESS"))
                                 {
@@ -368,7 +368,7 @@ namespace JobManager.CmdTools
                                     // The text after the matched prefix is the tool's status;
                                     // repeated spaces are collapsed into one colon, so "ABC
                                     // FAILED X" with prefix "ABC" gives "ERR:FAILED:X".
-                                    int matched_Length = dshareFile_line_local.StartsWith(CLI_ObjLine_Itemid) ? CLI_ObjLine_Itemid.Length : CLI_ObjLine_objectname.Length;
+                                    int matched_Length = LineStartsWithToken(dshareFile_line_local, CLI_ObjLine_Itemid) ? CLI_ObjLine_Itemid.Length : CLI_ObjLine_objectname.Length;
                                     ResultParse_ResultSec_Obj.ResCode = "2";
                                     ResultParse_ResultSec_Obj.ResMsg = "ERR:" + JF_ToolsString.StringReplaceMultipleCharsWithOneChar(dshareFile_line_local.Substring(matched_Length).Trim(), ' ', ':');
                                 }
@@ -439,6 +439,13 @@ namespace JobManager.CmdTools
                     }
                 }
             }
+        }
+
+        private static bool LineStartsWithToken(string line_p, string token_p)
+        {
+            if (string.IsNullOrEmpty(token_p) || !line_p.StartsWith(token_p))
+                return false;
+            return line_p.Length == token_p.Length || char.IsWhiteSpace(line_p[token_p.Length]);
         }
 
         private void TempVariablesSet(string tempDir_DP_p)
