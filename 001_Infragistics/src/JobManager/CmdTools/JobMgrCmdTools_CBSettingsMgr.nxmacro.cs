@@ -461,8 +461,8 @@ namespace JobManager.CmdTools
                 }
 
                 // The switch reads whichever search result was stored last in this iteration. If
-                // an exception cut the try block short, that may be the result of an earlier step.
-                if (!CLAs_Obj.ExecuteMacroViaUGRouter)
+                // an exception cut the try block short, the switch is skipped and its code kept.
+                if (!CLAs_Obj.ExecuteMacroViaUGRouter && ObjectData_ObjCur.ProcessData_Obj.ProcessResultCode != "JM-999051")
                 {
                     switch (Shell_GetProcess_ReturnObj_Old.Shell_GetProcess_Enum_r)
                     {
