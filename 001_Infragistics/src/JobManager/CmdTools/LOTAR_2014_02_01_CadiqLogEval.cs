@@ -759,7 +759,7 @@ namespace JobManager.CmdTools
                 // not-finished cases already wrote their placeholder rows above.
                 if (stpResExists & (oneDSObjectData_obj_it.ObjectType == NameMapping.UgDataSetTypeNamesTc_Enum.STEP.ToString() | oneDSObjectData_obj_it.ObjectType == NameMapping.UgDataSetTypeNamesTc_Enum.StepAssemblyFile.ToString()))
 				{
-                    if (!stepResultParse_obj.EmptyModel)
+                    if (!stepResultParse_obj.EmptyModel & Cadiq_obj.CadiqWatchFile_compare_stp.Status.ToUpper().Equals("Finished".ToUpper()) & Cadiq_obj.CadiqWatchFile_compare_stp.StatusExit.ToUpper().Equals("Success".ToUpper()) & Cadiq_obj.CadiqWatchFile_compare_stp.StatusPercent.ToUpper().Equals("100.0".ToUpper()))
                     {
 				    	VALSALOR.Tools.JF_Stopwatch_cls stopwatch8Results_obj = JobPerfStopwatches_obj.AddNewStopWatch("Write ver/val results from step file to db");
 		    			stopwatch8Results_obj.Start(true);
@@ -810,7 +810,7 @@ namespace JobManager.CmdTools
                 // Same as the STEP block, using the JT watch file and the JT parse result.
                 if (jtResExists & (oneDSObjectData_obj_it.ObjectType == NameMapping.UgDataSetTypeNamesTc_Enum.DirectModel.ToString() | oneDSObjectData_obj_it.ObjectType == NameMapping.UgDataSetTypeNamesTc_Enum.DirectModelAssembly.ToString()))
 				{
-                    if (!jtResultParse_obj.EmptyModel)
+                    if (!jtResultParse_obj.EmptyModel & Cadiq_obj.CadiqWatchFile_compare_jt.Status.ToUpper().Equals("Finished".ToUpper()) & Cadiq_obj.CadiqWatchFile_compare_jt.StatusExit.ToUpper().Equals("Success".ToUpper()) & Cadiq_obj.CadiqWatchFile_compare_jt.StatusPercent.ToUpper().Equals("100.0".ToUpper()))
                     {
                         VALSALOR.Tools.JF_Stopwatch_cls stopwatch8bResults_obj = JobPerfStopwatches_obj.AddNewStopWatch("Write ver/val results from jt file to db");
                         stopwatch8bResults_obj.Start(true);
@@ -1200,10 +1200,10 @@ namespace JobManager.CmdTools
 						try
 						{
 
-							// The '.' is replaced by ',' before conversion with the current
+							// A ',' is replaced by '.' before conversion with the invariant
 							// culture. If conversion fails, MaxErr is set to int.MinValue
 							// (-2147483648).
-							CheckerForJobManager_obj.MaxErr = Convert.ToDouble(oneChecker_obj_it.Extreme.Replace(".", ","));
+							CheckerForJobManager_obj.MaxErr = Convert.ToDouble(oneChecker_obj_it.Extreme.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
 						}
 						catch (Exception exc)
 						{
