@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
@@ -206,11 +207,11 @@ namespace JobManager.CmdTools
 				{
 					try
 					{
-						// The decimal point is swapped for a comma before parsing, which assumes a
-						// comma-decimal culture; on a failed parse TryParse leaves 0.
-						string value = text.Split(':')[1].Trim().Replace(".", ",");
+						// The value is parsed with the invariant culture, so a dot is the decimal
+						// separator; on a failed parse TryParse leaves 0.
+						string value = text.Split(':')[1].Trim();
 						double commandTime;
-						double.TryParse(value, out commandTime);
+						double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out commandTime);
 						cadiqWatchFile_property_p.CommandTime = commandTime;
 					}
 					catch (Exception ex3)
@@ -276,10 +277,9 @@ namespace JobManager.CmdTools
 					// Unlike the other fields, this parse has no try block; a line with no colon
 					// would throw out of the whole parse.
 					string value2 = text.Split(':')[1].Trim().Trim(',')
-						.Trim('\'')
-						.Replace('.', ',');
+						.Trim('\'');
 					double execTime;
-					double.TryParse(value2, out execTime);
+					double.TryParse(value2, NumberStyles.Float, CultureInfo.InvariantCulture, out execTime);
 					cadiqWatchFile_property_p.ExecTime = execTime;
 				}
 			}
@@ -334,9 +334,9 @@ namespace JobManager.CmdTools
 						double result2 = 0.0;
 						// Extreme keeps the larger value only when both old and new parse as
 						// numbers; if either fails to parse, the first value stays.
-						if (double.TryParse(current.CadiqCheckers[index_p].Extreme.Replace(".", ","), out result2) && double.TryParse(current2.Extreme.Replace(".", ","), out result) && result > result2)
+						if (double.TryParse(current.CadiqCheckers[index_p].Extreme, NumberStyles.Float, CultureInfo.InvariantCulture, out result2) && double.TryParse(current2.Extreme, NumberStyles.Float, CultureInfo.InvariantCulture, out result) && result > result2)
 						{
-							current.CadiqCheckers[index_p].Extreme = result.ToString();
+							current.CadiqCheckers[index_p].Extreme = result.ToString(CultureInfo.InvariantCulture);
 						}
 					}
 					else
@@ -461,9 +461,8 @@ namespace JobManager.CmdTools
 							{
 							case 0:
 							{
-								text4 = text4.Replace(".", ",");
 								double time;
-								double.TryParse(text4, out time);
+								double.TryParse(text4, NumberStyles.Float, CultureInfo.InvariantCulture, out time);
 								cadiqLevel_cls.Time = time;
 								break;
 							}
@@ -643,9 +642,8 @@ namespace JobManager.CmdTools
 													{
 													case 0:
 													{
-														text3 = text3.Replace(".", ",");
 														double time;
-														double.TryParse(text3, out time);
+														double.TryParse(text3, NumberStyles.Float, CultureInfo.InvariantCulture, out time);
 														cadiqChecker_cls.Time = time;
 														break;
 													}
