@@ -279,8 +279,8 @@ namespace JobManager.CmdTools
             {
                 ObjectData_cls objectData_obj = objectData_item;
                 // Placeholders in the base string are filled from the current object, and the
-                // result is stored back into the shared setting.
-                CLAs_Obj.HTTP_REQUEST_BASE_STRG = LOTAR_Tools_cls.FillGitterVar(CLAs_Obj.HTTP_REQUEST_BASE_STRG, objectData_obj);
+                // result is kept for this object only.
+                string httpRequestBase_Str = LOTAR_Tools_cls.FillGitterVar(CLAs_Obj.HTTP_REQUEST_BASE_STRG, objectData_obj);
                 if (runAllObjects)
 			    {
                     objectData_obj.ProcessData_Obj.ProcessResultMsg = "";
@@ -409,7 +409,7 @@ namespace JobManager.CmdTools
                         // send http request for uploading
                         if (objectData_obj.ProcessData_Obj.ProcessResultCode.Equals("0"))
                         {
-                            HttpRequestSendAndParse(ref objectData_obj, HTTPRequestEnum.Ingest, CLAs_Obj.HTTP_REQUEST_BASE_STRG);
+                            HttpRequestSendAndParse(ref objectData_obj, HTTPRequestEnum.Ingest, httpRequestBase_Str);
                             
                             // When the request itself failed, 125 is already set and this branch
                             // does not run. 301 only marks a response that arrived without the
@@ -576,7 +576,7 @@ namespace JobManager.CmdTools
             foreach (ObjectData_cls objectData_item in from obj in jobDataPackage_Obj.ObjectDataSet_Obj.Values where (obj.ObjectClass.ToUpper().Equals("DS")) select obj)
             {
                 ObjectData_cls objectData_obj = objectData_item;
-                CLAs_Obj.HTTP_REQUEST_BASE_STRG_RETRIEVE = LOTAR_Tools_cls.FillGitterVar(CLAs_Obj.HTTP_REQUEST_BASE_STRG_RETRIEVE, objectData_obj);
+                string httpRequestBaseRetrieve_Str = LOTAR_Tools_cls.FillGitterVar(CLAs_Obj.HTTP_REQUEST_BASE_STRG_RETRIEVE, objectData_obj);
 
                 if (runAllObjects)
 			    {
@@ -648,7 +648,7 @@ namespace JobManager.CmdTools
                             System.Threading.Thread.Sleep(CLAs_Obj.Delay_for_HTTP_Retrieve_Call_Sec*1000);
                         }
 
-                        HttpRequestSendAndParse(ref objectData_obj, HTTPRequestEnum.Retrieve, CLAs_Obj.HTTP_REQUEST_BASE_STRG_RETRIEVE);
+                        HttpRequestSendAndParse(ref objectData_obj, HTTPRequestEnum.Retrieve, httpRequestBaseRetrieve_Str);
 
                         if (AipToTC_OK == false)
                         {
@@ -1163,7 +1163,7 @@ namespace JobManager.CmdTools
                                     filesForHashCodeCheckInSip_p.Add(files_list[0]);
                                 }
                             }
-                            else if ((!ltPiEntry_obj.count.moreFilesPossible & ltPiEntry_obj.count.value == files_list.Count) | (ltPiEntry_obj.count.moreFilesPossible & ltPiEntry_obj.count.value <= files_list.Count))
+                            else if (files_list.Count > 0 & ((!ltPiEntry_obj.count.moreFilesPossible & ltPiEntry_obj.count.value == files_list.Count) | (ltPiEntry_obj.count.moreFilesPossible & ltPiEntry_obj.count.value <= files_list.Count)))
                             {
                                 string newFileContent = "";
                                 foreach (string file in files_list)
@@ -1681,14 +1681,26 @@ namespace JobManager.CmdTools
             process.StartInfo = processInfo;
             try
             {
+                System.Text.StringBuilder outputBuilder = new System.Text.StringBuilder();
+                process.OutputDataReceived += (s, e) => { if (e.Data != null) { lock (outputBuilder) { outputBuilder.AppendLine(e.Data); } } };
+                process.ErrorDataReceived += (s, e) => { if (e.Data != null) { lock (outputBuilder) { outputBuilder.AppendLine(e.Data); } } };
                 process.Start();
 
-                // Standard output is drained before waiting, so a tool that fills the output pipe
-                // cannot block before it exits. As a result, the timeout only starts counting
-                // after the output stream has closed.
-                string output = process.StandardOutput.ReadToEnd();
+                // Standard output and error are drained asynchronously, so a tool that fills
+                // either pipe cannot block before it exits, and the timeout counts from the start.
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
                 // ZipTimeout is in milliseconds, as WaitForExit expects.
                 bool exited =  process.WaitForExit(zipTimeout);
+                if (exited)
+                {
+                    process.WaitForExit();
+                }
+                string output;
+                lock (outputBuilder)
+                {
+                    output = outputBuilder.ToString();
+                }
 
                 if (!exited)
                 {
