@@ -140,14 +140,6 @@ namespace JobManager.CmdTools
 				JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint,"",true,"");
 				JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint,"--------------------------------------------------------------------------------",true,"");
 				JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint,"START: Check of Object [" + DSObjectstoCheck_Obj.ObjectCliName + "]",true,"");
-				if (FirstObjectRun)
-				{
-					// FirstObjectRun is always true here, so every DS starts from code "0" and an
-					// empty message.
-					DSObjectstoCheck_Obj.ProcessData_Obj.ProcessResultMsg = "";
-					DSObjectstoCheck_Obj.ProcessData_Obj.ProcessResultCode = "0";
-				}
-				
 				#region handle CustomErrResultCode
 				int ResAsInt = 0;
 				if (CLAs_Obj.CustomErrResultCodeBit != 0)
@@ -159,6 +151,14 @@ namespace JobManager.CmdTools
 					DSObjectstoCheck_Obj.ProcessData_Obj.ProcessResultCode = "0";
 				}
 				#endregion
+				
+				if (FirstObjectRun)
+				{
+					// FirstObjectRun is always true here, so every DS starts from code "0" and an
+					// empty message.
+					DSObjectstoCheck_Obj.ProcessData_Obj.ProcessResultMsg = "";
+					DSObjectstoCheck_Obj.ProcessData_Obj.ProcessResultCode = "0";
+				}
 				
 				#region LoadData
 				
@@ -569,7 +569,7 @@ namespace JobManager.CmdTools
 
 			JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, string.Format("Debug.: RegexPattern [{0}]", RegexPattern), true, "");
 			JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, string.Format("Debug.: RegexInput [{0}]", objectDataSet_obj_p.ObjectAttr10), true, "");
-			if (Regex.IsMatch(objectDataSet_obj_p.ObjectAttr10, RegexPattern, RegexOptions.IgnoreCase))
+			if (!string.IsNullOrEmpty(RegexPattern) && Regex.IsMatch(objectDataSet_obj_p.ObjectAttr10, RegexPattern, RegexOptions.IgnoreCase))
 			{
 				JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "Debug.: Regex is Match [TRUE]", true, "");
 				string DateTime_str = Regex.Match(objectDataSet_obj_p.ObjectAttr10, RegexPattern, RegexOptions.IgnoreCase).Groups["date"].Value;
