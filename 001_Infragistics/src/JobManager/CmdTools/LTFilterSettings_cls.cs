@@ -397,7 +397,7 @@ namespace JobManager.CmdTools
 
                 // An empty source value never passes an allow list, whereas an allow list over
                 // several values passes only if every non-blank value finds an entry.
-                if (valuesToSplit.Count == 1 && String.IsNullOrEmpty(valuesToSplit[0]))
+                if (valuesToSplit.Count == 0 || (valuesToSplit.Count == 1 && String.IsNullOrEmpty(valuesToSplit[0])))
                 {
                     return false;
                 }
@@ -501,7 +501,7 @@ namespace JobManager.CmdTools
         {
             // Bracketed project lists are shown with ';' between items for the log, e.g.
             // "[P1][P2]" becomes "P1;P2".
-            string valuestoCheck = valuesToCheck_p.Replace("][", ";").Trim('[').Trim(']');
+            string valuestoCheck = (valuesToCheck_p ?? "").Replace("][", ";").Trim('[').Trim(']');
             string allValuesToCheckAgainst = "";
 
             foreach (string valueFromFilter in LTFilter_obj_p.Values)
