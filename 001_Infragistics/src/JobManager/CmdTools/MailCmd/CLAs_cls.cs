@@ -49,10 +49,10 @@ namespace JobManager.CmdTools.MailCmd
                 SubAction_Enums functionReturnValue = default(SubAction_Enums);
                 try
                 {
-                    // Enum.Parse is case-sensitive here, so SubAction must match a member name
-                    // letter for letter. A null or unmatched value throws, and the catch maps it
+                    // Enum.Parse ignores case here, so SubAction must match a member name apart
+                    // from letter case. A null or unmatched value throws, and the catch maps it
                     // to UnKown, so this getter never throws.
-                    functionReturnValue = (SubAction_Enums)Conversions.ToInteger(Enum.Parse(typeof(SubAction_Enums), this.SubAction));
+                    functionReturnValue = (SubAction_Enums)Conversions.ToInteger(Enum.Parse(typeof(SubAction_Enums), this.SubAction, true));
                 }
                 catch (Exception e)
                 {
