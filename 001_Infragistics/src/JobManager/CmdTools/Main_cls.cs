@@ -274,25 +274,29 @@ namespace JobManager.CmdTools
                         // Init ObjectDataSetCur
                         ObjectDataSetCur_Obj_t.ProcessData_Obj.ResetToDefaultValues();
 
-                        // The five sections built below are assigned to ResultSec_Obj_t only; none
-                        // is added to ResultSecs_Obj_t. Each new one replaces the previous, so the
-                        // evaluation loop sees only the sections that ResultSecs_cls itself holds.
+                        // The five sections built below are each added to ResultSecs_Obj_t, so the
+                        // evaluation loop checks every one of them.
                         JobManagerResultSections.ResultSecs_cls ResultSecs_Obj_t = new JobManagerResultSections.ResultSecs_cls("GB-Attr-101", "GB-Attr-101");
 
                         JobManagerResultSections.ResultSec_cls ResultSec_Obj_t = new JobManagerResultSections.ResultSec_cls("Attr.OCF");
                         ResultSec_Obj_t.TextLineCur_StartsWith_Key = "Opening Configuration File";
+                        ResultSecs_Obj_t.ResultSec_Objs.Add(ResultSec_Obj_t);
 
                         ResultSec_Obj_t = new JobManagerResultSections.ResultSec_cls("Attr.CHK");
                         ResultSec_Obj_t.TextLineCur_StartsWith_Key = "Checking";
+                        ResultSecs_Obj_t.ResultSec_Objs.Add(ResultSec_Obj_t);
 
                         ResultSec_Obj_t = new JobManagerResultSections.ResultSec_cls("Attr.SAT");
                         ResultSec_Obj_t.TextLineCur_StartsWith_Key = "Setting Attribute";
+                        ResultSecs_Obj_t.ResultSec_Objs.Add(ResultSec_Obj_t);
 
                         ResultSec_Obj_t = new JobManagerResultSections.ResultSec_cls("Attr.CLO");
                         ResultSec_Obj_t.TextLineCur_StartsWith_Key = "Closing";
+                        ResultSecs_Obj_t.ResultSec_Objs.Add(ResultSec_Obj_t);
 
                         ResultSec_Obj_t = new JobManagerResultSections.ResultSec_cls("Attr.SAV");
                         ResultSec_Obj_t.TextLineCur_StartsWith_Key = "Saving";
+                        ResultSecs_Obj_t.ResultSec_Objs.Add(ResultSec_Obj_t);
 
                         BreakReturn_t = RfResultEvalCustom_MxGB_CoCi_CoListEval(ObjectDataSetCur_Obj_t);
                         ObjectDataSetCur_Obj_t.ProcessData_Obj.ProcessResultMsg = BreakReturn_t.ResultMsg;
@@ -482,8 +486,8 @@ namespace JobManager.CmdTools
                         }
                         // On a count mismatch the template and its members go to the unlock list
                         // and get DRAVOVIA-PFU-001. The loop below runs over the whole unlock list,
-                        // so entries added by earlier families are overwritten too. The break then
-                        // stops evaluation of all remaining families.
+                        // so entries added by earlier families are overwritten too. The continue
+                        // then moves on to the next family.
                         if ((PartCnt_t != Part_Members_coll.Count))
                         {
                             UnlockList_t.Add(PartsCoCheck_Obj_t);
@@ -496,7 +500,7 @@ namespace JobManager.CmdTools
                                 UnlockList_Obj_t.ProcessData_Obj.ProcessResultCode = "GB-PFU-001";
                                 UnlockList_Obj_t.ProcessData_Obj.ProcessResultMsg = string.Format("[PFU:ERR Count differs PFM:Job.Obj.n:'{0}'<> PFM.Log.Results.n:'{1}']", Part_Members_coll.Count, PartCnt_t);
                             }
-                            break;
+                            continue;
                         }
 
                         JobManagerResultSections.ResultSec_cls ResultSec_UpdateMember_t = new JobManagerResultSections.ResultSec_cls("PFT.UpdateMember");
