@@ -56,12 +56,18 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
             foreach (var item_DSUid in items_DSUids_List)
             {
                 ObjectDataSetOfItemRevision ObjectDataSetOfItemRevision_FromTcExtractedData =
-                    TcExtractedData_Obj.ObjectDataSetOfItemRevisions.Where(element => element.IR_Puid == item_DSUid).Single();
+                    TcExtractedData_Obj.ObjectDataSetOfItemRevisions.Where(element => element.IR_Puid == item_DSUid).FirstOrDefault();
 
                 ChangeOwner_ResSec_Obj.ResCode = "0";
                 ChangeOwner_ResSec_Obj.ResMsg = "OK";
 
-                foreach (var DSObj in ObjectDataSetOfItemRevision_FromTcExtractedData.ObjectDataSets)
+                // A revision missing from the extract gets code "200" instead of an owner check.
+                if (ObjectDataSetOfItemRevision_FromTcExtractedData == null)
+                {
+                    ChangeOwner_ResSec_Obj.ResCode = "200";
+                    ChangeOwner_ResSec_Obj.ResMsg = "ERR:Tc.Extractdata nf.";
+                }
+                else foreach (var DSObj in ObjectDataSetOfItemRevision_FromTcExtractedData.ObjectDataSets)
                 {
                     // The first owner that matches an entry of the ';'-separated
                     // ChangeOwner_FinalNotToLike list marks the revision as failed with code "1".

@@ -46,10 +46,18 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
             foreach (var datasetOfZpuid in datasetsOfZs)
             {
                 var ir_puid = datasetOfZpuid;
-                // Single() throws when the extract holds no entry, or more than one, for an item
-                // revision that has "DS" objects in the job results. That aborts the whole run
-                // before anything is written back.
-                var datasetObjectsOfIr = tcDataSetExtract.ObjectDataSetOfItemRevisions.Where(element => element.IR_Puid == datasetOfZpuid).Single();
+                // A revision missing from the extract marks its "DS" objects with code "200"; with
+                // more than one entry the first is used.
+                var datasetObjectsOfIr = tcDataSetExtract.ObjectDataSetOfItemRevisions.Where(element => element.IR_Puid == datasetOfZpuid).FirstOrDefault();
+                if (datasetObjectsOfIr == null)
+                {
+                    foreach (var missingObject in resultObj.ObjectDataSet_Obj.Values.Where(objectData => objectData.ObjectClass == "DS" && objectData.ObjectIr.ir_puid == ir_puid))
+                    {
+                        missingObject.ProcessData_Obj.ProcessResultCode = "200";
+                        missingObject.ProcessData_Obj.ProcessResultMsg = "ERR:Tc.Extractdata nf.";
+                    }
+                    continue;
+                }
 
                 datasetObjectsOfIr = VerifyAndEval(datasetObjectsOfIr);
 

@@ -75,7 +75,23 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                     ObjectDataSetOfItemRevision thisDataSetOfItemRevision =
                                 (from i in extractedData.ObjectDataSetOfItemRevisions
                                  where Operators.CompareString(i.IR_Puid, thisRevPuid, false) == 0
-                                 select i).Single();
+                                 select i).FirstOrDefault();
+                    // A revision missing from the extract marks its own job objects with code "200".
+                    if (thisDataSetOfItemRevision == null)
+                    {
+                        foreach (var thisMissingObject in dataPackage.ObjectDataSet_Obj.Values)
+                        {
+                            var missingObject = thisMissingObject;
+                            if ((Operators.CompareString(missingObject.ObjectIr.ir_puid, thisRevPuid, false) == 0))
+                            {
+                                missingObject.ProcessData_Obj.ProcessResultCode = "200";
+                                missingObject.ProcessData_Obj.ProcessResultMsg = "ERR:Tc.Extractdata nf.";
+                                missingObject.ProcessData_Obj.ProcessTimeEnd = DateAndTime.Now;
+                                missingObject.ObjectProcStateColStatusCur = Tools.ProcessStateInterpreted_Obj.ProcessStateInterpreted(ref missingObject, dataPackage.JobData_Obj);
+                            }
+                        }
+                        continue;
+                    }
                     //use the tc extracted dataset
                     thisDataSetOfItemRevision = Evaluate(thisDataSetOfItemRevision);
 
