@@ -222,7 +222,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
 							JobManager.CmdTools.Controller.Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("{0} found in:{1} {2}", StringMatch_r.ResultStatus, num, current));
 
 							var resultClassiRuleContainer_cls = StringMatch_r;
-							resultRuleJobContainer_cls_r.ResultStatus = StringMatch_r.ResultStatus;
+							if (resultRuleJobContainer_cls_r.ResultStatus != jMgrTcl.ResultStatus_enum.ERR) resultRuleJobContainer_cls_r.ResultStatus = StringMatch_r.ResultStatus;
 
 							// The first hit for a key opens a "[Key:Status:Msg]" tag. Later hits
 							// trim that tag and append "//Msg]" to it, for example
