@@ -40,11 +40,16 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
 				foreach (string text in (from objectData in jobDataObjectsPackage_cls.ObjectDataSet_Obj
 									   select objectData.Value.ObjectIr.ir_puid).Distinct<string>())
 				{
-					// Single throws when the extract holds no revision, or more than one, with
-					// this puid, which stops the whole run.
-					ObjectDataSetOfItemRevision objectDataSetOfItemRevision = (from element in tcExtractedData_cls.ObjectDataSetOfItemRevisions
+					// When the extract holds no revision, or more than one, with this puid, it is
+					// skipped, so its objects fall into the error pass below.
+					ObjectDataSetOfItemRevision[] matchingRevisions = (from element in tcExtractedData_cls.ObjectDataSetOfItemRevisions
 						where Operators.CompareString(element.IR_Puid, text, false) == 0
-						select element).Single<ObjectDataSetOfItemRevision>();
+						select element).ToArray<ObjectDataSetOfItemRevision>();
+					if (matchingRevisions.Length != 1)
+					{
+						continue;
+					}
+					ObjectDataSetOfItemRevision objectDataSetOfItemRevision = matchingRevisions[0];
 					objectDataSetOfItemRevision = this.Validate(objectDataSetOfItemRevision);
 					foreach (ObjectData_cls current in objectDataSetOfItemRevision.GetCmm3D2DDatasets())
 					{
