@@ -79,10 +79,9 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                                 ObjectDataSetOfItemRevision TcDataSetExtract;
                                 if (tcExtractedData_cls != null)
                                 {
-                                    // Single() throws when the extract holds no entry, or more
-                                    // than one, for this IR; the whole loop then stops and no
-                                    // initial list is written.
-                                    TcDataSetExtract = tcExtractedData_cls.ObjectDataSetOfItemRevisions.Where(elm => elm.IR_Puid == nxObjectDataSet.ObjectIr.ir_puid).Single();
+                                    // FirstOrDefault gives null when the extract holds no entry
+                                    // for this IR, and the first entry when it holds more than one.
+                                    TcDataSetExtract = tcExtractedData_cls.ObjectDataSetOfItemRevisions.Where(elm => elm.IR_Puid == nxObjectDataSet.ObjectIr.ir_puid).FirstOrDefault();
                                 }
                                 else
                                 {
@@ -105,12 +104,12 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                                 // dataset is dropped only when it already has the CMM approved
                                 // status. Lines already in the buffer are skipped, so several
                                 // datasets of one IR yield a single line.
-                                if ((TcDataSetExtract == null) & (outputLine != "") && !(stringBuilder.ToString().Contains(outputLine)))
+                                if ((TcDataSetExtract == null) & (outputLine != "") && !((Environment.NewLine + stringBuilder.ToString()).Contains(Environment.NewLine + outputLine + Environment.NewLine)))
                                 {
                                     stringBuilder.AppendLine(outputLine);
                                     PrintMsg(doPrint, string.Format("YES Line:[{0}]", outputLine));
                                 }
-                                else if ((TcDataSetExtract != null) & (outputLine != "") && !(stringBuilder.ToString().Contains(outputLine)))
+                                else if ((TcDataSetExtract != null) & (outputLine != "") && !((Environment.NewLine + stringBuilder.ToString()).Contains(Environment.NewLine + outputLine + Environment.NewLine)))
                                 {
                                     // SingleOrDefault gives null when this dataset is not among
                                     // the extracted Cmm3D datasets, and that null is passed on to
@@ -214,7 +213,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
 				// Fallback match by item name and revision when no dataset shares the IR puid.
 				if ((jobDatasets.Count == 0))
 					jobDatasets = JobData.ObjectDataSet_Obj.Values.Where(jobDataset => (jobDataset.ObjectIr.ItemName == ir.ItemName) & (jobDataset.ObjectIr.Rev == ir.Rev)).ToList();
-				ObjectDataSetOfItemRevision tcDataSetExtractIr = tcDataSetExtract.ObjectDataSetOfItemRevisions.Where(objectDataSetOfIR => objectDataSetOfIR.IR_Puid == ir.ir_puid).SingleOrDefault();
+				ObjectDataSetOfItemRevision tcDataSetExtractIr = tcDataSetExtract.ObjectDataSetOfItemRevisions.Where(objectDataSetOfIR => objectDataSetOfIR.IR_Puid == ir.ir_puid).FirstOrDefault();
 				var tcDataSetExtractIrEvals = new VerificationAndEvalTools_cls(tcDataSetExtractIr);
 				if (tcDataSetExtractIr != null)
 				{
@@ -291,8 +290,8 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
 					ObjectData_cls firstJobDataset = jobDatasets[0];
 					gitterVarFormattedString = FinalResultEval.FillGitterVar(CLAs_Obj.finalInputListFormat, ref firstJobDataset);
 					jobDatasets[0] = firstJobDataset;
-					if (!outputForFinalInputlist.ToString().Contains(gitterVarFormattedString))
-						outputForFinalInputlist.AppendFormat(gitterVarFormattedString).AppendLine();
+					if (!(Environment.NewLine + outputForFinalInputlist.ToString()).Contains(Environment.NewLine + gitterVarFormattedString + Environment.NewLine))
+						outputForFinalInputlist.Append(gitterVarFormattedString).AppendLine();
 				}
 				else
 				{
@@ -423,7 +422,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                                         }
                                     }
                                     PrintMsg(Tools.PrintType_enum.Verbose, JF_ToolsString.StringPadRight(" |-> add to Status Remigrate Input List:" + InputListItem.ObjectCliNameFromSiteIdForOutput, 80, '.', ": ", '~'), false, "");
-                                    if (System.String.Compare(outputLine, "", System.StringComparison.Ordinal) != 0 && !(stringBuilder.ToString().Contains(outputLine)))
+                                    if (System.String.Compare(outputLine, "", System.StringComparison.Ordinal) != 0 && !((Environment.NewLine + stringBuilder.ToString()).Contains(Environment.NewLine + outputLine + Environment.NewLine)))
                                     {
                                         stringBuilder.AppendLine(outputLine);
                                         PrintMsg(Tools.PrintType_enum.Verbose, string.Format("YES Line:[{0}]", outputLine), true, "");
