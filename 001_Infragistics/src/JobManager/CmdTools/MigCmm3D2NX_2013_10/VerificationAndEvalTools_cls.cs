@@ -24,9 +24,9 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
 
         public ObjectData_cls NxMasterForCmm3DPart (ObjectData_cls cmm3DPartOrAssembly_p )
         {
-            // The argument is not used. SingleOrDefault returns null when there are no masters and
-            // throws when there is more than one.
-            return ObjectDataSetOfItemRev_Obj.GetNxMasters().SingleOrDefault();
+            // The argument is not used. FirstOrDefault returns null when there are no masters and
+            // the first one when there is more than one.
+            return ObjectDataSetOfItemRev_Obj.GetNxMasters().FirstOrDefault();
         }
 
 
