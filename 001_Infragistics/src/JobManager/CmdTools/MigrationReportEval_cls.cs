@@ -186,7 +186,10 @@ namespace JobManager.CmdTools
                 // Result is written before the temporary job data file is deleted; if writing
                 // throws, the catch skips the delete and the temp file remains.
                 ret = CLAGlobal.Instance.JobData2Result_Write(JobData3Result);
-                CLAGlobal.Instance.JobDataXML_Delete(VALSALOR.PlmJobManager.JobServer.JobDataObjectsPackage_cls.JobDataXmlFileType.JobData3Temp_xml);
+                if (ret.ResultIsEverythingOk == true)
+                {
+                    CLAGlobal.Instance.JobDataXML_Delete(VALSALOR.PlmJobManager.JobServer.JobDataObjectsPackage_cls.JobDataXmlFileType.JobData3Temp_xml);
+                }
             }
             catch (Exception ex)
             {
