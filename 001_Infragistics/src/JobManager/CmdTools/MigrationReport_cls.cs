@@ -112,9 +112,9 @@ namespace JobManager.CmdTools
         }
 
         /// <summary>
-        /// xmlns is mapped as an ordinary attribute on the root element.
+        /// xmlns is not serialized; the root namespace comes from the XmlRoot attribute.
         /// </summary>
-        [System.Xml.Serialization.XmlAttributeAttribute(AttributeName = "xmlns")]
+        [System.Xml.Serialization.XmlIgnoreAttribute]
         public string xmlns
         {
             get
