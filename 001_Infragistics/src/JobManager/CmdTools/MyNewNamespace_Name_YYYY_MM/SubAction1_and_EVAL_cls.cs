@@ -49,6 +49,7 @@ namespace JobManager.CmdTools.MyNewNamespace_Name_YYYY_MM
         public VALSALOR.Tools.JF_Return_cls Run(ref VALSALOR.Tools.JF_Return_cls Return_Obj_pr)
         {
 
+            Exception Run_Ex = null;
             try
             {
                 #region "Group01 => this result shold be displayed only in case of an error in special condition"
@@ -80,9 +81,12 @@ namespace JobManager.CmdTools.MyNewNamespace_Name_YYYY_MM
                 // An exception stops all remaining objects; it is kept on the result object, but
                 // the results are still written below.
                 Return_Obj_pr.Ex = ex;
+                Run_Ex = ex;
             }
             // at last write the result data storage
             Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write();
+            if (Run_Ex != null)
+                Return_Obj_pr.Ex = Run_Ex;
             return Return_Obj_pr;
         }
 
@@ -157,7 +161,7 @@ namespace JobManager.CmdTools.MyNewNamespace_Name_YYYY_MM
             if (CLAGlobal.Instance.ShellExecProg_DPNE.Trim() == "")
                 CLAGlobal.Instance.ShellExecProg_DPNE = VALSALOR.Tools.JF_ToolsString.StringEnvironValuesGet(@"%TC_ROOT%\bin\XX.exe");
             var ShellExecFile_Args = string.Format("-item=\"{0}\" -rev=\"{1}\"", ObjectData_p.ObjectCliNameParse_Obj.Item, ObjectData_p.ObjectCliNameParse_Obj.Rev);
-            ShellExecFile_Args += " -transfermode=\"{ObjectData_Cur_p.ObjectCliNameParse_Obj.Item}\" -rev=\"{ObjectData_Cur_p.ObjectCliNameParse_Obj.Rev}\"";
+            ShellExecFile_Args += $" -transfermode=\"{ObjectData_p.ObjectCliNameParse_Obj.Item}\"";
             if (CLAGlobal.Instance.ShellExecArguments.Trim() != "")
                 ShellExecFile_Args += CLAGlobal.Instance.ShellExecArguments.Trim('\'');
             // ################ -u"uu1" -p"pp1" -g"gg1" ###################################
