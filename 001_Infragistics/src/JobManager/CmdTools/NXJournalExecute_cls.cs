@@ -128,9 +128,9 @@ namespace JobManager.CmdTools
 			string JnlContentFile_DPNE = Path.Combine(tempDir_DP, JF_ToolsFile.ParsePath_NE(CLAs_Obj.NXJournalTemplate_DPNE));
 
 			try {
-				// AppendAllText adds to an existing file of the same name, so a rerun in the same
-				// folder doubles the journal content.
-				System.IO.File.AppendAllText(JnlContentFile_DPNE, JnlContent_NE, System.Text.Encoding.UTF8);
+				// WriteAllText replaces an existing file of the same name, so a rerun in the same
+				// folder starts from this dataset's journal content only.
+				System.IO.File.WriteAllText(JnlContentFile_DPNE, JnlContent_NE, System.Text.Encoding.UTF8);
 			}
 			catch (Exception EXC) {
 				Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintERR, string.Format("Error on writing file: {0}", JnlContentFile_DPNE));
