@@ -536,7 +536,7 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
         [Tools.ParamAttribute("", @"C:\path\to\replaceCondition.xml", "path to the xml with the replaceConditions", null, DisplayName="08-ReplaceConditions")]
         public string ReplaceConditions_DPNE { get; set; }
 
-        [Tools.ParamAttribute("Defeault: release", "release", "Sets the releasestatus", null, DisplayName="04-ReleaseStatus")]
+        [Tools.ParamAttribute("release", "release", "Sets the releasestatus", null, DisplayName="04-ReleaseStatus")]
         public string ReleaseStatus { get; set; }
 
         [Tools.ParamAttribute("OFF", "ON/OFF", "if 'ON' then the release_state will be set [#New: 3.1462;23.04.2018;J.Doe]", null, DisplayName="03-SetReleaseStatus")]
