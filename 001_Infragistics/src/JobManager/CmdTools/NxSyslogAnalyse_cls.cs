@@ -329,7 +329,7 @@ namespace JobManager.CmdTools
 				JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.Verbose, "NX.Syslog:ResClRulesGlobal.file", "No ResClRules Global file is set", true, "");
 			}
 			if (ResClRulesGlobal_Obj != null) {
-				// The global rules run only once per instance, over the whole log. Every later
+				// The global rules run only once per analysed log, over the whole log. Every later
 				// object reuses that cached result, even though the rule file is still loaded on
 				// each call.
 				lock (this._ResClRuleGlobalLock) {
@@ -556,6 +556,12 @@ namespace JobManager.CmdTools
 					return this.Return_Obj_r;
 				} else {
 					this.Return_Obj_r.ResetResultValuesToOk();
+					this.NxSyslogData_Obj.ResetToDefaultValues();
+					this.NxSyslogData_Obj.NXObjectSections.Clear();
+					lock (this._ResClRuleGlobalLock) {
+						this._ResClRuleGlobalDone = false;
+						this._ResClRuleGlobal_Obj = null;
+					}
 					VALSALOR.Tools.JF_ToolsFile.JF_FileProcessing_cls refVar_2 = this.NxSyslogData_Obj.NxSyslog_fp;
 					refVar_2.FileDef.File_DPNE = this.NxSyslog_DPNE;
 					refVar_2.FileReadAllText();
