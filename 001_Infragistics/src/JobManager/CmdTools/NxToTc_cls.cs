@@ -217,7 +217,7 @@ namespace JobManager.CmdTools
                     // than added as a new section.
                     ObjectDataCurrent.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecTcDataExtract).CopyResultData(RSecRes);
 
-                    if (RSecTcDataExtract.ResOk)
+                    if (ObjectDataCurrent.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecTcDataExtract).ResOk)
                     {
                         JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "ItemRev Found", ItemIrBomDs.ItemRevInfos.Count);
 
@@ -273,7 +273,7 @@ namespace JobManager.CmdTools
                                     // compared with the one read before the import.
                                     if (CLAs_Obj.TCOverwriteCheck_ON)
                                     {
-                                        if (createdItems.Count <= 0 && createdItems[""].ItemRevInfos.Count <= 0)
+                                        if (createdItems.ContainsKey(MetaData.TcName) && createdItems[MetaData.TcName].ItemRevInfos.Count > 0)
                                         {
                                             foreach (var kvp in createdItems)
                                             {
@@ -299,9 +299,12 @@ namespace JobManager.CmdTools
 
                                             // Compares the date stored before the import with the
                                             // date after it. Here the revision is found by
-                                            // "<TcName>/<Revision>" and the dataset by the exact,
-                                            // case-sensitive name "<TcName>-<Revision>".
-                                            int compareValue = DateTime.Compare((Info_Obj.ItemRevInfos.FirstOrDefault(x => x.ItemRevID == (MetaData.TcName + "/" + MetaData.Revision)).DatasetInfos.FirstOrDefault(y => y.DatasetName == MetaData.TcName + "-" + MetaData.Revision).DatasetLastModDate), Existing_ds_I.DatasetLastModDate);
+                                            // "<TcName>/<Revision>" and the dataset by the name
+                                            // "<TcName>-<Revision>", both compared without case. A
+                                            // dataset that did not exist before counts as changed.
+                                            var prevRev = Info_Obj.ItemRevInfos.FirstOrDefault(x => string.Equals(x.ItemRevID, MetaData.TcName + "/" + MetaData.Revision, StringComparison.OrdinalIgnoreCase));
+                                            var prevDs = prevRev == null ? null : prevRev.DatasetInfos.FirstOrDefault(y => string.Equals(y.DatasetName, MetaData.TcName + "-" + MetaData.Revision, StringComparison.OrdinalIgnoreCase));
+                                            int compareValue = prevDs == null ? -1 : DateTime.Compare(prevDs.DatasetLastModDate, Existing_ds_I.DatasetLastModDate);
                                             // A negative value means the dataset was changed by
                                             // this import. An equal or earlier date means it was
                                             // left as it was, which gives a warning.
@@ -361,7 +364,7 @@ namespace JobManager.CmdTools
                     else
                     {
                         JobManager.CmdTools.Controller.Tools.PrintLine(JobManager.CmdTools.Controller.Tools.PrintType_enum.Verbose);
-                        JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.Verbose, "Extract Error:", RSecTcDataExtract.ResMsg);
+                        JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.Verbose, "Extract Error:", ObjectDataCurrent.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecTcDataExtract).ResMsg);
                     }
 
                     //Log file
