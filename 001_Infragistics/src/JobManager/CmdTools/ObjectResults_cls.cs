@@ -51,9 +51,9 @@ namespace JobManager.CmdTools
             //Catch and print occurred exception
             catch (Exception ex)
             {
-                // Failures are only printed to the debug output; the caller gets no exception and
-                // cannot tell the write failed.
+                // Failures are printed to the debug output and then passed on to the caller.
                 System.Diagnostics.Debug.Print(ex.ToString());
+                throw;
             }
             
         }
