@@ -161,7 +161,7 @@ namespace JobManager.CmdTools
                     Location = MetaDataObject.StepToNxAttributes.attribute.Find((x => Operators.CompareString(x.Name, "PROI_LOCATION", false) == 0)).Text;
                     Name = MetaDataObject.StepToNxAttributes.attribute.Find((x => Operators.CompareString(x.Name, "Name", false) == 0)).Text;
                     DenomIng = MetaDataObject.StepToNxAttributes.attribute.Find((x => Operators.CompareString(x.Name, "DENOM_ING", false) == 0)).Text;
-                    if (MetaDataObject.StepToNxAttributes.attribute.Find((x => Operators.CompareString(x.Name, "ACABADO_SUPERFICIAL", false) == 0)).Text != string.Empty || MetaDataObject.StepToNxAttributes.attribute.Find((x => Operators.CompareString(x.Name, "ACABADO_SUPERFICIAL", false) == 0)).Text != null)
+                    if (MetaDataObject.StepToNxAttributes.attribute.Find((x => Operators.CompareString(x.Name, "ACABADO_SUPERFICIAL", false) == 0)).Text != string.Empty && MetaDataObject.StepToNxAttributes.attribute.Find((x => Operators.CompareString(x.Name, "ACABADO_SUPERFICIAL", false) == 0)).Text != null)
                     {
                         Surface = "Pintado";
                     }
