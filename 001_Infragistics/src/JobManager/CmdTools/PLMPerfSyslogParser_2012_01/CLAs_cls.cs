@@ -301,7 +301,7 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
         public string ASMTCPerfJarFile_DPNE
         {
             get { return _ASMTCPerfJarFile_DPNE; }
-            set { _ASMTCPerfJarFile_DPNE = value; }
+            set { _ASMTCPerfJarFile_DPNE = CBPara_GitterVarReplace(ref value); }
         }
 
         //-----------------------------------------------------
