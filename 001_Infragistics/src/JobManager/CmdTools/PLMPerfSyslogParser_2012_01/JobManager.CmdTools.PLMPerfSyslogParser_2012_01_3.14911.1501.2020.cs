@@ -85,9 +85,8 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
                     }
                 }
 
-                // Only PerfSyslogGet builds Return_Obj here. The other sub-actions either replace
-                // it with their tool's result or leave it at its default, and the
-                // CBPDMPerf_WriteToFile result is dropped.
+                // Only PerfSyslogGet builds Return_Obj here. The other sub-actions replace
+                // it with their tool's result.
                 switch (CLAs_Obj.SubAction_Enum)
                 {
                     case CLAs_cls.SubAction_Enums.ViaNxSyslog:
@@ -351,7 +350,7 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
                         break;
 
                     case CLAs_cls.SubAction_Enums.ViaNxCB:
-                        CBPDMPerf_WriteToFile(userCount);
+                        Return_Obj = CBPDMPerf_WriteToFile(userCount);
                         break;
 
                     case CLAs_cls.SubAction_Enums.ViaCustomProg:
@@ -472,9 +471,8 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
                 retVal = retVal.Substring(0, retVal.IndexOf(':'));
             }
 
-            // After the cut at the first colon, no ":/" remains, so this step never changes the
-            // result.
-            if (retVal.Contains(":/"))
+            // Any path that remains after the host name is cut off here.
+            if (retVal.Contains("/"))
             {
                 retVal = retVal.Substring(0, retVal.IndexOf('/'));
             }
