@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using System.Text.RegularExpressions;
 
@@ -33,7 +34,7 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
             // Only the first matching line counts; later lines never overwrite a value that is
             // already set.
             if (m.Success && m.Groups.Count > 2 && m.Groups[2].Success && !MeasureResult_p.CpuTOTALReal.HasValue)
-                if (double.TryParse(m.Groups[2].Value.ToString().Replace('.', ','), out v))
+                if (double.TryParse(m.Groups[2].Value.ToString().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out v))
                     MeasureResult_p.CpuTOTALReal = v;
         }
     }
