@@ -1,5 +1,5 @@
 using System;
-
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 
@@ -36,14 +36,14 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
                 double v;
                 
                 // Each field is set only once, so the first matching line wins. For example "cpu
-                // 1.20, real 3.40" gives LoadUpdCpu 1.2 and LoadUpdCpuReal 3.4 under a
-                // decimal-comma culture.
+                // 1.20, real 3.40" gives LoadUpdCpu 1.2 and LoadUpdCpuReal 3.4 under any
+                // culture.
                 if (m.Groups[1].Success && !MeasureResult_p.LoadUpdCpu.HasValue)
-                    if (double.TryParse(m.Groups[1].Value.ToString().Replace('.', ','), out v))
+                    if (double.TryParse(m.Groups[1].Value.ToString().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out v))
                         MeasureResult_p.LoadUpdCpu = v;
 
                 if (m.Groups[2].Success && !MeasureResult_p.LoadUpdCpuReal.HasValue)
-                    if (double.TryParse(m.Groups[2].Value.ToString().Replace('.', ','), out v))
+                    if (double.TryParse(m.Groups[2].Value.ToString().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out v))
                         MeasureResult_p.LoadUpdCpuReal = v;
             }
         }
