@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
@@ -39,7 +40,7 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
             // Only the first matching line per result counts.
             if (match.Success && match.Groups.Count > 2 && match.Groups[2].Success
                 && !into.CpuPDIReal.HasValue
-                && double.TryParse(match.Groups[2].Value.ToString().Replace('.', ','), out doubleOut))
+                && double.TryParse(match.Groups[2].Value.ToString().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleOut))
             {
                 into.CpuPDIReal = doubleOut;
             }

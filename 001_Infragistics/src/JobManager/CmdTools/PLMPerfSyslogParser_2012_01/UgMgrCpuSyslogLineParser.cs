@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
@@ -38,7 +39,7 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
             // Stores only group 2, the REAL value, and only if CpuUGMGRReal is still unset.
             if (match.Success && match.Groups.Count > 2 && match.Groups[2].Success
                 && !into.CpuUGMGRReal.HasValue
-                && double.TryParse(match.Groups[2].Value.ToString().Replace('.', ','), out doubleOut))
+                && double.TryParse(match.Groups[2].Value.ToString().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleOut))
             {
                 into.CpuUGMGRReal = doubleOut;
             }
