@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
@@ -38,7 +39,7 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
             // ignored.
             if (match.Success && match.Groups.Count > 1 && match.Groups[1].Success
                 && !into.CpuSQLReal.HasValue
-                && double.TryParse(match.Groups[1].Value.ToString().Replace('.', ','), out doubleOut))
+                && double.TryParse(match.Groups[1].Value.ToString().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleOut))
             {
                 into.CpuSQLReal = doubleOut;
             }
