@@ -84,9 +84,9 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
         private static long GetUserCountFromListUsersResult(string listUsersResult,
                                                                    bool IgnoreMultipleLoggedInUsers_p)
         {
-            // Counting starts at -1, so the value returned here is one less than the matching
-            // lines; e.g. three user lines give 2.
-            long result = -1;
+            // Counting starts at 0, so the value returned here equals the number of matching
+            // lines; e.g. three user lines give 3.
+            long result = 0;
 
             CmdTools.Controller.Tools.LogFilesWrite_zzTracActionInfo_logS("#Debug: Ignore Multiple Logged In Users: " + IgnoreMultipleLoggedInUsers_p.ToString());
             CmdTools.Controller.Tools.LogFilesWrite_zzTracActionInfo_logS("#Debug: TcListUsers.GetUserCountFromListUsersResult 1: Start");
