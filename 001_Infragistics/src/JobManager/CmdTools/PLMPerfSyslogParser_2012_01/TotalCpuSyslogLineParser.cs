@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
@@ -38,7 +39,7 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
             // The REAL value is group 2 and fills CpuTOTALReal only if no earlier line has set it.
             if (match.Success && match.Groups.Count > 2 && match.Groups[2].Success
                 && !into.CpuTOTALReal.HasValue
-                && double.TryParse(match.Groups[2].Value.ToString().Replace('.', ','), out doubleOut))
+                && double.TryParse(match.Groups[2].Value.ToString().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleOut))
             {
                 into.CpuTOTALReal = doubleOut;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Microsoft.VisualBasic;
 
@@ -41,7 +42,7 @@ namespace JobManager.CmdTools.PLMPerfSyslogParser_2012_01
             // sets it.
             if (match.Success && match.Groups.Count > 2 && match.Groups[2].Success
                 && !into.CpuTOTALReal.HasValue
-                && double.TryParse(match.Groups[2].Value.ToString().Replace('.', ','), out doubleOut))
+                && double.TryParse(match.Groups[2].Value.ToString().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out doubleOut))
             {
                 into.CpuTOTALReal = doubleOut;
             }
