@@ -69,7 +69,10 @@ namespace JobManager.CmdTools
                 Result_o.Ex = ex;
             }
 
+            Exception runEx = Result_o.Ex;
             Result_o = CLAGlobal.Instance.JobData2Result_Write();
+            if (runEx != null)
+                Result_o.Ex = runEx;
 
             return Result_o;
         }

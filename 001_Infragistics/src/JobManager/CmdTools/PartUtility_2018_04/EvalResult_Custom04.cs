@@ -125,9 +125,14 @@ namespace JobManager.CmdTools.PartUtility_2018_04
 			rtc.Ex = ex;
 		}
 
-		// The job result is written even after an exception, and this assignment replaces rtc, so
-		// an exception stored in rtc.Ex is not returned.
+		// The job result is written even after an exception; an exception stored in rtc.Ex is
+		// carried over to the returned result.
+		var evalEx = rtc.Ex;
 		rtc = CLAGlobal.Instance.JobData2Result_Write();
+		if (evalEx != null && rtc.Ex == null)
+		{
+			rtc.Ex = evalEx;
+		}
 
 		return rtc;
         }    // EvaluateResult

@@ -134,7 +134,10 @@ namespace JobManager.CmdTools.TCDataQuality_2016_09
                 TCDatabase_cls.DisconnectFromDB();
             }
 
+            Exception runEx = result.Ex;
             result = CLAGlobal.Instance.JobData2Result_Write();
+            if (runEx != null)
+                result.Ex = runEx;
             return result;
         }
 

@@ -97,9 +97,12 @@ namespace JobManager.CmdTools.TcMultiSite_2012_02
                 Exception e_end = e_Obj;
                 jfr_Obj.Ex = e_end;
             }
-            // This runs even after an exception, and its return value replaces jfr_Obj. Because of
-            // that, the caught exception is never passed back to the caller.
+            // This runs even after an exception, and its return value replaces jfr_Obj; the caught
+            // exception is carried over to it.
+            Exception e_Run = jfr_Obj.Ex;
             jfr_Obj = CLAGlobal.Instance.JobData2Result_Write();
+            if (e_Run != null)
+                jfr_Obj.Ex = e_Run;
             return jfr_Obj;
         }
         public ResultSecs_cls RunForObject(ref ObjectData_cls ObjectData_ObjCur_p)
