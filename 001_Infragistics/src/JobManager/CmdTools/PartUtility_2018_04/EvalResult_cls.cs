@@ -400,10 +400,10 @@ namespace JobManager.CmdTools.PartUtility_2018_04
                 pMonLogFile_DPNE_p = Path.Combine(CLAs_Obj.JobTemp_DP, "zzJFProcessMonitor_log.xml");
                 if (System.IO.File.Exists(pMonLogFile_DPNE_p) == false)
                 {
-                    pMonLogFile_DPNE_p = Path.Combine(Environment.GetEnvironmentVariable("temp"), "zzJFProcessMonitor_log.xml");
+                    pMonLogFile_DPNE_p = Path.Combine(Environment.GetEnvironmentVariable("temp") ?? String.Empty, "zzJFProcessMonitor_log.xml");
                     if (System.IO.File.Exists(pMonLogFile_DPNE_p) == false)
                     {
-                        pMonLogFile_DPNE_p = Path.Combine(Environment.GetEnvironmentVariable("JobTemp_DP"), "zzJFProcessMonitor_log.xml");
+                        pMonLogFile_DPNE_p = Path.Combine(Environment.GetEnvironmentVariable("JobTemp_DP") ?? String.Empty, "zzJFProcessMonitor_log.xml");
                     }
 
                 }
@@ -564,11 +564,11 @@ namespace JobManager.CmdTools.PartUtility_2018_04
             else
             {
                 // The failed log is scanned for a line equal to the object's CLI name, ignoring
-                // case. The line after it holds the error. Reading i + 1 assumes the name line is
-                // never the last line.
+                // case. The line after it holds the error. A name on the last line is not matched,
+                // since no error line follows it.
                 if (RfJobLogs_Obj_p.PUJobLogfailedTxt != null)
                 {
-                    for (int i = 0; i <= (RfJobLogs_Obj_p.PUJobLogfailedTxt.Count - 1); i++)
+                    for (int i = 0; i < (RfJobLogs_Obj_p.PUJobLogfailedTxt.Count - 1); i++)
                     {
                         if (RfJobLogs_Obj_p.PUJobLogfailedTxt[i].ToUpper().CompareTo(ObjectData_Obj_p.ObjectCliName.ToUpper()) == 0)
                         {
@@ -830,7 +830,7 @@ namespace JobManager.CmdTools.PartUtility_2018_04
                                 }
                                 else
                                 {
-                                    if (ConvBranelorTxtLine_UC.Contains(" AN=" + ObjectData_Obj_p.ObjectId))
+                                    if (ConvBranelorTxtLine_UC.Contains(" AN=" + ObjectData_Obj_p.ObjectId.ToUpper()))
                                     {
                                         has_convert_branelor_data = true; // BO must contains an part with the BO  name
                                     }
