@@ -405,6 +405,7 @@ namespace JobManager.CmdTools.PartUtility_2018_04
                                     CLAs_Obj.UpdateImanFileProps_EXE_DPNE, ParameterStr,
                                     ref ShellWait, ref ShellStdOut, ref ShellStdErr,
                                     CLAGlobal.Instance.ShellMaxDurationSEC_to_mSEC, null, 1000, ProcessLog_fp.FileDef.File_DPNE, "", "");
+                    Return_Obj_pr = Return_Obj;
                 }
                 else {
                     // The password argument is masked before the parameters are printed.
@@ -433,11 +434,11 @@ namespace JobManager.CmdTools.PartUtility_2018_04
                 }
             }
             catch (Exception ex) {
-                // The exception is printed and the error code is set on the local result.
+                // The exception is printed and the error code is set on the returned result.
                 string ErrMsg = string.Format("EX In:{0}.{1}", ClassKey, ProcName);
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, ErrMsg, true);
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex.Message, true);
-                Return_Obj.ResultCode = 1;
+                Return_Obj_pr.ResultCode = 1;
             }
             return Return_Obj_pr;
         }
