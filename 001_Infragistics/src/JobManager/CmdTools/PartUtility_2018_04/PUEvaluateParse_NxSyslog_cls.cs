@@ -184,7 +184,7 @@ namespace JobManager.CmdTools.PartUtility_2018_04
             // returns early.
             if (PUNxSyslog_Obj.NxSyslogData_Obj.NxSyslog_fp.ListOfString.Count == 0)
             {
-                Result_r.ErrMsg = string.Format("fnf: NO NX*.syslog found below dir: {0}", PUJobLogs_Obj_p.JobTemp_DP);
+                Result_r.ErrMsg = string.Format("fnf: NO NX*.syslog found below dir: {0}", PUJobLogs_Obj_p != null ? PUJobLogs_Obj_p.JobTemp_DP : "");
                 Result_r.ErrMsg_enum = JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0101_FileNotFound;
             }
 
@@ -297,12 +297,12 @@ namespace JobManager.CmdTools.PartUtility_2018_04
                 case LineCurPartIdMatch_enum.CASE3:
                     // A line without AN= passes on id and revision alone. If AN= is present, it
                     // has to carry this object's name.
-                    if (((LineCur.Contains("PN=" + ObjectData_ItemID) | LineCur.Contains("AUID=" + FN_wanted)) && LineCur.Contains("PRN=" + ObjectData_Obj_p.ObjectIr.Rev)) && ((refilePart_p == false ? LineCur.Contains("AT=" + Tmp_txt) : true)))
+                    if (((LineCur.Contains("PN=" + ObjectData_ItemID) | (FN_wanted != "" && LineCur.Contains("AUID=" + FN_wanted))) && LineCur.Contains("PRN=" + ObjectData_Obj_p.ObjectIr.Rev)) && ((refilePart_p == false ? LineCur.Contains("AT=" + Tmp_txt) : true)))
                     { Value_lb = (LineCur.Contains("AN=") == false) || LineCur.Contains("AN=" + ObjectData_Obj_p.ObjectName); } else { Value_lb = false; }
                     break;
 
                 case LineCurPartIdMatch_enum.CASE4:
-                    if (((LineCur.Contains("PN=" + ObjectData_ItemID) | LineCur.Contains("AUID=" + FN_wanted)) && LineCur.Contains("PRN=" + ObjectData_Obj_p.ObjectIr.Rev)) && ((refilePart_p == false ? LineCur.Contains("AT=" + Tmp_txt) : true)))
+                    if (((LineCur.Contains("PN=" + ObjectData_ItemID) | (FN_wanted != "" && LineCur.Contains("AUID=" + FN_wanted))) && LineCur.Contains("PRN=" + ObjectData_Obj_p.ObjectIr.Rev)) && ((refilePart_p == false ? LineCur.Contains("AT=" + Tmp_txt) : true)))
                     { Value_lb = (LineCur.Contains("AN=") == false) || LineCur.Contains("AN=" + ObjectData_Obj_p.ObjectName); } else { Value_lb = false; }
                     break;
             }
