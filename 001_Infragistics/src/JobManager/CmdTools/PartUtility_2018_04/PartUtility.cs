@@ -387,9 +387,10 @@ namespace JobManager.CmdTools.PartUtility_2018_04
 				ObjectsToRefile_cls ObjectsToRefile_Obj = ObjectsToRefileSplitToSOROLists();
 
 				// create SO Pu Input List
-				return_cls = CreateInputList_ForTc("PUInputList for SiteObjects (SO)", "SO", ObjectsToRefile_Obj.ObjectsSOList, CLAs_Obj.JobTemp1_SO_DP, CLAs_Obj.PUInputList_NE);
+				JF_Return_cls returnSO_cls = CreateInputList_ForTc("PUInputList for SiteObjects (SO)", "SO", ObjectsToRefile_Obj.ObjectsSOList, CLAs_Obj.JobTemp1_SO_DP, CLAs_Obj.PUInputList_NE);
 				// create RO Pu Input List
 				return_cls = CreateInputList_ForTc("PUInputList for ReplicaObjects (RO)", "RO", ObjectsToRefile_Obj.ObjectsROList, CLAs_Obj.JobTemp2_RO_DP, CLAs_Obj.PUInputList_NE);
+				if (returnSO_cls.Ex != null && return_cls.Ex == null) return_cls = returnSO_cls;
 			}
 			catch (Exception ex)
 			{
