@@ -183,7 +183,7 @@ namespace JobManager.CmdTools
             try{
                 bool ShellExec_out_Success = true;
                 string ShellExec_out_ResultMsg = null, ShellExec_out_ErrStd = null;
-                JobManager.CmdTools.Controller.Tools.ShellExecute( 
+                JF_Return_cls ShellExec_Ret = JobManager.CmdTools.Controller.Tools.ShellExecute( 
                         VALSALOR.Tools.JF_ToolsFile.ParsePath_N( CLAGlobal.Instance.ShellExecProg_DPNE ) + ":" + ObjectData_Obj_p.ObjectCliName,
                         CLAGlobal.Instance.ShellExecProg_DPNE,
                         ShellExecArguments,
@@ -196,10 +196,10 @@ namespace JobManager.CmdTools
                         StdOutput_DPNE,
                         ErrOutput_DPNE
                         );
-                if (!ResultSecs_Obj.EntireResOK())
+                if (!ShellExec_Ret.ResultIsEverythingOk)
                 {
                     ExecProg_ResultSec_Obj.ResMsg = "ERR";
-                    ExecProg_ResultSec_Obj.ResCode = ResultSecs_Obj.EntireResCodes(false, ':');
+                    ExecProg_ResultSec_Obj.ResCode = "200";
                 }
             }
             catch (Exception  ex ) {
