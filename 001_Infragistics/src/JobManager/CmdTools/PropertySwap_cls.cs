@@ -113,7 +113,10 @@ namespace JobManager.CmdTools
             }
 
 
+            Exception runEx = JF_Return_Obj.Ex;
             JF_Return_Obj = CLAGlobal.Instance.JobData2Result_Write();
+            if (runEx != null && JF_Return_Obj != null)
+                JF_Return_Obj.Ex = runEx;
 
             return JF_Return_Obj;
         }
@@ -424,8 +427,10 @@ namespace JobManager.CmdTools
                 {
                     ObjectData_cls ObjectData_Obj = objectDataItem;
 
-                    // New result section for a new object
-                    this.ResultParse_ResultSec_Obj = new ResultSec_cls("RP", "303", "ERR", false); // We expect it to NOT exist
+                    // New result for a new object: items and revisions get theirs from the log below, other
+                    // objects, which are not in the input file, keep OK
+                    this.ResultParse_ResultSec_Obj.ResCode = "0";
+                    this.ResultParse_ResultSec_Obj.ResMsg = "OK";
 
                     // Lets try get the item name;
                     var jobObjectId = ""; // a value, but extremely likely to be rewriten
