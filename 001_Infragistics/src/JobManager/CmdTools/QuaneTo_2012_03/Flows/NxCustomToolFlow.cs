@@ -65,6 +65,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03.Flows
 
             foreach (ObjectData_cls obj in objects)
             {
+                ErrMsg = "";
                 try
                 {
                     var result = new JF_Return_cls();
