@@ -562,8 +562,8 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
 		    // This resolves to the FromProcessingObject on this class, so the result is already a
 		    // ProcessedToplevelObject carrying the copied base properties.
 		    ProcessedToplevelObject processedToplevelObject = FromProcessingObject(processingToplevelObject);
-		    // ObjectAttributes is not copied across, so the result keeps the default from the
-		    // constructor, with Update false and a null path.
+		    // ObjectAttributes is copied across, keeping the update flag and path.
+		    processedToplevelObject.ObjectAttributes = processingToplevelObject.ObjectAttributes;
 		    processedToplevelObject.JobServerIds = processingToplevelObject.JobServerIds;
 		    // UgMasterProperties is assigned by reference, so the processed and processing objects
 		    // share one instance afterwards.
@@ -849,8 +849,8 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
 		    // ProcessingToplevelObject. Messages from the processed object are dropped because
 		    // ProcessingObject has no Messages member.
 		    ProcessingToplevelObject processingToplevelObject = FromProcessedObject(processedToplevelObject);
-		    // ObjectAttributes is not copied, so the result keeps UpdateWith(null) from the
-		    // constructor, with Update set to true.
+		    // ObjectAttributes is copied, keeping the update flag and path.
+		    processingToplevelObject.ObjectAttributes = processedToplevelObject.ObjectAttributes;
 		    processingToplevelObject.JobServerIds = processedToplevelObject.JobServerIds;
 		    // UgMasterProperties is shared by reference with the source object, not cloned.
 		    processingToplevelObject.UgMasterProperties = processedToplevelObject.UgMasterProperties;
