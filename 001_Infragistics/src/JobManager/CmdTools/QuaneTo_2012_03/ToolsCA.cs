@@ -19,9 +19,9 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
         /// </summary>
         public static string ObjResultReportAddProcessStepResult(VALSALOR.PlmJobManager.JobServer.ObjectData_cls ObjectDataSetCur_Obj_p, JobManager.CmdTools.QuaneTo_2012_03.Process.ProcessStep procRes_Step_p)
         {
-            // The step text is passed as the format string, so a "{" or "}" in Info makes
-            // string.Format throw.
-            string result = string.Format(procRes_Step_p.ResultMsgPartStatusAndInfoGet());
+            // The step text is passed as a format argument, so a "{" or "}" in Info is kept
+            // as it is.
+            string result = string.Format("{0}", procRes_Step_p.ResultMsgPartStatusAndInfoGet());
 
             JobManager.CmdTools.Controller.Tools.ObjectDataSetLog.TextLineAdd(JobManager.CmdTools.Controller.Tools.ObjectDataSetLog.LogTyp.ResultReport, ObjectDataSetCur_Obj_p, procRes_Step_p.Description, result, true, true);
             return result;
