@@ -138,8 +138,9 @@ namespace JobManager.CmdTools.RefileNative_2016_02 {
 				}
 				// Environment references are expanded first, then doubled backslashes are
 				// collapsed, e.g. "C:\\nx\\refile_part.exe" becomes "C:\nx\refile_part.exe". A
-				// leading UNC "\\" is collapsed the same way.
-				RfProg_Use_DPNE_loc = VALSALOR.Tools.JF_ToolsString.StringEnvironValuesGet(RfProg_Use_DPNE_loc).Replace("\\\\", "\\");
+				// leading UNC "\\" is kept.
+				string RfProg_Expanded_loc = VALSALOR.Tools.JF_ToolsString.StringEnvironValuesGet(RfProg_Use_DPNE_loc);
+				RfProg_Use_DPNE_loc = (RfProg_Expanded_loc.StartsWith("\\\\") ? "\\" : "") + RfProg_Expanded_loc.Replace("\\\\", "\\");
 				return RfProg_Use_DPNE_loc;
 			}
 		}
