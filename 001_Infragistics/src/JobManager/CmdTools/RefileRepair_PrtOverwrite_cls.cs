@@ -587,10 +587,9 @@ namespace JobManager.CmdTools
                 }
                 else
                 {
-                    // With a zero result code but no XML, the section code stays "0" while the
-                    // message says ERR. The caller still blocks the overwrite, because
-                    // PartHistoryCheck then finds no XML.
-                    Section_Obj.ResCode = CBResu_Obj.ResultCode.ToString();
+                    // With a zero result code but no XML, the section code is set to "1" so the
+                    // caller blocks the overwrite.
+                    Section_Obj.ResCode = CBResu_Obj.ResultCode == 0 ? "1" : CBResu_Obj.ResultCode.ToString();
                     Section_Obj.ResMsg = "CBExtr:ERR";
                 }
             }
@@ -630,9 +629,12 @@ namespace JobManager.CmdTools
             }
             catch (Exception ex)
             {
-                // A failed connect is only logged. The next statement that uses cmd can then fail
-                // outside this method's try blocks.
+                // A failed connect is logged and ends the section with 200, as no database can be
+                // queried.
                 Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintEXC, ex.ToString(), true);
+                Section_Obj.ResMsg = "ERR";
+                Section_Obj.ResCode = "200";
+                return Section_Obj;
             }
 
             Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.Verbose, "End: Connect to DB", true);
