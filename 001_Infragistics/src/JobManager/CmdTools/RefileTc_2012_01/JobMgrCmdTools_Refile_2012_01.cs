@@ -89,10 +89,14 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                 // The split re-reads the job data from disk, so the package held before this call
                 // is replaced.
                 ObjectsToRefile_cls ObjectsToRefile_Obj = ObjectsToRefileSplitToSOROLists();
-                // The RO list is built after the SO list, and its result replaces the SO result in
-                // return_obj.
-                return_obj = this.CreateRefileInputList_ForTc("RfInputList for SiteObjects (SO)", "SO", ObjectsToRefile_Obj.ObjectsSOList, this.CLAs_Obj.JobTemp1_SO_DP, this.CLAs_Obj.RfInputList_NE);
+                // The RO list is built after the SO list; an SO error is kept in return_obj when
+                // the RO list reports none.
+                JF_Return_cls returnSO_obj = this.CreateRefileInputList_ForTc("RfInputList for SiteObjects (SO)", "SO", ObjectsToRefile_Obj.ObjectsSOList, this.CLAs_Obj.JobTemp1_SO_DP, this.CLAs_Obj.RfInputList_NE);
                 return_obj = this.CreateRefileInputList_ForTc("RfInputList for ReplicaObjects (RO)", "RO", ObjectsToRefile_Obj.ObjectsROList, this.CLAs_Obj.JobTemp2_RO_DP, this.CLAs_Obj.RfInputList_NE);
+                if (return_obj.Ex == null && returnSO_obj.Ex != null)
+                {
+                    return_obj = returnSO_obj;
+                }
             }
             catch (Exception excp)
             {
