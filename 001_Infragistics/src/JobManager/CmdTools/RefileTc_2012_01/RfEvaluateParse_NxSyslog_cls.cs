@@ -146,7 +146,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01 {
             // An empty syslog makes Result_r fail, and forObjectData then only prints the error
             // and returns.
             if (RfNxSyslog_Obj.NxSyslogData_Obj.NxSyslog_fp.ListOfString.Count == 0) {
-                Result_r.ErrMsg = string.Format("nff NX*.syslog below dir:[{0}]", RfJobLogs_Obj_p.JobTemp_DP);
+                Result_r.ErrMsg = string.Format("nff NX*.syslog below dir:[{0}]", RfJobLogs_Obj_p != null ? RfJobLogs_Obj_p.JobTemp_DP : "");
                 Result_r.ErrMsg_enum = JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0101_FileNotFound;
             }
 
@@ -673,7 +673,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01 {
                             #endregion
 
                             #region "Add RowMsg to ProcessResultMsg"
-                            if (!ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg.Contains(RfNXSyslogKey)) {
+                            if (!ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg.Contains(statMsg)) {
                                 ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg = ObjectData_Obj_p.ProcessData_Obj.ProcessResultMsg + statMsg;
                                 ObjectData_Obj_p.ProcessData_Obj.ProcessResultTemp.Add(string.Format("{0}:{1}", RfNXSyslogKey, ResultClassificationActiveKeyStr));
                             }
