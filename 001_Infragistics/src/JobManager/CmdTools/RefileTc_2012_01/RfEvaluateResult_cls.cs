@@ -325,10 +325,12 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                 pMonLogFile_DPNE_p = Path.Combine(CLAs_Obj.JobTemp_DP, "zzJFProcessMonitor_log.xml");
                 if (!File.Exists(pMonLogFile_DPNE_p))
                 {
-                    pMonLogFile_DPNE_p = Path.Combine(Environment.GetEnvironmentVariable("temp"), "zzJFProcessMonitor_log.xml");
+                    string tempEnv_DP = Environment.GetEnvironmentVariable("temp");
+                    pMonLogFile_DPNE_p = tempEnv_DP == null ? "" : Path.Combine(tempEnv_DP, "zzJFProcessMonitor_log.xml");
                     if (!File.Exists(pMonLogFile_DPNE_p))
                     {
-                        pMonLogFile_DPNE_p = Path.Combine(Environment.GetEnvironmentVariable("JobTemp_DP"), "zzJFProcessMonitor_log.xml");
+                        string jobTempEnv_DP = Environment.GetEnvironmentVariable("JobTemp_DP");
+                        pMonLogFile_DPNE_p = jobTempEnv_DP == null ? "" : Path.Combine(jobTempEnv_DP, "zzJFProcessMonitor_log.xml");
                     }
                 }
             }
@@ -480,7 +482,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                 {
                     int to_ = checked(RfJobLogs_Obj_p.RfJobLogfailedTxt.Count - 1);
                     int i = 0;
-                    while (i <= to_)
+                    while (i < to_)
                     {
                         if (Operators.CompareString(RfJobLogs_Obj_p.RfJobLogfailedTxt[i].ToUpper(), ObjectData_Obj_p.ObjectCliName.ToUpper(), false) == 0)
                         {
