@@ -273,7 +273,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                 jf_Return_cls.ResultCode = 1;
                 ProjectData.ClearProjectError();
             }
-            return Return_Obj_pr;
+            return jf_Return_cls.ResultIsEverythingOk ? Return_Obj_pr : jf_Return_cls;
         }
 
         /// <summary>
