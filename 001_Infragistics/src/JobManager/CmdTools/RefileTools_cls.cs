@@ -259,7 +259,7 @@ namespace JobManager.CmdTools
                         {
                             Rf_Convert_branelor_Res_Obj.ProcessResult_BranelorData_found = true;
                         }
-                        else if (TextLineStrUp.Contains(" AN=" + ObjectDataSet_Obj_p.ObjectId))
+                        else if (TextLineStrUp.Contains(" AN=" + ObjectDataSet_Obj_p.ObjectId.ToUpper()))
                         {
                             Rf_Convert_branelor_Res_Obj.ProcessResult_BranelorData_found = true;
                         }

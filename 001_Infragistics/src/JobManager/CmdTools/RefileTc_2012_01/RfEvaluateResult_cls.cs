@@ -634,7 +634,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                             {
                                 ObjectConvert_branelor_data_found = true;
                             }
-                            else if (WordUpper_Line.Contains(" AN=" + ObjectData_Obj_p.ObjectId))
+                            else if (WordUpper_Line.Contains(" AN=" + ObjectData_Obj_p.ObjectId.ToUpper()))
                             {
                                 ObjectConvert_branelor_data_found = true;
                             }
