@@ -137,6 +137,8 @@ namespace JobManager.CmdTools
                 renameResult = new VALSALOR.Tools.JF_Return_cls();
                 string CMDErrorOutputLog = "";
                 string CMDErrorOutputLineOld = "";
+                string sourceOld_DPNE = sourceFile.File_DPNE;
+                string sourceOld_NE = sourceFile.File_NE;
                 TimeSpan maxDuration = TimeSpan.FromMinutes(this.CLAs_Obj.ShellExecMaxDuration_min);
                 string Arguments = "";
                 Arguments = Arguments + string.Format("\"{0}\"", sourceFile.File_DPNE);
@@ -157,8 +159,8 @@ namespace JobManager.CmdTools
                     if (renameResult.ResultIsEverythingOk)
                     {
                         // The source is deleted only after a successful run. Afterward sourceFile
-                        // points at the renamed file, so the structure scan below searches for the
-                        // new path, not the old one.
+                        // points at the renamed file; the structure scan below uses the saved
+                        // old path and name.
                         VALSALOR.Tools.JF_ToolsFile.FileDelete(sourceFile.File_DPNE);
                         sourceFile.File_DPNE = targetFile.File_DPNE;
                         resultSec = Object_cur.ProcessData_Obj.ResGroups.Default.ResSecGet(this.RSecRename);
@@ -189,7 +191,7 @@ namespace JobManager.CmdTools
                 while (index < files.Length)
                 {
                     string path = files[index];
-                    if (File.ReadAllText(path).Contains(sourceFile.File_DPNE))
+                    if (File.ReadAllText(path).Contains(sourceOld_DPNE))
                     {
                         // "Y_APStrc.txt" maps to the part "Y.prt" beside it. The tool rewrites
                         // that part in place (-o is the same path) and swaps the referenced name
@@ -203,10 +205,11 @@ namespace JobManager.CmdTools
                         string structureArguments = "";
                         structureArguments = structureArguments + string.Format("\"{0}\"", structurePrt_DPNE);
                         structureArguments = structureArguments + string.Format(" -o \"{0}\"", structurePrt_DPNE);
-                        structureArguments = structureArguments + string.Format(" -change_name \"{0}\" \"{1}\"", sourceFile.File_NE, targetName);
-                        // This gates the in-place edit on deleting the rename target again. Any
-                        // result of the edit is not recorded in the object's result section.
-                        if (VALSALOR.Tools.JF_ToolsFile.FileDelete(targetFile.File_DPNE))
+                        structureArguments = structureArguments + string.Format(" -change_name \"{0}\" \"{1}\"", sourceOld_NE, targetName);
+                        // The in-place edit runs only after a successful rename, which set sourceFile
+                        // to the renamed file. Any result of the edit is not recorded in the
+                        // object's result section.
+                        if (sourceFile.File_DPNE == targetFile.File_DPNE)
                         {
                             shellExecFlag = true;
                             Controller.Tools.ShellExecute(string.Format("Rename PartFiles via {0}", GlobalTools_NX.ug_edit_part_names_fd.File_NE), GlobalTools_NX.ug_edit_part_names_fd.File_DPNE, structureArguments, ref shellExecFlag, ref structureErrorOutputLog, ref structureErrorOutputLineOld, checked((int)Math.Round(Math.Floor(structureMaxDuration.TotalMilliseconds))), null, null, "", "", "");
