@@ -70,9 +70,14 @@ namespace JobManager.CmdTools
                 JF_Return_Obj.Ex = Ex;
             }
 
-            // The job result is written even after an exception, and its return value replaces the
-            // one that held Ex, so a caught exception is lost.
+            // The job result is written even after an exception; a caught exception is kept
+            // on the returned result.
+            Exception EvalEx = JF_Return_Obj.Ex;
             JF_Return_Obj = CLAGlobal.Instance.JobData2Result_Write(CLAGlobal.Instance.JobData3ResultTemp);
+            if (EvalEx != null)
+            {
+                JF_Return_Obj.Ex = EvalEx;
+            }
             return JF_Return_Obj;
         }
         //-------------------------------------------------------------------------------------
@@ -98,9 +103,8 @@ namespace JobManager.CmdTools
                         SectionIsComplet = true;
                     }
                 }
-                // A line of asterisks marks the end of a section even before this object's section
-                // is found, so the check after the loop can then miss the warning.
-                if (LogLine_Str.StartsWith("***************************"))
+                // A line of asterisks marks the end of this object's section once it is found.
+                if (SectionMatches & LogLine_Str.StartsWith("***************************"))
                 {
                     SectionIsComplet = true;
                 }
