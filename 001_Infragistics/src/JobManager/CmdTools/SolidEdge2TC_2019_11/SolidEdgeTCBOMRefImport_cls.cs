@@ -109,9 +109,9 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
                 }
                 else {
                     SolidEdgeObj.JobMgrObjectDataObj.ProcessData_Obj.ResGroups.Default.ResSecGet(PropsFromDBGetResSec).ResMsg = "OK";
-                    // Only objects that loaded cleanly are cached. Adding the same file path twice
-                    // would throw.
-                    SolidEdgeObjects.Add(SolidEdgeObj.JobMgrObjectDataObj.ObjectFs_DPNE, SolidEdgeObj);
+                    // Only objects that loaded cleanly are cached. A path already cached as a child
+                    // is replaced by the job object.
+                    SolidEdgeObjects[SolidEdgeObj.JobMgrObjectDataObj.ObjectFs_DPNE] = SolidEdgeObj;
                 }
                 if (SEPropsGetRes.ExitMsgExist) {
                     Tools.PrintMsg(Tools.PrintType_enum.DoPrint, SEPropsGetRes.ExitMsg);
