@@ -450,7 +450,19 @@ namespace JobManager.CmdTools
 
             // The copy overwrites any earlier temp copy. The existence check below gives code 11
             // if the file still is not there.
-            System.IO.File.Copy(ObjectFs_DPNE_Cur, Step2Nx_tmpFile_DPNE, true);
+            try
+            {
+                System.IO.File.Copy(ObjectFs_DPNE_Cur, Step2Nx_tmpFile_DPNE, true);
+            }
+            catch (Exception ex)
+            {
+                Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex.Message, true);
+                ResultSec_cls ResSecCur = ObjectData_p.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecStep2NX);
+                ResSecCur.ResCode = "11";
+                ResSecCur.ResMsg = "stp copy fail";
+                ResSecCur.ResMsgExtendet.Append("copy of the stp file failed");
+                return;
+            }
             if (!System.IO.File.Exists(Step2Nx_tmpFile_DPNE))
             {
                 ResultSec_cls ResSecCur = ObjectData_p.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecStep2NX);
@@ -811,7 +823,7 @@ namespace JobManager.CmdTools
                             ResultSec_cls ResSecCur = ObjectDataSetCur_Obj_p.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecStep2NxLog);
                             ResSecCur.SetDefaultOk();
                         }
-                        else if (intSolidsNotOut == 0 && intSolidsErrorOut > 0)
+                        else
                         {
                             ResultSec_cls ResSecCur = ObjectDataSetCur_Obj_p.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecStep2NxLog);
                             ResSecCur.ResCode = "07";
