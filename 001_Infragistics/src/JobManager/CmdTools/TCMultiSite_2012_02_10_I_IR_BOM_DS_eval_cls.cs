@@ -1136,8 +1136,15 @@ namespace JobManager.CmdTools
                                 try
                                 {
                                     System.IO.FileInfo fileInfoPre = new System.IO.FileInfo(NamedRefPreSite_Obj.NamedRefFileName_DPNE);
-                                    System.IO.FileInfo fileInfoPost = new System.IO.FileInfo(NamedRefPostSite_Obj.NamedRefFileName_DPNE);
                                     fileSizePre = fileInfoPre.Length;
+                                }
+                                catch (Exception ex)
+                                {
+
+                                }
+                                try
+                                {
+                                    System.IO.FileInfo fileInfoPost = new System.IO.FileInfo(NamedRefPostSite_Obj.NamedRefFileName_DPNE);
                                     fileSizePost = fileInfoPost.Length;
                                 }
                                 catch (Exception ex)
