@@ -55,6 +55,7 @@ namespace JobManager.CmdTools.TCTools_2019_07
 
         public VALSALOR.Tools.JF_Return_cls Run(ref VALSALOR.Tools.JF_Return_cls Return_Obj_pr)
         {
+            System.Exception RunEx_Loc = null;
             try
             {
         
@@ -86,11 +87,16 @@ namespace JobManager.CmdTools.TCTools_2019_07
             catch (System.Exception ex)
             {
                 Return_Obj_pr.Ex = ex;
+                RunEx_Loc = ex;
             }
 
-            // The written job result replaces whatever the caller passed in, including an
-            // exception stored just above.
+            // The written job result replaces whatever the caller passed in; an exception caught
+            // above is carried over onto it.
             Return_Obj_pr = CLAGlobal.Instance.JobData2Result_Write((Encoding)null);
+            if (RunEx_Loc != null && Return_Obj_pr != null)
+            {
+                Return_Obj_pr.Ex = RunEx_Loc;
+            }
             return Return_Obj_pr;
         }
 
