@@ -36,6 +36,8 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
         private bool GetDBConnection;
         private string _CustomBOMImpreciseSQLText;      // custom imprecise BOM sql, read once per instance
         private bool _CustomBOMImpreciseSQLTextRead;
+        private DbConnection _ownDbConnection;          // the connection this instance opened itself
+        private DbCommand _ownCmd;                      // the command created with that connection
 
         private DbConnection dbConnection
         {
@@ -141,6 +143,8 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
                     Main_cls.ConnectToDB(SiteDef_Obj, ref Return_Obj, ref CLAs_Obj, ref dbConnection_l, ref cmd_l);
                     cmd = cmd_l;
                     dbConnection = dbConnection_l;
+                    _ownDbConnection = dbConnection_l;
+                    _ownCmd = cmd_l;
                     Return_Obj_r = Return_Obj;
                 }
 
@@ -287,10 +291,10 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
                                 // alternative query file, read only once
                                 if (!_CustomBOMImpreciseSQLTextRead)
                                 {
-                                    // The flag is set before the read, so the file is read at most
-                                    // once per instance, even when the read throws.
-                                    _CustomBOMImpreciseSQLTextRead = true;
+                                    // The flag is set after a successful read, so the file is read
+                                    // once per instance; a read that throws is tried again later.
                                     _CustomBOMImpreciseSQLText = System.IO.File.ReadAllText(CLAGlobal.Instance.CustomBOMImpreciseSQLFILE);
+                                    _CustomBOMImpreciseSQLTextRead = true;
                                 }
                                 // The cached text is reused on later calls, so changes to the file
                                 // are not seen by this instance.
@@ -687,11 +691,12 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
         {
             try
             {
-                if (GetDBConnection == true && dbConnection != null && cmd.Connection.State == ConnectionState.Open)
+                if (GetDBConnection == true && _ownDbConnection != null && _ownDbConnection.State == ConnectionState.Open)
                 {
-                    dbConnection.Close();
-                    dbConnection.Dispose();
-                    cmd.Dispose();
+                    _ownDbConnection.Close();
+                    _ownDbConnection.Dispose();
+                    if (_ownCmd != null)
+                        _ownCmd.Dispose();
                 }
             }
             catch (Exception)
