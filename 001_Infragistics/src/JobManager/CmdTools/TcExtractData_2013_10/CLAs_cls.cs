@@ -242,9 +242,10 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
         {
             get {
                 // Any value containing "post", in any case, selects post; everything else selects
-                // pre. This reads BOMs_eXtract_prePost, not extract_PrePost, and throws if that
-                // option is null.
-                return this.BOMs_eXtract_prePost.ToLower().Contains("post") ? ExtractMethodEnum.post : ExtractMethodEnum.pre;
+                // pre. This reads extract_PrePost, falling back to BOMs_eXtract_prePost when it is
+                // empty, and throws if the option read is null.
+                string prePost = string.IsNullOrEmpty(this.extract_PrePost) ? this.BOMs_eXtract_prePost : this.extract_PrePost;
+                return prePost.ToLower().Contains("post") ? ExtractMethodEnum.post : ExtractMethodEnum.pre;
             }
         }
         [Tools.Param("ON", "ON/OFF", "if 'ON' BOM data will be eXtracted [#New: 3.1457;14.03.2018;K.Dor]", null, DisplayName = "01-BOMData extract")]
