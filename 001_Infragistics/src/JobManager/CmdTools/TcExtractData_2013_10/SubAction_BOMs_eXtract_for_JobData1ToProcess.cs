@@ -143,9 +143,9 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
                 foreach (string item in FileNameList)
                 {
                     int SubNumOfObjectData;
-                    // Index 1 after splitting on '_' is the counter only if the name holds no
-                    // other underscore; a name that does not parse counts as 0.
-                    int.TryParse(VALSALOR.Tools.JF_ToolsFile.ParsePath_N(item).Split('_')[1], out SubNumOfObjectData);
+                    // The last part after splitting on '_' is the counter; a name that does not
+                    // parse counts as 0.
+                    int.TryParse(VALSALOR.Tools.JF_ToolsFile.ParsePath_N(item).Split('_').Last(), out SubNumOfObjectData);
                     if (SubNumOfObjectData > number)
                     {
                         number = SubNumOfObjectData;
