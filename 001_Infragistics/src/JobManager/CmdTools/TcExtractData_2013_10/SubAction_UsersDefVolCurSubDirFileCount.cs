@@ -251,9 +251,9 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
                 var fileCount_Obj = new UsersDefVolCurSubDirFileCount(CLAs_Obj_p);
                 fileCount_Obj.UserDefVolCurSubDirFileCount_Rows_ReadFromTcDB(null);
 
-                long maxFilesDefault_l = -1;
-                // A limit that cannot be converted becomes -1, so every row with a count of 0 or
-                // more is then over the limit.
+                long maxFilesDefault_l = long.MaxValue;
+                // A limit that cannot be converted becomes long.MaxValue, so no row is then over
+                // the limit.
                 long maxFiles_l = JF_Tools.CTypeTryDefault<long>(CLAs_Obj_p.RevokeGrand_RunIfMoreThenMaxFilesInDir, ref maxFilesDefault_l);
 
                 foreach (var row_l in fileCount_Obj.UserDefVolCurSubDirFileCount_Rows_r.Data)
