@@ -339,8 +339,8 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             string Ret_Text = "";
             try
             {
-                // Only printed; the read below then throws, which the catch block swallows,
-                // leaving no XML written.
+                // Only printed; the read below then throws, which the catch block reports and
+                // passes on to the caller, leaving no XML written.
                 if (!File.Exists(CLAs_Obj.BOM_Datasets_SQL_DPNE))
                 {
                     Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("Please check parameter 'BOM_Datasets_SQL_DPNE': file '{0}' doese not exist", CLAs_Obj.BOM_Datasets_SQL_DPNE), true);
@@ -406,9 +406,11 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             }
             catch (Exception ex)
             {
+                Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, VALSALOR.Tools.JF_ErrHandler_cls.MyAppl_ExToStr(VALSALOR.Tools.JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException, ex, string.Format("Cannot extract BOM datasets to '{0}' ", CLAs_Obj.BOM_Datasets_XML_DPNE)), true);
+                throw;
             }
 
-            // Always returns an empty string, whether the extract worked or failed.
+            // Returns an empty string when the extract worked.
             return Ret_Text;
         }
 
