@@ -38,12 +38,16 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             UserDefVolCurSubDirFileCount_SqlFile,
         }
         private static DbProviderFactory _DbProviderFactory;
+        private static string _DbProviderName;
         public static DbProviderFactory GetProviderFactory(VALSALOR.PlmJobManager.JobServer.SiteDef_cls SiteDef_Obj_p)
         {
-            // The factory is cached from the first site definition passed in, so later calls with
-            // a site using another provider still get the first provider's factory.
-            if (_DbProviderFactory == null)
+            // The factory is cached and replaced when a site definition uses another provider;
+            // a call without a site definition gets the cached factory.
+            if (_DbProviderFactory == null || (SiteDef_Obj_p != null && !string.Equals(_DbProviderName, SiteDef_Obj_p.DBProvider)))
+            {
                 _DbProviderFactory = DbProviderFactories.GetFactory(SiteDef_Obj_p.DBProvider);
+                _DbProviderName = SiteDef_Obj_p.DBProvider;
+            }
             return _DbProviderFactory;
         }
 
