@@ -10,7 +10,7 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
         #region Public Fields
 
         private List<UserDefVolCurSubDirFileCount_Row> _Data = default;
-        [XmlAttribute()]
+        [XmlElement()]
         public List<UserDefVolCurSubDirFileCount_Row> Data
         {
             get { return _Data; }
