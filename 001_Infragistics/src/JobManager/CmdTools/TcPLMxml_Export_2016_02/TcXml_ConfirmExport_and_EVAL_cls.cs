@@ -257,9 +257,16 @@ namespace JobManager.CmdTools.TcPLMxml_Export_2016_02
             //check results if needed
             //   1. count objects in import file
             var txtLines = new List<string>();
-            // This runs even when the external step failed; a missing results file throws here out
-            // of the method.
-            txtLines.AddRange(File.ReadAllLines(ConfExpoImpoFile_DPNE));
+            // This runs even when the external step failed; a read error is reported and leaves the
+            // list empty.
+            try
+            {
+                txtLines.AddRange(File.ReadAllLines(ConfExpoImpoFile_DPNE));
+            }
+            catch (Exception exc)
+            {
+                JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, "ExceptionMsg", exc.Message);
+            }
 
             // Counts data lines only: blank lines and lines starting with # are ignored, e.g. a
             // header comment plus three entries gives 3.
