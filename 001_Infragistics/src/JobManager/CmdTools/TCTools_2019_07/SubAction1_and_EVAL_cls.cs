@@ -219,12 +219,12 @@ namespace JobManager.CmdTools.TCTools_2019_07
         }
 
         /// <summary>
-        /// Turns each double quote into backslash plus quote so a value cannot close its quoted
-        /// argument; null stays null.
+        /// Turns each double quote into backslash plus quote, and doubles backslashes before a
+        /// quote or at the end, so a value cannot close its quoted argument; null stays null.
         /// </summary>
         private static string ArgQuoteEscape(string value_p)
         {
-            return value_p == null ? null : value_p.Replace("\"", "\\\"");
+            return value_p == null ? null : System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(value_p, @"(\\*)""", @"$1$1\"""), @"(\\+)\z", "$1$1");
         }
 
 

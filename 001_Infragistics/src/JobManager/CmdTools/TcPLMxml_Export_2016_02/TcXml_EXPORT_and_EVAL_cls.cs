@@ -291,9 +291,10 @@ namespace JobManager.CmdTools.TcPLMxml_Export_2016_02
 
         private static string CmdArgQuoteEscape(string value_p)
         {
-            // Only double quotes are escaped, so a value can't close its own quoted argument; null
+            // Double quotes are escaped and backslashes before a quote or at the end are doubled,
+            // so a value can't close its own quoted argument; null
             // is passed through unchanged and is formatted as empty.
-            return value_p == null ? value_p : value_p.Replace("\"", "\\\"");
+            return value_p == null ? value_p : System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(value_p, @"(\\*)""", @"$1$1\"""), @"(\\+)\z", "$1$1");
         }
 
         /// <summary>
