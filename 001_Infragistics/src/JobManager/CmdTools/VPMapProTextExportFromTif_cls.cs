@@ -89,9 +89,15 @@ namespace JobManager.CmdTools
                 JF_Return_Obj.Ex = ex;
             }
 
-            // The job result is written even after an exception. Its return value replaces the
-            // object that held the exception, so that exception is not returned.
+            // The job result is written even after an exception. An exception caught above is
+            // carried over into the returned object.
+            System.Exception RunEx = JF_Return_Obj.Ex;
             JF_Return_Obj = CLAGlobal.Instance.JobData2Result_Write();
+            if (RunEx != null && JF_Return_Obj != null)
+            {
+                JF_Return_Obj.Ex = RunEx;
+                JF_Return_Obj.ErrUp = true;
+            }
 
             return JF_Return_Obj;
         }
@@ -587,10 +593,10 @@ namespace JobManager.CmdTools
 
                     // Each drawing's block in the tool log runs from a "Läuft" line naming the
                     // file to the next "Beendet" line naming it. The pattern and the log are both
-                    // upper-cased so the match ignores case. The name goes in unescaped, so a dot
-                    // in it matches any character.
-                    string RegexExp_BlockBegin = string.Format("Läuft.*?{0}", ObectDataObj.ObjectName);
-                    string RegexExp_BlockEnd   = string.Format("Beendet.*?{0}", ObectDataObj.ObjectName);
+                    // upper-cased so the match ignores case. The name is escaped and must not
+                    // follow a letter, digit, "_", "." or "-", so it is matched as a whole name.
+                    string RegexExp_BlockBegin = string.Format("Läuft.*?(?<![A-Z0-9_.-]){0}", Regex.Escape(ObectDataObj.ObjectName));
+                    string RegexExp_BlockEnd   = string.Format("Beendet.*?(?<![A-Z0-9_.-]){0}", Regex.Escape(ObectDataObj.ObjectName));
                     // Lazy groups plus Singleline let one block span several lines and stop at the
                     // first matching end marker. Each sheet of a multi-page TIFF produces its own
                     // block, so the match count is the sheet count.
