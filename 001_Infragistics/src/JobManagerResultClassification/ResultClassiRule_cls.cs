@@ -392,9 +392,11 @@ namespace JobManagerResultClassification {
             mytmpRetobj.ConditionTextContainsKey = ResultClassiRule_Obj_p.ConditionTextContainsKey;
             mytmpRetobj.ConditionTextMatchesKey = ResultClassiRule_Obj_p.ConditionTextMatchesKey;
 
-            // Only the reference is copied, so both rules share one list and a change made through
-            // either one shows in the other.
-            mytmpRetobj.JobControlActivStatusRules = ResultClassiRule_Obj_p.JobControlActivStatusRules;
+            // The list itself is copied, so adding or removing entries on one rule does not change
+            // the other. The entries in it are still shared.
+            mytmpRetobj.JobControlActivStatusRules = ResultClassiRule_Obj_p.JobControlActivStatusRules == null
+                ? null
+                : new List<JobControlActivStatus_cls>(ResultClassiRule_Obj_p.JobControlActivStatusRules);
 
             return mytmpRetobj;
         }
