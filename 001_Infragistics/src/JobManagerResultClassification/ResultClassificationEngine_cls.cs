@@ -450,7 +450,7 @@ namespace JobManagerResultClassification
                         ResultMsgInterprete(ref ret, default(Nullable<double>), String.Format("Val1:{0};Val2:{1}", value1_p, value2_p));
                         return ret;
                     }
-                    else if (!String.IsNullOrEmpty(ResultClassiRule_Tmp_Obj.ConditionTextMatchesKey) && Regex.IsMatch(value1_p.ToUpper(), ResultClassiRule_Tmp_Obj.ConditionTextMatchesKey.ToUpper()) && Regex.IsMatch(value2_p.ToUpper(), ResultClassiRule_Tmp_Obj.ConditionTextMatchesKey.ToUpper()))
+                    else if (!String.IsNullOrEmpty(ResultClassiRule_Tmp_Obj.ConditionTextMatchesKey) && Regex.IsMatch(value1_p.ToUpper(), ResultClassiRule_Tmp_Obj.ConditionTextMatchesKey, RegexOptions.IgnoreCase) && Regex.IsMatch(value2_p.ToUpper(), ResultClassiRule_Tmp_Obj.ConditionTextMatchesKey, RegexOptions.IgnoreCase))
                     {
                         ret = ResultClassiRule_cls.copy(ResultClassiRule_Tmp_Obj);
                         ResultMsgInterprete(ref ret, default(Nullable<double>), String.Format("Val1:{0};Val2:{1}", value1_p, value2_p));
@@ -460,21 +460,21 @@ namespace JobManagerResultClassification
                     {
                         ResultClassiRule_cls.ConditionTextCompareFor2Values_cls RegEx = ResultClassiRule_Tmp_Obj.ConditionTextCompareFor2ValuesRegEx;
                         List<KeyValuePair<string, string>> Matches = new List<KeyValuePair<string, string>>();
-                        if (Regex.IsMatch(value1_p.ToUpper(), RegEx.RegEx1.ToUpper()) && Regex.IsMatch(value2_p.ToUpper(), RegEx.RegEx2.ToUpper()))
+                        if (Regex.IsMatch(value1_p.ToUpper(), RegEx.RegEx1, RegexOptions.IgnoreCase) && Regex.IsMatch(value2_p.ToUpper(), RegEx.RegEx2, RegexOptions.IgnoreCase))
                         {
-                            Matches.Add(new KeyValuePair<string, string>(RegEx.RegEx1.ToUpper(), value1_p.ToUpper()));
-                            Matches.Add(new KeyValuePair<string, string>(RegEx.RegEx2.ToUpper(), value2_p.ToUpper()));
+                            Matches.Add(new KeyValuePair<string, string>(RegEx.RegEx1, value1_p.ToUpper()));
+                            Matches.Add(new KeyValuePair<string, string>(RegEx.RegEx2, value2_p.ToUpper()));
                         }
-                        else if (Regex.IsMatch(value2_p.ToUpper(), RegEx.RegEx1.ToUpper()) && Regex.IsMatch(value1_p.ToUpper(), RegEx.RegEx2.ToUpper()))
+                        else if (Regex.IsMatch(value2_p.ToUpper(), RegEx.RegEx1, RegexOptions.IgnoreCase) && Regex.IsMatch(value1_p.ToUpper(), RegEx.RegEx2, RegexOptions.IgnoreCase))
                         {
-                            Matches.Add(new KeyValuePair<string, string>(RegEx.RegEx2.ToUpper(), value1_p.ToUpper()));
-                            Matches.Add(new KeyValuePair<string, string>(RegEx.RegEx1.ToUpper(), value2_p.ToUpper()));
+                            Matches.Add(new KeyValuePair<string, string>(RegEx.RegEx2, value1_p.ToUpper()));
+                            Matches.Add(new KeyValuePair<string, string>(RegEx.RegEx1, value2_p.ToUpper()));
                         }
                         // Two entries exist only when one of the two pairings matched.
                         if (Matches.Count > 1)
                         {
-                            Match match1 = Regex.Match(Matches.First().Value, Matches.First().Key);
-                            Match match2 = Regex.Match(Matches.Last().Value, Matches.Last().Key);
+                            Match match1 = Regex.Match(Matches.First().Value, Matches.First().Key, RegexOptions.IgnoreCase);
+                            Match match2 = Regex.Match(Matches.Last().Value, Matches.Last().Key, RegexOptions.IgnoreCase);
                             // Groups[0] is the whole match, so a count above 1 means the pattern
                             // defines at least one capture group.
                             if (match1.Groups.Count > 1 && match2.Groups.Count > 1)
