@@ -94,7 +94,8 @@ namespace JobManagerResultSections
 
 			Key = SecKey_p;
 			SecDescrFull = SecDescrFull_p;
-			// ResCodeOnError_p is not stored here, so ResCodeOnError stays "" from the reset.
+			// ResCodeOnError_p replaces the "" set by the reset.
+			ResCodeOnError = ResCodeOnError_p;
 			ResCode = ResCodeDefault_p;
 		}
 
