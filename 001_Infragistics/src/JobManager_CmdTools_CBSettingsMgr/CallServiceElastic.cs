@@ -231,8 +231,10 @@ namespace JobManager_CmdTools_CBSettingsMgr
                                             dtFrFlow.Rows.Add(table.Rows[i].ItemArray);
                                         else
                                         {
-                                            dtFrFlow.Columns.Add("name");
-                                            dtFrFlow.Columns.Add("value");
+                                            if (!dtFrFlow.Columns.Contains("name"))
+                                                dtFrFlow.Columns.Add("name");
+                                            if (!dtFrFlow.Columns.Contains("value"))
+                                                dtFrFlow.Columns.Add("value");
                                             dtFrFlow.Rows[0].SetField("name", param);
                                             dtFrFlow.Rows[0].SetField("value", value);
                                         }
