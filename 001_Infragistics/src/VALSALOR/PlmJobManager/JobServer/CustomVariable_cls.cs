@@ -129,7 +129,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         public object CustomVarReplace(string Input_p, object Object_p)
         {
             string TextOutput = Input_p;
-            if (Input_p.Contains(Name))
+            if (!string.IsNullOrEmpty(Name) && Input_p.Contains(Name))
             {
                 string TextReplaced = Input;
                 // Object variables are filled in before the replacing rules run, so the rules see
