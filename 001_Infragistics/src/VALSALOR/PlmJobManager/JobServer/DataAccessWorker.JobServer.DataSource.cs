@@ -534,6 +534,8 @@ public partial class MyAppl_DataSource_cls
               {
               cmd.ParameterAddNew(parameterName: "@objectGroupsIdList", value: obj_groups_id_str);
 
+              DbConnOpen = true;
+
               using (var reader = cmd.ExecuteReader(CommandBehavior.Default))
                 {
                 while (reader.Read())
@@ -552,6 +554,11 @@ public partial class MyAppl_DataSource_cls
                     }
                   }
                 }
+              }
+            catch (Exception e)
+              {
+              Debug_NLog.Error("{0}", 
+                JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0201_SqlError, e, "ObjectGroupsUpdateRefCounts"));
               }
             finally
               {
