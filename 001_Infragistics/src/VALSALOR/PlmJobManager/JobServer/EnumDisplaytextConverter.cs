@@ -26,9 +26,14 @@ namespace VALSALOR.PlmJobManager.JobServer
 		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destType)
 		{
 			// Beschreibung des Enum-Members ermitteln, sonst den Wert als Text liefern
-			FieldInfo fi = enumType_lp.GetField(Enum.GetName(enumType_lp, value));
+			string memberName = Enum.GetName(enumType_lp, value);
+			if (memberName == null)
+			{
+				return value.ToString();
+			}
+			FieldInfo fi = enumType_lp.GetField(memberName);
 			// Enum.GetName gives null for a value with no named member, such as a combined flag
-			// value, and GetField then throws.
+			// value, and the value text is then returned.
 			DescriptionAttribute currDescription = (DescriptionAttribute)(Attribute.GetCustomAttribute(fi, typeof(DescriptionAttribute)));
 			if (currDescription != null)
 			{
