@@ -69,14 +69,15 @@ namespace VALSALOR.PlmJobManager.JobServer
 
 
 
-            // Write failures are swallowed; the returned path is given back even when no file was
-            // written.
+            // Write failures are passed on to the caller; the path is returned only after the
+            // file was written.
             try
             {
                 VALSALOR.PlmJobManager.JobServer.My.jv.Computer.FileSystem.WriteAllText(FileDest_DPNE, Text_l, false, System.Text.Encoding.GetEncoding(1252));
             }
             catch (Exception)
             {
+                throw;
             }
 
             return FileDest_DPNE;
