@@ -461,7 +461,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 				{
 					//Special case: NX1 and NX2 have Same value 'UGPART' so 'UGPART' was double in sql query
 					//Note 'DS_Types' are 'DsTypeDefault' for NX1 and NX2
-					if (_temp_p.Contains(_objType_p.DS_Types) == false & _objType_p.isActive == true) { _temp_p = _temp_p + "'" + _objType_p.DS_Types + "',"; }
+					if (_temp_p.Contains("'" + _objType_p.DS_Types + "'") == false & _objType_p.isActive == true) { _temp_p = _temp_p + "'" + _objType_p.DS_Types + "',"; }
 				}
 
 				// trailing comma removed
@@ -496,9 +496,9 @@ namespace VALSALOR.PlmJobManager.JobServer
 
 				foreach (TCDatsetObjectTyp _objType_p in ObjectTypeLists.TC_Objecttypes)
 				{
-					// Same substring-based dedup as in ImpDsTypes; the order of the output follows
-					// the order of TC_Objecttypes.
-					if (_objType_p.isActive == true & _temp_p.Contains(_objType_p.TC_Dataset_Type) == false) { _temp_p = _temp_p + "'" + _objType_p.TC_Dataset_Type + "',"; }
+					// Dedup on the quoted value, so a type name inside a longer one is still added;
+					// the order of the output follows the order of TC_Objecttypes.
+					if (_objType_p.isActive == true & _temp_p.Contains("'" + _objType_p.TC_Dataset_Type + "'") == false) { _temp_p = _temp_p + "'" + _objType_p.TC_Dataset_Type + "',"; }
 				}
 
 				// trailing comma removed
@@ -526,7 +526,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 				{
 					// Collects the distinct named-reference file types of active entries, e.g. the
 					// NX entries all give 'UGPART' only once.
-					if (_objType_p.isActive == true & _temp_p.Contains(_objType_p.TC_NamedRef_Type) == false) { _temp_p = _temp_p + "'" + _objType_p.TC_NamedRef_Type + "',"; }
+					if (_objType_p.isActive == true & _temp_p.Contains("'" + _objType_p.TC_NamedRef_Type + "'") == false) { _temp_p = _temp_p + "'" + _objType_p.TC_NamedRef_Type + "',"; }
 				}
 
 				// trailing comma removed
