@@ -192,18 +192,29 @@ namespace VALSALOR.PlmJobManager.JobServer
                 {
                     if (ActionLoadOrSave_Layout_p.Is_Load)
                     {
+                        // UltraGird_Editierbar returns the earlier AllowUpdate state, so the
+                        // grid is opened for the load and then put back exactly as it was.
+                        var prevAllowUpdate = _with2.DisplayLayout.Override.AllowUpdate;
+                        var prevAllowDelete = _with2.DisplayLayout.Override.AllowDelete;
+                        var prevAllowAddNew = _with2.DisplayLayout.Override.AllowAddNew;
+                        var prevBackColor = _with2.DisplayLayout.Bands[0].Override.CellAppearance.BackColor;
                         if ((layoutXmlFile != null) && (layoutXmlFile.File_Exists))
                         {
                             bool tmp_Bool;
 
-                            // UltraGird_Editierbar returns the earlier AllowUpdate state, so the
-                            // grid is opened for the load and then put back exactly as it was.
                             tmp_Bool = UltraGird_Editierbar(UltraGrid_p, true);
                             _with2.DisplayLayout.LoadFromXml(layoutXmlFile.File_DPNE);
                             var _with3 = JF_Return;
                             _with3.ResultMsgAdd(string.Format("Load Layout.Result:[{0}][OK] from File:[{1}]", ActionLoadOrSave_Layout_p.StorageScope, layoutXmlFile.File_DPNE), "\r\n");
                             Debug_NLog.Trace(_with3.ResultMsgLast);
                             UltraGird_Editierbar(UltraGrid_p, tmp_Bool);
+                            if (prevAllowUpdate == DefaultableBoolean.Default)
+                            {
+                                _with2.DisplayLayout.Override.AllowUpdate = prevAllowUpdate;
+                                _with2.DisplayLayout.Override.AllowDelete = prevAllowDelete;
+                                _with2.DisplayLayout.Override.AllowAddNew = prevAllowAddNew;
+                                _with2.DisplayLayout.Bands[0].Override.CellAppearance.BackColor = prevBackColor;
+                            }
                         }
                         else if (!string.IsNullOrEmpty(layoutXml))
                         {
@@ -218,6 +229,13 @@ namespace VALSALOR.PlmJobManager.JobServer
                                 _with4.ResultMsgAdd(string.Format("Load Layout.Result:[{0}][OK] from XML-String", ActionLoadOrSave_Layout_p.StorageScope), "\r\n");
                                 Debug_NLog.Trace(_with4.ResultMsgLast);
                                 UltraGird_Editierbar(UltraGrid_p, tmp_Bool);
+                                if (prevAllowUpdate == DefaultableBoolean.Default)
+                                {
+                                    _with2.DisplayLayout.Override.AllowUpdate = prevAllowUpdate;
+                                    _with2.DisplayLayout.Override.AllowDelete = prevAllowDelete;
+                                    _with2.DisplayLayout.Override.AllowAddNew = prevAllowAddNew;
+                                    _with2.DisplayLayout.Bands[0].Override.CellAppearance.BackColor = prevBackColor;
+                                }
                             }
                         }
                         else
