@@ -452,17 +452,21 @@ namespace VALSALOR.PlmJobManager.JobServer
             _ComputerFQDN = "";
             _ComputerAktiv = false;
 
+            _TcSiteId_Default = "";
             _TcSiteId_Default_id_IsRefTo_Sites_tbl_id = "";
 
             _TcUser = "";
             // This goes through the TcPassword setter and not the field. It is the same plain
             // assignment that the setter does.
             TcPassword = "";
+            _TcPasswordFile = "";
             _TimeSchedule = "";
+            _ClientHandel = "";
             // 1900-01-01 stands for "never connected". Code comparing last-connection times has to
             // treat that date as no value.
             _LastConnectionDateTimeLocal = new DateTime(1900, 1, 1);
             _LastConnectionDateTimeGMT = new DateTime(1900, 1, 1);
+            _JobStateInfoCur = "";
 
             _Memory = "";
             _CpuMhz = "";
