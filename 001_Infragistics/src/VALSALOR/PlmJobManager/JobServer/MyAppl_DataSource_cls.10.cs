@@ -722,9 +722,13 @@ namespace VALSALOR.PlmJobManager.JobServer
                 }
                 dr["SerializedConfigObject"] = VALSALOR.Tools.JF_Tools.ObjectToXml<ProcessGroup>(pgr);
             }
-            // All groups are written in one update, followed by a reload; the returned result is
-            // not checked here.
-            ProcessGroups_tbl_update();
+            // All groups are written in one update, followed by a reload; a failed result is
+            // raised as an exception.
+            VALSALOR.Tools.JF_Return_cls updateResult = ProcessGroups_tbl_update();
+            if (!updateResult.ReturnBol)
+            {
+                throw new DataException("Saving the process groups to the database failed.", updateResult.Ex);
+            }
         }
 
 
