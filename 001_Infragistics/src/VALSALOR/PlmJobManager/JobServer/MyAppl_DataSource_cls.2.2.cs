@@ -103,7 +103,14 @@ namespace VALSALOR.PlmJobManager.JobServer
           {
             // Throws if the stored string cannot be converted to the recorded type, such as "abc"
             // as Int32.
-            genericValue_obj.Value = Convert.ChangeType(genericValue_obj.Value, genericValue_obj.Type);
+            if (genericValue_obj.Type == typeof(Guid) || genericValue_obj.Type == typeof(TimeSpan) || genericValue_obj.Type.IsEnum)
+            {
+              genericValue_obj.Value = System.ComponentModel.TypeDescriptor.GetConverter(genericValue_obj.Type).ConvertFromString(genericValue_obj.Value.ToString());
+            }
+            else
+            {
+              genericValue_obj.Value = Convert.ChangeType(genericValue_obj.Value, genericValue_obj.Type);
+            }
           }
         }
 
@@ -229,7 +236,10 @@ namespace VALSALOR.PlmJobManager.JobServer
 
         // Type and DateTime are embedded as literals, not parameters; the DateTime literal relies
         // on DateTimeFormat being something SQL Server can convert.
-        sbTmp.Append($"Type = '{GenericValue_p.Type.ToString()}', ");
+        if (GenericValue_p.Type != null)
+        {
+          sbTmp.Append($"Type = '{GenericValue_p.Type.ToString()}', ");
+        }
       }
 
       sbTmp.Append($"DateTime = '{GenericValue_p.dateTime.ToString(DateTimeFormat)}' ");
