@@ -223,8 +223,11 @@ namespace VALSALOR.PlmJobManager.JobServer
                         true;
                     // Nested = true makes the DIS rows show as children of their object row
                     // instead of as a separate flat table.
-                    Objects_tbl_Dataset_pr.Relations.Add(
-                        Dr);
+                    if (!Objects_tbl_Dataset_pr.Relations.Contains("DISRelation"))
+                    {
+                        Objects_tbl_Dataset_pr.Relations.Add(
+                            Dr);
+                    }
                 }
                 #endregion 'Relations-Hack
                 #endregion 'caption changes
