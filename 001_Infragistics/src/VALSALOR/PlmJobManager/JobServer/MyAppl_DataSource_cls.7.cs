@@ -431,9 +431,9 @@ namespace VALSALOR.PlmJobManager.JobServer
 
           dataset.Tables.Add(FilterRes.ReturnDataTable);
           dataset.Tables.Add(ValuesTmp);
-          // Links each object row to its found values. Because constraints are created by default,
-          // adding the relation throws when a value row has an ObjIdRef with no matching Id.
-          dataset.Relations.Add("DISRelation", FilterRes.ReturnDataTable.Columns["Id"], ValuesTmp.Columns["ObjIdRef"]);
+          // Links each object row to its found values. No constraints are created, so a value row
+          // whose ObjIdRef has no matching Id is kept without a parent.
+          dataset.Relations.Add("DISRelation", FilterRes.ReturnDataTable.Columns["Id"], ValuesTmp.Columns["ObjIdRef"], false);
 
         }
 
