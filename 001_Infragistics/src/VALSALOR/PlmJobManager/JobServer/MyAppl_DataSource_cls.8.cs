@@ -223,8 +223,10 @@ public JobComputer_cls JobComputers_tbl_Get_JobComputer_Obj_by_ComputerId(string
     JobComputers_tbl_lp.DefaultView.Sort = "Id";
     // JobComputer_cls.ComputerId
     int _tmpFindRow = JobComputers_tbl_lp.DefaultView.Find(Id);
+    if (_tmpFindRow < 0)
+        return null;
     // The view index is turned into the table row through the primary key. When Find returns -1
-    // because no row matches the Id, the indexer throws instead of returning null.
+    // because no row matches the Id, null is returned like the name lookup.
     var JobComputer_clsThisDataRow = JobComputers_tbl_lp.Rows.Find(JobComputers_tbl_lp.DefaultView[_tmpFindRow]["Id"]);
     JobComputers_tbl_lp = null;
     return JobComputers_tbl_Get_JobComputer_Obj_by_ComputerDataRow(JobComputer_clsThisDataRow);
