@@ -171,9 +171,10 @@ namespace VALSALOR.PlmJobManager.JobServer
                     else
                     {
                             // When the fill fails, the command text is kept in ExitMsg and
-                            // execution goes on to the truncate step.
+                            // the method returns before the truncate step.
                             returnValues.ResultCodeAsString = "ERR-101";
                             returnValues.ExitMsg = dbAdap.SelectCommand.CommandText;
+                            return returnValues;
                         
                     }
                
