@@ -507,7 +507,7 @@ namespace VALSALOR.PlmJobManager.JobServer {
             _oDbCommand.CommandType = System.Data.CommandType.StoredProcedure;
             _oDbCommand.CommandText = "Objects_tbl_TcMultiSiteCheck_GetToProcess";
 
-            System.Data.SqlClient.SqlParameter _parameterSiteGroupMembers = new global::System.Data.SqlClient.SqlParameter("@SiteGroupMembers", global::System.Data.SqlDbType.VarChar, 32);
+            System.Data.SqlClient.SqlParameter _parameterSiteGroupMembers = new global::System.Data.SqlClient.SqlParameter("@SiteGroupMembers", global::System.Data.SqlDbType.VarChar);
             _parameterSiteGroupMembers.IsNullable = false;
             _parameterSiteGroupMembers.Direction = System.Data.ParameterDirection.Input;
             _parameterSiteGroupMembers.Value = SiteGroupMembers_p;
