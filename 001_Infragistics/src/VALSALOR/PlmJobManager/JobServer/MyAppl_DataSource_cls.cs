@@ -158,9 +158,8 @@ namespace VALSALOR.PlmJobManager.JobServer
                 ObjectsFilter_cls objectsFilter_cls = new ObjectsFilter_cls(ObjectClass_enum.DS.ToString(), "", "", "", 0, "",new List<ObjectGrouping.ObjectGroup>(), "", "", "", "", "");
                 // The four arguments only matter on the first read: once "report_tbl" is in
                 // DataSet_Obj, later calls return that cached table whatever they pass.
-                // Report_tbl_load fills its own returned DataSet and never adds "report_tbl" to
-                // DataSet_Obj, so this getter gets back null unless something else has added that
-                // table.
+                // The indexer moves the first table returned by Report_tbl_load into DataSet_Obj
+                // as "report_tbl"; if that load fails, this getter gets back null.
                 return this["", "", objectsFilter_cls, ObjectClass_enum.DS.ToString()];
             }
         }
@@ -173,7 +172,14 @@ namespace VALSALOR.PlmJobManager.JobServer
                 // table called "report_tbl" decides what every later caller sees.
                 if (!DataSet_Obj.Tables.Contains("report_tbl"))
                 {
-                    Report_tbl_load(ReportName_p, SiteId_p, ObjectsFilter_p, ObjectClassFilter_p);
+                    VALSALOR.Tools.JF_Return_cls loadResult_loc = Report_tbl_load(ReportName_p, SiteId_p, ObjectsFilter_p, ObjectClassFilter_p);
+                    if (!loadResult_loc.ExUp && loadResult_loc.ReturnDataSet != null && loadResult_loc.ReturnDataSet.Tables.Count > 0)
+                    {
+                        DataTable loaded_loc = loadResult_loc.ReturnDataSet.Tables[0];
+                        loadResult_loc.ReturnDataSet.Tables.Remove(loaded_loc);
+                        loaded_loc.TableName = "report_tbl";
+                        DataSet_Obj.Tables.Add(loaded_loc);
+                    }
                 }
 
                 return DataSet_Obj.Tables["report_tbl"];
