@@ -228,6 +228,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                             bool JobNameExist_lo = false;
                             foreach (DataRow ExistingRow_lo in JobControlRules_tbl.Rows)
                             {
+                                if (ExistingRow_lo.RowState == DataRowState.Deleted) continue;
                                 String ExistingJobName_lo = ExistingRow_lo["JobName"].ToString();
                                 // The prefix match ignores case, so any existing name starting
                                 // with the script name counts, including longer script names that
@@ -279,6 +280,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
                                 foreach (DataRow ExistingRow_lo in JobControlRules_tbl.Rows)
                                 {
+                                    if (ExistingRow_lo.RowState == DataRowState.Deleted) continue;
                                     String ExistingJobName_lo = ExistingRow_lo["JobName"].ToString();
 
                                     // Each match appends one "_", so the name ends up with as many
@@ -360,12 +362,11 @@ namespace VALSALOR.PlmJobManager.JobServer
                     ActivProcGroupCount += 1;
                 }
 
-                // This check also runs for inactive groups. An inactive group that comes after the
-                // first active one overwrites the selection, so the chosen group depends on the
-                // order of the list.
+                // This check also runs for inactive groups, but only an active group is taken as
+                // the selection.
                 if (ActivProcGroupCount == 1)
                 {
-                    ActivProcGroupToSet = CurrProcessGroup;
+                    if (CurrProcessGroup.Active) ActivProcGroupToSet = CurrProcessGroup;
                 }
                 else
                 {
