@@ -74,7 +74,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                     NxBOM_cls NxBOM = NxBOMStructureAnalyze(Part_DPNE_p, ref NxBOM_fp, AlternativeRootPathForNxBOMFiles, ForceWriteNxBOMFile_p);
                     // Returns null when the tool fails or the structure has no levels, and nothing
                     // is cached then. So a later call runs the tool again.
-                    if (NxBOM.LevelsN>0)
+                    if (NxBOM != null && NxBOM.LevelsN>0)
                     {
                         AddToDic(NxBOM.Tree);
                         ReturnValue = NxBOMNodeCache[Part_DPNE_p];
@@ -123,9 +123,10 @@ namespace VALSALOR.PlmJobManager.JobServer
                 exeProcess.StartInfo = processStartInfo;
                 exeProcess.Start();
                 // Output is read completely before ExitCode is read. Waiting first could deadlock
-                // on a full output pipe. Once ReadToEnd returns, the process has usually ended, so
+                // on a full output pipe. After ReadToEnd returns, the process is waited for, so
                 // ExitCode can be read.
                 Output = exeProcess.StandardOutput.ReadToEnd();
+                exeProcess.WaitForExit();
                 switch (exeProcess.ExitCode)
                 {
                     case 0: break;
