@@ -17,8 +17,8 @@ namespace VALSALOR.PlmJobManager.JobServer
     {
         /// <summary>
         /// Static, so the one shared instance from RunShared and any new instance share this map; a
-        /// new constructor call replaces it, and a second run on the same instance keeps old keys,
-        /// so Add throws on a repeated path.
+        /// new constructor call replaces it, and a second run on the same instance keeps old keys
+        /// and overwrites the entry of a repeated path.
         /// </summary>
         private static Dictionary<string, List<string>> AllRenamedParts;
         JF_Return_cls ReturnV;
@@ -44,6 +44,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         public JF_Return_cls run(string Path_DP_p, string ProgExec)
         {
             JF_FileProcessing_cls logFile = new JF_ToolsFile.JF_FileProcessing_cls("");
+            ReturnV = new JF_Return_cls();
 
             IEnumerable<string> PrtFiles = Directory.EnumerateFiles(Path_DP_p, "*.prt", SearchOption.AllDirectories);
             Regex regex = new Regex(".*_af$", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
@@ -100,8 +101,8 @@ namespace VALSALOR.PlmJobManager.JobServer
 
                 JF_Return_cls localReturn = new JF_Return_cls();
                 string executeCommand = ProgExec;
-                // Paths are not quoted, so a path containing spaces splits into several arguments.
-                string Args = $"{item} -o {itemNew}";
+                // Paths are quoted, so a path containing spaces stays one argument.
+                string Args = $"\"{item}\" -o \"{itemNew}\"";
 
                 logFile.ListOfString_AddString($"arg: {Args}");
 
@@ -123,11 +124,11 @@ namespace VALSALOR.PlmJobManager.JobServer
                     process.WaitForExit();
                     int rbReturncode = process.ExitCode;
                     if (rbReturncode != 0)
-                    { localReturn.ErrMsg = $"ExitCode:{process.ExitCode}."; }
+                    { localReturn.ErrMsg = $"ExitCode:{process.ExitCode}."; ReturnV = localReturn; }
 
                     // Recorded even when the exit code is nonzero, so the reference pass also
                     // covers files whose rename failed.
-                    AllRenamedParts.Add(item, subItems);
+                    AllRenamedParts[item] = subItems;
                     if (File.Exists(itemNew))
                     {
                         // The source is removed only when the target exists, so a failed rename
@@ -140,6 +141,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                 catch (Exception ex)
                 {
                     localReturn.Ex = ex;
+                    ReturnV = localReturn;
                 }
             }
 
@@ -169,10 +171,10 @@ namespace VALSALOR.PlmJobManager.JobServer
                                 string executeCommand = ProgExec;
                                 // Input and output are the same file, so the utility updates the
                                 // renamed assembly in place.
-                                string Args = $"{key2New} -o {key2New}";
+                                string Args = $"\"{key2New}\" -o \"{key2New}\"";
                                 
                                 // Example: "-change_name 4656387-03_cyretix.prt 4656387-03.prt".
-                                Args = Args + $" -change_name {JF_ToolsFile.ParsePath_NE(key1)} {JF_ToolsFile.ParsePath_NE(key1New)}";
+                                Args = Args + $" -change_name \"{JF_ToolsFile.ParsePath_NE(key1)}\" \"{JF_ToolsFile.ParsePath_NE(key1New)}\"";
 
                                 logFile.ListOfString_AddString($"arg: {Args}");
 
@@ -191,12 +193,13 @@ namespace VALSALOR.PlmJobManager.JobServer
                                         process.WaitForExit();
                                         int rbReturncode = process.ExitCode;
                                         if (rbReturncode != 0)
-                                        { localReturn.ErrMsg = $"ExitCode:{process.ExitCode}."; }
+                                        { localReturn.ErrMsg = $"ExitCode:{process.ExitCode}."; ReturnV = localReturn; }
                                     logFile.ListOfString_AddString($"key1New: {JF_ToolsFile.ParsePath_N(key2New)} changename: {JF_ToolsFile.ParsePath_N(key1)} to {JF_ToolsFile.ParsePath_N(key1New)} ResCode: {process.ExitCode}");
                                     }
                                     catch (Exception ex)
                                     {
                                         localReturn.Ex = ex;
+                                        ReturnV = localReturn;
                                     }
                             }
                         }
@@ -206,7 +209,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
             // Fixed absolute path; FileWriteAllText runs even when individual renames failed.
             logFile.FileWriteAllText(@"V:\CustomersDataL\SampleCustomer\ExcangeFolder\90-ConvertedToNx-renametest\logile.txt", false);
-            // ReturnV is never assigned, so callers receive its default value.
+            // ReturnV stays an OK result unless a rename step failed.
             return ReturnV;
         }
     }
