@@ -267,12 +267,12 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
 
         /// <summary>
-        /// ObjectTypeCLI is not checked. Item, Rev and ObjectId must be non-null here; the default
-        /// constructor sets ObjectId to empty, but Item and Rev start as null until assigned.
+        /// ObjectTypeCLI is not checked. ObjectId must be non-null here; the default constructor
+        /// sets ObjectId to empty, and a null Item or Rev is treated as empty.
         /// </summary>
         private bool IsSplitCharInUse(char splitChar)
         {
-            if (Item.Contains(splitChar.ToString()) || Rev.Contains(splitChar.ToString()) || ObjectId.Contains(splitChar.ToString()))
+            if ((Item ?? "").Contains(splitChar.ToString()) || (Rev ?? "").Contains(splitChar.ToString()) || ObjectId.Contains(splitChar.ToString()))
                 return true;
             return false;
         }
@@ -497,6 +497,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                     break;
 
                 Result = '$';
+                break;
             }
 
             return Result.ToString();
