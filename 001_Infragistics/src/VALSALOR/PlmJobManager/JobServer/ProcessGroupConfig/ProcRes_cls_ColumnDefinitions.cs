@@ -143,9 +143,9 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
                     this.SearchPattern = ResultingRegExPattern;
                     this.Replacement = ResultingReplacement ;
                 }
-                // Only the pattern cache is cleared here. The replacement cache keeps the value
-                // built for the old type until Replacement is set.
+                // Both caches are cleared here, as they are built from the current type.
                 this.resultingRegExPatternCache = null;
+                this.resultingReplacementCache = null;
                 this.MatchingPatternType_lp = value;
             }
         }
