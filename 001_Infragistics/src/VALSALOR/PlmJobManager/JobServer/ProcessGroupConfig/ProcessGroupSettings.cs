@@ -158,6 +158,10 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessGroupConfig
             if (ProcessGroup_FindByProcStateCol(ProcStateCol1_p)?.ProcStateCol == null | ProcessGroup_FindByProcStateCol(ProcStateCol2_p)?.ProcStateCol == null)
                 return ok;
 
+            // Both names match the same group, so there is nothing to swap.
+            if (Operators.CompareString(ProcStateCol1_p, ProcStateCol2_p, true) == 0)
+                return true;
+
             // Order matters: the first group is parked under the temporary name so that renaming
             // the second group to the first name leaves exactly one match for each lookup.
             // Example: swapping "ProcStateCol01" and "ProcStateCol20" renames 01 to
