@@ -379,6 +379,11 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessState
             return string.Compare(Name, other_.Name, true) == 0;
         }
 
+        public override int GetHashCode()
+        {
+            return Name == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name);
+        }
+
         public virtual bool Equals(ProcStateCol other)
         {
             if ((object)other != null)
@@ -403,8 +408,8 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessState
         }
 
         /// <summary>
-        /// Compares names ignoring case but hashes them case-sensitively, so "a" and "A" can land
-        /// in different buckets of a hash set.
+        /// Compares and hashes names ignoring case, so "a" and "A" land in the same bucket of a
+        /// hash set.
         /// </summary>
         internal class EqualityComparer : IEqualityComparer<ProcStateCol>
         {
@@ -415,7 +420,7 @@ namespace VALSALOR.PlmJobManager.JobServer.ProcessState
 
             public int GetHashCode(ProcStateCol obj)
             {
-                return obj.Name.GetHashCode();
+                return StringComparer.CurrentCultureIgnoreCase.GetHashCode(obj.Name);
             }
         }
     }
