@@ -609,7 +609,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                                     }
                                     else
                                     {
-                                        IsValid_lp = Operators.CompareString(ValueToCompairWith_ProcessResultCur.ToString(), ProcessResultCur.ToString(), true) >= 0;
+                                        IsValid_lp = Operators.CompareString(ProcessResultCur.ToString(), ValueToCompairWith_ProcessResultCur.ToString(), true) >= 0;
                                     }
                                     break;
                                 case "<=":
@@ -619,7 +619,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                                     }
                                     else
                                     {
-                                        IsValid_lp = Operators.CompareString(ValueToCompairWith_ProcessResultCur.ToString(), ProcessResultCur.ToString(), true) <= 0;
+                                        IsValid_lp = Operators.CompareString(ProcessResultCur.ToString(), ValueToCompairWith_ProcessResultCur.ToString(), true) <= 0;
                                     }
                                     break;
                             }
