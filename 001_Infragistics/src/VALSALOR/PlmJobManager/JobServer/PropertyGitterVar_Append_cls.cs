@@ -47,6 +47,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                 // Picking any item closes the drop-down straight away. Setting SelectedIndex while
                 // the list is being filled also fires this handler, before the drop-down is open.
                 tListBox.SelectedValueChanged += OnListBoxSelectedValueChanged;
+                int tPreIndex = -1;
                 foreach (PropertyInfo tProperty in PropertyGitterVar_Selector_cls.ObjectType.GetProperties())
                 {
                     try
@@ -58,6 +59,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                         if (tVarName.Equals(value))
                         {
                             tListBox.SelectedIndex = tIndex;
+                            tPreIndex = tIndex;
                         }
                     }
                     catch (Exception)
@@ -65,7 +67,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                     }
                 }
                 _editorService.DropDownControl(tListBox);
-                if (tListBox.SelectedItem == null)
+                if (tListBox.SelectedItem == null || tListBox.SelectedIndex == tPreIndex)
                 {
                     return value;
                 }

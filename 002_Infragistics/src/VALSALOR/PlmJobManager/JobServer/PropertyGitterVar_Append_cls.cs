@@ -66,6 +66,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                     // SelectedIndex below also raises this before the list is shown.
                     listBox.SelectedValueChanged += OnListBoxSelectedValueChanged;
                     System.Reflection.PropertyInfo[] properties = PropertyGitterVar_Selector_cls.ObjectType.GetProperties();
+                    int preIndex = -1;
                     int index = 0;
                     for (; index < properties.Length; index = checked( index + 1 ))
                     {
@@ -80,6 +81,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                             if (itemText.Equals(System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(value)))
                             {
                                 listBox.SelectedIndex = itemIndex;
+                                preIndex = itemIndex;
                             }
                         }
                         catch (System.Exception)
@@ -88,7 +90,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                     }
                     // Blocks until the drop-down closes.
                     _editorService.DropDownControl(listBox);
-                    if (listBox.SelectedItem == null)
+                    if (listBox.SelectedItem == null || listBox.SelectedIndex == preIndex)
                     {
                         result = value;
                     }
