@@ -257,6 +257,8 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                 return SAPDISAsDict_Value;
             }
 
+            SAPDISAsDict_Value.Clear();
+
             if (TABLES.TABLE.Find(x => Operators.CompareString(x.NAME, DocumentData_tbl_N, true) == 0) != null)
             {
                 GetIDsFromDocumentDataHeaderNames(TABLES.TABLE.Find(x => Operators.CompareString(x.NAME, DocumentData_tbl_N, true) == 0).HEADER);
@@ -464,6 +466,8 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                 return ObjectMessages_Value;
             }
 
+            ObjectMessages_Value.Clear();
+
             if (TABLES.TABLE.Find(x => Operators.CompareString(x.NAME, ObjectMessages_tbl_N, true) == 0) != null)
             {
                 GetIDFromObjectMessagesHeaderNames(TABLES.TABLE.Find(x => Operators.CompareString(x.NAME, ObjectMessages_tbl_N, true) == 0).HEADER);
@@ -601,6 +605,8 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
             {
                 return DocExistsInfoDict_Value;
             }
+
+            DocExistsInfoDict_Value.Clear();
 
             if (TABLES.TABLE.Find(x => Operators.CompareString(x.NAME, DocumentExistece_tbl_N, true) == 0) != null)
             {
