@@ -460,12 +460,11 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
             var CADfileTypeOrder = new List<string>() { "m3d" };  // put native cad at the end
 
 
-            // Sort key for check-in order: the index in CADfileTypeOrder (listed types), or 99 for
-            // any other type, followed by the lowercased type. Example: "m3d" gives "0m3d" and
-            // "pdf" gives "99pdf". Because the key is compared as a string, "0m3d" sorts before
-            // "99pdf", so listed types come first, even though the comment above says native CAD
-            // should go at the end.
-            Func<string, string> extensionOrder = ObjectType => ((CADfileTypeOrder.IndexOf(ObjectType.ToLower()) is int idx && idx >= 0) ? idx : 99).ToString() + ObjectType.ToLower();
+            // Sort key for check-in order: 0 for any type not in CADfileTypeOrder, or the index in
+            // CADfileTypeOrder plus one (listed types), written as three digits and followed by the
+            // lowercased type. Example: "pdf" gives "000pdf" and "m3d" gives "001m3d", so listed
+            // types sort after all other types, as the comment above says.
+            Func<string, string> extensionOrder = ObjectType => ((CADfileTypeOrder.IndexOf(ObjectType.ToLower()) is int idx && idx >= 0) ? idx + 1 : 0).ToString("D3") + ObjectType.ToLower();
 
 
             // Rows are ordered by type key, then APLevel, then Components. OrderBy is stable, so
