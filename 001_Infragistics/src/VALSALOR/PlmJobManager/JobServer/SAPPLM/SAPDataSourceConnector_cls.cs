@@ -87,9 +87,10 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
 
         /// <summary>
         /// This flag is the handshake between DoImport's wait loop and the import task; the task
-        /// clears it to end the wait. It is set to true only in the constructors.
+        /// clears it to end the wait. It is set to true in the constructors and before each import
+        /// task starts.
         /// </summary>
-        private bool ContinueImport;
+        private volatile bool ContinueImport;
 
         private SiteDef_cls _SiteDef_Obj;
 
@@ -498,6 +499,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                 Debug_NLog.Debug("Starting Task...");
                 InfoText = "importing...";
                 InfoSys_Obj.StatusBarSetCurrActionStatusInfo_Panel3(ref InfoText);
+                ContinueImport = true;
                 // The task is started but not awaited. It reports completion only through
                 // ContinueImport, and DoImport blocks its caller until then.
                 Task.Run(() =>
@@ -522,6 +524,8 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                         }
 
                         //Limit Objects by imprtDate
+                        try
+                        {
                         string SAPReq = Request_cls.MetaDataSelect(Convert.ToInt16(BlockSize), SiteDef_Obj.SAPSystemSettings.SelectionRange.ToString(), SearchNames_Ar, AdditionalData, ConvertDateToSAPString(SiteDef_Obj.ImportIrLastModDateBegin));
                         // The request is written before the call, so it is on disk even when
                         // execute throws.
@@ -535,8 +539,6 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                             requestWriter.Write(SAPReq);
                         }
 
-                        try
-                        {
                             PerfSAPWebServiceGetData.Start(true);
                             Debug_NLog.Debug(string.Format("Start from: {0}", SiteDef_Obj.ImportIrLastModDateBegin));
                             Debug_NLog.Debug(string.Format("Start from as sapstring: {0}", ConvertDateToSAPString(SiteDef_Obj.ImportIrLastModDateBegin)));
@@ -742,7 +744,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                     this.GetIDFromDocumentDataHeaderNames(DSC_Data_Obj.TABLES.TABLE.Find(x => x.NAME == DocumentData).HEADER);
                 }
 
-                if ((DSC_Data_Obj.TABLES.TABLE.Find(x => x.NAME == DocumentData) != null))
+                if ((DSC_Data_Obj.TABLES.TABLE.Find(x => x.NAME == ObjectMessages) != null))
                 {
                     this.GetIDFromObjectMessagesHeaderNames(DSC_Data_Obj.TABLES.TABLE.Find(x => x.NAME == ObjectMessages).HEADER);
                 }
@@ -764,7 +766,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                     Datasets_and_Irs_cls Datasets_and_Irs_Obj = null;
                     var HeaderNamesForAttributenam = DSC_Data_Obj.TABLES.TABLE.Find(x => x.NAME == DocumentData).HEADER;
 
-                    var dd = DSC_Data_Obj.TABLES.TABLE.Find(x => x.NAME == ObjectMessages).HEADER;
+                    var dd = DSC_Data_Obj.TABLES.TABLE.Find(x => x.NAME == ObjectMessages)?.HEADER;
 
                     Map_SAP_To_DS_andIr(ref Datasets_and_Irs_Obj, xRow, Row_OfObjectMessages, HeaderNamesForAttributenam);
 
@@ -1116,6 +1118,10 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                         if ((SiteDef_Obj.ImportIrLastModDateEndIsSet &
                             (DateTime.Compare(Datasets_and_Irs_Obj.ObjectLastModDate, SiteDef_Obj.ImportIrLastModDateEnd) > 0)))
                         {
+                            if (DateTime.Compare(ObjectLastModDateFromAllObjects_max, Datasets_and_Irs_Obj.ObjectLastModDate) < 0)
+                            {
+                                ObjectLastModDateFromAllObjects_max = Datasets_and_Irs_Obj.ObjectLastModDate;
+                            }
                             continue;
                         }
 
