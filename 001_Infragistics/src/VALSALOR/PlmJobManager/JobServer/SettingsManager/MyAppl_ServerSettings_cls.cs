@@ -1001,7 +1001,7 @@ Info: JobServer lets connect multiple JobClients at the same time, but they will
         {
             get
             {
-                return new TimeSpan(0, JobServer_TaskShedulerStartTaskTimeSpannMinutes_lp, 0);
+                return new TimeSpan(0, JobServer_TaskShedulerStartTaskTimeSpannMinutes, 0);
             }
         }
 
