@@ -136,7 +136,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SubActions
             // RunAndCollect lets the emitted assembly be unloaded once unused, since a new one is
             // defined on every call.
             AssemblyBuilder assemblyBuilder = appDomain.DefineDynamicAssembly(assemblyName, AssemblyBuilderAccess.RunAndCollect);
-            ModuleBuilder moduleBuild = assemblyBuilder.DefineDynamicModule("EmitMethods", String.Format("{0}.{1}.Parameters.dll", actionName_p, subActionName_p));
+            ModuleBuilder moduleBuild = assemblyBuilder.DefineDynamicModule("EmitMethods");
             TypeBuilder typerParametersObject = moduleBuild.DefineType(String.Format("{0}Parameters", subActionName_p), TypeAttributes.Public);
 
 			foreach (ClaParamInfo_cls actionParameter in actionParameters)
