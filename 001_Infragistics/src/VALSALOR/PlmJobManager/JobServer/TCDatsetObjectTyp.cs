@@ -44,13 +44,14 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
         /// <summary>
         /// The chained constructor builds DataSetObjectType before NamePrint_p is applied, so the
-        /// nested object keeps the GUI name as its print name. Only this outer NamePrint receives
+        /// nested object is built again here once NamePrint_p is set. Both print names receive
         /// NamePrint_p.
         /// </summary>
         public TCDatsetObjectTyp(string DS_Types_p, string Name_p, string NameForSelectInGui_p, string ObjectTypeNameForSQLSelect_p, string NamePrint_p, string TC_Dataset_Type_p, string TC_NamedRef_Type_p)
           : this(DS_Types_p, Name_p, NameForSelectInGui_p, ObjectTypeNameForSQLSelect_p, TC_Dataset_Type_p, TC_NamedRef_Type_p)
         {
             this.NamePrint = NamePrint_p;
+            this.DataSetObjectType = new DatsetObjectTyp(Name, NameForSelectInGui, ObjectTypeNameForSQLSelect, NamePrint);
         }
 
         /// <summary>
