@@ -58,7 +58,7 @@ namespace VALSALOR.PlmJobManager {
             /// <summary>
             /// Format string intended for writing dateTime as text.
             /// </summary>
-            public const string DateTimeFormat = "yyyy-MM-dd HH:mm:ss.mmm";
+            public const string DateTimeFormat = "yyyy-MM-dd HH:mm:ss.fff";
             #endregion
         }
 
