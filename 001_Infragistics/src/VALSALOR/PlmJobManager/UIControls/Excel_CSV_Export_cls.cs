@@ -139,6 +139,7 @@ namespace VALSALOR.PlmJobManager.UIControls
             }
             catch (Exception ex)
             {
+                Tools.JF_ErrHandler_cls.MyAppl_ExceptionMsgbox_Show("error export file", ex, Tools.JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0001_NotSpec);
             }
         }
 
@@ -188,6 +189,8 @@ namespace VALSALOR.PlmJobManager.UIControls
                 OrigToExportColumns_Dict.Add(PsColumnTranslate, ColumnExcel);
             }
 
+            try
+            {
             // Change extension instead of use Exceltype_p
             if ((VALSALOR.Tools.JF_ToolsFile.ParsePath_E(ExportFile_DPNE_p).ToUpper() == ".xlsx".ToUpper()))
             {
@@ -203,12 +206,16 @@ namespace VALSALOR.PlmJobManager.UIControls
                 UltraGridExcelExporter_Obj.Export(UltraGrid_p, ExportFile_DPNE_p, Infragistics.Documents.Excel.WorkbookFormat.Excel97To2003);
             }
 
+            }
+            finally
+            {
             // recalculate UltraGridTable incl. Removing Helper-Column translated ProcessState + restore Visibility to the eternal UltraGridTable (removing in detail: Remove() is delete, set Visibility(false) not)
             foreach (var Translate in OrigToExportColumns_Dict)
             {
                 UltraGridColumn ColumnOrig = Translate.Key;
                 UltraGridColumn ColumnExcel = Translate.Value;
                 ExcelExportColumnRemove(UltraGrid_p, ColumnExcel, ColumnOrig);
+            }
             }
 
         }
@@ -333,20 +340,20 @@ namespace VALSALOR.PlmJobManager.UIControls
             InfoLine = String.Format(" {0} ", Tools.JF_ToolsFile.ParsePath_NE(ExportFile_DPNE));
             InfoSys_Curr_Obj.StatusBarSetCurrActionStatusInfo_Panel3(ref InfoLine);
 
-            // thread-safe collection of the rows created by the parallel tasks
+            // thread-safe collection of the rows created by the loop below
             ConcurrentBag<Tuple<int,string>> Rows2WriteCsv = new ConcurrentBag<Tuple<int, string>>();
 
-            // Pairs each grid row with its position, starting at 0, so the rows built in parallel
+            // Pairs each data row of the first band with its position, starting at 0, so the rows
             // can be put back into grid order before writing. Zip stops at the shorter sequence,
             // so the range only sets an upper limit on the row count.
-            var rowsCollection = UltraGrid_Obj_p.Rows.Zip(Enumerable.Range(0, Int32.MaxValue), (x, i) => new Tuple<int, UltraGridRow>(i, x));  // xloc for row-dynamic variable, iloc runs from 0 on Int32 to Int32.MaxValue !!! 
-            // Rows are turned into text concurrently, so they finish in no fixed order. Each
-            // result therefore carries its index, and nothing is written to the file inside this
-            // loop.
-            Parallel.ForEach(rowsCollection, gIndexedRow =>
+            var rowsCollection = UltraGrid_Obj_p.DisplayLayout.Bands[0].GetRowEnumerator(Infragistics.Win.UltraWinGrid.GridRowType.DataRow).Cast<UltraGridRow>().Zip(Enumerable.Range(0, Int32.MaxValue), (x, i) => new Tuple<int, UltraGridRow>(i, x));  // xloc for row-dynamic variable, iloc runs from 0 on Int32 to Int32.MaxValue !!! 
+            // Rows are turned into text on the calling thread, because grid cells and the status
+            // bar may only be accessed from the UI thread. Each result carries its index, and
+            // nothing is written to the file inside this loop.
+            foreach (var gIndexedRow in rowsCollection)
             {
-                // This flag is shared by all threads and reset per row and cell. It records only
-                // that some cell failed at some point.
+                // This flag is reset per row and cell. It records only that some cell failed at
+                // some point.
                 GoErrHandling = false;
               
                 int gIndex = gIndexedRow.Item1;
@@ -354,11 +361,11 @@ namespace VALSALOR.PlmJobManager.UIControls
 
                 try
                 {
-                    // Filtered-out rows, the filter row and group-by rows are left out. The return
-                    // ends only this row's iteration, not the whole Parallel.ForEach.
+                    // Filtered-out rows, the filter row and group-by rows are left out. The continue
+                    // ends only this row's iteration, not the whole loop.
                     if ((excelRow.IsFilteredOut | excelRow.IsFilterRow | excelRow.IsGroupByRow) == true)
                     {
-                        return;     // not stop, only current foreach-cycle !!! (skip header-row(s) if available)
+                        continue;     // not stop, only current foreach-cycle !!! (skip header-row(s) if available)
                     }
 
                     StringBuilder ExportRow = new StringBuilder();
@@ -444,7 +451,7 @@ namespace VALSALOR.PlmJobManager.UIControls
                 catch (Exception ex)
                 {
                 }
-            });
+            }
 
             //
             // Export/Write into file first header line and thenOpen and Empty existing file append each selected row from the Dictionary
@@ -456,7 +463,7 @@ namespace VALSALOR.PlmJobManager.UIControls
                     // Export/Write into file first header line
                     streamWriter.WriteLine(HeadLine.ToString());
 
-                    // write all data line by line, but create and write them in parallel above !!!
+                    // write all data line by line, in grid order, as created above
                     foreach (var Row in Rows2WriteCsv.OrderBy(row => row.Item1).Select(row => row.Item2))
                     {
                         streamWriter.WriteLine(Row);
