@@ -27,8 +27,10 @@ namespace VALSALOR.PlmJobManager.UIControls
             if (Ultragrid_Obj_p != null)
             {
                 var withBlock = Ultragrid_Obj_p;
-                // Throws if the grid has no active row, because ActiveRow is dereferenced before
-                // the null check further down.
+                // Nothing is printed if the grid has no active row, because the column set comes
+                // from the active row's band.
+                if (withBlock.DisplayLayout.ActiveRow == null)
+                    return;
                 ColumnsCollection Ultragrid_Col = withBlock.DisplayLayout.ActiveRow.Band.Columns;
                 ColumnEnumerator colEnum = Ultragrid_Col.GetEnumerator();
                 while (colEnum.MoveNext())
