@@ -109,12 +109,12 @@ namespace VALSALOR.PlmJobManager.UIControls.ProcessState
         }
 
         /// <summary>
-        /// The base call made here is OnUnsubscribeControlEvents, so the base class's own control
-        /// event subscriptions are not set up by this override.
+        /// The base call made here is OnSubscribeControlEvents, so the base class's own control
+        /// event subscriptions are set up by this override.
         /// </summary>
         protected override void OnSubscribeControlEvents(System.Windows.Forms.Control control)
         {
-            base.OnUnsubscribeControlEvents(control);
+            base.OnSubscribeControlEvents(control);
             ((IProcStateColSelector) control).ProcStateColSelected += ProcStateColSelectedHandler;
         }
 
