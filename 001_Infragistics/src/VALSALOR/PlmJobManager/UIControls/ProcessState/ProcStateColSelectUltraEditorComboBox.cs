@@ -50,8 +50,8 @@ namespace VALSALOR.PlmJobManager.UIControls.ProcessState
       get { return ProcStateColSelector.SelectedProcStateCol.Name; }
       set
       {
-        // Unlike RendererValue, a null value throws here, and no process group lookup is made.
-        ProcStateCol procStateCol = new ProcStateCol(value.ToString());
+        // Unlike RendererValue, no process group lookup is made here.
+        ProcStateCol procStateCol = value != null ? new ProcStateCol(value.ToString()) : new ProcStateCol();
         ProcStateColSelector.SelectedProcStateCol = procStateCol;
       }
     }

@@ -85,7 +85,7 @@ namespace VALSALOR.PlmJobManager.UIControls.ProcessState
 			}
 			set
 			{
-				var procState = new ProcState(value.ToString());
+				var procState = value != null ? new ProcState(value.ToString()) : new ProcState();
 				this.ProcStateSelector.SetSelectedItem(procState);
 			}
 		}
