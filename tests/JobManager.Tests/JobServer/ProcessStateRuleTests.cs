@@ -71,5 +71,14 @@ namespace JobManager.Tests.JobServer
             Assert.Equal("D.OK", objectData.ProcessData_Obj.ProcessState);
             Assert.Equal("ProcStateCol10='N',ProcStateColRf='O''K'", objectData.ProcessData_Obj.ProcessStateExtendetEdit_SQL);
         }
+
+        [Fact]
+        public void AnOrderingRuleComparesATextResultCodeAsTheJobsCodeAgainstTheRulesValue()
+        {
+            var objectData = ObjectWithResult("UGMASTER", "UL-010");
+
+            Assert.Equal("D.UL", Interpret(objectData, "[RuleID=Unlock] [J.ResCode>=UL-005] [J.ResMsg=*] [J.ResWarn=*] [P.Stat=D.UL]"));
+            Assert.Equal("D.ERR", Interpret(objectData, "[RuleID=Unlock] [J.ResCode<=UL-005] [J.ResMsg=*] [J.ResWarn=*] [P.Stat=D.UL]"));
+        }
     }
 }
