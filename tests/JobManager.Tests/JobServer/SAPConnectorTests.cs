@@ -67,5 +67,25 @@ namespace JobManager.Tests.JobServer
                 Assert.False(new SAPDataSourceConnector_cls(site, null, settings).WebServiceIsAvailable());
             }
         }
+
+        [Fact]
+        public void TheCheckInSendsTheNativeCadFilesAfterTheOtherFiles()
+        {
+            using (var root = new JobServerRoot())
+            using (var database = new JobServerDatabase(root))
+            using (var sap = new PlmWebFunctionHandlerStandIn(FreePort(), new Dictionary<string, DateTime>()))
+            {
+                var settings = new Settings_cls { ServerSettings = database.Settings };
+                Settings_cls.SetToUnity(settings);
+                var site = new SiteDef_cls();
+                site.SAPSystemSettings.URL = sap.Url;
+                var files = new List<SAPObjectForCI_cls> { new SAPObjectForCI_cls { SAPKey = "M3D 0000004711 000 00", ObjectType = "m3d" }, new SAPObjectForCI_cls { SAPKey = "DRW 0000004711 000 00", ObjectType = "pdf" } };
+
+                new SAPDataSourceConnector_cls(site, null, settings).DoCheckIn(false, site, files, root.Root_DP);
+
+                string request = Assert.Single(sap.Requests);
+                Assert.True(request.IndexOf("DRW 0000004711 000 00") < request.IndexOf("M3D 0000004711 000 00"));
+            }
+        }
     }
 }
