@@ -49,5 +49,14 @@ namespace JobManager.Tests.JobServer
                 Assert.Empty(SubActionSettingsFactory_cls.GetActions(binPublic_DP).Where(a => !JobManager.CmdTools.Controller.MainController.CmdToolsGet().ContainsKey(a)));
             }
         }
+
+        [Fact]
+        public void ACustomVariableNotNamedYetLeavesTheRulesArgumentsAsTheyAre()
+        {
+            var rule = new OpenFileRule { Arguments = "-part #ObjectName#" };
+            rule.CustomVariables.Variables.Add(new CustomVariable_cls { Input = "#ObjectPuid#" });
+
+            Assert.Equal("-part #ObjectName#", rule.CustomVariables.CustomVarReplace(rule.Arguments, new ObjectData_cls { ObjectName = "4711_A" }));
+        }
     }
 }
