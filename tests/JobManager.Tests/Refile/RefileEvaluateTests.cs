@@ -11,7 +11,7 @@ namespace JobManager.Tests.Refile
     [Collection("CmdTools")]
     public class RefileEvaluateTests
     {
-        static RefileJob EvaluatedJob()
+        static RefileJob EvaluatedJob(string pMonLog_DPNE = "#JobRoot_DP#/zzJFProcessMonitor_log.xml")
         {
             var job = new RefileJob();
             foreach (var item in new[] { "5001", "5002", "5003" })
@@ -24,7 +24,7 @@ namespace JobManager.Tests.Refile
             {
                 File.Copy(file, job.File_DPNE("JobTemp1_SO", Path.GetFileName(file)));
             }
-            var controller = job.Run("-Action", "RefileTc_2012_01", "-SubAction", "EVALUATE", "-PMonLog_DPNE", "#JobRoot_DP#/zzJFProcessMonitor_log.xml");
+            var controller = job.Run("-Action", "RefileTc_2012_01", "-SubAction", "EVALUATE", "-PMonLog_DPNE", pMonLog_DPNE);
             Assert.Equal(0, controller.ExitCode);
             return job;
         }
@@ -74,6 +74,16 @@ namespace JobManager.Tests.Refile
                 var part = job.Result("@DB/5003/A/master/5003-A").ProcessData_Obj;
                 Assert.Equal("JM-999004", part.ProcessResultCode);
                 Assert.Equal("[Rf:ERR:No refile results in RefileJobLogFile found!][Rf.NX.Syslog:INFO Sec:Not found]", part.ProcessResultMsg);
+            }
+        }
+
+        [Fact]
+        public void WithoutAProcessMonitorLogTheWholeRefileLogIsStillEvaluated()
+        {
+            using (var job = EvaluatedJob(""))
+            {
+                var extra = job.Result("@DB/5001/A/specification/5001-dwg");
+                Assert.Equal("[Rf:OK]", extra.ProcessData_Obj.ProcessResultMsg);
             }
         }
     }
