@@ -83,5 +83,17 @@ namespace JobManager.Tests.Tc
                 Assert.Equal("0", item.ProcessResultCode);
             }
         }
+
+        [Fact]
+        public void AConfirmationWithoutTheImportResultsFailsTheObjectAndTheResultIsWritten()
+        {
+            using (var job = ItemsJob())
+            {
+                Run(job, "TcXmlExport", "TcXmlExport", "tcxml_export.exe");
+
+                var confirmed = Run(job, "TcXmlConfirmExport", "TcXmlConfirmExport", "tcxml_confirm_export.exe").ProcessData_Obj;
+                Assert.Equal("TCxml_Conf-0004", confirmed.ProcessResultCode);
+            }
+        }
     }
 }
