@@ -112,5 +112,25 @@ namespace JobManager.Tests.Tc
                 Assert.Contains("(post [", item.ProcessData_Obj.ProcessResultMsg);
             }
         }
+
+        [Fact]
+        public void AMissingPreFileGivesTheFileSizeDifferenceToThePostFile()
+        {
+            using (var job = new JobFolder())
+            {
+                var db = new TcDb(job);
+                Extract(job, "pre");
+                // On the post site the dataset holds a new file; the pre file is gone.
+                db.Execute("UPDATE PIMANFILE SET pfile_name = '4711_a_0001.prt' WHERE puid = 'f4711A'");
+                db.FileWrite("smith_a1b2/4711_a_0001.prt", "part 4711/A");
+                Extract(job, "post");
+                File.Delete(job.File_DPNE(Path.Combine("vol1", "smith_a1b2", "4711_a_0000.prt")));
+
+                var item = Compare(job, "-CheckNamedRefFileSize", "True");
+
+                Assert.Equal("600", item.ProcessData_Obj.ProcessResultCode);
+                Assert.Contains("[Section:File Size]", File.ReadAllText(DataOrgFile(job, "3-PrePost_compare.log")));
+            }
+        }
     }
 }
