@@ -278,6 +278,27 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
+        [Fact]
+        public void AnExtractionWhoseXmlIsCutShortIsArchivedAsAnError()
+        {
+            using (var job = new CBJob())
+            {
+                job.Part(1, "4711", "ATTR.MATERIAL=STEEL");
+                job.Part(1, "4712", "ATTR.MATERIAL=ALU");
+                string dir = job.ExtractDir_DP(1);
+                job.Run("CBExtractExecute", "-NXCB_JobParaBase", "''-partsdir=" + job.File_DPNE("parts1") + "''", "-NXCB_CBDataAndProcessSubDir_pp", Path.GetFileName(dir));
+                // the XML ends before its root element's end tag, as when NX CheckBox stops while writing it
+                string xml = Path.Combine(dir, "4711_A.xml");
+                File.WriteAllLines(xml, File.ReadAllLines(xml).Reverse().Skip(1).Reverse());
+
+                job.Run("CBMoveCBFilesToCBArchiv", "-CBPara_result", Path.Combine(dir, "03-NXCBResult.csv"), "-CBPara_outdir", dir,
+                    "-CBPara_ExtractCGM_toDir", dir, "-CBPara_log", Path.Combine(dir, "02-NXCBLog.txt"), "-CBMgrConfigXml_usesCBVer", "VER1");
+
+                Assert.True(File.Exists(Path.Combine(job.ArchiveDir_DP("4711"), "4711_A_master_4711-A_#CB1_ERROR.xml")));
+                Assert.True(File.Exists(Path.Combine(job.ArchiveDir_DP("4712"), "4712_A_master_4712-A_#CB1.xml")));
+            }
+        }
+
         /// <summary>The save history CBCompair_Custom03 looks for (Main_cls's partHistoryMetric), newest first.</summary>
         static readonly string[] KnownHistory =
         {
