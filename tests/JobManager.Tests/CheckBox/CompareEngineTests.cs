@@ -100,6 +100,34 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
+        [Fact]
+        public void ABlankAttributeCountsAsTheZeroOfTheOther()
+        {
+            using (var cb = new CBFiles())
+            {
+                var settings = cb.Settings("CBSettings.xml", "<Attr_value_null_ok_when_compValue_is_0_list><string>LAYER</string></Attr_value_null_ok_when_compValue_is_0_list>");
+                var result = Compare(settings,
+                    cb.Extraction("4711_A_CB1.xml", "@DB/4711/A", 1000m, "LAYER="),
+                    cb.Extraction("4711_A_CB2.xml", "@DB/4711/A", 1000m, "LAYER=0"));
+
+                Assert.Contains("[PH:OK]", result.EntireResultData.ResultMsgShort);
+            }
+        }
+
+        [Fact]
+        public void AttributesComparedAsNumbersAreEqualWithADecimalPoint()
+        {
+            using (var cb = new CBFiles())
+            {
+                var settings = cb.Settings("CBSettings.xml", "<Attr_value_compare_as_number_list><string>WEIGHT</string></Attr_value_compare_as_number_list>");
+                var result = Compare(settings,
+                    cb.Extraction("4711_A_CB1.xml", "@DB/4711/A", 1000m, "WEIGHT=1.0"),
+                    cb.Extraction("4711_A_CB2.xml", "@DB/4711/A", 1000m, "WEIGHT=1"));
+
+                Assert.Contains("[PH:OK]", result.EntireResultData.ResultMsgShort);
+            }
+        }
+
         /// <summary>
         /// The update history entry of the one-time rating conversion (Settings_cls.CheckUpdateAndStandards).
         /// </summary>
