@@ -299,6 +299,21 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
+        [Fact]
+        public void AnItemWhoseCsvRowHasAnUnreadableDateIsNotCompared()
+        {
+            using (var job = new CBJob())
+            {
+                string jobs = job.File_DPNE(Path.Combine("GeoComp", "ProcessData", "01-Jobs", "inProcess"));
+                Directory.CreateDirectory(jobs);
+                File.WriteAllText(Path.Combine(jobs, "jobs.csv"), "4711;tc10;A;01.01.2020;tc20;B;unknown\n");
+
+                job.Run("CBGeomComp_Custom02", "-CBGeoCompWorkingDirectory_DP", job.File_DPNE("GeoComp"));
+
+                Assert.Equal("CB-104", job.Result("@DB/4711/A/master/4711-A").ProcessResultCode);
+            }
+        }
+
         /// <summary>The save history CBCompair_Custom03 looks for (Main_cls's partHistoryMetric), newest first.</summary>
         static readonly string[] KnownHistory =
         {
