@@ -193,5 +193,24 @@ namespace JobManager.Tests.Integrations
                 .Where(f => f.GetValue(result) != null)
                 .Select(f => f.Name + "=" + f.GetValue(result)));
         }
+
+        [Fact]
+        public void ViaCustomProgMarksTheObjectWhoseProgramFails()
+        {
+            using (var job = new JobFolder())
+            {
+                string data_DP = Stubs.TestData_DP("PerfSyslog");
+                File.Copy(Path.Combine(data_DP, "PLMPerfAnalyseImportConfig.xsd"), job.File_DPNE("PLMPerfAnalyseImportConfig.xsd"));
+                File.WriteAllText(job.File_DPNE("PLMPerfAnalyseImportConfig.xml"),
+                    File.ReadAllText(Path.Combine(data_DP, "PLMPerfAnalyseImportConfig.xml")).Replace("#JobRoot_DP#", job.Root_DP));
+
+                job.Run("-Action", "PLMPerfSyslogParser_2012_01", "-SubAction", "ViaCustomProg",
+                    "-ImportConfigXml", job.File_DPNE("PLMPerfAnalyseImportConfig.xml"), "-ImportConfigName", "TC_Expand",
+                    "-ShellExecProg_DPNE", "/bin/false");
+
+                var package = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("200", job.Object(package, "@DB/4711").ProcessData_Obj.ProcessResultCode);
+            }
+        }
     }
 }
