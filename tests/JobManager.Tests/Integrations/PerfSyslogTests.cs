@@ -212,5 +212,23 @@ namespace JobManager.Tests.Integrations
                 Assert.Equal("200", job.Object(package, "@DB/4711").ProcessData_Obj.ProcessResultCode);
             }
         }
+
+        [Fact]
+        public void TheLineParsersReadTheSyslogsNumbersInACultureWithoutDecimalComma()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                var result = new MeasureResult();
+                foreach (var line in new[] { "Loaded and updated @DB/4711/A, cpu    1.20, real    3.40", "TCIN  CPU =    0.45   REAL =    1.10",
+                    "PDI   CPU =    0.20   REAL =    0.60", "SQL            REAL =    0.35", "TOTAL   CPU =    1.90   REAL =    3.25" })
+                {
+                    new SyslogLineParsers().ParseLine(line, ref result);
+                }
+                Assert.Equal("CpuTOTALReal=3.25 CpuUGMGRReal=1.1 CpuPDIReal=0.6 CpuSQLReal=0.35 LoadUpdCpu=1.2 LoadUpdCpuReal=3.4", Filled(result));
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+        }
     }
 }
