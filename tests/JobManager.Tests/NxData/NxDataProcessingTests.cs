@@ -535,5 +535,31 @@ namespace JobManager.Tests.NxData
                 }
             }
         }
+
+        [Fact]
+        public void NXJournalExecuteInTheJobTempFolderWritesEachPartsJournalAnew()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "DS", "UGMASTER", "4711-A");
+                job.AddTcObject("4712", "A", "DS", "UGMASTER", "4712-A");
+                string db = job.File_DPNE("TcDb");
+                Write(Path.Combine(db, "4711_A.prt"), "solid housing");
+                Write(Path.Combine(db, "4712_A.prt"), "solid cover");
+                Write(job.File_DPNE("Journal.vb"), "Module M", "  Sub Main()", "    Session.GetSession().Parts.Open(\"#ObjectCliName#\")", "  End Sub", "End Module");
+                Directory.CreateDirectory(job.File_DPNE("JobTemp"));
+                Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", db);
+                try
+                {
+                    Assert.Equal(0, job.Run("-Action", Action, "-SubAction", "NXJournalExecute", "-NXJournalTemplate_DPNE", "#JobRoot_DP#/Journal.vb",
+                        "-JobTemp_DP", job.File_DPNE("JobTemp"), "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("NxTranslators", "NxTranslators.exe"), "-u", "infodba").ExitCode);
+                    Assert.DoesNotContain("4711", File.ReadAllText(job.File_DPNE("JobTemp", "Journal.vb")));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("NXSTUB_TC_DB_DP", null);
+                }
+            }
+        }
     }
 }
