@@ -63,5 +63,23 @@ namespace JobManager.Tests.Tc
                 }
             }
         }
+
+        [Fact]
+        public void PropertySwapGivesEachItemAndRevisionTheResultOfItsLogLine()
+        {
+            using (var job = new JobFolder())
+            {
+                Directory.CreateDirectory(job.File_DPNE("temp"));
+                File.WriteAllText(job.File_DPNE("swap.sh"), "printf '4711: OK\\n4711/A: failed\\n' > '" + Path.Combine(job.File_DPNE("temp"), "property_swap_1.log") + "'\n");
+                job.Run("-Action", "CustomCmdTools_2016_04", "-SubAction", "PropertySwap", "-JobTemp_DP", job.File_DPNE("temp"),
+                    "-ShellExecProg_DPNE", "/bin/sh", "-ShellExecArguments", job.File_DPNE("swap.sh"), "-Prop1", "a", "-Prop2", "b");
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("0", job.Object(result, "@DB/4711").ProcessData_Obj.ProcessResultCode);
+                Assert.Equal("305", job.Object(result, "@DB/4711/A").ProcessData_Obj.ProcessResultCode);
+                Assert.Equal("304", job.Object(result, "@DB/4712").ProcessData_Obj.ProcessResultCode);
+                Assert.Equal("0", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultCode);
+            }
+        }
     }
 }
