@@ -106,5 +106,26 @@ namespace JobManager.Tests.Tc
                 Assert.Equal("[initial:OK][Status:OK:S4_CMMInitial][NxObj:OK: because NX.Dataset(UgMaster) do not exist][CMM:DoRun]", withoutMaster.ProcessResultMsg);
             }
         }
+
+        [Fact]
+        public void StatusInitialResultEvalMarksTheRevisionMissingFromTheExtractAndEvaluatesTheOther()
+        {
+            using (var job = IdeasJob(datasetsOnly: true))
+            {
+                // the extract holds 4711/A only
+                var extract = new JobManager.CmdTools.TcExtractData_2013_10.TcExtractedData_cls();
+                var ir4711 = new JobManager.CmdTools.TcExtractData_2013_10.ObjectDataSetOfItemRevision { IR_Puid = "ir4711A", ItemRevision = "4711/A", IrReleaseState = "S4_CMMInitial", ObjectDataSets = new System.Collections.Generic.List<ObjectData_cls>() };
+                ir4711.ObjectDataSets.Add(Dataset("ds4711A", "IdeasPart", "/Bracket/Bracket-A", "S4_CMMInitial"));
+                extract.ObjectDataSetOfItemRevisions.Add(ir4711);
+                extract.SaveAsXml(job.File_DPNE("TcExtract.xml"));
+
+                job.Run("-Action", "MigIdeas2NX_2013_10", "-SubAction", "Status_initial_ResultEval", "-TcDataSetExtract_DPNE", job.File_DPNE("TcExtract.xml"));
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("0", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultCode);
+                var missing = job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj;
+                Assert.Equal(new[] { "200", "ERR:Tc.Extractdata nf." }, new[] { missing.ProcessResultCode, missing.ProcessResultMsg });
+            }
+        }
     }
 }
