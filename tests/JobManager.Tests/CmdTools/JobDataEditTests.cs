@@ -110,5 +110,21 @@ namespace JobManager.Tests.CmdTools
                 Assert.IsType<System.IO.FileNotFoundException>(controller.Result.Ex);
             }
         }
+
+        [Fact]
+        public void JobData4ResultsReadFromFileSkipsARowTooShortToReachThePuid()
+        {
+            using (var job = new JobFolder())
+            {
+                System.IO.File.WriteAllText(job.File_DPNE("ResultFile.csv"), "#ResultMsg#;#PUID#;#ResultCode#\nshort\nchecked;ds4711A;0\n");
+
+                var controller = job.Run("-Action", "JobDataEdit_2012_09", "-SubAction", "JobData4ResultsReadFromFile",
+                        "-JobDataResultFile_DPNE", job.File_DPNE("ResultFile.csv"));
+
+                Assert.Equal(0, controller.ExitCode);
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("checked", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
+            }
+        }
     }
 }
