@@ -147,5 +147,17 @@ namespace JobManager.Tests.CmdTools
             Assert.Equal(1, controller.ExitCode);
             Assert.Contains("PresenterData.txt", controller.Result.Ex.Message);
         }
+
+        [Fact]
+        public void TheAgendaDirsListASessionWithTwoPdfsAsIssue()
+        {
+            File.WriteAllText(Path.Combine(Root_DP, "11-PDocs", "Room_1", "161024_1000_PLM_in_the_cloud", "cloud2.pdf"), "%PDF-1.4 c");
+            Run("SubA4_DoubleDutchImportListsCreate");
+
+            Assert.Equal(0, Run("SubA3_AgendaDirCreate").ExitCode);
+
+            string issues = File.ReadAllText(Directory.GetFiles(Path.Combine(Root_DP, "11-PDocs", "_Issues"), "Issues_*.txt").Single());
+            Assert.Contains("161024_1000_PLM_in_the_cloud", issues);
+        }
     }
 }
