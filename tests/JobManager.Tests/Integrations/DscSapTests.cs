@@ -210,5 +210,32 @@ namespace JobManager.Tests.Integrations
                 }
             }
         }
+
+        [Fact]
+        public void AFailedCustomProcessLeavesThePartUncheckedInAndReportsItsError()
+        {
+            using (var root = new JobServerRoot())
+            using (var job = new JobFolder())
+            {
+                ServerSettingsSave(root);
+                string store_DP = job.File_DPNE("SAPStore");
+                Directory.CreateDirectory(Path.Combine(store_DP, Key4711));
+                File.WriteAllText(Path.Combine(store_DP, Key4711, "4711-a.prt"), "NX part 4711-A");
+                var documents = new Dictionary<string, DateTime> { { Key4711, new DateTime(2024, 5, 17, 8, 30, 0) }, { Key4712, new DateTime(2024, 5, 17, 8, 31, 0) } };
+                using (var sap = new PlmWebFunctionHandlerStandIn(FreePort(), documents, store_DP))
+                {
+                    DscJobWrite(job, sap.Url);
+                    File.WriteAllText(job.File_DPNE("PartUpdate.sh"), "exit 3\n");
+
+                    job.Run("-Action", "DSC_SAPIntegration_2017_12", "-SubAction", "DSC_SAPCustomProcess",
+                        "-JM_Setting_DPNE", root.ServerSettingsXML_DPNE, "-JobMgr_Setting_UNIX_DPNE", root.ServerSettingsXML_DPNE,
+                        "-CheckOutStatusSet", "ON", "-TryRun", "OFF", "-CustomProcessProgram_DPNE", "/bin/sh", "-CustomProcessProgram_Args", job.File_DPNE("PartUpdate.sh"));
+
+                    string message = job.Object(job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml), "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg;
+                    Assert.Contains("[CPRes:ERR:", message);
+                    Assert.EndsWith("[SAPback:UL:OK]", message);
+                }
+            }
+        }
     }
 }
