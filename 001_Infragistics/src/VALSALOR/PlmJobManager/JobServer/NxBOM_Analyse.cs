@@ -138,7 +138,6 @@ namespace VALSALOR.PlmJobManager.JobServer
                 {
                     NxBOM_fp_r.ContentSetByString(Output);
                 }
-                exeProcess.WaitForExit();
             }
             catch (Exception ex)
             {
