@@ -30,6 +30,15 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
 			this.CLAs_Obj = clAsObj_p;
 		}
 
+		/// <summary>
+		/// Whether the list already holds line_p as a whole line, so a line that only starts or ends
+		/// another one is still added.
+		/// </summary>
+		private static bool ListHoldsLine(StringBuilder list_p, string line_p)
+		{
+			return (Environment.NewLine + list_p.ToString()).Contains(Environment.NewLine + line_p + Environment.NewLine);
+		}
+
 		public static JF_Return_cls Initial_InpListGen(CLAs_cls clAsObj_p)
 		{
 			return new Status_cls(clAsObj_p).Status_initial_InpListGen();
@@ -104,12 +113,12 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                                 // dataset is dropped only when it already has the CMM approved
                                 // status. Lines already in the buffer are skipped, so several
                                 // datasets of one IR yield a single line.
-                                if ((TcDataSetExtract == null) & (outputLine != "") && !((Environment.NewLine + stringBuilder.ToString()).Contains(Environment.NewLine + outputLine + Environment.NewLine)))
+                                if ((TcDataSetExtract == null) & (outputLine != "") && !ListHoldsLine(stringBuilder, outputLine))
                                 {
                                     stringBuilder.AppendLine(outputLine);
                                     PrintMsg(doPrint, string.Format("YES Line:[{0}]", outputLine));
                                 }
-                                else if ((TcDataSetExtract != null) & (outputLine != "") && !((Environment.NewLine + stringBuilder.ToString()).Contains(Environment.NewLine + outputLine + Environment.NewLine)))
+                                else if ((TcDataSetExtract != null) & (outputLine != "") && !ListHoldsLine(stringBuilder, outputLine))
                                 {
                                     // SingleOrDefault gives null when this dataset is not among
                                     // the extracted Cmm3D datasets, and that null is passed on to
@@ -290,7 +299,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
 					ObjectData_cls firstJobDataset = jobDatasets[0];
 					gitterVarFormattedString = FinalResultEval.FillGitterVar(CLAs_Obj.finalInputListFormat, ref firstJobDataset);
 					jobDatasets[0] = firstJobDataset;
-					if (!(Environment.NewLine + outputForFinalInputlist.ToString()).Contains(Environment.NewLine + gitterVarFormattedString + Environment.NewLine))
+					if (!ListHoldsLine(outputForFinalInputlist, gitterVarFormattedString))
 						outputForFinalInputlist.Append(gitterVarFormattedString).AppendLine();
 				}
 				else
@@ -422,7 +431,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                                         }
                                     }
                                     PrintMsg(Tools.PrintType_enum.Verbose, JF_ToolsString.StringPadRight(" |-> add to Status Remigrate Input List:" + InputListItem.ObjectCliNameFromSiteIdForOutput, 80, '.', ": ", '~'), false, "");
-                                    if (System.String.Compare(outputLine, "", System.StringComparison.Ordinal) != 0 && !((Environment.NewLine + stringBuilder.ToString()).Contains(Environment.NewLine + outputLine + Environment.NewLine)))
+                                    if (System.String.Compare(outputLine, "", System.StringComparison.Ordinal) != 0 && !ListHoldsLine(stringBuilder, outputLine))
                                     {
                                         stringBuilder.AppendLine(outputLine);
                                         PrintMsg(Tools.PrintType_enum.Verbose, string.Format("YES Line:[{0}]", outputLine), true, "");
