@@ -208,13 +208,6 @@ namespace VALSALOR.PlmJobManager.JobServer
                             _with3.ResultMsgAdd(string.Format("Load Layout.Result:[{0}][OK] from File:[{1}]", ActionLoadOrSave_Layout_p.StorageScope, layoutXmlFile.File_DPNE), "\r\n");
                             Debug_NLog.Trace(_with3.ResultMsgLast);
                             UltraGird_Editierbar(UltraGrid_p, tmp_Bool);
-                            if (prevAllowUpdate == DefaultableBoolean.Default)
-                            {
-                                _with2.DisplayLayout.Override.AllowUpdate = prevAllowUpdate;
-                                _with2.DisplayLayout.Override.AllowDelete = prevAllowDelete;
-                                _with2.DisplayLayout.Override.AllowAddNew = prevAllowAddNew;
-                                _with2.DisplayLayout.Bands[0].Override.CellAppearance.BackColor = prevBackColor;
-                            }
                         }
                         else if (!string.IsNullOrEmpty(layoutXml))
                         {
@@ -229,13 +222,6 @@ namespace VALSALOR.PlmJobManager.JobServer
                                 _with4.ResultMsgAdd(string.Format("Load Layout.Result:[{0}][OK] from XML-String", ActionLoadOrSave_Layout_p.StorageScope), "\r\n");
                                 Debug_NLog.Trace(_with4.ResultMsgLast);
                                 UltraGird_Editierbar(UltraGrid_p, tmp_Bool);
-                                if (prevAllowUpdate == DefaultableBoolean.Default)
-                                {
-                                    _with2.DisplayLayout.Override.AllowUpdate = prevAllowUpdate;
-                                    _with2.DisplayLayout.Override.AllowDelete = prevAllowDelete;
-                                    _with2.DisplayLayout.Override.AllowAddNew = prevAllowAddNew;
-                                    _with2.DisplayLayout.Bands[0].Override.CellAppearance.BackColor = prevBackColor;
-                                }
                             }
                         }
                         else
@@ -245,6 +231,13 @@ namespace VALSALOR.PlmJobManager.JobServer
                             var _with5 = JF_Return;
                             _with5.ResultMsgAdd(string.Format("Load Layout.Result:[{0}][ERR] File not found:[{1}]", ActionLoadOrSave_Layout_p.StorageScope, layoutXmlFile.File_DPNE), "\r\n");
                             Debug_NLog.Trace(_with5.ResultMsgLast);
+                        }
+                        if (prevAllowUpdate == DefaultableBoolean.Default)
+                        {
+                            _with2.DisplayLayout.Override.AllowUpdate = prevAllowUpdate;
+                            _with2.DisplayLayout.Override.AllowDelete = prevAllowDelete;
+                            _with2.DisplayLayout.Override.AllowAddNew = prevAllowAddNew;
+                            _with2.DisplayLayout.Bands[0].Override.CellAppearance.BackColor = prevBackColor;
                         }
                     }
                     else if ((ActionLoadOrSave_Layout_p.Is_Save))
