@@ -88,14 +88,18 @@ namespace VALSALOR.PlmJobManager.UIControls.ProcessState
 
         protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
         {
+            base.OnValidating(e);
             // SelectedIndex is -1 when the typed text matches no list item, so free text is
             // accepted as a state name; empty text clears the selection.
             if (SelectedIndex == -1)
             {
                 var enteredProcState = !string.IsNullOrEmpty(Text) ? new ProcState(Text) : null;
                 SetSelectedItem(enteredProcState);
-                ProcStateSelected?.Invoke(this, new ProcStateSelectedEventArgs(enteredProcState));
-                LoadOrSaveValue(LoadOrSave_Action.UserDefaultSave);
+                if (enteredProcState != null)
+                {
+                    ProcStateSelected?.Invoke(this, new ProcStateSelectedEventArgs(enteredProcState));
+                    LoadOrSaveValue(LoadOrSave_Action.UserDefaultSave);
+                }
             }
 
         }
