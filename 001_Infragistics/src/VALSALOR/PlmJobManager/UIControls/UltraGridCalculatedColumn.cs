@@ -38,17 +38,9 @@ namespace VALSALOR.PlmJobManager.UIControls
 			{
 				var sourceCellText = row.Cells[this.columnDefinition.SourceColumnKey].Text;
 
-				// The key follows the bound data object when there is one, so the cache survives
-				// recreated grid rows.
-				int rowKey;
-				if (row.ListObject != null)
-				{
-					rowKey = row.ListObject.GetHashCode();
-				}
-				else
-				{
-					rowKey = row.GetHashCode();
-				}
+				// The key follows the grid row, so recreated grid rows are calculated and coloured
+				// again.
+				int rowKey = row.GetHashCode();
 				string previousSourceCellText = "";
 				// When the source text is unchanged since the last call for this row, nothing is
 				// done, including colouring. The cache is updated before the new text is computed.
@@ -81,7 +73,7 @@ namespace VALSALOR.PlmJobManager.UIControls
 				// A source text that does not match yields an empty result.
 				if (Regex.IsMatch(sourceCellText, this.columnDefinition.ResultingRegExPattern, matchRegexOption))
 				{
-					resultingText = Regex.Replace(sourceCellText, this.columnDefinition.ResultingRegExPattern, this.columnDefinition.ResultingReplacement);
+					resultingText = Regex.Replace(sourceCellText, this.columnDefinition.ResultingRegExPattern, this.columnDefinition.ResultingReplacement, matchRegexOption);
 				}
 
 				var targetCellObject = row.Cells[this.calculatedColumn];
