@@ -419,9 +419,9 @@ public class Tools
                 {
                     if (ParamProp.PropertyInfo.PropertyType == typeof(string))
                     {
-                        // A string property whose value is null after defaults and parsing throws
-                        // here.
-                        string PropValue = ParamProp.PropertyInfo.GetValue(CLA_Obj_p, null).ToString();
+                        // A string property whose value is null after defaults and parsing yields
+                        // no placeholders here.
+                        string PropValue = Conversions.ToString(ParamProp.PropertyInfo.GetValue(CLA_Obj_p, null));
 
                         IEnumerable<string> allUsedGitterVars = GetAllUsedGitterVarNames(PropValue);
 
@@ -497,9 +497,8 @@ public class Tools
         var CLAStarts = IndexGitterFirst + 1;
         var CLAEnds = IndexGitterSecond - 1;
 
-        // Rejects one-character names as well: for "#A#" start and end are both 1, so no name is
-        // returned and scanning stops.
-        if (CLAEnds <= CLAStarts)
+        // Accepts one-character names: for "#A#" start and end are both 1, so the name is "A".
+        if (CLAEnds < CLAStarts)
             return null;
 
         var CLALength = CLAEnds - CLAStarts + 1;
