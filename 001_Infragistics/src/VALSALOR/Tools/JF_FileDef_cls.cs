@@ -354,6 +354,14 @@ namespace VALSALOR.Tools
 
         public static bool operator ==(JF_FileDef_cls fd1_p, JF_FileDef_cls fd2_p)
         {
+            if (ReferenceEquals(fd1_p, fd2_p))
+            {
+                return true;
+            }
+            if (ReferenceEquals(fd1_p, null) || ReferenceEquals(fd2_p, null))
+            {
+                return false;
+            }
             try
             {
                 // Equality means same size and same last write time, not same path. The
@@ -365,8 +373,8 @@ namespace VALSALOR.Tools
             }
             catch (Exception ex)
             {
-                // Any null operand or null FileInfo_Obj throws inside the try, so such files are
-                // never equal, not even to themselves.
+                // A null FileInfo_Obj throws inside the try, so distinct instances of missing
+                // files are never equal.
                 return false;
             }
             return false;
@@ -374,7 +382,7 @@ namespace VALSALOR.Tools
 
         public static bool operator !=(JF_FileDef_cls fd1_p, JF_FileDef_cls fd2_p)
         {
-            // Because == is false on null, != is true whenever either side is null.
+            // Because == is false when exactly one side is null, != is true in that case.
             return !(fd1_p == fd2_p);
         }
     }
