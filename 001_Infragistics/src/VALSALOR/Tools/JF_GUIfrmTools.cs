@@ -581,8 +581,7 @@ namespace VALSALOR.Tools
         }
 
         /// <summary>
-        /// The name extension is ignored here, so controls with the same Name share one width entry
-        /// across extensions.
+        /// The key is "Name[_extend]_Control_Width", matching the key shape used for the height.
         /// </summary>
         public void ControlOrg_Width(
             LoadOrSave_Action LoadOrSave_Action_p,
@@ -591,6 +590,11 @@ namespace VALSALOR.Tools
         )
         {
             string _Control_NameExtend_lp = Control_p.Name.ToString();
+            if (Operators.CompareString(Control_NameExtend_p, "", false) != 0)
+            {
+                _Control_NameExtend_lp = _Control_NameExtend_lp + "_"
+                + Control_NameExtend_p;
+            }
 
             _Control_NameExtend_lp = _Control_NameExtend_lp + "_Control_Width";
 
