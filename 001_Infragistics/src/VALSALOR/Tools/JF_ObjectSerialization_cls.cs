@@ -102,13 +102,14 @@ namespace VALSALOR.Tools
             var i = 0;
             do
             {
-                // Removes hex character references &#x0; to &#x20; written with decimal digits.
-                // Example: i = 11 removes "&#x11;", which is hex 0x11, while "&#xB;" is left
-                // untouched.
-                contents_xml = contents_xml.Replace("&#x" + i + ";", " ");
+                // Removes hex character references &#x0; to &#x20; written with uppercase hex digits,
+                // except the valid whitespace references &#x9;, &#xA; and &#xD;.
+                // Example: i = 11 removes "&#xB;".
+                if (i != 0x9 && i != 0xA && i != 0xD)
+                    contents_xml = contents_xml.Replace("&#x" + i.ToString("X") + ";", " ");
                 i = i + 1;
             }
-            while (i <= 20);
+            while (i <= 0x20);
             writerRet.Write(contents_xml);
 
             writerRet.Flush();
@@ -149,7 +150,7 @@ namespace VALSALOR.Tools
         // tools to convert Serialisze-Obj to
         public string toStringConvert(object ObjectToSerialize)
         {
-            return toStringConvert(ObjectToSerialize, System.Text.Encoding.GetEncoding(1252));
+            return toStringConvert(ObjectToSerialize, System.Text.Encoding.UTF8);
         }
         public string toStringConvert(object ObjectToSerialize, System.Text.Encoding encoding)
         {
