@@ -151,6 +151,7 @@ namespace VALSALOR.Tools.JF_Ora
             bool _T_NewItem = true;
             bool _B_ParserRunning = false;
             int _i_item = -1;
+            TnsItems.Clear();
             tnsNames_Ora_JF_FileProcessing_Obj.FileReadAllText();
             JF_FileProcessing_cls args_tnsNames_Ora_JF_FileProcessing_Obj = tnsNames_Ora_JF_FileProcessing_Obj;
             foreach (string _LINE in args_tnsNames_Ora_JF_FileProcessing_Obj.ListOfString_LinesWithOutEmpty_TextLines)
