@@ -82,7 +82,7 @@ namespace VALSALOR.Tools
         public void StartAll()
         {
             foreach (var oStopW in StopWatchs_Objs)
-                oStopW.Start(TriggerStartChanged: true);
+                oStopW.Start(TriggerStartChanged: false);
         }
 
         public void StopAll()
