@@ -745,7 +745,7 @@ namespace VALSALOR.Tools {
             if (array1.Length == array2.Length) {
                 int loopTo = array1.Length - 1;
                 for (int i = 0; i <= loopTo; i++) {
-                    if (!array1.GetValue(i).Equals(array2.GetValue(i))) {
+                    if (!object.Equals(array1.GetValue(i), array2.GetValue(i))) {
                         return false;
                     }
                 }
