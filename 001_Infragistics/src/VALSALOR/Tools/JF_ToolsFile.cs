@@ -219,6 +219,9 @@ namespace VALSALOR.Tools
                 ListOfString_LinesWithOutEmpty_TextLines_processed = false;
                 ListOfString_LinesWithOutEmptyOrCommentOut_TextLines_processed = false;
                 ListOfString_LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextLines_processed = false;
+                ListOfString_LinesWithOutEmpty_TextString_processed = false;
+                ListOfString_LinesWithOutEmptyOrCommentOut_TextString_processed = false;
+                ListOfString_LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextString_processed = false;
             }
 
 
@@ -258,9 +261,9 @@ namespace VALSALOR.Tools
             {
                 get
                 {
-                    // This shares the lines flag. If the lines were already built, the cached
-                    // string is returned, and it may still be its initial empty value.
-                    if (!ListOfString_LinesWithOutEmpty_TextLines_processed)
+                    // This has its own flag. The cached string is returned until a reset or an
+                    // added line clears it.
+                    if (!ListOfString_LinesWithOutEmpty_TextString_processed)
                     {
                         LinesWithOutEmpty_TextString_lp = "";
                         int LastIndex_l = ListOfString_LinesWithOutEmpty_TextLines.Count - 1;
@@ -272,6 +275,7 @@ namespace VALSALOR.Tools
                             }
                             LinesWithOutEmpty_TextString_lp = LinesWithOutEmpty_TextString_lp + ListOfString_LinesWithOutEmpty_TextLines[i];
                         }
+                        ListOfString_LinesWithOutEmpty_TextString_processed = true;
                     }
                     return LinesWithOutEmpty_TextString_lp.TrimEnd(default(char[]));
                 }
@@ -308,7 +312,7 @@ namespace VALSALOR.Tools
             {
                 get
                 {
-                    if (!ListOfString_LinesWithOutEmptyOrCommentOut_TextLines_processed)
+                    if (!ListOfString_LinesWithOutEmptyOrCommentOut_TextString_processed)
                     {
                         LinesWithOutEmptyOrCommentOut_TextString_lp = "";
                         int LastIndex_l = ListOfString_LinesWithOutEmptyOrCommentOut_TextLines.Count - 1;
@@ -320,6 +324,7 @@ namespace VALSALOR.Tools
                             }
                             LinesWithOutEmptyOrCommentOut_TextString_lp = LinesWithOutEmptyOrCommentOut_TextString_lp + ListOfString_LinesWithOutEmptyOrCommentOut_TextLines[i];
                         }
+                        ListOfString_LinesWithOutEmptyOrCommentOut_TextString_processed = true;
                     }
                     return LinesWithOutEmptyOrCommentOut_TextString_lp.TrimEnd(default(char[]));
                 }
@@ -350,7 +355,7 @@ namespace VALSALOR.Tools
             {
                 get
                 {
-                    if (!ListOfString_LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextLines_processed)
+                    if (!ListOfString_LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextString_processed)
                     {
                         LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextString_lp = "";
                         int LastIndex_l = ListOfString_LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextLines.Count - 1;
@@ -362,6 +367,7 @@ namespace VALSALOR.Tools
                             }
                             LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextString_lp = LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextString_lp + ListOfString_LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextLines[i];
                         }
+                        ListOfString_LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextString_processed = true;
                     }
                     return LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextString_lp.TrimEnd(default(char[]));
                 }
@@ -372,6 +378,12 @@ namespace VALSALOR.Tools
             private bool ListOfString_LinesWithOutEmptyOrCommentOut_TextLines_processed;
 
             private bool ListOfString_LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextLines_processed;
+
+            private bool ListOfString_LinesWithOutEmpty_TextString_processed;
+
+            private bool ListOfString_LinesWithOutEmptyOrCommentOut_TextString_processed;
+
+            private bool ListOfString_LinesWithOutEmptyOrCommentOutWithOutExtendetCommentOutText_TextString_processed;
 
             private List<string> ListOfString_lp;
             public List<string> ListOfString
@@ -1443,15 +1455,23 @@ namespace VALSALOR.Tools
                         // unanchored pattern that can match an empty string succeeds on any name.
                         if (match.Success == true)
                         {
-                            // returnObj_lo is replaced on each copied file, so only the last
-                            // file's result reaches the caller.
-                            returnObj_lo = FileCopySnyc(copyObj_p_loop.FullName, copyObj_p_loop_Target_txt, ChkFileSize_p, ChkFileLastWriteTime_p);
+                            // returnObj_lo takes each copied file's result until a copy fails;
+                            // a failure, here or in a subfolder, reaches the caller.
+                            JF_Return_cls fileResult_lo = FileCopySnyc(copyObj_p_loop.FullName, copyObj_p_loop_Target_txt, ChkFileSize_p, ChkFileLastWriteTime_p);
+                            if (returnObj_lo.ResultIsEverythingOk)
+                            {
+                                returnObj_lo = fileResult_lo;
+                            }
                         }
                     }
                     else
                     {
                         // Dir Kopeien
-                        DirCopyUpdate(copyObj_p_loop.FullName, copyObj_p_loop_Target_txt, IncludeFilesRegex_p, ExcludeFilesOrDirsRegex_p, true, true);
+                        JF_Return_cls subResult_lo = DirCopyUpdate(copyObj_p_loop.FullName, copyObj_p_loop_Target_txt, IncludeFilesRegex_p, ExcludeFilesOrDirsRegex_p, ChkFileSize_p, ChkFileLastWriteTime_p);
+                        if (subResult_lo.ResultIsEverythingOk == false)
+                        {
+                            returnObj_lo = subResult_lo;
+                        }
                     }
                 }
             }
