@@ -552,7 +552,7 @@ namespace VALSALOR.Tools
                 WhereSelect_Values_p = string.Empty;
             }
 
-            WhereSelect_Values_p = JF_ToolsSql.Sql_SelectValueFormat(WhereSelect_Values_p).Replace("\r\n", ";").Replace("\t", "");
+            WhereSelect_Values_p = WhereSelect_Values_p.Replace("\r\n", ";").Replace("\t", "");
 
             string[] allStrings = StringSplitAtNotSeparator(WhereSelect_Values_p);
 
