@@ -52,6 +52,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
 				// Resets the latch so a restarted monitor does not report an abort from the
 				// previous run.
 				AbortConditionTriggered_lp = false;
+				ClearAbortConditionTrueSince();
 				StopMonitoringRequested = false;
 				monitoringThread = new Thread(StartMonitoring);
 				monitoringThread.Start();
