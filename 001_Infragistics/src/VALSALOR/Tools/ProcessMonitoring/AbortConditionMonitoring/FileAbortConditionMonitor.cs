@@ -158,7 +158,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
         private void StartMonitoring()
         {
 
-            List<String> filesInPathWithFilemask_l = GetCurrentExistingFiles();
+            List<String> filesInPathWithFilemask_l = TryGetCurrentExistingFiles(new List<String>());
 
             // Set before the started event so that handlers already see IsRunning as true.
             isRunning_lp = true;
@@ -167,7 +167,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
 
             while (StopMonitoringRequested == false)
             {
-                filesInPathWithFilemask_l = GetCurrentExistingFiles();
+                filesInPathWithFilemask_l = TryGetCurrentExistingFiles(filesInPathWithFilemask_l);
 
                 //entferne nicht mehr existente Files
                 List<String> cloneFilesToMonitor = new List<String>(filesToMonitor_lp);
@@ -213,6 +213,22 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
                     }
             }
             isRunning_lp = false;
+        }
+
+        /// <summary>
+        /// Lists the current files; if the directory cannot be read, the given list is returned.
+        /// </summary>
+        private List<String> TryGetCurrentExistingFiles(List<String> previousFiles)
+        {
+            try
+            {
+                return GetCurrentExistingFiles();
+            }
+            catch (Exception ex)
+            {
+                log.Warn("Cannot list files within [{0}]: {1}", pathWithFileMask_lp, ex.Message);
+                return previousFiles;
+            }
         }
 
         /// <summary>
@@ -543,9 +559,6 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
                     //vermutlich wurde die Datei neu erstellt
                     fileContent.nextReadPosition = 0;
                 }
-                fileContent.lastFileLength = fileInfo.Length;
-
-                fileContent.lastFileWriteTime = fileInfo.LastWriteTimeUtc;
 
                 // Example: with a longest string of 20, the limit is 1048576 + 200 = 1048776
                 // characters. Trimming only starts above twice that and cuts back to the limit, so
@@ -585,6 +598,10 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
                         fileContent.nextReadPosition = fileReadStream.Position;
                     }
                 }
+
+                fileContent.lastFileLength = fileInfo.Length;
+
+                fileContent.lastFileWriteTime = fileInfo.LastWriteTimeUtc;
 
                 string fileContentStr = fileContent.ToString();
 
