@@ -18,6 +18,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
 
         private readonly IProcessStateProvider processToMonitor;
         private Dictionary<int, SingleThreadCpuCoreUsageAbortConditionMonitor> SingleThreadMonitors;
+        private readonly object monitorsLock = new object();
          /// <summary>
         ///     Percentage of CPU usage that should be monitored
         /// </summary>
@@ -53,6 +54,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
             if (monitoringThread == null)
             {
                 log.Debug("starting monitoring thread now");
+                StopMonitoringRequested = false;
                 monitoringThread = new Thread(StartMonitorProcessThreads);
                 monitoringThread.Start();
             }
@@ -71,6 +73,12 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
                 // about that time plus one pass of the loop.
                 StopMonitoringRequested = true;
                 monitoringThread.Join();
+                lock (monitorsLock)
+                {
+                    foreach (var monitor in SingleThreadMonitors.Values)
+                        monitor.StopMonitoring();
+                    SingleThreadMonitors.Clear();
+                }
                 monitoringThread = null;
                 log.Info("monitoring thread stopped!");
             }
@@ -110,7 +118,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
                     log.Debug("removing monitor for thread #{0}",monitor.MonitoredThread.ThreadId);
                     // Removing the id allows a later thread that reuses the same id to get a fresh
                     // monitor.
-                    SingleThreadMonitors.Remove(monitor.MonitoredThread.ThreadId);
+                    lock (monitorsLock) SingleThreadMonitors.Remove(monitor.MonitoredThread.ThreadId);
                     monitor.StopMonitoring();
                 }
                 
@@ -125,7 +133,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
                         threadStateProviderTmp.Initialize(thread, processToMonitor);
                         var monitor = new SingleThreadCpuCoreUsageAbortConditionMonitor(processToMonitor, threadStateProviderTmp, 
                             usagePercent_lp, maximumTimespan, averagingTimespan);
-                        SingleThreadMonitors.Add(thread.Id,monitor);
+                        lock (monitorsLock) SingleThreadMonitors.Add(thread.Id,monitor);
                         // The monitor is started before its events are subscribed, so an event
                         // raised right at start could go unforwarded.
                         monitor.StartMonitoringAsync();
@@ -182,13 +190,16 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
         {
             get
             {
-                foreach (var singleThreadMonitor in SingleThreadMonitors.Values)
+                lock (monitorsLock)
                 {
-                    if (singleThreadMonitor.AbortConditionTriggered)
-                        return true;
-                }
+                    foreach (var singleThreadMonitor in SingleThreadMonitors.Values)
+                    {
+                        if (singleThreadMonitor.AbortConditionTriggered)
+                            return true;
+                    }
 
-                return false;
+                    return false;
+                }
             }
         }
 
@@ -198,13 +209,16 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
             {
                 // Returns the reason of the first triggered thread monitor in dictionary order;
                 // other triggered threads are not reported.
-                foreach (var singleThreadMonitor in SingleThreadMonitors.Values)
+                lock (monitorsLock)
                 {
-                    if (singleThreadMonitor.AbortConditionTriggered)
-                        return singleThreadMonitor.AbortReason;
-                }
+                    foreach (var singleThreadMonitor in SingleThreadMonitors.Values)
+                    {
+                        if (singleThreadMonitor.AbortConditionTriggered)
+                            return singleThreadMonitor.AbortReason;
+                    }
 
-                return "no abort reason set";
+                    return "no abort reason set";
+                }
             }
         }
 
@@ -223,6 +237,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
 				{
 				    // Thread monitors are disposed before the loop is stopped, so the loop may
 				    // still run against them until it sees the stop flag.
+				    lock (monitorsLock)
 				    foreach (var singleThreadMonitor in SingleThreadMonitors.Values)
 				    {
 				        singleThreadMonitor.Dispose();
