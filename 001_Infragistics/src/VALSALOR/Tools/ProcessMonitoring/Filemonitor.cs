@@ -127,9 +127,9 @@ namespace VALSALOR.Tools.ProcessMonitoring
 				// VB Like matching with Binary comparison is case-sensitive, unlike the plain
 				// equality branch which is also case-sensitive; both compare only the file name,
 				// not the folder.
-				fileMatches = LikeOperator.LikeString(e.Name, waitForFile, CompareMethod.Binary);
+				fileMatches = LikeOperator.LikeString(Path.GetFileName(e.Name), waitForFile, CompareMethod.Binary);
 			} else {
-				fileMatches = (e.Name == waitForFile);
+				fileMatches = (Path.GetFileName(e.Name) == waitForFile);
 			}
 
 			if (fileMatches) {
@@ -292,7 +292,7 @@ namespace VALSALOR.Tools.ProcessMonitoring
 				return System.Text.Encoding.UTF32;
 
 			// failback
-			return System.Text.Encoding.ASCII;
+			return System.Text.Encoding.UTF8;
 		}
 
 		private void ForceTailTimerElapsedHandler(System.Object sender, System.Timers.ElapsedEventArgs e)
