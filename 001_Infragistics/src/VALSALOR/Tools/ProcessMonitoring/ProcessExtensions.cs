@@ -103,8 +103,15 @@ namespace VALSALOR.Tools.ProcessMonitoring
             catch
             {
                 // Any failure here marks the process so the query is not repeated. Examples are a
-                // handle that can't be opened or a parent that has gone.
-                invalidProcessHandles.Add(GetProcessNameAndId(process));
+                // handle that can't be opened or a parent that has gone. A process that has exited
+                // meanwhile has no name to read and is skipped.
+                try
+                {
+                    invalidProcessHandles.Add(GetProcessNameAndId(process));
+                }
+                catch (InvalidOperationException)
+                {
+                }
                 ret = null;
             }
             return ret;
@@ -182,7 +189,7 @@ namespace VALSALOR.Tools.ProcessMonitoring
                     }
                 }
 
-                rootProcess.Kill();
+                ProcessExtensions.KillAndDisposeProcess(rootProcess);
             }
         }
 
