@@ -519,16 +519,21 @@ namespace VALSALOR.Tools
         /// <remarks></remarks>
         public void ResetPropertyToDefaultValue(string propertyName)
         {
+            ResetPropertyToDefaultValue(propertyName, new HashSet<string>());
+        }
+
+        private void ResetPropertyToDefaultValue(string propertyName, HashSet<string> visited)
+        {
             PropertyDetails property;
             property = default(PropertyDetails);
-            if (propertyDetailStore.TryGetValue(propertyName, out property))
+            if (visited.Add(propertyName) && propertyDetailStore.TryGetValue(propertyName, out property))
             {
                 // Set this property to its default value
                 SetValue((object)property.DefaultValue, true, propertyName);
 
                 // Reset the properties that are marked to be reset when this property is reset
                 foreach (string propName in property.ResetAlsoPropertyNames)
-                   ResetPropertyToDefaultValue(propName);
+                   ResetPropertyToDefaultValue(propName, visited);
             }
         }
 
