@@ -75,6 +75,8 @@ namespace VALSALOR.Tools
             ResultSchedulerTimePoint = new DateTime(599266080000000000L);
             TS_TimeL_DT = new DateTime(599266080000000000L);
             TS_TimeR_DT = new DateTime(599266080000000000L);
+            ScheduleDatumDay1Left = new DateTime(599266080000000000L);
+            ScheduleDatumDay2Right = new DateTime(599266080000000000L);
             ResultTimeOk = false;
             ResultWeekDayOk = false;
             ResultDateOk = false;
@@ -372,8 +374,11 @@ namespace VALSALOR.Tools
                                     string[] TSValue_strArray = ScheduleSegmentTypText.Split(new string[] { "-" }, StringSplitOptions.RemoveEmptyEntries);
                                     Default_dt = new DateTime(599266080000000000L);
                                     EndOfTime_Time = TimeGetMax(EndOfTime_Time, JF_Tools.CTypeTryDefault<DateTime>(TSValue_strArray[0], ref Default_dt));
-                                    Default_dt = new DateTime(599266080000000000L);
-                                    EndOfTime_Time = TimeGetMax(EndOfTime_Time, JF_Tools.CTypeTryDefault<DateTime>(TSValue_strArray[1], ref Default_dt));
+                                    if (TSValue_strArray.Length > 1)
+                                    {
+                                        Default_dt = new DateTime(599266080000000000L);
+                                        EndOfTime_Time = TimeGetMax(EndOfTime_Time, JF_Tools.CTypeTryDefault<DateTime>(TSValue_strArray[1], ref Default_dt));
+                                    }
                                 }
                                 else if (Operators.CompareString(Kz, "TP", TextCompare: true) == 0)
                                 {
@@ -503,7 +508,7 @@ namespace VALSALOR.Tools
             }
             else
             {
-                string[] ScheduleSegments_strArray = ScheduleString_p.Replace("\r\n", "").Replace("  ", "").Replace("] [", "][").Trim().Split(new string[] { "[", "]" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] ScheduleSegments_strArray = System.Text.RegularExpressions.Regex.Replace(ScheduleString_p.Replace("\r\n", ""), " {2,}", " ").Replace("] [", "][").Trim().Split(new string[] { "[", "]" }, StringSplitOptions.RemoveEmptyEntries);
                 TimeSchedule_strArray_Item_MoveToTop(ref ScheduleSegments_strArray, "REBOOT");
                 int UBound_i = ScheduleSegments_strArray.Length - 1;
                 for (int Index_i = 0; Index_i <= UBound_i; Index_i += 1)
