@@ -8,7 +8,7 @@ internal class WildcardToRegexConverter
     /// These characters are escaped with a backslash when they appear literally, so the pattern
     /// matches them as text.
     /// </summary>
-    private const string REGEX_SPECIAL_CHARS = "[]{}()\\.+*?^$";
+    private const string REGEX_SPECIAL_CHARS = "[]{}()\\.+*?^$|";
 
     private string _wildcard;
     private StringBuilder _regex;
@@ -137,8 +137,8 @@ internal class WildcardToRegexConverter
     }
     #endregion
     /// <summary>
-    /// si and ei are inclusive bounds of the set body; for "[]" si is greater than ei, and "["
-    /// followed by an unescaped "]" gives an invalid regex.
+    /// si and ei are inclusive bounds of the set body; for "[]" si is greater than ei, and this
+    /// empty set is reported as an error.
     /// </summary>
     private void ParseSet( int si, int ei )
     {
@@ -151,7 +151,12 @@ internal class WildcardToRegexConverter
 
         regex.Append( '[' );
 
-        // For "[]" si indexes the closing ']' itself, so the test reads a valid character.
+        if ( si > ei )
+        {
+            _error = Infragistics.Shared.WinResourceLoader.GetString( "Filter_WildCard_InvalidCharClass" );
+            return;
+        }
+
         if ( '!' == wildcard[ si ] )
         {
             // Empty negation "[!]" is an error
