@@ -1417,6 +1417,9 @@ namespace Infragistics.Win
 					// apply the text padding to the root node's style
 					//
 					ParsedFormattedTextValue value = provider.GetValue(this.imageAndTextElement);
+
+					if (null == value)
+						return null;
 					
 					// Padding is applied the same on both sides: Width for left and right, Height
 					// for top and bottom.
