@@ -221,7 +221,7 @@ namespace Infragistics.Win
         {
             get
             {
-                return this.ToLocalTime( DateTime.Now );
+                return this.ToLocalTime( DateTime.UtcNow );
             }
         }
 
