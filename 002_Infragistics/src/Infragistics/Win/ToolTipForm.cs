@@ -362,6 +362,8 @@ namespace Infragistics.Win
 					// Lets the window shrink to 1x1 pixel, so Windows does not enforce its default
 					// minimum size and the tooltip can be sized to fit its text.
 					mmi.ptMinTrackSize = new NativeWindowMethods.POINT( 1, 1 );
+					// Removes the maximum limit as well, so the tooltip is not shrunk below its text size.
+					mmi.ptMaxTrackSize = new NativeWindowMethods.POINT( int.MaxValue, int.MaxValue );
 					Marshal.StructureToPtr( mmi, m.LParam, true );
 
 					m.Result = System.IntPtr.Zero;
