@@ -147,6 +147,18 @@ namespace Infragistics.Win.UltraColorPalette
                 {
                     this.LabelText = Utils.DeserializeProperty(entry, this.LabelText);
                 }
+                else if (entry.Name == "Style")
+                {
+                    this.Style = Utils.DeserializeProperty(entry, this.Style);
+                }
+                else if (entry.Name == "SingleRowButtonText")
+                {
+                    this.SingleRowButtonText = Utils.DeserializeProperty(entry, this.SingleRowButtonText);
+                }
+                else if (entry.Name == "SingleRowButtonColor")
+                {
+                    this.SingleRowButtonColor = Utils.DeserializeProperty(entry, this.SingleRowButtonColor);
+                }
             }
         }
 
@@ -182,6 +194,15 @@ namespace Infragistics.Win.UltraColorPalette
 
             if (this.ShouldSerializeLabelText())
                 Utils.SerializeProperty(info, "LabelText", this.LabelText);
+
+            if (this.ShouldSerializeStyle())
+                Utils.SerializeProperty(info, "Style", this.Style);
+
+            if (this.ShouldSerializeSingleRowButtonText())
+                Utils.SerializeProperty(info, "SingleRowButtonText", this.SingleRowButtonText);
+
+            if (this.ShouldSerializeSingleRowButtonColor())
+                Utils.SerializeProperty(info, "SingleRowButtonColor", this.SingleRowButtonColor);
         }
 
         /// <summary>
@@ -219,9 +240,10 @@ namespace Infragistics.Win.UltraColorPalette
 
         internal override bool ShouldSerializeHelper(bool typeConverter = false)
         {
-            // Colors and label text extend the base check. The type converter relies on this
+            // Colors, label text, style and the single-button settings extend the base check. The type converter relies on this
             // result to decide whether the constructor alone describes the row.
-            return base.ShouldSerializeHelper(typeConverter) || this.ShouldSerializeColors() || this.ShouldSerializeLabelText();
+            return base.ShouldSerializeHelper(typeConverter) || this.ShouldSerializeColors() || this.ShouldSerializeLabelText()
+                || this.ShouldSerializeStyle() || this.ShouldSerializeSingleRowButtonText() || this.ShouldSerializeSingleRowButtonColor();
         }
 
         internal bool HasSeparator
@@ -282,13 +304,14 @@ namespace Infragistics.Win.UltraColorPalette
 
             GridPaletteRow source = sourceItem as GridPaletteRow;
 
-            // The color list is shared, not copied, so index writes on either row change both
-            // until one of them replaces its list.
-            this.colors = source.colors;
+            // The color list is copied, so index writes on either row do not affect the other.
+            this.colors = source.colors is null ? null : new List<Color>(source.colors);
 
-            // Only the colors and label are copied here. Style and the single-button text and
-            // color are not assigned in this method.
+            // The colors, label, style and the single-button text and color are copied here.
             this.labelText = source.labelText;
+            this.style = source.style;
+            this.singleRowButtonText = source.singleRowButtonText;
+            this.singleRowButtonColor = source.singleRowButtonColor;
         }
 
         private void ValidateIndex(int index)
