@@ -686,6 +686,8 @@ namespace Infragistics.Win.UltraWinEditors
 			this.width = button.width;
 			this.Key = button.Key;
 			this.tagValue = button.tagValue;
+			this.accessibleName = button.accessibleName;
+			this.accessibleDescription = button.accessibleDescription;
         }
         #endregion // InitializeFrom
 
