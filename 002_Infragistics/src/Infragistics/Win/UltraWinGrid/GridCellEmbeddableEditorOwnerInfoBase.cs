@@ -549,9 +549,8 @@ namespace Infragistics.Win.UltraWinGrid
 								grid.FireEvent( GridEventIds.ClickCell, new ClickCellEventArgs( cellElem.Cell ) );
 							}
 
-							// Returning true cancels the click for any cell click in a grid,
-							// including when ClickCell was already fired.
-							return true;
+							// The click is then passed on to the editor as usual.
+							return base.OnEditorClick( embeddableElem, e );
 						}
 					}
 				}
