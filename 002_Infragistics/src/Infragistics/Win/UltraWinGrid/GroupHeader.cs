@@ -417,9 +417,12 @@ namespace Infragistics.Win.UltraWinGrid
 				return false;
 
 			// In row layout the grid-bag drag is started with the group itself, and the group drag
-			// strategy below still runs.
+			// strategy below is not used.
 			if (band.UseRowLayoutResolved)
+			{
 				grid.StartGridBagLayoutDrag(this.group, false);
+				return true;
+			}
 
 			DragStrategyGroup dragStr = new DragStrategyGroup(band, grid);
 
