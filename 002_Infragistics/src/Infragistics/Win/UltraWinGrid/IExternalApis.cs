@@ -1491,9 +1491,9 @@ namespace Infragistics.Win.UltraWinGrid
 			// base class; other areas use the base.
 			if ( 0 == area || EmbeddableEditorArea.Text == area )
 			{
-				// This direct cast throws when the wrapped element is a header element other than
-				// HeaderUIElement.
-				HeaderUIElement element = (HeaderUIElement)GridEmbeddableEditorOwnerInfoBase.GetWrappedElement( ownerContext );
+				// A wrapped element that is a header element other than HeaderUIElement yields
+				// null here.
+				HeaderUIElement element = GridEmbeddableEditorOwnerInfoBase.GetWrappedElement( ownerContext ) as HeaderUIElement;
 
 				if ( element != null )
 				{
