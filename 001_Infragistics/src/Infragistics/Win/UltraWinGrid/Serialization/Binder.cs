@@ -20,9 +20,9 @@ namespace Infragistics.Win.UltraWinGrid.Serialization
 		public override Type BindToType(string assemblyName, string typeName)
 		{
             // Only deal with our assemblies
-            if (assemblyName != null && assemblyName.StartsWith("Infragistics.Win.UltraWinGrid"))
+            if (assemblyName != null && assemblyName.StartsWith("Infragistics") && assemblyName.IndexOf(".Win.UltraWinGrid", StringComparison.Ordinal) >= 0)
             {
-			// Assembly names starting with the grid prefix are redirected to the currently loaded
+			// Grid assembly names, whatever their Infragistics prefix, are redirected to the loaded
 			// grid assembly, so data written by another build of the grid still resolves.
 			Type type = null;
 

@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinGrid.Serialization
 		public override System.Type BindToType(string assemblyName, string typeName) 
 		{
 			// only interested in handling Infragistics types, so delegate to the base class for everything else
-			if ( null == assemblyName || false == assemblyName.StartsWith("Infragistics.Win.UltraWinGrid") )
+			if ( null == assemblyName || false == assemblyName.StartsWith("Infragistics") || assemblyName.IndexOf(".Win.UltraWinGrid", StringComparison.Ordinal) < 0 )
 				return base.BindToType(assemblyName, typeName);
 
 			// if the assembly name doesn't match the current version, replace with the actual versioned name
