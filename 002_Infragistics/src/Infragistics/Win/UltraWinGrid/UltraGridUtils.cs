@@ -542,8 +542,8 @@ namespace Infragistics.Win.UltraWinGrid
                     }
 
                     // Disposes the final temporary row. If the loop never ran, this is the real
-                    // row.
-                    if ( lastVisibleRow != null )
+                    // row, which belongs to the scroll region and is skipped.
+                    if ( lastVisibleRow != null && lastVisibleRow != firstVisibleRow )
                         lastVisibleRow.Dispose();
 
                     // Recorded only after a full pass, so a failed layout forces a rebuild next
