@@ -224,7 +224,7 @@ namespace Infragistics.Win
                 if (valueList != null) {
                     style = valueList.DisplayStyle;
                 } else {
-                    style = ValueListDisplayStyle.DisplayText;
+                    style = ValueListDisplayStyle.Default;
                 }
                 // Default style shows the display text when there is some, and otherwise falls
                 // back to the data value.
