@@ -103,7 +103,7 @@ Example: groupX;groupY;groupZ")]
     /// <summary>
     /// Returns the first rule of the given source whose user names match; order of Rules decides
     /// ties. With no match an empty rule is returned, never null, so callers can read GroupFilterOS
-    /// directly. A rule with null UserNames throws here.
+    /// directly. A rule with null UserNames matches no user.
     /// </summary>
     private UserAccessRule UserRuleGetByUserName(string userName_p, UserNameFromEnum UserNameFrom)
     {
@@ -111,7 +111,7 @@ Example: groupX;groupY;groupZ")]
       {
         if (rule.UserNameFrom == UserNameFrom)
         {
-          foreach (string userName in rule.UserNames)
+          foreach (string userName in rule.UserNames ?? new string[0])
           {
             // A literal "*" matches before any environment or pattern handling.
             if (userName.Equals("*")) return rule;
