@@ -50,14 +50,14 @@ namespace VALSALOR.PlmJobManager.OnDemand.ParamsPanel.Contract
         /// <summary>
         /// True only if the file loads and declares at least one type implementing IParamsPanel;
         /// empty, null or unloadable input gives false. A relative path resolves against the
-        /// current directory, and the loaded assembly stays in the application domain.
+        /// application base folder, and the loaded assembly stays in the application domain.
         /// </summary>
         public static bool TestForValidParamPanelAssembly(string Assembly_DPNE)
         {
             try
             {
                 if (Assembly_DPNE.Equals(""))   { return false; }
-                Type[] types = System.Reflection.Assembly.LoadFrom(Assembly_DPNE).GetTypes();
+                Type[] types = System.Reflection.Assembly.LoadFrom(ParameterPanelConfig.AssemblyPathGet(Assembly_DPNE)).GetTypes();
                 for (int i = 0; i < types.Length; i++)
                 {
                     if (types[i].GetInterface(typeof(IParamsPanel).FullName) != null) { return true; }
@@ -66,6 +66,15 @@ namespace VALSALOR.PlmJobManager.OnDemand.ParamsPanel.Contract
             catch (Exception ex) { return false; }
             return false;
         }  //  static method
+
+        /// <summary>
+        /// The assembly list offers file names from the application base folder, so a relative name
+        /// resolves against that folder, not the current directory; a full path stays as it is.
+        /// </summary>
+        internal static string AssemblyPathGet(string AssemblyName)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AssemblyName);
+        }
 
 
         [Description("Name including Namespace of the selected ParamsPanel Class within " +
@@ -88,7 +97,7 @@ namespace VALSALOR.PlmJobManager.OnDemand.ParamsPanel.Contract
             // constructor; any failure returns null.
             if (ParamPanelAssemblyOK && ParamPanelClassOK)
             {
-                try { return (IParamsPanel)System.Activator.CreateInstanceFrom(ParamsPanelAssemblyName, ParamsPanelClassName).Unwrap(); }
+                try { return (IParamsPanel)System.Activator.CreateInstanceFrom(ParameterPanelConfig.AssemblyPathGet(ParamsPanelAssemblyName), ParamsPanelClassName).Unwrap(); }
                 catch (Exception ex) { return null; }
             }
             return null;
@@ -103,7 +112,7 @@ namespace VALSALOR.PlmJobManager.OnDemand.ParamsPanel.Contract
         {
             try
             {
-                if (System.Reflection.Assembly.LoadFrom(AssemblyName).GetType(ClassName).GetInterface(typeof(IParamsPanel).FullName) != null) { return true; }
+                if (System.Reflection.Assembly.LoadFrom(ParameterPanelConfig.AssemblyPathGet(AssemblyName)).GetType(ClassName).GetInterface(typeof(IParamsPanel).FullName) != null) { return true; }
                 return false;
             }
             catch (Exception) { return false; }
@@ -229,7 +238,7 @@ namespace VALSALOR.PlmJobManager.OnDemand.ParamsPanel.Contract
             List<string> AvailableClasses = new List<string>();
             try
             {
-                Type[] types = System.Reflection.Assembly.LoadFrom(AssemblyName).GetTypes();
+                Type[] types = System.Reflection.Assembly.LoadFrom(ParameterPanelConfig.AssemblyPathGet(AssemblyName)).GetTypes();
                 foreach (Type t in types)
                 {
                     if (t.GetInterface(typeof(IParamsPanel).FullName) != null)
