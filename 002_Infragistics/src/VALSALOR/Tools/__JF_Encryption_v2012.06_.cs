@@ -164,8 +164,9 @@ namespace VALSALOR.Tools
         }
         else
         {
-          wholeDecryption.Append(partiallyEncryptedData_p.Substring(0 , headerIndex)) ;
-          partiallyEncryptedData_p = partiallyEncryptedData_p.Substring(headerIndex) ;
+          var skipLength = headerIndex > 0 ? headerIndex : JfCryptHeader.Length ;
+          wholeDecryption.Append(partiallyEncryptedData_p.Substring(0 , skipLength)) ;
+          partiallyEncryptedData_p = partiallyEncryptedData_p.Substring(skipLength) ;
         }
       }
       return wholeDecryption.ToString() ;
