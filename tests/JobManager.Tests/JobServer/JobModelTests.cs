@@ -58,5 +58,32 @@ namespace JobManager.Tests.JobServer
 
             Assert.Equal("-part #ObjectName#", rule.CustomVariables.CustomVarReplace(rule.Arguments, new ObjectData_cls { ObjectName = "4711_A" }));
         }
+
+        [Fact]
+        public void AProcessGroupsParamsPanelNamedByItsFileNameLoadsWhenStartedFromAnotherFolder()
+        {
+            // the assembly list offers the panels' file names from the program's folder
+            string workingDir = Directory.GetCurrentDirectory();
+            try
+            {
+                Directory.SetCurrentDirectory(Path.GetTempPath());
+                var config = new VALSALOR.PlmJobManager.OnDemand.ParamsPanel.Contract.ParameterPanelConfig("JobManager.Tests.dll", typeof(TestParamsPanel).FullName);
+
+                Assert.True(config.ParamPanelAssemblyOK);
+                Assert.NotNull(config.ParamsPanelInstanceCreate());
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(workingDir);
+            }
+        }
+
+        public class TestParamsPanel : VALSALOR.PlmJobManager.OnDemand.ParamsPanel.Contract.IParamsPanel
+        {
+            public event VALSALOR.PlmJobManager.OnDemand.ParamsPanel.Contract.IParamsPanel.DataChangedEventHandler DataChanged;
+            public VALSALOR.PlmJobManager.OnDemand.ParamsPanel.Contract.Parameters Parameters { get; set; }
+            public string ParamValueLine => "";
+            public bool CheckParamsAndValues() => DataChanged == null;
+        }
     }
 }
