@@ -77,5 +77,15 @@ namespace JobManager.Tests.Tools
             Assert.True(result.ReturnBol);
             Assert.False(Directory.Exists(Path.Combine(dir, "a")));
         }
+
+        [Fact]
+        public void AFileDefinitionThatIsNotSetEqualsNull()
+        {
+            JF_FileDef_cls none = null;
+
+            Assert.True(none == null);
+            Assert.False(none != null);
+            Assert.False(new JF_FileDef_cls(Path.Combine(dir, "missing.xml")) == null);
+        }
     }
 }
