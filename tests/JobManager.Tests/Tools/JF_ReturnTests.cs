@@ -77,5 +77,26 @@ namespace JobManager.Tests.Tools
             Assert.Equal("JobRule:Read:Ok: Nr:[2]", result.ResultMsgLast);
             Assert.True(result.ResultIsEverythingOk);
         }
+
+        [Fact]
+        public void AControlCharacterInAWrittenTextIsReadBackAsASpace()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            try
+            {
+                var serializer = new JF_ObjectSerialization_cls();
+                serializer.WriteToXML_DPNE(new Settings { Name = "Line 1\vLine 2" }, file);
+                var settings = new Settings();
+
+                JF_Return_cls result = serializer.ReadFromXML_DPNE(file, ref settings);
+
+                Assert.True(result.ResultIsEverythingOk);
+                Assert.Equal("Line 1 Line 2", settings.Name);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }
