@@ -44,5 +44,15 @@ namespace JobManager.Tests.Tools
             Assert.Contains("ObjectType LIKE 'UGPART%'", sql);
             Assert.Contains("'UGMASTER'", sql);
         }
+
+        [Fact]
+        public void AnInFilterValueWithAnApostropheHasItsQuoteDoubledOnce()
+        {
+            var sql = new System.Text.StringBuilder();
+
+            JF_ToolsSql.Filter_AddFilter_GenericSql(sql, "[ProcessOwner]", "IN", "O'Neil;", false);
+
+            Assert.Equal("[ProcessOwner] IN ('O''Neil')", sql.ToString());
+        }
     }
 }
