@@ -87,5 +87,21 @@ namespace JobManager.Tests.Tools
             Assert.False(none != null);
             Assert.False(new JF_FileDef_cls(Path.Combine(dir, "missing.xml")) == null);
         }
+
+        [Fact]
+        public void AFailedCopyInASubfolderIsReported()
+        {
+            string source = Path.Combine(dir, "src");
+            string target = Path.Combine(dir, "dst");
+            Directory.CreateDirectory(Path.Combine(source, "sub"));
+            File.WriteAllText(Path.Combine(source, "sub", "f.txt"), "x");
+            // A file stands where the subfolder is to be made, so its copy fails.
+            Directory.CreateDirectory(target);
+            File.WriteAllText(Path.Combine(target, "sub"), "y");
+
+            var result = JF_ToolsFile.DirCopyUpdate(source, target);
+
+            Assert.False(result.ResultIsEverythingOk);
+        }
     }
 }
