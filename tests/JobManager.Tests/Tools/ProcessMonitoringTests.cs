@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using VALSALOR.Tools.ProcessMonitoring;
+using VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring;
 using VALSALOR.Tools.ProcessMonitoring.Configuration;
 using VALSALOR.Tools.ProcessMonitoring.Results;
 using Xunit;
@@ -120,6 +122,69 @@ namespace JobManager.Tests.Tools
             ProcessMonitoringResults results = new ProcessMonitor().Run(settings);
 
             Assert.Equal(ProcessEndType.NoProcessFound, results.EndType);
+        }
+
+        [Fact]
+        public void KillingTheTreeOfAnEndedProcessDoesNotThrow()
+        {
+            Process ended = StartSleeping(0);
+            Assert.True(ended.WaitForExit(10000));
+
+            Assert.Null(Record.Exception(() => ProcessExtensions.KillProcessTree(ended)));
+        }
+
+        [Fact]
+        public void AFileMonitorGoesOnWhenItsFolderIsRemovedForAWhile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            var monitor = new FileContentAbortConditionMonitor(Path.Combine(dir, "*.syslog"), new DirectoryInfo(dir), "*.syslog", true, new[] { "Fatal error" });
+            try
+            {
+                monitor.StartMonitoringAsync();
+                Thread.Sleep(300);
+                Directory.Delete(dir, true);
+                Thread.Sleep(1500);
+                Directory.CreateDirectory(dir);
+                File.WriteAllText(Path.Combine(dir, "nx.syslog"), "Fatal error detected\n");
+                for (int i = 0; i < 30 && !monitor.AbortConditionTriggered; i++)
+                    Thread.Sleep(100);
+
+                Assert.True(monitor.AbortConditionTriggered);
+            }
+            finally
+            {
+                monitor.Dispose();
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void AnErrorTextInAFileThatWasBrieflyLockedIsFound()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "nx.syslog");
+            File.WriteAllText(file, "loading part\nFatal error detected\n");
+            var monitor = new FileContentAbortConditionMonitor(Path.Combine(dir, "*.syslog"), new DirectoryInfo(dir), "*.syslog", true, new[] { "Fatal error" });
+            try
+            {
+                using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    monitor.StartMonitoringAsync();
+                    Thread.Sleep(1500);
+                }
+                for (int i = 0; i < 30 && !monitor.AbortConditionTriggered; i++)
+                    Thread.Sleep(100);
+
+                Assert.True(monitor.AbortConditionTriggered);
+                Assert.Contains("Fatal error", monitor.AbortReason);
+            }
+            finally
+            {
+                monitor.Dispose();
+                Directory.Delete(dir, true);
+            }
         }
     }
 }
