@@ -364,6 +364,7 @@ namespace Infragistics.Win.UltraWinTree
 					offsetY = bounds.Top;
 					int lastVerticalPostion = offsetY;
 					heightNextItem = 0;
+					anyNodes = false;
 					bool firstFind = true;
 					int startIndex	= (tree.TopNode.VisibleIndex < 0 ? 0 : tree.TopNode.VisibleIndex);
 					int endIdx		= endIndex;

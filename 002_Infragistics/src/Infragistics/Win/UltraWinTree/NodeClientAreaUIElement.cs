@@ -207,6 +207,7 @@ namespace Infragistics.Win.UltraWinTree
 				for ( int level = firstLevel; level <= maxLevel; level++ )
 				{
 					connectorTop = workRect.Top;
+					levelHasNodes = false;
 					bool isFirst = true;
 					int topIndex = Math.Max( 0, tree.TopNode.VisibleIndex );
 					int endIndex = lastIndex;
