@@ -644,5 +644,21 @@ namespace JobManager.Tests.Win
             using (UltraScrollBar scrollBar = new UltraScrollBar { Minimum = 0, Maximum = 9, LargeChange = 10 })
                 Assert.Equal(0d, scrollBar.ScrollBarInfo.GetScrollPercent());
         }
+
+        // A zone's Now is the current UTC time turned by that zone's offset, not the machine's own time.
+        [Fact]
+        public void ATimeZonesNowIsTheCurrentTimeInThatZone()
+        {
+            TimeSpan machineOffset = DateTime.Now - DateTime.UtcNow;
+            Infragistics.Win.TimeZoneInfo zone = null;
+            foreach (ValueListItem item in new TimeZoneEditor().InternalValueList.ValueListItems)
+            {
+                Infragistics.Win.TimeZoneInfo other = (Infragistics.Win.TimeZoneInfo)item.DataValue;
+                if (Math.Abs((machineOffset + other.UtcOffset).TotalHours) >= 1 && !other.IsDaylightSavingTime(DateTime.UtcNow))
+                    zone = other;
+            }
+
+            Assert.True(Math.Abs((zone.Now - (DateTime.UtcNow - zone.UtcOffset)).TotalMinutes) < 1);
+        }
     }
 }
