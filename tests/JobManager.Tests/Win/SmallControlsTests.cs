@@ -658,5 +658,20 @@ namespace JobManager.Tests.Win
                 Assert.False(manager.GetUltraToolTip(button).ShouldSerialize());
             }
         }
+
+        // A palette row saved and loaded keeps its style and single-button text and colour.
+        [Fact]
+        public void ALoadedPaletteRowKeepsItsStyleAndSingleButtonTextAndColor()
+        {
+            GridPaletteRow row = new GridPaletteRow(new[] { Color.Green });
+            row.Style = GridPaletteRowStyle.SingleColorButton;
+            row.SingleRowButtonText = "More colours";
+            row.SingleRowButtonColor = Color.Blue;
+
+            GridPaletteRow loaded = MiscControlsTests.SaveAndLoad(row);
+            Assert.Equal(GridPaletteRowStyle.SingleColorButton, loaded.Style);
+            Assert.Equal("More colours", loaded.SingleRowButtonText);
+            Assert.Equal(Color.Blue.ToArgb(), loaded.SingleRowButtonColor.ToArgb());
+        }
     }
 }
