@@ -17,7 +17,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
     {
         #region Nested Types
 
-        private sealed partial class aet
+        private sealed partial class DataValidationWriter
         {
             /// <summary>
             /// Writes one data validation rule with its ranges; the final true argument is passed

@@ -228,17 +228,17 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
 		#endregion // SaveSheetDataRow
 
-		#region aet
+		#region DataValidationWriter
 
 		/// <summary>
 		/// The writer of a data validation of the extension list and the part manager and save manager it writes with.
 		/// </summary>
-		private sealed partial class aet
+		private sealed partial class DataValidationWriter
 		{
 			public WorkbookSaveManagerExcel2007 saveManager;
 			public ObjectModelWorksheetPartManager iir;
 		}
 
-		#endregion // aet
+		#endregion // DataValidationWriter
 	}
 }
