@@ -6,7 +6,7 @@ using Infragistics.Documents.Excel.FormulaUtilities.CalcEngine;
 
 namespace Infragistics.Documents.Excel
 {
-	// The full row as the worksheet (Worksheet.cs to Worksheet.9.cs), the row collection, the load and save managers and
+	// The full row as the worksheet (Worksheet.cs and its pieces), the row collection, the load and save managers and
 	// the .xlsx part managers call it. A row has a height in twips (-1: the worksheet's
 	// default row height), a hidden state, an outline level, the thick top and bottom flags of ECMA-376's row element (a
 	// cell of the row, or of the row above or below, has a medium, thick or double border on that side), a format of its

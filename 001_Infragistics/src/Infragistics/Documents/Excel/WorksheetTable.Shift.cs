@@ -1,7 +1,7 @@
 namespace Infragistics.Documents.Excel
 {
 	// The part of the table the worksheet's shift of cells calls that needs the worksheet's table collection
-	// (Worksheet.Tables, Worksheet.8.cs).
+	// (Worksheet.Tables, Worksheet.Properties.cs).
 	public sealed partial class WorksheetTable
 	{
 		/// <summary>
