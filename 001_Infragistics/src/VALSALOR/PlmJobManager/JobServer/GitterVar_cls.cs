@@ -57,7 +57,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             // earlier outputs are not overwritten.
             if (Operators.CompareString(FileDest_DPNE, "", true) == 0)
             {
-                var argmine = jp.MyAppl_Settings.ServerSettings.Dir_DataRoot_DP_30DataBase_21ExecutedTSQLScripts;
+                var argmine = SettingsAccess.MyAppl_Settings.ServerSettings.Dir_DataRoot_DP_30DataBase_21ExecutedTSQLScripts;
                 FileDest_DPNE = Path.Combine(argmine, JF_ToolsFile.ParsePath_NE(FileSource_DPNE));
                 FileDest_DPNE = JF_ToolsFile.ParsePath_NExtendWithDateAndTime(FileDest_DPNE);
             }
@@ -100,7 +100,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         {
             string Text_l = Text_p;
 
-            var argset_mine = jp.MyAppl_Settings.ServerSettings;
+            var argset_mine = SettingsAccess.MyAppl_Settings.ServerSettings;
             Text_l = Text_l.Replace("#DB_N#", argset_mine.MSSQL_DB_Name);
             // #DB_DP# is the folder holding the mdf file, not a separate setting.
             string applRoot_DP = JF_ToolsFile.ParsePath_DP(argset_mine.MSSQL_DB_DataMdf_DPNE);

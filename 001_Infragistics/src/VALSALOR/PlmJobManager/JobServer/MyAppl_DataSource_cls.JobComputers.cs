@@ -69,10 +69,10 @@ public DataTable JobComputers_tbl
                 _tmpDtTbCol["TcPassword"].Caption = "Tc.Passw.";
                 _tmpDtTbCol["TcPasswordFile"].Caption = "Tc.Passw.File";
                 // change ini depend headers captions
-                _tmpDtTbCol["Custom01"].Caption = jp.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom01HeaderText;
-                _tmpDtTbCol["Custom02"].Caption = jp.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom02HeaderText;
-                _tmpDtTbCol["Custom03"].Caption = jp.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom03HeaderText;
-                _tmpDtTbCol["Custom04"].Caption = jp.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom04HeaderText;
+                _tmpDtTbCol["Custom01"].Caption = SettingsAccess.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom01HeaderText;
+                _tmpDtTbCol["Custom02"].Caption = SettingsAccess.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom02HeaderText;
+                _tmpDtTbCol["Custom03"].Caption = SettingsAccess.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom03HeaderText;
+                _tmpDtTbCol["Custom04"].Caption = SettingsAccess.MyAppl_Settings.ServerSettings.JobComputers_DataCol_Custom04HeaderText;
                 _tmpDtTbCol["ID"].Caption = "zz.ID";
                 _tmpDtTbCol["System_CPUUtilization"].Caption = "C.CPU.Utilization";
                 _tmpDtTbCol["System_MemoryUsage"].Caption = "C.Memory.Usage";
@@ -95,8 +95,8 @@ private void JobComputers_tbl_DataTable_TableNewRow(object sender, DataTableNewR
     // new guid
     e.Row["id"] = System.Guid.NewGuid();
     e.Row["ComputerName"] = $"CoN?-{System.Guid.NewGuid().ToString().Substring(1, 2)}";
-    e.Row["TcUser"] = jp.MyAppl_Settings.ServerSettings.JobServer_TCUserDefault;
-    e.Row["TcPassword"] = jp.MyAppl_Settings.ServerSettings.JobServer_TCUserPasswordDefault;
+    e.Row["TcUser"] = SettingsAccess.MyAppl_Settings.ServerSettings.JobServer_TCUserDefault;
+    e.Row["TcPassword"] = SettingsAccess.MyAppl_Settings.ServerSettings.JobServer_TCUserPasswordDefault;
     // New computers start inactive and with the "not set" connection dates, so they are not used
     // until someone sets them up.
     e.Row["ComputerAktiv"] = false;
@@ -105,7 +105,7 @@ private void JobComputers_tbl_DataTable_TableNewRow(object sender, DataTableNewR
     e.Row["ComputerAssignment"] = "JobClient";
     e.Row["Notice"] = $"New:[{System.DateTime.Now.ToShortDateString()}]";
     e.Row["JobStateInfoCur"] = e.Row["Notice"].ToString() + " add to JobClient list. #toDo: Please setup JobClient settings.";
-    e.Row["TimeSchedule"] = jp.MyAppl_Settings.ServerSettings.MyAppl_JobComputerTimeSchedule_Template;
+    e.Row["TimeSchedule"] = SettingsAccess.MyAppl_Settings.ServerSettings.MyAppl_JobComputerTimeSchedule_Template;
 }
 public JF_Return_cls JobComputers_tbl_update()
 {

@@ -74,7 +74,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         public MyAppl_DataSource_cls(string InstanceName_p)
 
         {
-            ServerSettings_Obj = jp.MyAppl_Settings.ServerSettings;
+            ServerSettings_Obj = SettingsAccess.MyAppl_Settings.ServerSettings;
 
             DataSet_Obj = new DataSet("JobServer_DS");
             // MyAppl_DBProvider must be a provider invariant name registered with

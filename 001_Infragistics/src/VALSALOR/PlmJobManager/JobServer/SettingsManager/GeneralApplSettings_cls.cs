@@ -17,7 +17,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
         {
             get
             {
-                return Path.Combine(jp.MyAppl_Settings.ServerSettings.Dir_03_BinPublic_DP, "PSPad editor\\PSPad.exe");
+                return Path.Combine(SettingsAccess.MyAppl_Settings.ServerSettings.Dir_03_BinPublic_DP, "PSPad editor\\PSPad.exe");
             }
         }
     }

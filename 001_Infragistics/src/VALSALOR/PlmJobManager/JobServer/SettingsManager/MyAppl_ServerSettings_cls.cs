@@ -2866,8 +2866,8 @@ Tip: Also environ variables can be used")]
                         // do not handle exceptions
                     }
 
-                    TD_ReturnMsg = jp.MyAppl_Settings.JobClientSettingsXML_Create().ReturnString;
-                    TxSetupJobClientLicence_DPNE = jp.MyAppl_Settings.JobClientLicenceXML_Create().ReturnString;
+                    TD_ReturnMsg = SettingsAccess.MyAppl_Settings.JobClientSettingsXML_Create().ReturnString;
+                    TxSetupJobClientLicence_DPNE = SettingsAccess.MyAppl_Settings.JobClientLicenceXML_Create().ReturnString;
 
                     GlobalInststances.MyAppl_MsgBox.show("Settings for instance: \"" + MyAppl_WorkInstanceNameFull + "\"" + "\r\n" + "    |-> " + Dir_DataRoot_DP_CustomWorkInst + @"\..." + "\r\n\r\n" + "succesfull created/updated" + "\r\n" + Strings.StrDup(60, "-") + "\r\n" + TD_MainDir_DP + Strings.StrDup(60, "-") + "\r\n" + string.Format(@"JobClient setting file copy to:{0}", TD_ReturnMsg) + "\r\n" + string.Format(@"JobClient licence file copy to:{0}", TxSetupJobClientLicence_DPNE), MsgBoxStyle.Information, "");
                     ReturnError.ExUp = false;

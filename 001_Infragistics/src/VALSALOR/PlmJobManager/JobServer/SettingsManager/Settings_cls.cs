@@ -429,7 +429,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
                 // else. The result returned here is a fresh, unfilled JF_Return_cls.
                 if (files == null)
                 {
-                    JF_ErrHandler_cls.MyAppl_ErrorMsgbox_Show("ERR DataBaseSetup cannot execute SQL script\r\nno Script[s] found in:\r\n" + Path.Combine(jp.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, SqlListe_NE_p), JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0101_FileNotFound);
+                    JF_ErrHandler_cls.MyAppl_ErrorMsgbox_Show("ERR DataBaseSetup cannot execute SQL script\r\nno Script[s] found in:\r\n" + Path.Combine(SettingsAccess.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, SqlListe_NE_p), JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0101_FileNotFound);
                     return myReturn;
                 }
 
@@ -487,10 +487,10 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
             // define script file to run
             if (Operators.CompareString(TSQLScriptSearchWildCard_NE, "", true) != 0)
             {
-                ReadOnlyCollection<string> files = FileFindAllFilesInSubDir(jp.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, TSQLScriptSearchWildCard_NE.Split(','), Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly);
+                ReadOnlyCollection<string> files = FileFindAllFilesInSubDir(SettingsAccess.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, TSQLScriptSearchWildCard_NE.Split(','), Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly);
                 if (files == null)
                 {
-                    JF_ErrHandler_cls.MyAppl_ErrorMsgbox_Show("Err-DataBaseSetup cannot execute TSQL script\r\nno Script[s] found in:\r\n" + Path.Combine(jp.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, TSQLScriptSearchWildCard_NE), JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0101_FileNotFound);
+                    JF_ErrHandler_cls.MyAppl_ErrorMsgbox_Show("Err-DataBaseSetup cannot execute TSQL script\r\nno Script[s] found in:\r\n" + Path.Combine(SettingsAccess.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, TSQLScriptSearchWildCard_NE), JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0101_FileNotFound);
                     return myReturn;
                 }
 
@@ -533,7 +533,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
                 string myVar = this.GitterVar_lp.Replace_inTextFile_toNewTextFile(TSQLScriptFile_DPNE_p, "");
 
                 //---prepare TSQL call File in TempDir
-                wkFilePrep.FileDef.File_DPNE = Path.Combine(jp.MyAppl_Settings.ServerSettings.get_Dir_DataRoot_JobServerLocalTemp_DP((UInt16)jp.MyAppl_Settings.ServerSettings.JobServer_TcpPeerPort), VALSALOR.Tools.JF_ToolsFile.ParsePath_N(Path.GetTempFileName()) + ".cmd");
+                wkFilePrep.FileDef.File_DPNE = Path.Combine(SettingsAccess.MyAppl_Settings.ServerSettings.get_Dir_DataRoot_JobServerLocalTemp_DP((UInt16)SettingsAccess.MyAppl_Settings.ServerSettings.JobServer_TcpPeerPort), VALSALOR.Tools.JF_ToolsFile.ParsePath_N(Path.GetTempFileName()) + ".cmd");
 
                 //----
                 string myFile_SQLCMD = "SQLCMD.EXE";
@@ -556,7 +556,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
                     // the console.
                     wkFilePrep.ListOfString_AddString("@CHCP 1252");
                     wkFilePrep.ListOfString_AddString("REM +++ script is autocreated by " + GlobalInststances.MyAppl_TitleShort + " " + GlobalInststances.MyAppl_Ver + " +++");
-                    wkFilePrep.ListOfString_AddString("set sqlJobMDB_txt=on JobMgr Database..............: " + jp.MyAppl_Settings.ServerSettings.MSSQL_DB_Name);
+                    wkFilePrep.ListOfString_AddString("set sqlJobMDB_txt=on JobMgr Database..............: " + SettingsAccess.MyAppl_Settings.ServerSettings.MSSQL_DB_Name);
                     wkFilePrep.ListOfString_AddString("set sqlScript_txt=execute SQL Script..............: " + JF_ToolsFile.ParsePath_NE(TSQLScriptFile_DPNE_p));
                     wkFilePrep.ListOfString_AddString("set titeleTxt=JobMgr.sql:[" + JF_ToolsFile.ParsePath_NE(TSQLScriptFile_DPNE_p) + "]");
                     wkFilePrep.ListOfString_AddString("title %titeleTxt%");
@@ -569,7 +569,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
                     // The connection string is inserted unquoted, as raw SQLCMD arguments. Only
                     // the executable path and the script path are quoted. "-w 256" sets the output
                     // line width.
-                    wkFilePrep.ListOfString_AddString("call " + "\"" + myVarEidt + "\" " + jp.MyAppl_Settings.ServerSettings.MSSQL_CMDSQL_DBConnectionString + " -i " + "\"" + wkResource2Execute + "\" -w 256");
+                    wkFilePrep.ListOfString_AddString("call " + "\"" + myVarEidt + "\" " + SettingsAccess.MyAppl_Settings.ServerSettings.MSSQL_CMDSQL_DBConnectionString + " -i " + "\"" + wkResource2Execute + "\" -w 256");
                     wkFilePrep.ListOfString_AddString("color E0");
                     wkFilePrep.ListOfString_AddString("Echo.");
                     wkFilePrep.ListOfString_AddString("Echo " + Strings.StrDup(90, '*'));
@@ -618,7 +618,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
         public async Task<JF_Return_cls> DataBaseSetup_11_DataBaseCreateNew(MsgBoxResult ContinueAfterSqlExcute_p)
         {
             var myReturn = new JF_Return_cls();
-            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts(jp.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseSetup_11_DataBaseCreateNew-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
+            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts(SettingsAccess.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseSetup_11_DataBaseCreateNew-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
 
             return myReturn;
         }
@@ -630,7 +630,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
         public async Task<JF_Return_cls> DataBaseSetup_12_TablesCreateUpdate(MsgBoxResult ContinueAfterSqlExcute_p)
         {
             var myReturn = new JF_Return_cls();
-            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts(jp.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseSetup_12_TablesCreateUpdate-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
+            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts(SettingsAccess.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseSetup_12_TablesCreateUpdate-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
            
             return myReturn;
         }
@@ -640,7 +640,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
         public async Task<JF_Return_cls> DataBaseSetup_13_ProceduresImportUpdate(MsgBoxResult ContinueAfterSqlExcute_p)
         {
             var myReturn = new JF_Return_cls();
-            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts(jp.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseSetup_13_ProceduresImportUpdate-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
+            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts(SettingsAccess.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseSetup_13_ProceduresImportUpdate-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
 
             return myReturn;
         }
@@ -652,7 +652,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
         public async Task<JF_Return_cls>  DataBaseMaintain_21_UpgradeDatabase(MsgBoxResult ContinueAfterSqlExcute_p)
         {
             var myReturn = new JF_Return_cls();
-            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts( jp.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseMaintain_21_UpgradeDatabase-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
+            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts( SettingsAccess.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseMaintain_21_UpgradeDatabase-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
 
             return myReturn;
         }
@@ -661,7 +661,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
         public async Task<JF_Return_cls>  DataBaseMaintain_22_OptimiceDB_ReOrgIndices(MsgBoxResult ContinueAfterSqlExcute_p)
         {
             var myReturn = new JF_Return_cls();
-            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts( jp.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseMaintain_22_OptimiceDB_ReOrgIndices-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
+            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts( SettingsAccess.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseMaintain_22_OptimiceDB_ReOrgIndices-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
 
             return myReturn;
         }
@@ -670,7 +670,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
         public async Task<JF_Return_cls>  DataBaseMaintain_23_OptimiceDB_ReOrgDB(MsgBoxResult ContinueAfterSqlExcute_p)
         {
             var myReturn = new JF_Return_cls();
-            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts( jp.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseMaintain_23_OptimiceDB_ReOrgDB-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
+            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts( SettingsAccess.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseMaintain_23_OptimiceDB_ReOrgDB-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
 
             return myReturn;
         }
@@ -678,7 +678,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
         public async Task<JF_Return_cls> DataBaseMaintain_25_Backup(MsgBoxResult ContinueAfterSqlExcute_p)
         {
             var myReturn = new JF_Return_cls();
-            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts( jp.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseMaintain_25_BackupDataBase-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
+            myReturn = await ApplSQLScriptList_ReadAndExecuteContainingSQLScripts( SettingsAccess.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, "DataBaseMaintain_25_BackupDataBase-ApplSQLScriptList.txt", ContinueAfterSqlExcute_p);
 
             return myReturn;
         }
@@ -690,7 +690,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
             {
                 // Returns the first match in the top level of the SQL resource directory. If
                 // nothing matches, the index throws and "" is returned.
-                return Microsoft.VisualBasic.FileIO.FileSystem.GetFiles(jp.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly, new string[] { TsqlSearch_Wildcard_NE })[0].ToString();
+                return Microsoft.VisualBasic.FileIO.FileSystem.GetFiles(SettingsAccess.MyAppl_Settings.ServerSettings.BinServer_Resources_JobMgrSQL_DP, Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly, new string[] { TsqlSearch_Wildcard_NE })[0].ToString();
             }
             catch
             {

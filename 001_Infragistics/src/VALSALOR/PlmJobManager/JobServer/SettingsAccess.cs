@@ -8,7 +8,7 @@ namespace VALSALOR.PlmJobManager.JobServer
     /// <summary>
     /// Static access point for settings and the SQL execution prompt used by the settings tool.
     /// </summary>
-    static class jp
+    static class SettingsAccess
     {
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                                       '\r',
                                       '\n',
                                       JF_ToolsString.StringPadRight("on DB", 20, '.', ":", '~'),
-                                      VALSALOR.PlmJobManager.JobServer.jp.MyAppl_Settings.ServerSettings.MSSQL_DB_DataSourceFull,
+                                      VALSALOR.PlmJobManager.JobServer.SettingsAccess.MyAppl_Settings.ServerSettings.MSSQL_DB_DataSourceFull,
                                       '\r',
                                       '\n',
                                       '\r',
