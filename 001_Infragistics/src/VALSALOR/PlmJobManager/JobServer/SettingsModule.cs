@@ -4,7 +4,7 @@ namespace VALSALOR.PlmJobManager.JobServer
     using SettingsManager;
 
     [StandardModule]
-    internal sealed class jx
+    internal sealed class SettingsModule
     {
         /// <summary>
         /// Shared entry point so all command tools read the same settings object.
