@@ -6,9 +6,9 @@ namespace System.Drawing
     /// Applies only at assembly level.
     /// </summary>
     [System.AttributeUsage(System.AttributeTargets.Assembly)]
-    internal class hj : System.Attribute
+    internal class BitmapSuffixInSatelliteAssemblyAttribute : System.Attribute
     {
-        public hj()
+        public BitmapSuffixInSatelliteAssemblyAttribute()
         {
         }
     }
