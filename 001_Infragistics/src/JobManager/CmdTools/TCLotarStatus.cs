@@ -64,17 +64,17 @@ namespace JobManager.CmdTools
             try
             {
                 statusMainStr_p = statusMainStr_p.Trim(';');
-                string m1 = statusMainStr_p;
+                string mainStatus = statusMainStr_p;
                 string ingest = "";
                 if (statusMainStr_p.Contains(","))
                 {
-                    m1 = statusMainStr_p.Split(',')[0];
+                    mainStatus = statusMainStr_p.Split(',')[0];
                     ingest = statusMainStr_p.Split(',')[1];
                 }
-                if (m1.Contains(":"))
+                if (mainStatus.Contains(":"))
                 {
-                    LT_Part = m1.Split(':')[0];
-                    CheckStatus = m1.Split(':')[1];
+                    LT_Part = mainStatus.Split(':')[0];
+                    CheckStatus = mainStatus.Split(':')[1];
                 }
                 
                 if (ingest.Contains(":"))

@@ -932,10 +932,10 @@ namespace VALSALOR.Tools
 
                 long Redo_Nr_l = checked((long)Math.Round(Math.Floor((double)(JF_Time_cls.Time_ToSeconds(DateTimeCompare_p) - Time_ToSeconds_l) / (double)JobClientControl_Obj.RedoIntervall) + 1.0));
 
-                DateTime a1 = TimePoint_Left_pr.AddSeconds(checked(JobClientControl_Obj.RedoIntervall * (Redo_Nr_l - 1)));
-                DateTime a2 = a1.Add(ScheduleTimeSpann);
-                TimePoint_Left_pr = a1;
-                TimePoint_Right_pr = a2;
+                DateTime windowStart = TimePoint_Left_pr.AddSeconds(checked(JobClientControl_Obj.RedoIntervall * (Redo_Nr_l - 1)));
+                DateTime windowEnd = windowStart.Add(ScheduleTimeSpann);
+                TimePoint_Left_pr = windowStart;
+                TimePoint_Right_pr = windowEnd;
             }
         }
     }

@@ -84,17 +84,17 @@ namespace JobManager.CmdTools.CheckBox {
                 /// followed by ":3".
                 /// </summary>
                 public override string ToString() {
-                    var a = "";
+                    var text = "";
                     // HasDraftingComponent must be read before HasDraftingComponent_n below,
                     // because reading it is what refreshes the counter.
-                    a = JF_Tools.BoolToTxt(HasDraftingComponent, JF_Tools.BoolToTxtType_enum.YesNo, JF_Tools.BoolTxtFormat_enum.Default);
+                    text = JF_Tools.BoolToTxt(HasDraftingComponent, JF_Tools.BoolToTxtType_enum.YesNo, JF_Tools.BoolTxtFormat_enum.Default);
 
                     // A count of zero adds nothing, so the text is then just the yes/no value.
                     if(HasDraftingComponent_n > 0) {
-                        a += string.Format(":{0}", HasDraftingComponent_n);
+                        text += string.Format(":{0}", HasDraftingComponent_n);
                     }
 
-                    return a;
+                    return text;
                 }
             }
         }
@@ -148,13 +148,13 @@ namespace JobManager.CmdTools.CheckBox {
             /// </summary>
             public TimeSpan DurationTimeSpan {
                 get {
-                    var a = EndDateTime_AsDateTime;
-                    var b = a.Subtract(this.StartDateTime_AsDateTime);
+                    var end = EndDateTime_AsDateTime;
+                    var duration = end.Subtract(this.StartDateTime_AsDateTime);
 
-                    if(b.Ticks == 0) {
-                        b = new TimeSpan(1);
+                    if(duration.Ticks == 0) {
+                        duration = new TimeSpan(1);
                     }
-                    return b;
+                    return duration;
                 }
             }
         }
@@ -273,15 +273,15 @@ namespace JobManager.CmdTools.CheckBox {
             /// </summary>
             public DateTime StartDateTime_AsDateTime {
                 get {
-                    DateTime a;
+                    DateTime dateTime;
                     if(!string.IsNullOrEmpty(this.StartDateTime)) {
-                        a = RunDateTimeConvertToDateTime(this.StartDateTime);
+                        dateTime = RunDateTimeConvertToDateTime(this.StartDateTime);
                     } else {
-                        a = new DateTime(1900, 1, 1);
+                        dateTime = new DateTime(1900, 1, 1);
                     }
                     
 
-                    return a;
+                    return dateTime;
                 }
             }
             public string StartLoadPartDateTime {
@@ -294,14 +294,14 @@ namespace JobManager.CmdTools.CheckBox {
             }
             public DateTime StartLoadPartDateTime_AsDateTime {
                 get {
-                    DateTime a;
+                    DateTime dateTime;
                     if(!string.IsNullOrEmpty(this.StartLoadPartDateTime)) {
-                        a = RunDateTimeConvertToDateTime(this.StartLoadPartDateTime);
+                        dateTime = RunDateTimeConvertToDateTime(this.StartLoadPartDateTime);
                     } else {
-                        a = new DateTime(1900, 1, 1);
+                        dateTime = new DateTime(1900, 1, 1);
                     }
 
-                    return a;
+                    return dateTime;
                 }
             }
             public string EndLoadPartDateTime {
@@ -314,15 +314,15 @@ namespace JobManager.CmdTools.CheckBox {
             }
             public DateTime EndLoadPartDateTime_AsDateTime {
                 get {
-                    DateTime a;
+                    DateTime dateTime;
 
                     if(!string.IsNullOrEmpty(this.EndLoadPartDateTime)) {
-                        a = RunDateTimeConvertToDateTime(this.EndLoadPartDateTime);
+                        dateTime = RunDateTimeConvertToDateTime(this.EndLoadPartDateTime);
                     } else {
-                        a = new DateTime(1900, 1, 1);
+                        dateTime = new DateTime(1900, 1, 1);
                     }
 
-                    return a;
+                    return dateTime;
                 }
             }
 
@@ -333,13 +333,13 @@ namespace JobManager.CmdTools.CheckBox {
             /// </summary>
             public TimeSpan LoadPartDurationTimeSpan {
                 get {
-                    var a = this.EndLoadPartDateTime_AsDateTime;
-                    var b = a.Subtract(StartLoadPartDateTime_AsDateTime);
+                    var end = this.EndLoadPartDateTime_AsDateTime;
+                    var duration = end.Subtract(StartLoadPartDateTime_AsDateTime);
 
-                    if(b.Ticks == 0) {
-                        b = new TimeSpan(1);
+                    if(duration.Ticks == 0) {
+                        duration = new TimeSpan(1);
                     }
-                    return b;
+                    return duration;
                 }
             }
 
@@ -353,15 +353,15 @@ namespace JobManager.CmdTools.CheckBox {
             }
             public DateTime StartUpdateDateTime_AsDateTime {
                 get {
-                    DateTime a;
+                    DateTime dateTime;
 
                     if(!string.IsNullOrEmpty(this.StartUpdateDateTime)) {
-                        a = RunDateTimeConvertToDateTime(this.StartUpdateDateTime);
+                        dateTime = RunDateTimeConvertToDateTime(this.StartUpdateDateTime);
                     } else {
-                        a = new DateTime(1900, 1, 1);
+                        dateTime = new DateTime(1900, 1, 1);
                     }
 
-                    return a;
+                    return dateTime;
                 }
             }
             public string EndUpdateDateTime {
@@ -374,15 +374,15 @@ namespace JobManager.CmdTools.CheckBox {
             }
             public DateTime EndUpdateDateTime_AsDateTime {
                 get {
-                    DateTime a;
+                    DateTime dateTime;
 
                     if(!string.IsNullOrEmpty(this.EndUpdateDateTime)) {
-                        a = RunDateTimeConvertToDateTime(this.EndUpdateDateTime);
+                        dateTime = RunDateTimeConvertToDateTime(this.EndUpdateDateTime);
                     } else {
-                        a = new DateTime(1900, 1, 1);
+                        dateTime = new DateTime(1900, 1, 1);
                     }
 
-                    return a;
+                    return dateTime;
                 }
             }
 

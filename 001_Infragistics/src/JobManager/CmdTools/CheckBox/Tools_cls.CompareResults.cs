@@ -535,10 +535,10 @@ namespace JobManager.CmdTools.CheckBox
             /// </summary>
             public void ResultMsgExtendedDataAdd(string key_p, string value_p)
             {
-                string aa = "[" + key_p + ":" + value_p + "]";
-                if (!ResultMsgExtendedData.Contains(aa))
+                string entry = "[" + key_p + ":" + value_p + "]";
+                if (!ResultMsgExtendedData.Contains(entry))
                 {
-                    ResultMsgExtendedData = ResultMsgExtendedData + aa;
+                    ResultMsgExtendedData = ResultMsgExtendedData + entry;
                 }
             }
 
@@ -597,19 +597,19 @@ namespace JobManager.CmdTools.CheckBox
             {
                 get
                 {
-                    string aa = "";
+                    string text = "";
                     if (ResultMsgShortList.Count > 0)
                     {
-                        aa = VALSALOR.Tools.JF_ToolsList.ListOfStringAsString(ResultMsgShortList, ",");
-                        if (string.Equals(aa, "EntireRes", StringComparison.CurrentCultureIgnoreCase))
+                        text = VALSALOR.Tools.JF_ToolsList.ListOfStringAsString(ResultMsgShortList, ",");
+                        if (string.Equals(text, "EntireRes", StringComparison.CurrentCultureIgnoreCase))
                         {
-                            aa = "";
+                            text = "";
                         }
                     }
 
-                    aa = VALSALOR.Tools.JF_ToolsString.StringAddWithSepIfElementNotEmpty(ResultMsgShort_lp, aa, ":");
+                    text = VALSALOR.Tools.JF_ToolsString.StringAddWithSepIfElementNotEmpty(ResultMsgShort_lp, text, ":");
 
-                    return aa;
+                    return text;
                 }
                 set { ResultMsgShort_lp = value; }
             }

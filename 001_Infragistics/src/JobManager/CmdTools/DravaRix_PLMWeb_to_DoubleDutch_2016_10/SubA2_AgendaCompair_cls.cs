@@ -157,7 +157,7 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
                     Count = AgendaDataRow_cls_temp_group.Count()
                 };
 
-            int xx = 0;
+            int roomN = 0;
             // This start date lies before any real session, so the first slot always writes a day
             // heading.
             DateTime LastStartDateTime_date = new DateTime(1900,1,1);
@@ -171,14 +171,14 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
                 {
                     // The counter gives a two-digit file prefix, e.g. the third room is written as
                     // "03_<room>.txt"; from 100 rooms on, the prefix grows to three digits.
-                    ++xx;
+                    ++roomN;
                     Tools.PrintLine(Tools.PrintType_enum.DoPrint, '-');
                     JF_ToolsFile.JF_FileProcessing_cls RoomTxt_fp = new JF_ToolsFile.JF_FileProcessing_cls("");
 
                     JF_ToolsFile.DirCreate(CLAs_Obj.D05_ElriZoExportForRooms_DP);
                     // Characters that are not allowed in file names are replaced with "_", so two
                     // different room names can end up with the same file name.
-                    RoomTxt_fp.FileDef.File_DPNE = Path.Combine(CLAs_Obj.D05_ElriZoExportForRooms_DP , xx.ToString("00") + "_" + JF_ToolsFile.FileNameRemoveForbiddenChars(AgendaData_TempGr_Obj.C07_RoomName, "_") + ".txt");
+                    RoomTxt_fp.FileDef.File_DPNE = Path.Combine(CLAs_Obj.D05_ElriZoExportForRooms_DP , roomN.ToString("00") + "_" + JF_ToolsFile.FileNameRemoveForbiddenChars(AgendaData_TempGr_Obj.C07_RoomName, "_") + ".txt");
 
                     Tools.PrintMsg(Tools.PrintType_enum.DoPrint, RoomTxt_fp.FileDef.File_DPNE);
                     Tools.PrintMsg(Tools.PrintType_enum.DoPrint, AgendaData_TempGr_Obj.C07_RoomName);

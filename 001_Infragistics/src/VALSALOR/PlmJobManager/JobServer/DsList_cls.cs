@@ -105,13 +105,13 @@ namespace VALSALOR.PlmJobManager.JobServer
     /// Usage example only: build, save to XML and read back a dataset list.
     /// </summary>
     [Obsolete("nur als HowTo")]
-    class testxxx
+    class DsListUsageExample
     {
-        public testxxx()
+        public DsListUsageExample()
         {
         }
 
-        private void xxx()
+        private void SerializeAndDeserialize()
         {
             DS_cls DS1 = new DS_cls();
             DS_cls DS2 = new DS_cls();
@@ -124,7 +124,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
 
             int dscount = DsList_cls.Deserialize("file.xml").Count;
-            object xx = DsList.Count;
+            object listCount = DsList.Count;
         }
 
 

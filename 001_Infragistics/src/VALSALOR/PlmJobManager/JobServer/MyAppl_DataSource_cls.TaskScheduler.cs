@@ -151,7 +151,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             else
             {
                 // Reading the property loads the table and creates its adapter the first time.
-                var xxx = this.Tasks_Objects_Rel_tbl;
+                var tasksObjectsRelTable = this.Tasks_Objects_Rel_tbl;
             }
         }
 
@@ -215,21 +215,21 @@ namespace VALSALOR.PlmJobManager.JobServer
         {
 
 
-            var xx = TaskScheduler_dt.Columns;
+            var columns = TaskScheduler_dt.Columns;
 
-            xx["Name"].Caption = "Task.Name";
-            xx["TaskExcuteOnComputers"].Caption = "Task.Computer";
-            xx["ProcessState"].Caption = "P.State";
-            xx["ProcessStepControl"].Caption = "P.StepControl";
-            xx["ProcessLastMsg"].Caption = "P.Last.Msg";
-            xx["ProcessLastRunStart"].Caption = "P.Last.Start";
-            xx["ProcessLastRunEnd"].Caption = "P.Last.End";
-            xx["cmd"].Caption = "Script";
-            xx["cmdPara"].Caption = "Script.Param.";
-            xx["ProcessType"].Caption = "P.Type(TS/JP)";
-            xx["ProcessOwner"].Caption = "P.Owner";
-            xx["ProcessObjectsProcStateCol"].Caption = "P.PGr:";
-            xx["ProcessTaskParameterPacket"].Caption = "P.Param.";
+            columns["Name"].Caption = "Task.Name";
+            columns["TaskExcuteOnComputers"].Caption = "Task.Computer";
+            columns["ProcessState"].Caption = "P.State";
+            columns["ProcessStepControl"].Caption = "P.StepControl";
+            columns["ProcessLastMsg"].Caption = "P.Last.Msg";
+            columns["ProcessLastRunStart"].Caption = "P.Last.Start";
+            columns["ProcessLastRunEnd"].Caption = "P.Last.End";
+            columns["cmd"].Caption = "Script";
+            columns["cmdPara"].Caption = "Script.Param.";
+            columns["ProcessType"].Caption = "P.Type(TS/JP)";
+            columns["ProcessOwner"].Caption = "P.Owner";
+            columns["ProcessObjectsProcStateCol"].Caption = "P.PGr:";
+            columns["ProcessTaskParameterPacket"].Caption = "P.Param.";
            
         }
         public VALSALOR.Tools.JF_Return_cls TaskScheduler_Job_Delete(string JobID,string JobDeleteJobNameDescription)

@@ -107,13 +107,13 @@ namespace VALSALOR.PlmJobManager.JobServer
     {
       object result = GetValue(key, defaultValue);
       bool @out;
-      int g;
+      int number;
       if (result != null)
       {
         if (result is Boolean) return (bool)result;
         if (Boolean.TryParse(result.ToString(), out @out)) return @out;
         // Numeric text counts as a boolean: 0 is false, any other integer true.
-        if (Int32.TryParse(result.ToString(), out g)) { return g == 0 ? false : true; }
+        if (Int32.TryParse(result.ToString(), out number)) { return number == 0 ? false : true; }
       }
       return defaultValue;
     }

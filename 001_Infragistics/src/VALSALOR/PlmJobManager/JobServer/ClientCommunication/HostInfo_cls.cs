@@ -103,9 +103,9 @@ namespace VALSALOR.PlmJobManager.JobServer.ClientCommunication
         {
             get
             {
-                object pa = ExecutingJobsCurrent.Length;
+                object executingJobsN = ExecutingJobsCurrent.Length;
                 long ret = 0;
-                return VALSALOR.Tools.JF_Tools.CTypeTryDefault<long>(pa, ref ret);
+                return VALSALOR.Tools.JF_Tools.CTypeTryDefault<long>(executingJobsN, ref ret);
             }
         }
 
