@@ -1,5 +1,5 @@
 // Stand-in for the pivot grid's flat data source (Infragistics.Olap.FlatData): the grid tools
-// (JF_Infragristics_UltraWinGrid_Tools_mod.PivotLayout_LoadOrSave) load and save its customizations as text. Only those
+// (JF_Infragistics_UltraWinGrid_Tools_mod.PivotLayout_LoadOrSave) load and save its customizations as text. Only those
 // two members: the source keeps the customizations text it was given and gives it back.
 namespace Infragistics.Olap.FlatData
 {

@@ -232,11 +232,11 @@ namespace JobManager.Tests.JobServer
             // the last message column shows its text in a font of constant width
             var appearance = new Infragistics.Win.Appearance();
             Infragistics.Win.FontData font = appearance.FontData;
-            JF_Infragristics_UltraWinGrid_Tools_mod.UltraGrid_SetFontData(ref font, FontType_enum.ConstandWith);
+            JF_Infragistics_UltraWinGrid_Tools_mod.UltraGrid_SetFontData(ref font, FontType_enum.ConstandWith);
             Assert.Equal("Consolas", appearance.FontData.Name);
 
             // a grid's layout is stored under its friendly name
-            Assert.Equal("Objects", JF_Infragristics_UltraWinGrid_Tools_mod.UltraGridFriendlyNameGet("UltraGrid_tbl_Objects"));
+            Assert.Equal("Objects", JF_Infragistics_UltraWinGrid_Tools_mod.UltraGridFriendlyNameGet("UltraGrid_tbl_Objects"));
         }
 
         /// <summary>An object of a layout file, written as the grid writes its layouts: its type and entries.</summary>

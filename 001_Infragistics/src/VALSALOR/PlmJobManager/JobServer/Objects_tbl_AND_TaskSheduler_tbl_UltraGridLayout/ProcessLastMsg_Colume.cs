@@ -10,7 +10,7 @@ namespace VALSALOR.PlmJobManager.JobServer.Objects_tbl_AND_TaskSheduler_tbl_Ultr
         /// </summary>
         public static void SetUp(ref UltraGridColumn UltraGridColumn_p)
         {
-            JF_Infragristics_UltraWinGrid_Tools_mod.UltragridColumn_Setup(ref UltraGridColumn_p, UltragridColumn_Styles_enum.LargeTextStyle);
+            JF_Infragistics_UltraWinGrid_Tools_mod.UltragridColumn_Setup(ref UltraGridColumn_p, UltragridColumn_Styles_enum.LargeTextStyle);
         }
     }
 }

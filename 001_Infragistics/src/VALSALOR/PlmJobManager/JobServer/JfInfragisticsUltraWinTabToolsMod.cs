@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace VALSALOR.PlmJobManager.JobServer
 {
-    static public class JfInfragristicsUltraWinTabToolsMod
+    static public class JfInfragisticsUltraWinTabToolsMod
     {
 
 

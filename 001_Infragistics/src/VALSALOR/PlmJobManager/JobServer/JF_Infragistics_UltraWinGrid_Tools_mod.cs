@@ -16,7 +16,7 @@ using System.Windows.Forms;
 namespace VALSALOR.PlmJobManager.JobServer
 {
     [StandardModule()]
-    public sealed class JF_Infragristics_UltraWinGrid_Tools_mod
+    public sealed class JF_Infragistics_UltraWinGrid_Tools_mod
     {
         private static NLog.Logger Debug_NLog = NLog.LogManager.GetCurrentClassLogger();
 
