@@ -27,8 +27,7 @@ namespace GettingSettingsFromElastic.QueryBuilder
                 var boolContainer = new QueryContainerDescriptor<Domain.DataModels.Scheduler>().Bool(q => q.Must(must));
                 should.Add(boolContainer);
             }
-            var mainQuery = new QueryContainerDescriptor<Domain.DataModels.Scheduler>().Bool(q => q.Should(should.ToArray()).MinimumShouldMatch(minShouldMatch));
-            return mainQuery;
+            return new QueryContainerDescriptor<Domain.DataModels.Scheduler>().Bool(q => q.Should(should.ToArray()).MinimumShouldMatch(minShouldMatch));
         }
     }
 }

@@ -393,8 +393,7 @@ namespace JobManager.CmdTools
 				if (enumerator.Current.Code.Equals(name_p))
 				{
 					index_p = num;
-					bool result = true;
-					return result;
+					return true;
 				}
 				num = checked(num + 1);
 			}

@@ -325,15 +325,13 @@ namespace VALSALOR.Tools
         {
             // The result is the short title followed by ":" and the member name. With "ApplInf:"
             // this gives "ApplInf::WRN_100_BOMAnaylse_LevMax".
-            string MyAppl_InfoMsg_Get_str = MyAppl_TitleShortGet() + ":" + InfoCode.ToString();
-            return MyAppl_InfoMsg_Get_str;
+            return MyAppl_TitleShortGet() + ":" + InfoCode.ToString();
 
         }
         public static string MyAppl_InfoMsg_Get(MyAppl_InfoMsg_Enum InfoCode, string InfoTextAddAtEnd)
         {
             // The extra text follows after ": ", e.g. "ApplInf::ERR_200_DateTimeIsNull: row 5".
-            string MyAppl_InfoMsg_Get_str = MyAppl_InfoMsg_Get(InfoCode) + ": " + InfoTextAddAtEnd;
-            return MyAppl_InfoMsg_Get_str;
+            return MyAppl_InfoMsg_Get(InfoCode) + ": " + InfoTextAddAtEnd;
         }
         public enum MyAppl_InfoMsg_Enum
         {

@@ -325,8 +325,7 @@ namespace JobManager.CmdTools.AppUid_2012_02
 
         static JobDataObjectsPackage_cls LoadJobDataInputXml(FileInfo jobDataInputXmlFile)
         {
-            var jobDataObjectsPackage = JobDataObjectsPackage_cls.ReadFromXml(jobDataInputXmlFile.FullName);
-            return jobDataObjectsPackage;
+            return JobDataObjectsPackage_cls.ReadFromXml(jobDataInputXmlFile.FullName);
         }
 
     }

@@ -25,8 +25,7 @@ namespace JobManager.CmdTools.CheckBox
             }
             // Trimming first keeps trailing spaces from leaving an empty last token.
             var h = Handel_p.Trim().Split(' ');
-            var R = VALSALOR.Tools.JF_ToolsString.StringTrimRNChars(h[h.GetUpperBound(0)], TrimRNChars);
-            return R;
+            return VALSALOR.Tools.JF_ToolsString.StringTrimRNChars(h[h.GetUpperBound(0)], TrimRNChars);
         }
 
         public static string ViewDependentData(List<Data_cls.Drawing> Drawings_p, 

@@ -154,8 +154,7 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
         /// </summary>
         public VALSALOR.Tools.JF_Return_cls DSC_SAPJobProcessNxCheckBoxActionStart(string CBStepInfo_p, string CBStepDescripton_p, string CBParts_DP_p, DSCData_cls DSC_SAPJobObj_p, string NXCBConfigXml_p, CBVer_enum CBVerUse_p, NXVer_enum NXVerUse_p, CB_Action_enum CB_Action_p, NXCB_ResData_pp_Enum NXCB_ResData_pp_p, UseLoadOpt_enum NXCB_UseLoadOpt_p, bool NxCB_CBMoveToArchiv_Do, bool ResultXMLMoveToArchiv_Do)
         {
-            VALSALOR.Tools.JF_Return_cls JF_Return_cls_loc = new VALSALOR.Tools.JF_Return_cls();
-            return JF_Return_cls_loc;
+            return new VALSALOR.Tools.JF_Return_cls();
         }
 
 

@@ -68,8 +68,7 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
                 VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls.SettingsXmlFileDPNEGet(SubActionSettingsXml_p, CLAGlobal.Instance.JobRoot_DP), false);
 
             CommandLineArguments v_clas = new CommandLineArguments(SubActionSettings_Obj.ParamListOfStringGet().AsReadOnly());
-            var v_foo = new JobManager.CmdTools.GB_SAPIntegration_2017_01.CLAs_cls(v_clas);
-            return v_foo;
+            return new JobManager.CmdTools.GB_SAPIntegration_2017_01.CLAs_cls(v_clas);
         }
 
         JobManager.CmdTools.RefileNative_2016_02.CLAs_cls _CLAs_RfnObj;

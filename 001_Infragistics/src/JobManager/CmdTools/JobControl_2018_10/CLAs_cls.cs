@@ -66,8 +66,7 @@ namespace JobManager.CmdTools.JobControl_2018_10
             VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls SubActionSettings_Obj = VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls.ReadFromXml(tempDPNE, false);
             System.Collections.ObjectModel.ReadOnlyCollection<string> ParamsListOfString = SubActionSettings_Obj.ParamListOfStringGet().AsReadOnly();
             JobManager.CmdTools.DomainModel.CommandLineArguments gcla = new JobManager.CmdTools.DomainModel.CommandLineArguments(ParamsListOfString);
-            CLAs_cls res = new CLAs_cls(gcla);
-            return res;
+            return new CLAs_cls(gcla);
         }
         #endregion
         #region "public functions"

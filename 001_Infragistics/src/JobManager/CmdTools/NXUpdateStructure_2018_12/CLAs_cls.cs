@@ -345,11 +345,9 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
                 try {
                     // Enum.Parse is case sensitive here, so "updatestructure" gives UnKown. A
                     // numeric string such as "1" also parses, giving UpdateStructure.
-                    SubAction_Enums ret = (SubAction_Enums)Conversions.ToInteger(Enum.Parse(typeof(SubAction_Enums), this.SubAction));
-                    return ret;
+                    return (SubAction_Enums)Conversions.ToInteger(Enum.Parse(typeof(SubAction_Enums), this.SubAction));
                 } catch (Exception) {
-                    SubAction_Enums ret = SubAction_Enums.UnKown;
-                    return ret;
+                    return SubAction_Enums.UnKown;
                 }
             }
         }

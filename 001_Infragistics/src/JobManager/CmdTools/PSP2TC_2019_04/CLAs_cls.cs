@@ -33,8 +33,7 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
             // job root. The result is then parsed like a normal command line.
             VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls SubActionSettings = VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls.ReadFromXml(VALSALOR.PlmJobManager.JobServer.SubActions.SubActionSettings_cls.SettingsXmlFileDPNEGet(SubActionSettingsXml_p, CLAGlobal.Instance.JobRoot_DP), false);
             JobManager.CmdTools.DomainModel.CommandLineArguments commandlineArguments = new JobManager.CmdTools.DomainModel.CommandLineArguments(SubActionSettings.ParamListOfStringGet().AsReadOnly());
-            CLAs_cls TmpRetCLAs = new CLAs_cls(commandlineArguments);
-            return TmpRetCLAs;
+            return new CLAs_cls(commandlineArguments);
         }
 
         /// <summary>

@@ -327,23 +327,19 @@ namespace JobManager.CmdTools.PartUtility_2018_04
 
 		private string RfJobLogGet(string tempDir_DP_p)
 		{
-			string RfJobLog_DPNE = Path.Combine(tempDir_DP_p, "Rf20_RefileJob.log");
-			return RfJobLog_DPNE;
+			return Path.Combine(tempDir_DP_p, "Rf20_RefileJob.log");
 		}
 		private string RfFailedLogGet(string tempDir_DP_p)
 		{
-			string RfFailedLog_DPNE = Path.Combine(tempDir_DP_p, "Rf21_RefileFailed.log");
-			return RfFailedLog_DPNE;
+			return Path.Combine(tempDir_DP_p, "Rf21_RefileFailed.log");
 		}
 		private string RfCmdStdOutput_DP(string tempDir_DP_p)
 		{
-			string LocCmdStdOutput_DP = Path.Combine(tempDir_DP_p, "Rf22_RefileCmdStdOutput.log");
-			return LocCmdStdOutput_DP;
+			return Path.Combine(tempDir_DP_p, "Rf22_RefileCmdStdOutput.log");
 		}
 		private string RfCmdERROutput_DP(string tempDir_DP_p)
 		{
-			string RfCmdERROutput_DP = Path.Combine(tempDir_DP_p, "Rf23_RefileCmdERROutput.log");
-			return RfCmdERROutput_DP;
+			return Path.Combine(tempDir_DP_p, "Rf23_RefileCmdERROutput.log");
 		}
 	}
 

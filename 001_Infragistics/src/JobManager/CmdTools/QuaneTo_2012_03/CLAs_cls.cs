@@ -291,8 +291,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
             get
             {
                 string defaultFN = CLAGlobal_Obj.RfLog_DPNE;
-                FileInfo getFIresult = GetFileInfo(CLAGlobal_Obj.RfLog_DPNE, defaultFN);
-                return getFIresult;
+                return GetFileInfo(CLAGlobal_Obj.RfLog_DPNE, defaultFN);
             }
         }
 
@@ -311,8 +310,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
             get
             {
                 string defaultFN = CLAGlobal_Obj.CB_Setting_DPNE;
-                FileInfo getFIresult = GetFileInfo(CLAGlobal_Obj.CB_Setting_DPNE, defaultFN);
-                return getFIresult;
+                return GetFileInfo(CLAGlobal_Obj.CB_Setting_DPNE, defaultFN);
             }
         }
 
@@ -326,8 +324,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
             get
             {
                 string defaultFN = this.UGII_Load_Options_Template_DPNE;
-                FileInfo getFIresult = GetFileInfo(this.UGII_Load_Options_Template_DPNE, defaultFN);
-                return getFIresult;
+                return GetFileInfo(this.UGII_Load_Options_Template_DPNE, defaultFN);
             }
         }
 
@@ -336,8 +333,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
             get
             {
                 string defaultFN = this.NxCBProg_DPNE;
-                FileInfo getFIresult = GetFileInfo(this.NxCBProg_DPNE, defaultFN);
-                return getFIresult;
+                return GetFileInfo(this.NxCBProg_DPNE, defaultFN);
             }
         }
 
@@ -346,8 +342,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
             get
             {
                 string defaultFN = this.NxCustomToolToProcessOneObject_DPNE;
-                FileInfo getFIresult = GetFileInfo(this.NxCustomToolToProcessOneObject_DPNE, defaultFN);
-                return getFIresult;
+                return GetFileInfo(this.NxCustomToolToProcessOneObject_DPNE, defaultFN);
             }
         }
 
@@ -357,8 +352,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
             get
             {
                 string defaultFN = JobDataObjectsPackage_cls.get_JobDataXml_NE(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
-                FileInfo getFIresult = GetFileInfo(this.JobData1ToProcessXml, defaultFN);
-                return getFIresult;
+                return GetFileInfo(this.JobData1ToProcessXml, defaultFN);
             }
         }
         public FileInfo JobData2Result_xml_FileInfo
@@ -366,8 +360,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
             get
             {
                 string defaultFN = JobDataObjectsPackage_cls.get_JobDataXml_NE(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
-                FileInfo getFIresult = GetFileInfo(this.JobData2ResultXml, defaultFN);
-                return getFIresult;
+                return GetFileInfo(this.JobData2ResultXml, defaultFN);
             }
         }
 
@@ -376,8 +369,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
             get
             {
                 string defaultFN = "ProcessingObjectsPackage.xml";
-                FileInfo getFIresult = GetFileInfo(this.ProcessingObjectsPackageXml, defaultFN);
-                return getFIresult;
+                return GetFileInfo(this.ProcessingObjectsPackageXml, defaultFN);
             }
         }
         public FileInfo ProcessedObjectsPackage_xml_FileInfo
@@ -385,8 +377,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
             get
             {
                 string defaultFN = "ProcessedObjectsPackage.xml";
-                FileInfo getFIresult = GetFileInfo(this.ProcessedObjectsPackageXml, defaultFN);
-                return getFIresult;
+                return GetFileInfo(this.ProcessedObjectsPackageXml, defaultFN);
             }
         }
 

@@ -49,16 +49,14 @@ namespace JobManager.CmdTools.QuaneTo_2012_03
         {
             // German log text; the match is case-sensitive and may appear anywhere in the line.
             const string exportLogLineIdentifierOk = "exportiere:";
-            bool result = line.Contains(exportLogLineIdentifierOk);
-            return result;
+            return line.Contains(exportLogLineIdentifierOk);
         }
 
         private static bool ValleliaExportLogLineIsErrorLine(string line)
         {
             // Matched anywhere in the line, case-sensitive.
             const string exportLogLineIdentifier = "wird nicht exportiert";
-            bool result = line.Contains(exportLogLineIdentifier);
-            return result;
+            return line.Contains(exportLogLineIdentifier);
         }
     }
 }

@@ -308,8 +308,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         }
         public string Serialize()
         {
-            string retVal = VALSALOR.Tools.JF_Tools.ObjectToXml<TaskParameterPacket>(this);
-            return retVal;
+            return VALSALOR.Tools.JF_Tools.ObjectToXml<TaskParameterPacket>(this);
         }
         public static TaskParameterPacket DeSerialize(string TaskParametersXmlString)
         {

@@ -57,8 +57,7 @@ namespace VALSALOR.PlmJobManager.JobServer.ClientCommunication
                 }
                 catch (Exception ex)
                 {
-                    DateTime ret = new DateTime(0);
-                    return ret;
+                    return new DateTime(0);
                 }
             }
             set { DateTimeLocal_lp = value.ToString("s"); }

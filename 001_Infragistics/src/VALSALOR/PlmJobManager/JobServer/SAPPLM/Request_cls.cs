@@ -102,8 +102,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
             }
 
             // Serialisieren der Anfrage
-            string objXml = VALSALOR.Tools.JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
-            return objXml;
+            return VALSALOR.Tools.JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
         }
 
         // Componente um das Metadaten-Objekt zu lesen.
@@ -164,8 +163,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
 
                 objDSCData.TABLES.TABLE.Add(objAdditionalData);
             }
-            string dbgXml = JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
-            return dbgXml;
+            return JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
         }
 
         // Componente um zu prüfen, ob Objekte vorhanden sind.
@@ -215,8 +213,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                 objDocs.ROWS.SAPDIS.Add(objRow);
             }
 
-            string dbgXml = JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
-            return dbgXml;
+            return JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
         }
 
         // Erstellung des CheckOut Request Objekt.
@@ -342,8 +339,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                 ObjDocs.ROWS.SAPDIS.Add(ObjRow);
             }
 
-            string dbgXml = JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
-            return dbgXml;
+            return JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
         }
 
         // Erstellen des Check-In Request Objekts.
@@ -502,8 +498,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                 ObjDocs.ROWS.SAPDIS.Add(ObjRow);
             }
 
-            string dbgXml = JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
-            return dbgXml;
+            return JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
         }
 
         /// <summary>
@@ -594,8 +589,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
                 ObjDoc.ROWS.SAPDIS.Add(ObjRow);
             }
 
-            string dbgXml = JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
-            return dbgXml;
+            return JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
         }
 
         // Erstellen des Request Objekts für das lesen der Komponenten.
@@ -627,8 +621,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SAPPLM
             objRow.VALUE.Add(objVal);
             objDoc.ROWS.SAPDIS.Add(objRow);
 
-            string dbgXml = JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
-            return dbgXml;
+            return JF_Tools.ObjectToXml<DSCData_cls>(objDSCData);
         }
     }
 }

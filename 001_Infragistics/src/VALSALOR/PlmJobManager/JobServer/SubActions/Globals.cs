@@ -247,8 +247,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SubActions
             // The lazy name group stops at the first colon on a line, so "Path:C:\x" gives the key
             // "Path" and the value "C:\x". Lines without a colon are skipped. Two lines with the
             // same name make ToDictionary throw.
-            var ParamDictionary = System.Text.RegularExpressions.Regex.Matches(SerializedParameters, "^(?<ParamName>.+?):(?<Value>.*?)\r?$", System.Text.RegularExpressions.RegexOptions.Multiline).OfType<System.Text.RegularExpressions.Match>().ToDictionary(m => m.Groups["ParamName"].Value, m => m.Groups["Value"].Value);
-            return ParamDictionary;
+            return System.Text.RegularExpressions.Regex.Matches(SerializedParameters, "^(?<ParamName>.+?):(?<Value>.*?)\r?$", System.Text.RegularExpressions.RegexOptions.Multiline).OfType<System.Text.RegularExpressions.Match>().ToDictionary(m => m.Groups["ParamName"].Value, m => m.Groups["Value"].Value);
         }
 
         public List<string> ParamListOfStringGet()

@@ -309,8 +309,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SubActions
                 return null;
             }
 
-            IEnumerable<ClaParamInfo_cls> actionParameters = SubActionParameterNamesGetMethodExecute(SubActionParameterNamesGet_methodInfo, subActionName_p);
-            return actionParameters;
+            return SubActionParameterNamesGetMethodExecute(SubActionParameterNamesGet_methodInfo, subActionName_p);
         }
 
         /// <summary>

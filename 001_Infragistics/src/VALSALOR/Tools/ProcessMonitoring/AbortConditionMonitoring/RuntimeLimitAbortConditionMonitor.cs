@@ -40,8 +40,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
             // The condition becomes true once one second has passed; the maximum runtime given to
             // the base class then sets how long it must stay true, so the abort comes roughly one
             // second after that limit.
-            var limitReached = (passedTime.TotalSeconds > 1);
-            return limitReached;
+            return passedTime.TotalSeconds > 1;
         }
 
         protected override string GetAbortReason()
