@@ -100,7 +100,7 @@ namespace JobManager.CmdTools
 
                     // Objects whose end time still equals this fixed sentinel value got no end
                     // time from ResultToObjectSet, so they are stamped with the current time here.
-                    if (DateTime.Compare(ObjectData_Obj1.ProcessData_Obj.ProcessTimeEnd, new DateTime(599266080000000000L)) == 0)
+                    if (DateTime.Compare(ObjectData_Obj1.ProcessData_Obj.ProcessTimeEnd, JF_ToolsFile.JF_DateReset) == 0)
                         ObjectData_Obj1.ProcessData_Obj.ProcessTimeEnd = DateAndTime.Now;
                 }
                 // The job end time is set only when the loop finishes without throwing.

@@ -713,7 +713,7 @@ namespace JobManager.CmdTools
                             {
                                 NamedRef_Info_Obj_p.NamedRefPUID = GetStringFrom(dataReaderPuid,"imf_puid");
                                 NamedRef_Info_Obj_p.NamedRefVolume = GetStringFrom(dataReaderPuid, "imv_pvolume_name");
-                                NamedRef_Info_Obj_p.NamedRefLastModDate = GetDateTimeFrom(dataReaderPuid, "imf_lastmoddat", new DateTime(599266080000000000));
+                                NamedRef_Info_Obj_p.NamedRefLastModDate = GetDateTimeFrom(dataReaderPuid, "imf_lastmoddat", JF_ToolsFile.JF_DateReset);
                                 NamedRef_Info_Obj_p.NamedRefFileName_DPNE = Path.Combine(strPath, fileName);
                                 // The instance field is set here, not the local of the same name.
                                 // Run uses it to build the UNC path of the file before refile.

@@ -133,9 +133,9 @@ namespace VALSALOR.Tools
                 }
                 // The floor keeps unset watches (DateTime.MinValue) from showing as the earliest
                 // start, and an empty list gives this floor instead of MaxValue.
-                if (DateTime.Compare(t, new DateTime(599266080000000000L)) < 0)
+                if (DateTime.Compare(t, JF_ToolsFile.JF_DateReset) < 0)
                 {
-                    t = new DateTime(599266080000000000L);
+                    t = JF_ToolsFile.JF_DateReset;
                 }
                 
                 return t;
@@ -147,7 +147,7 @@ namespace VALSALOR.Tools
             string ret;
             // Times at or below the floor count as never set, so unset start and stop times print
             // a marker, not a date.
-            if (DateTime.Compare(Time_p, new DateTime(599266080000000000L)) <= 0)
+            if (DateTime.Compare(Time_p, JF_ToolsFile.JF_DateReset) <= 0)
             {
                 ret = "!!-- not set --!!";
             }
@@ -163,7 +163,7 @@ namespace VALSALOR.Tools
             get
             {
                 // für alle werte die gleich 0 000 000 sind, setzte auf min-time;sonst wird auch ein 1.1.1989 ermittelt
-                var t = new DateTime(599266080000000000L);
+                var t = JF_ToolsFile.JF_DateReset;
 
                 foreach (var csub in StopWatchs_Objs)
                 {

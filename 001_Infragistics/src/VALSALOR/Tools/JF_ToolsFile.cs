@@ -1100,7 +1100,7 @@ namespace VALSALOR.Tools
             string Ret_txt = "";
             // A DateTime equal to the sentinel ticks, the same value as JF_DateReset, means "not
             // given" and is replaced with the current time.
-            if (System.DateTime.Compare(DateTime_p, new System.DateTime(599266080000000000)) == 0)
+            if (System.DateTime.Compare(DateTime_p, JF_DateReset) == 0)
             {
                 DateTime_p = DateAndTime.Now;
             }
@@ -1139,7 +1139,7 @@ namespace VALSALOR.Tools
         public static string DateTimeCompact(System.DateTime DateTime_p, DateTimeFormat_enum DateTimeFormat_enum_p = DateTimeFormat_enum.Format_YYMMDDHM)
         {
             string Ret_txt = "";
-            if (System.DateTime.Compare(DateTime_p, new System.DateTime(599266080000000000)) == 0)
+            if (System.DateTime.Compare(DateTime_p, JF_DateReset) == 0)
             {
                 DateTime_p = DateAndTime.Now;
             }

@@ -44,14 +44,14 @@ namespace VALSALOR.Tools
             ResultTimeOk = false;
             ResultWeekDayOk = false;
             ResultDateOk = false;
-            ScheduleDatumDay1Left = new DateTime(599266080000000000L);
-            ScheduleDatumDay2Right = new DateTime(599266080000000000L);
+            ScheduleDatumDay1Left = JF_ToolsFile.JF_DateReset;
+            ScheduleDatumDay2Right = JF_ToolsFile.JF_DateReset;
             this.TimeScheduleDescripton_p = "";
             TWR = 4;
             TWW = 30;
             ScheduleSegmentLastAnalysed = "";
             TimeScheduleString = "";
-            DateTimeCompare_p = new DateTime(599266080000000000L);
+            DateTimeCompare_p = JF_ToolsFile.JF_DateReset;
 
             this.TimeScheduleDescripton_p = TimeScheduleDescripton_p;
             ResetToDefaultValues();
@@ -72,11 +72,11 @@ namespace VALSALOR.Tools
             ResultIsDatePoint = false;
             ResultIsDateDependent = false;
             ResultScheduldeDateTimeIsValid = false;
-            ResultSchedulerTimePoint = new DateTime(599266080000000000L);
-            TS_TimeL_DT = new DateTime(599266080000000000L);
-            TS_TimeR_DT = new DateTime(599266080000000000L);
-            ScheduleDatumDay1Left = new DateTime(599266080000000000L);
-            ScheduleDatumDay2Right = new DateTime(599266080000000000L);
+            ResultSchedulerTimePoint = JF_ToolsFile.JF_DateReset;
+            TS_TimeL_DT = JF_ToolsFile.JF_DateReset;
+            TS_TimeR_DT = JF_ToolsFile.JF_DateReset;
+            ScheduleDatumDay1Left = JF_ToolsFile.JF_DateReset;
+            ScheduleDatumDay2Right = JF_ToolsFile.JF_DateReset;
             ResultTimeOk = false;
             ResultWeekDayOk = false;
             ResultDateOk = false;
@@ -208,7 +208,7 @@ namespace VALSALOR.Tools
             get
             {
                 bool Result;
-                if (DateTime.Compare(ScheduleDatumDay1Left, new DateTime(599266080000000000L)) != 0 & DateTime.Compare(ScheduleDatumDay2Right, new DateTime(599266080000000000L)) != 0)
+                if (DateTime.Compare(ScheduleDatumDay1Left, JF_ToolsFile.JF_DateReset) != 0 & DateTime.Compare(ScheduleDatumDay2Right, JF_ToolsFile.JF_DateReset) != 0)
                 {
                     Result = true;
                 }
@@ -343,18 +343,18 @@ namespace VALSALOR.Tools
 
         public bool ScheduleString_is_AtEndOfTime()
         {
-            DateTime EndOfTime_Time = new DateTime(599266080000000000L);
-            DateTime EndOfTime_Date = new DateTime(599266080000000000L);
-            DateTime EndOfTime_DateTime = new DateTime(599266080000000000L);
-            DateTime EndOfTime_DateTime_tmp = new DateTime(599266080000000000L);
+            DateTime EndOfTime_Time = JF_ToolsFile.JF_DateReset;
+            DateTime EndOfTime_Date = JF_ToolsFile.JF_DateReset;
+            DateTime EndOfTime_DateTime = JF_ToolsFile.JF_DateReset;
+            DateTime EndOfTime_DateTime_tmp = JF_ToolsFile.JF_DateReset;
             DateTime Default_dt;
             string[] ScheduleSegments_strArray = TimeScheduleString.Trim().Split(new string[] { "[", "]" }, StringSplitOptions.RemoveEmptyEntries);
             for (int ScheduleSegments_strArray_Index_i = 0; ScheduleSegments_strArray_Index_i < ScheduleSegments_strArray.Length; ScheduleSegments_strArray_Index_i += 1)
             {
                 string ScheduleSegment_str = ScheduleSegments_strArray[ScheduleSegments_strArray_Index_i];
-                EndOfTime_DateTime_tmp = new DateTime(599266080000000000L);
-                EndOfTime_Date = new DateTime(599266080000000000L);
-                EndOfTime_Time = new DateTime(599266080000000000L);
+                EndOfTime_DateTime_tmp = JF_ToolsFile.JF_DateReset;
+                EndOfTime_Date = JF_ToolsFile.JF_DateReset;
+                EndOfTime_Time = JF_ToolsFile.JF_DateReset;
                 if (Operators.CompareString(ScheduleSegment_str.Trim(), "", TextCompare: true) != 0)
                 {
                     string[] ScheduleSegment_strArray = ScheduleSegment_str.Trim().Split(new string[] { ";", " " }, StringSplitOptions.RemoveEmptyEntries);
@@ -372,17 +372,17 @@ namespace VALSALOR.Tools
                                 if (Operators.CompareString(Kz, "TS", TextCompare: true) == 0)
                                 {
                                     string[] TSValue_strArray = ScheduleSegmentTypText.Split(new string[] { "-" }, StringSplitOptions.RemoveEmptyEntries);
-                                    Default_dt = new DateTime(599266080000000000L);
+                                    Default_dt = JF_ToolsFile.JF_DateReset;
                                     EndOfTime_Time = TimeGetMax(EndOfTime_Time, JF_Tools.CTypeTryDefault<DateTime>(TSValue_strArray[0], ref Default_dt));
                                     if (TSValue_strArray.Length > 1)
                                     {
-                                        Default_dt = new DateTime(599266080000000000L);
+                                        Default_dt = JF_ToolsFile.JF_DateReset;
                                         EndOfTime_Time = TimeGetMax(EndOfTime_Time, JF_Tools.CTypeTryDefault<DateTime>(TSValue_strArray[1], ref Default_dt));
                                     }
                                 }
                                 else if (Operators.CompareString(Kz, "TP", TextCompare: true) == 0)
                                 {
-                                    Default_dt = new DateTime(599266080000000000L);
+                                    Default_dt = JF_ToolsFile.JF_DateReset;
                                     EndOfTime_Time = TimeGetMax(EndOfTime_Time, JF_Tools.CTypeTryDefault<DateTime>(ScheduleSegmentTypText, ref Default_dt));
                                 }
                                 else if (Operators.CompareString(Kz, "DA", TextCompare: true) == 0)
@@ -393,15 +393,15 @@ namespace VALSALOR.Tools
                                     {
                                         case 1:
                                             {
-                                                Default_dt = new DateTime(599266080000000000L);
+                                                Default_dt = JF_ToolsFile.JF_DateReset;
                                                 EndOfTime_Date = DateTimeGetMax(EndOfTime_Date, JF_Tools.CTypeTryDefault<DateTime>(ScheduleSegmentTypText, ref Default_dt));
                                                 break;
                                             }
                                         case int n when n > 1:
                                             {
-                                                Default_dt = new DateTime(599266080000000000L);
+                                                Default_dt = JF_ToolsFile.JF_DateReset;
                                                 EndOfTime_Date = DateTimeGetMax(EndOfTime_Date, JF_Tools.CTypeTryDefault<DateTime>(Range_strArray[0], ref Default_dt));
-                                                Default_dt = new DateTime(599266080000000000L);
+                                                Default_dt = JF_ToolsFile.JF_DateReset;
                                                 EndOfTime_Date = DateTimeGetMax(EndOfTime_Date, JF_Tools.CTypeTryDefault<DateTime>(Range_strArray[1], ref Default_dt));
                                                 break;
                                             }
@@ -423,7 +423,7 @@ namespace VALSALOR.Tools
         private DateTime DateTimeGetMax(DateTime DateTimeMaxCurr, DateTime DateTimeNew)
         {
             DateTime Result;
-            if (DateTime.Compare(DateTimeNew, new DateTime(599266080000000000L)) != 0 & DateTime.Compare(DateTimeNew, DateTimeMaxCurr) > 0)
+            if (DateTime.Compare(DateTimeNew, JF_ToolsFile.JF_DateReset) != 0 & DateTime.Compare(DateTimeNew, DateTimeMaxCurr) > 0)
             {
                 Result = DateTimeNew;
             }
@@ -438,7 +438,7 @@ namespace VALSALOR.Tools
         private DateTime TimeGetMax(DateTime DateTimeMaxCurr, DateTime DateTimeNew)
         {
             DateTime Result;
-            if (DateTime.Compare(DateTimeNew, new DateTime(599266080000000000L)) != 0 & DateTimeNew.TimeOfDay > DateTimeMaxCurr.TimeOfDay)
+            if (DateTime.Compare(DateTimeNew, JF_ToolsFile.JF_DateReset) != 0 & DateTimeNew.TimeOfDay > DateTimeMaxCurr.TimeOfDay)
             {
                 Result = DateTimeNew;
             }
@@ -474,7 +474,7 @@ namespace VALSALOR.Tools
 
         public override string ToString()
         {
-            return ToStringShort1() + "\r\n" + ToStringShort2() + "\r\n" + StringFormatForOutput.ObjectText("- Has:TimeSpan", ResultIsTimeSpan) + "\r\n" + StringFormatForOutput.ObjectText("- Has:DateSpan", ScheduleIsDateSpan) + "\r\n" + StringFormatForOutput.ObjectText("- Has:TimePoint", ResultIsTimePoint) + "\r\n" + StringFormatForOutput.ObjectText("- Has:DateDependent", ResultIsDateDependent) + "\r\n" + StringFormatForOutput.ObjectText("- Has:DatePoint", ResultIsDatePoint) + "\r\n" + StringFormatForOutput.ObjectText("- Has:SchedulerTimePoint", Conversions.ToString(Interaction.IIf(DateTime.Compare(ResultSchedulerTimePoint, new DateTime(599266080000000000L)) != 0, ResultSchedulerTimePoint.ToString(), "- -"))) + "\r\n" + StringFormatForOutput.ObjectText("- Res:Action.RebootDo", JobClientControl_Obj.RebootDo) + "\r\n" + StringFormatForOutput.ObjectText("- Res:Action.JobExecuteMax", JobClientControl_Obj.JobExecuteMax) + "\r\n" + StringFormatForOutput.ObjectText("- Res:TWR.Time.Wait.Run", TWR) + "\r\n" + StringFormatForOutput.ObjectText("- Res:TWW.Time.Wait.Wait", TWW) + "\r\n" + StringFormatForOutput.ObjectText("- Res:DateOk", ResultDateOk) + "\r\n" + StringFormatForOutput.ObjectText("- Res:WeekDayOk", ResultWeekDayOk) + "\r\n" + StringFormatForOutput.ObjectText("- Res:TimeOk", ResultTimeOk) + "\r\n" + StringFormatForOutput.ObjectText("- Res:IsAllVaild", ResultScheduldeDateTimeIsValid);
+            return ToStringShort1() + "\r\n" + ToStringShort2() + "\r\n" + StringFormatForOutput.ObjectText("- Has:TimeSpan", ResultIsTimeSpan) + "\r\n" + StringFormatForOutput.ObjectText("- Has:DateSpan", ScheduleIsDateSpan) + "\r\n" + StringFormatForOutput.ObjectText("- Has:TimePoint", ResultIsTimePoint) + "\r\n" + StringFormatForOutput.ObjectText("- Has:DateDependent", ResultIsDateDependent) + "\r\n" + StringFormatForOutput.ObjectText("- Has:DatePoint", ResultIsDatePoint) + "\r\n" + StringFormatForOutput.ObjectText("- Has:SchedulerTimePoint", Conversions.ToString(Interaction.IIf(DateTime.Compare(ResultSchedulerTimePoint, JF_ToolsFile.JF_DateReset) != 0, ResultSchedulerTimePoint.ToString(), "- -"))) + "\r\n" + StringFormatForOutput.ObjectText("- Res:Action.RebootDo", JobClientControl_Obj.RebootDo) + "\r\n" + StringFormatForOutput.ObjectText("- Res:Action.JobExecuteMax", JobClientControl_Obj.JobExecuteMax) + "\r\n" + StringFormatForOutput.ObjectText("- Res:TWR.Time.Wait.Run", TWR) + "\r\n" + StringFormatForOutput.ObjectText("- Res:TWW.Time.Wait.Wait", TWW) + "\r\n" + StringFormatForOutput.ObjectText("- Res:DateOk", ResultDateOk) + "\r\n" + StringFormatForOutput.ObjectText("- Res:WeekDayOk", ResultWeekDayOk) + "\r\n" + StringFormatForOutput.ObjectText("- Res:TimeOk", ResultTimeOk) + "\r\n" + StringFormatForOutput.ObjectText("- Res:IsAllVaild", ResultScheduldeDateTimeIsValid);
         }
 
         public string ToStringShort1()
@@ -484,7 +484,7 @@ namespace VALSALOR.Tools
 
         public string ToStringShort2()
         {
-            return StringFormatForOutput.ObjectText("- Par:TimeScheduleString", TimeScheduleString.Trim().TrimEnd('\r').TrimEnd('\n')).Replace("\r\n", "\r\n" + Strings.StrDup(28, " ")) + "\r\n" + StringFormatForOutput.ObjectText("- Par:DateTimeCompare", DateTimeCompare_p) + "\r\n" + StringFormatForOutput.ObjectText("- Par:DateTimePointLastRun", Conversions.ToString(Interaction.IIf(DateTime.Compare(PLastStart_DateTime, new DateTime(599266080000000000L)) != 0, PLastStart_DateTime.ToString(), "- -"))) + "\r\n" + StringFormatForOutput.ObjectText("- Res:LastAnalysedSegment", ScheduleSegmentLastAnalysed) + "\r\n" + StringFormatForOutput.ObjectText("- Res:Schedule isAtEndOfTime", ScheduleString_is_AtEndOfTime().ToString());
+            return StringFormatForOutput.ObjectText("- Par:TimeScheduleString", TimeScheduleString.Trim().TrimEnd('\r').TrimEnd('\n')).Replace("\r\n", "\r\n" + Strings.StrDup(28, " ")) + "\r\n" + StringFormatForOutput.ObjectText("- Par:DateTimeCompare", DateTimeCompare_p) + "\r\n" + StringFormatForOutput.ObjectText("- Par:DateTimePointLastRun", Conversions.ToString(Interaction.IIf(DateTime.Compare(PLastStart_DateTime, JF_ToolsFile.JF_DateReset) != 0, PLastStart_DateTime.ToString(), "- -"))) + "\r\n" + StringFormatForOutput.ObjectText("- Res:LastAnalysedSegment", ScheduleSegmentLastAnalysed) + "\r\n" + StringFormatForOutput.ObjectText("- Res:Schedule isAtEndOfTime", ScheduleString_is_AtEndOfTime().ToString());
         }
 
         public bool ScheduleString_Valid_by_Time(DateTime TimePointCompare_p, DateTime LastStart_DateTime_p, string ScheduleString_p, TimeSpan ScheduleTimeSpann_p, int TRW_WaitTimeForNextServerConnection_DefaultValue_p, int TWW_WaitWaitTime_DefaultValue_p)
@@ -653,9 +653,9 @@ namespace VALSALOR.Tools
 
                                         if (Range_strArray.GetUpperBound(0) == 1)
                                         {
-                                            Default_dt = new DateTime(599266080000000000L);
+                                            Default_dt = JF_ToolsFile.JF_DateReset;
                                             TS_TimeL_DT = JF_Tools.CTypeTryDefault<DateTime>(Range_strArray[0], ref Default_dt);
-                                            Default_dt = new DateTime(599266080000000000L);
+                                            Default_dt = JF_ToolsFile.JF_DateReset;
                                             TS_TimeR_DT = JF_Tools.CTypeTryDefault<DateTime>(Range_strArray[1], ref Default_dt);
 
 
@@ -663,7 +663,7 @@ namespace VALSALOR.Tools
                                             ResultIsDatePoint = false;
 
 
-                                            if (DateTime.Compare(TS_TimeL_DT, new DateTime(599266080000000000L)) != 0 & DateTime.Compare(TS_TimeR_DT, new DateTime(599266080000000000L)) != 0)
+                                            if (DateTime.Compare(TS_TimeL_DT, JF_ToolsFile.JF_DateReset) != 0 & DateTime.Compare(TS_TimeR_DT, JF_ToolsFile.JF_DateReset) != 0)
                                             {
                                                 if (DateTime.Compare(TS_TimeL_DT, TS_TimeR_DT) < 0)
                                                 {
@@ -701,11 +701,11 @@ namespace VALSALOR.Tools
                                     }
                                     else if (Operators.CompareString(ScheduleSegmentTyp_TextLower, "TP", TextCompare: true) == 0)
                                     {
-                                        Default_dt = new DateTime(599266080000000000L);
+                                        Default_dt = JF_ToolsFile.JF_DateReset;
                                         DateTime TimeSchedule_TP_dt = JF_Tools.CTypeTryDefault<DateTime>(ScheduleSegmentTypText, ref Default_dt);
-                                        if (DateTime.Compare(TimeSchedule_TP_dt, new DateTime(599266080000000000L)) != 0)
+                                        if (DateTime.Compare(TimeSchedule_TP_dt, JF_ToolsFile.JF_DateReset) != 0)
                                         {
-                                            DateTime DateTimePoint_End_dt = new DateTime(599266080000000000L);
+                                            DateTime DateTimePoint_End_dt = JF_ToolsFile.JF_DateReset;
 
                                             // Datumsanteil setzen, wenn im Zeitplan nur ein Zeitpunkt ohne Datum
 
@@ -728,7 +728,7 @@ namespace VALSALOR.Tools
                                             {
                                                 string TP_Next_str = JF_ToolsString.StringFindNextWordBetweenWord(ScheduleSegmentNext.Trim(), "TP=", " ", 1, 0);
 
-                                                Default_dt = new DateTime(599266080000000000L);
+                                                Default_dt = JF_ToolsFile.JF_DateReset;
                                                 DateTimePoint_End_dt = JF_Tools.CTypeTryDefault<DateTime>(TP_Next_str, ref Default_dt);
 
                                                 // Datumsanteil setzen
@@ -739,7 +739,7 @@ namespace VALSALOR.Tools
                                             }
 
 
-                                            if (DateTime.Compare(DateTimePoint_End_dt, new DateTime(599266080000000000L)) == 0 | DateTime.Compare(DateTimePoint_End_dt, TimeSchedule_TP_dt) == 0)
+                                            if (DateTime.Compare(DateTimePoint_End_dt, JF_ToolsFile.JF_DateReset) == 0 | DateTime.Compare(DateTimePoint_End_dt, TimeSchedule_TP_dt) == 0)
                                             {
                                                 DateTimePoint_End_dt = TimeSchedule_TP_dt.Add(ScheduleTimeSpann);
                                             }
@@ -770,9 +770,9 @@ namespace VALSALOR.Tools
                                         {
                                             case 1:
                                                 {
-                                                    Default_dt = new DateTime(599266080000000000L);
+                                                    Default_dt = JF_ToolsFile.JF_DateReset;
                                                     ScheduleDatumDay1Left = JF_Tools.CTypeTryDefault<DateTime>(ScheduleSegmentTypText, ref Default_dt);
-                                                    if (DateTime.Compare(ScheduleDatumDay1Left, new DateTime(599266080000000000L)) != 0)
+                                                    if (DateTime.Compare(ScheduleDatumDay1Left, JF_ToolsFile.JF_DateReset) != 0)
                                                     {
                                                         ResultIsDatePoint = true;
                                                         if (DateTime.Compare(TimePointCompare_p.Date, ScheduleDatumDay1Left.Date) == 0)
@@ -784,11 +784,11 @@ namespace VALSALOR.Tools
                                                 }
                                             case int n when n > 1:
                                                 {
-                                                    Default_dt = new DateTime(599266080000000000L);
+                                                    Default_dt = JF_ToolsFile.JF_DateReset;
                                                     ScheduleDatumDay1Left = JF_Tools.CTypeTryDefault<DateTime>(Range_strArray[0], ref Default_dt);
-                                                    Default_dt = new DateTime(599266080000000000L);
+                                                    Default_dt = JF_ToolsFile.JF_DateReset;
                                                     ScheduleDatumDay2Right = JF_Tools.CTypeTryDefault<DateTime>(Range_strArray[1], ref Default_dt);
-                                                    if (DateTime.Compare(ScheduleDatumDay1Left, new DateTime(599266080000000000L)) != 0 & DateTime.Compare(ScheduleDatumDay2Right, new DateTime(599266080000000000L)) != 0)
+                                                    if (DateTime.Compare(ScheduleDatumDay1Left, JF_ToolsFile.JF_DateReset) != 0 & DateTime.Compare(ScheduleDatumDay2Right, JF_ToolsFile.JF_DateReset) != 0)
                                                     {
                                                         ResultIsDatePoint = false;
                                                         if (DateTime.Compare(TimePointCompare_p.Date, ScheduleDatumDay1Left) >= 0 & DateTime.Compare(TimePointCompare_p.Date, ScheduleDatumDay2Right) <= 0)
@@ -805,18 +805,18 @@ namespace VALSALOR.Tools
                                         // so feste Zeiten, umd den PC neu zu starten
                                         JobClientControl_Obj.RebootDo = false;
                                         string[] Range_strArray = ScheduleSegmentTypText.Split(new string[] { "-" }, StringSplitOptions.RemoveEmptyEntries);
-                                        DateTime SchedulerTimePoint_TS_L_dt = new DateTime(599266080000000000L);
-                                        DateTime SchedulerTimePoint_TS_R_dt = new DateTime(599266080000000000L);
+                                        DateTime SchedulerTimePoint_TS_L_dt = JF_ToolsFile.JF_DateReset;
+                                        DateTime SchedulerTimePoint_TS_R_dt = JF_ToolsFile.JF_DateReset;
                                         if (Range_strArray.GetUpperBound(0) == 1)
                                         {
-                                            Default_dt = new DateTime(599266080000000000L);
+                                            Default_dt = JF_ToolsFile.JF_DateReset;
                                             SchedulerTimePoint_TS_L_dt = JF_Tools.CTypeTryDefault<DateTime>(Range_strArray[0], ref Default_dt);
-                                            Default_dt = new DateTime(599266080000000000L);
+                                            Default_dt = JF_ToolsFile.JF_DateReset;
                                             SchedulerTimePoint_TS_R_dt = JF_Tools.CTypeTryDefault<DateTime>(Range_strArray[1], ref Default_dt);
 
                                             ResultIsTimeSpan = true;
                                             ResultIsDatePoint = false;
-                                            if (DateTime.Compare(SchedulerTimePoint_TS_L_dt, new DateTime(599266080000000000L)) != 0 & DateTime.Compare(SchedulerTimePoint_TS_R_dt, new DateTime(599266080000000000L)) != 0)
+                                            if (DateTime.Compare(SchedulerTimePoint_TS_L_dt, JF_ToolsFile.JF_DateReset) != 0 & DateTime.Compare(SchedulerTimePoint_TS_R_dt, JF_ToolsFile.JF_DateReset) != 0)
                                             {
                                                 if (DateTime.Compare(SchedulerTimePoint_TS_L_dt, SchedulerTimePoint_TS_R_dt) < 0)
                                                 {
@@ -867,7 +867,7 @@ namespace VALSALOR.Tools
 
         public bool ScheduleString_Valid_by_Time(DateTime TimePointCompare_p, string TimeScheduleString_p, TimeSpan TimePointTimeSpann_p, int TRW_WaitTimeForNextServerConnection_DefaultValue_p, int TWW_WaitWaitTime_DefaultValue_p)
         {
-            return ScheduleString_Valid_by_Time(TimePointCompare_p, new DateTime(599266080000000000L), TimeScheduleString_p, TimePointTimeSpann_p, TRW_WaitTimeForNextServerConnection_DefaultValue_p, TWW_WaitWaitTime_DefaultValue_p);
+            return ScheduleString_Valid_by_Time(TimePointCompare_p, JF_ToolsFile.JF_DateReset, TimeScheduleString_p, TimePointTimeSpann_p, TRW_WaitTimeForNextServerConnection_DefaultValue_p, TWW_WaitWaitTime_DefaultValue_p);
         }
 
         public bool DateTimeCheckIf_Run(DateTime TimePoint_Comp_p, DateTime StartLast_p, DateTime TimePoint_Left_p, DateTime TimePoint_Right_p, bool ResultWeekDayOk_p, bool ScheduleIsDateSpan_P, DateTime ScheduleDatumsDay1Left_p, DateTime ScheduleDatumsDay2Right_p)

@@ -741,7 +741,7 @@ namespace JobManager.CmdTools.CheckBox
                 // number is the reset value, so it means "unknown".
                 set
                 {
-                    int DefaultValue = -214748364;
+                    int DefaultValue = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
                     TotalFeatures_n_lp = JF_Tools.CTypeTryDefault<int>(value, ref DefaultValue);
                 }
             }
@@ -820,8 +820,8 @@ namespace JobManager.CmdTools.CheckBox
                 DeletedFeatures_n = "";
                 SuppressedFeatures_n = "";
                 TemporaryFeatures_n = "";
-                AliveFeatures_n = -214748364;
-                TotalFeatures_n = -214748364;
+                AliveFeatures_n = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+                TotalFeatures_n = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
             }
             public Features_cls()
             {

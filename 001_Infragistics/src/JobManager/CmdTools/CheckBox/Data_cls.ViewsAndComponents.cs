@@ -130,10 +130,10 @@ namespace JobManager.CmdTools.CheckBox
 				PatternName = "";
 				PatternFileName = "";
 				PatternLayer = "";
-				PatternRetrievalError = -214748364;
-				PatternOrginDisplay = -214748364;
-				PatternMaxMinDisplay = -214748364;
-				PatternControlPtDisplay = -214748364;
+				PatternRetrievalError = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				PatternOrginDisplay = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				PatternMaxMinDisplay = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				PatternControlPtDisplay = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
 				PatternTransformData = new PatternTransformData();
 			}
 
@@ -331,7 +331,7 @@ namespace JobManager.CmdTools.CheckBox
 			{
 				get
 				{
-					return decimal.Compare(ViewAnchorX, -214748364) != 0 | decimal.Compare(ViewAnchorY, -214748364) != 0 | decimal.Compare(ViewAnchorZ, -214748364) != 0;
+					return decimal.Compare(ViewAnchorX, VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset) != 0 | decimal.Compare(ViewAnchorY, VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset) != 0 | decimal.Compare(ViewAnchorZ, VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset) != 0;
 				}
 			}
 
@@ -437,21 +437,21 @@ namespace JobManager.CmdTools.CheckBox
 			public void ResetToDefaultValue()
 			{
 				Name = "";
-				OutOfDateStatus = -214748364;
-				ViewAnchorX = -214748364;
-				ViewAnchorY = -214748364;
-				ViewAnchorZ = -214748364;
-				ViewAngle = -214748364;
-				ViewBorderXmin = -214748364;
-				ViewBorderYmin = -214748364;
-				ViewBorderXmax = -214748364;
-				ViewBorderYmax = -214748364;
-				ViewNotes_n = -214748364;
-				ViewReferencePointX = -214748364;
-				ViewReferencePointY = -214748364;
-				ViewScale = -214748364;
-				ViewSubType = -214748364;
-				ViewType = -214748364;
+				OutOfDateStatus = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewAnchorX = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewAnchorY = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewAnchorZ = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewAngle = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewBorderXmin = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewBorderYmin = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewBorderXmax = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewBorderYmax = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewNotes_n = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewReferencePointX = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewReferencePointY = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewScale = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewSubType = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+				ViewType = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
 				ViewInDrawingSheet = "";
 				// Every reset sets the shared DeviationMax back to 0.5, so constructing or
 				// resetting any View discards a tolerance set earlier for all views.

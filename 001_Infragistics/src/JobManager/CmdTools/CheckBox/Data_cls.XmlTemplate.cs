@@ -674,9 +674,9 @@ namespace JobManager.CmdTools.CheckBox
             {
                 Name = "";
                 // A large negative number marks the counts as not yet set.
-                ViewDependentObjects_n = -214748364;
-                RetainedObjects_n = -214748364;
-                ViewDependentObjects_n = -214748364;
+                ViewDependentObjects_n = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+                RetainedObjects_n = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
+                ViewDependentObjects_n = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
   
                 Views.Clear();
                 Patterns.Clear();

@@ -87,7 +87,7 @@ using Microsoft.VisualBasic.CompilerServices;
                     string wString_p = StartDateTime_p;
                     // The fallback value is a fixed tick count used when the generic conversion
                     // cannot parse the text either.
-                    System.DateTime wDefaultValue = new System.DateTime(599266080000000000L);
+                    System.DateTime wDefaultValue = VALSALOR.Tools.JF_ToolsFile.JF_DateReset;
                     System.DateTime CTypeTryDefault_ret = VALSALOR.Tools.JF_Tools.CTypeTryDefault<System.DateTime>(wString_p, ref wDefaultValue);
                     RunDateTimeConvertToDateTime_Ret = CTypeTryDefault_ret;
                     ProjectData.ClearProjectError();

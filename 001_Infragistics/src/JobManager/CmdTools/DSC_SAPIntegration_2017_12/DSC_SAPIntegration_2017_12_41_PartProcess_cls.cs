@@ -745,11 +745,11 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
                     }
                     // An unset end or start time equals this fixed tick value. It is replaced with
                     // the current time or the job start time.
-                    if (DateTime.Compare(JobData1_ObjectDataSet_Obj_pr.ProcessData_Obj.ProcessTimeEnd, new DateTime(599266080000000000L)) == 0)
+                    if (DateTime.Compare(JobData1_ObjectDataSet_Obj_pr.ProcessData_Obj.ProcessTimeEnd, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) == 0)
                     {
                         JobData1_ObjectDataSet_Obj_pr.ProcessData_Obj.ProcessTimeEnd = Microsoft.VisualBasic.DateAndTime.Now;
                     }
-                    if (DateTime.Compare(JobData1_ObjectDataSet_Obj_pr.ProcessData_Obj.ProcessTimeStart, new DateTime(599266080000000000L)) == 0)
+                    if (DateTime.Compare(JobData1_ObjectDataSet_Obj_pr.ProcessData_Obj.ProcessTimeStart, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) == 0)
                     {
                         JobData1_ObjectDataSet_Obj_pr.ProcessData_Obj.ProcessTimeStart = CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessEntireTimeStart;
                     }

@@ -160,12 +160,12 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
                     aObjectData.ProcessData_Obj.ProcessOnComputer = CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessOnComputer;
                     // This tick count is compared as the marker for a time never set; only then is
                     // the end time filled with the current time.
-                    if (DateTime.Compare(aObjectData.ProcessData_Obj.ProcessTimeEnd, new DateTime(599266080000000000L)) == 0)
+                    if (DateTime.Compare(aObjectData.ProcessData_Obj.ProcessTimeEnd, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) == 0)
                     {
                         aObjectData.ProcessData_Obj.ProcessTimeEnd = Microsoft.VisualBasic.DateAndTime.Now;
                     }
                     // An unset start time falls back to the start time of the whole job.
-                    if (DateTime.Compare(aObjectData.ProcessData_Obj.ProcessTimeStart, new DateTime(599266080000000000L)) == 0)
+                    if (DateTime.Compare(aObjectData.ProcessData_Obj.ProcessTimeStart, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) == 0)
                     {
                         aObjectData.ProcessData_Obj.ProcessTimeStart = CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessEntireTimeStart;
                     }

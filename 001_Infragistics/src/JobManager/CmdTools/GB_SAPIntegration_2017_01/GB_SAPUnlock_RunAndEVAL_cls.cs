@@ -151,11 +151,11 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
                     aObjectData.ProcessData_Obj.ProcessOnComputer = CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessOnComputer;
                     // This tick count serves as the marker for an unset time; such times are
                     // filled from now or from the job start.
-                    if (DateTime.Compare(aObjectData.ProcessData_Obj.ProcessTimeEnd, new DateTime(599266080000000000L)) == 0)
+                    if (DateTime.Compare(aObjectData.ProcessData_Obj.ProcessTimeEnd, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) == 0)
                     {
                         aObjectData.ProcessData_Obj.ProcessTimeEnd = Microsoft.VisualBasic.DateAndTime.Now;
                     }
-                    if (DateTime.Compare(aObjectData.ProcessData_Obj.ProcessTimeStart, new DateTime(599266080000000000L)) == 0)
+                    if (DateTime.Compare(aObjectData.ProcessData_Obj.ProcessTimeStart, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) == 0)
                     {
                         aObjectData.ProcessData_Obj.ProcessTimeStart = CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessEntireTimeStart;
                     }

@@ -658,12 +658,12 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
                         tObject.ProcessData_Obj.ProcessResultLink = JobManager.CmdTools.Controller.Tools.JobLog_lnkGen(RfJobFile_Org.Rf10_RefileLog_DPNE);
                     }
                     /* Set endtime if not set already */
-                    if (DateTime.Compare(tObject.ProcessData_Obj.ProcessTimeEnd, new DateTime(599266080000000000L)) == 0) // "1/1/0001 12:00:00 AM"
+                    if (DateTime.Compare(tObject.ProcessData_Obj.ProcessTimeEnd, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) == 0) // "1/1/0001 12:00:00 AM"
                     {
                         tObject.ProcessData_Obj.ProcessTimeEnd = DateAndTime.Now;
                     }
                     /* Set starttime if not set already */
-                    if (DateTime.Compare(tObject.ProcessData_Obj.ProcessTimeStart, new DateTime(599266080000000000L)) == 0)
+                    if (DateTime.Compare(tObject.ProcessData_Obj.ProcessTimeStart, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) == 0)
                     {
                         tObject.ProcessData_Obj.ProcessTimeStart = CLAGlobal.Instance.JobData1ToProcess.JobData_Obj.ProcessEntireTimeStart;
                     }
@@ -1241,7 +1241,7 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
                             // This tick value is DateTime.MinValue. It is the fallback when the
                             // SAP check-in date text cannot be converted, so an unparsable date
                             // leaves the part's last-modified date at the default.
-                            DateTime tempDefaultDate = new DateTime(599266080000000000L); // "1/1/0001 12:00:00 AM"
+                            DateTime tempDefaultDate = VALSALOR.Tools.JF_ToolsFile.JF_DateReset; // "1/1/0001 12:00:00 AM"
                             withBlock.ObjectFs_LastModDate = VALSALOR.Tools.JF_Tools.CTypeTryDefault<DateTime>(tempTartgetObject.DIS.lastCheckin_date, ref tempDefaultDate);
                             withBlock.ObjectLastModDate = withBlock.ObjectLastModDate;
                             withBlock.ObjectSpecialEditRuleSet = VALSALOR.PlmJobManager.JobServer.ObjectSpecialEditRule_enum.ObjectfindBy_FromSiteClassObjectName;

@@ -785,7 +785,7 @@ namespace JobManager.CmdTools.TcMultiSite_2012_02
 						pO.ObjectProcStateColStatusCur = ps.ProcessStateInterpreted(ref pO, CLAGlobal.Instance.JobData1ToProcess.JobData_Obj);
 						// Only end times still equal to this fixed tick value are replaced with
 						// the current time. Report-derived times from line 680 are kept.
-						if (System.DateTime.Compare(pO.ProcessData_Obj.ProcessTimeEnd, new System.DateTime(599266080000000000L)) == 0) {
+						if (System.DateTime.Compare(pO.ProcessData_Obj.ProcessTimeEnd, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) == 0) {
 							pO.ProcessData_Obj.ProcessTimeEnd = DateAndTime.Now;
 						}
 					}

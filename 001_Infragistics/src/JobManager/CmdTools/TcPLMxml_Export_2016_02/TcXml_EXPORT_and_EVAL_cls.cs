@@ -75,7 +75,7 @@ namespace JobManager.CmdTools.TcPLMxml_Export_2016_02
                 // 599266080000000000 ticks is 1 Jan 1900; an end time still equal to it is treated
                 // as never set, so it is replaced by the current time before the job result is
                 // written.
-                if (DateTime.Compare(ObjectData_Obj.ProcessData_Obj.ProcessTimeEnd, new DateTime(599266080000000000)) == 0)
+                if (DateTime.Compare(ObjectData_Obj.ProcessData_Obj.ProcessTimeEnd, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) == 0)
                 {
                     ObjectData_Obj.ProcessData_Obj.ProcessTimeEnd = DateAndTime.Now;
                 }

@@ -60,7 +60,7 @@ namespace JobManager.CmdTools.TcPLMxml_Export_2016_02
                 // The tick value 599266080000000000 is the DateTime value for 1900-01-01 00:00. An
                 // end time still equal to it was never set by RunForObject, so the current time is
                 // used to keep durations meaningful.
-                if ((DateTime.Compare(ObjectData_Item_Cur.ProcessData_Obj.ProcessTimeEnd, new DateTime(599266080000000000L)) == 0))
+                if ((DateTime.Compare(ObjectData_Item_Cur.ProcessData_Obj.ProcessTimeEnd, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) == 0))
                     ObjectData_Item_Cur.ProcessData_Obj.ProcessTimeEnd = DateAndTime.Now;
 
             }

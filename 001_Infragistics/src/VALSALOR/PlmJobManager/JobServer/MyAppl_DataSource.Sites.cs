@@ -431,12 +431,12 @@ namespace VALSALOR.PlmJobManager.JobServer
                 rslt.ImportDsLastModDateBegin = CTypeTryDefault_Val<DateTime>(Sites_tbl_View_p[I]["ImportDsLastModDateBegin"], new DateTime(1900, 1, 1));
                 rslt.ImportIrLastReleaseDateBegin = CTypeTryDefault_Val<DateTime>(Sites_tbl_View_p[I]["ImportIrLastReleaseDateBegin"], new DateTime(1900, 1, 1));
                 // -214748364 is the default when the column gives no value.
-                rslt.ImportAssembMaxComp = CTypeTryDefault_Val<int>(Sites_tbl_View_p[I]["ImportAssembMaxComp"], -214748364);
-                rslt.ImportAssembMaxLev = CTypeTryDefault_Val<int>(Sites_tbl_View_p[I]["ImportAssembMaxLev"], -214748364);
-                rslt.ImportAssembMaxTimeSec = CTypeTryDefault_Val<int>(Sites_tbl_View_p[I]["ImportAssembMaxTimeSec"], -214748364);
+                rslt.ImportAssembMaxComp = CTypeTryDefault_Val<int>(Sites_tbl_View_p[I]["ImportAssembMaxComp"], JF_ToolsFile.JF_IntegerReset);
+                rslt.ImportAssembMaxLev = CTypeTryDefault_Val<int>(Sites_tbl_View_p[I]["ImportAssembMaxLev"], JF_ToolsFile.JF_IntegerReset);
+                rslt.ImportAssembMaxTimeSec = CTypeTryDefault_Val<int>(Sites_tbl_View_p[I]["ImportAssembMaxTimeSec"], JF_ToolsFile.JF_IntegerReset);
                 // Clamped to at least 1, so an empty column gives 1 instead of the negative
                 // default.
-                rslt.ImportMsgAfterNImports = Math.Max(CTypeTryDefault_Val<int>(Sites_tbl_View_p[I]["ImportMsgAfterNImports"], -214748364), 1);
+                rslt.ImportMsgAfterNImports = Math.Max(CTypeTryDefault_Val<int>(Sites_tbl_View_p[I]["ImportMsgAfterNImports"], JF_ToolsFile.JF_IntegerReset), 1);
                 rslt.ImportLevelType = CTypeTryDefault_Val<int>(Sites_tbl_View_p[I]["ImportLevelType"], 10);
                 rslt.ImportReadNew = CTypeTryDefault_Val<bool>(Sites_tbl_View_p[I]["ImportReadNew"], false);
                 rslt.ImportPrjData = CTypeTryDefault_Val<bool>(Sites_tbl_View_p[I]["ImportPrjData"], false);

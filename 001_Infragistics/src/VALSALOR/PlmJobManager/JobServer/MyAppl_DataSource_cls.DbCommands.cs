@@ -73,7 +73,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                     Datasets_and_Irs_Obj_r.IrOwningSiteID = Datasets_and_Irs_Obj_r.ObjectOwningSiteID;
                     // This is a fixed fallback for a last-mod date that cannot be converted. The
                     // release date falls back to DateTime.MinValue instead.
-                    var defaultDate = new DateTime(599266080000000000L);
+                    var defaultDate = VALSALOR.Tools.JF_ToolsFile.JF_DateReset;
                     Datasets_and_Irs_Obj_r.ObjectLastModDate = JF_Tools.CTypeTryDefault<DateTime>(RuntimeHelpers.GetObjectValue(dr["ObjectLastModDate"]), ref defaultDate);
                     defaultDate = DateTime.MinValue;
                     Datasets_and_Irs_Obj_r.ObjectReleaseDate = JF_Tools.CTypeTryDefault<DateTime>(RuntimeHelpers.GetObjectValue(dr["ObjectReleaseDate"]), ref defaultDate);

@@ -80,9 +80,9 @@ namespace VALSALOR.PlmJobManager.JobServer
                             // This date is used as the fallback when the stored time cannot be
                             // converted. minDate is passed by ref, so it is recreated before each
                             // use.
-                            DateTime minDate = new DateTime(599266080000000000); // min Date
+                            DateTime minDate = VALSALOR.Tools.JF_ToolsFile.JF_DateReset; // min Date
                             ObjectData_obj_p.ProcessData_Obj.ProcessTimeStart = JF_Tools.CTypeTryDefault<DateTime>(returnValues.ReturnDataTable.Rows[0]["ProcessTimeStart"].ToString(), ref minDate);
-                            minDate = new DateTime(599266080000000000); // min Date
+                            minDate = VALSALOR.Tools.JF_ToolsFile.JF_DateReset; // min Date
                             ObjectData_obj_p.ProcessData_Obj.ProcessTimeEnd = JF_Tools.CTypeTryDefault<DateTime>(returnValues.ReturnDataTable.Rows[0]["ProcessTimeEnd"].ToString(), ref minDate);
                             defaultString = "";
                             JobData_obj_p.ProcessPacketName = JF_Tools.CTypeTryDefault<string>(returnValues.ReturnDataTable.Rows[0]["ProcessPacketName"].ToString(), ref defaultString);

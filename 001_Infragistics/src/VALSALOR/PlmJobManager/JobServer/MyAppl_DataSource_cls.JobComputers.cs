@@ -100,8 +100,8 @@ private void JobComputers_tbl_DataTable_TableNewRow(object sender, DataTableNewR
     // New computers start inactive and with the "not set" connection dates, so they are not used
     // until someone sets them up.
     e.Row["ComputerAktiv"] = false;
-    e.Row["LastConnectionDateTimeLocal"] = new DateTime(599266080000000000L);
-    e.Row["LastConnectionDateTimeGMT"] = new DateTime(599266080000000000L);
+    e.Row["LastConnectionDateTimeLocal"] = VALSALOR.Tools.JF_ToolsFile.JF_DateReset;
+    e.Row["LastConnectionDateTimeGMT"] = VALSALOR.Tools.JF_ToolsFile.JF_DateReset;
     e.Row["ComputerAssignment"] = "JobClient";
     e.Row["Notice"] = $"New:[{System.DateTime.Now.ToShortDateString()}]";
     e.Row["JobStateInfoCur"] = e.Row["Notice"].ToString() + " add to JobClient list. #toDo: Please setup JobClient settings.";
@@ -172,9 +172,9 @@ public JobComputer_cls JobComputers_tbl_ComputerData_AddUpdateGet(JobComputer_cl
             // The constructed date is the "not set" marker, the same value that new rows and row
             // reading use as a default. A client that reports this value leaves the stored
             // connection time as it is. Any other value overwrites the stored time.
-            if (DateTime.Compare(selectedClientComputer.LastConnectionDateTimeLocal, new DateTime(599266080000000000L)) != 0)
+            if (DateTime.Compare(selectedClientComputer.LastConnectionDateTimeLocal, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) != 0)
                 var_JobComputer_clsThisDataRow["LastConnectionDateTimeLocal"] = selectedClientComputer.LastConnectionDateTimeLocal;
-            if (DateTime.Compare(selectedClientComputer.LastConnectionDateTimeGMT, new DateTime(599266080000000000L)) != 0)
+            if (DateTime.Compare(selectedClientComputer.LastConnectionDateTimeGMT, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) != 0)
                 var_JobComputer_clsThisDataRow["LastConnectionDateTimeGMT"] = selectedClientComputer.LastConnectionDateTimeGMT;
             // Only non-empty values overwrite the row. A client that omits a field keeps what the
             // database already holds. The `?? ""` parts do not guard against null here, because
@@ -302,9 +302,9 @@ public JobComputer_cls JobComputers_tbl_Get_JobComputer_Obj_by_ComputerDataRow(D
     selectedJobComputer_cls.TimeSchedule = JobComputers_tbl_DataRow_p["TimeSchedule"].ToString().Trim();
     // The default date is assigned again before the second conversion because the first call
     // receives it by reference and may change it.
-    DateTime _tmpDateDefault = new DateTime(599266080000000000L);
+    DateTime _tmpDateDefault = VALSALOR.Tools.JF_ToolsFile.JF_DateReset;
     selectedJobComputer_cls.LastConnectionDateTimeLocal = JF_Tools.CTypeTryDefault<DateTime>((JobComputers_tbl_DataRow_p["LastConnectionDateTimeLocal"]), ref _tmpDateDefault);
-    _tmpDateDefault = new DateTime(599266080000000000L);
+    _tmpDateDefault = VALSALOR.Tools.JF_ToolsFile.JF_DateReset;
     selectedJobComputer_cls.LastConnectionDateTimeGMT = JF_Tools.CTypeTryDefault<DateTime>((JobComputers_tbl_DataRow_p["LastConnectionDateTimeGMT"]), ref _tmpDateDefault);
     selectedJobComputer_cls.JobStateInfoCur = JobComputers_tbl_DataRow_p["JobStateInfoCur"].ToString().Trim();
     selectedJobComputer_cls.ComputerDescription = JobComputers_tbl_DataRow_p["ComputerDescription"].ToString().Trim();

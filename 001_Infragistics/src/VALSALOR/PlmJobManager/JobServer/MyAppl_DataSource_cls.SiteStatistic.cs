@@ -39,7 +39,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                 this.NxMasterCount_SqlPara.Direction = ParameterDirection.Output;
                 this.NxMasterCount_SqlPara.Value = new DateTime(1900, 1, 1);
                 this.NxNonMasterCount_SqlPara.Direction = ParameterDirection.Output;
-                this.NxNonMasterCount_SqlPara.Value = -214748364;
+                this.NxNonMasterCount_SqlPara.Value = VALSALOR.Tools.JF_ToolsFile.JF_IntegerReset;
 
                 //Call resets for all Ref.Objects
                 this.Return_Obj.ResetToDefaultValues();

@@ -331,11 +331,11 @@ namespace VALSALOR.PlmJobManager.JobServer
 					// This tick count is the "no date" marker used in this class;
 					// ResetDataToDefault_Values sets the same value, and the write-back compares
 					// against it.
-					DateTime defaultDate = new DateTime(599266080000000000L);
+					DateTime defaultDate = VALSALOR.Tools.JF_ToolsFile.JF_DateReset;
 					taskSchedulerDefCl3.ProcessLastRunEnd = JF_Tools.CTypeTryDefault<DateTime>(RuntimeHelpers.GetObjectValue(item2), ref defaultDate);
 					TaskSchedulerDef_cls taskSchedulerDefCl4 = this;
 					object obj1 = this.TaskScheduler_DataRow_lp["ProcessLastRunStart"];
-					defaultDate = new DateTime(599266080000000000L);
+					defaultDate = VALSALOR.Tools.JF_ToolsFile.JF_DateReset;
 					taskSchedulerDefCl4.ProcessLastRunStart = JF_Tools.CTypeTryDefault<DateTime>(RuntimeHelpers.GetObjectValue(obj1), ref defaultDate);
 					this.ProcessType = this.TaskShedulerProcessTypeStringToEnum(RuntimeHelpers.GetObjectValue(this.TaskScheduler_DataRow_lp["ProcessType"]).ToString());
 					this.ProcessOwner = RuntimeHelpers.GetObjectValue(this.TaskScheduler_DataRow_lp["ProcessOwner"]).ToString().Trim();
@@ -438,7 +438,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 				TaskScheduler_DataRow_p["ProcessLastMsg"] = this.ProcessLastMsg;
 				// The end time is skipped while it still holds the "no date" marker, so the stored
 				// end time is not overwritten. The start time is always written.
-				if (DateTime.Compare(this.ProcessLastRunEnd, new DateTime(599266080000000000L)) != 0)
+				if (DateTime.Compare(this.ProcessLastRunEnd, VALSALOR.Tools.JF_ToolsFile.JF_DateReset) != 0)
 				{
 					TaskScheduler_DataRow_p["ProcessLastRunEnd"] = this.ProcessLastRunEnd;
 				}
@@ -465,8 +465,8 @@ namespace VALSALOR.PlmJobManager.JobServer
 			this.ProcessState = "";
 			this.ProcessStepControl = "";
 			this.ProcessLastMsg = "";
-			this.ProcessLastRunStart = new DateTime(599266080000000000L);
-			this.ProcessLastRunEnd = new DateTime(599266080000000000L);
+			this.ProcessLastRunStart = VALSALOR.Tools.JF_ToolsFile.JF_DateReset;
+			this.ProcessLastRunEnd = VALSALOR.Tools.JF_ToolsFile.JF_DateReset;
 			// ProcessOwner and ProcessTaskParameterPacket are not reset and keep their previous
 			// values.
 			this.ProcessType = TaskSchedulerDef_cls.TaskShedulerProcessType_Enum.TaskJob;
