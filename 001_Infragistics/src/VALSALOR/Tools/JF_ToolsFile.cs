@@ -572,10 +572,9 @@ namespace VALSALOR.Tools
                 {
                     // On a read error all content is cleared, so the object never holds a partly
                     // read file.
-                    var c = Ex;
                     ResetToDefaultVaule();
                     Result.ReturnBol = false;
-                    Result.Ex = c;
+                    Result.Ex = Ex;
                 }
             }
             #endregion // Read
@@ -604,12 +603,11 @@ namespace VALSALOR.Tools
                 }
                 catch (Exception Ex)
                 {
-                    var c = Ex;
                     // A write error also clears the loaded lines and derived views, not just the
                     // result.
                     ResetToDefaultVaule();
                     Result.ReturnBol = false;
-                    Result.Ex = c;
+                    Result.Ex = Ex;
                 }
             }
             #endregion // Write

@@ -83,7 +83,6 @@ using Microsoft.VisualBasic.CompilerServices;
                     // SetProjectError and ClearProjectError keep the Visual Basic Err object in
                     // step with the caught exception.
                     ProjectData.SetProjectError(Ex);
-                    System.Exception MyEx = Ex;
                     string wString_p = StartDateTime_p;
                     // The fallback value is a fixed tick count used when the generic conversion
                     // cannot parse the text either.
@@ -362,11 +361,10 @@ using Microsoft.VisualBasic.CompilerServices;
                 catch (System.Exception Ex)
                 {
                     ProjectData.SetProjectError(Ex);
-                    System.Exception MyEx = Ex;
                     // Any exception not handled above is stored in ExecutingReturn rather than
                     // thrown; callers must check the returned object.
                     ExecutingReturn.ExMsg = string.Format("Data_cls.ReadFromXMLFile:{0}", XmlFile_DPNE);
-                    ExecutingReturn.Ex = MyEx;
+                    ExecutingReturn.Ex = Ex;
                     ProjectData.ClearProjectError();
                 }
                 return ExecutingReturn;
