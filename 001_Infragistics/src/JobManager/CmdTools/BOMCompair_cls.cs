@@ -137,8 +137,7 @@ namespace JobManager.CmdTools
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                result.Ex = ex2;
+                result.Ex = ex;
                 ProjectData.ClearProjectError();
             }
             return result;
@@ -174,8 +173,7 @@ namespace JobManager.CmdTools
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception ex2 = ex;
-                    JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, $"ERROR on copying file {tempBomXmlFile_Pre_l3} to {newXmlFile_Pre_l}" + Environment.NewLine + $",{ex2.Message}");
+                    JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, $"ERROR on copying file {tempBomXmlFile_Pre_l3} to {newXmlFile_Pre_l}" + Environment.NewLine + $",{ex.Message}");
                     ProjectData.ClearProjectError();
                 }
             }
@@ -305,11 +303,10 @@ namespace JobManager.CmdTools
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
                 BOMCompairResults_Obj_l.BOM103_Xml_Files_Obj.ResCode_SetTo_ResCodeOnError();
                 BOMCompairResults_Obj_l.BOM103_Xml_Files_Obj.ResMsg = $"ERR {BOMCompairResults_Obj_l.BOM103_Xml_Files_Obj.ResCodeOnError}";
-                BOMCompairResults_Obj_l.BOM103_Xml_Files_Obj.ResMsgExtendet.AppendLine($"ERR on BOM compare:{ex2.Message}");
-                JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, $"ERROR on BOM compare {Xml_1pre_DPNE_p} / {Xml_2post_DPNE_p}" + Environment.NewLine + $",{ex2.Message}");
+                BOMCompairResults_Obj_l.BOM103_Xml_Files_Obj.ResMsgExtendet.AppendLine($"ERR on BOM compare:{ex.Message}");
+                JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, $"ERROR on BOM compare {Xml_1pre_DPNE_p} / {Xml_2post_DPNE_p}" + Environment.NewLine + $",{ex.Message}");
                 ProjectData.ClearProjectError();
             }
             return BOMCompairResults_Obj_l;
@@ -470,8 +467,7 @@ namespace JobManager.CmdTools
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, "Err on getting CB settings", $"{ex2.Message}");
+                JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, "Err on getting CB settings", $"{ex.Message}");
                 ProjectData.ClearProjectError();
             }
             return results;
@@ -1306,8 +1302,7 @@ namespace JobManager.CmdTools
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception ex2 = ex;
-                    JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, $"Error on copying file {tempBomXmlFile_Post_p} to {newXmlFile_Post_l}" + Environment.NewLine + $",{ex2.Message}");
+                    JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, $"Error on copying file {tempBomXmlFile_Post_p} to {newXmlFile_Post_l}" + Environment.NewLine + $",{ex.Message}");
                     ProjectData.ClearProjectError();
                 }
             }

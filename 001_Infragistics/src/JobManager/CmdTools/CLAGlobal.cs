@@ -539,7 +539,6 @@ Env:JobRoot_DP (Prio1) + JobMgr_JobRoot_DP (Prio2)", "Job Root dir")]
 				}
 				catch (Exception ex)
 				{
-					Exception myEx_lp = ex;
 					return BOMCompairForProcess_Enum.P1_TcSiteCons;
 				}
 			}
@@ -574,7 +573,6 @@ Env:JobRoot_DP (Prio1) + JobMgr_JobRoot_DP (Prio2)", "Job Root dir")]
 					}
 					catch (Exception ex)
 					{
-						Exception myEx_lp = ex;
 					}
 				}
 				switch (BOMCompairForProcess_Enum)

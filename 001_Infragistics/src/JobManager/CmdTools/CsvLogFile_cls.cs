@@ -522,8 +522,7 @@ namespace JobManager.CmdTools
             catch (Exception eErr)
             {
                 ProjectData.SetProjectError(eErr);
-                Exception ex = eErr;
-                Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, ex.Message, true, "");
+                Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, eErr.Message, true, "");
                 ProjectData.ClearProjectError();
                 return;
             }
@@ -553,7 +552,6 @@ namespace JobManager.CmdTools
             catch (Exception eErr)
             {
                 ProjectData.SetProjectError(eErr);
-                Exception ex = eErr;
                 if (trys_p < nTimes_p)
                 {
                     Thread.Sleep(100);
@@ -561,7 +559,7 @@ namespace JobManager.CmdTools
                 }
                 else
                 {
-                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, ex.Message, true, "");
+                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, eErr.Message, true, "");
                 }
                 ProjectData.ClearProjectError();
             }
@@ -608,8 +606,7 @@ namespace JobManager.CmdTools
                 catch (Exception eErr)
                 {
                     ProjectData.SetProjectError(eErr);
-                    Exception ex = eErr;
-                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, ex.Message, true, "");
+                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, eErr.Message, true, "");
                     ProjectData.ClearProjectError();
                 }
             }
@@ -630,7 +627,6 @@ namespace JobManager.CmdTools
             catch (Exception eErr)
             {
                 ProjectData.SetProjectError(eErr);
-                Exception ex = eErr;
                 if (trys_p < nTimes_p)
                 {
                     Thread.Sleep(100);
@@ -638,7 +634,7 @@ namespace JobManager.CmdTools
                 }
                 else
                 {
-                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, ex.Message, true, "");
+                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, eErr.Message, true, "");
                 }
                 ProjectData.ClearProjectError();
             }
@@ -672,7 +668,6 @@ namespace JobManager.CmdTools
             catch (Exception eErr)
             {
                 ProjectData.SetProjectError(eErr);
-                Exception ex = eErr;
                 if (trys_p < nTimes_p)
                 {
                     Thread.Sleep(100);
@@ -680,7 +675,7 @@ namespace JobManager.CmdTools
                 }
                 else
                 {
-                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, ex.Message, true, "");
+                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, eErr.Message, true, "");
                 }
                 ProjectData.ClearProjectError();
             }
@@ -712,8 +707,7 @@ namespace JobManager.CmdTools
                 catch (Exception eErr)
                 {
                     ProjectData.SetProjectError(eErr);
-                    Exception ex = eErr;
-                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, ex.Message, true, "");
+                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, eErr.Message, true, "");
                     ProjectData.ClearProjectError();
                 }
             }
@@ -733,7 +727,6 @@ namespace JobManager.CmdTools
             catch (Exception eErr)
             {
                 ProjectData.SetProjectError(eErr);
-                Exception ex = eErr;
                 if (index_p <= nTimes_p)
                 {
                     strArray = this.ReadAllLinesOfFileNTimes(path_DPNE_p, nTimes_p, index_p + 1);
@@ -741,7 +734,7 @@ namespace JobManager.CmdTools
                 }
                 else
                 {
-                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, ex.Message, true, "");
+                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, eErr.Message, true, "");
                     strArray = null;
                     ProjectData.ClearProjectError();
                 }
@@ -991,8 +984,7 @@ namespace JobManager.CmdTools
             catch (Exception eErr)
             {
                 ProjectData.SetProjectError(eErr);
-                Exception ex = eErr;
-                Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, ex.Message, true, "");
+                Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, eErr.Message, true, "");
                 ProjectData.ClearProjectError();
             }
         }

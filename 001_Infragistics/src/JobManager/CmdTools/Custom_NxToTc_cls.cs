@@ -350,7 +350,6 @@ namespace JobManager.CmdTools
 											}
 											catch (Exception ex)
 											{
-												Exception exp = ex;
 												ResultSec_cls resultSec = ObjectDataSetCur_Obj.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecNxImp);
 												resultSec.SetDefaultOk();
 											}

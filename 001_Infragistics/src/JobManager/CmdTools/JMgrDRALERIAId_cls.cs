@@ -170,9 +170,8 @@ namespace JobManager.CmdTools
 			}
 			catch (Exception exception1)
 			{
-				Exception exception = exception1;
 				Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Concat("Errorn on parsing MTUid [", JobMgrDRALERIAId_p, "]"));
-				Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, exception.Message);
+				Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, exception1.Message);
 				this.ParsingOK = false;
 			}
 		}

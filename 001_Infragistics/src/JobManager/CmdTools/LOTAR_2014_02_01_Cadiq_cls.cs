@@ -184,7 +184,6 @@ namespace JobManager.CmdTools
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				ProjectData.ClearProjectError();
 			}
 			List<CadiqChecker_cls> list = new List<CadiqChecker_cls>();
@@ -217,7 +216,6 @@ namespace JobManager.CmdTools
 					catch (Exception ex3)
 					{
 						ProjectData.SetProjectError(ex3);
-						Exception ex2 = ex3;
 						ProjectData.ClearProjectError();
 					}
 				}
@@ -234,7 +232,6 @@ namespace JobManager.CmdTools
 					catch (Exception ex4)
 					{
 						ProjectData.SetProjectError(ex4);
-						Exception ex2 = ex4;
 						ProjectData.ClearProjectError();
 					}
 				}
@@ -251,7 +248,6 @@ namespace JobManager.CmdTools
 					catch (Exception ex5)
 					{
 						ProjectData.SetProjectError(ex5);
-						Exception ex2 = ex5;
 						ProjectData.ClearProjectError();
 					}
 				}
@@ -268,7 +264,6 @@ namespace JobManager.CmdTools
 					catch (Exception ex6)
 					{
 						ProjectData.SetProjectError(ex6);
-						Exception ex2 = ex6;
 						ProjectData.ClearProjectError();
 					}
 				}
@@ -362,7 +357,6 @@ namespace JobManager.CmdTools
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
 					ProjectData.ClearProjectError();
 				}
 			}
@@ -518,7 +512,6 @@ namespace JobManager.CmdTools
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
 					ProjectData.ClearProjectError();
 				}
 			}
@@ -687,7 +680,6 @@ namespace JobManager.CmdTools
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
 					ProjectData.ClearProjectError();
 				}
 			}

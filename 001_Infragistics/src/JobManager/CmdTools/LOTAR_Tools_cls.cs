@@ -112,9 +112,8 @@ namespace JobManager.CmdTools
 				catch (Exception exception1)
 				{
 					ProjectData.SetProjectError(exception1);
-					Exception exception = exception1;
 					Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Concat("Error on reading file [", str2, "]"));
-					Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, exception.Message);
+					Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, exception1.Message);
 					ProjectData.ClearProjectError();
 					return null;
 				}
@@ -163,9 +162,8 @@ namespace JobManager.CmdTools
 				catch (Exception exception3)
 				{
 					ProjectData.SetProjectError(exception3);
-					Exception exception2 = exception3;
 					Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Concat("Error on parsing file [", str2, "]"));
-					Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, exception2.Message);
+					Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, exception3.Message);
 					ProjectData.ClearProjectError();
 					return null;
 				}

@@ -80,8 +80,7 @@ namespace JobManager.CmdTools
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                tmpJF.Ex = ex2;
+                tmpJF.Ex = ex;
                 ProjectData.ClearProjectError();
             }
 
@@ -114,7 +113,6 @@ namespace JobManager.CmdTools
                     catch (Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        Exception ex2 = ex;
                         ProjectData.ClearProjectError();
                     }
                 }
@@ -220,9 +218,8 @@ namespace JobManager.CmdTools
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
                 Controller.Tools.PrintObjectValue(Controller.Tools.PrintType_enum.DoPrintERR, "ERR on reading file", outputLog_DPNE, true, "");
-                Controller.Tools.PrintObjectValue(Controller.Tools.PrintType_enum.DoPrintERR, "Excpetion", ex2.Message, true, "");
+                Controller.Tools.PrintObjectValue(Controller.Tools.PrintType_enum.DoPrintERR, "Excpetion", ex.Message, true, "");
                 {
                     enumerator = ObjectDataList_p.GetEnumerator();
                     while (enumerator.MoveNext())
@@ -293,14 +290,12 @@ namespace JobManager.CmdTools
                     catch (Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        Exception ex2 = ex;
                         ProjectData.ClearProjectError();
                     }
                 }
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception ex2 = ex;
                     ProjectData.ClearProjectError();
                 }
 
@@ -369,8 +364,7 @@ namespace JobManager.CmdTools
                     catch (Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        Exception ex2 = ex;
-                        Controller.Tools.PrintObjectValue(Controller.Tools.PrintType_enum.DoPrintEXC, "ERR on delete file", file + "\r\n" + JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException, ex2, ""), true, "");
+                        Controller.Tools.PrintObjectValue(Controller.Tools.PrintType_enum.DoPrintEXC, "ERR on delete file", file + "\r\n" + JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException, ex, ""), true, "");
                         ProjectData.ClearProjectError();
                     }
                 }

@@ -183,9 +183,8 @@ namespace JobManager.CmdTools
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
 					Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("Error on generating direcotry: {0}", text), true);
-					Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex2.Message, true);
+					Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex.Message, true);
 					ProjectData.ClearProjectError();
 				}
 			}
@@ -207,9 +206,8 @@ namespace JobManager.CmdTools
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
 					Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("Error on generating direcotry: {0}", text), true);
-					Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex2.Message, true);
+					Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex.Message, true);
 					ProjectData.ClearProjectError();
 				}
 			}
@@ -340,11 +338,10 @@ namespace JobManager.CmdTools
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
 					resultSec_cls.ResMsg = "ERR";
 					resultSec_cls.ResCode = "210";
 					Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("Error on generating zip file: {0}", text5), true);
-					Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex2.Message, true);
+					Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex.Message, true);
 					ProjectData.ClearProjectError();
 				}
 				if (resultSec_cls.ResOk)
@@ -361,9 +358,8 @@ namespace JobManager.CmdTools
 					catch (Exception ex3)
 					{
 						ProjectData.SetProjectError(ex3);
-						Exception ex4 = ex3;
 						Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("Error on generating dir: {0}", text3), true);
-						Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex4.Message, true);
+						Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex3.Message, true);
 						ProjectData.ClearProjectError();
 					}
 					try
@@ -380,9 +376,8 @@ namespace JobManager.CmdTools
 						catch (Exception ex5)
 						{
 							ProjectData.SetProjectError(ex5);
-							Exception ex6 = ex5;
 							Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("Error on deleting dir: {0}", zipFolder_DP_p), true);
-							Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex6.Message, true);
+							Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex5.Message, true);
 							ProjectData.ClearProjectError();
 							return resultSec_cls;
 						}
@@ -390,9 +385,8 @@ namespace JobManager.CmdTools
 					catch (Exception ex7)
 					{
 						ProjectData.SetProjectError(ex7);
-						Exception ex8 = ex7;
 						Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("Error on copying zip: {0} -> {1}", text5, text2), true);
-						Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex8.Message, true);
+						Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex7.Message, true);
 						resultSec_cls.ResMsg = "ERR";
 						resultSec_cls.ResCode = "220";
 						ProjectData.ClearProjectError();
@@ -475,7 +469,6 @@ namespace JobManager.CmdTools
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				ProjectData.ClearProjectError();
 			}
 			try
@@ -486,10 +479,9 @@ namespace JobManager.CmdTools
 			catch (Exception ex3)
 			{
 				ProjectData.SetProjectError(ex3);
-				Exception ex4 = ex3;
 				// Returns false only when appending to the log failed.
 				result = false;
-				Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex4.Message, true);
+				Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex3.Message, true);
 				ProjectData.ClearProjectError();
 				return result;
 			}

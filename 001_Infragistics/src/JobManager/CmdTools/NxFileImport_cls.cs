@@ -191,13 +191,12 @@ namespace JobManager.CmdTools
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                Exception ex = exception;
                 ResultSec_cls excResultSec = Object_cur.ProcessData_Obj.ResGroups.Default.ResSecGet(RSecNx2Tc);
                 excResultSec.ResCode = ssFileImport_Res_r.ResultCodeAsString;
                 excResultSec.ResMsg = ssFileImport_Res_r.ResultMsg;
-                ssFileImport_Res_r.Ex = ex;
+                ssFileImport_Res_r.Ex = exception;
                 Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintEXC, "EXP FileImport:", true, "");
-                Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintEXC, ex.Message, true, "");                
+                Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintEXC, exception.Message, true, "");                
                 ProjectData.ClearProjectError();
 
             }
@@ -212,9 +211,8 @@ namespace JobManager.CmdTools
             catch (Exception writeException)
             {
                 ProjectData.SetProjectError(writeException);
-                Exception ex = writeException;
                 Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintERR, string.Format("Error on writing file: {0}", cMDJobLogPath), true, "");
-                Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintEXC, ex.Message, true, "");
+                Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintEXC, writeException.Message, true, "");
                 ProjectData.ClearProjectError();
             }
             try
@@ -225,9 +223,8 @@ namespace JobManager.CmdTools
             catch (Exception writeException)
             {
                 ProjectData.SetProjectError(writeException);
-                Exception ex = writeException;
                 Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintERR, string.Format("Error on writing file: {0}", cMDErrorOutputLogPath), true, "");
-                Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintEXC, ex.Message, true, "");
+                Controller.Tools.PrintMsg(Controller.Tools.PrintType_enum.DoPrintEXC, writeException.Message, true, "");
                 ProjectData.ClearProjectError();
             }
             Controller.Tools.Pause("After NxFileImport", false);

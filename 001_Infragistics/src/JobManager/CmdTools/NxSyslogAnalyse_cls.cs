@@ -276,8 +276,7 @@ namespace JobManager.CmdTools
 					}
 				}
 			} catch (Exception exception) {
-				Exception ex = exception;
-				JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, VALSALOR.Tools.JF_ErrHandler_cls.MyAppl_ExToStr(VALSALOR.Tools.JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0001_NotSpec, ex, string.Format("Error on parsing the NX.Syslog in function: NXSyslogAnalyseCustom01", new object[0])), true, "");
+				JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, VALSALOR.Tools.JF_ErrHandler_cls.MyAppl_ExToStr(VALSALOR.Tools.JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0001_NotSpec, exception, string.Format("Error on parsing the NX.Syslog in function: NXSyslogAnalyseCustom01", new object[0])), true, "");
 			}
 		}
 
@@ -499,8 +498,7 @@ namespace JobManager.CmdTools
 					this.Return_Obj_r.ErrMsg = string.Format("ERR: NXSyslogFile NOT automatily found in:{0}{1}{2}", NxSyslog_DP, Path.DirectorySeparatorChar, NxSyslogSearchMask_NE);
 				}
 			} catch (Exception excp) {
-				Exception ex = excp;
-				this.Return_Obj_r.Ex = ex;
+				this.Return_Obj_r.Ex = excp;
 			}
 			if (Operators.CompareString(NxSyslog_DPNE, "", false) != 0) {
 				this.NxSyslog_DPNE = NxSyslog_DPNE;
@@ -683,10 +681,9 @@ namespace JobManager.CmdTools
 										// trimmed.
 										NxCBSection_Obj.cliName = strLine.Substring(checked(strLine.IndexOf(NxSyslogAnalyse_cls.loadSearchKey) + NxSyslogAnalyse_cls.loadSearchKey.Length)).Trim();
 									} catch (Exception excp) {
-										Exception ex = excp;
 										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintERR, "Error on parsing CLIName for CB section in NXSyslog", true, "");
 										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintERR, "line: [" + strLine + "]", true, "");
-										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, ex.Message, true, "");
+										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, excp.Message, true, "");
 									}
 									try {
 										// The date is the text between the first "[" and the first
@@ -698,10 +695,9 @@ namespace JobManager.CmdTools
 										string strDateTime = strLine.Substring(iStart, iEnde);
 										NxCBSection_Obj.StartDate = System.DateTime.ParseExact(strDateTime, "yyyy-MM-dd HH:mm.ss", null);
 									} catch (Exception excp2) {
-										Exception ex2 = excp2;
 										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintERR, "Error on parsing date and time for CB section in NXSyslog", true, "");
 										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintERR, "line: [" + strLine + "]", true, "");
-										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, ex2.Message, true, "");
+										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, excp2.Message, true, "");
 									}
 								} else {
 									try {
@@ -715,10 +711,9 @@ namespace JobManager.CmdTools
 										int iEnde2 = checked(strLine.IndexOf(".prt") + 3 - strLine.LastIndexOf("\\"));
 										NxCBSection_Obj.cliName = strLine.Trim().Substring(iStart2, iEnde2).Trim();
 									} catch (Exception excp3) {
-										Exception ex3 = excp3;
 										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintERR, "Error on parsing CLIName for NX section in NXSyslog", true, "");
 										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintERR, "line: [" + strLine + "]", true, "");
-										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, ex3.Message, true, "");
+										JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, excp3.Message, true, "");
 									}
 								}
 								// The section is added as soon as it starts, so even sections
@@ -739,10 +734,9 @@ namespace JobManager.CmdTools
 											string strDateTime2 = strLine.Substring(iStart3, iEnde3);
 											NxCBSection_Obj.EndDate = System.DateTime.ParseExact(strDateTime2, "yyyy-MM-dd HH:mm.ss", null);
 										} catch (Exception excp4) {
-											Exception ex4 = excp4;
 											JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintERR, "Error on parsing date and time for CB section in NXSyslog", true, "");
 											JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintERR, "line: [" + strLine + "]", true, "");
-											JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, ex4.Message, true, "");
+											JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, excp4.Message, true, "");
 										}
 									}
 									// Clearing the open section makes sure later lines are not
@@ -764,10 +758,9 @@ namespace JobManager.CmdTools
 					}
 				}
 			} catch (Exception excp5) {
-				Exception ex5 = excp5;
 				VALSALOR.Tools.JF_Return_cls refVar_7 = this.Return_Obj_r;
-				refVar_7.Ex = ex5;
-				refVar_7.ExMsg = string.Format("EX: Nx.Syslog AnlyseRun:[{0}] ex:Msg[{1}] ex.Name[{2}]", this.NxSyslog_DPNE, ex5.Message, ex5.GetType().Name);
+				refVar_7.Ex = excp5;
+				refVar_7.ExMsg = string.Format("EX: Nx.Syslog AnlyseRun:[{0}] ex:Msg[{1}] ex.Name[{2}]", this.NxSyslog_DPNE, excp5.Message, excp5.GetType().Name);
 				JobManager.CmdTools.Controller.Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.Verbose, this.Return_Obj_r.ExMsg, true, "");
 			}
 			// Marked done even after an exception, so a failed file is not re-read for the same

@@ -141,7 +141,6 @@ namespace JobManager.CmdTools
                         }
                         catch (Exception ex)
                         {
-                            var ERRMSG = ex;
                             Material = "";
                         }
                     }

@@ -331,7 +331,6 @@ namespace VALSALOR.Tools
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var _nicht = ex;
                 ProjectData.ClearProjectError();
             }
 
@@ -858,7 +857,6 @@ namespace VALSALOR.Tools
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception _funcError = ex;
                 //*********Die Instanz wurde nicht gefunden.
                 if(DefaultValue == null)
                 {
@@ -867,7 +865,7 @@ namespace VALSALOR.Tools
                                 + "] des Typs ["
                                 + typeof(t).Name
                                 + "] konnte nicht gefunden werden, wird aber benötigt!!"
-                            , _funcError
+                            , ex
                             )
                         ;
                 }
@@ -911,13 +909,12 @@ namespace VALSALOR.Tools
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception _funcError = ex;
                 throw new Exception("Eine Objektinstanz des Typs ["
                 + typeof(t).Name
                  + "] konnt nicht unter dem Namen ["
                  + EntryName
                  + "] in Unity registriert werden!"
-                 , _funcError
+                 , ex
                  )
                  ;
             }

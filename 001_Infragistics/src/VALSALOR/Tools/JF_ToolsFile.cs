@@ -1611,8 +1611,7 @@ namespace VALSALOR.Tools
                 }
                 catch (Exception ex)
                 {
-                    var _EX = ex;
-                    Result.Ex = _EX;
+                    Result.Ex = ex;
                 }
             }
 

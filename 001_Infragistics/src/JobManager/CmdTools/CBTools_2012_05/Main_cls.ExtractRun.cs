@@ -230,10 +230,9 @@ namespace JobManager.CmdTools.CBTools_2012_05
             {
                 // Any exception is attached to the result instead of being rethrown, so callers
                 // must check Ex as well as the OK flag.
-                Exception exMessage = Exc;
 
-                Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintEXC, "ExceptionMsg", exMessage.Message);
-                Result_NXCBExtractProcess_r.Ex = exMessage;
+                Tools.PrintObjectValue(Tools.PrintType_enum.DoPrintEXC, "ExceptionMsg", Exc.Message);
+                Result_NXCBExtractProcess_r.Ex = Exc;
             }
 
             // **********************************

@@ -179,16 +179,15 @@ namespace JobManager.CmdTools.CBTools_2012_05
                         // A failure in one object is recorded as CB-105 and the loop goes on with
                         // the next object. The message carries the text of the exception.
                         ProjectData.SetProjectError(ex);
-                        Exception ex1 = ex;
                         ObjectDataSetCur_Loop.ProcessData_Obj.ProcessResultCode = "CB-105";
 
                         if ((CB_Tools_LoopObj) is object)
                         {
-                            ObjectDataSetCur_Loop.ProcessData_Obj.ProcessResultMsg = String.Format("CB-ERR:" + JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException, ex1, "CB-COMPAIR"));
+                            ObjectDataSetCur_Loop.ProcessData_Obj.ProcessResultMsg = String.Format("CB-ERR:" + JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException, ex, "CB-COMPAIR"));
                         }
                         else
                         {
-                            ObjectDataSetCur_Loop.ProcessData_Obj.ProcessResultMsg = String.Format("CB-ERR:" + JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException, ex1, "CB-COMPAIR"));
+                            ObjectDataSetCur_Loop.ProcessData_Obj.ProcessResultMsg = String.Format("CB-ERR:" + JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException, ex, "CB-COMPAIR"));
                         }
 
                         ProjectData.ClearProjectError();
@@ -220,8 +219,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex1 = ex;
-                ResultRet_Obj.Ex = ex1;
+                ResultRet_Obj.Ex = ex;
                 ProjectData.ClearProjectError();
             }
 

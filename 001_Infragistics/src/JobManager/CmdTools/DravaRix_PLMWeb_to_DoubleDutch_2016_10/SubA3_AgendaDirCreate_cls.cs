@@ -41,8 +41,7 @@ namespace JobManager.CmdTools.DravaRix_PLMWeb_to_DoubleDutch_2016_10
             }
             catch (Exception ex_cast)
             {
-                Exception ex = ex_cast;
-                JFReturn.Ex = ex;
+                JFReturn.Ex = ex_cast;
             }
             return JFReturn;
         }

@@ -736,9 +736,8 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
                 }
             } catch (Exception ex) {
                 ProjectData.SetProjectError(ex);
-                var FromEx = ex;
-                JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, "ExceptionMsg", FromEx.Message, true, "");
-                JF_Return_Obj.Ex = FromEx;
+                JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, "ExceptionMsg", ex.Message, true, "");
+                JF_Return_Obj.Ex = ex;
                 ProjectData.ClearProjectError();
             }
             return JF_Return_Obj;

@@ -57,7 +57,6 @@ namespace JobManager.CmdTools.MailCmd
                 catch (Exception e)
                 {
                     ProjectData.SetProjectError(e);
-                    Exception ex = e;
                     // Callers must treat UnKown as "no valid sub action".
                     // SubActionParameterNamesGet yields nothing for it.
                     functionReturnValue = SubAction_Enums.UnKown;

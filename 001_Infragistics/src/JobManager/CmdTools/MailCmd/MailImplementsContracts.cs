@@ -215,8 +215,7 @@ namespace JobManager.CmdTools.MailCmd
             {
                 // The body is assigned only after a successful read, so when the read fails the
                 // body is left as it was and the exception is stored in Result_LastAction.
-                Exception TmpException = ex;
-                Result_LastAction.Ex = TmpException;
+                Result_LastAction.Ex = ex;
             }
         }//BodyTextReadFromFile
         #endregion
@@ -409,26 +408,22 @@ namespace JobManager.CmdTools.MailCmd
             }
             catch (Quiksoft.FreeSMTP.FileIOException migex)
             {
-                Quiksoft.FreeSMTP.FileIOException Expression_Lp = migex;
-                Result_Last_MailAction.Ex = Expression_Lp;
+                Result_Last_MailAction.Ex = migex;
                 Result_Last_MailAction.ExitMsg = "File IO error: ";
             }
             catch (Quiksoft.FreeSMTP.SMTPConnectionException migex)
             {
-                Quiksoft.FreeSMTP.SMTPConnectionException Expression_Lp = migex;
-                Result_Last_MailAction.Ex = Expression_Lp;
+                Result_Last_MailAction.Ex = migex;
                 Result_Last_MailAction.ExitMsg = "Connection error: ";
             }
             catch (Quiksoft.FreeSMTP.SMTPProtocolException migex)
             {
-                Quiksoft.FreeSMTP.SMTPProtocolException Expression_Lp = migex;
-                Result_Last_MailAction.Ex = Expression_Lp;
+                Result_Last_MailAction.Ex = migex;
                 Result_Last_MailAction.ExitMsg = "SMTP protocol error: ";
             }
             catch (Exception ex)
             {
-                Exception Expression_Lp = ex;
-                Result_Last_MailAction.Ex = Expression_Lp;
+                Result_Last_MailAction.Ex = ex;
             }
             finally
             {
@@ -521,29 +516,25 @@ namespace JobManager.CmdTools.MailCmd
             }
             catch (Quiksoft.FreeSMTP.FileIOException ex)
             {
-                Quiksoft.FreeSMTP.FileIOException tmpEx = ex;
-                Result_Last_MailAction.Ex = tmpEx;
+                Result_Last_MailAction.Ex = ex;
                 Result_Last_MailAction.ExitMsg = "File IO error: ";
                 Aborted_Lp = true;
             }
             catch (Quiksoft.FreeSMTP.SMTPConnectionException ex)
             {
-                Quiksoft.FreeSMTP.SMTPConnectionException tmpEx = ex;
-                Result_Last_MailAction.Ex = tmpEx;
+                Result_Last_MailAction.Ex = ex;
                 Result_Last_MailAction.ExitMsg = "Connection error: ";
                 Aborted_Lp = true;
             }
             catch (Quiksoft.FreeSMTP.SMTPProtocolException ex)
             {
-                Quiksoft.FreeSMTP.SMTPProtocolException tmpEx = ex;
-                Result_Last_MailAction.Ex = tmpEx;
+                Result_Last_MailAction.Ex = ex;
                 Result_Last_MailAction.ExitMsg = "SMTP protocol error: ";
                 Aborted_Lp = true;
             }
             catch (Exception ex)
             {
-                Exception tmpEx = ex;
-                Result_Last_MailAction.Ex = tmpEx;
+                Result_Last_MailAction.Ex = ex;
                 Aborted_Lp = true;
             }
             finally

@@ -166,8 +166,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                             // Exceptions are stored on the result, not rethrown; callers have to
                             // inspect result.Ex.
                             ProjectData.SetProjectError(ex);
-                            Exception ex2 = ex;
-                            result.Ex = ex2;
+                            result.Ex = ex;
                             ProjectData.ClearProjectError();
                         }
                         
@@ -380,8 +379,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
-				functionReturnValue.Ex = ex2;
+				functionReturnValue.Ex = ex;
 				ProjectData.ClearProjectError();
 			}
 
@@ -466,8 +464,7 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                         catch (Exception ex)
                         {
                             ProjectData.SetProjectError(ex);
-                            Exception ex2 = ex;
-                            result.Ex = ex2;
+                            result.Ex = ex;
                             ProjectData.ClearProjectError();
                         }
                         

@@ -145,7 +145,6 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                     // with the caught exception. The exception itself is discarded on purpose, and
                     // the fallback value is the only result.
                     ProjectData.SetProjectError(exception1);
-                    Exception exception = exception1;
                     unKown = SubAction_Enums.UnKown;
                     ProjectData.ClearProjectError();
                 }
@@ -290,7 +289,6 @@ namespace JobManager.CmdTools.NxDataProcessing_2013_09
                 catch (Exception exception1)
                 {
                     ProjectData.SetProjectError(exception1);
-                    Exception exception = exception1;
                     unKnown = stepVersion_Enum.UnKown;
                     ProjectData.ClearProjectError();
                 }

@@ -143,9 +143,8 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
             }
             catch (Exception ex)
             {
-                Exception e = ex;
-                Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, e, e.Message);
-                Return_Obj_pr.Ex = e;
+                Tools.PrintMsg(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, ex, ex.Message);
+                Return_Obj_pr.Ex = ex;
             }
 
             // Every object gets the job-wide start time and the current end time, so per-object
@@ -399,12 +398,11 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
             }
             catch (Exception ex)
             {
-                Exception e = ex;
                 JobManagerResultSections.ResultSec_cls @ref = ObjectData_p.ProcessData_Obj.ResGroups.Default.ResSecGet(TCImportRSec.Key);
                 @ref.ResCode = "vA-0010";
                 @ref.ResMsg = "ERR";
-                @ref.ResMsgExtendet.Append(e.Message + " For more details, check log in archiv");
-                FileSystem.Print(5, e);
+                @ref.ResMsgExtendet.Append(ex.Message + " For more details, check log in archiv");
+                FileSystem.Print(5, ex);
             }
         }
 
@@ -525,7 +523,6 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
             }
             catch (Exception ex)
             {
-                Exception e = ex;
                 JobManagerResultSections.ResultSec_cls @ref = ObjectData_p.ProcessData_Obj.ResGroups.Default.ResSecGet(TCImportRSec.Key);
                 @ref.ResCode = "vA-0001";
                 @ref.ResMsg = "ERR";
@@ -1271,7 +1268,6 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
                         }
                         catch (Microsoft.VisualBasic.FileIO.MalformedLineException ex)
                         {
-                            Microsoft.VisualBasic.FileIO.MalformedLineException mle = ex;
                             Debugger.Break();
                         }
                     }
@@ -1318,7 +1314,6 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
                                     }
                                     catch (Microsoft.VisualBasic.FileIO.MalformedLineException ex)
                                     {
-                                        Microsoft.VisualBasic.FileIO.MalformedLineException mle = ex;
                                         Debugger.Break();
                                     }
                                 }
@@ -1346,7 +1341,6 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
                         }
                         catch (Microsoft.VisualBasic.FileIO.MalformedLineException ex)
                         {
-                            Microsoft.VisualBasic.FileIO.MalformedLineException mle = ex;
                             Debugger.Break();
                         }
                     }
@@ -1382,7 +1376,6 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
                                     }
                                     catch (Microsoft.VisualBasic.FileIO.MalformedLineException ex)
                                     {
-                                        Microsoft.VisualBasic.FileIO.MalformedLineException mle = ex;
                                         Debugger.Break();
                                     }
                                 }

@@ -111,8 +111,7 @@ namespace JobManager.CmdTools.RefileNative_2016_02
             }
             catch (Exception exp)
             {
-                System.Exception Ex = exp;
-                JF_Return_Obj.Ex = Ex;
+                JF_Return_Obj.Ex = exp;
             }
 
             return JF_Return_Obj;

@@ -267,9 +267,8 @@ namespace JobManager.CmdTools.RefileTc_2012_01
             catch (Exception exc)
             {
                 ProjectData.SetProjectError(exc);
-                Exception ex = exc;
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("EX In:{0}.{1}", ClassKey, subName), true, "");
-                Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, ex.Message, true, "");
+                Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, exc.Message, true, "");
                 jf_Return_cls.ResultCode = 1;
                 ProjectData.ClearProjectError();
             }

@@ -283,8 +283,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01
             }
             catch (Exception e_Obj)
             {
-                Exception e_end = e_Obj;
-                jfr_Obj.Ex = e_end;
+                jfr_Obj.Ex = e_Obj;
             }
             return jfr_Obj;
         }

@@ -162,9 +162,8 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             {
                 // Any exception is stored in the shared return object, so the result file may not
                 // have been written.
-                Exception myEx_obj_p = ex;
 
-                JF_Return_Obj.Ex = myEx_obj_p;
+                JF_Return_Obj.Ex = ex;
             }
 
             return JF_Return_Obj;
@@ -198,13 +197,12 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
                     }
                     catch (Exception exp)
                     {
-                        Exception myEx_obj_p = exp;
 
                         resSect_Obj.ResCode = "102";
                         resSect_Obj.ResMsg = "ERR";
 
                         Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("Error on deleting file [{0}]", fileNameCAD_Zip_DPNE));
-                        Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, myEx_obj_p.Message);
+                        Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, exp.Message);
 
                         return resSect_Obj;
                     }
@@ -218,12 +216,11 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             }
             catch (Exception exp)
             {
-                Exception myEx_obj_p = exp;
                 resSect_Obj.ResCode = "103";
                 resSect_Obj.ResMsg = "ERR";
 
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("Error on writing file [{0}]", fileNameCAD_Zip_DPNE));
-                Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, myEx_obj_p.Message);
+                Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, exp.Message);
 
                 return resSect_Obj;
             }
@@ -422,9 +419,8 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
                 }
                 catch (Exception exp)
                 {
-                    Exception MyEx_p = exp;
                     Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format(string.Format("Exp on reading custom sql file '{0}'", CustomItemIRDataSQL_DPNE_p)));
-                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException, MyEx_p));
+                    Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException, exp));
 
                 }
             }
@@ -576,15 +572,14 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             catch (Exception exp)
             {
 
-                Exception my_Exp_p = exp;
 
-                string strEx = string.Format("Cannot execute command to get datareader: {0}{1}", my_Exp_p.Message, Environment.NewLine);
+                string strEx = string.Format("Cannot execute command to get datareader: {0}{1}", exp.Message, Environment.NewLine);
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, strEx);
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("command file: {0}{1}", SqlFile_p.ToString(), Environment.NewLine));
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR, string.Format("command:{1}{0}{1}", cmd.CommandText, Environment.NewLine));
 
 
-                Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0201_SqlError, my_Exp_p));
+                Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0201_SqlError, exp));
 
 
                 resSect_objRef_p.ResCode = "202";
@@ -644,10 +639,9 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             }
             catch (Exception exp)
             {
-                Exception my_Exp_p = exp;
 
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC,
-                    string.Format("Cannot execute command to get datareader: {0}" + Environment.NewLine, my_Exp_p.Message));
+                    string.Format("Cannot execute command to get datareader: {0}" + Environment.NewLine, exp.Message));
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR,
                     string.Format("command file: {0}" + Environment.NewLine, TcDatabase.SqlFileNames_Enum.IR_DataSetsAll.ToString()));
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR,
@@ -655,7 +649,7 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
 
 
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC,
-                    JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0201_SqlError, my_Exp_p));
+                    JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0201_SqlError, exp));
 
 
                 resSect_objRef_p.ResCode = "302";
@@ -757,12 +751,11 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
                                     }
                                     catch (Exception exp)
                                     {
-                                        Exception myEx_obj_p = exp;
 
                                         Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR,
             string.Format("Unable to generate hash code for [{0}], file [{1}]", NamedRef_Info_obj.NamedRefCLIAndId, NamedRef_Info_obj.NamedRefFileName_DPNE));
                                         Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC,
-                                            myEx_obj_p.Message);
+                                            exp.Message);
                                         resSect_objRef_p.ResMsg = "WRN";
                                     }
                                 }
@@ -780,10 +773,9 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             }
             catch (Exception exp)
             {
-                Exception my_Exp_p = exp;
 
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC,
-                    string.Format("Cannot execute command to get datareader: {0}" + Environment.NewLine, my_Exp_p.Message));
+                    string.Format("Cannot execute command to get datareader: {0}" + Environment.NewLine, exp.Message));
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR,
                     string.Format("command file: {0}" + Environment.NewLine, TcDatabase.SqlFileNames_Enum.DataSet_NamedRefAll.ToString()));
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintERR,
@@ -791,7 +783,7 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
 
 
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC,
-                    JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0201_SqlError, my_Exp_p));
+                    JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0201_SqlError, exp));
 
 
                 resSect_objRef_p.ResCode = "402";

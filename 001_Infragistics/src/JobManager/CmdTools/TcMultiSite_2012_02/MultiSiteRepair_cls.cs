@@ -94,8 +94,7 @@ namespace JobManager.CmdTools.TcMultiSite_2012_02
             }
             catch (Exception e_Obj)
             {
-                Exception e_end = e_Obj;
-                jfr_Obj.Ex = e_end;
+                jfr_Obj.Ex = e_Obj;
             }
             // This runs even after an exception, and its return value replaces jfr_Obj; the caught
             // exception is carried over to it.
@@ -123,7 +122,6 @@ namespace JobManager.CmdTools.TcMultiSite_2012_02
             }
             catch (Exception e_Obj)
             {
-                Exception e_end = e_Obj;
             }
 
             ResultToAllObjectsSet(ref ObjectData_ObjCur_p);

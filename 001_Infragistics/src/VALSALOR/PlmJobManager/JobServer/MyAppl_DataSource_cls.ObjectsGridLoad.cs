@@ -238,7 +238,6 @@ namespace VALSALOR.PlmJobManager.JobServer
                 // Errors are not rethrown. The caller must check Ex on the returned object to tell
                 // a failed load from an empty one.
                 ProjectData.SetProjectError(Ex);
-                Exception Ex2 = Ex;
                 // The column list of the objects table is logged to show which result shape was
                 // loaded when the failure happened. If Fill failed first, this is the empty local
                 // table.
@@ -247,7 +246,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                         Objects_tbl_DataTable.TableName,
                         Objects_tbl_DataTable.Columns));
                 Return_JF_Return.Ex =
-                    Ex2;
+                    Ex;
                 ProjectData.ClearProjectError();
             }
             // The parameter summary is built on both success and failure so the caller can show or
@@ -367,9 +366,8 @@ namespace VALSALOR.PlmJobManager.JobServer
             catch (Exception Ex)
             {
                 ProjectData.SetProjectError(Ex);
-                Exception Ex2 = Ex;
                 Return_JF_Return.Ex =
-                    Ex2;
+                    Ex;
                 ProjectData.ClearProjectError();
             }
             // Same summary as the grid loader, without the DIS filters that this variant does not
@@ -675,9 +673,8 @@ namespace VALSALOR.PlmJobManager.JobServer
             catch (Exception Ex)
             {
                 ProjectData.SetProjectError(Ex);
-                Exception Ex2 = Ex;
                 Result_Obj_r.Ex =
-                    Ex2;
+                    Ex;
                 ProjectData.ClearProjectError();
             }
             // The result message is logged on both success and failure.
@@ -713,9 +710,8 @@ namespace VALSALOR.PlmJobManager.JobServer
             catch (Exception Ex)
             {
                 ProjectData.SetProjectError(Ex);
-                Exception Ex2 = Ex;
                 JF_Return_Obj.Ex =
-                    Ex2;
+                    Ex;
                 ProjectData.ClearProjectError();
             }
             return JF_Return_Obj;

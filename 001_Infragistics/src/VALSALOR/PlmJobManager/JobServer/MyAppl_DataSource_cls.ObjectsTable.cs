@@ -294,7 +294,6 @@ namespace VALSALOR.PlmJobManager.JobServer
             }
             catch (Exception ex)
             {
-                Exception exception_obj = ex;
                 Result_Obj_lr.Ex = ex;
             }
 

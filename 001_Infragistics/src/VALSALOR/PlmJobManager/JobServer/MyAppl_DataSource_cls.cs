@@ -126,8 +126,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                throw new Exception("Es wurde keine globale Instanz des Typs [" + typeof(MyAppl_DataSource_cls).Name + "] in Unity unter dem Namen [MyAppl_DataSource] gefunden", ex2);
+                throw new Exception("Es wurde keine globale Instanz des Typs [" + typeof(MyAppl_DataSource_cls).Name + "] in Unity unter dem Namen [MyAppl_DataSource] gefunden", ex);
             }
 
             return ds_obj;
@@ -146,8 +145,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                throw new Exception("Es konnte keine globale Instanz des Typs [" + typeof(MyAppl_DataSource_cls).Name + "] unter dem Namen [MyAppl_DataSource] in Unity hinterlegt werden", ex2);
+                throw new Exception("Es konnte keine globale Instanz des Typs [" + typeof(MyAppl_DataSource_cls).Name + "] unter dem Namen [MyAppl_DataSource] in Unity hinterlegt werden", ex);
             }
         }
         #region Reports
@@ -312,8 +310,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex_Loc = ex;
-                JF_Return_Loc.Ex = ex_Loc;
+                JF_Return_Loc.Ex = ex;
                 JF_Return_Loc.ExUp = true;
                 ProjectData.ClearProjectError();
             }
@@ -423,7 +420,6 @@ namespace VALSALOR.PlmJobManager.JobServer
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex_Loc = ex;
                 ProjectData.ClearProjectError();
             }
         }
@@ -444,9 +440,8 @@ namespace VALSALOR.PlmJobManager.JobServer
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex_Loc = ex;
                 // catch this error in Result_Obj
-                Result_Obj_r.Ex = ex_Loc;
+                Result_Obj_r.Ex = ex;
                 ProjectData.ClearProjectError();
             }
         }
@@ -788,10 +783,9 @@ namespace VALSALOR.PlmJobManager.JobServer
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex_Loc = ex;
                 // catch this error in Result_Obj
-                Result_Obj_r.Ex = ex_Loc;
-                Debug_NLog.Error("{0}", VALSALOR.Tools.JF_ErrHandler_cls.MyAppl_ExToStr(VALSALOR.Tools.JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0201_SqlError, ex_Loc, "Object_JobPacket_DataTable_load"));
+                Result_Obj_r.Ex = ex;
+                Debug_NLog.Error("{0}", VALSALOR.Tools.JF_ErrHandler_cls.MyAppl_ExToStr(VALSALOR.Tools.JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0201_SqlError, ex, "Object_JobPacket_DataTable_load"));
                 ProjectData.ClearProjectError();
             }
 

@@ -134,7 +134,6 @@ namespace VALSALOR.PlmJobManager.JobServer
                 {
                     // The parse exception is discarded so that the defaults below take over.
                     ProjectData.SetProjectError(ex);
-                    Exception ex2 = ex;
                     ProjectData.ClearProjectError();
                 }
             }

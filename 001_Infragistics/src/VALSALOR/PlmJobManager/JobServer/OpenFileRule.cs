@@ -180,9 +180,8 @@ namespace VALSALOR.PlmJobManager.JobServer
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception exception = ex;
                 JF_InfoSys jfInfoSys = InfoSys_p;
-                string input1 = JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0001_NotSpec, exception, "open file:" + cliName_p);
+                string input1 = JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0001_NotSpec, ex, "open file:" + cliName_p);
                 jfInfoSys.PrintInfoLine(ref input1);
                 ProjectData.ClearProjectError();
             }
@@ -214,7 +213,6 @@ namespace VALSALOR.PlmJobManager.JobServer
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception exception = ex;
                     ProjectData.ClearProjectError();
                 }
             }

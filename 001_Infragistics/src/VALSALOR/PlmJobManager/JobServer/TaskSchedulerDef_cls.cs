@@ -416,7 +416,6 @@ namespace VALSALOR.PlmJobManager.JobServer
 			catch (Exception exception1)
 			{
 				ProjectData.SetProjectError(exception1);
-				Exception ex = exception1;
 				taskShedulerProcessTypeEnum = TaskSchedulerDef_cls.TaskShedulerProcessType_Enum.TaskJob;
 				ProjectData.ClearProjectError();
 			}

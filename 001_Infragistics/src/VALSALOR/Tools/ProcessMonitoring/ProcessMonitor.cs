@@ -141,7 +141,6 @@ namespace VALSALOR.Tools.ProcessMonitoring
                     catch (Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        Exception exc = ex;
                         results.ExitCode = default;
                         ProjectData.ClearProjectError();
                     }
@@ -155,7 +154,6 @@ namespace VALSALOR.Tools.ProcessMonitoring
                     catch (Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        Exception exc = ex;
                         results.EndTime = DateTime.Now;
                         ProjectData.ClearProjectError();
                     }

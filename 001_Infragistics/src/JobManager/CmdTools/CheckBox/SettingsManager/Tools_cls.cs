@@ -171,7 +171,6 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                     catch (Exception exception)
                     {
                         ProjectData.SetProjectError(exception);
-                        Exception exception1 = exception;
                         ProjectData.ClearProjectError();
                     }
                 }
@@ -600,7 +599,6 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                Exception exception1 = exception;
                 ProjectData.ClearProjectError();
             }
             if (file_DPNE.Equals(""))
@@ -639,7 +637,6 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             catch (Exception exception1)
             {
                 ProjectData.SetProjectError(exception1);
-                Exception exception = exception1;
                 ProjectData.ClearProjectError();
             }
             return text1;
@@ -736,8 +733,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                 catch (Exception exception1) // Error occurred
                 {
                     ProjectData.SetProjectError(exception1);
-                    Exception exception = exception1;
-                    JF_ErrHandler_cls.MyAppl_ExceptionMsgbox_Show(string.Format("ISSUE loading:{0}", settingsFile_DPNE_p), exception, VALSALOR.Tools.JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException);
+                    JF_ErrHandler_cls.MyAppl_ExceptionMsgbox_Show(string.Format("ISSUE loading:{0}", settingsFile_DPNE_p), exception1, VALSALOR.Tools.JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException);
                     ProjectData.ClearProjectError();
                     return;
                 }
@@ -787,7 +783,6 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                 catch (Exception exception1)
                 {
                     ProjectData.SetProjectError(exception1);
-                    Exception exception = exception1;
                     ProjectData.ClearProjectError();
                     return false;
                 }
@@ -808,7 +803,6 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             catch (Exception exception) // Error occurred
             {
                 ProjectData.SetProjectError(exception);
-                Exception exception1 = exception;
                 Interaction.MsgBox("Error on save!", Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
                 ProjectData.ClearProjectError();
             }
@@ -1107,8 +1101,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             catch (Exception exception1) // Error occurred
             {
                 ProjectData.SetProjectError(exception1);
-                Exception exception = exception1;
-                Interaction.MsgBox(exception.ToString(), Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
+                Interaction.MsgBox(exception1.ToString(), Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
                 ProjectData.ClearProjectError();
             }
         }
@@ -1342,8 +1335,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             catch (Exception exception1) // Error occurred
             {
                 ProjectData.SetProjectError(exception1);
-                Exception exception = exception1;
-                Interaction.MsgBox(exception.Message, Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
+                Interaction.MsgBox(exception1.Message, Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
                 ProjectData.ClearProjectError();
             }
         }
@@ -1392,7 +1384,6 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             catch (UriFormatException exception1)
             {
                 ProjectData.SetProjectError(exception1);
-                UriFormatException exception = exception1;
                 filePath = System.IO.Path.GetFullPath(filePath);
                 uri = new System.Uri(filePath);
                 ProjectData.ClearProjectError();
@@ -1787,8 +1778,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                             catch (Exception exception1)
                             {
                                 ProjectData.SetProjectError(exception1);
-                                Exception exception = exception1;
-                                Interaction.MsgBox(exception.Message, Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
+                                Interaction.MsgBox(exception1.Message, Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
                                 ProjectData.ClearProjectError();
                             }
                         }
@@ -1930,8 +1920,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             catch (Exception exception) // Error occurred
             {
                 ProjectData.SetProjectError(exception);
-                Exception exception1 = exception;
-                Interaction.MsgBox(exception1.Message, Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
+                Interaction.MsgBox(exception.Message, Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
                 System.Windows.Forms.Application.Exit();
                 ProjectData.ClearProjectError();
             }
@@ -2055,7 +2044,6 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                 catch (Exception exception1) // Error occurred
                 {
                     ProjectData.SetProjectError(exception1);
-                    Exception exception = exception1;
                     ProjectData.ClearProjectError();
                 }
                 return;
@@ -2081,7 +2069,6 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                 catch (Exception exception3) // Error occurred
                 {
                     ProjectData.SetProjectError(exception3);
-                    Exception exception2 = exception3;
                     ProjectData.ClearProjectError();
                 }
             }
@@ -2187,7 +2174,6 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                 catch (Exception exception1)
                 {
                     ProjectData.SetProjectError(exception1);
-                    Exception exception = exception1;
                     ProjectData.ClearProjectError();
                 }
                 this.CBconfig_Obj.JobMgrDataOrg_Root_DP = val_12Path;
@@ -2212,7 +2198,6 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                     catch (Exception exception)
                     {
                         ProjectData.SetProjectError(exception);
-                        Exception exception1 = exception;
                         ProjectData.ClearProjectError();
                     }
                     // A configured classification file is kept. Only an empty setting gets the

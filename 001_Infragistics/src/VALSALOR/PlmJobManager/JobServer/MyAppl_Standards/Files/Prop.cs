@@ -21,7 +21,6 @@ namespace VALSALOR.PlmJobManager.JobServer.MyAppl_Standards.Files
 			catch (Exception exception1)
 			{
 				ProjectData.SetProjectError(exception1);
-				Exception ex = exception1;
 				returnWert = string.Empty;
 				ProjectData.ClearProjectError();
 			}
