@@ -539,7 +539,6 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 			#endregion //Cleanup Code
 
-			#region TFS106646
 			// Both input cells mean a two-axis grid, one means a single axis, and neither means
 			// nothing is filled.
 			if ( dataTable.HasColumnInputCell )
@@ -553,7 +552,6 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			{
 				this.EvaluateFormulasForRowInputDataTable( dataTable );
 			}
-			#endregion // TFS106646
 
 			#region Cleanup Code
 
@@ -571,7 +569,6 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 		}
 
-		#region TFS106646
 		/// <summary>
 		/// Calculates the values for the data table when there is a row input cell.
 		/// </summary>
@@ -694,7 +691,6 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			this._columnInputCellSource = null;
 			this._rowInputCellSource = null;
 		}
-		#endregion // TFS106646
 
 		/// <summary>
 		/// Evaluates the formula associated with the specified reference if its value is invalid

@@ -374,7 +374,6 @@ namespace Infragistics.Documents.Excel.CalcEngine
 						// When both numbers are 0, the whole area is returned as a copied array.
 						if (colOffset == -1)
 						{
-							// BR21305
 							// if both offsets are -1 then we need to return a copy of
 							// the array - that's what it does in excel. I realized this
 							// is happening double copies it from the proxy to the new 

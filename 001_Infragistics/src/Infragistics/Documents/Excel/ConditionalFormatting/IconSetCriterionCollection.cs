@@ -220,7 +220,6 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 			// percentage.
 			if (newIconCount == currentIconCount)
 			{
-				// AS 8/15/07 BR25847
 				// Initialize the existing items properly.
 				for(int i=0; i<currentIconCount; i++)
 				{

@@ -414,7 +414,7 @@ internal class TokenClassResolver : Infragistics.Documents.Excel.FormulaUtilitie
                 // that the paraent requires its children to be value tokens, we have to change
                 // this token to a value. It will remain a reference only in some special cases such
                 // as when it is being directly addressed by an area token such as range or
-                // intersect. TFS16779. Mostly caught by forceArrayClass.
+                // intersect. Mostly caught by forceArrayClass.
                 if (t.TokenClass == Tokens.TokenClass.Value && forceArrayClass)
                 {
                     owner.SetTokenClass(this._formulaTokenIndex, Tokens.TokenClass.Array);

@@ -157,7 +157,6 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 			Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_AxDataSource result = new Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.CT_AxDataSource();
 
-			// TFS65975
 			Infragistics.Documents.Excel.Charts.XValues igXValues = yValues as Infragistics.Documents.Excel.Charts.XValues;
 			// if we'r dealing with the xvalues of a scatter chart, which contain numbers
 			if (igXValues != null && igXValues._dataType == Infragistics.Documents.Excel.Charts.XValuesDataType.Number)

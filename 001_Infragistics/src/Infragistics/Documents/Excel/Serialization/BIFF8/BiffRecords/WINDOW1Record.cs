@@ -136,7 +136,6 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
 			// FirstVisibleSheetTab
 			//
-			// [ Bug 7141 ]
 			// Limit first visible tab index during save to total sheet count.
 			//
 			int firstVisibleTabIndex = System.Math.Min( windowOptions.FirstVisibleTabIndex, saveManager.Sheets.Count - 1 );

@@ -35,7 +35,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			// Only a value of exactly 1 counts as protected.
 			loadManager.Workbook.Protection.AllowEditWindows = !editWindowsProtected;
 
-			// [ Bug 7185 - AllowEditWindows will force document protection ]
+			// [ AllowEditWindows will force document protection ]
 			//
             loadManager.Workbook.Protection.PasswordInfo.InitializeIsProtected( editWindowsProtected ? true : loadManager.Workbook.IsProtected );
 
