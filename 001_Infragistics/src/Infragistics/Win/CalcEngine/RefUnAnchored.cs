@@ -237,7 +237,6 @@ namespace Infragistics.Win.CalcEngine
 
 
         // Implemented support for relative references in collections
-        #region BR19330
 
         public override bool HasRelativeIndex => this.relativeRP.HasRelativeIndex;
 
@@ -246,16 +245,13 @@ namespace Infragistics.Win.CalcEngine
 
 
         public override bool HasAbsoluteIndex => this.relativeRP.HasAbsoluteIndex;
-        #endregion //BR19330
 
 
         // Exposing recalculation information above the level of reference.
-        #region Bug18232
         /// <summary>
         /// Gets all the references contained in the reference (when applicable).
         /// </summary>
         public override IUltraCalcReferenceCollection References => this.baseRef.ScopedReferences(this.ParsedReference);
-        #endregion
 
 
         /// <summary>

@@ -321,12 +321,10 @@ namespace Infragistics.Win.CalcEngine
         #endregion //IUltraCalcReference Members
 
         // Exposing recalculation information above the level of reference.
-        #region Bug18232
         /// <summary>
         /// Gets all the references contained in the reference (when applicable).
         /// </summary>
         public IUltraCalcReferenceCollection References => this.IsConnected ? this.reference.References : null;
-        #endregion
 
 
         #region IUltraCalcReference Members ...
@@ -350,8 +348,7 @@ namespace Infragistics.Win.CalcEngine
 
 
         #region IUltraCalcReference Members ...
-        // BR23702 - Adding comparison methods right to the IRef interface
-        #region BR23702
+        // Adding comparison methods right to the IRef interface
 
         public bool ContainsReference(IUltraCalcReference reference)
         {
@@ -379,7 +376,6 @@ namespace Infragistics.Win.CalcEngine
                 return this.reference.IsSiblingReference(reference);
             return false;
         }
-        #endregion BR23702
         #endregion //IUltraCalcReference Members ...
 
 
