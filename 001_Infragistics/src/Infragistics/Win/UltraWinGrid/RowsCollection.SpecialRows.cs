@@ -859,7 +859,6 @@ namespace Infragistics.Win.UltraWinGrid {
 
 			if ( includeSpecialRows )
 			{
-				// SSP 4/8/05 BR03233 BR03247
 				//
 				if ( row == this.currentAddRow )
 				{
@@ -1126,7 +1125,6 @@ namespace Infragistics.Win.UltraWinGrid {
 			return this.GetFirstLastActivatableRow( first, false, false, false );
 		}
 
-		// SSP 11/23/05 BR06996
 		// AllowRowNavigation=ToNextRow now means the row cell should be able to navigate to. Previously it used
 		// to mean the head of the SelectionStrategyRow.
 		//

@@ -472,7 +472,6 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// The resolved <see cref="UltraGridOverride.DragDropIndicatorSettings"/>.
 		/// </summary>
-        // SSP 12/15/05 BR08239
         // DragDropIndicatorSettings should not be browsable otherwise it'll lead to an exception
         // when user is using the MultiUltraGrid control.
         // 
@@ -781,7 +780,6 @@ namespace Infragistics.Win.UltraWinGrid
 			// includeCells is false.
 			bool includeCells = PerformAutoSizeType.None != autoSizeType;
 
-			// SSP 1/19/06 BR08945
 			// Don't let summaries throw off the auto-sizing. Passing in -1 for the nRows causes
 			// summaries to be not get accounted for.
 			// 
@@ -867,7 +865,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal int GetNextInternalSummaryFormulaNameIndex( )
 		{
-			// SSP 2/20/07 BR16172 - Row-layout
+			// Row-layout
 			// Instead of doing allocateindex stuff, use another variable to give out unique
 			// numbers.
 			// 
@@ -888,7 +886,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal int GetNextInternalColumnFormulaNameIndex( )
 		{
-			// SSP 2/20/07 BR16172 - Row-layout
+			// Row-layout
 			// Instead of doing allocateindex stuff, use another variable to give out unique
 			// numbers.
 			// 

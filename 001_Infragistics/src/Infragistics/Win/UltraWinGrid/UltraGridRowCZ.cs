@@ -120,7 +120,6 @@ namespace Infragistics.Win.UltraWinGrid {
 
 				#region Data Error Appearance
 
-				// JJD 6/24/02 - UWG1226
 				// Only merge the data error appearance props that are not cell specific
 				if ( this.HasDataError() )
 				{
@@ -180,7 +179,6 @@ namespace Infragistics.Win.UltraWinGrid {
 				{
 					spanningBand.MergeBLOverrideAppearances( ref appData, ref context, UltraGridOverride.OverrideAppearanceIndex.AddRowAppearance, Infragistics.Win.AppStyling.RoleState.AddRow );
 
-					// SSP 9/10/03 UWG1732
 					// On top add rows auto-adjusting the back color will cause problems with
 					// the filter row which would be sitting right below. Added the if block.
 					// 
@@ -264,7 +262,6 @@ namespace Infragistics.Win.UltraWinGrid {
 					spanningBand.MergeBLOverrideAppearances( ref appData, ref context, UltraGridOverride.OverrideAppearanceIndex.Row, Infragistics.Win.AppStyling.RoleState.Normal );
 
 				}
-				// JJD 1/22/03 - UWG1886
 				// Only apply the remaining row and defaults when resolveOnlyRowAppearances is 
 				// false
 				//
@@ -285,7 +282,6 @@ namespace Infragistics.Win.UltraWinGrid {
 						// Use the new control colors
 						SystemColors.Control,
 						SystemColors.WindowFrame,
-						// JJD 1/31/02 UWG950
 						// don't use the access (user) color since that
 						// is what is used to draw the text box like the
 						// header caption
@@ -293,7 +289,6 @@ namespace Infragistics.Win.UltraWinGrid {
 
 					#endregion ApplyColorDefaults
 
-					// JJD 1/31/02 UWG952 - part 2
 					// Adjust the back color of the add rows
 					//
 					if ( backColorAdjusted &&
@@ -345,7 +340,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		}
 		
 		// SSP 12/12/03 Added cell-only appearance API
-		// UWG2361 - Appearance Solution
+		// Appearance Solution
 		//
 		internal void ResolveCellAppearance( UltraGridColumn column, ref AppearanceData appData, AppearancePropFlags requestedProps, bool cellAppearanceOnly )
 		{
@@ -368,7 +363,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		// and was confusing. The previous method name implies that it doesn't resolve the column appearance,
 		// but it does.
 		//
-		// SSP 12/12/03 UWG2361 - Appearance Solution
+		// Appearance Solution
 		// Changed from private to public.
 		//
 		public void ResolveMergedCellAppearance( UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags requestedProps )
@@ -376,7 +371,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			this.ResolveMergedCellAppearance( column, ref appData, ref requestedProps, CellState.None );
 		}
 
-		// SSP 12/12/03 UWG2361 - Appearance Solution
+		// Appearance Solution
 		// Added ResolveMergedCellAppearance method that takes in the cell state.
 		//
 		internal void ResolveMergedCellAppearance( UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags requestedProps, CellState cellState )
@@ -392,7 +387,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			// The flags from the cell state set the selected and row-selected inputs, and the
 			// override flag is passed through as well.
 			this.ResolveCellAppearance( column, ref appData, ref requestedProps,
-				false, 0 != ( CellState.Override & cellState ), forceActive			// SSP 1/21/05 BR01907
+				false, 0 != ( CellState.Override & cellState ), forceActive
 				, true, 0 != ( CellState.Selected & cellState ), 0 != ( CellState.RowSelected & cellState )
 				, false );
 		}

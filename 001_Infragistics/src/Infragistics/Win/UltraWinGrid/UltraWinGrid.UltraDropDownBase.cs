@@ -493,7 +493,6 @@ namespace Infragistics.Win.UltraWinGrid
 			//
 			int itemsToDisplay = ((IValueList)this).ItemCount;
 
-			// SJM 5/23/08 - BR30757
 			// We need to include the number of special rows in our calculation.
 			int numSpecialRows;
 			UltraGridRow previousRow = null;
@@ -545,7 +544,6 @@ namespace Infragistics.Win.UltraWinGrid
 				else
 					dropDownSize.Width = width;
 
-				// MBS 1/22/07 - BR18731
 				if (width <= 4 && (this is UltraCombo))
 					dropDownSize.Width = this.Width;
 			}
@@ -594,7 +592,6 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				UltraGridRow row = this.Rows[selectedIndex];
 
-				// JJD 2/14/02 - bug#899
 				// If row index is -1 then it means that the selected item
 				// is child of a collapsed row. Find a row to scroll into view.
 				//
@@ -821,7 +818,6 @@ namespace Infragistics.Win.UltraWinGrid
             return rows;
 		}
 
-		// SJM 5/29/08 - BR30757
 		// Changed this method to be called statically and set the
 		// number of items and rows by reference as parameters.
 		private static void CalculateSpecialRowsInDropDownHelper(
@@ -934,7 +930,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				//	[BA - 6/8/05] If we're in designer mode - don't
-				//	show the tooltip for the editor. (BR03983)
+				//	show the tooltip for the editor.
 				//
 				if (this.DesignMode)
 					return null;
@@ -1342,7 +1338,6 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         this.ActiveRowScrollRegion.ScrollRowIntoView(row);
                         
-                        // MD 3/2/09 - TFS14595
                         // Check to see if the last row is cut off on the bottom, ignoring
                         // if the first row is cut off at the top or not.
                         if (this.ActiveRowScrollRegion.IsLastScrollableRowVisible(false))
@@ -1452,7 +1447,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region HeaderClickActionDefault
 
-		// JJD 3/7/02 - bug#869
 		// Override HeaderClickActionDefault to return HeaderClickAction.Select
 		//
 		[Browsable(false)]
@@ -1711,12 +1705,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UltraGridColumn GetDisplayMemberColumnResolved()
 		{
-            // AC 9/16/02 BR05819 - Properly initialize ValueMember if set 
+            // Properly initialize ValueMember if set 
             // to the first column before binding since it could have been
             // set to empty before dataBinding occurred.
 			//
             // Make sure the ValueMember is initialized to the first column.
-            // This is necessary when UltraDropDown is bound to an array. (BR05032)
+            // This is necessary when UltraDropDown is bound to an array.
             InitializeValueMemberIfToFirstColumn();
 
 			UltraGridColumn retVal = null;
@@ -1733,12 +1727,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private UltraGridColumn GetValueMemberColumnResolved()
 		{
-            // AC 9/16/02 BR05819 - Properly initialize ValueMember if set 
+            // Properly initialize ValueMember if set 
             // to the first column before binding since it could have been
             // set to empty before dataBinding occurred.
             //
             // Make sure the ValueMember is initialized to the first column.
-            // This is necessary when UltraDropDown is bound to an array. (BR05032)
+            // This is necessary when UltraDropDown is bound to an array.
             InitializeValueMemberIfToFirstColumn();
 
 			UltraGridColumn retVal = null;
@@ -2004,7 +1998,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region VerifyValueMember
 
-		// SSP 3/28/06 BR11041
 		// All UltraCombo specific stuff in UltraDropDownBase has been moved to UltraCombo.
 		// 
 		internal virtual void VerifyValueMember(string newValue)
@@ -2651,7 +2644,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private string GetTextHelper( object dataValue, ref int index)
 		{
-			// SSP 3/29/06 BR11041
 			// 
 			UltraCombo uc = this as UltraCombo;
 			// While the data source is not loaded, the initial value and its display text are
@@ -2696,7 +2688,6 @@ namespace Infragistics.Win.UltraWinGrid
 					{
 						Type dataValueType = dataValue.GetType();
 
-						// SSP 3/27/06 BR10123
 						// Added ValueListItemMatchingMode.DataValueMustMatchDataType option.
 						// 						
 						if ( this.ItemMatchingMode == ValueListItemMatchingMode.AllowConvertDataValueToString || dataValueType != typeof(string) )
@@ -2795,7 +2786,6 @@ namespace Infragistics.Win.UltraWinGrid
 				return null;
 			}
 
-			// SSP 3/29/06 BR11041
 			// 
 			UltraCombo uc = this as UltraCombo;
 			if ( null != uc && uc.dontLoadDataSource && this.DoesTextMatch( text, uc.dontLoadDataSource_initialDisplayText, false ) )
@@ -2877,7 +2867,6 @@ namespace Infragistics.Win.UltraWinGrid
 				return retVal;
 			}
             
-            // SSP 3/29/06 BR11041
 			// 
 			UltraCombo uc = this as UltraCombo;
             // When nulls are allowed, empty text, null text and the null text all mean "no item",
@@ -2958,7 +2947,6 @@ namespace Infragistics.Win.UltraWinGrid
 		//
 		internal bool DoesTextMatch( string partialText, string fullText, bool partial )
 		{
-			// SSP 3/9/05 BR02861
 			// Incremental search should not match empty strings.
 			//
 			if ( null == partialText || partial && 0 == partialText.Length )
@@ -3053,7 +3041,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		bool IValueList.DropDown( Rectangle editAreaInScreenCoords, int index, string text )
 		{
-			// SSP 11/7/06 BR17314
 			// UltraCombo raises its BeforeDropDown event itself; other dropdowns
 			// abide by the cancel flag returned by FireBeforeDropDown here.
 			// 
@@ -3089,7 +3076,6 @@ namespace Infragistics.Win.UltraWinGrid
 			if (valueList != null && isProcessingTextChanged == false)
 				this.SetSelectedIndexBeforeDroppingDown(text, ref index);
 
-			// SSP 4/6/05 BR03015
             // No longer we support setting the RightToLeft property of individual controls
             // in the DropDownManager class.
             // 
@@ -3152,11 +3138,9 @@ namespace Infragistics.Win.UltraWinGrid
 			args.DropDownPosition					= DropDownPosition.BelowExclusionRect;
 			args.EatMouseMessageOnAutoCloseup		= true;
 
-			// MRS 5/14/2007 - BR22940
 			args.DropDownResizeHandleOwner				= this;
 			DropDownManager.DropDown( args );
 
-			// AS 8/26/05 BR05877
 			// If we're in a child element, we need to re-dirty the scrollbars.
 			//
 			if (this.DisplayLayout != null)
@@ -3191,7 +3175,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 					this.SetSelectedIndexBeforeDroppingDown(text, ref index);
 
-					// SSP 7/26/05 BR05079
 					// Set force paramater of ScrollSelectedRowIntoView to true because linear
 					// searching through a huge combo can be slow especially when there
 					// are filter rows.
@@ -3258,7 +3241,6 @@ namespace Infragistics.Win.UltraWinGrid
 		#region ISelectionManager implementation functions
 		bool ISelectionManager.ActivateItem(ISelectableItem item)
 		{
-			// JJD 7/18/02 - bug#1129
 			if ( item is ColumnHeader )
 			{
 				// Header clicks only set a flag that suppresses drag scrolling and closing on
@@ -3394,7 +3376,6 @@ namespace Infragistics.Win.UltraWinGrid
 					return lastItem;
 				}
 				// need to get the row
-				// AS 8/16/02 UWG1468
 				// Moved up here as well since the cell may not have been obtained based
 				// on the cell algorithm so we have to try to get it using the row one.
 				// 
@@ -3460,7 +3441,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		bool ISelectionManager.SelectItem(ISelectableItem item, bool clearExistingSelection )
 		{
-			// SSP 1/29/03 UWG1953
 			// If the selected row is same as the row specified then there is
 			// nothing to change.
 			//
@@ -3505,7 +3485,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region IProvideContentsVersion Members
 
-        // AS 11/3/09 - TFS24348
 		int IProvideContentsVersion.ContentsVersion
 		{
 			get { return this.GetSortedListVersion(); }
@@ -3514,7 +3493,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region OnBasePropChanged
 
-		// AS 11/3/09 - TFS24348
 		// When the resize handle appearance is changed we need to notify
 		// that the source of the appearance has changed.
 		//
