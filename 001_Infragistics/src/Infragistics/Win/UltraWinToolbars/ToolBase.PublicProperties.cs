@@ -260,7 +260,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				string rv = this.CaptionResolvedInternal;
 
-				// SSP 11/1/07 BR27407
 				// Only trim the ellipsis in OwnerIsRibbonGroup case.
 				// 
 				if ( OwnerIsRibbonGroup && rv.Length > 2 
@@ -281,21 +280,17 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// AS 5/13/08 BR20895
 				if (this is TaskPaneToolbarMenuTool)
 					return this.OwningToolbarInternal.OwningTaskPaneToolbar.HeaderMenuCaption;
 				
-				// AS 5/13/08 BR20895
 				if (this is TaskPaneToolbarLabelTool)
 					return this.OwningToolbarInternal.OwningTaskPaneToolbar.HeaderLabelCaption;
 
-				// SSP 8/8/06 BR14242
 				// Return the customized caption if it was set via customization.
 				// 
 				if ( this.ShouldSerializeCustomizedCaption( true ) )
 					return this.CustomizedCaption;
 
-				// SSP 9/3/04 - UWT86
 				// Changed the Caption into a resolved version.
 				// 
 				ToolBase underlyingTool = this.UnderlyingTool;
@@ -411,7 +406,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// SSP 8/8/06 BR14242
 				// Return the customized display style if it was set via customization.
 				//
 				if ( this.ShouldSerializeCustomizedDisplayStyle( true ) )
@@ -474,7 +468,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// AS 10/30/09 TFS21946
 				// In Windows 7, various locations are expecting an 
 				// exact multitude of the 16x16. In this case we should
 				// resolve the ImageSizeTouchSmall.
@@ -563,7 +556,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				// The remaining checks apply only while the manager is enabled.
 				if ( null != manager )
 				{                    
-					// SSP 2/5/08 BR29779
 					// 
 					if ( this.OwnerIsRibbonGroup && manager.EnforceOffice2007Resolution && ! this.IsVisible( true, false ) )
 						return false;
@@ -686,7 +678,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					// them on any other root tool drops any existing object and returns null.
 					if ( ! ( this.UnderlyingTool is PopupMenuTool ) )
 					{
-						// AS 7/15/08 BR33795
 						// We need to remove the subscription for the prop change - otherwise it
 						// won't be re-hooked when a property on the instance is changed.
 						//
@@ -711,7 +702,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		// SSP 8/8/06 BR14242
 		// If ShouldSerializeInstanceProps() returns false then InstanceProps
 		// shouldn't get serialized.
 		// 
@@ -722,12 +712,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.IsRootTool && ! ( this is PopupMenuTool ) )
 				return false;
 
-			// AS 7/14/08 BR29787
 			// Return false if instance props aren't created.
 			if (this.instanceProps == null)
 				return false;
 
-			// SSP 10/11/06 BR16209
 			// If this tool is a clone, then don't serialize out the instance props.
 			// 
 			if ( null != this.clonedFromTool 
@@ -818,7 +806,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					&& this.OwningToolbarInternal.OwningTaskPaneToolbar.ShowHeaderLabelInToolbar )
 					return false;
 
-				// SSP 8/8/06 BR14242
 				// Only return the value from the CustomizedSettings if it was set by the 
 				// customization via Settings Dialog.
 				// 
@@ -871,7 +858,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get 
 			{
 				// AS 12/7/07
-				// Related to BR28359 and BR28514, the Owner of the root tool was RibbonGroup
+				// The Owner of the root tool was RibbonGroup
 				// which could lead to some issues in the tool looking up its ownertoolbarsmanager.
 				//
 				return this.ParentCollectionOwner is UltraToolbarsManager;
@@ -1084,7 +1071,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get 
 			{
-				// SSP 12/22/04 UWT624
 				// If the tool is parented under a popup opened under another tool,
 				// then return the attachedParentTool's Owner.
 				//
@@ -1096,7 +1082,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null != ownerCollection )
 					return ownerCollection;
 
-				// SSP 3/26/05 BR02920 BR02923 BR02925 BR02927 BR02929 BR02930
 				// System actions, application menu pin button and system menus
 				// have their own actual owners.
 				//
@@ -1425,7 +1410,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// SSP 8/8/06 BR14242
 				// Only return the value from the CustomizedSettings if it was set by the 
 				// customization via Settings Dialog.
 				// 

@@ -62,7 +62,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		private int dockedRowMergedSnapShot = -1;
 		private int targetPositionInDockedRowMergedSnapShot = -1;
 
-		// AS 6/29/05 BR04541
 		// We need to handle a targetPosition so that tools can be dragged to
 		// a specific location.
 		//
@@ -106,7 +105,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		private bool isMdiMergeToolbar;
 		private UltraToolbar underlyingToolbar;
 
-		// AS 6/27/05 BR04607
 		// Need to keep the close button tool afterwards so that we can update the
 		// state of the window.
 		//
@@ -649,7 +647,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region SaveDockedPosition
 
-		internal override void SaveDockedPosition()	// TFS15186
+		internal override void SaveDockedPosition()
 		{
 			// A floating toolbar keeps the previous docked record, so its last docked place
 			// survives floating.
@@ -1072,7 +1070,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				// If this toolbar does not have an associated toolsmanager use the dock area that owns this toolbar.
 				UltraToolbarsDockArea dockArea = this.DockArea;
 
-				// AS 6/29/05 BR04762
 				// We need to do the processing on the dockarea's toolbar collection
 				// since that is where they are preserved.
 				//
@@ -2000,14 +1997,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				// control.
 				if ( null != this.tearawayToolOwner )
 				{
-					// AS 8/29/05 BR04501
 					// If the tool is representing the underlying tool of an mdi-merged
 					// tool, we should not show the toolbar.
 					//
 					if (this.tearawayToolOwner.IsMdiMergeTool && null == this.tearawayToolOwner.UnderlyingTool)
 						return false;
 
-					// AS 1/20/06 BR08451
 					// If the tool is control container and it is no longer attached
 					// to a control, we should hide the toolbar.
 					if (this.tearawayToolOwner.IsControlContainer && null == this.tearawayToolOwner.Control)
@@ -2157,7 +2152,6 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (null == toolbarsManager.SystemMenu)
                     return null;
 
-                // AS 9/13/06 BR15402
                 // The caption area should not show the system menu controls.
                 //
                 if (toolbarsManager.ShowMdiButtonsInRibbon)
@@ -2203,7 +2197,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null != this.CloseToolbarTool )
 					count++;
 
-				// JJD 2/15/06 - BR10000 - Support password toolbar
+				// Support password toolbar
 				if (this.Tools.NewToolPlaceHolder != null)
 					count++;
 
@@ -2223,7 +2217,6 @@ namespace Infragistics.Win.UltraWinToolbars
 						count++;
 				}
 
-				// JJD 03/7/07 - BR20922
 				// Don't show the customize menu tool during design
 				if ( this.IsBumpedToolsToolbar 
 					&& this.MainRootToolbar is QuickAccessToolbar 
@@ -2259,14 +2252,14 @@ namespace Infragistics.Win.UltraWinToolbars
 					tools[count++] = this.CloseToolbarTool;
 
 
-				// JJD 2/15/06 - BR10000 - Support password toolbar
+				// Support password toolbar
 				if ( this.Tools.NewToolPlaceHolder != null )
 					tools[count++] = this.Tools.NewToolPlaceHolder;
 
 				if ( this.IsBumpedToolsToolbar 
 					&& this.MainRootToolbar is QuickAccessToolbar
 					&& null != this.ToolbarsManager
-					&& !( this.ToolbarsManager.IsDesignMode) )				// JJD 03/7/07 - BR20922
+					&& !( this.ToolbarsManager.IsDesignMode) )
 					tools[count++] = ((QuickAccessToolbar)this.MainRootToolbar).GetQatCustomizeMenuTool(this);
 
 				return tools;			
@@ -2280,7 +2273,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get 
 			{ 
-				// AS 1/10/07 BR19026
 				// We need to include the padding.
 				//
 				Size size = this.FloatingSize;
@@ -2397,7 +2389,6 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (null == toolbarsManager.SystemMenu)
                     return null;
 
-                // AS 9/13/06 BR15402
                 // The caption area should not show the system menu controls.
                 //
                 if (toolbarsManager.ShowMdiButtonsInRibbon)
@@ -2450,7 +2441,6 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (null == toolbarsManager.SystemMenu)
                     return null;
 
-                // AS 9/13/06 BR15402
                 // The caption area should not show the system menu controls.
                 //
                 if (toolbarsManager.ShowMdiButtonsInRibbon)
@@ -2523,7 +2513,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		#endregion //SystemMenuToolSize
 		#region TargetPositionInDockedRow
 
-		// AS 6/29/05 BR04541
 		// We need to handle a targetPosition so that tools can be dragged to
 		// a specific location.
 		//		
@@ -2687,7 +2676,6 @@ namespace Infragistics.Win.UltraWinToolbars
         /// instance. 
         /// </remarks>
         #endregion //ResetState
-        // JJD 10/9/01 UWT347,
 		// added new method to allow resetting just the state of each tool
 		// in the toolbar.
         //
@@ -2733,21 +2721,18 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.toolbarSettings = null;
 			}
 
-			// AS 6/27/05 BR04607
 			if ( null != this.closeWindowTool )
 			{
 				this.closeWindowTool.Dispose();
 				this.closeWindowTool = null;
 			}
 
-			// AS 6/27/05 BR04607
 			if (null != this.restoreWindowTool)
 			{
 				this.restoreWindowTool.Dispose();
 				this.restoreWindowTool = null;
 			}
 
-			// AS 6/27/05 BR04607
 			if (null != this.minimizeWindowTool)
 			{
 				this.minimizeWindowTool.Dispose();
@@ -2794,7 +2779,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region CalculateFloatingWindowSize
 		internal virtual System.Drawing.Size CalculateFloatingWindowSize()
 		{
-			// AS 1/10/07 BR19026
 			// Include the padding in the floating window size
 			return this.GetMetrics( this.FloatingSizeWithoutPadding, Size.Empty ).Size;
 		}
@@ -3074,7 +3058,6 @@ namespace Infragistics.Win.UltraWinToolbars
             // The old object is only unsubscribed, not disposed. The caller owns it.
             this.toolbarSettings = settings;
 
-			// MD 12/3/07 - BR28233
 			// We set the toolbar settings resolved member to null to guarantee that it will be recalculated
 			this.toolbarSettingsResolved = null;
         }
@@ -3088,7 +3071,6 @@ namespace Infragistics.Win.UltraWinToolbars
         // 
 		internal void InternalSetUnderlyingToolbar(UltraToolbar underlyingToolbar)
         {
-            // AS 9/28/06 BR16220
             // Added internal helper method so we don't have to call the virtual methods
             // unless something is actually changing.
             //
@@ -3143,7 +3125,6 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 					}
 
-                    // AS 2/28/03 UWT585
                     // Fire the toolbar modified event when the toolbar is being shown and hidden.
                     if (!this.IsHiddenByMdiMerge)
                     {
@@ -3211,7 +3192,6 @@ namespace Infragistics.Win.UltraWinToolbars
             }
             else
             {
-                // AS 1/31/06 BR10108
                 // We also need to set the isHiddenByMdiMerge so the IsHidden... will
                 // know that this was specifically hidden by merging.
                 //
@@ -3433,7 +3413,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region ResetToolDockedSettings
 
-		// AS 7/21/06 - BR13081
 		// Added a method to clear the internal flags on the tools that
 		// track bumping as well as the springwidth.
 		//
@@ -3549,7 +3528,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			else
 			{
-				// JJD 1/14/02  UWT363
 				// remove the dock to the toolbar from the manager before
 				// setting the new docking position
 				//

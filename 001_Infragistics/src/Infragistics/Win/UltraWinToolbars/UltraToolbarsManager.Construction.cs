@@ -307,7 +307,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		//
 		private String settingsKey = "";
 
-		// SSP 2/22/07 BR20486
 		// 
 		private int lastGlassExtensionHeight = -1;
 
@@ -749,10 +748,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				//
 				if ( ToolbarEventIds.ToolClick == id )
 				{
-					// MRS 12/10/2008 - TFS13420
 					this.ClearRibbonItemWithFocus();
 
-					// JDN - TFS26751
 					this.ExitHotkeyMode();
 			
 

@@ -407,7 +407,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.dockAreas[2] != null ||
 					this.dockAreas[3] != null )
 				{
-					// JAS v5.2 2/10/2005 - BR02012 - When a parent form is resized in the Form Designer, toolbars disappear.
+					// When a parent form is resized in the Form Designer, toolbars disappear.
 					// 
 					// If we are not loading at design-time just destroy 
 					// the docking areas.
@@ -618,7 +618,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( controlCandidate is IDockingArea )      
 				return false;
 
-			// SSP 3/29/07 BR22122
 			// Added support for auto-detecting toolbars manager control on a mdi parent form that may already
 			// be assigned to a toolbars manager.
 			// 
@@ -631,7 +630,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				return false;
 			}
 
-			// SSP 2/6/06 BR09552
 			// Don't allow assigning a form to an ultra toolbars manager that's already assigned to an
 			// Ultra Form Manager.
 			// 
@@ -663,7 +661,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					//
 					this.ForceExitEditMode( );
 
-					// SSP 8/1/07 BR25537
 					// 
 					this.PopupManager.CloseAllPopups( false, true );					
 
@@ -749,7 +746,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			// submenus under that owner are closed.
 			if ( ! OwnerIsPopup( owner ) )
 			{
-				// SSP 10/20/04 UWT729
 				// Call this only if the owner is not a popup (i.e. owner is a toolbar).
 				//
 				// ------------------------------------------------------------------------------
@@ -781,7 +777,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// SSP 4/10/06 - NAS 6.2 Ribbon
 					// Added a way to open a combo's drop down on top of the ribbon tab when the form is
-					// maximized. BR11299 and BR10802.
+					// maximized.
 					// 
 					// ------------------------------------------------------------
 					if ( null != ribbonGroup.Ribbon && ribbonGroup.Ribbon.HasTabMenuAgent
@@ -944,7 +940,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void DirtyAllElements( )
 		{
-			// SSP 8/9/06 BR10950
 			// Reset the cached resolved styles.
 			// 
 			this.ResetCachedResolvedStyle( );
@@ -1001,7 +996,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				UIElement element = tool.UIElement; 
 				if ( element != null )
 				{
-					// SSP 9/18/2009 TFS19545
 					// Changed the order of ribbon group and application-menu layout management. Previously
 					// we would get RibbonGroupUIElement first in which case we wouldn't get to reposition
 					// the tooltip when the tool is displayed in the application-menu.
@@ -1067,7 +1061,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.IsDesignMode )
 				return false;
 
-            // MBS 8/25/09 - TFS21490
             if (this.IsDisposed)
                 return false;
 
@@ -1121,7 +1114,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.InitializeToolTip( toolTipText, toolTipTitle, isFormatted );
 
 			// SSP 1/27/06
-			// BR08087
 			// Pass in the exclusion rect.
 			// 
 			if ( exclusionRect.IsEmpty )
@@ -1166,7 +1158,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				case ToolbarStyle.Office2007:
 				case ToolbarStyle.WindowsVista:
-				case ToolbarStyle.ScenicRibbon:	// MRS 3/30/2009 - TFS16440
+				case ToolbarStyle.ScenicRibbon:
 				case ToolbarStyle.Office2010:
 
 					// AS 12/3/07
@@ -1177,7 +1169,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.ToolTip.BorderStyle = UIElementBorderStyle.Default;
 					break;
 
-				case ToolbarStyle.Office2013:	// MBS 9/13/12 - TFS116499
+				case ToolbarStyle.Office2013:
 					this.ToolTip.DisplayStyle = Win.ToolTipDisplayStyle.Office2013;
 					this.ToolTip.BorderStyle = UIElementBorderStyle.Solid;
 					break;
@@ -1208,7 +1200,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		// SSP 10/1/04 - UWT325
 		// ClearType was introduced in WinXP and is available in WinXP only. Since SystemInformation.FontSmoothingType
 		// is available in WinXP only, need to wrap it in a try/catch block.
 		//
@@ -1244,7 +1235,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				this.dockAreas[ (int)dockArea.DockedPosition ] = dockArea;
 
-				// SSP 4/26/02 UWT70
 				// Only add toolbars to the dock area if we are not initializing.
                 // We will add them all, once all the dock areas have been officially initialized.
                 //
@@ -1383,7 +1373,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region EnsureComponentIsSelectedInDesigner
 
-        // SSP 4/9/07 BR20839 BR19598
         // 
         internal void EnsureComponentIsSelectedInDesigner( )
         {

@@ -551,12 +551,10 @@ namespace Infragistics.Win.UltraWinToolbars
 						ForceRecreateHandle(form);
 					}
 
-					// AS 11/29/05 BR08021
 					// Ensure the hook is installed when the form displaystyle changes. There are certain
 					// cases such as the Xp_QuiteSilver style where we need to insert a non-client
 					// area around the form.
 					//
-					// AS 5/3/07 BR22652
 					// Just call the HookGlowManager which will take care of the other code that
 					// was here.
 					//
@@ -1242,7 +1240,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					// from the old value.
 					this.imageSizeTouchLarge = value;
 
-					// AS 10/6/08 TFS8542
 					this.resolvedImageTouchSizeLarge = Size.Empty;
 
 					this.NotifyPropChange( PropertyIds.ImageSizeTouchLarge );
@@ -1287,7 +1284,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					// the same reason as the large one.
 					this.imageSizeTouchSmall = value;
 
-					// AS 10/6/08 TFS8542
 					this.resolvedImageTouchSizeSmall = Size.Empty;
 
 					this.NotifyPropChange( PropertyIds.ImageSizeTouchSmall );
@@ -1367,7 +1363,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// MD 1/31/07 - BR19748 
 				// Get the value of this property from the mdi parent component, because that is what will be used anyway
 				if (this.MdiParentManagerInternal != null && this.IsMdiMerged)
 					return this.MdiParentManagerInternal.ImageSizeMenuResolved;
@@ -1393,7 +1388,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// MD 1/31/07 - BR19748 
 				// Get the value of this property from the mdi parent component, because that is what will be used anyway
 				if (this.MdiParentManagerInternal != null && this.IsMdiMerged)
 					return this.MdiParentManagerInternal.ImageSizeToolbarResolved;

@@ -247,18 +247,15 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			set
 			{
-				// AS 05/10/07 BR22347
 				// Check for self.
 				//
 				if (value == this.mdiParentManager)
 					return;
 
-				// AS - 06/12/07 BR23227
 				// Check for self before calling base.
 				if (value == this)
 					throw new InvalidOperationException(SR.GetString("LE_V2_Exception_119"));
 
-				// AS 6/21/07 BR24035
 				// If this one is mdimergeable then we're setting the MdiParentManager to one we don't support.
 				//
 				if (this.mdiMergeable)
@@ -270,7 +267,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (this.mdiParentManager.MdiMergeable)
 						throw new InvalidOperationException(SR.GetString("LE_V2_Exception_118"));
 
-					// AS 04/07/08 BR31701
 					// Reset the ActiveMdiChildManager on the previous.
 					//
 					this.mdiParentManager.ActiveMdiChildManager = null;
@@ -1134,7 +1130,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// with Office 2010 if the ribbon is on glass, turn off any transitions in the toolrow
 				// area since we won't support any level of transparency there
 				if (this.StyleResolved == ToolbarStyle.Office2010
-					|| this.StyleResolved == ToolbarStyle.Office2013 // AS 12/18/12 TFS31267
+					|| this.StyleResolved == ToolbarStyle.Office2013
 					)
 				{
 					// The ribbon field is checked directly so that resolving transitions never
@@ -1150,12 +1146,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region StyleResolved
 
-		// AS 06/12/07 BR22682
 		// Moved this from a nested method because we can use it elsewhere.
 		//
 		private bool GetParentFormToolbarStyle(ref ToolbarStyle currentStyle)
 		{
-			// AS 06/12/07 BR22681
 			// If this one is not a MdiMergeable manager then we should not merge
 			// the style.
 			//
@@ -1218,7 +1212,6 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 						else if (!this.GetParentFormToolbarStyle( ref parentFormStyle))
 						{
-							// AS - 10/26/07 BR25627
 							// If the form is not mdi or none of the parents are mergeable then
 							// we should check to see if the ribbon should be visible since that too
 							// influences the style resolution.
@@ -1257,7 +1250,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						else if (!this.EnforceOffice2007Resolution || 
 								this.style == ToolbarStyle.ScenicRibbon ||
 								this.style == ToolbarStyle.Office2010 ||
-								this.style == ToolbarStyle.Office2013) // AS 12/18/12 TFS31267
+								this.style == ToolbarStyle.Office2013)
 						{
 							val = StyleUtils.CachePropertyValue(
 								this,
@@ -1288,7 +1281,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					// made from inside it returns the cached style instead of resolving again.
 					this.cachedResolvedStyleDirty = false;
 
-					// AS 9/16/10 TFS43496
 					// We need to know when the new style is different from the old.
 					//
 					bool hasChanged = this.cachedResolvedStyle != tstyle;
@@ -1305,7 +1297,6 @@ namespace Infragistics.Win.UltraWinToolbars
 							this.cachedResolvedStyle = ToolbarStyle.Office2007;
 					}
 
-					// AS 9/16/10 TFS43496
 					// We need to hook the glow manager to see if the new style supports it.
 					//
 					if (hasChanged)
@@ -1345,8 +1336,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (this.EnforceOffice2007Resolution && value != ToolbarStyle.Default && 
 						value != ToolbarStyle.ScenicRibbon && 
 						value != ToolbarStyle.Office2007 && 
-						value != ToolbarStyle.WindowsVista && // AS 6/22/07 BR24020
-						value != ToolbarStyle.Office2013 && // AS 12/18/12 TFS31267
+						value != ToolbarStyle.WindowsVista &&
+						value != ToolbarStyle.Office2013 &&
                         value != ToolbarStyle.Office2010)
 						throw new InvalidOperationException(SR.GetString("ChangeChangeStyleWhenCompatibilityIsEnabled"));
 	
@@ -1357,7 +1348,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					this.style = value;
 
-					// AS 4/10/07 BR21808
 					// We need dispose of the expandbutton2003 we have.
 					//
 					if (null != this.menuExpandButton2003)
@@ -1368,12 +1358,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					this.NotifyPropChange(PropertyIds.Style);
 
-					// AS 6/21/07 BR24389
 					// Might need to change to toolbar form border style.
 					//
 					this.SynchronizeToolbarFormBorderStyle();
 
-					// AS 12/12/07 BR28871
 					// Since we only want to synchronize the border style on the active form when
 					// we're not merged we need to pass along that information to the form syn. method.
 					// 
