@@ -41,7 +41,6 @@ namespace Infragistics.Win.UltraWinTree {
 
                 if ( null != strategy )
                 {
-                    // BR08058
                     // The SelectionStrategyMultiAutoDrag was overridding the 
                     // ProcessKeyboardItem of the base interface MultiExtended
                     // Deal with this --- but in a broader fashion. 
@@ -364,7 +363,7 @@ namespace Infragistics.Win.UltraWinTree {
                 if ( element is UltraTreeNodeColumnHeaderUIElement )
                     return true;
 
-                // UWT557 we need to see if the designactive element is a cell
+                // we need to see if the designactive element is a cell
                 // and if it is make sure it is not a spinner
                 if ( element is UltraTreeNodeCellUIElement )
                 {
@@ -843,7 +842,6 @@ namespace Infragistics.Win.UltraWinTree {
                 // no unmanaged-code rights.
                 try
                 {
-                    // BR11332
                     // Catch the SecurityException in case we don't have rights. 
                     System.Security.Permissions.SecurityPermission perm = new SecurityPermission( SecurityPermissionFlag.UnmanagedCode );
 					// The assert is made only when asserting is allowed, so the demand checks the

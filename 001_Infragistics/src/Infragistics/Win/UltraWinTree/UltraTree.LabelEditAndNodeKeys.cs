@@ -75,7 +75,6 @@ namespace Infragistics.Win.UltraWinTree
 				else
 				{
 					EmbeddableEditorBase editor = node.EditorResolved;
-                    // SSP 9/5/07 BR19405
                     // Check the editing element's owning context is this node. This can happen if an element
                     // other than one of the node embeddable elements is using this node's embeddable editor.
                     // 
@@ -83,7 +82,6 @@ namespace Infragistics.Win.UltraWinTree
 					{
 						if ( !cancel && editor.IsInEditMode )
 						{
-							// SSP 11/27/07 BR27494
 							// If the value is valid then allow the cell to exit edit mode. If the
 							// edit is not valid though, then we want to give the user the option of
 							// either keeping the edit mode or not based on the StayInEdit mode of
@@ -140,7 +138,6 @@ namespace Infragistics.Win.UltraWinTree
                                     {
                                         if (node.IsBound())
                                         {
-                                            // SSP 9/28/07 BR16374
                                             // Call the events of the hierarchical grid prior to
                                             // the actual events.
                                             // 
@@ -229,7 +226,6 @@ namespace Infragistics.Win.UltraWinTree
                     // ui element chain. Not doing so results in stale appearance not getting
                     // re-resolved.
                     //
-                    // -SSP 5/30/02 UWT259
                     // Also verify child elements.
                     //
 					this.UIElement.DirtyChildElements( false );
@@ -656,12 +652,10 @@ namespace Infragistics.Win.UltraWinTree
             this.NotifyPropChange(PropertyIds.ImagePadding);
         }
 
-        // SSP 3/22/07 BR17815
         // Moved this code into this function so we can use it in 2 different functions.
         // 
         internal void InternalDeleteNodesHelper(SelectedNodesCollection nodes)
         {
-            // AS 1/9/08 BR29693/BR29128
             UltraTreeNode newActiveNode = this.GetNewActiveNodeAfterDeletion(this.ActiveNode);
 
             // AS 1/10/08
@@ -734,12 +728,10 @@ namespace Infragistics.Win.UltraWinTree
             // be deleted.
             this.FireEvent(TreeEventIds.AfterDelete, EventArgs.Empty);
 
-            // SSP 1/16/03 UWT333
             //
             this.UIElement.DirtyChildElements();
         }
 
-        // AS 1/9/08 BR29693/BR29128
         // This code is similar to GetActivateableSiblingDescendant though it starts at the
         // specified node (for deletion) and uses a different check for whether the node can
         // be selected.
@@ -792,7 +784,6 @@ namespace Infragistics.Win.UltraWinTree
             return GetNewActiveNodeAfterDeletion(node, checkSelected);
         }
 
-        // AS 1/9/08 BR29693/BR29128
         // Check if this node or any of its parents is about to be deleted.
         //
         internal bool IsMarkedForDeletion(UltraTreeNode node)
@@ -1251,7 +1242,6 @@ namespace Infragistics.Win.UltraWinTree
             {
                 // Build the incremetal string to find
                 //
-                // MD 9/10/08 - TFS8418
                 // FxCop says to always pass an IFormatProvider to this method.
                 this.keyboardSearchString += e.KeyChar.ToString(CultureInfo.CurrentCulture);
 
@@ -1264,7 +1254,6 @@ namespace Infragistics.Win.UltraWinTree
                 //
                 if (null == theNode)
                 {
-                    // MD 9/10/08 - TFS8418
                     // FxCop says to always pass an IFormatProvider to this method.
                     this.keyboardSearchString = e.KeyChar.ToString(CultureInfo.CurrentCulture);
                     theNode = this.FindNodeFromActiveNode(this.keyboardSearchString);
@@ -1391,7 +1380,7 @@ namespace Infragistics.Win.UltraWinTree
                 e.Handled = true;
             }
 
-            // PM 2/8/05 - BR02175 Checck toggle control key
+            // Checck toggle control key
             // check for pressing the control key down as it has the special
             // function of starting group selects
             //
@@ -1426,7 +1415,6 @@ namespace Infragistics.Win.UltraWinTree
             //
             EmbeddableEditorOwnerBase cellEditorOwner;
 
-            // SSP 8/24/07 BR26051
             // Use the IsEditorInputKey flag.
             // 
             if (this.isEditorInputKey)
@@ -1453,7 +1441,7 @@ namespace Infragistics.Win.UltraWinTree
                 e.Handled = true;
             }
 
-            // PM 2/8/05 - BR02175 Check toggle control
+            // Check toggle control
             // Check for releasing the control key as it has the special
             // function of ending a group select operation
             //
