@@ -88,7 +88,6 @@ namespace Infragistics.Win.UltraWinForm
 		private Form hookedActiveMdiChild;
 		private bool isInMdiChildActivate;
 		
-		// MD 11/22/06 - BR17314
 		internal const ControlStyles DoubleBufferControlStyle = ControlStyles.OptimizedDoubleBuffer;
 
 		private Blend gradientBlend;
@@ -98,25 +97,19 @@ namespace Infragistics.Win.UltraWinForm
 		// MD 8/24/07 - 7.3 Performance
 		private bool isMergingMdiChild;
 
-		// MD 11/20/07 - BR24425
 		private ContainerControl hookedContainerControl;
 
-		// MD 11/20/07 - BR27352
 		// WE CANNOT BE HOOKED TO MORE THAN ONE AT A TIME!
 		private Form hookedMdiParent;
 
-		// MD 12/12/07 - BR28474
 		// WE CANNOT BE HOOKED TO MORE THAN ONE AT A TIME!
 		private UserControl hookedUserControl;
 
-		// MD 12/12/07 - BR28474
 		// This can be for the form or the usercontrol we are hooked to.
 		private Form hookedEndInitForm;
 
-		// BRAD 7/31/08 - BR35645
 		private WmPaintEvents mdiParentInvalidateFlags;
 
-		// MD 11/16/09 - TFS24302
 		private IntPtr lastRestoredParentMenu = IntPtr.Zero;
 
 		private bool isDisposed;
@@ -141,7 +134,6 @@ namespace Infragistics.Win.UltraWinForm
 		/// </summary>
 		WeakReference formDisplayStyleForm;
 
-		// JM 06-27-07 BR23900
 		private ITabbedMdiManager tabbedMdiManager;
 
 		// MBS 5/24/07 - RoundedFormPref
@@ -149,12 +141,10 @@ namespace Infragistics.Win.UltraWinForm
 		// operation so we can detect when it changes and force an invalidate
 		private bool lastIsFormActive;
 
-		// MBS 8/20/07 BR19785
 		// Added a short-term flag to allow for the form to draw using an active
 		// state appearance
 		private bool forceDrawCaptionAsActive;
 
-		// MBS 2/25/08 - BR30676, BR26780, BR30820
 		// Added a flag to force the SystemMenu to be recached after grid/tab resize
 		private bool isSystemMenuDirty;
 
@@ -162,11 +152,9 @@ namespace Infragistics.Win.UltraWinForm
 		// Cached Toolbar FormBorderStyle
 		private Infragistics.Win.UltraWinToolbars.ToolbarFormBorderStyle currentToolbarFormBorderStyle;
 
-		// MBS 8/21/09 - TFS18223
 		// Keep track of when we are disposing
 		private bool isDisposing;
 
-		// MBS 1/7/10 - TFS20805
 		internal bool forceStandardDisplayStyle;
 
 		#region Glass Support
@@ -187,45 +175,33 @@ namespace Infragistics.Win.UltraWinForm
 		// Cache the type of the control serializing us, whether Form or UserControl
 		private Type formBaseType;
 
-		// MBS 2/11/08 - BR30203
 		// Keep track if we have objects 
 		private bool deserializedObjectsNeedToBeHookedUp;
 
-		// MBS 3/18/08 - BR31137
 		private Dictionary<Form, Object> maximizedMdiChildren;
 
 		// MBS 5/7/08 - Refresh Glass Optimization
 		// Delay the need to refresh the glass until the form is shown
 		private bool delayedRefreshGlassRequired;
 
-		#region BR30821
 
-		// MBS 6/24/08 - BR30821
 		// Flag to prevent the FormRegion for the parent form from being set following maximizing a MdiChild
 		private bool preventSettingRoundedFormRegion;
 
-		#endregion // BR30821
 		
-		#region BR30676, BR26780, BR30820
 
-		// MBS 2/25/08 - BR30676, BR26780, BR30820
 		// Cache the last systemMenuCachedWindowState
 		private System.Windows.Forms.FormWindowState systemMenuCachedWindowState;
 
-		#endregion // BR30676, BR26780, BR30820
         
-        #region BR31157
 
-		// MRS 8/4/2008 BR31157
 		// We need to keep track of whether we already have the active mdichild
 		// so that we don't unnecessarily repaint the form when the active mdi child is changed.
 		private bool isActiveMdiChildManagerChanging;
 
-		#endregion //BR31157
 
 		#region ControlBox
 
-		// MBS 2/11/09 - Dev#58
 		// Added ability to specify custom button images
 		// Cache the stream representing the image
 		private System.Drawing.Image controlBoxImage;
@@ -449,7 +425,6 @@ namespace Infragistics.Win.UltraWinForm
 		{
 			if (disposing)
 			{
-				// MBS 8/21/09 - TFS18223
 				// We were being disposed multiple times, so let's check if we are already doing so
 				this.isDisposing = true;
 
@@ -461,7 +436,6 @@ namespace Infragistics.Win.UltraWinForm
 					this.controlBoxTimer = null;
 				}
 
-                // MD 1/17/12 - TFS99588
                 // Clear out the cached reference before we do anything that could fail
                 this.SetNonManagedActiveMdiChildForm( null );
                 
@@ -530,7 +504,6 @@ namespace Infragistics.Win.UltraWinForm
 					this.suppressGlowDictionary = null;
 				}
 
-				// JM 06-27-07 BR23900
 				if (this.tabbedMdiManager != null)
 				{
 					this.tabbedMdiManager.EnabledChanging -= new EventHandler(this.OnTabbedMdiManagerEnabledChanging);
@@ -544,7 +517,6 @@ namespace Infragistics.Win.UltraWinForm
 					formStyleSettings.Metrics.UnhookUserPreferenceChanged( );
 
 
-				// MBS 8/21/09 - TFS18223                   
 				this.isDisposed = true;
 					
 				//RobA 12/14/09 call this after we have unhooked all our events so that we don't get an exception when the form closes
@@ -649,7 +621,6 @@ namespace Infragistics.Win.UltraWinForm
 		{
 			if (e.ChangeInfo.Source == this)
 			{
-				// MD 2/26/07 - BR20098
 				// Pass this message on to the wrapper object saying that a manager property has changed
 				if ( this.formStyleSettings != null )
 					this.formStyleSettings.ProcessManagerPropertyChange(e.ChangeInfo);
@@ -666,7 +637,6 @@ namespace Infragistics.Win.UltraWinForm
 							UltraFormStyleUtils.DirtyCachedPropertyVals(this);
 
 							this.DirtyChildElements();
-							// JM 8/14/07 - BR25220
 							this.RefreshPreferredViewStyleOnSiblingComponents();
 							break;
 
@@ -927,7 +897,6 @@ namespace Infragistics.Win.UltraWinForm
 						}
 					}
 
-					// AS 3/19/07 BR19850
 					// The FindContainer can return null under certain circumstances.
 					//
 					Control container = this.FindContainer();
@@ -949,7 +918,6 @@ namespace Infragistics.Win.UltraWinForm
 					{
 						this.UnhookFormEvents();
 
-						// SSP 3/17/05 BR02725
 						// Destroy the UltraFormDockArea objects. These should be destroyed before the new form 
 						// is assigned to the manager.
 						//
@@ -966,7 +934,6 @@ namespace Infragistics.Win.UltraWinForm
 						// just in case the new form had different metrics - we need to clear the region
 						if (this.IsFormRounded)
 						{
-							// MBS 1/7/10 - TFS20805
                             // Don't allow ourselves to get in here while we are already resetting the border style
 							bool oldSetting = this.forceStandardDisplayStyle;
 							this.forceStandardDisplayStyle = true;
@@ -981,7 +948,7 @@ namespace Infragistics.Win.UltraWinForm
 							}
 						}
 
-						// FNP 3/14/06 BR14623 Form was not garbage collected
+						// Form was not garbage collected
 						this.form = null;
 					}
 					else if (false == this.initializing)
@@ -993,7 +960,6 @@ namespace Infragistics.Win.UltraWinForm
 						this.DestroyDockingAreas();
 					}
 
-					// AS 3/19/07 BR19850
 					// If the hidden container from the old container is set as the
 					// parent for the dockareas contained controls then reset it since we'll be
 					// changing the parent.
@@ -1056,7 +1022,6 @@ namespace Infragistics.Win.UltraWinForm
 						oldParent.Dispose();
 					}
 
-					// MRS 3/28/07 - BR19472
 					// If we have MDI Child Forms around but this manager hasn't handled
 					// the shape of this form, we need to do it here.
 					this.CheckIfMdiClientSubclasserNeeded( this.Form );
@@ -1074,14 +1039,12 @@ namespace Infragistics.Win.UltraWinForm
 				// returns early, so neither InstallHook nor RemoveHook runs.
 				if (value != null)
 				{
-					// AS 8/18/08 BR35553
 					if (value.IsHandleCreated)
 					{
 						return;
 					}
 					else
 					{
-						// AS 7/28/08 BR34937 BR35116 BR35409
 						// We need to defer hooking onto the form until after the handle is created.
 						//
 							this.InstallHook();
@@ -1089,7 +1052,6 @@ namespace Infragistics.Win.UltraWinForm
 				}
 				else
 				{
-					// AS 7/28/08 BR34937 BR35116 BR35409
 					this.RemoveHook();
 				}
 				}
@@ -1136,7 +1098,6 @@ namespace Infragistics.Win.UltraWinForm
 			{
 				if (value != this.mdiParentManager)
 				{
-					// SSP 2/17/06 - BR09146
 					// 
 					// ------------------------------------------------------------------			
 					if ( value == this )
@@ -1423,7 +1384,6 @@ namespace Infragistics.Win.UltraWinForm
 		{
 			get
 			{
-				// MBS 8/20/07 BR19785
 				// We want to force the form to be drawn in an active state
 				// even though it might not have focus. Check this boolean
 				// before drawing.
@@ -1431,7 +1391,6 @@ namespace Infragistics.Win.UltraWinForm
 				if (this.forceDrawCaptionAsActive)
 					return true;
 
-				// MRS 8/1/06 - BR06584
 				// If the form is not active, we don't want to draw the caption 
 				// as active.
 				if (false == this.IsFormActiveInternal)
@@ -1443,7 +1402,6 @@ namespace Infragistics.Win.UltraWinForm
 			}
 		}
 
-		// MBS 8/20/07 BR19785
 		// Added a short-term flag to allow for the form to draw using an active
 		// state appearance.  Never forget to unset this once you are done!
 		//
@@ -1510,7 +1468,6 @@ namespace Infragistics.Win.UltraWinForm
 
 		#endregion // IsApplicationActive
 
-		// MBS 8/21/09 - TFS18223
 		internal bool IsDisposed
 		{
 			get { return this.isDisposed; }
@@ -1535,7 +1492,6 @@ namespace Infragistics.Win.UltraWinForm
 		{
 			get
 			{
-				// MBS 11/30/07 - BR28986
 				// While the form is designed, use the resolved display style.
 				//
                 FormDisplayStyle displayStyle = 
@@ -1546,7 +1502,6 @@ namespace Infragistics.Win.UltraWinForm
 				if (displayStyle == FormDisplayStyle.Standard)
 					return false;
 
-				// MBS 7/16/07 - BR24858
 				// If the form is a tabbed MdiChild, it will not be rounded
 				return false == this.IsTabbedMdiChild;
 			}
@@ -1593,7 +1548,6 @@ namespace Infragistics.Win.UltraWinForm
 			}
 		}
 
-		// MRS 8/10/06 - BR15011 
 		internal bool IsTabbedMdi
 		{
 			get
@@ -1604,7 +1558,7 @@ namespace Infragistics.Win.UltraWinForm
 				if ( null != this.mdiParentManager )
 					return mdiParentManager.IsTabbedMdi;
 
-				// JM 06-27-07 BR23900 Code rewritten
+				// Code rewritten
 				ITabbedMdiManager newTabbedMdiManager = null;
 
 				if ( null != this.form )
@@ -1644,7 +1598,6 @@ namespace Infragistics.Win.UltraWinForm
 			}
 		}
         
-        // MBS 7/17/07 - BR24858
         // Added a convenience method that we can use from the designer level
 		internal bool IsTabbedMdiChild
 		{
@@ -1730,7 +1683,6 @@ namespace Infragistics.Win.UltraWinForm
 		#region RoundedFormBorderWidth
 		int IToolbarsManager.RoundedFormBorderWidth
 		{
-			// JM 7-2-07 BR24971 
 			// Must always return 0 if Glass is used.
 			get { return this.GetRoundedFormBorderWidth(FormWindowState.Normal); }
 		}
@@ -1746,7 +1698,6 @@ namespace Infragistics.Win.UltraWinForm
 		// Made non-static and changed param to a FormWindowState
 		private int GetRoundedFormBorderWidth(FormWindowState windowState)
 		{
-			// JM 7-2-07 BR24971 
 			// Must always return 0 if Glass is used.
 			if (this.FormStyleSettings.HasGlassArea)
 				return 0;
