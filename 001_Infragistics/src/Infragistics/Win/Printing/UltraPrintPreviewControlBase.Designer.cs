@@ -69,11 +69,9 @@ namespace Infragistics.Win.Printing {
 
         private PreviewSettings settings;
 
-        // MD 1/22/09 - TFS11878
         // The print preview control should load the cursors lazily.
         private System.Windows.Forms.Cursor[] cursors;
 
-        // MD 1/22/09 - TFS11878
         // Since we are caching the cursors that we load, we have to cache the streams too, because cursors that have
         // been set to a control are using the streams.
         private Stream[] cursorStreams;
@@ -270,7 +268,6 @@ namespace Infragistics.Win.Printing {
 				{
 					case UltraPrintPreviewControlPropertyIds.PageNumberDisplayStyle:
 					case UltraPrintPreviewControlPropertyIds.BorderStyle:
-                        // SSP 5/14/07 BR22761
                         // Instead of xxxResolved properties, implemented appearance and style architecture.
                         //
                         Infragistics.Win.Misc.StyleUtils.DirtyCachedPropertyVals( this );
@@ -347,7 +344,6 @@ namespace Infragistics.Win.Printing {
 				}
 				// ---------------------------------------------------------------------
 
-                // MD 1/22/09 - TFS11878
                 // The print preview control should load the cursors lazily.
                 // Dispose and null out the cursors and the streams.
                 if (this.cursors != null)
@@ -842,7 +838,6 @@ namespace Infragistics.Win.Printing {
         {
 			get
 			{
-				// SSP 2/1/07 BR18442 BR19704
 				// 
 				if ( null != this.metrics )
 				{
@@ -866,7 +861,6 @@ namespace Infragistics.Win.Printing {
         {
 			get
 			{
-				// SSP 2/1/07 BR18442 BR19704
 				// 
 				if ( null != this.metrics )
 				{
@@ -1065,7 +1059,6 @@ namespace Infragistics.Win.Printing {
         {
             get
             {
-				// SSP 2/17/05 BR02239
 				// Use the CanZoom method now.
 				// 
 				if ( this.PageCount == 0 )
@@ -1087,7 +1080,6 @@ namespace Infragistics.Win.Printing {
         {
 			get
 			{
-				// SSP 2/17/05 BR02239
 				// Use the CanZoom method now.
 				// 
 				if ( this.PageCount == 0 )
@@ -1219,7 +1211,6 @@ namespace Infragistics.Win.Printing {
 		#region GetCursor
 		internal System.Windows.Forms.Cursor GetCursor( CursorType cursorType )
 		{
-            // MD 1/22/09 - TFS11878
             // The cursors are now loaded lazily.
             int cursorTypeIndex = (int)cursorType;
 
@@ -1264,7 +1255,6 @@ namespace Infragistics.Win.Printing {
                         break;
                 }
 
-                // MD 1/22/09 - TFS11878
                 // The stream is cached along with the cursor. The cursor should not be disposed until
                 // this cursor type is no longer needed.
                 Stream stream = typeof(UltraPrintPreviewControlBase).Module.Assembly.GetManifestResourceStream(cursorName);
@@ -1276,7 +1266,6 @@ namespace Infragistics.Win.Printing {
                 this.cursors[cursorTypeIndex] = cursor;
                 this.cursorStreams[cursorTypeIndex] = stream;
 
-                // MD 1/22/09 - TFS11878
                 // The cursor should not be disposed here. It will be disposed when the UltraPrintPreviewControlBase is disposed.
 			}
 
@@ -1343,11 +1332,9 @@ namespace Infragistics.Win.Printing {
             }
         }
 
-        // SSP 2/20/06 BR09805
         // Added SupportsHorizontalMousePanning and SupportsVerticalMousePanning methods
         // so enable/disable the mouse panning arrow when the cursor is over the control.
         //
-        // SSP 4/6/06 BR10903
         // Made it internal instead of public so if desired we can add the capabilities to
         // the UI system.
         //        
@@ -1375,7 +1362,6 @@ namespace Infragistics.Win.Printing {
                 if (MousePanning.Horizontal == this.MousePanningResolved || MousePanning.None == this.MousePanningResolved)
                     return false;
 
-                // SSP 8/31/06 BR15545
                 // Added the ability to zoom to whole page or page width if IsFixedLayout is true.
                 // Also while zooming to whole page mode, the whole page has to be contained in the
                 // whole page row area which wasn't happening in the fixed row layout.
@@ -1402,7 +1388,6 @@ namespace Infragistics.Win.Printing {
         {
             get
             {
-                // SSP 5/14/07 BR22761
                 // Instead of xxxResolved properties, implemented appearance and style architecture.
                 //
                 object val;
@@ -1427,7 +1412,6 @@ namespace Infragistics.Win.Printing {
         {
             get
             {
-                // SSP 5/14/07 BR22761
                 // Instead of xxxResolved properties, implemented appearance and style architecture.
                 //
                 object val;
@@ -1452,7 +1436,6 @@ namespace Infragistics.Win.Printing {
         {
             get
             {
-                // SSP 5/14/07 BR22761
                 // Instead of xxxResolved properties, implemented appearance and style architecture.
                 //
                 object val;
@@ -1614,7 +1597,6 @@ namespace Infragistics.Win.Printing {
 
         #region ToolTip
 
-		// SSP 12/8/06 BR18048
         //
 		private ToolTip  ToolTip
         {
@@ -1652,7 +1634,6 @@ namespace Infragistics.Win.Printing {
 
         internal void ResolveMainElemAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
-            // SSP 5/14/07 BR22761
             // Instead of xxxResolved properties, implemented appearance and style architecture.
             //
             // ------------------------------------------------------------------------------------------
@@ -1693,7 +1674,6 @@ namespace Infragistics.Win.Printing {
             ref AppearanceData appearance,
             ref AppearancePropFlags requestedProps)
         {
-            // SSP 5/14/07 BR22761
             // Instead of xxxResolved properties, implemented appearance and style architecture.
             //
             // ------------------------------------------------------------------------------------------
@@ -1719,7 +1699,6 @@ namespace Infragistics.Win.Printing {
             ref AppearanceData appearance,
             ref AppearancePropFlags requestedProps)
         {
-            // SSP 5/14/07 BR22761
             // Instead of xxxResolved properties, implemented appearance and style architecture.
             //
             // ------------------------------------------------------------------------------------------
@@ -1771,7 +1750,6 @@ namespace Infragistics.Win.Printing {
         #region ResolvePageNumberAppearance
         internal void ResolvePageNumberAppearance(bool isCurrentPage, ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
-            // SSP 5/14/07 BR22761
             // Instead of xxxResolved properties, implemented appearance and style architecture.
             //
             // ------------------------------------------------------------------------------------------
@@ -1808,7 +1786,6 @@ namespace Infragistics.Win.Printing {
         internal virtual void ResolveDefaultPageNumberAppearance(ref AppearanceData appearance,
 			ref AppearancePropFlags requestedProps)
 		{
-            // SSP 5/14/07 BR22761
             // Instead of xxxResolved properties, implemented appearance and style architecture.
             //
             if (Infragistics.Win.Misc.Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor))
@@ -1935,7 +1912,6 @@ namespace Infragistics.Win.Printing {
         {
             get
             {
-                // SSP 5/14/07 BR22761
                 // Instead of xxxResolved properties, implemented appearance and style architecture.
                 //
                 if (!Infragistics.Win.Misc.StyleUtils.GetCachedPropertyVal(this,
@@ -2195,7 +2171,7 @@ namespace Infragistics.Win.Printing {
 
 		#region PreviewPageAccessibleObject
 
-		// SSP 10/5/06 BR16416 Accessibility
+		// Accessibility
 		//
 		/// <summary>
 		/// Accessibility class for a preview page.
