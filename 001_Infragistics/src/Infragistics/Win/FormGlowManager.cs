@@ -33,7 +33,6 @@ namespace Infragistics.Win
 
         private NativeWindowMethods.HookProc hookProc;
 
-        // BR29184
         // Initialize static variable below
 
         private static bool? useLayeredWindows = false;
@@ -331,7 +330,6 @@ namespace Infragistics.Win
             }
         }
 
-        // BR29184
         // It is not safe to use g.CopyFromScreen since the form or control being shadowed may not always
         // be visible. They potentially can be off screen or obscured by a modal dialog.
         // Instead, for VS 2005 or greater or with the desktop composition mode on,
@@ -342,7 +340,6 @@ namespace Infragistics.Win
         {
             get
             {
-                // BR29184
                 // Initialize static variable useLayeredWindows
 
                 if (!useLayeredWindows.HasValue)
@@ -489,7 +486,6 @@ namespace Infragistics.Win
 
         private GlowEdge CreateUnmanagedShadowForm(GlowEdge.GlowSide side)
         {
-            // BR29184
             return new GlowEdgeEx(this, side);
         }
 
@@ -568,7 +564,6 @@ namespace Infragistics.Win
                 rect = this.shadowRect;
             }
 
-            // BR29184
             // Modified to  use ShadowDepthResolved instead of ShadowDepth
             int shadowDepth = this.ShadowDepthResolved;
 
@@ -640,7 +635,6 @@ namespace Infragistics.Win
         /// </summary>
         private void RedrawGlow()
         {
-            // BR29184
             // Since the GlowEdge objecst are no2 FormGlowManager.GlowEdgeEx objects,
             // we need to initialize their layered windows in order for us to 
             // get their transparency from the form we are currently shadowing
@@ -786,7 +780,6 @@ namespace Infragistics.Win
                             // includes them.
                             if (numOwnedForms > 4)
                             {
-                                // 05/20/09 TFS16434
                                 // Added a check to only call NativeWindowMethods.CallNextHookEx when we actually
                                 // don't have the glow edge as the active form. If it is the active form then we need
                                 // to dot he checking.
@@ -895,14 +888,12 @@ namespace Infragistics.Win
                 Size size = this.Size;
                 if (this.side == GlowSide.Bottom || this.side == GlowSide.Top)
                 {
-                    // BR29184
                     // Modified to use ShadowDepthResolved instead of ShadowDepth
 
                     size.Height = this.manager.ShadowDepthResolved;
                 }
                 else
                 {
-                    // BR29184
                     // Modified to use ShadowDepthResolved instead of ShadowDepth
 
                     size.Width = this.manager.ShadowDepthResolved;
@@ -985,7 +976,7 @@ namespace Infragistics.Win
                 }
                 catch (Exception)
                 {
-                    // BR30993 - Added try/catch block around call that can throw an exception.
+                    // Added try/catch block around call that can throw an exception.
                 }
             }
             private void ShowNoActivateHelper(bool topmost)
@@ -1040,7 +1031,6 @@ namespace Infragistics.Win
                 Color dark = Color.FromArgb(this.DarkAlpha, this.manager.glowColor);
                 Color clear = Color.Transparent;
 
-                // BR29184
                 // Modified to use ShadowDepthResolved instead of ShadowDepth
 
                 int depth = this.manager.ShadowDepthResolved;
@@ -1119,7 +1109,6 @@ namespace Infragistics.Win
                 Color clear = Color.Transparent;
                 Color dark = Color.FromArgb(this.DarkAlpha, this.manager.glowColor);
 
-                // BR29184
                 // Modified to use ShadowDepthResolved instead of ShadowDepth
 
                 int shadowDepth = this.manager.ShadowDepthResolved;
@@ -1148,7 +1137,6 @@ namespace Infragistics.Win
                 Color dark = Color.FromArgb(this.DarkAlpha, this.manager.glowColor);
                 Color clear = Color.Transparent;
 
-                // BR29184
                 // Modified to use ShadowDepthResolved instead of ShadowDepth
 
                 int shadowDepth = this.manager.ShadowDepthResolved;
@@ -1174,7 +1162,6 @@ namespace Infragistics.Win
                 Color clear = Color.Transparent;
                 Color dark = Color.FromArgb(this.DarkAlpha, this.manager.glowColor);
 
-                // BR29184
                 // Modified to use ShadowDepthResolved instead of ShadowDepth
 
                 int shadowDepth = this.manager.ShadowDepthResolved;

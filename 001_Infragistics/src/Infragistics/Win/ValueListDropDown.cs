@@ -174,7 +174,6 @@ namespace Infragistics.Win
 
         #region Private Properties
 
-        // SSP 8/1/03 UWG2552 UWG2559
         // Made HasMRUItems public.
         //
         /// <summary>
@@ -198,7 +197,6 @@ namespace Infragistics.Win
 			{
 				highlightItemIndex = value;
 
-				// SSP 8/10/04 UWG3502
 				// Fire off accessibility event so accessibility utility indicates that 
 				// the selected value has changed.
 				//
@@ -221,7 +219,6 @@ namespace Infragistics.Win
 				if ( value < 0 || !this.HasMRUItems )
 					return value;
 
-				// SSP 3/12/02 UWG1021
 				// We need to check to see if the selected item is in the MRU Items list.
 				//
 				// --------------
@@ -235,7 +232,6 @@ namespace Infragistics.Win
 					return listIndex;
 
 				// --------------
-				// SSP 10/27/03 UWG2650
 				// In the case when the MRU list is displayed above the regular list, we should
 				// adjust the value returned by InitialHighlightItemIndex to account for the mru
 				// items displayed above.
@@ -258,7 +254,6 @@ namespace Infragistics.Win
 				Control parentControl = null != valueListOwner ? valueListOwner.Control : null;
 
 				// JDN 11/01/04 AutoCloseup feature
-                // SSP 12/22/04 BR01092
                 // Return false if the isInOnCloseUp flag is set becuase the current drop down
                 // may already have been closed up. If IsDroppedDown is accessed after OnCloseup
                 // is called and before EditorWithCombo.DropDown sets the isInOnCloseUp to false,
@@ -269,7 +264,6 @@ namespace Infragistics.Win
                 if (this.isInOnCloseUp)
                     return false;
 
-                // SSP 3/29/06 BR11096
                 // 
                 if (this != DropDownManager.GetCurrentDropDownControl(parentControl))
                     return false;
@@ -300,7 +294,6 @@ namespace Infragistics.Win
 			}
 		}
 
-        // SSP 8/23/04 UWG3502
         // Added GetItems method so we can get the isFiltered status in the same call
         // rather than accessing Items and later accessing FilteredItems.
 
@@ -539,7 +532,6 @@ namespace Infragistics.Win
 				//
 				object o = vl.GetValue( value, ref i );
 
-				// SSP 3/20/07 - NAS 7.1 BR21082
 				// If vl.GetValue returned null, then - 1 the new index.
 				// 
 				if ( null == o )
@@ -670,7 +662,6 @@ namespace Infragistics.Win
 				if ( ! this.UIElement.ControlRectangeIsScaledDown )
 					itemAreaHeight = Utilities.GetZoomedValue( itemAreaHeight, this.ZoomFactor, true );
 
-				// SSP 11/11/03 UWG2733
 				//
 				System.Drawing.Size itemAreaSize = ValueListItemMetrics.GetItemAreaSize( this );
 
@@ -681,7 +672,6 @@ namespace Infragistics.Win
 					ValueListItem vlItem = items[ newIndex ];
 					System.Drawing.Size tmpSize = itemMetrics.GetItemSize( vlItem, newIndex );
 
-					// SSP 11/11/03 UWG2733
 					//
 					tmpSize.Height = Math.Min( tmpSize.Height, itemAreaSize.Height );
 
@@ -709,7 +699,6 @@ namespace Infragistics.Win
 		#endregion BringItemIntoView
 
 		#region DoCloseUp
-        // SSP 2/28/06 BR10298
         // Added DoCloseUp overload that takes in closeDropDownManager parameter.
         //
         /// <summary>
@@ -741,7 +730,6 @@ namespace Infragistics.Win
 		/// <returns>Returns true if the drop down is opened up</returns>
 		public bool DoDropDown( Rectangle editRect, int index )
 		{
-            //SSP 7/31/07 BR25386
             // We should also attach and detach in DoDropDown. Otherwise, the attached to overflow
             // may remain non-null if for some reason we never got a chance to detach from the
             // overflow because up to that moment DoDropDown was never called.
@@ -752,7 +740,6 @@ namespace Infragistics.Win
 			Control ownerControl = null == this.ValueListOwner ? null : this.ValueListOwner.Control;
 			if ( null != ownerControl )
 			{
-                // SSP 1/10/05 BR01588
                 // If the control is parented on a toolstripoverflow then attach to that to 
                 // cancel closing of it if the user planted the control on the ToolStripOverflow
                 // and the toolstrip is opened up.
@@ -761,7 +748,6 @@ namespace Infragistics.Win
 				if ( null != toolStripOverflow )
 					this.AttachToolStripOverflow( toolStripOverflow, true );
 
-                // SSP 6/23/05 BR04595
                 // 
                 if ( ownerControl is UltraControlBase )
                 {
@@ -897,7 +883,6 @@ namespace Infragistics.Win
 			Size dropDownSize = this.GetDropDownSize( editRect, true, true );
 			Point  pt = this.GetDropDownLocation( editRect, dropDownSize );
 
-            // SSP 6/23/05 BR04595
             // Adjust dropDownSize based on the ZoomFactor as well becuase we can't use UltraControlBase.ControlPadding
             // here since the control is always scaled down. We can't do that because the drop down area is unbounded -
             // its height may exceed the bounds of the control which is not supported by a Control.
@@ -941,13 +926,11 @@ namespace Infragistics.Win
 
 					dParams.RoundedCorners = corners;
 
-					// SSP 8/17/05 BR05802
 					// We need to be able to determine the value list that the dropdown is currently attached to so
 					// we can prevent form getting re-sized if the user resizes the dropdown.
 					//
 					dParams.DropDownResizeHandleOwner = this.ValueList;
 
-					// SSP 1/5/05 BR01495
 					// Eat the mouse message on auto close-up only when the filtered drop down
 					// of a combo isn't visible.
 					// 
@@ -967,7 +950,6 @@ namespace Infragistics.Win
 
 				isDroppedDown = DropDownManager.IsDroppedDown( control );
 				
-				// SSP 2/22/05 BR02342
 				// We are going to capture the control. This should prevent the drop down form
 				// from closing up when the user clicks on a thrid party control on a differnt
 				// ultra control.
@@ -1031,7 +1013,6 @@ namespace Infragistics.Win
 			
 			int		xStart = editRect.Left;
 
-			// SSP 6/23/05 BR04595
 			// Since the control is always scaled down, we can't rely on the width to know how much width
 			// the control occupies on the screen. Modify the editRect and dropdownSize by the ZoomFactor
 			// and calculate in those values instead. The editRect and dropdownSize are of the unscaled
@@ -1060,7 +1041,6 @@ namespace Infragistics.Win
 				    int xAdjust = 0;
 				    int direction = 0;
             
-					// JAS 8/29/05 BR05380
                     if (dropdownWidth > editWidth)
                     {
                         // Centering splits the extra width with integer division. For example, 150
@@ -1089,7 +1069,6 @@ namespace Infragistics.Win
 		
 		#region GetDropDownHeight
 
-		// SSP 6/23/05 BR04595
 		// Added constrainHeight parameter.
 		//
 		internal int GetDropDownHeight( int borderHeight, bool includeMruDividerHeight, bool constrainHeight = false )
@@ -1098,7 +1077,6 @@ namespace Infragistics.Win
 			IValueListOwner valueListOwner = null != valueList ? valueList.Owner : null;
 			if ( null != valueListOwner )
 			{
-				// SSP 12/17/02 UWG1995
 				// The resizing code is supposed to take care of clearing cached metrics,
 				// however since this code doesn't get executed in the background thread,
 				// it never gets resized hence the problem. So check directly and clear
@@ -1130,7 +1108,6 @@ namespace Infragistics.Win
 				retValue += mruDividerHeight;
 			}
 
-			// SSP 6/23/05 BR04595
 			// 
 			if ( constrainHeight && null != valueListOwner )
 			{
@@ -1148,7 +1125,6 @@ namespace Infragistics.Win
 
 		#region GetDropDownSize
 
-		// SSP 8/5/05 BR05512
 		// Added an overload that takes in includeBorderWidth and includeBorderHeight flags.
 		// 
 		internal Size GetDropDownSize( Rectangle editRect, bool includeBorderWidth, bool includeBorderHeight )
@@ -1170,7 +1146,6 @@ namespace Infragistics.Win
 			//
 			int dropDownListMinWidth = this.valueList.DropDownListMinWidth;
 
-			// SSP 9/11/03 UWG2671
 			// Added special case for when the Width is 0 in which case - the drop down width will be
 			// the width of the edit region.
 			//
@@ -1209,7 +1184,6 @@ namespace Infragistics.Win
 			if ( dropDownListMinWidth > 0 )
 				width = Math.Max( width, dropDownListMinWidth );
 
-			// SSP 8/5/05 BR05512
 			// Added an overload that takes in includeBorderWidth and includeBorderHeight flags.
 			// 
 			if ( includeBorderWidth )
@@ -1299,7 +1273,6 @@ namespace Infragistics.Win
 		#region Initialize
 		private void Initialize()
 		{
-			// SSP 5/29/02 UWG1174
 			// Clear the mruItems and recalculate then when the drop down is dropped down.
 			// This fixes the problem with mru items not getting updated properly in the
 			// drop down list.
@@ -1316,7 +1289,6 @@ namespace Infragistics.Win
 			// also mark it dirty in order for it to reconcile
 			this.ScrollManager.SetScrollPosition( highlightItemIndex );
 			this.mouseHasEnteredControl = false;
-            // SSP 7/30/07 BR25488
             // 
             this.lastMouseDownWasOnCheckBox = false;
 
@@ -1339,7 +1311,6 @@ namespace Infragistics.Win
 				AppearancePropFlags propData = AppearancePropFlags.FontData;
 				valueListOwner.ResolveValueListAppearance( ref appearanceData, propData );
 			
-				// JJD 1/11/02 - UWG1002
 				// Set the font to be based on the control's font first. This
 				// will allow for a font set on the control to be used as a
 				// starting point for the SetFont override to base the font on
@@ -1419,7 +1390,6 @@ namespace Infragistics.Win
 
 		#region IsMRUItemVisible
 
-		// SSP 3/12/02 UWG1021
 		// We need to check to see if the selected item is in the MRU Items list.
 		//
 		
@@ -1484,13 +1454,11 @@ namespace Infragistics.Win
 		#endregion // IsMRUItemVisible
 
 		#region OnCloseUp
-        // SSP 2/28/06 BR10298
         // Added DoCloseUp overload that takes in closeDropDownManager parameter.
         // Added OnCloseUp overload that takes in closeDropDownManager parameter.
         //
         protected virtual void OnCloseUp( bool closeDropDownManager )
 		{
-			// SSP 7/31/07 BR25386
 			// It's possible for OnCloseUp to get called while we're not dropped down and we may
 			// have got attached to overflow during the last drop down. Detach from the overflow.
 			// 
@@ -1509,7 +1477,6 @@ namespace Infragistics.Win
 				// re-open the list in the middle of closing it.
 				this.isInOnCloseUp = true;
 
-                // SSP 2/28/06 BR10298
                 // Close the drop  down if closeDropDownManager is true.
                 //
 				IValueListOwner valueListOwner = this.ValueListOwner;
@@ -1563,7 +1530,6 @@ namespace Infragistics.Win
 
 		private void OnDropDownManagerCloseUp( object sender, System.EventArgs e )
 		{
-			// SSP 2/28/06 BR10298
 			// Pass in closeDropDownManager parameter as false. 
 			//
 			this.OnCloseUp( false );
@@ -1601,7 +1567,6 @@ namespace Infragistics.Win
 
 			Rectangle r;
 
-			// MRS 10/1/04 - UWG3615
 			// Guard against the UIElement being null.
 			UIElement uiElem = this.UIElement;
 			if ( uiElem == null )
@@ -1696,7 +1661,6 @@ namespace Infragistics.Win
 			// Call base class so it can release the mouse capture
 			base.OnMouseUp( e );
 
-			// AS - 10/1/01 UWG483
 			// If the scrollbar thumb has capture, then the scrollbar thumb was clicked on and
 			// hence we should not terminate the drop down
 			//
@@ -1716,7 +1680,7 @@ namespace Infragistics.Win
 				// started on the owner therefore leaves the list open.
 				bool clickClosesDropDown = this.mouseHasEnteredControl && this.Capture;
 
-                // SSP 1/8/03 UWG2691 - RS ValueList Style
+                // RS ValueList Style
                 // Make the mouse up work like Office.NET style value list.
                 //
                 CheckBoxInfo checkBoxInfo = this.valueList.CheckBoxInfo;
@@ -1739,7 +1703,6 @@ namespace Infragistics.Win
 
 				ValueListItem selectedValueListItem = null;
 
-				// SSP 8/18/06 BR15128
 				// Fall back to the item the mouse went down on if there's no item under the mouse.
 				//
 				ValueListItemUIElement mouseDownedOnItemElem = this.LastMouseDownItemElement;
@@ -1769,7 +1732,6 @@ namespace Infragistics.Win
 			// Call the base class's version of the method
 			base.OnMouseWheel( e );
 
-			// SSP 12/3/04 UWG3838
 			// Handle the HandledMouseEventArgs instace because mouse wheel is fired via the
 			// filtering event instead of the regular messaging pump if the app is using
 			// mouse wheel filtering.
@@ -1811,7 +1773,6 @@ namespace Infragistics.Win
 
 		#region OnSelectionChangeCommitted
 
-		// SSP 7/26/07 BR25596
 		// Factored out the SelectionChangeCommitted code from the ProcessSelectedIndexChanged to its
 		// own method.
 		// 
@@ -1838,7 +1799,6 @@ namespace Infragistics.Win
 			return this.PerformAction( actionCode, false, false );
 		}
 
-        // SSP 8/12/02 UWG1345
         // Added an overload that takes in shift and control flags.
         //    
 		public bool PerformAction(ValueListDropDownAction actionCode, bool shift, bool control)
@@ -1905,7 +1865,6 @@ namespace Infragistics.Win
 
 				case ValueListDropDownAction.CommitSelection:
 				
-                    // SSP 7/26/07 BR25596
 					// Factored out the SelectionChangeCommitted code from the ProcessSelectedIndexChanged to its
 					// own method.
 					// 
@@ -2016,7 +1975,7 @@ namespace Infragistics.Win
 			
 			if ( index >= 0 )
 			{
-				// SSP 1/8/03 UWG2691 - RS ValueList Style
+				// RS ValueList Style
 				// Make the mouse up work like Office.NET style value list.
 				//
 				ItemCheckArea itemCheckArea = null != this.valueList.CheckBoxInfo ? this.valueList.CheckBoxInfo.ItemCheckArea : ItemCheckArea.CheckBox;
@@ -2039,13 +1998,11 @@ namespace Infragistics.Win
 				// OnSelectionChangeCommitted fires the ValueList.OnSelectionChangeCommitted
 				if ( commitChanges )
 				{
-					// SSP 7/26/07 BR25596
 					// 
 					EditorWithCombo ewc = this.ValueListOwner as EditorWithCombo;
 					if ( null != ewc )
 						ewc.LastSelectionChangeCommittedTrigger = SelectionChangeCommittedTrigger.MouseClick;
 
-					// SSP 7/26/07 BR25596
 					// Factored out the SelectionChangeCommitted code from the ProcessSelectedIndexChanged to its
 					// own method.
 					// 
@@ -2113,7 +2070,6 @@ namespace Infragistics.Win
 
 		#region SetFont
 
-		// JJD 1/16/01 - UWG1002
 		// Added logic to base the font off the owner control's font
 		// if the ApperanceData doesn't include fontdata.
 		//
@@ -2149,7 +2105,6 @@ namespace Infragistics.Win
 				if ( null != this.scrollManager )
 					this.scrollManager.Dispose();
 
-                // SSP 2/28/06 BR 10127 related fix
                 // Kill the auto close-up timer as well.
                 //
                 
@@ -2159,7 +2114,6 @@ namespace Infragistics.Win
 				// value list after dispose.
 				this.valueList.ListChanged -= new ValueListChangedEventHandler( this.ValueList_ListChanged );
 
-                // SSP 7/31/07 BR25386
                 // Detach from the ToolStripOverflow if not detached already. This is to prevent leaks.
                 // 
                 if ( null != this.toolStripOverflow )
@@ -2209,7 +2163,6 @@ namespace Infragistics.Win
 			LayeredWindowForm layeredWndForm		= ownerControl as LayeredWindowForm;
 			bool cannotActivateForm					= null != layeredWndForm ? ! layeredWndForm.CanActivate : false;
 
-			// SSP 7/31/07 BR25386
 			// 
 			Control ctl = Utilities.GetParent( ownerControl );
 			bool isOverflow = ctl is ToolStripOverflow && this.toolStripOverflow == ctl;
@@ -2224,12 +2177,10 @@ namespace Infragistics.Win
 			if ( null != ownerControl && ! Utilities.IsControlOnActiveForm( ownerControl ) 
 				&& !IsControlOnActiveDropDownForm( ownerControl ) 
 				&& ! IsControlParentedInMdiContainer( ownerControl )
-				// SSP 7/31/07 BR25386
 				// Also check to make sure the control is not planted on the overflow menu if one
 				// is opened up.
 				// 
                 && !isOverflow
-				// SSP 7/21/08 BR34283
 				// Do not close-up dropdown, if the control is on a layered window and the layered 
 				// window cannot be activated. Otherwise, it will close the dropdown, which will
 				// leave a timer behind.
@@ -2390,7 +2341,6 @@ namespace Infragistics.Win
 			if ( null == valueList || null == owner || null == owningControl )
 				return null;
 
-            // SSP 3/26/08 BR31492
             // 
             IUltraControlElement uiEle = owningControl as IUltraControlElement;
             ControlUIElementBase controlMainUIElement = null != uiEle ? uiEle.MainUIElement : null;
@@ -2483,12 +2433,10 @@ namespace Infragistics.Win
 
 		protected override bool IsInputKey(Keys keyData)
 		{
-			// SSP 9/5/02 UWG1345
 			// Added the pageup and page down keys because we now let the value list handle them
 			// regardless of who is editing.
 			//
 			// ---------------------------------------------------------------------------------
-			// AS 5/13/03 DNF98
 			//
 			EditorWithCombo swc = this.ValueListOwner as EditorWithCombo;
 			// A key counts as input here if the combo editor says so. Otherwise the base rule
@@ -2531,7 +2479,6 @@ namespace Infragistics.Win
 			if ( string.IsNullOrEmpty( retVal ) )
 				return string.Empty;
 
-			// SSP 3/1/05 BR02589
 			// Highlight the matched text if there's a cached selection for the item.
 			//
 			AutoSuggestFilterModeInfo autoSuggestFilterModeInfo = null;

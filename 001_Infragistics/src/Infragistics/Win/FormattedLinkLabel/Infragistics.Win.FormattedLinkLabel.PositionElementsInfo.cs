@@ -1706,7 +1706,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             internal TextTrimming mode;
 
-            // TFS 20442 - We need to keep track of previous line item so we 
+            // We need to keep track of previous line item so we 
             // can trim it for ellipsis text
             //
             internal List<LineItem> prevLineItems;

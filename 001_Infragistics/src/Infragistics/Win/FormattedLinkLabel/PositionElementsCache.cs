@@ -405,13 +405,13 @@ namespace Infragistics.Win.FormattedLinkLabel
 		{
 			System.Drawing.StringFormat format = (System.Drawing.StringFormat)System.Drawing.StringFormat.GenericTypographic.Clone();
 
-			// JM 02-26-08 BR30581 The EmbeddableUIElement.OnMeasureStart method which measures the label element in EmbeddableWindowedHtmlElement performs 
+			// The EmbeddableUIElement.OnMeasureStart method which measures the label element in EmbeddableWindowedHtmlElement performs 
 			// its own operations to trim/hyphenate/justify the layout based on the specified width.  If our PositionElementsCache measure operations
 			// hyphenate or justify, this will cause the layout recalculations to be thrown off (like text on the left portion of html being 
 			// clipped despite having autoSize enabled.
 			// Until the Editor is adjusted to not do these things, don't perform these operations in MeasureCharacterRanges call.
 			//
-			// JM 01-20-08 BR29676 Don't let the StringFormat do any additional text justification - this is done in the GetLayoutParts methods.
+			// Don't let the StringFormat do any additional text justification - this is done in the GetLayoutParts methods.
 
 			StringFormatFlags sff = format.FormatFlags;
 			// These flags stop GDI+ wrapping, trimming, justifying or limiting lines, since layout
@@ -546,7 +546,6 @@ namespace Infragistics.Win.FormattedLinkLabel
                         // it in this batch. Example: right edges 10 and 25 give widths 10 and 15.
                         float rectWidth = rect.Right - w;
 
-                        // SSP 10/30/08 BR37552
                         // When the string ends with a whitespace, the last part returned by MeasureParts
                         // doesn't include the whitespace. Instead it simply contains the string with
                         // rest of the whitespace characters removed. For example teh string 
@@ -728,7 +727,6 @@ namespace Infragistics.Win.FormattedLinkLabel
         /// <seealso cref="MeasureText"/>
         private SizeF MeasureTextGDIOrThemed(string text, Font font, TextFormatFlags textFormatFlags)
         {
-            // SSP 4/15/08 BR31850
             // TextRenderer.MeasureText seems to be having a problem with '…' whereby it doesn't
             // produce the correct values to encompass that character. I haven't been able to
             // find a way to override the default padding added by it. So simply don't use
@@ -889,7 +887,6 @@ namespace Infragistics.Win.FormattedLinkLabel
                         SizeF retval = region.Size;
                         reg.Dispose();
 
-                        // AS 5/2/06 BR12123
                         // Dispose any additional regions/reigons of zero size
                         if (regions.Length > 1)
                         {
@@ -925,7 +922,6 @@ namespace Infragistics.Win.FormattedLinkLabel
             if (text.Length > MAX_MEASURECHARACTERRANGES_LENGTH)
                 text = text.Substring(0, MAX_MEASURECHARACTERRANGES_LENGTH);
 
-            // AS 1/29/07 BR19611
             int[] parts;
             int startPartIndex;
 
@@ -1012,7 +1008,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                 else
                     return guess;
 
-                // JAS BR23548 11/16/06 If we didn't find our caret position, find the location of the closest caret position that we did find.
+                // If we didn't find our caret position, find the location of the closest caret position that we did find.
                 int currentDistance = Math.Abs(caretLocationX - measuredGuessWidth);
                 if (locationTemp < 0 || currentDistance < closestDistance)
                 {
@@ -1245,7 +1241,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                         // resolved size of 0 falls back to the base font size.
                         double newFontSize = effectiveFontSize * FONT_VARIANT_POSITION_SIZE_PERCENTAGE;
 
-                        // JM 09-09-09 TFS22091 Get the next whole size to make sure our 
+                        // Get the next whole size to make sure our 
                         // font is being conisistently created across all instances.
                         //
                         newFontSize = Math.Ceiling(newFontSize);

@@ -605,7 +605,6 @@ namespace Infragistics.Win.Misc
 			this.ResetAppearance( index );
 		}
 
-		#region UWN939
 
 		/// <summary>
 		/// Specifies whether the control automatically adjusts the height of its display area based on the height of the rows of locations within it.
@@ -733,7 +732,6 @@ namespace Infragistics.Win.Misc
 			}
 		}
 
-		#endregion // UWN939
 
 		/// <summary>
 		/// Returns the appearance in edit mode.
@@ -948,7 +946,6 @@ namespace Infragistics.Win.Misc
 			// Notify the accessbility clients so that screen readers
 			// can detect navigation bar locations.
 			// 
-			#region BR02410
 			if ( null != activeLocation )
 			{
 				UIElement targetElement = null;
@@ -975,7 +972,6 @@ namespace Infragistics.Win.Misc
 					this.AccessibilityNotifyClientsInternal( AccessibleEvents.Selection, childID );
 				}
 			}
-			#endregion // BR02410
 
 			return true;
 		}
@@ -4464,7 +4460,6 @@ namespace Infragistics.Win.Misc
 
 			public override AccessibleObject GetFocused( )
 			{
-				#region BR02410
 
 				LocationUIElement activeAutomationElem = 
 					null != navigationBar.ActiveLocation ? navigationBar.ActiveLocation.UIElement : null;
@@ -4490,7 +4485,6 @@ namespace Infragistics.Win.Misc
 					return navigationBar.Focused ? this.focusedItem : null;
 
 				return embeddableElem.AccessibilityInstanceResolved;
-				#endregion // BR02410
 			}
 
 			internal void SetFocused( AccessibleObject focusedItem )

@@ -114,7 +114,6 @@ namespace Infragistics.Win.Pager
             {
                 System.Windows.Forms.Control control = base.Control;
 
-                // 3/31/06 BR11026
                 // There is a repaint problem while in the product in design mode.
                 // When a certain mouse sequence occurs it starts scrolling without the mouse captured.
                 //

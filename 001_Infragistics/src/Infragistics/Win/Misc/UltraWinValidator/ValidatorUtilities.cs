@@ -72,7 +72,7 @@ namespace Infragistics.Win.Misc.UltraWinValidator
 					if ( s != null && s.Length == 0 )
 						ret = true;
 
-					// MinValue ( TFS27622 - The Min of a date is not Min Date.  We should use type.min for all types.
+					// MinValue ( The Min of a date is not Min Date.  We should use type.min for all types.
 					if ( !ret )
 						ret = IsMinValue( value );
 
