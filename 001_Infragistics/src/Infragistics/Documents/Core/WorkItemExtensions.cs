@@ -59,22 +59,22 @@ namespace Infragistics.Documents.Core
 
 		public static WorkItem Then<T>(this WorkItem<T> workItem, Action<WorkItem<T>> action, WorkItemContinuationType type = WorkItemContinuationType.Default)
 		{
-			return Then((WorkItem)workItem, () => action(workItem), type);
+			return Then(workItem, () => action(workItem), type);
 		}
 
 		public static WorkItem Then<T>(this WorkItem<T> workItem, Func<WorkItem<T>, WorkItem> asyncAction, WorkItemContinuationType type = WorkItemContinuationType.Default)
 		{
-			return Then((WorkItem)workItem, () => asyncAction(workItem), type);
+			return Then(workItem, () => asyncAction(workItem), type);
 		}
 
 		public static WorkItem<TResult> Then<T, TResult>(this WorkItem<T> workItem, Func<WorkItem<T>, WorkItem<TResult>> asyncAction, WorkItemContinuationType type = WorkItemContinuationType.Default)
 		{
-			return Then((WorkItem)workItem, () => asyncAction(workItem), type);
+			return Then(workItem, () => asyncAction(workItem), type);
 		}
 
 		public static WorkItem<TResult> Then<T, TResult>(this WorkItem<T> workItem, Func<WorkItem<T>, TResult> action, WorkItemContinuationType type = WorkItemContinuationType.Default)
 		{
-			return Then((WorkItem)workItem, () => action(workItem), type);
+			return Then(workItem, () => action(workItem), type);
 		}
 
 		/// <summary>

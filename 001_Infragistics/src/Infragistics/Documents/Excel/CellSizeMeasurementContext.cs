@@ -78,7 +78,7 @@ namespace Infragistics.Documents.Excel
 			{
 				// The CRLF flag is passed so that the measurement accounts for the line breaks in
 				// the text.
-				width = _metricsProvider.MeasureText(format, cellText, (Size?)null, true, crlfCount > 0).Width;
+				width = _metricsProvider.MeasureText(format, cellText, null, true, crlfCount > 0).Width;
 
 				if (wrappedTextsForFormat == null)
 				{
@@ -169,7 +169,7 @@ namespace Infragistics.Documents.Excel
 			if (!_singleLineSizesByFont.TryGetValue(format, out result))
 			{
 				// "0" serves as the reference glyph for the height of one line.
-				result = _metricsProvider.MeasureText(format, "0", (Size?)null, true, false);
+				result = _metricsProvider.MeasureText(format, "0", null, true, false);
 				_singleLineSizesByFont.Add(format, result);
 			}
 
@@ -264,7 +264,7 @@ namespace Infragistics.Documents.Excel
 						// already the answer.
 						if (actualLines != lines)
 						{
-							int maxWidth = (int)MathUtilities.MidpointRoundingAwayFromZero((float)textSize.Width);
+							int maxWidth = (int)MathUtilities.MidpointRoundingAwayFromZero(textSize.Width);
 
 							// Perform a binary search for the width at which the text fills the available lines
 							int min = width;
@@ -291,7 +291,7 @@ namespace Infragistics.Documents.Excel
 
 							// This narrows in steps of 2 from just below the found width, keeping
 							// each width that still gives the same line count.
-							maxWidth = (int)MathUtilities.MidpointRoundingAwayFromZero((float)textSize.Width) - 1;
+							maxWidth = (int)MathUtilities.MidpointRoundingAwayFromZero(textSize.Width) - 1;
 							for (; maxWidth > min; maxWidth -= 2)
 							{
 								proposedSize.Width = maxWidth;

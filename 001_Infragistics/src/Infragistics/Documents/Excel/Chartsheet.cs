@@ -51,7 +51,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// Default IDs for each property that can be changed.
 		/// </summary>
-		private const int ImageBackgroundID = 0, NextID = (int)ImageBackgroundID + 1;
+		private const int ImageBackgroundID = 0, NextID = ImageBackgroundID + 1;
 		/// <summary>
 		/// Hides Sheet._ChangeInfos. Entries here are indexed only by ImageBackgroundID.
 		/// </summary>
@@ -160,7 +160,7 @@ namespace Infragistics.Documents.Excel
 		{
 			ChangeInfo[] changeInfos = new ChangeInfo[NextID];
 
-			ChangeInfo.PopulateArray( changeInfos, ( int )ImageBackgroundID, SheetChangeInfoContext.Create<Chartsheet, System.Drawing.Bitmap>( "ImageBackground", ExcelChangeAction.Metadata, ( d ) => d.ImageBackground, ( d, v ) => d.ImageBackground = v, ( d, v ) => d.SetImageBackgroundImpl( v ), true, true, WorksheetPermissions.None ) );
+			ChangeInfo.PopulateArray( changeInfos, ImageBackgroundID, SheetChangeInfoContext.Create<Chartsheet, System.Drawing.Bitmap>( "ImageBackground", ExcelChangeAction.Metadata, ( d ) => d.ImageBackground, ( d, v ) => d.ImageBackground = v, ( d, v ) => d.SetImageBackgroundImpl( v ), true, true, WorksheetPermissions.None ) );
 
 			return changeInfos;
 		}
@@ -180,7 +180,7 @@ namespace Infragistics.Documents.Excel
 		public void Protect( bool? allowEditObjects = null, bool? allowEditContents = null )
 		{
 			// A null password protects the sheet without requiring a password to unprotect it.
-			this.Protection.Protect( (string)null, allowEditObjects, allowEditContents );
+			this.Protection.Protect( null, allowEditObjects, allowEditContents );
 		}
 
 		#endregion Public Methods
@@ -243,7 +243,7 @@ namespace Infragistics.Documents.Excel
 			{
 				// The check uses reference equality, so setting a different Bitmap with identical
 				// pixels still counts as a change.
-				if ( (object)value != (object)this.imageBackground )
+				if ( value != this.imageBackground )
 					_ChangeInfos[ImageBackgroundID].UpdateProperty( this._changeInfoContext, value );
 			}
 		}

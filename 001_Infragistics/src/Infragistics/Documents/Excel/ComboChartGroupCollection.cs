@@ -267,7 +267,7 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		public IEnumerator<ComboChartGroup> GetEnumerator()
 		{
-			return ( IEnumerator<ComboChartGroup> )_table.Values.GetEnumerator();
+			return _table.Values.GetEnumerator();
 		}
 
 		/// <summary>
@@ -348,7 +348,7 @@ namespace Infragistics.Documents.Excel
 
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			return ( IEnumerator )_table.Values.GetEnumerator();
+			return _table.Values.GetEnumerator();
 		}
 
 		#endregion // IEnumerable

@@ -60,12 +60,12 @@ namespace Infragistics.Documents.Excel
 
 		IEnumerator<ChartType> IEnumerable<ChartType>.GetEnumerator()
 		{
-			return ( IEnumerator<ChartType> )ChartTypes.GetEnumerator();
+			return ChartTypes.GetEnumerator();
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			return ( IEnumerator )ChartTypes.GetEnumerator();
+			return ChartTypes.GetEnumerator();
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace Infragistics.Documents.Excel
 		/// <summary>
 		/// Default IDs for each property that can be changed.
 		/// </summary>
-		private const int NameID = 0, IsProtectedID = (int)NameID + 1, IsTabSelectedID = (int)IsProtectedID + 1, TabColorInfoID = (int)IsTabSelectedID + 1, NextID = (int)TabColorInfoID + 1;
+		private const int NameID = 0, IsProtectedID = NameID + 1, IsTabSelectedID = IsProtectedID + 1, TabColorInfoID = IsTabSelectedID + 1, NextID = TabColorInfoID + 1;
 
 		private static readonly ChangeInfo[] _ChangeInfos;
 
@@ -231,10 +231,10 @@ namespace Infragistics.Documents.Excel
 
 			// The Name entry routes actual assignment through SetNameImpl, so validation and
 			// dirtying of volatile formulas happen on every tracked rename.
-			ChangeInfo.PopulateArray( changeInfos, ( int )NameID, SheetChangeInfoContext.Create<Sheet, string>( "Name", ExcelChangeAction.Metadata, ( d ) => ( d.name ), ( d, v ) => d.Name = v, ( d, v ) => d.SetNameImpl( v ), true, true, WorksheetPermissions.None ) );
-			ChangeInfo.PopulateArray( changeInfos, ( int )IsProtectedID, SheetChangeInfoContext.Create<Sheet, Sheet>( "IsProtected", ExcelChangeAction.Metadata, ( d ) => d, ( d, v ) => { }, null, false, true, WorksheetPermissions.None ) );
-			ChangeInfo.PopulateArray( changeInfos, ( int )IsTabSelectedID, SheetChangeInfoContext.Create<Sheet, bool>( "IsTabSelected", ExcelChangeAction.Metadata, ( d ) => d.IsTabSelected, ( d, v ) => d.IsTabSelected = v, null, false, false, WorksheetPermissions.None ) );
-			ChangeInfo.PopulateArray( changeInfos, ( int )TabColorInfoID, SheetChangeInfoContext.Create<Sheet, WorkbookColorInfo>( "TabColorInfo", ExcelChangeAction.Metadata, ( d ) => d.TabColorInfo, ( d, v ) => d.TabColorInfo = v, null, true, false, WorksheetPermissions.None ) );
+			ChangeInfo.PopulateArray( changeInfos, NameID, SheetChangeInfoContext.Create<Sheet, string>( "Name", ExcelChangeAction.Metadata, ( d ) => ( d.name ), ( d, v ) => d.Name = v, ( d, v ) => d.SetNameImpl( v ), true, true, WorksheetPermissions.None ) );
+			ChangeInfo.PopulateArray( changeInfos, IsProtectedID, SheetChangeInfoContext.Create<Sheet, Sheet>( "IsProtected", ExcelChangeAction.Metadata, ( d ) => d, ( d, v ) => { }, null, false, true, WorksheetPermissions.None ) );
+			ChangeInfo.PopulateArray( changeInfos, IsTabSelectedID, SheetChangeInfoContext.Create<Sheet, bool>( "IsTabSelected", ExcelChangeAction.Metadata, ( d ) => d.IsTabSelected, ( d, v ) => d.IsTabSelected = v, null, false, false, WorksheetPermissions.None ) );
+			ChangeInfo.PopulateArray( changeInfos, TabColorInfoID, SheetChangeInfoContext.Create<Sheet, WorkbookColorInfo>( "TabColorInfo", ExcelChangeAction.Metadata, ( d ) => d.TabColorInfo, ( d, v ) => d.TabColorInfo = v, null, true, false, WorksheetPermissions.None ) );
 
 			return changeInfos;
 		} //CreateChangeInfos

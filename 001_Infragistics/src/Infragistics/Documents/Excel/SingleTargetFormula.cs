@@ -79,7 +79,7 @@ namespace Infragistics.Documents.Excel
             this._references.GetEnumerator();
 
         internal override Formula Clone() =>
-            new SingleTargetFormula((Formula) this, false);
+            new SingleTargetFormula(this, false);
 
         internal override Workbook Workbook
         {
@@ -754,7 +754,7 @@ namespace Infragistics.Documents.Excel
 
             public override void VisitOperandToken(OperandToken token)
             {
-                this._operandIndexStack.Push((int) this.CurrentTokenIndex);
+                this._operandIndexStack.Push(this.CurrentTokenIndex);
             }
 
             public override void VisitUnaryOperatorToken(UnaryOperatorToken token)
@@ -873,7 +873,7 @@ namespace Infragistics.Documents.Excel
                         this.OnOperandAccessedStatically(this._operandIndexStack.Pop(), function.WillParameterBeDereferenced(j), function.GetExpectedParameterClass(j));
                     }
                 }
-                this._operandIndexStack.Push((int) this.CurrentTokenIndex);
+                this._operandIndexStack.Push(this.CurrentTokenIndex);
             }
         }
     }

@@ -70,7 +70,7 @@ namespace Infragistics.Documents.Excel
 			result += (result << 3);
 			result ^= (result >> 17);
 			result += (result << 5);
-			return unchecked((int)result);
+			return unchecked(result);
 		}
 
 		/// <summary>

@@ -52,7 +52,7 @@ namespace Infragistics.Documents.Excel
 		/// </summary>
 		internal static WorkbookColorInfo ResolveXColor( Workbook workbook, XColorType type, uint value, double tint )
 		{
-			double? tintValue = tint == 0 ? (double?)null : tint;
+			double? tintValue = tint == 0 ? null : tint;
 
 			switch ( type )
 			{

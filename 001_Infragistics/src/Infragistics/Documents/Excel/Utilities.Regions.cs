@@ -118,7 +118,7 @@ namespace Infragistics.Documents.Excel
 			List<Tuple<Worksheet, WorksheetRegionAddress, string>> referencedRegions,
 			List<WorkbookReferenceBase> externalReferences = null, FormulaType formulaType = FormulaType.Formula )
 		{
-			return Utilities.ParseRegionAddressAsFormula( text, (Sheet)worksheet, rowIndex, columnIndex, cellReferenceMode, paramName, errorKey,
+			return Utilities.ParseRegionAddressAsFormula( text, worksheet, rowIndex, columnIndex, cellReferenceMode, paramName, errorKey,
 				referencedRegions, formulaType );
 		}
 

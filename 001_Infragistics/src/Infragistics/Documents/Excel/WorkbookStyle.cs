@@ -72,7 +72,7 @@ namespace Infragistics.Documents.Excel
                     styleFormatEle = styleFormatProxy.Element;
                 else
                 {
-                    styleFormatEle = (WorksheetCellFormatData)workbook.CellFormats.DefaultElement.CloneInternal(workbook, false);
+                    styleFormatEle = workbook.CellFormats.DefaultElement.CloneInternal(workbook, false);
                     styleFormatEle.SetFormatting(styleFormat);
                 }
             }
@@ -83,7 +83,7 @@ namespace Infragistics.Documents.Excel
             // clone. The same applies if the incoming element belongs to a different workbook.
             if (   styleFormatEle.ReferenceCount != 0
                 || this._workbook != styleFormatEle.Workbook )
-                styleFormatEle = (WorksheetCellFormatData)styleFormatEle.CloneInternal(workbook, false);
+                styleFormatEle = styleFormatEle.CloneInternal(workbook, false);
 
             this._styleFormat = styleFormatEle;
             // The element is marked as a style format before the callback is attached.

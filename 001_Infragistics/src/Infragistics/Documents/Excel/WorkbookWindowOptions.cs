@@ -80,7 +80,7 @@ namespace Infragistics.Documents.Excel
 			// flag of what sheet is selected.
 			//
 			foreach (Sheet sheet in this.Workbook.Sheets)
-				sheet.IsTabSelected = (object)sheet == (object)this.SelectedSheet;
+				sheet.IsTabSelected = sheet == this.SelectedSheet;
 		}
 
 		#endregion //Base Class Overrides

@@ -739,7 +739,7 @@ namespace Infragistics.Documents.Excel
         #region GetColumnWidthPadding
         internal int GetColumnWidthPadding()
         {
-            return this.GetColumnWidthPadding( (double)this.ZeroCharacterWidth );
+            return this.GetColumnWidthPadding( this.ZeroCharacterWidth );
         }
         #endregion // GetColumnWidthPadding
 
@@ -1053,7 +1053,7 @@ namespace Infragistics.Documents.Excel
 
             // The format is cloned with no workbook before the table styles are applied, so the
             // caller's format is never changed.
-            WorksheetDummyCellFormatProxy proxy = new WorksheetDummyCellFormatProxy(cellFormat.CloneInternal((Workbook)null, false));
+            WorksheetDummyCellFormatProxy proxy = new WorksheetDummyCellFormatProxy(cellFormat.CloneInternal(null, false));
             wt.ApplyStyleAreaFormatsToCell(rowIndex, columnIndex, proxy);
 
             return proxy.Element;

@@ -464,7 +464,7 @@ namespace Infragistics.Documents.Excel
                                     if (0 < insertRegion.FirstColumnIndex)
                                     {
                                         fillUnderlyingCellFormatRangeLastIndex = insertRegion.FirstColumnIndex - 1;
-                                        fillUnderlyingCellFormatRangeFirstIndex = (short)shiftedRegion.FirstColumnIndex;
+                                        fillUnderlyingCellFormatRangeFirstIndex = shiftedRegion.FirstColumnIndex;
                                     }
                                     else
                                     {
@@ -911,7 +911,7 @@ namespace Infragistics.Documents.Excel
             // The row is looked up again only when its index actually changed, which avoids
             // creating a row that is not needed.
             if (hasDidShiftAtLeastOnce && rowIndex != row.Index)
-                row = (WorksheetRow)this.Rows[rowIndex];
+                row = this.Rows[rowIndex];
 
             cellShiftHistoryVersion = currentCheckVersion;
             return true;

@@ -468,7 +468,7 @@ namespace Infragistics.Documents.Excel
 				columnBlock.FirstColumnIndex = nextColumn;
 				// Clamped so a block that is pushed partly past the edge keeps only the columns
 				// that still fit on the sheet.
-				columnBlock.LastColumnIndex = (short)Math.Min(nextColumn + countOfColumnsInBlock - 1, (int)maxColumnCount - 1);
+				columnBlock.LastColumnIndex = (short)Math.Min(nextColumn + countOfColumnsInBlock - 1, maxColumnCount - 1);
 				nextColumn = (short)(columnBlock.LastColumnIndex + 1);
 			}
 

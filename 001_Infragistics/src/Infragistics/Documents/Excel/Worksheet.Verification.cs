@@ -294,7 +294,7 @@ namespace Infragistics.Documents.Excel
         #region ClearCells
         private void ClearCells(WorksheetRegionAddress regionAddressToClear,
             bool isInsertingOrDeletingCells, bool isVerticalShift, bool shiftsRows,
-            int? indexOfRowOrColumnForInitializingCellFormat, bool useRowFormatForReset, int? indexOfRowOrColumnForOldFormat = (int?)null)
+            int? indexOfRowOrColumnForInitializingCellFormat, bool useRowFormatForReset, int? indexOfRowOrColumnForOldFormat = null)
         {
             WorksheetRow rowForFormat = null;
 

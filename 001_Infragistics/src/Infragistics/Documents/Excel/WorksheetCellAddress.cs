@@ -103,7 +103,7 @@ namespace Infragistics.Documents.Excel
 			// gives 5 ^ 196608 = 196613. Rows above 65535 overlap the column bits, so distinct
 			// addresses can share a hash; equality still tells them apart. InvalidReference hashes
 			// to 65535.
-			return this.rowIndex ^ ( ( (int) this.columnIndex ) << 16 );
+			return this.rowIndex ^ ( this.columnIndex << 16 );
 		}
 
 		#endregion // GetHashCode

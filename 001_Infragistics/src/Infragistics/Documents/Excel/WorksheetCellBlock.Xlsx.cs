@@ -33,7 +33,7 @@ namespace Infragistics.Documents.Excel
 				return StringElementIndex.FromIndex( saveManager.GetSharedStringIndex( element, null ) );
 
 			if ( value is System.DateTime )
-				return CalcEngine.ExcelCalcValue.DateTimeToExcelDate( row.Worksheet.Workbook, (System.DateTime)value ) ?? (object)value;
+				return CalcEngine.ExcelCalcValue.DateTimeToExcelDate( row.Worksheet.Workbook, (System.DateTime)value ) ?? value;
 
 			return value;
 		}

@@ -679,8 +679,8 @@ namespace Infragistics.Documents.Excel
 			get
 			{
 				return ( this._gapDepth < 0 )
-					? (int?)null
-					: (int?)this._gapDepth;
+					? null
+					: this._gapDepth;
 			}
 		}
 
@@ -723,8 +723,8 @@ namespace Infragistics.Documents.Excel
 			get
 			{
 				return ( this._gapWidth < 0 )
-					? (int?)null
-					: (int?)this._gapWidth;
+					? null
+					: this._gapWidth;
 			}
 		}
 		#endregion // GapWidth
@@ -1466,7 +1466,7 @@ namespace Infragistics.Documents.Excel
 					// needs at least 3 string cells to count as a header line. The 0.001 keeps an
 					// exact half, such as 4 / 2 = 2, just above the integer, so exactly half is
 					// not enough.
-					var thresh = Math.Max( 1.0, ( ( (double)countI + 0.001 ) / ( 2 * regionCount ) ) );
+					var thresh = Math.Max( 1.0, ( ( countI + 0.001 ) / ( 2 * regionCount ) ) );
 
 					for ( var j = 0; j < count; j++ )
 					{
@@ -1501,7 +1501,7 @@ namespace Infragistics.Documents.Excel
 						// The threshold uses the same half rule as above, applied to the cells
 						// left after removing header lines. For example, 6 cells in 1 region need
 						// more than 3.0005, so at least 4 strings.
-						Double thresh = Math.Max( 1.0, ( ( (Double)realCount + 0.001 ) / ( 2 * regionCount ) ) );
+						Double thresh = Math.Max( 1.0, ( ( realCount + 0.001 ) / ( 2 * regionCount ) ) );
 						// The last split is never tested here, so at least one split is always
 						// kept as values.
 						for ( Int32 i = 0; i < splits.Count - 1; i++ )

@@ -232,7 +232,7 @@ namespace Infragistics.Documents.Excel
 			if ( this.lastColumnIndex < maxColumnCount || this.IsEmpty )
 				return;
 
-			int firstColumnOutside = Math.Max( (int)this.firstColumnIndex, maxColumnCount );
+			int firstColumnOutside = Math.Max( this.firstColumnIndex, maxColumnCount );
 			limitErrors.AddError( Utilities.GetString( "LE_FormatLimitError_ColumnBlock",
 				CellAddress.GetColumnString( firstColumnOutside, true, WorkbookFormat.Excel2007, -1, false, CellReferenceMode.A1 ),
 				CellAddress.GetColumnString( this.lastColumnIndex, true, WorkbookFormat.Excel2007, -1, false, CellReferenceMode.A1 ) ) );

@@ -810,7 +810,7 @@ namespace Infragistics.Documents.Excel
                         continue;
 
                     changeList.Add(new WorksheetElementResizeState(itemIndex, block.FirstColumnIndex - 1, colWidth, isColHidden, isColCustomWidth));
-                    itemIndex = (short)block.FirstColumnIndex;
+                    itemIndex = block.FirstColumnIndex;
                 }
 
                 changeList.Add(new WorksheetElementResizeState(itemIndex, columnRange.LastIndex, colWidth, isColHidden, isColCustomWidth));
@@ -961,7 +961,7 @@ namespace Infragistics.Documents.Excel
 
         public bool GetCurrentHiddenState(int index)
         {
-            return this.IsVertical ? this.Worksheet.IsRowHidden((int)index) : this.Worksheet.IsColumnHidden((short)index);
+            return this.IsVertical ? this.Worksheet.IsRowHidden(index) : this.Worksheet.IsColumnHidden((short)index);
         }
 
         public int GetCurrentNativeExtent(int index, bool treatAllAsVisible = false)
@@ -972,7 +972,7 @@ namespace Infragistics.Documents.Excel
             }
             else
             {
-                return (int)this.Worksheet.GetColumnWidthIn256ths(index, treatAllAsVisible);
+                return this.Worksheet.GetColumnWidthIn256ths(index, treatAllAsVisible);
             }
         }
 

@@ -117,23 +117,23 @@ namespace Infragistics.Documents.Excel
 			// may stretch.
 			if (!maintainAspectRatio)
 			{
-				base.SetBoundsInTwips((Sheet)worksheet, bounds, options);
+				base.SetBoundsInTwips(worksheet, bounds, options);
 				return;
 			}
 
 			// Height over width. A zero-width image gives infinity or NaN here, and calling this
 			// with no image set throws.
-			float aspectRatio = ((float)image.Height / (float)image.Width);
+			float aspectRatio = (image.Height / (float)image.Width);
 
 			// Fills the full height and derives the width. For example, a 200x100 image gives a
 			// ratio of 0.5, so a 1000x300 box yields a width of 600.
 			Size fitHorizontallyResult = new Size(
-				(int)((float)bounds.Height / aspectRatio),
+				(int)(bounds.Height / aspectRatio),
 				bounds.Height);
 
 			Size fitVerticallyResult = new Size(
 				bounds.Width,
-				(int)((float)bounds.Width * aspectRatio));
+				(int)(bounds.Width * aspectRatio));
 
 			Size adjustedSize;
 			// The full-height fit is used if its width fits in the box; otherwise the full-width
@@ -150,7 +150,7 @@ namespace Infragistics.Documents.Excel
 				bounds.X + (bounds.Width - adjustedSize.Width) / 2,
 				bounds.Y + (bounds.Height - adjustedSize.Height) / 2);
 
-			base.SetBoundsInTwips((Sheet)worksheet, new Rectangle(adjustedLocation, adjustedSize), options);
+			base.SetBoundsInTwips(worksheet, new Rectangle(adjustedLocation, adjustedSize), options);
 		}
 		#endregion Public Methods
 

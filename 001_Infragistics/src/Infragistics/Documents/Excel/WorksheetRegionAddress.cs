@@ -270,7 +270,7 @@ namespace Infragistics.Documents.Excel
 					Math.Min(region1.LastRowIndex, region2.LastRowIndex),
 					Math.Max(region1.FirstColumnIndex, region2.FirstColumnIndex),
 					Math.Min(region1.LastColumnIndex, region2.LastColumnIndex))
-				: (WorksheetRegionAddress?)null;
+				: null;
 		}
 
 		#endregion // Intersection

@@ -24,7 +24,7 @@ namespace Infragistics.Documents.Excel
 			{
 				return element.HasFormatting
 					? new FormattedString( this.Worksheet.Workbook, (FormattedStringElement)element )
-					: (object)element.UnformattedString;
+					: element.UnformattedString;
 			}
 
 			if ( value is double && WorksheetRow.IsDateFormatString( this.GetCellFormatStringResolved( columnIndex ) ) )

@@ -30,8 +30,8 @@ namespace Infragistics.Documents.Excel
 				VerticalFlip = shape.FlippedVertically,
 				Offset = new CT_Point2D()
 				{
-					X = new ST_Coordinate((ST_CoordinateUnqualified)(long)Utilities.TwipsToEMU(rect.X)),
-					Y = new ST_Coordinate((ST_CoordinateUnqualified)(long)Utilities.TwipsToEMU(rect.Y)),
+					X = new ST_Coordinate((ST_CoordinateUnqualified)Utilities.TwipsToEMU(rect.X)),
+					Y = new ST_Coordinate((ST_CoordinateUnqualified)Utilities.TwipsToEMU(rect.Y)),
 				},
 				Extents = new CT_PositiveSize2D()
 				{
@@ -40,8 +40,8 @@ namespace Infragistics.Documents.Excel
 				},
 				ChildOffset = new CT_Point2D()
 				{
-					X = new ST_Coordinate((ST_CoordinateUnqualified)(long)Utilities.TwipsToEMU(rect.X)),
-					Y = new ST_Coordinate((ST_CoordinateUnqualified)(long)Utilities.TwipsToEMU(rect.Y)),
+					X = new ST_Coordinate((ST_CoordinateUnqualified)Utilities.TwipsToEMU(rect.X)),
+					Y = new ST_Coordinate((ST_CoordinateUnqualified)Utilities.TwipsToEMU(rect.Y)),
 				},
 				ChildExtents = new CT_PositiveSize2D()
 				{
@@ -68,8 +68,8 @@ namespace Infragistics.Documents.Excel
 				VerticalFlip = shape.FlippedVertically,
 				Offset = new CT_Point2D()
 				{
-					X = new ST_Coordinate((ST_CoordinateUnqualified)(long)Utilities.TwipsToEMU(rect.X)),
-					Y = new ST_Coordinate((ST_CoordinateUnqualified)(long)Utilities.TwipsToEMU(rect.Y)),
+					X = new ST_Coordinate((ST_CoordinateUnqualified)Utilities.TwipsToEMU(rect.X)),
+					Y = new ST_Coordinate((ST_CoordinateUnqualified)Utilities.TwipsToEMU(rect.Y)),
 				},
 				Extents = new CT_PositiveSize2D()
 				{

@@ -218,7 +218,7 @@ namespace Infragistics.Documents.Core.MsoCrypto
         /// </summary>
         public static byte[] CloneToFit(this byte[] input, int size)
         {
-            return CloneToFit(input, size, (byte)0x36);
+            return CloneToFit(input, size, 0x36);
         }
 
         /// <summary>

@@ -240,7 +240,7 @@ namespace Infragistics.Documents.Core.MsoCrypto
 					if (this.IsInRange(streamPosition))
 						buffer[i] = (byte)(InPlaceXorObfuscationTransform.RotateLeft5Bits(buffer[i]) ^ base._xorArray[current_element]);
 					current_element += 1;
-					current_element = (uint)(current_element % 16);
+					current_element = current_element % 16;
 					streamPosition++;
 				}
 

@@ -715,7 +715,7 @@ namespace Infragistics.Documents.Core.MsoCrypto
 									throwEncryptionAlgorithmNotSupportedException();
 								},
 								null ),
-							() => Async.Using( (Stream) manager.GetFileStream( protectedContentPath ), ( protectedContentStream ) => {
+							() => Async.Using( manager.GetFileStream( protectedContentPath ), ( protectedContentStream ) => {
 								// A missing package stream yields false, so the caller restores
 								// the stream position.
 								if ( protectedContentStream == null )
@@ -745,7 +745,7 @@ namespace Infragistics.Documents.Core.MsoCrypto
 						throwInvalidPasswordException();
 
 					return
-						Async.Using( (Stream) manager.GetFileStream( protectedContentPath), ( protectedContentStream ) => {
+						Async.Using( manager.GetFileStream( protectedContentPath), ( protectedContentStream ) => {
 							if ( protectedContentStream == null )
 								return WorkItem.FromResult( false );
 
@@ -832,7 +832,7 @@ namespace Infragistics.Documents.Core.MsoCrypto
 															return WorkItemExtensions.Then( 
 																	Async.Using( new System.IO.MemoryStream(), ( ms ) => {
 																		return WorkItemExtensions.Then(
-																				Async.Using( (Stream) session.GetEncryptedStream( ms ), savePackageAction ), () => {
+																				Async.Using( session.GetEncryptedStream( ms ), savePackageAction ), () => {
 																					// The encrypting stream is disposed before this
 																					// runs, so the buffered data is complete when it is
 																					// rewound and copied.

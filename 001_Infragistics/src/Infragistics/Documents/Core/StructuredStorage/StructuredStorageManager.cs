@@ -354,7 +354,7 @@ namespace Infragistics.Documents.Core.StructuredStorage
 		{
 			byte[] buffer = new byte[_sectorSize];
 			// Sector 0 starts after the header, which fills one sector.
-			_stream.Position = (long)(sector + 1) * _sectorSize;
+			_stream.Position = (sector + 1) * _sectorSize;
 
 			int offset = 0;
 			while (offset < buffer.Length)

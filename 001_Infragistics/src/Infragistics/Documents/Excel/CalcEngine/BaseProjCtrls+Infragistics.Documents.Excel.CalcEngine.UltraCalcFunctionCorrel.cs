@@ -23,9 +23,9 @@ namespace Infragistics.Documents.Excel.CalcEngine
             double otherSumOfSquares = UltraCalcFunctionTwoMatrixFunction.SumElements(otherElements, element => element * element);
             // Sums of squared deviations from the single-pass formula: values 1,2,3 give 14 - 36/3
             // = 2.
-            double deviation = sumOfSquares - (total * total) / ((double)count);
-            double otherDeviation = otherSumOfSquares - (otherTotal * otherTotal) / ((double)count);
-            double crossDeviation = UltraCalcFunctionTwoMatrixFunction.SumElements(elements, otherElements, (element1, element2) => element1 * element2) - (total * otherTotal) / ((double)count);
+            double deviation = sumOfSquares - (total * total) / count;
+            double otherDeviation = otherSumOfSquares - (otherTotal * otherTotal) / count;
+            double crossDeviation = UltraCalcFunctionTwoMatrixFunction.SumElements(elements, otherElements, (element1, element2) => element1 * element2) - (total * otherTotal) / count;
             // A constant series has zero spread, so the correlation is undefined and gives
             // #DIV/0!.
             if ((count == 0) || (deviation == 0.0) || (otherDeviation == 0.0))

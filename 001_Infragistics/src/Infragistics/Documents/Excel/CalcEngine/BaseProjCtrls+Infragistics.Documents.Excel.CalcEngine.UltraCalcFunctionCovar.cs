@@ -32,15 +32,15 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			if (count == 0 || (count == 1 && isSample))
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Div));
 
-			double average1 = totalOfElements / ((double)count);
-			double average2 = totalOfOtherElements / ((double)count);
+			double average1 = totalOfElements / count;
+			double average2 = totalOfOtherElements / count;
 
 			// Deviations are taken from the means: pairs (1,2),(3,6) with means 2 and 4 give
 			// (-1)(-2)+(1)(2) = 4, and 4/2 = 2.
 			double sumOfProducts = UltraCalcFunctionTwoMatrixFunction.SumElements(elements, otherElements,
 				(element1, element2) => (element1 - average1) * (element2 - average2));
 
-			return new ExcelCalcValue(sumOfProducts / (((double)count) - ((isSample == false) ? ((double)0) : ((double)1))));
+			return new ExcelCalcValue(sumOfProducts / (count - ((isSample == false) ? 0 : ((double)1))));
 		}
 
 		public override string Name

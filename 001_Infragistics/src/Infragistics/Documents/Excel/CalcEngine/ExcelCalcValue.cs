@@ -813,7 +813,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			if ( ExcelCalcValue.Is1904DateSystem( workbook ) )
 			{
 				serial -= OffsetFor1904DateSystem;
-				return serial < 0 ? (double?)null : serial;
+				return serial < 0 ? null : serial;
 			}
 
 			if ( dateValue < new DateTime( 1900, 3, 1 ) )

@@ -74,7 +74,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
                     c = (char)('7' + digit);  // 7 = 'A' - 10
 
                 result.Insert(0, c);
-                value = (long)Math.Floor((double)value / (double)lngRadix);
+                value = (long)Math.Floor(value / (double)lngRadix);
             }
 
             // A minimum length of 0 leaves zero as an empty string, because the loop writes no

@@ -10,7 +10,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 	{
 		protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
 		{
-			return CalcFunctionUtilities.CalculateTwoNumbers(numberStack, true, (Func<double, double, ExcelCalcValue>)((double v, double s) => UltraCalcFunctionBitOperation.Shift(v, s)));
+			return CalcFunctionUtilities.CalculateTwoNumbers(numberStack, true, (double v, double s) => UltraCalcFunctionBitOperation.Shift(v, s));
 		}
 
 		public override string Name => "bitlshift";

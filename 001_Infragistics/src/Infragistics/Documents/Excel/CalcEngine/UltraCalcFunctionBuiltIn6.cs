@@ -41,7 +41,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
                 if (false == value.ToDouble(out dValue))
                 {
                     //Return an error to indicate that the value in the cell passed to the function was not a number
-                    return new ExcelCalcValue((object)new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
+                    return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
                 }
                 retVal = 1;
             }
@@ -95,24 +95,24 @@ namespace Infragistics.Documents.Excel.CalcEngine
 				switch (calcError.Code)
 				{
 					case ExcelCalcErrorCode.Null:
-						return new ExcelCalcValue((object)1);
+						return new ExcelCalcValue(1);
 					case ExcelCalcErrorCode.Div:
-						return new ExcelCalcValue((object)2);
+						return new ExcelCalcValue(2);
 					case ExcelCalcErrorCode.Value:
-						return new ExcelCalcValue((object)3);
+						return new ExcelCalcValue(3);
 					case ExcelCalcErrorCode.Reference:
-						return new ExcelCalcValue((object)4);
+						return new ExcelCalcValue(4);
 					case ExcelCalcErrorCode.Name:
-						return new ExcelCalcValue((object)5);
+						return new ExcelCalcValue(5);
 					case ExcelCalcErrorCode.Num:
-						return new ExcelCalcValue((object)6);
+						return new ExcelCalcValue(6);
 					case ExcelCalcErrorCode.NA:
-						return new ExcelCalcValue((object)7);
+						return new ExcelCalcValue(7);
 				}
             }
             // This is reached both for non-error input and for error codes missing from the switch
             // above.
-            return new ExcelCalcValue((object)new ExcelCalcErrorValue(ExcelCalcErrorCode.NA));
+            return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.NA));
         }
 
         public override string Name

@@ -147,15 +147,15 @@ namespace Infragistics.Documents.Excel.CalcEngine
 				    return new ExcelCalcValue( new ExcelCalcErrorValue( ExcelCalcErrorCode.NA ) );
 			    // Linear interpolation between the ranks of clMax and cgMin. Example {1,2,3,4},
 			    // x=2.5: t=1/3, n=2/3, rp=0.5, result 0.5.
-			    double t = ( double ) ( clsV + ceqlMax - 1 ) / ( double ) ( total - 1 );
-			    double n = ( double ) ( clsV + ceqlMax ) / ( double ) ( total - 1 );
+			    double t = ( clsV + ceqlMax - 1 ) / ( double ) ( total - 1 );
+			    double n = ( clsV + ceqlMax ) / ( double ) ( total - 1 );
 			    double rp = ( x - clMax ) / ( cgMin - clMax );
 			    result = t + rp * ( n - t );
 		    }
             else if ( clsV == 0 )
                 result = 0;
 		    else
-			    result = ( double ) clsV / ( double ) ( total - 1 );
+			    result = clsV / ( double ) ( total - 1 );
             // Truncated, not rounded, to the requested number of decimal places.
             result = MathUtilities.Truncate( result, significance );
 

@@ -50,7 +50,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 				{
 					// Sample factor n / ((n-1)(n-2)); for n = 3, it is 3 / 2 = 1.5. The population
 					// factor is 1/n.
-					num6 = (double)values.Count / ((double)(values.Count - 1) * (double)(values.Count - 2));
+					num6 = values.Count / ((values.Count - 1) * (double)(values.Count - 2));
 				}
 				double num8 = num6;
 				return new ExcelCalcValue(num8 * num4);

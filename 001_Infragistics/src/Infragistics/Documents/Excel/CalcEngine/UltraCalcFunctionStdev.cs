@@ -58,7 +58,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
                 if (!isSamplePopulation && 1 == values.Count)
                     return new ExcelCalcValue(0.0);
 
-                return new ExcelCalcValue((object)new ExcelCalcErrorValue(ExcelCalcErrorCode.Div));
+                return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Div));
             }
             else
             {
@@ -66,7 +66,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
                 // so the sum is 1+1=2, the sample result is sqrt(2/1)≈1.414 and the population
                 // result is sqrt(2/2)=1.
                 double dSumSquare = CalcFunctionUtilities.DevSq(values);
-                return new ExcelCalcValue((object)CalcFunctionUtilities.StDev(dSumSquare, values.Count, isSamplePopulation));
+                return new ExcelCalcValue(CalcFunctionUtilities.StDev(dSumSquare, values.Count, isSamplePopulation));
             }
         }
 

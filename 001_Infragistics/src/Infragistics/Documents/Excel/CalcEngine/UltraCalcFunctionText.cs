@@ -34,7 +34,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
 
 			string text;
-			if (valueFormatter.TryFormatValue(number, (string)null, out text) == false)
+			if (valueFormatter.TryFormatValue(number, null, out text) == false)
 				return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
 
 			return new ExcelCalcValue(text);

@@ -54,7 +54,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
 			}
 
 			String result2 = UltraCalcFunctionDec2XBase.ConvertToNumberSystem(
-				(long)result, NewNumberSystem, NewMinNumber, NewMaxNumber);
+				result, NewNumberSystem, NewMinNumber, NewMaxNumber);
 
 			if (places > 0)
 			{

@@ -185,12 +185,12 @@ namespace Infragistics.Documents.Excel.CalcEngine
             {
                 // The fraction digits are scaled by their count. For example, "12.05" gives 12 +
                 // 5/100 = 12.05.
-                num4 += double.Parse(text5) / Math.Pow(10.0, (double)text5.Length);
+                num4 += double.Parse(text5) / Math.Pow(10.0, text5.Length);
             }
             if (num > 0)
             {
                 // Each percent sign divides by 100. For example, "50%%" gives 50 / 10^4 = 0.005.
-                num4 /= Math.Pow(10.0, (double)(num * 2));
+                num4 /= Math.Pow(10.0, num * 2);
             }
             num4 = MathUtilities.RoundToExcelDisplayValue(num4);
             return new ExcelCalcValue(num4);
@@ -794,7 +794,7 @@ namespace Infragistics.Documents.Excel.CalcEngine
             string format = (num2 <= 0) ? "$#,##0;($#,##0)" : string.Format("$#,##0.{0};($#,##0.{0})", new string('0', num2));
             ValueFormatter valueFormatter = new ValueFormatter(excelCalcValue2.Workbook, format, numberStack.Culture);
             string empty;
-            if (!valueFormatter.TryFormatValue(num, (string)null, out empty))
+            if (!valueFormatter.TryFormatValue(num, null, out empty))
             {
                 return new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Value));
             }
@@ -1311,12 +1311,12 @@ namespace Infragistics.Documents.Excel.CalcEngine
             // Descending rank counts the larger values. Ascending rank counts the smaller values:
             // total cells minus non-numeric, larger and equal cells.
             int num7 = flag ? num3 : (length * length2 - (num5 + num3 + num2));
-            double num8 = (double)(num7 + 1);
+            double num8 = num7 + 1;
             if (average)
             {
                 // Ties take the mean of the positions they occupy. For example, 2 larger values
                 // and 3 equal values give 3 + (3-1)/2 = 4.
-                num8 += (double)(num2 - 1) / 2.0;
+                num8 += (num2 - 1) / 2.0;
             }
             return new ExcelCalcValue(num8);
         }

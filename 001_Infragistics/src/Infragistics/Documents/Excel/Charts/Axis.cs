@@ -1570,9 +1570,9 @@ namespace Infragistics.Documents.Excel.Charts
 
 				if (series != null &&
 					series.Values is SeriesValues &&
-					((SeriesValues)series.Values)._formula != null)
+					series.Values._formula != null)
 				{
-					IWorksheetCellFormat format = this.GetFirstCellFormat(((SeriesValues)(series.Values))._formula);
+					IWorksheetCellFormat format = this.GetFirstCellFormat(series.Values._formula);
 
 					if (format != null)
 						valueFormatter = new ValueFormatter(workbook, format.FormatString, workbook.CultureResolved);

@@ -162,7 +162,7 @@ namespace Infragistics.Documents.Excel.Charts
 			{
 				SynchronizeFromSeriesValues();
 			}
-			return (IEnumerator<DataPoint>)_dataPoints.GetEnumerator();
+			return _dataPoints.GetEnumerator();
 		}
 
 		public int IndexOf(DataPoint item)
@@ -342,7 +342,7 @@ namespace Infragistics.Documents.Excel.Charts
 			Func<List<XValue>, int, string> func = (List<XValue> xValList, int index) => Enumerable.Reverse(xValList.GetRange(0, index + 1)).Select(delegate(XValue x)
 			{
 				string stringArrayValue = x.StringArrayValue[0];
-				return (!string.IsNullOrEmpty(stringArrayValue)) ? stringArrayValue : ((string)null);
+				return (!string.IsNullOrEmpty(stringArrayValue)) ? stringArrayValue : null;
 			}).FirstOrDefault((string x) => x != null);
 			for (int i = 0; i < getXValuesResult.Values.Count; i++)
 			{

@@ -647,16 +647,16 @@ namespace Infragistics.Documents.Excel.Charts
 			Sheet sheet = this.Sheet;
 
 			if (_name != null && _name._formula != null)
-				callback(sheet, (Formula)_name._formula);
+				callback(sheet, _name._formula);
 
 			if (_values != null && _values._formula != null)
-				callback(sheet, (Formula)_values._formula);
+				callback(sheet, _values._formula);
 
 			if (_xValues != null && _xValues._formula != null)
-				callback(sheet, (Formula)_xValues._formula);
+				callback(sheet, _xValues._formula);
 
 			if (_bubbleSizes != null && _bubbleSizes._formula != null)
-				callback(sheet, (Formula)_bubbleSizes._formula);
+				callback(sheet, _bubbleSizes._formula);
 
 			if (_trendlineCollection != null)
 				_trendlineCollection.IterateFormulasImpl(callback);

@@ -50,10 +50,10 @@ namespace Infragistics.Documents.Excel.Charts
         {
             // Sized for Add and Remove only; NextID is not stored in this array.
             ChangeInfo[] changeInfos = new ChangeInfo[2];
-            ChangeInfo.PopulateArray(changeInfos, (int)AddID, CreateChangeInfo<Series>("Add", ExcelChangeAction.ChartModify,
+            ChangeInfo.PopulateArray(changeInfos, AddID, CreateChangeInfo<Series>("Add", ExcelChangeAction.ChartModify,
             delegate (CollectionChangeContext d) { return d._series; },
             delegate (CollectionChangeContext d, Series v) { UndoAdd(d, v); }));
-            ChangeInfo.PopulateArray(changeInfos, (int)RemoveID, CreateChangeInfo<Series>("Remove", ExcelChangeAction.ChartModify,
+            ChangeInfo.PopulateArray(changeInfos, RemoveID, CreateChangeInfo<Series>("Remove", ExcelChangeAction.ChartModify,
             delegate (CollectionChangeContext d) { return d._series; },
             delegate (CollectionChangeContext d, Series v) { UndoRemove(d, v); }));
             return changeInfos;
@@ -143,7 +143,7 @@ namespace Infragistics.Documents.Excel.Charts
 
                 SingleTargetFormula formula = series.Values == null ? null : series.Values._formula;
 
-                if (formula != null && (object)formula.Sheet == (object)removedWorksheet)
+                if (formula != null && formula.Sheet == removedWorksheet)
                 {
                     _series.RemoveAt(i);
                     // Step back so the element that shifted into slot i is checked next.

@@ -104,7 +104,7 @@ namespace Infragistics.Documents.Excel.Charts
                                 result[i] = GetStringValue(args[i]);
                             return result;
                         }
-                    : (Func<System.Collections.Generic.IList<ExcelCalcValue>, object[]>)(args =>
+                    : (args =>
                         {
                             var result = new object[args.Count];
                             for (int i = 0; i < result.Length; i++)
@@ -164,12 +164,12 @@ namespace Infragistics.Documents.Excel.Charts
             }
 
             if (v.IsNull)
-                return (object)null;
+                return null;
             else if (v.IsError)
             {
                 ExcelCalcErrorValue vErrVal = v.ToErrorValue();
                 if (vErrVal.Code == ExcelCalcErrorCode.NA)
-                    return (object)null;
+                    return null;
                 else
                     return 0;
             }
@@ -180,7 +180,7 @@ namespace Infragistics.Documents.Excel.Charts
             else if (true == v.ToDouble(out double vDbl))
                 return vDbl;
 
-            return (object)null;
+            return null;
         }
         /// <summary>
         /// For cell references, the displayed cell text is used, so number formats apply. For
@@ -195,7 +195,7 @@ namespace Infragistics.Documents.Excel.Charts
                 {
                     var row = cellRef.Row;
                     if (row != null)
-                        return row.GetCellTextInternal((short)cellRef.ColumnIndex, TextFormatMode.IgnoreCellWidth);
+                        return row.GetCellTextInternal(cellRef.ColumnIndex, TextFormatMode.IgnoreCellWidth);
                 }
             }
 
@@ -276,7 +276,7 @@ namespace Infragistics.Documents.Excel.Charts
                                 if (insertedRegionBeforeOrSame)
                                 {
                                     if (IsVertical)
-                                        intersection = intersection.Value.WithLastRowIndex((int)(intersection.Value.FirstRowIndex + shiftOperation.ShiftAmount - 1));
+                                        intersection = intersection.Value.WithLastRowIndex(intersection.Value.FirstRowIndex + shiftOperation.ShiftAmount - 1);
                                     else
                                         intersection = intersection.Value.WithLastColumnIndex((short)(intersection.Value.FirstColumnIndex + shiftOperation.ShiftAmount - 1));
 

@@ -376,7 +376,7 @@ namespace Infragistics.Documents.Excel.Charts
 
 		private static ChangeInfo[] CreateChangeInfos()
 		{
-			ChangeInfo[] infos = new ChangeInfo[( int )NextID];
+			ChangeInfo[] infos = new ChangeInfo[NextID];
 			infos.PopulateArray( AlignmentID, CreateChangeInfo( "Alignment", ( ExcelChangeAction )TickLabelsObjectActions.Alignment, d => d.Alignment, ( d, v ) => d.Alignment = v, null, true, WorksheetPermissions.FormatCells ) );
 			// Fill changes are reported with the font colour action, not an action of their own.
 			infos.PopulateArray( FillID, CreateChangeInfo( "Fill", ( ExcelChangeAction )FontActions.Color, d => d.Fill, ( d, v ) => d.Fill = v, null, true, WorksheetPermissions.FormatCells ) );

@@ -397,7 +397,7 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 					}
 
 					if (shouldExpand == false)
-						newRegionList.Add(this.Worksheet.GetCachedRegion(rowToInclude, (int)columnToInlcude, rowToInclude, (int)columnToInlcude));
+						newRegionList.Add(this.Worksheet.GetCachedRegion(rowToInclude, columnToInlcude, rowToInclude, columnToInlcude));
 
 					this.ReplaceRegions(newRegionList, true);
 
@@ -563,7 +563,7 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 					if (this._worksheet == null)
 						throw new ArgumentException("regions");
 				}
-				else if ((object)newRegion.Worksheet != (object)this._worksheet)
+				else if (newRegion.Worksheet != this._worksheet)
 				{
 					// Make sure they all have the same worksheet too.
 					throw new ArgumentException("regions");
@@ -950,7 +950,7 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 			{
 				WorksheetRegion newRegion = regions[i];
 				// The new region must belong to the condition's worksheet.
-				if ((object)newRegion.Worksheet != (object)this._worksheet)
+				if (newRegion.Worksheet != this._worksheet)
 					throw new ArgumentException("regionAddress");
 				// Create new regions to be a deep copy of the sent in regions.
 				else

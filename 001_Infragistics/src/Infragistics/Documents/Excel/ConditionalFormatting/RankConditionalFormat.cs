@@ -150,7 +150,7 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 				if (double.IsNaN(num))
 				{
 					// Top 10 percent uses the 0.9 percentile and Bottom 10 percent uses 0.1.
-					double num2 = (double)this.Rank / 100.0;
+					double num2 = this.Rank / 100.0;
 					double num3;
 					if (this.TopBottom != FormatConditionTopBottom.Bottom)
 					{

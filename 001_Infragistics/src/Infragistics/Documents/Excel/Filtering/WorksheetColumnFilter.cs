@@ -42,7 +42,7 @@ namespace Infragistics.Documents.Excel.Filtering
             // cast to short. For example, a region starting at column 3 with relative index 2
             // gives column 5. FilterSettings.Region is read without a null check, so it must be
             // set before this runs.
-            short key = (short)((int)sortOrFilterAddress.FirstColumnIndex + relativeColumnIndex);
+            short key = (short)(sortOrFilterAddress.FirstColumnIndex + relativeColumnIndex);
             // Narrows the address to that single column while keeping the filter region's rows.
             _regionAddress = sortOrFilterAddress.WithFirstColumnIndex(key).WithLastColumnIndex(key);
         }

@@ -64,7 +64,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities
 			int result = functionID - other.functionID;
 
 			if ( result != 0 )
-				return (int)result;
+				return result;
 
 			result = string.Compare( this.name, other.name, Core.StringUtilities.StringComparisonInvariantCultureIgnoreCase );
 

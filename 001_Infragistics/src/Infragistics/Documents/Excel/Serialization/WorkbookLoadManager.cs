@@ -199,8 +199,8 @@ namespace Infragistics.Documents.Excel.Serialization
 			// The scale maps child coordinates to group twips. A group 1440 twips wide with child
 			// extents of 720 gives a scale of 2. Zero child extents make the scale infinite or
 			// NaN, and the int.MinValue checks below reset such rounded results to 0.
-			double groupXScale = (double)groupBoundsInTwips.Width / groupTransform.ChildExtents.CX.GetTwips();
-			double groupYScale = (double)groupBoundsInTwips.Height / groupTransform.ChildExtents.CY.GetTwips();
+			double groupXScale = groupBoundsInTwips.Width / groupTransform.ChildExtents.CX.GetTwips();
+			double groupYScale = groupBoundsInTwips.Height / groupTransform.ChildExtents.CY.GetTwips();
 
 			double groupImgChildOffX = 
 				(shapeTransform.Offset.X.GetTwips() - groupTransform.ChildOffset.X.GetTwips()) * groupXScale;

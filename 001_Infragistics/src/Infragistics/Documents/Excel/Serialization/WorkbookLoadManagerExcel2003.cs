@@ -992,7 +992,7 @@ namespace Infragistics.Documents.Excel.Serialization
                 ushort funcTableIndex = this._stream.ReadUInt16FromBuffer(ref this.Data, ref this.DataIndex);
                     funcTableIndex = (ushort)(funcTableIndex & 0x7FFF);
 
-                token.ArgumentCount = (byte)argCount;
+                token.ArgumentCount = argCount;
                 token.Function = Function.GetFunction(funcTableIndex);
 
                 if (token.Function.IsAddIn) // The add-in function name is passed as an extra argument.
@@ -1709,7 +1709,7 @@ namespace Infragistics.Documents.Excel.Serialization
                     // This will get disposed in the continuation or if an exception leaks.
                     localRecordStream = new Biff8RecordStream(this);
 
-                    if ((ushort)this.CurrentRecordStream.RecordType == 0)
+                    if (this.CurrentRecordStream.RecordType == 0)
                     {
                         return null;
                     }

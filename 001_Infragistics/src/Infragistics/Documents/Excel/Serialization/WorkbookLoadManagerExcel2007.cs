@@ -528,8 +528,8 @@ namespace Infragistics.Documents.Excel.Serialization
 
 				// With a one-cell anchor only the top-left corner comes from the cells; the width
 				// and height come from the stored extent.
-				int x = ( int )MathUtilities.MidpointRoundingAwayFromZero( ( float )topLeftCellBounds.Left );
-				int y = ( int )MathUtilities.MidpointRoundingAwayFromZero( ( float )topLeftCellBounds.Top );
+				int x = ( int )MathUtilities.MidpointRoundingAwayFromZero( topLeftCellBounds.Left );
+				int y = ( int )MathUtilities.MidpointRoundingAwayFromZero( topLeftCellBounds.Top );
 
 				int width = ( int )MathUtilities.MidpointRoundingAwayFromZero( value.Ext.CX.GetTwips() );
 				int height = ( int )MathUtilities.MidpointRoundingAwayFromZero( value.Ext.CY.GetTwips() );

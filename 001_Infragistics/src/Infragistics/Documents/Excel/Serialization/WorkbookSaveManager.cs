@@ -263,7 +263,7 @@ namespace Infragistics.Documents.Excel.Serialization
 
 		public WorksheetSerializationCache GetSerializationCache(Worksheet worksheet)
 		{
-			return (WorksheetSerializationCache)this.GetSheetSerializationCache((Worksheet)worksheet);
+			return (WorksheetSerializationCache)this.GetSheetSerializationCache(worksheet);
 		}
 
 		public SheetSerializationCache GetSheetSerializationCache(Sheet sheet)
@@ -625,8 +625,8 @@ namespace Infragistics.Documents.Excel.Serialization
 					string value = null;
 
 					// When two hidden names share one formula, the first one found is kept.
-					if (false == ch.TryGetValue((Formula) item.FormulaInternal, out value))
-						ch.Add((Formula) item.FormulaInternal, name);
+					if (false == ch.TryGetValue(item.FormulaInternal, out value))
+						ch.Add(item.FormulaInternal, name);
 
 					int index;
 					// A name shorter than the prefix cannot contain it. The check also skips
@@ -903,14 +903,14 @@ namespace Infragistics.Documents.Excel.Serialization
 
                     // The HashSet drops formulas shared by several series or charts, so each one
                     // gets a single name.
-                    if (x != null && x._formula != null && hs.Add((Formula)x._formula))
-                        formulas.Add((Formula)x._formula);
+                    if (x != null && x._formula != null && hs.Add(x._formula))
+                        formulas.Add(x._formula);
 
-                    if (y != null && y._formula != null && hs.Add((Formula)y._formula))
-                        formulas.Add((Formula)y._formula);
+                    if (y != null && y._formula != null && hs.Add(y._formula))
+                        formulas.Add(y._formula);
 
-                    if (n != null && n._formula != null && hs.Add((Formula)n._formula))
-                        formulas.Add((Formula)n._formula);
+                    if (n != null && n._formula != null && hs.Add(n._formula))
+                        formulas.Add(n._formula);
                 }
             };
 

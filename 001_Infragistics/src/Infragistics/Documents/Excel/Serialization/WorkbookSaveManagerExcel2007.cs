@@ -298,7 +298,7 @@ namespace Infragistics.Documents.Excel.Serialization
                 BorderId = (uint)this.AddBorder(BorderInfo.CreateBorderInfo(this, format), sharedBorderInfos),
                 FormatOptions = format.FormatOptions,
                 Alignment = AlignmentInfo.CreateAlignmentInfo(format),
-                FontId = (uint)format.FontInternal.SaveIndex.Value,
+                FontId = format.FontInternal.SaveIndex.Value,
                 Protection = ProtectionInfo.CreateProtectionInfo(format),
                 NumFmtId = (uint)format.FormatStringIndexResolved
             };
@@ -314,7 +314,7 @@ namespace Infragistics.Documents.Excel.Serialization
                     // GetStyleFormatIndex returns 0 for a style not yet added, which points at the
                     // Normal style's entry. This is one reason every style is added before any
                     // cell format.
-                    formatInfo.CellStyleXfId = (uint)this.GetStyleFormatIndex(format.Style);
+                    formatInfo.CellStyleXfId = this.GetStyleFormatIndex(format.Style);
                 }
 
                 // The cell format index is the position in CellXfs, capped at ushort; past 65535

@@ -435,7 +435,7 @@ namespace Infragistics.Documents.Excel.Sorting
 			{
 				// While snapshotting, the field is written directly, bypassing the change info so
 				// no undo entry is recorded.
-				_regionAddress = shiftedRegion.Width < shiftThreshold || shiftedRegion.Height < shiftThreshold ? null : (WorksheetRegionAddress?)shiftedRegion;
+				_regionAddress = shiftedRegion.Width < shiftThreshold || shiftedRegion.Height < shiftThreshold ? null : shiftedRegion;
 			}
 			else
 				this.RegionAddress = shiftedRegion.Width < shiftThreshold || shiftedRegion.Height < shiftThreshold ? WorksheetRegionAddress.InvalidReference : shiftedRegion;

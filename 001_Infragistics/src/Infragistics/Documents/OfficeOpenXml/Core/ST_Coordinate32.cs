@@ -166,7 +166,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
             // thousands separators or decimals, so "1.5" gives null.
             return int.TryParse( value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out v )
                 ? (ST_Coordinate32Unqualified)v
-                : (ST_Coordinate32Unqualified?)null;
+                : null;
         }
 
         #endregion // Shared

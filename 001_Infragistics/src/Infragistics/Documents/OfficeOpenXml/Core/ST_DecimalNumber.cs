@@ -60,7 +60,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
             // Returns null instead of throwing for null, empty, overflowing or non-integer text.
             return int.TryParse( value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out v )                 
                 ? (ST_DecimalNumber)v
-                : (ST_DecimalNumber?)null;
+                : null;
         }
 
         #endregion // Shared

@@ -60,7 +60,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
             // of wrapping.
             return uint.TryParse( value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out v )
                 ? (ST_DrawingElementId)v
-                : (ST_DrawingElementId?)null;
+                : null;
         }
         #endregion // Shared
 

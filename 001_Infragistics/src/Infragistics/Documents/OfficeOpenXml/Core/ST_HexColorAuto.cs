@@ -40,8 +40,8 @@ namespace Infragistics.Documents.OfficeOpenXml.Core
         {
             // The match is exact and case sensitive; "Auto" or text with spaces gives null.
             return value != "auto"
-                ? (ST_HexColorAuto?)null
-                : (ST_HexColorAuto?)Auto;
+                ? null
+                : Auto;
         }
 
         #endregion // Parse/TryParse

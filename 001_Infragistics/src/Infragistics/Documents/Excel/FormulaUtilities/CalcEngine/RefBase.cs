@@ -432,7 +432,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.CalcEngine
         {
             // reference may be swapped for a data-table input cell. From here on, the value and
             // the context come from that reference, not from this.
-            var reference = (RefBase)this;
+            var reference = this;
             var workbook = Workbook;
             if (workbook != null)
                 workbook.CalcEngine.TryReplaceDataTableInputCell(ref reference);

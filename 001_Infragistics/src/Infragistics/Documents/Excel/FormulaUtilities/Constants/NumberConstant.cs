@@ -56,7 +56,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Constants
         {
             // Uses the culture's number format. For example, 1.5 prints as "1,5" under a culture
             // with a comma decimal separator.
-            return value.ToString((IFormatProvider)culture);
+            return value.ToString(culture);
         }
     }
 }

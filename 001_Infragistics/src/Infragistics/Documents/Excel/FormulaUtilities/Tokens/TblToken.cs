@@ -65,7 +65,7 @@ namespace Infragistics.Documents.Excel.FormulaUtilities.Tokens
                 return false;
 
             TblToken other = (TblToken)comparisonToken;
-            return cellAddress.Equals((object)other.cellAddress);
+            return cellAddress.Equals(other.cellAddress);
         }
 
         public override string ToString(FormulaContext context, GetFormulaStringInfo getFormulaStringInfo)

@@ -294,7 +294,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 					break;
 
 				case 0x08:
-					doper.vtValue = data[ 1 ] != 0 ? (object)ErrorValue.FromValue( data[ 0 ] ) : data[ 0 ] != 0;
+					doper.vtValue = data[ 1 ] != 0 ? ErrorValue.FromValue( data[ 0 ] ) : data[ 0 ] != 0;
 					break;
 			}
 

@@ -486,7 +486,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			int listLength = this.ReadInt32();
 			string list = listLength > 0 ? this.ReadXLUnicodeStringNoCch( listLength ) : null;
 			if ( sortOn == 0 )
-				condition = list != null ? (SortCondition)new CustomListSortCondition( direction, list.Split( ',' ) ) : new OrderedSortCondition( direction );
+				condition = list != null ? new CustomListSortCondition( direction, list.Split( ',' ) ) : new OrderedSortCondition( direction );
 
 			int index = region != null ? region.FirstColumn - address.FirstColumnIndex : -1;
 			if ( condition == null || index < 0 || address.Width <= index )

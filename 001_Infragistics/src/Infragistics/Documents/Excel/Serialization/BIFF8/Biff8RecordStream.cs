@@ -510,7 +510,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 			if ( color == null || color.IsAutomatic )
 				return data;
 
-			data[ 0 ] = (byte)( (int)XColorType.Indexed << 1 );
+			data[ 0 ] = (int)XColorType.Indexed << 1;
 			data[ 1 ] = (byte)WorkbookColorPalette.FindIndex( workbook, color, item );
 			return data;
 		}

@@ -875,7 +875,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8
 				}
 
 				if ( isHighByte )
-					this.Write( (ushort)value[ i ] );
+					this.Write( value[ i ] );
 				else
 					this.WriteByte( (byte)value[ i ] );
 			}

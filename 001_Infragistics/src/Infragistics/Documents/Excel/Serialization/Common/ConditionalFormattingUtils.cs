@@ -26,7 +26,7 @@ namespace Infragistics.Documents.Excel.Serialization.Common
 			// rendered from that cell.
 			Infragistics.Documents.Excel.FormulaUtilities.FormulaContext context =
 				new Infragistics.Documents.Excel.FormulaUtilities.FormulaContext(
-				(Infragistics.Documents.Excel.Sheet)condition.Worksheet,
+				condition.Worksheet,
 				address.RowIndex, address.ColumnIndex,
 				WorkbookFormat.Excel2007,
 				formula,

@@ -114,7 +114,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 		public override bool Equals(object obj)
 		{
-			if ((object)this == obj)
+			if (this == obj)
 				return true;
 
 			AlignmentInfo other = obj as AlignmentInfo;

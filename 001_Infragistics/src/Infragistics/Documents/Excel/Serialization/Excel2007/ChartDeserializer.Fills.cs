@@ -70,7 +70,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 														, typeof( CT_ShapeProperties_DML ) };
 
 
-			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false ) as ISupportSetProperty;
+			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false );
 
 			// If no supported parent is found, the element is ignored rather than raising an
 			// error, and loading goes on.
@@ -98,7 +98,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 														, typeof( CT_ShapeProperties_DML ) };
 
 
-			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false ) as ISupportSetProperty;
+			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false );
 
 			if ( null == parent )
 				return;
@@ -126,7 +126,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 							, typeof( CT_TextUnderlineFillGroupWrapper )
 							, typeof( CT_ShapeProperties_DML ) };
 
-			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false ) as ISupportSetProperty;
+			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false );
 
 			if ( null == parent )
 				return;
@@ -162,7 +162,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 							, typeof( CT_TextUnderlineFillGroupWrapper )
 							, typeof( CT_ShapeProperties_DML ) };
 
-			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false ) as ISupportSetProperty;
+			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false );
 
 			if ( null == parent )
 				return;
@@ -190,7 +190,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 							, typeof( CT_TextUnderlineFillGroupWrapper )
 							, typeof( CT_ShapeProperties_DML ) };
 
-			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false ) as ISupportSetProperty;
+			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false );
 
 			if ( null == parent )
 				return;
@@ -222,7 +222,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 							, typeof( CT_TextUnderlineFillGroupWrapper )
 							, typeof( CT_ShapeProperties_DML ) };
 
-			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false ) as ISupportSetProperty;
+			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false );
 
 			if ( null == parent )
 				return;
@@ -575,7 +575,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			Type[] parentSupportedTypes		= new Type[] { typeof( CT_TextCharacterProperties_DML )
 									, typeof( CT_ShapeProperties_DML ) };
 
-			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false ) as ISupportSetProperty;
+			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false );
 
 			if ( null == parent )
 				return;
@@ -600,7 +600,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			Type[] parentSupportedTypes		= new Type[] { typeof( CT_TextCharacterProperties_DML )
 									, typeof( CT_ShapeProperties_DML ) };
 
-			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false ) as ISupportSetProperty;
+			ISupportSetProperty parent = SerializationUtils.GetISupportSetPropertyImpl( pm, parentSupportedTypes, false );
 
 			if ( null == parent )
 				return;

@@ -221,7 +221,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 string refName = null;
                 // The series name is written only when its formula was registered in the named
                 // reference map. An unregistered or non-Formula name leaves Tx unset.
-                if (saveManager.ChartExNamedReferenceMap.TryGetValue(igSeriesName._formula as Formula, out refName))
+                if (saveManager.ChartExNamedReferenceMap.TryGetValue(igSeriesName._formula, out refName))
                 {
                     chartExSeries.Tx = new CT_Text
                     {
@@ -809,7 +809,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                                             igTitle.TextDirection,
                                             igTitle.WrapText,
                                             igTitle.VerticalAlignment);
-            var titleDefaultFont = (IWorkbookFont)igTitle.DefaultFontResolved;
+            var titleDefaultFont = igTitle.DefaultFontResolved;
             title.Tx = new CT_Text()
             {
                 Rich = ChartSerializer.To_CT_TextBody_DML(header_BodyPr,
@@ -949,7 +949,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                         // An x-values formula is written only when the save manager has already
                         // given it a name in the map. Without a name, no strDim is written, even
                         // though the data element is still created.
-                        if (namedRefs.TryGetValue(igSeriesXValues._formula as Formula, out refName))
+                        if (namedRefs.TryGetValue(igSeriesXValues._formula, out refName))
                         {
                             ST_FormulaDirection dir = igSeriesXValues._plotByRows.HasValue && igSeriesXValues._plotByRows.Value
                                                     ? ST_FormulaDirection.row : ST_FormulaDirection.col;
@@ -969,7 +969,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                     if (igSeriesValues != null)
                     {
                         string refName = null;
-                        if (namedRefs.TryGetValue(igSeriesValues._formula as Formula, out refName))
+                        if (namedRefs.TryGetValue(igSeriesValues._formula, out refName))
                         {
                             // Values always use column direction. Only the x-values look at the
                             // plot-by-rows flag.
@@ -1081,7 +1081,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                                                         igLegend.TextDirection,
                                                         wrapText: false,
                                                         vAlign: Infragistics.Documents.Excel.Charts.VerticalTitleAlignment.Center);
-                var legendDefaultFont = (IWorkbookFont)igLegend.DefaultFontResolved;
+                var legendDefaultFont = igLegend.DefaultFontResolved;
                 legendEx.TxPr = ChartSerializer.To_CT_TextBody_DML(bodyPr, legendDefaultFont, null,
                                     Infragistics.Documents.Excel.Charts.ReadingOrder.Context, sheet, igLegend.DefaultFontFill);
             }

@@ -646,7 +646,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             foreach (Series igSeries in igChart.SeriesCollection)
             {
                 var igSeriesValues = igSeries.Values;
-                object[] igValues = null == igSeriesValues ? null : igSeriesValues.GetValues() as object[];
+                object[] igValues = null == igSeriesValues ? null : igSeriesValues.GetValues();
                 if (igValues != null && igValues.Length > count)
                     count = igValues.Length;
             }

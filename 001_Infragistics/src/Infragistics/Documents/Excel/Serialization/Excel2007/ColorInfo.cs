@@ -85,7 +85,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 		public override bool Equals(object obj)
 		{
-			if ((object)this == obj)
+			if (this == obj)
 				return true;
 
 			ColorInfo other = obj as ColorInfo;
@@ -192,7 +192,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			if (this.auto == true)
 				return WorkbookColorInfo.Automatic;
 
-			double? tintValue = this.tint != 0 ? this.tint : (double?)null;
+			double? tintValue = this.tint != 0 ? this.tint : null;
 
 			if (this.rgb != null)
 				return new WorkbookColorInfo(Utilities.ColorFromArgb((int)(uint)this.rgb.Value), null, tintValue, true, false);

@@ -254,7 +254,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
             toReturn.Text = rule.Text;
             // A missing text operator falls back to Contains, matching the constructor default.
-            toReturn.TextOperator = (FormatConditionTextOperator)(rule.Resolved.TextOperator ?? FormatConditionTextOperator.Contains);
+            toReturn.TextOperator = rule.Resolved.TextOperator ?? FormatConditionTextOperator.Contains;
 
             return toReturn;
         }

@@ -278,7 +278,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             };
 
             // A missing type attribute resolves to condition type value 0.
-            FormatConditionType condType = (FormatConditionType)(result.Type.HasValue ? EnumConverter.ToFormatConditionType(result.Type.Value) : 0);
+            FormatConditionType condType = result.Type.HasValue ? EnumConverter.ToFormatConditionType(result.Type.Value) : 0;
             result.Resolved.ConditionType = condType;
 
             FormatConditionOperator? op = null;
@@ -298,7 +298,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                     break;
                 case FormatConditionType.TextString:
                     // Text rules with no text operator fall back to Contains.
-                    result.Resolved.TextOperator = (FormatConditionTextOperator)(textOp.HasValue ? textOp.Value : FormatConditionTextOperator.Contains);
+                    result.Resolved.TextOperator = textOp.HasValue ? textOp.Value : FormatConditionTextOperator.Contains;
                     break;
             }
 

@@ -72,7 +72,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 		public override bool Equals(object obj)
 		{
-			if ((object)this == obj)
+			if (this == obj)
 				return true;
 
 			GradientFillInfo other = obj as GradientFillInfo;

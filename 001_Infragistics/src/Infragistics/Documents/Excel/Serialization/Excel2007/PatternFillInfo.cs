@@ -45,7 +45,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 		public override bool Equals(object obj)
 		{
-			if ((object)this == obj)
+			if (this == obj)
 				return true;
 
 			PatternFillInfo other = obj as PatternFillInfo;

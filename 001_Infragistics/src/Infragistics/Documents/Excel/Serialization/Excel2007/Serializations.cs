@@ -121,13 +121,13 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 			if (shape.TopLeftCornerCell.Worksheet != null &&
 				shape.BottomRightCornerCell.Worksheet != null)
 			{
-				this._anchorData[0] = (int)shape.TopLeftCornerCellInternal.ColumnIndex;
+				this._anchorData[0] = shape.TopLeftCornerCellInternal.ColumnIndex;
 				this._anchorData[2] = shape.TopLeftCornerCellInternal.RowIndex;
 
-				this._anchorData[4] = (int)shape.BottomRightCornerCellInternal.ColumnIndex;
+				this._anchorData[4] = shape.BottomRightCornerCellInternal.ColumnIndex;
 				this._anchorData[6] = shape.BottomRightCornerCellInternal.RowIndex;
 				
-				double columnWidthInPixels = (double)worksheet.GetColumnWidthInPixels((int)shape.TopLeftCornerCellInternal.ColumnIndex, true);
+				double columnWidthInPixels = (double)worksheet.GetColumnWidthInPixels(shape.TopLeftCornerCellInternal.ColumnIndex, true);
 				// Corner positions are percentages of the cell's size, so the offset is width * X
 				// / 100 in pixels. A 64 px column with X = 50 gives 32, and 12.5 rounds away from
 				// zero to 13.
@@ -137,7 +137,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 				// The bottom-right offsets use the bottom-right cell's own column width and row
 				// height, not the top-left cell's.
-				columnWidthInPixels = (double)worksheet.GetColumnWidthInPixels((int)shape.BottomRightCornerCellInternal.ColumnIndex, true);
+				columnWidthInPixels = (double)worksheet.GetColumnWidthInPixels(shape.BottomRightCornerCellInternal.ColumnIndex, true);
 				this._anchorData[5] = (int)MathUtilities.MidpointRoundingAwayFromZero(columnWidthInPixels * (double)shape.BottomRightCornerPosition.X / 100);
 				rowHeightInPixels = (double)worksheet.GetRowHeightInPixels(shape.BottomRightCornerCellInternal.RowIndex, true);
 				this._anchorData[7] = (int)MathUtilities.MidpointRoundingAwayFromZero(rowHeightInPixels * (double)shape.BottomRightCornerPosition.Y / 100);

@@ -288,7 +288,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 if (!string.IsNullOrEmpty(r))
                 {
                     sqrefString = r;
-                    sqref = (WorksheetRegion)(ws.GetRegion(sqrefString, CellReferenceMode.A1));
+                    sqref = ws.GetRegion(sqrefString, CellReferenceMode.A1);
                     break;
                 }
             }

@@ -49,7 +49,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         {
             // Two stops are equal when both position and color are equal by value, so separate
             // instances with the same data compare equal.
-            if ((object)this == obj)
+            if (this == obj)
                 return true;
 
             // Compare this type against the object

@@ -43,7 +43,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
 				// iLevel only belongs to the outline styles RowLevel_n and ColLevel_n.
 				if (builtInStyle.Type == BuiltInStyleType.RowLevel || builtInStyle.Type == BuiltInStyleType.ColumnLevel)
-					this.outlineStyle = (uint)builtInStyle.OutlineLevel;
+					this.outlineStyle = builtInStyle.OutlineLevel;
 			}
 		}
 

@@ -477,7 +477,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                                 {
                                     ComboChartGroup comboGroup = igChart.AddComboChartGroup(effectiveChartType, (AxisGroup)axisGroup);
                                     if (gapdepth != null)
-                                        comboGroup.GapWidth = (Int32)gapdepth.Val;
+                                        comboGroup.GapWidth = gapdepth.Val;
                                     if (firstSliceAngle.HasValue)
                                         comboGroup.FirstSliceAngle = firstSliceAngle.Value;
                                     if (overlap.HasValue)
@@ -604,9 +604,9 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
             instance.Backward = (trendline.Backward == null) ? 0 : trendline.Backward.Val;
             instance.Forward = (trendline.Forward == null) ? 0 : trendline.Forward.Val;
-            instance.Intercept = (trendline.Intercept == null) ? (double?)null : trendline.Intercept.Val;
+            instance.Intercept = (trendline.Intercept == null) ? null : trendline.Intercept.Val;
             // The order is narrowed to a byte before the cast to the polynomial order enum.
-            instance.Order = (TrendlinePolynomialOrder)(trendline.Order == null ? 2 : (byte)trendline.Order.Val);
+            instance.Order = (TrendlinePolynomialOrder)(trendline.Order == null ? 2 : trendline.Order.Val);
             instance.Period = trendline.Period == null ? 2 : trendline.Period.Val;
 
             instance.Name = trendline.Name;
@@ -616,7 +616,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             if (ln != null)
             {
                 instance.Line = new TrendlineLine();
-                ((ChartLine)instance.Line).InitializeFrom(ln, sheet);
+                instance.Line.InitializeFrom(ln, sheet);
             }
 
             // Label is always assigned, so a trendline without a label definition ends up with a
@@ -1330,11 +1330,11 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
         public static void InitializeFrom(this Charts.SeriesDataLabels instance,
             ChartExDataLabelBase dLbls, CT_SeriesLayoutProperties layoutPr, Sheet sheet, WorkbookLoadManagerExcel2007 loadManager)
         {
-            InitializeFrom((DataLabel)instance, dLbls, sheet, loadManager);
+            InitializeFrom(instance, dLbls, sheet, loadManager);
 
             if (layoutPr != null && layoutPr.ParentLabelLayout != null)
             {
-                instance.ParentLabelLayout = ((ST_ParentLabelLayout)layoutPr.ParentLabelLayout.Val).ToParentLabelLayout();
+                instance.ParentLabelLayout = layoutPr.ParentLabelLayout.Val.ToParentLabelLayout();
             }
         }
 
@@ -1756,7 +1756,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             string cultureLanguage = geo == null ? "en-US" : geo.CultureLanguage;
             string cultureRegion = geo == null ? "US" : geo.CultureRegion;
             string attribution = geo == null ? "Powered by Bing" : geo.Attribution;
-            GeographicMapLabels displayLabel = labels == null ? GeographicMapLabels.None : (GeographicMapLabels)labels.Val.To_GeographicMapLabels();
+            GeographicMapLabels displayLabel = labels == null ? GeographicMapLabels.None : labels.Val.To_GeographicMapLabels();
 
             //-----------------------------
 
@@ -2037,7 +2037,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
             if (ln != null)
             {
-                var igBorder = new ChartBorder((IChartObject)igTextArea.Owner);
+                var igBorder = new ChartBorder(igTextArea.Owner);
                 igBorder.InitializeFrom(ln, sheet);
                 igTextArea.Border = igBorder;
             }
@@ -2268,7 +2268,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
             //Position
             if (sharedProps.AxPos != null)
-                igAxis.Position = ((ST_AxPos)sharedProps.AxPos.Val).ToAxisPosition();
+                igAxis.Position = sharedProps.AxPos.Val.ToAxisPosition();
 
             //Title
             if (sharedProps.Title != null)
@@ -2319,7 +2319,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
             igAxis.CategoryType = axis.CategoryType == null ? CategoryType.Automatic : (CategoryType)axis.CategoryType;
 
             //Position of axis line
-            ST_Crosses crosses = sharedProps.Crosses == null ? ST_Crosses.autoZero : (ST_Crosses)sharedProps.Crosses.Val;
+            ST_Crosses crosses = sharedProps.Crosses == null ? ST_Crosses.autoZero : sharedProps.Crosses.Val;
             igAxis.Crosses = crosses.ToAxisCrosses();
             if (sharedProps.CrossesAt != null)
                 igAxis.CrossesAt = sharedProps.CrossesAt.Val;
@@ -2401,11 +2401,11 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 
             //Tick Label Position
             if (sharedProps.TickLblPos != null)
-                igAxis.TickLabelPosition = ((ST_TickLblPos)sharedProps.TickLblPos.Val).ToTickLabelPosition();
+                igAxis.TickLabelPosition = sharedProps.TickLblPos.Val.ToTickLabelPosition();
 
             //Tick marks
-            igAxis.MajorTickMark = sharedProps.MajorTickMark == null ? TickMark.Outside : ((ST_TickMark)sharedProps.MajorTickMark.Val).ToTickMark();
-            igAxis.MinorTickMark = sharedProps.MinorTickMark == null ? TickMark.Outside : ((ST_TickMark)sharedProps.MinorTickMark.Val).ToTickMark();
+            igAxis.MajorTickMark = sharedProps.MajorTickMark == null ? TickMark.Outside : sharedProps.MajorTickMark.Val.ToTickMark();
+            igAxis.MinorTickMark = sharedProps.MinorTickMark == null ? TickMark.Outside : sharedProps.MinorTickMark.Val.ToTickMark();
 
             if (ln != null)
             {
@@ -2987,10 +2987,10 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
                 }
 
                 if (marker.Size != null)
-                    markerSize = (int)marker.Size.Val;
+                    markerSize = marker.Size.Val;
 
                 if (marker.Symbol != null)
-                    markerStyle = ((ST_MarkerStyle)marker.Symbol.Val).ToMarkerStyle();
+                    markerStyle = marker.Symbol.Val.ToMarkerStyle();
             }
 
         }

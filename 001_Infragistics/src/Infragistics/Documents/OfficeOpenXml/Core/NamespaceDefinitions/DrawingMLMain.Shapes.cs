@@ -524,7 +524,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 		{
 			embedValue = null;
 			linkValue = null;
-			cstateValue = isForCT_BlipFillProperties ? ST_BlipCompression.none : (ST_BlipCompression?)null;
+			cstateValue = isForCT_BlipFillProperties ? ST_BlipCompression.none : null;
 			foreach (AttributeValue attribute in partManager.XmlReadManager.CurrentElementAttributes)
 			{
 				switch (GetStrictAttributeName(partManager, attribute))
@@ -1218,7 +1218,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 		/// </summary>
 		public static void ReadCsElement(XmlPartManagerBase partManager, out string typefaceValue, out ST_Panose panoseValue, out sbyte? pitchFamilyValue, out sbyte? charsetValue, bool isForCT_TextFont = false)
 		{
-			ReadCT_TextFontAttributes(partManager, isForCT_TextFont ? (sbyte?)null : 1, out typefaceValue, out panoseValue, out pitchFamilyValue, out charsetValue);
+			ReadCT_TextFontAttributes(partManager, isForCT_TextFont ? null : 1, out typefaceValue, out panoseValue, out pitchFamilyValue, out charsetValue);
 		}
 
 		/// <summary>
@@ -1227,7 +1227,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.NamespaceDefinitions
 		/// </summary>
 		public static void ReadCT_TextFontElement(XmlPartManagerBase partManager, string strictElementName, out string typefaceValue, out ST_Panose panoseValue, out sbyte? pitchFamilyValue, out sbyte? charsetValue, bool isForCT_TextFont = false)
 		{
-			ReadCT_TextFontAttributes(partManager, isForCT_TextFont ? (sbyte?)null : 1, out typefaceValue, out panoseValue, out pitchFamilyValue, out charsetValue);
+			ReadCT_TextFontAttributes(partManager, isForCT_TextFont ? null : 1, out typefaceValue, out panoseValue, out pitchFamilyValue, out charsetValue);
 		}
 
 		public static void WriteCsElement(XmlPartManagerBase partManager, string typefaceValue, ST_Panose panoseValue, sbyte? pitchFamilyValue, sbyte charsetValue)

@@ -2631,7 +2631,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Core.PartManagers
       // With no fallback content, a null action is passed, so no fallback branch is written.
       Action fallback = alternateContent.FallbackContent == null
         ? null
-        : (Action)(() => alternateContent.FallbackContent.Accept(DrawingSerializationHelper.Instance, partManager));
+        : (() => alternateContent.FallbackContent.Accept(DrawingSerializationHelper.Instance, partManager));
 
       partManager.XmlWriteManager.WriteAlternateContentElement(choices, fallback, true);
     }

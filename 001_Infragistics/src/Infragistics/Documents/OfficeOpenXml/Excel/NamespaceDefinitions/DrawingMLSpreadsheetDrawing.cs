@@ -417,7 +417,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions
 			// (true, false) writes only fPrintsWithSheet.
 			if (fLocksWithSheetValue != true)
 			{
-				strValue = (string)ST_OnOff.ToString(fLocksWithSheetValue);
+				strValue = ST_OnOff.ToString(fLocksWithSheetValue);
 				partManager.XmlWriteManager.WriteAttribute(DrawingMLSpreadsheetDrawing.fLocksWithSheet_Attribute, strValue);
 			}
 
@@ -425,7 +425,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions
 			// step with the defaults set in ReadClientDataElement.
 			if (fPrintsWithSheetValue != true)
 			{
-				strValue = (string)ST_OnOff.ToString(fPrintsWithSheetValue);
+				strValue = ST_OnOff.ToString(fPrintsWithSheetValue);
 				partManager.XmlWriteManager.WriteAttribute(DrawingMLSpreadsheetDrawing.fPrintsWithSheet_Attribute, strValue);
 			}
 		}
@@ -749,7 +749,7 @@ namespace Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions
 			// it when the attribute is missing.
 			if (editAsValue != ST_EditAs.twoCell)
 			{
-				string strValue = (string)GetEnumAttributeString<ST_EditAs>(editAsValue);
+				string strValue = GetEnumAttributeString<ST_EditAs>(editAsValue);
 				partManager.XmlWriteManager.WriteAttribute(DrawingMLSpreadsheetDrawing.editAs_Attribute, strValue);
 			}
 		}

@@ -300,13 +300,13 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			loadManager.CurrentRecordStream.ReadFrtHeader();
 
 			// read the 1-byte temp field
-			info.temp8 = (byte)loadManager.CurrentRecordStream.ReadByte();
+			info.temp8 = loadManager.CurrentRecordStream.ReadByte();
 
 			// read the 1-byte category field
-			info.iCategory = (byte)loadManager.CurrentRecordStream.ReadByte();
+			info.iCategory = loadManager.CurrentRecordStream.ReadByte();
 
 			// read the 2-byte builtInData field
-			info.builtInData = (UInt16)loadManager.CurrentRecordStream.ReadUInt16();
+			info.builtInData = loadManager.CurrentRecordStream.ReadUInt16();
 
 			// read the unicode string
 			info.stName = loadManager.CurrentRecordStream.ReadLPWideString();
@@ -426,7 +426,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
 			// write the 2-byte field which if built-in will 
 			// Contain the outline level and the built-in type
-			UInt16 stDataCategory = (UInt16)0xffff;
+			UInt16 stDataCategory = 0xffff;
 
 			if (builtInStyle != null)
 			{
@@ -486,7 +486,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			// create an info record to hold the data
 			STYLERecordInfo info = new STYLERecordInfo();
 
-			UInt16 temp16 = (UInt16)loadManager.CurrentRecordStream.ReadUInt16();
+			UInt16 temp16 = loadManager.CurrentRecordStream.ReadUInt16();
 
 			// The low 12 bits hold the style's XF index and bit 15 marks a built-in style, the
 			// same layout Save writes. For example, 0x8010 is a built-in style at XF index 16.
@@ -499,7 +499,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 				info.type = (BuiltInStyleType)loadManager.CurrentRecordStream.ReadByte();
 
 				// read the outline level
-				info.outlineLevel = (byte)loadManager.CurrentRecordStream.ReadByte();
+				info.outlineLevel = loadManager.CurrentRecordStream.ReadByte();
 			}
 			else
 			{
@@ -818,19 +818,19 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 				return;
 
 			// the first row and column are stored one past the start of the table
-			UInt16 rwFirst = (UInt16)loadManager.CurrentRecordStream.ReadUInt16();
-			UInt16 rwLast = (UInt16)loadManager.CurrentRecordStream.ReadUInt16();
-			byte colFirst = (byte)loadManager.CurrentRecordStream.ReadByte();
-			byte colLast = (byte)loadManager.CurrentRecordStream.ReadByte();
-			UInt16 temp16 = (UInt16)loadManager.CurrentRecordStream.ReadUInt16();
+			UInt16 rwFirst = loadManager.CurrentRecordStream.ReadUInt16();
+			UInt16 rwLast = loadManager.CurrentRecordStream.ReadUInt16();
+			byte colFirst = loadManager.CurrentRecordStream.ReadByte();
+			byte colLast = loadManager.CurrentRecordStream.ReadByte();
+			UInt16 temp16 = loadManager.CurrentRecordStream.ReadUInt16();
 			// Flag 0x4 means a single row input cell and 0x8 means two inputs. With neither flag
 			// set, the first pair holds the column input cell. Save sets the same bits.
 			bool fRw = (temp16 & 0x4) == 0x4;
 			bool f2d = (temp16 & 0x8) == 0x8;
-			UInt16 rwInp = (UInt16)(loadManager.CurrentRecordStream.ReadUInt16());
-			UInt16 colInp = (UInt16)(loadManager.CurrentRecordStream.ReadUInt16());
-			UInt16 rwInp2 = (UInt16)(loadManager.CurrentRecordStream.ReadUInt16());
-			UInt16 colInp2 = (UInt16)loadManager.CurrentRecordStream.ReadUInt16();
+			UInt16 rwInp = loadManager.CurrentRecordStream.ReadUInt16();
+			UInt16 colInp = loadManager.CurrentRecordStream.ReadUInt16();
+			UInt16 rwInp2 = loadManager.CurrentRecordStream.ReadUInt16();
+			UInt16 colInp2 = loadManager.CurrentRecordStream.ReadUInt16();
 			WorksheetCell rowInputCell = null, colInputCell = null;
 
 			if (f2d)
@@ -1062,7 +1062,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 		{
 			loadManager.CurrentRecordStream.ReadFrtHeader();
 
-			UInt16 flags = (UInt16)loadManager.CurrentRecordStream.ReadUInt16();
+			UInt16 flags = loadManager.CurrentRecordStream.ReadUInt16();
 
 			bool hasTableStylesTable = Utilities.TestBit(flags, 0);
 			bool hasPivotStylesTable = Utilities.TestBit(flags, 1);

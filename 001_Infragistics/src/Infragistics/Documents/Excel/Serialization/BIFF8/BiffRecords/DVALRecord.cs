@@ -50,11 +50,11 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 				return;
 
 			saveManager.CurrentRecordStream.Write((ushort)0);
-			saveManager.CurrentRecordStream.Write((Int32)0);
-			saveManager.CurrentRecordStream.Write((Int32)0);
+			saveManager.CurrentRecordStream.Write(0);
+			saveManager.CurrentRecordStream.Write(0);
 			// Minus one in the object id field, followed by the rule count that the DV records
 			// after it must match.
-			saveManager.CurrentRecordStream.Write((Int32)(-1));
+			saveManager.CurrentRecordStream.Write(-1);
 			saveManager.CurrentRecordStream.Write(worksheet.DataValidationRules.Count);
 		}
 

@@ -95,7 +95,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 					return;
 			}
 			rule.AllowNullInternal = allowBlank;
-			rule.ErrorStyle = (DataValidationErrorStyle)errorStyle;
+			rule.ErrorStyle = errorStyle;
 			rule.ShowInputMessage = bShowPromptBox;
 			rule.ShowErrorMessageForInvalidValue = bShowErrorBox;
 

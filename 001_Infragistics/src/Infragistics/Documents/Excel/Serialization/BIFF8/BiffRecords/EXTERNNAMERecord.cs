@@ -70,7 +70,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
 				if (ixti > 0)
 				{
-					namedReferenceScope = workbookReference.GetWorksheetReference((int)ixti - 1);
+					namedReferenceScope = workbookReference.GetWorksheetReference(ixti - 1);
 				}
 
 				if (fBuiltIn)

@@ -32,7 +32,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
 				// iSUPBOOK indexes the workbook references loaded before this record, so those
 				// must already be in place.
-				WorkbookReferenceBase book = books[(int)iSUPBOOK];
+				WorkbookReferenceBase book = books[iSUPBOOK];
 				WorksheetReference f = book.GetWorksheetReference(itabFirst) ?? new WorksheetReferenceNoWorksheet(book, itabFirst);
 				WorksheetReference cr;
 				// Equal first and last indexes give a single-sheet reference; otherwise a

@@ -41,8 +41,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
                 // A start of 0 and an end of the last column mean the break spans the full width;
                 // these are stored as null bounds. For example, with 256 columns, an end of 255
                 // becomes null.
-                ushort? columnMin = columnStart != 0 ? columnStart : (ushort?)null;
-                ushort? columnMax = columnEnd != loadManager.Workbook.MaxColumnCountInternal - 1 ? columnEnd : (ushort?)null;
+                ushort? columnMin = columnStart != 0 ? columnStart : null;
+                ushort? columnMax = columnEnd != loadManager.Workbook.MaxColumnCountInternal - 1 ? columnEnd : null;
 
                 // A break that lines up with an existing print area is tied to that area instead
                 // of to explicit column bounds.
@@ -77,8 +77,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
                 saveManager.CurrentRecordStream.Write((ushort)pageBreak.Id);
                 saveManager.CurrentRecordStream.Write((ushort)pageBreak.MinResolved);
                 // The column end is clamped to the last valid column index.
-                ushort columnMax = (ushort)Math.Min(pageBreak.MaxResolved, (int)saveManager.Workbook.MaxColumnCountInternal - 1);
-                saveManager.CurrentRecordStream.Write((ushort)columnMax);
+                ushort columnMax = (ushort)Math.Min(pageBreak.MaxResolved, saveManager.Workbook.MaxColumnCountInternal - 1);
+                saveManager.CurrentRecordStream.Write(columnMax);
             }
         }
 

@@ -82,7 +82,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
             // A string-form moniker takes precedence over a decoded one when both could apply.
             object targetLocation = WorkbookLoadManager.CombineHyperlinkTargetAndLocation(loadManager.Workbook, targetString != null ? targetString : target, textLocation);
 
-            WorksheetHyperlink hyperlink = new WorksheetHyperlink(sourceRegion, targetLocation, friendlyName, (string)null);
+            WorksheetHyperlink hyperlink = new WorksheetHyperlink(sourceRegion, targetLocation, friendlyName, null);
             // When the combined target comes back as exactly the location text, the target could
             // not be resolved to anything else, so the link is marked invalid.
             hyperlink.IsInvalidTargetLocation = textLocation != null && targetLocation is string && textLocation == (string)targetLocation;
@@ -104,7 +104,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
             // Bit 0 marks a moniker and bit 3 a location; bit 4 (display name) is always set
             // because a friendly string is always written.
-            uint options = (uint)0;
+            uint options = 0;
             if (target != null)
                 Utilities.SetBit(ref options, true, 0);
             if (textMark != null)

@@ -161,7 +161,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 				saveManager.CurrentRecordStream.Write( (ushort)0 );		// Global scope
 			else
 			{
-				int scopeIndex = saveManager.Sheets.IndexOf( (Sheet)( (Worksheet)namedRefBase.Scope ) );
+				int scopeIndex = saveManager.Sheets.IndexOf( (Worksheet)namedRefBase.Scope );
 				// tabref is the 1-based index into saveManager.Sheets; 0 stands for workbook
 				// scope.
 				saveManager.CurrentRecordStream.Write( (ushort)( scopeIndex + 1 ) ); // tabref

@@ -32,7 +32,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
             // A stored zoom of 0 is treated as 100 before the value is clamped by
             // EnsureMagnificationIsValid.
-            int zoom = (int)loadManager.CurrentRecordStream.ReadUInt16();
+            int zoom = loadManager.CurrentRecordStream.ReadUInt16();
             if( zoom == 0 )
                 zoom = 100;
             Utilities.EnsureMagnificationIsValid(ref zoom);
@@ -80,7 +80,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
             if (sheet.DisplayOptions.ShowWhitespaceInPageLayoutView == false)
                 mode = (ushort)(mode | 0x0004);
 
-            saveManager.CurrentRecordStream.Write((ushort)mode);
+            saveManager.CurrentRecordStream.Write(mode);
         }
         #endregion // Save
 

@@ -113,7 +113,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			record.Write(BitConverter.GetBytes(0x00000000),0,4);
 
 			// Bit 0x0100 is always set on save; the load side never reads it.
-			uint grBit = (uint)0x0100;
+			uint grBit = 0x0100;
 
 			grBit |= (uint)worksheetRow.OutlineLevel;
 

@@ -28,8 +28,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			for (int i = 0; i < refsCount; i++) {
 				int firstRow = loadManager.CurrentRecordStream.ReadUInt16();
 				int lastRow = loadManager.CurrentRecordStream.ReadUInt16();
-				short firstColumn = ( short )loadManager.CurrentRecordStream.ReadByte();
-				short lastColumn = ( short )loadManager.CurrentRecordStream.ReadByte();
+				short firstColumn = loadManager.CurrentRecordStream.ReadByte();
+				short lastColumn = loadManager.CurrentRecordStream.ReadByte();
 
 				// A range covering rows 0 to 16383 is widened to 65535 so that full-column
 				// selections cover every row.

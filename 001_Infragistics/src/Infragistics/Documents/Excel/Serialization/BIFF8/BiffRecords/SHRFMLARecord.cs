@@ -34,7 +34,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			worksheet.OnSharedFormulaApplied( sharedFormula, worksheet.GetCachedRegion( firstRow, firstCol, lastRow, lastCol ) );
 			// Reading the indexer makes sure the first row exists.
 			WorksheetRow tempRow = worksheet.Rows[ firstRow ];
-			loadManager.SharedFormulasInCurrentWorksheet[ new WorksheetCellAddress( ( int )firstRow, ( short )firstCol ) ] = sharedFormula;
+			loadManager.SharedFormulasInCurrentWorksheet[ new WorksheetCellAddress( firstRow, firstCol ) ] = sharedFormula;
 
 		
 			// The pending collection is copied because matching entries are removed from it inside
@@ -81,7 +81,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
 			WorksheetRegion shfmlaRgn = worksheet.GetSharedFormulaRegion(formula);
 			saveManager.CurrentRecordStream.WriteRefU( shfmlaRgn );
-			saveManager.CurrentRecordStream.WriteByte( ( byte )0x00 ); //Reserved
+			saveManager.CurrentRecordStream.WriteByte( 0x00 ); //Reserved
 			// The cell count is cast to a byte, so a region of more than 255 cells wraps; for
 			// example, 300 cells is written as 44.
 			saveManager.CurrentRecordStream.WriteByte( (byte) (shfmlaRgn.Height * shfmlaRgn.Width));

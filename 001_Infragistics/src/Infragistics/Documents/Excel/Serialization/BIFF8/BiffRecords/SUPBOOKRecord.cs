@@ -38,7 +38,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			}
 			else
 			{
-				string virtPath = stream.ReadFormattedString( (int)cch ).UnformattedString;
+				string virtPath = stream.ReadFormattedString( cch ).UnformattedString;
 				int separator = virtPath.IndexOf( Separator );
 
 				if ( ctab == 0 && separator > 0 && virtPath[ 0 ] != EncodedPath )

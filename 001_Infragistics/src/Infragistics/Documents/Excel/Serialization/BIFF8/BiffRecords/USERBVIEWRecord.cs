@@ -122,7 +122,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
             // Marks that the selected tab is unset, which goes with the 0 written earlier.
             viewFlags |= ( selectedTab == null ) ? (ushort)0x1000 : (ushort)0;
 
-            saveManager.CurrentRecordStream.Write( (ushort)viewFlags );
+            saveManager.CurrentRecordStream.Write( viewFlags );
 
             // Default zoom
             ushort zoom = 100;

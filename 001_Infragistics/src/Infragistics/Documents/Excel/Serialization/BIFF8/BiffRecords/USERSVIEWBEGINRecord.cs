@@ -404,7 +404,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 							}
 							else
 							{
-								frozenPaneHeight += ( ( double )pixelsLeft / ( double )rowHeight );
+								frozenPaneHeight += ( pixelsLeft / ( double )rowHeight );
 								break;
 							}
 
@@ -447,7 +447,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 							}
 							else
 							{
-								frozenPaneWidth += ( ( double )pixelsLeft / ( double )columnWidth );
+								frozenPaneWidth += ( pixelsLeft / ( double )columnWidth );
 								break;
 							}
 

@@ -198,7 +198,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 			uint borders2 = (uint)XFRecord.GetColorIndex( workbook, format.TopBorderColorInfoResolved, ColorableItem.CellBorder )
 				| ( (uint)XFRecord.GetColorIndex( workbook, format.BottomBorderColorInfoResolved, ColorableItem.CellBorder ) << 7 );
 
-			ushort fillColors = (ushort)( WorkbookColorPalette.SystemForegroundIndex | ( WorkbookColorPalette.SystemBackgroundIndex << 7 ) );
+			ushort fillColors = WorkbookColorPalette.SystemForegroundIndex | ( WorkbookColorPalette.SystemBackgroundIndex << 7 );
 			CellFillPattern fill = format.FillResolved as CellFillPattern;
 			if ( fill != null && fill.PatternStyle != FillPatternStyle.None )
 			{

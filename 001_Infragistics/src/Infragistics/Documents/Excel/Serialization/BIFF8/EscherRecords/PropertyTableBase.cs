@@ -193,7 +193,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 		/// Constructor for saving.
 		/// </summary>
 		public PropertyTableBase(List<PropertyTableBase_PropertyValue> properties)
-			: this((byte)3, (ushort)properties.Count, 0)
+			: this(3, (ushort)properties.Count, 0)
 		{
 			this.properties = properties;
 			uint recordLength = 0;

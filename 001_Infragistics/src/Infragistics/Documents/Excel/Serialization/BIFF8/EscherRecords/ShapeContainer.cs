@@ -74,7 +74,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.EscherRecords
 			if ( shape.DrawingProperties3 != null && shape.DrawingProperties3.Count > 0 )
 				this.Add( new PropertyTable3( shape ) );
 
-			this.Add( isChild ? (EscherRecordBase)new ChildAnchor( bounds ) : new ClientAnchor( shape ) );
+			this.Add( isChild ? new ChildAnchor( bounds ) : new ClientAnchor( shape ) );
 			this.Add( new ClientData() );
 
 			WorksheetShapeWithText shapeWithText = shape as WorksheetShapeWithText;

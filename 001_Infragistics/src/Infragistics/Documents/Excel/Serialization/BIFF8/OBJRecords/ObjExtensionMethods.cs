@@ -322,7 +322,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords
 			recordStream.Write(ftcblsdata.accel);
 			// This field is written as zero in place of unused1 read on load.
 			recordStream.Write((ushort)0);
-			recordStream.Write((ushort)flags);
+			recordStream.Write(flags);
 		}
 
 		#endregion // FtCblsData Load/Save
@@ -552,7 +552,7 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords
 				ftlbsdata.bsels = new bool[ftlbsdata.cLines];
 				for (int i = 0; i < ftlbsdata.cLines; i++)
 				{
-					byte bsel = (byte)recordStream.ReadByte();
+					byte bsel = recordStream.ReadByte();
 					ftlbsdata.bsels[i] = bsel != 0;
 				}
 			}
@@ -1238,9 +1238,9 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.OBJRecords
 		{
 			PictFmlaEmbedInfo info = new PictFmlaEmbedInfo();
 
-			byte ftNts = (byte)loadManager.CurrentRecordStream.ReadByte();		// (set as 3 as a fixed value ?)!
-			byte cb = (byte)loadManager.CurrentRecordStream.ReadByte();		// length of strName
-			byte unused = (byte)loadManager.CurrentRecordStream.ReadByte();
+			byte ftNts = loadManager.CurrentRecordStream.ReadByte();		// (set as 3 as a fixed value ?)!
+			byte cb = loadManager.CurrentRecordStream.ReadByte();		// length of strName
+			byte unused = loadManager.CurrentRecordStream.ReadByte();
 			if (cb != 0)
 			{
 				info.strClass = loadManager.CurrentRecordStream.ReadXLUnicodeStringNoCch(cb);

@@ -1124,7 +1124,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle
             style.SeriesLine.SpPr.Ln.Group_Fill.SolidFill = new CT_SolidColorFillProperties();
             style.SeriesLine.SpPr.Ln.Group_Fill.SolidFill.Group.SrgbClr = new CT_SRgbColor_DML()
             {
-                Val = new ST_HexColorRGB((byte)217, (byte)217, (byte)217)
+                Val = new ST_HexColorRGB(217, 217, 217)
             };
 
             style.SeriesLine.SpPr.Ln.Group_Join.Round = new CT_LineJoinRound();

@@ -42,7 +42,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         /// </summary>
         internal static void Read(XmlPartManagerBase partManager, out long rad)
         {
-            rad = ((long)(0));
+            rad = 0;
             foreach (AttributeValue attribute in partManager.XmlReadManager.CurrentElementAttributes)
             {
                 QualifiedNameInfo attributeName;

@@ -58,7 +58,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
                     Kumimoji = kumimoji,
                     Lang = lang,
                     AltLang = altLang,
-                    Sz = sz == null ? (int?)null : (int)sz,
+                    Sz = sz == null ? null : (int)sz,
                     B = b,
                     I = i,
                     U = u,

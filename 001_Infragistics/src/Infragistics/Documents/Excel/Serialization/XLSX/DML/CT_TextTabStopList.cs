@@ -55,7 +55,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
                 // Adds to the existing list; if Tab was never assigned this throws a
                 // NullReferenceException. A value of the wrong type is added as null.
                 case ElementPropertyIds.Tab:
-                    (this.Tab as System.Collections.Generic.List<CT_TextTabStop>).Add(value as CT_TextTabStop);
+                    this.Tab.Add(value as CT_TextTabStop);
                     break;
             }
         }
@@ -94,7 +94,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
             CT_TextTabStopList instance = new CT_TextTabStopList();
             // The list given is stored as is, so changes made through either reference show up in
             // both.
-            instance.tabField = (System.Collections.Generic.List<CT_TextTabStop>)value;
+            instance.tabField = value;
             return instance;
         }
 	}

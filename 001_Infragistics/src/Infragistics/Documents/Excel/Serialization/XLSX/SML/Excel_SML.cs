@@ -130,52 +130,52 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
                         field = UInt32.Parse(attr.Value, CultureInfo.InvariantCulture);
                         break;
                     case "count":
-                        count = (UInt32)UInt32.Parse(attr.Value, CultureInfo.InvariantCulture);
+                        count = UInt32.Parse(attr.Value, CultureInfo.InvariantCulture);
                         break;
                     case "selected":
-                        selected = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        selected = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "byPosition":
-                        byPosition = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        byPosition = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "relative":
-                        relative = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        relative = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "defaultSubtotal":
-                        defaultSubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        defaultSubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "sumSubtotal":
-                        sumSubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        sumSubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "countASubtotal":
-                        countASubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        countASubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "avgSubtotal":
-                        avgSubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        avgSubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "maxSubtotal":
-                        maxSubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        maxSubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "minSubtotal":
-                        minSubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        minSubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "productSubtotal":
-                        productSubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        productSubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "countSubtotal":
-                        countSubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        countSubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "stdDevSubtotal":
-                        stdDevSubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        stdDevSubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "stdDevPSubtotal":
-                        stdDevPSubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        stdDevPSubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "varSubtotal":
-                        varSubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        varSubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                     case "varPSubtotal":
-                        varPSubtotal = (Boolean)ST_OnOff.ParseBool(attr.Value);
+                        varPSubtotal = ST_OnOff.ParseBool(attr.Value);
                         break;
                 }
             }
@@ -216,7 +216,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
             // keep it matching the number of index elements if they are meant to agree.
             localName = "count";
 
-            val = ((UInt32)count).ToString(CultureInfo.InvariantCulture);
+            val = count.ToString(CultureInfo.InvariantCulture);
             partManager.XmlWriteManager.WriteAttribute(localName, val);
 
             localName = "countASubtotal";
@@ -282,7 +282,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 		/// </summary>
 		public void SetProperty(ElementPropertyIds propId, Object value)
 		{
-			switch ((ElementPropertyIds)propId)
+			switch (propId)
 			{
 				case ElementPropertyIds.ExtLst:
 					// The "as" cast leaves ExtLst null when the value is of another type, rather
@@ -354,7 +354,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
                 switch (attr.AttributeName.GetStrictQualifiedName(partManager.DocumentManager))
                 {
                     case "count":
-                        count = (UInt32)UInt32.Parse(attr.Value, CultureInfo.InvariantCulture);
+                        count = UInt32.Parse(attr.Value, CultureInfo.InvariantCulture);
                         break;
                 }
             }
@@ -372,7 +372,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 
             localName = "count";
 
-            val = ((UInt32)count).ToString(CultureInfo.InvariantCulture);
+            val = count.ToString(CultureInfo.InvariantCulture);
             partManager.XmlWriteManager.WriteAttribute(localName, val);
 
         }
@@ -382,7 +382,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 
 		public void SetProperty(ElementPropertyIds propId, Object value)
 		{
-			switch ((ElementPropertyIds)propId)
+			switch (propId)
 			{
 				case ElementPropertyIds.Reference:
 				   	// References are appended in the order they are read; a value of another type
@@ -428,7 +428,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
                 switch (attr.AttributeName.GetStrictQualifiedName(partManager.DocumentManager))
                 {
                     case "v":
-                        v = (UInt32)UInt32.Parse(attr.Value, CultureInfo.InvariantCulture);
+                        v = UInt32.Parse(attr.Value, CultureInfo.InvariantCulture);
                         break;
                 }
             }
@@ -446,7 +446,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 
             localName = "v";
 
-            val = ((UInt32)v).ToString(CultureInfo.InvariantCulture);
+            val = v.ToString(CultureInfo.InvariantCulture);
             partManager.XmlWriteManager.WriteAttribute(localName, val);
 
         }
@@ -509,7 +509,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
                 switch (attr.AttributeName.GetStrictQualifiedName(partManager.DocumentManager))
                 {
                     case "count":
-                        count = (UInt32)UInt32.Parse(attr.Value, CultureInfo.InvariantCulture);
+                        count = UInt32.Parse(attr.Value, CultureInfo.InvariantCulture);
                         break;
                 }
             }
@@ -528,7 +528,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 
             localName = "count";
 
-            val = ((UInt32)count).ToString(CultureInfo.InvariantCulture);
+            val = count.ToString(CultureInfo.InvariantCulture);
             partManager.XmlWriteManager.WriteAttribute(localName, val);
 
         }
@@ -538,7 +538,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 
 		public void SetProperty(ElementPropertyIds propId, Object value)
 		{
-			switch ((ElementPropertyIds)propId)
+			switch (propId)
 			{
 				case ElementPropertyIds.ConditionalFormat:
 				   	// Formats are appended in document order; a value of another type becomes a
@@ -626,7 +626,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
                     case "priority":
                         // Priority is parsed strictly and throws on malformed or out-of-range
                         // input.
-                        priority = (UInt32)UInt32.Parse(attr.Value, CultureInfo.InvariantCulture);
+                        priority = UInt32.Parse(attr.Value, CultureInfo.InvariantCulture);
                         break;
                 }
             }
@@ -645,7 +645,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 
             localName = "priority";
 
-            val = ((UInt32)priority).ToString(CultureInfo.InvariantCulture);
+            val = priority.ToString(CultureInfo.InvariantCulture);
             partManager.XmlWriteManager.WriteAttribute(localName, val);
 
             localName = "scope";
@@ -663,7 +663,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML
 
         public void SetProperty(ElementPropertyIds propId, Object value)
         {
-            switch ((ElementPropertyIds)propId)
+            switch (propId)
             {
                 case ElementPropertyIds.ExtLst:
                     this.ExtLst = value as CT_ExtensionList;

@@ -267,7 +267,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML2009
 		{
 		    string attrValue;
 		    string attrName;
-		    partManager.XmlWriteManager.WriteStartElement(elementName, (string)null);
+		    partManager.XmlWriteManager.WriteStartElement(elementName, null);
 		    attrValue = string.Empty;
 		    attrName = string.Empty;
 		    // Attributes are written in alphabetical order of name, not in the order of Read's

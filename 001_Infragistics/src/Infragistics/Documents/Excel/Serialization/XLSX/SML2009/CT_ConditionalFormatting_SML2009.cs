@@ -77,7 +77,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML2009
         {
             string attrValue;
             string attrName;
-            partManager.XmlWriteManager.WriteStartElement(elementName, (string)null);
+            partManager.XmlWriteManager.WriteStartElement(elementName, null);
             attrValue = string.Empty;
             attrName = string.Empty;
             if ((pivot.HasValue == true))

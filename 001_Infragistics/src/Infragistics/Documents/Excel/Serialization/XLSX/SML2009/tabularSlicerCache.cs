@@ -75,7 +75,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML2009
         {
             string attrValue;
             string attrName;
-            partManager.XmlWriteManager.WriteStartElement(elementName, (string)null);
+            partManager.XmlWriteManager.WriteStartElement(elementName, null);
             attrValue = string.Empty;
             attrName = string.Empty;
             if ((nd.HasValue == true))
@@ -145,7 +145,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML2009
         {
             string attrValue;
             string attrName;
-            partManager.XmlWriteManager.WriteStartElement(elementName, (string)null);
+            partManager.XmlWriteManager.WriteStartElement(elementName, null);
             attrValue = string.Empty;
             attrName = string.Empty;
             if ((count.HasValue == true))
@@ -271,7 +271,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.SML2009
         {
             string attrValue;
             string attrName;
-            partManager.XmlWriteManager.WriteStartElement(elementName, (string)null);
+            partManager.XmlWriteManager.WriteStartElement(elementName, null);
             attrValue = string.Empty;
             attrName = string.Empty;
             if ((crossFilter.HasValue == true))

@@ -131,7 +131,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 					.Then(() =>
 					{
 						CT_ColorStyle colorStyle = DefaultColorStyle;
-						return ((OfficeDocumentManager)this.ExcelDocumentManager).CreatePart(ObjectModelChartColorStylePartManager.Instance, colorStyle, null);
+						return this.ExcelDocumentManager.CreatePart(ObjectModelChartColorStylePartManager.Instance, colorStyle, null);
 					})
 					.Then(() =>
 					{
@@ -139,7 +139,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 						// This changes the one shared default style, so each chart overwrites the
 						// data label fill left by the previous chart.
 						cs.SetDataLabelTextFill(chart.ChartType);
-						return ((OfficeDocumentManager)this.ExcelDocumentManager).CreatePart(ObjectModelChartStylePartManager.Instance, cs, null);
+						return this.ExcelDocumentManager.CreatePart(ObjectModelChartStylePartManager.Instance, cs, null);
 					});
 		}
 

@@ -45,7 +45,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // stack; it is returned once loading ends.
             this.ContextStack.Push(commentsList);
 
-            return ((Infragistics.Documents.Core.WorkItem)base.LoadCore())
+            return base.LoadCore()
                 .Then<object>(delegate
                 {
                     return commentsList;
@@ -85,7 +85,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
                 // authorIndex is the position in the author list so far; the index written for each
                 // comment is looked up again once all authors are known.
-                WorksheetCellCommentData commentData = new WorksheetCellCommentData(comment, (uint)authorIndex, (int)comment.Cell.RowIndex, (short)comment.Cell.ColumnIndex);
+                WorksheetCellCommentData commentData = new WorksheetCellCommentData(comment, (uint)authorIndex, comment.Cell.RowIndex, (short)comment.Cell.ColumnIndex);
                 comments.Add(commentData);
             }
 
@@ -177,7 +177,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // formatted-string callbacks can fill it.
             comment.Text.ConvertToFormattedStringElement();
             comment.Author = authorName;
-            WorksheetCellCommentData commentData = new WorksheetCellCommentData(comment, authorId, (int)rowIndex, columnIndex);
+            WorksheetCellCommentData commentData = new WorksheetCellCommentData(comment, authorId, rowIndex, columnIndex);
             
             comments.Add(commentData);
 

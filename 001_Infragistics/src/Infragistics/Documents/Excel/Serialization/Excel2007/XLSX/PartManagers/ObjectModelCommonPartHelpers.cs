@@ -239,7 +239,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
 			// A tint of zero means no tint, so it is stored as null rather than as an explicit
 			// zero.
-			double? tint = tintValue != 0 ? tintValue : (double?)null;
+			double? tint = tintValue != 0 ? tintValue : null;
 
 			if (rgbValue != null)
 				return new WorkbookColorInfo(Utilities.ColorFromArgb((int)(uint)rgbValue.Value), null, tint, true, false);
@@ -1034,7 +1034,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 				family = font.Name.GetFontFamilyInternal();
 			}
 
-			if ((byte)family != 0)
+			if (family != 0)
 			{
 				SpreadsheetMLMain.WriteFamilyElement(partManager, (byte)family);
 				partManager.XmlWriteManager.WriteEndElement();

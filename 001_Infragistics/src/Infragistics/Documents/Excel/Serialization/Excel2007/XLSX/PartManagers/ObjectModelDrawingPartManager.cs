@@ -164,7 +164,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             if (sheet == null)
                 return null;
 
-            var saveManager = (WorkbookSaveManagerExcel2007)this.ExcelDocumentManager.SaveManager;
+            var saveManager = this.ExcelDocumentManager.SaveManager;
             CacheShapeIdentityInfo(saveManager, sheet);
 
             var imageRelationshipIds = new Dictionary<System.Drawing.Image, string>();
@@ -453,7 +453,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
             // we are going to merge both elements in order to keep content that may be
             // there from roundtripping
-            return Utilities.MergeObject<IGraphicalObjectContent>(result, (IGraphicalObjectContent)shape.Slicer2007GraphicalObjectContent);
+            return Utilities.MergeObject<IGraphicalObjectContent>(result, shape.Slicer2007GraphicalObjectContent);
         }
 
         #endregion //CreateCT_GraphicalObjectFrameForSlicer
@@ -852,7 +852,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
                                 ac.FallbackContent = content;
 
-                                return (IGraphicalObjectContent)ac;
+                                return ac;
                             }
                             else
                             {
@@ -1884,7 +1884,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                     result.VerticalAlignment = textBody.BodyProperties.Anchor.Value.ToVerticalTextAlignment();
 
                 var lstStyleChild = textBody.LstStyle != null ? textBody.LstStyle.Lvl1pPr : null;
-                var lstStyleDefRPr = lstStyleChild != null ? lstStyleChild.DefRPr as CT_TextCharacterProperties : null;
+                var lstStyleDefRPr = lstStyleChild != null ? lstStyleChild.DefRPr : null;
 
                 if (lstStyleChild != null && lstStyleChild.Algn != null)
                     result.HorizontalAlignment = lstStyleChild.Algn.Value.ToHorizontalTextAlignment();

@@ -96,7 +96,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                         if (WorkbookStyleCollection.StyleTypesByName.TryGetValue(styleInfo.Name, out builtinStyleInfo))
                         {
                             styleInfo.BuiltinId = (uint)builtinStyleInfo.Type;
-                            styleInfo.OutlineStyle = (uint)builtinStyleInfo.OutlineLevel;
+                            styleInfo.OutlineStyle = builtinStyleInfo.OutlineLevel;
                         }
                     }
 

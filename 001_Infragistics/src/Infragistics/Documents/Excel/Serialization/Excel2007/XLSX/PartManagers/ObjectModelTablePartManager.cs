@@ -899,7 +899,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             {
                 // Transitional output needs numbers, so dates are turned into Excel serial dates
                 // for this workbook; an average value takes precedence over a range start.
-                SpreadsheetMLMain.WriteDynamicFilterElement(partManager, dynamicValuesFilter.Type2007, val ?? (valDate != null ? ExcelCalcValue.DateTimeToExcelDate(workbook, valDate.Value) : (double?)null), maxValDate != null ? ExcelCalcValue.DateTimeToExcelDate(workbook, maxValDate.Value) : (double?)null);
+                SpreadsheetMLMain.WriteDynamicFilterElement(partManager, dynamicValuesFilter.Type2007, val ?? (valDate != null ? ExcelCalcValue.DateTimeToExcelDate(workbook, valDate.Value) : null), maxValDate != null ? ExcelCalcValue.DateTimeToExcelDate(workbook, maxValDate.Value) : null);
             }
             else
             {

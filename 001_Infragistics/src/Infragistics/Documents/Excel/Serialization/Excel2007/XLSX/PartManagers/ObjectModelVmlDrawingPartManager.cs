@@ -187,7 +187,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
                     // The image is written under the relationship id it was loaded with, so
                     // references inside the copied raw drawing still resolve.
-                    return excelManager.CreateImagePart((System.Drawing.Image)image.Image, image.PreferredFormat, shapeData.ImageId);
+                    return excelManager.CreateImagePart(image.Image, image.PreferredFormat, shapeData.ImageId);
                 });
             }
 
@@ -1687,7 +1687,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 
                 shapeData.ColHidden = worksheet.IsColumnHidden(value.Cell.ColumnIndexInternal);
                 // The column index is cast to int to fit the Column property.
-                shapeData.Column = (int)value.Cell.ColumnIndexInternal;
+                shapeData.Column = value.Cell.ColumnIndexInternal;
                 shapeData.RowHidden = worksheet.IsRowHidden(value.Cell.RowIndex);
                 shapeData.Row = value.Cell.RowIndex;
                 // Comments always get a shadow, and their inset mode is set to Auto for Excel

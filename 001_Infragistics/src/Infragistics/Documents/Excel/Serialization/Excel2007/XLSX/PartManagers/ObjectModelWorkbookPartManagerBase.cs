@@ -431,7 +431,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 				uint? spinCount;
 				SpreadsheetMLMain.ReadFileSharingElement( partManager, out userName, out _, out algorithmName, out hashValue, out salt, out spinCount );
 				if ( hashValue != null )
-					protectionInfo = ProtectionValidationInfo.Create( algorithmName, hashValue, salt, (uint)( spinCount ?? 0 ) );
+					protectionInfo = ProtectionValidationInfo.Create( algorithmName, hashValue, salt, spinCount ?? 0 );
 			}
 
 			// With no hash, nothing is stored, and the user name is ignored as well.
@@ -1060,8 +1060,8 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 				windowOptions.ScrollBars.HasFlag( Excel.ScrollBars.Horizontal ),
 				windowOptions.ScrollBars.HasFlag( Excel.ScrollBars.Vertical ),
 				windowOptions.TabBarVisible,
-				bounds.X == 0 ? (int?)null : bounds.X, bounds.Y == 0 ? (int?)null : bounds.Y,
-				bounds.Width == 0 ? (uint?)null : (uint)bounds.Width, bounds.Height == 0 ? (uint?)null : (uint)bounds.Height,
+				bounds.X == 0 ? null : bounds.X, bounds.Y == 0 ? null : bounds.Y,
+				bounds.Width == 0 ? null : (uint)bounds.Width, bounds.Height == 0 ? null : (uint)bounds.Height,
 				(uint)windowOptions.TabBarWidth,
 				(uint)firstVisibleWorksheetIndex,
 				(uint)selectedSheetIndex,
@@ -1173,7 +1173,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 					null,
 					null,
 					null,
-					algorithmName, hashValue == null ? (string)null : Convert.ToBase64String( hashValue ), salt == null ? (string)null : Convert.ToBase64String( salt ), spinCount );
+					algorithmName, hashValue == null ? null : Convert.ToBase64String( hashValue ), salt == null ? null : Convert.ToBase64String( salt ), spinCount );
 			}
 
 

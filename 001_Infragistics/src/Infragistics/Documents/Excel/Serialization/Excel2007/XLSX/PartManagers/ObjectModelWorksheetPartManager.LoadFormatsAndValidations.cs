@@ -42,7 +42,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             currentRule.IconSet.ShowValue = showValue;
             // The custom flag is taken from the file only for the 2009 extension element. The
             // main-namespace icon set always records false.
-            currentRule.IconSet.Custom = isX14 ? custom : (bool?)false;
+            currentRule.IconSet.Custom = isX14 ? custom : false;
         }
 
         #endregion LoadIconSetElementHelper

@@ -142,7 +142,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // Column indexes are zero-based in the model and one-based in XML, so the block
             // covering 0..2 is written as min=1, max=3.
             NamespaceDefinitions.SpreadsheetMLMain.WriteColElement(this, (uint)(columnBlock.FirstColumnIndex + 1), (uint)(columnBlock.LastColumnIndex + 1), width,
-                !columnBlock.CellFormat.IsEmpty ? (uint)saveManager.GetCellFormatIndex(columnBlock.CellFormat) : 0u,
+                !columnBlock.CellFormat.IsEmpty ? saveManager.GetCellFormatIndex(columnBlock.CellFormat) : 0u,
                 columnBlock.Hidden, false, columnBlock.Width >= 0 ? columnBlock.Width != _worksheet.DefaultColumnWidth || columnBlock.IsCustomWidth : false,
                 false, columnBlock.OutlineLevel, saveManager.DoesColumnBlockHaveCollapseIndicator(columnBlock));
             XmlWriteManager.WriteEndElement();
@@ -607,7 +607,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
                         formulaType = ST_CellFormulaType.shared;
                         bool serializeRange;
                         WorksheetRegion worksheetRegionWithFormula;
-                        formulaSharedIndex = (uint?)saveManager.GetSharedGroupIndex(row.Worksheet, singleTargetFormula, out serializeRange, out worksheetRegionWithFormula);
+                        formulaSharedIndex = saveManager.GetSharedGroupIndex(row.Worksheet, singleTargetFormula, out serializeRange, out worksheetRegionWithFormula);
                         if (worksheetRegionWithFormula != null)
                             sqrefRangeString = worksheetRegionWithFormula.ToString(CellReferenceMode.A1, false, true, true);
 

@@ -338,7 +338,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             }
             // The tab counts as selected when it is the workbook's selected sheet or is itself
             // marked as tab-selected, so more than one sheet can carry the flag.
-            bool tabSelected = (object)workbook.WindowOptions.SelectedSheet == (object)_worksheet || _worksheet.IsTabSelected;
+            bool tabSelected = workbook.WindowOptions.SelectedSheet == _worksheet || _worksheet.IsTabSelected;
             // Gridline colour index 64 is the one that sets defaultGridColor to true.
             Infragistics.Documents.OfficeOpenXml.Excel.NamespaceDefinitions.SpreadsheetMLMain.WriteSheetViewElement(this, 0u, false, displayOptions.ShowFormulasInCells, displayOptions.ShowGridlines, displayOptions.ShowRowAndColumnHeaders, displayOptions.ShowZeroValues, displayOptions.OrderColumnsRightToLeft, tabSelected, displayOptions.ShowRulerInPageLayoutView, displayOptions.ShowOutlineSymbols, displayOptions.GridlineColorIndex == 64, displayOptions.ShowWhitespaceInPageLayoutView, XlsxUtilities.ToST_SheetViewType(displayOptions.View), topLeftCell, (uint)displayOptions.GridlineColorIndex, (uint)displayOptions.CurrentMagnificationLevel, (uint)displayOptions.MagnificationInNormalView, (uint)displayOptions.MagnificationInPageBreakView, (uint)displayOptions.MagnificationInPageLayoutView);
             FrozenPaneSettings frozenSettings = _worksheet.DisplayOptions.FrozenPaneSettings;

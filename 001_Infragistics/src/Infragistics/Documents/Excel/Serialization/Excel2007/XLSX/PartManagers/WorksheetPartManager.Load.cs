@@ -427,12 +427,12 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             // Break orientation comes from which collection is on the context stack;
             // LoadColBreaksElement pushes the vertical one.
             bool vertical = vbreaks != null;
-            int? intMin = min == null ? (int?)null : (int?)min.Value,
-                intMax = max == null ? (int?)null : (int?)max.Value;
+            int? intMin = min == null ? null : (int?)min.Value,
+                intMax = max == null ? null : (int?)max.Value;
 
             PageBreak pageBreak = !vertical 
-                 ? (PageBreak)new HorizontalPageBreak((int)id, intMin, intMax)
-                 : ( PageBreak )new VerticalPageBreak((int)id, intMin, intMax );
+                 ? new HorizontalPageBreak((int)id, intMin, intMax)
+                 : new VerticalPageBreak((int)id, intMin, intMax );
             pageBreak.ManuallyCreated = manualCreated;
             pageBreak.CreatedByPivotTable = pivotTable;
             // The print area is looked up from the break's id and range, in the orientation

@@ -110,7 +110,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// </summary>
         ChartType IChart.GetChartType(CT_ChartSpace chartSpace, ISeries ser)
         {
-            ST_Grouping? group = this.Group != null ? this.Group.Grouping != null ? (ST_Grouping?)this.Group.Grouping.Val : null : null;
+            ST_Grouping? group = this.Group != null ? this.Group.Grouping != null ? this.Group.Grouping.Val : null : null;
 
             if (group == null)
                 return ChartType.Area;
@@ -165,7 +165,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 
         bool? IChart.GetVaryColors()
         {
-            return this.Group.VaryColors == null ? null : (bool?)(CT_Boolean)this.Group.VaryColors;
+            return this.Group.VaryColors == null ? null : (bool?)this.Group.VaryColors;
         }
 
         void IChart.GetGap(out CT_GapAmount depth, out CT_GapAmount width)

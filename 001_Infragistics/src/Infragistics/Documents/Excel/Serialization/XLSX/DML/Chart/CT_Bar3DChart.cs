@@ -153,8 +153,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         Charts.ChartType IChart.GetChartType(CT_ChartSpace chartSpace,ISeries ser)
         {
             ST_BarGrouping grouping = (this.Group == null || this.Group.Grouping == null ? ST_BarGrouping.standard : this.Group.Grouping.Val);
-            ST_Shape? shape = (this.Shape == null ? null : (ST_Shape?)this.Shape.Val);
-            ST_BarDir? dir = (this.Group.BarDir == null ? null : (ST_BarDir?)this.Group.BarDir.Val);
+            ST_Shape? shape = (this.Shape == null ? null : this.Shape.Val);
+            ST_BarDir? dir = (this.Group.BarDir == null ? null : this.Group.BarDir.Val);
             // Direction unset is treated as horizontal bars.
             bool isColumn = (dir != null && dir == ST_BarDir.col);
 
@@ -331,7 +331,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 
         ST_Shape? IChart.ST_Shape
         {
-            get { return (this.Shape == null ? null : (ST_Shape?)this.Shape.Val); }
+            get { return (this.Shape == null ? null : this.Shape.Val); }
         }
 
         List<ISeries> IChart.GetSeries()

@@ -214,7 +214,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 
         int? IChart.GetOverlap()
         {
-            return this.Overlap != null ? (int?)this.Overlap.Val : null;
+            return this.Overlap != null ? this.Overlap.Val : null;
         }
 
         bool? IChart.GetVaryColors()

@@ -221,7 +221,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 
         CT_ErrBars ISeries.CT_ErrBars =>
             this.ErrBars == null
-                ? (CT_ErrBars) null
+                ? null
                 : this.ErrBars;
         
         /// <summary>

@@ -360,7 +360,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// </summary>
         int? IAxis.TickLabelOffset
         {
-            get { return this.LblOffset != null ? (int?)this.LblOffset.Val : null; }
+            get { return this.LblOffset != null ? this.LblOffset.Val : null; }
         }
 
         CategoryType? IAxis.CategoryType
@@ -375,7 +375,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// </summary>
         void IAxis.Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer)
         {
-            writer.WriteStartElement("http://purl.oclc.org/ooxml/drawingml/chart/dateAx", (string)null);
+            writer.WriteStartElement("http://purl.oclc.org/ooxml/drawingml/chart/dateAx", null);
             {
                 // Group is never null here because its getter creates it, so the shared properties
                 // are always written.

@@ -140,12 +140,12 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 
         int? IChart.GetHoleSize()
         {
-            return this.HoleSize != null ? (int?)this.HoleSize.Val : null;
+            return this.HoleSize != null ? this.HoleSize.Val : null;
         }
 
         int? IChart.GetFirstSliceAngle()
         {
-            return this.FirstSliceAng != null ? (int?)this.FirstSliceAng.Val : null;
+            return this.FirstSliceAng != null ? this.FirstSliceAng.Val : null;
         }
 
         CT_ChartLines IChart.GetSerLines()

@@ -21,7 +21,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// Default assumed when the element is absent. Read gives 0 instead when the attribute is
         /// missing.
         /// </summary>
-        internal const ushort DefaultVal = (ushort)100;
+        internal const ushort DefaultVal = 100;
 
         #endregion // Constants
 
@@ -58,7 +58,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// </summary>
         internal static void Read(XmlPartManagerBase partManager, out ushort val)
         {
-            val = (ushort)0;
+            val = 0;
             foreach (AttributeValue attrValue in partManager.XmlReadManager.CurrentElementAttributes)
             {
                 string attributeName = attrValue.AttributeName.GetStrictQualifiedName(partManager.DocumentManager);

@@ -218,27 +218,27 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             // The "R" round-trip format writes enough digits that parsing the text gives back the
             // same double. For example, 0.7 is written as "0.7" and 1.0/3 as "0.3333333333333333"
             // rather than a shortened value.
-            attributeValue = b.ToString("R", (IFormatProvider)CultureInfo.InvariantCulture);
+            attributeValue = b.ToString("R", CultureInfo.InvariantCulture);
 
             partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
             attributeName = "footer";
-            attributeValue = footer.ToString("R", (IFormatProvider)CultureInfo.InvariantCulture);
+            attributeValue = footer.ToString("R", CultureInfo.InvariantCulture);
 
             partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
             attributeName = "header";
-            attributeValue = header.ToString("R", (IFormatProvider)CultureInfo.InvariantCulture);
+            attributeValue = header.ToString("R", CultureInfo.InvariantCulture);
 
             partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
             attributeName = "l";
-            attributeValue = l.ToString("R", (IFormatProvider)CultureInfo.InvariantCulture);
+            attributeValue = l.ToString("R", CultureInfo.InvariantCulture);
 
             partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
             attributeName = "r";
-            attributeValue = r.ToString("R", (IFormatProvider)CultureInfo.InvariantCulture);
+            attributeValue = r.ToString("R", CultureInfo.InvariantCulture);
 
             partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
             attributeName = "t";
-            attributeValue = t.ToString("R", (IFormatProvider)CultureInfo.InvariantCulture);
+            attributeValue = t.ToString("R", CultureInfo.InvariantCulture);
 
             partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
         }

@@ -347,7 +347,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                 // Numbers are formatted with the invariant culture so that they match what Read
                 // parses with the same culture. For example, 600 is written as "600" with no group
                 // separators.
-                attributeValue = num.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+                attributeValue = num.ToString(CultureInfo.InvariantCulture);
 
                 partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
             }
@@ -364,7 +364,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             {
                 attributeName = "firstPageNumber";
                 num = firstPageNumber.Value;
-                attributeValue = num.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+                attributeValue = num.ToString(CultureInfo.InvariantCulture);
 
                 partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
             }
@@ -374,7 +374,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             {
                 attributeName = "horizontalDpi";
                 num2 = horizontalDpi.Value;
-                attributeValue = num2.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+                attributeValue = num2.ToString(CultureInfo.InvariantCulture);
 
                 partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
             }
@@ -393,7 +393,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             {
                 attributeName = "paperSize";
                 num = paperSize.Value;
-                attributeValue = num.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+                attributeValue = num.ToString(CultureInfo.InvariantCulture);
 
                 partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
             }
@@ -410,7 +410,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             {
                 attributeName = "verticalDpi";
                 num2 = verticalDpi.Value;
-                attributeValue = num2.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+                attributeValue = num2.ToString(CultureInfo.InvariantCulture);
 
                 partManager.XmlWriteManager.WriteAttribute(attributeName, attributeValue);
             }

@@ -21,7 +21,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// Value to assume when the element or its attribute is absent. Read itself does not apply
         /// this default.
         /// </summary>
-        internal const byte DefaultVal = (byte)30;
+        internal const byte DefaultVal = 30;
 
         #endregion // Constants
 
@@ -58,7 +58,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// </summary>
         internal static void Read(XmlPartManagerBase partManager, out byte val)
         {
-            val = (byte)0;
+            val = 0;
             foreach (AttributeValue attrValue in partManager.XmlReadManager.CurrentElementAttributes)
             {
                 string attributeName = attrValue.AttributeName.GetStrictQualifiedName(partManager.DocumentManager);

@@ -120,7 +120,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 		int? IChart.GetFirstSliceAngle()
 		{
 			if (FirstSliceAng != null)
-				return (int)FirstSliceAng.Val;
+				return FirstSliceAng.Val;
 			return null;
 		}
 

@@ -43,7 +43,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 				{
 					case "val":
 						// An unparsable value also falls back to standard instead of throwing.
-						val = (Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle)XmlNamespaceDefinitionBase.ParseAttributeEnumValue<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle>(attr.Value, Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle.standard);
+						val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle>(attr.Value, Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_RadarStyle.standard);
 						break;
 				}
 			}

@@ -20,7 +20,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// <summary>
         /// Default used when the element is absent. It happens to match Read's fallback of 0.
         /// </summary>
-        internal const ushort DefaultVal = (ushort)0;
+        internal const ushort DefaultVal = 0;
 
         #endregion // Constants
 
@@ -56,7 +56,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         /// </summary>
         internal static void Read(XmlPartManagerBase partManager, out ushort val)
         {
-            val = (ushort)0;
+            val = 0;
             foreach (AttributeValue attrValue in partManager.XmlReadManager.CurrentElementAttributes)
             {
                 string attributeName = attrValue.AttributeName.GetStrictQualifiedName(partManager.DocumentManager);

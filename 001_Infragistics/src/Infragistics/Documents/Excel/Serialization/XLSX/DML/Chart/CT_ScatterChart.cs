@@ -157,7 +157,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 				hasLineFill = DMLChartUtils.HasLineFill(ser.SharedProps);
 			}
 
-			var type = (Charts.ChartType)Charts.ChartType.XYScatter;
+			var type = Charts.ChartType.XYScatter;
 			switch (groupingVal)
 			{
 				case ST_ScatterStyle.none:

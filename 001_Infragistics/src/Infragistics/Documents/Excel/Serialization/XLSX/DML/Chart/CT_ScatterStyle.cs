@@ -47,7 +47,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 				{
 					case "val":
 						// An unparsable value also falls back to none instead of throwing.
-						val = (Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_ScatterStyle)XmlNamespaceDefinitionBase.ParseAttributeEnumValue<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_ScatterStyle>(attr.Value, Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_ScatterStyle.none);
+						val = XmlNamespaceDefinitionBase.ParseAttributeEnumValue<Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_ScatterStyle>(attr.Value, Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart.ST_ScatterStyle.none);
 						break;
 				}
 			}

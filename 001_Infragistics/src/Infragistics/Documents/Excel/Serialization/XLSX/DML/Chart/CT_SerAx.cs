@@ -164,12 +164,12 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 
 		int? IAxis.TickLabelSkip
 		{
-			get { return this.TickLblSkip == null ? (int?)null : (int)this.TickLblSkip.Val; }
+			get { return this.TickLblSkip == null ? null : this.TickLblSkip.Val; }
 		}
 
 		int? IAxis.TickMarkSkipValue
 		{
-			get { return this.TickMarkSkip == null ? (int?)null : (int)this.TickMarkSkip.Val; }
+			get { return this.TickMarkSkip == null ? null : this.TickMarkSkip.Val; }
 		}
 
 		int? IAxis.TickLabelOffset

@@ -118,8 +118,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                 return null;
 
             // Absent values default to error bars in both directions with a fixed value.
-            ST_ErrBarType errBarType = errBars.ErrBarType == null ? ST_ErrBarType.both : (ST_ErrBarType)errBars.ErrBarType.Val;
-            ST_ErrValType errValType = errBars.ErrValType == null ? ST_ErrValType.fixedVal : (ST_ErrValType)errBars.ErrValType.Val;
+            ST_ErrBarType errBarType = errBars.ErrBarType == null ? ST_ErrBarType.both : errBars.ErrBarType.Val;
+            ST_ErrValType errValType = errBars.ErrValType == null ? ST_ErrValType.fixedVal : errBars.ErrValType.Val;
             ErrorBars retVal = new ErrorBars
             {
                 Direction = errBarType.ToErrorBarDirection(),
@@ -446,7 +446,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             // customUnit is always set from CustUnit. The return value comes only from
             // BuiltInUnit, so a custom unit alone returns DisplayUnit.None with customUnit set.
             // Callers must check customUnit themselves.
-            customUnit = instance.CustUnit == null ? (double?)null : instance.CustUnit.Val;
+            customUnit = instance.CustUnit == null ? null : instance.CustUnit.Val;
             if (instance.CustUnit != null)
                 customUnit = instance.CustUnit.Val;
 
@@ -654,7 +654,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                 return null;
 
             // Tick lines are created without an owner.
-            ChartTickLines retVal = new ChartTickLines((IChartObject)null);
+            ChartTickLines retVal = new ChartTickLines(null);
             retVal.InitializeFrom(ln);
             return retVal;
         }
@@ -1023,7 +1023,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             }
             if (position == ElementPosition.Automatic)
             {
-                ST_LegendPos? pos = legend.LegendPos == null ? (ST_LegendPos?)null : legend.LegendPos.Val;
+                ST_LegendPos? pos = legend.LegendPos == null ? null : legend.LegendPos.Val;
                 if (pos != null)
                     retVal.Position = pos.Value.ToLegendPosition();
                 else
@@ -1039,7 +1039,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
 
             if (ln != null)
             {
-                ChartBorder cb = new ChartBorder((IChartObject)null);
+                ChartBorder cb = new ChartBorder(null);
                 cb.InitializeFrom(ln, sheet);
                 retVal.Border = cb;
             }

@@ -181,7 +181,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
                 bool? hasMarker = null;
                 CT_MarkerStyle markerStyle = ser.CT_Marker == null ? null : ser.CT_Marker.Symbol;
                 if (markerStyle != null)
-                    hasMarker = (ST_MarkerStyle)markerStyle.Val != ST_MarkerStyle.none;
+                    hasMarker = markerStyle.Val != ST_MarkerStyle.none;
                 if (hasMarker != null)
                     switch (result)
                     {

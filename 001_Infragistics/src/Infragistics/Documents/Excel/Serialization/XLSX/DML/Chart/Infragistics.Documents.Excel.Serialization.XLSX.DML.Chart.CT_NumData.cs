@@ -33,7 +33,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart {
                 // Adds to the list in Pt rather than replacing it, so Pt must already be a list
                 // before the first point arrives, or this throws NullReferenceException.
                 case ElementPropertyIds.Pt:
-                    ((System.Collections.Generic.List<CT_NumVal>)this.Pt).Add(value as CT_NumVal);
+                    this.Pt.Add(value as CT_NumVal);
                     break;
                 case ElementPropertyIds.ExtLst:
                     this.ExtLst = (System.Collections.Generic.List<CT_Extension>)(value as CT_ExtensionList);

@@ -343,7 +343,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.ChartEx
 		public static void Save(this CT_AxisTitle instance, XmlPartManagerBase partManager, 
 			WorkbookSaveManagerExcel2007 saveManager, Infragistics.Documents.OfficeOpenXml.Core.XmlWriteManager writer, string elementName)
 		{
-			writer.WriteStartElement(elementName, (string)null);
+			writer.WriteStartElement(elementName, null);
 
 			if (instance.Tx != null)
 				Save(instance.Tx, partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2014/chartex/tx");
