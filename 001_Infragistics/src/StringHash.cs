@@ -8,7 +8,7 @@ internal sealed class StringHash
 		{
 			for (int i = 0; i < s.Length; i++)
 			{
-				num = ((uint)s[i] ^ num) * 16777619u;
+				num = (s[i] ^ num) * 16777619u;
 			}
 		}
 		return num;

@@ -19,7 +19,7 @@ internal sealed class StringHashing
 			for ( int i = 0; i < s.Length; i++ )
 			{
 				// FNV-1a step over each whole UTF-16 unit; the product wraps modulo 2^32.
-				hash = ( ((UInt16) s[i] ) ^ hash )  * 16777619;
+				hash = ( s[i] ^ hash )  * 16777619;
 			}
 		}
 		return hash;

@@ -328,7 +328,7 @@ namespace Infragistics.Shared
 			long	result = 0;
 
 			System.Collections.IList boundItems = checkedOnly ? 
-				(System.Collections.IList)list.CheckedItems : (System.Collections.IList)list.Items;
+				list.CheckedItems : list.Items;
 
 			for (int i = 0; i < boundItems.Count; i++)
 			{

@@ -105,7 +105,7 @@ namespace Infragistics.Shared
 				{
 					// Reference equality works only if KeyLowercaseInterned is also interned and
 					// lowered with the invariant culture; any other form never matches here.
-					if ((object)keyInterned == (object)( (IKeyedSubObjectEx)item ).KeyLowercaseInterned)
+					if (keyInterned == (object)( (IKeyedSubObjectEx)item ).KeyLowercaseInterned)
 						return i;
 				}
 				else
@@ -257,7 +257,7 @@ namespace Infragistics.Shared
 
 						if (itemKey == null || itemKey.Length <= 0)
 						{
-							if (this.List[i] != (object)ignoreObject)
+							if (this.List[i] != ignoreObject)
 								throw new ArgumentException(Resources.GetString("LE_ArgumentException_15"));
 						}
 					}

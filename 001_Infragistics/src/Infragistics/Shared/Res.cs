@@ -106,7 +106,7 @@ namespace Infragistics.Shared
 		/// <returns>A localized string.</returns>
 		public static string GetString(CultureInfo culture, string name) 
 		{
-			return GetString(culture, name, (object[])null);
+			return GetString(culture, name, null);
 		}
 
 		/// <summary>

@@ -116,7 +116,7 @@ namespace Infragistics.Shared {
 				try  {
 					// A null provider makes string.Format use the current culture for the
 					// arguments.
-					resString = string.Format((IFormatProvider)null, resString, args);
+					resString = string.Format(null, resString, args);
 				} 
 				catch {
 				}

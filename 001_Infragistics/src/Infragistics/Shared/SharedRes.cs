@@ -80,7 +80,7 @@ namespace Infragistics.Shared
         /// </summary>
         public static string GetString(string name, params object[] args)
         {
-            return xRes.GetString((CultureInfo)null, name, args);
+            return xRes.GetString(null, name, args);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace Infragistics.Shared
 				try
 				{
 					// On a format error the unformatted string is returned as it is.
-					baseStr = String.Format((IFormatProvider)null, baseStr, args);
+					baseStr = String.Format(null, baseStr, args);
 				}
 				catch 
 				{
@@ -162,7 +162,7 @@ namespace Infragistics.Shared
                 }
             }
 
-            return null as string;
+            return null;
 		}
 
 
@@ -204,7 +204,7 @@ namespace Infragistics.Shared
 		/// </summary>
 		public static object GetObject(string name)
 		{
-			return xRes.GetObject((CultureInfo)null, name );
+			return xRes.GetObject(null, name );
 		}
 
 		// NOTE: This won't throw an ArgumentException
@@ -260,7 +260,7 @@ namespace Infragistics.Shared
 		protected override string GetLocalizedString( string value )
 		{
 			// Don't use customized strings here
-            return xRes.GetUncustomizedString((System.Globalization.CultureInfo)null, value);
+            return xRes.GetUncustomizedString(null, value);
 		}
 	}	
 
@@ -358,7 +358,7 @@ namespace Infragistics.Shared
 					this.loaded = true;
                     // The name is resolved once on first read, through customized strings, and
                     // then cached.
-                    this.displayName = xRes.GetString((System.Globalization.CultureInfo)null, this.resourceName );
+                    this.displayName = xRes.GetString(null, this.resourceName );
 				}
 				return this.displayName;
 			}

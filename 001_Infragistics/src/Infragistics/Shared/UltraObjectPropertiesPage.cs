@@ -289,7 +289,7 @@ namespace Infragistics.Shared
 			// 
 			// buttonCloseObjects
 			// 
-			this.buttonCloseObjects.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.buttonCloseObjects.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.buttonCloseObjects.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
 			this.buttonCloseObjects.Font = new System.Drawing.Font("Marlett", 7F);
 			this.buttonCloseObjects.ImeMode = System.Windows.Forms.ImeMode.NoControl;
@@ -303,8 +303,8 @@ namespace Infragistics.Shared
 			// 
 			// labelObjects
 			// 
-			this.labelObjects.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+			this.labelObjects.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.labelObjects.BackColor = System.Drawing.Color.Transparent;
 			this.labelObjects.ImeMode = System.Windows.Forms.ImeMode.NoControl;
 			this.labelObjects.Location = new System.Drawing.Point(4, 4);
@@ -781,8 +781,8 @@ namespace Infragistics.Shared
 
 				// If the dirty state is now set, the wrap objects in adapters
 				// that will return only diry components.
-				object propGridObject	= dirtyState ? (object)new DirtyObjectTypeDescriptorAdapter(thisPropGridObj) : thisPropGridObj;
-				object baseObject		= dirtyState ? (object)new DirtyObjectTypeDescriptorAdapter(thisBaseObj) : thisBaseObj;
+				object propGridObject	= dirtyState ? new DirtyObjectTypeDescriptorAdapter(thisPropGridObj) : thisPropGridObj;
+				object baseObject		= dirtyState ? new DirtyObjectTypeDescriptorAdapter(thisBaseObj) : thisBaseObj;
 
 				this.treeViewObjects.BeginUpdate();
 				 
@@ -936,7 +936,7 @@ namespace Infragistics.Shared
 				string[] path = null;
 				
 				// Wrap the objects if in dirty state.
-				object selectedObject	= this.toolBarButtonDirty.Pushed	? (object)new DirtyObjectTypeDescriptorAdapter(baseObject) : baseObject;
+				object selectedObject	= this.toolBarButtonDirty.Pushed	? new DirtyObjectTypeDescriptorAdapter(baseObject) : baseObject;
 				// doSelect is true only when the page is re-initialized with the object it already
 				// shows. A fresh DirtyObjectTypeDescriptorAdapter is built on each call, so in
 				// dirty mode this depends on how the adapter defines Equals. When it is false the

@@ -224,9 +224,9 @@ namespace Infragistics.Shared
             // 
             // tabControlPropPages
             // 
-            this.tabControlPropPages.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.tabControlPropPages.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.tabControlPropPages.ItemSize = new System.Drawing.Size(0, 18);
             this.tabControlPropPages.Location = new System.Drawing.Point(0, 0);
             this.tabControlPropPages.Name = "tabControlPropPages";
@@ -237,7 +237,7 @@ namespace Infragistics.Shared
             // 
             // buttonOk
             // 
-            this.buttonOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonOk.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.buttonOk.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.buttonOk.Location = new System.Drawing.Point(304, 363);
             this.buttonOk.Name = "buttonOk";
@@ -248,7 +248,7 @@ namespace Infragistics.Shared
             // 
             // buttonCancel
             // 
-            this.buttonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.buttonCancel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.buttonCancel.Location = new System.Drawing.Point(392, 363);
             this.buttonCancel.Name = "buttonCancel";
@@ -259,7 +259,7 @@ namespace Infragistics.Shared
             // 
             // buttonApply
             // 
-            this.buttonApply.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonApply.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.buttonApply.Enabled = false;
             this.buttonApply.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.buttonApply.Location = new System.Drawing.Point(480, 363);

@@ -498,12 +498,12 @@ namespace Infragistics.Win
 
 			// If the source has no settings, the method returns without touching requestedProps,
 			// even for bits the target already holds.
-			if ((AppearancePropFlags)0 == sourceNonDefaultSettings)
+			if (0 == sourceNonDefaultSettings)
 				return;
 
 			// When we are requesting everything, just copy the propertties over instead of
 			// using switch statement and calling individual prop helper methods which are expensive.
-			if ( (AppearancePropFlags)0 == targetNonDefaultSettings && ( sourceNonDefaultSettings | requestedProps ) == requestedProps )
+			if ( 0 == targetNonDefaultSettings && ( sourceNonDefaultSettings | requestedProps ) == requestedProps )
 			{
 				// The clone drops the owner and deep-copies the font data, so the target ends up
 				// with no owner and sends no notifications. Reference fields such as the images
@@ -534,7 +534,7 @@ namespace Infragistics.Win
 
 			// Reached when every requested source bit is already set on the target; requestedProps
 			// has still been trimmed by the target's bits.
-			if (propsToProcess == (AppearancePropFlags)0)
+			if (propsToProcess == 0)
 				return;						
 
 			// Turn off bits that are about to be processed.
@@ -546,7 +546,7 @@ namespace Infragistics.Win
 			// loop if the shift pushes the bit past the top of the type. Bits below BackColor are
 			// never visited.
 			AppearancePropFlags propToProcess = AppearancePropFlags.BackColor;
-			while (propToProcess <= propsToProcess && propToProcess != (AppearancePropFlags)0)
+			while (propToProcess <= propsToProcess && propToProcess != 0)
 			{
 				// See if we need to process this property.
 				//
@@ -902,14 +902,14 @@ namespace Infragistics.Win
 			}
 			set
 			{
-				if ( (int)value != this.alphaLevel )
+				if ( value != this.alphaLevel )
 				{
 					// The range is checked only when the value differs from the stored one.
 					// Because the stored byte is 0 to 255, an out-of-range value always differs
 					// and is always caught.
 					if ( value < 0 || value > 255 )
 						throw new ArgumentOutOfRangeException(Shared.SR.GetString("LE_ArgumentOutOfRangeException_1"),
-							(object)value,Shared.SR.GetString("LE_ArgumentOutOfRangeException_2"));
+							value,Shared.SR.GetString("LE_ArgumentOutOfRangeException_2"));
 
 					// cast to a byte
 					this.alphaLevel = (byte)value;
@@ -1909,13 +1909,13 @@ namespace Infragistics.Win
 		internal void AppendNonDefaultPropertyCount(System.Text.StringBuilder sb ,bool prefixAdded)
 		{
 			int count = 0;
-			long curPropID = (long)1;
+			long curPropID = 1;
 			
 			AppearancePropFlags props = this.NonDefaultSettings;
 
 			// Each counted bit is cleared, so the loop ends as soon as the last set bit is
 			// reached. For example, flags 1011 in binary give a count of 3 after four passes.
-			while (0 != (long)props )
+			while (0 != props )
 			{
                 if (0 != (props & ((AppearancePropFlags)curPropID) ))
 				{

@@ -216,7 +216,7 @@ namespace Infragistics.Win
 			if ( listIndex < 0 || listIndex >= ValueListItems.UnsortedItems.Count )
 				return null;
 
-			return ValueListItems.UnsortedItems[listIndex] as ValueListItem;
+			return ValueListItems.UnsortedItems[listIndex];
 		}
 
 		#endregion // GetItemWithListIndex
@@ -481,7 +481,7 @@ namespace Infragistics.Win
 
 						// Set up variables for the selected item.
 						//
-                        ValueListItem currentSelectedItem = this.SelectedItem as ValueListItem;
+                        ValueListItem currentSelectedItem = this.SelectedItem;
 
 						// Re-use the ValueListItem instance of the associated data item in the currency
 						// manager.
@@ -809,7 +809,7 @@ namespace Infragistics.Win
 
 			bool isCheckedItemsCreated = false;
 
-			ValueListItemsCollection valueListItems = this.valueListItems as ValueListItemsCollection;
+			ValueListItemsCollection valueListItems = this.valueListItems;
 
 			if ( null != valueListItems )
 				isCheckedItemsCreated = valueListItems.CheckedItemsCreated;

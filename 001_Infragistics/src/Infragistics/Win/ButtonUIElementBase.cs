@@ -1178,7 +1178,7 @@ namespace Infragistics.Win
 
 			// Initialize the default appearance for any remaining unresolved properties.
 			//
-			if ( 0 != (long)requestedProps )
+			if ( 0 != requestedProps )
 				this.InitializeDefaultAppearance( ref appearanceData, ref requestedProps );
 		}
 
@@ -1719,7 +1719,7 @@ namespace Infragistics.Win
 
 				// The style is adjusted for the control element before the check, so the answer
 				// matches how the button will really be drawn.
-				UIElementButtonStyle btnStyle = DrawUtility.AdjustedButtonStyle(this.ButtonStyle, (UIElement)ctlElement);
+				UIElementButtonStyle btnStyle = DrawUtility.AdjustedButtonStyle(this.ButtonStyle, ctlElement);
 				
 				switch (btnStyle)
 				{

@@ -140,7 +140,7 @@ namespace Infragistics.Win
 		protected bool ShouldSerializeListItemMatchMode()
 		{
 			// The default match mode is not persisted; only a nonzero enum value is written.
-			return (int)this.ListItemMatchMode != 0;
+			return this.ListItemMatchMode != 0;
 		}
 
 		protected void FirePropertyChanged()

@@ -1696,7 +1696,7 @@ namespace Infragistics.Win
 					// Controls that forward events themselves get only a weak reference to this
 					// element, so the control's list does not keep a disposed element alive;
 					// UnHookEvents removes it.
-					if ( (int)eventsToProcess != 0 )
+					if ( eventsToProcess != 0 )
 						eventProcessingControl.ControlUIElements.Add( new WeakReference(this) );
 				}
 				else
@@ -1751,7 +1751,7 @@ namespace Infragistics.Win
 				if ( ShouldHookEvent( ProcessEvent.Disposed, eventsToProcess ) )
 					this.control.Disposed +=new EventHandler(this.ProcessDisposed);
 
-				if ( (int)eventsToProcess != 0 )
+				if ( eventsToProcess != 0 )
 				{
 					// if a control has children, use the MouseEventManager instead of 
 					// the element dirtying the UI Element tree (too slow)
@@ -1957,7 +1957,7 @@ namespace Infragistics.Win
 				}
 			}
 
-			SpecialKeys specialKeys = (SpecialKeys)0;
+			SpecialKeys specialKeys = 0;
 
 			if ( e.Shift )
 				specialKeys |= SpecialKeys.Shift;
@@ -2328,7 +2328,7 @@ namespace Infragistics.Win
 						{
 							UIElement mouseDownElement = this.LastMouseDownFiredOnElement;
 
-							if ( null != mouseDownElement && (object)mouseDownElement.GetAncestor( typeof( EmbeddableUIElementBase ) ) == embeddableElement )
+							if ( null != mouseDownElement && mouseDownElement.GetAncestor( typeof( EmbeddableUIElementBase ) ) == embeddableElement )
 								embeddableElement.ProcessClick();
 						}
 					}
@@ -3571,7 +3571,7 @@ namespace Infragistics.Win
 			bool isShowingToolTip = 
 				null != ControlUIElementBase.toolTipHideTimer || (null != ControlUIElementBase.toolTip && ControlUIElementBase.toolTip.IsVisible);
 
-			if ( !isShowingToolTip || (object)ControlUIElementBase.lastToolTipElement == element )
+			if ( !isShowingToolTip || ControlUIElementBase.lastToolTipElement == element )
 				return;
             
 			// if we entered a new control then immediately hide any tooltip that may

@@ -63,7 +63,7 @@ namespace Infragistics.Win
         /// <summary>
         /// Initializes a new <see cref="DateTimeEditor"/>.
         /// </summary>
-        public DateTimeEditor() : this( (EmbeddableEditorOwnerBase)null )
+        public DateTimeEditor() : this( null )
         {
         }
 

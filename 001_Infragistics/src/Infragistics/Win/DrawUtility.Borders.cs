@@ -34,7 +34,7 @@ namespace Infragistics.Win
 		{
 
 			// Nothing is drawn when no sides are requested.
-			if ( (Border3DSide)0 == sides )
+			if ( 0 == sides )
 				return;
 
 			// None and Default are never drawn. Callers must resolve Default to a real style
@@ -217,24 +217,24 @@ namespace Infragistics.Win
 					// unmodified borderColor.
 					if ( ( sides & Border3DSide.Right ) == Border3DSide.Right )
 					{
-						l = baseL + (((float)79)/(float)255);
-						s = baseS + (((float)13)/(float)255);
+						l = baseL + (79/(float)255);
+						s = baseS + (13/(float)255);
 						brClRight = XPItemColor.ColorFromHLS( h, l, s );
 
 					}
 
 					if ( ( sides & Border3DSide.Left ) == Border3DSide.Left )
 					{
-						l = baseL + (((float)89)/(float)255);
-						s = baseS + (((float)8)/(float)255);
+						l = baseL + (89/(float)255);
+						s = baseS + (8/(float)255);
 						brClLeft = XPItemColor.ColorFromHLS( h, l, s );
 
 					}
 
 					if ( ( sides & Border3DSide.Bottom ) == Border3DSide.Bottom )
 					{
-						l = baseL + (((float)93)/(float)255);
-						s = baseS + (((float)31)/(float)255);
+						l = baseL + (93/(float)255);
+						s = baseS + (31/(float)255);
 						brClBot = XPItemColor.ColorFromHLS( h, l, s );
 					}
 
@@ -287,7 +287,7 @@ namespace Infragistics.Win
 		{
 			// Same early exits and style adjustment as the colour overload, but the caller
 			// supplies the pens. A null inner left-top pen means a single line.
-			if ( (Border3DSide)0 == sides )
+			if ( 0 == sides )
 				return;
 
 			if ( style == UIElementBorderStyle.None || style == UIElementBorderStyle.Default )

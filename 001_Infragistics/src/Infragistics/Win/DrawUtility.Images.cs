@@ -199,7 +199,7 @@ namespace Infragistics.Win
 						// startAlpha to endAlpha outward.
 						RectangleF rct = new RectangleF(-(shadowDepth + 0.5f), -(shadowDepth + 0.5f),
 													2 * shadowDepth + 0.5f, 2 * shadowDepth + 0.5f);
-						Rectangle rct1 = new Rectangle(0, 0, (int)shadowDepth, (int)shadowDepth);
+						Rectangle rct1 = new Rectangle(0, 0, shadowDepth, shadowDepth);
 						using (GraphicsPath path = new GraphicsPath())
 						{
 							path.AddEllipse(rct);
@@ -511,7 +511,7 @@ namespace Infragistics.Win
 				ColorMatrix cm = new ColorMatrix();
 				cm.Matrix00 = 1; cm.Matrix11 = 1; cm.Matrix22 = 1;
 				// Identity colour matrix with the alpha scaled: a level of 128 gives 0.502.
-				cm.Matrix33 = (float)alphaLevel / (float)255; cm.Matrix44 = 1;
+				cm.Matrix33 = alphaLevel / (float)255; cm.Matrix44 = 1;
 
 				if (colorRenderMode != ColorRenderMode.FullColor)
 				{

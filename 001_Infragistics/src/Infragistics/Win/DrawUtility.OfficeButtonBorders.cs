@@ -613,7 +613,7 @@ namespace Infragistics.Win
 			// The horizontal screen DPI is used for both directions. Example: at 96 DPI, 192
 			// pixels become 2 inches.
 			float dpi = DrawUtility.ScreenDpi.Width;
-			return (float)pixels/dpi;
+			return pixels/dpi;
 		}
 
 		/// <summary>

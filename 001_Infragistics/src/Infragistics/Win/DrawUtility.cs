@@ -32,7 +32,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-					ISynchronizeInvoke synch = s_ReferenceForm as ISynchronizeInvoke;
+					ISynchronizeInvoke synch = s_ReferenceForm;
 
 					if (synch != null && synch is Control)
 					{
@@ -321,7 +321,7 @@ namespace Infragistics.Win
 					int u16 = smoothScrollAmount;
 
 					u16 <<= 16;
-					flags |= (int)NativeWindowMethods.SW_SMOOTHSCROLL | u16;
+					flags |= NativeWindowMethods.SW_SMOOTHSCROLL | u16;
 				}
 
 				// Reading control.Handle creates the native window if it does not exist yet.
@@ -479,7 +479,7 @@ namespace Infragistics.Win
 		{
 			return DrawUtility.CalculateBorderWidths( style,
 				System.Windows.Forms.Border3DSide.All,
-				(UIElement)null );
+				null );
 		}
 
 		/// <summary>
@@ -501,7 +501,7 @@ namespace Infragistics.Win
 		/// <returns></returns>
 		public static UIElementBorderWidths CalculateBorderWidths( UIElementBorderStyle style, System.Windows.Forms.Border3DSide sides )
 		{
-			return DrawUtility.CalculateBorderWidths( style, sides, (UIElement)null );
+			return DrawUtility.CalculateBorderWidths( style, sides, null );
 		}
 
 		/// <summary>
@@ -619,7 +619,7 @@ namespace Infragistics.Win
 		public static UIElementBorderWidths CalculateButtonBorderWidths( UIElementButtonStyle buttonStyle,
 			UIElementButtonState buttonState )
 		{
-			return DrawUtility.CalculateButtonBorderWidths( buttonStyle, buttonState, System.Windows.Forms.Border3DSide.All, (UIElement)null, false );
+			return DrawUtility.CalculateButtonBorderWidths( buttonStyle, buttonState, System.Windows.Forms.Border3DSide.All, null, false );
 		}
 
 		/// <summary>
@@ -1061,10 +1061,10 @@ namespace Infragistics.Win
 			drawRect.Width -= 1;
 			drawRect.Height -= 1;
 
-			bool drawLeft = invalidRect.Left <= drawRect.Left && 0 != (int) ( Border3DSide.Left & sides ); 
-			bool drawTop = invalidRect.Top <= drawRect.Top && 0 != (int) ( Border3DSide.Top & sides ); 
-			bool drawRight = invalidRect.Right >= drawRect.Right - 1 && 0 != (int) ( Border3DSide.Right & sides );
-			bool drawBottom = invalidRect.Bottom >= drawRect.Bottom - 1 && 0 != (int) ( Border3DSide.Bottom & sides );
+			bool drawLeft = invalidRect.Left <= drawRect.Left && 0 != ( Border3DSide.Left & sides ); 
+			bool drawTop = invalidRect.Top <= drawRect.Top && 0 != ( Border3DSide.Top & sides ); 
+			bool drawRight = invalidRect.Right >= drawRect.Right - 1 && 0 != ( Border3DSide.Right & sides );
+			bool drawBottom = invalidRect.Bottom >= drawRect.Bottom - 1 && 0 != ( Border3DSide.Bottom & sides );
 
 			// Draw the lines, adjusted by the radius.
 			//
@@ -1178,17 +1178,17 @@ namespace Infragistics.Win
 			drawRect.Width -= 1;
 			drawRect.Height -= 1;
 
-			bool drawLeft = invalidRect.Left <= drawRect.Left && 0 != (int) ( Border3DSide.Left & sides ); 
-			bool drawTop = invalidRect.Top <= drawRect.Top && 0 != (int) ( Border3DSide.Top & sides ); 
-			bool drawRight = invalidRect.Right >= drawRect.Right - 1 && 0 != (int) ( Border3DSide.Right & sides );
-			bool drawBottom = invalidRect.Bottom >= drawRect.Bottom - 1 && 0 != (int) ( Border3DSide.Bottom & sides );
+			bool drawLeft = invalidRect.Left <= drawRect.Left && 0 != ( Border3DSide.Left & sides ); 
+			bool drawTop = invalidRect.Top <= drawRect.Top && 0 != ( Border3DSide.Top & sides ); 
+			bool drawRight = invalidRect.Right >= drawRect.Right - 1 && 0 != ( Border3DSide.Right & sides );
+			bool drawBottom = invalidRect.Bottom >= drawRect.Bottom - 1 && 0 != ( Border3DSide.Bottom & sides );
 				
 			// Calculate how much to offset each side by.
 			//
-			float topLeftX = 0 != (int) (roundedCorners & Corners.TopLeft) ? 1 : 0;
-			float topRightX = 0 != (int) (roundedCorners & Corners.TopRight) ? 1 : 0;
-			float bottomLeftX = 0 != (int) (roundedCorners & Corners.BottomLeft) ? 1 : 0;
-			float bottomRightX = 0 != (int) (roundedCorners & Corners.BottomRight) ? 1 : 0;
+			float topLeftX = 0 != (roundedCorners & Corners.TopLeft) ? 1 : 0;
+			float topRightX = 0 != (roundedCorners & Corners.TopRight) ? 1 : 0;
+			float bottomLeftX = 0 != (roundedCorners & Corners.BottomLeft) ? 1 : 0;
+			float bottomRightX = 0 != (roundedCorners & Corners.BottomRight) ? 1 : 0;
 			// With insetCorners set, vertical lines are shortened one more pixel and the corner is
 			// drawn as a short step one row in.
 			int insetCornersX = insetCorners ? 1 : 0;
@@ -1204,13 +1204,13 @@ namespace Infragistics.Win
 			{
 				// Inset the various corners.
 				//
-				if ( 0 != (int)( roundedCorners & Corners.TopLeft ) && ( drawLeft || drawTop ) )
+				if ( 0 != ( roundedCorners & Corners.TopLeft ) && ( drawLeft || drawTop ) )
 					gr.DrawLine( pen, drawRect.Left, drawRect.Top + 1, drawRect.Left + 1, drawRect.Top + 1 );
-				if ( 0 != (int)( roundedCorners & Corners.TopRight ) && ( drawRight || drawTop ) )
+				if ( 0 != ( roundedCorners & Corners.TopRight ) && ( drawRight || drawTop ) )
 					gr.DrawLine( pen, drawRect.Right, drawRect.Top + 1, drawRect.Right - 1, drawRect.Top + 1 );
-				if ( 0 != (int)( roundedCorners & Corners.BottomRight ) && ( drawRight || drawBottom ) )
+				if ( 0 != ( roundedCorners & Corners.BottomRight ) && ( drawRight || drawBottom ) )
 					gr.DrawLine( pen, drawRect.Right, drawRect.Bottom - 1, drawRect.Right - 1, drawRect.Bottom - 1 );
-				if ( 0 != (int)( roundedCorners & Corners.BottomLeft ) && ( drawLeft || drawBottom ) )
+				if ( 0 != ( roundedCorners & Corners.BottomLeft ) && ( drawLeft || drawBottom ) )
 					gr.DrawLine( pen, drawRect.Left, drawRect.Bottom - 1, drawRect.Left + 1, drawRect.Bottom - 1 );
 			}
 		}

@@ -3215,7 +3215,7 @@ namespace Infragistics.Win
 
 					System.Runtime.InteropServices.Marshal.StructureToPtr( minMaxInfo, message.LParam, true );
 
-					message.Result = new System.IntPtr( (int)0 );
+					message.Result = new System.IntPtr( 0 );
 				}
 				else if ( message.Msg == (int)WM.NCCALCSIZE )
 				{
@@ -3223,7 +3223,7 @@ namespace Infragistics.Win
 					// the original rectangles. Otherwise the message is not processed.
 					//
 					IntPtr wParam = message.WParam;
-					if ( wParam.ToInt64() == (long)1 && this.WindowState != FormWindowState.Minimized )
+					if ( wParam.ToInt64() == 1 && this.WindowState != FormWindowState.Minimized )
 					{
 						NativeWindowMethods.NCCALCSIZE_PARAMS nccalcsizeInfo = (NativeWindowMethods.NCCALCSIZE_PARAMS)message.GetLParam( typeof( NativeWindowMethods.NCCALCSIZE_PARAMS ) );
 

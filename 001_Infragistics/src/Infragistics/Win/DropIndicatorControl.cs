@@ -494,9 +494,9 @@ namespace Infragistics.Win
 				// generate a new matrix to move the up path below 
 				// the given size
 				if (horizontal)
-					matrix.Translate(0, (int)itemSize.Width + (float)(arrowSize.Height + 1), MatrixOrder.Append);
+					matrix.Translate(0, itemSize.Width + (float)(arrowSize.Height + 1), MatrixOrder.Append);
 				else
-					matrix.Translate(0, (int)itemSize.Height + (float)(arrowSize.Height + 1), MatrixOrder.Append);
+					matrix.Translate(0, itemSize.Height + (float)(arrowSize.Height + 1), MatrixOrder.Append);
 
 				// apply the matrix change to the up arrow path
 				matrix.TransformPoints(upArrowPts);

@@ -79,7 +79,7 @@ namespace Infragistics.Win
         /// <summary>
         /// Creates a new EditorWithCombo without a default owner.
         /// </summary>
-        public EditorWithCombo() : this((EmbeddableEditorOwnerBase)null)
+        public EditorWithCombo() : this(null)
         {
         }
 
@@ -1396,7 +1396,7 @@ namespace Infragistics.Win
                     if (index >= 0 && index < valueList.ItemCount && valueList.GetValue(index) == null)
                     {
                         isValidConversion = true;
-                        return ValueConstraint.ValueToDataValue(null, destinationType, (IFormatProvider)null, (string)null);
+                        return ValueConstraint.ValueToDataValue(null, destinationType, null, null);
                     }
                 }
             }
@@ -4231,7 +4231,7 @@ namespace Infragistics.Win
                         if (this.IsValid)
                         {
                             int selectedIndex = this.SelectedIndex;
-                            string selectedText = ((IValueList)filterableValueList).GetText(this.Value, ref selIndex);
+                            string selectedText = filterableValueList.GetText(this.Value, ref selIndex);
                             // If the current value's text still equals the typed text (ignoring
                             // case) at the same index, the selection is kept and the user's casing
                             // stays in the text box.
@@ -4244,7 +4244,7 @@ namespace Infragistics.Win
                                 autoCompleteModeInfo.IsDropDownClosingByExactMatch == false &&
                                 autoCompleteModeInfo.IsDropDownClosingByNoFilteredItems == false)
                             {
-                                string selectedItemText = ((IValueList)filterableValueList).GetText(selectedIndex);
+                                string selectedItemText = filterableValueList.GetText(selectedIndex);
 
                                 if (false == string.IsNullOrEmpty(selectedItemText) && string.Equals(currentEditText, selectedItemText, StringComparison.InvariantCultureIgnoreCase))
                                     return;

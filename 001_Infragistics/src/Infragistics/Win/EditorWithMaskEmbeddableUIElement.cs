@@ -240,7 +240,7 @@ namespace Infragistics.Win
 			}
 			else
 			{
-				float	aspectRatio = (float)img.Width / (float)img.Height;
+				float	aspectRatio = img.Width / (float)img.Height;
 				imageSize = new Size( (int)( ( newRect.Height - 2 ) * aspectRatio ), newRect.Height - 2 );
 			}
 		}

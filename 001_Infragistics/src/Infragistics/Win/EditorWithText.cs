@@ -318,7 +318,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Initializes a new instance of the editor.
 		/// </summary>
-		public EditorWithText() : this( (EmbeddableEditorOwnerBase)null )
+		public EditorWithText() : this( null )
 		{
 		}
 
@@ -2643,7 +2643,7 @@ namespace Infragistics.Win
 					if ( ! owningEditor.MustSelectFromList( owningEditorContext ) && idx == -1 && newValue is string )
 						textBox.SetTextWithoutFiringValueChangedEvent( newValue as string );
 
-					if ( -1 == idx && (object)System.DBNull.Value == newValue )
+					if ( -1 == idx && System.DBNull.Value == newValue )
 						textBox.SetTextWithoutFiringValueChangedEvent( newValue.ToString() );
 				}
 				else

@@ -1185,7 +1185,7 @@ namespace Infragistics.Win
 			{
 				// The button accessible object maps to the drop-down button element of the current
 				// UI element, or null when there is none.
-				if (null != this.dropdownButton && (object)this.dropdownButton == child)
+				if (null != this.dropdownButton && this.dropdownButton == child)
 				{
 					UIElement container = this.UIElement;
 					if (null != container)

@@ -394,7 +394,7 @@ namespace Infragistics.Win
             {
                 string newLastFormat;
                 IFormatProvider newLastFormatProvider;
-                object newLastValue = ((EmbeddableEditorBase)this.Editor).GetDataFilteredDestinationValue( ConversionDirection.OwnerToEditor, this.Owner, this.OwnerContext );
+                object newLastValue = this.Editor.GetDataFilteredDestinationValue( ConversionDirection.OwnerToEditor, this.Owner, this.OwnerContext );
                 this.Owner.GetFormatInfo(this.OwnerContext, out newLastFormat, out newLastFormatProvider);
 
 				// Reference equality covers null on both sides and Equals covers boxed values;
@@ -1072,7 +1072,7 @@ namespace Infragistics.Win
             {
                 // Get the value from the owner rather than relying on the editor value.
                 //
-                object editorValue = ((EmbeddableEditorBase)this.Editor).GetDataFilteredDestinationValue(ConversionDirection.OwnerToEditor, this.Owner, this.OwnerContext);
+                object editorValue = this.Editor.GetDataFilteredDestinationValue(ConversionDirection.OwnerToEditor, this.Owner, this.OwnerContext);
 
 
                 index = -1;
@@ -1154,7 +1154,7 @@ namespace Infragistics.Win
 
 			// A zero height already returned above, so the NaN branch is never taken here; ratio
 			// is width over height, e.g. a 32x16 image gives 2.0.
-			float ratio = originalImageSize.Height != 0 ? (float)originalImageSize.Width / (float)originalImageSize.Height : float.NaN;
+			float ratio = originalImageSize.Height != 0 ? originalImageSize.Width / (float)originalImageSize.Height : float.NaN;
 
 			System.Drawing.Rectangle clientRect = this.ClientRect;
 			

@@ -413,7 +413,7 @@ namespace Infragistics.Win
 
 
 			// Only WM_SETFOCUS is intercepted; every other message takes the normal path.
-			switch ((int)m.Msg)
+			switch (m.Msg)
 			{
 				case WM_SETFOCUS:
 					// The message is answered here and never reaches the base procedure, so no

@@ -309,8 +309,8 @@ namespace Infragistics.Win
 						break;
 					case ScaleImage.OnlyWhenNeeded:
 						// if the rect is smaller that the image scale it
-						if ( rectInsideBorders.Width / ((float)imageSize.Width + (float)(editor.DrawBorderShadow ? editor.BorderShadowDepth : 0)) > 1 &&
-							rectInsideBorders.Height / ((float)imageSize.Height + ((float)(editor.DrawBorderShadow ? editor.BorderShadowDepth : 0))) > 1 )
+						if ( rectInsideBorders.Width / (imageSize.Width + (float)(editor.DrawBorderShadow ? editor.BorderShadowDepth : 0)) > 1 &&
+							rectInsideBorders.Height / (imageSize.Height + ((float)(editor.DrawBorderShadow ? editor.BorderShadowDepth : 0))) > 1 )
 							imageElement.Scaled = false;
 						else
 							imageElement.Scaled = true;

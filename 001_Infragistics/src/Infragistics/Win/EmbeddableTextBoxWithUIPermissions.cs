@@ -746,7 +746,7 @@ namespace Infragistics.Win
                             m.HWnd,
                             m.WParam,
                             m.LParam,
-                            this.UIAutomationProvider as System.Windows.Automation.Provider.IRawElementProviderSimple);
+                            this.UIAutomationProvider);
                         return;
                     }
                 }

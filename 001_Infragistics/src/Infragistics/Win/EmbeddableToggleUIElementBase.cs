@@ -421,7 +421,7 @@ namespace Infragistics.Win
 			// The editor's live check state is used only while this element is the one being
 			// edited and the owner is writable. In every other case the owner's stored value is
 			// used.
-			if ( ( object ) ToggleEditorBase.ElementBeingEdited != this || Owner.IsReadOnly( OwnerContext ) || forceGetFromOwner )
+			if ( ToggleEditorBase.ElementBeingEdited != this || Owner.IsReadOnly( OwnerContext ) || forceGetFromOwner )
 				return ToggleEditorBase.GetOwnerCheckState( Owner, OwnerContext );
 
 			return ToggleEditorBase.CheckState;

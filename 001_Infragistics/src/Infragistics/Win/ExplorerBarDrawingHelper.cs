@@ -148,7 +148,7 @@ namespace Infragistics.Win {
             // The pad is one pixel per unscaled arrow height of 4, so at 200% an 8-pixel-high
             // arrow gets round(8 * 1/4) = 2, never below 1.
             float scalingFactor = (float)unscaledPad / unscaledArrowSize.Height;
-            float scaledPad = (float)arrowSize.Height * scalingFactor;
+            float scaledPad = arrowSize.Height * scalingFactor;
             int pad = (int)Math.Round(scaledPad);
             pad = Math.Max(1, pad);
 

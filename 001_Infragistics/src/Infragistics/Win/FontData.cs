@@ -880,7 +880,7 @@ namespace Infragistics.Win
 
 		internal bool ShouldSerializeBold() 
 		{
-			return (DefaultableBoolean)DefaultableBoolean.Default != this.bold;
+			return DefaultableBoolean.Default != this.bold;
 		}
 		#endregion //Bold
 
@@ -929,7 +929,7 @@ namespace Infragistics.Win
 
 		internal bool ShouldSerializeItalic() 
 		{
-			return (DefaultableBoolean)DefaultableBoolean.Default != this.italic;
+			return DefaultableBoolean.Default != this.italic;
 		}
 		#endregion //Italic
 
@@ -978,7 +978,7 @@ namespace Infragistics.Win
 
 		internal bool ShouldSerializeStrikeout() 
 		{
-			return (DefaultableBoolean)DefaultableBoolean.Default != this.strikeout;
+			return DefaultableBoolean.Default != this.strikeout;
 		}
 
 		#endregion //Strikeout
@@ -1028,7 +1028,7 @@ namespace Infragistics.Win
 
 		internal bool ShouldSerializeUnderline() 
 		{
-			return (DefaultableBoolean)DefaultableBoolean.Default != this.underline;
+			return DefaultableBoolean.Default != this.underline;
 		}
 		#endregion //Underline
 

@@ -345,7 +345,7 @@ namespace Infragistics.Win
             if (e.KeyData == System.Windows.Forms.Keys.Return && this.HasMRUList && !this.IsDroppedDown)
             {
                 IMRUListProvider mruListProvider = this;
-                ValueListItem item = this.InternalValueList.SelectedItem as ValueListItem;
+                ValueListItem item = this.InternalValueList.SelectedItem;
                 if (mruListProvider != null && item != null)
                 {
                     // notify the list provider
@@ -1028,7 +1028,7 @@ namespace Infragistics.Win
 			}
             else if (appData.Image != null)
             {
-                image = appData.GetImage(this as IValueListOwner == null ? null : (this as IValueListOwner).ImageList);
+                image = appData.GetImage(this == null ? null : (this as IValueListOwner).ImageList);
             }
 			
 			Rectangle imageTextSeparatorRect = args.TextAndImageAreaBounds;

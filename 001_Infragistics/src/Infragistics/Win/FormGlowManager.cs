@@ -990,7 +990,7 @@ namespace Infragistics.Win
                 NativeWindowMethods.SetWindowPos(this.Handle, hWndInsertAfter, this.Location.X, this.Location.Y, 0, 0,
                     NativeWindowMethods.SWP_NOACTIVATE | NativeWindowMethods.SWP_NOSIZE);
 
-                NativeWindowMethods.ShowWindow(this.Handle, (int)NativeWindowMethods.SW_SHOWNA);
+                NativeWindowMethods.ShowWindow(this.Handle, NativeWindowMethods.SW_SHOWNA);
             }
 
             protected void DrawShadows(Graphics g, Rectangle screenRect)

@@ -20,7 +20,7 @@ namespace Infragistics.Win
 			{
 				hash = 2166136261;
 				for (int i = 0; i < s.Length; ++i)
-					hash = unchecked(((uint)s[i] ^ hash) * 16777619);
+					hash = unchecked((s[i] ^ hash) * 16777619);
 			}
 			return hash;
 		}

@@ -286,8 +286,8 @@ namespace Infragistics.Win
 				total = new Size( imgSize.Width + textSize.Width, Math.Max( imgSize.Height, textSize.Height ) );
 
 			UIElementBorderWidths borders = DrawUtility.CalculateButtonBorderWidths( buttonStyle, default( UIElementButtonState ), borderSides, null, true );
-			total.Width += (int)( borders.Left + borders.Right );
-			total.Height += (int)( borders.Top + borders.Bottom );
+			total.Width += borders.Left + borders.Right;
+			total.Height += borders.Top + borders.Bottom;
 
 			if ( !padding.IsEmpty )
 				total += new Size( padding.Width * 2, padding.Height * 2 );
@@ -319,8 +319,8 @@ namespace Infragistics.Win
 				total = new Size( imgSize.Width + textSize.Width, Math.Max( imgSize.Height, textSize.Height ) );
 
 			UIElementBorderWidths borders = DrawUtility.CalculateBorderWidths( borderStyle, borderSides );
-			total.Width += (int)( borders.Left + borders.Right );
-			total.Height += (int)( borders.Top + borders.Bottom );
+			total.Width += borders.Left + borders.Right;
+			total.Height += borders.Top + borders.Bottom;
 
 			if ( !padding.IsEmpty )
 				total += new Size( padding.Width * 2, padding.Height * 2 );

@@ -902,7 +902,7 @@ namespace Infragistics.Win
 							else
 							{
 								// convert to .net bitmap
-								Bitmap bitmap1 = (Bitmap)Image.FromHbitmap(hImage);
+								Bitmap bitmap1 = Image.FromHbitmap(hImage);
 								this.CachedImages.Add(attribute, bitmap1);
 			
 								// IG style color

@@ -144,7 +144,7 @@ namespace Infragistics.Win
 
         public override string ToString()
         {
-            return string.Format("ConditionValueAppearance - {0} Condition(s)", (object)this.Count);
+            return string.Format("ConditionValueAppearance - {0} Condition(s)", this.Count);
         }
 
         public void Add(ICondition condition, Infragistics.Win.Appearance appearance)
@@ -277,7 +277,7 @@ namespace Infragistics.Win
             {
                 return;
             }
-            this.PropertyChanged((object)this, EventArgs.Empty);
+            this.PropertyChanged(this, EventArgs.Empty);
         }
 
         private void OnConditionPropertyChanged(object sender, EventArgs e)
@@ -332,7 +332,7 @@ namespace Infragistics.Win
                 }
             }
             conditionedAppearance.applyAllMatchingConditions = this.applyAllMatchingConditions;
-            return (object)conditionedAppearance;
+            return conditionedAppearance;
         }
 
         [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
@@ -345,12 +345,12 @@ namespace Infragistics.Win
                 ICondition condition = this.conditionList[index];
                 if (condition != null)
                 {
-                    Utils.SerializeObjectProperty(info, ConditionValueAppearance.CONDITION_PREFIX + index.ToString(), (object)condition);
+                    Utils.SerializeObjectProperty(info, ConditionValueAppearance.CONDITION_PREFIX + index.ToString(), condition);
                 }
             }
             if (this.ShouldSerializeAppearanceTable())
             {
-                Utils.SerializeObjectProperty(info, "ConditionAppearanceTable", (object)this.appearanceTable);
+                Utils.SerializeObjectProperty(info, "ConditionAppearanceTable", this.appearanceTable);
             }
             // The flag is written only when it is false. The reader falls back to true when the
             // entry is absent.
@@ -358,7 +358,7 @@ namespace Infragistics.Win
             {
                 return;
             }
-            Utils.SerializeProperty(info, "ApplyAllMatchingConditions", (object)this.ApplyAllMatchingConditions);
+            Utils.SerializeProperty(info, "ApplyAllMatchingConditions", this.ApplyAllMatchingConditions);
         }
 
         protected ConditionValueAppearance(SerializationInfo info, StreamingContext context)
@@ -392,7 +392,7 @@ namespace Infragistics.Win
                             this.appearanceTable = hashtable;
                             break;
                         case "ApplyAllMatchingConditions":
-                            bool flag = (bool)Utils.DeserializeProperty(serializationEntry, typeof(bool), (object)true);
+                            bool flag = (bool)Utils.DeserializeProperty(serializationEntry, typeof(bool), true);
                             this.applyAllMatchingConditions = flag;
                             break;
                     }
@@ -409,7 +409,7 @@ namespace Infragistics.Win
             // A deserialized Hashtable has no usable entries until its own OnDeserialization runs,
             // so it must be called before enumerating. After that, this instance's handler is
             // attached to every value that is an AppearanceBase.
-            this.appearanceTable.OnDeserialization((object)null);
+            this.appearanceTable.OnDeserialization(null);
             IDictionaryEnumerator enumerator = this.appearanceTable.GetEnumerator();
             SubObjectPropChangeEventHandler propChangeEventHandler = new SubObjectPropChangeEventHandler(this.OnSubObjectPropChanged);
             while (enumerator.MoveNext())
@@ -435,7 +435,7 @@ namespace Infragistics.Win
 
             public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
             {
-                if (destinationType == (Type)null)
+                if (destinationType == null)
                 {
                     throw new ArgumentNullException("destinationType");
                 }
@@ -447,7 +447,7 @@ namespace Infragistics.Win
             typeof (ICondition[]),
             typeof (Infragistics.Win.Appearance[])
                     });
-                    if (constructor != (ConstructorInfo)null)
+                    if (constructor != null)
                     {
                         // Appearances are read through the indexer into an array parallel to the
                         // condition list, matching the constructor's argument order. A null entry
@@ -460,10 +460,10 @@ namespace Infragistics.Win
                         }
                         // The final false marks the descriptor as incomplete, so the designer may
                         // emit further property assignments after the constructor call.
-                        return (object)new InstanceDescriptor((MemberInfo)constructor, (ICollection)new object[2]
+                        return new InstanceDescriptor(constructor, new object[2]
                         {
-              (object) conditionedAppearance.conditionList.ToArray(),
-              (object) appearances
+              conditionedAppearance.conditionList.ToArray(),
+              appearances
                         }, false);
                     }
                 }
@@ -720,7 +720,7 @@ namespace Infragistics.Win
         public int Add(KeyActionMappingBase mapping)
         {
             this.VerifyMappingsAreLoaded();
-            return this.List.Add((object)mapping);
+            return this.List.Add(mapping);
         }
 
         public void Clear()
@@ -772,7 +772,7 @@ namespace Infragistics.Win
         public void Insert(int index, KeyActionMappingBase mapping)
         {
             this.VerifyMappingsAreLoaded();
-            this.List.Insert(index, (object)mapping);
+            this.List.Insert(index, mapping);
         }
 
         public bool IsKeyMapped(Keys keyData, long state)
@@ -809,7 +809,7 @@ namespace Infragistics.Win
 
         public void Remove(KeyActionMappingBase mapping)
         {
-            this.List.Remove((object)mapping);
+            this.List.Remove(mapping);
         }
 
         public void Remove(int index)
@@ -899,7 +899,7 @@ namespace Infragistics.Win
             public ActionStateMappingsCollection(KeyActionMappingsBase.ActionStateMapping[] actionStateMappings)
             {
                 this.initialCapacity = actionStateMappings.Length;
-                this.List.AddRange((ICollection)actionStateMappings);
+                this.List.AddRange(actionStateMappings);
             }
 
             public bool IsActionAllowed(Enum actionCode, long currentState)

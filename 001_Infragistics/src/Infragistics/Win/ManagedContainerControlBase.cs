@@ -105,10 +105,10 @@ namespace Infragistics.Win
 			{
 				// The object casts compare references, so an overloaded equality operator on the
 				// manager type is not used.
-				if (this.owner != null && (object)value != (object)this.owner)
+				if (this.owner != null && value != this.owner)
 					throw new NotSupportedException(SR.GetString("LE_NotSupportedException_101"));
 
-				if ((object)this.owner == (object)value)
+				if (this.owner == value)
 					return;
 
 				// The field is assigned before ManagedControlInitialized runs, so the manager

@@ -233,7 +233,7 @@ namespace Infragistics.Win
 		/// </summary>
 		internal static long FindBitsInType(IntPtr value, int bits)
 		{
-			return value.ToInt64() & (long)(uint)bits;
+			return value.ToInt64() & (uint)bits;
 		}
 
 		/// <summary>
@@ -241,7 +241,7 @@ namespace Infragistics.Win
 		/// </summary>
 		internal static IntPtr AddBits(IntPtr value, int bits)
 		{
-			return new IntPtr(value.ToInt64() | (long)(uint)bits);
+			return new IntPtr(value.ToInt64() | (uint)bits);
 		}
 
 		#endregion // Helpers

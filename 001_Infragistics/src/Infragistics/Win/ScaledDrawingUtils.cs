@@ -17,7 +17,7 @@ namespace Infragistics.Win
         {
             // The coordinate differences are computed in int before the cast to double, so
             // extremely distant points could overflow before being squared.
-            double distance = Math.Sqrt(Math.Pow((double)(p1.X - p2.X), 2d) + Math.Pow((double)(p1.Y - p2.Y), 2d));
+            double distance = Math.Sqrt(Math.Pow(p1.X - p2.X, 2d) + Math.Pow(p1.Y - p2.Y, 2d));
             return distance;
         }
 

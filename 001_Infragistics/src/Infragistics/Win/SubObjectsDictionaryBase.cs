@@ -383,7 +383,7 @@ namespace Infragistics.Win
             // values stay in the dictionary.
             foreach( TValue value in arrValues )
             {
-                disposable = value as IDisposable;
+                disposable = value;
 
                 if ( disposable != null )
                     disposable.Dispose();

@@ -1641,7 +1641,7 @@ namespace Infragistics.Win
 
 						// Use the draw image overload of DrawUtility that applies the alpha level
 						// through a ColorMatrix.
-						DrawUtility.DrawImage( grfx, bitmap, (short)alphaLevel, destRect, tempRect, clipRect, null, false );
+						DrawUtility.DrawImage( grfx, bitmap, alphaLevel, destRect, tempRect, clipRect, null, false );
 						
 					}
 					finally

@@ -892,7 +892,7 @@ namespace Infragistics.Win
 			CheckState state;
 			// When this editor owns the element, the starting state is read from the owner's data
 			// rather than the cached checkState, so that it follows the bound value.
-			if ( null != elem && ( (object)elem.Editor ) == ((object)this) )
+			if ( null != elem && elem.Editor == this )
 			{
 				state = ((EmbeddableToggleUIElementBase)elem).GetOwnerCheckState( );
 			}

@@ -1510,7 +1510,7 @@ namespace Infragistics.Win
             if (this.Orientation == Orientation.Horizontal)
             {
                 thumbSize = this.ThumbSizeResolved;
-                thumbExtent = (int)thumbSize.Height;
+                thumbExtent = thumbSize.Height;
 
                 Point thumbOffset = this.ThumbOffset;
                 thumbOffsetExtent = thumbOffset.Y;
@@ -1518,7 +1518,7 @@ namespace Infragistics.Win
             else
             {
                 thumbSize = this.ThumbSizeResolved;
-                thumbExtent = (int)thumbSize.Width;
+                thumbExtent = thumbSize.Width;
 
                 Point thumbOffset = this.ThumbOffset;
                 thumbOffsetExtent = thumbOffset.X;
@@ -1565,7 +1565,7 @@ namespace Infragistics.Win
             if (this.Orientation == Orientation.Horizontal)
             {
                 thumbSize = this.ThumbSizeResolved;
-                thumbExtent = (int)thumbSize.Height;
+                thumbExtent = thumbSize.Height;
 
                 Point thumbOffset = this.ThumbOffset;
                 thumbOffsetExtent = thumbOffset.Y;
@@ -1573,7 +1573,7 @@ namespace Infragistics.Win
             else
             {
                 thumbSize = this.ThumbSizeResolved;
-                thumbExtent = (int)thumbSize.Width;
+                thumbExtent = thumbSize.Width;
 
                 Point thumbOffset = this.ThumbOffset;
                 thumbOffsetExtent = thumbOffset.X;

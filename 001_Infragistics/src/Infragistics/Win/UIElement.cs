@@ -417,7 +417,7 @@ namespace Infragistics.Win
 
         public virtual UIElement GetDescendant(Type type)
         {
-            return GetDescendant(type, (object[])null);
+            return GetDescendant(type, null);
         }
 
         public virtual UIElement GetDescendant(Type type, object context)

@@ -27,8 +27,8 @@ namespace Infragistics.Win
 		/// Cached resolved values: 0 or 1 hold a computed result, and ResolvedValueUnset marks the
 		/// cache as stale so the next read computes it again.
 		/// </summary>
-		private byte useOsThemesResolved = (byte)ResolvedValueUnset;
-		private byte useFlatModeResolved = (byte)ResolvedValueUnset;
+		private byte useOsThemesResolved = ResolvedValueUnset;
+		private byte useFlatModeResolved = ResolvedValueUnset;
 
 		private System.Windows.Forms.Cursor cursor = System.Windows.Forms.Cursors.Default;
 		
@@ -259,8 +259,8 @@ namespace Infragistics.Win
 		{
 			// A style change can alter what the role contributes, so both cached resolutions are
 			// cleared and recomputed on their next read.
-			this.useFlatModeResolved = (byte)ResolvedValueUnset;
-			this.useOsThemesResolved = (byte)ResolvedValueUnset;
+			this.useFlatModeResolved = ResolvedValueUnset;
+			this.useOsThemesResolved = ResolvedValueUnset;
 
 			this.InvalidateControls( );
 		}
@@ -332,7 +332,7 @@ namespace Infragistics.Win
 
 					// The cached resolution must be cleared before the elements are dirtied, so
 					// that when they are rebuilt they read the new value.
-					this.useFlatModeResolved = (byte)ResolvedValueUnset;
+					this.useFlatModeResolved = ResolvedValueUnset;
 
 					this.DirtyChildElements();
 
@@ -363,7 +363,7 @@ namespace Infragistics.Win
 					// The role's setting and the component's own setting are combined in the
 					// role's resolution order, and False is the fallback when both are Default.
 					// The result is cast to a byte, so 1 means True.
-					this.useFlatModeResolved = (byte)(DefaultableBoolean)StyleUtilities.CalculateResolvedValue( role != null ? role.ResolutionOrder : ResolutionOrder.Default, role != null ? (DefaultableBoolean)role.UseFlatMode : DefaultableBoolean.Default, this.useFlatMode, DefaultableBoolean.Default, DefaultableBoolean.False );
+					this.useFlatModeResolved = (byte)(DefaultableBoolean)StyleUtilities.CalculateResolvedValue( role != null ? role.ResolutionOrder : ResolutionOrder.Default, role != null ? role.UseFlatMode : DefaultableBoolean.Default, this.useFlatMode, DefaultableBoolean.Default, DefaultableBoolean.False );
 				}
 
 				// Any cached value other than 1, including the byte form of False, reads as false.
@@ -426,7 +426,7 @@ namespace Infragistics.Win
 
 					// Themes change how things are painted rather than how elements are laid out,
 					// so invalidating the controls is enough; the elements are not dirtied.
-					this.useOsThemesResolved = (byte)ResolvedValueUnset;
+					this.useOsThemesResolved = ResolvedValueUnset;
 
 					this.InvalidateControls();
 
@@ -454,7 +454,7 @@ namespace Infragistics.Win
 					
 					// Same resolution as UseFlatModeResolved, except that the fallback is True, so
 					// themes are used unless the role or the component turns them off.
-					this.useOsThemesResolved = (byte)(DefaultableBoolean)StyleUtilities.CalculateResolvedValue( role != null ? role.ResolutionOrder : ResolutionOrder.Default, role != null ? (DefaultableBoolean)role.UseOsThemes : DefaultableBoolean.Default, this.useOsThemes, DefaultableBoolean.Default, DefaultableBoolean.True );
+					this.useOsThemesResolved = (byte)(DefaultableBoolean)StyleUtilities.CalculateResolvedValue( role != null ? role.ResolutionOrder : ResolutionOrder.Default, role != null ? role.UseOsThemes : DefaultableBoolean.Default, this.useOsThemes, DefaultableBoolean.Default, DefaultableBoolean.True );
 				}
 
 				return 1 == this.useOsThemesResolved;

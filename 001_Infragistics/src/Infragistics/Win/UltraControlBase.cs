@@ -1126,7 +1126,7 @@ namespace Infragistics.Win
 
         protected void DrawControl(Control controlToDraw, Graphics graphics, Rectangle rect, Rectangle clipRect)
         {
-            DrawControl(controlToDraw, graphics, rect, clipRect, (ImageAttributes)null);
+            DrawControl(controlToDraw, graphics, rect, clipRect, null);
         }
 
         protected void DrawControl(Control controlToDraw, Graphics graphics, Rectangle rect, Rectangle clipRect, float opacity)
@@ -1143,7 +1143,7 @@ namespace Infragistics.Win
             }
             if (opacity == 1f)
             {
-                DrawControl(controlToDraw, graphics, rect, clipRect, (ImageAttributes)null);
+                DrawControl(controlToDraw, graphics, rect, clipRect, null);
                 return;
             }
 

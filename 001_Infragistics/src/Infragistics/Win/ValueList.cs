@@ -335,7 +335,7 @@ namespace Infragistics.Win
 		/// </summary>
 		internal static int GetIndexOfExactMatch(IFilterableValueList list, string text)
 		{
-			IValueList valueList = list as IValueList;
+			IValueList valueList = list;
 
 			if (valueList == null || text == null)
 				return -1;

@@ -809,13 +809,13 @@ namespace Infragistics.Win
 
             // Detach from an overflow other than the one that is closing.
             //
-            if ( null != this.toolStripOverflow && (object)this.toolStripOverflow != (object)sender )
+            if ( null != this.toolStripOverflow && this.toolStripOverflow != sender )
             {
                 this.AttachToolStripOverflow( this.toolStripOverflow, false );
                 return;
             }
 			
-			if ( null != this.toolStripOverflow && (object)sender == (object)this.toolStripOverflow )
+			if ( null != this.toolStripOverflow && sender == this.toolStripOverflow )
 			{
 				IValueListOwner valueListOwner = this.ValueListOwner;
 				Control ownerControl = null != valueListOwner ? valueListOwner.Control : null;
@@ -828,7 +828,7 @@ namespace Infragistics.Win
 					// is AppClicked and the owner control has focus, then keep the overflow open.
 					//
 					if ( ( null != ( overflow ) )
-						&& ( (object)overflow == (object)this.toolStripOverflow )
+						&& ( overflow == this.toolStripOverflow )
 						&& e.CloseReason == ToolStripDropDownCloseReason.AppClicked
 						&& ownerControl.ContainsFocus
 						)
@@ -1045,13 +1045,13 @@ namespace Infragistics.Win
                     {
                         // Centering splits the extra width with integer division. For example, 150
                         // over 100 moves left by 25, and 151 over 100 also moves left by 25.
-                        xAdjust = (int)((dropdownWidth - editWidth)/2);
+                        xAdjust = (dropdownWidth - editWidth)/2;
                         direction = -1;
                     }
                     else
 					if (dropdownWidth < editWidth)
 					{
-						xAdjust = (int)((editWidth - dropdownWidth)/2);
+						xAdjust = (editWidth - dropdownWidth)/2;
 						direction = 1;
 					}
 
@@ -2837,7 +2837,7 @@ namespace Infragistics.Win
                 // The item size with a null item stands in for an average row. The height is at
                 // least 1, so the division never divides by zero. For example, 90 pixels over rows
                 // of 18 is 5 scroll units.
-                Size itemSize = itemMetrics.GetItemSize((ValueListItem)null);
+                Size itemSize = itemMetrics.GetItemSize(null);
                 averageItemHeight = Math.Max(itemSize.Height, 1);
             }
 

@@ -455,7 +455,7 @@ namespace Infragistics.Win
 			double distanceLogSearchScope = screen.Height * 0.2;  // a fifth of the working area height
 			
 			// Scale the distance relative to the search scope
-			double result = (double)distance / distanceLogSearchScope;
+			double result = distance / distanceLogSearchScope;
 			result = Math.Abs(result * distanceLogInterval);
 
 			// Return the state of the result on the exponential curve, the higher the distance, the lower the return number.
@@ -586,7 +586,7 @@ namespace Infragistics.Win
 				int heightRemoved = maxHeight - viewableRect;
 
 				//number of items removed from the list
-				int numItemsRemoved = (int)Math.Ceiling( (double)heightRemoved / (double)itemHeight );
+				int numItemsRemoved = (int)Math.Ceiling( heightRemoved / (double)itemHeight );
 
 				//adjust the resulting maxDropDownItems
 				maxDropDownItems = Math.Max( maxDropDownItems - numItemsRemoved, 1 );

@@ -559,7 +559,7 @@ namespace Infragistics.Win
 				{
 					// resize the image
 					//
-					scaledImageSize.Width = (int)((double)scaledImageSize.Width * ((double)(itemHeight - ValueListItemMetrics.imagePadding.Height - ValueListItemMetrics.imagePadding.Height) / (double)scaledImageSize.Height));
+					scaledImageSize.Width = (int)(scaledImageSize.Width * ((itemHeight - ValueListItemMetrics.imagePadding.Height - ValueListItemMetrics.imagePadding.Height) / (double)scaledImageSize.Height));
 					// Width is scaled by the same ratio as height to keep the aspect. Example:
 					// item height 20 leaves 18; a 32x32 image becomes 18x18, and a 40x20 image
 					// becomes 36x18.

@@ -599,7 +599,7 @@ namespace Infragistics.Win
 			{
 				while ( enumerator.MoveNext( ) )
 				{
-					ValueListItem item = ( ValueListItem )enumerator.Current;
+					ValueListItem item = enumerator.Current;
 
 					item.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 					item.Dispose();
@@ -607,7 +607,7 @@ namespace Infragistics.Win
 			}
 			finally
 			{
-				IDisposable disposableEnumerator = enumerator as IDisposable;
+				IDisposable disposableEnumerator = enumerator;
 
 				if ( null != disposableEnumerator )
 					disposableEnumerator.Dispose();
@@ -998,7 +998,7 @@ namespace Infragistics.Win
 			// we don't have to do all the expensive tracking.
 			//
 			int oldIndex = -2;
-			ValueListItem currentSelItem = this.valueList.SelectedItem as ValueListItem;
+			ValueListItem currentSelItem = this.valueList.SelectedItem;
 			if ( null != currentSelItem && currentSelItem == valueListItem )
 				this.valueList.SelectedIndex = -1;
 			else if ( this.IndexOf( valueListItem ) <  this.valueList.SelectedIndex )
@@ -1023,7 +1023,7 @@ namespace Infragistics.Win
 			//
 			if ( 0 == this.Count )
 			{
-				IValueList ivl = this.valueList as IValueList;
+				IValueList ivl = this.valueList;
 				if ( null != ivl && ivl.IsDroppedDown )
 					ivl.CloseUp( );
 			}
@@ -1077,7 +1077,7 @@ namespace Infragistics.Win
 			{
 				while ( enumerator.MoveNext( ) )
 				{
-					ValueListItem item = ( ValueListItem )enumerator.Current;
+					ValueListItem item = enumerator.Current;
 
 					item.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 					item.InitValueList( null );
@@ -1085,7 +1085,7 @@ namespace Infragistics.Win
 			}
 			finally
 			{
-				IDisposable disposableEnumerator = enumerator as IDisposable;
+				IDisposable disposableEnumerator = enumerator;
 
 				if ( null != disposableEnumerator )
 					disposableEnumerator.Dispose();
@@ -1097,7 +1097,7 @@ namespace Infragistics.Win
 			//
 			if ( null != this.valueList )
 			{
-				IValueList ivl = this.valueList as IValueList;
+				IValueList ivl = this.valueList;
 				if ( null != ivl && ivl.IsDroppedDown )
 					ivl.CloseUp( );
 				
@@ -1521,7 +1521,7 @@ namespace Infragistics.Win
 			{
 				while ( enumerator.MoveNext( ) )
 				{
-					ValueListItem item = ( ValueListItem ) enumerator.Current;
+					ValueListItem item = enumerator.Current;
 
 					object itemDataValue = item.DataValue;
 					if ( null == itemDataValue || itemDataValue == DBNull.Value )
@@ -1530,7 +1530,7 @@ namespace Infragistics.Win
 			}
 			finally
 			{
-				IDisposable disposableEnumerator = enumerator as IDisposable;
+				IDisposable disposableEnumerator = enumerator;
 
 				if ( null != disposableEnumerator )
 					disposableEnumerator.Dispose();

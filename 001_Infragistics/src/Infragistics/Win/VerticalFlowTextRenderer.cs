@@ -447,7 +447,7 @@ namespace Infragistics.Win
                     bool flag4 = num3 == 0;
                     if (!flag4)
                     {
-                        float num4 = this.rowHeight * (float)num3;
+                        float num4 = this.rowHeight * num3;
                         float num5;
                         bool flag5 = stringAlignment == StringAlignment.Center;
                         if (flag5)

@@ -184,7 +184,7 @@ namespace Infragistics.Win
             // cmdBold
             // 
             this.cmdBold.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.cmdBold.Font = new System.Drawing.Font("Bookman Old Style", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+            this.cmdBold.Font = new System.Drawing.Font("Bookman Old Style", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.cmdBold.Location = new System.Drawing.Point(236, 8);
             this.cmdBold.Name = "cmdBold";
             this.cmdBold.Size = new System.Drawing.Size(21, 21);
@@ -194,7 +194,7 @@ namespace Infragistics.Win
             // cmdItalic
             // 
             this.cmdItalic.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.cmdItalic.Font = new System.Drawing.Font("Times New Roman", 12F, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic)), System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+            this.cmdItalic.Font = new System.Drawing.Font("Times New Roman", 12F, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Point, 0);
             this.cmdItalic.Location = new System.Drawing.Point(262, 8);
             this.cmdItalic.Name = "cmdItalic";
             this.cmdItalic.Size = new System.Drawing.Size(21, 21);
@@ -204,7 +204,7 @@ namespace Infragistics.Win
             // cmdUnderline
             // 
             this.cmdUnderline.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.cmdUnderline.Font = new System.Drawing.Font("Times New Roman", 10F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline))), System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+            this.cmdUnderline.Font = new System.Drawing.Font("Times New Roman", 10F, (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline), System.Drawing.GraphicsUnit.Point, 0);
             this.cmdUnderline.Location = new System.Drawing.Point(288, 8);
             this.cmdUnderline.Name = "cmdUnderline";
             this.cmdUnderline.Size = new System.Drawing.Size(21, 21);
@@ -214,7 +214,7 @@ namespace Infragistics.Win
             // cmdStrikeout
             // 
             this.cmdStrikeout.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.cmdStrikeout.Font = new System.Drawing.Font("Times New Roman", 12F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Strikeout))), System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+            this.cmdStrikeout.Font = new System.Drawing.Font("Times New Roman", 12F, (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Strikeout), System.Drawing.GraphicsUnit.Point, 0);
             this.cmdStrikeout.Location = new System.Drawing.Point(315, 8);
             this.cmdStrikeout.Name = "cmdStrikeout";
             this.cmdStrikeout.Size = new System.Drawing.Size(21, 21);

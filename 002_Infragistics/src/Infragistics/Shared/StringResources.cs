@@ -82,7 +82,7 @@ namespace Infragistics.Shared
 		/// <returns>A <see cref="System.String"/> object containing the specified string, or string.Empty if the string couldn't be found.</returns>
 		public static string GetString ( string name )
 		{
-			return StringResources.GetString ( (CultureInfo)null, name );
+			return StringResources.GetString ( null, name );
 		}
 
 		/// <summary>
@@ -93,7 +93,7 @@ namespace Infragistics.Shared
 		/// <returns>A <see cref="System.String"/> object containing the specified string from the current resources.</returns>
 		public static string GetString ( string name, params object [] args )
 		{
-			return StringResources.GetString ( (CultureInfo)null, name, args );
+			return StringResources.GetString ( null, name, args );
 		}
 
 		/// <summary>
@@ -186,7 +186,7 @@ namespace Infragistics.Shared
 		/// <returns>The string in the appropriate resource file or in a resource file for the parent culture in case no resource for a specific culture was found.</returns>
 		public static string GetUncustomizedString ( string name )
 		{
-			return StringResources.GetUncustomizedString ( (CultureInfo)null, name );
+			return StringResources.GetUncustomizedString ( null, name );
 		}
 		
 		
@@ -198,7 +198,7 @@ namespace Infragistics.Shared
 		/// <returns>The string in the appropriate resource file or in a resource file for the parent culture in case no resource for a specific culture was found.</returns>
 		public static string GetUncustomizedString ( string name, params object [] args )
 		{
-			return StringResources.GetUncustomizedString ( (CultureInfo)null, name, args );
+			return StringResources.GetUncustomizedString ( null, name, args );
 		}
 		
 		/// <summary>
@@ -231,7 +231,7 @@ namespace Infragistics.Shared
 		/// <returns>The object in the appropriate resource file or in a resource file for the parent culture in case no resource for a specific culture was found.</returns>
 		public static object GetObject ( string name )
 		{
-			return StringResources.GetObject ( (CultureInfo)null, name );
+			return StringResources.GetObject ( null, name );
 		}
 
 		/// <summary>
@@ -290,7 +290,7 @@ namespace Infragistics.Shared
 			// The category passed to the constructor is treated as a resource key.
 			// CategoryAttribute calls this once and caches the result. An unknown key therefore
 			// yields an empty category, not the key text.
-			return StringResources.GetUncustomizedString((CultureInfo)null, value);
+			return StringResources.GetUncustomizedString(null, value);
 		}
 	}
 
@@ -330,7 +330,7 @@ namespace Infragistics.Shared
 					// The constructor argument is the resource key. After this line
 					// base.Description holds the localized text, or an empty string when the key
 					// is missing.
-					this.DescriptionValue = StringResources.GetUncustomizedString((CultureInfo)null, base.Description);
+					this.DescriptionValue = StringResources.GetUncustomizedString(null, base.Description);
 				}
 
 				return base.Description;
@@ -375,7 +375,7 @@ namespace Infragistics.Shared
 		{
 			// The caption is looked up again on every read and is not cached. The base caption
 			// acts as the resource key.
-			get { return StringResources.GetUncustomizedString((CultureInfo)null, base.TabCaption);  }
+			get { return StringResources.GetUncustomizedString(null, base.TabCaption);  }
 		}
 
 		#endregion // TabCaption
@@ -415,7 +415,7 @@ namespace Infragistics.Shared
 				{
 					// Unlike the other attributes, this one uses the customizable lookup, so
 					// string customization applies to display names.
-					displayName	=	StringResources.GetString((CultureInfo)null, resourceName);
+					displayName	=	StringResources.GetString(null, resourceName);
 					loaded	=	true;
 				}
 

@@ -118,7 +118,7 @@ namespace Infragistics.Win
 				if ( null != this.provider )
 					return this.provider.GetBorderSides(this);
 
-				return (Border3DSide)0;
+				return 0;
 			}
 		}
 
@@ -1082,8 +1082,8 @@ namespace Infragistics.Win
 
             // Border widths are added after the content and the outer padding last, on both sides;
             // 50x20 content with 1-pixel borders and padding (3,3) gives 58x28.
-            totalSize.Width += (int)(borders.Left + borders.Right);
-            totalSize.Height += (int)(borders.Top + borders.Bottom);
+            totalSize.Width += borders.Left + borders.Right;
+            totalSize.Height += borders.Top + borders.Bottom;
 
             if (!padding.IsEmpty)
             {

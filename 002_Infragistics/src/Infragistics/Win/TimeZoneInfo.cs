@@ -806,7 +806,7 @@ namespace Infragistics.Win
 
                 // In relative form, day is the week number from 1 to 5, where 5 means the last
                 // such weekday of the month.
-                int nth = Math.Min( day, (int)5 );
+                int nth = Math.Min( day, 5 );
                 DayOfWeek desiredDayOfWeek = (DayOfWeek)dayOfWeek;
 
                 // Steps forward from the 1st to the first matching weekday. Example: a day-of-week
@@ -831,7 +831,7 @@ namespace Infragistics.Win
 
                 // Handles "week 5" in a month with only four of that weekday: stepping past the
                 // month end goes back one week, which gives the last occurrence.
-                if ( (int)date.Month != month )
+                if ( date.Month != month )
                     date = date.AddDays( -7 );
 
                 return true;

@@ -407,7 +407,7 @@ namespace Infragistics.Win
                         appearanceHolder.Collection = valueList.Appearances;
                     }
                     appearanceHolder.Appearance = value;
-                    NotifyPropChange(ValueListPropIds.Appearance, (PropChangeInfo)null);
+                    NotifyPropChange(ValueListPropIds.Appearance, null);
                 }
             }
         }

@@ -65,7 +65,7 @@ namespace Infragistics.Win.AppStyling
             // reuse it after construction.
             using (BufferedStream reader = new BufferedStream(stream))
             {
-                XmlTextReader xml = new XmlTextReader((Stream)reader);
+                XmlTextReader xml = new XmlTextReader(reader);
                 // Clearing the resolver stops the reader from fetching external DTDs or entities
                 // named in the stream.
                 xml.XmlResolver = null;
@@ -451,7 +451,7 @@ namespace Infragistics.Win.AppStyling
 
             while (e.MoveNext())
             {
-                if (e.Value == (object)resource)
+                if (e.Value == resource)
                     return e.Key as string;
             }
 
@@ -723,7 +723,7 @@ namespace Infragistics.Win.AppStyling
         /// </summary>
         internal void RemoveStyleSet(int index)
         {
-            StyleSetInfo styleSet = (StyleSetInfo)this.GetStyleSet(index);
+            StyleSetInfo styleSet = this.GetStyleSet(index);
 
             // The backing fields are used directly. A valid index means the lazily created list
             // and table already exist.

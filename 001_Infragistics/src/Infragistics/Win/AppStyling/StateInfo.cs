@@ -46,7 +46,7 @@ namespace Infragistics.Win.AppStyling
 		internal ResourceInfo CreateResource(StyleLibraryInfo library, string resourceName, AppearancePropFlags properties, bool useResource)
 		{
 			ResourceInfo resource = library.AddResource(resourceName);
-			resource.InitializeFrom((AppearanceInfo)this, properties & this.AppearanceFlags);
+			resource.InitializeFrom(this, properties & this.AppearanceFlags);
 
 			if (useResource)
 			{

@@ -739,7 +739,7 @@ namespace Infragistics.Win.AppStyling
                 {
                     StyleSetInfo styleSetInfo = curr;
                     RoleState mergedStates = 0;
-                    StyleProperty mergedProperties = (StyleProperty)0;
+                    StyleProperty mergedProperties = 0;
 
                     bool hasRoleSpecificAppearance = false;
                     while (null != curr)
@@ -2120,7 +2120,7 @@ namespace Infragistics.Win.AppStyling
         public static void VerifyStyleInformationRegistered( Type type )
         {
             // A null type is ignored.
-            if ( (Type)null != type )
+            if ( null != type )
             {
                 // if we could not hook the assembly load, we need to use the older approach to pick up the
                 // information after the client has directly referenced our library.

@@ -132,7 +132,7 @@ namespace Infragistics.Win.CalcEngine
 		{
 			RefTuple tuple = null;
 
-			IUltraCalcReference result = (IUltraCalcReference)start;
+			IUltraCalcReference result = start;
 
 			while (tupleEnum.MoveNext())
 			{

@@ -39,7 +39,7 @@ namespace Infragistics.Win.Design
 				{
 					string key = imageList.Images.Keys.Count > i ? imageList.Images.Keys[i] : null;
 					ListViewItem item = new ListViewItem(string.IsNullOrEmpty(key) ? i.ToString() : key, i);
-					item.Tag = string.IsNullOrEmpty(key) ? (object)i : key;
+					item.Tag = string.IsNullOrEmpty(key) ? i : key;
 					list.Items.Add(item);
 					if ((value is int && (int)value == i) || (value is string && (string)value == key))
 						item.Selected = true;

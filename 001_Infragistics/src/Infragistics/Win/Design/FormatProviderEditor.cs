@@ -36,7 +36,7 @@ namespace Infragistics.Win.Design
 			list.BorderStyle = BorderStyle.None;
 			list.Items.Add( FormatProviderTypeConverter.NoneText );
 			list.Items.AddRange( CultureInfo.GetCultures( CultureTypes.AllCultures ).OrderBy( c => c.Name ).Cast<object>( ).ToArray( ) );
-			list.SelectedItem = value is CultureInfo ? value : (object)FormatProviderTypeConverter.NoneText;
+			list.SelectedItem = value is CultureInfo ? value : FormatProviderTypeConverter.NoneText;
 			list.Click += delegate { service.CloseDropDown( ); };
 			service.DropDownControl( list );
 

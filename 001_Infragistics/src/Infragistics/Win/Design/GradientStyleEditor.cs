@@ -30,7 +30,7 @@ namespace Infragistics.Win.Design
             data.BackColor = BackColorResolved;
             data.BackColor2 = BackColor2Resolved;
             data.BackGradientStyle = style;
-            DrawUtility.DrawBackColor((Control)null, g, ref data, rect, rect, true);
+            DrawUtility.DrawBackColor(null, g, ref data, rect, rect, true);
         }
     }
 }

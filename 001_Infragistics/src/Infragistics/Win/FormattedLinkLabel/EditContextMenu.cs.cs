@@ -1106,7 +1106,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 									// A blank display text falls back to the URL, so the link
 									// never ends up with no visible text.
 									if (null == newDisplayText || 0 == newDisplayText.Length)
-										newDisplayText = (string)anchorNodeToMatch.HRef;
+										newDisplayText = anchorNodeToMatch.HRef;
 
 									anchorNodeToMatch.ClearChildNodes();
 									anchorNodeToMatch.AddChildNode(new NodeText(newDisplayText));

@@ -296,7 +296,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         /// </summary>
         public FormattedLinkEditorState CurrentState
         {
-            get { return this.editInfo != null ? this.editInfo.CurrentState : (FormattedLinkEditorState)0; }
+            get { return this.editInfo != null ? this.editInfo.CurrentState : 0; }
         }
 
         /// <summary>

@@ -228,7 +228,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             {
                 // This is a reference comparison on purpose: reassigning the same instance keeps
                 // the existing layout and measurement cache.
-                if ((object)this.formattedTextValue != (object)value)
+                if (this.formattedTextValue != value)
                 {
                     this.formattedTextValue = value;
 
@@ -357,12 +357,12 @@ namespace Infragistics.Win.FormattedLinkLabel
             base.InitAppearance(ref appData, ref flags);
 
             // Set edit Cursor.
-            if ((long)AppearancePropFlags.Cursor == (long)((long)flags & (long)AppearancePropFlags.Cursor) &&
+            if ((long)AppearancePropFlags.Cursor == ((long)flags & (long)AppearancePropFlags.Cursor) &&
                 this.UIStateInfo.IsInEditMode)
             {
                 FormattedTextEditInfo editInfo = this.UIStateInfo.EditInfo;
                 Cursor cursor = editInfo == null ? null : editInfo.ResolveCursor();
-                if ((Cursor)null != cursor)
+                if (null != cursor)
                 {
                     appData.Cursor = cursor;
                     flags ^= AppearancePropFlags.Cursor;
@@ -487,7 +487,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
             } finally {
                 if (linkEditor != null &&
-                    (object)linkEditor.processingMouseDownOnFormattedTextElem == (object)embeddableElem) {
+                    linkEditor.processingMouseDownOnFormattedTextElem == embeddableElem) {
 
                     linkEditor.processingMouseDownOnFormattedTextElem = null; 
                 }

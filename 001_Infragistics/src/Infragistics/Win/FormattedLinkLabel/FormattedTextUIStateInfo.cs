@@ -289,7 +289,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                 }
                 finally
                 {
-                    IDisposable disposable = enumerator as IDisposable;
+                    IDisposable disposable = enumerator;
 
                     if (null != disposable)
                         disposable.Dispose();

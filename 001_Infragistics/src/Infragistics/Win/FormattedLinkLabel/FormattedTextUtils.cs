@@ -180,7 +180,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		internal static Image ImageFromURI (IFormattedLinkLabelOwner owner, string imageURI, out Exception error)
 		{
 			Uri uri = CreateURI (owner.BaseURL, imageURI, out error);
-			if ((Uri)null != uri)
+			if (null != uri)
 				return ImageFromURI (uri, out error, owner.ImageCache);
 			return null;
 		}
@@ -271,7 +271,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		internal static Image ImageFromURI (string imageURI, out Exception error, ImageCache imageCache)
 		{
 			Uri uri = CreateURI (null, imageURI, out error);
-			if ((Uri)null != uri)
+			if (null != uri)
 				return ImageFromURI (uri, out error, imageCache);
 			return null;
 		}
@@ -1182,7 +1182,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				NodeBase p;
 				// Formatting nodes are skipped backwards. The result is null when the predecessor
 				// is a block or lies in a different block than n.
-				for (p = null == n ? (NodeBase)null : n.GetPredecessor (); null != p && p.IsFormattingNode; p = p.GetPredecessor ())
+				for (p = null == n ? null : n.GetPredecessor (); null != p && p.IsFormattingNode; p = p.GetPredecessor ())
 				{
 				}
 				if (null == p || p is NodeBlock || n.BlockNode != p.BlockNode)

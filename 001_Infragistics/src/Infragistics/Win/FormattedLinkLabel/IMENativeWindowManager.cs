@@ -677,7 +677,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					// (2) Cancel of the character language candidate in a phrase
 					//     NOTE: We don't get a WM_IME_COMPOSITION message on Cancel.
 					//
-					System.IntPtr lParam = (System.IntPtr)m.LParam ;
+					System.IntPtr lParam = m.LParam ;
 					int lParamInt = (Int32)lParam.ToInt64() ;
 
 					// Once we've received an update then we know this isn't a pre-existing
@@ -875,7 +875,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					// A non-zero m.WParam indicates that the IME window 
 					// is being made visible.
 					//
-					System.IntPtr wParam = (System.IntPtr)m.WParam ;
+					System.IntPtr wParam = m.WParam ;
 					bool fShowImeWindow = (wParam.ToInt64() != 0);
 
 					// We need to track whether there was pre-existing input when the context

@@ -290,7 +290,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                     {
                         // This holds the total extra space, not space per gap. The item loop
                         // shares it out over the remaining items.
-                        extraPerSpace = (float)remainingSpace;
+                        extraPerSpace = remainingSpace;
                     }
                     else if (LineAlignment.Distributed == effLineAlignment)
                     {
@@ -308,7 +308,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                         // Distributed alignment spreads the space when there are gaps to widen. A
                         // line with a single word is centered instead.
                         if (containsSpace)
-                            extraPerSpace = (float)remainingSpace;
+                            extraPerSpace = remainingSpace;
                         else
                             horzOffset = remainingSpace / 2;
                     }

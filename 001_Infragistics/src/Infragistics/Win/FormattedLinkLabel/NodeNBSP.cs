@@ -170,7 +170,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             Font font = info.Cache.GetFont(this, true);
 
-            TextRenderingMode? ctm = info.Cache.EditInfo == null ? null : (TextRenderingMode?)info.Cache.EditInfo.Owner.GetTextRenderingMode(info.Cache.EditInfo.OwnerContext);
+            TextRenderingMode? ctm = info.Cache.EditInfo == null ? null : info.Cache.EditInfo.Owner.GetTextRenderingMode(info.Cache.EditInfo.OwnerContext);
 
             // The text cache is checked against the current font and rendering mode before any
             // cached position is reused.

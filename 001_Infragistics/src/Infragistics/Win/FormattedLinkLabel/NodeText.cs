@@ -323,7 +323,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             Font font = info.Cache.GetFont(this, true);
 
-            TextRenderingMode? ctm = info.Cache.EditInfo == null ? null : (TextRenderingMode?)info.Cache.EditInfo.Owner.GetTextRenderingMode(info.Cache.EditInfo.OwnerContext);
+            TextRenderingMode? ctm = info.Cache.EditInfo == null ? null : info.Cache.EditInfo.Owner.GetTextRenderingMode(info.Cache.EditInfo.OwnerContext);
 
             this.VerifyNodeTextCache(font, ctm);
 

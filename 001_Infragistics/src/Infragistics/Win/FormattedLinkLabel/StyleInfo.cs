@@ -1351,11 +1351,11 @@ namespace Infragistics.Win.FormattedLinkLabel
             // left".
             if (BorderSides.None == sides)
             {
-                sidesStr = (string)VALUE_NONE;
+                sidesStr = VALUE_NONE;
             }
             else if (BorderSides.All == sides)
             {
-                sidesStr = (string)VALUE_ALL;
+                sidesStr = VALUE_ALL;
             }
             else
             {
@@ -1363,22 +1363,22 @@ namespace Infragistics.Win.FormattedLinkLabel
                 if ((((int)sides) & (int)BorderSides.Top) != 0)
                 {
                     sidesStr += (sidesStr.Length > 0) ? " " : string.Empty;
-                    sidesStr += (string)VALUE_TOP;
+                    sidesStr += VALUE_TOP;
                 }
                 if ((((int)sides) & (int)BorderSides.Right) != 0)
                 {
                     sidesStr += (sidesStr.Length > 0) ? " " : string.Empty;
-                    sidesStr += (string)VALUE_RIGHT;
+                    sidesStr += VALUE_RIGHT;
                 }
                 if ((((int)sides) & (int)BorderSides.Bottom) != 0)
                 {
                     sidesStr += (sidesStr.Length > 0) ? " " : string.Empty;
-                    sidesStr += (string)VALUE_BOTTOM;
+                    sidesStr += VALUE_BOTTOM;
                 }
                 if ((((int)sides) & (int)BorderSides.Left) != 0)
                 {
                     sidesStr += (sidesStr.Length > 0) ? " " : string.Empty;
-                    sidesStr += (string)VALUE_LEFT;
+                    sidesStr += VALUE_LEFT;
                 }
             }
             return sidesStr;
@@ -1730,7 +1730,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                     // stays in place and widthSpecified remains false.
                     if (percWidthBase > 0)
                     {
-                        result.Width = (int)((float)percWidthBase * (this.width.Value / 100.0f));
+                        result.Width = (int)(percWidthBase * (this.width.Value / 100.0f));
                         widthSpecified = true;
                     }
                 }
@@ -1751,7 +1751,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                     {
                         // Height follows the same rules as width, using the height of
                         // percentageSize as the base. For example, 25% of 80 gives 20.
-                        result.Height = (int)((float)percHeightBase * (this.height.Value / 100.0f));
+                        result.Height = (int)(percHeightBase * (this.height.Value / 100.0f));
                         heightSpecified = true;
                     }
                 }
@@ -1800,7 +1800,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         internal static Flags ToBorder3DSide(BorderSides sides)
         {
-            Flags flags = (Flags)0;
+            Flags flags = 0;
             // None maps to no sides. Each remaining flag is copied to the matching Border3DSide
             // flag.
             if (BorderSides.None != sides)
@@ -2673,7 +2673,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             {
                 // The reference check comes first, so two nulls and the shared Auto instance
                 // compare equal without touching fields.
-                if ((object)a == (object)b) return true;
+                if (a == b) return true;
 
                 if (null == a || null == b) return false;
 

@@ -484,7 +484,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         /// A checker assigned while already in edit mode is told about edit mode at once, since it
         /// would otherwise miss the earlier enter.
         /// </summary>
-        [LocalizedDescription("LD_UltraFormattedTextEditor_P_SpellChecker"), LocalizedCategory("LC_Behavior"), DefaultValue((string) null), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+        [LocalizedDescription("LD_UltraFormattedTextEditor_P_SpellChecker"), LocalizedCategory("LC_Behavior"), DefaultValue(null), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public IUltraSpellChecker SpellChecker
         {
             get

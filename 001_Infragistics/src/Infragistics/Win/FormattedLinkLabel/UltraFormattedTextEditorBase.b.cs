@@ -136,7 +136,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
                     // Slot index and property id line up, because appearancePropIds follows the
                     // order of AppearanceIndex.
-                    this.NotifyPropChange(((PropertyIds[])this.appearancePropIds)[index], null);
+                    this.NotifyPropChange(this.appearancePropIds[index], null);
 
                 }
 	        }
@@ -157,7 +157,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                     this.appearanceHolders[index] != null)
                 {
 	                this.appearanceHolders[index].Reset();
-	                this.NotifyPropChange(((PropertyIds[])this.appearancePropIds)[index]);
+	                this.NotifyPropChange(this.appearancePropIds[index]);
                 }
             }
 
@@ -1994,7 +1994,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
             // Merging clears the flags it resolves. Zero means every requested property is set, so
             // defaults are not needed.
-            if ((long)requestedProps == 0)
+            if (requestedProps == 0)
                 return;
 
             if (resolveDefaults == false)

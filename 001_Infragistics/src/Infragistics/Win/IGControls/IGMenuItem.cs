@@ -941,7 +941,7 @@ namespace Infragistics.Win.IGControls
 		/// </summary>
 		private static Image CopyImageHelper( Image original, Size imageSize, bool makeTransparent )
 		{
-			Image image = DrawUtility.CopyImage( original, (ImageAttributes)null, imageSize );
+			Image image = DrawUtility.CopyImage( original, null, imageSize );
 
 			if ( makeTransparent && image is Bitmap )
 			{
@@ -1301,7 +1301,7 @@ namespace Infragistics.Win.IGControls
 					Rectangle glassRect = rect;
 					// The white glass overlay covers the top half, fading from alpha 240 to 50.
 					// The cast truncates: a height of 21 gives a 10-pixel overlay.
-					int glassHeight = (int)( ((float)rect.Height) * bottomOfHighlightRatio );
+					int glassHeight = (int)( rect.Height * bottomOfHighlightRatio );
 					glassRect.Height = glassHeight;
 
 					Color highlight = Color.FromArgb( 240, Color.White );
@@ -1336,7 +1336,7 @@ namespace Infragistics.Win.IGControls
                     e.Graphics.FillRectangle(gradientBrush, rect);
 
                     Rectangle glassRect = rect;
-                    int glassHeight = (int)(((float)rect.Height) * bottomOfHighlightRatio);
+                    int glassHeight = (int)(rect.Height * bottomOfHighlightRatio);
                     glassRect.Height = glassHeight;
 
                     Color highlight = Color.FromArgb(240, Color.White);

@@ -210,7 +210,7 @@ namespace Infragistics.Win.IGControls
                     break;
                 default:
                     {
-                        Log(MethodBase.GetCurrentMethod(), NativeWindowMethods.GetWindowMessageName((int)m.Msg));
+                        Log(MethodBase.GetCurrentMethod(), NativeWindowMethods.GetWindowMessageName(m.Msg));
                         break;
                     }
             }
@@ -570,7 +570,7 @@ namespace Infragistics.Win.IGControls
 
         private static UIElementButtonState GetButtonState(bool enabled, bool hottracked, bool isDown)
         {
-            UIElementButtonState result = (UIElementButtonState)0;
+            UIElementButtonState result = 0;
 
             if (!enabled)
                 result |= UIElementButtonState.Inactive;

@@ -159,7 +159,7 @@ namespace Infragistics.Win.Misc
 		{
 			UltraNavigationBar navigationBar = this.NavigationBar;
 
-			ControlUIState controlState = navigationBar != null ? navigationBar.State : (ControlUIState)0;
+			ControlUIState controlState = navigationBar != null ? navigationBar.State : 0;
 
 			UltraWinNavigationBar.NavigationBarAppearanceManager appearanceManager = navigationBar != null ? navigationBar.AppearanceManager : null;
 

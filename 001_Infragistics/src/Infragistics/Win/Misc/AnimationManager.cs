@@ -225,7 +225,7 @@ namespace Infragistics.Win.Misc
 
             // The fraction of the duration that has elapsed. For example, 150 ms into a 600 ms
             // animation gives 0.25. Any value of 1 or more ends the sequence.
-            double currentProgress = (double)this.stopwatch.ElapsedMilliseconds / (double)this.animationDuration;
+            double currentProgress = this.stopwatch.ElapsedMilliseconds / (double)this.animationDuration;
 
             if (1 <= currentProgress)
             {

@@ -402,7 +402,7 @@ namespace Infragistics.Win.Misc
 				this.Padding, 
 				false, 
 				UIElementBorderStyle.None, 
-				(Border3DSide)0, 
+				0, 
 				imageAlign );
 
 			return requiredImageAndTextSize;

@@ -86,10 +86,10 @@ namespace Infragistics.Win.Misc
 			// X 100 and progress 0.5 give start X -20, and halfway from -20 to 100 is 40.
 			double pctDone = 1.0 - this.previousAnimationProgress;
 
-			int newX = (int)((double)deltaX / pctDone) + this.animationEnd.X;
-			int newY = (int)((double)deltaY / pctDone) + this.animationEnd.Y;
-			int newW = (int)((double)deltaW / pctDone) + this.animationEnd.Width;
-			int newH = (int)((double)deltaH / pctDone) + this.animationEnd.Height;
+			int newX = (int)(deltaX / pctDone) + this.animationEnd.X;
+			int newY = (int)(deltaY / pctDone) + this.animationEnd.Y;
+			int newW = (int)(deltaW / pctDone) + this.animationEnd.Width;
+			int newH = (int)(deltaH / pctDone) + this.animationEnd.Height;
 
 			this.animationStart = new Rectangle(newX, newY, newW, newH);
 

@@ -53,7 +53,7 @@ namespace Infragistics.Win.Misc
 			{
 				// Zero means no sides, matching the None border style for Office 2007; the setter
 				// still stores the value in the base, but this getter ignores it.
-				return IsOffice2007Style ? (System.Windows.Forms.Border3DSide)0 : System.Windows.Forms.Border3DSide.Bottom;
+				return IsOffice2007Style ? 0 : System.Windows.Forms.Border3DSide.Bottom;
 			}
 			set
 			{

@@ -329,8 +329,8 @@ namespace Infragistics.Win.Misc
         /// Alpha levels used to tint the default grip image: faint for red pixels, almost opaque
         /// for black and white pixels.
         /// </summary>
-        private static readonly byte OPACITY_LIGHT = (byte)0x20;
-        private static readonly byte OPACITY_DARK = (byte)0xe0;
+        private static readonly byte OPACITY_LIGHT = 0x20;
+        private static readonly byte OPACITY_DARK = 0xe0;
 
         #region Constructor
 

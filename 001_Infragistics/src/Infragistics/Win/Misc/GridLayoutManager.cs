@@ -70,11 +70,11 @@ namespace Infragistics.Win.Misc
                 // Each cell has a 10-pixel gap before it, plus 10 pixels for every earlier column.
                 // With column 2 and width 100.4: x = 10+20+round(200.8) = 231.
                 int horizontalOffset = 10 + 10 * columNumber;
-                int x = containerBounds.X + horizontalOffset + (int)Math.Round( (double)columNumber * this.actualColumnWidth ); ;
+                int x = containerBounds.X + horizontalOffset + (int)Math.Round( columNumber * this.actualColumnWidth ); ;
 
                 int rowNumber = gridLayoutConstraint.Row;
                 int verticalOffset = 10 + 10 * rowNumber;
-                int y = containerBounds.Y + verticalOffset + (int)Math.Round( (double)rowNumber * this.actualRowHeight );
+                int y = containerBounds.Y + verticalOffset + (int)Math.Round( rowNumber * this.actualRowHeight );
 
                 // The size is truncated while the position is rounded, so neighbouring cells can
                 // be one pixel apart but never overlap.

@@ -123,7 +123,7 @@ namespace Infragistics.Win.Misc
 
 				// Casting both sides to object makes this a reference comparison that skips any
 				// overloaded operator. Assigning the same instance again raises no notification.
-				if ((object)value != (object)this.appearanceHolder.Appearance)
+				if (value != this.appearanceHolder.Appearance)
 				{
 					this.appearanceHolder.Appearance = value;
 

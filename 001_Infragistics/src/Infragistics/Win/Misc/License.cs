@@ -931,7 +931,7 @@ namespace Infragistics.Win.Misc
 			if ( label == null )
 				return;
 
-			ImageAndTextUIElementEx imageTextElement = (ImageAndTextUIElementEx)this.ImageAndTextElement;
+			ImageAndTextUIElementEx imageTextElement = this.ImageAndTextElement;
 
 			imageTextElement.Text = label.Text;
 			imageTextElement.HotkeyPrefix = label.HotkeyStyle;

@@ -492,7 +492,7 @@ namespace Infragistics.Win.Misc
                 UltraNavigationBar navBar = this.buttonElement.NavigationBar;
                 UltraNavigationBarUIElement navBarElement = navBar == null
                     ? null
-                    : navBar.UIElement as UltraNavigationBarUIElement;
+                    : navBar.UIElement;
 
                 if (navBarElement == null)
                     return null;

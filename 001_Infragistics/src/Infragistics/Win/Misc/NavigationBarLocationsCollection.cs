@@ -425,7 +425,7 @@ namespace Infragistics.Win.Misc
             this.OnCollectionChanged();
 
             if (notify)
-                this.NotifyPropChange((Enum)NavigationBarPropertyIds.ItemAdded);
+                this.NotifyPropChange(NavigationBarPropertyIds.ItemAdded);
 
         } //InsertHelper
 
@@ -446,7 +446,7 @@ namespace Infragistics.Win.Misc
             this.OnCollectionChanged();
 
             if (notify)
-                this.NotifyPropChange((Enum)NavigationBarPropertyIds.ItemRemoved);
+                this.NotifyPropChange(NavigationBarPropertyIds.ItemRemoved);
         }
 
         #endregion Internal Methods 
@@ -539,7 +539,7 @@ namespace Infragistics.Win.Misc
                 this.AddHelper(navBar, location, false);
             }
 
-            this.NotifyPropChange((Enum)NavigationBarPropertyIds.ItemAdded);
+            this.NotifyPropChange(NavigationBarPropertyIds.ItemAdded);
         }
 
 		/// <summary>
@@ -600,7 +600,7 @@ namespace Infragistics.Win.Misc
             }
 
             if (notify && count > 0)
-                this.NotifyPropChange((Enum)NavigationBarPropertyIds.CollectionCleared);
+                this.NotifyPropChange(NavigationBarPropertyIds.CollectionCleared);
         }
         #endregion // Add, Insert, Remove, Clear 
 
@@ -614,7 +614,7 @@ namespace Infragistics.Win.Misc
         {
             // Child property changes are forwarded under the Locations id with the original change
             // nested inside, so listeners can see which child changed.
-            this.NotifyPropChange((Enum)NavigationBarPropertyIds.Locations, propChange);
+            this.NotifyPropChange(NavigationBarPropertyIds.Locations, propChange);
         }
 
         internal void OnCollectionChanged()

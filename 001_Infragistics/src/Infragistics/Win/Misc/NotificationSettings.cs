@@ -158,7 +158,7 @@ namespace Infragistics.Win.Misc
 
                 // Compared by reference, so assigning an equal but distinct image still raises a
                 // change notification.
-                if ((object)value != (object)this.image)
+                if (value != this.image)
                 {
                     this.image = value;
                     this.NotifyPropChange(ValidatorPropertyIds.Image);
@@ -171,7 +171,7 @@ namespace Infragistics.Win.Misc
         }
         public void ResetImage()
         {
-            this.Image = (Image)null;
+            this.Image = null;
         }
 
         [LocalizedCategoryAttribute("LC_ValidatorNotification"), LocalizedDescriptionAttribute("NotificationSettings_P_Sound")]
@@ -530,7 +530,7 @@ namespace Infragistics.Win.Misc
                         this.image = (Image)Utils.DeserializeProperty(val, typeof(Image), this.image);
                         break;
                     case "Sound":
-                        this.sound = (object)Utils.DeserializeProperty(val, typeof(object), this.sound);
+                        this.sound = Utils.DeserializeProperty(val, typeof(object), this.sound);
                         break;
                     case "Text":
                         this.text = (string)Utils.DeserializeProperty(val, typeof(string), this.text);
@@ -540,7 +540,7 @@ namespace Infragistics.Win.Misc
                         {
                             // Tag's entry name is not a constant, so it cannot be a case label and
                             // is matched here instead.
-                            this.tagValue = (object)Utils.DeserializeProperty(val, typeof(object), this.tagValue);
+                            this.tagValue = Utils.DeserializeProperty(val, typeof(object), this.tagValue);
                         }
                         break;
                 }

@@ -249,7 +249,7 @@ namespace Infragistics.Win.Misc
 
 			this.InternalInsert( index, tile );
 
-			this.NotifyPropChange( (Enum)this.PropertyID );
+			this.NotifyPropChange( this.PropertyID );
 		}
 
 		/// <summary>
@@ -271,7 +271,7 @@ namespace Infragistics.Win.Misc
 		{
 			this.InternalRemove( tile, shouldDispose );
 
-			this.NotifyPropChange( (Enum)this.PropertyID );
+			this.NotifyPropChange( this.PropertyID );
 		}
 
 		/// <summary>
@@ -292,7 +292,7 @@ namespace Infragistics.Win.Misc
 		{
 			this.InternalRemoveAt( index, shouldDispose );
 
-			this.NotifyPropChange( (Enum)this.PropertyID );
+			this.NotifyPropChange( this.PropertyID );
 		}
 
 		#endregion Wrapper methods

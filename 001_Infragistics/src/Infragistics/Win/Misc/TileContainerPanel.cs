@@ -109,7 +109,7 @@ namespace Infragistics.Win.Misc
 
                 // The added control may be the one returned by AddTile rather than the one passed
                 // in.
-                base.Add( (Control)value );
+                base.Add( value );
 
                 if ( this.tileContainerPanel.DesignMode && value is UltraTile )
                     this.tileContainerPanel.ScrollControlIntoView( value );

@@ -26,7 +26,7 @@ namespace Infragistics.Win.Misc
         /// implement that interface or the cast throws.
         /// </summary>
         public TileContainerPanelUIElement(TileContainerPanel tileContainerPanel)
-            : base(tileContainerPanel, (IUltraControl)tileContainerPanel.OwnerTilePanel)
+            : base(tileContainerPanel, tileContainerPanel.OwnerTilePanel)
         {
             this.tileContainerPanel = tileContainerPanel;
         }
@@ -172,7 +172,7 @@ namespace Infragistics.Win.Misc
                     if (emptyTileAreaElement == null)
                         emptyTileAreaElement = new EmptyTileAreaUIElement(this);
 
-                    emptyTileAreaElement.Rect = (Rectangle)emptyTileAreas[i];
+                    emptyTileAreaElement.Rect = emptyTileAreas[i];
                     this.ChildElements.Add(emptyTileAreaElement);
                 }
 

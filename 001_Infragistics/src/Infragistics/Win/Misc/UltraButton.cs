@@ -465,7 +465,7 @@ namespace Infragistics.Win.Misc
 
             // In case there's no UltraButtonUIElement render us in the normal state.
             else
-                this.ResolveAppearance((UIElementButtonState)0, ref appearance, ref requestedProps);
+                this.ResolveAppearance(0, ref appearance, ref requestedProps);
         }
 
         // Return Shape image dimensions for preferred size

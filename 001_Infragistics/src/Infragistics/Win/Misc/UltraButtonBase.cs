@@ -513,7 +513,7 @@ namespace Infragistics.Win.Misc
 
 			// now calculate the preferred size for the image and text
 			//
-			Size newSize = this.GetRequiredImageAndTextSize((Size)proposedSize);
+			Size newSize = this.GetRequiredImageAndTextSize(proposedSize);
 
 			// add the border size
 			//

@@ -516,7 +516,7 @@ namespace Infragistics.Win.Misc
                 {
 					// The collection receives this control as its image-list provider so that
 					// index-based images resolve against ImageList.
-					this.appearances = new AppearancesCollection( (IImageListProvider)this );
+					this.appearances = new AppearancesCollection( this );
 					this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                 }
 

@@ -1309,7 +1309,7 @@ namespace Infragistics.Win.Misc
                 {
                     // Created without an image list provider; the change handler is hooked so
                     // edits inside the collection are reported.
-                    appearances = new AppearancesCollection((IImageListProvider)null);
+                    appearances = new AppearancesCollection(null);
                     appearances.SubObjectPropChanged += SubObjectPropChangeHandler;
                 }
                 return appearances;

@@ -32,7 +32,7 @@ namespace Infragistics.Win.Misc
         /// Initializes a new <see cref="UltraDesktopAlertShowWindowInfo"/> instance.
         /// </summary>
         public UltraDesktopAlertShowWindowInfo()
-            : this(string.Empty, string.Empty, (Image)null)
+            : this(string.Empty, string.Empty, null)
         {
 
             
@@ -44,7 +44,7 @@ namespace Infragistics.Win.Misc
         /// <param name="caption">Caption of the desktop alert.</param>
         /// <param name="text">Text of the desktop alert.</param>
         public UltraDesktopAlertShowWindowInfo(string caption, string text)
-            : this(caption, text, (Image)null)
+            : this(caption, text, null)
         {
         }
 

@@ -937,16 +937,16 @@ namespace Infragistics.Win.Misc
 				switch(navdir)
 				{
 					case AccessibleNavigation.FirstChild:				
-						return GetChild((int)0);
+						return GetChild(0);
 						
 					case AccessibleNavigation.LastChild:
 						if (this.dropDownButton.Style == SplitButtonDisplayStyle.DropDownButtonOnly)
 						{
-							return GetChild((int)0);
+							return GetChild(0);
 						}
 						else
 						{
-							return GetChild((int)1);
+							return GetChild(1);
 						}
 			
 					default:

@@ -199,7 +199,7 @@ namespace Infragistics.Win.Misc
 			groupBox.ResolveHeaderAppearance( ref appData, ref flags );
 			groupBox.ResolveAppearance( ref appData, ref flags );
 
-			Image image = appData.GetImage( null ) as Image;
+			Image image = appData.GetImage( null );
 			if ( image != null )
 				imageSize = image.Size;
 

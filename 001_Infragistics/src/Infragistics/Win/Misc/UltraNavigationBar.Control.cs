@@ -1805,7 +1805,7 @@ namespace Infragistics.Win.Misc
 			//
 			PropChangeInfo trigger = propChange.FindTrigger( null );
 
-			Enum triggerPropId = null == trigger ? NavigationBarPropertyIds.Undefined : trigger.PropId as Enum;
+			Enum triggerPropId = null == trigger ? NavigationBarPropertyIds.Undefined : trigger.PropId;
 			// Reduces the trigger's id to a NavigationBarPropertyIds value, or 0 when the trigger
 			// comes from another enum. A font trigger therefore shows up only through
 			// triggerPropId.
@@ -2329,7 +2329,7 @@ namespace Infragistics.Win.Misc
 				case LocationElementKind.DropDownButton:
 				{
 					LocationDropDownButtonUIElement ddButtonElem = element as LocationDropDownButtonUIElement;
-					LocationUIElement locElem = null != ddButtonElem ? ddButtonElem.LocationElement as LocationUIElement : null;
+					LocationUIElement locElem = null != ddButtonElem ? ddButtonElem.LocationElement : null;
 				
 					if ( null != locElem )
 						this.ExpansionManager.ExpandLocation( location, locElem.DropDownLocation );
@@ -2389,7 +2389,7 @@ namespace Infragistics.Win.Misc
 		/// <param name="requestedProps"></param>
 		public void ResolveActionButtonAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
-			this.ResolveActionButtonAppearance( (UltraNavigationBarActionButton)null, ref appearance, ref requestedProps, NavigationBarButtonUIState.Normal );
+			this.ResolveActionButtonAppearance( null, ref appearance, ref requestedProps, NavigationBarButtonUIState.Normal );
 		}
 
 		/// <summary>
@@ -3699,7 +3699,7 @@ namespace Infragistics.Win.Misc
 				{
 					this.VerifyList( );
 					
-					return (UltraNavigationBarLocation)base[index];
+					return base[index];
 				}
 			}
 
@@ -4143,7 +4143,7 @@ namespace Infragistics.Win.Misc
 										indexOfActive = list.IndexOf( activeLocation.UIElement );
 										index = activateNext ? indexOfActive + 1 : indexOfActive - 1;
 										index = Math.Max( index, 0 );
-										index = Math.Min( index, (int)( list.Count - 1 ) );
+										index = Math.Min( index, list.Count - 1 );
 										newLoc = list[index].Location;
 									}
 								}

@@ -501,7 +501,7 @@ namespace Infragistics.Win.Misc
             // The base call handles the button appearances. Here, only a change raised by the root
             // of the list appearance is forwarded, under its own id, and the original change is
             // passed along as the inner info.
-            if (appearanceHolder != null && appearanceHolder[dropDownListIndex] != null && propChange.Source == (object)appearanceHolder[dropDownListIndex].RootAppearance)
+            if (appearanceHolder != null && appearanceHolder[dropDownListIndex] != null && propChange.Source == appearanceHolder[dropDownListIndex].RootAppearance)
             {
                 propertyId = NavigationBarPropertyIds.DropDownListAppearance;
             }

@@ -662,7 +662,7 @@ namespace Infragistics.Win.Misc
             {
                 if ( this.appearances == null)
                 {
-                    this.appearances = new AppearancesCollection( (IImageListProvider)null );
+                    this.appearances = new AppearancesCollection( null );
                     this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                 }
                     
@@ -1365,7 +1365,7 @@ namespace Infragistics.Win.Misc
 		/// <param name="peekLocation">This parameter dictates which location the PeekPopup should show itself at.</param>
 		public void Show(Point location, PeekLocation peekLocation = PeekLocation.Default)
 		{
-			this.Show( (Control)null, location, peekLocation );
+			this.Show( null, location, peekLocation );
 		}
 
 

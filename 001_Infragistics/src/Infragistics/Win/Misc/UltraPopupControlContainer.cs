@@ -456,7 +456,7 @@ namespace Infragistics.Win.Misc
 		public void Show( Point location )
 		{
 			// The null owner makes Show(PopupInfo) create the temporary tool-window owner.
-			this.Show( (Control)null, location );
+			this.Show( null, location );
 		}
 
 		/// <summary>

@@ -773,7 +773,7 @@ namespace Infragistics.Win.Misc {
 		/// <summary>
 		/// Gets or sets the control displayed in the tile.
 		/// </summary>
-		[ DefaultValue( (string)null ), LocalizedCategory( "LC_Data" ), LocalizedDescription( "LD_UltraTile_P_Control" ),
+		[ DefaultValue( null ), LocalizedCategory( "LC_Data" ), LocalizedDescription( "LD_UltraTile_P_Control" ),
 		TypeConverter( "Infragistics.Win.Misc.Design.ControlPropertyTypeConverter, Infragistics4.Win.v19.1.Design, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" ) ]
 		public Control Control
 		{

@@ -2647,7 +2647,7 @@ namespace Infragistics.Win.Misc
             {
                 if (appearances == null)
                 {
-                    appearances = new AppearancesCollection((IImageListProvider)this);
+                    appearances = new AppearancesCollection(this);
                     appearances.SubObjectPropChanged += SubObjectPropChangeHandler;
                 }
                 return appearances;
@@ -3234,7 +3234,7 @@ namespace Infragistics.Win.Misc
             {
                 if (tileSettings == null)
                 {
-                    tileSettings = new UltraTileSettings((object)this);
+                    tileSettings = new UltraTileSettings(this);
                     tileSettings.SubObjectPropChanged += SubObjectPropChangeHandler;
                 }
                 return tileSettings;

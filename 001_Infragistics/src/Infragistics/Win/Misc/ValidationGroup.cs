@@ -213,7 +213,7 @@ namespace Infragistics.Win.Misc
                 if (value != this.enabled)
                 {
                     this.enabled = value;
-                    this.NotifyPropChange((Enum)ValidatorPropertyIds.Enabled);
+                    this.NotifyPropChange(ValidatorPropertyIds.Enabled);
                 }
             }
         }
@@ -371,7 +371,7 @@ namespace Infragistics.Win.Misc
         {
             // Property changes from attached objects are reported as a ValidationGroup change, and
             // the original change info is passed along.
-            this.NotifyPropChange((Enum)ValidatorPropertyIds.ValidationGroup, propChange);
+            this.NotifyPropChange(ValidatorPropertyIds.ValidationGroup, propChange);
         }
 
         #endregion // Base Class Overrides

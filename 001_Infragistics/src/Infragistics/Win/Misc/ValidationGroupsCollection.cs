@@ -237,7 +237,7 @@ namespace Infragistics.Win.Misc
 			this.OnCollectionChanged();
 
 			if (notify)
-				this.NotifyPropChange((Enum)ValidatorPropertyIds.ValidationGroupAdded);
+				this.NotifyPropChange(ValidatorPropertyIds.ValidationGroupAdded);
 		}
 
 		internal void RemoveHelper(int index, bool notify)
@@ -253,7 +253,7 @@ namespace Infragistics.Win.Misc
             this.OnCollectionChanged();
 
 			if (notify)
-				this.NotifyPropChange((Enum)ValidatorPropertyIds.ValidationGroupRemoved);
+				this.NotifyPropChange(ValidatorPropertyIds.ValidationGroupRemoved);
 		}
 
 		private void VerifyGroupCanBelongToCollection(ValidationGroup group)
@@ -357,7 +357,7 @@ namespace Infragistics.Win.Misc
                     group.Dispose();
             }
             if (notify && count > 0)
-                this.NotifyPropChange((Enum)ValidatorPropertyIds.ValidationGroupsCollectionCleared);
+                this.NotifyPropChange(ValidatorPropertyIds.ValidationGroupsCollectionCleared);
 
         }
 
@@ -371,7 +371,7 @@ namespace Infragistics.Win.Misc
         /// </summary>
         protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
         {
-            this.NotifyPropChange((Enum)ValidatorPropertyIds.ValidationGroups, propChange);
+            this.NotifyPropChange(ValidatorPropertyIds.ValidationGroups, propChange);
         }
 
         internal void OnCollectionChanged()

@@ -321,7 +321,7 @@ namespace Infragistics.Win.Notifications
                 if (shiftAppearance)
                     rectInsideBorders = NotificationUIElement.AdjustRectForShadow(rectInsideBorders);
 
-                drawParams.DrawImage(image, rectInsideBorders, true, (ImageAttributes)null);
+                drawParams.DrawImage(image, rectInsideBorders, true, null);
             }
             else
             {

@@ -1777,7 +1777,7 @@ namespace Infragistics.Win.Peek
             {
                 peekControl.AccessibleRole = AccessibleRole.Window;
 
-                this.mainElementAccessibleObject = new UIElementAccessibleObject( (UIElement)peekControl.ControlUIElement, AccessibleRole.Window ).AccessibleObject;
+                this.mainElementAccessibleObject = new UIElementAccessibleObject( peekControl.ControlUIElement, AccessibleRole.Window ).AccessibleObject;
             }
 
             public override AccessibleObject HitTest( int x, int y )

@@ -924,7 +924,7 @@ namespace Infragistics.Win.Printing
 			for(int i = 0; i < markersHorz.Length; i++)
 			{
 				string s = markersHorz[i].ToString();
-				this.textMarkersHorz[i] = new RulerTextMarker(s, DrawUtility.MeasureString(g, s, font, DrawUtility.GetGdiDrawStringFlags((UltraControlBase)this.previewMetrics.Control)));
+				this.textMarkersHorz[i] = new RulerTextMarker(s, DrawUtility.MeasureString(g, s, font, DrawUtility.GetGdiDrawStringFlags(this.previewMetrics.Control)));
 			}
 
 			int[] markersVert = this.CalculateTextMarkers(false);
@@ -932,7 +932,7 @@ namespace Infragistics.Win.Printing
 			for(int i = 0; i < markersVert.Length; i++)
 			{
 				string s = markersVert[i].ToString();
-				this.textMarkersVert[i] = new RulerTextMarker(s, DrawUtility.MeasureString(g, s, font, DrawUtility.GetGdiDrawStringFlags((UltraControlBase)this.previewMetrics.Control)));
+				this.textMarkersVert[i] = new RulerTextMarker(s, DrawUtility.MeasureString(g, s, font, DrawUtility.GetGdiDrawStringFlags(this.previewMetrics.Control)));
 			}
 		}
 
@@ -1027,12 +1027,12 @@ namespace Infragistics.Win.Printing
 			// The maximum extent becomes the label list. For 850 (8.5 in) in inches: 8.5 units, 1
 			// per marker, so 8 markers plus one for the 0.5 remainder gives labels 1 through 9. In
 			// centimeters: 21.59 units gives 22 labels.
-			double extentInInches = (double)this.maxExtentInHundredthsOfInch / 100d;
+			double extentInInches = this.maxExtentInHundredthsOfInch / 100d;
 			double unitsCount = extentInInches * this.UnitsPerInch( horizontal );
 			int unitsPerMarker = this.CalculateUnitsPerMarker();
 			int markersCount = (int)(unitsCount / unitsPerMarker);
 			// Round to the nearest integer
-			if (unitsCount % (double)unitsPerMarker >= (double)unitsPerMarker / 2)
+			if (unitsCount % unitsPerMarker >= (double)unitsPerMarker / 2)
 				markersCount++;
 			int[] res = new int[markersCount];
 			for(int i = 0; i < markersCount; i++)

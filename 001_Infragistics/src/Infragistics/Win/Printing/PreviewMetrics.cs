@@ -1832,8 +1832,8 @@ namespace Infragistics.Win.Printing
             SizeF actSelSize = new SizeF(selectionRect.Width / visibleZoom, selectionRect.Height / visibleZoom);
 
             // determine new zoom factor
-            double horzMaxZoom = Infragistics.Win.Misc.Utilities.Round((double)this.ActualClientSize.Width / (double)actSelSize.Width - 0.0005d, 3);
-            double vertMaxZoom = Infragistics.Win.Misc.Utilities.Round((double)this.ActualClientSize.Height / (double)actSelSize.Height - 0.0005d, 3);
+            double horzMaxZoom = Infragistics.Win.Misc.Utilities.Round(this.ActualClientSize.Width / (double)actSelSize.Width - 0.0005d, 3);
+            double vertMaxZoom = Infragistics.Win.Misc.Utilities.Round(this.ActualClientSize.Height / (double)actSelSize.Height - 0.0005d, 3);
             double newZoom = Math.Min(horzMaxZoom, vertMaxZoom);
 
             Point selectionCenter = new Point(selectionRect.X + selectionRect.Width / 2, selectionRect.Y + selectionRect.Height / 2);
@@ -1890,8 +1890,8 @@ namespace Infragistics.Win.Printing
             SizeF actPageSize = new SizeF(actPageWidth, actPageHeight);
 
             // determine new zoom factor
-            double horzMinZoom = Infragistics.Win.Misc.Utilities.Round((double)selectionRect.Width / (double)actPageSize.Width - 0.0005d, 3);
-            double vertMinZoom = Infragistics.Win.Misc.Utilities.Round((double)selectionRect.Height / (double)actPageSize.Height - 0.0005d, 3);
+            double horzMinZoom = Infragistics.Win.Misc.Utilities.Round(selectionRect.Width / (double)actPageSize.Width - 0.0005d, 3);
+            double vertMinZoom = Infragistics.Win.Misc.Utilities.Round(selectionRect.Height / (double)actPageSize.Height - 0.0005d, 3);
             double newZoom = Math.Max(horzMinZoom, vertMinZoom);
 
             Point selectionCenter = new Point(selectionRect.X + selectionRect.Width / 2, selectionRect.Y + selectionRect.Height / 2);
@@ -2697,7 +2697,7 @@ namespace Infragistics.Win.Printing
             // Subtracting 0.0005 before rounding to 3 places makes the result round down. For
             // example, a ratio of 0.8127 gives 0.812, so the pages never overflow by a rounding
             // pixel.
-            double widthZoom = Infragistics.Win.Misc.Utilities.Round((double)availableSize.Width / (double)displayWidth - 0.0005d, 3);
+            double widthZoom = Infragistics.Win.Misc.Utilities.Round(availableSize.Width / (double)displayWidth - 0.0005d, 3);
             double heightZoom;
 
             if (!includeHeight)
@@ -2711,7 +2711,7 @@ namespace Infragistics.Win.Printing
                 // get the screen res so we know the number of pixels per inch
                 int displayHeight = (int)(availableHeight * actualDpi.Y);
 
-                heightZoom = Infragistics.Win.Misc.Utilities.Round((double)availableSize.Height / (double)displayHeight - 0.0005d, 3);
+                heightZoom = Infragistics.Win.Misc.Utilities.Round(availableSize.Height / (double)displayHeight - 0.0005d, 3);
 
                 heightZoom = Math.Min(widthZoom, heightZoom);
             }
@@ -3640,7 +3640,7 @@ namespace Infragistics.Win.Printing
             Hi += Lo - 1;
             while (Lo <= Hi)
             {
-                Mid = (int)((Lo + Hi) >> 1);
+                Mid = (Lo + Hi) >> 1;
                 if (this.fixedRows[Mid].VerticalScrollOrigin > vertScrollPos)
                     Hi = Mid - 1;
                 else if (this.fixedRows[Mid].VerticalScrollBottom < vertScrollPos)
@@ -3672,7 +3672,7 @@ namespace Infragistics.Win.Printing
 
             while (Lo <= Hi)
             {
-                Mid = (int)((Lo + Hi) >> 1);
+                Mid = (Lo + Hi) >> 1;
 
                 if (Mid == FirstRow &&
                     previewRows[Mid].FixedRowOriginY > adjustedVertScrollPos)
@@ -3816,7 +3816,7 @@ namespace Infragistics.Win.Printing
             Hi += Lo - 1;
             while (Lo <= Hi)
             {
-                Mid = (int)((Lo + Hi) >> 1);
+                Mid = (Lo + Hi) >> 1;
                 if (this.fixedRows[Mid].FirstPreviewRow > previewRow)
                     Hi = Mid - 1;
                 else if (this.fixedRows[Mid].LastPreviewRow < previewRow)
@@ -3842,7 +3842,7 @@ namespace Infragistics.Win.Printing
             Hi += Lo - 1;
             while (Lo <= Hi)
             {
-                Mid = (int)((Lo + Hi) >> 1);
+                Mid = (Lo + Hi) >> 1;
                 if (this.previewRows[Mid].FirstPage > pageIndex)
                     Hi = Mid - 1;
                 else if (this.previewRows[Mid].LastPage < pageIndex)

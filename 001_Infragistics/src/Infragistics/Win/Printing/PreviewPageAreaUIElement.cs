@@ -785,15 +785,15 @@ namespace Infragistics.Win.Printing
 							if ( dy > 0 )
 							{
 								double startingZoom = this.mouseDownZoom;
-								double differenceFromMaxIfZoomAtStartingPoint = ( (double)previewControl.MaximumZoom / (double)this.mouseDownZoom );
-								double moveTerm = (double)dy / (double)( Infragistics.Win.Utilities.GetPrimaryScreen( ).Bounds.Height );
+								double differenceFromMaxIfZoomAtStartingPoint = ( (double)previewControl.MaximumZoom / this.mouseDownZoom );
+								double moveTerm = dy / (double)( Infragistics.Win.Utilities.GetPrimaryScreen( ).Bounds.Height );
 								zoom = startingZoom * Math.Pow( differenceFromMaxIfZoomAtStartingPoint, moveTerm );
 							}
 							else
 							{
 								double startingZoom = this.mouseDownZoom;
-								double differenceFromMaxIfZoomAtStartingPoint = ( (double)previewControl.MinimumZoom / (double)this.mouseDownZoom );
-								double moveTerm = (double)Math.Abs( dy ) / (double)( Infragistics.Win.Utilities.GetPrimaryScreen( ).Bounds.Height );
+								double differenceFromMaxIfZoomAtStartingPoint = ( (double)previewControl.MinimumZoom / this.mouseDownZoom );
+								double moveTerm = Math.Abs( dy ) / (double)( Infragistics.Win.Utilities.GetPrimaryScreen( ).Bounds.Height );
 								zoom = startingZoom * Math.Pow( differenceFromMaxIfZoomAtStartingPoint, moveTerm );
 							}
 

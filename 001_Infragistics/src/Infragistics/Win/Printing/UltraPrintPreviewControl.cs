@@ -470,7 +470,7 @@ namespace Infragistics.Win.Printing
             {
                 // Flags are combined. Exactly one mouse action flag is set per call because
                 // MouseActionResolved returns a single value.
-                UltraPrintPreviewControlStates state = (UltraPrintPreviewControlStates)0;
+                UltraPrintPreviewControlStates state = 0;
 
                 if (this.PageCount > 0)
                     state |= UltraPrintPreviewControlStates.Pages;

@@ -111,7 +111,7 @@ namespace Infragistics.Win.Touch
             if (value == 0 || max == 0)
                 return 0;
 
-            double factor = (double)value / (double)max;
+            double factor = value / (double)max;
 
             // using the entire range is way too high, so we'll cap at 1
             factor = Math.Min(factor, 1);
@@ -130,7 +130,7 @@ namespace Infragistics.Win.Touch
             max = Math.Abs(max);
 
             // the arbitrary divisor that we use to determine the range of values to taper against
-            double dlg = Math.Log((double)(max / min));
+            double dlg = Math.Log(max / min);
             factor = Math.Abs(factor * dlg);
             int tapered = (int)(max / Math.Pow(Math.E, factor));
 

@@ -72,7 +72,7 @@ namespace Infragistics.Win.Touch
 					// The low and high words of LParam are split into the y and x outputs in that
 					// order; the point is built as (x, y) to match.
 					TouchSupport.SplitInt32(unchecked((int)m.LParam.ToInt64()), out y, out x);
-					var screenPos = new Point((int)x, (int)y);
+					var screenPos = new Point(x, y);
 					TouchSupport.TranslatePhysicalToLogicalPoint(m.HWnd, ref screenPos);
 					GestureModes gestureModes;
 					bool gestureQueryStatus = this.GestureQueryStatus(screenPos, out gestureModes);
@@ -114,7 +114,7 @@ namespace Infragistics.Win.Touch
 						// Here the outputs are named x1, y1 in the reverse order of the call
 						// above, and the point swaps them back, giving the same (x, y) result.
 						TouchSupport.SplitInt32(extraInfo.ToInt32(), out x1, out y1);
-						var point = new Point((int)y1, (int)x1);
+						var point = new Point(y1, x1);
 						TouchSupport.TranslatePhysicalToLogicalPoint(m.HWnd, ref point);
 
 						// Real mouse input cancels a flick, but a move of under two pixels in both
@@ -214,7 +214,7 @@ namespace Infragistics.Win.Touch
 			// mode is reported back.
 			TouchSupport.RegisterGestures(queryArgs.Mode, this.Handle);
 
-			gestureModes = (GestureModes)(queryArgs != null ? queryArgs.Mode : GestureModes.None);
+			gestureModes = queryArgs != null ? queryArgs.Mode : GestureModes.None;
 			// A zero mode is reported as failure, so the caller then lets the default handler
 			// answer the system query.
 			return (uint)gestureModes != 0;

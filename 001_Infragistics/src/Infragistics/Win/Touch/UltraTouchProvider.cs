@@ -193,7 +193,7 @@ namespace Infragistics.Win.Touch
 		{
 			base.OnPropertyChanged(e);
 
-			Enum propId = e.ChangeInfo.PropId as Enum;
+			Enum propId = e.ChangeInfo.PropId;
 
 			if (propId == null || !(propId is TouchProviderPropertyIds))
 				return;
@@ -390,7 +390,7 @@ namespace Infragistics.Win.Touch
 				if (cmpt is UltraTouchProvider &&
 					cmpt != this)
 				{
-					throw new NotSupportedException(UltraTouchProviderLocalizer.GetString((System.Globalization.CultureInfo)null, "UltraTouchProvider_LE_Exception_2"));
+					throw new NotSupportedException(UltraTouchProviderLocalizer.GetString(null, "UltraTouchProvider_LE_Exception_2"));
 				}
 			}
 		}

@@ -57,7 +57,7 @@ namespace Infragistics.Win.UIAutomation
 						// This method returns the IRawElementProviderSimple associated with our grid.
 						//						
 						msg.Result = AutomationInteropProvider.ReturnRawElementProvider(
-							 (IntPtr)msg.HWnd, (IntPtr)msg.WParam, (IntPtr)msg.LParam, (IRawElementProviderSimple)this.uiaProvider.UIAutomationProvider
+							 msg.HWnd, msg.WParam, msg.LParam, this.uiaProvider.UIAutomationProvider
 							 );
 
 						// Returning skips base.WndProc, so the default accessibility object does

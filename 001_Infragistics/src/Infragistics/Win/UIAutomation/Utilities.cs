@@ -534,7 +534,7 @@ namespace Infragistics.Win.UIAutomation
 			if ( rectangle.IsEmpty )
 				return SysWin.Rect.Empty;
 
-			return new SysWin.Rect( (double)rectangle.X, (double)rectangle.Y, (double)rectangle.Width, (double)rectangle.Height );
+			return new SysWin.Rect( rectangle.X, rectangle.Y, rectangle.Width, rectangle.Height );
 		}
 
 		#endregion //RectFromRectangle

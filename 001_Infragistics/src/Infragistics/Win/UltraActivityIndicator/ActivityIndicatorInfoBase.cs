@@ -172,7 +172,7 @@ using Infragistics.Shared;
                     // If no role exists, the role value is treated as Default, so without an
                     // explicit True the result falls back to False.
                     this.useOsThemesResolved = (DefaultableBoolean)StyleUtilities.CalculateResolvedValue(cr != null ? cr.ResolutionOrder : ResolutionOrder.Default,
-                        cr != null ? (object)cr.UseOsThemes : (object)DefaultableBoolean.Default, this.useOsThemes, DefaultableBoolean.Default, DefaultableBoolean.False);
+                        cr != null ? cr.UseOsThemes : DefaultableBoolean.Default, this.useOsThemes, DefaultableBoolean.Default, DefaultableBoolean.False);
                 }
                 // Both Default and False count as not using themes.
                 return this.useOsThemesResolved.HasValue ? this.useOsThemesResolved.Value == DefaultableBoolean.True : false;

@@ -1276,7 +1276,7 @@ namespace Infragistics.Win.UltraActivityIndicator
                     // The collection is created with no image list provider and hooked to the
                     // shared handler when first read; ShouldSerializeAppearances treats a
                     // never-read collection as empty.
-                    this.appearances = new AppearancesCollection((IImageListProvider)null);
+                    this.appearances = new AppearancesCollection(null);
                     this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                 }
 

@@ -75,7 +75,7 @@ namespace Infragistics.Win.UltraColorPalette
 				// alpha, so the degree of transparency is visible against the pattern.
 				byte A = (byte)this.GetValue(null);
 
-				Color alpha = Color.FromArgb((int)A, this.ColorPalette.Color);
+				Color alpha = Color.FromArgb(A, this.ColorPalette.Color);
 
 				using (Brush b = new SolidBrush(alpha))
 				{

@@ -150,16 +150,16 @@ namespace Infragistics.Win.UltraColorPalette
 					case ColorComponent.Saturation:
 					case ColorComponent.Luminance:
 					case ColorComponent.Alpha:
-						return (Int32)(255);
+						return 255;
 					case ColorComponent.Hue:
-						return (Int32)(359);
+						return 359;
 					case ColorComponent.Cyan:
 					case ColorComponent.Magenta:
 					case ColorComponent.Yellow:
 					case ColorComponent.Key:
-						return (Int32)(100);
+						return 100;
 					default:
-						return (Int32)(255);
+						return 255;
 				}
 			}
 
@@ -182,9 +182,9 @@ namespace Infragistics.Win.UltraColorPalette
 					case ColorComponent.Magenta:
 					case ColorComponent.Yellow:
 					case ColorComponent.Key:
-						return (Int32)(0);
+						return 0;
 					default:
-						return (Int32)(0);
+						return 0;
 				}
 			}
 
@@ -223,7 +223,7 @@ namespace Infragistics.Win.UltraColorPalette
 					case ColorComponent.Key:
 						return (int)(ColorPickerUtils.GetCMYKComponent(this.ColorPalette.Color, ColorComponent.Key) * 100);
 					default:
-						return (Int32)(0);
+						return 0;
 				}
 			}
 			#endregion //GetValue

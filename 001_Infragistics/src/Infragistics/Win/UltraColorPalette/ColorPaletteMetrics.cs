@@ -263,7 +263,7 @@ internal class ColorPaletteMetrics
         // If the hex box is wider than a label plus its box, half the excess goes to each. For
         // example, hex 70 and 30+20 gives 20, so each grows by 10. With an odd excess, one pixel
         // is lost to truncation.
-        float num3 = (float)hexColorEditorAreaSize.Width - (float)(int)num2;
+        float num3 = hexColorEditorAreaSize.Width - (float)num2;
         if (num3 > 0f)
         {
             colorComponentLabelSize.Width += (int)(num3 / 2f);
@@ -388,7 +388,7 @@ internal class ColorPaletteMetrics
         }
         Size size = ColorComponentLabelSize;
         int num2 = size.Width + colorComponentTextBoxSize.Width;
-        float num3 = (float)hexColorEditorAreaSize.Width - (float)(int)num2;
+        float num3 = hexColorEditorAreaSize.Width - (float)num2;
         if (num3 > 0f)
         {
             colorComponentLabelSize.Width += (int)(num3 / 2f);
@@ -467,7 +467,7 @@ internal class ColorPaletteMetrics
         if (colorPalette.ShowColorPreviewBoxResolved)
         {
             // The preview is two swatch columns wide and two rows high, rounded up.
-            colorPreviewAreaSize = new Size((int)Math.Ceiling((double)paletteInfo.ColumnWidth * 2.0), (int)Math.Ceiling((double)paletteInfo.RowHeight * 2.0));
+            colorPreviewAreaSize = new Size((int)Math.Ceiling(paletteInfo.ColumnWidth * 2.0), (int)Math.Ceiling(paletteInfo.RowHeight * 2.0));
         }
         else
         {
@@ -596,7 +596,7 @@ internal class ColorPaletteMetrics
         // The preview is a square as tall as the buttons, gap and hex box stacked, but never
         // smaller than two swatch rows.
         int num6 = num4 + 8 + hexColorEditorAreaSize.Height;
-        int val2 = (int)Math.Ceiling((double)paletteInfo.RowHeight * 2.0);
+        int val2 = (int)Math.Ceiling(paletteInfo.RowHeight * 2.0);
         num6 = Math.Max(num6, val2);
         colorPreviewAreaSize = new Size(num6, num6);
         empty.Width = colorPreviewAreaSize.Width;

@@ -190,7 +190,7 @@ namespace Infragistics.Win.UltraColorPalette
 			byte green = (byte)(255.0 * (1.0 - magenta) * (1.0 - key));
 			byte blue = (byte)(255.0 * (1.0 - yellow) * (1.0 - key));
 
-			return Color.FromArgb((int)red, (int)green, (int)blue);
+			return Color.FromArgb(red, green, blue);
 		}
 
 		#endregion //GetColor(CMYK)
@@ -241,7 +241,7 @@ namespace Infragistics.Win.UltraColorPalette
 					return retColor;
 			}
 
-			return null as Color?;
+			return null;
 		}
 
 		#endregion //GetColorFromString

@@ -407,7 +407,7 @@ namespace Infragistics.Win.UltraColorPalette
 
         void IList<T>.Insert(int index, T item)
         {
-            this.Insert(index, (T)item);
+            this.Insert(index, item);
         }
         #endregion // Insert
 

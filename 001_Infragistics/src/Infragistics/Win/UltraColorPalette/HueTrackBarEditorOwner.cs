@@ -238,7 +238,7 @@ namespace Infragistics.Win.UltraColorPalette
             float percentage = ColorPickerUtils.GetPercentageFromPoint(ref p, ref trackRect, horizontal);
 
             // A fraction of 0 to 1 along the track maps onto 0 to 359; halfway gives 179.5.
-            return percentage * (float)maxH;
+            return percentage * maxH;
         }
 
         #endregion //GetHFromPoint
@@ -287,7 +287,7 @@ namespace Infragistics.Win.UltraColorPalette
                 {
                     int range = maxH - minH;
 
-                    float qS = (float)r.Width;
+                    float qS = r.Width;
 
                     // No more strips than hue steps are drawn: a 718-pixel-wide gradient uses 359
                     // strips of 2 pixels, while a 100-pixel one uses 100 strips of 1 pixel.

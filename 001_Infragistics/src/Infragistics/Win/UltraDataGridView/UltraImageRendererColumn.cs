@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraDataGridView
         /// </remarks>
         [LocalizedDescription("LD_UltraImageRendererColumn_P_DefaultImage")]
         [LocalizedCategory("LC_Appearance")]
-        [DefaultValue((string)null)]
+        [DefaultValue(null)]
         public Image DefaultImage
         {
             get

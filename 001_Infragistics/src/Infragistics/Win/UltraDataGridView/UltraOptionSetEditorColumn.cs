@@ -201,8 +201,8 @@ namespace Infragistics.Win.UltraDataGridView
 
                 // A synthetic mouse down and up is replayed, so the click that started editing
                 // also acts on the option item under the pointer.
-                ProcessMouseDown((DataGridViewCell)cell);
-                ProcessMouseUp((DataGridViewCell)cell);
+                ProcessMouseDown(cell);
+                ProcessMouseUp(cell);
 
                 // Save the current editor as the last editor in edit mode.
                 //

@@ -277,17 +277,17 @@ namespace Infragistics.Win.UltraImageEditor
             }
             set
             {
-                if ((object)this.customPalette == (object)value)
+                if (this.customPalette == value)
                     return;
 
                 // The handler is moved from the old collection to the new one so that edits to a
                 // collection no longer assigned do not refresh this control.
-                if ((object)this.customPalette is CustomColorCollection)
+                if (this.customPalette is CustomColorCollection)
                     ((CustomColorCollection)(object)this.customPalette).CollectionChanged -= new EventHandler(this.OnCustomColorPaletteChanged);
 
                 this.customPalette = value;
 
-                if ((object)value is CustomColorCollection)
+                if (value is CustomColorCollection)
                     ((CustomColorCollection)(object)value).CollectionChanged += new EventHandler(this.OnCustomColorPaletteChanged);
 
                 this.RefreshPalette();
@@ -1157,8 +1157,8 @@ namespace Infragistics.Win.UltraImageEditor
 
             // calculate the index that was clicked for the palette
             int boxIndex = this.currentRow*boxesWide;
-            boxIndex += ((int)(p.Y/this.colorBoxWidth))*boxesWide;
-            boxIndex += (int)(p.X/this.colorBoxWidth);
+            boxIndex += p.Y/this.colorBoxWidth*boxesWide;
+            boxIndex += p.X/this.colorBoxWidth;
 
             // A point to the right of the last full column still adds its column offset, so it can
             // land on the first box of the next row; only out-of-range indices return -1.

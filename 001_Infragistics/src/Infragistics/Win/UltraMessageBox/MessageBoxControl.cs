@@ -33,7 +33,7 @@ namespace Infragistics.Win.UltraMessageBox
         internal const MessageBoxButtons DEFAULT_MESSAGEBOXBUTTONS = MessageBoxButtons.OK;
         internal const MessageBoxDefaultButton DEFAULT_MESSAGEBOXDEFAULTBUTTON = MessageBoxDefaultButton.Button1;
         internal const MessageBoxIcon DEFAULT_MESSAGEBOXICON = MessageBoxIcon.None;
-        internal const MessageBoxOptions DEFAULT_MESSAGEBOXOPTIONS = (MessageBoxOptions)0;
+        internal const MessageBoxOptions DEFAULT_MESSAGEBOXOPTIONS = 0;
 
         #endregion Constants
 

@@ -477,7 +477,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if (screenToUse == null)
 					{
 
-						Form activeForm = Utilities.ActiveForm as Form;
+						Form activeForm = Utilities.ActiveForm;
 						if (activeForm != null && activeForm.IsHandleCreated)
 						{
 							// The ActiveForm may be in a different thread and thus invoking

@@ -1629,7 +1629,7 @@ namespace Infragistics.Win.UltraMessageBox
                 // Defaults are applied only for properties that are still unresolved, and only
                 // when the caller asks for them. Nested callers pass false so they can apply
                 // defaults for their own element.
-                if (0 != (long)requestedProps && resolveDefaults)
+                if (0 != requestedProps && resolveDefaults)
                     this.ApplyAppearanceDefaults(ref appearance, ref requestedProps, MessageBoxElement.Base);
             }
             finally
@@ -1706,7 +1706,7 @@ namespace Infragistics.Win.UltraMessageBox
             if (resInfo.UseStyleAfter && null != role)
                 role.ResolveAppearance(ref appearance, ref requestedProps, state);
 
-            if (0 != (long)requestedProps && resolveDefaults)
+            if (0 != requestedProps && resolveDefaults)
                 this.ApplyAppearanceDefaults(ref appearance, ref requestedProps, MessageBoxElement.Button);
         }
 
@@ -1739,7 +1739,7 @@ namespace Infragistics.Win.UltraMessageBox
             // base defaults fill the rest.
             this.ResolveAppearance(ref appearance, ref requestedProps, false);
 
-            if (0 != (long)requestedProps && resolveDefaults)
+            if (0 != requestedProps && resolveDefaults)
                 this.ApplyAppearanceDefaults(ref appearance, ref requestedProps, MessageBoxElement.ButtonArea);
         }
 
@@ -1771,7 +1771,7 @@ namespace Infragistics.Win.UltraMessageBox
             // defaults (icon and back colour) take priority over the base ones.
             this.ResolveAppearance(ref appearance, ref requestedProps, false);
 
-            if (0 != (long)requestedProps && resolveDefaults)
+            if (0 != requestedProps && resolveDefaults)
                 this.ApplyAppearanceDefaults(ref appearance, ref requestedProps, MessageBoxElement.ContentArea);
         }
 
@@ -1803,7 +1803,7 @@ namespace Infragistics.Win.UltraMessageBox
             // control-coloured back colour is applied before the base defaults.
             this.ResolveAppearance(ref appearance, ref requestedProps, false);
 
-            if (0 != (long)requestedProps && resolveDefaults)
+            if (0 != requestedProps && resolveDefaults)
                 this.ApplyAppearanceDefaults(ref appearance, ref requestedProps, MessageBoxElement.FooterArea);
         }
 
@@ -1835,7 +1835,7 @@ namespace Infragistics.Win.UltraMessageBox
             // colour, bold and size defaults are applied first.
             this.ResolveAppearance(ref appearance, ref requestedProps, false);
 
-            if (0 != (long)requestedProps && resolveDefaults)
+            if (0 != requestedProps && resolveDefaults)
                 this.ApplyAppearanceDefaults(ref appearance, ref requestedProps, MessageBoxElement.HeaderArea);
         }
 

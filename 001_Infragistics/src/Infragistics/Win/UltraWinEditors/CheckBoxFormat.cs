@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinEditors
                 // assigned again or when null is assigned while no indeterminate appearance exists
                 // yet. The casts to object force a reference comparison.
                 if (
-                    (HasIndeterminateAppearance && ((object)IndeterminateAppearance == (object)value)) ||
+                    (HasIndeterminateAppearance && (IndeterminateAppearance == value)) ||
                     ((HasIndeterminateAppearance == false) && (value == null)))
                 {
                     return;

@@ -45,7 +45,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Initializes a new <see cref="ControlContainerEditor"/>.
 		/// </summary>
-		public ControlContainerEditor() : this( (EmbeddableEditorOwnerBase)null )
+		public ControlContainerEditor() : this( null )
 		{
 		}
 

@@ -120,7 +120,7 @@ namespace Infragistics.Win.UltraWinEditors
 			bool resolveApp = false;
 
 			// Cast the control for the CMAs.
-			UltraDateTimeEditor ultraDateTimeEditor = this.control as UltraDateTimeEditor;
+			UltraDateTimeEditor ultraDateTimeEditor = this.control;
 
 			// Check for DropdownButton UIElement.
 			if (area == EmbeddableEditorArea.DropDown)
@@ -329,7 +329,7 @@ namespace Infragistics.Win.UltraWinEditors
 			// see if our control is on the active form
 			
 			// get our form
-			System.Windows.Forms.Form parentForm = TextEditorControlBase.GetParentForm( (System.Windows.Forms.Control)this.control );
+			System.Windows.Forms.Form parentForm = TextEditorControlBase.GetParentForm( this.control );
 
 			// A non-standard display style draws inactive when its form is not the active one,
 			// even if the editor is still in edit mode.

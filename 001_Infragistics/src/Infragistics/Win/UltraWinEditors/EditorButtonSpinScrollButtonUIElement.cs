@@ -219,7 +219,7 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				case EmbeddableElementDisplayStyle.OfficeXP:
 					appearance.BackGradientStyle = GradientStyle.None;
-					requestedPropFlags &= ~(AppearancePropFlags)AppearancePropFlags.BackGradientStyle;
+					requestedPropFlags &= ~AppearancePropFlags.BackGradientStyle;
 
 					// OfficeXP uses one flat highlight color, so the gradient is forced off, and
 					// only an active editor gets a mouse-over or mouse-down back color.
@@ -232,7 +232,7 @@ namespace Infragistics.Win.UltraWinEditors
 						else
 							appearance.BackColor = XPItemColor.HighlightMouseDown;
 
-						requestedPropFlags &= ~(AppearancePropFlags)AppearancePropFlags.BackColor;
+						requestedPropFlags &= ~AppearancePropFlags.BackColor;
 
 						// The highlight-text fore color is applied only when neither the OS theme
 						// nor the control's own OS theme setting is in use. A control that is not
@@ -243,7 +243,7 @@ namespace Infragistics.Win.UltraWinEditors
 							if (control != null && control.UseOsThemesResolved == false)
 							{
 								appearance.ForeColor = System.Drawing.SystemColors.HighlightText;
-								requestedPropFlags &= ~(AppearancePropFlags)AppearancePropFlags.ForeColor;
+								requestedPropFlags &= ~AppearancePropFlags.ForeColor;
 							}
 							
 						}
@@ -257,7 +257,7 @@ namespace Infragistics.Win.UltraWinEditors
 					else
 						colorTable = VisualStudio2005ColorTable.Colors;
 					appearance.BackGradientStyle = GradientStyle.Vertical;
-					requestedPropFlags &= ~(AppearancePropFlags)AppearancePropFlags.BackGradientStyle;
+					requestedPropFlags &= ~AppearancePropFlags.BackGradientStyle;
 
 					if (this.IsStateButtonDown || this.IsMouseDownAndOver)
 						active = true;
@@ -279,9 +279,9 @@ namespace Infragistics.Win.UltraWinEditors
 							appearance.BackColor2   = colorTable.HighlightMouseDownGradientLight;
 						}
 
-						requestedPropFlags &= ~(AppearancePropFlags)AppearancePropFlags.BackColor;
-						requestedPropFlags &= ~(AppearancePropFlags)AppearancePropFlags.BackColor2;
-						requestedPropFlags &= ~(AppearancePropFlags)AppearancePropFlags.BackColor;
+						requestedPropFlags &= ~AppearancePropFlags.BackColor;
+						requestedPropFlags &= ~AppearancePropFlags.BackColor2;
+						requestedPropFlags &= ~AppearancePropFlags.BackColor;
 					}
 					else
 					{
@@ -290,9 +290,9 @@ namespace Infragistics.Win.UltraWinEditors
 						appearance.BackColor	= colorTable.ToolbarGradientLight;
 						appearance.BackColor2   = colorTable.ToolbarGradientDark; 
 
-						requestedPropFlags &= ~(AppearancePropFlags)AppearancePropFlags.BackColor;
-						requestedPropFlags &= ~(AppearancePropFlags)AppearancePropFlags.BackColor2;
-						requestedPropFlags &= ~(AppearancePropFlags)AppearancePropFlags.BackGradientStyle;
+						requestedPropFlags &= ~AppearancePropFlags.BackColor;
+						requestedPropFlags &= ~AppearancePropFlags.BackColor2;
+						requestedPropFlags &= ~AppearancePropFlags.BackGradientStyle;
 					}
 					return;
 

@@ -84,7 +84,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// its parent form.
 				DropDownEditorButton.HideControl(this.Control);
 
-				this.NotifyPropChange((System.Enum)EditorButtonPropertyId.Control);
+				this.NotifyPropChange(EditorButtonPropertyId.Control);
 			}
 		}
 

@@ -1579,7 +1579,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// Specifies the data filter to be used by the editor.
 		/// </summary>
 		[LocalizedDescription("LD_EditorButtonControlBase_P_DataFilter")]
-		[DefaultValue( (string)null )]
+		[DefaultValue( null )]
 		public IEditorDataFilter DataFilter
 		{
 			get

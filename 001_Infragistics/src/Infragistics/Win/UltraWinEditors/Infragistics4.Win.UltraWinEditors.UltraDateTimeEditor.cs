@@ -1811,7 +1811,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			get
 			{
-				IProvidesEmbeddableEditor _this = this as IProvidesEmbeddableEditor;
+				IProvidesEmbeddableEditor _this = this;
 
 				// The interface hands out the copy, not the live editor, so external hosts never
 				// share the control's edit state.

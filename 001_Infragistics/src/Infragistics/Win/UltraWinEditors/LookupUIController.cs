@@ -171,7 +171,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// <param name="context"></param>
         /// <param name="location"></param>
         public BeforeEditorButtonDropDownEventArgs(DropDownEditorButtonBase button, object context, System.Drawing.Point location)
-            : base((EditorButtonBase)button, context)
+            : base(button, context)
         {
             this.location = location;
         }
@@ -184,7 +184,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// <param name="ownerContext"></param>
         /// <param name="location"></param>
         public BeforeEditorButtonDropDownEventArgs(DropDownEditorButtonBase button, EmbeddableEditorOwnerBase owner, object ownerContext, System.Drawing.Point location)
-            :base((EditorButtonBase)button, owner, ownerContext)
+            :base(button, owner, ownerContext)
         {
             this.location = location;
         }

@@ -164,7 +164,7 @@ namespace Infragistics.Win.UltraWinEditors {
 				// the holder is updated and a change is reported.
 				if ( null == this.appearanceHolder ||
 					 false == this.appearanceHolder.HasAppearance ||
-					 (object)value != (object)this.appearanceHolder.Appearance )
+					 value != this.appearanceHolder.Appearance )
 				{
 					// if no appearance holder, create one
 					//
@@ -775,7 +775,7 @@ namespace Infragistics.Win.UltraWinEditors {
 			// Handle notifications from our appearance
 			//
 			if ( this.HasAppearance &&
-				(object)this.appearanceHolder.RootAppearance == propChange.Source )
+				this.appearanceHolder.RootAppearance == propChange.Source )
 			{
 				this.NotifyPropChange( TrackBarPropertyIds.TickmarkAppearance );
 			}

@@ -88,7 +88,7 @@ namespace Infragistics.Win.UltraWinEditors
             // ignored.
             trackElem.Rect = this.EmbeddableElement.TrackRect;
 
-			this.ChildElements.Add((UIElement)trackElem);
+			this.ChildElements.Add(trackElem);
         }
 	}
 }

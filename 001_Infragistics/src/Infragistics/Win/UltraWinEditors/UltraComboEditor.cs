@@ -682,7 +682,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Returns or sets the field of the data source that provides the display text of the items.
 		/// </summary>
-		[DefaultValue((string)null)]
+		[DefaultValue(null)]
 		[LocalizedCategory("LC_Data")]
 		[Editor("System.Windows.Forms.Design.DataMemberFieldEditor, System.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
 		[LocalizedDescription("LD_UltraComboEditor_P_DisplayMember")]
@@ -731,7 +731,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Returns or sets the field of the data source that provides the data value of the items.
 		/// </summary>
-		[DefaultValue((string)null)]
+		[DefaultValue(null)]
 		[LocalizedCategory("LC_Data")]
 		[Editor("System.Windows.Forms.Design.DataMemberFieldEditor, System.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
 		[LocalizedDescription("LD_UltraComboEditor_P_ValueMember")]
@@ -1303,7 +1303,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 			set
 			{
-				if ( (object)this.valueList != (object)value )
+				if ( this.valueList != value )
 				{
 					// A bound list cannot be swapped; items then come from the data source.
 					if ( null != this.valueList && this.valueList.IsBound )
@@ -1934,8 +1934,8 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			get 
 			{
-				return StyleUtils.GetResolvedButtonStyle( (UltraControlBase)this,
-					StyleUtils.GetMainRole( (UltraControlBase)this ), this.buttonStyle,
+				return StyleUtils.GetResolvedButtonStyle( this,
+					StyleUtils.GetMainRole( this ), this.buttonStyle,
 					UIElementButtonStyle.Button3D );
 			}
 		}

@@ -399,7 +399,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		[ LocalizedDescription("LD_UltraCurrencyEditor_P_SpinIncrement") ]
 		[ LocalizedCategory("LC_Behavior") ]
-		[ DefaultValue( (string)null ) ]
+		[ DefaultValue( null ) ]
 		public decimal? SpinIncrement
 		{
 			get
@@ -407,7 +407,7 @@ namespace Infragistics.Win.UltraWinEditors
 				object val = this.GetEditor( ).SpinIncrement;
 				// Null means no explicit step is set; any stored value is converted to decimal on
 				// read.
-				return null == val ? (decimal?)null : Convert.ToDecimal( val );
+				return null == val ? null : Convert.ToDecimal( val );
 			}
 			set
 			{

@@ -770,7 +770,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 			// The component role decides whether the role's style or the button's own ButtonStyle
 			// wins, and Default is treated as unset.
-			return (UIElementButtonStyle)StyleUtilities.CalculateResolvedValue(componentRole, styleOnRole, this.ButtonStyle, UIElementButtonStyle.Default);
+			return StyleUtilities.CalculateResolvedValue(componentRole, styleOnRole, this.ButtonStyle, UIElementButtonStyle.Default);
 		}
 	}
 
@@ -915,7 +915,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				// This needs to invoke the check state changed events.
 				//
-				this.InitCheckState( (System.Windows.Forms.CheckState)value, this.Editor != null ? this.Editor.ElementBeingEdited : null);
+				this.InitCheckState( value, this.Editor != null ? this.Editor.ElementBeingEdited : null);
 			}
 		}
         #endregion // CheckState
@@ -1066,7 +1066,7 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				InitializeCheckStateEventArgs eventArgs = new InitializeCheckStateEventArgs(this, parent.Owner, parent.OwnerContext, System.Windows.Forms.CheckState.Unchecked );
 				this.OnInitializeCheckState( eventArgs );
-				checkState = (CheckState)eventArgs.CheckState;
+				checkState = eventArgs.CheckState;
 			}
 			else
 				checkState = CheckState;

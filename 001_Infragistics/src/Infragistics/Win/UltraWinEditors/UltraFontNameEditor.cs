@@ -400,7 +400,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			get
 			{ 
-				IProvidesEmbeddableEditor ipee = (IProvidesEmbeddableEditor)this;
+				IProvidesEmbeddableEditor ipee = this;
 
 				// ipee is this, so the check always passes and the copy editor is always returned.
 				return ipee != null ? this.FontNameEditorCopy : null;
@@ -651,7 +651,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			// Both overloads create a FontNameEditor, so the FontNameEditor property's cast gets
 			// the type it expects.
-			return (EditorWithText)new FontNameEditor();  
+			return new FontNameEditor();  
 		}
 
 

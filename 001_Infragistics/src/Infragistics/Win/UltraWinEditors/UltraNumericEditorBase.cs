@@ -249,8 +249,8 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			this.displayMode = defaultDisplayMode;
 			this.clipMode = defaultClipMode;
-			this.editorValue = (object)0;
-			this.lastValidValue = (object)0;
+			this.editorValue = 0;
+			this.lastValidValue = 0;
 			this.promptChar = defaultPromptChar;
 
 			SetStyle( ControlStyles.Selectable, true );

@@ -418,7 +418,7 @@ namespace Infragistics.Win.UltraWinEditors
 
         private void OptionEditor_ValueChanged(object sender, System.EventArgs e)
         {
-			IValueList list = this.ValueList as IValueList;
+			IValueList list = this.ValueList;
             string text = list.GetText(this.ValueList.SelectedIndex);
             if( this.Text != text )
             {
@@ -1280,7 +1280,7 @@ namespace Infragistics.Win.UltraWinEditors
 		protected void OnSubObjectPropChanged(PropChangeInfo propChangeInfo)
 		{
 			PropChangeInfo trigger = propChangeInfo.FindTrigger( null ); 
-			if ( ( (Enum)trigger.PropId ).Equals( ValueListPropIds.DataValue ) )
+			if ( trigger.PropId.Equals( ValueListPropIds.DataValue ) )
 			{
 				ValueListItem valueListItem = trigger.Source as ValueListItem;
 				if ( null != valueListItem && this.CheckedItem == valueListItem )
@@ -1410,7 +1410,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			if ( null != this.internalValueList )
 			{
-				ValueListItem old = this.ValueList.SelectedItem as ValueListItem;
+				ValueListItem old = this.ValueList.SelectedItem;
 				this.internalValueList.ReSyncContents();
 
 				// adjust selected index in case the item that was
@@ -1555,7 +1555,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				VerifyEditorIsInEditMode();
 
-				IValueList valueList = this.ValueList as IValueList;
+				IValueList valueList = this.ValueList;
 
 				if ( null != valueList )
 				{

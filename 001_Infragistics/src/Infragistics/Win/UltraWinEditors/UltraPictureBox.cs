@@ -1476,7 +1476,7 @@ namespace Infragistics.Win.UltraWinEditors
             // Only a request for this control itself gets the picture box stub; any other context
             // falls through to the base provider. The stub is built once and reused for later
             // requests.
-            if (context == (object)this)
+            if (context == this)
             {
                 if (this.ultraPictureBoxUIAutomationStub == null)
                     this.ultraPictureBoxUIAutomationStub = new UltraPictureBoxUIAutomationStub(this, this.ImageRenderer, this.EditorOwner);

@@ -247,7 +247,7 @@ namespace Infragistics.Win.UltraWinEditors
         {
             get
             {
-                IProvidesEmbeddableEditor iface = this as IProvidesEmbeddableEditor;
+                IProvidesEmbeddableEditor iface = this;
                 // The cast of this to an interface it implements never yields null, so this always
                 // returns ProvidedEditor.
                 return null != iface ? this.ProvidedEditor : null;

@@ -222,7 +222,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 if (this.providedEditor == null)
-                    this.providedEditor = new TimeSpanEditor(editorOwner as EmbeddableEditorOwnerBase);
+                    this.providedEditor = new TimeSpanEditor(editorOwner);
 
                 // Spin-button visibility is copied on every access, so the provided editor follows
                 // the control even if the setting changed before it existed.
@@ -290,8 +290,8 @@ namespace Infragistics.Win.UltraWinEditors
                 // control is not Nullable and to null when it is, so a real TimeSpan.MinValue can
                 // never be returned.
                 return (returnValue == TimeSpan.MinValue
-                    ? (!this.Nullable ? (object)TimeSpan.Zero : (object)null)
-                    : (object)returnValue);
+                    ? (!this.Nullable ? TimeSpan.Zero : null)
+                    : returnValue);
             }
 
             set
@@ -341,11 +341,11 @@ namespace Infragistics.Win.UltraWinEditors
                     // directly and ValueChanged is raised here.
                     if ( editor.IsInEditMode )
                     {
-                        editor.Value = !valueIsNull ? new FormattedTimeSpan(newTimeSpan, newFormat) : (object)null;
+                        editor.Value = !valueIsNull ? new FormattedTimeSpan(newTimeSpan, newFormat) : null;
                     }
                     else
                     {
-                        this._value = !valueIsNull ? (Nullable<FormattedTimeSpan>)new FormattedTimeSpan(newTimeSpan, newFormat) : null;
+                        this._value = !valueIsNull ? new FormattedTimeSpan(newTimeSpan, newFormat) : null;
                         this.FireValueChanged(EventArgs.Empty);
                     }
 
@@ -1263,7 +1263,7 @@ namespace Infragistics.Win.UltraWinEditors
         {
             Nullable<FormattedTimeSpan> date = this.control.InternalValue;
             // Hosts get a FormattedTimeSpan or null, never a plain TimeSpan.
-            return date == null ? (object)null : date.Value;
+            return date == null ? null : date.Value;
         }
 
         public override Type GetDataType(object ownerContext)
@@ -1286,7 +1286,7 @@ namespace Infragistics.Win.UltraWinEditors
             if (info is TimeSpanFormat && info is Nullable<TimeSpanFormat>)
             {
                 // The control's Format goes to a host asking with a TimeSpanFormat.
-                info = (object)this.control.Format;
+                info = this.control.Format;
                 return true;
             }
 

@@ -449,7 +449,7 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				// This cast is always true for this class, so the shared editor copy is returned,
 				// typed as TimeZoneEditor.
-				return this as IProvidesEmbeddableEditor != null ? this.TimeZoneEditorCopy : null;
+				return this != null ? this.TimeZoneEditorCopy : null;
 			}
 		}
 		#endregion IProvidesEmbeddableEditor interface implementation

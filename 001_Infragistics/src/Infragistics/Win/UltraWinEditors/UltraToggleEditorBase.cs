@@ -1338,7 +1338,7 @@ namespace Infragistics.Win.UltraWinEditors
             }
         }
 
-        [System.ComponentModel.DefaultValue((string)null)]
+        [System.ComponentModel.DefaultValue(null)]
         [Infragistics.Shared.LocalizedDescription("LD_UltraEditorControl_P_DataFilter")]
         public IEditorDataFilter DataFilter
         {
@@ -1607,7 +1607,7 @@ namespace Infragistics.Win.UltraWinEditors
             {
                 // A default glyph size is used until an embeddable element exists to measure
                 // against.
-                System.Drawing.Size glyphSize = UIElementDrawParams.GetGlyphSize(GlyphType.CheckBox, (UIElement)null);
+                System.Drawing.Size glyphSize = UIElementDrawParams.GetGlyphSize(GlyphType.CheckBox, null);
                 if (ControlUIElement != null)
                 {
                     EmbeddableUIElementBase embeddableElement = ControlUIElement.GetDescendant(typeof(EmbeddableUIElementBase)) as EmbeddableUIElementBase;

@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// pictureBox2
 			// 
-			this.pictureBox2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.pictureBox2.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.pictureBox2.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox2.Image")));
 			this.pictureBox2.Location = new System.Drawing.Point(408, 9);
 			this.pictureBox2.Name = "pictureBox2";
@@ -315,8 +315,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// lblTitle
 			// 
 			this.lblTitle.BackColor = System.Drawing.Color.Transparent;
-			this.lblTitle.Font = new System.Drawing.Font("Microsoft Sans Serif", 16F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.lblTitle.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(0)), ((System.Byte)(192)));
+			this.lblTitle.Font = new System.Drawing.Font("Microsoft Sans Serif", 16F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
+			this.lblTitle.ForeColor = System.Drawing.Color.FromArgb(0, 0, 192);
 			this.lblTitle.Location = new System.Drawing.Point(48, 6);
 			this.lblTitle.Name = "lblTitle";
 			this.lblTitle.Size = new System.Drawing.Size(323, 40);
@@ -326,9 +326,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// tabMain
 			// 
-			this.tabMain.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this.tabMain.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.tabMain.Controls.Add(this.tabPage3);
 			this.tabMain.Controls.Add(this.tabPage1);
 			this.tabMain.Controls.Add(this.tabPage4);
@@ -666,8 +666,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// grpExplorerBarLayout
 			// 
-			this.grpExplorerBarLayout.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-				| System.Windows.Forms.AnchorStyles.Left)));
+			this.grpExplorerBarLayout.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+				| System.Windows.Forms.AnchorStyles.Left);
 			this.grpExplorerBarLayout.Controls.Add(this.lblColumnSpacing);
 			this.grpExplorerBarLayout.Controls.Add(this.spinColumnCount);
 			this.grpExplorerBarLayout.Controls.Add(this.lblColumnCount);
@@ -821,8 +821,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// grpMargins
 			// 
-			this.grpMargins.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-				| System.Windows.Forms.AnchorStyles.Left)));
+			this.grpMargins.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+				| System.Windows.Forms.AnchorStyles.Left);
 			this.grpMargins.Controls.Add(this.coMarginGroups);
 			this.grpMargins.Controls.Add(this.lblMarginGroup);
 			this.grpMargins.Controls.Add(this.label4);
@@ -1094,7 +1094,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// cmdStartImport
 			// 
-			this.cmdStartImport.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.cmdStartImport.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 			this.cmdStartImport.Location = new System.Drawing.Point(24, 272);
 			this.cmdStartImport.Name = "cmdStartImport";
 			this.cmdStartImport.Size = new System.Drawing.Size(96, 24);
@@ -1104,8 +1104,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// lblImportStep3
 			// 
-			this.lblImportStep3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+			this.lblImportStep3.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.lblImportStep3.Location = new System.Drawing.Point(8, 248);
 			this.lblImportStep3.Name = "lblImportStep3";
 			this.lblImportStep3.Size = new System.Drawing.Size(264, 16);
@@ -1114,8 +1114,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// opRetainGroups
 			// 
-			this.opRetainGroups.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+			this.opRetainGroups.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.opRetainGroups.Checked = true;
 			this.opRetainGroups.Location = new System.Drawing.Point(24, 216);
 			this.opRetainGroups.Name = "opRetainGroups";
@@ -1126,8 +1126,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// opClearGroups
 			// 
-			this.opClearGroups.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+			this.opClearGroups.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.opClearGroups.Location = new System.Drawing.Point(24, 192);
 			this.opClearGroups.Name = "opClearGroups";
 			this.opClearGroups.Size = new System.Drawing.Size(248, 16);
@@ -1136,8 +1136,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// lblImportStep2
 			// 
-			this.lblImportStep2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+			this.lblImportStep2.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.lblImportStep2.Location = new System.Drawing.Point(8, 152);
 			this.lblImportStep2.Name = "lblImportStep2";
 			this.lblImportStep2.Size = new System.Drawing.Size(264, 40);
@@ -1146,9 +1146,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// tvListbarObjects
 			// 
-			this.tvListbarObjects.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this.tvListbarObjects.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.tvListbarObjects.CheckBoxes = true;
 			this.tvListbarObjects.Location = new System.Drawing.Point(24, 40);
 			this.tvListbarObjects.Name = "tvListbarObjects";
@@ -1158,8 +1158,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// lblImportStep1
 			// 
-			this.lblImportStep1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+			this.lblImportStep1.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.lblImportStep1.Location = new System.Drawing.Point(8, 8);
 			this.lblImportStep1.Name = "lblImportStep1";
 			this.lblImportStep1.Size = new System.Drawing.Size(256, 32);
@@ -1197,9 +1197,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// lstListbarControls
 			// 
-			this.lstListbarControls.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this.lstListbarControls.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.lstListbarControls.IntegralHeight = false;
 			this.lstListbarControls.Location = new System.Drawing.Point(8, 144);
 			this.lstListbarControls.Name = "lstListbarControls";
@@ -1217,7 +1217,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// 
 			// cmdClose
 			// 
-			this.cmdClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.cmdClose.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.cmdClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.cmdClose.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
 			this.cmdClose.Location = new System.Drawing.Point(432, 392);
@@ -1236,7 +1236,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			this.Controls.Add(this.tabMain);
 			this.Controls.Add(this.pnlTitle);
 			this.Controls.Add(this.cmdClose);
-			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
 			this.MinimizeBox = false;
 			this.MinimumSize = new System.Drawing.Size(544, 456);
@@ -1425,7 +1425,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// initialTab value of 3 selects tab index 2, the Margins/Spacing page. A value
 					// that is out of range falls back to the tab that was last saved.
 					int iTabIndex = (int)this.initialTab - 1;
-					if ((int)this.initialTab != 0 && iTabIndex > -1 && iTabIndex < this.tabMain.TabCount)
+					if (this.initialTab != 0 && iTabIndex > -1 && iTabIndex < this.tabMain.TabCount)
 						tabMain.SelectedIndex = iTabIndex;
 					else
 						tabMain.SelectedIndex = Convert.ToInt32(key.GetValue("MainTabSelection", tabMain.SelectedIndex));

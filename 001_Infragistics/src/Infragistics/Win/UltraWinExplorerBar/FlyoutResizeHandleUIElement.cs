@@ -151,7 +151,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             // A point is adjustable only below that diagonal, where y/x < 1. In a 12x12 rect,
             // offset (9,3) gives 0.33 and is adjustable, while (3,9) gives 3.0 and is not. Points
             // with x <= 0 get 1.0, which avoids a divide by zero and counts them as outside.
-            double ratio = p.X <= 0 ? 1.0 : (double)p.Y / (double)p.X;
+            double ratio = p.X <= 0 ? 1.0 : p.Y / (double)p.X;
 
             // if the ratio is < 1, then the slope of the line will be < 1 so point is below the diagonal, adjustment area
             return ratio < 1.0;

@@ -84,7 +84,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 				// A group cannot be dropped on itself; the cast to object forces a reference
 				// comparison.
-				if ( (object)this.DragGroup == (object)this.DropGroup )
+				if ( this.DragGroup == this.DropGroup )
 					return false;
 
 				// Dropping before the group that directly follows the dragged group would leave

@@ -684,7 +684,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		internal void ChangeIndexOf( UltraExplorerBarGroup group, int newIndex )
 		{
 			// get the current index of the group in the collection
-			int currentIndex = this.IndexOf( group as IKeyedSubObject );
+			int currentIndex = this.IndexOf( group );
 
 			// make sure we got back a valid group being moved
 			if ( group == null || currentIndex == -1 )

@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// </summary>
 		internal DialogResult ShowDialog(IWin32Window owner)
 		{
-			using (FileDialog dialog = this.dialogType == LoadSaveDialogType.Load ? (FileDialog)new OpenFileDialog() : new SaveFileDialog())
+			using (FileDialog dialog = this.dialogType == LoadSaveDialogType.Load ? new OpenFileDialog() : new SaveFileDialog())
 			{
 				dialog.Filter = "Xml layout (*.xml)|*.xml|Binary layout (*.bin)|*.bin";
 

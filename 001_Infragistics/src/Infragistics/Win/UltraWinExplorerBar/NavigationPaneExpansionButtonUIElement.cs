@@ -247,7 +247,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 // view-style mapping below.
                 UIElementButtonStyle btnStyle
                     = (resOrder.UseStyleBefore || resOrder.UseStyleAfter)
-                    ? (UIElementButtonStyle)role.GetButtonStyle(null)
+                    ? role.GetButtonStyle(null)
                     : UIElementButtonStyle.Default;
 
                 if (btnStyle != UIElementButtonStyle.Default)

@@ -772,7 +772,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 							currentHeight += (this.animationStepCurrent * heightIncrement);
 						}
 
-						this.AnimationStageBefore.Initialize((short)(255), this.DisplayRectangle, this.DisplayRectangle );
+						this.AnimationStageBefore.Initialize(255, this.DisplayRectangle, this.DisplayRectangle );
 
 
 						Rectangle animationRectBefore = new Rectangle(this.animationRect.Location, new Size(this.animationRect.Width, currentHeight));
@@ -783,7 +783,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 						Rectangle animationRectAfterCleanRectangle = animationRectAfter;
 
-						this.AnimationStageAfter.Initialize((short)255, animationRectBeforeCleanRectangle, animationRectAfterCleanRectangle);
+						this.AnimationStageAfter.Initialize(255, animationRectBeforeCleanRectangle, animationRectAfterCleanRectangle);
 
 						this.ControlUIElement.Draw(pe.Graphics, pe.ClipRectangle, this.GetStyle(ControlStyles.OptimizedDoubleBuffer) == false, this.AlphaBlendMode );
 					}
@@ -818,7 +818,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 						Rectangle animationRectAfterCleanRectangle = animationRectAfter;
 
-						this.AnimationStageBefore.Initialize((short)(255), this.DisplayRectangle, this.DisplayRectangle );
+						this.AnimationStageBefore.Initialize(255, this.DisplayRectangle, this.DisplayRectangle );
 
 						// The two rectangles computed just above are overwritten here, so only the
 						// remaining-height rectangles reach the stage.
@@ -830,7 +830,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 							new Size( this.animationRect.Width, this.animationRect.Height - currentHeight ) );
 						animationRectAfterCleanRectangle = animationRectAfter;
 
-						this.AnimationStageAfter.Initialize((short)255, animationRectBeforeCleanRectangle, animationRectAfterCleanRectangle);
+						this.AnimationStageAfter.Initialize(255, animationRectBeforeCleanRectangle, animationRectAfterCleanRectangle);
 
 						this.ControlUIElement.Draw(pe.Graphics, pe.ClipRectangle, this.GetStyle(ControlStyles.OptimizedDoubleBuffer) == false, this.AlphaBlendMode );
 					}

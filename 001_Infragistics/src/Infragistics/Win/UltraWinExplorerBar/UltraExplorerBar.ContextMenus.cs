@@ -518,7 +518,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 				// Only the default menu is prepared; a replacement supplied by the event handler
 				// keeps its own enabled and checked states.
-				if ( (object)eventArgs.ContextMenu == (object)groupContextMenu )
+				if ( eventArgs.ContextMenu == groupContextMenu )
 					this.PrepareGroupContextMenuEntries( eventArgs.ContextMenu );
 
 				// Only show the menu if at least one of its entries is enabled

@@ -981,7 +981,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 // end the drag; using ISelectionManager since we want to call
                 // an explicit implementation
                 //
-                ISelectionManager me = this as ISelectionManager;
+                ISelectionManager me = this;
 
                 me.OnDragEnd(true);
             }

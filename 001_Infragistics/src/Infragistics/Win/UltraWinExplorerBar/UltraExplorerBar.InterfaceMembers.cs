@@ -295,7 +295,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			// Only undo and redo run through this serialization manager, and objects it restores
 			// must be hooked up again.
-			if (((object)manager).GetType().FullName == "Microsoft.VisualStudio.Designer.Serialization.UndoManager")
+			if (manager.GetType().FullName == "Microsoft.VisualStudio.Designer.Serialization.UndoManager")
 			{
 				this.HookupDeserializedObjects();
 			}
@@ -833,7 +833,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 									if (this.ItemDragDropInfo.DropItem.Group == null) 
                                         return;
 
-									copiedItem = (UltraExplorerBarItem)this.ItemDragDropInfo.DragItem.Clone();
+									copiedItem = this.ItemDragDropInfo.DragItem.Clone();
 
 									ItemPosition dropPosition = this.ItemDragDropInfo.DropPosition;
 									
@@ -880,7 +880,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                                 if ( this.ItemDragDropInfo.DragAction == ItemDragAction.Move )
                                     item = this.ItemDragDropInfo.DragItem;
                                 else
-                                    item = (UltraExplorerBarItem)this.ItemDragDropInfo.DragItem.Clone();
+                                    item = this.ItemDragDropInfo.DragItem.Clone();
 
                                 if ( this.ItemDragDropInfo.DragAction == ItemDragAction.Copy )
                                     copiedItem = item;

@@ -57,7 +57,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
             double divisor = Math.Log(tickStart / tickMin);
 
-            double proportion = (double)distanceFromEdge / (double)scrollThreshold;
+            double proportion = distanceFromEdge / (double)scrollThreshold;
             proportion = Math.Abs(proportion * divisor);            
             int tickInterval = (int)(tickStart / Math.Pow(Math.E, proportion));
 

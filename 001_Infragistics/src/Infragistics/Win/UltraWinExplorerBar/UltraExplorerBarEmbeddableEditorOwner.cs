@@ -763,7 +763,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			// The cast is a no-op on a field already of this type, so the null check below is the
 			// real guard.
-			UltraExplorerBar grid = this.explorerBar as UltraExplorerBar;
+			UltraExplorerBar grid = this.explorerBar;
 			if (null == grid)
 				return null;
 

@@ -462,7 +462,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 				// Check if AcceptsFocusResolved property is True and
 				// if the call is for acquiring focus.
-				if ( (int)flags != 0
+				if ( flags != 0
 					&& (AccessibleSelection.TakeFocus == 
 							(flags & AccessibleSelection.TakeFocus))
 					&& expBar.AcceptsFocusResolved

@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinExplorerBar {
 		internal void ResolveRemainingItemAreaAppearanceDefaults_VisualStudio2005( ref AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps, bool innerArea )
 		{
 			// Nothing is left to resolve, so the style defaults are skipped.
-			if ( 0 == (long)requestedProps )
+			if ( 0 == requestedProps )
 				return;
 
 			UltraExplorerBar eb = this.ExplorerBar;
@@ -56,7 +56,7 @@ namespace Infragistics.Win.UltraWinExplorerBar {
 		/// </summary>
 		internal static void ResolveRemainingNavigationOverflowButtonAppearanceDefaults_VisualStudio2005( ref AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps, bool isHotTracking, bool isSelected )
 		{
-			if ( 0 == (long)requestedProps )
+			if ( 0 == requestedProps )
 				return;
 
             VisualStudio2005ColorTable colorTable = VisualStudio2005ColorTable.Colors;
@@ -79,7 +79,7 @@ namespace Infragistics.Win.UltraWinExplorerBar {
 
 		internal void ResolveRemainingItemAreaAppearanceDefaults_Office2007( ref AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps, bool innerArea )
 		{
-			if ( 0 == (long)requestedProps )
+			if ( 0 == requestedProps )
 				return;
 
             UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColor, Office2007ColorTable.Colors.OutlookNavPaneItemAreaBackcolor );
@@ -88,7 +88,7 @@ namespace Infragistics.Win.UltraWinExplorerBar {
 
 		internal void ResolveRemainingHeaderAppearanceDefaults_Office2007( ref AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps, bool isHotTracking, bool isSelected, bool isNavigationPaneHeader )
 		{ 
-			if ( 0 == (long)requestedProps )
+			if ( 0 == requestedProps )
 				return;
 
 			UltraExplorerBar eb = this.ExplorerBar;
@@ -219,7 +219,7 @@ namespace Infragistics.Win.UltraWinExplorerBar {
 
 		internal static void ResolveRemainingNavigationOverflowButtonAppearanceDefaults_Office2007( ref AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps, bool isHotTracking, bool isSelected )
 		{
-			if ( 0 == (long)requestedProps )
+			if ( 0 == requestedProps )
 				return;
 
 			if ( isHotTracking )

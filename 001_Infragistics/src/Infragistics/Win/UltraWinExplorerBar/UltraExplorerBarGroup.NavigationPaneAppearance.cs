@@ -114,7 +114,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                         {
                             this.navigationPaneHeaderAccesibleObject = this.CreateNavigationPaneHeaderAccessibilityInstance();
                         }
-                        return (AccessibleObject)this.navigationPaneHeaderAccesibleObject;
+                        return this.navigationPaneHeaderAccesibleObject;
                     }
                 }
                 return null;
@@ -157,7 +157,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                         {
                             this.overflowButtonAccesibleObject = this.CreateOverflowButtonAccessibilityInstance();
                         }
-                        return (AccessibleObject)this.overflowButtonAccesibleObject;
+                        return this.overflowButtonAccesibleObject;
                     }
                 }
                 return null;
@@ -258,15 +258,15 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     : StyleUtils.Role.NavigationPaneExpansionButtonExpanded;
 
             // RoleState.HotTracked.
-            if ((long)requestedProps != 0 && (state & RoleState.HotTracked) == RoleState.HotTracked)
+            if (requestedProps != 0 && (state & RoleState.HotTracked) == RoleState.HotTracked)
                 ResolveNavigationPaneExpansionButtonAppearancePhase(NavigationPaneExpansionButtonAppearanceResolutionPhase.HotTrack, ref appearance, ref requestedProps, state, groupLevelGroupSettings, controlLevelGroupSettings, explorerBar, roi, role);
 
             // RoleState.Normal.
-            if ((long)requestedProps != 0 && (state & RoleState.Normal) == RoleState.Normal)
+            if (requestedProps != 0 && (state & RoleState.Normal) == RoleState.Normal)
                 ResolveNavigationPaneExpansionButtonAppearancePhase(NavigationPaneExpansionButtonAppearanceResolutionPhase.Normal, ref appearance, ref requestedProps, state, groupLevelGroupSettings, controlLevelGroupSettings, explorerBar, roi, role);
 
             // Final defaults
-            if ((long)requestedProps != 0)
+            if (requestedProps != 0)
                 ResolveNavigationPaneExpansionButtonAppearancePhase(NavigationPaneExpansionButtonAppearanceResolutionPhase.Final, ref appearance, ref requestedProps, state, null, null, explorerBar, roi, role);
         }
 
@@ -645,15 +645,15 @@ namespace Infragistics.Win.UltraWinExplorerBar
             UltraExplorerBarGroupSettings controlLevelGroupSettings = explorerBar == null ? null : explorerBar.GroupSettings;
 
             // RoleState.HotTracked.
-            if ((long)requestedProps != 0 && (state & RoleState.HotTracked) == RoleState.HotTracked)
+            if (requestedProps != 0 && (state & RoleState.HotTracked) == RoleState.HotTracked)
                 ResolveNavigationPaneCollapsedGroupAreaAppearancePhase(NavigationPaneExpansionButtonAppearanceResolutionPhase.HotTrack, ref appearance, ref requestedProps, state, groupLevelGroupSettings, controlLevelGroupSettings, explorerBar, roi);
 
             // RoleState.Normal.
-            if ((long)requestedProps != 0 && (state & RoleState.Normal) == RoleState.Normal)
+            if (requestedProps != 0 && (state & RoleState.Normal) == RoleState.Normal)
                 ResolveNavigationPaneCollapsedGroupAreaAppearancePhase(NavigationPaneExpansionButtonAppearanceResolutionPhase.Normal, ref appearance, ref requestedProps, state, groupLevelGroupSettings, controlLevelGroupSettings, explorerBar, roi);
 
             // Final defaults
-            if ((long)requestedProps != 0)
+            if (requestedProps != 0)
                 ResolveNavigationPaneCollapsedGroupAreaAppearancePhase(NavigationPaneExpansionButtonAppearanceResolutionPhase.Final, ref appearance, ref requestedProps, state, null, null, explorerBar, roi);
         }
 

@@ -86,7 +86,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                             return Border3DSide.Bottom;
 
                         // Zero means no sides, so no border is drawn.
-                        return (System.Windows.Forms.Border3DSide)0;
+                        return 0;
 
                     case UltraExplorerBarViewStyle.Office2000:
                     
@@ -110,7 +110,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                         if ( explorerBar.NavigationOverflowButtonAreaVisible || !this.IsLastHeaderInNavigationGroupHeaderArea )
                             return Border3DSide.Bottom;
 
-                        return (System.Windows.Forms.Border3DSide)0;
+                        return 0;
                         
                 }
 

@@ -1875,7 +1875,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     // resolving a parent does not create a control-level settings object. With a
                     // null ExplorerBar, the fallback branch returns that null.
                     return group.ExplorerBar != null && group.ExplorerBar.HasGroupSettings
-                        ? (INotificationBadgeSettingsOwner)group.ExplorerBar.GroupSettings
+                        ? group.ExplorerBar.GroupSettings
                         : group.ExplorerBar;
                 }
                 else

@@ -1912,7 +1912,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 // phases agree on whether application styling comes before or after the control
                 // settings.
                 Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrder = StyleUtils.GetResolutionOrder(this.ExplorerBar);
-                if (0 != (long)requestedProps)
+                if (0 != requestedProps)
                 {
                     if (isEditing)
                     {
@@ -1930,7 +1930,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     }
                 }
 
-                if (0 != (long)requestedProps)
+                if (0 != requestedProps)
                 {
                     if (isHotTracking)
                     {
@@ -1948,7 +1948,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     }
                 }
 
-                if (0 != (long)requestedProps)
+                if (0 != requestedProps)
                 {
                     if (isActive)
                     {
@@ -1966,7 +1966,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     }
                 }
 
-                if (0 != (long)requestedProps)
+                if (0 != requestedProps)
                 {
                     if (isChecked)
                     {
@@ -1984,7 +1984,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     }
                 }
 
-                if (0 != (long)requestedProps)
+                if (0 != requestedProps)
                 {
                     this.ResolveAppearancePhase(
                         ItemAppearanceResolutionPhase.Item,
@@ -1999,7 +1999,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                         resolutionOrder);
                 }
 
-                if (0 != (long)requestedProps)
+                if (0 != requestedProps)
                 {
                     if (this.Group != null)
                     {
@@ -2017,7 +2017,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     }
                 }
 
-                if (0 != (long)requestedProps)
+                if (0 != requestedProps)
                 {
                     if (this.ExplorerBar != null)
                     {
@@ -2035,7 +2035,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     }
                 }
 
-                if (0 != (long)requestedProps)
+                if (0 != requestedProps)
                 {
                     this.ResolveAppearancePhase(
                         ItemAppearanceResolutionPhase.Final,
@@ -2159,7 +2159,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     {
                         if (roi.UseControlInfo)
                         {
-                            if (isEditing && appearances.HasEditAppearance && 0 != (long)requestedProps)
+                            if (isEditing && appearances.HasEditAppearance && 0 != requestedProps)
                             {
                                 appearances.EditAppearance.MergeData(ref appearance, ref requestedProps);
                             }
@@ -2171,7 +2171,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     {
                         if (roi.UseControlInfo)
                         {
-                            if (isHotTracking && appearances.HasHotTrackAppearance && 0 != (long)requestedProps)
+                            if (isHotTracking && appearances.HasHotTrackAppearance && 0 != requestedProps)
                             {
                                 appearances.HotTrackAppearance.MergeData(ref appearance, ref requestedProps);
                             }
@@ -2183,7 +2183,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     {
                         if (roi.UseControlInfo)
                         {
-                            if (isActive && appearances.HasActiveAppearance && 0 != (long)requestedProps)
+                            if (isActive && appearances.HasActiveAppearance && 0 != requestedProps)
                             {
                                 appearances.ActiveAppearance.MergeData(ref appearance, ref requestedProps);
                             }
@@ -2195,7 +2195,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     {
                         if (roi.UseControlInfo)
                         {
-                            if (isChecked && appearances.HasCheckedAppearance && 0 != (long)requestedProps)
+                            if (isChecked && appearances.HasCheckedAppearance && 0 != requestedProps)
                             {
                                 appearances.CheckedAppearance.MergeData(ref appearance, ref requestedProps);
                             }
@@ -2205,7 +2205,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
                 case ItemAppearanceResolutionPhase.Item:
                     {
-                        if (roi.UseControlInfo && 0 != (long)requestedProps && appearances.HasAppearance)
+                        if (roi.UseControlInfo && 0 != requestedProps && appearances.HasAppearance)
                         {
                             appearances.Appearance.MergeData(ref appearance, ref requestedProps);
                         }
@@ -2232,7 +2232,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                             // active, checked, and then the plain appearance.
                             if (isEditing)
                             {
-                                if (appearances.HasEditAppearance && 0 != (long)requestedProps)
+                                if (appearances.HasEditAppearance && 0 != requestedProps)
                                 {
                                     appearances.EditAppearance.MergeData(ref appearance, ref requestedProps);
                                 }
@@ -2240,7 +2240,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                                 // If flags are still unresolved after the large-image edit
                                 // appearance, the same phase is resolved again with largeImages
                                 // false. That pass uses the lower-level item settings.
-                                if (largeImages && 0 != (long)requestedProps)
+                                if (largeImages && 0 != requestedProps)
                                 {
                                     hasLargeImages = true;
                                     this.ResolveAppearancePhase(phase, ref appearance, ref requestedProps, itemSettings, isEditing, isHotTracking, isActive, isChecked, false, roi);
@@ -2249,12 +2249,12 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
                             if (isHotTracking)
                             {
-                                if (appearances.HasHotTrackAppearance && 0 != (long)requestedProps)
+                                if (appearances.HasHotTrackAppearance && 0 != requestedProps)
                                 {
                                     appearances.HotTrackAppearance.MergeData(ref appearance, ref requestedProps);
                                 }
 
-                                if (largeImages && 0 != (long)requestedProps)
+                                if (largeImages && 0 != requestedProps)
                                 {
                                     hasLargeImages = true;
                                     this.ResolveAppearancePhase(phase, ref appearance, ref requestedProps, itemSettings, isEditing, isHotTracking, isActive, isChecked, false, roi);
@@ -2263,12 +2263,12 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
                             if (isActive)
                             {
-                                if (appearances.HasActiveAppearance && 0 != (long)requestedProps)
+                                if (appearances.HasActiveAppearance && 0 != requestedProps)
                                 {
                                     appearances.ActiveAppearance.MergeData(ref appearance, ref requestedProps);
                                 }
 
-                                if (largeImages && 0 != (long)requestedProps)
+                                if (largeImages && 0 != requestedProps)
                                 {
                                     hasLargeImages = true;
                                     this.ResolveAppearancePhase(phase, ref appearance, ref requestedProps, itemSettings, isEditing, isHotTracking, isActive, isChecked, false, roi);
@@ -2277,24 +2277,24 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
                             if (isChecked)
                             {
-                                if (appearances.HasCheckedAppearance && 0 != (long)requestedProps)
+                                if (appearances.HasCheckedAppearance && 0 != requestedProps)
                                 {
                                     appearances.CheckedAppearance.MergeData(ref appearance, ref requestedProps);
                                 }
 
-                                if (largeImages && 0 != (long)requestedProps)
+                                if (largeImages && 0 != requestedProps)
                                 {
                                     hasLargeImages = true;
                                     this.ResolveAppearancePhase(phase, ref appearance, ref requestedProps, itemSettings, isEditing, isHotTracking, isActive, isChecked, false, roi);
                                 }
                             }
 
-                            if (appearances.HasAppearance && 0 != (long)requestedProps)
+                            if (appearances.HasAppearance && 0 != requestedProps)
                             {
                                 appearances.Appearance.MergeData(ref appearance, ref requestedProps);
                             }
 
-                            if (largeImages && 0 != (long)requestedProps)
+                            if (largeImages && 0 != requestedProps)
                             {
                                 hasLargeImages = true;
                                 this.ResolveAppearancePhase(phase, ref appearance, ref requestedProps, itemSettings, isEditing, isHotTracking, isActive, isChecked, false, roi);
@@ -2672,7 +2672,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             if (roi.UseControlInfo && phase != ItemAppearanceResolutionPhase.Group &&
                 phase != ItemAppearanceResolutionPhase.Control)
             {
-                if (largeImages && 0 != (long)requestedProps)
+                if (largeImages && 0 != requestedProps)
                 {
                     hasLargeImages = true;
                     this.ResolveAppearancePhase(phase, ref appearance, ref requestedProps,
@@ -2694,7 +2694,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             ref AppearancePropFlags requestedProps)
         {
            
-            if (0 == (long)requestedProps)
+            if (0 == requestedProps)
                 return;
 
             if ((requestedProps & AppearancePropFlags.ForeColor) != 0 &&
@@ -2711,7 +2711,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         internal void ResolveRemainingAppearanceDefaults_XP(ref AppearanceData appearance,
             ref AppearancePropFlags requestedProps)
         {
-            if (0 == (long)requestedProps)
+            if (0 == requestedProps)
                 return;
 
             UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps,
@@ -2721,7 +2721,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         internal void ResolveRemainingAppearanceDefaults_Office2000(ref AppearanceData appearance,
             ref AppearancePropFlags requestedProps)
         {
-            if (0 == (long)requestedProps)
+            if (0 == requestedProps)
                 return;
 
             // The 3D border base follows the resolved back colour, or the control colour if there
@@ -2746,7 +2746,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         internal void ResolveRemainingAppearanceDefaults_All(ref AppearanceData appearance,
             ref AppearancePropFlags requestedProps)
         {
-            if (0 == (long)requestedProps)
+            if (0 == requestedProps)
                 return;
 
             if (!appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
@@ -2858,7 +2858,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         internal void ResolveRemainingAppearanceDefaults_Office2003(ref AppearanceData appearance,
             ref AppearancePropFlags requestedProps)
         {
-            if (0 == (long)requestedProps)
+            if (0 == requestedProps)
                 return;
 
             if (this.IsLabelStyle)
@@ -2909,7 +2909,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         internal void ResolveRemainingAppearanceDefaults_VisualStudio2005(ref AppearanceData appearance,
             ref AppearancePropFlags requestedProps)
         {
-            if (0 == (long)requestedProps)
+            if (0 == requestedProps)
                 return;
 
             UltraExplorerBar exb = this.ExplorerBar;
@@ -2947,7 +2947,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         internal void ResolveRemainingAppearanceDefaults_Office2007(ref AppearanceData appearance,
             ref AppearancePropFlags requestedProps)
         {
-            if (0 == (long)requestedProps)
+            if (0 == requestedProps)
                 return;
 
             if (this.IsLabelStyle)
@@ -4320,7 +4320,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
             protected override System.Windows.Forms.Control GetMarshallingControl()
             {
-                return this.Item.ExplorerBar as System.Windows.Forms.Control;
+                return this.Item.ExplorerBar;
             }
 
             public override System.Windows.Automation.Provider.IRawElementProviderFragment GetParent()

@@ -1213,7 +1213,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if (item.Group != null && item.Group.HasItemSettings)
 						return item.Group.ItemSettings;
 					else if (item.ExplorerBar != null)
-						return item.ExplorerBar.HasItemSettings ? (INotificationBadgeSettingsOwner)item.ExplorerBar.ItemSettings : (INotificationBadgeSettingsOwner)item.ExplorerBar;
+						return item.ExplorerBar.HasItemSettings ? item.ExplorerBar.ItemSettings : item.ExplorerBar;
 					else
 						return null;
 				}
@@ -1222,7 +1222,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if (group != null)
 				{
 					if (group.ExplorerBar != null)
-						return group.ExplorerBar.HasItemSettings ? (INotificationBadgeSettingsOwner)group.ExplorerBar.ItemSettings : (INotificationBadgeSettingsOwner)group.ExplorerBar;
+						return group.ExplorerBar.HasItemSettings ? group.ExplorerBar.ItemSettings : group.ExplorerBar;
 					else
 						return null;
 				}

@@ -200,7 +200,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     // The "as" cast gives null when the component's editor is not an
                     // EmbeddableEditorBase. That null is returned, and the lower levels are not
                     // consulted.
-                    return (((IProvidesEmbeddableEditor) this.item.Settings.EditorComponent).Editor as EmbeddableEditorBase);
+                    return ((IProvidesEmbeddableEditor) this.item.Settings.EditorComponent).Editor;
                 }
                 // Reached only when the item's Editor is null. With no group, this returns null
                 // without consulting the bar's settings or DefaultEditor.
@@ -215,7 +215,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 }
                 if (this.item.Group.ItemSettings.EditorComponent is IProvidesEmbeddableEditor)
                 {
-                    return (((IProvidesEmbeddableEditor) this.item.Group.ItemSettings.EditorComponent).Editor as EmbeddableEditorBase);
+                    return ((IProvidesEmbeddableEditor) this.item.Group.ItemSettings.EditorComponent).Editor;
                 }
                 editor = this.item.ExplorerBar.ItemSettings.Editor;
                 if (editor != null)
@@ -224,7 +224,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 }
                 if (this.item.ExplorerBar.ItemSettings.EditorComponent is IProvidesEmbeddableEditor)
                 {
-                    return (((IProvidesEmbeddableEditor) this.item.ExplorerBar.ItemSettings.EditorComponent).Editor as EmbeddableEditorBase);
+                    return ((IProvidesEmbeddableEditor) this.item.ExplorerBar.ItemSettings.EditorComponent).Editor;
                 }
                 // DefaultEditor is used only when no level supplies an editor.
                 return this.item.ExplorerBar.DefaultEditor;

@@ -399,7 +399,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 			finally	
 			{
-				IDisposable disposable = enumerator as IDisposable;
+				IDisposable disposable = enumerator;
 				if ( null != disposable )
 					disposable.Dispose ();
 			}
@@ -657,7 +657,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 			finally
 			{
-				IDisposable disposable = enumerator as IDisposable;
+				IDisposable disposable = enumerator;
 
 				if ( disposable != null )
 					disposable.Dispose ();

@@ -209,7 +209,7 @@ namespace Infragistics.Win.UltraWinForm
             AppearancePropFlags imagePropFlags = requestedProps & AppearancePropFlags.AllImageProps;
 
             // Reset if the user is asking for any image related properties.
-            bool resetImagePropFlags = this.MenuId == SystemButtonId.None && (long)imagePropFlags != 0;
+            bool resetImagePropFlags = this.MenuId == SystemButtonId.None && imagePropFlags != 0;
 
             if ( resetImagePropFlags )
                 requestedProps &= ~AppearancePropFlags.AllImageProps;
@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinForm
             AppearancePropFlags imagePropFlags = requestedProps & AppearancePropFlags.AllImageProps;
 
             // Reset if the user is asking for any image related properties.
-            bool resetImagePropFlags = this.MenuId == SystemButtonId.None && (long)imagePropFlags != 0;
+            bool resetImagePropFlags = this.MenuId == SystemButtonId.None && imagePropFlags != 0;
 
             if ( resetImagePropFlags )
                 requestedProps &= ~AppearancePropFlags.AllImageProps;
@@ -278,7 +278,7 @@ namespace Infragistics.Win.UltraWinForm
             AppearancePropFlags imagePropFlags = requestedProps & AppearancePropFlags.AllImageProps;
 
             // Reset if the user is asking for any image related properties.
-            bool resetImagePropFlags = this.MenuId == SystemButtonId.None && (long)imagePropFlags != 0;
+            bool resetImagePropFlags = this.MenuId == SystemButtonId.None && imagePropFlags != 0;
 
             if ( resetImagePropFlags )
                 requestedProps &= ~AppearancePropFlags.AllImageProps;

@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinForm
 			get
 			{
 				// No border sides are drawn, whatever value is set.
-				return (Border3DSide)0x0;
+				return 0x0;
 			}
 			set
 			{

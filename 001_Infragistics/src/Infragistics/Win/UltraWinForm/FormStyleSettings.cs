@@ -1048,7 +1048,7 @@ namespace Infragistics.Win.UltraWinForm
         internal FormCaptionButtons GetCaptionAreaButtons(bool honorMdiChildActivation, bool isForMaximizedMdiChild)
         {
             Form form = this.FormManager.Form;
-            FormCaptionButtons buttons = (FormCaptionButtons)0;
+            FormCaptionButtons buttons = 0;
             Form parent = form != null ? FormManagerUtilities.GetMdiParent(form) : null;
 
             if (isForMaximizedMdiChild && form != null && form.IsMdiContainer)
@@ -1072,7 +1072,7 @@ namespace Infragistics.Win.UltraWinForm
                         {
                             if (this.FormManager.CurrentToolbarFormBorderStyle == ToolbarFormBorderStyle.Office2007 ||
                                 this.FormManager.CurrentToolbarFormBorderStyle == ToolbarFormBorderStyle.Office2010)
-                                return (FormCaptionButtons)0;
+                                return 0;
                         }
 
                         buttons |= FormCaptionButtons.Close;
@@ -2005,7 +2005,7 @@ namespace Infragistics.Win.UltraWinForm
             if (propChange == null)
                 return;
 
-            if (propChange.PropId is FormStyleSettingsPropertyIds && propChange.Source == (object)this.appearances)
+            if (propChange.PropId is FormStyleSettingsPropertyIds && propChange.Source == this.appearances)
             {
                 FormStyleSettingsPropertyIds propId = (FormStyleSettingsPropertyIds)propChange.PropId;
 
@@ -2666,22 +2666,22 @@ namespace Infragistics.Win.UltraWinForm
             // Changes from the appearance manager are reported under the inner property id with
             // the inner trigger. Changes from caption button holders also dirty the caption area
             // elements so they repaint. Anything else is passed on with id -1.
-            if (propChange.Source == (object)this.AppearanceManager)
+            if (propChange.Source == this.AppearanceManager)
             {
                 propId = (FormStyleSettingsPropertyIds)propChange.PropId;
                 propChange = propChange.Trigger;
             }
-            else if (this.captionButtonsAppearancesHolder != null && propChange.Source == (object)this.DefaultCaptionButtonsAppearances)
+            else if (this.captionButtonsAppearancesHolder != null && propChange.Source == this.DefaultCaptionButtonsAppearances)
             {
                 propId = FormStyleSettingsPropertyIds.DefaultCaptionButtonsAppearances;
                 this.DirtyUltraFormCaptionAreaElement();
             }
-            else if (this.captionButtonsAppearancesHolder != null && propChange.Source == (object)this.CaptionButtonsAppearances)
+            else if (this.captionButtonsAppearancesHolder != null && propChange.Source == this.CaptionButtonsAppearances)
             {
                 propId = FormStyleSettingsPropertyIds.CaptionButtonsAppearances;
                 this.DirtyUltraFormCaptionAreaElement();
             }
-            else if (this.captionButtonsAppearancesHolder != null && propChange.Source == (object)this.MaximizedMdiChildFormCaptionButtonsAppearances)
+            else if (this.captionButtonsAppearancesHolder != null && propChange.Source == this.MaximizedMdiChildFormCaptionButtonsAppearances)
             {
                 propId = FormStyleSettingsPropertyIds.MaximizedMdiChildFormCaptionButtonsAppearances;
                 this.DirtyUltraFormCaptionAreaElement();
@@ -2737,7 +2737,7 @@ namespace Infragistics.Win.UltraWinForm
                 {
                     // The SC_ code fixes which slot the button stands for. ButtonId maps it to
                     // Minimize, Maximize or Restore according to the current window state.
-                    object[] context = new object[] { UltraFormAccessibleObjectContext.CaptionButton, this, (int)NativeWindowMethods.SC_MINIMIZE };
+                    object[] context = new object[] { UltraFormAccessibleObjectContext.CaptionButton, this, NativeWindowMethods.SC_MINIMIZE };
                     this.ultraFormCaptionMinimizeButtonAccessibilityObject = this.FormManager.CreateAccessibilityInstance(context);
                 }
 
@@ -2759,7 +2759,7 @@ namespace Infragistics.Win.UltraWinForm
             {
                 if (this.ultraFormCaptionMaximizeButtonAccessibilityObject == null)
                 {
-                    object[] context = new object[] { UltraFormAccessibleObjectContext.CaptionButton, this, (int)NativeWindowMethods.SC_MAXIMIZE };
+                    object[] context = new object[] { UltraFormAccessibleObjectContext.CaptionButton, this, NativeWindowMethods.SC_MAXIMIZE };
                     this.ultraFormCaptionMaximizeButtonAccessibilityObject = this.FormManager.CreateAccessibilityInstance(context);
                 }
 
@@ -2781,7 +2781,7 @@ namespace Infragistics.Win.UltraWinForm
             {
                 if (this.ultraFormCaptionCloseButtonAccessibilityObject == null)
                 {
-                    object[] context = new object[] { UltraFormAccessibleObjectContext.CaptionButton, this, (int)NativeWindowMethods.SC_CLOSE };
+                    object[] context = new object[] { UltraFormAccessibleObjectContext.CaptionButton, this, NativeWindowMethods.SC_CLOSE };
                     this.ultraFormCaptionCloseButtonAccessibilityObject = this.FormManager.CreateAccessibilityInstance(context);
                 }
 
@@ -4265,7 +4265,7 @@ namespace Infragistics.Win.UltraWinForm
                     }
 
 
-                    return (SystemButtonId)0;
+                    return 0;
                 }
             }
 

@@ -620,7 +620,7 @@ namespace Infragistics.Win.UltraWinForm
 
                 // The resolved fore color is used only if it was actually resolved, with no flag
                 // left requested. Otherwise ControlText is kept.
-                if (0 == (long)requestedProps)
+                if (0 == requestedProps)
                     color = appData.ForeColor;
             }
 
@@ -681,12 +681,12 @@ namespace Infragistics.Win.UltraWinForm
 
                         // RedrawWindow to cause the caption and border to repaint.
                         //
-                        NativeWindowMethods.RedrawWindowApi(actualMDIChild.Handle, IntPtr.Zero, IntPtr.Zero, (uint)(NativeWindowMethods.RDW_INVALIDATE |
+                        NativeWindowMethods.RedrawWindowApi(actualMDIChild.Handle, IntPtr.Zero, IntPtr.Zero, NativeWindowMethods.RDW_INVALIDATE |
                             NativeWindowMethods.RDW_INTERNALPAINT |
                             NativeWindowMethods.RDW_ERASE |
                             NativeWindowMethods.RDW_ALLCHILDREN |
                             NativeWindowMethods.RDW_ERASENOW |
-                            NativeWindowMethods.RDW_FRAME));
+                            NativeWindowMethods.RDW_FRAME);
 
                     }
                 }

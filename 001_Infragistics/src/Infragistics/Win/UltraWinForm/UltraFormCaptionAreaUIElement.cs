@@ -224,7 +224,7 @@ namespace Infragistics.Win.UltraWinForm
 						finally 
 						{
 							if ( graphics != null )
-								((IDisposable)graphics).Dispose();
+								graphics.Dispose();
 						}
 					}
 					finally

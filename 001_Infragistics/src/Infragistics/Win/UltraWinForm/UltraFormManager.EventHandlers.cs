@@ -789,13 +789,13 @@ namespace Infragistics.Win.UltraWinForm {
                             // Each recorded paint event adds its redraw flag. For example,
                             // WM_NCPAINT | WM_ERASEBKGND gives RDW_INVALIDATE | RDW_FRAME |
                             // RDW_ERASE, while no recorded events give RDW_INVALIDATE alone.
-                            uint flags = (uint)(NativeWindowMethods.RDW_INVALIDATE);
+                            uint flags = NativeWindowMethods.RDW_INVALIDATE;
                             if ((WmPaintEvents.WM_NCPAINT & invalidateFlags) == WmPaintEvents.WM_NCPAINT)
                                 flags |= NativeWindowMethods.RDW_FRAME;
                             if ((WmPaintEvents.WM_ERASEBKGND & invalidateFlags) == WmPaintEvents.WM_ERASEBKGND)
                                 flags |= NativeWindowMethods.RDW_ERASE;
 
-                            NativeWindowMethods.RedrawWindowApi(mdiParentHandle, System.IntPtr.Zero, System.IntPtr.Zero, (uint)flags);
+                            NativeWindowMethods.RedrawWindowApi(mdiParentHandle, System.IntPtr.Zero, System.IntPtr.Zero, flags);
                         }
                     } catch (System.Security.SecurityException) {
                     }

@@ -455,7 +455,7 @@ namespace Infragistics.Win.UltraWinForm
             // Each colour channel is reduced by the amount and clamped at 0. Alpha is kept. For
             // example, (255, 3, 100, 200) darkened by 5 becomes (255, 0, 95, 195).
             return Color.FromArgb(
-                (int)color.A,
+                color.A,
                 Math.Max(color.R - amount, 0),
                 Math.Max(color.G - amount, 0),
                 Math.Max(color.B - amount, 0));
@@ -1026,7 +1026,7 @@ namespace Infragistics.Win.UltraWinForm
             // Each colour channel is raised by the amount and clamped at 255. Alpha is kept. For
             // example, RGB (252, 10, 0) lightened by 5 becomes (255, 15, 5).
             return Color.FromArgb(
-                (int)color.A,
+                color.A,
                 Math.Min(color.R + amount, 255),
                 Math.Min(color.G + amount, 255),
                 Math.Min(color.B + amount, 255));

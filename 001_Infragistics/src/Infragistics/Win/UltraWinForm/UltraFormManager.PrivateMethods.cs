@@ -114,9 +114,9 @@ namespace Infragistics.Win.UltraWinForm
 						{
 							NativeWindowMethods.SendMessageApi(form.Handle, NativeWindowMethods.WM_SETREDRAW, NativeWindowMethods.TRUE, IntPtr.Zero);
 							NativeWindowMethods.RedrawWindowApi(form.Handle, IntPtr.Zero, IntPtr.Zero,
-								(uint)(NativeWindowMethods.RDW_FRAME | NativeWindowMethods.RDW_ERASE |
+								NativeWindowMethods.RDW_FRAME | NativeWindowMethods.RDW_ERASE |
 								NativeWindowMethods.RDW_INVALIDATE | NativeWindowMethods.RDW_ALLCHILDREN |
-								NativeWindowMethods.RDW_ERASENOW | NativeWindowMethods.RDW_INTERNALPAINT));
+								NativeWindowMethods.RDW_ERASENOW | NativeWindowMethods.RDW_INTERNALPAINT);
 						}
 					}
 				}

@@ -652,7 +652,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// The context's unresolved flags were narrowed to fore color and font flags above, so
 			// these two calls can fill only those properties.
 			this.ResolveAppearance( ref appData, ref context.UnresolvedProps );
-			((UltraGridLayout)this.Layout).ResolveAppearance( ref appData, ref context );
+			this.Layout.ResolveAppearance( ref appData, ref context );
 
 			// calculate new requested props
 			//

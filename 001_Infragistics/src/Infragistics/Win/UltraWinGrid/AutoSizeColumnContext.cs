@@ -368,7 +368,7 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     // Consider the cell spacing and the borders in the text width.
                     //
-                    this.maxCellTextWidth = (int)Math.Min(this.maxColWidth, this.maxCellTextWidth + this.cellSpacing + (this.borderThickness * 2));
+                    this.maxCellTextWidth = Math.Min(this.maxColWidth, this.maxCellTextWidth + this.cellSpacing + (this.borderThickness * 2));
 
                     this.AdvanceToNextPhase();
                     return;

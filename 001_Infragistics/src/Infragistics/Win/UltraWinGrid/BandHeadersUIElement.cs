@@ -133,7 +133,7 @@ namespace Infragistics.Win.UltraWinGrid
 						{
 							return false;
 						}
-						else if ( typeof( RowsCollection ) == t && (object)this.rowsContext != context )
+						else if ( typeof( RowsCollection ) == t && this.rowsContext != context )
 						{
 							return false;
 						}
@@ -587,7 +587,7 @@ namespace Infragistics.Win.UltraWinGrid
 						inSelectedHeaderRange = true;
 					}
 
-					lastAddedHeader = header as HeaderUIElement;
+					lastAddedHeader = header;
 					if ( null != lastAddedHeader )
 					{
 						Rectangle clipRect = Rectangle.Empty;
@@ -715,7 +715,7 @@ namespace Infragistics.Win.UltraWinGrid
 							}
 
                             UIElement element = this.AddElementHelper( oldChildren, typeof(HeaderUIElement), 
-                                labelRect, column.Header as ColumnHeader, false,
+                                labelRect, column.Header, false,
 								!band.GroupHeadersVisibleInSeparateAreaResolved && first );
                             
                             lastAddedHeader = element as HeaderUIElement;
@@ -879,7 +879,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				return (Border3DSide)0;
+				return 0;
 			}
 		}
 

@@ -99,7 +99,7 @@ namespace Infragistics.Win.UltraWinGrid
                     if (textElemRect.Height > 2 && imageSize.Height > textElemRect.Height - 2)
                     {
                         // decrease the image width based on the ratio of the rect size to the element size
-                        imageSize.Width = (int)((double)imageSize.Width * ((double)(textElemRect.Height-2) / (double)imageSize.Height));
+                        imageSize.Width = (int)(imageSize.Width * ((textElemRect.Height-2) / (double)imageSize.Height));
 
                         // reduce the height by the two pixel buffer
                         imageSize.Height = textElemRect.Height - 2;

@@ -262,7 +262,7 @@ namespace Infragistics.Win.UltraWinGrid
                     if ( RectInsideBorders.Height > 2 &&
                          imageSize.Height > RectInsideBorders.Height - 2 )
                     {
-                        imageSize.Width = (int)((double)imageSize.Width * ((double)( RectInsideBorders.Height -2 ) / (double)imageSize.Height ));
+                        imageSize.Width = (int)(imageSize.Width * (( RectInsideBorders.Height -2 ) / (double)imageSize.Height ));
                         imageSize.Height = RectInsideBorders.Height - 2;
                     }
 

@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinGrid
             UltraGridColumn column = this.Row.BandInternal.Columns[key];
 
             // A missing key passes a null column to the column indexer, which dereferences it.
-            return (Infragistics.Shared.IKeyedSubObject)this[column];
+            return this[column];
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinGrid
       UltraGridRow columnChooserRow = item as UltraGridRow;
       if (columnChooserRow == null)
         return false;
-      ColumnChooserGridCreationFilter.GridHeaderElement gridHeaderElem = (ColumnChooserGridCreationFilter.GridHeaderElement) null;
+      ColumnChooserGridCreationFilter.GridHeaderElement gridHeaderElem = null;
       // Walks up from the element under the point, because the press may land on a child of the
       // header, such as its text or image.
       for (UIElement parent = ControlUIElement.ElementFromPoint(location); parent != null; parent = parent.Parent)
@@ -121,10 +121,10 @@ namespace Infragistics.Win.UltraWinGrid
       if (!this.InitializeColumnDrag(columnChooserRow))
         return false;
       ColumnHeader header = gridHeaderElem.Header as ColumnHeader;
-      UIElement captureMouseForThis = (UIElement) gridHeaderElem;
+      UIElement captureMouseForThis = gridHeaderElem;
       // The header element is given the mouse so that later moves reach it while dragging.
       ControlUIElement.CaptureMouseForElement(captureMouseForThis);
-      ColumnHeader[] selectedColumns = this.GetDragColumns((SelectedRowsCollection) this.Selected.Rows);
+      ColumnHeader[] selectedColumns = this.GetDragColumns(this.Selected.Rows);
       this.StartDrag(selectedColumns);
       gridHeaderElem.StartDragging();
       return false;
@@ -140,15 +140,15 @@ namespace Infragistics.Win.UltraWinGrid
     {
       // The band comes from the first header only, so every header passed in is assumed to share
       // that band.
-      UltraGridBand band = headers == null || headers.Length == 0 ? (UltraGridBand) null : headers[0]?.Column?.Band;
+      UltraGridBand band = headers == null || headers.Length == 0 ? null : headers[0]?.Column?.Band;
       UltraGridLayout layout = band?.Layout;
-      UltraGrid sourceGrid = layout == null ? (UltraGrid) null : layout.Grid as UltraGrid;
+      UltraGrid sourceGrid = layout == null ? null : layout.Grid as UltraGrid;
       if (sourceGrid == null)
         return false;
       DragStrategyColumn dragStrategy = new DragStrategyColumn(band, sourceGrid);
       // Clears any drag items left over from earlier so that only these headers are dragged.
       dragStrategy.DragItems.Clear();
-      dragStrategy.DragItems.AddRange((IEnumerable<HeaderBase>) headers);
+      dragStrategy.DragItems.AddRange(headers);
       DragEffect dragEffect = sourceGrid.DragEffect;
       if (dragEffect == null)
         return false;
@@ -167,7 +167,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
       // HasSelectedBeenAllocated is checked first, so the Selected collection is not created just
       // to be read.
-      SelectedRowsCollection selectedRows = this.HasSelectedBeenAllocated && this.Selected.HasRows ? this.Selected.Rows : (SelectedRowsCollection) null;
+      SelectedRowsCollection selectedRows = this.HasSelectedBeenAllocated && this.Selected.HasRows ? this.Selected.Rows : null;
       if (selectedRows == null || selectedRows.Count == 0 || columnChooserRow == null || this.DragEffect == null)
         return false;
       UltraGridColumn column = (columnChooserRow.Cells["Value"].Value as UltraGridColumnChooser.ColumnBandHolder)?.Value as UltraGridColumn;
@@ -175,12 +175,12 @@ namespace Infragistics.Win.UltraWinGrid
       if (band == null)
         return false;
       UltraGridLayout layout = band?.Layout;
-      UltraGrid sourceGrid = layout == null ? (UltraGrid) null : layout.Grid as UltraGrid;
+      UltraGrid sourceGrid = layout == null ? null : layout.Grid as UltraGrid;
       if (sourceGrid == null)
         return false;
       ColumnHeader[] dragColumns = this.GetDragColumns(selectedRows);
       DragStrategyColumn dragStrategy = new DragStrategyColumn(band, sourceGrid);
-      dragStrategy.DragItems.AddRange((IEnumerable<HeaderBase>) dragColumns);
+      dragStrategy.DragItems.AddRange(dragColumns);
       this.DragEffect.Setup(dragStrategy);
       return true;
     }
@@ -334,7 +334,7 @@ namespace Infragistics.Win.UltraWinGrid
     internal override ISelectableItem OverrideSelectableItem(UIElement element)
     {
       CellUIElement cellUIElement = element as CellUIElement;
-      return cellUIElement != null && cellUIElement.GetDescendant(typeof (CheckBoxUIElement)) != null ? this.NonSelectableItem : (ISelectableItem) null;
+      return cellUIElement != null && cellUIElement.GetDescendant(typeof (CheckBoxUIElement)) != null ? this.NonSelectableItem : null;
     }
 
     private ISelectableItem NonSelectableItem
@@ -343,7 +343,7 @@ namespace Infragistics.Win.UltraWinGrid
       {
         if (this.nonSelectableItem == null)
           this.nonSelectableItem = new NonSelectableItem();
-        return (ISelectableItem) this.nonSelectableItem;
+        return this.nonSelectableItem;
       }
     }
   }

@@ -472,7 +472,7 @@ namespace Infragistics.Win.UltraWinGrid
 				// Example: a 32x32 image in a rect 18 high becomes 16x16.
 				pictureClipped = true;
 
-				size.Width = (int)( (double)size.Width * ( (double) ( rect.Height - 2 ) / (double)size.Height) );
+				size.Width = (int)( size.Width * ( ( rect.Height - 2 ) / (double)size.Height) );
 				size.Height = rect.Height - 2;
 			}
 
@@ -3049,7 +3049,7 @@ namespace Infragistics.Win.UltraWinGrid
 							FilterComparisionOperator.Equals,
 							DBNull.Value );
 
-						clone.FilterConditions.Add( FilterComparisionOperator.Equals , (SpecialFilterOperand)null );
+						clone.FilterConditions.Add( FilterComparisionOperator.Equals , null );
 						clone.FilterConditions.Add(																		
 							FilterComparisionOperator.Equals, "" );
 
@@ -3062,7 +3062,7 @@ namespace Infragistics.Win.UltraWinGrid
 							FilterComparisionOperator.NotEquals,
 							DBNull.Value );
 
-						clone.FilterConditions.Add( FilterComparisionOperator.NotEquals , (SpecialFilterOperand)null );
+						clone.FilterConditions.Add( FilterComparisionOperator.NotEquals , null );
 						
 						clone.FilterConditions.Add(																		
 							FilterComparisionOperator.NotEquals, "" );						

@@ -86,13 +86,13 @@ namespace Infragistics.Win.UltraWinGrid
             // row can be null, create a temp GridHeaderElement 
             UltraGridColumnChooser.ColumnBandHolder columnHolder = row != null && row.Cells.Exists("Value") 
               ? row.Cells["Value"].Value as UltraGridColumnChooser.ColumnBandHolder 
-              : (UltraGridColumnChooser.ColumnBandHolder)null;
+              : null;
 
             UltraGridColumn column = columnHolder?.Value as UltraGridColumn;
             if (column == null)
               column = row != null && row.Cells.Exists("Value") 
                 ? row.Cells["Value"].Column 
-                : (UltraGridColumn)null;
+                : null;
 
             // With no column found, no Visible-cell header is added for this pass.
             if (column != null )
@@ -170,15 +170,15 @@ namespace Infragistics.Win.UltraWinGrid
           {
             Rectangle rect = cell.Rect;
             rowCellArea.ChildElements.RemoveAt(index);
-            UIElement childElement = (UIElement)null;
+            UIElement childElement = null;
             UltraGridRow row = rowCellArea.Row;
             UltraGridCell valueCell = row.Cells["Value"];
-            UltraGridCell visibleCell = row.Cells.Exists( "Visible" ) ? row.Cells["Visible"] : (UltraGridCell)null;
+            UltraGridCell visibleCell = row.Cells.Exists( "Visible" ) ? row.Cells["Visible"] : null;
             object wrappedValue = UltraGridColumnChooser.ColumnBandHolder.GetWrappedValue(valueCell);
             UltraGridColumn wrappedColumn = wrappedValue as UltraGridColumn;
             if (wrappedColumn != null)
             {
-              childElement = (UIElement) this.CreateNewGridHeaderElement((UIElement) rowCellArea, wrappedColumn.Header);
+              childElement = this.CreateNewGridHeaderElement(rowCellArea, wrappedColumn.Header);
               // A column header is disabled when its Value cell is disabled.
               childElement.Enabled = Activation.Disabled != valueCell.ActivationResolvedInternal;
             }
@@ -187,7 +187,7 @@ namespace Infragistics.Win.UltraWinGrid
               UltraGridBand wrappedBand = wrappedValue as UltraGridBand;
               if (wrappedBand != null)
               {
-                childElement = (UIElement) this.CreateNewGridHeaderElement((UIElement) rowCellArea, wrappedBand.Header);
+                childElement = this.CreateNewGridHeaderElement(rowCellArea, wrappedBand.Header);
                 // Band headers are never enabled as elements. Double-click decides separately
                 // whether a band can be toggled.
                 childElement.Enabled = false;
@@ -214,7 +214,7 @@ namespace Infragistics.Win.UltraWinGrid
       {
         this.visibleColumnGridHeaderElement.Rect = cellUIElement.Rect;
         // Inserted at index 0 so that it sits behind the checkbox and is drawn first.
-        cellUIElement.ChildElements.Insert(0, (UIElement) this.visibleColumnGridHeaderElement);
+        cellUIElement.ChildElements.Insert(0, this.visibleColumnGridHeaderElement);
       }
     } 
     #endregion AfterCreateChildElements
@@ -294,8 +294,8 @@ namespace Infragistics.Win.UltraWinGrid
 
       base.PositionChildElements();
       
-      TextUIElementBase textElem = (TextUIElementBase) null;
-      ImageUIElementBase imageElem = (ImageUIElementBase) null;
+      TextUIElementBase textElem = null;
+      ImageUIElementBase imageElem = null;
       // Only the text and image children are kept; all other children, such as sort or filter
       // indicators, are removed. The walk runs backwards so the removals are safe.
       for (int index = this.ChildElements.Count - 1; index >= 0; --index)
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinGrid
       if (textElem == null)
         return;
       // Resets the text orientation so the caption is not drawn rotated inside a row.
-      textElem.TextOrientation = (TextOrientationInfo) null;
+      textElem.TextOrientation = null;
 
       ColumnHeader columnHeader = this.Header as ColumnHeader;
       if(columnHeader != null)
@@ -378,7 +378,7 @@ namespace Infragistics.Win.UltraWinGrid
       // Clicking a header activates its row and clears the source grid's selected columns.
       UltraGridRow row = this.GetContext(typeof(UltraGridRow), true) as UltraGridRow;
       row?.Activate();
-      UltraGrid grid = this.Header == null ? (UltraGrid) null : this.Header.Band.Layout.Grid as UltraGrid;
+      UltraGrid grid = this.Header == null ? null : this.Header.Band.Layout.Grid as UltraGrid;
       grid?.ClearSelectedColumns();
       ColumnChooserGrid ccg = this.Control as ColumnChooserGrid;
       bool multiSelect = ccg != null && ccg.MultiSelect;
@@ -454,7 +454,7 @@ namespace Infragistics.Win.UltraWinGrid
           // A band can be switched only when its Visible cell is enabled and has an editor.
           if (rowCellAreaElem != null && rowCellAreaElem.Row != null && rowCellAreaElem.Row.Cells.Exists("Visible"))
           {
-            cellUIElement = (CellUIElementBase) rowCellAreaElem.GetDescendant(typeof (CellUIElementBase), (object) rowCellAreaElem.Row.Cells["Visible"]);
+            cellUIElement = (CellUIElementBase) rowCellAreaElem.GetDescendant(typeof (CellUIElementBase), rowCellAreaElem.Row.Cells["Visible"]);
             enableBand = cellUIElement != null && cellUIElement.Enabled && cellUIElement.FindEmbeddableUIElement() != null;
           }
 
@@ -591,7 +591,7 @@ namespace Infragistics.Win.UltraWinGrid
       if (ccg == null || ccg.MultiSelect)
       {
         UltraGrid srcGrid = this.sourceGridHeader.Band.Layout.Grid as UltraGrid;
-        SelectedColsCollection cols = srcGrid == null ? (SelectedColsCollection)null : srcGrid.Selected.Columns;
+        SelectedColsCollection cols = srcGrid == null ? null : srcGrid.Selected.Columns;
         cols?.Clear();
       }
       return returnVal;
@@ -653,7 +653,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
       get
       {
-        GridHeaderElement gridHeaderElement = (GridHeaderElement)null;
+        GridHeaderElement gridHeaderElement = null;
         RowCellAreaUIElement parentElement = (RowCellAreaUIElement) this.GetAncestor(typeof (RowCellAreaUIElement));
         if (parentElement != null)
         {
@@ -676,7 +676,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
       // Reports no column context, so code that looks for one does not treat this element as a
       // column.
-      return type == typeof (UltraGridColumn) ? (object) null : base.GetContext(type, checkParentElementContexts);
+      return type == typeof (UltraGridColumn) ? null : base.GetContext(type, checkParentElementContexts);
     }
     #endregion GetContext 
     #endregion Overrides

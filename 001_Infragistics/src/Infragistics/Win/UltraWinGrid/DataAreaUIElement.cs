@@ -325,8 +325,8 @@ namespace Infragistics.Win.UltraWinGrid
                     AddIntersectionHelper(oldElements,
                         rsr1, csr,
                         rsrPrevious, csrPrevious,
-                        lastVerticalRegion ? true : (object)rsrLastVis == (object)rsr1,
-                        lastHorizontalRegion ? true : (object)csrLastVis == (object)csr);
+                        lastVerticalRegion ? true : rsrLastVis == rsr1,
+                        lastHorizontalRegion ? true : csrLastVis == csr);
 
                     // Reset per row so that the first column of each row has no previous column
                     // and gets no column splitter bar.
@@ -586,7 +586,7 @@ namespace Infragistics.Win.UltraWinGrid
                         typeof(RowSplitBoxUIElement), true);
 
                     if (rsbUIElem == null)
-                        rsbUIElem = new RowSplitBoxUIElement(this, csr.Layout.RowScrollRegions) as RowSplitBoxUIElement;
+                        rsbUIElem = new RowSplitBoxUIElement(this, csr.Layout.RowScrollRegions);
 
 
 
@@ -769,7 +769,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public override Border3DSide BorderSides
         {
-            get { return (Border3DSide)0; }
+            get { return 0; }
         }
 
 

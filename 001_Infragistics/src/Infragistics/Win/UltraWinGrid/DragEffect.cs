@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null != this.dragDropIndicatorManager )
 			{
 				// Clears the previous drag image so a new strategy never shows the old one.
-				dragDropIndicatorManager.InitializeDragIndicator( null as Image );
+				dragDropIndicatorManager.InitializeDragIndicator( null );
 			}
 
             // Tell the header to render itself to a bitmap that it can use for 
@@ -251,7 +251,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                         if ( null != mainElement )
                         {
-                            drawElement = (UIElement)mainElement.ElementFromPoint( mouseLoc );
+                            drawElement = mainElement.ElementFromPoint( mouseLoc );
 
                             // Returns without moving the drag image or updating the grid when
                             // nothing is under the point.
@@ -262,13 +262,13 @@ namespace Infragistics.Win.UltraWinGrid
 							if ( drawElement is HeaderUIElement )
 								headerElem = drawElement;
 							else
-								headerElem = (UIElement)drawElement.GetAncestor( typeof( HeaderUIElement ) );
+								headerElem = drawElement.GetAncestor( typeof( HeaderUIElement ) );
 
 							if ( null == headerElem )
 							{
 								// Not over a header, so the target may be a button or band label
 								// inside the group-by box.
-								headerElem = (UIElement)drawElement.GetAncestor( typeof( GroupByBoxUIElement ) );
+								headerElem = drawElement.GetAncestor( typeof( GroupByBoxUIElement ) );
 
 								if ( headerElem != null )
 								{
@@ -370,7 +370,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                     HeaderBase dstHeader = null;
 					if ( null != dropLocationInfo )
-						dstHeader = dropLocationInfo.IsDropTargetColumn ? (HeaderBase)dropLocationInfo.ColumnHeader : (HeaderBase)dropLocationInfo.GroupHeader;
+						dstHeader = dropLocationInfo.IsDropTargetColumn ? dropLocationInfo.ColumnHeader : dropLocationInfo.GroupHeader;
 
 					// Fixed state is captured before Drop because Drop may reorder headers.
 					bool isDstHeaderFixed = false;

@@ -351,7 +351,7 @@ namespace Infragistics.Win.UltraWinGrid
 					
 					if ( elemToReturn is GroupByBandLabelUIElement )
 					{
-						item = (UltraGridBand)( (GroupByBandLabelUIElement)elemToReturn ).Band;
+						item = ( (GroupByBandLabelUIElement)elemToReturn ).Band;
 						dropLocation = DropLocation.Before; 
 					}
 					else if ( elemToReturn is GroupByButtonUIElement )
@@ -374,7 +374,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 						if ( elemToReturn is GroupByBandLabelUIElement )
 						{
-							item = (UltraGridBand)( (GroupByBandLabelUIElement)elemToReturn ).Band;
+							item = ( (GroupByBandLabelUIElement)elemToReturn ).Band;
 							dropLocation = DropLocation.After; 
 						}
 						else if ( elemToReturn is GroupByButtonUIElement )
@@ -389,7 +389,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 						if ( elemToReturn is GroupByBandLabelUIElement )
 						{
-							item = (UltraGridBand)( (GroupByBandLabelUIElement)elemToReturn ).Band;
+							item = ( (GroupByBandLabelUIElement)elemToReturn ).Band;
 							dropLocation = DropLocation.Before; 
 						}
 						else if ( elemToReturn is GroupByButtonUIElement )
@@ -1273,7 +1273,7 @@ namespace Infragistics.Win.UltraWinGrid
 							if ( header.Selected )
 							{
 								ColumnHeader colHeader = header as ColumnHeader;
-								this.dragItems.Add( (HeaderBase)colHeader );
+								this.dragItems.Add( colHeader );
 							}
 						}
 					}
@@ -1391,7 +1391,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( dropLocationInfo.IsDropTargetColumn || dropLocationInfo.IsDropTargetGroup )
 				{
 					HeaderBase headerBase = dropLocationInfo.IsDropTargetColumn 
-						? (HeaderBase)dropLocationInfo.ColumnHeader : dropLocationInfo.GroupHeader;
+						? dropLocationInfo.ColumnHeader : dropLocationInfo.GroupHeader;
 
 					if ( null != headerBase )
 					{

@@ -89,8 +89,8 @@ namespace Infragistics.Win.UltraWinGrid
                 if (renderedImageSize.Width > imageRect.Width ||
                     renderedImageSize.Height > imageRect.Height)
                 {
-                    double ratioWidth = (double)editButtonRect.Width / (double)renderedImageSize.Width;
-                    double ratioHeight = (double)editButtonRect.Height / (double)renderedImageSize.Height;
+                    double ratioWidth = editButtonRect.Width / (double)renderedImageSize.Width;
+                    double ratioHeight = editButtonRect.Height / (double)renderedImageSize.Height;
 
                     // we want to use the smallest ratio
                     //
@@ -116,13 +116,13 @@ namespace Infragistics.Win.UltraWinGrid
 
                 // Honor horizontal and vertical alignment properties of the edit button's appearance.
                 //
-                HAlign imageHAlign = (HAlign)(appearance.ImageHAlign != HAlign.Default
+                HAlign imageHAlign = appearance.ImageHAlign != HAlign.Default
                     ? appearance.ImageHAlign
-                    : HAlign.Center);
+                    : HAlign.Center;
 
-                VAlign imageVAlign = (VAlign)(appearance.ImageVAlign != VAlign.Default
+                VAlign imageVAlign = appearance.ImageVAlign != VAlign.Default
                     ? appearance.ImageVAlign
-                    : VAlign.Middle);
+                    : VAlign.Middle;
 
                 DrawUtility.AdjustHAlign(imageHAlign, ref imageRect, editButtonRect);
                 DrawUtility.AdjustVAlign(imageVAlign, ref imageRect, editButtonRect);

@@ -1113,7 +1113,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool InternalEquals( FilterCondition fc )
 		{
-			FilterCondition filterCondition = (FilterCondition)fc;
+			FilterCondition filterCondition = fc;
 
 			// Conditions of different types are never equal.
                         if (filterCondition.GetType() != this.GetType())
@@ -1290,8 +1290,8 @@ namespace Infragistics.Win.UltraWinGrid
             // The assignment above goes through the restricted property, so only Equals and
             // NotEquals can ever be stored through it.
             this.CompareValue =	shouldMatchError 
-                ? (object)ErrorCellValue 
-                : (object)NonErrorCellValue;               
+                ? ErrorCellValue 
+                : NonErrorCellValue;               
         }
 
 		#endregion // Constructors

@@ -155,16 +155,16 @@ namespace Infragistics.Win.UltraWinGrid
 			// truncates, so the result is never larger than the area.
 			if (imageWidth > drawRect.Width || imageHeight > drawRect.Height)
 			{
-				double zoomFactor = Math.Min((double)drawRect.Width / (double)imageWidth, (double)drawRect.Height / (double)imageHeight);
+				double zoomFactor = Math.Min(drawRect.Width / (double)imageWidth, drawRect.Height / (double)imageHeight);
 
-				imageWidth = (int)((double)zoomFactor * (double)imageWidth);
-				imageHeight = (int)((double)zoomFactor * (double)imageHeight);
+				imageWidth = (int)((double)zoomFactor * imageWidth);
+				imageHeight = (int)((double)zoomFactor * imageHeight);
 			}
 
 			// Centers the image within drawRect. Integer division rounds down, so an odd leftover
 			// pixel goes to the right or bottom, and a leftover of zero places the image at
 			// drawRect's origin.
-			Rectangle rect = new Rectangle(drawRect.X + (int)((drawRect.Width - imageWidth) / 2), drawRect.Y + (int)((drawRect.Height - imageHeight) / 2), imageWidth, imageHeight);
+			Rectangle rect = new Rectangle(drawRect.X + (drawRect.Width - imageWidth) / 2, drawRect.Y + (drawRect.Height - imageHeight) / 2, imageWidth, imageHeight);
 
 			drawParams.DrawImage(
 				buttonImage,

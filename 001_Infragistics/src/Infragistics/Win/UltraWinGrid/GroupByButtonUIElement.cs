@@ -159,7 +159,7 @@ namespace Infragistics.Win.UltraWinGrid
                             return false;
 
                         // a band other than the one of this button
-                        if ( null != band && context is UltraGridBand && context != (object)band )
+                        if ( null != band && context is UltraGridBand && context != band )
                             return false;
                     }
                 }
@@ -510,7 +510,7 @@ namespace Infragistics.Win.UltraWinGrid
             // auto-scroll, and base handling is skipped.
             if (grid != null && this.dragging)
             {
-				ISelectionManager dragHitter = grid as ISelectionManager;
+				ISelectionManager dragHitter = grid;
 				if ( null != dragHitter )
 				{
 					// Horizontal scrolling support
@@ -541,7 +541,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // I is very much a move operation,
                 // we can do the actordan
 				//
-                if( (Math.Sqrt( (double)(x * x + y * y))) > 4 
+                if( (Math.Sqrt(x * x + y * y)) > 4 
                     && null != grid )
                 {
                     bool b = false;
@@ -922,7 +922,7 @@ namespace Infragistics.Win.UltraWinGrid
 			/// </summary>
 			/// <param name="element">The GroupByButtonUIElement to associated with the AccessibleObject.</param>
 			public GroupByButtonAccessibleObject( GroupByButtonUIElement element )
-				: base( (UIElement)element, AccessibleRole.PushButton )
+				: base( element, AccessibleRole.PushButton )
 			{
 			}
 

@@ -152,7 +152,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // 16x16. A wider image is never narrowed to fit.
                     if (imageRect.Height > workRect.Height)
                     {
-                        double fRatio = (double)workRect.Height / (double)imageRect.Height;
+                        double fRatio = workRect.Height / (double)imageRect.Height;
 
                         imageRect.Height = workRect.Height;
                         imageRect.Width = (int)(imageRect.Width * fRatio);

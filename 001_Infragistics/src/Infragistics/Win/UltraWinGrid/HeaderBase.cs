@@ -2185,7 +2185,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			System.Drawing.Drawing2D.Matrix translateMatix	= null;
 			// The offset is negated so the element's on-screen location maps to the bitmap's
 			// top-left.
-			translateMatix = new System.Drawing.Drawing2D.Matrix(1f, 0f, 0f, 1f, (float)-elementRect.X, (float)-elementRect.Y);
+			translateMatix = new System.Drawing.Drawing2D.Matrix(1f, 0f, 0f, 1f, -elementRect.X, -elementRect.Y);
 			g.Transform = translateMatix;
 
 			// The header's element has an additional clip rect so don't clip to it while drawing.

@@ -811,7 +811,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // becomes 10x10. Rects of 2 pixels or less are left unscaled.
                 if (rect.Height > 2 && checkSize.Height > rect.Height - 2)
                 {
-                    checkSize.Width = (int)(checkSize.Width * ((double)(rect.Height - 2) / (double)checkSize.Height));
+                    checkSize.Width = (int)(checkSize.Width * ((rect.Height - 2) / (double)checkSize.Height));
                     checkSize.Height = rect.Height - 2;
                 }
 
@@ -924,7 +924,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // becomes 16x8.
                     if (rect.Height > 2 && imageSize.Height > rect.Height - 2)
                     {
-                        imageSize.Width = (int)(imageSize.Width * ((double)(rect.Height - 2) / (double)imageSize.Height));
+                        imageSize.Width = (int)(imageSize.Width * ((rect.Height - 2) / (double)imageSize.Height));
                         imageSize.Height = rect.Height - 2;
                     }
 
@@ -1009,7 +1009,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             // Add in the text element after we get a chance to calculate
             // the remaining rect
-            UIElement listContentsElement = shouldUseEditor ? (UIElement)editorElement : textElement;
+            UIElement listContentsElement = shouldUseEditor ? editorElement : textElement;
 
             // The caption or editor gets whatever space is left after every other part has been
             // placed, even if that is zero or negative width.

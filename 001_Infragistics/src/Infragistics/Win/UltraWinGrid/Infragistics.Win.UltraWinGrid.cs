@@ -113,7 +113,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			for ( int i = 0; i < headers.Count; i++ )
 			{
 				if ( null != headers[i] )
-					temp.Add( (HeaderBase)headers[i] );
+					temp.Add( headers[i] );
 			}
 			
             return temp.ToArray();
@@ -130,7 +130,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			for ( int i = 0; i < groups.Count; i++ )
 			{
 				if ( null != groups[i] && null != groups[i].Header )
-					temp.Add( (HeaderBase)groups[i].Header );
+					temp.Add( groups[i].Header );
 			}
 
 			return temp.ToArray();
@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			if ( dropLocationInfo.IsDropTargetColumn || dropLocationInfo.IsDropTargetGroup )
 			{
 				HeaderBase header = dropLocationInfo.IsDropTargetColumn 
-					? (HeaderBase)dropLocationInfo.ColumnHeader 
+					? dropLocationInfo.ColumnHeader 
 					: dropLocationInfo.GroupHeader;
 
 				if ( null != header )

@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinGrid
 			finally
 			{
 				// The enumerator is disposed in finally even if disposing a column throws.
-				IDisposable disposable = enumerator as IDisposable;
+				IDisposable disposable = enumerator;
 
 				if ( null != disposable )
 					disposable.Dispose();
@@ -605,7 +605,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			finally
 			{
-				IDisposable disposable = enumerator as IDisposable;
+				IDisposable disposable = enumerator;
 
 				if ( null != disposable )
 					disposable.Dispose();

@@ -1012,7 +1012,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (string.Compare(this.ElementName, tuple.Name, true) != 0)
                 {
                     // fully qualified reference is using a different grid instance, create a new anchored reference
-                    return (Infragistics.Win.CalcEngine.IUltraCalcReference)this.CalcManager.GetReference(newRef.ToString());
+                    return this.CalcManager.GetReference(newRef.ToString());
                 }
             }
 
@@ -1084,7 +1084,7 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         if (!band.Disposed)
                         {
-                            Infragistics.Win.CalcEngine.IUltraCalcReference bandRef = band.CalcReference as Infragistics.Win.CalcEngine.IUltraCalcReference;
+                            Infragistics.Win.CalcEngine.IUltraCalcReference bandRef = band.CalcReference;
 
                             if (bandRef != null)
                             {

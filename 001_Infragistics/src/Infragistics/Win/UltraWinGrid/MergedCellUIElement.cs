@@ -1136,7 +1136,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					if ( CellElements != null && CellElements.Count > 0 )
 					{
-						CellUIElementBase cellUIElement = (CellUIElementBase)this.CellElements[0];
+						CellUIElementBase cellUIElement = this.CellElements[0];
 						if ( cellUIElement != null )
 							cellRect.Height = Math.Max(cellRect.Height, cellUIElement.Rect.Height);
 					}
@@ -1336,7 +1336,7 @@ namespace Infragistics.Win.UltraWinGrid
 						{
 							// just look at the first cell of the merged column
 							//
-							CellUIElementBase cellUIElement = (CellUIElementBase)mergedCellElem.cellElements[0];
+							CellUIElementBase cellUIElement = mergedCellElem.cellElements[0];
 
 							UltraGridCell cell = cellUIElement != null && cellUIElement.HasCell ? cellUIElement.Cell : null;
 

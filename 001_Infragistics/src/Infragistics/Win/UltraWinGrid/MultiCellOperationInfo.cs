@@ -806,7 +806,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal UltraGridState GetMultiCellOperationRelatedState()
         {
-            UltraGridState state = (UltraGridState)0;
+            UltraGridState state = 0;
 
             if (this.CanPerformMultiCellOperation(MultiCellOperation.Copy))
                 state |= UltraGridState.CanCopy;

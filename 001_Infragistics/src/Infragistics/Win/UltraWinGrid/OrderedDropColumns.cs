@@ -278,7 +278,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					// Clamped to the level's count so a position past the end appends instead of
 					// throwing.
-					colHeaderList.Insert( Math.Min( (int)newPosInfo.VisiblePos, colHeaderList.Count ), columnHeader );
+					colHeaderList.Insert( Math.Min( newPosInfo.VisiblePos, colHeaderList.Count ), columnHeader );
 					success = true;
 				}
 			}

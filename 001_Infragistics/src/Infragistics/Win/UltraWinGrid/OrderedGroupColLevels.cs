@@ -115,7 +115,7 @@ namespace Infragistics.Win.UltraWinGrid
 					{
 						try
 						{
-							headerList.Add( (HeaderBase)colHeaders[j] );
+							headerList.Add( colHeaders[j] );
 						}
 						catch ( Exception )
 						{

@@ -208,7 +208,7 @@ namespace Infragistics.Win.UltraWinGrid
         
 			Rectangle r = elem.RectInsideBorders;			
         
-			float ratio = Math.Min((float)r.Width / (float)sz.Width, (float)r.Height / (float)sz.Height);
+			float ratio = Math.Min(r.Width / (float)sz.Width, r.Height / (float)sz.Height);
 
 			r.Width = Math.Min(sz.Width, (int)(sz.Width * ratio));
 			r.Height = Math.Min(sz.Height, (int)(sz.Height * ratio));
@@ -216,7 +216,7 @@ namespace Infragistics.Win.UltraWinGrid
 			DrawUtility.AdjustHAlign( appData.ImageHAlign, ref r, elem.RectInsideBorders );  
 			DrawUtility.AdjustVAlign(appData.ImageVAlign, ref r, elem.RectInsideBorders);
 
-			drawParams.DrawImage( image, r, true, (System.Drawing.Imaging.ImageAttributes)null );
+			drawParams.DrawImage( image, r, true, null );
 		}
 
 		/// <summary>

@@ -1619,10 +1619,10 @@ namespace Infragistics.Win.UltraWinGrid
 			Rectangle marginBounds = ev.MarginBounds;
 			if ( this.scaleFactor != 1 )
 			{
-				marginBounds.X = ( int )( ( double )marginBounds.X / this.scaleFactor );
-				marginBounds.Y = ( int )( ( double )marginBounds.Y / this.scaleFactor );
-				marginBounds.Width = ( int )( ( double )marginBounds.Width / this.scaleFactor );
-				marginBounds.Height = ( int )( ( double )marginBounds.Height / this.scaleFactor );
+				marginBounds.X = ( int )( marginBounds.X / this.scaleFactor );
+				marginBounds.Y = ( int )( marginBounds.Y / this.scaleFactor );
+				marginBounds.Width = ( int )( marginBounds.Width / this.scaleFactor );
+				marginBounds.Height = ( int )( marginBounds.Height / this.scaleFactor );
 			}
 
 			grid.PrintLayout.UIElementInternal.Rect = marginBounds;

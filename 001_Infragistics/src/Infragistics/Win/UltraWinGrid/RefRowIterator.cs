@@ -273,7 +273,7 @@ namespace Infragistics.Win.UltraWinGrid
 							this.rowsSortedByListIndex = (UltraGridRow[])rows.All;
 
 							// Sort the rows.
-							Utilities.SortMerge((object[])rowsSortedByListIndex, new RowsCollection.ListIndexComparer( ) );
+							Utilities.SortMerge(rowsSortedByListIndex, new RowsCollection.ListIndexComparer( ) );
 						}
 					}
 

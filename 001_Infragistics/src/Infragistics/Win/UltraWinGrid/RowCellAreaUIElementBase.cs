@@ -563,7 +563,7 @@ namespace Infragistics.Win.UltraWinGrid
 							if (this.usingFixedHeaders)
 							{
 								fixedColumn = band.IsHeaderFixed( colScrollRegion, 
-									(HeaderBase)column.Header );
+									column.Header );
 
 								// A scrolling cell that ends at or left of the fixed area's right
 								// edge is fully covered and gets no element.
@@ -1544,7 +1544,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			RowUIElementBase rowUIElement = this.Parent as RowUIElementBase;
 			System.Drawing.Region oldGraphicsClip = null;
-			System.Windows.Forms.Border3DSide additionalBordersToDraw = (System.Windows.Forms.Border3DSide)0;
+			System.Windows.Forms.Border3DSide additionalBordersToDraw = 0;
 
 			if(null != rowUIElement && rowUIElement.hasMergedCells)
 			{
@@ -1630,7 +1630,7 @@ namespace Infragistics.Win.UltraWinGrid
 				oldGraphicsClip.Dispose();
 			}
 			
-			if((System.Windows.Forms.Border3DSide)0 != additionalBordersToDraw)
+			if(0 != additionalBordersToDraw)
 				drawParams.DrawBorders(this.BorderStyle, additionalBordersToDraw);
 		}
 		#endregion // DrawBorders

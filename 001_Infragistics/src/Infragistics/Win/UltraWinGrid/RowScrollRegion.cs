@@ -2794,7 +2794,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// The page is two thirds of the rows that fit, and at least 1. Example: extent 300
 			// with 20 pixel rows gives 15 rows, so a page of 10.
-			int				pageSize			= (int)((double)this.Extent / (double)rowHeight * 0.6666666666666666);
+			int				pageSize			= (int)(this.Extent / (double)rowHeight * 0.6666666666666666);
 			pageSize			= Math.Max( 1, pageSize );
             
 			int				current				= this.GetScrollPosition ();

@@ -395,7 +395,7 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         if (graphics != null)
                         {
-                            ((IDisposable)graphics).Dispose();
+                            graphics.Dispose();
                         }
                     }
                     this.addNewRowImageFromResource = bitmap;
@@ -426,7 +426,7 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         if (graphics != null)
                         {
-                            ((IDisposable)graphics).Dispose();
+                            graphics.Dispose();
                         }
                     }
                     this.activeRowImageFromResource = bitmap;
@@ -464,7 +464,7 @@ namespace Infragistics.Win.UltraWinGrid
                         {
                             if (graphics != null)
                             {
-                                ((IDisposable)graphics).Dispose();
+                                graphics.Dispose();
                             }
                         }
                         this.dataChangedImageFromResource = bitmap;
@@ -510,7 +510,7 @@ namespace Infragistics.Win.UltraWinGrid
                         {
                             if (graphics != null)
                             {
-                                ((IDisposable)graphics).Dispose();
+                                graphics.Dispose();
                             }
                         }
                         this.activeAndDataChangedImageFromResource = bitmap;
@@ -551,7 +551,7 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         if (graphics != null)
                         {
-                            ((IDisposable)graphics).Dispose();
+                            graphics.Dispose();
                         }
                     }
                     this.activeAndAddNewRowImageFromResource = bitmap;

@@ -1018,7 +1018,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{ 
 				// Only cards have borders around the card but not around non-card rows.
 				//
-				return this.Row.IsCard ? Border3DSide.All : (Border3DSide)0;
+				return this.Row.IsCard ? Border3DSide.All : 0;
 			}
 		}
 		#endregion BorderSides

@@ -818,13 +818,13 @@ namespace Infragistics.Win.UltraWinGrid
 
             if (containsKey)
             {
-                oldCheckState = (CheckState)this.checkStateCache[column];
+                oldCheckState = this.checkStateCache[column];
             }
 
             // Events fire only when the state actually changes or is first set. Setting the same
             // state again only marks the cache valid.
             if (!containsKey ||
-                (CheckState)this.checkStateCache[column] != newState)
+                this.checkStateCache[column] != newState)
 			{
 				BeforeHeaderCheckStateChangedEventArgs args = 
 					new BeforeHeaderCheckStateChangedEventArgs(
@@ -993,7 +993,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			// The sparse array is passed as its own create callback, so empty slots are filled
 			// with new rows while enumerating.
-			this.enumerator = rows.SparseArray.GetEnumerator( (Infragistics.Shared.ICreateItemCallback)rows.SparseArray );
+			this.enumerator = rows.SparseArray.GetEnumerator( rows.SparseArray );
 		}
 
 		/// <summary>

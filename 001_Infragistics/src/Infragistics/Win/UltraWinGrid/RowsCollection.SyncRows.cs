@@ -474,7 +474,7 @@ namespace Infragistics.Win.UltraWinGrid
 					// if we need to init the rows we are using - use all the rows
 					// when the fireInitializeRowsOnAllRow flag is set
 					//
-					this.InitNonGroupByRows(this.fireInitializeRowsOnAllRow ? (IList)actualRows : rowsFromUnboundIndices);
+					this.InitNonGroupByRows(this.fireInitializeRowsOnAllRow ? actualRows : rowsFromUnboundIndices);
 				}
 
 				// Also make sure that if the scroll positions has moved, reflect that in the collections.

@@ -152,7 +152,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// cell references of the form bandref.rowref.columnref
 			if ( this.Rows.IsGroupByRows && string.Compare( this.GroupByColumnReferenceName, name, true ) == 0 )
 			{
-				return RefUtils.GetRowReference( ( UltraGridRow ) RefUtils.FindGroupByRow( this.Rows, index ) );
+				return RefUtils.GetRowReference( RefUtils.FindGroupByRow( this.Rows, index ) );
 			}
 
 			// no support for a second index specifier on normal cell references
@@ -239,8 +239,8 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 					case RefTuple.RefScope.RelativeIndex:
 						{
-							IUltraCalcReference rowReference = rowContext == null || rowContext.Band != column.Band ? ( IUltraCalcReference ) RefUtils.GetNestedColumnReference( rows, column ) :
-								( IUltraCalcReference ) RefUtils.GetRowRelativeReference( rowContext, referenceTuple.ScopeIndex, null );
+							IUltraCalcReference rowReference = rowContext == null || rowContext.Band != column.Band ? RefUtils.GetNestedColumnReference( rows, column ) :
+								RefUtils.GetRowRelativeReference( rowContext, referenceTuple.ScopeIndex, null );
 							
 							if ( rowReference is RowReferenceBase )
 								columnReference = RefUtils.GetCellReference( ( ( RowReferenceBase ) rowReference ).Row, column );
@@ -330,7 +330,7 @@ namespace Infragistics.Win.UltraWinGrid
 									currentRow = currentRow.ParentRow;
 
 								IUltraCalcReference resolvedRef = ResolveReferenceHelperHelper( lastTuple, reference, referenceType, currentRow.ParentCollection, currentRow );
-								return resolvedRef is UltraCalcReferenceError ? ( IUltraCalcReference )new UltraCalcReferenceError( parsedReference.ToString( ), ( ( UltraCalcReferenceError )resolvedRef ).Message ) : resolvedRef;
+								return resolvedRef is UltraCalcReferenceError ? new UltraCalcReferenceError( parsedReference.ToString( ), ( ( UltraCalcReferenceError )resolvedRef ).Message ) : resolvedRef;
 							}
 							else
 							{
@@ -369,7 +369,7 @@ namespace Infragistics.Win.UltraWinGrid
 								// resolved relative to a row of another band.
 								//
 								IUltraCalcReference resolvedRef = ResolveReferenceHelperHelper( lastTuple, reference, referenceType, startRows, null );
-								return resolvedRef is UltraCalcReferenceError ? ( IUltraCalcReference )new UltraCalcReferenceError( parsedReference.ToString( ), ( ( UltraCalcReferenceError )resolvedRef ).Message ) : resolvedRef;
+								return resolvedRef is UltraCalcReferenceError ? new UltraCalcReferenceError( parsedReference.ToString( ), ( ( UltraCalcReferenceError )resolvedRef ).Message ) : resolvedRef;
 							}
 						}
 							// If we are referencing a cell column or summary of our band 
@@ -436,7 +436,7 @@ namespace Infragistics.Win.UltraWinGrid
 							}
 
 							IUltraCalcReference resolvedRef = ResolveReferenceHelperHelper( lastTuple, reference, referenceType, testRows, rowContext );
-							return resolvedRef is UltraCalcReferenceError ? ( IUltraCalcReference )new UltraCalcReferenceError( parsedReference.ToString( ), ( ( UltraCalcReferenceError )resolvedRef ).Message ) : resolvedRef;
+							return resolvedRef is UltraCalcReferenceError ? new UltraCalcReferenceError( parsedReference.ToString( ), ( ( UltraCalcReferenceError )resolvedRef ).Message ) : resolvedRef;
 						}
 					}
 				}

@@ -148,7 +148,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // Rows in one selection share a band, as AddRange enforces, so the first row is
                 // taken to represent the whole selection.
                 if (this.rows != null && this.rows.Count > 0)
-                    return ((UltraGridRow)this.rows[0]).IsGroupByRow;
+                    return this.rows[0].IsGroupByRow;
 
                 return false;
             }
@@ -762,7 +762,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             // Call the base class' Remove method.
             //
-			base.InternalRemove( (object)selectedCell );
+			base.InternalRemove( selectedCell );
         }
         #endregion
         
@@ -1530,7 +1530,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             // Call the base class' Remove method.
             //            
-            base.InternalRemove( (object)selectedRow );
+            base.InternalRemove( selectedRow );
         }
 
         #endregion

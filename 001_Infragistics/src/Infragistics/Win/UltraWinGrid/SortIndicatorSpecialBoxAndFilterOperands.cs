@@ -181,7 +181,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( newWidth > imageRect.Width ||
 					newHeight > imageRect.Height )
 				{
-					double scale = Math.Min( (double)imageRect.Width / (double)newWidth , (double)imageRect.Height / (double)newHeight );
+					double scale = Math.Min( imageRect.Width / (double)newWidth , imageRect.Height / (double)newHeight );
 					
 					newWidth = (int)(scale * newWidth);
 					newHeight = (int)(scale * newHeight);

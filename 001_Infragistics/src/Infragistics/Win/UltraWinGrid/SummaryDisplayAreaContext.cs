@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal static readonly SummaryDisplayAreaContext AllExceptGroupbySummaries = new SummaryDisplayAreaContext( true );
 
 		/// <summary>The group-by rows, of no particular row.</summary>
-		internal static readonly SummaryDisplayAreaContext InGroupByRowsSummariesContext = new SummaryDisplayAreaContext( (UltraGridGroupByRow)null );
+		internal static readonly SummaryDisplayAreaContext InGroupByRowsSummariesContext = new SummaryDisplayAreaContext( null );
 
 		private readonly SummaryDisplayAreas displayArea;
 		private readonly bool matchAny;

@@ -757,7 +757,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // unchanged.
                     if (textRect.Height > 2 && imageSize.Height > textRect.Height - 2)
                     {
-                        imageSize.Width = (int)(imageSize.Width * ((double)(textRect.Height - 2) / (double)imageSize.Height));
+                        imageSize.Width = (int)(imageSize.Width * ((textRect.Height - 2) / (double)imageSize.Height));
                         imageSize.Height = textRect.Height - 2;
                     }
 

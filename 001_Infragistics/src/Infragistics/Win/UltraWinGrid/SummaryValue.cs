@@ -222,7 +222,7 @@ namespace Infragistics.Win.UltraWinGrid {
                     // A malformed display format makes string.Format throw FormatException; the
                     // catch turns it into a message naming the format instead of failing the
                     // paint.
-                    tempString = string.Format(formatInfo, format, ((object)(tempValue)));
+                    tempString = string.Format(formatInfo, format, tempValue);
                 }
                 catch (System.Exception ex) {
                     // We need to take into consideration that the display format may be 

@@ -173,7 +173,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <returns></returns>
 		public SummaryValue GetSummaryValueFromPosition( SummaryPosition summaryPosition, UltraGridColumn positionColumn, int level )
 		{
-			return this.GetSummaryValueFromPosition( summaryPosition, positionColumn, level, (UltraGridSummaryRow)null );
+			return this.GetSummaryValueFromPosition( summaryPosition, positionColumn, level, null );
 		}
 
 		// Overload of GetSummaryValueFromPosition that takes in a summary row context.
@@ -676,7 +676,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			AppearancePropFlags unres = (AppearancePropFlags)( (long)saveProps & ctxnProps );
 			
-			if ( 0 != ( (long)unres ) )
+			if ( 0 != unres )
 			{
 				AppearancePropFlags oldUnres = unres;
 
@@ -699,7 +699,7 @@ namespace Infragistics.Win.UltraWinGrid
 				propFlags = (AppearancePropFlags)( (long)propFlags ^ ( (long)oldUnres ^ (long)unres ) );
 			}
 
-			if ( 0 == ((long)propFlags) )
+			if ( 0 == propFlags )
 				return;
 
 			// Group-by row summaries stop after the cell fallback. Footer summaries then go on to
@@ -714,7 +714,7 @@ namespace Infragistics.Win.UltraWinGrid
 				// If there are unresolved propeties off of SummaryValueUIElement appearance then look at
 				// SummaryFooterUIElement appearance.
 				//
-				if ( 0 == ((long)propFlags) )
+				if ( 0 == propFlags )
 					return;
 
                 context = new ResolveAppearanceContext( typeof( SummaryFooterUIElement ), propFlags );

@@ -515,7 +515,7 @@ namespace Infragistics.Win.UltraWinGrid
 			//
 			for ( int i = 0; i < freeFormSummaryArray.Count; i++ )
 			{
-				SummarySettings summary = (SummarySettings)freeFormSummaryArray[i];
+				SummarySettings summary = freeFormSummaryArray[i];
 
 				if ( null == summary )
 					continue;

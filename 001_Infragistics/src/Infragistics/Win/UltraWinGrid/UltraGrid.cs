@@ -1565,7 +1565,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void DragSpanMove( Point mouseLoc, UIElement dragElement, HeaderBase header, ILayoutItem cellItem )
 		{
 			if ( null != this.gridBagLayoutDragStrategy )
-				this.gridBagLayoutDragStrategy.DragSpanMove( mouseLoc, dragElement, header as ILayoutItem, cellItem );
+				this.gridBagLayoutDragStrategy.DragSpanMove( mouseLoc, dragElement, header, cellItem );
 		}
 
 		/// <summary>
@@ -1578,7 +1578,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			try
 			{
-				this.gridBagLayoutDragStrategy.DragSpanEnd( mouseLoc, dragElement, header as ILayoutItem, cellItem );
+				this.gridBagLayoutDragStrategy.DragSpanEnd( mouseLoc, dragElement, header, cellItem );
 			}
 			finally
 			{

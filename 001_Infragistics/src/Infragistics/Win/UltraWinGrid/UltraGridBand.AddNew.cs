@@ -352,8 +352,8 @@ public partial class UltraGridBand :
 					{
 						// The new item sits at the end of the list, so Count - 1 is its index. A
 						// list that now holds 5 items gives position 4.
-						if (null != this.BindingManager && this.BindingManager.Position != ((System.Collections.IList)dataList).Count - 1)
-							this.BindingManager.Position = ((System.Collections.IList)dataList).Count - 1;
+						if (null != this.BindingManager && this.BindingManager.Position != dataList.Count - 1)
+							this.BindingManager.Position = dataList.Count - 1;
 					}
 					catch (Exception)
 					{
@@ -501,7 +501,7 @@ public partial class UltraGridBand :
 		}
 		finally
 		{
-			System.IDisposable columnsEnumeratorAsDisposable = columnsEnumerator as System.IDisposable;
+			System.IDisposable columnsEnumeratorAsDisposable = columnsEnumerator;
 			if (columnsEnumeratorAsDisposable != null)
 				columnsEnumeratorAsDisposable.Dispose();
 		}
@@ -732,7 +732,7 @@ public partial class UltraGridBand :
 			}
 			finally
 			{
-				System.IDisposable disposableIterator = it as System.IDisposable;
+				System.IDisposable disposableIterator = it;
 
 				if ( disposableIterator != null )
 					disposableIterator.Dispose();

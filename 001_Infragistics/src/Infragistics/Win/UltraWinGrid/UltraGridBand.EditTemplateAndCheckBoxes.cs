@@ -97,7 +97,7 @@ namespace Infragistics.Win.UltraWinGrid
         protected internal bool ShouldSerializeExcludeFromColumnChooser()
         {
             // Persisted only when the value is not zero, which is the enum's Default.
-            return ((int)this.excludeFromColumnChooser) != 0;
+            return this.excludeFromColumnChooser != 0;
         }
         #endregion //ShouldSerializeExcludeFromColumnChooser
         #region ResetExcludeFromColumnChooser
@@ -136,7 +136,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				// First check the Override... 
 				//
-				HeaderPlacement val = this.HasOverride ? (HeaderPlacement)this.overrideObj.HeaderPlacement : HeaderPlacement.Default;
+				HeaderPlacement val = this.HasOverride ? this.overrideObj.HeaderPlacement : HeaderPlacement.Default;
 				
 				// Then go check the layout's override...
 				//
@@ -242,7 +242,7 @@ namespace Infragistics.Win.UltraWinGrid
             get
             {
                 AllowMultiCellOperation val = HasOverride
-                    ? (AllowMultiCellOperation)overrideObj.AllowMultiCellOperations
+                    ? overrideObj.AllowMultiCellOperations
                     : AllowMultiCellOperation.Default;
 
                 if (AllowMultiCellOperation.Default == val && layout.HasOverride)
@@ -308,7 +308,7 @@ namespace Infragistics.Win.UltraWinGrid
             get
             {
                 var value = this.HasOverride
-                    ? (MultiCellSelectionMode)this.overrideObj.MultiCellSelectionMode
+                    ? this.overrideObj.MultiCellSelectionMode
                     : MultiCellSelectionMode.Default;
 
                 if (MultiCellSelectionMode.Default == value && this.layout.HasOverride)
@@ -1297,7 +1297,7 @@ namespace Infragistics.Win.UltraWinGrid
                 GroupLayoutItemBase groupItem = layoutItem as GroupLayoutItemBase;
 
                 if (groupItem != null)
-                    provideInfo = groupItem.Group as IProvideRowLayoutColumnInfo;
+                    provideInfo = groupItem.Group;
             }
 
             if (provideInfo != null)

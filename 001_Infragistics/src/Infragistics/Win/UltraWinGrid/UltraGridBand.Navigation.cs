@@ -93,7 +93,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					// The levels of a column are those of its group when the band shows groups.
 					HeaderBase header = this.GroupsDisplayed && null != column.Group
-						? (HeaderBase)column.Group.Header
+						? column.Group.Header
 						: column.Header;
 
 					if ( NavigateType.Above == navigateType || NavigateType.Topmost == navigateType )

@@ -164,7 +164,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // interface that takes an additional edit mode as the argument.
                     //
                     if ( null == editor.DataFilter )
-                        displayText = editor.DataValueToText( row.GetCellValue( this.column ), (EmbeddableEditorOwnerBase)this.column.EditorOwnerInfo, row );
+                        displayText = editor.DataValueToText( row.GetCellValue( this.column ), this.column.EditorOwnerInfo, row );
                     else
                         displayText = this.column.GetCellText( row );
                 }

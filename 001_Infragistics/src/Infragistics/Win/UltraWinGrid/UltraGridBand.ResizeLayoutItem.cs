@@ -264,12 +264,12 @@ namespace Infragistics.Win.UltraWinGrid {
                                     // or stretched this item compared with its unconstrained size.
                                     // Example: old width 100 and laid-out width 80 give 1.25, so
                                     // an xDelta of 20 asks for 100 + 25 = 125.
-                                    widthtorectweight = (float)oldwidth / (float)newwidth;
+                                    widthtorectweight = oldwidth / (float)newwidth;
                                 }
 
                                 if (oldheight != newheight)
                                 {
-                                    heighttorectweight = (float)oldheight / (float)newheight;
+                                    heighttorectweight = oldheight / (float)newheight;
                                 }
 
                                 // Only items whose right (or bottom) edge lines up with the resize
@@ -500,7 +500,7 @@ namespace Infragistics.Win.UltraWinGrid {
                     // With separate areas, the column stands for the cell area and its header for
                     // the header area. Otherwise the item passed in is looked up directly.
                     if (this.AreColumnHeadersInSeparateLayoutArea)
-                        areaItem = isHeaderArea ? (ILayoutItem)autoResizeColumn.Header : autoResizeColumn;
+                        areaItem = isHeaderArea ? autoResizeColumn.Header : autoResizeColumn;
                     else
                         areaItem = autoResizeItem;
 
@@ -553,9 +553,9 @@ namespace Infragistics.Win.UltraWinGrid {
                         if (ColumnAutoSizeMode.SiblingRowsOnly == autoSizeMode && null != rowsContext)
                             width = column.PerformAutoResizeHelper(rowsContext, 0, false, includeHeader, includeCells);
                         else if (ColumnAutoSizeMode.AllRowsInBand == autoSizeMode)
-                            width = column.PerformAutoResizeHelper((RowsCollection)null, 0, false, includeHeader, includeCells);
+                            width = column.PerformAutoResizeHelper(null, 0, false, includeHeader, includeCells);
                         else if (ColumnAutoSizeMode.None != autoSizeMode)
-                            width = column.PerformAutoResizeHelper((RowsCollection)null, -1, false, includeHeader, includeCells);
+                            width = column.PerformAutoResizeHelper(null, -1, false, includeHeader, includeCells);
 
                         if (width > 0)
                         {

@@ -647,7 +647,7 @@ namespace Infragistics.Win.UltraWinGrid
 					else
 						cellPadding = this.layout.CellPaddingDefault;
 
-					cachedVal = StyleUtils.CachePropertyValue( this, StyleUtils.CustomProperty.CellPadding, (object)cellPadding, (object)1, (object)1);
+					cachedVal = StyleUtils.CachePropertyValue( this, StyleUtils.CustomProperty.CellPadding, cellPadding, 1, 1);
 				}
 				
 				return (int)cachedVal;
@@ -1021,7 +1021,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( RowSelectorHeaderStyle.Default == rowSelectorHeaderStyle && this.Layout.HasOverride )
 					rowSelectorHeaderStyle = this.Layout.Override.RowSelectorHeaderStyle;
 
-				cachedValue = StyleUtils.CachePropertyValue( this, StyleUtils.CustomProperty.RowSelectorHeaderStyle, (object)rowSelectorHeaderStyle, (object)RowSelectorHeaderStyle.Default, (object)RowSelectorHeaderStyle.ExtendFirstColumn );
+				cachedValue = StyleUtils.CachePropertyValue( this, StyleUtils.CustomProperty.RowSelectorHeaderStyle, rowSelectorHeaderStyle, RowSelectorHeaderStyle.Default, RowSelectorHeaderStyle.ExtendFirstColumn );
 					
 				return (RowSelectorHeaderStyle)cachedValue;
 			}

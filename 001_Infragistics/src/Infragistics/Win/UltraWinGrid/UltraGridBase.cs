@@ -3329,7 +3329,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			else if (relatedObject is GroupByButtonUIElement)
 				accObj = new GroupByButtonUIElement.GroupByButtonAccessibleObject(relatedObject as GroupByButtonUIElement).AccessibleObject;
 			else if (relatedObject is GroupByBoxUIElement)
-				accObj = new UIElementAccessibleObject((UIElement)(relatedObject as GroupByBoxUIElement), System.Windows.Forms.AccessibleRole.Grouping, Shared.SR.GetString("AccessibleName_GroupByBox")).AccessibleObject;
+				accObj = new UIElementAccessibleObject(relatedObject as GroupByBoxUIElement, System.Windows.Forms.AccessibleRole.Grouping, Shared.SR.GetString("AccessibleName_GroupByBox")).AccessibleObject;
 			else if (relatedObject is GroupByBandLabelUIElement)
 				accObj = new GroupByBandLabelUIElement.GroupByBandlLabelAccessibleObject(relatedObject as GroupByBandLabelUIElement).AccessibleObject;
 			else if (relatedObject is GroupByBoxPromptUIElement)
@@ -3867,7 +3867,7 @@ namespace Infragistics.Win.UltraWinGrid {
 				: this.DisplayLayout.GetDesignerReferences();
 
 			if (null != node && null != this.DisplayLayout.CalcReference)
-				node = new Infragistics.Win.CalcEngine.ReferenceNode((Infragistics.Win.CalcEngine.IUltraCalcReference)this.DisplayLayout.CalcReference, new Infragistics.Win.CalcEngine.ReferenceNode[] { node }, false);
+				node = new Infragistics.Win.CalcEngine.ReferenceNode(this.DisplayLayout.CalcReference, new Infragistics.Win.CalcEngine.ReferenceNode[] { node }, false);
 
 			return node;
 		}
@@ -4437,7 +4437,7 @@ namespace Infragistics.Win.UltraWinGrid {
 		public void ShowColumnChooser()
 		{
 			// call overloaded version and pass default caption
-			ShowColumnChooser( (string)null );
+			ShowColumnChooser( null );
 		}
 
 		/// <summary>
@@ -4518,7 +4518,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			)
 		{
 			// call overloaded version and pass default band
-			this.ShowColumnChooser( (UltraGridBand)null, true, dialogCaption, disposeOnClose );
+			this.ShowColumnChooser( null, true, dialogCaption, disposeOnClose );
 		}
 		
 		/// <summary>
@@ -5731,7 +5731,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			}
 			finally
 			{
-				IDisposable disposable = bandEnum as IDisposable;
+				IDisposable disposable = bandEnum;
 				if (disposable != null)
 				{
 					disposable.Dispose();
@@ -5772,7 +5772,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			}
 			finally
 			{
-				IDisposable disposable = bandEnum as IDisposable;
+				IDisposable disposable = bandEnum;
 				if (disposable != null)
 				{
 					disposable.Dispose();
@@ -5811,7 +5811,7 @@ namespace Infragistics.Win.UltraWinGrid {
 			}
 			finally
 			{
-				IDisposable disposable = ee as IDisposable;
+				IDisposable disposable = ee;
 				if (disposable != null)
 				{
 					disposable.Dispose();

@@ -159,7 +159,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			DrawUtility.BeginGraphicsCaching( );
 			Graphics gr = layout.GetCachedGraphics( );
-			StringFormat stringFormat = new StringFormat( this.IsCellMultiLine ? (StringFormatFlags)0 : StringFormatFlags.NoWrap );
+			StringFormat stringFormat = new StringFormat( this.IsCellMultiLine ? 0 : StringFormatFlags.NoWrap );
 			EmbeddableEditorBase editor = this.Editor;
 
 			editor.BeginGdiTextMeasurementCaching( );

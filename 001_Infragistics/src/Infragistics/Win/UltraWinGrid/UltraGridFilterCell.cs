@@ -177,7 +177,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             // Store the filter as it was before the user starts editing it.
             // 
-            this.initialCellValue = this.FilterRow.GetColumnFilter(this.Column) as ColumnFilter;
+            this.initialCellValue = this.FilterRow.GetColumnFilter(this.Column);
             if (null != this.initialCellValue)
                 this.initialCellValue = this.initialCellValue.Clone();
 
@@ -236,7 +236,7 @@ namespace Infragistics.Win.UltraWinGrid
                     operatorEditor.ExitEditMode(true, true);
             }
 
-            ColumnFilter filter = this.FilterRow.GetColumnFilter(this.Column) as ColumnFilter;
+            ColumnFilter filter = this.FilterRow.GetColumnFilter(this.Column);
 
             // If the edit operation is being cancelled, restore the filter to the state
             // it had before the user started editing it.
@@ -431,7 +431,7 @@ namespace Infragistics.Win.UltraWinGrid
                     ValueList vl = this.ValueListResolved as Infragistics.Win.ValueList;
                     if (null != vl)
                     {
-                        ValueListItem item = vl.SelectedItem as ValueListItem;
+                        ValueListItem item = vl.SelectedItem;
                         // The Custom item is selected while the list is closed, for example by
                         // keyboard. The selection moves to the next item, or is cleared when
                         // Custom is last, so the dialog is never opened from a closed list.

@@ -125,7 +125,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // The filter is cloned so that the original stays unchanged until the Before
                     // event has passed. A null or DBNull operand leaves the clone with no
                     // conditions, which clears the column's filter.
-                    ColumnFilter newColumnFilter = (ColumnFilter)origColumnFilter.Clone();
+                    ColumnFilter newColumnFilter = origColumnFilter.Clone();
                     newColumnFilter.FilterConditions.Clear();
                     newColumnFilter.displayTextOverride = null;
 

@@ -2528,7 +2528,7 @@ namespace Infragistics.Win.UltraWinGrid {
         {
             UltraGrid grid = (UltraGrid)this.Band.Layout.Grid;
 
-            return ((GridBagLayoutDragManager)grid.gridBagLayoutDragStrategy.GridBagLayoutDragManager).GetLayoutItem((IProvideRowLayoutColumnInfo)this);
+            return ((GridBagLayoutDragManager)grid.gridBagLayoutDragStrategy.GridBagLayoutDragManager).GetLayoutItem(this);
         }
         #endregion //GetLayoutItem
 
@@ -4162,7 +4162,7 @@ namespace Infragistics.Win.UltraWinGrid {
 
 			internal override RowLayoutColumnInfo Clone( )
 			{
-				UltraGridGroup.GroupLayoutInfo retVal = new GroupLayoutInfo( this.Group as UltraGridGroup );
+				UltraGridGroup.GroupLayoutInfo retVal = new GroupLayoutInfo( this.Group );
 
 				retVal.InitializeFrom( this );
 
@@ -4200,7 +4200,7 @@ namespace Infragistics.Win.UltraWinGrid {
 
 			IEnumerator IEnumerable.GetEnumerator()
 			{
-				foreach ( UltraGridGroup column in ( (IEnumerable<UltraGridGroup>)this ) )
+				foreach ( UltraGridGroup column in this )
 				{
 					yield return column;
 				}
@@ -4236,7 +4236,7 @@ namespace Infragistics.Win.UltraWinGrid {
 
 			IEnumerator IEnumerable.GetEnumerator()
 			{
-				foreach ( UltraGridColumn column in ( (IEnumerable<UltraGridColumn>)this ) )
+				foreach ( UltraGridColumn column in this )
 				{
 					yield return column;
 				}

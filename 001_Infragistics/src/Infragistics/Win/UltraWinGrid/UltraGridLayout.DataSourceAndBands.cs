@@ -404,7 +404,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // Band zero must exist before InitListManager is called on it. Extra bands are
                 // detached but handed to InitListManager, so they can be reused for child bands.
                 if (Bands.Count < 1)
-                    Bands.InternalAdd((UltraGridBand)null, (UltraGridColumn)null, (UltraGridBand[])null);
+                    Bands.InternalAdd(null, null, null);
                 else if (Bands.Count > 1)
                     removedBands = Bands.ClearAllButBandZero();
 

@@ -1179,7 +1179,7 @@ namespace Infragistics.Win.UltraWinGrid
 						bool processedKey = true;
 						try
 						{
-							processedKey = strategy.ProcessKeyBoardItem( (ISelectableItem)item, shiftKeyDown, ctlKeyDown, isToggleSelectionKey );
+							processedKey = strategy.ProcessKeyBoardItem( item, shiftKeyDown, ctlKeyDown, isToggleSelectionKey );
 						}
 						finally
 						{

@@ -1075,7 +1075,7 @@ namespace Infragistics.Win.UltraWinGrid
 			UIElement mainElement = this.UIElementInternal;
 			if (mainElement != null)
 			{
-				ControlUIElementBase elem = mainElement.ControlElement as ControlUIElementBase;
+				ControlUIElementBase elem = mainElement.ControlElement;
 				// Assumes the control element derives from ControlUIElementBase. Any other type
 				// makes the cast return null, and this call then throws.
 				return elem.AdjustForTouchMode(extent, adjustByWidth, padding);
@@ -1089,7 +1089,7 @@ namespace Infragistics.Win.UltraWinGrid
 			UIElement mainElement = this.UIElementInternal;
 			if (mainElement != null)
 			{
-				ControlUIElementBase elem = mainElement.ControlElement as ControlUIElementBase;
+				ControlUIElementBase elem = mainElement.ControlElement;
 				return elem.AdjustForTouchMode(size);
 			}
 
@@ -1103,7 +1103,7 @@ namespace Infragistics.Win.UltraWinGrid
 				UIElement mainElement = this.UIElementInternal;
 				if (mainElement != null)
 				{
-					ControlUIElementBase elem = mainElement.ControlElement as ControlUIElementBase;
+					ControlUIElementBase elem = mainElement.ControlElement;
 					return elem.AreTouchMetricsEnabled;
 				}
 

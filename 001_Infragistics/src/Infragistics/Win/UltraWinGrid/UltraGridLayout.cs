@@ -753,7 +753,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				if ( value != this.useScrollWindow )
 				{
-					if ( !System.Enum.IsDefined( typeof(UseScrollWindow), ( object ) value ) )
+					if ( !System.Enum.IsDefined( typeof(UseScrollWindow), value ) )
 						throw new System.ComponentModel.InvalidEnumArgumentException("UseScrollWindow", (int)value, typeof(UseScrollWindow));
 
 					this.useScrollWindow = value;

@@ -128,7 +128,7 @@ namespace Infragistics.Win.UltraWinGrid
                         return parentRow.IsStillValid;
                     }
 
-                    return (object)parentCollection == (object)this.Layout.Rows;
+                    return parentCollection == this.Layout.Rows;
                 }
                 catch (Exception)
                 {
@@ -972,14 +972,14 @@ namespace Infragistics.Win.UltraWinGrid
                     if (this.Layout.Grid is UltraGrid)
                     {
                         Infragistics.Win.UltraWinGrid.DataErrorInfo errorInfo = new Infragistics.Win.UltraWinGrid.DataErrorInfo(
-                            (Exception)null,
+                            null,
                             val,
                             this,
                             Cells[column],
                             DataErrorSource.CellUpdate,
                             Infragistics.Shared.ResourceStrings.GetString("DataErrorCellUpdateUnableToConvert", new object[]
                             {
-                                val != null ? (object)val.GetType() : "(null)",
+                                val != null ? val.GetType() : "(null)",
                                 column.PropertyDescriptor.PropertyType
                             }));
                         ((UltraGrid)this.Layout.Grid).InternalHandleDataError(errorInfo, suppressErrorMessagePrompt);

@@ -347,7 +347,7 @@ namespace Infragistics.Win.UltraWinGrid
 				// 0.5 and is drawn at 16x8.
 				if ( imageWidth > rect.Width || imageHeight > rect.Height )
 				{
-					double scalingFactor = (double) System.Math.Min( (double) rect.Width / (double) imageWidth, (double) rect.Height / (double) imageHeight );
+					double scalingFactor = (double) System.Math.Min( rect.Width / (double) imageWidth, rect.Height / (double) imageHeight );
 
 					imageWidth = (int) (scalingFactor * imageWidth);
 					imageHeight = (int) (scalingFactor * imageHeight);
@@ -512,7 +512,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				return (UltraGridRow)base.Row;
+				return base.Row;
 			}
 		}
 		

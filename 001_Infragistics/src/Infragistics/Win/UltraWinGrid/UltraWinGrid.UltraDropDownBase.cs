@@ -137,7 +137,7 @@ namespace Infragistics.Win.UltraWinGrid
 			private object GetValue(UltraGridRow x)
 			{
 				return this.useText
-					? (object)x.GetCellText(this.column)
+					? x.GetCellText(this.column)
 					: x.GetCellValue(this.column);
 			} 
 			#endregion //GetValue
@@ -2803,7 +2803,7 @@ namespace Infragistics.Win.UltraWinGrid
 				// again.
 				//
 				if ( this.lastFailedTextMatch != notSet && this.lastFailedTextMatchVersion == this.GetSortedListVersion( )
-					&& object.Equals( (object)text, this.lastFailedTextMatch ) )
+					&& object.Equals( text, this.lastFailedTextMatch ) )
 				{
 					index = -1;
 					return null;

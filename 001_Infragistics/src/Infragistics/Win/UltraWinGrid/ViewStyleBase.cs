@@ -387,7 +387,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		protected virtual ViewStyleSpecialFlags CalculateRowSpecialFlags( VisibleRow visibleRow, VisibleRow lastVisibleRow )
 		{
-			return null != visibleRow.Row.ParentRow ? ViewStyleSpecialFlags.DrawParentConnector : (ViewStyleSpecialFlags)0;
+			return null != visibleRow.Row.ParentRow ? ViewStyleSpecialFlags.DrawParentConnector : 0;
 		}
 
 		/// <summary>

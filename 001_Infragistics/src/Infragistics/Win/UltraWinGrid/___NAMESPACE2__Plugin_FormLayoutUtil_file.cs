@@ -875,7 +875,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // calculated heights. delta is pixels per unit of calculated height. For
                     // example, rect.Height 50 with heights 20, 20 and 20 (total 60) gives a delta
                     // of about 0.833, or 16.67 pixels per summary.
-                    float delta = (float)rect.Height / (float)UltraGridBand.ArrSum(col.SummaryHeights);
+                    float delta = rect.Height / (float)UltraGridBand.ArrSum(col.SummaryHeights);
                     float fracPixels = 0;
 
                     for (int i = 0; i < col.Summaries.Length; i++)
@@ -910,9 +910,9 @@ namespace Infragistics.Win.UltraWinGrid
                                     // the dropped fraction. With the numbers above, the first gets
                                     // 16 and banks 0.67. The second gets 16 plus 1 because the
                                     // bank passes 1.0, and the bank drops from 1.33 to 0.33.
-                                    elemHeight = (int)((float)delta * (float)col.SummaryHeights[i]);
+                                    elemHeight = (int)((float)delta * col.SummaryHeights[i]);
 
-                                    float newFracPixels = (float)((float)delta * (float)col.SummaryHeights[i] - (float)elemHeight);
+                                    float newFracPixels = (float)((float)delta * col.SummaryHeights[i] - elemHeight);
                                         
                                     fracPixels += newFracPixels;
 

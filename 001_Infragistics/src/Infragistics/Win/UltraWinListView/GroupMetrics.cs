@@ -107,7 +107,7 @@ namespace Infragistics.Win.UltraWinListView
 			int visCount = group.VisibleItems.Count;
 
 			// Rows are rounded up. For example 7 items at 3 per row give 3 rows.
-			retHeight += (int)Math.Ceiling((double)visCount / (double)itemsPerRow) * itemSize.Height;
+			retHeight += (int)Math.Ceiling(visCount / (double)itemsPerRow) * itemSize.Height;
 			
 			return new Size( containerSize.Width, retHeight );
 		}

@@ -30,7 +30,7 @@ namespace Infragistics.Win.UltraWinListView
 		internal ItemNavigator(UltraListViewItem item)
 		{
 			this.item = item;
-			this.listView = item.Control as UltraListView;
+			this.listView = item.Control;
 
 			if (listView == null)
 			{
@@ -772,7 +772,7 @@ namespace Infragistics.Win.UltraWinListView
 			int numPerRow = ItemsPerLogicalRow;
 			// Rounds up so a partly filled last row counts. Example: 10 items, 4 per row gives 3
 			// rows.
-			int numberOfRows = ( int )Math.Ceiling( ( double )itemsCount / ( double )numPerRow );
+			int numberOfRows = ( int )Math.Ceiling( itemsCount / ( double )numPerRow );
 			return numberOfRows;
 		}
 

@@ -392,7 +392,7 @@ namespace Infragistics.Win.UltraWinListView
 				// Throws NullReferenceException if the args were built with a null item.
 				Infragistics.Win.UltraWinListView.UltraListView listView = this.Item.Control;
 				if ( null != listView )
-					return (EmbeddableEditorBase)listView.ItemSettingsResolved.Editor;
+					return listView.ItemSettingsResolved.Editor;
 
 				return null;
 			}

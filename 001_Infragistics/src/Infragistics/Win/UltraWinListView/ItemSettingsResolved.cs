@@ -517,7 +517,7 @@ namespace Infragistics.Win.UltraWinListView
 
                 ResolutionOrderInfo? info = listViewRole != null
                     ? listViewRole.GetResolutionOrderInfo()
-                    : (ResolutionOrderInfo?)null;
+                    : null;
 
                 if (info != null)
                 {
@@ -663,7 +663,7 @@ namespace Infragistics.Win.UltraWinListView
 				return false;
 			// A subitem is resolved to its owning item, so subitems share their item's enabled
 			// state; other item types would fail the cast.
-			UltraListViewItem actualItem = item is UltraListViewItem ? (UltraListViewItem)item : (UltraListViewItem)((UltraListViewSubItem)item).Item;
+			UltraListViewItem actualItem = item is UltraListViewItem ? (UltraListViewItem)item : ((UltraListViewSubItem)item).Item;
 
 			if (actualItem.Enabled == false)
 				return false;
@@ -695,7 +695,7 @@ namespace Infragistics.Win.UltraWinListView
 		public bool IsVisible( UltraListViewItemBase item , bool includeControlVisibility)
 		{
 			// Item must be non-null; a subitem is checked through its owning item.
-			UltraListViewItem actualItem = item is UltraListViewItem ? (UltraListViewItem)item : (UltraListViewItem)((UltraListViewSubItem)item).Item;
+			UltraListViewItem actualItem = item is UltraListViewItem ? (UltraListViewItem)item : ((UltraListViewSubItem)item).Item;
 
 			if (actualItem.Visible == false)
 				return false;

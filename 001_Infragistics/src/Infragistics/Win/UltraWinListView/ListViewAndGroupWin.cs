@@ -277,7 +277,7 @@ namespace Infragistics.Win.UltraWinListView
 					EmbeddableEditorBase embeddableEditor = this.listView.ItemSettingsResolved.Editor;
 					// Measures the first item when one exists; otherwise a temporary item is made
 					// and disposed further down.
-					UltraListViewItem dummyItem = this.listView.Items.Count > 0 ? this.listView.Items[0] : new UltraListViewItem( "Wj", (UltraListViewSubItem[])null );
+					UltraListViewItem dummyItem = this.listView.Items.Count > 0 ? this.listView.Items[0] : new UltraListViewItem( "Wj", null );
 
 					// Ignore touch mode adjustments as we are simply getting the item height.
 					//

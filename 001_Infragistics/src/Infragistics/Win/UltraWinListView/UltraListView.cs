@@ -196,7 +196,7 @@ namespace Infragistics.Win.UltraWinListView
                 {
                     UltraListViewItem ultraListViewItem = (this.listView.IsDisposingOrDisposed ? null : this.listView.ActiveItem);
                     UltraListViewItem ultraListViewItem2 = ultraListViewItem;
-                    if ((object)this.activeItem.Control == this.listView && (object)this.activeItem == ultraListViewItem2)
+                    if (this.activeItem.Control == this.listView && this.activeItem == ultraListViewItem2)
                     {
                         this.activeItem.BringIntoView();
                     }
@@ -773,7 +773,7 @@ namespace Infragistics.Win.UltraWinListView
                 return true;
             }
             UltraListViewItem ultraListViewItem = this.activeItem;
-            if ((object)item != ultraListViewItem)
+            if (item != ultraListViewItem)
             {
                 ItemActivatingEventArgs itemActivatingEventArgs = new ItemActivatingEventArgs(item);
                 this.EventManager.FireEvent(UltraListViewEventIds.ItemActivating, itemActivatingEventArgs);
@@ -845,7 +845,7 @@ namespace Infragistics.Win.UltraWinListView
                 if (ultraListViewItem != null)
                 {
                     this.ActiveItem = ultraListViewItem;
-                    if ((object)ultraListViewItem == ActiveItem && SelectionManager.CanSelectItem(ultraListViewItem))
+                    if (ultraListViewItem == ActiveItem && SelectionManager.CanSelectItem(ultraListViewItem))
                     {
                         SelectionManager.SelectItem(ultraListViewItem, true, true);
                     }
@@ -943,7 +943,7 @@ namespace Infragistics.Win.UltraWinListView
                 {
                     this.appearanceHolder.Collection = Appearances;
                 }
-                if ((object)value != this.appearanceHolder.Appearance)
+                if (value != this.appearanceHolder.Appearance)
                 {
                     this.appearanceHolder.Appearance = value;
                     this.NotifyPropChange(PropertyIds.Appearance);
@@ -994,7 +994,7 @@ namespace Infragistics.Win.UltraWinListView
             {
                 if (this.appearances == null)
                 {
-                    this.appearances = new AppearancesCollection((IImageListProvider)null);
+                    this.appearances = new AppearancesCollection(null);
                     this.appearances.SubObjectPropChanged += SubObjectPropChangeHandler;
                 }
                 return this.appearances;
@@ -1137,7 +1137,7 @@ namespace Infragistics.Win.UltraWinListView
                 {
                     this.groupAppearanceHolder.Collection = Appearances;
                 }
-                if ((object)value != this.groupAppearanceHolder.Appearance)
+                if (value != this.groupAppearanceHolder.Appearance)
                 {
                     this.groupAppearanceHolder.Appearance = value;
                     this.NotifyPropChange(PropertyIds.GroupAppearance);
@@ -1383,7 +1383,7 @@ namespace Infragistics.Win.UltraWinListView
             }
             set
             {
-                if ((object)value != itemSelectionStrategyFilter)
+                if (value != itemSelectionStrategyFilter)
                 {
                     this.itemSelectionStrategyFilter = value;
                     this.NotifyPropChange(PropertyIds.ItemSelectionStrategyFilter);
@@ -1443,7 +1443,7 @@ namespace Infragistics.Win.UltraWinListView
             {
                 if (this.mainColumn == null)
                 {
-                    this.mainColumn = new UltraListViewMainColumn((string)null, this);
+                    this.mainColumn = new UltraListViewMainColumn(null, this);
                     this.mainColumn.SubObjectPropChanged += SubObjectPropChangeHandler;
                 }
                 return this.mainColumn;
@@ -2302,7 +2302,7 @@ namespace Infragistics.Win.UltraWinListView
             }
             set
             {
-                if ((object)value != UltraListView.lastHotTrackingItem)
+                if (value != UltraListView.lastHotTrackingItem)
                 {
                     UltraListView ultraListView = ((value != null) ? value.Control : ((UltraListView.lastHotTrackingItem == null) ? null : UltraListView.lastHotTrackingItem.Control));
                     UltraListView ultraListView2 = ultraListView;
@@ -4180,7 +4180,7 @@ namespace Infragistics.Win.UltraWinListView
             for (int j = 0; j < count; j++)
             {
                 UltraListViewColumnBase ultraListViewColumnBase = list[j];
-                bool fireNotification = (object)ultraListViewColumnBase == column;
+                bool fireNotification = ultraListViewColumnBase == column;
                 ultraListViewColumnBase.SetVisiblePositionInDetailsView(j, fireNotification);
             }
         }
@@ -4722,7 +4722,7 @@ namespace Infragistics.Win.UltraWinListView
             {
                 return true;
             }
-            if (item is UltraListViewItem ultraListViewItem && (object)ultraListViewItem.ItemsCollection != this.Items)
+            if (item is UltraListViewItem ultraListViewItem && ultraListViewItem.ItemsCollection != this.Items)
             {
                 return false;
             }
@@ -4781,7 +4781,7 @@ namespace Infragistics.Win.UltraWinListView
             }
             UltraListViewItem ultraListViewItem = item as UltraListViewItem;
             UltraListViewItem activeItem = this.ActiveItem;
-            if ((object)activeItem != ultraListViewItem && activeItem != null && activeItem.IsInEditMode)
+            if (activeItem != ultraListViewItem && activeItem != null && activeItem.IsInEditMode)
             {
                 return true;
             }

@@ -239,7 +239,7 @@ namespace Infragistics.Win.UltraWinListView
                         throw new ArgumentOutOfRangeException();
 
                     this.autoSizeMode = value;
-                    this.NotifyPropChange((Enum)PropertyIds.AutoSizeMode);
+                    this.NotifyPropChange(PropertyIds.AutoSizeMode);
                 }
             }
         }
@@ -620,7 +620,7 @@ namespace Infragistics.Win.UltraWinListView
 				int totalHeight = 0;
 				// Rounds up so a partly shown bottom row still counts; e.g. a 100-pixel area with
 				// 18-pixel rows gives ceil(5.56) = 6 rows.
-				int visibleItemCount = (int)Math.Ceiling((double)viewableAreaSize.Height / (double)itemHeight);
+				int visibleItemCount = (int)Math.Ceiling(viewableAreaSize.Height / (double)itemHeight);
 				int offset = 0;
 				// The returned offset is how far the first visible group or item is scrolled past
 				// the top; it is made positive below before use.
@@ -760,7 +760,7 @@ namespace Infragistics.Win.UltraWinListView
 				{
 					IUltraControlElement controlElement = this.Control;
 					ControlUIElementBase mainElement = controlElement == null ? null : controlElement.MainUIElement;
-					Size checkBoxSize = UIElementDrawParams.GetGlyphSize(GlyphType.CheckBox, (EmbeddableEditorOwnerBase)null, null, mainElement);
+					Size checkBoxSize = UIElementDrawParams.GetGlyphSize(GlyphType.CheckBox, null, null, mainElement);
 					checkBoxSize = listView.AdjustForTouchMode(checkBoxSize);
 					itemsWidth += checkBoxSize.Width + ItemMetrics.checkBoxPadding.Width * 2;
 				}
@@ -870,7 +870,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (value != this.allowMoving)
 				{
 					this.allowMoving = value;
-					this.NotifyPropChange((Enum)PropertyIds.AllowMoving);
+					this.NotifyPropChange(PropertyIds.AllowMoving);
 				}
 			}
 		}
@@ -915,7 +915,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (value != this.allowSizing)
 				{
 					this.allowSizing = value;
-					this.NotifyPropChange((Enum)PropertyIds.AllowSizing);
+					this.NotifyPropChange(PropertyIds.AllowSizing);
 				}
 			}
 		}
@@ -962,7 +962,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (value != this.allowSorting)
 				{
 					this.allowSorting = value;
-					this.NotifyPropChange((Enum)PropertyIds.AllowSorting);
+					this.NotifyPropChange(PropertyIds.AllowSorting);
 				}
 			}
 		}
@@ -1023,7 +1023,7 @@ namespace Infragistics.Win.UltraWinListView
 
 					// notify the property
 					//
-					this.NotifyPropChange((Enum)PropertyIds.DataType);
+					this.NotifyPropChange(PropertyIds.DataType);
 				}
 			}
 		}
@@ -1072,7 +1072,7 @@ namespace Infragistics.Win.UltraWinListView
 				{
 					this.VerifyEditorAndDataType(value, this.DataType, PropertyIds.Editor);
 					this.editor = value;
-					this.NotifyPropChange((Enum)PropertyIds.Editor);
+					this.NotifyPropChange(PropertyIds.Editor);
 				}
 			}
 		}
@@ -1190,7 +1190,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (value != this.format)
 				{
 					this.format = value;
-					this.NotifyPropChange( (Enum)PropertyIds.Format );
+					this.NotifyPropChange( PropertyIds.Format );
 				}
 			}
 		}
@@ -1244,7 +1244,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (value != this.formatProvider)
 				{
 					this.formatProvider = value;
-					this.NotifyPropChange( (Enum)PropertyIds.FormatProvider );
+					this.NotifyPropChange( PropertyIds.FormatProvider );
 				}
 			}
 		}
@@ -1293,7 +1293,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (value != this.nullText)
 				{
 					this.nullText = value;
-					this.NotifyPropChange( (Enum)PropertyIds.NullText );
+					this.NotifyPropChange( PropertyIds.NullText );
 				}
 			}
 		}
@@ -1342,7 +1342,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (value != this.showSortIndicators)
 				{
 					this.showSortIndicators = value;
-					this.NotifyPropChange((Enum)PropertyIds.ShowSortIndicators);
+					this.NotifyPropChange(PropertyIds.ShowSortIndicators);
 				}
 			}
 		}
@@ -1490,7 +1490,7 @@ namespace Infragistics.Win.UltraWinListView
 				if (value != this.text)
 				{
 					this.text = value;
-					this.NotifyPropChange( (Enum)PropertyIds.Text );
+					this.NotifyPropChange( PropertyIds.Text );
 				}
 			}
 		}
@@ -1557,7 +1557,7 @@ namespace Infragistics.Win.UltraWinListView
 					this.valueList = value;
 					this.HookValueListEvents( this.valueList, true );
 
-					this.NotifyPropChange( (Enum)PropertyIds.ValueList );
+					this.NotifyPropChange( PropertyIds.ValueList );
 				}
 			}
 		}
@@ -1619,7 +1619,7 @@ namespace Infragistics.Win.UltraWinListView
 		private void OnValueListChanged( PropChangeInfo pci )
 		{
 			// Forwards the list's change as a ValueList change on this column.
-			PropChangeInfo pc = new PropChangeInfo( this, (Enum)PropertyIds.ValueList, pci);
+			PropChangeInfo pc = new PropChangeInfo( this, PropertyIds.ValueList, pci);
 			this.OnSubObjectPropChanged( pc );
 		}
 		#endregion //ValueList
@@ -1653,7 +1653,7 @@ namespace Infragistics.Win.UltraWinListView
 				this.visiblePositionInDetailsView = Math.Max(-1, value);
 
 				if (notify)
-					this.NotifyPropChange((Enum)PropertyIds.VisiblePositionInDetailsView);
+					this.NotifyPropChange(PropertyIds.VisiblePositionInDetailsView);
 			}
 		}
 
@@ -1743,7 +1743,7 @@ namespace Infragistics.Win.UltraWinListView
 
 				// notify about the property change
 				//
-				this.NotifyPropChange((Enum)PropertyIds.Width);
+				this.NotifyPropChange(PropertyIds.Width);
 			}
 		}
 		#endregion //Width
@@ -2166,7 +2166,7 @@ namespace Infragistics.Win.UltraWinListView
 					this.editorComponent = value;
 					// A newly set component replaces any name still waiting from deserialization.
 					this.editorComponentName = null;
-					this.NotifyPropChange( (Enum)PropertyIds.EditorComponent );
+					this.NotifyPropChange( PropertyIds.EditorComponent );
 				}
 			}
 		}

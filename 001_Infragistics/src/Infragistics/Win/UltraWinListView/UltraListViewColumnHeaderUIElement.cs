@@ -875,7 +875,7 @@ namespace Infragistics.Win.UltraWinListView
             // constrain the size by the rectangle
             size.Height = Math.Min(size.Height, rect.Height - padding.Height * 2);
             if (size.Height < image.Height)
-                size.Height = (int)((double)size.Width / aspect);
+                size.Height = (int)(size.Width / aspect);
 
             // compute the center point
             Point center = new Point(rect.Left + (rect.Width) / 2, rect.Top + (rect.Height) / 2);

@@ -550,7 +550,7 @@ namespace Infragistics.Win.UltraWinListView
 						// a conversion that returns null.
 						object value = editor.IsValid ? editor.Value : null;
 						object dataValue = editor.ValueToDataValue( value, 
-							(EmbeddableEditorOwnerBase)this.listView.ItemSettings.EditorOwner, this.editModeItem );
+							this.listView.ItemSettings.EditorOwner, this.editModeItem );
 
 						if ( null == dataValue )
 						{

@@ -405,7 +405,7 @@ namespace Infragistics.Win.UltraWinListView
 					this.listView.OnToolTipDisplaying((ToolTipDisplayingEventArgs)e)
 						;break;
 				case UltraListViewEventIds.ViewChanged:
-					this.listView.OnViewChanged((EventArgs)e)
+					this.listView.OnViewChanged(e)
 						;break;
 				case UltraListViewEventIds.ColumnMoving:
 					this.listView.OnColumnMoving((ColumnMovingEventArgs)e)

@@ -796,7 +796,7 @@ namespace Infragistics.Win.UltraWinListView
 			
 			ResolutionOrderInfo resolutionOrderInfo = null != role ? role.GetResolutionOrderInfo( ) 
 				: new ResolutionOrderInfo( ResolutionOrder.ControlOnly );
-			UIRole uiRole = null != role ? role.GetRole( UltraListViewRoleInfo.ToInteger( UltraListViewApplicationStylingRole.ListViewGroupItemArea ) ) as UIRole : null;
+			UIRole uiRole = null != role ? role.GetRole( UltraListViewRoleInfo.ToInteger( UltraListViewApplicationStylingRole.ListViewGroupItemArea ) ) : null;
 			RoleState state = RoleState.Normal;
 
 			// Resolution order is: style before, then the group's own appearance, then the
@@ -832,7 +832,7 @@ namespace Infragistics.Win.UltraWinListView
 				: new ResolutionOrderInfo(ResolutionOrder.ControlOnly);
 
 			UIRole uiRole = null != role
-				? role.GetRole(UltraListViewRoleInfo.ToInteger(UltraListViewApplicationStylingRole.ListViewGroupHeader)) as UIRole
+				? role.GetRole(UltraListViewRoleInfo.ToInteger(UltraListViewApplicationStylingRole.ListViewGroupHeader))
 				: null;
 
 			RoleState state = RoleState.Normal;
@@ -882,7 +882,7 @@ namespace Infragistics.Win.UltraWinListView
 			}
 
 			// If this is set to true it was not set by the app, so set it to transparent.
-			AppearancePropFlags stillUnsetFlag = (AppearancePropFlags)0;
+			AppearancePropFlags stillUnsetFlag = 0;
 
 			// Any background that no source filled in falls back to transparent, not the ultimate
 			// defaults. As a result the header never picks up the item-area background by default.

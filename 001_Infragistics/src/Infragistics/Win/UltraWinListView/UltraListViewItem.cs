@@ -2361,7 +2361,7 @@ namespace Infragistics.Win.UltraWinListView
 				UltraListView listView = this.Control;
 				// The control's item settings are the parent only when they hold serializable
 				// values. Otherwise the badge settings come from the control itself.
-				return listView != null ? (INotificationBadgeSettingsOwner)(listView.ShouldSerializeItemSettings() ? listView.ItemSettings : listView) : null;
+				return listView != null ? listView.ShouldSerializeItemSettings() ? listView.ItemSettings : listView : null;
 			}
 		}
 

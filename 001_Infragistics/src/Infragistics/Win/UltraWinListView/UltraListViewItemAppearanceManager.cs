@@ -349,7 +349,7 @@ namespace Infragistics.Win.UltraWinListView
 
             // ItemGeneral is given a null item on purpose. It reads only list-wide settings and
             // never the item.
-            this.ResolveItemAppearanceByPhase((UltraListViewItem)null, componentRole, resolutionOrderInfo, ref appData, ref requestedProps, ItemAppearanceResolutionPhase.ItemGeneral, ItemStates.None, context);
+            this.ResolveItemAppearanceByPhase(null, componentRole, resolutionOrderInfo, ref appData, ref requestedProps, ItemAppearanceResolutionPhase.ItemGeneral, ItemStates.None, context);
 
             // The control's appearance is applied after the general item appearance
             this.ResolveItemAppearanceByPhase(item, componentRole, resolutionOrderInfo, ref appData, ref requestedProps, ItemAppearanceResolutionPhase.Control, ItemStates.None, context);

@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// </summary>
 		public UltraListView ListView
 		{
-			get { return this.Item.Control as UltraListView; }
+			get { return this.Item.Control; }
 		}
 
 		/// <summary>

@@ -285,7 +285,7 @@ namespace Infragistics.Win.UltraWinListView
 			delta = delta * -1;
 			int sign = ( delta > 0 ) ? 1 : -1;
 			int absDelta = Math.Abs( delta );
-			double deltaValue = (double) absDelta / (double) SystemInformation.MouseWheelScrollDelta;
+			double deltaValue = absDelta / (double) SystemInformation.MouseWheelScrollDelta;
 			double linesItems = deltaValue * linesPerDelta;
 			int linesItems2;
 

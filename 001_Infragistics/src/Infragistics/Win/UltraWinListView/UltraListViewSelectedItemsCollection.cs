@@ -290,7 +290,7 @@ namespace Infragistics.Win.UltraWinListView
 				if ( this.Count <= 0 )
 					return null;
 
-				return (UltraListViewItem)this[0];
+				return this[0];
 			}
 		}
         #endregion //First
@@ -313,7 +313,7 @@ namespace Infragistics.Win.UltraWinListView
 				if ( this.Count <= 0 )
 					return null;
 
-				return (UltraListViewItem)this[ this.Count - 1 ];
+				return this[ this.Count - 1 ];
 			}
 		}
         #endregion //Last	

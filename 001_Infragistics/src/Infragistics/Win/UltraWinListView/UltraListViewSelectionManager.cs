@@ -484,10 +484,10 @@ namespace Infragistics.Win.UltraWinListView
 			restrictTo = (int) ( restrictTo * .4f );
 			
 			// Integer division here gives exactly 100.
-			double log = Math.Log( (double)(maxTimerInterval / minTimerInterval) );
+			double log = Math.Log(maxTimerInterval / minTimerInterval );
 			
 			// as it approaches 0, the ticks slow down
-			double percent = (double)distanceFromOrigin / (double)restrictTo;
+			double percent = distanceFromOrigin / (double)restrictTo;
 			percent = Math.Abs( percent * log );
 
 			int timerInterval = (int) (maxTimerInterval / Math.Pow( 2.718281828459045, percent ));

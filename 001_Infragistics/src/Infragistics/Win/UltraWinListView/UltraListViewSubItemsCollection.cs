@@ -231,12 +231,12 @@ namespace Infragistics.Win.UltraWinListView
 						// case the loop revisits the subitem at its new position.
 						if (index < 0)
 						{
-							((SubObjectsCollectionBase)this).InternalRemove(i);
+							this.InternalRemove(i);
 							i--;
 						}
 						else if (index < i)
 						{
-							((SubObjectsCollectionBase)this).InternalRemove(i - 1);
+							this.InternalRemove(i - 1);
 							i -= 2;
 						}
 						else if (index > i)

@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinListView
 				control.ResolveClientAreaAppearance( ref appData, ref flags );
 				// The border is treated as unthemed only when no flag was resolved and the themed
 				// alpha is Transparent. Any resolved alpha keeps it themed.
-				if ( (long)flags == 0 && appData.ThemedElementAlpha == Alpha.Transparent )
+				if ( flags == 0 && appData.ThemedElementAlpha == Alpha.Transparent )
 					return false;
 
 				return true;

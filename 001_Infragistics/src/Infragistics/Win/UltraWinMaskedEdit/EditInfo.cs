@@ -5087,9 +5087,9 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				// with invariant formats. Missing parts come from the editor or calendar maximum,
 				// and time parts are 0 when absent.
 				s.AppendFormat("{0}{1}{2}{3}{4:0000} {5}{6}{7}{8}{9}",
-					monthSection == null ? (decimal)culturesMaxDate.Month : monthSection.MaxValue,
+					monthSection == null ? culturesMaxDate.Month : monthSection.MaxValue,
 					dateSeparator,
-					daySection == null ? (decimal)culturesMaxDate.Day : daySection.MaxValue,
+					daySection == null ? culturesMaxDate.Day : daySection.MaxValue,
 					dateSeparator,
 					year,
 					hourSection == null ? 0 : 23,
@@ -5154,7 +5154,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					try
 					{
 						DateTime dtmp = Convert.ToDateTime(s.ToString(), CultureInfo.InvariantCulture.DateTimeFormat);
-						returnObj = (((DateTime)maxValue).CompareTo(dtmp) >= 0) ? (object)dtmp : maxValue;
+						returnObj = (((DateTime)maxValue).CompareTo(dtmp) >= 0) ? dtmp : maxValue;
 					}
 					catch(System.FormatException)
 					{
@@ -5296,16 +5296,16 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                     hour = culturesMinDate.Hour;
 
                 s.AppendFormat("{0}{1}{2}{3}{4:0000} {5}{6}{7}{8}{9}",
-                    monthSection == null ? (decimal)culturesMinDate.Month : monthSection.MinValue,
+                    monthSection == null ? culturesMinDate.Month : monthSection.MinValue,
                     dateSeparator,
-                    daySection == null ? (decimal)culturesMinDate.Day : daySection.MinValue,
+                    daySection == null ? culturesMinDate.Day : daySection.MinValue,
                     dateSeparator,
                     year,
                     hour,
                     timeSeparator,
-                    minuteSection == null ? (decimal)culturesMinDate.Minute : minuteSection.MinValue,
+                    minuteSection == null ? culturesMinDate.Minute : minuteSection.MinValue,
                     timeSeparator,
-                    secondSection == null ? (decimal)culturesMinDate.Second : secondSection.MinValue);
+                    secondSection == null ? culturesMinDate.Second : secondSection.MinValue);
             }
             else
             {
@@ -5360,7 +5360,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					{
 						DateTime dtmp = Convert.ToDateTime(s.ToString(), CultureInfo.InvariantCulture.DateTimeFormat);
 						DateTime minDt = (DateTime)minValue;
-						returnObj = (minDt.CompareTo(dtmp) <= 0) ? (object)dtmp : minValue;
+						returnObj = (minDt.CompareTo(dtmp) <= 0) ? dtmp : minValue;
 					}
 					catch(System.FormatException)
 					{

@@ -870,7 +870,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 						// Sections of two display characters or fewer are not clamped.
 						if (numberSection.DisplayChars.Count > 2)
 						{
-							decimal maxIntValue = (decimal)0;
+							decimal maxIntValue = 0;
 
 							if (typeof(Byte) == this.DataType)
 								maxIntValue = (decimal)Byte.MaxValue;
@@ -889,7 +889,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							else if (typeof(UInt64) == this.DataType)
 								maxIntValue = (decimal)UInt64.MaxValue;
 
-							if ((decimal) 0 != maxIntValue)
+							if (0 != maxIntValue)
 							{
 								if ( numberSection.MaxValue > maxIntValue)
 								{
@@ -1149,7 +1149,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 string stringSoFar = sb.ToString();
                 for (int i = 0; i < characterRanges.Count; ++i)
                 {
-                    CharacterRange cr = (CharacterRange)characterRanges[i];
+                    CharacterRange cr = characterRanges[i];
                     if (cr.First + cr.Length <= stringSoFar.Length)
                     {
                         string stringToMeasure = stringSoFar.Substring(cr.First, cr.Length);

@@ -261,7 +261,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				this.Appearance.MergeData( ref appData, ref requestedProps );
 
 				// if we got all the appearance info from the display char return
-				if ( (long)requestedProps == 0 && !fontDataWasRequested )
+				if ( requestedProps == 0 && !fontDataWasRequested )
 					return;
 			}
 
@@ -1371,7 +1371,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			// Accepts any char above 31 except 127 (DEL), including non-ASCII chars. The test uses
 			// the filtered char.
-			if ( (int)c_As_Int > 31 && (int)c_As_Int != 127)  /* ctrl char or the 127 ASCII char */
+			if ( c_As_Int > 31 && c_As_Int != 127)  /* ctrl char or the 127 ASCII char */
 				return true;
 			
 			return false;

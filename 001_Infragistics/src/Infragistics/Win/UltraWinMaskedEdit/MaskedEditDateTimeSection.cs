@@ -197,7 +197,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             if (minValObject != null && minValObject is DateTime)
             {
                 DateTime minDateTime = (DateTime)minValObject;
-                sectMinValue = (decimal)minDateTime.Month;
+                sectMinValue = minDateTime.Month;
                 min = minDateTime.Year;
             }
 
@@ -207,7 +207,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             if (maxValObject != null && maxValObject is DateTime)
             {
                 DateTime maxDateTime = (DateTime)maxValObject;
-                sectMaxValue = (decimal)maxDateTime.Month;
+                sectMaxValue = maxDateTime.Month;
                 max = maxDateTime.Year;
             }
 
@@ -425,7 +425,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             if (minValObject != null && minValObject is DateTime)
             {
                 DateTime minDateTime = (DateTime)minValObject;
-                sectMinValue = (decimal)minDateTime.Day;
+                sectMinValue = minDateTime.Day;
                 minMonth = minDateTime.Month;
                 minYear = minDateTime.Year;
             }
@@ -436,7 +436,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             if (maxValObject != null && maxValObject is DateTime)
             {
                 DateTime maxDateTime = (DateTime)maxValObject;
-                sectMaxValue = (decimal)maxDateTime.Day;
+                sectMaxValue = maxDateTime.Day;
                 maxMonth = maxDateTime.Month;
                 maxYear = maxDateTime.Year;
             }

@@ -107,7 +107,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				if (indx <= 0)
 					return null;
 
-				return Sections[indx - 1] as SectionBase;
+				return Sections[indx - 1];
             }
         }
 
@@ -134,7 +134,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			{
 				int indx = this.Index;
 				if (indx + 1 < Sections.Count)
-					return Sections[indx + 1] as SectionBase;
+					return Sections[indx + 1];
 				else
 					return null;
 			}
@@ -476,7 +476,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			// The glyph width is the "W?W" width rounded up minus the "WW" black-box width rounded
 			// down; for example 31.2 and 22.8 give 32 - 22 = 10.
-			effectiveSizeWithBB.Width = (float)((int)(Math.Ceiling(effectiveSizeWithBB.Width) - Math.Floor((double)baseSizeNoBB.Width)));
+			effectiveSizeWithBB.Width = (int)(Math.Ceiling(effectiveSizeWithBB.Width) - Math.Floor((double)baseSizeNoBB.Width));
 
 			// The prompt char gets one extra pixel.
 			if (ch == this.MaskInfo.PromptChar)

@@ -198,7 +198,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             {
 				try 
 				{
-					adjVal = (decimal)this.GetYear( );
+					adjVal = this.GetYear( );
 
 					// Increment the year.
 					//

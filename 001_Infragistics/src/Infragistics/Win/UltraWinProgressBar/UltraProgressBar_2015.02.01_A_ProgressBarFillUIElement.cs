@@ -462,7 +462,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 
 				// Below 100 the inside rect is cut down to the filled share. Percent comes from
 				// the parent and is not clamped there.
-				float percent = (float)parent.Percent / 100f;
+				float percent = parent.Percent / 100f;
 				IProgressBarInfo progInfo = parent.ProgressInfo;
 
 				// based on the orientation, shrink the rect accordingly
@@ -489,12 +489,12 @@ namespace Infragistics.Win.UltraWinProgressBar
 
 						// Example: width 200, 37% and segment width 10 give 74 px, so 7 whole
 						// segments and a fill width of 70.
-						int numSegments = (int)((float)clipRect.Width * percent) / w;
+						int numSegments = (int)(clipRect.Width * percent) / w;
 						clipRect.Width = numSegments * w;
 					}
 					else
 					{
-						clipRect.Width = (int)((float)clipRect.Width * percent);
+						clipRect.Width = (int)(clipRect.Width * percent);
 					}
 				}
 				else
@@ -518,7 +518,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 						h = Math.Max(h, 1);
 
 						// Shrink the height by the filled segments and keep it flush with the bottom.
-						int numSegments = (int)((float)clipRect.Height * percent) / h;
+						int numSegments = (int)(clipRect.Height * percent) / h;
 						h = h * numSegments;
 						// Vertical fill is anchored to the bottom, so Y is moved up by the filled
 						// height.
@@ -528,7 +528,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 					else
 					{
 						// We need to adjust the y so we're flush with the bottom.
-						int newHeight = (int)((float)clipRect.Height * percent);
+						int newHeight = (int)(clipRect.Height * percent);
 						clipRect.Y = clipRect.Bottom - newHeight;
 						clipRect.Height = newHeight;
 					}

@@ -2352,7 +2352,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 					// The thumb length is the share one page takes of the whole range. For
 					// example, with LargeChange 10, m 91 and a 200 pixel track, s is 10/101 and l
 					// is (int)(19.8 + 0.5) = 20.
-					float s = (float)this.LargeChange / (float)( m + this.LargeChange );
+					float s = this.LargeChange / (float)( m + this.LargeChange );
 					l = (int)( trackLength * s + 0.5 );
 
 					// The length is clamped between the minimum thumb extent and the track length.
@@ -2385,7 +2385,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			// thumb stays at the start, which avoids a division by zero.
 			double p = 0;
 			if ( m != 0 )
-				p = (double)Math.Min( v - min, m ) / (double)m;
+				p = Math.Min( v - min, m ) / (double)m;
 
 			// The thumb moves over the track length minus its own length. For example, with p 0.5,
 			// a 200 pixel track and a 20 pixel thumb, it starts at (int)(90 + 0.5) = 90.
@@ -2803,7 +2803,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 				// This is a linear map from pixels to values, rounded. For example, scrollRange
 				// 91, offset 90 and range 180 give (int)(45.5 + 0.5) + Minimum = 46.
-				valueSet = (int)( (float)scrollRange * (float)vertNorm / range + .5f ) + this.Minimum;
+				valueSet = (int)( scrollRange * (float)vertNorm / range + .5f ) + this.Minimum;
 				
 				valueSet = Math.Min( Math.Max( valueSet, this.Minimum ), this.Maximum );
 			}
@@ -3231,8 +3231,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 		{
 			// The role value and the control value are combined according to the component role's
 			// resolution order. Default means unset, and the final fallback is Button3D.
-			object roleValue = null != scrollButtonRole ? (object)scrollButtonRole.GetButtonStyle( componentRole ) : null;
-			object controlValue = null != scrollInfo ? (object)scrollInfo.ButtonStyle : null;
+			object roleValue = null != scrollButtonRole ? scrollButtonRole.GetButtonStyle( componentRole ) : null;
+			object controlValue = null != scrollInfo ? scrollInfo.ButtonStyle : null;
 
 			// Without an explicit button style the view style determines it.
 			//

@@ -286,7 +286,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 					case "ViewStyle":
 						this.viewStyle = (Infragistics.Win.UltraWinScrollBar.ScrollBarViewStyle)
 							Utils.DeserializeProperty( entry, typeof( Infragistics.Win.UltraWinScrollBar.ScrollBarViewStyle ),
-							( Infragistics.Win.UltraWinScrollBar.ScrollBarViewStyle )this.viewStyle );
+							this.viewStyle );
 						break;
 					// If both the legacy and the current entry are present, the one read last
 					// wins.
@@ -3850,7 +3850,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			return (ScrollBarArrowStyle)Infragistics.Win.AppStyling.StyleUtilities.CalculateResolvedValue(
 				null != componentRole ? componentRole.ResolutionOrder : Infragistics.Win.AppStyling.ResolutionOrder.ControlOnly,
 				null != componentRole ? componentRole.GetProperty( "ScrollBar", "ScrollBarArrowStyle" ) : null,
-				null != look ? (object)look.ScrollBarArrowStyle : null,
+				null != look ? look.ScrollBarArrowStyle : null,
 				Infragistics.Win.UltraWinScrollBar.ScrollBarArrowStyle.Default,
 				Infragistics.Win.UltraWinScrollBar.ScrollBarArrowStyle.OneAtEachEnd );
 		}
@@ -3880,7 +3880,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			return (Infragistics.Win.DefaultableBoolean)Infragistics.Win.AppStyling.StyleUtilities.CalculateResolvedValue(
 				null != componentRole ? componentRole.ResolutionOrder : Infragistics.Win.AppStyling.ResolutionOrder.ControlOnly,
 				null != componentRole ? componentRole.GetProperty( "ScrollBar", "ShowMinMaxButtons" ) : null,
-				null != look ? (object)look.ShowMinMaxButtons : null,
+				null != look ? look.ShowMinMaxButtons : null,
 				Infragistics.Win.DefaultableBoolean.Default,
 				Infragistics.Win.DefaultableBoolean.Default ) == Infragistics.Win.DefaultableBoolean.True;
 		}
@@ -3913,7 +3913,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			return (int)Infragistics.Win.AppStyling.StyleUtilities.CalculateResolvedValue(
 				null != componentRole ? componentRole.ResolutionOrder : Infragistics.Win.AppStyling.ResolutionOrder.ControlOnly,
 				null != componentRole ? componentRole.GetProperty( "ScrollBar", "MinimumThumbWidth" ) : null,
-				null != look ? (object)look.MinimumThumbWidth : null,
+				null != look ? look.MinimumThumbWidth : null,
 				DefaultMinScrollThumbExtent,
 				8 );
 		}
@@ -3940,7 +3940,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			return (int)Infragistics.Win.AppStyling.StyleUtilities.CalculateResolvedValue(
 				null != componentRole ? componentRole.ResolutionOrder : Infragistics.Win.AppStyling.ResolutionOrder.ControlOnly,
 				null != componentRole ? componentRole.GetProperty( "ScrollBar", "MinimumThumbHeight" ) : null,
-				null != look ? (object)look.MinimumThumbHeight : null,
+				null != look ? look.MinimumThumbHeight : null,
 				DefaultMinScrollThumbExtent,
 				8 );
 		}
@@ -3973,7 +3973,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			return (int)Infragistics.Win.AppStyling.StyleUtilities.CalculateResolvedValue(
 				null != componentRole ? componentRole.ResolutionOrder : Infragistics.Win.AppStyling.ResolutionOrder.ControlOnly,
 				null != componentRole ? componentRole.GetProperty( "ScrollBar", "HorizontalScrollBarArrowWidth" ) : null,
-				null != scrollBarLook ? (object)scrollBarLook.HorizontalScrollBarArrowWidth : null,
+				null != scrollBarLook ? scrollBarLook.HorizontalScrollBarArrowWidth : null,
 				0, // Min
 				GetVerticalScrollBarWidthResolved( scrollBarControl, scrollBarLook, componentRole ) ); // Max
 		}
@@ -3983,7 +3983,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			return (int)Infragistics.Win.AppStyling.StyleUtilities.CalculateResolvedValue(
 				null != componentRole ? componentRole.ResolutionOrder : Infragistics.Win.AppStyling.ResolutionOrder.ControlOnly,
 				null != componentRole ? componentRole.GetProperty( "ScrollBar", "HorizontalScrollBarArrowWidth" ) : null,
-				null != scrollBarLook ? (object)scrollBarLook.HorizontalScrollBarArrowWidth : null,
+				null != scrollBarLook ? scrollBarLook.HorizontalScrollBarArrowWidth : null,
 				0, // Min
 				ScrollBarLook.GetVerticalScrollBarWidthResolved( control, scrollBarLook, componentRole ) ); // Max
 		}
@@ -4078,7 +4078,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			return (int)Infragistics.Win.AppStyling.StyleUtilities.CalculateResolvedValue(
 				null != componentRole ? componentRole.ResolutionOrder : Infragistics.Win.AppStyling.ResolutionOrder.ControlOnly,
 				null != componentRole ? componentRole.GetProperty( "ScrollBar", "VerticalScrollBarArrowHeight" ) : null,
-				null != scrollBarLook ? (object)scrollBarLook.VerticalScrollBarArrowHeight : null,
+				null != scrollBarLook ? scrollBarLook.VerticalScrollBarArrowHeight : null,
 				0, // Min
 				// Use the resolved horizontal height since in Vista the resolved horizontal scrollbar
 				// height accounts for both vertical/horizontal arrow heights.
@@ -4107,7 +4107,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			return (int)Infragistics.Win.AppStyling.StyleUtilities.CalculateResolvedValue(
 				null != componentRole ? componentRole.ResolutionOrder : Infragistics.Win.AppStyling.ResolutionOrder.ControlOnly,
 				null != componentRole ? componentRole.GetProperty( "ScrollBar", "VerticalScrollBarArrowHeight" ) : null,
-				null != scrollBarLook ? (object)scrollBarLook.VerticalScrollBarArrowHeight : null,
+				null != scrollBarLook ? scrollBarLook.VerticalScrollBarArrowHeight : null,
 				0, // Min
 				GetVerticalScrollBarWidthResolved( control, scrollBarLook, componentRole ) ); // Max
 		}

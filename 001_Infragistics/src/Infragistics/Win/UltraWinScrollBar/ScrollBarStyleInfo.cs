@@ -730,7 +730,7 @@ namespace Infragistics.Win.UltraWinScrollBar
                             if (item == ScrollBarItem.Track)
                                 scrollBarLook.ResolveScrollTrackAppearance(ref appearance, ref requestedProps, orientation, role, this.GetRole(ScrollBarItem.ScrollBar), ro, this.ViewStyleResolved);
                             else
-                                scrollBarLook.ResolveScrollTrackSectionAppearance(ref appearance, ref requestedProps, orientation, role, this.GetRole(ScrollBarItem.ScrollBar), ro, state, (ScrollBarItem)item);
+                                scrollBarLook.ResolveScrollTrackSectionAppearance(ref appearance, ref requestedProps, orientation, role, this.GetRole(ScrollBarItem.ScrollBar), ro, state, item);
 
                             break;
                         }
@@ -743,7 +743,7 @@ namespace Infragistics.Win.UltraWinScrollBar
                     case ScrollBarItem.MinMaxLeft:
                     case ScrollBarItem.MinMaxRight:
                         {
-                            scrollBarLook.ResolveButtonAppearance(ref appearance, ref requestedProps, orientation, role, this.GetRole(ScrollBarItem.ScrollBar), ro, false, this.ViewStyleResolved, (ScrollBarItem)item);
+                            scrollBarLook.ResolveButtonAppearance(ref appearance, ref requestedProps, orientation, role, this.GetRole(ScrollBarItem.ScrollBar), ro, false, this.ViewStyleResolved, item);
                             break;
                         }
                     default:

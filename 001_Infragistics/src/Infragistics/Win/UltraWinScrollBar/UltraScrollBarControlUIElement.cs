@@ -7,7 +7,7 @@ namespace Infragistics.Win.UltraWinScrollBar
     public class UltraScrollBarControlUIElement : ControlUIElementBase
     {
         private ScrollBarUIElement scrollBarUIElement;
-        public UltraScrollBarControlUIElement(UltraScrollBar owner) : base((System.Windows.Forms.Control)owner, (IUltraControl)owner)
+        public UltraScrollBarControlUIElement(UltraScrollBar owner) : base(owner, owner)
         {
         }
         protected override void PositionChildElements()

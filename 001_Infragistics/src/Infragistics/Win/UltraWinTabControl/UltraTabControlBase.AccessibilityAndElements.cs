@@ -225,7 +225,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				if (this.UltraTabControlBase.SelectedTab != null)
 				{
 					List<IRawElementProviderSimple> selectedItems = new List<IRawElementProviderSimple>();
-					selectedItems.Add((IRawElementProviderSimple)this.UltraTabControlBase.SelectedTab.AutomationProviderStub.Provider);
+					selectedItems.Add(this.UltraTabControlBase.SelectedTab.AutomationProviderStub.Provider);
 					return selectedItems.ToArray();
 				}
 				return null;

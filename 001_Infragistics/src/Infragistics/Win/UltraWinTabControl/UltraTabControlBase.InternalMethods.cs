@@ -427,7 +427,7 @@ namespace Infragistics.Win.UltraWinTabControl
                 // Wizard and NotePage styles never use hot-track appearances.
                 if (style != UltraTabControlStyle.Wizard && style != UltraTabControlStyle.NotePage && style != UltraTabControlStyle.NotePageFlat)
                 {
-                    StyleUtils.ResolveAppearance((UltraControlBase)this, this.HasHotTrackSelectedAppearance ? this.HotTrackSelectedAppearance : null, StyleUtils.GetTabItemRole(this), Infragistics.Win.AppStyling.RoleState.HotTrackSelected, ref appearance, ref requestedProps);
+                    StyleUtils.ResolveAppearance(this, this.HasHotTrackSelectedAppearance ? this.HotTrackSelectedAppearance : null, StyleUtils.GetTabItemRole(this), Infragistics.Win.AppStyling.RoleState.HotTrackSelected, ref appearance, ref requestedProps);
                 }
             }
 
@@ -436,18 +436,18 @@ namespace Infragistics.Win.UltraWinTabControl
                 style = this.StyleResolved;
                 if (style != UltraTabControlStyle.Wizard && style != UltraTabControlStyle.NotePage && style != UltraTabControlStyle.NotePageFlat)
                 {
-                    StyleUtils.ResolveAppearance((UltraControlBase)this, this.HasHotTrackAppearance ? this.HotTrackAppearance : null, StyleUtils.GetTabItemRole(this), Infragistics.Win.AppStyling.RoleState.HotTracked, ref appearance, ref requestedProps);
+                    StyleUtils.ResolveAppearance(this, this.HasHotTrackAppearance ? this.HotTrackAppearance : null, StyleUtils.GetTabItemRole(this), Infragistics.Win.AppStyling.RoleState.HotTracked, ref appearance, ref requestedProps);
                 }
             }
 
             if ((state & TabState.Active) == TabState.Active)
             {
-                StyleUtils.ResolveAppearance((UltraControlBase)this, this.HasActiveTabAppearance ? this.ActiveTabAppearance : null, StyleUtils.GetTabItemRole(this), Infragistics.Win.AppStyling.RoleState.Active, ref appearance, ref requestedProps);
+                StyleUtils.ResolveAppearance(this, this.HasActiveTabAppearance ? this.ActiveTabAppearance : null, StyleUtils.GetTabItemRole(this), Infragistics.Win.AppStyling.RoleState.Active, ref appearance, ref requestedProps);
             }
 
             if ((state & TabState.Selected) == TabState.Selected)
             {
-                StyleUtils.ResolveAppearance((UltraControlBase)this, this.HasSelectedTabAppearance ? this.SelectedTabAppearance : null, StyleUtils.GetTabItemRole(this), Infragistics.Win.AppStyling.RoleState.Selected, ref appearance, ref requestedProps);
+                StyleUtils.ResolveAppearance(this, this.HasSelectedTabAppearance ? this.SelectedTabAppearance : null, StyleUtils.GetTabItemRole(this), Infragistics.Win.AppStyling.RoleState.Selected, ref appearance, ref requestedProps);
             }
 
             this.ResolveMainAppearanceHelper(ref appearance, ref requestedProps, true);
@@ -464,10 +464,10 @@ namespace Infragistics.Win.UltraWinTabControl
         {
             if (isTabItem)
             {
-                StyleUtils.ResolveAppearance((UltraControlBase)this, (AppearanceBase)null, StyleUtils.GetTabItemRole(this), Infragistics.Win.AppStyling.RoleState.Normal, ref appData, ref flags);
+                StyleUtils.ResolveAppearance(this, null, StyleUtils.GetTabItemRole(this), Infragistics.Win.AppStyling.RoleState.Normal, ref appData, ref flags);
             }
 
-            StyleUtils.ResolveAppearance((UltraControlBase)this, this.HasAppearance ? this.Appearance : null, StyleUtils.GetMainRoleEnum(this), Infragistics.Win.AppStyling.RoleState.Normal, ref appData, ref flags);
+            StyleUtils.ResolveAppearance(this, this.HasAppearance ? this.Appearance : null, StyleUtils.GetMainRoleEnum(this), Infragistics.Win.AppStyling.RoleState.Normal, ref appData, ref flags);
         }
 
         internal void ResolveDefaultTabAppearance(UltraTab tab, ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
@@ -812,7 +812,7 @@ namespace Infragistics.Win.UltraWinTabControl
         /// </summary>
         internal void SyncBackColor()
         {
-            Infragistics.Win.AppStyling.UIRole role = StyleUtils.GetMainRole((UltraControlBase)this);
+            Infragistics.Win.AppStyling.UIRole role = StyleUtils.GetMainRole(this);
             Infragistics.Win.AppStyling.ResolutionOrderInfo resolutionOrder = StyleUtils.GetResolutionOrder(this);
             AppearanceBase appearance = this.HasAppearance ? this.Appearance : null;
             base.BackColor = Utilities.ResolveControlBackColor(role, resolutionOrder, appearance, this.backColorInternal);

@@ -249,7 +249,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				UIElementBorderStyle tabPageBorderStyle = this.TabManager.TabPageBorderStyle;
 
 				if ( tabPageBorderStyle == UIElementBorderStyle.None )
-					return (System.Windows.Forms.Border3DSide)0;
+					return 0;
 
 				// With no visible tabs there is no header edge to open, so the page keeps every
 				// side.

@@ -112,7 +112,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
 		[EditorBrowsable( EditorBrowsableState.Never )]
 		[DesignOnly(true)]
-		[DefaultValue( (string)null)]
+		[DefaultValue( null)]
 		[LocalizedDescription("LD_UltraTabControlBase_P_InitialSelectedTab")]
 		[LocalizedCategory("LC_Misc")]
 		public UltraTab InitialSelectedTab
@@ -504,7 +504,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				// stored one.
 				if ( null == this.pressedCloseButtonAppearanceHolder ||
                      false == this.pressedCloseButtonAppearanceHolder.HasAppearance ||
-					 (object)value != (object)this.pressedCloseButtonAppearanceHolder.Appearance )
+					 value != this.pressedCloseButtonAppearanceHolder.Appearance )
 				{
 					if ( null == this.pressedCloseButtonAppearanceHolder )
 					{
@@ -687,7 +687,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			{
 				if ( null == this.scrollButtonAppearanceHolder ||
                      false == this.scrollButtonAppearanceHolder.HasAppearance ||
-					 (object)value != (object)this.scrollButtonAppearanceHolder.Appearance )
+					 value != this.scrollButtonAppearanceHolder.Appearance )
 				{
 					if ( null == this.scrollButtonAppearanceHolder )
 					{
@@ -904,7 +904,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			{
 				if ( null == this.scrollTrackAppearanceHolder ||
                      false == this.scrollTrackAppearanceHolder.HasAppearance ||
-					 (object)value != (object)this.scrollTrackAppearanceHolder.Appearance )
+					 value != this.scrollTrackAppearanceHolder.Appearance )
 				{
 					if ( null == this.scrollTrackAppearanceHolder )
 					{
@@ -1002,7 +1002,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
 		[LocalizedDescription("LD_UltraTabControlBase_P_SelectedTab")]
 		[LocalizedCategory("LC_Misc")]
-		[DefaultValue( (string)null)]
+		[DefaultValue( null)]
 		public UltraTab SelectedTab
 		{
 			// The true argument is passed to GetSelectedTab. The setter delegates to
@@ -1040,7 +1040,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			{
 				if ( null == this.selectedTabAppearanceHolder ||
 				     false == this.selectedTabAppearanceHolder.HasAppearance ||
-					 (object)value != (object)this.selectedTabAppearanceHolder.Appearance )
+					 value != this.selectedTabAppearanceHolder.Appearance )
 				{
 					if ( null == this.selectedTabAppearanceHolder )
 					{
@@ -1256,7 +1256,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					// may be other appearance changes that cause a reallocation.
 					//
 					if ( !this.Initializing )
-						this.ResizeTabPage( this.sharedControlsPage, (Rectangle)this.TabPageRect );
+						this.ResizeTabPage( this.sharedControlsPage, this.TabPageRect );
 
                     // We want to initialize the tab control here regardless of whether we're initializing 
                     // or not, because if the call to ResizeTabPage() short-circuits because we are initializing,

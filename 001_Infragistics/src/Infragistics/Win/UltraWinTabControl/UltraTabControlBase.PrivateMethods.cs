@@ -97,7 +97,7 @@ namespace Infragistics.Win.UltraWinTabControl
                 if (Utilities.CanAssert)
                     securityPermission.Assert();
 
-                NativeWindowMethods.SendMessageApi(control.Handle, WM_SETREDRAW, setRedrawOn ? (IntPtr)NativeWindowMethods.TRUE : (IntPtr)NativeWindowMethods.FALSE, IntPtr.Zero);
+                NativeWindowMethods.SendMessageApi(control.Handle, WM_SETREDRAW, setRedrawOn ? NativeWindowMethods.TRUE : NativeWindowMethods.FALSE, IntPtr.Zero);
 
                 if (setRedrawOn && control.Visible)
                     control.Invalidate(true);

@@ -549,7 +549,7 @@ namespace Infragistics.Win.UltraWinTabControl
                     // If its the UI font from the system, clone it, otherwise
                     // return it to the user...they are resposible for disposing
                     //
-                    if ( (object)fonts[0] == (object)baseFont )
+                    if ( fonts[0] == baseFont )
                         return baseFont.Clone() as Font;
                     else
                         return fonts[0];
@@ -587,7 +587,7 @@ namespace Infragistics.Win.UltraWinTabControl
                     // if the derived graphics font ended up being the max font
                     // then clone it, otherwise return the max font
                     //
-                    if ( (object)targetFont == (object)baseFont )
+                    if ( targetFont == baseFont )
                         return baseFont.Clone() as Font;
                     else
                         return targetFont;
@@ -612,7 +612,7 @@ namespace Infragistics.Win.UltraWinTabControl
                     // now belongs to the caller.
                     for (int i = 0; i < numFonts; i++)
                     {
-                        if ((object)fonts[i] != (object)baseFont && (object)fonts[i] != (object)targetFont)
+                        if (fonts[i] != baseFont && fonts[i] != targetFont)
                             fonts[i].Dispose();
                     }
                     
@@ -1037,7 +1037,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				// assigned to it.  For an 'inbox', but tab-less tab page, we want to create a new
 				// tab for it.
 				//
-				if ( null == tabPageControl.Tab && (object)tabPageControl != (object)owner.SharedControlsPage && owner.Initialized )
+				if ( null == tabPageControl.Tab && tabPageControl != owner.SharedControlsPage && owner.Initialized )
 				{
 					UltraTab tab = owner.Tabs.Add();
 

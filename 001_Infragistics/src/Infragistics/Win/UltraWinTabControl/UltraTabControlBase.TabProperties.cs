@@ -701,7 +701,7 @@ namespace Infragistics.Win.UltraWinTabControl
                 // looks equal still counts as a change.
                 if (null == this.tabListButtonAppearanceHolder ||
                     false == this.tabListButtonAppearanceHolder.HasAppearance ||
-                    (object)value != (object)this.tabListButtonAppearanceHolder.Appearance)
+                    value != this.tabListButtonAppearanceHolder.Appearance)
                 {
                     if (null == this.tabListButtonAppearanceHolder)
                     {

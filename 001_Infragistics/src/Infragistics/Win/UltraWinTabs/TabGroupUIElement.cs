@@ -959,7 +959,7 @@ namespace Infragistics.Win.UltraWinTabs
                     // in tab rows that have about to be layed out.
                     tabRow.Initialize(tab);
 
-                    tabRow.Rect = (Rectangle)topRow;
+                    tabRow.Rect = topRow;
                     // Rows are inserted at the index counted before they were added, which places
                     // them ahead of the buttons in the children collection; each row goes in at
                     // that same index, so later rows come before earlier ones.

@@ -589,7 +589,7 @@ namespace Infragistics.Win.UltraWinTabs
 								System.Drawing.ContentAlignment.MiddleCenter,
 								closeButtonSize);
 							else
-								tabSize = this.GetTabItemSize( (ITabItem)null, this.tabProvider.ImageSize, 
+								tabSize = this.GetTabItemSize( null, this.tabProvider.ImageSize, 
 								System.Drawing.Size.Empty, 
 								System.Drawing.ContentAlignment.MiddleCenter,
 								closeButtonSize );
@@ -1211,7 +1211,7 @@ namespace Infragistics.Win.UltraWinTabs
 										//
 										if (this.firstVisibleTabsOnRowArray != null)
 										{
-											ITabItem tabToMove = (ITabItem)this.firstVisibleTabsOnRowArray[swapRow - 1];
+											ITabItem tabToMove = this.firstVisibleTabsOnRowArray[swapRow - 1];
 											this.firstVisibleTabsOnRowArray.RemoveAt(swapRow - 1);
 
 											// verify that the number of tabs we have in this collection does not

@@ -1470,7 +1470,7 @@ namespace Infragistics.Win.UltraWinTabs
 
             for (int i = startIndex; i < tabs.Count; i++)
             {
-                ITabItem tab = tabs[i] as ITabItem;
+                ITabItem tab = tabs[i];
 
                 if (!tab.Visible)
                     continue;

@@ -1440,12 +1440,12 @@ namespace Infragistics.Win.UltraWinTabs
 							// this tab received. For example, if a tab grew 15 pixels and
 							// MaximumSizeToFitAdjustment is 30, alphaPercent is 0.5 and alphaAmt
 							// is 255 - 127 = 128.
-							double alphaPercent = (double)sizeDiff / (double)this.MaximumSizeToFitAdjustment;
+							double alphaPercent = sizeDiff / (double)this.MaximumSizeToFitAdjustment;
 
 							// When the alphaPercent is 1 then the alpha value should be 0. When its 0
 							// the alpha value should be full.
 							//
-							alphaAmt = 0xff - (int)( alphaPercent * (double)0xff );
+							alphaAmt = 0xff - (int)( alphaPercent * 0xff );
 							// The result is clamped to 0..255 because a tab can grow more than the
 							// maximum or shrink, which would push alpha out of range.
 							// Color.FromArgb throws on an alpha outside that range.
@@ -1605,7 +1605,7 @@ namespace Infragistics.Win.UltraWinTabs
 			TabCloseButtonVisibility vis = this.GetCloseButtonVisibility( tab );
 
 			// Default resolves to Always, just as Default alignment resolves to AfterContent.
-			if ( (int)TabCloseButtonVisibility.Default == (int)vis )
+			if ( (int)TabCloseButtonVisibility.Default == vis )
 				return TabCloseButtonVisibility.Always;
 			return vis;
 		}

@@ -90,8 +90,8 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // label1
             // 
-            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             this.label1.Location = new System.Drawing.Point(8, 16);
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(432, 23);
@@ -100,8 +100,8 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // rbAllUnassignedItems
             // 
-            this.rbAllUnassignedItems.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.rbAllUnassignedItems.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             this.rbAllUnassignedItems.Checked = true;
             this.rbAllUnassignedItems.Location = new System.Drawing.Point(32, 40);
             this.rbAllUnassignedItems.Name = "rbAllUnassignedItems";
@@ -113,8 +113,8 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // rbAllItems
             // 
-            this.rbAllItems.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.rbAllItems.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             this.rbAllItems.Location = new System.Drawing.Point(32, 64);
             this.rbAllItems.Name = "rbAllItems";
             this.rbAllItems.Size = new System.Drawing.Size(408, 24);
@@ -124,8 +124,8 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // rbNoItems
             // 
-            this.rbNoItems.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.rbNoItems.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             this.rbNoItems.Location = new System.Drawing.Point(32, 88);
             this.rbNoItems.Name = "rbNoItems";
             this.rbNoItems.Size = new System.Drawing.Size(408, 24);
@@ -135,7 +135,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // btOK
             // 
-            this.btOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btOK.Location = new System.Drawing.Point(368, 176);
             this.btOK.Name = "btOK";

@@ -372,7 +372,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 
 			PopupControlBase popupControl = this.MenuAgent.PopupControl;
-			IUltraControlElement controlElement = popupControl as IUltraControlElement;
+			IUltraControlElement controlElement = popupControl;
 
 			if ( controlElement != null && controlElement.MainUIElement != null )
 				controlElement.MainUIElement.DirtyChildElements();

@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // the element's Rect.
             if (this.cachedImage != null)
             {
-                drawParams.DrawImage(this.cachedImage, this.Rect, false, (ImageAttributes)null);                
+                drawParams.DrawImage(this.cachedImage, this.Rect, false, null);                
             }
         }       
         #endregion //DrawForeground

@@ -287,7 +287,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // props get resolved by the base class (UIElementBorderStyle see the base class'
             // InitAppearance for more info).
             //
-            requestedProps = (AppearancePropFlags)0;
+            requestedProps = 0;
         }
 
             #endregion //InitAppearance

@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region Constructor
         internal BackStageViewControlUIElement(BackStageViewControl menuControl)
-            : base((Control)menuControl, (IUltraControl)menuControl.ToolbarsManager)
+            : base(menuControl, menuControl.ToolbarsManager)
         {
             this.fileMenu = menuControl.BackStage;
             this.PrimaryContext = menuControl;

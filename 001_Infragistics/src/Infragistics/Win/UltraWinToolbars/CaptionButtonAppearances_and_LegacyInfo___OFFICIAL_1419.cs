@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // any image props, we need to prevent the appearance from checking
             // calling the method that will check them either.
             bool suppressingImageProps = 0 == (uint)this.MenuId &&
-                (AppearancePropFlags)0 != (imageProps & AppearancePropFlags.AllImageProps);
+                0 != (imageProps & AppearancePropFlags.AllImageProps);
 
             if ( suppressingImageProps == true )
                 requestedProps &= ~AppearancePropFlags.AllImageProps;
@@ -342,7 +342,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // any image props, we need to prevent the appearance from checking
             // calling the method that will check them either.
             bool suppressingImageProps = 0 == (uint)this.MenuId &&
-                (AppearancePropFlags)0 != (imageProps & AppearancePropFlags.AllImageProps);
+                0 != (imageProps & AppearancePropFlags.AllImageProps);
 
             if ( suppressingImageProps == true )
                 requestedProps &= ~AppearancePropFlags.AllImageProps;
@@ -366,7 +366,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // any image props, we need to prevent the appearance from checking
             // calling the method that will check them either.
             bool suppressingImageProps = 0 == (uint)this.MenuId &&
-                (AppearancePropFlags)0 != (imageProps & AppearancePropFlags.AllImageProps);
+                0 != (imageProps & AppearancePropFlags.AllImageProps);
 
             if ( suppressingImageProps == true )
                 requestedProps &= ~AppearancePropFlags.AllImageProps;

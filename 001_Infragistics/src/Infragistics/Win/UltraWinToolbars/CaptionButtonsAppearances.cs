@@ -127,7 +127,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Zero is not a real property id. It means the change came from an object this class
 			// does not own, and such changes are dropped.
-			PropertyIds propId = (PropertyIds)0;
+			PropertyIds propId = 0;
 			// Each Has* check comes first so the comparison does not call the getter. The getter
 			// would create a new entry as a side effect of handling a notification.
 			if ( this.HasDefaultButtonAppearances && propChange.Source == this.DefaultButtonAppearances )

@@ -1409,7 +1409,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // The flag stays requested otherwise.
                 if (visible == false && this.VisibleResolved)
                 {
-                    appearance.AlphaLevel = (short)125;
+                    appearance.AlphaLevel = 125;
                     requestedProps = requestedProps ^ AppearancePropFlags.AlphaLevel;
                 }
             }

@@ -1809,7 +1809,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// may still replace the size with the saved one.
 				this.Width = (int)( this.Width * 1.3 );
 
-				((System.Windows.Forms.Control)this.lstTools).Resize += new System.EventHandler(this.OnToolListResized);
+				this.lstTools.Resize += new System.EventHandler(this.OnToolListResized);
 				
 				// Import is enabled if there is either a main menu or toolbar controls to import;
 				// the import popup then checks each source separately.
@@ -2088,7 +2088,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			
 			string message = SR.GetString( "CustomizeConfirmToolbarDelete",this.lstToolbars.Items[this.lstToolbars.SelectedIndex].ToString() );
 
-			DialogResult result = UltraMessageBoxManager.Show( ( IWin32Window ) this, message, SR.GetString( "CustomizeConfirmToolbarDeleteTitle"),
+			DialogResult result = UltraMessageBoxManager.Show( this, message, SR.GetString( "CustomizeConfirmToolbarDeleteTitle"),
 				MessageBoxButtons.OKCancel, MessageBoxIcon.Question );
 
 			if ( result == DialogResult.OK )
@@ -2256,7 +2256,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			string message = SR.GetString( "CustomizeConfirmToolbarReset", this.lstToolbars.Items[this.lstToolbars.SelectedIndex].ToString() );
-			DialogResult result = UltraMessageBoxManager.Show(  ( IWin32Window ) this, message, 
+			DialogResult result = UltraMessageBoxManager.Show(  this, message, 
 				SR.GetString("CustomizeConfirmToolbarResetTitle"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question );
 
 			if ( result == DialogResult.OK )
@@ -2338,7 +2338,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 			if ( ! this.designMode )
 			{
-				DialogResult result = UltraMessageBoxManager.Show( (IWin32Window)this,
+				DialogResult result = UltraMessageBoxManager.Show( this,
 					SR.GetString( "CustomizeConfirmResetUsageData" ),
 					SR.GetString( "CustomizeConfirmResetUsageDataTitle" ),
 					MessageBoxButtons.YesNo, MessageBoxIcon.Question );
@@ -3763,7 +3763,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			string message = SR.GetString( "CustomizeConfirmToolDelete", this.SelectedTool.Key);
 
-			DialogResult result = UltraMessageBoxManager.Show( ( IWin32Window ) this, message, SR.GetString( "CustomizeConfirmToolDeleteTitle"),
+			DialogResult result = UltraMessageBoxManager.Show( this, message, SR.GetString( "CustomizeConfirmToolDeleteTitle"),
 				MessageBoxButtons.OKCancel, MessageBoxIcon.Question );
 
 			if ( result == DialogResult.OK )
@@ -4696,7 +4696,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// The new key is already there. tell the user not to do it.
 						//
 						string message = SR.GetString( "CustomizeToolKeyExistsError", this.txtKey.Text );
-						UltraMessageBoxManager.Show( ( IWin32Window ) this, message, SR.GetString( "CustomizeToolKeyExistsErrorTitle"),
+						UltraMessageBoxManager.Show( this, message, SR.GetString( "CustomizeToolKeyExistsErrorTitle"),
 							 MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
 					}
 				}

@@ -1155,7 +1155,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// _CustomizeDialogImageEditor_Toolbars_Dock_Area_Left
 			// 
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(217)), ((System.Byte)(217)), ((System.Byte)(167)));
+			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(217, 217, 167);
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.ForeColor = System.Drawing.SystemColors.ControlText;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Left.Location = new System.Drawing.Point(0, 25);
@@ -1166,7 +1166,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// _CustomizeDialogImageEditor_Toolbars_Dock_Area_Right
 			// 
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(217)), ((System.Byte)(217)), ((System.Byte)(167)));
+			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(217, 217, 167);
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.ForeColor = System.Drawing.SystemColors.ControlText;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Right.Location = new System.Drawing.Point(443, 25);
@@ -1177,7 +1177,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// _CustomizeDialogImageEditor_Toolbars_Dock_Area_Top
 			// 
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(217)), ((System.Byte)(217)), ((System.Byte)(167)));
+			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(217, 217, 167);
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.ForeColor = System.Drawing.SystemColors.ControlText;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Top.Name = "_CustomizeDialogImageEditor_Toolbars_Dock_Area_Top";
@@ -1187,7 +1187,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// _CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom
 			// 
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(217)), ((System.Byte)(217)), ((System.Byte)(167)));
+			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(217, 217, 167);
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.ForeColor = System.Drawing.SystemColors.ControlText;
 			this._CustomizeDialogImageEditor_Toolbars_Dock_Area_Bottom.Location = new System.Drawing.Point(0, 376);

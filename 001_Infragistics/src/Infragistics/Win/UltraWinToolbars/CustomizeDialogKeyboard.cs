@@ -212,7 +212,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			// cmdResetAll
 			// 
-			this.cmdResetAll.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.cmdResetAll.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.cmdResetAll.Location = new System.Drawing.Point(214, 381);
 			this.cmdResetAll.Name = "cmdResetAll";
 			this.cmdResetAll.Size = new System.Drawing.Size(100, 24);
@@ -222,7 +222,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			// cmdClose
 			// 
-			this.cmdClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.cmdClose.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.cmdClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.cmdClose.Location = new System.Drawing.Point(320, 381);
 			this.cmdClose.Name = "cmdClose";
@@ -282,7 +282,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			// cmdAssign
 			// 
-			this.cmdAssign.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.cmdAssign.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.cmdAssign.Enabled = false;
 			this.cmdAssign.Location = new System.Drawing.Point(3, 381);
 			this.cmdAssign.Name = "cmdAssign";
@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			// cmdRemove
 			// 
-			this.cmdRemove.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.cmdRemove.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.cmdRemove.Enabled = false;
 			this.cmdRemove.Location = new System.Drawing.Point(109, 381);
 			this.cmdRemove.Name = "cmdRemove";
@@ -395,7 +395,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.CancelButton = this.cmdClose;
 			this.ClientSize = new System.Drawing.Size(424, 414);
 			this.Controls.Add(this.backgroundPanel);
-			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;

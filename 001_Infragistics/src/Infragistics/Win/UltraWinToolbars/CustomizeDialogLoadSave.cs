@@ -193,7 +193,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			// cmdGetFilename
 			// 
-			this.cmdGetFilename.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.cmdGetFilename.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this.cmdGetFilename.Location = new System.Drawing.Point(242, 122);
 			this.cmdGetFilename.Name = "cmdGetFilename";
 			this.cmdGetFilename.Size = new System.Drawing.Size(22, 20);
@@ -217,7 +217,7 @@ namespace Infragistics.Win.UltraWinToolbars
 																		  this.cmdClose,
 																		  this.cmdLoadSave,
 																		  this.grpFormat});
-			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;

@@ -316,7 +316,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// cmdModifySelection
 			// 
 			this.cmdModifySelection.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-			appearance4.Image = ((object)(resources.GetObject("appearance1.Image")));
+			appearance4.Image = resources.GetObject("appearance1.Image");
 			appearance4.ImageHAlign = Infragistics.Win.HAlign.Right;
 			appearance4.ImageVAlign = Infragistics.Win.VAlign.Middle;
 			appearance4.TextHAlignAsString = "Left";
@@ -364,7 +364,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.ClientSize = new System.Drawing.Size(384, 398);
 			this.ControlBox = false;
 			this.Controls.Add(this.backgroundPanel);
-			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.inboxControlStyler1.SetStyleSettings(this, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.MaximizeBox = false;

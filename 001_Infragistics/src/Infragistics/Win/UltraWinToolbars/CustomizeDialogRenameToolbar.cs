@@ -187,7 +187,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.CancelButton = this.cmdCancel;
 			this.ClientSize = new System.Drawing.Size(272, 87);
 			this.Controls.Add(this.backgroundPanel);
-			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;

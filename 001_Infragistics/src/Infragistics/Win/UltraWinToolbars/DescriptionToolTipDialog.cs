@@ -110,7 +110,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			// lblToolText
 			// 
-			this.lblToolText.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.lblToolText.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblToolText.Location = new System.Drawing.Point(8, 2);
 			this.lblToolText.Name = "lblToolText";
 			this.lblToolText.Size = new System.Drawing.Size(272, 16);
@@ -119,7 +119,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			// lblToolDescription
 			// 
-			this.lblToolDescription.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.lblToolDescription.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblToolDescription.Location = new System.Drawing.Point(8, 24);
 			this.lblToolDescription.Name = "lblToolDescription";
 			this.lblToolDescription.Size = new System.Drawing.Size(280, 88);
@@ -163,7 +163,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			this.AcceptButton = this.cmdOK;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 14);
-			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(254)), ((System.Byte)(254)), ((System.Byte)(237)));
+			this.BackColor = System.Drawing.Color.FromArgb(254, 254, 237);
 			this.CancelButton = this.cmdCancel;
 			this.ClientSize = new System.Drawing.Size(294, 115);
 			this.ControlBox = false;
@@ -173,7 +173,7 @@ namespace Infragistics.Win.UltraWinToolbars
 																		  this.lblToolText,
 																		  this.lblToolDescription,
 																		  this.lblNoHelpTopic});
-			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
 			this.Name = "DescriptionToolTipDialog";
 			this.ShowInTaskbar = false;

@@ -867,7 +867,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Only edit-area passes past the first phase are adjusted. Phase 0 and non-edit-area
 			// passes go through to the base with the requested flags untouched, so old stays 0 and
 			// the restore below changes nothing.
-			if (phaseInfo.EditArea && (int)phaseInfo.Phase != 0)
+			if (phaseInfo.EditArea && phaseInfo.Phase != 0)
 			{
 				// Captures only those back-color flags that the caller actually requested. Flags
 				// that were not requested are never added back after the base call.
@@ -891,7 +891,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal override void ResolveAppearancePhaseDefaults(ref ResolveAppearancePhaseInfo phaseInfo, ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
 			AppearancePropFlags old = 0;
-			if (phaseInfo.EditArea && (int)phaseInfo.Phase != 0)
+			if (phaseInfo.EditArea && phaseInfo.Phase != 0)
 			{
 				// Here we need to save the items that the base class should not set, which are the same as
 				// we use above in the ResolveAppearancePhase method.

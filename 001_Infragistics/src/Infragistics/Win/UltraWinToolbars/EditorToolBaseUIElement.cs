@@ -79,7 +79,7 @@ namespace Infragistics.Win.UltraWinToolbars
       // The selection rectangle is skipped for the tool being resized, so the resize feedback is
       // not drawn over by it.
       if (ToolbarsManager.CustomizingTool(tool) && ToolbarsManager.ToolBeingResized != tool)
-        ToolbarsManager.DrawToolSelectionRect((UIElement)this, ref drawParams, tool);
+        ToolbarsManager.DrawToolSelectionRect(this, ref drawParams, tool);
 
       if (tool != null)
         tool.DrawToolInsertionBar(this, ref drawParams);

@@ -133,7 +133,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
       // The popup appearance is only applied when the application menu did not already resolve it.
       if (!resolvedByApplicationMenu && ToolbarsManager != null)
-        ToolbarsManager.ResolvePopupAppearance((ToolBase)MenuAgent.TearawayTool, UIRole, ref appearance, ref requestedProps);
+        ToolbarsManager.ResolvePopupAppearance(MenuAgent.TearawayTool, UIRole, ref appearance, ref requestedProps);
     }
 
     protected internal override string ShortcutText

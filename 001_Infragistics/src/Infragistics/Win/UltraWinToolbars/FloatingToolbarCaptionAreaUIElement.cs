@@ -189,7 +189,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Ends a drag in progress so the manager does not stay in drag mode after capture is
 			// lost, for example on ESC.
-			if (this.ToolbarsManager.IsToolbarBeingDragged((UltraToolbar)this.floatingToolbarWindow.Toolbar))
+			if (this.ToolbarsManager.IsToolbarBeingDragged(this.floatingToolbarWindow.Toolbar))
 				this.ToolbarsManager.OnDragToolbarEnd();
 
 			base.OnCaptureAborted();

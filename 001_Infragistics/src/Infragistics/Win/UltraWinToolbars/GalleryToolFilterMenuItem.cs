@@ -216,7 +216,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // Compares with this menu item, while the setter passes the filter to the dialog
                 // and OnAfterDraw compares the selection with the filter.
-                return this.ToolbarsManager.CustomizeDialog.SelectedObject == (object)this;
+                return this.ToolbarsManager.CustomizeDialog.SelectedObject == this;
             }
             set
             {

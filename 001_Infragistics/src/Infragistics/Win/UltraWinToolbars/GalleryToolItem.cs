@@ -1624,7 +1624,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // if the cached index is invalid, reset it from the beginning
                 // of the collection
-                if (this.cachedIndex < 0 || this.cachedIndex >= items.Count || this != (object)items[this.cachedIndex])
+                if (this.cachedIndex < 0 || this.cachedIndex >= items.Count || this != items[this.cachedIndex])
                 {
                     // use the collection's index of since they can remembers
                     // it for future items as well so we don't have to always 

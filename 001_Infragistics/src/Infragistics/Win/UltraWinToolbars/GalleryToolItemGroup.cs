@@ -1334,7 +1334,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (parent == null)
 				return null;
 
-			return (UIElement)parent.GetDescendant(typeof( PopupGalleryGroupUIElement ), this);
+			return parent.GetDescendant(typeof( PopupGalleryGroupUIElement ), this);
 		} 
 		#endregion //GetUIElementInDropDown
 

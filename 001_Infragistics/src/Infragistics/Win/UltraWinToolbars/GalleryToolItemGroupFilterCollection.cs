@@ -76,7 +76,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// type rather than by entry name.
 				if ( entry.Value is GalleryToolItemGroupFilter )
 				{
-					GalleryToolItemGroupFilter filter = (GalleryToolItemGroupFilter)Utils.DeserializeProperty(entry, typeof(GalleryToolItemGroupFilter), (GalleryToolItemGroupFilter)null);
+					GalleryToolItemGroupFilter filter = (GalleryToolItemGroupFilter)Utils.DeserializeProperty(entry, typeof(GalleryToolItemGroupFilter), null);
 
 					if ( null != filter )
 						this.DeserializedFilters.Add( filter );

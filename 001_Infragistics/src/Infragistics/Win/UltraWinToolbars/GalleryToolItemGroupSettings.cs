@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Constructors
 
-		internal GalleryToolItemGroupSettings(object owner) : base((AppearancesCollection)null)
+		internal GalleryToolItemGroupSettings(object owner) : base(null)
 		{
 			this.owner = owner;
 		}

@@ -315,7 +315,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if (this.isHookedToGallery)
 			{
-				foreach (GalleryToolItem item in (IEnumerable)this)
+				foreach (GalleryToolItem item in this)
 					clone.InternalAdd(clone.Count, item);
 			}
 			else
@@ -333,7 +333,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			int currentRow = 0;
 			int columns = 0;
 
-			foreach (GalleryToolItem item in (IEnumerable)this)
+			foreach (GalleryToolItem item in this)
 			{
 				// Starts a new row when the item would overflow layoutColumns. An item that starts
 				// an empty row is always placed, even if it is wider than the layout. Example with
@@ -360,7 +360,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			int currentRow = 0;
 			int columns = 0;
 
-			foreach (GalleryToolItem item in (IEnumerable)this)
+			foreach (GalleryToolItem item in this)
 			{
 				if (columns != 0 && columns + item.ColumnSpan > layoutColumns)
 				{
@@ -397,7 +397,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				rows++;
 				int columns = 0;
 
-				foreach (GalleryToolItem item in (IEnumerable)this)
+				foreach (GalleryToolItem item in this)
 				{
 					if (columns != 0 && columns + item.ColumnSpan > layoutColumns)
 					{
@@ -420,7 +420,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			Point location = new Point(0, 0);
 
-			foreach (GalleryToolItem current in (IEnumerable)this)
+			foreach (GalleryToolItem current in this)
 			{
 				// Uses the same wrapping rule as GetRows and GetItem, so the returned X is the
 				// item's starting column and Y is its row.
@@ -494,7 +494,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (notifyListeners)
 				this.VerifyContents();
 
-			foreach (GalleryToolItem item in (IEnumerable)this)
+			foreach (GalleryToolItem item in this)
 				item.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
 			this.InternalClear();
@@ -513,7 +513,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.VerifyContents();
 
-			int index = this.IndexOf((IKeyedSubObject)item);
+			int index = this.IndexOf(item);
 			if (index >= 0)
 			{
 				base.InternalRemove(item);
@@ -860,7 +860,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		bool IList.Contains(object value)
 		{
-			return ((DisposableObjectCollectionBase)this).Contains(value);
+			return this.Contains(value);
 		}
 
 		#endregion //IList

@@ -61,7 +61,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Constructors
 
-		internal GalleryToolItemSettings(object owner) : base((AppearancesCollection)null)
+		internal GalleryToolItemSettings(object owner) : base(null)
 		{
 			this.owner = owner;
 		}

@@ -90,7 +90,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				string baseKey = string.IsNullOrEmpty( menuItem.Name ) ? Utilities.StripMnemonics( menuItem.Text ) : menuItem.Name;
 				string key = GetUniqueKey( this.toolbarsManager.Tools, string.IsNullOrEmpty( baseKey ) ? "Tool" : baseKey );
 
-				ToolBase rootTool = menuItem.MenuItems.Count > 0 ? (ToolBase)new PopupMenuTool( key ) : new ButtonTool( key );
+				ToolBase rootTool = menuItem.MenuItems.Count > 0 ? new PopupMenuTool( key ) : new ButtonTool( key );
 				rootTool.SharedProps.Caption = menuItem.Text;
 				this.toolbarsManager.Tools.Add( rootTool );
 

@@ -1429,7 +1429,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null != gallery )
 					{
 						// Use SharedProps.RootTool since that can be different from the FirstInstance.
-						gallery = (PopupGalleryTool)gallery.SharedProps.RootTool as PopupGalleryTool;
+						gallery = (PopupGalleryTool)gallery.SharedProps.RootTool;
 
 						if ( null != gallery )
 						{

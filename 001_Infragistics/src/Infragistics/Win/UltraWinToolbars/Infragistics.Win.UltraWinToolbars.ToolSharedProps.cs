@@ -434,7 +434,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// The parent provider comes from the collection the tool belongs to. When that
 				// collection does not provide UI Automation, the stub has no parent and no
 				// fragment root.
-				IProvideUIAutomation parentControl =  this.Tool.ParentCollection as IProvideUIAutomation;
+				IProvideUIAutomation parentControl =  this.Tool.ParentCollection;
 
 				if (parentControl != null)
 					return parentControl.UIAutomationProvider;

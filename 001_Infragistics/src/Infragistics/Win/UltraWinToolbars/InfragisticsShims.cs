@@ -84,7 +84,7 @@ namespace Infragistics.Win.UltraWinToolbars {
         appearance.TextVAlign = VAlign.Middle;
         requestedProps &= ~AppearancePropFlags.TextVAlign;
       }
-      ToolbarsManager.ResolvePopupItemAppearance((PopupToolBase)MenuAgent.TearawayTool, UIRole, ref appearance, ref requestedProps, DrawAsActive, this);
+      ToolbarsManager.ResolvePopupItemAppearance(MenuAgent.TearawayTool, UIRole, ref appearance, ref requestedProps, DrawAsActive, this);
     }
 
     protected internal override string ShortcutText {
@@ -402,7 +402,7 @@ namespace Infragistics.Win.UltraWinToolbars {
               // below the button instead of covering it.
               Rectangle exclusionRect = control.RectangleToScreen(Rect);
               Point dropDownPoint = tool.GetDropDownPoint(exclusionRect);
-              tool.DropDown(control, dropDownPoint, exclusionRect, DropDownPosition.BelowExclusionRect, false, true, tool.ToolbarsManager.RightAlignedMenusResolved, true, (Control)null);
+              tool.DropDown(control, dropDownPoint, exclusionRect, DropDownPosition.BelowExclusionRect, false, true, tool.ToolbarsManager.RightAlignedMenusResolved, true, null);
               Invalidate();
             }
           }

@@ -595,7 +595,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					// Looks up the tip by provider in the new level, because activation can swap
 					// the tool for another one.
-					IKeyTipProvider provider = (this.CurrentKeyTips.Search(this.providerPendingActivation) as KeyTip).Provider;
+					IKeyTipProvider provider = this.CurrentKeyTips.Search(this.providerPendingActivation).Provider;
 					
 					if (provider != null && provider != this.providerPendingActivation)
 					{

@@ -915,7 +915,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						this.maskDisplayMode = value;
 
-						this.owningTool.CallNotifyPropChange( (Enum)PropertyIds.MaskDisplayMode );
+						this.owningTool.CallNotifyPropChange( PropertyIds.MaskDisplayMode );
 					}
 				}
 			}
@@ -944,7 +944,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						this.maskClipMode = value;
 
-                        this.owningTool.CallNotifyPropChange( (Enum)PropertyIds.MaskClipMode );
+                        this.owningTool.CallNotifyPropChange( PropertyIds.MaskClipMode );
 					}
 				}
 			}
@@ -978,7 +978,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							throw new System.ArgumentException("LE_Exception_1");
 
 						this.promptChar = value;
-                        this.owningTool.CallNotifyPropChange( (Enum)PropertyIds.PromptChar );
+                        this.owningTool.CallNotifyPropChange( PropertyIds.PromptChar );
 					}
 				}
 			}
@@ -1014,7 +1014,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						if ( this.editor != null )
 							this.editor.SpinButtonDisplayStyle = value;
 
-						this.owningTool.CallNotifyPropChange( (Enum)PropertyIds.SpinButtonDisplayStyle );
+						this.owningTool.CallNotifyPropChange( PropertyIds.SpinButtonDisplayStyle );
 					}
 				}
 			}

@@ -330,7 +330,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // SystemMenuToolbar, and only outside customize mode with an active MDI child.
                 if (this.ToolbarsManager == null || this.ToolbarsManager.Customizing ||
                     this.ToolbarsManager.ActiveMdiChildForm == null ||
-                    (object)this.ToolbarsManager.SystemMenuToolbar != (object)this)
+                    this.ToolbarsManager.SystemMenuToolbar != this)
                     return false;
 
                 return this.ToolbarsManager.SystemMenu != null;                    

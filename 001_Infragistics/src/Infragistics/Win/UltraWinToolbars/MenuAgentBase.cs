@@ -282,7 +282,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (null == parent)
                     return false;
 
-                return (bool)parent.GetPropertyValue((int)AutomationElementIdentifiers.IsEnabledProperty.Id);
+                return (bool)parent.GetPropertyValue(AutomationElementIdentifiers.IsEnabledProperty.Id);
             }
 
             protected override bool GetIsKeyboardFocusable()
@@ -633,7 +633,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
                 // The back stage uses its own set of popup metrics.
                 //
-                if ((object)this is BackStageMenuAgent)
+                if (this is BackStageMenuAgent)
                     return this.ToolbarsManager.BackStageNavigationMenuMetrics;
 
                 PopupToolBase popup = this.PopupTool;
@@ -898,7 +898,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// activated again.
 			if (null != this.activeMenuItem
 				&& null != this.activeMenuItem.ParentCollection
-				&& (object)this.activeMenuItem != (object)itemToActivate)
+				&& this.activeMenuItem != itemToActivate)
 			{
 				this.activeMenuItem.Deactivate();
 			}
@@ -1297,7 +1297,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					KeyTipManager keyTipManager = this.ToolbarsManager.Ribbon.KeyTipManager;
 
 					// if this menu is part of the key tip manager's context, then tell it to hide them
-					if ((object)this.PopupTool == (object)keyTipManager.CurrentKeyTipContainer)
+					if (this.PopupTool == keyTipManager.CurrentKeyTipContainer)
 					{
 						keyTipManager.HideKeyTipsOfCurrentKeyTipContainer(false);
 					}
@@ -1883,7 +1883,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					ToolMenuItem toolMenuItem = oldItems[i] as ToolMenuItem;
 
-					if (toolMenuItem != null && (object)tool == (object)toolMenuItem.Tool)
+					if (toolMenuItem != null && tool == toolMenuItem.Tool)
 					{
 						// The matched slot is set to null, so one old item can be reused for only
 						// one tool even if the tool appears twice.
@@ -2272,7 +2272,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Re-activating the current item changes nothing and sends no accessibility
 			// notification.
-			if ((object)this.activeMenuItem == (object)item)
+			if (this.activeMenuItem == item)
 				return;
 
 			if (this.activeMenuItem != null)
@@ -2291,7 +2291,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Only the current item can clear the active item, so a late deactivation of an older
 			// item is ignored.
-			if ((object)item == (object)this.activeMenuItem)
+			if (item == this.activeMenuItem)
 				this.activeMenuItem = null;
 		}
 		#endregion // OnMenuItemDeactivated
@@ -3012,9 +3012,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			ToolBase tool = null;
 
-			if ((object)this is PopupMenuAgent)
+			if (this is PopupMenuAgent)
 				tool = ((PopupMenuAgent)(object)this).PopupMenuTool;
-			else if ((object)this is QuickCustomizeAgentBase)
+			else if (this is QuickCustomizeAgentBase)
 				tool = ((QuickCustomizeAgentBase)(object)this).QuickCustomizeTool;
 			else
 				tool = this.TearawayTool;
@@ -3136,7 +3136,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						if (this.PopupTool.OwnerIsToolbar)
 						{
-							this.ToolbarsManager.ToolOwnerWithCapture = (UltraToolbarBase)this.PopupTool.OwningToolbar;
+							this.ToolbarsManager.ToolOwnerWithCapture = this.PopupTool.OwningToolbar;
 						}
 						else
 						{
@@ -3284,7 +3284,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							
 							// If we are still in edit mode then bail because there
 							// must have been an error
-							if ( (object)temp != (object)this.activeMenuItem || temp.IsInEditMode )
+							if ( temp != this.activeMenuItem || temp.IsInEditMode )
 								return true;
 						}
 						finally

@@ -220,7 +220,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal virtual bool IsSameMenuItem(MenuItemBase menuItem)
 		{
-			return (object)menuItem == (object)this;
+			return menuItem == this;
 		}
 
 		#endregion // State

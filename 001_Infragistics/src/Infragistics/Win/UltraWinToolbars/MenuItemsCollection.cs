@@ -254,7 +254,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			public override IRawElementProviderFragment GetParent()
 			{
-				IProvideUIAutomation provider = this.Collection.MenuAgent as IProvideUIAutomation;
+				IProvideUIAutomation provider = this.Collection.MenuAgent;
 
 				return provider != null ? provider.UIAutomationProvider : null;
 			}

@@ -67,7 +67,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			Image areaImage = manager.NavigationToolbarButtonAreaImage;
 			if ( areaImage != null )
-				drawParams.DrawImage( areaImage, this.Rect, false, (ImageAttributes)null );
+				drawParams.DrawImage( areaImage, this.Rect, false, null );
 
 			foreach ( NavigationToolbarButtonType buttonType in new NavigationToolbarButtonType[] { NavigationToolbarButtonType.Back, NavigationToolbarButtonType.Forward } )
 			{
@@ -79,7 +79,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				Rectangle buttonRect = this.GetButtonRect( buttonType );
 				Rectangle imageRect = new Rectangle( buttonRect.X + ( buttonRect.Width - image.Width ) / 2, buttonRect.Y + ( buttonRect.Height - image.Height ) / 2, image.Width, image.Height );
-				drawParams.DrawImage( image, imageRect, false, (ImageAttributes)null );
+				drawParams.DrawImage( image, imageRect, false, null );
 			}
 		}
 

@@ -48,7 +48,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			Image image = manager.GetNavigationButtonImage( NavigationToolbarButtonType.RecentHistory, enabled && this.isHotTracked, enabled && this.isPressed, enabled );
 
 			if ( image != null )
-				drawParams.DrawImage( image, this.Rect, false, (ImageAttributes)null );
+				drawParams.DrawImage( image, this.Rect, false, null );
 		}
 
 		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )

@@ -1227,7 +1227,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// 65-pixel upward drag gives yDiff 65 and scrolls 2 items. A 20-pixel drag
 						// scrolls nothing, and the previous point is kept, so the motion
 						// accumulates.
-						int yItemHeight = (int)this.Height / iVisibleItemCount;
+						int yItemHeight = this.Height / iVisibleItemCount;
 
 						if (yAdjustment >= yItemHeight)
 							iScrollOffset = yDiff / yItemHeight;

@@ -530,7 +530,7 @@ namespace Infragistics.Win.UltraWinToolbars
             get { return this.ExtraSharedProps.Control; }
             set
             {
-                this.ExtraSharedProps.ControlDock = value != null ? value.Dock : (DockStyle?)null;
+                this.ExtraSharedProps.ControlDock = value != null ? value.Dock : null;
 
                 if (ControlContainerUtilities.SetControl(this, this.ExtraSharedProps, value) == true)
                     this.controlName = null;

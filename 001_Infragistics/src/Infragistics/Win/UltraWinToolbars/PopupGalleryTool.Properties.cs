@@ -330,7 +330,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                 finally {
                     // The enumerator is disposed only if it implements IDisposable; the finally
                     // block runs this even if a cast inside the loop throws.
-                    IDisposable disposable = en as IDisposable;
+                    IDisposable disposable = en;
 
                     if (disposable != null)
                         disposable.Dispose();

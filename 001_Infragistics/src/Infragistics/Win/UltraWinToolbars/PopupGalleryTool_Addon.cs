@@ -454,7 +454,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // the current one. Assigning null, or assigning the same filter again, stores the
                 // value without notifying. The comparison must run before the store, because
                 // afterwards SelectedGroupFilter already returns the new value.
-                bool syncEvent = value != null && (object)value != this.SelectedGroupFilter;
+                bool syncEvent = value != null && value != this.SelectedGroupFilter;
 
                 this.SettingsOwner.ExtraSharedProps.SelectedGroupFilter = value;
 
@@ -948,12 +948,12 @@ namespace Infragistics.Win.UltraWinToolbars
                 // are covered. It is measured for both values of the last resolve argument, and
                 // the taller result is used, so the bar does not change height when that state
                 // changes.
-                int height1 = manager.MeasureString(ref appData, (Font)null, "Ay", false, System.Drawing.Text.HotkeyPrefix.None, (ToolBase)null, (StringFormat)null).Height;
+                int height1 = manager.MeasureString(ref appData, null, "Ay", false, System.Drawing.Text.HotkeyPrefix.None, null, null).Height;
 
                 appData = new AppearanceData();
                 flags = AppearancePropFlags.FontData;
                 this.ResolveFilterBarAppearance(ref appData, ref flags, this.FilterBarUIRole, true);
-                int height2 = manager.MeasureString(ref appData, (Font)null, "Ay", false, System.Drawing.Text.HotkeyPrefix.None, (ToolBase)null, (StringFormat)null).Height;
+                int height2 = manager.MeasureString(ref appData, null, "Ay", false, System.Drawing.Text.HotkeyPrefix.None, null, null).Height;
 
                 // The one extra pixel is added on top of the taller text height.
                 return Math.Max(height1, height2) + 1;

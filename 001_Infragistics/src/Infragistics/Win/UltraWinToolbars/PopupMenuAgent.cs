@@ -641,7 +641,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				controlContainerHost.ToolbarsManager = this.ToolbarsManager;
 				// A placeholder toolbar of type ControlContainerHostForPopupMenu lets the dock
 				// area host the embedded controls of the menu items.
-				controlContainerHost.AddToolbar( new UltraToolbar( string.Empty, (ToolBase)this.popupMenuTool, ToolbarType.ControlContainerHostForPopupMenu ), 0, 0 );
+				controlContainerHost.AddToolbar( new UltraToolbar( string.Empty, this.popupMenuTool, ToolbarType.ControlContainerHostForPopupMenu ), 0, 0 );
 				controlContainerHost.Parent = menuControl;
 			}
 			// Otherwise simply get rid of the control container host if we already created it.

@@ -806,7 +806,7 @@ public class PopupMenuControlUIElement : ControlUIElementBase
 				appearance.BackGradientStyle = GradientStyle.None;
 				// For a pressed item the hatch, second colour and gradient are fixed here and
 				// removed from the request, so that ResolveAppearance will not replace them.
-				unchecked { flags &= (AppearancePropFlags) ~ (AppearancePropFlags.BackHatchStyle | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientStyle); }
+				unchecked { flags &= ~ (AppearancePropFlags.BackHatchStyle | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientStyle); }
 			}
 
 			this.MenuItem.ResolveAppearance( ref appearance, ref flags, false );

@@ -999,7 +999,7 @@ namespace Infragistics.Win.UltraWinToolbars
             DirtyMenuInfoListPreferredSize();
             // Only the active shared settings object is handled here. Settings that were replaced
             // fall through to the base.
-            if (propChange.Source is MenuSettings && propChange.Source == (object)ExtraSharedProps.Settings)
+            if (propChange.Source is MenuSettings && propChange.Source == ExtraSharedProps.Settings)
             {
                 Infragistics.Shared.PropChangeInfo popupStyleChange = propChange.FindPropId(PropertyIds.PopupStyle);
                 if (popupStyleChange != null)
@@ -1018,7 +1018,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 NotifyPropChange(PropertyIds.MenuSettings, propChange);
                 return;
             }
-            if (propChange.Source == (object)tools)
+            if (propChange.Source == tools)
             {
                 // Only the root bumps the version. Instance collections get bumped through
                 // HookupToolsSharedProps and InitializeTools.
@@ -1050,7 +1050,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     object context = activeMenuItem == null ? MenuAgent.DefaultContext : activeMenuItem;
                     // The old items are kept so the rebuild can reuse them, and so the active item
                     // can be found again afterwards.
-                    MenuItemBase[] oldMenuItems = MenuAgent.HasMenuItems(context) ? (MenuItemBase[])MenuAgent.MenuItems.All : null;
+                    MenuItemBase[] oldMenuItems = MenuAgent.HasMenuItems(context) ? MenuAgent.MenuItems.All : null;
                     MenuAgent.ReInitialize();
                     AddMenuItemsToAgent(MenuAgent, oldMenuItems);
                     if (IsOpen)
@@ -1317,7 +1317,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     {
                         settingsResolved.InitializeOwningTool(owningTool);
                     }
-                    if (settings != null && settings.Owner != (object)owningTool)
+                    if (settings != null && settings.Owner != owningTool)
                     {
                         settings.Initialize(owningTool);
                     }

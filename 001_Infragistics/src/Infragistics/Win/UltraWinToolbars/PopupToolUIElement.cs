@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 				UltraToolbarsManager manager = this.ToolbarsManager;
 
 				if ( manager == null )
-					return (Border3DSide)0;
+					return 0;
 
 				// A tool being customized gets a border on every side so the selection shows, even
 				// for a system menu tool.
@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 					return Border3DSide.All;
 
 				if ( this.Tool is SystemMenuTool )
-					return (Border3DSide)0;
+					return 0;
 
 				return base.BorderSides;
 			}

@@ -212,9 +212,9 @@ namespace Infragistics.Win.UltraWinToolbars
                 byte[] newTypes = new byte[newPoints.Count];
                 // Path point type 0 starts a figure and type 1 is a line, so the whole curve is
                 // one polyline.
-                newTypes[0] = (byte)0;
+                newTypes[0] = 0;
                 for (int i = 1; i < newTypes.Length; i++)
-                    newTypes[i] = (byte)1;
+                    newTypes[i] = 1;
 
                 points = newPoints.ToArray();
                 types = newTypes;
@@ -228,7 +228,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         new Point(rect.Left, rect.Top),
                         new Point(rect.Left - width, rect.Top)
                     },
-                new byte[] { 0, (byte)1 });
+                new byte[] { 0, 1 });
 
             startPieceOfPath.AddPath(new GraphicsPath(points, types), true);
 

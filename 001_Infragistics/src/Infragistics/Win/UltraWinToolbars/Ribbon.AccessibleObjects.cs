@@ -901,7 +901,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// A buttonType outside the known constants resolves to SystemButtonId value 0,
 					// so Name falls through every case and returns null.
-					return (SystemButtonId)0;
+					return 0;
 				}
 			} 
 			#endregion // ButtonId

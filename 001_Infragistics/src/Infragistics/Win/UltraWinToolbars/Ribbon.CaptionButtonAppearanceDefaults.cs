@@ -678,12 +678,12 @@ namespace Infragistics.Win.UltraWinToolbars
                         }
                         if ((requestedProps & AppearancePropFlags.ImageBackground) != 0)
                         {
-                            appearance.ImageBackground = (Image)null;
+                            appearance.ImageBackground = null;
                             requestedProps &= ~AppearancePropFlags.ImageBackground;
                         }
                         if ((requestedProps & AppearancePropFlags.ImageBackgroundDisabled) != 0)
                         {
-                            appearance.ImageBackgroundDisabled = (Image)null;
+                            appearance.ImageBackgroundDisabled = null;
                             requestedProps &= ~AppearancePropFlags.ImageBackgroundDisabled;
                             break;
                         }

@@ -677,10 +677,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 this.applicationMenu.CloseDropDown();
 
             if (this.quickAccessToolbar != null)
-                this.quickAccessToolbar.CloseOpenSubmenuTools((ToolBase)null);
+                this.quickAccessToolbar.CloseOpenSubmenuTools(null);
 
             if (this.tabItemToolbar != null)
-                this.tabItemToolbar.CloseOpenSubmenuTools((ToolBase)null);
+                this.tabItemToolbar.CloseOpenSubmenuTools(null);
 
             if (this.autoHideMenuAgent != null)
                 this.autoHideMenuAgent.CloseDropDown(false);
@@ -811,7 +811,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal UIElement GetRibbonElement(Type elementType)
         {
-            return this.GetRibbonElement(elementType, (object)null);
+            return this.GetRibbonElement(elementType, null);
         }
 
         internal UIElement GetRibbonElement(Type elementType, object context)

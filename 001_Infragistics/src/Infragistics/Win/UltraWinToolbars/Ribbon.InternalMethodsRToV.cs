@@ -789,7 +789,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (RibbonDisplayMode.AutoHide == this.DisplayModeResolved || this.IsTabPopupOpen || this.IsAutoHidePopupOpen
                     || forceSkipEvents)
                 {
-                    InitializeTabManagerSelectedTab((ITabItem)tab, forceSkipEvents);
+                    InitializeTabManagerSelectedTab(tab, forceSkipEvents);
                     // selectedTab changes only if the tab manager actually accepted this tab.
                     if (tab == this.TabManager.SelectedTabItem)
                     {

@@ -78,12 +78,12 @@ namespace Infragistics.Win.UltraWinToolbars
             // passed; otherwise the active tool is cleared and capture is released.
             if (!ReferenceEquals(ToolbarsManager.ToolOwnerWithCapture, this))
             {
-                ToolbarsManager.InternalSetActiveTool((ToolBase)null, false, true);
+                ToolbarsManager.InternalSetActiveTool(null, false, true);
                 ToolbarsManager.ToolOwnerWithCapture = null;
             }
             else
             {
-                ToolbarsManager.InternalSetActiveTool((ToolBase)null, false, true, false);
+                ToolbarsManager.InternalSetActiveTool(null, false, true, false);
             }
 
             // The tab manager has not switched yet, so SelectedTabItem is still the outgoing tab.
@@ -597,7 +597,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         // Item positions are recalculated before the search so that it does not
                         // run on stale positions.
                         group.Layout.CalculateItemPositions();
-                        RibbonToolLayoutItem closestItem = ((RibbonContainerLayoutItem)group.Layout).FindClosestToolLayoutItem(null, searchRect, RibbonLayoutItemDirection.Above, true);
+                        RibbonToolLayoutItem closestItem = group.Layout.FindClosestToolLayoutItem(null, searchRect, RibbonLayoutItemDirection.Above, true);
                         if (closestItem != null)
                         {
                             result = new RibbonItem(RibbonItemType.RibbonTool, closestItem.Tool);

@@ -64,7 +64,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			Rectangle rect = this.RectInsideButtonBorders;
 			Rectangle imageRect = new Rectangle( rect.X + ( rect.Width - image.Width ) / 2, rect.Y + ( rect.Height - image.Height ) / 2, image.Width, image.Height );
 
-			drawParams.DrawImage( image, imageRect, false, (ImageAttributes)null );
+			drawParams.DrawImage( image, imageRect, false, null );
 		}
 	}
 }

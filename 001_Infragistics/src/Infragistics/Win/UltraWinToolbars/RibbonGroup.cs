@@ -1195,7 +1195,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			foreach ( ToolBase tool in this.Tools )
 			{
 				if ( tool.VisibleResolved && tool.IsMnemonic( charCode ) )
-					toolsForThisMnemonic.Add( (IProcessMnemonic)tool );
+					toolsForThisMnemonic.Add( tool );
 			}
 		}
 
@@ -1414,7 +1414,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.ShouldSerializeRibbonCustomizationMergedGroupKey() )
 				SerializationUtils.SerializeProperty( info, "RibbonCustomizationMergedGroupKey", this.ribbonCustomizationMergedGroupKey );
 			if ( this.HasNonAutogenerateMergeToolKeys )
-				SerializationUtils.SerializeObjectProperty( info, "NonAutogenerateMergeToolKeys", UltraToolbarsManager.UsingBinaryFormat ? (object)this.nonAutogenerateMergeToolKeys : this.nonAutogenerateMergeToolKeys.ToArray() );
+				SerializationUtils.SerializeObjectProperty( info, "NonAutogenerateMergeToolKeys", UltraToolbarsManager.UsingBinaryFormat ? this.nonAutogenerateMergeToolKeys : this.nonAutogenerateMergeToolKeys.ToArray() );
 
 			this.SerializeTag( info );
 		}

@@ -373,7 +373,7 @@ namespace Infragistics.Win.UltraWinToolbars
             base.InitAppearance( ref appearanceData, ref requestedProps );
 
 			// set it to transparent
-			if ((requestedProps & AppearancePropFlags.ThemedElementAlpha) != (AppearancePropFlags)0)
+			if ((requestedProps & AppearancePropFlags.ThemedElementAlpha) != 0)
             {
 				appearanceData.ThemedElementAlpha = Alpha.Transparent;
 				// Themed drawing is made fully transparent, so only the custom background and
@@ -427,7 +427,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.tool.ToolbarsManagerInControl != null &&
 				this.Group.SettingsResolved.ShowToolTips )
 			{
-				this.tool.ToolbarsManagerInControl.DisplayToolTip((ToolBase) tool);
+				this.tool.ToolbarsManagerInControl.DisplayToolTip(tool);
 			}
 
 			base.OnMouseHover();
@@ -444,7 +444,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.tool != null &&
 				this.tool.ToolbarsManagerInControl != null)
 			{
-				this.tool.ToolbarsManagerInControl.HideToolTip((ToolBase)tool);
+				this.tool.ToolbarsManagerInControl.HideToolTip(tool);
 			}
 
             RibbonGroup group = this.Group;

@@ -249,7 +249,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Infragistics.Shared.LocalizedDescription("LD_RibbonTab_P_ContextualTabGroup")]
-        [DefaultValue((string)null)]
+        [DefaultValue(null)]
         [System.ComponentModel.Editor(typeof(RibbonTab.ContextualTabGroupUITypeEditor), typeof(UITypeEditor))]
         public ContextualTabGroup ContextualTabGroup
         {
@@ -303,7 +303,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        [DefaultValue((string)null)]
+        [DefaultValue(null)]
         public string ContextualTabGroupKey
         {
             get
@@ -410,7 +410,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             // Settings that came from an underlying MDI child tab are owned by that tab, so they
             // are not saved with this one.
-            if (groupSettings != null && groupSettings.Owner == (object)this)
+            if (groupSettings != null && groupSettings.Owner == this)
             {
                 return groupSettings.ShouldSerialize();
             }
@@ -438,7 +438,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // returns -1.
                     if (index < 0 || index >= parentCollection.Count || parentCollection[index] != this)
                     {
-                        index = parentCollection.IndexOf((Infragistics.Shared.IKeyedSubObject)this);
+                        index = parentCollection.IndexOf(this);
                     }
                 }
                 else
@@ -604,7 +604,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         public bool ShouldSerializeSettings()
         {
-            if (settings != null && settings.Owner == (object)this)
+            if (settings != null && settings.Owner == this)
             {
                 return settings.ShouldSerialize();
             }
@@ -675,9 +675,9 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     // Same cache check as Index, but against the visible tabs. A tab that is
                     // hidden gives -1.
-                    if (visibleIndex < 0 || visibleIndex >= parentCollection.VisibleTabs.Count || parentCollection.VisibleTabs[visibleIndex] != (object)this)
+                    if (visibleIndex < 0 || visibleIndex >= parentCollection.VisibleTabs.Count || parentCollection.VisibleTabs[visibleIndex] != this)
                     {
-                        visibleIndex = parentCollection.VisibleTabs.IndexOf((object)this);
+                        visibleIndex = parentCollection.VisibleTabs.IndexOf(this);
                     }
                 }
                 else
@@ -763,7 +763,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // Same lazy index check as Index, against the contextual group's Tabs list.
                     if (tabGroupIndex < 0 || tabGroupIndex >= contextualTabGroup.Tabs.Count || contextualTabGroup.Tabs[tabGroupIndex] != this)
                     {
-                        tabGroupIndex = contextualTabGroup.Tabs.IndexOf((Infragistics.Shared.IKeyedSubObject)this);
+                        tabGroupIndex = contextualTabGroup.Tabs.IndexOf(this);
                     }
                 }
                 else
@@ -1645,7 +1645,7 @@ namespace Infragistics.Win.UltraWinToolbars
             bool isHot = (tabState & TabState.Hot) != 0;
             bool isSelected = (tabState & TabState.Selected) != 0;
             RibbonItem itemWithFocus = this.Ribbon == null ? null : this.Ribbon.ItemWithFocus;
-            bool hasFocus = itemWithFocus != null && itemWithFocus.Context == (object)this;
+            bool hasFocus = itemWithFocus != null && itemWithFocus.Context == this;
 
             // This reads ToolbarsManager without a null check, so the tab must be in a managed
             // ribbon when it gets here.
@@ -2160,7 +2160,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal void CloseAllOpenSubmenus()
         {
-            CloseAllOpenSubmenus((RibbonGroup)null);
+            CloseAllOpenSubmenus(null);
         }
 
         internal void DirtyAllMetrics()
@@ -2597,7 +2597,7 @@ namespace Infragistics.Win.UltraWinToolbars
                             // facing the move.
                             searchRect.Width = 1;
 
-                            RibbonGroupLayoutItem groupItem = group.Tab.Layout.FindClosestLayoutItem((RibbonLayoutItemBase)group.Layout, typeof(RibbonGroupLayoutItem), direction, false, true) as RibbonGroupLayoutItem;
+                            RibbonGroupLayoutItem groupItem = group.Tab.Layout.FindClosestLayoutItem(group.Layout, typeof(RibbonGroupLayoutItem), direction, false, true) as RibbonGroupLayoutItem;
                             // Groups are walked in the arrow direction. A collapsed group takes
                             // focus as its drop-down button, and an expanded group gives its
                             // nearest tool.
@@ -2611,7 +2611,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                 {
                                     searchRect.X = keyCode == Keys.Left ? groupItem.LastPosition.Right : groupItem.LastPosition.Left - 1;
 
-                                    RibbonToolLayoutItem closestTool = ((RibbonContainerLayoutItem)groupItem).FindClosestToolLayoutItem((RibbonToolLayoutItem)null, searchRect, direction, true);
+                                    RibbonToolLayoutItem closestTool = groupItem.FindClosestToolLayoutItem(null, searchRect, direction, true);
                                     if (closestTool != null)
                                     {
                                         result = new RibbonItem(RibbonItemType.RibbonTool, closestTool.Tool);
@@ -2627,7 +2627,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                     break;
                                 }
 
-                                groupItem = group.Tab.Layout.FindClosestLayoutItem((RibbonLayoutItemBase)groupItem, typeof(RibbonGroupLayoutItem), direction, false, true) as RibbonGroupLayoutItem;
+                                groupItem = group.Tab.Layout.FindClosestLayoutItem(groupItem, typeof(RibbonGroupLayoutItem), direction, false, true) as RibbonGroupLayoutItem;
                             }
 
                             // No other group gave a target, so the search wraps within the same
@@ -2702,7 +2702,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         {
                             // Up from a launcher goes to the nearest tool above it in the same
                             // group.
-                            RibbonToolLayoutItem toolAbove = ((RibbonContainerLayoutItem)group.Layout).FindClosestToolLayoutItem((RibbonToolLayoutItem)null, RibbonLayoutItemDirection.Above, true, false);
+                            RibbonToolLayoutItem toolAbove = group.Layout.FindClosestToolLayoutItem(null, RibbonLayoutItemDirection.Above, true, false);
                             if (toolAbove != null)
                             {
                                 result = new RibbonItem(RibbonItemType.RibbonTool, toolAbove.Tool);
@@ -2900,20 +2900,20 @@ namespace Infragistics.Win.UltraWinToolbars
 
             // The notice is sent up with an id for the sub-object that changed. Group settings
             // changes are also checked for relayout.
-            if (propChange.Source == (object)groups)
+            if (propChange.Source == groups)
             {
                 propertyId = PropertyIds.Groups;
             }
-            else if (propChange.Source == (object)groupSettings)
+            else if (propChange.Source == groupSettings)
             {
                 ProcessGroupSettingsChange(propChange.Trigger);
                 propertyId = PropertyIds.GroupSettings;
             }
-            else if (propChange.Source == (object)settings)
+            else if (propChange.Source == settings)
             {
                 propertyId = PropertyIds.Settings;
             }
-            else if (propChange.Source == (object)notificationBadgeSettings)
+            else if (propChange.Source == notificationBadgeSettings)
             {
                 propertyId = PropertyIds.NotificationBadgeSettings;
             }
@@ -3661,7 +3661,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 ContextualTabGroup tabGroup = this.RibbonTab.ContextualTabGroup;
                 // The automation parent is the contextual group when there is one, otherwise the
                 // tab collection.
-                object parent = tabGroup != null ? (object)tabGroup : this.RibbonTab.ParentCollection;
+                object parent = tabGroup != null ? tabGroup : this.RibbonTab.ParentCollection;
                 Infragistics.Win.UIAutomation.IProvideUIAutomation automationParent = parent as Infragistics.Win.UIAutomation.IProvideUIAutomation;
                 if (automationParent == null)
                 {

@@ -479,7 +479,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 
         bool IList.Contains( object value )
         {
-            return ((DisposableObjectCollectionBase)this).Contains( value );
+            return this.Contains( value );
         }
 
         object IList.this[ int index ]
@@ -876,7 +876,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 
                         if (tabAreaElement != null)
                         {
-                            IProvideUIAutomation tabParentUia = tabAreaElement.GetAncestor(typeof(RibbonPagerContentAreaUIElement)) as IProvideUIAutomation;
+                            IProvideUIAutomation tabParentUia = tabAreaElement.GetAncestor(typeof(RibbonPagerContentAreaUIElement));
 
                             if (tabParentUia == null)
                                 return null;

@@ -487,7 +487,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// When nothing is left unresolved, the popup item appearance supplied both colors,
 				// so they are dropped from the request and the final resolve below does not
 				// overwrite them.
-				if ( 0 == (long)localProps )
+				if ( 0 == localProps )
 					requestedProps = requestedProps & ~( AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor );
 			}
 

@@ -639,7 +639,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			private Infragistics.Win.UIAutomation.Stubs.FragmentUIAProviderStub ToolbarStub
 			{
-				get { return Infragistics.Win.UIAutomation.Utilities.GetStub(((Infragistics.Win.UIAutomation.IProvideUIAutomation)this.Toolbar).UIAutomationProvider) as Infragistics.Win.UIAutomation.Stubs.FragmentUIAProviderStub; }
+				get { return Infragistics.Win.UIAutomation.Utilities.GetStub(((Infragistics.Win.UIAutomation.IProvideUIAutomation)this.Toolbar).UIAutomationProvider); }
 			}
 
 			#endregion //ToolbarStub

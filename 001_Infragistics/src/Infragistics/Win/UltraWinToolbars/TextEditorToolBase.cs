@@ -658,7 +658,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( !cloneNewInstance )
 			{
 				if ( tool.ExtraSharedProps.editAppearanceHolder != null )
-					this.ExtraSharedProps.editAppearanceHolder = (AppearanceHolder)tool.ExtraSharedProps.editAppearanceHolder.Clone();
+					this.ExtraSharedProps.editAppearanceHolder = tool.ExtraSharedProps.editAppearanceHolder.Clone();
 				// The fields are written directly, skipping VerifyCanBeModified and change
 				// notification that the property setters would perform.
 				this.ExtraSharedProps.locked = tool.ExtraSharedProps.Locked;

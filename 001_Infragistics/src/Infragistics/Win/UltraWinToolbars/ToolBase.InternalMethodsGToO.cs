@@ -541,7 +541,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 if (!isForRootTool)
                 {
-                    if (this.sharedProps.ToolInstances.IndexOf((Infragistics.Shared.IKeyedSubObject)this) < 0)
+                    if (this.sharedProps.ToolInstances.IndexOf(this) < 0)
                         this.sharedProps.ToolInstances.AddHelper(this, false, -1);
                 }
                 else

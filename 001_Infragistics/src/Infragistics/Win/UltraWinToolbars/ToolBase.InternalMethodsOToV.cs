@@ -248,7 +248,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				role = this.UIRoleOnMenus;
 
 			this.ResolveAppearanceHelper( resolveAsMenu, resolveAsToolbar, editArea, ref appearance, ref requestedProps, 
-				drawAsActive, drawAsPressed, largeImages, context, role, (MenuItemBase)null );
+				drawAsActive, drawAsPressed, largeImages, context, role, null );
 		}
 
 		/// <summary>
@@ -313,7 +313,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// reached in that case.
 			if ( resolveAsMenu && menuSettings == null )
 			{
-				manager.ResolvePopupItemAppearance( (PopupToolBase)null, role, ref appearance, ref requestedProps, drawAsActive, menuItem );
+				manager.ResolvePopupItemAppearance( null, role, ref appearance, ref requestedProps, drawAsActive, menuItem );
 				return;
 			}
 
@@ -331,7 +331,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 
 				if ( resolveAsMenu )
-					manager.ResolvePopupItemAppearance( (PopupToolBase)null, role, ref appearance, ref requestedProps, drawAsActive, menuItem );
+					manager.ResolvePopupItemAppearance( null, role, ref appearance, ref requestedProps, drawAsActive, menuItem );
 
 				return;
 			}
@@ -1208,7 +1208,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // The notification is forwarded under SharedProps whether or not the active tool
                 // changed.
-                this.NotifyPropChange((System.Enum)PropertyIds.SharedProps, propChange);                
+                this.NotifyPropChange(PropertyIds.SharedProps, propChange);                
             }                
             else if ( propChange.Source == instanceProps )
             {
@@ -1254,7 +1254,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
 
                 // The notification is forwarded under InstanceProps even when the manager is null.
-                this.NotifyPropChange((System.Enum)PropertyIds.InstanceProps, propChange);
+                this.NotifyPropChange(PropertyIds.InstanceProps, propChange);
             }
         }
 

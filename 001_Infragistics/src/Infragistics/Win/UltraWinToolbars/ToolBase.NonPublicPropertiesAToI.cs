@@ -1544,7 +1544,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// if this isn't a synchronized 
 				if ( nunst != this )
-					return ((ToolBase)nunst).IsHiddenByMdiMerge;
+					return nunst.IsHiddenByMdiMerge;
 
 				// If the mdihidden flag is set then return true
 				bool mdiState = ( this.MdiMergeState & MdiMergeState.HiddenByMdiMerge ) == MdiMergeState.HiddenByMdiMerge;

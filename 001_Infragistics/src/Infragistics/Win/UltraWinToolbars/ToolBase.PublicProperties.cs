@@ -71,7 +71,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					// returned flag is kept but only acted on in the root tool branch below.
 					if ( popupTool.IsOnBackStage )
 					{
-						needDirty = appMenu2010.BackStageManager.RemovePopupToolFromActiveContentList( popupTool as PopupToolBase );
+						needDirty = appMenu2010.BackStageManager.RemovePopupToolFromActiveContentList( popupTool );
 					}
 					else if ( popupTool.IsRootTool )
 					{

@@ -709,7 +709,7 @@ Flags = System.Security.Permissions.SecurityPermissionFlag.SerializationFormatte
     {
         if (provider == null)
             return false;
-        else if (this == (object)provider)
+        else if (this == provider)
             return true;
         else if (this.GetType() != provider.GetType())
             return false;

@@ -1204,7 +1204,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// get the wrapping taskpane container
 				IProvideUIAutomation provider = toolbar == null || toolbar.OwningTaskPaneToolbar == null ?
-					(IProvideUIAutomation)toolbar :
+					toolbar :
 					(IProvideUIAutomation)toolbar.OwningTaskPaneToolbar;
 
 				if (provider == null) return null;

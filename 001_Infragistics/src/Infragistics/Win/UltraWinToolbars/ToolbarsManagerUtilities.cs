@@ -739,8 +739,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Each 16-bit half is cast to short before widening so coordinates left of or above a
 			// monitor origin come back negative; a low word of 0xFFF6 yields X = -10 rather than
 			// 65526.
-			return new Point((int)(short)(lParamInteger & 0xFFFF),
-							 (int)(short)((lParamInteger >> 16) & 0xFFFF));
+			return new Point((short)(lParamInteger & 0xFFFF),
+							 (short)((lParamInteger >> 16) & 0xFFFF));
 		}
 		#endregion PointFromLParam
 

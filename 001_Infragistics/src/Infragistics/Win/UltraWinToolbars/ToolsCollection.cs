@@ -687,8 +687,8 @@ namespace Infragistics.Win.UltraWinToolbars
                     // compare the string first as there is a greater chance that the
                     // string won't match than the tool type.
                     //
-                    if ((object)((IKeyedSubObjectEx)tool).KeyLowercaseInterned == (object)keyLowercaseInterned &&
-                        (object)tool.UnderlyingToolTypeID == (object)toolType)
+                    if (((IKeyedSubObjectEx)tool).KeyLowercaseInterned == (object)keyLowercaseInterned &&
+                        tool.UnderlyingToolTypeID == toolType)
                     {
                         return tool;
                     }

@@ -1302,7 +1302,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     return occurrence;
 
                 // Reference equality works because lowercase keys are interned.
-                if ((object)keyString == (object)((IKeyedSubObjectEx)next).KeyLowercaseInterned)
+                if (keyString == (object)((IKeyedSubObjectEx)next).KeyLowercaseInterned)
                 {
                     occurrence++;
                 }
@@ -1318,7 +1318,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 ToolBase tool = this[i];
 
                 // Use object reference equality instead of value equality.
-                if ((object)((IKeyedSubObjectEx)tool).KeyLowercaseInterned == (object)keyLowercaseInterned)
+                if (((IKeyedSubObjectEx)tool).KeyLowercaseInterned == (object)keyLowercaseInterned)
                 {
                     occurence++;
 
@@ -2113,7 +2113,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// a new replacement.
 						if (toolInTargetList.IsMdiMergeTool &&
 							toolInTargetList.UnderlyingToolTypeID == tool.UnderlyingToolTypeID &&
-							(object)((IKeyedSubObjectEx)toolInTargetList).KeyLowercaseInterned == (object)((IKeyedSubObjectEx)tool).KeyLowercaseInterned)
+							((IKeyedSubObjectEx)toolInTargetList).KeyLowercaseInterned == (object)((IKeyedSubObjectEx)tool).KeyLowercaseInterned)
 						{
 							toolInTargetList.IsHiddenByMdiMerge = false;
 							alreadyMergedToTools[i] = true;
@@ -2604,7 +2604,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     return 0;
                 // Interned keys make the reference check an equality check. Same key: order by
                 // tool type index, then by occurrence.
-                if ((object)((IKeyedSubObjectEx)tool1).KeyLowercaseInterned == (object)((IKeyedSubObjectEx)tool2).KeyLowercaseInterned)
+                if (((IKeyedSubObjectEx)tool1).KeyLowercaseInterned == (object)((IKeyedSubObjectEx)tool2).KeyLowercaseInterned)
                 {
                     ToolTypeID lhsToolTypeID = tool1.UnderlyingToolTypeID;
                     ToolTypeID rhsToolTypeID = tool2.UnderlyingToolTypeID;
@@ -2737,7 +2737,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					ToolBase tool2 = y as ToolBase;
 
 					// Put the placeholder or replaced tool before the real tool.
-					if ((object)((IKeyedSubObjectEx)tool1).KeyLowercaseInterned == (object)((IKeyedSubObjectEx)tool2).KeyLowercaseInterned)
+					if (((IKeyedSubObjectEx)tool1).KeyLowercaseInterned == (object)((IKeyedSubObjectEx)tool2).KeyLowercaseInterned)
 					{
                         // Placeholders, tools with an underlying tool, and replaced tools count as
                         // placeholders here.

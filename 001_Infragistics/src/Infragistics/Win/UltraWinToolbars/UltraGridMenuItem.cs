@@ -59,11 +59,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					// With no live control or popup there is nothing to measure against, so no
 					// sides are drawn rather than calling RectangleToScreen on a disposed handle.
 					if ( control == null || control.IsDisposed || control.Disposing )
-						return (Border3DSide)0;
+						return 0;
 
 					Control popupControl = quick.MenuAgent.PopupControl;
 					if ( popupControl == null || popupControl.IsDisposed || popupControl.Disposing )
-						return (Border3DSide)0;
+						return 0;
 
 					Rectangle controlRect = control.RectangleToScreen( this.Rect );
 					// Both rectangles are compared in screen coordinates because the button and
@@ -350,7 +350,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				uiRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
 			}
 
-			AppearancePropFlags textColorOverrideFlag = (AppearancePropFlags)0;
+			AppearancePropFlags textColorOverrideFlag = 0;
 
 			if ( isOnFloatingToolbar )
 			{
@@ -977,7 +977,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get 
 			{
-				UIElementButtonState state = (UIElementButtonState)0;
+				UIElementButtonState state = 0;
 
 				QuickCustomizeTool tool = this.QuickCustomizeTool;
 

@@ -1277,7 +1277,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		[ Browsable( false )]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Visible )]
-		[ DefaultValue( ( string ) null ) ]
+		[ DefaultValue( null ) ]
 		[ EditorBrowsable( EditorBrowsableState.Never ) ]
 		public string HomeTaskPaneToolKey
 		{
@@ -1372,7 +1372,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// The cast is redundant but harmless, since the field already has this enum type.
 				if ( navigationButtonStyle != NavigationButtonStyle.Default )
-					return (NavigationButtonStyle)this.navigationButtonStyle;
+					return this.navigationButtonStyle;
 
 				// Without a manager this resolves to History, because the single-tool check needs
 				// a run-time manager.
@@ -1544,7 +1544,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		[ Browsable( false )]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Visible )]
-		[ DefaultValue( ( string ) null ) ]
+		[ DefaultValue( null ) ]
 		[ EditorBrowsable( EditorBrowsableState.Never ) ]
 		public string SelectedTaskPaneToolKey
 		{
@@ -2814,7 +2814,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Get the active element's area
 				Rectangle rect = pi.ActiveElement.Rect;
 
-				DrawUtility.DrawString(e.Graphics, defaultMessage, appearanceFont, forecolorBrush, new RectangleF((float)rect.X, (float)rect.Y, (float)rect.Width, (float)rect.Height), stringFormat, manager.GdiDrawStringFlags);
+				DrawUtility.DrawString(e.Graphics, defaultMessage, appearanceFont, forecolorBrush, new RectangleF(rect.X, rect.Y, rect.Width, rect.Height), stringFormat, manager.GdiDrawStringFlags);
 			}
 			finally
 			{
@@ -5099,7 +5099,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     ToolBase tool = extraTools[i];
                     // Every header tool is exposed, including hidden ones.
-                    childList.Add( (FragmentUIAProviderStub)tool.AutomationProviderStub );
+                    childList.Add( tool.AutomationProviderStub );
                 }
 
                 return childList;

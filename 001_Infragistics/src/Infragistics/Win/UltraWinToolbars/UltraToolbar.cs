@@ -964,7 +964,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			if ( this.ToolsHaveBeenBumped )
-				list.Add( (IKeyTipProvider)this.QuickCustomizeTool );
+				list.Add( this.QuickCustomizeTool );
 
 			return list.ToArray();
 		}

@@ -4422,7 +4422,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			foreach ( ToolBase tool in this.Tools )
 			{
 				if ( tool.IsMnemonic( charCode ) )
-					toolsForThisMnemonic.Add( (IProcessMnemonic)tool );
+					toolsForThisMnemonic.Add( tool );
 			}
 		}
 

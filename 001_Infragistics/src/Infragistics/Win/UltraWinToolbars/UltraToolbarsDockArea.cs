@@ -341,7 +341,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					// from being in hot state
 					//
 					this.toolbarsManager.ToolOwnerWithCapture = null;
-					this.toolbarsManager.InternalSetActiveTool((ToolBase)null, false, true);
+					this.toolbarsManager.InternalSetActiveTool(null, false, true);
 				}
 			}
 			
@@ -719,7 +719,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			base.OnResize(e);
 
-			ISupportGlass _this = this as ISupportGlass;
+			ISupportGlass _this = this;
 			_this.UpdateTransparentRegion();
 			if (_this.HasTransparentRegion)
 				this.Invalidate( _this.TransparentRegion );
@@ -1918,7 +1918,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					}
 				}
 			}
-            return this.AddToolbar((UltraToolbarBase)toolbar, r, c, true, exclusiveOnRow);
+            return this.AddToolbar(toolbar, r, c, true, exclusiveOnRow);
 		}
 
 		internal RowCol AddToolbar( UltraToolbarBase toolbar, int row, int col )
@@ -3234,7 +3234,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal bool RemoveToolbar(UltraToolbar toolbar)
 		{
-            return RemoveToolbar((UltraToolbarBase)toolbar, true);
+            return RemoveToolbar(toolbar, true);
 		}
 
 		/// <summary>

@@ -1148,7 +1148,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							// On glass only the top resize elements are added; otherwise all of
 							// them are.
 							if (!onGlass || (onGlass && this.resizeAreas[i].IsTop))
-								this.ChildElements.Add((UIElement)this.resizeAreas[i]);
+								this.ChildElements.Add(this.resizeAreas[i]);
 						}
 					}
 				}

@@ -181,7 +181,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         else
                             this.toolBeingDragged.CustomizedIsFirstInGroup = DefaultableBoolean.False;
 
-                        int draggedIndex = sourceCollection.IndexOf((IKeyedSubObject)this.toolBeingDragged);
+                        int draggedIndex = sourceCollection.IndexOf(this.toolBeingDragged);
                         // A tool that is last in its collection has no successor to inherit the
                         // group start.
                         if (draggedIndex + 1 < sourceCollection.Count)
@@ -206,7 +206,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         || this.ToolDragPointInfo.VToolContainingInsertionPoint.Tool is NewToolPlaceHolderTool)
                         insertIndex = targetCollection.Count;
                     else
-                        insertIndex = targetCollection.IndexOf((IKeyedSubObject)this.ToolDragPointInfo.VToolContainingInsertionPoint.Tool);
+                        insertIndex = targetCollection.IndexOf(this.ToolDragPointInfo.VToolContainingInsertionPoint.Tool);
 
                     // Far end means after the tool at the insertion point, so the index moves one
                     // past it.
@@ -222,7 +222,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     {
                         if (object.ReferenceEquals(sourceCollection, targetCollection))
                         {
-                            int currentIndex = sourceCollection.IndexOf((IKeyedSubObject)this.toolBeingDragged);
+                            int currentIndex = sourceCollection.IndexOf(this.toolBeingDragged);
                             // Removing the tool from its old slot shifts later items down by one,
                             // so a forward move lands one short of the insertion index. Tool at 1
                             // dropped before index 4 ends at 3; tool at 5 dropped before index 2
@@ -421,7 +421,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (!this.IsFormActiveInternal)
                 this.ActivateFormInternal();
 
-            this.InternalSetActiveTool((ToolBase)null, true, true, true);
+            this.InternalSetActiveTool(null, true, true, true);
 
             // Edit mode is checked only after the form is activated and the active tool is
             // cleared.
@@ -450,7 +450,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             UltraToolbarsDockArea dockArea = this.GetToolbarDockArea(toolbar);
             if (dockArea != null)
-                dockArea.ReparentContainedControls((UltraToolbarBase)toolbar, true);
+                dockArea.ReparentContainedControls(toolbar, true);
 
             // -1 marks a drag that began floating; any other value is restored at the end if the
             // toolbar finishes floating.
@@ -895,7 +895,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             UltraToolbarsDockArea dockArea = this.GetToolbarDockArea(toolbar);
             if (dockArea != null)
-                dockArea.ReparentContainedControls((UltraToolbarBase)toolbar, true);
+                dockArea.ReparentContainedControls(toolbar, true);
 
             // EndDrag is raised only when StartDrag was raised, so the two always pair.
             if (this.toolbarDragStartDragEventFired)

@@ -702,8 +702,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				switch (msg.Msg)
 				{
-					case (int)NativeWindowMethods.WM_KEYDOWN:
-					case (int)NativeWindowMethods.WM_SYSKEYDOWN:
+					case NativeWindowMethods.WM_KEYDOWN:
+					case NativeWindowMethods.WM_SYSKEYDOWN:
 						{
 							DeadKeyInfo deadKeyInfo;
 							// VKeyToAscii runs before any manager sees the key. An unhandled key
@@ -728,8 +728,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					case 0x00A1: // WM_NCLBUTTONDOWN
 					case 0x00A4: // WM_NCRBUTTONDOWN
 					case 0x00A7: // WM_NCMBUTTONDOWN
-					case (int)NativeWindowMethods.WM_KEYUP:
-					case (int)NativeWindowMethods.WM_SYSKEYUP:
+					case NativeWindowMethods.WM_KEYUP:
+					case NativeWindowMethods.WM_SYSKEYUP:
 					case NativeWindowMethods.WM_LBUTTONDOWN:
 					case NativeWindowMethods.WM_RBUTTONDOWN:
 					case NativeWindowMethods.WM_MBUTTONDOWN:

@@ -181,7 +181,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 // Casting to object forces a reference comparison. Assigning the same tool again
                 // then leaves its flag alone.
-                if ((object)this.toolForcedToDrawAsActive == (object)value)
+                if (this.toolForcedToDrawAsActive == value)
                     return;
                 
                 // Reset the property on the previous tool

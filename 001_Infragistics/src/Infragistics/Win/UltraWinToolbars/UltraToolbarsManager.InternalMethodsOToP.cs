@@ -810,7 +810,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// element's top.
 						Point position = new Point( itemRect.Right, element.Rect.Top );
 
-						menuItem.DropDown( (Control)menuItem.MenuAgent.PopupControl, control.PointToScreen( position ), control.RectangleToScreen( itemRect ), DropDownPosition.RightOfExclusionRect, false, false, false, ! this.Customizing );
+						menuItem.DropDown( menuItem.MenuAgent.PopupControl, control.PointToScreen( position ), control.RectangleToScreen( itemRect ), DropDownPosition.RightOfExclusionRect, false, false, false, ! this.Customizing );
 					}
 				}
 				else if ( this.IsDesignMode && menuItem is TaskPaneToolMenuItem && null != menuItem.Tool )

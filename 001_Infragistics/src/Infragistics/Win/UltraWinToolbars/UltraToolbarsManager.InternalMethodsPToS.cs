@@ -987,7 +987,7 @@ namespace Infragistics.Win.UltraWinToolbars
 									// We want to extend the glass into the transparent regions of ribbon
 									if (this.HasRibbon && this.Ribbon.VisibleResolved)
 									{
-										ISupportGlass ribbonContainer = this.Ribbon.RibbonContainer as ISupportGlass;
+										ISupportGlass ribbonContainer = this.Ribbon.RibbonContainer;
 										if (ribbonContainer != null)
 										{
 											// Update ribbon container's transparent region.
@@ -1003,7 +1003,7 @@ namespace Infragistics.Win.UltraWinToolbars
 									}
 									else if (this.HasNavigationToolbar && this.NavigationToolbar.VisibleResolved)
 									{
-										ISupportGlass navigationToolbarContainer = this.NavigationToolbar.NavigationToolbarContainer as ISupportGlass;
+										ISupportGlass navigationToolbarContainer = this.NavigationToolbar.NavigationToolbarContainer;
 										if (navigationToolbarContainer != null)
 										{
 											// Update navigation toolbar container's transparent region.

@@ -838,7 +838,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// The last entry in popupControls is taken as the current popup. An empty or
 				// missing list gives null, and so does an entry that is not a PopupControlBase.
-				return this.popupControls[this.popupControls.Count - 1] as PopupControlBase;
+				return this.popupControls[this.popupControls.Count - 1];
 			}
 		}
 		#endregion //CurrentPopupControl
@@ -1151,7 +1151,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					}
 					finally
 					{
-						IDisposable disposableEnumerator = enumerator as IDisposable;
+						IDisposable disposableEnumerator = enumerator;
 						if (null != disposableEnumerator)
 							disposableEnumerator.Dispose();
 					}
@@ -1184,7 +1184,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					}
 					finally
 					{
-						IDisposable disposableToolEnum = toolEnum as IDisposable;
+						IDisposable disposableToolEnum = toolEnum;
 						if (null != disposableToolEnum)
 							disposableToolEnum.Dispose();
 					}
@@ -1206,7 +1206,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					}
 					finally
 					{
-						IDisposable disposableOptionSetEnum = optionSetEnum as IDisposable;
+						IDisposable disposableOptionSetEnum = optionSetEnum;
 						if (null != disposableOptionSetEnum)
 							disposableOptionSetEnum.Dispose();
 					}

@@ -724,7 +724,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // The cast to SettingsBase makes this call resolve to the internal overload. Without
             // it, this public method would call itself with the same arguments and recurse until
             // the stack overflows.
-            ResolveMenuItemCheckMarkAppearance((SettingsBase)menuSettings, ref appearance, ref requestedProps, drawAsActive);
+            ResolveMenuItemCheckMarkAppearance(menuSettings, ref appearance, ref requestedProps, drawAsActive);
         }
 
         internal void ResolveMenuItemCheckMarkAppearance(SettingsBase menuSettings, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, bool drawAsActive)

@@ -237,27 +237,27 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.DestroyToolbarPagerControls();
 
 				// Dispose of any manager created cursors
-				if (this.customizeToolCopyCursor != (System.Windows.Forms.Cursor)null)
+				if (this.customizeToolCopyCursor != null)
 				{
 					this.customizeToolCopyCursor.Dispose();
 					this.customizeToolCopyCursor = null;
 				}
-				if (this.customizeToolMoveCursor != (System.Windows.Forms.Cursor)null)
+				if (this.customizeToolMoveCursor != null)
 				{
 					this.customizeToolMoveCursor.Dispose();
 					this.customizeToolMoveCursor = null;
 				}
-				if (this.customizeToolNoDropCursor != (System.Windows.Forms.Cursor)null)
+				if (this.customizeToolNoDropCursor != null)
 				{
 					this.customizeToolNoDropCursor.Dispose();
 					this.customizeToolNoDropCursor = null;
 				}
-				if (this.customizeToolResizeCursorEW != (System.Windows.Forms.Cursor)null)
+				if (this.customizeToolResizeCursorEW != null)
 				{
 					this.customizeToolResizeCursorEW.Dispose();
 					this.customizeToolResizeCursorEW = null;
 				}
-				if (this.customizeToolResizeCursorNS != (System.Windows.Forms.Cursor)null)
+				if (this.customizeToolResizeCursorNS != null)
 				{
 					this.customizeToolResizeCursorNS.Dispose();
 					this.customizeToolResizeCursorNS = null;

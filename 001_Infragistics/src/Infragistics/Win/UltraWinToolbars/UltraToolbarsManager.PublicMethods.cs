@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // Two passes at most: first this.Tools, then MergedTools. The reference comparison
                 // ends the loop after the merged pass, and a null MergedTools ends it after the
                 // first pass.
-                if ((Object)toolsCollection != (Object)this.MergedTools)
+                if (toolsCollection != this.MergedTools)
                     toolsCollection = this.MergedTools;
                 else
                     toolsCollection = null;
@@ -821,7 +821,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     {
 						ToolBase mergedTool = this.mergedTools[i];
 
-                        if ((object)keyLowercaseInterned == (object)((IKeyedSubObjectEx)mergedTool).KeyLowercaseInterned && mergedTool.PopupTool != null)
+                        if (keyLowercaseInterned == (object)((IKeyedSubObjectEx)mergedTool).KeyLowercaseInterned && mergedTool.PopupTool != null)
                         {
                             tool = mergedTool;
                             break;

@@ -46,7 +46,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		/// <param name="component">A <see cref="System.ComponentModel.Component"/> to check if has a context menu.</param>
 		/// <returns>The key to the context menu for the component.</returns>
-		[ DefaultValue( (string)null ) ]
+		[ DefaultValue( null ) ]
 		[TypeConverter( typeof( ContextMenuUltraConverter ) )]
 		[ LocalizedDescription("LD_UltraToolbarsManager_M_GetContextMenuUltra") ]
 		[ LocalizedCategory("LC_Behavior") ]
@@ -243,7 +243,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// The enumerator is disposed only if it implements IDisposable, and this runs even
 				// when a sync throws.
-				IDisposable disposable = enumerator as IDisposable;
+				IDisposable disposable = enumerator;
 
 				if ( disposable != null )
 					disposable.Dispose();

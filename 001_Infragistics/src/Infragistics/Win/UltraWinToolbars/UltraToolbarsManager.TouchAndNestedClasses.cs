@@ -658,14 +658,14 @@ namespace Infragistics.Win.UltraWinToolbars
 				string key2 = ((IKeyedSubObjectEx)tool2).KeyLowercaseInterned;
 
 				// The keys are interned so a reference comparison is enough.
-				if ( (object)key1 == (object)key2 )
+				if ( key1 == (object)key2 )
 				{
 					ToolTypeID typeId1 = tool1.UnderlyingToolTypeID;
 					ToolTypeID typeId2 = tool2.UnderlyingToolTypeID;
 
 					// The same reference, including both being null, is equal. This check must
 					// come before the index comparison, which would dereference null.
-					if ( (object)typeId1 == (object)typeId2 )
+					if ( typeId1 == typeId2 )
 						return 0;
 
 					if ( typeId1 == null )

@@ -847,7 +847,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if ( propChange.Source is RibbonTab )
 			{
-				this.NotifyPropChange( (Enum)PropertyIds.RibbonTab, propChange );
+				this.NotifyPropChange( PropertyIds.RibbonTab, propChange );
 				return;
 			}
 			else
@@ -925,7 +925,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.AddTabHelper( pane, this.Count, false, true );
 			}
 
-			this.NotifyPropChange( (Enum)PropertyIds.RibbonTab );
+			this.NotifyPropChange( PropertyIds.RibbonTab );
 		}
 
 		#endregion AddRange
@@ -963,7 +963,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.OnRemoved( tabsArray[i] );
 
 				if ( notify )
-					this.NotifyPropChange( (Enum)PropertyIds.RibbonTab );
+					this.NotifyPropChange( PropertyIds.RibbonTab );
 			}
 		}
 
@@ -1034,7 +1034,7 @@ namespace Infragistics.Win.UltraWinToolbars
             
             this.OnRemoved(tab);
 
-			this.NotifyPropChange( (Enum)PropertyIds.RibbonTab );
+			this.NotifyPropChange( PropertyIds.RibbonTab );
 		}
 
 		#endregion RemoveAt
@@ -1063,7 +1063,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.OnInserted( tab );
 
 			if ( notify )
-				this.NotifyPropChange( (Enum)PropertyIds.RibbonTab );
+				this.NotifyPropChange( PropertyIds.RibbonTab );
 
 			return index;
 		}

@@ -596,10 +596,10 @@ namespace Infragistics.Win.UltraWinTree
 						// example, an actual width of 150 against a preferred width of 100 turns a
 						// 10 pixel drag into 15.
 						if (actualResizeItemBoundsWidth != preferredResizeItemBoundsWidth)
-							xScale = (float)actualResizeItemBoundsWidth 
+							xScale = actualResizeItemBoundsWidth 
 								/ (float)preferredResizeItemBoundsWidth;
 						if (actualResizeItemBoundsHeight != preferredResizeItembounds)
-							yScale = (float)actualResizeItemBoundsHeight 
+							yScale = actualResizeItemBoundsHeight 
 								/ (float)preferredResizeItembounds;
 						#endregion Compute Moveable Item Resize Temp Sizes
 
@@ -1014,7 +1014,7 @@ namespace Infragistics.Win.UltraWinTree
 
 			// When the resized column is the only one with any width left, totalWidth is 0 and the
 			// scale comes out infinite or NaN; this is not guarded.
-			double scale = (double)availableWidth / (double)totalWidth;
+			double scale = availableWidth / (double)totalWidth;
 
 			int width = label
 				? column.LayoutInfo.PreferredLabelSize.Width
@@ -1240,7 +1240,7 @@ namespace Infragistics.Win.UltraWinTree
 			// element, or any other element, resizes silently.
 			LayoutItemType? layoutItemType = (element is UltraTreeNodeColumnHeaderUIElement)
 				 ? LayoutItemType.Header : ((element is UltraTreeNodeCellUIElement) 
-				 ? LayoutItemType.Cell : (LayoutItemType?)null);
+				 ? LayoutItemType.Cell : null);
 
 			Size oldLabelSize = column.LayoutInfo.PreferredLabelSize;
 			Size oldCellSize = column.LayoutInfo.PreferredCellSize;
@@ -1345,7 +1345,7 @@ namespace Infragistics.Win.UltraWinTree
 				? node.Cells[column] : null ;
 
 			EmbeddableEditorBase editor = column.SettingsResolved.GetEditor(cell);
-			object owner = cell != null ? (object)cell : (object)node;
+			object owner = cell != null ? cell : node;
 
 			UltraTreeNodeColumn dataColumn = node.GetDataColumnFromDisplayColumn(column);
 

@@ -1444,7 +1444,7 @@ namespace Infragistics.Win.UltraWinTree
 
 				// If none of the node-relevant flags were requested, return early and leave
 				// requestedProps untouched.
-				if ( ( AppearancePropFlags ) 0 == isLast )
+				if ( 0 == isLast )
 					return;
 
 				if ( applyStateSpecificAppearances )
@@ -1533,7 +1533,7 @@ namespace Infragistics.Win.UltraWinTree
 		{
             UltraTreeNodeColumn column = this.column;
 			// default the appearance properties
-			AppearancePropFlags resolving = ( AppearancePropFlags ) 0;
+			AppearancePropFlags resolving = 0;
 
 			resolving = AppearancePropFlags.BackColor;
 			if ( (requestedProps & resolving) == resolving && !appData.HasPropertyBeenSet( resolving ) )
@@ -1691,7 +1691,7 @@ namespace Infragistics.Win.UltraWinTree
 				= this.HeaderStyle == HeaderStyle.WindowsXPCommand;
 
 			// default the appearance properties
-			AppearancePropFlags resolving = ( AppearancePropFlags ) 0;
+			AppearancePropFlags resolving = 0;
 
 			resolving = AppearancePropFlags.BackColor;
 			if ( ( requestedProps & resolving ) == resolving && !appData.HasPropertyBeenSet( resolving ) )

@@ -671,7 +671,7 @@ namespace Infragistics.Win.UltraWinTree {
                     // The tooltip is created once. Its display style is applied again on every
                     // access, so changes to the display style take effect on the next tooltip
                     // shown.
-                    this.toolTip = new Infragistics.Win.ToolTip((Control)this);
+                    this.toolTip = new Infragistics.Win.ToolTip(this);
                     this.toolTip.AutoPopDelay = 5000;
                     this.toolTip.InitialDelay = 0;
                     this.toolTip.TopMost = false;

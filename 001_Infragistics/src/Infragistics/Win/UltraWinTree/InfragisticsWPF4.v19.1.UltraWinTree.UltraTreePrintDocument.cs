@@ -50,7 +50,7 @@ namespace Infragistics.Win.UltraWinTree
 		#region Constructors
 
 		// compound component constructor
-		public UltraTreePrintDocument() : this((IContainer)null)
+		public UltraTreePrintDocument() : this(null)
 		{
 		}
 

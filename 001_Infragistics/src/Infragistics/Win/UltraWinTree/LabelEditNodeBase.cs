@@ -55,7 +55,7 @@ namespace Infragistics.Win.UltraWinTree
             this.WordWrap = node.MultilineCached;
 
 			// Parent to tree control
-			this.Parent = (Control)node.Control;
+			this.Parent = node.Control;
 
 			// Set-up font
 			this.Font = node.Control.Font;

@@ -820,7 +820,7 @@ namespace Infragistics.Win.UltraWinTree
 
 			Rectangle rect = nodeUI.Rect;
 			UltraTreeNode node = nodeUI.Node;
-			UltraTree tree = node == null ? null : node.Control as UltraTree;
+			UltraTree tree = node == null ? null : node.Control;
 			
 			// With no tree an indicator height of 9 is assumed.
 			int expandIndSize = tree == null ? 9 : tree.ExpansionIndicatorSizeResolved.Height;

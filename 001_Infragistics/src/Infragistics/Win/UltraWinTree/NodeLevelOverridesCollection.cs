@@ -107,7 +107,7 @@ namespace Infragistics.Win.UltraWinTree
                 if ( doo == null )
                 {
                     this[index] = new Override(treeControl);
-                    return (Override)this[index];
+                    return this[index];
                 }
 
 				return doo;
@@ -119,7 +119,7 @@ namespace Infragistics.Win.UltraWinTree
                 // Pad the collection with empty slots up to the index.
                 while (this.Count < index)
                 {
-                    List.Add((object)null);
+                    List.Add(null);
                 }
 
 				if ( index < Count )
@@ -519,7 +519,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// <param name="nodeLevelOverride"><see cref="Infragistics.Win.UltraWinTree.Override"/> to be inserted.</param>
 		public void Insert(int index, Override nodeLevelOverride)
 		{
-			((System.Collections.IList)this).Insert(index, (object)nodeLevelOverride);
+			((System.Collections.IList)this).Insert(index, nodeLevelOverride);
 		}
 
 		/// <summary>

@@ -131,7 +131,7 @@ namespace Infragistics.Win.UltraWinTree
 
             // Flags hold the properties still unresolved; zero means everything is filled, so
             // later stages are skipped.
-            if (resolutionOrderInfo.UseControlInfo && 0L != (long)flags)
+            if (resolutionOrderInfo.UseControlInfo && 0L != flags)
             {
                 foreach (Override notificationBadgeSettingsOwner in this.GetOverrides())
                 {
@@ -139,16 +139,16 @@ namespace Infragistics.Win.UltraWinTree
 
                     // Stops walking the chain as soon as every requested property has been
                     // resolved.
-                    if (0L == (long)flags)
+                    if (0L == flags)
                         break;
                 }
             }
 
-            if (resolutionOrderInfo.UseStyleAfter && 0L != (long)flags)
+            if (resolutionOrderInfo.UseStyleAfter && 0L != flags)
                 uiRole.ResolveAppearance(ref target, ref flags, RoleState.Normal);
 
             // Built-in defaults fill only what no role or override supplied.
-            if (0L != (long)flags)
+            if (0L != flags)
                 this.MergeDefaultAppearance(ref target, ref flags);
         }
         #endregion // Base Class Override

@@ -276,7 +276,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		public override Border3DSide BorderSides
 		{
-			get { return (Border3DSide)0;}
+			get { return 0;}
 		}
 
 	}//end class PreNodeAreaUIElement

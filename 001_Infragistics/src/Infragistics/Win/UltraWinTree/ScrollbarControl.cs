@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinTree
 				ScrollBarLook look = tmp.GetScrollBarLookIfAllocated();
 
 				sbWidth = ScrollBarLook.GetVerticalScrollBarWidthResolved(
-					(System.Windows.Forms.Control)tmp,
+					tmp,
 					look,tmp.ComponentRole);
 			}
 			else
@@ -512,11 +512,11 @@ namespace Infragistics.Win.UltraWinTree
 					ScrollBarLook look = tmp.GetScrollBarLookIfAllocated();
 
 					vscrollWidth = ScrollBarLook.GetVerticalScrollBarWidthResolved(
-						(System.Windows.Forms.Control)tmp,
+						tmp,
 						look,tmp.ComponentRole);
 
 					hscrollHeight = ScrollBarLook.GetHorizontalScrollBarHeightResolved(
-						(System.Windows.Forms.Control)tmp,
+						tmp,
 						look,tmp.ComponentRole);
 				}
 				else
@@ -630,11 +630,11 @@ namespace Infragistics.Win.UltraWinTree
 						ScrollBarLook look = tmp.GetScrollBarLookIfAllocated();
 
 						vscrollWidth = ScrollBarLook.GetVerticalScrollBarWidthResolved(
-							(System.Windows.Forms.Control)tmp,
+							tmp,
 							look,tmp.ComponentRole);
 
 						hscrollHeight = ScrollBarLook.GetHorizontalScrollBarHeightResolved(
-							(System.Windows.Forms.Control)tmp,
+							tmp,
 							look,tmp.ComponentRole);
 					}
 					else

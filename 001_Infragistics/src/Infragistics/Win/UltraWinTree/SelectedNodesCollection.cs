@@ -205,7 +205,7 @@ namespace Infragistics.Win.UltraWinTree
 			}
 			finally
 			{
-				IDisposable d = enumerator as IDisposable;
+				IDisposable d = enumerator;
 				if ( d != null )
 					d.Dispose( );
 			}

@@ -278,7 +278,7 @@ namespace Infragistics.Win.UltraWinTree
             this.columnSet = columnSet;
             for ( int i = 0; i < this.Count; i++ )
             {
-                UltraTreeNodeColumn column = this[i] as UltraTreeNodeColumn;
+                UltraTreeNodeColumn column = this[i];
                 column.InitColumnSet(columnSet);
             }
         }
@@ -328,7 +328,7 @@ namespace Infragistics.Win.UltraWinTree
 				{
 					case "Count":
 						// Never lowers the capacity below the default of 5.
-						this.initialCapacity = Math.Max(this.initialCapacity, (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty(enumerator.Current, typeof(int), (int)this.initialCapacity));
+						this.initialCapacity = Math.Max(this.initialCapacity, (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty(enumerator.Current, typeof(int), this.initialCapacity));
 						break;
 					case TagSerializationName:
 						this.DeserializeTag(info, TagSerializationName);

@@ -211,7 +211,7 @@ namespace Infragistics.Win.UltraWinTree
             /// <param name="value">The object to look for.</param>
             bool IList.Contains(object value)
             {
-                return ((DisposableObjectCollectionBase)this).Contains( value );
+                return this.Contains( value );
             }
         
             /// <summary>

@@ -471,7 +471,7 @@ namespace Infragistics.Win.UltraWinTree
 					//
 					if (indexOfColumn < 0)
 					{
-						((SubObjectsCollectionBase)this).InternalRemove( i );
+						this.InternalRemove( i );
 							
 						// reset the index and go back a notch
 						//
@@ -479,7 +479,7 @@ namespace Infragistics.Win.UltraWinTree
 					}
 				    else if (indexOfColumn < i)
                     {
-                        ((SubObjectsCollectionBase)this).InternalRemove( i - 1 );
+                        this.InternalRemove( i - 1 );
                         // Removes the element before this one and steps back two, so the next pass
                         // reexamines the slot before the shifted cell.
                         i -= 2;
@@ -701,7 +701,7 @@ namespace Infragistics.Win.UltraWinTree
 				{
 					// Goes through the node's Cells indexer, which synchronizes and creates the
 					// cell on demand.
-					UltraTreeNodeCell uWCell = this.Node.Cells[ cellLayoutItem.OwningColumn ] as UltraTreeNodeCell;
+					UltraTreeNodeCell uWCell = this.Node.Cells[ cellLayoutItem.OwningColumn ];
 					if ( null != uWCell )
 					{
 						return uWCell.GetUiaProviderStub( );

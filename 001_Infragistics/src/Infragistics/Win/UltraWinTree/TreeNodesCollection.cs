@@ -2147,7 +2147,7 @@ namespace Infragistics.Win.UltraWinTree
 				if ( node.Key.Length > 0 )
 					this.ValidateKeyDoesNotExist( node.Key );
 				else if ( this.Contains( node ) )
-					return this.IndexOf( (IKeyedSubObject)node );
+					return this.IndexOf( node );
 
 				// Child keys are checked recursively too, so adding a subtree cannot bring in a
 				// key that is already used elsewhere in the control.
@@ -2621,7 +2621,7 @@ namespace Infragistics.Win.UltraWinTree
 					// node, the vertical scroll is reset to 0. This keeps the scroll position
 					// aligned with the first row.
 					if ( null == node.Parent && this.Control.VisibleNodesArray.Count > 0 
-						&& (object)nextVisibleNode == this.Control.VisibleNodesArray[0] 
+						&& nextVisibleNode == this.Control.VisibleNodesArray[0] 
 						&& this.Control.IsVerticalScrollShown )
 					{
 						this.Control.ScrollbarControl.VerticalScroll.Value = 0;
@@ -4172,7 +4172,7 @@ namespace Infragistics.Win.UltraWinTree
 					if ( useFirstNonNamedColumnSet && colTreeNameIsNothing )
 						return colSet;
 					else if ( ! useFirstNonNamedColumnSet && !colTreeNameIsNothing && colSet.Key.Length == this.DataMember.Length 
-						&& ( this.InternStrings ? (object)( (IKeyedSubObjectEx)colSet ).KeyLowercaseInterned == (object)string.Intern( this.DataMember.ToLower( System.Globalization.CultureInfo.CurrentCulture ) ) 
+						&& ( this.InternStrings ? ( (IKeyedSubObjectEx)colSet ).KeyLowercaseInterned == (object)string.Intern( this.DataMember.ToLower( System.Globalization.CultureInfo.CurrentCulture ) ) 
 							: String.Compare( colSet.Key, this.DataMember, true, System.Globalization.CultureInfo.CurrentCulture ) == 0 ) )
 					{
 						return colSet;

@@ -1073,11 +1073,11 @@ namespace Infragistics.Win.UltraWinTree
 
 			// the speed range for the drag scroll; this number represents the amount that
 			// the drag scroll will be decreased.
-			double scrollRange = Math.Log( (double)(scrollSpeedLimit / avgDragSpeed) );
+			double scrollRange = Math.Log(scrollSpeedLimit / avgDragSpeed );
 
 			// Dividing by zero is possible when the viewable area is under three pixels tall; the
 			// resulting infinity makes the interval 0, which the floor below raises to 1.
-			double proportion = (double)distanceFromOrigin / (double)viewHeight;			
+			double proportion = distanceFromOrigin / (double)viewHeight;			
 			proportion = Math.Abs( proportion * scrollRange );
 
 			// apply the scroll range to the scroll limit. The proportion will scale 

@@ -359,7 +359,7 @@ namespace Infragistics.Win.UltraWinTree
 						// Display a standard message box containing the error
 						String msg = SR.GetString("PasteErrorMessage", exception.Message);
 						String caption =  SR.GetString("PasteErrorMessageCaption");
-						UltraMessageBoxManager.Show(this as IWin32Window, msg, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						UltraMessageBoxManager.Show(this, msg, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				}
 			}
@@ -1243,7 +1243,7 @@ namespace Infragistics.Win.UltraWinTree
 
 			for ( int i = 0; i < count; i++ )
 			{
-				UltraTreeNode childNode = nodesColl[ i ] as UltraTreeNode;
+				UltraTreeNode childNode = nodesColl[ i ];
 
 				GetAssociatedNodes( ref list, childNode, columnSet );				
 			}

@@ -819,7 +819,7 @@ namespace Infragistics.Win.UltraWinTree
 				UIRole roleInfo = role != null ? role.GetRole( UltraTreeRoleInfo.ToInteger( UltraTreeApplicationStylingRole.TreeControlArea ) ) : null;
 				// Without a role the style value is zero, taken as a border style through the
 				// cast.
-				UIElementBorderStyle styleBefore = (UIElementBorderStyle)( roleInfo != null ? roleInfo.BorderStyle : 0 );
+				UIElementBorderStyle styleBefore = roleInfo != null ? roleInfo.BorderStyle : 0;
 				
 				UIElementBorderStyle style = this.BorderStyle;
 
@@ -1010,7 +1010,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				// Make sure the appearance is different
 				//
-				if ( null == this.appearanceHolder || !this.appearanceHolder.HasAppearance || (object)value != (object)this.appearanceHolder.Appearance )
+				if ( null == this.appearanceHolder || !this.appearanceHolder.HasAppearance || value != this.appearanceHolder.Appearance )
 				{
 					if ( null == this.appearanceHolder )
 					{

@@ -454,7 +454,7 @@ namespace Infragistics.Win.UltraWinTree
             else if (selectedNodes.Count > 0)
             {
                 foreach (UltraTreeNode node in selectedNodes)
-                    list.Add((ISelectableItem)node);
+                    list.Add(node);
             }
 
             return true;

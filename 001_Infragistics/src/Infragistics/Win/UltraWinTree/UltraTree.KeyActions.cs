@@ -196,11 +196,11 @@ namespace Infragistics.Win.UltraWinTree
                             // The second argument differs by whether Ctrl is held.
                             if ((System.Windows.Forms.Control.ModifierKeys & System.Windows.Forms.Keys.Control) != System.Windows.Forms.Keys.Control)
                             {
-                                InternalSelectItem((Infragistics.Shared.ISelectableItem)ActiveNode, true, false);
+                                InternalSelectItem(ActiveNode, true, false);
                             }
                             else
                             {
-                                InternalSelectItem((Infragistics.Shared.ISelectableItem)ActiveNode, false, false);
+                                InternalSelectItem(ActiveNode, false, false);
                             }
                         }
                         return null;

@@ -743,7 +743,7 @@ namespace Infragistics.Win.UltraWinTree
 
         internal UltraTreeNode GetNewActiveNodeAfterDeletion(UltraTreeNode node, bool checkSelected)
         {
-            UltraTreeNode originalNode = node as UltraTreeNode;
+            UltraTreeNode originalNode = node;
 
             // The recursion climbs through Parent, so reaching past the root returns null and ends
             // the search.
@@ -1321,7 +1321,7 @@ namespace Infragistics.Win.UltraWinTree
                 //
                 if (e.KeyCode == Keys.Space)
                 {
-                    SpecialKeys specialKeys = (SpecialKeys)0;
+                    SpecialKeys specialKeys = 0;
 
                     if (e.Control)
                         specialKeys |= SpecialKeys.Ctrl;

@@ -830,7 +830,7 @@ namespace Infragistics.Win.UltraWinTree
 						throw new System.ArgumentException( SR.GetString("LE_ArgumentException_32") );
 				}
 
-				if ( ( (object)value ) != ( (object)this.InternalTopNode ) )
+				if ( value != this.InternalTopNode )
 				{
 
 					// While the user is dragging the vertical scrollbar, the scrollbar already
@@ -1094,7 +1094,7 @@ namespace Infragistics.Win.UltraWinTree
 						// Only allow the edit to remain active if the user clicked on
 						// the node that is being edited
 						//
-						if ( nodeSelectableAreaUIElement == null || targetNode != (object)this.ActiveNode )
+						if ( nodeSelectableAreaUIElement == null || targetNode != this.ActiveNode )
 						{
 							UltraTreeNode node;
 
@@ -1116,7 +1116,7 @@ namespace Infragistics.Win.UltraWinTree
 					
 					if ( nodeSelectableAreaUIElement != null )
 					{
-						if ( targetNode != (object)this.ActiveNode || ! isActiveNodeEditing )
+						if ( targetNode != this.ActiveNode || ! isActiveNodeEditing )
 						{
 							// If the mouse is down on the text of a selected node, allow the
 							// timer to start on the first click when neither ctrl nor shift are down.

@@ -1607,7 +1607,7 @@ namespace Infragistics.Win.UltraWinTree
 					this.sortedColumns.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
-				return (SortedColumnsCollection)this.sortedColumns;
+				return this.sortedColumns;
 			}
 		}
 

@@ -67,7 +67,7 @@ namespace Infragistics.Win.UltraWinTree
 				// Re-apply the sorting if the column has sorting enabled.
 				// 
 				SortType sortType = null != owningControl && null != column
-					? (SortType)column.SettingsResolved.SortType : SortType.None;
+					? column.SettingsResolved.SortType : SortType.None;
 
 				// Any value change dirties the sort of every nodes collection tied to the column
 				// set, because this node may now be out of order.
@@ -210,7 +210,7 @@ namespace Infragistics.Win.UltraWinTree
 			// Also need to check the settings on the cell.
 			//
 			UltraTreeNodeCell dataColumnCell = this.Cells.HasCell( column ) ? this.Cells[ column ] : null;
-			EmbeddableEditorBase editor = ( (UltraTreeNodeColumn)column ).SettingsResolved.GetEditor( dataColumnCell );
+			EmbeddableEditorBase editor = column.SettingsResolved.GetEditor( dataColumnCell );
 
             object objectOwner = null;			
 			// A cell-level settings object, when one exists, is passed as owner context so
@@ -220,7 +220,7 @@ namespace Infragistics.Win.UltraWinTree
 			else
 				objectOwner = column;
 
-			string text = editor.DataValueToText( value, (EmbeddableEditorOwnerBase)column.EditorOwner, objectOwner );
+			string text = editor.DataValueToText( value, column.EditorOwner, objectOwner );
 
 			return text;
 		}

@@ -94,7 +94,7 @@ namespace Infragistics.Win.UltraWinTree
             TreeNodesCollection targetNodes = relativeNode.Parent == null
                 ? relativeNode.Control.Nodes
                 : relativeNode.Parent.Nodes;
-            int newIndex = targetNodes.IndexOf((IKeyedSubObject)relativeNode);
+            int newIndex = targetNodes.IndexOf(relativeNode);
 
             if (Control != null)
                 Control.UIElement.VerifyChildElements();
@@ -201,15 +201,15 @@ namespace Infragistics.Win.UltraWinTree
                     // anywhere.
                     InternalSetOwningControl(newNodesCollection.Control, newParent);
                     if (newNodesCollection.ParentNode == null)
-                        newNodesCollection.Control.Nodes.Insert(index, (object)this);
+                        newNodesCollection.Control.Nodes.Insert(index, this);
                     else
-                        newNodesCollection.ParentNode.Nodes.Insert(index, (object)this);
+                        newNodesCollection.ParentNode.Nodes.Insert(index, this);
                 }
             }
             else
             {
                 InternalSetOwningControl(newParent.Control, newParent);
-                newParent.Nodes.Insert(index, (object)this);
+                newParent.Nodes.Insert(index, this);
             }
 
             // A collection without a control has no top node. A node inserted

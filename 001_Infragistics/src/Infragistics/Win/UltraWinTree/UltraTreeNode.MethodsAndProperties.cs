@@ -620,7 +620,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				// This is the node's own flag; EnabledResolved also checks the control and
 				// ancestors.
-				return (bool) this.enabled;
+				return this.enabled;
 			}
 			set
 			{
@@ -703,7 +703,7 @@ namespace Infragistics.Win.UltraWinTree
 		[ LocalizedCategory("LC_Data") ]
 		public virtual bool Selected
 		{
-			get{ return (bool)this.selected; }
+			get{ return this.selected; }
 			set
 			{
                 // A node with no control cannot change selection, and the set is ignored.

@@ -508,7 +508,7 @@ namespace Infragistics.Win.UltraWinTree
 				// population while the control is going away.
 				for ( int i = 0; i < this.nodes.ListCount; i++ )
 				{
-					UltraTreeNode childNode = (UltraTreeNode)this.nodes.GetNodeWithoutVerification( i );
+					UltraTreeNode childNode = this.nodes.GetNodeWithoutVerification( i );
 
 					childNode.ResetControl( );
 				}

@@ -176,7 +176,7 @@ namespace Infragistics.Win.UltraWinTree
 				// here going forward from the first item.
 				FragmentUIAProviderStub firstChildStub = this.GetRelatedLayoutItemUiaProviderStub(null, true);
 				if (firstChildStub != null)
-					return (IRawElementProviderFragment)firstChildStub.Provider;
+					return firstChildStub.Provider;
 
 				return null;
 			} 
@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinTree
 				// visible header is returned.
 				FragmentUIAProviderStub lastChildStub = this.GetRelatedLayoutItemUiaProviderStub(null, false);
 				if (lastChildStub != null)
-					return (IRawElementProviderFragment)lastChildStub.Provider;
+					return lastChildStub.Provider;
 
 				return null;
 			} 
@@ -378,7 +378,7 @@ namespace Infragistics.Win.UltraWinTree
 			public override IRawElementProviderFragment GetParent()
 			{
 				// The header area sits in the automation tree under the node's own provider.
-				return (IRawElementProviderFragment)this.Node.GetUiaProviderStub().Provider;
+				return this.Node.GetUiaProviderStub().Provider;
 			}
 
 			public override IRawElementProviderFragment NavigateChildren(FragmentUIAProviderStub childStub, bool forward)

@@ -919,7 +919,7 @@ namespace Infragistics.Win.UltraWinTree
                         // Use the editor's DataValueToText method instead of calling ToString on the cell value.
                         // 
                         EmbeddableEditorBase editor = col.SettingsResolved.Editor;
-                        strVal = editor.DataValueToText( val, (EmbeddableEditorOwnerBase)col.EditorOwner, col );
+                        strVal = editor.DataValueToText( val, col.EditorOwner, col );
 
 						return strVal;
 					}

@@ -808,7 +808,7 @@ namespace Infragistics.Win.UltraWinTree
                         // column at either end, or one not found, which gives an index of -1 and
                         // then 0 or -2, can land outside the range and return null. For example,
                         // index 0 with Previous gives -1, which returns null.
-                        int index = columnSet.VisibleColumns.IndexOf((Infragistics.Shared.IKeyedSubObject)cell.Column);
+                        int index = columnSet.VisibleColumns.IndexOf(cell.Column);
                         if (navdir == System.Windows.Forms.AccessibleNavigation.Next)
                         {
                             index = index + 1;

@@ -462,7 +462,7 @@ namespace Infragistics.Win.UltraWinTree
             
             // GetEmbeddableElement receives the reused element, or null when none was found, and
             // returns the element to position below.
-            embeddableElement = editor.GetEmbeddableElement((UIElement)this, column.EditorOwner, 
+            embeddableElement = editor.GetEmbeddableElement(this, column.EditorOwner, 
                 this, 				
                 showEditorButton,
                 showEditorButton,

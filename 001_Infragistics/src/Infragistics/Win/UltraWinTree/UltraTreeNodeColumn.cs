@@ -1725,7 +1725,7 @@ namespace Infragistics.Win.UltraWinTree
 				// column, so IndexOf returns 2.
 				if ( !( this.cachedIndex >= 0 && this.cachedIndex < cols.Count && cols[this.cachedIndex] == this ) )
 				{
-                    this.cachedIndex = cols.IndexOf( (Infragistics.Shared.IKeyedSubObject)this );
+                    this.cachedIndex = cols.IndexOf( this );
 				}
 
 				return this.cachedIndex;

@@ -130,7 +130,7 @@ namespace Infragistics.Win.UltraWinTree
 
         private IAdjustableLayoutItem AdjustableLayoutItem
         {
-            get { return this.column as IAdjustableLayoutItem; }
+            get { return this.column; }
         }
         #endregion Private Properties
 

@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinTree
 			if ( roleStates == null )
 				throw new ArgumentNullException();
 
-			RoleState retVal = (RoleState)0L;
+			RoleState retVal = 0L;
 
 			for ( int i = 0; i < roleStates.Length; ++i )
 				retVal |= roleStates[i];

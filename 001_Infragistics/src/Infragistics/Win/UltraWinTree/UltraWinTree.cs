@@ -546,7 +546,7 @@ namespace Infragistics.Win.UltraWinTree
 
 		bool System.Collections.IList.Contains(Object value)
 		{
-			return ((DisposableObjectCollectionBase)this).Contains(value);
+			return this.Contains(value);
 		}
 
 		#endregion IList Impl

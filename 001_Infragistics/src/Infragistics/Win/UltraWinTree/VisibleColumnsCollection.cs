@@ -341,7 +341,7 @@ namespace Infragistics.Win.UltraWinTree
         
         bool IList.Contains(object value) 
         {
-			return ((DisposableObjectCollectionBase)this).Contains( value );
+			return this.Contains( value );
         }
 
         #endregion // IList

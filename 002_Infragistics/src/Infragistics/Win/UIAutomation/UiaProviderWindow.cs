@@ -58,7 +58,7 @@ namespace Infragistics.Win.UIAutomation
 					if ( this.uiaProvider.UIAutomationProvider != null )
 					{
 						Utilities.VerifyAutomationCache( );
-						msg.Result = AutomationInteropProvider.ReturnRawElementProvider( msg.HWnd, msg.WParam, msg.LParam, (IRawElementProviderSimple)this.uiaProvider.UIAutomationProvider );
+						msg.Result = AutomationInteropProvider.ReturnRawElementProvider( msg.HWnd, msg.WParam, msg.LParam, this.uiaProvider.UIAutomationProvider );
 						return;
 					}
 				}

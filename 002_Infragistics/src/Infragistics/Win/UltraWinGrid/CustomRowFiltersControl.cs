@@ -467,7 +467,7 @@ namespace Infragistics.Win.UltraWinGrid
 							// Blanks stands for DBNull, empty string and null
 							this.columnFilter.FilterConditions.Add( comparisonOperator, System.DBNull.Value );
 							this.columnFilter.FilterConditions.Add( comparisonOperator, "" );
-							this.columnFilter.FilterConditions.Add( comparisonOperator, (SpecialFilterOperand)null );
+							this.columnFilter.FilterConditions.Add( comparisonOperator, null );
 						}
 						else if ( operand is SpecialOperandClass )
 						{
@@ -1667,8 +1667,8 @@ namespace Infragistics.Win.UltraWinGrid
 			// 
 			// flowLayoutPanel1
 			// 
-			this.flowLayoutPanel1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+			this.flowLayoutPanel1.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.flowLayoutPanel1.Controls.Add(this.applyLabel1);
 			this.flowLayoutPanel1.Controls.Add(this.logicalOperatorCombo);
 			this.flowLayoutPanel1.Controls.Add(this.applyLabel2);
@@ -1710,7 +1710,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// 
 			// okButton
 			// 
-			this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.okButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.okButton.Enabled = false;
 			this.okButton.Location = new System.Drawing.Point(388, 128);
@@ -1722,7 +1722,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// 
 			// cancelButton
 			// 
-			this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.cancelButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.cancelButton.Location = new System.Drawing.Point(478, 128);
 			this.cancelButton.Name = "cancelButton";
@@ -1744,9 +1744,9 @@ namespace Infragistics.Win.UltraWinGrid
 			// 
 			// gridPanel
 			// 
-			this.gridPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this.gridPanel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.gridPanel.BackColor = System.Drawing.Color.Transparent;
 			this.gridPanel.Location = new System.Drawing.Point(99, 43);
 			this.gridPanel.Name = "gridPanel";

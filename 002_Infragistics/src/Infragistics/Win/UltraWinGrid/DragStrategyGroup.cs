@@ -281,7 +281,7 @@ namespace Infragistics.Win.UltraWinGrid
 						// only include same-band groups that are selected
 						//
 						if ( null != gHeader && gHeader.Selected )
-							dragItems.Add( (HeaderBase)gHeader );
+							dragItems.Add( gHeader );
 					}
 				}
 			}

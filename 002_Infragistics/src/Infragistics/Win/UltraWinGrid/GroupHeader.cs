@@ -1209,7 +1209,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		ILayoutGroup ILayoutChildItem.GetDropGroup(GridBagLayoutDragStrategy.DropLocation dropLocation)
 		{
-			ILayoutChildItem gridBagLayoutChildItem = ((ILayoutChildItem)this);
+			ILayoutChildItem gridBagLayoutChildItem = this;
 			LabelPosition labelPos = this.Group.RowLayoutGroupInfo.LabelPositionResolved;
 
 			// A drop on the side facing away from the label goes into this header's own group.

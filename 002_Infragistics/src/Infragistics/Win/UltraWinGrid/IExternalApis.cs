@@ -391,7 +391,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// Group-by rows have no cells, so the row itself is the external context for them.
 			if ( null != row )
-				return row.IsGroupByRow ? (object)row : row.Cells[this.Column];
+				return row.IsGroupByRow ? row : row.Cells[this.Column];
 
 			return null;
 		}

@@ -695,8 +695,8 @@ namespace Infragistics.Win.UltraWinGrid
 				case ColumnStyle.Edit:
 				case ColumnStyle.EditButton:
 					editor = ! this.HasMask || this.IsCellMultiLine
-						? (EmbeddableEditorBase)this.Layout.EditorWithText
-						: (EmbeddableEditorBase)this.Layout.EditorWithMask;
+						? this.Layout.EditorWithText
+						: this.Layout.EditorWithMask;
 					break;
 				case ColumnStyle.CheckBox:
 					editor = this.Layout.CheckEditor;

@@ -1076,7 +1076,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					// Don't change the value of the row that is just becoming checked - row
 					//
-					if ( (object)row != currentRow )
+					if ( row != currentRow )
 					{
 						isRadioButton = GetCellRadioButtonState( currentRow, this, out value );
 

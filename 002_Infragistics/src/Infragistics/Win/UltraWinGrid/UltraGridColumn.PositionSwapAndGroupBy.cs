@@ -1409,7 +1409,7 @@ namespace Infragistics.Win.UltraWinGrid {
             int nRows = PerformAutoSizeType.AllRowsInBand == autoSizeType 
                 ? 0 : -1;
 
-            this.PerformAutoResizeHelper((RowsCollection)null, nRows, true, includeHeader, true);
+            this.PerformAutoResizeHelper(null, nRows, true, includeHeader, true);
         }
 
         /// <summary>

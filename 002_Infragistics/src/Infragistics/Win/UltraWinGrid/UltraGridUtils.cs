@@ -415,7 +415,7 @@ namespace Infragistics.Win.UltraWinGrid
         protected override void InitAppearance( ref AppearanceData appData, ref AppearancePropFlags flags )
         {
             // If the context holds no grid layout, only the base appearance applies.
-            UltraGridLayout layout = this.Layout as UltraGridLayout;
+            UltraGridLayout layout = this.Layout;
 
             if ( layout != null )
             {

@@ -66,7 +66,7 @@ namespace Infragistics.Win.AppStyling.Runtime
         /// </summary>
         private void SetApplicationStyleLibraryDialogOnChildControls()
         {
-            SetApplicationStyleLibraryDialogOnChildControls((Control)this);
+            SetApplicationStyleLibraryDialogOnChildControls(this);
             // The cast yields null when the override returns an array of the wider element type.
             // In that case the second pass does nothing.
             SetApplicationStyleLibraryDialogOnChildControls(GetAppStylingControls() as AppStylerDialogDependentControlBase[]);

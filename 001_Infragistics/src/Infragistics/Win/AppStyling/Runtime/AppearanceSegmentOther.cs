@@ -148,11 +148,11 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// uneAlphaLevel
 			// 
-			this.uneAlphaLevel.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+			this.uneAlphaLevel.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0);
 			this.uneAlphaLevel.Location = new System.Drawing.Point(14, 20);
 			this.uneAlphaLevel.MaskInput = "nnn";
-			this.uneAlphaLevel.MaxValue = ((object)(255));
-			this.uneAlphaLevel.MinValue = ((object)(0));
+			this.uneAlphaLevel.MaxValue = 255;
+			this.uneAlphaLevel.MinValue = 0;
 			this.uneAlphaLevel.Name = "uneAlphaLevel";
 			this.uneAlphaLevel.Size = new System.Drawing.Size(64, 23);
 			this.uneAlphaLevel.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;

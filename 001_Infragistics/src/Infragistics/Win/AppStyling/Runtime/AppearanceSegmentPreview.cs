@@ -97,7 +97,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             this.lblDisabledSolid.BorderStyleOuter = Infragistics.Win.UIElementBorderStyle.Solid;
             this.lblDisabledSolid.Enabled = false;
-            this.lblDisabledSolid.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblDisabledSolid.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblDisabledSolid.Location = new System.Drawing.Point(3, 53);
             this.lblDisabledSolid.Name = "lblDisabledSolid";
             this.lblDisabledSolid.Size = new System.Drawing.Size(64, 24);
@@ -107,7 +107,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // lblEnabledSolid
             // 
             this.lblEnabledSolid.BorderStyleOuter = Infragistics.Win.UIElementBorderStyle.Solid;
-            this.lblEnabledSolid.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblEnabledSolid.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblEnabledSolid.Location = new System.Drawing.Point(3, 23);
             this.lblEnabledSolid.Name = "lblEnabledSolid";
             this.lblEnabledSolid.Size = new System.Drawing.Size(64, 24);
@@ -145,7 +145,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             this.lblDisabled3d.BorderStyleOuter = Infragistics.Win.UIElementBorderStyle.Raised;
             this.lblDisabled3d.Enabled = false;
-            this.lblDisabled3d.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblDisabled3d.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblDisabled3d.Location = new System.Drawing.Point(3, 53);
             this.lblDisabled3d.Name = "lblDisabled3d";
             this.lblDisabled3d.Size = new System.Drawing.Size(64, 24);
@@ -155,7 +155,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // lblEnabled3d
             // 
             this.lblEnabled3d.BorderStyleOuter = Infragistics.Win.UIElementBorderStyle.Raised;
-            this.lblEnabled3d.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblEnabled3d.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblEnabled3d.Location = new System.Drawing.Point(3, 23);
             this.lblEnabled3d.Name = "lblEnabled3d";
             this.lblEnabled3d.Size = new System.Drawing.Size(64, 24);
@@ -175,7 +175,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // AppearanceSegmentPreview
             // 
-            this.BackgroundImage = ((System.Drawing.Image)(((System.Drawing.Bitmap)(resources.GetObject("$this.BackgroundImage")))));
+            this.BackgroundImage = ((System.Drawing.Bitmap)(resources.GetObject("$this.BackgroundImage")));
             this.Controls.Add(this.grp3D);
             this.Controls.Add(this.grpPreview);
             this.Name = "AppearanceSegmentPreview";

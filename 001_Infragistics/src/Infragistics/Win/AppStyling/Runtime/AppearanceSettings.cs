@@ -143,7 +143,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 	        // Only changes raised by this wrapper's own appearance are copied back to the info.
 	        if (propChangeInfo.Source == this.appearance)
 	        {
-	            this.info.InitializeFrom((AppearanceBase)this.appearance);
+	            this.info.InitializeFrom(this.appearance);
 	        }
 
 	    }

@@ -166,7 +166,7 @@ namespace Infragistics.Win.AppStyling.Runtime
         /// Returns or sets the <see cref="StyleSetSettings.Key"/> of the default <see cref="StyleSetSettings"/> 
         /// </summary>
 		[TypeConverter(typeof(DefaultStyleSetNameConverter))]
-		[DefaultValue((string)null)]
+		[DefaultValue(null)]
         public String DefaultStyleSet
         {
 			// The getter goes through Info and the setter through the field; both reach the same

@@ -47,7 +47,7 @@ namespace Infragistics.Win.AppStyling.Runtime {
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(ChunkContainer));
-			this.BackgroundImage = (System.Drawing.Image)(((System.Drawing.Bitmap)(resources.GetObject("$this.BackgroundImage"))));
+			this.BackgroundImage = ((System.Drawing.Bitmap)(resources.GetObject("$this.BackgroundImage")));
 			this.Name = "ChunkContainer";
 			this.Size = new System.Drawing.Size(864, 248);
             this.Resize += new System.EventHandler(this.ChunkContainer_Resize);

@@ -86,7 +86,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // btnOK
             // 
-            this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             appearance1.BorderColor = System.Drawing.Color.Transparent;
             appearance1.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance1.ImageBackground = ((System.Drawing.Bitmap)(resources.GetObject("appearance1.ImageBackground")));
@@ -115,7 +115,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // btnCancel
             // 
-            this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             appearance4.BorderColor = System.Drawing.Color.Transparent;
             appearance4.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance4.ImageBackground = ((System.Drawing.Bitmap)(resources.GetObject("appearance4.ImageBackground")));
@@ -145,8 +145,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // lblResourceName
             // 
-            this.lblResourceName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblResourceName.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.lblResourceName.Location = new System.Drawing.Point(16, 8);
             this.lblResourceName.Name = "lblResourceName";
             this.lblResourceName.Size = new System.Drawing.Size(376, 16);
@@ -155,8 +155,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // txtResourceName
             // 
-            this.txtResourceName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtResourceName.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.txtResourceName.Location = new System.Drawing.Point(16, 24);
             this.txtResourceName.Name = "txtResourceName";
             this.txtResourceName.Size = new System.Drawing.Size(376, 21);
@@ -164,8 +164,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // chkPromote
             // 
-            this.chkPromote.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.chkPromote.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.chkPromote.Checked = true;
             this.chkPromote.CheckState = System.Windows.Forms.CheckState.Checked;
             this.chkPromote.Location = new System.Drawing.Point(16, 64);

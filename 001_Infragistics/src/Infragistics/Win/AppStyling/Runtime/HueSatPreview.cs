@@ -131,11 +131,11 @@ namespace Infragistics.Win.AppStyling.Runtime
             Int32 i;
             for (i = 0; i < colors.Length; i++)
             {
-                light = (Single)i / (Single)count;
+                light = i / (Single)count;
                 colors[i] = XPItemColor.ColorFromHLS(hue, light, sat);
             }
 
-            Single halfStep = (Single)width / (Single)(count - 1);
+            Single halfStep = width / (Single)(count - 1);
             Single startY = 0.0f;
             Single height = ctrl.Height;
 

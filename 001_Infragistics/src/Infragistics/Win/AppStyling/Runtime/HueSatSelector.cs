@@ -113,7 +113,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // pnlMain
             // 
-            this.pnlMain.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(200)))), ((int)(((byte)(202)))), ((int)(((byte)(206)))));
+            this.pnlMain.BackColor = System.Drawing.Color.FromArgb(((byte)(200)), ((byte)(202)), ((byte)(206)));
             this.pnlMain.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlMain.Controls.Add(this.grpPalette);
             this.pnlMain.Controls.Add(this.upbDivider);
@@ -131,10 +131,10 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // grpPalette
             // 
-            this.grpPalette.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.grpPalette.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-            appearance.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            | System.Windows.Forms.AnchorStyles.Right);
+            appearance.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             this.grpPalette.Appearance = appearance;
             this.grpPalette.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.None;
             this.grpPalette.Controls.Add(this.btnOK);
@@ -148,15 +148,15 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // btnOK
             // 
-            this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             appearance2.BorderColor = System.Drawing.Color.Transparent;
-            appearance2.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            appearance2.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             appearance2.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance2.ImageBackground")));
             appearance2.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
             appearance2.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
             this.btnOK.Appearance = appearance2;
             this.btnOK.ButtonStyle = Infragistics.Win.UIElementButtonStyle.FlatBorderless;
-            this.btnOK.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnOK.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             appearance3.BorderColor = System.Drawing.Color.Transparent;
             appearance3.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance3.ImageBackground")));
             appearance3.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
@@ -178,8 +178,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // lblInitialize
             // 
-            this.lblInitialize.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblInitialize.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             appearance5.FontData.BoldAsString = "True";
             appearance5.FontData.Name = "Trebuchet MS";
             appearance5.FontData.SizeInPoints = 9.5F;
@@ -194,7 +194,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // _tcsddInitializeColorPlaceHolder
             // 
-            this._tcsddInitializeColorPlaceHolder.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this._tcsddInitializeColorPlaceHolder.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this._tcsddInitializeColorPlaceHolder.Location = new System.Drawing.Point(151+10, 6);
             this._tcsddInitializeColorPlaceHolder.Name = "_tcsddInitializeColorPlaceHolder";
             this._tcsddInitializeColorPlaceHolder.Size = new System.Drawing.Size(39, 26);
@@ -212,13 +212,13 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // ultraLabel1
             // 
-            this.ultraLabel1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.ultraLabel1.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             appearance7.BackColor = System.Drawing.Color.Transparent;
             appearance7.FontData.BoldAsString = "True";
             appearance7.FontData.Name = "Trebuchet MS";
             appearance7.FontData.SizeInPoints = 9.5F;
-            appearance7.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            appearance7.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             appearance7.TextHAlignAsString = "Left";
             appearance7.TextVAlignAsString = "Middle";
             this.ultraLabel1.Appearance = appearance7;
@@ -230,9 +230,9 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // _hueSatPreviewPlaceholder
             // 
-            this._hueSatPreviewPlaceholder.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-            this._hueSatPreviewPlaceholder.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(200)))), ((int)(((byte)(202)))), ((int)(((byte)(206)))));
+            this._hueSatPreviewPlaceholder.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
+            this._hueSatPreviewPlaceholder.BackColor = System.Drawing.Color.FromArgb(((byte)(200)), ((byte)(202)), ((byte)(206)));
             this._hueSatPreviewPlaceholder.Location = new System.Drawing.Point(8, 169);
             this._hueSatPreviewPlaceholder.Name = "_hueSatPreviewPlaceholder";
             this._hueSatPreviewPlaceholder.Size = new System.Drawing.Size(278, 24);
@@ -240,8 +240,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // _tbSaturationTrackBarPlaceholder
             // 
-            this._tbSaturationTrackBarPlaceholder.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this._tbSaturationTrackBarPlaceholder.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             this._tbSaturationTrackBarPlaceholder.Location = new System.Drawing.Point(8, 106);
             this._tbSaturationTrackBarPlaceholder.Name = "_tbSaturationTrackBarPlaceholder";
             this._tbSaturationTrackBarPlaceholder.Size = new System.Drawing.Size(278, 24);
@@ -249,8 +249,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // _tbHueTrackBarPlaceHolder
             // 
-            this._tbHueTrackBarPlaceHolder.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this._tbHueTrackBarPlaceHolder.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             this._tbHueTrackBarPlaceHolder.Location = new System.Drawing.Point(8, 57);
             this._tbHueTrackBarPlaceHolder.Name = "_tbHueTrackBarPlaceHolder";
             this._tbHueTrackBarPlaceHolder.Size = new System.Drawing.Size(278, 24);
@@ -258,13 +258,13 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // lblHue
             // 
-            this.lblHue.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblHue.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             appearance8.BackColor = System.Drawing.Color.Transparent;
             appearance8.FontData.BoldAsString = "True";
             appearance8.FontData.Name = "Trebuchet MS";
             appearance8.FontData.SizeInPoints = 9.5F;
-            appearance8.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            appearance8.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             this.lblHue.Appearance = appearance8;
             this.lblHue.Location = new System.Drawing.Point(8, 37);
             this.lblHue.Name = "lblHue";
@@ -274,13 +274,13 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // lblSaturation
             // 
-            this.lblSaturation.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblSaturation.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             appearance9.BackColor = System.Drawing.Color.Transparent;
             appearance9.FontData.BoldAsString = "True";
             appearance9.FontData.Name = "Trebuchet MS";
             appearance9.FontData.SizeInPoints = 9.5F;
-            appearance9.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            appearance9.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             this.lblSaturation.Appearance = appearance9;
             this.lblSaturation.Location = new System.Drawing.Point(8, 86);
             this.lblSaturation.Name = "lblSaturation";

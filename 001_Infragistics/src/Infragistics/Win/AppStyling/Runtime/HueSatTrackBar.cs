@@ -316,7 +316,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
             // Get the current position as a percentage of the width
             //
-            double percent = ((double) x - (double) this.MinZone) / (double) this.MidZone;
+            double percent = (x - (double) this.MinZone) / this.MidZone;
 
             // Calculate the current value
             //
@@ -331,7 +331,7 @@ namespace Infragistics.Win.AppStyling.Runtime
         {
             // Calculate the position in percentage terms on the track
             //
-            double percent = (double) (this.mValue - this.Minimum) / (double) this.Range;
+            double percent = (this.mValue - this.Minimum) / (double) this.Range;
 
             // Convert the percentage to a pixel count
             //

@@ -48,7 +48,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
         public int Add( System.Drawing.Color color )
         {
-            return this.List.Add( (object)color );
+            return this.List.Add( color );
         }
 
         public System.Drawing.Color this[ int index ]

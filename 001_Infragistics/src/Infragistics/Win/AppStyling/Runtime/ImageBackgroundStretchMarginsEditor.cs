@@ -80,9 +80,9 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // pnlContainer
             // 
-            this.pnlContainer.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.pnlContainer.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
             this.pnlContainer.Controls.AddRange(new System.Windows.Forms.Control[] {
                                                                                        this.pnlOuter,
                                                                                        this.pnlScrollBarH,
@@ -145,8 +145,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // usbVertical
             // 
-            this.usbVertical.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left)));
+            this.usbVertical.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left);
             this.usbVertical.AutoDisable = true;
             this.usbVertical.AutoSize = true;
             this.usbVertical.Name = "usbVertical";
@@ -164,7 +164,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.uneLeft.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.uneLeft.Location = new System.Drawing.Point(8, 128);
             this.uneLeft.MaskInput = "nnnn";
-            this.uneLeft.MinValue = ((object)(0));
+            this.uneLeft.MinValue = 0;
             this.uneLeft.Name = "uneLeft";
             this.uneLeft.Size = new System.Drawing.Size(64, 21);
             this.uneLeft.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
@@ -177,7 +177,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.uneTop.Anchor = System.Windows.Forms.AnchorStyles.Top;
             this.uneTop.Location = new System.Drawing.Point(188, 8);
             this.uneTop.MaskInput = "nnnn";
-            this.uneTop.MinValue = ((object)(0));
+            this.uneTop.MinValue = 0;
             this.uneTop.Name = "uneTop";
             this.uneTop.Size = new System.Drawing.Size(64, 21);
             this.uneTop.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
@@ -190,7 +190,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.uneRight.Anchor = System.Windows.Forms.AnchorStyles.Right;
             this.uneRight.Location = new System.Drawing.Point(336, 120);
             this.uneRight.MaskInput = "nnnn";
-            this.uneRight.MinValue = ((object)(0));
+            this.uneRight.MinValue = 0;
             this.uneRight.Name = "uneRight";
             this.uneRight.Size = new System.Drawing.Size(64, 21);
             this.uneRight.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
@@ -203,7 +203,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.uneBottom.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.uneBottom.Location = new System.Drawing.Point(180, 256);
             this.uneBottom.MaskInput = "nnnn";
-            this.uneBottom.MinValue = ((object)(0));
+            this.uneBottom.MinValue = 0;
             this.uneBottom.Name = "uneBottom";
             this.uneBottom.Size = new System.Drawing.Size(64, 21);
             this.uneBottom.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
@@ -213,7 +213,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // ImageBackgroundStretchMarginsEditor
             // 
-            this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(197)), ((System.Byte)(199)), ((System.Byte)(203)));
+            this.BackColor = System.Drawing.Color.FromArgb(197, 199, 203);
             this.Controls.AddRange(new System.Windows.Forms.Control[] {
                                                                           this.uneBottom,
                                                                           this.uneRight,
@@ -308,12 +308,12 @@ namespace Infragistics.Win.AppStyling.Runtime
 
 		private decimal NormalizeValue( int min, int max, int val )
 		{
-			decimal decVal = (decimal)val;
+			decimal decVal = val;
 
-			if ( decVal > (decimal)max )
-				decVal = (decimal)max;
-			else if ( decVal < (decimal)min )
-				decVal = (decimal)min;
+			if ( decVal > max )
+				decVal = max;
+			else if ( decVal < min )
+				decVal = min;
 
 			return decVal;
 		}

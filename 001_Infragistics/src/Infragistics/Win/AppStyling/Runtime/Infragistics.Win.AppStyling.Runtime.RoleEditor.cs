@@ -134,17 +134,17 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			appearance.BackColor = System.Drawing.Color.Transparent;
 			appearance.BorderColor = System.Drawing.Color.Transparent;
-			appearance.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(116)), ((System.Byte)(133)), ((System.Byte)(168)));
+			appearance.ForeColor = System.Drawing.Color.FromArgb(116, 133, 168);
 			appearance.TextVAlignAsString = "Bottom";
 			this.tabCategories.Appearance = appearance;
-			appearance2.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(197)), ((System.Byte)(199)), ((System.Byte)(203)));
+			appearance2.BackColor = System.Drawing.Color.FromArgb(197, 199, 203);
 			appearance2.BorderColor = System.Drawing.Color.Transparent;
 			this.tabCategories.ClientAreaAppearance = appearance2;
 			this.tabCategories.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						this.ultraTabSharedControlsPage1,
 																						this.ultraTabPageControl1});
 			appearance3.Cursor = System.Windows.Forms.Cursors.Hand;
-			appearance3.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(116)), ((System.Byte)(133)), ((System.Byte)(168)));
+			appearance3.ForeColor = System.Drawing.Color.FromArgb(116, 133, 168);
 			this.tabCategories.HotTrackAppearance = appearance3;
 			this.tabCategories.Location = new System.Drawing.Point(16, 16);
 			this.tabCategories.Name = "tabCategories";
@@ -157,7 +157,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this.tabCategories.SharedControlsPage = this.ultraTabSharedControlsPage1;
 			this.tabCategories.Size = new System.Drawing.Size(496, 232);
 			this.tabCategories.Style = Infragistics.Win.UltraWinTabControl.UltraTabControlStyle.Flat;
-			appearance5.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(212)), ((System.Byte)(238)), ((System.Byte)(251)));
+			appearance5.BackColor = System.Drawing.Color.FromArgb(212, 238, 251);
 			this.tabCategories.TabHeaderAreaAppearance = appearance5;
 			this.tabCategories.TabIndex = 0;
 			ultraTab.TabPage = this.ultraTabPageControl1;
@@ -177,11 +177,11 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// ddbResetStates
 			// 
-			appearance6.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(212)), ((System.Byte)(238)), ((System.Byte)(251)));
+			appearance6.BackColor = System.Drawing.Color.FromArgb(212, 238, 251);
 			appearance6.BorderAlpha = Infragistics.Win.Alpha.Transparent;
 			appearance6.FontData.Name = "Tahoma";
 			appearance6.FontData.SizeInPoints = 8.25F;
-			appearance6.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(21)), ((System.Byte)(28)), ((System.Byte)(85)));
+			appearance6.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance6.Image = ((System.Drawing.Bitmap)(resources.GetObject("appearance6.Image")));
 			this.ddbResetStates.Appearance = appearance6;
 			this.ddbResetStates.ButtonStyle = Infragistics.Win.UIElementButtonStyle.FlatBorderless;
@@ -200,14 +200,14 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this.ultraToolbarsManager1.DesignerFlags = 1;
 			this.ultraToolbarsManager1.DockWithinContainer = this;
 			appearance7.BackColor = System.Drawing.Color.White;
-			appearance7.BorderColor = System.Drawing.Color.FromArgb(((System.Byte)(21)), ((System.Byte)(28)), ((System.Byte)(85)));
-			appearance7.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(21)), ((System.Byte)(28)), ((System.Byte)(85)));
+			appearance7.BorderColor = System.Drawing.Color.FromArgb(21, 28, 85);
+			appearance7.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			this.ultraToolbarsManager1.MenuSettings.Appearance = appearance7;
-			appearance8.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(21)), ((System.Byte)(28)), ((System.Byte)(85)));
+			appearance8.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance8.ForeColor = System.Drawing.Color.White;
 			this.ultraToolbarsManager1.MenuSettings.HotTrackAppearance = appearance8;
 			appearance9.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(204)), ((System.Byte)(204)), ((System.Byte)(204)));
-			appearance9.BackColor2 = System.Drawing.Color.FromArgb(((System.Byte)(238)), ((System.Byte)(243)), ((System.Byte)(246)));
+			appearance9.BackColor2 = System.Drawing.Color.FromArgb(238, 243, 246);
 			appearance9.BackGradientStyle = Infragistics.Win.GradientStyle.Horizontal;
 			this.ultraToolbarsManager1.MenuSettings.IconAreaAppearance = appearance9;
 			this.ultraToolbarsManager1.ShowFullMenusDelay = 500;
@@ -421,8 +421,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 
         private Hashtable GetStateCommonalityTable()
         {
-            RoleState commonStates = (RoleState)(this.RoleNode == null ? 0 : this.RoleNode.GetCommonStates());
-            RoleState allStates = (RoleState)(this.RoleNode == null ? 0 : this.RoleNode.GetAllStates());
+            RoleState commonStates = this.RoleNode == null ? 0 : this.RoleNode.GetCommonStates();
+            RoleState allStates = this.RoleNode == null ? 0 : this.RoleNode.GetAllStates();
 
             RoleState[] allRoleStates = (RoleState[])System.Enum.GetValues( typeof(RoleState) );
             Hashtable statesGrayedHash = new Hashtable( allRoleStates.Length );

@@ -185,7 +185,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // 
                 // pnlMain
                 // 
-                this.pnlMain.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(200)), ((System.Byte)(202)), ((System.Byte)(206)));
+                this.pnlMain.BackColor = System.Drawing.Color.FromArgb(200, 202, 206);
                 this.pnlMain.Controls.Add(this.pnlLeft);
                 this.pnlMain.Cursor = System.Windows.Forms.Cursors.Default;
                 this.pnlMain.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -215,7 +215,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 this.grpColorCategories.ExpansionIndicatorExpanded = ((System.Drawing.Image)(resources.GetObject("grpColorCategories.ExpansionIndicatorExpanded")));
                 appearance1.FontData.Name = "Tahoma";
                 appearance1.FontData.SizeInPoints = 8F;
-                appearance1.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(21)), ((System.Byte)(28)), ((System.Byte)(85)));
+                appearance1.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
                 this.grpColorCategories.HeaderAppearance = appearance1;
                 this.grpColorCategories.HeaderBorderStyle = Infragistics.Win.UIElementBorderStyle.None;
                 this.grpColorCategories.HeaderClickAction = Infragistics.Win.Misc.GroupBoxHeaderClickAction.ToggleExpansion;
@@ -253,7 +253,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // _ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Left
                 // 
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Left.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-                this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(214)), ((System.Byte)(215)), ((System.Byte)(218)));
+                this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(214, 215, 218);
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Left.ForeColor = System.Drawing.Color.White;
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Left.Location = new System.Drawing.Point(0, 51);
@@ -263,7 +263,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // 
                 // ultraToolbarsManager1
                 // 
-                appearance17.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(214)), ((System.Byte)(215)), ((System.Byte)(218)));
+                appearance17.BackColor = System.Drawing.Color.FromArgb(214, 215, 218);
                 appearance17.ForeColor = System.Drawing.Color.White;
                 this.ultraToolbarsManager1.Appearance = appearance17;
                 this.ultraToolbarsManager1.DesignerFlags = 0;
@@ -287,7 +287,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 ultraToolbar8.Text = "Main";
                 this.ultraToolbarsManager1.Toolbars.AddRange(new Infragistics.Win.UltraWinToolbars.UltraToolbar[] {
             ultraToolbar8});
-                appearance28.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(21)), ((System.Byte)(28)), ((System.Byte)(85)));
+                appearance28.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
                 this.ultraToolbarsManager1.ToolbarSettings.Appearance = appearance28;
                 appearance26.BackColor = System.Drawing.Color.Transparent;
                 appearance26.BackColor2 = System.Drawing.Color.Transparent;
@@ -298,10 +298,10 @@ namespace Infragistics.Win.AppStyling.Runtime
                 appearance27.BackColor2 = System.Drawing.Color.Transparent;
                 appearance27.BorderColor = System.Drawing.Color.Transparent;
                 this.ultraToolbarsManager1.ToolbarSettings.PressedAppearance = appearance27;
-                appearance21.Image = ((object)(resources.GetObject("appearance17.Image")));
+                appearance21.Image = resources.GetObject("appearance17.Image");
                 buttonToolAdd_3.SharedPropsInternal.AppearancesSmall.Appearance = appearance21;
                 buttonToolAdd_3.SharedPropsInternal.Caption = "Add New";
-                appearance25.Image = ((object)(resources.GetObject("appearance18.Image")));
+                appearance25.Image = resources.GetObject("appearance18.Image");
                 buttonToolRemove_3.SharedPropsInternal.AppearancesSmall.Appearance = appearance25;
                 buttonToolRemove_3.SharedPropsInternal.Caption = "Remove";
                 this.ultraToolbarsManager1.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
@@ -313,7 +313,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // _ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Right
                 // 
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Right.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-                this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(214)), ((System.Byte)(215)), ((System.Byte)(218)));
+                this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(214, 215, 218);
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Right.ForeColor = System.Drawing.Color.White;
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Right.Location = new System.Drawing.Point(878, 51);
@@ -324,7 +324,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // _ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Top
                 // 
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Top.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-                this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(214)), ((System.Byte)(215)), ((System.Byte)(218)));
+                this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(214, 215, 218);
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Top.ForeColor = System.Drawing.Color.White;
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Top.Location = new System.Drawing.Point(0, 0);
@@ -335,7 +335,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // _ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Bottom
                 // 
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Bottom.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-                this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(214)), ((System.Byte)(215)), ((System.Byte)(218)));
+                this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(214, 215, 218);
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Bottom.ForeColor = System.Drawing.Color.White;
                 this._ultraExpandableGroupBoxPanel1_Toolbars_Dock_Area_Bottom.Location = new System.Drawing.Point(0, 117);
@@ -441,14 +441,14 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // 
                 // lblInfo
                 // 
-                this.lblInfo.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+                this.lblInfo.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
                 appearance16.BackColor = System.Drawing.Color.Transparent;
                 appearance16.FontData.BoldAsString = "True";
                 appearance16.FontData.Name = "Trebuchet MS";
                 appearance16.FontData.SizeInPoints = 9F;
-                appearance16.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(68)), ((System.Byte)(73)), ((System.Byte)(119)));
+                appearance16.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
                 appearance16.TextHAlignAsString = "Left";
                 this.lblInfo.Appearance = appearance16;
                 this.lblInfo.Location = new System.Drawing.Point(8, 5);
@@ -459,7 +459,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // 
                 // pnlAssignment
                 // 
-                this.pnlAssignment.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(214)), ((System.Byte)(215)), ((System.Byte)(218)));
+                this.pnlAssignment.BackColor = System.Drawing.Color.FromArgb(214, 215, 218);
                 this.pnlAssignment.Controls.Add(this.lblAssignColorCategory);
                 this.pnlAssignment.Controls.Add(this.cboColorCategory);
                 this.pnlAssignment.Dock = System.Windows.Forms.DockStyle.Top;
@@ -470,12 +470,12 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // 
                 // lblAssignColorCategory
                 // 
-                this.lblAssignColorCategory.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+                this.lblAssignColorCategory.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
                 appearance35.BackColor = System.Drawing.Color.Transparent;
                 appearance35.FontData.BoldAsString = "True";
                 appearance35.FontData.Name = "Trebuchet MS";
                 appearance35.FontData.SizeInPoints = 9F;
-                appearance35.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(68)), ((System.Byte)(73)), ((System.Byte)(119)));
+                appearance35.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
                 appearance35.TextHAlignAsString = "Right";
                 this.lblAssignColorCategory.Appearance = appearance35;
                 this.lblAssignColorCategory.Location = new System.Drawing.Point(397, 13);
@@ -486,7 +486,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // 
                 // cboColorCategory
                 // 
-                this.cboColorCategory.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+                this.cboColorCategory.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
                 this.cboColorCategory.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.None;
                 this.cboColorCategory.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
                 this.cboColorCategory.Enabled = false;
@@ -497,9 +497,9 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // 
                 // btnCancel
                 // 
-                this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+                this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
                 appearance18.BorderColor = System.Drawing.Color.Transparent;
-                appearance18.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(21)), ((System.Byte)(28)), ((System.Byte)(85)));
+                appearance18.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
                 appearance18.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance22.ImageBackground")));
                 appearance18.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
                 appearance18.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -526,9 +526,9 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // 
                 // btnOK
                 // 
-                this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+                this.btnOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
                 appearance20.BorderColor = System.Drawing.Color.Transparent;
-                appearance20.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(21)), ((System.Byte)(28)), ((System.Byte)(85)));
+                appearance20.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
                 appearance20.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance25.ImageBackground")));
                 appearance20.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
                 appearance20.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -600,13 +600,13 @@ namespace Infragistics.Win.AppStyling.Runtime
                 // IslColorCategoryManagerDialog
                 // 
                 this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-                this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(200)), ((System.Byte)(202)), ((System.Byte)(206)));
+                this.BackColor = System.Drawing.Color.FromArgb(200, 202, 206);
                 this.ClientSize = new System.Drawing.Size(880, 577);
                 this.ControlBox = false;
                 this.Controls.Add(this.pnlMain);
                 this.Controls.Add(this.pnlHeader);
                 this.Controls.Add(this.pnlButtons);
-                this.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+                this.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
                 this.MaximizeBox = false;
                 this.Name = "IslColorCategoryManagerDialog";
                 this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

@@ -142,9 +142,9 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// _previewPlaceHolder
 			// 
-			this._previewPlaceHolder.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			this._previewPlaceHolder.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 				| System.Windows.Forms.AnchorStyles.Left)
-				| System.Windows.Forms.AnchorStyles.Right)));
+				| System.Windows.Forms.AnchorStyles.Right);
 			this._previewPlaceHolder.BackColor = System.Drawing.Color.Lime;
 			this._previewPlaceHolder.Location = new System.Drawing.Point(20, 21);
 			this._previewPlaceHolder.Name = "_previewPlaceHolder";
@@ -163,7 +163,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// lblPreview
 			// 
-			ultraLabelAppearance1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+			ultraLabelAppearance1.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
 			ultraLabelAppearance1.FontData.SizeInPoints = 20F;
 			ultraLabelAppearance1.ForeColor = System.Drawing.Color.White;
 			ultraLabelAppearance1.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(0, 0, 106, 28);
@@ -199,7 +199,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this.Controls.Add(this.splitter1);
 			this.Controls.Add(this.pnlPreviewArea);
 			this.Controls.Add(this.pnlThemeInfo);
-			this.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.Name = "IslGenerator";
 			this.Size = new System.Drawing.Size(848, 470);
 			this.Load += new System.EventHandler(this.IslGenerator_Load);

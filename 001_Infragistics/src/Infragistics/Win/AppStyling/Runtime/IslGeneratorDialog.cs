@@ -555,16 +555,16 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// btnCancel
 			// 
-			this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			appearance1.BorderColor = System.Drawing.Color.Transparent;
-			appearance1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+			appearance1.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
 			appearance1.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance1.ImageBackground")));
 			appearance1.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
 			appearance1.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
 			this.btnCancel.Appearance = appearance1;
 			this.btnCancel.ButtonStyle = Infragistics.Win.UIElementButtonStyle.FlatBorderless;
 			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnCancel.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.btnCancel.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			appearance2.BorderColor = System.Drawing.Color.Transparent;
 			appearance2.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance2.ImageBackground")));
 			appearance2.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
@@ -631,9 +631,9 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// _previewPlaceHolder
 			// 
-			this._previewPlaceHolder.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this._previewPlaceHolder.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
 			this._previewPlaceHolder.BackColor = System.Drawing.Color.Lime;
 			this._previewPlaceHolder.Location = new System.Drawing.Point(20, 21);
 			this._previewPlaceHolder.Name = "_previewPlaceHolder";
@@ -652,7 +652,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// lblPreview
 			// 
-			appearance6.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+			appearance6.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
 			appearance6.FontData.SizeInPoints = 20F;
 			appearance6.ForeColor = System.Drawing.Color.White;
 			appearance6.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(0, 0, 106, 28);
@@ -679,16 +679,16 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// btnGenerate
 			// 
-			this.btnGenerate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.btnGenerate.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			appearance7.BorderColor = System.Drawing.Color.Transparent;
-			appearance7.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+			appearance7.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
 			appearance7.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance7.ImageBackground")));
 			appearance7.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
 			appearance7.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
 			this.btnGenerate.Appearance = appearance7;
 			this.btnGenerate.ButtonStyle = Infragistics.Win.UIElementButtonStyle.FlatBorderless;
 			this.btnGenerate.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnGenerate.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.btnGenerate.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			appearance8.BorderColor = System.Drawing.Color.Transparent;
 			appearance8.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance8.ImageBackground")));
 			appearance8.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
@@ -732,7 +732,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			this.Controls.Add(this.splitter1);
 			this.Controls.Add(this.pnlPreviewArea);
 			this.Controls.Add(this.pnlThemeInfo);
-			this.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.MaximizeBox = false;
 			this.Name = "IslGeneratorDialog";
 			this.ShowInTaskbar = false;

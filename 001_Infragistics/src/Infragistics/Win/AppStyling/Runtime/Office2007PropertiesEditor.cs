@@ -80,7 +80,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             appearance1.FontData.Name = "Tahoma";
             appearance1.FontData.SizeInPoints = 8F;
-            appearance1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(139)))), ((int)(((byte)(143)))), ((int)(((byte)(152)))));
+            appearance1.ForeColor = System.Drawing.Color.FromArgb(((byte)(139)), ((byte)(143)), ((byte)(152)));
             this.chkApply.Appearance = appearance1;
             this.chkApply.Location = new System.Drawing.Point(11, 55);
             this.chkApply.Name = "chkApply";
@@ -92,7 +92,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // lblColorScheme
             // 
             appearance2.FontData.Name = "Tahoma";
-            appearance2.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(139)))), ((int)(((byte)(143)))), ((int)(((byte)(152)))));
+            appearance2.ForeColor = System.Drawing.Color.FromArgb(((byte)(139)), ((byte)(143)), ((byte)(152)));
             this.lblColorScheme.Appearance = appearance2;
             this.lblColorScheme.Location = new System.Drawing.Point(7, 25);
             this.lblColorScheme.Name = "lblColorScheme";
@@ -102,8 +102,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // cboColorScheme
             // 
-            this.cboColorScheme.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.cboColorScheme.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             this.cboColorScheme.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.None;
             this.cboColorScheme.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
             this.cboColorScheme.Location = new System.Drawing.Point(146, 21);
@@ -122,7 +122,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             appearance3.FontData.BoldAsString = "True";
             appearance3.FontData.Name = "Tahoma";
             appearance3.FontData.SizeInPoints = 8F;
-            appearance3.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            appearance3.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             this.grpContainer.HeaderAppearance = appearance3;
             this.grpContainer.Location = new System.Drawing.Point(0, 0);
             this.grpContainer.Name = "grpContainer";

@@ -140,7 +140,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			appearance1.TextVAlignAsString = "Middle";
 			this.ultraLabel1.Appearance = appearance1;
 			this.ultraLabel1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.ultraLabel1.Font = new System.Drawing.Font("Microsoft Sans Serif", 24F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ultraLabel1.Font = new System.Drawing.Font("Microsoft Sans Serif", 24F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.ultraLabel1.Location = new System.Drawing.Point(0, 0);
 			this.ultraLabel1.Name = "ultraLabel1";
 			this.ultraLabel1.Size = new System.Drawing.Size(1064, 254);

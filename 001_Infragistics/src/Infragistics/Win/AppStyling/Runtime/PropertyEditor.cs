@@ -144,7 +144,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
 					// Under "Resources", editObject must be a ResourceSettings whose value
 					// converts to AppearanceSettings.
-					AppearanceEditor.SetAppearance( (AppearanceSettings)(ResourceSettings)editObject, force );
+					AppearanceEditor.SetAppearance( (ResourceSettings)editObject, force );
 
 					break;
 

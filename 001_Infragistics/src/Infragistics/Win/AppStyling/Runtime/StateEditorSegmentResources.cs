@@ -151,15 +151,15 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.ultraToolbarsManager1.ImageSizeSmall = new System.Drawing.Size(24, 24);
             this.ultraToolbarsManager1.LockToolbars = true;
             appearance3.BackColor = System.Drawing.Color.White;
-            appearance3.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
-            appearance3.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            appearance3.BorderColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance3.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             this.ultraToolbarsManager1.MenuSettings.Appearance = appearance3;
-            appearance4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            appearance4.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             appearance4.BorderColor = System.Drawing.Color.Transparent;
             appearance4.ForeColor = System.Drawing.Color.White;
             this.ultraToolbarsManager1.MenuSettings.HotTrackAppearance = appearance4;
             appearance5.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            appearance5.BackColor2 = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(243)))), ((int)(((byte)(246)))));
+            appearance5.BackColor2 = System.Drawing.Color.FromArgb(((byte)(238)), ((byte)(243)), ((byte)(246)));
             appearance5.BackGradientStyle = Infragistics.Win.GradientStyle.Horizontal;
             this.ultraToolbarsManager1.MenuSettings.IconAreaAppearance = appearance5;
             this.ultraToolbarsManager1.RuntimeCustomizationOptions = Infragistics.Win.UltraWinToolbars.RuntimeCustomizationOptions.None;
@@ -178,16 +178,16 @@ namespace Infragistics.Win.AppStyling.Runtime
             ultraToolbar1.Text = "Main";
             this.ultraToolbarsManager1.Toolbars.AddRange(new Infragistics.Win.UltraWinToolbars.UltraToolbar[] {
             ultraToolbar1});
-            appearance23.Image = ((object)(resources.GetObject("appearance6.Image")));
+            appearance23.Image = resources.GetObject("appearance6.Image");
             buttonTool3.SharedProps.AppearancesSmall.Appearance = appearance23;
             buttonTool3.SharedProps.Caption = "Remove Resource(s)";
-            appearance24.Image = ((object)(resources.GetObject("appearance7.Image")));
+            appearance24.Image = resources.GetObject("appearance7.Image");
             buttonTool4.SharedProps.AppearancesSmall.Appearance = appearance24;
             buttonTool4.SharedProps.Caption = "Move Selected Resource(s) Up";
-            appearance25.Image = ((object)(resources.GetObject("appearance8.Image")));
+            appearance25.Image = resources.GetObject("appearance8.Image");
             buttonTool5.SharedProps.AppearancesSmall.Appearance = appearance25;
             buttonTool5.SharedProps.Caption = "Move Selected Resource(s) Down";
-            appearance26.Image = ((object)(resources.GetObject("appearance9.Image")));
+            appearance26.Image = resources.GetObject("appearance9.Image");
             popupMenuTool2.SharedProps.AppearancesSmall.Appearance = appearance26;
             popupMenuTool2.SharedProps.Caption = "Add Resource";
             popupMenuTool2.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
@@ -216,8 +216,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // lvResources
             // 
             this.lvResources.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.lvResources.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
-            appearance12.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            this.lvResources.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0);
+            appearance12.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             appearance12.ForeColor = System.Drawing.Color.White;
             this.lvResources.ItemSettings.SelectedAppearance = appearance12;
             this.lvResources.Name = "lvResources";
@@ -242,7 +242,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // pnlConvert
             // 
-            this.pnlConvert.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(221)))), ((int)(((byte)(222)))), ((int)(((byte)(225)))));
+            this.pnlConvert.BackColor = System.Drawing.Color.FromArgb(((byte)(221)), ((byte)(222)), ((byte)(225)));
             this.pnlConvert.Controls.Add(this.btnConvertToResource);
             this.pnlConvert.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pnlConvert.Location = new System.Drawing.Point(0, 106);
@@ -254,14 +254,14 @@ namespace Infragistics.Win.AppStyling.Runtime
             // btnConvertToResource
             // 
             appearance13.BorderColor = System.Drawing.Color.Transparent;
-            appearance13.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
-            appearance13.Image = ((object)(resources.GetObject("appearance11.Image")));
+            appearance13.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance13.Image = resources.GetObject("appearance11.Image");
             appearance13.ImageVAlign = Infragistics.Win.VAlign.Middle;
             appearance13.TextHAlignAsString = "Left";
             appearance13.TextVAlignAsString = "Middle";
             this.btnConvertToResource.Appearance = appearance13;
             this.btnConvertToResource.ButtonStyle = Infragistics.Win.UIElementButtonStyle.FlatBorderless;
-            this.btnConvertToResource.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.btnConvertToResource.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0);
             appearance14.BorderColor = System.Drawing.Color.Transparent;
             appearance14.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnConvertToResource.HotTrackAppearance = appearance14;
@@ -284,7 +284,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(68)))), ((int)(((byte)(73)))), ((int)(((byte)(119)))));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.Location = new System.Drawing.Point(0, 31);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.Name = "_StateEditorSegmentBase_Toolbars_Dock_Area_Left";
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.Size = new System.Drawing.Size(0, 138);
@@ -295,7 +295,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(68)))), ((int)(((byte)(73)))), ((int)(((byte)(119)))));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.Location = new System.Drawing.Point(155, 31);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.Name = "_StateEditorSegmentBase_Toolbars_Dock_Area_Right";
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.Size = new System.Drawing.Size(0, 138);
@@ -306,7 +306,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(68)))), ((int)(((byte)(73)))), ((int)(((byte)(119)))));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.Name = "_StateEditorSegmentBase_Toolbars_Dock_Area_Top";
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.Size = new System.Drawing.Size(155, 31);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.ToolbarsManager = this.ultraToolbarsManager1;
@@ -316,7 +316,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(68)))), ((int)(((byte)(73)))), ((int)(((byte)(119)))));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.Location = new System.Drawing.Point(0, 169);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.Name = "_StateEditorSegmentBase_Toolbars_Dock_Area_Bottom";
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.Size = new System.Drawing.Size(155, 0);
@@ -333,7 +333,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.Controls.Add(this._StateEditorSegmentBase_Toolbars_Dock_Area_Right);
             this.Controls.Add(this._StateEditorSegmentBase_Toolbars_Dock_Area_Top);
             this.Controls.Add(this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom);
-            this.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.helpProvider1.SetHelpKeyword(this, "AppStyling_Resources_Pane.html");
             this.helpProvider1.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
             this.Name = "StateEditorSegmentResources";

@@ -120,7 +120,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
         private void InitializeComponent()
         {
-            this.Font = new Font("Trebuchet MS", 12, FontStyle.Bold, GraphicsUnit.Pixel, ((byte)(0)));
+            this.Font = new Font("Trebuchet MS", 12, FontStyle.Bold, GraphicsUnit.Pixel, 0);
             this.ForeColor = Color.FromArgb(68,73,119);
 
             // EditorSegmentBase
@@ -240,7 +240,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                     defaultBold != font.Bold)
                 {
                     FontStyle style = (defaultBold) ? FontStyle.Bold : FontStyle.Regular;
-                    this.Font = new Font(defaultFontName, defaultSize, style, GraphicsUnit.Pixel, ((byte)(0)));
+                    this.Font = new Font(defaultFontName, defaultSize, style, GraphicsUnit.Pixel, 0);
                 }
             }
             catch
@@ -600,7 +600,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             {
                 // True while the button still shows the placeholder image. In that case the draw
                 // filter paints the current value's preview over it.
-                return (object)this.ultraDropDownButton1.Appearance.Image == (object)this.PlaceHolderImage;
+                return this.ultraDropDownButton1.Appearance.Image == this.PlaceHolderImage;
             }
         }
 

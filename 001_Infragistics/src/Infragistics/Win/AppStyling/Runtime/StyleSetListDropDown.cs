@@ -125,11 +125,11 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // cboStyleSet
             // 
-            this.cboStyleSet.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.cboStyleSet.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             this.cboStyleSet.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.None;
             this.cboStyleSet.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
-            this.cboStyleSet.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.cboStyleSet.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0);
             this.cboStyleSet.Location = new System.Drawing.Point(102, 6);
             this.cboStyleSet.Name = "cboStyleSet";
             this.cboStyleSet.Size = new System.Drawing.Size(180, 23);
@@ -138,7 +138,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // ultraToolbarsManager1
             // 
-            appearance.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            appearance.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             appearance.BorderColor = System.Drawing.Color.Transparent;
             appearance.ForeColor = System.Drawing.Color.White;
             this.ultraToolbarsManager1.Appearance = appearance;
@@ -166,19 +166,19 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // buttonTool4
             // 
-            appearance4.Image = ((object)(resources.GetObject("appearance7.Image")));
+            appearance4.Image = resources.GetObject("appearance7.Image");
             buttonTool4.SharedPropsInternal.AppearancesSmall.Appearance = appearance4;
             buttonTool4.SharedPropsInternal.Caption = "Add";
             // 
             // buttonTool5
             // 
-            appearance5.Image = ((object)(resources.GetObject("appearance8.Image")));
+            appearance5.Image = resources.GetObject("appearance8.Image");
             buttonTool5.SharedPropsInternal.AppearancesSmall.Appearance = appearance5;
             buttonTool5.SharedPropsInternal.Caption = "Remove";
             // 
             // buttonTool6
             // 
-            appearance6.Image = ((object)(resources.GetObject("appearance9.Image")));
+            appearance6.Image = resources.GetObject("appearance9.Image");
             buttonTool6.SharedPropsInternal.AppearancesSmall.Appearance = appearance6;
             buttonTool6.SharedPropsInternal.Caption = "Manage StyleSets";
             this.ultraToolbarsManager1.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
@@ -190,11 +190,11 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // StyleSetListDropDown_Fill_Panel
             // 
-            this.StyleSetListDropDown_Fill_Panel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            this.StyleSetListDropDown_Fill_Panel.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             this.StyleSetListDropDown_Fill_Panel.Controls.Add(this.ugbStyleSets);
             this.StyleSetListDropDown_Fill_Panel.Cursor = System.Windows.Forms.Cursors.Default;
             this.StyleSetListDropDown_Fill_Panel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.StyleSetListDropDown_Fill_Panel.Font = new System.Drawing.Font("Trebuchet MS", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.StyleSetListDropDown_Fill_Panel.Font = new System.Drawing.Font("Trebuchet MS", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, 0);
             this.StyleSetListDropDown_Fill_Panel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(250)))));
             this.StyleSetListDropDown_Fill_Panel.Location = new System.Drawing.Point(0, 25);
             this.StyleSetListDropDown_Fill_Panel.Name = "StyleSetListDropDown_Fill_Panel";
@@ -203,8 +203,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // ugbStyleSets
             // 
-            this.ugbStyleSets.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.ugbStyleSets.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             appearance2.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance2.ImageBackground")));
             appearance2.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(7, 7, 7, 7);
             appearance2.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -269,8 +269,8 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // picDefault
             // 
-            this.picDefault.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.picDefault.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
             this.picDefault.BackColor = System.Drawing.Color.Transparent;
             this.picDefault.BorderShadowColor = System.Drawing.Color.Empty;
             this.picDefault.Location = new System.Drawing.Point(168, 48);
@@ -283,7 +283,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StyleSetListDropDown_Toolbars_Dock_Area_Left
             // 
             this._StyleSetListDropDown_Toolbars_Dock_Area_Left.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StyleSetListDropDown_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            this._StyleSetListDropDown_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             this._StyleSetListDropDown_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Left.ForeColor = System.Drawing.Color.White;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Left.Location = new System.Drawing.Point(0, 25);
@@ -294,7 +294,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StyleSetListDropDown_Toolbars_Dock_Area_Right
             // 
             this._StyleSetListDropDown_Toolbars_Dock_Area_Right.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StyleSetListDropDown_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            this._StyleSetListDropDown_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             this._StyleSetListDropDown_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Right.ForeColor = System.Drawing.Color.White;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Right.Location = new System.Drawing.Point(300, 25);
@@ -305,7 +305,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StyleSetListDropDown_Toolbars_Dock_Area_Top
             // 
             this._StyleSetListDropDown_Toolbars_Dock_Area_Top.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StyleSetListDropDown_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            this._StyleSetListDropDown_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             this._StyleSetListDropDown_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Top.ForeColor = System.Drawing.Color.White;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Top.Location = new System.Drawing.Point(0, 0);
@@ -316,7 +316,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StyleSetListDropDown_Toolbars_Dock_Area_Bottom
             // 
             this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(28)))), ((int)(((byte)(85)))));
+            this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
             this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.ForeColor = System.Drawing.Color.White;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.Location = new System.Drawing.Point(0, 104);

@@ -160,7 +160,7 @@ namespace Infragistics.Win.AppStyling.Runtime
         /// </summary>
         /// <remarks>This property is used to specify the <see cref="StyleSetInfo"/> this instance uses as its base.<br/>Any settings that are not explicitly specified in this instance default to the settings of the <see cref="BasedOn"/> instance.</remarks>
         [TypeConverter(typeof(BasedOnTypeConverter))]
-        [DefaultValue((string)null)]
+        [DefaultValue(null)]
         public String BasedOn
         {
             get { return this.info.BasedOn; }
@@ -395,7 +395,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 		/// <p class="body">The <see cref="CheckBoxGlyphInfo"/> property allows for specifying the look of the CheckBox when they're embedded.</p>
 		/// <p class="body">Also, when set to <b>Null(Nothing in VB)</b>, the <see cref="CheckBoxGlyphInfo"/> defaults to the one that is assigned to the <b>Office2007UltraWinToolbars.ThemeGlyphs.CheckBoxGlyphInfo</b> property of the export component.</p>
 		/// </remarks>
-		[LocalizedCategory("LC_Appearance"), DefaultValue((string)null), LocalizedDescription("LD_StyleSetSettings_P_CheckBoxGlyphInfo"), Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.CheckBoxGlyphInfoUITypeEditor, Infragistics4.Win.SupportDialogs.v19.1, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[LocalizedCategory("LC_Appearance"), DefaultValue(null), LocalizedDescription("LD_StyleSetSettings_P_CheckBoxGlyphInfo"), Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.CheckBoxGlyphInfoUITypeEditor, Infragistics4.Win.SupportDialogs.v19.1, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		public GlyphInfoBase CheckBoxGlyphInfo
 		{
 			get
@@ -418,7 +418,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 		/// RadioButtonGlyph.
 		/// </summary>
 		/// <seealso cref="RadioButtonGlyphInfo"/>
-		[LocalizedCategory("LC_Appearance"), DefaultValue((string)null), LocalizedDescription("LD_StyleSetSettings_P_RadioButtonGlyphInfo"), Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.RadioButtonGlyphInfoUITypeEditor, Infragistics4.Win.SupportDialogs.v19.1, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[LocalizedCategory("LC_Appearance"), DefaultValue(null), LocalizedDescription("LD_StyleSetSettings_P_RadioButtonGlyphInfo"), Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.RadioButtonGlyphInfoUITypeEditor, Infragistics4.Win.SupportDialogs.v19.1, Version=19.1.20191.150, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		public GlyphInfoBase RadioButtonGlyphInfo
 		{
 			get

@@ -428,7 +428,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 		private void ProvideStateSpecificLinkAppearanceUltimateDefaults(DesktopAlertLinkType linkType, FormattedTextLinkStatus linkStatus, FormattedTextUIState state, ref AppearanceData appData, ref AppearancePropFlags requestedProps)
         {
             // Nothing is done when no properties are requested or when the state is Normal (zero).
-            if (requestedProps == 0 || (int)state == 0)
+            if (requestedProps == 0 || state == 0)
                 return;
 
             bool isOffice2007Style = this.desktopAlert.IsOffice2007Style;
@@ -793,7 +793,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 		private void ProvideStateSpecificButtonAppearanceUltimateDefaults( DesktopAlertButtonType buttonType, ButtonUIState state, ref AppearanceData appData, ref AppearancePropFlags requestedProps )
 		{
 			// Nothing happens in the Normal state (zero) or when no properties are requested.
-			if ( requestedProps == 0 || (int)state == 0 )
+			if ( requestedProps == 0 || state == 0 )
 				return;
 
 			bool isOffice2007Style = this.desktopAlert.IsOffice2007Style;

@@ -721,18 +721,18 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
             int totalFrames = this.FrameCount;
 
 			// Fraction of the animation completed by this frame. Frame 6 of 12 gives 0.5.
-			float frameOffset = (float)frameNumber / (float)totalFrames;
+			float frameOffset = frameNumber / (float)totalFrames;
 
             Rectangle fullBounds = new Rectangle(this.fullLocation, this.fullSize);
 
             // calculate width increments across animation
-            int width = (int)Math.Ceiling((float)fullBounds.Width / (float)totalFrames);
+            int width = (int)Math.Ceiling(fullBounds.Width / (float)totalFrames);
             //
             // calculates width for current frame while ensuring the size is not larger than the desktop alert size
             int currentWidth = Math.Min(width * frameNumber, fullBounds.Width);
 
             // calculate height increments across animation
-            int height = (int)Math.Ceiling((float)fullBounds.Height / (float)totalFrames);
+            int height = (int)Math.Ceiling(fullBounds.Height / (float)totalFrames);
             //
             // calculates height for current frame while ensuring the size is not larger than the desktop alert size
             int currentHeight =  Math.Min(height * frameNumber, fullBounds.Height);

@@ -149,7 +149,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
             // Only the same instance compares as 0; distinct infos with equal identifiers return 1
             // in both directions.
-            if (value == (object)this)
+            if (value == this)
                 return 0;
 
             int rightVal = UltraDesktopAlertCustomPropertyInfo.ToInteger(info.Identifier);

@@ -147,7 +147,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
             // Reference equality is the only way to get 0; two distinct infos with the same
             // identifier compare as 1, so sorting order between duplicates is undefined.
-            if (value == (object)this)
+            if (value == this)
                 return 0;
 
             int rightVal = UltraDesktopAlertRoleInfo.ToInteger(info.Identifier);

@@ -150,7 +150,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
             if (roleStates == null)
                 throw new ArgumentNullException();
 
-            RoleState retVal = ((RoleState)0);
+            RoleState retVal = 0;
 
             for (int i = 0; i < roleStates.Length; i++)
                 retVal |= roleStates[i];

@@ -96,7 +96,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 
             for ( int phaseInt = phaseFirst; phaseInt <= phaseLast; phaseInt++ )
             {
-				if ( 0 == (long)requestedProps )
+				if ( 0 == requestedProps )
 					break;
 
                 currentPhase = (AppearanceResolutionPhase)phaseInt;
@@ -337,7 +337,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
             // an earlier phase wins; the loop stops once nothing remains requested.
             for ( int phaseInt = phaseFirst; phaseInt <= phaseLast; phaseInt++ )
 			{
-				if ( 0 == (long)requestedProps )
+				if ( 0 == requestedProps )
 					break;
 
                 currentPhase = (AppearanceResolutionPhase)phaseInt;
@@ -955,7 +955,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 
 			for ( int phaseInt = phaseFirst; phaseInt <= phaseLast; phaseInt++ )
 			{
-				if ( 0 == (long)requestedProps )
+				if ( 0 == requestedProps )
 					break;
 
                 currentPhase = (AppearanceResolutionPhase)phaseInt;				

@@ -157,7 +157,7 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
                 // the swatch.
                 Color borderColor = ColorPickerUtils.GetDarkerColor(this.color, 0.90f);
 
-                appearance.BorderColor = (Color)borderColor;
+                appearance.BorderColor = borderColor;
                 // Each flag is cleared once set, so the base call and themes do not override it.
                 requestedProps &= ~AppearancePropFlags.BorderColor;
             }
@@ -165,7 +165,7 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
             if ((AppearancePropFlags.BackColor & requestedProps) ==
                 AppearancePropFlags.BackColor)
             {
-                appearance.BackColor = (Color)this.color;
+                appearance.BackColor = this.color;
                 requestedProps &= ~AppearancePropFlags.BackColor;
             }
 

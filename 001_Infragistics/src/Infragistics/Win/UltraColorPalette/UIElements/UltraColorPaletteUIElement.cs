@@ -941,7 +941,7 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
 						nextIndex = this.ChildElementsInTabOrder.Count - 1;
 				}
 
-				UIElement nextElement = (UIElement)this.ChildElementsInTabOrder[nextIndex] ;
+				UIElement nextElement = this.ChildElementsInTabOrder[nextIndex] ;
 
 				this.ElementWithFocus = nextElement;
 
@@ -1405,7 +1405,7 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
 			if ( null != colorPaletteButtonElement )
 				return colorPaletteButtonElement.TabIndex;
 
-			return (decimal) -1;
+			return -1;
 		}
 
 		#endregion // GetTabIndex

@@ -1749,7 +1749,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		{
 			// The inner calculator is put into initialization before the base class, so values
 			// restored while initializing reach it.
-			ISupportInitialize calcDropDownAsInitialize = this.CalcDropDownHost.UltraCalculator as ISupportInitialize;
+			ISupportInitialize calcDropDownAsInitialize = this.CalcDropDownHost.UltraCalculator;
 
 			if (calcDropDownAsInitialize != null)
 				calcDropDownAsInitialize.BeginInit();
@@ -1766,7 +1766,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		{
 			// The calculator finishes initializing before the base EndInit runs, mirroring the
 			// order in OnBeginInit.
-			ISupportInitialize calcDropDownAsInitialize = this.CalcDropDownHost.UltraCalculator as ISupportInitialize;
+			ISupportInitialize calcDropDownAsInitialize = this.CalcDropDownHost.UltraCalculator;
 			
 			if (calcDropDownAsInitialize != null)
 				calcDropDownAsInitialize.EndInit();

@@ -143,9 +143,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			// 
 			// lstExistingTools
 			// 
-			this.lstExistingTools.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+			this.lstExistingTools.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right));
+				| System.Windows.Forms.AnchorStyles.Right;
 			this.lstExistingTools.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
 			this.lstExistingTools.IntegralHeight = false;
 			this.lstExistingTools.Location = new System.Drawing.Point(8, 72);
@@ -159,8 +159,8 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			// 
 			// cboCategoryList
 			// 
-			this.cboCategoryList.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+			this.cboCategoryList.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.cboCategoryList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cboCategoryList.Location = new System.Drawing.Point(80, 8);
 			this.cboCategoryList.Name = "cboCategoryList";
@@ -170,8 +170,8 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			// 
 			// cboToolType
 			// 
-			this.cboToolType.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-				| System.Windows.Forms.AnchorStyles.Right)));
+			this.cboToolType.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+				| System.Windows.Forms.AnchorStyles.Right);
 			this.cboToolType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cboToolType.Location = new System.Drawing.Point(80, 40);
 			this.cboToolType.Name = "cboToolType";
@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			// 
 			// btnInsert
 			// 
-			this.btnInsert.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.btnInsert.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.btnInsert.Enabled = false;
 			this.btnInsert.Location = new System.Drawing.Point(128, 232);
 			this.btnInsert.Name = "btnInsert";
@@ -210,7 +210,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			// 
 			// btnClose
 			// 
-			this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.btnClose.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.btnClose.Location = new System.Drawing.Point(208, 232);
 			this.btnClose.Name = "btnClose";

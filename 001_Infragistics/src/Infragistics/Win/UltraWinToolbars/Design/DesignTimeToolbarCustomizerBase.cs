@@ -72,7 +72,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			// The key must match the popup that DesignerUtilities.InitializeNewToolPopupMenu built
 			// and that OnToolContextMenuDropDown checks for.
 			this.InternalManager.ShowPopup("new_tool_menu", screenPt,
-				(Control)null, Rectangle.Empty, DropDownPosition.RightOfExclusionRect, (Control)null);
+				null, Rectangle.Empty, DropDownPosition.RightOfExclusionRect, null);
 		}
 
 		#endregion DisplayNewToolContextMenu
@@ -115,7 +115,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 			// show the existing tools context menu
 			this.InternalManager.ShowPopup("context_menu",
-				pt, (Control)null, exclusionRect, dropdownPosition, (Control)null);
+				pt, null, exclusionRect, dropdownPosition, null);
 		}
 
 		#endregion DisplayToolContextMenu
@@ -614,7 +614,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		{ 
 			// The edited tool takes priority over the placeholder. The result is null when neither
 			// is set.
-			get { return this.toolBeingEdited != null ? this.toolBeingEdited : (ToolBase)this.placeHolderTool; } 
+			get { return this.toolBeingEdited != null ? this.toolBeingEdited : this.placeHolderTool; } 
 		}
 
 		#endregion Properties

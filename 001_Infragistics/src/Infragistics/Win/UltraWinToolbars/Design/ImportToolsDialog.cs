@@ -203,8 +203,8 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // cmdGetFilename
             // 
-            this.cmdGetFilename.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Right))));
-            this.cmdGetFilename.Font = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)) );
+            this.cmdGetFilename.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
+            this.cmdGetFilename.Font = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0 );
             this.cmdGetFilename.Location = new System.Drawing.Point( 442, 64 );
             this.cmdGetFilename.Name = "cmdGetFilename";
             this.cmdGetFilename.Size = new System.Drawing.Size( 22, 20 );
@@ -215,7 +215,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // txtFilename
             // 
-            this.txtFilename.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.txtFilename.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             this.txtFilename.BackColor = System.Drawing.SystemColors.Control;
             this.txtFilename.Location = new System.Drawing.Point( 8, 64 );
             this.txtFilename.Name = "txtFilename";
@@ -247,7 +247,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // lblHorzLine
             // 
-            this.lblHorzLine.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.lblHorzLine.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             this.lblHorzLine.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.lblHorzLine.Location = new System.Drawing.Point( 4, 0 );
             this.lblHorzLine.Name = "lblHorzLine";
@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // buttonCancel
             // 
-            this.buttonCancel.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Right))));
+            this.buttonCancel.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
             this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buttonCancel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.buttonCancel.Location = new System.Drawing.Point( 432, 16 );
@@ -268,7 +268,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // buttonNext
             // 
-            this.buttonNext.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Right))));
+            this.buttonNext.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
             this.buttonNext.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.buttonNext.Location = new System.Drawing.Point( 352, 16 );
             this.buttonNext.Name = "buttonNext";
@@ -279,7 +279,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // buttonBack
             // 
-            this.buttonBack.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Right))));
+            this.buttonBack.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
             this.buttonBack.Enabled = false;
             this.buttonBack.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.buttonBack.Location = new System.Drawing.Point( 288, 16 );
@@ -323,7 +323,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // lvwTools
             // 
             this.lvwTools.AllowColumnReorder = true;
-            this.lvwTools.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.lvwTools.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             this.lvwTools.CheckBoxes = true;
             this.lvwTools.Columns.AddRange( new System.Windows.Forms.ColumnHeader[] {
 																						 this.lvwToolsColumnKey,
@@ -373,7 +373,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // lblToolsPageOverview
             // 
-            this.lblToolsPageOverview.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.lblToolsPageOverview.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             this.lblToolsPageOverview.Location = new System.Drawing.Point( 0, 8 );
             this.lblToolsPageOverview.Name = "lblToolsPageOverview";
             this.lblToolsPageOverview.Size = new System.Drawing.Size( 456, 56 );
@@ -393,7 +393,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // lblToolbarsPageOverview
             // 
-            this.lblToolbarsPageOverview.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.lblToolbarsPageOverview.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             this.lblToolbarsPageOverview.Location = new System.Drawing.Point( 0, 8 );
             this.lblToolbarsPageOverview.Name = "lblToolbarsPageOverview";
             this.lblToolbarsPageOverview.Size = new System.Drawing.Size( 456, 56 );
@@ -405,7 +405,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // lvwToolbars
             // 
             this.lvwToolbars.AllowColumnReorder = true;
-            this.lvwToolbars.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.lvwToolbars.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             this.lvwToolbars.CheckBoxes = true;
             this.lvwToolbars.Columns.AddRange( new System.Windows.Forms.ColumnHeader[] {
 																							this.lvwToolbarsColumnKey,
@@ -447,7 +447,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // lblPopupMenusPageOverview
             // 
-            this.lblPopupMenusPageOverview.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.lblPopupMenusPageOverview.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             this.lblPopupMenusPageOverview.Location = new System.Drawing.Point( 0, 8 );
             this.lblPopupMenusPageOverview.Name = "lblPopupMenusPageOverview";
             this.lblPopupMenusPageOverview.Size = new System.Drawing.Size( 456, 56 );
@@ -458,7 +458,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // lvwPopupMenus
             // 
             this.lvwPopupMenus.AllowColumnReorder = true;
-            this.lvwPopupMenus.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.lvwPopupMenus.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             this.lvwPopupMenus.CheckBoxes = true;
             this.lvwPopupMenus.Columns.AddRange( new System.Windows.Forms.ColumnHeader[] {
 																							  this.lvwPopupMenusColumnKey,
@@ -508,7 +508,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // lblHorzLineTop
             // 
-            this.lblHorzLineTop.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.lblHorzLineTop.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             this.lblHorzLineTop.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.lblHorzLineTop.Location = new System.Drawing.Point( 4, 69 );
             this.lblHorzLineTop.Name = "lblHorzLineTop";
@@ -517,9 +517,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // lblHeaderSubtitle
             // 
-            this.lblHeaderSubtitle.Anchor = ((AnchorStyles)(((((AnchorStyles.Top | AnchorStyles.Bottom) 
+            this.lblHeaderSubtitle.Anchor = ((((AnchorStyles.Top | AnchorStyles.Bottom) 
 				| AnchorStyles.Left) 
-				| AnchorStyles.Right))));
+				| AnchorStyles.Right));
             this.lblHeaderSubtitle.Location = new System.Drawing.Point( 40, 28 );
             this.lblHeaderSubtitle.Name = "lblHeaderSubtitle";
             this.lblHeaderSubtitle.Size = new System.Drawing.Size( 456, 28 );
@@ -1479,7 +1479,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             foreach ( ItemCheckEventArgs arg in pending )
             {
                 object tag = list.Items[arg.Index].Tag;
-                ToolsCollectionBase itemTools = tag is UltraToolbar ? (ToolsCollectionBase)( (UltraToolbar)tag ).Tools : ( (PopupMenuTool)tag ).Tools;
+                ToolsCollectionBase itemTools = tag is UltraToolbar ? ( (UltraToolbar)tag ).Tools : ( (PopupMenuTool)tag ).Tools;
 
                 if ( arg.NewValue == CheckState.Checked )
                     this.EnsureToolsAreSelected( itemTools );

@@ -312,7 +312,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				if ( lastWidth == 0 )
 					percentage = 0.5M;
 				else
-					percentage = ( (decimal)this.pnlMenuTools.Width ) / ( (decimal)lastWidth );
+					percentage = this.pnlMenuTools.Width / ( (decimal)lastWidth );
 
 				// set the panel width							
 				this.pnlMenuTools.Width = (int) Math.Max( this.Width * percentage, 1 );

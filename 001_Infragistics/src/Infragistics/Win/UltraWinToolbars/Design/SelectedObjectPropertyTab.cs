@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             converter = TypeDescriptor.GetConverter(selectedObject);
             // A null context is passed because the caller's context describes the manager, not the
             // picked object.
-            PropertyDescriptorCollection oldProps = converter.GetProperties((ITypeDescriptorContext)null, selectedObject, attributes); 
+            PropertyDescriptorCollection oldProps = converter.GetProperties(null, selectedObject, attributes); 
             if (oldProps == null)
                 oldProps = TypeDescriptor.GetProperties(selectedObject, attributes);
 

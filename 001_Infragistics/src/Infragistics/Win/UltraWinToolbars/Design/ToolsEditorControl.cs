@@ -654,14 +654,14 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		{
 			// Any sender other than lstDestination is treated as the source list. The matching
 			// collection must be set before items are drawn, or tools is null.
-			ToolsCollectionBase tools = sender == this.lstDestination ? (ToolsCollectionBase)this.destinationTools : (ToolsCollectionBase)this.sourceTools;
+			ToolsCollectionBase tools = sender == this.lstDestination ? this.destinationTools : this.sourceTools;
 
 			DesignerUtilities.ProcessDrawItem(tools.ToolbarsManager, this.Font, sender, e);
 		}
 
 		private void OnMeasureListBoxItem(object sender, System.Windows.Forms.MeasureItemEventArgs e)
 		{
-			ToolsCollectionBase tools = sender == this.lstDestination ? (ToolsCollectionBase)this.destinationTools : (ToolsCollectionBase)this.sourceTools;
+			ToolsCollectionBase tools = sender == this.lstDestination ? this.destinationTools : this.sourceTools;
 
 			DesignerUtilities.ProcessMeasureItem(tools.ToolbarsManager, this.Font, sender, e);
 		}

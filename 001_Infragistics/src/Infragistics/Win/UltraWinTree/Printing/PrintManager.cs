@@ -820,9 +820,9 @@ namespace Infragistics.Win.UltraWinTree.Printing
 				// The element prints at its own origin, so the graphics is shifted to the target
 				// rectangle and shifted back afterwards, leaving the transform unchanged for later
 				// drawing.
-				e.Graphics.TranslateTransform((float)oldRect.X, (float)oldRect.Y);
+				e.Graphics.TranslateTransform(oldRect.X, oldRect.Y);
 				element.Print(e.Graphics, printDocument.ClipText);
-				e.Graphics.TranslateTransform((float)-oldRect.X, (float)-oldRect.Y);
+				e.Graphics.TranslateTransform(-oldRect.X, -oldRect.Y);
 
 				// Element printing may change PageScale; it is put back so the next control draws
 				// at the original scale.

@@ -1011,7 +1011,7 @@ namespace Infragistics.Win.UltraWinGrid.ExcelExport.FormulaExporting
             WorksheetCellInfo firstCell = this.WorksheetCellInfos[0];
             WorksheetCellInfo lastCell = this.WorksheetCellInfos[this.WorksheetCellInfos.Count - 1];
 
-            WorksheetRegion region = new WorksheetRegion(this.Worksheet, firstCell.RowIndex, (int)firstCell.ColumnIndex, lastCell.RowIndex, (int)lastCell.ColumnIndex);
+            WorksheetRegion region = new WorksheetRegion(this.Worksheet, firstCell.RowIndex, firstCell.ColumnIndex, lastCell.RowIndex, lastCell.ColumnIndex);
 
             return region;
         }
