@@ -93,7 +93,7 @@ namespace JobManagerResultSections
             foreach (ResultSec_cls resultSec_cls in ResultSec_Objs)
             {
                 bool flag = true;
-                if (((Array)butNotResultSecs).Length > 0)
+                if (butNotResultSecs.Length > 0)
                 {
                     ResultSec_cls[] resultSec_clsArray = butNotResultSecs;
                     checked
@@ -131,7 +131,7 @@ namespace JobManagerResultSections
                 // becomes "A:x,B:y" and then "[Job:A:x,B:y]" when Key is "Job". The trim also
                 // strips any spaces or brackets at the very ends of message text.
                 str = stringBuilder.Replace("][", ",").ToString().Trim(new char[] { ' ', '[', ']' });
-                str = string.Format("[{0}:{1}]", (object)Key, (object)str);
+                str = string.Format("[{0}:{1}]", Key, str);
             }
             else
                 str = stringBuilder.ToString();
@@ -159,9 +159,9 @@ namespace JobManagerResultSections
                         stringBuilder1.Append(VALSALOR.Tools.JF_ToolsString.StringTrimEndBlankCrLf(resultSec_cls.ResMsgExtendet.ToString()));
                     }
                     if (GroupKeyAdd_p)
-                        stringBuilder.Append(string.Format("[{0}.{1}:{2}]", (object)Key, (object)resultSec_cls.Key, (object)stringBuilder1));
+                        stringBuilder.Append(string.Format("[{0}.{1}:{2}]", Key, resultSec_cls.Key, stringBuilder1));
                     else
-                        stringBuilder.Append(string.Format("[{0}:{1}]", (object)resultSec_cls.Key, (object)stringBuilder1));
+                        stringBuilder.Append(string.Format("[{0}:{1}]", resultSec_cls.Key, stringBuilder1));
                 }
             }
             return stringBuilder.ToString();
@@ -187,7 +187,7 @@ namespace JobManagerResultSections
                         // "E1","E2","E1" gives "E1,E2". An empty code always matches the empty
                         // element from Split, so it is never listed. A code that contains a comma
                         // is not matched as a whole.
-                        if (!((IEnumerable<string>)Left.Split(new char[1] { ',' })).Contains<string>(str2))
+                        if (!Left.Split(new char[1] { ',' }).Contains<string>(str2))
                             Left = Left + str2 + ",";
                     }
                 }
@@ -293,7 +293,7 @@ namespace JobManagerResultSections
                 if (resultSec_cls.Activ)
                     str += resultSec_cls.ToString();
             }
-            return string.Format("{0}[Res.Entire:{1}][Res.Entire.HasWNR:{2}]", (object)EntireResMsg(), (object)VALSALOR.Tools.JF_Tools.BoolToTxt(this.EntireResOK(), VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OkErr, VALSALOR.Tools.JF_Tools.BoolTxtFormat_enum.Default).ToUpper(), (object)VALSALOR.Tools.JF_Tools.BoolToTxt(this.EntireResHasWRN(), VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.YesNo, VALSALOR.Tools.JF_Tools.BoolTxtFormat_enum.Default).ToUpper());
+            return string.Format("{0}[Res.Entire:{1}][Res.Entire.HasWNR:{2}]", EntireResMsg(), VALSALOR.Tools.JF_Tools.BoolToTxt(this.EntireResOK(), VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.OkErr, VALSALOR.Tools.JF_Tools.BoolTxtFormat_enum.Default).ToUpper(), VALSALOR.Tools.JF_Tools.BoolToTxt(this.EntireResHasWRN(), VALSALOR.Tools.JF_Tools.BoolToTxtType_enum.YesNo, VALSALOR.Tools.JF_Tools.BoolTxtFormat_enum.Default).ToUpper());
         }
 
         public ResultSec_cls ResSecGet(ResultSec_cls ResultSec_p)
@@ -306,7 +306,7 @@ namespace JobManagerResultSections
         public ResultSec_cls ResSecGet(string resSecKey_p)
         {
             // Returns the first section with an equal key, or null when none matches.
-            return this.ResultSec_Objs.Where<ResultSec_cls>((Func<ResultSec_cls, bool>)(resSec => Operators.CompareString(resSec.Key, resSecKey_p, false) == 0)).FirstOrDefault<ResultSec_cls>();
+            return this.ResultSec_Objs.Where<ResultSec_cls>(resSec => Operators.CompareString(resSec.Key, resSecKey_p, false) == 0).FirstOrDefault<ResultSec_cls>();
         }
 
         public override string ToString()

@@ -397,9 +397,9 @@ namespace GettingSettingsFromElastic.ExportToTree
 
                         if (globalPTopNode != null)
                         {
-                            gRootNode = globalPTopNode as TreeNode;
+                            gRootNode = globalPTopNode;
                             if (gRootNode != null)
-                                globalTreeModel = (TreeView) gRootNode.TreeView;
+                                globalTreeModel = gRootNode.TreeView;
                             else
                                 gRootNode = globalTreeModel.Nodes[0];
                         }

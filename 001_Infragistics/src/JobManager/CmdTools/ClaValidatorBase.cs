@@ -54,7 +54,7 @@ namespace JobManager.CmdTools
 
         public void Required (string paramName, FileSystemInfo fileInfo)
         {
-            Required(paramName, fileInfo, exists: (bool?)null);
+            Required(paramName, fileInfo, exists: null);
         }
 
         public void RequiredExistent(string paramName, FileSystemInfo fileInfo)

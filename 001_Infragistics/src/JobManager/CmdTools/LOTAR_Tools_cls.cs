@@ -120,7 +120,7 @@ namespace JobManager.CmdTools
 				try
 				{
 					string[] strArrays1 = strArrays;
-					for (int i = 0; i < checked((int)strArrays1.Length); i = checked(i + 1))
+					for (int i = 0; i < checked(strArrays1.Length); i = checked(i + 1))
 					{
 						string str3 = strArrays1[i];
 						// Only lines before the diagnostic summary count, so matching labels
@@ -271,7 +271,7 @@ namespace JobManager.CmdTools
 			}
 			if (flag)
 			{
-				double num = Math.Pow(2, (double)checked(CustomErrResultCodeBit - 1));
+				double num = Math.Pow(2, checked(CustomErrResultCodeBit - 1));
 				int num1 = checked(currentResultCode + (int)Math.Round(num));
 				str = num1.ToString();
 			}

@@ -28,7 +28,7 @@ namespace JobManager.CmdTools
             IOleMessageFilter oldFilter = null;
             // Zero is ApartmentState.STA; CoRegisterMessageFilter works only in a single-threaded
             // apartment.
-            if ((int)Thread.CurrentThread.GetApartmentState() == 0)
+            if (Thread.CurrentThread.GetApartmentState() == 0)
             {
                 OleMessageFilter.CoRegisterMessageFilter(newFilter, ref oldFilter);
             }

@@ -743,7 +743,7 @@ namespace JobManager.CmdTools
             // open state is checked on each call.
             if (dbConnection == null)
             {
-                dbConnection = TcDatabase.GetConnection((TcExtractData_2013_10.CLAs_cls) null, siteDef_Obj);
+                dbConnection = TcDatabase.GetConnection(null, siteDef_Obj);
             }
 
             if (cmd == null)

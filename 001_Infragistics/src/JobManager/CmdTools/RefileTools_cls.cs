@@ -499,10 +499,10 @@ namespace JobManager.CmdTools
                 string RfLog_curTxtLin_UC = RfLog_curTxtLin.ToUpper().Trim();
                 // The look-ahead indexes are clamped to the last line. With 5 lines and index 4,
                 // both look-ahead lines are line 4 itself.
-                string RfLog_curTxtLinN_UC = RfLog_fp_Obj_p.ListOfString_LinesWithOutEmpty_TextLines[((int)Math.Min(RfLog_curTxtLinIdx + 1, RfLog_fp_Obj_p.ListOfString_LinesWithOutEmpty_TextLines.Count - 1))].ToUpper().Trim();
+                string RfLog_curTxtLinN_UC = RfLog_fp_Obj_p.ListOfString_LinesWithOutEmpty_TextLines[Math.Min(RfLog_curTxtLinIdx + 1, RfLog_fp_Obj_p.ListOfString_LinesWithOutEmpty_TextLines.Count - 1)].ToUpper().Trim();
                 // This line is trimmed but not upper-cased, because the error texts below are
                 // compared with their mixed case.
-                string RfLog_curTxtLinN1_UC = RfLog_fp_Obj_p.ListOfString_LinesWithOutEmpty_TextLines[((int)Math.Min(RfLog_curTxtLinIdx + 2, RfLog_fp_Obj_p.ListOfString_LinesWithOutEmpty_TextLines.Count - 1))].Trim();
+                string RfLog_curTxtLinN1_UC = RfLog_fp_Obj_p.ListOfString_LinesWithOutEmpty_TextLines[Math.Min(RfLog_curTxtLinIdx + 2, RfLog_fp_Obj_p.ListOfString_LinesWithOutEmpty_TextLines.Count - 1)].Trim();
 
                 JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.Verbose, "RfTextLineCur", RfLog_curTxtLin_UC);
 

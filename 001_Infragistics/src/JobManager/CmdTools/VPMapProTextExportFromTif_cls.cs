@@ -467,7 +467,7 @@ namespace JobManager.CmdTools
 
             // Seconds are converted to whole milliseconds for ShellExecute. Example: 900 s gives
             // 900000 ms.
-            TimeSpan MaxMaxExecutionDurationTimeSpan = TimeSpan.FromSeconds((double)(CLAGlobal.Instance.ShellMaxDurationSEC));
+            TimeSpan MaxMaxExecutionDurationTimeSpan = TimeSpan.FromSeconds(CLAGlobal.Instance.ShellMaxDurationSEC);
 			string BatchExecutorJobLogFilePath = Path.Combine(CLAs_Obj.JobTemp_DP, "BatchExecutorJobLog.txt");
             string BatchExecutorErrorOutputLogFilePath = Path.Combine(CLAs_Obj.JobTemp_DP, "BatchExecutorErrorOutputLog.txt");
 

@@ -414,7 +414,7 @@ namespace VALSALOR.PlmJobManager {
                 if(System.IO.File.Exists(Convert.ToString(File_DPNE_p))) {
                     try {
                         functionReturnValue = BitConverter.ToString(
-                            (byte[])VALSALOR.Tools.JF_HashCodes_Rev2015_01.ComputeHashcode(Convert.ToString(File_DPNE_p),VALSALOR.Tools.JF_HashCodes_Rev2015_01.HashcodeAlgorithm.SHA1)
+                            VALSALOR.Tools.JF_HashCodes_Rev2015_01.ComputeHashcode(Convert.ToString(File_DPNE_p),VALSALOR.Tools.JF_HashCodes_Rev2015_01.HashcodeAlgorithm.SHA1)
                             );
                     } catch(Exception) {
                     }

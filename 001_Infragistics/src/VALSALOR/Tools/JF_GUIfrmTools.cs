@@ -851,7 +851,7 @@ namespace VALSALOR.Tools
                 }
                 else
                 {
-                    returnobject = VALSALOR.Tools.JF_Unity.Resolve<t>(VALSALOR.Tools.JF_Unity.GetUnityContainer(), (string)null);
+                    returnobject = VALSALOR.Tools.JF_Unity.Resolve<t>(VALSALOR.Tools.JF_Unity.GetUnityContainer(), null);
                 }
             }
             catch (Exception ex)

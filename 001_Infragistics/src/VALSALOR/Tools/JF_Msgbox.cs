@@ -173,7 +173,7 @@ namespace VALSALOR.Tools
 
             // Blocks until the user closes the dialog; the chosen button is kept in MsgBoxResult
             // for later reads.
-            MsgBoxResult = Interaction.MsgBox((object)MsgBoxText, MsgBoxStyle, (object)MsgBoxTitel);
+            MsgBoxResult = Interaction.MsgBox(MsgBoxText, MsgBoxStyle, MsgBoxTitel);
             return MsgBoxResult;
         }
 

@@ -341,7 +341,7 @@ namespace VALSALOR.Tools
                     eh = System.Threading.Interlocked.CompareExchange(ref StartChangedEvent, eh3, eh2);
                 }
 
-                while ((object)eh != (object)eh2);
+                while (eh != (object)eh2);
             }
             remove
             {
@@ -354,7 +354,7 @@ namespace VALSALOR.Tools
                     eh = System.Threading.Interlocked.CompareExchange(ref StartChangedEvent, eh3, eh2);
                 }
 
-                while ((object)eh != (object)eh2);
+                while (eh != (object)eh2);
             }
         }
 
@@ -417,7 +417,7 @@ namespace VALSALOR.Tools
             // Format index 1 (the total seconds) is never printed. If TimeSum_Ticks_p is 0 the
             // ratio is NaN or infinity, not an exception. Example: 2 s of a 8 s total gives 25.00
             // %.
-            return JF_ToolsString.StringPadRight(Name, PrintInfoCol1With_p, '.', ": ", '~') + string.Format("[{0,9:F4}(sec) = {2,7:P2}]", StopWatch_Obj_lp.Elapsed.TotalSeconds, new TimeSpan(TimeSum_Ticks_p).TotalSeconds, (double)StopWatch_Obj_lp.Elapsed.Ticks / (double)TimeSum_Ticks_p);
+            return JF_ToolsString.StringPadRight(Name, PrintInfoCol1With_p, '.', ": ", '~') + string.Format("[{0,9:F4}(sec) = {2,7:P2}]", StopWatch_Obj_lp.Elapsed.TotalSeconds, new TimeSpan(TimeSum_Ticks_p).TotalSeconds, StopWatch_Obj_lp.Elapsed.Ticks / (double)TimeSum_Ticks_p);
         }
 
         public override string ToString()

@@ -474,7 +474,7 @@ namespace VALSALOR.Tools {
                 // UNK and any other value fall back to a general conversion. Text that does not
                 // convert returns BoolDefault_r.
                 default: {
-                        retBool = CTypeTryDefault((object)Txt_p, ref BoolDefault_r);
+                        retBool = CTypeTryDefault(Txt_p, ref BoolDefault_r);
                         break;
                     }
             }

@@ -172,7 +172,7 @@ namespace VALSALOR.Tools
                 StatMsg_R += N.ToString().PadLeft(NStrLength_lp);
                 if (PercentagesInfo_p)
                 {
-                    StatMsg_R = StatMsg_R + string.Format("/{0,5:F1}%", (double)I / (double)N * 100.0);
+                    StatMsg_R = StatMsg_R + string.Format("/{0,5:F1}%", I / (double)N * 100.0);
                 }
                 StatMsg_R += Conversions.ToString(Brakets_R);
                 return StatMsg_R;

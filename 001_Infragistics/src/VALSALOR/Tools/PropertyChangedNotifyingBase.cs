@@ -441,7 +441,7 @@ namespace VALSALOR.Tools
                     // returned in its place, or default(TValue) if even that fails.
                     try
                     {
-                        return (TValue)Convert.ChangeType((object)defaultValue_l, typeof(TValue));
+                        return (TValue)Convert.ChangeType(defaultValue_l, typeof(TValue));
                     }
                     catch (Exception ex)
                     {
@@ -482,15 +482,15 @@ namespace VALSALOR.Tools
                 oldValue = property.DefaultValue;
             }
             bool cancelSet = default(bool);
-            OnPropertyValueSet(propertyName, (object)oldValue, ref newValue, ref cancelSet);
+            OnPropertyValueSet(propertyName, oldValue, ref newValue, ref cancelSet);
             if (!cancelSet)
             {
-                PropertyValueAddOrUpdate(propertyName, (object)newValue);
+                PropertyValueAddOrUpdate(propertyName, newValue);
                 // Uses the value after the set event ran, so a handler that puts the old value
                 // back suppresses the notification.
-                if (!object.Equals((object)oldValue, (object)newValue) | forcePropertyChangedEvent)
+                if (!object.Equals(oldValue, newValue) | forcePropertyChangedEvent)
                 {
-                    OnPropertyValueChanged(propertyName, (object)oldValue, (object)newValue);
+                    OnPropertyValueChanged(propertyName, oldValue, newValue);
                 }
             }
         }
@@ -529,7 +529,7 @@ namespace VALSALOR.Tools
             if (visited.Add(propertyName) && propertyDetailStore.TryGetValue(propertyName, out property))
             {
                 // Set this property to its default value
-                SetValue((object)property.DefaultValue, true, propertyName);
+                SetValue(property.DefaultValue, true, propertyName);
 
                 // Reset the properties that are marked to be reset when this property is reset
                 foreach (string propName in property.ResetAlsoPropertyNames)
@@ -625,7 +625,7 @@ namespace VALSALOR.Tools
                             if (propertyInfo.PropertyType.IsEnum)
                                 return Enum.ToObject(propertyInfo.PropertyType, defaultValue.Value);
                             else
-                                return Convert.ChangeType((object)defaultValue.Value, propertyInfo.PropertyType);
+                                return Convert.ChangeType(defaultValue.Value, propertyInfo.PropertyType);
                         }
                         catch (Exception ex)
                         {
@@ -760,7 +760,7 @@ namespace VALSALOR.Tools
                     var combined = (PropertyValueGetEventHandler)Delegate.Combine(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref PropertyValueGetEvent, combined, assumed);
                 }
-                while ((object)handler != (object)assumed);
+                while (handler != (object)assumed);
             }
             remove
             {
@@ -772,7 +772,7 @@ namespace VALSALOR.Tools
                     var removed = (PropertyValueGetEventHandler)Delegate.Remove(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref PropertyValueGetEvent, removed, assumed);
                 }
-                while ((object)handler != (object)assumed);
+                while (handler != (object)assumed);
             }
         }
 
@@ -803,7 +803,7 @@ namespace VALSALOR.Tools
                     var combined = (PropertyValueSetEventHandler)Delegate.Combine(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref PropertyValueSetEvent, combined, assumed);
                 }
-                while ((object)handler != (object)assumed);
+                while (handler != (object)assumed);
             }
             remove
             {
@@ -815,7 +815,7 @@ namespace VALSALOR.Tools
                     var removed = (PropertyValueSetEventHandler)Delegate.Remove(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref PropertyValueSetEvent, removed, assumed);
                 }
-                while ((object)handler != (object)assumed);
+                while (handler != (object)assumed);
             }
         }
 
@@ -829,7 +829,7 @@ namespace VALSALOR.Tools
             {
                 var propertyName = kvp.Key;
                 object newPropValue = GetValue<object>(propertyName);
-               OnPropertyValueChanged(propertyName, (object)newPropValue, (object)newPropValue, raiseEvenIfValueNotChanged: true);
+               OnPropertyValueChanged(propertyName, newPropValue, newPropValue, raiseEvenIfValueNotChanged: true);
             }
         }
 
@@ -871,7 +871,7 @@ namespace VALSALOR.Tools
                     var combined = (PropertyChangedEventHandler)Delegate.Combine(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref PropertyChangedEvent, combined, assumed);
                 }
-                while ((object)handler != (object)assumed);
+                while (handler != (object)assumed);
             }
             remove
             {
@@ -883,7 +883,7 @@ namespace VALSALOR.Tools
                     var removed = (PropertyChangedEventHandler)Delegate.Remove(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref PropertyChangedEvent, removed, assumed);
                 }
-                while ((object)handler != (object)assumed);
+                while (handler != (object)assumed);
             }
         }
 
@@ -899,7 +899,7 @@ namespace VALSALOR.Tools
                     var combined = (PropertyValueChangedEventHandler)Delegate.Combine(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref PropertyValueChangedEvent, combined, assumed);
                 }
-                while ((object)handler != (object)assumed);
+                while (handler != (object)assumed);
             }
             remove
             {
@@ -911,7 +911,7 @@ namespace VALSALOR.Tools
                     var removed = (PropertyValueChangedEventHandler)Delegate.Remove(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange(ref PropertyValueChangedEvent, removed, assumed);
                 }
-                while ((object)handler != (object)assumed);
+                while (handler != (object)assumed);
             }
         }
         #endregion
@@ -946,7 +946,7 @@ namespace VALSALOR.Tools
                         if (sb.Length > 0)
                             sb.Append("; ");
 
-                        if (((PropertyDetails)kvp.Value).PropertyInfo.PropertyType == typeof(bool))
+                        if (kvp.Value.PropertyInfo.PropertyType == typeof(bool))
                             sb.Append(label);
                         else
                         {
@@ -997,7 +997,7 @@ namespace VALSALOR.Tools
             {
                 PropertyChangedNotifyingBase propertyChangedNotifyingClass = obj as PropertyChangedNotifyingBase;
                 if (propertyChangedNotifyingClass != null)
-                    return Equals((PropertyChangedNotifyingBase)propertyChangedNotifyingClass);
+                    return Equals(propertyChangedNotifyingClass);
                 else
                     return false;
             }
@@ -1016,7 +1016,7 @@ namespace VALSALOR.Tools
                 string propertyName = kvp.Key;
                 string value = GetValue(propertyName);
                 if (value != null)
-                    hashCode = ((int)((long)hashCode * 397L % 2147483647L)) ^ value.GetHashCode();
+                    hashCode = ((int)(hashCode * 397L % 2147483647L)) ^ value.GetHashCode();
             }
             return hashCode;
         }

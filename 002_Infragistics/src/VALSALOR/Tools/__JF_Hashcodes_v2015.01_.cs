@@ -45,7 +45,7 @@ public class JF_HashCodes_Rev2015_01
 
       try
       {
-        HashAlgorithm hashAlgorithm = algorithm_p.Value == HashcodeAlgorithm.MD5 ? (HashAlgorithm) new MD5CryptoServiceProvider() : new SHA1CryptoServiceProvider();
+        HashAlgorithm hashAlgorithm = algorithm_p.Value == HashcodeAlgorithm.MD5 ? new MD5CryptoServiceProvider() : new SHA1CryptoServiceProvider();
         return hashAlgorithm.ComputeHash(stream_p);
       }
       catch (System.Exception ex)

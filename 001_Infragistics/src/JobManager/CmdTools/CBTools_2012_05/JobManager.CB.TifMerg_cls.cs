@@ -246,10 +246,10 @@ namespace JobManager.CmdTools.CBTools_2012_05
             {
                 Bitmap sourceImageCopy = new Bitmap(sourceImage_p.Width, sourceImage_p.Height);
 
-                Graphics g = Graphics.FromImage((Image) sourceImageCopy);
+                Graphics g = Graphics.FromImage(sourceImageCopy);
                 // Drawing into the full rectangle scales the source to the copy's size, so the
                 // pixel dimensions stay unchanged.
-                g.DrawImage((Image) sourceImage_p, new System.Drawing.Rectangle(0, 0, sourceImageCopy.Width, sourceImageCopy.Height));
+                g.DrawImage(sourceImage_p, new System.Drawing.Rectangle(0, 0, sourceImageCopy.Width, sourceImageCopy.Height));
                 g.Dispose();
 
                 Rectangle rect = new Rectangle(0, 0, sourceImageCopy.Width, sourceImageCopy.Height);

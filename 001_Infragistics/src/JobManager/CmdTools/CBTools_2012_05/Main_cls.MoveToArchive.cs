@@ -516,7 +516,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
                     // white: 2772 black and 17421464 white give round(2772 * 1000000 / 17424236) =
                     // 159. The checked multiplication throws OverflowException when BlackPoints
                     // exceeds about 9.2e12, and the catch then sets every count to -1.
-                    PercWhite = checked((long)Math.Round((double)(BlackPoints * 1000000) / (double)Sum));
+                    PercWhite = checked((long)Math.Round(BlackPoints * 1000000 / (double)Sum));
                 }
                 else
                 {

@@ -52,7 +52,7 @@ namespace JobManager.CmdTools.CheckBox
                 }
                 // Only M1 starts with both flags false. A deviation found further down can still
                 // set PartAndAssemblySolidBodiesDoAnalyse to true.
-                if ((int)Tools_cls.CBCompairSettings_Obj.SolidBodiesCheck_Methode == (int)Settings_cls.SolidBodiesCheck_Methode_enum.M1_PartSolidBodies)
+                if (Tools_cls.CBCompairSettings_Obj.SolidBodiesCheck_Methode == (int)Settings_cls.SolidBodiesCheck_Methode_enum.M1_PartSolidBodies)
                 {
                     PartAndAssemblySolidBodiesDiff_as_Error = false;//Initialisieren
                     PartAndAssemblySolidBodiesDoAnalyse = false; //Initialisieren

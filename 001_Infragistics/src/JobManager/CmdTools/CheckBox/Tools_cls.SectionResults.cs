@@ -242,7 +242,7 @@ namespace JobManager.CmdTools.CheckBox
                 // it at 6.
                 if ((SectionSub.BinaryValue & ResultCodeBinary) != SectionSub.BinaryValue)
                 {
-                    ResultCodeBinary = ResultCodeBinary + (long)SectionSub.BinaryValue;
+                    ResultCodeBinary = ResultCodeBinary + SectionSub.BinaryValue;
                     ResultCode = $"{ResultCodeBinary}";
                     ResultMsgShort = "ERR";
                 }

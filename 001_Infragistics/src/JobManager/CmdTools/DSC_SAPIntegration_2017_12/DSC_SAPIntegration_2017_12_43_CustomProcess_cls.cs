@@ -153,7 +153,7 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
                     Tools.Pause("", false);
                     // In test mode the web service check is skipped and processing continues as if
                     // the services were available.
-                    if (!CLAGlobal.Instance.Test && !new VALSALOR.PlmJobManager.JobServer.SAPPLM.SAPDataSourceConnector_cls(siteDefOfJob_Obj_Tmp, (Valsalor.InfoSys.IInfoSysPanel)null, CLAGlobal.Instance.JobMgr_Settings_Obj).WebServiceIsAvailable())
+                    if (!CLAGlobal.Instance.Test && !new VALSALOR.PlmJobManager.JobServer.SAPPLM.SAPDataSourceConnector_cls(siteDefOfJob_Obj_Tmp, null, CLAGlobal.Instance.JobMgr_Settings_Obj).WebServiceIsAvailable())
                     {
                         //Set Computer in Status Inactiv in JobControlStatus
                         JobManager.CmdTools.JobControl_2018_10.CLAs_cls JobCon_CLAs_Obj = new JobManager.CmdTools.JobControl_2018_10.CLAs_cls

@@ -133,7 +133,7 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
             get
             {
                 Action_enum v_Action_enum;
-                switch ((CLAs_cls.SubAction_Enums)SubAction_Enum)
+                switch (SubAction_Enum)
                 {
                     case CLAs_cls.SubAction_Enums.GB_SAPRefileProcessVari6:
                         v_Action_enum = Action_enum.CI;

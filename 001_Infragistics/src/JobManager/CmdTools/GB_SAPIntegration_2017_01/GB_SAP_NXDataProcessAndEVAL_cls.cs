@@ -1325,7 +1325,7 @@ namespace JobManager.CmdTools.GB_SAPIntegration_2017_01
             string RfCommandDisplay = "";
             string OutputDataStr = "";
             string OutputErrorStr = "";
-            TimeSpan ProcessIdsMaxWaitTime = TimeSpan.FromSeconds((double)CLAGlobal.Instance.ShellMaxDurationSEC);
+            TimeSpan ProcessIdsMaxWaitTime = TimeSpan.FromSeconds(CLAGlobal.Instance.ShellMaxDurationSEC);
             VALSALOR.Tools.JF_Return_cls Return_Obj = new VALSALOR.Tools.JF_Return_cls();
 
             try

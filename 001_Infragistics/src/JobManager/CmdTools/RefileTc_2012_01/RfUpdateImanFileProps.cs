@@ -227,7 +227,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                     string ProcessLog_DPNE = ProcessLog_fp.FileDef.File_DPNE;
                     string ProcessLog_Append2File = "";
                     string WorkDir = "";
-                    jf_Return_cls = Tools.ShellExecute(SubName, FileName, Arguments, ref WaitForExit, ref RedirStdOut2File, ref RedirStdErr2File, ShellMaxDuration_mSEC, ExitCode_expected, (int?)sleep_mseconds, ProcessLog_DPNE, ProcessLog_Append2File, WorkDir);
+                    jf_Return_cls = Tools.ShellExecute(SubName, FileName, Arguments, ref WaitForExit, ref RedirStdOut2File, ref RedirStdErr2File, ShellMaxDuration_mSEC, ExitCode_expected, sleep_mseconds, ProcessLog_DPNE, ProcessLog_Append2File, WorkDir);
                 }
                 else
                 {
@@ -251,7 +251,7 @@ namespace JobManager.CmdTools.RefileTc_2012_01
                             csv_cls.csvLine_cls _csvLine_cls = new csv_cls.csvLine_cls();
                             _csvLine_cls.csvRowCell.Add(string.Format("{0}", objectData_cls.ObjectIr.ir_puid));
                             _csvLine_cls.csvRowCell.Add(string.Format("{0}AAAAAAAAAAAAA", objectData_cls.ObjectPuid));
-                            if (JF_Tools.EveryTimeDoEvaluate((long)value, 2L))
+                            if (JF_Tools.EveryTimeDoEvaluate(value, 2L))
                             {
                                 break;
                             }

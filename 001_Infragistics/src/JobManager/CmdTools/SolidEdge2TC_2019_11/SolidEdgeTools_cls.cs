@@ -151,14 +151,14 @@ namespace JobManager.CmdTools.SolidEdge2TC_2019_11
         {
             if (Value_p is double d) return d;
             double Result;
-            return double.TryParse(Text(Value_p), NumberStyles.Float, CultureInfo.InvariantCulture, out Result) ? Result : (double?)null;
+            return double.TryParse(Text(Value_p), NumberStyles.Float, CultureInfo.InvariantCulture, out Result) ? Result : null;
         }
 
         private static DateTime? Date(object Value_p)
         {
             if (Value_p is DateTime dt) return dt;
             DateTime Result;
-            return DateTime.TryParse(Text(Value_p), CultureInfo.InvariantCulture, DateTimeStyles.None, out Result) ? Result : (DateTime?)null;
+            return DateTime.TryParse(Text(Value_p), CultureInfo.InvariantCulture, DateTimeStyles.None, out Result) ? Result : null;
         }
     }
 }

@@ -1755,7 +1755,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
             // The ?? only catches a null reference. A DBNull value in the Id column is not null,
             // so the cast to Guid throws for it.
-            this.Id = (Guid)(Datarow_p_lc["Id"] ?? (Guid)new Guid());
+            this.Id = (Guid)(Datarow_p_lc["Id"] ?? new Guid());
 
             this.ObjectOwningSiteID = Datarow_p_lc["ObjectOwningSiteID"].ToString();
             DefaultDate_lc = new DateTime(1900, 1, 1);

@@ -92,7 +92,7 @@ namespace VALSALOR.PlmJobManager.JobServer
         {
             try
             {
-                return (JobProcessInfo)VALSALOR.Tools.JF_Tools.ObjectFromXml<JobProcessInfo>(xmlString_p);
+                return VALSALOR.Tools.JF_Tools.ObjectFromXml<JobProcessInfo>(xmlString_p);
             }
             catch(Exception ex)
             {

@@ -572,10 +572,10 @@ namespace VALSALOR.PlmJobManager.JobServer
 
             unchecked
             {
-                AddHashCode((object)Item, ref hashCode);
-                AddHashCode((object)Rev, ref hashCode);
-                AddHashCode((object)ObjectId, ref hashCode);
-                AddHashCode((object)ObjectTypeCLI, ref hashCode);
+                AddHashCode(Item, ref hashCode);
+                AddHashCode(Rev, ref hashCode);
+                AddHashCode(ObjectId, ref hashCode);
+                AddHashCode(ObjectTypeCLI, ref hashCode);
 
                 return (int)(hashCode & int.MaxValue);
             }

@@ -123,7 +123,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             // sets with different insertion order may hash differently.
             foreach (var key in Values)
             {
-                AddHashCode((object)key, ref hashCode);
+                AddHashCode(key, ref hashCode);
             }
 
             // Masking with 0x7fffffff keeps the result non-negative, dropping the top bit of the

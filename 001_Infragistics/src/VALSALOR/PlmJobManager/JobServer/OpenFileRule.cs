@@ -170,7 +170,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             string Arguments2 = OpenFileRule.GitterVarReplace(input, RuntimeHelpers.GetObjectValue(DsIr_Obj_p));
             InfoSys_p.PrintTrennStrich(1);
             InfoSys_p.PrintObject("Open File via Rule", this.RuleName, true);
-            InfoSys_p.PrintObject("Execute", string.Format("{0} {1}", (object)this.Program_DPNE, (object)Arguments2), true);
+            InfoSys_p.PrintObject("Execute", string.Format("{0} {1}", this.Program_DPNE, Arguments2), true);
             try
             {
                 // The process is started and not waited on. A start failure is logged with the

@@ -58,7 +58,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                     }
                 }
             }
-            return (OpenFileRule)null;
+            return null;
         }
 
         private bool FromSiteIDMatches(OpenFileRule rule_p, string fromSiteID_p)
@@ -78,7 +78,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
         public override string ToString()
         {
-            return string.Format("{0} Open File Rules defined", (object)this.Rules.Count);
+            return string.Format("{0} Open File Rules defined", this.Rules.Count);
         }
     }
 
@@ -111,7 +111,7 @@ namespace VALSALOR.PlmJobManager.JobServer
                 else
                     openFileRules = (OpenFileRules)value;
             }
-            return base.EditValue(context, provider, (object)openFileRules);
+            return base.EditValue(context, provider, openFileRules);
         }
 
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)

@@ -334,7 +334,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             get
             {
                 bool var_L;
-                var_L = ((int)DateTime.Compare(ImportIrLastModDateBegin, (new DateTime(1899, 12, 31, 0, 0, 0))) != 0);
+                var_L = (DateTime.Compare(ImportIrLastModDateBegin, (new DateTime(1899, 12, 31, 0, 0, 0))) != 0);
                 return var_L;
             }
 
@@ -356,7 +356,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             get
             {
                 bool var_L;
-                var_L = ((int)DateTime.Compare(ImportIrLastModDateEnd, (new DateTime(1899, 12, 31, 0, 0, 0))) != 0);
+                var_L = (DateTime.Compare(ImportIrLastModDateEnd, (new DateTime(1899, 12, 31, 0, 0, 0))) != 0);
                 return var_L;
             }
 
@@ -378,7 +378,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             get
             {
                 bool var_L;
-                var_L = ((int)DateTime.Compare(ImportIrLastReleaseDateBegin, (new DateTime(1899, 12, 31, 0, 0, 0))) != 0);
+                var_L = (DateTime.Compare(ImportIrLastReleaseDateBegin, (new DateTime(1899, 12, 31, 0, 0, 0))) != 0);
                 return var_L;
             }
 
@@ -400,7 +400,7 @@ namespace VALSALOR.PlmJobManager.JobServer
             get
             {
                 bool var_L;
-                var_L = ((int)DateTime.Compare(ImportDsLastModDateBegin, (new DateTime(1899, 12, 31, 0, 0, 0))) != 0);
+                var_L = (DateTime.Compare(ImportDsLastModDateBegin, (new DateTime(1899, 12, 31, 0, 0, 0))) != 0);
                 return var_L;
             }
 

@@ -181,7 +181,7 @@ namespace VALSALOR.PlmJobManager.JobServer
 
         if (Values.ContainsKey(key))
         {
-          Values[key] = (object)value;
+          Values[key] = value;
         }
         else
         {

@@ -509,7 +509,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                 bitmapDataOrig = currImg_p.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, currImg_p.PixelFormat);
                 IntPtr pNative = bitmapDataOrig.Scan0;
                 // Example: a stride of 400 and a height of 300 gives 120000 bytes.
-                memSizeOrig = (int)(Math.Abs(bitmapDataOrig.Stride) * height);
+                memSizeOrig = Math.Abs(bitmapDataOrig.Stride) * height;
 
                 byte[] bytes = new byte[memSizeOrig - 1 + 1];
                 System.Runtime.InteropServices.Marshal.Copy(pNative, bytes, 0, memSizeOrig);
@@ -550,7 +550,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
             // convert ARGB values to Bitmap
             System.Drawing.Imaging.BitmapData bitmapCacheNew = imgNew_p.LockBits(rect, System.Drawing.Imaging.ImageLockMode.WriteOnly, currImg_p.PixelFormat);
             IntPtr pNativeNew = bitmapCacheNew.Scan0;
-            var memSize = (int)(Math.Abs(bitmapCacheNew.Stride) * height);
+            var memSize = Math.Abs(bitmapCacheNew.Stride) * height;
 
             // The new bitmap is locked with the source's pixel format, so the bytes are written
             // back in the same layout they were read in.

@@ -936,7 +936,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                                 enumerator = ReadOnlyCollection_1.GetEnumerator();
                                 while ((enumerator.MoveNext() != false))
                                 {
-                                    string text2 = (string)enumerator.Current;
+                                    string text2 = enumerator.Current;
                                     // Files on the two sides are paired when their names are equal
                                     // after each side's own suffix is removed.
                                     string text4 = JF_ToolsFile.ParsePath_N(text3).Replace(this.CBconfig_Obj.CBExtractionSuffix1, "").Trim('_');
@@ -1259,7 +1259,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                     {
                         string text4 = array3[num3];
                         FileInfo fileInfo1 = new System.IO.FileInfo(text4);
-                        UltraListViewItem ultraListViewItem1 = JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.UltraListView1.Items.Add((string)null, (object)null);
+                        UltraListViewItem ultraListViewItem1 = JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.UltraListView1.Items.Add(null, null);
                         ultraListViewItem1.Tag = fileInfo1.FullName;
                         ultraListViewItem1.Value = fileInfo1.Name;
                         // AddImageToListAndReturnIndex returns the image index: 1 for TIFF, 2 for
@@ -1290,7 +1290,7 @@ namespace JobManager.CmdTools.CheckBox.SettingsManager
                     {
                         string text5 = array4[num4];
                         FileInfo fileInfo1 = new System.IO.FileInfo(text5);
-                        UltraListViewItem ultraListViewItem1 = JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.UltraListView1.Items.Add((string)null, (object)null);
+                        UltraListViewItem ultraListViewItem1 = JobManager.CmdTools.CheckBox.SettingsManager.My.MyProject.Forms.CheckBoxSettingsManager_frm.UltraListView1.Items.Add(null, null);
                         ultraListViewItem1.Tag = fileInfo1.FullName;
                         ultraListViewItem1.Value = fileInfo1.Name;
                         ultraListViewItem1.Appearance.Image = this.AddImageToListAndReturnIndex(fileInfo1.FullName);

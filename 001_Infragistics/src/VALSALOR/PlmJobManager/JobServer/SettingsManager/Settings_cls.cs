@@ -54,7 +54,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
             {
                 // Resolves the single shared instance registered under the name "MyAppl_Settings".
                 // SetToUnity must have run first, or this throws with the cause attached.
-                myClass = (Settings_cls)JF_Unity.Resolve<Settings_cls>(JF_Unity.GetUnityContainer(), "MyAppl_Settings");
+                myClass = JF_Unity.Resolve<Settings_cls>(JF_Unity.GetUnityContainer(), "MyAppl_Settings");
             }
             catch (Exception ex)
             {
@@ -68,7 +68,7 @@ namespace VALSALOR.PlmJobManager.JobServer.SettingsManager
         {
             try
             {
-                JF_Unity.RegisterInstance<Settings_cls>((IUnityContainer)JF_Unity.GetUnityContainer(), "MyAppl_Settings", settings);
+                JF_Unity.RegisterInstance<Settings_cls>(JF_Unity.GetUnityContainer(), "MyAppl_Settings", settings);
             }
             catch (Exception ex)
             {

@@ -34,7 +34,7 @@ namespace VALSALOR.PlmJobManager.UIControls.ProcessState
             get { return ComboBox.DropDownListWidth; }
             // The cast is a no-op on an int value; the width is passed to the hosted control
             // unchanged.
-            set { ComboBox.DropDownListWidth = (int) value; }
+            set { ComboBox.DropDownListWidth = value; }
         }
 
         public System.Windows.Forms.FlatStyle FlatStyle

@@ -106,7 +106,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
         {
             get
             {
-                return (ICollection<String>)this.filesToMonitor_lp;
+                return this.filesToMonitor_lp;
             }
         }
         public Boolean IsRunning

@@ -207,7 +207,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.AbortConditionMonitoring
                     // Process CPU time is divided by the core count so the result is a share of
                     // the cores the job uses; e.g. 2000 ms of CPU over 1000 ms on 4 cores gives
                     // 50%.
-                    var avgCpuUsageDiff = TimeSpan.FromMilliseconds(cpuUsageDiff.TotalMilliseconds/((double)this.processUsesNCores));
+                    var avgCpuUsageDiff = TimeSpan.FromMilliseconds(cpuUsageDiff.TotalMilliseconds/this.processUsesNCores);
 
                     cpuUsagePercent = 100.0/timeDiff.TotalMilliseconds*avgCpuUsageDiff.TotalMilliseconds;
                 }

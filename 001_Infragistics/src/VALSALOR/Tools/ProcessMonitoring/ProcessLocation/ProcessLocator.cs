@@ -158,7 +158,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.ProcessLocation
                     IProcessLocator.WaitingForUpcomingProcessEventHandler handler2 = (IProcessLocator.WaitingForUpcomingProcessEventHandler)System.Delegate.Combine(currentHandler, value);
                     handler = Interlocked.CompareExchange<IProcessLocator.WaitingForUpcomingProcessEventHandler>(ref WaitingForUpcomingProcessEvent, handler2, currentHandler);
                 }
-                while ((object)handler != (object)currentHandler);
+                while (handler != (object)currentHandler);
             }
             // Same retry loop. Removing a handler that isn't subscribed leaves the list unchanged.
             remove
@@ -171,7 +171,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.ProcessLocation
                     IProcessLocator.WaitingForUpcomingProcessEventHandler handler2 = (IProcessLocator.WaitingForUpcomingProcessEventHandler)System.Delegate.Remove(currentHandler, value);
                     handler = Interlocked.CompareExchange<IProcessLocator.WaitingForUpcomingProcessEventHandler>(ref this.WaitingForUpcomingProcessEvent, handler2, currentHandler);
                 }
-                while ((object)handler != (object)currentHandler);
+                while (handler != (object)currentHandler);
             }
         }
         
@@ -196,7 +196,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.ProcessLocation
                     IProcessLocator.ProcessLocatedEventHandler handler2 = (IProcessLocator.ProcessLocatedEventHandler)System.Delegate.Combine(currentHandler, value);
                     handler = Interlocked.CompareExchange<IProcessLocator.ProcessLocatedEventHandler>(ref this.ProcessLocatedEvent, handler2, currentHandler);
                 }
-                while ((object)handler != (object)currentHandler);
+                while (handler != (object)currentHandler);
             }
             remove
             {
@@ -208,7 +208,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.ProcessLocation
                     IProcessLocator.ProcessLocatedEventHandler handler2 = (IProcessLocator.ProcessLocatedEventHandler)System.Delegate.Remove(currentHandler, value);
                     handler = Interlocked.CompareExchange<IProcessLocator.ProcessLocatedEventHandler>(ref this.ProcessLocatedEvent, handler2, currentHandler);
                 }
-                while ((object)handler != (object)currentHandler);
+                while (handler != (object)currentHandler);
             }
         }
         #endregion
