@@ -308,7 +308,7 @@ namespace JobManager.Tests.Documents
             for (int i = 0; i < 5; i++)
             {
                 parts.Rows[i].Cells[0].Value = i == 0 ? "Part" : "P" + i;
-                parts.Rows[i].Cells[1].Value = i == 0 ? (object)"Weight" : i * 4d;
+                parts.Rows[i].Cells[1].Value = i == 0 ? "Weight" : i * 4d;
             }
             parts.FilterSettings.SetRegion("A1:B5");
             parts.FilterSettings.ApplyIconFilter(1, FormatConditionIconSet.IconSet3Arrows, 1);
