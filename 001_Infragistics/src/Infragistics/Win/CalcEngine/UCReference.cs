@@ -396,8 +396,7 @@ namespace Infragistics.Win.CalcEngine
         #endregion FW2008V2
         #endregion //IUltraCalcReference Members ...
 
-        // TT5454 - Circular references
-        #region TT5454
+        // Circular references
         /// <summary>
         /// Returns the IRef that's used to check for sub-items in a circular reference check.
         /// </summary>
@@ -419,7 +418,6 @@ namespace Infragistics.Win.CalcEngine
                     absoluteName.Substring(2, -1 != absoluteName.IndexOf('/', 2) ? absoluteName.IndexOf('/', 2) - 2 : absoluteName.Length - 2) : null;
             }
         }
-        #endregion TT5454
         #endregion //Public Methods/Properties ...
 
 

@@ -315,7 +315,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
             this.InitializeTabs();
 
-            // Must force the layout first (SD452720)
+            // Must force the layout first
             this.tabCategories.UIElement.Rect = tabCategories.ClientRectangle;
             this.tabCategories.UIElement.VerifyChildElements(true);
 
