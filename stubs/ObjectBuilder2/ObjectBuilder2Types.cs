@@ -1,5 +1,5 @@
 // Stand-in: the base types of Unity 2/3's ObjectBuilder2 (Microsoft.Practices.ObjectBuilder2), which
-// the interfaces of 001_Infragistics/src/Microsoft/Practices/ObjectBuilder2 build on (Unity 5, the DI
+// the interfaces of src/Microsoft/Practices/ObjectBuilder2 build on (Unity 5, the DI
 // container the code uses, has no ObjectBuilder2). Nothing calls these types, so they carry no members;
 // the interfaces are declared on them.
 namespace Microsoft.Practices.ObjectBuilder2
