@@ -648,7 +648,7 @@ namespace Infragistics.Win.UltraWinEditors
 				this.ControlEditor.Value = ! this.AllowEmpty ? this.DefaultColor : System.Drawing.Color.Empty;
 
 				if (this.UIElement != null)
-					((UIElement)this.UIElement).DirtyChildElements();
+					this.UIElement.DirtyChildElements();
 			}
 
 			this.OnTextChanged( new System.EventArgs() );

@@ -118,12 +118,12 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // ultraExpandableGroupBox1
             // 
-            appearance1.BorderColor = System.Drawing.Color.FromArgb(((byte)(197)), ((byte)(199)), ((byte)(203)));
+            appearance1.BorderColor = System.Drawing.Color.FromArgb(197, 199, 203);
             this.ultraExpandableGroupBox1.Appearance = appearance1;
-            this.ultraExpandableGroupBox1.BackColorInternal = System.Drawing.Color.FromArgb(((byte)(197)), ((byte)(199)), ((byte)(203)));
+            this.ultraExpandableGroupBox1.BackColorInternal = System.Drawing.Color.FromArgb(197, 199, 203);
             this.ultraExpandableGroupBox1.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.RectangularSolid;
             this.ultraExpandableGroupBox1.CaptionAlignment = Infragistics.Win.Misc.GroupBoxCaptionAlignment.Center;
-            appearance2.BackColor = System.Drawing.Color.FromArgb(((byte)(234)), ((byte)(235)), ((byte)(236)));
+            appearance2.BackColor = System.Drawing.Color.FromArgb(234, 235, 236);
             appearance2.BorderColor = System.Drawing.Color.Silver;
             this.ultraExpandableGroupBox1.ContentAreaAppearance = appearance2;
             this.ultraExpandableGroupBox1.Controls.Add(this.ultraExpandableGroupBoxPanel1);
@@ -132,7 +132,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             appearance3.FontData.BoldAsString = "True";
             appearance3.FontData.Name = "Trebuchet MS";
             appearance3.FontData.SizeInPoints = 9F;
-            appearance3.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance3.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance3.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance3.ImageBackground")));
             appearance3.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
             this.ultraExpandableGroupBox1.HeaderAppearance = appearance3;
@@ -172,7 +172,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // Chunk
             // 
-            this.BackColor = System.Drawing.Color.FromArgb(((byte)(234)), ((byte)(235)), ((byte)(236)));
+            this.BackColor = System.Drawing.Color.FromArgb(234, 235, 236);
             this.Controls.Add(this.ultraExpandableGroupBox1);
             this.Name = "Chunk";
             this.Size = new System.Drawing.Size(320, 232);

@@ -87,7 +87,7 @@ namespace Infragistics.Win.AppStyling.Runtime {
 			appearance1.FontData.BoldAsString = "True";
 			appearance1.FontData.Name = "Trebuchet MS";
 			appearance1.FontData.SizeInPoints = 9F;
-			appearance1.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			appearance1.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance1.ImageBackground = ((System.Drawing.Bitmap)(resources.GetObject("appearance2.ImageBackground")));
 			appearance1.TextHAlignAsString = "Left";
 			this.grpBasicProps.HeaderAppearance = appearance1;
@@ -110,7 +110,7 @@ namespace Infragistics.Win.AppStyling.Runtime {
 			// 
 			// splitter1
 			// 
-			this.splitter1.BackColor = System.Drawing.Color.FromArgb(((byte)(197)), ((byte)(199)), ((byte)(203)));
+			this.splitter1.BackColor = System.Drawing.Color.FromArgb(197, 199, 203);
 			this.splitter1.Location = new System.Drawing.Point(312, 0);
 			this.splitter1.Name = "splitter1";
 			this.splitter1.Size = new System.Drawing.Size(2, 264);
@@ -130,7 +130,7 @@ namespace Infragistics.Win.AppStyling.Runtime {
 			appearance3.FontData.BoldAsString = "True";
 			appearance3.FontData.Name = "Trebuchet MS";
 			appearance3.FontData.SizeInPoints = 9F;
-			appearance3.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			appearance3.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance3.ImageBackground = ((System.Drawing.Bitmap)(resources.GetObject("appearance4.ImageBackground")));
 			this.grpControlSpecificProps.HeaderAppearance = appearance3;
 			this.grpControlSpecificProps.HeaderClickAction = Infragistics.Win.Misc.GroupBoxHeaderClickAction.None;
@@ -153,7 +153,7 @@ namespace Infragistics.Win.AppStyling.Runtime {
 			// 
 			// splitter2
 			// 
-			this.splitter2.BackColor = System.Drawing.Color.FromArgb(((byte)(197)), ((byte)(199)), ((byte)(203)));
+			this.splitter2.BackColor = System.Drawing.Color.FromArgb(197, 199, 203);
 			this.splitter2.Location = new System.Drawing.Point(626, 0);
 			this.splitter2.Name = "splitter2";
 			this.splitter2.Size = new System.Drawing.Size(2, 264);

@@ -113,7 +113,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // pnlMain
             // 
-            this.pnlMain.BackColor = System.Drawing.Color.FromArgb(((byte)(200)), ((byte)(202)), ((byte)(206)));
+            this.pnlMain.BackColor = System.Drawing.Color.FromArgb(200, 202, 206);
             this.pnlMain.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlMain.Controls.Add(this.grpPalette);
             this.pnlMain.Controls.Add(this.upbDivider);
@@ -134,7 +134,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.grpPalette.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right);
-            appearance.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this.grpPalette.Appearance = appearance;
             this.grpPalette.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.None;
             this.grpPalette.Controls.Add(this.btnOK);
@@ -150,7 +150,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             this.btnOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             appearance2.BorderColor = System.Drawing.Color.Transparent;
-            appearance2.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance2.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance2.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance2.ImageBackground")));
             appearance2.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
             appearance2.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -218,7 +218,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             appearance7.FontData.BoldAsString = "True";
             appearance7.FontData.Name = "Trebuchet MS";
             appearance7.FontData.SizeInPoints = 9.5F;
-            appearance7.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance7.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance7.TextHAlignAsString = "Left";
             appearance7.TextVAlignAsString = "Middle";
             this.ultraLabel1.Appearance = appearance7;
@@ -232,7 +232,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             this._hueSatPreviewPlaceholder.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right);
-            this._hueSatPreviewPlaceholder.BackColor = System.Drawing.Color.FromArgb(((byte)(200)), ((byte)(202)), ((byte)(206)));
+            this._hueSatPreviewPlaceholder.BackColor = System.Drawing.Color.FromArgb(200, 202, 206);
             this._hueSatPreviewPlaceholder.Location = new System.Drawing.Point(8, 169);
             this._hueSatPreviewPlaceholder.Name = "_hueSatPreviewPlaceholder";
             this._hueSatPreviewPlaceholder.Size = new System.Drawing.Size(278, 24);
@@ -264,7 +264,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             appearance8.FontData.BoldAsString = "True";
             appearance8.FontData.Name = "Trebuchet MS";
             appearance8.FontData.SizeInPoints = 9.5F;
-            appearance8.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance8.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this.lblHue.Appearance = appearance8;
             this.lblHue.Location = new System.Drawing.Point(8, 37);
             this.lblHue.Name = "lblHue";
@@ -280,7 +280,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             appearance9.FontData.BoldAsString = "True";
             appearance9.FontData.Name = "Trebuchet MS";
             appearance9.FontData.SizeInPoints = 9.5F;
-            appearance9.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance9.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this.lblSaturation.Appearance = appearance9;
             this.lblSaturation.Location = new System.Drawing.Point(8, 86);
             this.lblSaturation.Name = "lblSaturation";

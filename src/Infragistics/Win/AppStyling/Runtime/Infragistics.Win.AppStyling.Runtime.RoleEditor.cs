@@ -206,7 +206,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			appearance8.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance8.ForeColor = System.Drawing.Color.White;
 			this.ultraToolbarsManager1.MenuSettings.HotTrackAppearance = appearance8;
-			appearance9.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(204)), ((System.Byte)(204)), ((System.Byte)(204)));
+			appearance9.BackColor = System.Drawing.Color.FromArgb(204, 204, 204);
 			appearance9.BackColor2 = System.Drawing.Color.FromArgb(238, 243, 246);
 			appearance9.BackGradientStyle = Infragistics.Win.GradientStyle.Horizontal;
 			this.ultraToolbarsManager1.MenuSettings.IconAreaAppearance = appearance9;
@@ -556,7 +556,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 
 		internal void RefreshResources( )
 		{
-			( (StateEditor)this.StateEditor ).RefreshResources( );
+			this.StateEditor.RefreshResources( );
 		}
 
         private void PopulateStates(UltraTabControl tabControl, RoleStateCategory category)

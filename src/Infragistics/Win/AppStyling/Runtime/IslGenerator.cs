@@ -163,7 +163,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// lblPreview
 			// 
-			ultraLabelAppearance1.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			ultraLabelAppearance1.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			ultraLabelAppearance1.FontData.SizeInPoints = 20F;
 			ultraLabelAppearance1.ForeColor = System.Drawing.Color.White;
 			ultraLabelAppearance1.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(0, 0, 106, 28);

@@ -557,7 +557,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			appearance1.BorderColor = System.Drawing.Color.Transparent;
-			appearance1.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			appearance1.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance1.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance1.ImageBackground")));
 			appearance1.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
 			appearance1.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -652,7 +652,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// lblPreview
 			// 
-			appearance6.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			appearance6.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance6.FontData.SizeInPoints = 20F;
 			appearance6.ForeColor = System.Drawing.Color.White;
 			appearance6.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(0, 0, 106, 28);
@@ -681,7 +681,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			this.btnGenerate.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			appearance7.BorderColor = System.Drawing.Color.Transparent;
-			appearance7.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			appearance7.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance7.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance7.ImageBackground")));
 			appearance7.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
 			appearance7.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;

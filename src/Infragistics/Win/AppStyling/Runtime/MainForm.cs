@@ -192,7 +192,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // cmdSaveStyleLibraryAs
             // 
             appearance1.BorderColor = System.Drawing.Color.Transparent;
-            appearance1.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance1.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance1.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance1.ImageBackground")));
             appearance1.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
             appearance1.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -221,7 +221,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // cmdLoadStyleLibrary
             // 
             appearance4.BorderColor = System.Drawing.Color.Transparent;
-            appearance4.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance4.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance4.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance4.ImageBackground")));
             appearance4.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
             appearance4.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -250,7 +250,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // cmdSaveStyleLibrary
             // 
             appearance8.BorderColor = System.Drawing.Color.Transparent;
-            appearance8.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance8.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance8.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance7.ImageBackground")));
             appearance8.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
             appearance8.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -279,7 +279,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // cmdNewStyleLibrary
             // 
             appearance11.BorderColor = System.Drawing.Color.Transparent;
-            appearance11.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance11.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance11.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance10.ImageBackground")));
             appearance11.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
             appearance11.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -307,7 +307,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // lblStyleLibraryName
             // 
-            appearance14.BackColor = System.Drawing.Color.FromArgb(((byte)(197)), ((byte)(199)), ((byte)(203)));
+            appearance14.BackColor = System.Drawing.Color.FromArgb(197, 199, 203);
             appearance14.ForeColor = System.Drawing.Color.White;
             appearance14.TextVAlignAsString = "Middle";
             this.lblStyleLibraryName.Appearance = appearance14;
@@ -340,7 +340,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // cmdUpdateNow
             // 
             appearance15.BorderColor = System.Drawing.Color.Transparent;
-            appearance15.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance15.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance15.Image = resources.GetObject("appearance14.Image");
             appearance15.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance14.ImageBackground")));
             appearance15.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
@@ -417,12 +417,12 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // tabMain
             // 
-            appearance20.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance20.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance20.BorderColor = System.Drawing.Color.Transparent;
-            appearance20.ForeColor = System.Drawing.Color.FromArgb(((byte)(196)), ((byte)(198)), ((byte)(212)));
+            appearance20.ForeColor = System.Drawing.Color.FromArgb(196, 198, 212);
             appearance20.TextVAlignAsString = "Bottom";
             this.tabMain.Appearance = appearance20;
-            appearance21.BackColor = System.Drawing.Color.FromArgb(((byte)(197)), ((byte)(199)), ((byte)(203)));
+            appearance21.BackColor = System.Drawing.Color.FromArgb(197, 199, 203);
             this.tabMain.ClientAreaAppearance = appearance21;
             this.tabMain.Controls.Add(this.ultraTabSharedControlsPage1);
             this.tabMain.Controls.Add(this.ultraTabPageControl1);
@@ -434,7 +434,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.tabMain.Location = new System.Drawing.Point(0, 0);
             this.tabMain.Name = "tabMain";
             appearance23.FontData.BoldAsString = "True";
-            appearance23.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance23.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance23.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance22.ImageBackground")));
             appearance23.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(5, 14, 5, 0);
             appearance23.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -464,7 +464,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             appearance24.BackColor = System.Drawing.Color.Transparent;
             appearance24.BorderColor = System.Drawing.Color.Transparent;
-            appearance24.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance24.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance24.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance23.ImageBackground")));
             appearance24.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
             appearance24.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -497,7 +497,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // splitter1
             // 
-            this.splitter1.BackColor = System.Drawing.Color.FromArgb(((byte)(197)), ((byte)(199)), ((byte)(203)));
+            this.splitter1.BackColor = System.Drawing.Color.FromArgb(197, 199, 203);
             this.splitter1.Dock = System.Windows.Forms.DockStyle.Top;
             this.splitter1.Location = new System.Drawing.Point(0, 134);
             this.splitter1.Name = "splitter1";

@@ -80,7 +80,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             appearance1.FontData.Name = "Tahoma";
             appearance1.FontData.SizeInPoints = 8F;
-            appearance1.ForeColor = System.Drawing.Color.FromArgb(((byte)(139)), ((byte)(143)), ((byte)(152)));
+            appearance1.ForeColor = System.Drawing.Color.FromArgb(139, 143, 152);
             this.chkApply.Appearance = appearance1;
             this.chkApply.Location = new System.Drawing.Point(11, 55);
             this.chkApply.Name = "chkApply";
@@ -92,7 +92,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // lblColorScheme
             // 
             appearance2.FontData.Name = "Tahoma";
-            appearance2.ForeColor = System.Drawing.Color.FromArgb(((byte)(139)), ((byte)(143)), ((byte)(152)));
+            appearance2.ForeColor = System.Drawing.Color.FromArgb(139, 143, 152);
             this.lblColorScheme.Appearance = appearance2;
             this.lblColorScheme.Location = new System.Drawing.Point(7, 25);
             this.lblColorScheme.Name = "lblColorScheme";
@@ -122,7 +122,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             appearance3.FontData.BoldAsString = "True";
             appearance3.FontData.Name = "Tahoma";
             appearance3.FontData.SizeInPoints = 8F;
-            appearance3.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance3.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this.grpContainer.HeaderAppearance = appearance3;
             this.grpContainer.Location = new System.Drawing.Point(0, 0);
             this.grpContainer.Name = "grpContainer";

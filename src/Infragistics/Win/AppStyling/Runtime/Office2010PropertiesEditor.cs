@@ -74,7 +74,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			appearance39.FontData.Name = "Tahoma";
 			appearance39.FontData.SizeInPoints = 8F;
-			appearance39.ForeColor = System.Drawing.Color.FromArgb( ( (byte)( 139 ) ), ( (byte)( 143 ) ), ( (byte)( 152 ) ) );
+			appearance39.ForeColor = System.Drawing.Color.FromArgb( 139, 143, 152 );
 			this.chkApply.Appearance = appearance39;
 			this.chkApply.Location = new System.Drawing.Point( 11, 55 );
 			this.chkApply.Name = "chkApply";
@@ -86,7 +86,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// lblColorScheme
 			// 
 			appearance42.FontData.Name = "Tahoma";
-			appearance42.ForeColor = System.Drawing.Color.FromArgb( ( (byte)( 139 ) ), ( (byte)( 143 ) ), ( (byte)( 152 ) ) );
+			appearance42.ForeColor = System.Drawing.Color.FromArgb( 139, 143, 152 );
 			this.lblColorScheme.Appearance = appearance42;
 			this.lblColorScheme.Location = new System.Drawing.Point( 7, 25 );
 			this.lblColorScheme.Name = "lblColorScheme";
@@ -116,7 +116,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			appearance40.FontData.BoldAsString = "True";
 			appearance40.FontData.Name = "Tahoma";
 			appearance40.FontData.SizeInPoints = 8F;
-			appearance40.ForeColor = System.Drawing.Color.FromArgb( ( (byte)( 21 ) ), ( (byte)( 28 ) ), ( (byte)( 85 ) ) );
+			appearance40.ForeColor = System.Drawing.Color.FromArgb( 21, 28, 85 );
 			this.grpContainer.HeaderAppearance = appearance40;
 			this.grpContainer.Location = new System.Drawing.Point( 0, 0 );
 			this.grpContainer.Name = "grpContainer";

@@ -78,7 +78,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			appearance39.FontData.Name = "Tahoma";
 			appearance39.FontData.SizeInPoints = 8F;
-			appearance39.ForeColor = System.Drawing.Color.FromArgb( ( (byte)( 139 ) ), ( (byte)( 143 ) ), ( (byte)( 152 ) ) );
+			appearance39.ForeColor = System.Drawing.Color.FromArgb( 139, 143, 152 );
 			this.chkApply.Appearance = appearance39;
 			this.chkApply.Location = new System.Drawing.Point( 11, 96 );
 			this.chkApply.Name = "chkApply";
@@ -90,7 +90,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// lblColorScheme
 			// 
 			appearance42.FontData.Name = "Tahoma";
-			appearance42.ForeColor = System.Drawing.Color.FromArgb( ( (byte)( 139 ) ), ( (byte)( 143 ) ), ( (byte)( 152 ) ) );
+			appearance42.ForeColor = System.Drawing.Color.FromArgb( 139, 143, 152 );
 			this.lblColorScheme.Appearance = appearance42;
 			this.lblColorScheme.Location = new System.Drawing.Point( 7, 66 );
 			this.lblColorScheme.Name = "lblColorScheme";
@@ -123,7 +123,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			appearance.FontData.BoldAsString = "True";
 			appearance.FontData.Name = "Tahoma";
 			appearance.FontData.SizeInPoints = 8F;
-			appearance.ForeColor = System.Drawing.Color.FromArgb( ( (byte)( 21 ) ), ( (byte)( 28 ) ), ( (byte)( 85 ) ) );
+			appearance.ForeColor = System.Drawing.Color.FromArgb( 21, 28, 85 );
 			this.grpContainer.HeaderAppearance = appearance;
 			this.grpContainer.Location = new System.Drawing.Point( 0, 0 );
 			this.grpContainer.Name = "grpContainer";
@@ -142,7 +142,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			appearance42 = new Infragistics.Win.Appearance();
 			appearance42.FontData.Name = "Tahoma";
-			appearance42.ForeColor = System.Drawing.Color.FromArgb( ( (byte)( 139 ) ), ( (byte)( 143 ) ), ( (byte)( 152 ) ) );
+			appearance42.ForeColor = System.Drawing.Color.FromArgb( 139, 143, 152 );
 			this.lblTheme.Appearance = appearance42;
 			this.lblTheme.Location = new System.Drawing.Point( 7, 33 );
 			this.lblTheme.Name = "lblTheme";

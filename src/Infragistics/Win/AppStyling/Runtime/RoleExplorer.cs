@@ -113,7 +113,7 @@ namespace Infragistics.Win.AppStyling.Runtime
       _appearance4.ForeColor = System.Drawing.Color.White;
       _appearance4.TextVAlignAsString = "Bottom";
       this.tabRoleExplorer.Appearance = _appearance4;
-      _appearance1.BackColor = System.Drawing.Color.FromArgb(((byte)(197)), ((byte)(199)), ((byte)(203)));
+      _appearance1.BackColor = System.Drawing.Color.FromArgb(197, 199, 203);
       _appearance1.BorderColor = System.Drawing.Color.Transparent;
       this.tabRoleExplorer.ClientAreaAppearance = _appearance1;
       this.tabRoleExplorer.Controls.Add(this.ultraTabSharedControlsPage1);
@@ -124,7 +124,7 @@ namespace Infragistics.Win.AppStyling.Runtime
       this.tabRoleExplorer.HotTrackAppearance = _appearance2;
       this.tabRoleExplorer.Location = new System.Drawing.Point(8, 32);
       this.tabRoleExplorer.Name = "tabRoleExplorer";
-      _appearance3.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+      _appearance3.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
       _appearance3.ImageBackground = ((System.Drawing.Bitmap)(_resources.GetObject("appearance4.ImageBackground")));
       _appearance3.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(5, 14, 5, 0);
       _appearance3.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -133,7 +133,7 @@ namespace Infragistics.Win.AppStyling.Runtime
       this.tabRoleExplorer.SharedControlsPage = this.ultraTabSharedControlsPage1;
       this.tabRoleExplorer.Size = new System.Drawing.Size(280, 272);
       this.tabRoleExplorer.Style = Infragistics.Win.UltraWinTabControl.UltraTabControlStyle.Flat;
-      _appearance.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+      _appearance.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
       this.tabRoleExplorer.TabHeaderAreaAppearance = _appearance;
       this.tabRoleExplorer.TabIndex = 0;
       roleTab.Key = "Roles";
@@ -158,7 +158,7 @@ namespace Infragistics.Win.AppStyling.Runtime
       // 
       // RoleExplorer
       // 
-      this.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+      this.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
       this.Controls.Add(this.tabRoleExplorer);
       this.Name = "RoleExplorer";
       this.Size = new System.Drawing.Size(304, 312);

@@ -130,7 +130,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.treRoles.ImageTransparentColor = System.Drawing.Color.Transparent;
             this.treRoles.Location = new System.Drawing.Point(24, 88);
             this.treRoles.Name = "treRoles";
-            _RoleTree_Override_SelectedNodeAppearance_4.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            _RoleTree_Override_SelectedNodeAppearance_4.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             _RoleTree_Override_SelectedNodeAppearance_4.ForeColor = System.Drawing.Color.White;
             _RoleTree_Override_4.SelectedNodeAppearance = _RoleTree_Override_SelectedNodeAppearance_4;
             this.treRoles.Override = _RoleTree_Override_4;
@@ -141,7 +141,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // pnlFilter
             // 
-            this.pnlFilter.BackColor = System.Drawing.Color.FromArgb(((byte)(197)), ((byte)(199)), ((byte)(203)));
+            this.pnlFilter.BackColor = System.Drawing.Color.FromArgb(197, 199, 203);
             this.pnlFilter.Controls.Add(this.lblFilterByControl);
             this.pnlFilter.Controls.Add(this.cboFilter);
             this.pnlFilter.Dock = System.Windows.Forms.DockStyle.Top;
@@ -156,7 +156,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             UltraLabel5_Appearance_4.FontData.BoldAsString = "True";
             UltraLabel5_Appearance_4.FontData.Name = "Trebuchet MS";
             UltraLabel5_Appearance_4.FontData.SizeInPoints = 9F;
-            UltraLabel5_Appearance_4.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
+            UltraLabel5_Appearance_4.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
             UltraLabel5_Appearance_4.TextHAlignAsString = "Right";
             this.lblFilterByControl.Appearance = UltraLabel5_Appearance_4;
             this.lblFilterByControl.AutoSize = true;
@@ -193,22 +193,22 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // grpUsedBy
             // 
-            grpUsedBy_Appearance_4.BorderColor = System.Drawing.Color.FromArgb(((byte)(139)), ((byte)(143)), ((byte)(152)));
-            grpUsedBy_Appearance_4.BorderColor3DBase = System.Drawing.Color.FromArgb(((byte)(139)), ((byte)(143)), ((byte)(152)));
+            grpUsedBy_Appearance_4.BorderColor = System.Drawing.Color.FromArgb(139, 143, 152);
+            grpUsedBy_Appearance_4.BorderColor3DBase = System.Drawing.Color.FromArgb(139, 143, 152);
             this.grpUsedBy.Appearance = grpUsedBy_Appearance_4;
             this.grpUsedBy.CaptionAlignment = Infragistics.Win.Misc.GroupBoxCaptionAlignment.Center;
             grpUsedBy_ContentAreaAppearance_4.BackColor = System.Drawing.SystemColors.Control;
-            grpUsedBy_ContentAreaAppearance_4.BorderColor = System.Drawing.Color.FromArgb(((byte)(139)), ((byte)(143)), ((byte)(152)));
-            grpUsedBy_ContentAreaAppearance_4.BorderColor3DBase = System.Drawing.Color.FromArgb(((byte)(139)), ((byte)(143)), ((byte)(152)));
+            grpUsedBy_ContentAreaAppearance_4.BorderColor = System.Drawing.Color.FromArgb(139, 143, 152);
+            grpUsedBy_ContentAreaAppearance_4.BorderColor3DBase = System.Drawing.Color.FromArgb(139, 143, 152);
             this.grpUsedBy.ContentAreaAppearance = grpUsedBy_ContentAreaAppearance_4;
             this.grpUsedBy.Controls.Add(this.ultraExpandableGroupBoxPanel1);
             this.grpUsedBy.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.grpUsedBy.ExpandedSize = new System.Drawing.Size(264, 104);
             this.grpUsedBy.ExpansionIndicatorCollapsed = ((System.Drawing.Image)(resources.GetObject("grpUsedBy.ExpansionIndicatorCollapsed")));
             this.grpUsedBy.ExpansionIndicatorExpanded = ((System.Drawing.Image)(resources.GetObject("grpUsedBy.ExpansionIndicatorExpanded")));
-            grpUsedBy_HeaderAppearance_4.BackColor = System.Drawing.Color.FromArgb(((byte)(139)), ((byte)(143)), ((byte)(152)));
-            grpUsedBy_HeaderAppearance_4.BackColor2 = System.Drawing.Color.FromArgb(((byte)(139)), ((byte)(143)), ((byte)(152)));
-            grpUsedBy_HeaderAppearance_4.BorderColor = System.Drawing.Color.FromArgb(((byte)(139)), ((byte)(143)), ((byte)(152)));
+            grpUsedBy_HeaderAppearance_4.BackColor = System.Drawing.Color.FromArgb(139, 143, 152);
+            grpUsedBy_HeaderAppearance_4.BackColor2 = System.Drawing.Color.FromArgb(139, 143, 152);
+            grpUsedBy_HeaderAppearance_4.BorderColor = System.Drawing.Color.FromArgb(139, 143, 152);
             grpUsedBy_HeaderAppearance_4.Cursor = System.Windows.Forms.Cursors.Hand;
             grpUsedBy_HeaderAppearance_4.FontData.BoldAsString = "True";
             grpUsedBy_HeaderAppearance_4.FontData.Name = "Trebuchet MS";
@@ -249,16 +249,16 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.ultraToolbarsManager1.DesignerFlags = 1;
             this.ultraToolbarsManager1.DockWithinContainer = this;
             appearance33.BackColor = System.Drawing.Color.White;
-            appearance33.BorderColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
-            appearance33.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance33.BorderColor = System.Drawing.Color.FromArgb(21, 28, 85);
+            appearance33.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this.ultraToolbarsManager1.MenuSettings.Appearance = appearance33;
-            Appearance1.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            Appearance1.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             Appearance1.BorderColor = System.Drawing.Color.Transparent;
             Appearance1.ForeColor = System.Drawing.Color.White;
             this.ultraToolbarsManager1.MenuSettings.HotTrackAppearance = Appearance1;
             Infragistics.Win.Appearance appearance34 = new Infragistics.Win.Appearance();
-            appearance34.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            appearance34.BackColor2 = System.Drawing.Color.FromArgb(((byte)(238)), ((byte)(243)), ((byte)(246)));
+            appearance34.BackColor = System.Drawing.Color.FromArgb(204, 204, 204);
+            appearance34.BackColor2 = System.Drawing.Color.FromArgb(238, 243, 246);
             appearance34.BackGradientStyle = Infragistics.Win.GradientStyle.Horizontal;
             this.ultraToolbarsManager1.MenuSettings.IconAreaAppearance = appearance34;
             this.ultraToolbarsManager1.ShowFullMenusDelay = 500;
@@ -291,9 +291,9 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // ultraFormattedLinkLabel1
             // 
-            ultraFormattedLinkLabel1_Appearance.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            ultraFormattedLinkLabel1_Appearance.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this.ultraFormattedLinkLabel1.Appearance = ultraFormattedLinkLabel1_Appearance;
-            ultraFormattedLinkLabel1_LinkAppearance.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            ultraFormattedLinkLabel1_LinkAppearance.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this.ultraFormattedLinkLabel1.LinkAppearance = ultraFormattedLinkLabel1_LinkAppearance;
             this.ultraFormattedLinkLabel1.Location = new System.Drawing.Point(101, 232);
             this.ultraFormattedLinkLabel1.Name = "ultraFormattedLinkLabel1";

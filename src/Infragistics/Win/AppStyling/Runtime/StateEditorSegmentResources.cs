@@ -137,29 +137,29 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // ultraToolbarsManager1
             // 
-            appearance1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
-            appearance1.BackColor2 = System.Drawing.Color.FromArgb(((int)(((byte)(233)))), ((int)(((byte)(233)))), ((int)(((byte)(235)))));
+            appearance1.BackColor = System.Drawing.Color.FromArgb(244, 245, 245);
+            appearance1.BackColor2 = System.Drawing.Color.FromArgb(233, 233, 235);
             appearance1.BackGradientStyle = Infragistics.Win.GradientStyle.Vertical;
             appearance1.BorderColor = System.Drawing.Color.Transparent;
             this.ultraToolbarsManager1.Appearance = appearance1;
             this.ultraToolbarsManager1.DesignerFlags = 1;
-            appearance2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
-            appearance2.BackColor2 = System.Drawing.Color.FromArgb(((int)(((byte)(233)))), ((int)(((byte)(233)))), ((int)(((byte)(235)))));
+            appearance2.BackColor = System.Drawing.Color.FromArgb(244, 245, 245);
+            appearance2.BackColor2 = System.Drawing.Color.FromArgb(233, 233, 235);
             appearance2.BackGradientStyle = Infragistics.Win.GradientStyle.Vertical;
             this.ultraToolbarsManager1.DockAreaAppearance = appearance2;
             this.ultraToolbarsManager1.DockWithinContainer = this;
             this.ultraToolbarsManager1.ImageSizeSmall = new System.Drawing.Size(24, 24);
             this.ultraToolbarsManager1.LockToolbars = true;
             appearance3.BackColor = System.Drawing.Color.White;
-            appearance3.BorderColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
-            appearance3.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance3.BorderColor = System.Drawing.Color.FromArgb(21, 28, 85);
+            appearance3.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this.ultraToolbarsManager1.MenuSettings.Appearance = appearance3;
-            appearance4.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance4.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance4.BorderColor = System.Drawing.Color.Transparent;
             appearance4.ForeColor = System.Drawing.Color.White;
             this.ultraToolbarsManager1.MenuSettings.HotTrackAppearance = appearance4;
-            appearance5.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(204)))), ((int)(((byte)(204)))));
-            appearance5.BackColor2 = System.Drawing.Color.FromArgb(((byte)(238)), ((byte)(243)), ((byte)(246)));
+            appearance5.BackColor = System.Drawing.Color.FromArgb(204, 204, 204);
+            appearance5.BackColor2 = System.Drawing.Color.FromArgb(238, 243, 246);
             appearance5.BackGradientStyle = Infragistics.Win.GradientStyle.Horizontal;
             this.ultraToolbarsManager1.MenuSettings.IconAreaAppearance = appearance5;
             this.ultraToolbarsManager1.RuntimeCustomizationOptions = Infragistics.Win.UltraWinToolbars.RuntimeCustomizationOptions.None;
@@ -217,7 +217,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             this.lvResources.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lvResources.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0);
-            appearance12.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance12.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance12.ForeColor = System.Drawing.Color.White;
             this.lvResources.ItemSettings.SelectedAppearance = appearance12;
             this.lvResources.Name = "lvResources";
@@ -242,7 +242,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // pnlConvert
             // 
-            this.pnlConvert.BackColor = System.Drawing.Color.FromArgb(((byte)(221)), ((byte)(222)), ((byte)(225)));
+            this.pnlConvert.BackColor = System.Drawing.Color.FromArgb(221, 222, 225);
             this.pnlConvert.Controls.Add(this.btnConvertToResource);
             this.pnlConvert.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pnlConvert.Location = new System.Drawing.Point(0, 106);
@@ -254,7 +254,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // btnConvertToResource
             // 
             appearance13.BorderColor = System.Drawing.Color.Transparent;
-            appearance13.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance13.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance13.Image = resources.GetObject("appearance11.Image");
             appearance13.ImageVAlign = Infragistics.Win.VAlign.Middle;
             appearance13.TextHAlignAsString = "Left";
@@ -282,9 +282,9 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StateEditorSegmentBase_Toolbars_Dock_Area_Left
             // 
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(244, 245, 245);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.Location = new System.Drawing.Point(0, 31);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.Name = "_StateEditorSegmentBase_Toolbars_Dock_Area_Left";
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Left.Size = new System.Drawing.Size(0, 138);
@@ -293,9 +293,9 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StateEditorSegmentBase_Toolbars_Dock_Area_Right
             // 
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(244, 245, 245);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.Location = new System.Drawing.Point(155, 31);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.Name = "_StateEditorSegmentBase_Toolbars_Dock_Area_Right";
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Right.Size = new System.Drawing.Size(0, 138);
@@ -304,9 +304,9 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StateEditorSegmentBase_Toolbars_Dock_Area_Top
             // 
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(244, 245, 245);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.Name = "_StateEditorSegmentBase_Toolbars_Dock_Area_Top";
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.Size = new System.Drawing.Size(155, 31);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Top.ToolbarsManager = this.ultraToolbarsManager1;
@@ -314,9 +314,9 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StateEditorSegmentBase_Toolbars_Dock_Area_Bottom
             // 
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(244, 245, 245);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
-            this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
+            this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.Location = new System.Drawing.Point(0, 169);
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.Name = "_StateEditorSegmentBase_Toolbars_Dock_Area_Bottom";
             this._StateEditorSegmentBase_Toolbars_Dock_Area_Bottom.Size = new System.Drawing.Size(155, 0);

@@ -138,7 +138,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // ultraToolbarsManager1
             // 
-            appearance.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            appearance.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             appearance.BorderColor = System.Drawing.Color.Transparent;
             appearance.ForeColor = System.Drawing.Color.White;
             this.ultraToolbarsManager1.Appearance = appearance;
@@ -190,12 +190,12 @@ namespace Infragistics.Win.AppStyling.Runtime
             // 
             // StyleSetListDropDown_Fill_Panel
             // 
-            this.StyleSetListDropDown_Fill_Panel.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            this.StyleSetListDropDown_Fill_Panel.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this.StyleSetListDropDown_Fill_Panel.Controls.Add(this.ugbStyleSets);
             this.StyleSetListDropDown_Fill_Panel.Cursor = System.Windows.Forms.Cursors.Default;
             this.StyleSetListDropDown_Fill_Panel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.StyleSetListDropDown_Fill_Panel.Font = new System.Drawing.Font("Trebuchet MS", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, 0);
-            this.StyleSetListDropDown_Fill_Panel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(250)))));
+            this.StyleSetListDropDown_Fill_Panel.ForeColor = System.Drawing.Color.FromArgb(248, 248, 250);
             this.StyleSetListDropDown_Fill_Panel.Location = new System.Drawing.Point(0, 25);
             this.StyleSetListDropDown_Fill_Panel.Name = "StyleSetListDropDown_Fill_Panel";
             this.StyleSetListDropDown_Fill_Panel.Size = new System.Drawing.Size(300, 79);
@@ -283,7 +283,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StyleSetListDropDown_Toolbars_Dock_Area_Left
             // 
             this._StyleSetListDropDown_Toolbars_Dock_Area_Left.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StyleSetListDropDown_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            this._StyleSetListDropDown_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this._StyleSetListDropDown_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Left.ForeColor = System.Drawing.Color.White;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Left.Location = new System.Drawing.Point(0, 25);
@@ -294,7 +294,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StyleSetListDropDown_Toolbars_Dock_Area_Right
             // 
             this._StyleSetListDropDown_Toolbars_Dock_Area_Right.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StyleSetListDropDown_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            this._StyleSetListDropDown_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this._StyleSetListDropDown_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Right.ForeColor = System.Drawing.Color.White;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Right.Location = new System.Drawing.Point(300, 25);
@@ -305,7 +305,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StyleSetListDropDown_Toolbars_Dock_Area_Top
             // 
             this._StyleSetListDropDown_Toolbars_Dock_Area_Top.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StyleSetListDropDown_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            this._StyleSetListDropDown_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this._StyleSetListDropDown_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Top.ForeColor = System.Drawing.Color.White;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Top.Location = new System.Drawing.Point(0, 0);
@@ -316,7 +316,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             // _StyleSetListDropDown_Toolbars_Dock_Area_Bottom
             // 
             this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-            this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+            this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
             this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.ForeColor = System.Drawing.Color.White;
             this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.Location = new System.Drawing.Point(0, 104);

@@ -158,7 +158,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// StyleSetPropertiesDialog_Fill_Panel
 			// 
-			this.StyleSetPropertiesDialog_Fill_Panel.BackColor = System.Drawing.Color.FromArgb(((byte)(200)), ((byte)(202)), ((byte)(206)));
+			this.StyleSetPropertiesDialog_Fill_Panel.BackColor = System.Drawing.Color.FromArgb(200, 202, 206);
 			this.StyleSetPropertiesDialog_Fill_Panel.Controls.Add(this.lblExistingStyleSets);
 			this.StyleSetPropertiesDialog_Fill_Panel.Controls.Add(this.grpBackgroundImage);
 			this.StyleSetPropertiesDialog_Fill_Panel.Controls.Add(this.splitter1);
@@ -175,7 +175,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			appearance1.FontData.BoldAsString = "True";
 			appearance1.FontData.Name = "Trebuchet MS";
 			appearance1.FontData.SizeInPoints = 9F;
-			appearance1.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
+			appearance1.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
 			appearance1.TextHAlignAsString = "Left";
 			this.lblExistingStyleSets.Appearance = appearance1;
 			this.lblExistingStyleSets.Location = new System.Drawing.Point(6, 0);
@@ -207,7 +207,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			// lblStyleSetManager
 			// 
-			appearance3.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			appearance3.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance3.FontData.SizeInPoints = 20F;
 			appearance3.ForeColor = System.Drawing.Color.White;
 			appearance3.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(0, 0, 106, 28);
@@ -228,7 +228,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			appearance5.FontData.BoldAsString = "True";
 			appearance5.FontData.Name = "Trebuchet MS";
 			appearance5.FontData.SizeInPoints = 9F;
-			appearance5.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
+			appearance5.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
 			appearance5.TextHAlignAsString = "Right";
 			this.lblBasedOn.Appearance = appearance5;
 			this.lblBasedOn.Location = new System.Drawing.Point(15, 59);
@@ -243,7 +243,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			appearance6.FontData.BoldAsString = "True";
 			appearance6.FontData.Name = "Trebuchet MS";
 			appearance6.FontData.SizeInPoints = 9F;
-			appearance6.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
+			appearance6.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
 			appearance6.TextHAlignAsString = "Right";
 			this.lblStyleSetName.Appearance = appearance6;
 			this.lblStyleSetName.Location = new System.Drawing.Point(4, 28);
@@ -273,7 +273,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			appearance8.FontData.BoldAsString = "True";
 			appearance8.FontData.Name = "Trebuchet MS";
 			appearance8.FontData.SizeInPoints = 9F;
-			appearance8.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
+			appearance8.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
 			appearance8.TextHAlignAsString = "Left";
 			this.lblInstructions.Appearance = appearance8;
 			this.lblInstructions.Location = new System.Drawing.Point(2, 21);
@@ -290,7 +290,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			appearance9.FontData.BoldAsString = "True";
 			appearance9.FontData.Name = "Trebuchet MS";
 			appearance9.FontData.SizeInPoints = 9F;
-			appearance9.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
+			appearance9.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
 			appearance9.TextHAlignAsString = "Left";
 			this.lblControlDefaults.Appearance = appearance9;
 			this.lblControlDefaults.Location = new System.Drawing.Point(0, 2);
@@ -341,7 +341,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			appearance10.FontData.BoldAsString = "True";
 			appearance10.FontData.Name = "Trebuchet MS";
 			appearance10.FontData.SizeInPoints = 9F;
-			appearance10.ForeColor = System.Drawing.Color.FromArgb(((byte)(68)), ((byte)(73)), ((byte)(119)));
+			appearance10.ForeColor = System.Drawing.Color.FromArgb(68, 73, 119);
 			appearance10.TextHAlignAsString = "Left";
 			this.lblTextTrimming.Appearance = appearance10;
 			this.lblTextTrimming.Location = new System.Drawing.Point(0, 2);
@@ -369,7 +369,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			appearance11.BorderColor = System.Drawing.Color.Transparent;
-			appearance11.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			appearance11.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance11.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance9.ImageBackground")));
 			appearance11.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
 			appearance11.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -398,7 +398,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			this.btnOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			appearance14.BorderColor = System.Drawing.Color.Transparent;
-			appearance14.ForeColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			appearance14.ForeColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance14.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance12.ImageBackground")));
 			appearance14.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(6, 3, 6, 3);
 			appearance14.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
@@ -426,7 +426,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// _StyleSetListDropDown_Toolbars_Dock_Area_Top
 			// 
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Top.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._StyleSetListDropDown_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			this._StyleSetListDropDown_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Top.ForeColor = System.Drawing.Color.White;
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Top.Location = new System.Drawing.Point(0, 0);
@@ -440,7 +440,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			appearance46.ForeColor = System.Drawing.Color.White;
 			this.ultraToolbarsManager1.Appearance = appearance46;
 			this.ultraToolbarsManager1.DesignerFlags = 0;
-			appearance50.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			appearance50.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			appearance50.ImageBackgroundStretchMargins = new Infragistics.Win.ImageBackgroundStretchMargins(0, 0, 229, 33);
 			appearance50.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
 			this.ultraToolbarsManager1.DockAreaAppearance = appearance50;
@@ -500,7 +500,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// _StyleSetListDropDown_Toolbars_Dock_Area_Bottom
 			// 
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.ForeColor = System.Drawing.Color.White;
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Bottom.Location = new System.Drawing.Point(0, 424);
@@ -511,7 +511,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// _StyleSetListDropDown_Toolbars_Dock_Area_Left
 			// 
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Left.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._StyleSetListDropDown_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			this._StyleSetListDropDown_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Left.ForeColor = System.Drawing.Color.White;
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Left.Location = new System.Drawing.Point(0, 51);
@@ -522,7 +522,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// _StyleSetListDropDown_Toolbars_Dock_Area_Right
 			// 
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Right.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._StyleSetListDropDown_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((byte)(21)), ((byte)(28)), ((byte)(85)));
+			this._StyleSetListDropDown_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(21, 28, 85);
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Right.ForeColor = System.Drawing.Color.White;
 			this._StyleSetListDropDown_Toolbars_Dock_Area_Right.Location = new System.Drawing.Point(522, 51);
@@ -534,7 +534,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// 
 			this.AcceptButton = this.btnOK;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.BackColor = System.Drawing.Color.FromArgb(((byte)(200)), ((byte)(202)), ((byte)(206)));
+			this.BackColor = System.Drawing.Color.FromArgb(200, 202, 206);
 			this.CancelButton = this.btnCancel;
 			this.ClientSize = new System.Drawing.Size(522, 424);
 			this.ControlBox = false;
