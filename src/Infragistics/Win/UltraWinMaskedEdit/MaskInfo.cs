@@ -873,21 +873,21 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							decimal maxIntValue = 0;
 
 							if (typeof(Byte) == this.DataType)
-								maxIntValue = (decimal)Byte.MaxValue;
+								maxIntValue = Byte.MaxValue;
 							else if (typeof(SByte) == this.DataType)
-								maxIntValue = (decimal)SByte.MaxValue;
+								maxIntValue = SByte.MaxValue;
 							else if (typeof(Int16) == this.DataType)
-								maxIntValue = (decimal)Int16.MaxValue;
+								maxIntValue = Int16.MaxValue;
 							else if (typeof(UInt16) == this.DataType)
-								maxIntValue = (decimal)UInt16.MaxValue;
+								maxIntValue = UInt16.MaxValue;
 							else if (typeof(Int32) == this.DataType)
-								maxIntValue = (decimal)Int32.MaxValue;
+								maxIntValue = Int32.MaxValue;
 							else if (typeof(UInt32) == this.DataType)
-								maxIntValue = (decimal)UInt32.MaxValue;
+								maxIntValue = UInt32.MaxValue;
 							else if (typeof(Int64) == this.DataType)
-								maxIntValue = (decimal)Int64.MaxValue;
+								maxIntValue = Int64.MaxValue;
 							else if (typeof(UInt64) == this.DataType)
-								maxIntValue = (decimal)UInt64.MaxValue;
+								maxIntValue = UInt64.MaxValue;
 
 							if (0 != maxIntValue)
 							{
