@@ -25,7 +25,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
             /// </summary>
             internal void SaveDataValidation( KeyValuePair<DataValidationRule, WorksheetReferenceCollection> d )
             {
-                this.iir.SaveDataValidationElement( this.saveManager, d, true );
+                this.partManager.SaveDataValidationElement( this.saveManager, d, true );
             }
         }
 

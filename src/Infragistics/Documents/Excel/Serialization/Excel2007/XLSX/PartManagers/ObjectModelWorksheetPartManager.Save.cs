@@ -236,7 +236,7 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers
 		private sealed partial class DataValidationWriter
 		{
 			public WorkbookSaveManagerExcel2007 saveManager;
-			public ObjectModelWorksheetPartManager iir;
+			public ObjectModelWorksheetPartManager partManager;
 		}
 
 		#endregion // DataValidationWriter
