@@ -552,7 +552,7 @@ namespace Infragistics.Win.UltraWinTabs
 							int standardSpace			= availableTabsExtent - ((this.cachedTabsPerRow - 1) * tabSpacing);
 							int tabsPerRowTabExtent		= standardSpace / this.cachedTabsPerRow;
 							int rowAdjustmentRemainder	= standardSpace - tabsPerRowTabExtent * this.cachedTabsPerRow;
-							bool fixForBR38810			= 
+							bool singleRowJustifiedOrSizeToFit			= 
 								tabLayout == TabLayoutStyle.SingleRowJustified || 
 								tabLayout == TabLayoutStyle.SingleRowSizeToFit;
 
@@ -721,7 +721,7 @@ namespace Infragistics.Win.UltraWinTabs
 								// note during this phase, we are only dealing with the nominal fit, never on the expansion.
 								if (fitOnOneRow && multiRowTabStyle == false)
 								{
-									if (fixForBR38810 == true)
+									if (singleRowJustifiedOrSizeToFit == true)
 										availableRowSpace -= minTabExtent;
 									else
 										availableRowSpace -= tabExtent;
