@@ -264,7 +264,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // On glass, take the padding off the button height first, because the same padding
                 // is added back further down.
                 if (this.ribbon.IsOnGlassArea)
-                    height -= ((this.CaptionAreaPaddingTopResolved + this.CaptionAreaPaddingBottomResolved));
+                    height -= (this.CaptionAreaPaddingTopResolved + this.CaptionAreaPaddingBottomResolved);
 
                 if (this.ribbon.QuickAccessToolbar.VisibleResolved)
                 {

@@ -203,7 +203,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // cmdGetFilename
             // 
-            this.cmdGetFilename.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
+            this.cmdGetFilename.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.cmdGetFilename.Font = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0 );
             this.cmdGetFilename.Location = new System.Drawing.Point( 442, 64 );
             this.cmdGetFilename.Name = "cmdGetFilename";
@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // buttonCancel
             // 
-            this.buttonCancel.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
+            this.buttonCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buttonCancel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.buttonCancel.Location = new System.Drawing.Point( 432, 16 );
@@ -268,7 +268,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // buttonNext
             // 
-            this.buttonNext.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
+            this.buttonNext.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.buttonNext.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.buttonNext.Location = new System.Drawing.Point( 352, 16 );
             this.buttonNext.Name = "buttonNext";
@@ -279,7 +279,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // 
             // buttonBack
             // 
-            this.buttonBack.Anchor = ((AnchorStyles.Top | AnchorStyles.Right));
+            this.buttonBack.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.buttonBack.Enabled = false;
             this.buttonBack.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.buttonBack.Location = new System.Drawing.Point( 288, 16 );
