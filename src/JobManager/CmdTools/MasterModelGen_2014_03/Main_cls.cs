@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 using Microsoft.VisualBasic;
 
@@ -71,7 +72,7 @@ namespace JobManager.CmdTools.MasterModelGen_2014_03
                         ProcesState_log.FileDef.File_DPNE = System.IO.Path.Combine(Part_TempDPNE, "04-ProcessERR_log.txt");
 
                         string ShellCmdP = JF_ToolsString.StringEnvironValuesGet(CLAs_Obj.mql_exe_DPNE);
-                        string ShellCmd_Parameter = JF_ToolsString.StringEnvironValuesGet(string.Format(@"-b {0} -t -v -c ""exec prog SYS_RefileMasterModel {1} {2} {3} {4}"" -stdout:{5} -stderr:{6}", CLAs_Obj.MatrixSiteId, ObjectData_Obj.ObjectName, Part_TempDPNE, Result_log.FileDef.File_DPNE, ProcesState_log.FileDef.File_DPNE, MQLRun_stdOut_log.FileDef.File_DPNE, MQLRun_stdErr_log.FileDef.File_DPNE));
+                        string ShellCmd_Parameter = JF_ToolsString.StringEnvironValuesGet(string.Format(@"-b {0} -t -v -c {1} -stdout:{2} -stderr:{3}", CLAs_Obj.MatrixSiteId, QuoteArg(string.Format("exec prog SYS_RefileMasterModel {0} {1} {2} {3}", MqlQuote(ObjectData_Obj.ObjectName), MqlQuote(Part_TempDPNE), MqlQuote(Result_log.FileDef.File_DPNE), MqlQuote(ProcesState_log.FileDef.File_DPNE))), QuoteArg(MQLRun_stdOut_log.FileDef.File_DPNE), QuoteArg(MQLRun_stdErr_log.FileDef.File_DPNE)));
 
                         // Trace Info
                         Controller.Tools.LogFilesWrite_zzTracActionInfo_logS(string.Format("Processing.: {0}", "- - - - Next Part - - - - - - -"));
@@ -165,6 +166,24 @@ namespace JobManager.CmdTools.MasterModelGen_2014_03
             } // Process foreach - loop (part processing)
 
             return JF_Return_Obj;
+        }
+
+        // Quotes a value as one argument of the command line: backslashes before a quote and at the
+        // end are doubled and the quote is escaped, so the program reads the value unchanged.
+        private static string QuoteArg(string Value_p)
+        {
+            string Escaped = Regex.Replace(Value_p ?? "", @"(\\*)""", @"$1$1\""");
+            Escaped = Regex.Replace(Escaped, @"(\\+)$", @"$1$1");
+            return "\"" + Escaped + "\"";
+        }
+
+        // Encloses a value in double quotes as one argument of the MQL command; a double quote in the
+        // value would end it early, so such a value is refused (the object gets the error).
+        private static string MqlQuote(string Value_p)
+        {
+            if ((Value_p ?? "").Contains("\""))
+                throw new ArgumentException(string.Format("a double quote cannot be passed to MQL: {0}", Value_p));
+            return "\"" + Value_p + "\"";
         }
 
         public string VersionStamp
