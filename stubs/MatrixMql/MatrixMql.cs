@@ -1,6 +1,7 @@
 // Stand-in for Matrix's (ENOVIA) command-line program mql.exe (MasterModelGen_2014_03 -SubAction PROCESS_and_EVALUATE
 // starts it by -mql_exe_DPNE).
-// Called as: mql -b <bootstrap/site> -t -v -c "exec prog <program> <args...>" -stdout:<file> -stderr:<file>
+// Called as: mql -b <bootstrap/site> -t -v -c "exec prog <program> <args...>" -stdout:<file> -stderr:<file>; an
+// argument of the program that holds spaces is enclosed in double quotes.
 // It runs the program the tool calls, SYS_RefileMasterModel <part> <work dir> <result log> <process log>, on Matrix's
 // vault, the folder named by MXSTUB_VAULT_DP (a part known to Matrix is <part>.prt there): it makes the master model of
 // the part in the work folder (<part>_master.prt, the part's content under a line naming the part and the site), writes
@@ -10,6 +11,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace MatrixMql
 {
@@ -49,7 +51,13 @@ namespace MatrixMql
 
         private static int Run(string site, string command, List<string> output, List<string> errors)
         {
-            string[] words = command.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            // Words are split at spaces; a word in double quotes keeps its spaces.
+            var wordList = new List<string>();
+            foreach (Match word in Regex.Matches(command, "\"([^\"]*)\"|(\\S+)"))
+            {
+                wordList.Add(word.Groups[1].Success ? word.Groups[1].Value : word.Groups[2].Value);
+            }
+            string[] words = wordList.ToArray();
             if (site == "") { errors.Add("Error: #1900068: no bootstrap/site given (-b)"); return 1; }
             if (words.Length < 3 || !words[0].Equals("exec", StringComparison.OrdinalIgnoreCase) || !words[1].Equals("prog", StringComparison.OrdinalIgnoreCase))
             {

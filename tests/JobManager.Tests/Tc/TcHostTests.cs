@@ -124,6 +124,34 @@ namespace JobManager.Tests.Tc
         }
 
         [Fact]
+        public void MasterModelGenPassesAWorkFolderWithASpaceAsOneArgument()
+        {
+            using (var job = new JobFolder())
+            {
+                string vault = job.File_DPNE("vault");
+                Directory.CreateDirectory(vault);
+                File.WriteAllText(Path.Combine(vault, "4712-A.prt"), "part 4712-A");
+                Environment.SetEnvironmentVariable("MXSTUB_VAULT_DP", vault);
+                try
+                {
+                    job.Run("-Action", "MasterModelGen_2014_03", "-SubAction", "PROCESS_and_EVALUATE",
+                        "-mql_exe_DPNE", RefileJob.Stub_DPNE("MatrixMql", "mql.exe"), "-MatrixSiteId", "MATRIX-R.test",
+                        "-JobTemp_DP", job.File_DPNE("job temp"));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("MXSTUB_VAULT_DP", null);
+                }
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("0", job.Object(result, "@DB/4712/A/master/4712-A").ProcessData_Obj.ProcessResultCode);
+                string workDir = job.File_DPNE(Path.Combine("job temp", "4712-A"));
+                Assert.Contains("part 4712-A", File.ReadAllText(Path.Combine(workDir, "4712-A_master.prt")));
+                Assert.Contains("OK", File.ReadAllText(Path.Combine(workDir, "01-MQLRun_stdOut_log.txt")));
+            }
+        }
+
+        [Fact]
         public void MasterModelGenWithoutAResultLineReportsNoProcessResults()
         {
             using (var job = new JobFolder())
