@@ -13,8 +13,11 @@ namespace JobManager.Tests.Refile
         /// The native refile's evaluation (-RfResultEvalCustom GB): checkout log, refile log and NX syslog decide the check-in
         /// and the unlock list, which Matrix's SYS_RefilePart (stubs/MatrixMql, its vault in MXSTUB_VAULT_DP) then runs.
         /// </summary>
-        [Fact]
-        public void GbEvaluationChecksInRefiledAndExtraSavedPartsAndUnlocksFailedAndNotProcessedOnes()
+        [Theory]
+        [InlineData("02-NxDataProcessed")]
+        // mql gets the lists and logs of a folder with a space each as one argument
+        [InlineData("02-NxData Processed")]
+        public void GbEvaluationChecksInRefiledAndExtraSavedPartsAndUnlocksFailedAndNotProcessedOnes(string doneFolder)
         {
             using (var job = new RefileJob())
             {
@@ -22,7 +25,7 @@ namespace JobManager.Tests.Refile
                 {
                     job.AddNativePart(name);
                 }
-                string done = job.File_DPNE("02-NxDataProcessed");
+                string done = job.File_DPNE(doneFolder);
                 Directory.CreateDirectory(done);
                 foreach (var name in new[] { "bracket", "housing", "washer" })
                 {
