@@ -60,15 +60,9 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
             while ( k != 0 && k >= 0 )
             {
-                // When k is more than half of n, this replaces k with n-k before multiplying.
-                if ( k > n / 2 )
-                    k = n - k;
-                else
-                {
-                    resultTotal *= n;
-                    n--;
-                    k--;
-                }
+                resultTotal *= n;
+                n--;
+                k--;
             }
 
             return resultTotal;
