@@ -14,15 +14,15 @@ namespace Infragistics.Documents.Excel.CalcEngine
         {
             // Arguments are popped in reverse order, so the cumulative flag comes first.
             ExcelCalcValue cumulative = numberStack.Pop();
-            ExcelCalcValue nonnegative_number = numberStack.Pop();
             ExcelCalcValue parameter = numberStack.Pop();
+            ExcelCalcValue nonnegative_number = numberStack.Pop();
 
             // error checking
-            if (parameter.IsError)
-                return new ExcelCalcValue(parameter.ToErrorValue());
-
             if (nonnegative_number.IsError)
                 return new ExcelCalcValue(nonnegative_number.ToErrorValue());
+
+            if (parameter.IsError)
+                return new ExcelCalcValue(parameter.ToErrorValue());
 
             if (cumulative.IsError)
                 return new ExcelCalcValue(cumulative.ToErrorValue());
