@@ -28,15 +28,15 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
         protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
         {
-            // Only the first error found is returned, and it is returned unchanged rather than
-            // rewrapped.
+            // The right operand is popped first because it was pushed last. When both are
+            // errors, the left operand's error is returned, unchanged rather than rewrapped.
             ExcelCalcValue argument1 = numberStack.Pop();
-            if (argument1.IsError)
-                return argument1;
-
             ExcelCalcValue argument2 = numberStack.Pop();
             if (argument2.IsError)
                 return argument2;
+
+            if (argument1.IsError)
+                return argument1;
 
             // The arguments should be references.
             //
@@ -139,12 +139,12 @@ namespace Infragistics.Documents.Excel.CalcEngine
 		protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
 		{
 			ExcelCalcValue argument1 = numberStack.Pop();
-			if (argument1.IsError)
-				return argument1;
-
 			ExcelCalcValue argument2 = numberStack.Pop();
 			if (argument2.IsError)
 				return argument2;
+
+			if (argument1.IsError)
+				return argument1;
 
 			// The arguments should be references.
 			//
@@ -228,15 +228,15 @@ namespace Infragistics.Documents.Excel.CalcEngine
 
 		protected override ExcelCalcValue Evaluate(ExcelCalcNumberStack numberStack, int argumentCount)
 		{
-			// First error found is returned unchanged.
+			// The left operand's error is returned unchanged when both are errors.
 			ExcelCalcValue argument1 = numberStack.Pop();
-			if (argument1.IsError)
-
-				return argument1;
-
 			ExcelCalcValue argument2 = numberStack.Pop();
 			if (argument2.IsError)
 				return argument2;
+
+			if (argument1.IsError)
+
+				return argument1;
 
 			// The arguments should be references.
 			//
