@@ -100,14 +100,9 @@ namespace Infragistics.Documents.Core.MsoCrypto
         {
             uint size = reader.ReadUInt32();
 
-            // A zero length reads as null, matching the null case in WriteUTF8LpP4.
+            // A zero length reads as null, matching the null and empty cases in WriteUTF8LpP4.
             if (size == 0)
                 return null;
-
-            // A length of 4 is what WriteUTF8LpP4 writes for an empty string. No bytes follow it,
-            // so nothing more is read.
-            if (size == 4)
-                return string.Empty;
 
             byte[] array = reader.ReadBytes((int)size);
 
@@ -123,8 +118,8 @@ namespace Infragistics.Documents.Core.MsoCrypto
         // Write string: 4 byte Length + Byte Array (UTF8), padded to 4 byte boundary
         public static void WriteUTF8LpP4(string value, BinaryWriter writer)
         {
-            // Null and empty are told apart only by the length field: 0 means null and 4 means
-            // empty. Neither writes any bytes after the length.
+            // Null and empty are both written as a length of 0 with no bytes after it, and read
+            // back as null. A length of 4 is a string of 4 bytes.
             if (value == null)
             {
                 writer.Write((uint)0);
@@ -133,7 +128,7 @@ namespace Infragistics.Documents.Core.MsoCrypto
 
             if (value.Length == 0)
             {
-                writer.Write((uint)4);
+                writer.Write((uint)0);
                 return;
             }
 
