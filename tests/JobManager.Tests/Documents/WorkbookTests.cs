@@ -618,6 +618,22 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void ExponDistTakesXBeforeLambdaAndPermutCountsEveryOrder()
+        {
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            Worksheet stats = workbook.Worksheets.Add("Stats");
+            ApplyFormula(stats, 0, 0, "=ROUND(EXPONDIST(1,2,FALSE)*10000,0)");
+            ApplyFormula(stats, 1, 0, "=EXPONDIST(1,0,TRUE)");
+            ApplyFormula(stats, 2, 0, "=PERMUT(5,3)");
+            ApplyFormula(stats, 3, 0, "=PERMUT(4,4)");
+
+            Assert.Equal("=ROUND(EXPONDIST(1,2,FALSE)*10000,0) 2707", FormulaAndValue(stats, 0, 0));
+            Assert.Equal("=EXPONDIST(1,0,TRUE) #NUM!", FormulaAndValue(stats, 1, 0));
+            Assert.Equal("=PERMUT(5,3) 60", FormulaAndValue(stats, 2, 0));
+            Assert.Equal("=PERMUT(4,4) 24", FormulaAndValue(stats, 3, 0));
+        }
+
+        [Fact]
         public void XlsWithNamesWrittenByLibreOfficeLoadsAndIsSavedBack()
         {
             // NamesMadeWithLibreOffice.xls: the name Rate ('Lager 7'!$B$3), Daten!A1:A3 ='Lager 7'!B2*2, =Rate*10,
