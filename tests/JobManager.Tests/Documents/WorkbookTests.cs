@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Infragistics.Documents.Excel;
+using Infragistics.Documents.Excel.CalcEngine;
 using Xunit;
 
 namespace JobManager.Tests.Documents
@@ -631,6 +632,24 @@ namespace JobManager.Tests.Documents
             Assert.Equal("=EXPONDIST(1,0,TRUE) #NUM!", FormulaAndValue(stats, 1, 0));
             Assert.Equal("=PERMUT(5,3) 60", FormulaAndValue(stats, 2, 0));
             Assert.Equal("=PERMUT(4,4) 24", FormulaAndValue(stats, 3, 0));
+        }
+
+        [Fact]
+        public void ReferenceOperatorsGiveTheLeftOperandsErrorWhenBothAreErrors()
+        {
+            foreach (string name in new[] { "XLIntersect", "XLRange", "XLUnion" })
+            {
+                var function = (ExcelCalcFunction)Activator.CreateInstance(
+                    typeof(Formula).Assembly.GetType("Infragistics.Documents.Excel.CalcEngine.UltraCalcFunction" + name, true), true);
+                var stack = (ExcelCalcNumberStack)Activator.CreateInstance(
+                    typeof(ExcelCalcNumberStack), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { null, null }, null);
+                stack.Push(new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.NA)));
+                stack.Push(new ExcelCalcValue(new ExcelCalcErrorValue(ExcelCalcErrorCode.Reference)));
+
+                function.PerformEvaluation(stack, 2);
+
+                Assert.Equal(name + " " + ExcelCalcErrorCode.NA, name + " " + stack.Pop().ToErrorValue().Code);
+            }
         }
 
         [Fact]
