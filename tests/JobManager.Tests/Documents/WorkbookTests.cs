@@ -1020,6 +1020,28 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void AFourByteNameInTheEncryptionRecordsIsReadWithTheFieldAfterIt()
+        {
+            Type utilities = typeof(Formula).Assembly.GetType("Infragistics.Documents.Core.MsoCrypto.CryptoUtilities", true);
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(stream);
+            foreach (string name in new[] { "AES1", null, "AES 128" })
+            {
+                utilities.GetMethod("WriteUTF8LpP4").Invoke(null, new object[] { name, writer });
+                writer.Write(7u);
+            }
+            stream.Position = 0;
+            BinaryReader reader = new BinaryReader(stream);
+
+            foreach (string name in new[] { "AES1", null, "AES 128" })
+            {
+                Assert.Equal(name, utilities.GetMethod("ReadUTF8LpP4").Invoke(null, new object[] { reader }));
+                Assert.Equal(7u, reader.ReadUInt32());
+            }
+            Assert.Equal(stream.Length, stream.Position);
+        }
+
+        [Fact]
         public void FailedSaveLeavesTheFileAsItWas()
         {
             string path = Path.Combine(folder, "result.xls");
