@@ -96,6 +96,24 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void ACopiedDataBarAndItsSourceKeepTheirOwnMinAndMaxPoints()
+        {
+            Worksheet sheet = new Workbook(WorkbookFormat.Excel2007).Worksheets.Add("Parts");
+            DataBarConditionalFormat bar = sheet.ConditionalFormats.AddDataBarCondition("B1:B3");
+            bar.MinPoint.SetValue(10, FormatConditionValueType.Percentage);
+            bar.MaxPoint.SetValue(90, FormatConditionValueType.Percentage);
+
+            DataBarConditionalFormat copy = (DataBarConditionalFormat)typeof(ConditionBase)
+                .GetMethod("Clone", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(bar, new object[] { new[] { sheet.GetRegion("C1:C3") }, false });
+            copy.MinPoint.SetValue(20, FormatConditionValueType.Percentage);
+            bar.MaxPoint.SetValue(80, FormatConditionValueType.Percentage);
+
+            Assert.Equal(new[] { 10d, 80d }, new[] { bar.MinPoint.Value, bar.MaxPoint.Value });
+            Assert.Equal(new[] { 20d, 90d }, new[] { copy.MinPoint.Value, copy.MaxPoint.Value });
+        }
+
+        [Fact]
         public void AnAddressThatIsNoRegionIsRefused()
         {
             Worksheet parts = new Workbook(WorkbookFormat.Excel2007).Worksheets.Add("Parts");
