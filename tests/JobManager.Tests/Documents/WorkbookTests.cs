@@ -960,6 +960,36 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void XlsArrayFormulaMarkedToRecalculateAlwaysLoadsSoMarked()
+        {
+            // B1 and B2 hold =A1:A2*2. The library writes no ARRAY record, so the FORMULA record of B2 is made one of the
+            // same length: the array B1:B2 with the always-recalculate flag and B2's tokens, padded with zeros.
+            Workbook workbook = new Workbook(WorkbookFormat.Excel97To2003);
+            Worksheet sheet = workbook.Worksheets.Add("Parts");
+            sheet.Rows[0].Cells[0].Value = 1d;
+            sheet.Rows[1].Cells[0].Value = 2d;
+            ApplyFormula(sheet, 0, 1, "=A1:A2*2");
+            ApplyFormula(sheet, 1, 1, "=A1:A2*2");
+            MemoryStream saved = new MemoryStream();
+            workbook.Save(saved);
+            byte[] file = saved.ToArray();
+            int at = Enumerable.Range(0, file.Length - 32).Single(i => file[i] == 0x06 && file[i + 1] == 0 && file[i + 4] == 1
+                && file[i + 5] == 0 && file[i + 6] == 1 && file[i + 7] == 0 && BitConverter.ToUInt16(file, i + 24) == BitConverter.ToUInt16(file, i + 2) - 22);
+            int length = BitConverter.ToUInt16(file, at + 2);
+            byte[] array = new byte[length];
+            new byte[] { 0, 0, 1, 0, 1, 1, 1, 0 }.CopyTo(array, 0);
+            Array.Copy(file, at + 24, array, 12, length - 20);
+            file[at] = 0x21;
+            file[at + 1] = 0x02;
+            array.CopyTo(file, at + 4);
+
+            object interior = CallInternal(Workbook.Load(new MemoryStream(file)).Worksheets[0].Rows[0], "GetCellValueInternal", (short)1);
+            ArrayFormula loaded = (ArrayFormula)interior.GetType().GetProperty("ArrayFormula").GetValue(interior);
+            Assert.Equal("=A1:A2*2", loaded.ToString(CellReferenceMode.A1));
+            Assert.True((bool)typeof(Formula).GetProperty("RecalculateAlways", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loaded));
+        }
+
+        [Fact]
         public void XlsHyperlinksDataValidationAndTabColourComeBack()
         {
             // LinkRuleTab.xls (LibreOffice Calc): on the sheet Data, A5 links to https://example.com/parts as "Parts
