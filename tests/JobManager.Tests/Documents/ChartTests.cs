@@ -252,6 +252,24 @@ namespace JobManager.Tests.Documents
             Assert.Equal(chartType, chart.ChartType);
         }
 
+        [Theory]
+        [InlineData(ChartType.Surface, "<c:surface3DChart>", 15)]
+        [InlineData(ChartType.SurfaceWireframe, "<c:surface3DChart>", 15)]
+        [InlineData(ChartType.SurfaceTopView, "<c:surfaceChart>", 90)]
+        [InlineData(ChartType.SurfaceTopViewWireframe, "<c:surfaceChart>", 90)]
+        public void ASurfaceChartIsSavedAs3DSurfaceOrAsContourSeenFromAbove(ChartType chartType, string element, int rotationX)
+        {
+            WorksheetChart chart = AddChart(NewWorksheetWithData(), chartType);
+
+            using (ZipArchive zip = new ZipArchive(new MemoryStream(SaveToBytes(chart.Sheet.Workbook))))
+            using (StreamReader reader = new StreamReader(zip.Entries.Single(e => e.FullName.StartsWith("xl/charts/chart")).Open()))
+            {
+                string xml = reader.ReadToEnd();
+                Assert.Contains(element, xml);
+                Assert.Contains("<c:rotX val=\"" + rotationX + "\" />", xml);
+            }
+        }
+
         [Fact]
         public void AChartWithFixedAxisUnitsIsSavedAndLoadedBack()
         {
