@@ -130,8 +130,8 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 
 		/// <summary>
 		/// The source must be a DataBarConditionalFormat. The min and max point objects are
-		/// assigned by reference, so both formats hold the same ConditionValue instances
-		/// afterwards. Colours are resolved against this workbook only when the source formatting
+		/// cloned with this instance as owner, so an edit to one format's points leaves the
+		/// other's alone. Colours are resolved against this workbook only when the source formatting
 		/// is kept.
 		/// </summary>
 		internal override void InitializeFrom( ConditionBase source, bool keepSourceFormatting )
@@ -148,8 +148,8 @@ namespace Infragistics.Documents.Excel.ConditionalFormatting
 			this._direction = sourceDataBar._direction;
 			this._fillPercentMax = sourceDataBar._fillPercentMax;
 			this._fillPercentMin = sourceDataBar._fillPercentMin;
-			this._maxPoint = sourceDataBar._maxPoint;
-			this._minPoint = sourceDataBar._minPoint;
+			this._maxPoint = sourceDataBar._maxPoint == null ? null : sourceDataBar._maxPoint.Clone( this, this.OnConditionValuePropertyChanged, this.ValidateValueType );
+			this._minPoint = sourceDataBar._minPoint == null ? null : sourceDataBar._minPoint.Clone( this, this.OnConditionValuePropertyChanged, this.ValidateValueType );
 			this._showBorder = sourceDataBar._showBorder;
 			this._showValue = sourceDataBar._showValue;
 
