@@ -47,6 +47,8 @@ namespace Infragistics.Documents.Excel.Serialization.BIFF8.BiffRecords
 
             ArrayFormula arrayFormula = loadManager.LoadArrayFormula( ref formulaData, ref formulaDataIndex );
             arrayFormula.IsDirtyOnLoad = isDirtyOnLoad;
+            if( recalculateAlways )
+                arrayFormula.RecalculateAlways = true;
             arrayFormula.ApplyTo( worksheet.GetCachedRegion( rwFirst, colFirst, rwLast, colLast ) );
             // accumulate any shared formulas in this array that should have the array formula's value. these will
             // typically be any shared formulas within the array region.
