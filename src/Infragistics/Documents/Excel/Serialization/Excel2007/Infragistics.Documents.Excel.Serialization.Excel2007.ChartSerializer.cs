@@ -244,15 +244,15 @@ namespace Infragistics.Documents.Excel.Serialization.Excel2007
 					plotArea.BubbleChart = To_CT_BubbleChart(igChart, sortedAxes, saveManager);
 					break;
 
-				// The top-view surface types are written as the 3D surface element and the plain
-				// surface types as the 2D one, the reverse of what the names suggest.
-				case ChartType.SurfaceTopView:
-				case ChartType.SurfaceTopViewWireframe:
+				// The plain surface types are the 3D surface element and the top-view (contour)
+				// types the 2D one.
+				case ChartType.Surface:
+				case ChartType.SurfaceWireframe:
 					plotArea.Surface3DChart = To_CT_Surface3DChart(igChart, sortedAxes, saveManager);
 					break;
 
-				case ChartType.Surface:
-				case ChartType.SurfaceWireframe:
+				case ChartType.SurfaceTopView:
+				case ChartType.SurfaceTopViewWireframe:
 					plotArea.SurfaceChart = To_CT_SurfaceChart(igChart, sortedAxes, saveManager);
 					break;
 
