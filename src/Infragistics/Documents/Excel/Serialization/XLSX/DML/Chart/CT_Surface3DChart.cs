@@ -144,8 +144,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
         #region IChart Members
 
         /// <summary>
-        /// The 3D surface maps to the top-view chart types. The flat surface class maps to the
-        /// plain Surface types for the same wireframe flag.
+        /// The 3D surface maps to the plain Surface types. The flat surface class maps to the
+        /// top-view (contour) types for the same wireframe flag.
         /// </summary>
         Infragistics.Documents.Excel.Charts.ChartType IChart.GetChartType(CT_ChartSpace chartSpace, ISeries ser)
         {
@@ -153,8 +153,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             bool isWireframe = wireframeBoolean == null ? false : wireframeBoolean.ValResolved;
 
             return isWireframe ?
-                Infragistics.Documents.Excel.Charts.ChartType.SurfaceTopViewWireframe :
-                Infragistics.Documents.Excel.Charts.ChartType.SurfaceTopView;
+                Infragistics.Documents.Excel.Charts.ChartType.SurfaceWireframe :
+                Infragistics.Documents.Excel.Charts.ChartType.Surface;
         }
 
         Infragistics.Documents.Excel.Charts.SeriesType IChart.SeriesType
