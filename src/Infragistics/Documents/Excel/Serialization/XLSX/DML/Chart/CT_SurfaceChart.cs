@@ -146,8 +146,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML.Chart
             bool isWireframe = wireframeBoolean == null ? false : wireframeBoolean.ValResolved;
 
             return isWireframe ?
-                Infragistics.Documents.Excel.Charts.ChartType.SurfaceWireframe :
-                Infragistics.Documents.Excel.Charts.ChartType.Surface;
+                Infragistics.Documents.Excel.Charts.ChartType.SurfaceTopViewWireframe :
+                Infragistics.Documents.Excel.Charts.ChartType.SurfaceTopView;
         }
 
         Infragistics.Documents.Excel.Charts.SeriesType IChart.SeriesType
