@@ -3570,8 +3570,8 @@ namespace Infragistics.Documents.Excel
 				case ChartType.Area3DStacked:
 				case ChartType.Area3DStacked100:
 
-				case ChartType.SurfaceTopView:
-				case ChartType.SurfaceTopViewWireframe:
+				case ChartType.Surface:
+				case ChartType.SurfaceWireframe:
 
 				case ChartType.CylinderColClustered:
 				case ChartType.CylinderColStacked:
