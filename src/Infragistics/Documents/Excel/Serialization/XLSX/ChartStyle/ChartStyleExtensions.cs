@@ -29,10 +29,6 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle
             // The DrawingML namespace is declared on this element so that the color children
             // written below it can use its prefix.
             writer.WriteNamespaceDeclaration(DrawingMLMain.Instance, false);
-            // The extension list can be saved twice here: once under the extLst element name, and
-            // once more after the variations with a null element name.
-            if (instance.ExtLst != null)
-                instance.ExtLst.Save(partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2012/chartStyle/extLst");
             // Colors come before variations. Reordering these loops would change the element order
             // in the output.
             if (instance.Colors != null)
@@ -48,7 +44,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle
                     e.Save(partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2012/chartStyle/variation");
             }
             if (instance.ExtLst != null)
-                instance.ExtLst.Save(partManager, saveManager, writer, null);
+                instance.ExtLst.Save(partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2012/chartStyle/extLst");
             writer.WriteEndElement();
         }
         #endregion //CT_ColorStyle
@@ -120,8 +116,6 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle
                 instance.DropLine.Save(partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2012/chartStyle/dropLine");
             if (instance.ErrorBar != null)
                 instance.ErrorBar.Save(partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2012/chartStyle/errorBar");
-            if (instance.ExtLst != null)
-                instance.ExtLst.Save(partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2012/chartStyle/extLst");
             if (instance.Floor != null)
                 instance.Floor.Save(partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2012/chartStyle/floor");
             if (instance.GridlineMajor != null)
@@ -154,6 +148,8 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle
                 instance.ValueAxis.Save(partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2012/chartStyle/valueAxis");
             if (instance.Wall != null)
                 instance.Wall.Save(partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2012/chartStyle/wall");
+            if (instance.ExtLst != null)
+                instance.ExtLst.Save(partManager, saveManager, writer, "http://schemas.microsoft.com/office/drawing/2012/chartStyle/extLst");
             writer.WriteEndElement();
         }
         #endregion //CT_ChartStyle
