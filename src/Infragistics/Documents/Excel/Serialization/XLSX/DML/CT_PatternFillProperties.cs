@@ -147,18 +147,18 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         {
             CT_PatternFillProperties.Write(partManager, "http://purl.oclc.org/ooxml/drawingml/main/pattFill", this.Prst);
 
-            // Background is written before foreground, and Save closes the element after both
+            // Foreground is written before background, and Save closes the element after both
             // colours.
-            CT_Color_DML bgClr = this.BgClr;
-            if (bgClr != null)
-            {
-                bgClr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/bgClr");
-            }
-
             CT_Color_DML fgClr = this.FgClr;
             if (fgClr != null)
             {
                 fgClr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/fgClr");
+            }
+
+            CT_Color_DML bgClr = this.BgClr;
+            if (bgClr != null)
+            {
+                bgClr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/bgClr");
             }
 
             writer.WriteEndElement();
