@@ -464,16 +464,16 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         #region CT_PatternFillProperties
 
         /// <summary>
-        /// The static Write emits prst and leaves the element open. bgClr is written before fgClr,
-        /// and that order of calls is kept.
+        /// The static Write emits prst and leaves the element open. fgClr is written before bgClr,
+        /// as the schema orders them.
         /// </summary>
         public static void Save(this CT_PatternFillProperties instance, XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName)
         {
             CT_PatternFillProperties.Write(partManager, elementName, instance.Prst);
-            if (instance.BgClr != null)
-                instance.BgClr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/bgClr");
             if (instance.FgClr != null)
                 instance.FgClr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/fgClr");
+            if (instance.BgClr != null)
+                instance.BgClr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/bgClr");
             writer.WriteEndElement();
         }
 
