@@ -392,7 +392,7 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
         /// <summary>
         /// Writes the start tag and attributes, then the child elements in a fixed order, and then
         /// closes the element. The child order follows the DrawingML sequence: ln, fill, effect,
-        /// highlight, underline fill and line, then latin, ea and cs fonts, sym, and the
+        /// highlight, underline line and fill, then latin, ea and cs fonts, sym, and the
         /// hyperlinks. Reordering these can produce XML that does not match the schema.
         /// </summary>
         public void Save(XmlPartManagerBase partManager, WorkbookSaveManagerExcel2007 saveManager, XmlWriteManager writer, string elementName)
@@ -430,16 +430,16 @@ namespace Infragistics.Documents.Excel.Serialization.XLSX.DML
             }
 
 
-            // The underline fill is written before the underline line.
-            if (Group_TextFill != null)
-            {
-                Group_TextFill.Save(partManager, saveManager, writer, null);
-            }
-
-
+            // The underline line is written before the underline fill.
             if (Group_TextLine != null)
             {
                 Group_TextLine.Save(partManager, saveManager, writer, null);
+            }
+
+
+            if (Group_TextFill != null)
+            {
+                Group_TextFill.Save(partManager, saveManager, writer, null);
             }
 
 
