@@ -87,8 +87,7 @@ namespace Infragistics.Documents.Excel
 			if (otherStringElement == null)
 				return false;
 
-			// When both elements share one array, as after CloneAsUnformatted, the byte loop is
-			// skipped.
+			// When both elements share one array, the byte loop is skipped.
 			if (otherStringElement.unformattedStringUTF8 != this.unformattedStringUTF8)
 			{
 				if (otherStringElement.unformattedStringUTF8.Length != this.unformattedStringUTF8.Length)
@@ -213,7 +212,7 @@ namespace Infragistics.Documents.Excel
 		/// <returns>The new, unformatted StringElement.</returns>
 		public StringElement CloneAsUnformatted()
 		{
-			return new StringElement(this.unformattedStringUTF8);
+			return new StringElement((byte[])this.unformattedStringUTF8.Clone());
 		}
 
 		/// <summary>
