@@ -230,9 +230,10 @@ namespace Infragistics.Documents.Excel
 		// This can accept a string and a SecureString.
 		private void SetPasswordImpl(object password)
 		{
-			// A new plain password always discards any loaded hash verifier.
-			this.PendingValidationInfo = null;
+			// A new plain password always discards any loaded hash verifier. The password is
+			// stored first, so clearing the verifier does not see an object with no password.
 			this._password = password;
+			this.PendingValidationInfo = null;
 		}
 
 		#endregion // SetPassword
