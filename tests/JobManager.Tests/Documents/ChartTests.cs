@@ -1,8 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using Infragistics.Documents.Excel;
 using Infragistics.Documents.Excel.Charts;
 using Xunit;
@@ -13,7 +17,8 @@ namespace JobManager.Tests.Documents
     /// Charts over the cells of a worksheet: the series take their names and values from the cells of the chart's
     /// source range and follow the cells when they change; a title can show the text of a cell; removing the rows a
     /// series reads leaves it with no values; a chart's rotation, series x values and title reference are saved to
-    /// .xlsx as set; an extended chart's one series takes its categories from the text column.
+    /// .xlsx as set; an extended chart's one series takes its categories from the text column; its chart style and colour
+    /// style parts are saved with their elements in schema order.
     /// </summary>
     public class ChartTests
     {
@@ -191,6 +196,93 @@ namespace JobManager.Tests.Documents
             Assert.Equal("North", series.Name.ToString());
             Assert.Equal(new object[] { 10d, 12d, 15d }, series.Values.GetValues());
             Assert.Equal(new object[] { "Q1", "Q2", "Q3" }, series.XValues.GetValues());
+        }
+
+        // An internal type of the library's .xlsx serialization, made and filled through reflection.
+        private static object NewXlsx(string typeName)
+        {
+            return Activator.CreateInstance(typeof(Workbook).Assembly.GetType("Infragistics.Documents.Excel.Serialization.XLSX." + typeName, true), true);
+        }
+
+        private static object Get(object instance, string property)
+        {
+            return instance.GetType().GetProperty(property, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(instance);
+        }
+
+        private static void Set(object instance, string property, object value)
+        {
+            instance.GetType().GetProperty(property, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(instance, value);
+        }
+
+        // An extension list with one extension.
+        private static object NewExtensionList()
+        {
+            object extensionList = NewXlsx("DML.CT_OfficeArtExtensionList");
+            object extension = NewXlsx("DML.CT_OfficeArtExtension");
+            Set(extension, "Uri", "{00000000-0000-0000-0000-000000000001}");
+            ((System.Collections.IList)Get(Get(extensionList, "Group"), "Ext")).Add(extension);
+            return extensionList;
+        }
+
+        private static List<string> ChildNames(XElement element)
+        {
+            return element.Elements().Select(e => e.Name.LocalName).ToList();
+        }
+
+        [Fact]
+        public void ChartStyleAndColorStyleAreSavedWithTheirElementsInSchemaOrder()
+        {
+            // The default styles every extended chart saves, given an extension list, a pattern fill with both colours and
+            // a text underline with both a line and a fill.
+            Assembly documents = typeof(Workbook).Assembly;
+            object partManager = documents.GetType("Infragistics.Documents.Excel.Serialization.Excel2007.XLSX.PartManagers.ObjectModelChartExPartManager", true)
+                .GetField("Instance").GetValue(null);
+            FieldInfo chartStyleField = partManager.GetType().GetField("_defaultChartStyle", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo colorStyleField = partManager.GetType().GetField("_defaultColorStyle", BindingFlags.Instance | BindingFlags.NonPublic);
+            object chartStyle = documents.GetType("Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle.CT_ChartStyle", true)
+                .GetMethod("CreateDefault").Invoke(null, null);
+            object colorStyle = documents.GetType("Infragistics.Documents.Excel.Serialization.XLSX.ChartStyle.CT_ColorStyle", true)
+                .GetMethod("CreateDefault").Invoke(null, null);
+            Set(chartStyle, "ExtLst", NewExtensionList());
+            Set(colorStyle, "ExtLst", NewExtensionList());
+            object patternFill = NewXlsx("DML.CT_PatternFillProperties");
+            Set(patternFill, "FgClr", NewXlsx("DML.CT_Color_DML"));
+            Set(patternFill, "BgClr", NewXlsx("DML.CT_Color_DML"));
+            object shapeProperties = NewXlsx("DML.CT_ShapeProperties_DML");
+            Set(Get(shapeProperties, "Group2"), "PattFill", patternFill);
+            Set(Get(chartStyle, "Floor"), "SpPr", shapeProperties);
+            object textProperties = Get(Get(chartStyle, "Title"), "DefRPr");
+            Set(Get(textProperties, "Group_TextLine"), "ULnTx", NewXlsx("DML.CT_TextUnderlineLineFollowText"));
+            Set(Get(textProperties, "Group_TextFill"), "UFillTx", NewXlsx("DML.CT_TextUnderlineFillFollowText"));
+
+            chartStyleField.SetValue(partManager, chartStyle);
+            colorStyleField.SetValue(partManager, colorStyle);
+            XElement savedChartStyle, savedColorStyle;
+            try
+            {
+                WorksheetChart chart = AddChart(NewWorksheetWithData(), ChartType.Waterfall);
+                using (ZipArchive zip = new ZipArchive(new MemoryStream(SaveToBytes(chart.Sheet.Workbook))))
+                {
+                    using (Stream part = zip.Entries.Single(e => e.FullName.StartsWith("xl/charts/style")).Open())
+                        savedChartStyle = XElement.Load(part);
+                    using (Stream part = zip.Entries.Single(e => e.FullName.StartsWith("xl/charts/colors")).Open())
+                        savedColorStyle = XElement.Load(part);
+                }
+            }
+            finally
+            {
+                chartStyleField.SetValue(partManager, null);
+                colorStyleField.SetValue(partManager, null);
+            }
+
+            Assert.Equal("extLst", ChildNames(savedColorStyle).Last());
+            Assert.Single(ChildNames(savedColorStyle), "extLst");
+            Assert.Equal("extLst", ChildNames(savedChartStyle).Last());
+            Assert.Single(ChildNames(savedChartStyle), "extLst");
+            XElement savedPatternFill = savedChartStyle.Descendants().Single(e => e.Name.LocalName == "pattFill");
+            Assert.Equal(new[] { "fgClr", "bgClr" }, ChildNames(savedPatternFill));
+            List<string> underline = ChildNames(savedChartStyle.Descendants().Single(e => e.Name.LocalName == "uLnTx").Parent);
+            Assert.True(underline.IndexOf("uLnTx") < underline.IndexOf("uFillTx"));
         }
 
         // Saves the chart's workbook, lets edit change the chart part's XML and loads the workbook back.
