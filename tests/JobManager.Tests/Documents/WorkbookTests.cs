@@ -258,6 +258,25 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void ALoadedProtectedSheetStaysProtectedWhenItsPasswordIsValidated()
+        {
+            // A loaded sheet holds only the hash of its password; the right password takes the hash's place.
+            string path = Path.Combine(folder, "password.xlsx");
+            Workbook workbook = new Workbook(WorkbookFormat.Excel2007);
+            workbook.Worksheets.Add("Locked").Protect("secret");
+            workbook.Save(path);
+            Worksheet loaded = Workbook.Load(path).Worksheets["Locked"];
+            object passwordInfo = typeof(SheetProtection).GetField("PasswordInfo", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(loaded.Protection);
+
+            object valid = passwordInfo.GetType().GetMethod("ValidatePassword", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(string) }, null).Invoke(passwordInfo, new object[] { "secret" });
+
+            Assert.True((bool)valid);
+            Assert.True(loaded.IsProtected);
+        }
+
+        [Fact]
         public void CommentsKeepTheirAuthorsWhenALaterAuthorSortsFirst()
         {
             // The second author sorts before the first, so the comments part's list of authors is reordered after
