@@ -277,6 +277,19 @@ namespace JobManager.Tests.Documents
         }
 
         [Fact]
+        public void TakingOutCarriageReturnsLeavesTheStringTheyWereTakenFrom()
+        {
+            Type stringElementType = typeof(Workbook).Assembly.GetType("Infragistics.Documents.Excel.StringElement", true);
+            object element = Activator.CreateInstance(stringElementType, "a\rb");
+
+            object removed = stringElementType.GetMethod("RemoveCarriageReturns", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(element, new object[] { new Workbook(WorkbookFormat.Excel2007) });
+
+            Assert.Equal("a\nb", removed.ToString());
+            Assert.Equal("a\rb", element.ToString());
+        }
+
+        [Fact]
         public void CommentsKeepTheirAuthorsWhenALaterAuthorSortsFirst()
         {
             // The second author sorts before the first, so the comments part's list of authors is reordered after
