@@ -300,10 +300,10 @@ namespace Infragistics.Win.AppStyling
                 }
             }
 
-            // The target-component table is shared by reference, not copied. Adding or removing
-            // targets in either library changes both.
+            // The target-component table is copied, so adding or removing targets in either
+            // library leaves the other as it was.
             if (this.styleSetTargetCompTable != null)
-                library.styleSetTargetCompTable = this.styleSetTargetCompTable;
+                library.styleSetTargetCompTable = (StyleUtilities.StyleHashtable<string, string>)this.styleSetTargetCompTable.Clone();
 
             if (this.colorCategories != null)
                 library.colorCategories = (IGStringCollection)this.colorCategories.Clone();
@@ -1223,15 +1223,17 @@ namespace Infragistics.Win.AppStyling
             // Every style set's BasedOn chain is walked after all sets are loaded, since a set may
             // be based on one that appears later in the stream. If a chain loops back to the set
             // itself, the load either throws or cuts the link on that set. Chains that end at a
-            // missing name stop without error.
+            // missing name stop without error. A chain that runs into a loop of other sets stops
+            // after count steps; that loop is caught when the walk starts at one of its own sets.
             for (int i = 0, count = this.StyleSetCount; i < count; i++)
             {
                 StyleSetInfo styleSet = this.styleSets[i];
 
                 StyleSetInfo tempStyleSet = null;
                 string newBasedOn = styleSet.BasedOn;
+                int steps = 0;
 
-                while (this.TryGetStyleSet(newBasedOn, out tempStyleSet))
+                while (steps++ < count && this.TryGetStyleSet(newBasedOn, out tempStyleSet))
                 {
                     if (tempStyleSet == styleSet)
                     {
