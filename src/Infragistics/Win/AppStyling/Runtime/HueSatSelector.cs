@@ -326,10 +326,10 @@ namespace Infragistics.Win.AppStyling.Runtime
             this.hueSatPreview = new HueSatPreview();
             Utils.ReplacePlaceHolderControl(this._hueSatPreviewPlaceholder, hueSatPreview);
 
-            // The starting colour is assigned before the events are hooked, so building the UI
-            // does not run the value-changed handlers.
-            this.Color = Color.Red; 
+            // The events are hooked before the starting colour is assigned: UpdateProps unhooks
+            // the UI events while it writes the controls and hooks them once again in its finally.
             this.HookEvents();
+            this.Color = Color.Red; 
         }
         
 
