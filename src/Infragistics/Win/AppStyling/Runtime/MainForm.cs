@@ -864,10 +864,10 @@ namespace Infragistics.Win.AppStyling.Runtime
 			bool oldDirty = this.appStylistSupport.IsDirty;
 			string oldName = this.appStylistSupport.FileName;
 			this.appStylistSupport.NewStyleLibrary( );
-			// The style manager is only pushed when the dirty flag or the file name actually
-			// changed. That implies NewStyleLibrary can leave both unchanged, for example when the
-			// user backs out, and then no refresh is triggered.
-			if ( oldDirty != this.appStylistSupport.IsDirty || oldName != this.appStylistSupport.FileName )
+			// The style manager is pushed unless the user backed out of the save prompt, which is
+			// shown only for a dirty library and then leaves the dirty flag and file name unchanged.
+			// A clean library is always replaced, even when both look the same afterwards.
+			if ( !oldDirty || oldDirty != this.appStylistSupport.IsDirty || oldName != this.appStylistSupport.FileName )
 				this.appStylistSupport.UpdateStyleManager( );
 			this.UpdateUI();
 		}
