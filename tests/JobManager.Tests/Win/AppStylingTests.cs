@@ -83,6 +83,28 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void AStyleSetBasedOnALoopOfOtherSetsLoadsAndTheLoopIsCut()
+        {
+            // A is based on B, and B and C are based on each other: a chain from A never comes back to A.
+            string xml = "<styleLibrary><styleSets><styleSet name=\"A\" basedOn=\"B\" /><styleSet name=\"B\" basedOn=\"C\" />" +
+                "<styleSet name=\"C\" basedOn=\"B\" /></styleSets></styleLibrary>";
+            ApplicationStyleLibrary library = new ApplicationStyleLibrary();
+            Exception refused = null;
+            Thread thread = new Thread(() =>
+            {
+                library.Load(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(xml)), false);
+                refused = Record.Exception(() => new ApplicationStyleLibrary().Load(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(xml)), true));
+            }) { IsBackground = true };
+            thread.Start();
+
+            Assert.True(thread.Join(TimeSpan.FromSeconds(30)), "the load did not end");
+            Assert.IsType<InvalidOperationException>(refused);
+            Assert.Equal("B", library.StyleSets["A"].BasedOn);
+            Assert.Null(library.StyleSets["B"].BasedOn);
+            Assert.Equal("B", library.StyleSets["C"].BasedOn);
+        }
+
+        [Fact]
         public void ACopiedResourceTakesTheColourCategoryOfItsSource()
         {
             ApplicationStyleLibrary library = new ApplicationStyleLibrary();
