@@ -105,6 +105,24 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void ATargetComponentRemovedInACopyFromTheStyleManagerStaysInTheStyleManager()
+        {
+            ApplicationStyleLibrary library = new ApplicationStyleLibrary();
+            library.StyleSets.Add("Blue").AddTargetComponent("JobList");
+            library.UpdateStyleManager(LibraryName + "Targets");
+
+            ApplicationStyleLibrary copy = new ApplicationStyleLibrary();
+            copy.LoadFromStyleManager(LibraryName + "Targets");
+            copy.StyleSets["Blue"].RemoveTargetComponent("JobList");
+            Assert.Null(copy.GetTargetStyleSet("JobList"));
+
+            // Nothing was pushed back: the style manager's library still targets the component.
+            ApplicationStyleLibrary again = new ApplicationStyleLibrary();
+            again.LoadFromStyleManager(LibraryName + "Targets");
+            Assert.Equal("Blue", again.GetTargetStyleSet("JobList")?.Key);
+        }
+
+        [Fact]
         public void ACopiedResourceTakesTheColourCategoryOfItsSource()
         {
             ApplicationStyleLibrary library = new ApplicationStyleLibrary();
