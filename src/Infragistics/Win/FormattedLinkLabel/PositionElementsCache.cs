@@ -938,6 +938,11 @@ namespace Infragistics.Win.FormattedLinkLabel
                 parts = new int[] { 0, length, text.Length };
                 startPartIndex = 0;
             }
+            else if (index + length == text.Length)
+            {
+                parts = new int[] { 0, index, text.Length };
+                startPartIndex = 1;
+            }
             else
             {
                 parts = new int[] { 0, index, index + length, text.Length };
