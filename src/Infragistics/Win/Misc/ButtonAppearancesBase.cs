@@ -255,8 +255,8 @@ namespace Infragistics.Win.Misc
 			}
 			else
 			{
-				// An existing holder is unsubscribed and not subscribed again, so after a set only
-				// newly created holders forward changes.
+				// An existing holder is unsubscribed while its appearance is replaced, and
+				// subscribed again below.
 				this.appearanceHolder[index].SubObjectPropChanged -= new SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
 			}
 
@@ -265,13 +265,15 @@ namespace Infragistics.Win.Misc
 
 			// Reference comparison; assigning the same instance again is a no-op and returns
 			// false.
-			if( value != this.appearanceHolder[index].Appearance )
-			{
+			bool changed = value != this.appearanceHolder[index].Appearance;
+			if( changed )
 				this.appearanceHolder[index].Appearance = value;
 
-				return true;
-			}
-			return false;
+			// Turn the prop change notifications back on, hooked exactly once.
+			this.appearanceHolder[index].SubObjectPropChanged -= new SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
+			this.appearanceHolder[index].SubObjectPropChanged += new SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
+
+			return changed;
 		}
 		#endregion SetAppearance 
 
