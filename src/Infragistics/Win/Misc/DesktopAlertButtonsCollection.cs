@@ -677,8 +677,8 @@ namespace Infragistics.Win.Misc
 
 			if ( null != this.desktopAlert )
 			{
-				// When the alert's buttons change, entries are dropped only if the button has left
-				// the alert and is also hidden. Buttons added to the alert are not added here.
+				// When the alert's buttons change, entries are dropped if the button has left the
+				// alert or is hidden. Buttons added to the alert are not added here.
 				if ( this.desktopAlert.AlertButtons.CollectionVersion != this.collectionVersion )
 				{
 					ArrayList thisList = this.List;
@@ -688,7 +688,7 @@ namespace Infragistics.Win.Misc
 					{
 						UltraDesktopAlertButton button = thisList[ i ] as UltraDesktopAlertButton;
 						if ( false == alertButtons.Contains( button )
-							&& false == button.Visible )
+							|| false == button.Visible )
 						{
 							// The list is edited directly so the frozen check in
 							// OnCollectionModified is not triggered.
