@@ -337,6 +337,47 @@ namespace JobManager.Tests.Win
             }
         }
 
+        private class PrintingLinkOwner : LinkOwner
+        {
+            public EmbeddableUIElementBase Element;
+            public override EmbeddableUIElementBase GetEditorElement(object ownerContext) { return this.Element; }
+            public override bool IsPrinting(object ownerContext) { return true; }
+        }
+
+        // A part that runs to the end of the text (a selection at the end of a run) starts where the text before it ends
+        // and ends where the whole text ends (measured by GDI+, as a print is).
+        [Fact]
+        public void APartAtTheEndOfATextIsMeasuredFromWhereTheTextBeforeItEndsToTheEnd()
+        {
+            using (Form form = new Form())
+            using (Infragistics.Win.UltraWinScrollBar.UltraScrollBar host = new Infragistics.Win.UltraWinScrollBar.UltraScrollBar())
+            using (Bitmap bitmap = new Bitmap(300, 20))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 10))
+            {
+                host.Bounds = new Rectangle(0, 0, 300, 20);
+                form.Controls.Add(host);
+                form.Show();
+                PrintingLinkOwner printing = new PrintingLinkOwner { Control = host };
+                EmbeddableUIElementBase element = printing.Element = new FormattedLinkEditor(false).GetEmbeddableElement(host.UIElement, printing, null, true, true, true, false, null);
+                element.Rect = new Rectangle(0, 0, 300, 20);
+                element.Draw(graphics, element.Rect, false, AlphaBlendMode.Standard);
+                FormattedTextUIElement formatted = (FormattedTextUIElement)element.GetDescendant(typeof(FormattedTextUIElement));
+                const System.Reflection.BindingFlags internals = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                object owner = typeof(FormattedTextUIElement).GetProperty("LinkLabelOwner", internals).GetValue(formatted, null);
+                Type cacheType = typeof(FormattedTextUIElement).Assembly.GetType("Infragistics.Win.FormattedLinkLabel.PositionElementsCache");
+                using (IDisposable cache = (IDisposable)Activator.CreateInstance(cacheType, owner, graphics))
+                {
+                    Func<int, int, Rectangle> measurePart = (index, length) =>
+                        (Rectangle)cacheType.GetMethod("MeasurePart", internals).Invoke(cache, new object[] { "Results of job", index, length, font });
+
+                    Rectangle whole = measurePart(0, 14), head = measurePart(0, 11), tail = measurePart(11, 3);
+                    Assert.InRange(tail.X, head.Right - 1, head.Right + 1);
+                    Assert.InRange(tail.Right, whole.Right - 1, whole.Right + 1);
+                }
+            }
+        }
+
         // Elements and controls react to the mouse through their own handlers, called here as the mouse reaches them
         // (the palette info that lays out the palette's parts is refused by its licence, so a well is made as the grid
         // makes it and its handlers are called).
