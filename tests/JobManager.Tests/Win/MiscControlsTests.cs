@@ -71,6 +71,21 @@ namespace JobManager.Tests.Win
             Assert.Equal(1, desktop.Locations["D"].Index);
         }
 
+        // An appearance set where one was read before still reports its changes as the settings' own.
+        [Fact]
+        public void AnAppearanceSetInPlaceOfOneReadBeforeReportsItsChanges()
+        {
+            UltraNavigationBarLocationSettings settings = new UltraNavigationBarLocation("Desktop").Settings;
+            Assert.NotNull(settings.Appearance);
+            Infragistics.Win.Appearance appearance = new Infragistics.Win.Appearance();
+            settings.Appearance = appearance;
+            int changes = 0;
+            settings.SubObjectPropChanged += change => changes++;
+
+            appearance.BackColor = System.Drawing.Color.Red;
+            Assert.Equal(1, changes);
+        }
+
         [Fact]
         public void ATileCollectionKeepsItsTagThroughSaveAndLoad()
         {
