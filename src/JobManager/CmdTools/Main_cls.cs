@@ -38,15 +38,6 @@ namespace JobManager.CmdTools
 			{
 				return "(V2018-03-22.01/A.Dev)";
 			}
-			// Quotes a value as one argument of the command line: backslashes before a quote and at the
-			// end are doubled and the quote is escaped, so the program reads the value unchanged.
-			private static string QuoteArg(string Value_p)
-			{
-				string Escaped = System.Text.RegularExpressions.Regex.Replace(Value_p ?? "", @"(\\*)""", @"$1$1\""");
-				Escaped = System.Text.RegularExpressions.Regex.Replace(Escaped, @"(\\+)$", @"$1$1");
-				return "\"" + Escaped + "\"";
-			}
-
 			// Encloses a value in double quotes as one argument of the MQL command; a double quote in the
 			// value would end it early, so such a value is refused.
 			private static string MqlQuote(string Value_p)
@@ -1227,7 +1218,7 @@ namespace JobManager.CmdTools
                     VB.LogFilesWrite_zzTracActionInfo_logS(string.Format("CiLis: #CiList_fp: - - - - - - - - - - - - Inhalt Ende  - - - - - - - - - - - - ", CiList_MxFP_Obj_t.FileDef.File_DPNE, CiList_MxFP_Obj_t.nLines), null);
 
                     string MxCommand_mql_cmdpath_t =JFSystem.StringEnvironValuesGet(CLAs_Obj.mql_exe_DPNE) ;
-                    string MxCommand_mql_Cmd_t = JFSystem.StringEnvironValuesGet("-b " + CLAs_Obj.MatrixSiteId + " -t -v -c " + QuoteArg("exec prog " + "SYS_RefilePart" + " checkin -i " + MqlQuote(CiList_MxFP_Obj_t.FileDef.File_DPNE)) + " -stdout:" + QuoteArg(CiRun_log_fp_t.FileDef.File_DPNE) + " -stderr:" + QuoteArg(File_Ftemp_t.File_DPNE));
+                    string MxCommand_mql_Cmd_t = JFSystem.StringEnvironValuesGet("-b " + CLAs_Obj.MatrixSiteId + " -t -v -c " + ResetOwningSite_cls.QuoteArg("exec prog " + "SYS_RefilePart" + " checkin -i " + MqlQuote(CiList_MxFP_Obj_t.FileDef.File_DPNE)) + " -stdout:" + ResetOwningSite_cls.QuoteArg(CiRun_log_fp_t.FileDef.File_DPNE) + " -stderr:" + ResetOwningSite_cls.QuoteArg(File_Ftemp_t.File_DPNE));
                     VB.LogFilesWrite_zzTracActionInfo_logS(string.Format("CiMql: #CiMqlCmd:[{0} {1}]", MxCommand_mql_cmdpath_t, MxCommand_mql_Cmd_t), null);
                     
                     // The tool runs only if check-in is enabled and not in test mode. Otherwise
@@ -1407,7 +1398,7 @@ namespace JobManager.CmdTools
                 {
                     UnlockList_MxFP_Obj_t.FileWriteAllText(false);
                     string MxCommand_mql_cmdpath_t = JFSystem.StringEnvironValuesGet(CLAs_Obj.mql_exe_DPNE);
-                    string MxCommand_mql_Cmd_t = JFSystem.StringEnvironValuesGet("-b " + CLAs_Obj.MatrixSiteId + " -t -v -c " + QuoteArg("exec prog " + "SYS_RefilePart" + " unlock -i " + MqlQuote(UnlockList_MxFP_Obj_t.FileDef.File_DPNE)) + " -stdout:" + QuoteArg(UnLockRun_log_fp_t.FileDef.File_DPNE) + " -stderr:" + QuoteArg(File_Ftemp_t.File_DPNE));
+                    string MxCommand_mql_Cmd_t = JFSystem.StringEnvironValuesGet("-b " + CLAs_Obj.MatrixSiteId + " -t -v -c " + ResetOwningSite_cls.QuoteArg("exec prog " + "SYS_RefilePart" + " unlock -i " + MqlQuote(UnlockList_MxFP_Obj_t.FileDef.File_DPNE)) + " -stdout:" + ResetOwningSite_cls.QuoteArg(UnLockRun_log_fp_t.FileDef.File_DPNE) + " -stderr:" + ResetOwningSite_cls.QuoteArg(File_Ftemp_t.File_DPNE));
                     // In test mode the command is only logged, and MxCmd_Return stays at its
                     // default. The else branch repeats the test check that this branch already
                     // excluded.

@@ -302,7 +302,7 @@ namespace JobManager.CmdTools
         }
 
         // quotes a value as a single command line argument
-        private static string QuoteArg(string Value_p)
+        internal static string QuoteArg(string Value_p)
         {
             StringBuilder Quoted = new StringBuilder();
             Quoted.Append('"');

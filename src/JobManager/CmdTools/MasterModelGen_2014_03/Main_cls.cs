@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
 
 using Microsoft.VisualBasic;
 
@@ -72,7 +71,7 @@ namespace JobManager.CmdTools.MasterModelGen_2014_03
                         ProcesState_log.FileDef.File_DPNE = System.IO.Path.Combine(Part_TempDPNE, "04-ProcessERR_log.txt");
 
                         string ShellCmdP = JF_ToolsString.StringEnvironValuesGet(CLAs_Obj.mql_exe_DPNE);
-                        string ShellCmd_Parameter = JF_ToolsString.StringEnvironValuesGet(string.Format(@"-b {0} -t -v -c {1} -stdout:{2} -stderr:{3}", CLAs_Obj.MatrixSiteId, QuoteArg(string.Format("exec prog SYS_RefileMasterModel {0} {1} {2} {3}", MqlQuote(ObjectData_Obj.ObjectName), MqlQuote(Part_TempDPNE), MqlQuote(Result_log.FileDef.File_DPNE), MqlQuote(ProcesState_log.FileDef.File_DPNE))), QuoteArg(MQLRun_stdOut_log.FileDef.File_DPNE), QuoteArg(MQLRun_stdErr_log.FileDef.File_DPNE)));
+                        string ShellCmd_Parameter = JF_ToolsString.StringEnvironValuesGet(string.Format(@"-b {0} -t -v -c {1} -stdout:{2} -stderr:{3}", CLAs_Obj.MatrixSiteId, ResetOwningSite_cls.QuoteArg(string.Format("exec prog SYS_RefileMasterModel {0} {1} {2} {3}", MqlQuote(ObjectData_Obj.ObjectName), MqlQuote(Part_TempDPNE), MqlQuote(Result_log.FileDef.File_DPNE), MqlQuote(ProcesState_log.FileDef.File_DPNE))), ResetOwningSite_cls.QuoteArg(MQLRun_stdOut_log.FileDef.File_DPNE), ResetOwningSite_cls.QuoteArg(MQLRun_stdErr_log.FileDef.File_DPNE)));
 
                         // Trace Info
                         Controller.Tools.LogFilesWrite_zzTracActionInfo_logS(string.Format("Processing.: {0}", "- - - - Next Part - - - - - - -"));
@@ -166,15 +165,6 @@ namespace JobManager.CmdTools.MasterModelGen_2014_03
             } // Process foreach - loop (part processing)
 
             return JF_Return_Obj;
-        }
-
-        // Quotes a value as one argument of the command line: backslashes before a quote and at the
-        // end are doubled and the quote is escaped, so the program reads the value unchanged.
-        private static string QuoteArg(string Value_p)
-        {
-            string Escaped = Regex.Replace(Value_p ?? "", @"(\\*)""", @"$1$1\""");
-            Escaped = Regex.Replace(Escaped, @"(\\+)$", @"$1$1");
-            return "\"" + Escaped + "\"";
         }
 
         // Encloses a value in double quotes as one argument of the MQL command; a double quote in the
