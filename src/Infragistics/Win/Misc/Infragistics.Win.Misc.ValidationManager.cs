@@ -390,7 +390,7 @@ namespace Infragistics.Win.Misc
 
             // If the disposed control was part of the unused validation result, we need to make the result valid again.
             // Otherwise, it will be fetching out values from a disposed control.
-            if ( this.unusedValidationResult != null && this.unusedValidationResult.ValidationSettings.Control == control )
+            if ( this.unusedValidationResult != null && this.unusedValidationResult.ValidationSettings != null && this.unusedValidationResult.ValidationSettings.Control == control )
                 this.unusedValidationResult.Initialize( ValidationStatus.Valid, null, null );
 
             this.RemoveControl( control );
