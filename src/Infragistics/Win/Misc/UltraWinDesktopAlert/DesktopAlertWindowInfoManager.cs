@@ -159,10 +159,10 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
             if (windowInfo == null)
                 return false;
 
-            // Returns true if the window is still registered after the close request, for example
-            // when the close did not complete.
+            // Returns true if the window is no longer registered after the close request; false
+            // when the close did not complete, for example when it was cancelled.
             windowInfo.BeforeCloseHelper(DesktopAlertCloseReason.Programmatic);
-            return Exists(windowInfo);
+            return !Exists(windowInfo);
         }
 
         public void CloseAll()
