@@ -277,10 +277,11 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 						newIndex = decrement ? locationIndex - maxCount : locationIndex + maxCount;
 					break;
 				case ScrollEventType.SmallDecrement:
-				// Single-step and thumb events leave the active index unchanged here and so only
-				// report success.
 				case ScrollEventType.SmallIncrement:
+					// A single step moves the active index by one item.
+					newIndex = eventType == ScrollEventType.SmallDecrement ? locationIndex - 1 : locationIndex + 1;
 					break;
+				// Thumb events leave the active index unchanged here and so only report success.
 				case ScrollEventType.ThumbPosition:
 				case ScrollEventType.ThumbTrack:
 					break;
