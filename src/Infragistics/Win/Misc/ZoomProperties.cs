@@ -427,13 +427,12 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		public void Reset( )
 		{
-			// Resetting the zoom factor before its limits means it is clamped against the old
-			// limits; if those exclude 1, the later limit resets move it again.
-			this.ResetZoomFactor();
-			// Resetting the minimum before the maximum can throw when the current maximum is below
-			// 1 is impossible, since both limits are always at least 1.
+			// The minimum is reset before the maximum, so a minimum above 10 cannot make the
+			// maximum's reset throw; both limits are always at least 1.
 			this.ResetMinZoomFactor();
 			this.ResetMaxZoomFactor();
+			// The zoom factor is reset after its limits, so it is not clamped against the old ones.
+			this.ResetZoomFactor();
 			this.ResetAllowZoomingWithGestures();
 			this.ResetAllowPanningWithGestures();
 			this.ResetAllowZoomingWithMouseWheel();
