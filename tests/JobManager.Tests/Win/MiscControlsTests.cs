@@ -97,6 +97,19 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void AZoomResetWithARaisedMinimumBringsTheZoomFactorBackToOne()
+        {
+            ZoomProperties zoom = (ZoomProperties)System.Activator.CreateInstance(typeof(ZoomProperties), true);
+            zoom.MinZoomFactor = 4f;
+            Assert.Equal(4f, zoom.ZoomFactor);
+
+            zoom.Reset();
+            Assert.Equal(1f, zoom.MinZoomFactor);
+            Assert.Equal(1f, zoom.ZoomFactor);
+            Assert.False(zoom.ShouldSerialize());
+        }
+
+        [Fact]
         public void AListViewsTilesKeepTheirNullTextWhenSavedAndLoaded()
         {
             UltraListViewTilesSettings tiles = new UltraListViewTilesSettings { NullText = "(none)" };
