@@ -38,9 +38,8 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
 
             const bool OWNER_COMPATIBILITY = true;
 
-            // A new element is asked for only when none could be reused.
-            if (null == embeddableUIElement)
-                embeddableUIElement = editor.GetEmbeddableElement(this, owner, ownerContext, true, OWNER_COMPATIBILITY, false, embeddableUIElement);
+            // The editor sets up the reused element (or a new one when none could be reused) for this owner and context.
+            embeddableUIElement = editor.GetEmbeddableElement(this, owner, ownerContext, true, OWNER_COMPATIBILITY, false, embeddableUIElement);
 
             return embeddableUIElement;
         }
