@@ -144,7 +144,7 @@ namespace Infragistics.Win.UltraDataGridView
 			get
 			{
 				// Outside edit mode the stored field is the live value; inside it the editor's
-				// copy is, and the two may differ until the next edit.
+				// copy is, which the setter keeps equal to the field.
 				if ( ColorPickerEditor.IsInEditMode == false )
 					return this.allowEmpty;
 
@@ -153,11 +153,10 @@ namespace Infragistics.Win.UltraDataGridView
 
 			set
 			{
-				// A value set during editing goes to the editor only, not the field, so the next
-				// edit session restores the field's value.
-				if ( this.ColorPickerEditor.IsInEditMode == false )
-					this.allowEmpty = value;
-				else
+				// A value set during editing goes to the field and to the editor, so it is kept
+				// after the edit ends.
+				this.allowEmpty = value;
+				if ( this.ColorPickerEditor.IsInEditMode )
 					this.ColorPickerEditor.AllowEmpty = value;
 
 				this.SafeDirtyChildElements( );
@@ -205,9 +204,8 @@ namespace Infragistics.Win.UltraDataGridView
 
 			set
 			{
-				if ( this.ColorPickerEditor.IsInEditMode == false )
-					this.defaultColorValue = value;
-				else
+				this.defaultColorValue = value;
+				if ( this.ColorPickerEditor.IsInEditMode )
 					this.ColorPickerEditor.DefaultColor = value;
 
 				this.SafeDirtyChildElements( );
