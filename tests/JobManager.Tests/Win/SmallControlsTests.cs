@@ -700,6 +700,27 @@ namespace JobManager.Tests.Win
             }
         }
 
+        // A palette's text box element takes back the editor's element of its last layout, set up for this layout's owner
+        // and context (as a colour component's text box does for its own component).
+        [Fact]
+        public void AnEditorsElementTakenBackFromTheLastLayoutServesTheOwnerAndContextOfThisLayout()
+        {
+            using (UltraColorPalette palette = new UltraColorPalette())
+            {
+                EditorContainerUIElement box = new EditorContainerUIElement(palette.UIElement);
+                EditorWithText editor = new EditorWithText();
+                ColorOwner red = new ColorOwner { Control = palette }, green = new ColorOwner { Control = palette };
+                System.Reflection.MethodInfo get = typeof(EditorContainerUIElement).GetMethod("GetEmbeddableElement",
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                UIElementsCollection last = new UIElementsCollection();
+                last.Add((EmbeddableUIElementBase)get.Invoke(box, new object[] { editor, red, "Red", new UIElementsCollection() }));
+
+                EmbeddableUIElementBase element = (EmbeddableUIElementBase)get.Invoke(box, new object[] { editor, green, "Green", last });
+                Assert.Same(green, element.Owner);
+                Assert.Equal("Green", element.OwnerContext);
+            }
+        }
+
         // A palette row saved and loaded keeps its style and single-button text and colour.
         [Fact]
         public void ALoadedPaletteRowKeepsItsStyleAndSingleButtonTextAndColor()
