@@ -101,6 +101,31 @@ namespace JobManager.Tests.Win
             }
         }
 
+        [Fact]
+        public void AColorPickerColumnKeepsTheSettingsSetWhileACellIsEditedAfterTheEdit()
+        {
+            using (Form form = new Form())
+            {
+                Grid grid = new Grid { AllowUserToAddRows = false, Dock = DockStyle.Fill };
+                UltraColorPickerColumn colour = new UltraColorPickerColumn();
+                grid.Columns.Add(colour);
+                form.Controls.Add(grid);
+                grid.Rows.Add();
+                form.Show();
+
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                Assert.True(grid.BeginEdit(false));
+                Assert.True(colour.Editor.IsInEditMode);
+                colour.AllowEmpty = false;
+                colour.DefaultColor = Color.Green;
+                Assert.True(grid.EndEdit());
+                Assert.False(colour.Editor.IsInEditMode);
+
+                Assert.False(colour.AllowEmpty);
+                Assert.Equal(Color.Green, colour.DefaultColor);
+            }
+        }
+
         private class PreviewGrid : Grid
         {
             public bool Preview(Keys key)
