@@ -2553,12 +2553,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		#region cmdStartImport_Click
 		private void cmdStartImport_Click(object sender, System.EventArgs e)
 		{
-			// The groups are cleared before the orientation prompt. Declining the import
-			// afterwards still leaves the bar empty.
-			if (opClearGroups.Checked)			
-				explorerBar.Groups.Clear();
-			
-
 			object listbar = this.GetSelectedListbar();
 			if (listbar != null)
 			{
@@ -2572,6 +2566,11 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						return;
 					}
 				}
+
+				// The groups are cleared only once the import goes ahead, so declining it above
+				// keeps them.
+				if (opClearGroups.Checked)
+					explorerBar.Groups.Clear();
 				
 				int numStandard=0, numSmall=0;
 				foreach(object group in UltraListbarTypeInfo.GetGroups(listbar))
