@@ -366,16 +366,18 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 // The pressed button is recorded on the group, so later header click handling can
                 // tell which button started the click.
                 group.lastMouseButtonDownOnHeader = e.Button;
+            }
 
-                if ( ( e.Button & MouseButtons.Left) == MouseButtons.Left )
-                {
-                    // Capturing the mouse keeps later move and up events on this button even after
-                    // the pointer leaves it; the pressed look needs this.
-                    captureMouseForElement = this;
-                    this.Parent.DirtyChildElements( true );
-                    // Returning true stops the base processing for a left press.
-                    return true;
-                }
+            // The quick-customize button has no group, but it is pressed and captured the same way.
+            if ( ( group != null || !this.HasAssociatedGroup )
+                && ( e.Button & MouseButtons.Left) == MouseButtons.Left )
+            {
+                // Capturing the mouse keeps later move and up events on this button even after
+                // the pointer leaves it; the pressed look needs this.
+                captureMouseForElement = this;
+                this.Parent.DirtyChildElements( true );
+                // Returning true stops the base processing for a left press.
+                return true;
             }
             return base.OnMouseDown (e, adjustableArea, ref captureMouseForElement);
 
