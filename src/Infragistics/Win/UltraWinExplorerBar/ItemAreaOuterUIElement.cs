@@ -72,9 +72,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			if ( null == this.Group || null == this.ExplorerBar )
 				return;
 
-			// Image, back pattern and border color are never resolved for this area, so the group
-			// cannot supply them here. Removing the flags before resolving keeps them requested,
-			// and they stay open for later resolution steps.
+			// Image, back pattern and border color are never resolved for this area. The flags stay
+			// removed from the request, so neither the group nor the parent elements supply them.
 			requestedProps &= ~(AppearancePropFlags.Image | AppearancePropFlags.BackHatchStyle | AppearancePropFlags.BorderColor);
 
 			this.Group.ResolveOuterItemAreaAppearance(ref appearance, ref requestedProps);
