@@ -44,14 +44,13 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			if ( this.Disposing || this.IsDisposed )
 				return;
 
-			// Before the handle exists nothing is painted, so layout is only marked dirty and
-			// rebuilt on first use; no notifications are raised in this state.
+			// Before the handle exists the layout is also marked dirty to be rebuilt on first use;
+			// the change is still handled and notified below.
 			if ( !this.Created )
 			{
 				this.VisibleGroupsManager.GroupPositionsDirty = true;
 				this.VisibleGroupsManager.VisibleGroupsDirty = true;
 				this.DirtyChildElements( false );
-				return;
 			}
 
 			// Header heights are cached per group, so any group settings change drops them here,
