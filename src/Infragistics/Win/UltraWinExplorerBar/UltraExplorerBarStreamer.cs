@@ -74,11 +74,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		internal Size navigationPaneFlyoutMaximumSize = Size.Empty;
 		internal Size navigationPaneFlyoutSize		= Size.Empty;
 		internal bool navigationOverflowButtonAreaVisible	 = true;
-		/// <summary>
-		/// Private, unlike the other streamed fields, so only code inside this class can read it
-		/// after deserialization.
-		/// </summary>
-		private Infragistics.Win.Notifications.NotificationBadgeSettings notificationBadgeSettings = null;
+		internal Infragistics.Win.Notifications.NotificationBadgeSettings notificationBadgeSettings = null;
 
 		#endregion Private Vars
 
