@@ -703,12 +703,15 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			this.navigationAllowGroupReorder = streamer.navigationAllowGroupReorder;
 			this.navigationCurrentGroupAreaHeaderVisible = streamer.navigationCurrentGroupAreaHeaderVisible;
 			this.navigationCurrentGroupAreaMinHeight = streamer.navigationCurrentGroupAreaMinHeight;
+			this.NotificationBadgeSettings = streamer.notificationBadgeSettings;
 
 			this.scrollbars = streamer.scrollbars;
+			this.ScrollBarLook = streamer.scrollBarLook;
             this.showDefaultContextMenu = streamer.showDefaultContextMenu;
             this.stateButtonCheckStyle = streamer.stateButtonCheckStyle;
             this.style = streamer.style;
             this.useLargeGroupHeaderImages = streamer.useLargeGroupHeaderImages;
+            this.UseLargeNavigationOverflowButtonImages = streamer.useLargeNavigationOverflowButtonImages;
             this.viewStyle = streamer.viewStyle;
 
             VerifySelectableControlStyleSetting();
