@@ -183,16 +183,11 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </remarks>
 		protected override void OnSubObjectPropChanged(PropChangeInfo propChange )
 		{
-			// When the helper returns false the change is forwarded under the AddNewBox id; when
-			// it returns true, only a change coming from the button appearance is forwarded, under
-			// the ButtonAppearance id.
-			if (!this.OnSubObjectPropChangedHelper(propChange))
-			{
-				// Raise an event to notify anyone who's interested.
-				//
-				this.NotifyPropChange( PropertyIds.AddNewBox, propChange );
+			// When the helper returns true it has forwarded a change of the box's appearance; a
+			// change coming from the button appearance is forwarded under the ButtonAppearance id,
+			// any other under the AddNewBox id.
+			if (this.OnSubObjectPropChangedHelper(propChange))
 				return;
-			}
 		
 			// if this event is raised by the buttonAppearanceHolder notify associated grid
 			//
@@ -202,6 +197,10 @@ namespace Infragistics.Win.UltraWinGrid
 				this.NotifyPropChange( PropertyIds.ButtonAppearance, propChange );
 				return;
 			}
+
+			// Raise an event to notify anyone who's interested.
+			//
+			this.NotifyPropChange( PropertyIds.AddNewBox, propChange );
 		}
 
 		#endregion OnSubObjectPropChanged
