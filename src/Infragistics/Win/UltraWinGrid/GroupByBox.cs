@@ -563,11 +563,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
 		{
-			if ( !this.OnSubObjectPropChangedHelper( propChange ) )
-			{
-				this.NotifyPropChange( PropertyIds.GroupByBox, propChange );
+			if ( this.OnSubObjectPropChangedHelper( propChange ) )
 				return;
-			}
 
 			if ( this.HasButtonAppearance && this.buttonAppearanceHolder.RootAppearance == propChange.Source )
 				this.NotifyPropChange( PropertyIds.ButtonAppearance, propChange );
@@ -575,6 +572,8 @@ namespace Infragistics.Win.UltraWinGrid
 				this.NotifyPropChange( PropertyIds.Appearance, propChange );
 			else if ( this.HasPromptAppearance && this.promptAppearanceHolder.RootAppearance == propChange.Source )
 				this.NotifyPropChange( PropertyIds.PromptAppearance, propChange );
+			else
+				this.NotifyPropChange( PropertyIds.GroupByBox, propChange );
 		}
 
 		#endregion // ShouldSerialize and Reset
