@@ -251,7 +251,7 @@ namespace Infragistics.Win.UltraWinGrid
 					case RefTuple.RefScope.Identifier:
 						// FindRowReference expects the band of the collection of rows the row belongs to.
 						// 
-						IUltraCalcReference refByIdRowReference = RefUtils.FindRowReference( rows, rowContext.Band, referenceTuple.ScopeID, null );
+						IUltraCalcReference refByIdRowReference = RefUtils.FindRowReference( rows, rows.Band, referenceTuple.ScopeID, null );
 						if ( refByIdRowReference is RowReferenceBase )
 						{
 							columnReference = RefUtils.GetCellReference( ( ( RowReferenceBase ) refByIdRowReference ).Row, column );
