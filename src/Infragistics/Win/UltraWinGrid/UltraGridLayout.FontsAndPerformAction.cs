@@ -420,10 +420,10 @@ namespace Infragistics.Win.UltraWinGrid
                 { 
                     int i=0;
                     val = bands[i].GetMinRowHeight();
-                    // calculate minimum if more than 1 band
+                    // calculate minimum over the visible bands if more than 1 band
                     for( i=1;i<bands.Count;i++)
                     {
-                        if ( bands[i].HiddenResolved )
+                        if ( !bands[i].HiddenResolved )
                             val = Math.Min(val , bands[i].GetMinRowHeight() );
                     }
                 }	
