@@ -1,7 +1,7 @@
 namespace Infragistics.Win.UltraWinListView
 {
     /// <summary>
-    /// Each field starts at the dirty sentinel, so both cached values count as outdated until a
+    /// Each field starts at the dirty sentinel, so every cached value counts as outdated until a
     /// version is assigned.
     /// </summary>
     internal class UltraListViewItemVersionNumbers
@@ -13,6 +13,7 @@ namespace Infragistics.Win.UltraWinListView
         public void DirtyAll()
         {
             this.DirtyVersionNumber(ref this.TextSizeVersion);
+            this.DirtyVersionNumber(ref this.TextSizeIconicVersion);
             this.DirtyVersionNumber(ref this.SortedVersion);
         }
 
@@ -21,6 +22,7 @@ namespace Infragistics.Win.UltraWinListView
         /// </summary>
         static internal readonly int dirtyNumber = int.MinValue;
         public int TextSizeVersion = int.MinValue;
+        public int TextSizeIconicVersion = int.MinValue;
         public int SortedVersion = int.MinValue;
     }
 }
