@@ -963,10 +963,10 @@ namespace Infragistics.Win.UltraWinListView
 				UltraListView listView = this.Control;
 
 				// Measurement is cached per item and redone only when the control bumps
-				// ItemTextSizeVersion.
-				if ( null != listView && this.versionNumbers.TextSizeVersion != listView.versionNumberManager.ItemTextSizeVersion )
+				// ItemTextSizeVersion; the iconic size keeps its own version apart from the list size's.
+				if ( null != listView && this.versionNumbers.TextSizeIconicVersion != listView.versionNumberManager.ItemTextSizeVersion )
 				{
-					this.versionNumbers.TextSizeVersion = listView.versionNumberManager.ItemTextSizeVersion;
+					this.versionNumbers.TextSizeIconicVersion = listView.versionNumberManager.ItemTextSizeVersion;
 
 					this.textSizeIconic = listView.ItemMetrics.GetItemIconicTextSize( this );
 					// Both dimensions are floored: width at the metrics minimum and height at the
