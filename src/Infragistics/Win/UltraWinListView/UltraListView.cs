@@ -4130,6 +4130,7 @@ namespace Infragistics.Win.UltraWinListView
                     if (ultraListViewItem != null)
                     {
                         ultraListViewItem.versionNumbers.DirtyVersionNumber(ref ultraListViewItem.versionNumbers.TextSizeVersion);
+                        ultraListViewItem.versionNumbers.DirtyVersionNumber(ref ultraListViewItem.versionNumbers.TextSizeIconicVersion);
                     }
                 }
             }
