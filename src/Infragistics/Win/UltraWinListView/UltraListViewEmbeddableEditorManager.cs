@@ -643,6 +643,7 @@ namespace Infragistics.Win.UltraWinListView
 
 				UltraListViewItem activeItem = listView.ActiveItem;
 				activeItem.versionNumbers.DirtyVersionNumber(ref activeItem.versionNumbers.TextSizeVersion);
+				activeItem.versionNumbers.DirtyVersionNumber(ref activeItem.versionNumbers.TextSizeIconicVersion);
 				// fire event to notify the user that the editor window is no longer visible
 				ItemExitedEditModeEventArgs args = new ItemExitedEditModeEventArgs(activeItem);
 				listView.EventManager.FireEvent(UltraListViewEventIds.ItemExitedEditMode, args);
