@@ -236,6 +236,22 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void AChangeOfABoxsButtonAppearanceIsReportedAsAButtonAppearanceChange()
+        {
+            UltraGridLayout layout = new UltraGridLayout();
+            AppearanceBase addNewButtons = layout.AddNewBox.ButtonAppearance;
+            AppearanceBase groupByButtons = layout.GroupByBox.ButtonAppearance;
+            var ids = new List<object>();
+            layout.AddNewBox.SubObjectPropChanged += change => ids.Add(change.PropId);
+            layout.GroupByBox.SubObjectPropChanged += change => ids.Add(change.PropId);
+
+            addNewButtons.BackColor = Color.Red;
+            groupByButtons.BackColor = Color.Red;
+
+            Assert.Equal(new object[] { PropertyIds.ButtonAppearance, PropertyIds.ButtonAppearance }, ids);
+        }
+
+        [Fact]
         public void ARowScrollRegionSavedHiddenIsLoadedHidden()
         {
             // a layout file's region is read before it belongs to the layout's regions
