@@ -252,6 +252,29 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void TheLeastRowHeightOfALayoutIsTakenOverItsVisibleBands()
+        {
+            // band zero needs 60 pixels, its child band of the jobs what its font needs and the hidden band of the
+            // steps 50 pixels
+            UltraGridLayout layout = new UltraGridLayout();
+            BandsCollection bands = (BandsCollection)typeof(UltraGridLayout).GetProperty("SortedBands", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(layout);
+            MethodInfo add = typeof(BandsCollection).GetMethod("InternalAdd", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(UltraGridBand), typeof(UltraGridColumn), typeof(UltraGridBand[]) }, null);
+            Func<UltraGridBand, string, UltraGridBand> addBand = (parent, key) => (UltraGridBand)add.Invoke(bands, new object[] { parent,
+                key == null ? null : Activator.CreateInstance(typeof(UltraGridColumn), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { parent, key }, null), null });
+            UltraGridBand root = addBand(null, null);
+            UltraGridBand jobs = addBand(root, "Jobs");
+            UltraGridBand steps = addBand(root, "Steps");
+            root.Override.MinRowHeight = 60;
+            steps.Override.MinRowHeight = 50;
+            steps.Hidden = true;
+            int jobsHeight = (int)typeof(UltraGridBand).GetMethod("GetMinRowHeight", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(jobs, null);
+
+            Assert.True(jobsHeight < 50);
+            Assert.Equal(jobsHeight, typeof(UltraGridLayout).GetProperty("MinRowHeight", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(layout));
+        }
+
+        [Fact]
         public void ARowScrollRegionSavedHiddenIsLoadedHidden()
         {
             // a layout file's region is read before it belongs to the layout's regions
