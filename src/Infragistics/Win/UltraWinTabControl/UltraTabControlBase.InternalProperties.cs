@@ -557,9 +557,9 @@ namespace Infragistics.Win.UltraWinTabControl
 				{
 					case ViewStyle.Office2003:
 					case ViewStyle.VisualStudio2005:
-						return UltraTabControlStyle.PropertyPage;
-					case ViewStyle.OfficeXP:
 						return UltraTabControlStyle.PropertyPage2003;
+					case ViewStyle.OfficeXP:
+						return UltraTabControlStyle.PropertyPage;
 					case ViewStyle.Office2007:
 						return UltraTabControlStyle.Office2007Ribbon;
 				}
