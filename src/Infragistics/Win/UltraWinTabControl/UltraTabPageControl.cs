@@ -196,7 +196,7 @@ namespace Infragistics.Win.UltraWinTabControl
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
-            RaisePaintEvent(this, e);
+            base.OnPaint(e);
         }
 
         private void PaintBackground(PaintEventArgs e)
