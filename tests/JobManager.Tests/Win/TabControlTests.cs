@@ -134,6 +134,24 @@ namespace JobManager.Tests.Win
             }
         }
 
+        // A Paint handler attached to a page is called when the page repaints.
+        [Fact]
+        public void APagesPaintHandlerIsCalledWhenThePageRepaints()
+        {
+            using (Form form = new Form())
+            using (UltraTabPageControl page = new UltraTabPageControl())
+            {
+                form.Controls.Add(page);
+                form.Show();
+                int painted = 0;
+                page.Paint += (s, e) => painted++;
+
+                page.Refresh();
+
+                Assert.Equal(1, painted);
+            }
+        }
+
         [Fact]
         public void ResetRestoresTheTabHeightScaleImagesAndMaximumTabWidth()
         {
