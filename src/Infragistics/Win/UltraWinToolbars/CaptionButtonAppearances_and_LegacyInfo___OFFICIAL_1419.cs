@@ -441,7 +441,12 @@ namespace Infragistics.Win.UltraWinToolbars
                 this.appearanceHolder[ index ].SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
             }
 			else
+            {
+                // The handler is taken off an existing holder and hooked again, so it is attached
+                // exactly once and changes of the appearance set here are still reported.
                 this.appearanceHolder[ index ].SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+                this.appearanceHolder[ index ].SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+            }
 
             this.SetCollection( this.appearanceHolder[ index ] );
 
