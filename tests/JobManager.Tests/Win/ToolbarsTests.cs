@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
@@ -114,6 +115,22 @@ namespace JobManager.Tests.Win
             ToolAppearances loaded = MiscControlsTests.SaveAndLoad(open.SharedProps.AppearancesSmall);
             Assert.True(loaded.HasHotTrackPressedAppearance);
             Assert.Equal(Color.Red, loaded.HotTrackPressedAppearance.BackColor);
+        }
+
+        // An appearance set where one was read before still reports its changes as the caption button's own.
+        [Fact]
+        public void ACaptionButtonAppearanceSetInPlaceOfOneReadBeforeReportsItsChanges()
+        {
+            CaptionButtonAppearances buttons = (CaptionButtonAppearances)Activator.CreateInstance(typeof(CaptionButtonAppearances), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { new SerializationInfo(typeof(CaptionButtonAppearances), new FormatterConverter()), new StreamingContext() }, null);
+            Assert.NotNull(buttons.Appearance);
+            Infragistics.Win.Appearance appearance = new Infragistics.Win.Appearance();
+            buttons.Appearance = appearance;
+            int changes = 0;
+            buttons.SubObjectPropChanged += change => changes++;
+
+            appearance.BackColor = Color.Red;
+            Assert.Equal(1, changes);
         }
     }
 }
