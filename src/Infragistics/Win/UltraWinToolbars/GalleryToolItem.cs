@@ -2632,7 +2632,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
                                 if (allowSelection)
                                 {
-                                    this.group.SetActiveItem(this.item, this.galleryInstance, this.itemLocation);
+                                    // A preview item's accessible object has no group, so the item is
+                                    // activated on the gallery itself, as the preview item element does.
+                                    this.galleryInstance.SetActiveItemInternal(this.item, this.itemLocation);
 
                                     this.galleryInstance.PreviewUIElement.DirtyChildElements();
                                 }
