@@ -309,10 +309,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			bool excludeStockTypes = ! this.toolToConvert.ToolbarsManager.ShowBuiltInToolTypesInCustomizer;
 
 			// The current type list holds every type with this tool's type selected; the
-			// destination list leaves that type out, so a tool cannot be converted to its own
-			// type.
+			// destination list (filled below) leaves that type out, so a tool cannot be converted
+			// to its own type.
 			InitializeToolTypeList( this.cboToolToConvertType, null, this.toolToConvert, false);
-			InitializeToolTypeList( this.cboDestinationType, this.toolToConvert, null, excludeStockTypes);
 
 			// Initialize the instances of the specified tool we want to convert
 			//
@@ -346,6 +345,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 				this.lvwToolInstances.Items.Add( lvwItem );
 			}
+
+			// Filled after the instances, so selecting the default destination type checks them.
+			InitializeToolTypeList( this.cboDestinationType, this.toolToConvert, null, excludeStockTypes);
 
 			// OK stays disabled when no destination type is available, so ConvertToolType is not
 			// reached with a null definition.
