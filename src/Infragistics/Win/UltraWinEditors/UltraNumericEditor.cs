@@ -234,9 +234,9 @@ namespace Infragistics.Win.UltraWinEditors
 			
 			set
 			{
-				// In edit mode the value is stored directly. The range check, the string
-				// conversion and the ValueChanged event are all skipped here.
-				if ( this.Editor.IsInEditMode )
+				// A value the editor raises while in edit mode is stored directly: the editor has
+				// checked it. A value set from outside goes through the conversion and range check.
+				if ( this.Editor.IsInEditMode && this.isProcessingEditorValueChanged )
 				{
 					// While the editor is raising its own value change, the value is not pushed
 					// back into it. This stops the change from looping back and forth.
