@@ -130,8 +130,8 @@ namespace Infragistics.Win.Misc
                 if ( false == this.IsInTileDragOperation )
                     return base.IsHorizontalScrollbarVisible;
 
-                // During a drag each axis reports the opposite flag from AreScrollBarsVisible. The
-                // output order is kept as the calling code expects.
+                // AreScrollBarsVisible gives the horizontal flag first, so the first local holds
+                // this axis's flag whatever its name.
                 bool verticalScrollBarVisible;
                 bool horizontalScrollBarVisible;
                 this.OwnerTilePanel.AreScrollBarsVisible( this.ContainerState, out verticalScrollBarVisible, out horizontalScrollBarVisible );
