@@ -238,11 +238,8 @@ namespace Infragistics.Win.UltraWinEditors
 				// checked it. A value set from outside goes through the conversion and range check.
 				if ( this.Editor.IsInEditMode && this.isProcessingEditorValueChanged )
 				{
-					// While the editor is raising its own value change, the value is not pushed
-					// back into it. This stops the change from looping back and forth.
-					if ( ! this.isProcessingEditorValueChanged )
-						this.Editor.Value = value;
-
+					// The value came from the editor, so it is not pushed back into it. This stops
+					// the change from looping back and forth.
 					this.editorValue = value;
 					return;
 				}
