@@ -38,15 +38,6 @@ namespace JobManager.CmdTools
 			{
 				return "(V2018-03-22.01/A.Dev)";
 			}
-			// Encloses a value in double quotes as one argument of the MQL command; a double quote in the
-			// value would end it early, so such a value is refused.
-			private static string MqlQuote(string Value_p)
-			{
-				if ((Value_p ?? "").Contains("\""))
-					throw new ArgumentException(string.Format("a double quote cannot be passed to MQL: {0}", Value_p));
-				return "\"" + Value_p + "\"";
-			}
-
             public static string DescriptionGet()
 			{
 				return "NX.Refile:Nativ";
@@ -1218,7 +1209,7 @@ namespace JobManager.CmdTools
                     VB.LogFilesWrite_zzTracActionInfo_logS(string.Format("CiLis: #CiList_fp: - - - - - - - - - - - - Inhalt Ende  - - - - - - - - - - - - ", CiList_MxFP_Obj_t.FileDef.File_DPNE, CiList_MxFP_Obj_t.nLines), null);
 
                     string MxCommand_mql_cmdpath_t =JFSystem.StringEnvironValuesGet(CLAs_Obj.mql_exe_DPNE) ;
-                    string MxCommand_mql_Cmd_t = JFSystem.StringEnvironValuesGet("-b " + CLAs_Obj.MatrixSiteId + " -t -v -c " + ResetOwningSite_cls.QuoteArg("exec prog " + "SYS_RefilePart" + " checkin -i " + MqlQuote(CiList_MxFP_Obj_t.FileDef.File_DPNE)) + " -stdout:" + ResetOwningSite_cls.QuoteArg(CiRun_log_fp_t.FileDef.File_DPNE) + " -stderr:" + ResetOwningSite_cls.QuoteArg(File_Ftemp_t.File_DPNE));
+                    string MxCommand_mql_Cmd_t = JFSystem.StringEnvironValuesGet("-b " + CLAs_Obj.MatrixSiteId + " -t -v -c " + ResetOwningSite_cls.QuoteArg("exec prog " + "SYS_RefilePart" + " checkin -i " + ResetOwningSite_cls.MqlQuote(CiList_MxFP_Obj_t.FileDef.File_DPNE)) + " -stdout:" + ResetOwningSite_cls.QuoteArg(CiRun_log_fp_t.FileDef.File_DPNE) + " -stderr:" + ResetOwningSite_cls.QuoteArg(File_Ftemp_t.File_DPNE));
                     VB.LogFilesWrite_zzTracActionInfo_logS(string.Format("CiMql: #CiMqlCmd:[{0} {1}]", MxCommand_mql_cmdpath_t, MxCommand_mql_Cmd_t), null);
                     
                     // The tool runs only if check-in is enabled and not in test mode. Otherwise
@@ -1398,7 +1389,7 @@ namespace JobManager.CmdTools
                 {
                     UnlockList_MxFP_Obj_t.FileWriteAllText(false);
                     string MxCommand_mql_cmdpath_t = JFSystem.StringEnvironValuesGet(CLAs_Obj.mql_exe_DPNE);
-                    string MxCommand_mql_Cmd_t = JFSystem.StringEnvironValuesGet("-b " + CLAs_Obj.MatrixSiteId + " -t -v -c " + ResetOwningSite_cls.QuoteArg("exec prog " + "SYS_RefilePart" + " unlock -i " + MqlQuote(UnlockList_MxFP_Obj_t.FileDef.File_DPNE)) + " -stdout:" + ResetOwningSite_cls.QuoteArg(UnLockRun_log_fp_t.FileDef.File_DPNE) + " -stderr:" + ResetOwningSite_cls.QuoteArg(File_Ftemp_t.File_DPNE));
+                    string MxCommand_mql_Cmd_t = JFSystem.StringEnvironValuesGet("-b " + CLAs_Obj.MatrixSiteId + " -t -v -c " + ResetOwningSite_cls.QuoteArg("exec prog " + "SYS_RefilePart" + " unlock -i " + ResetOwningSite_cls.MqlQuote(UnlockList_MxFP_Obj_t.FileDef.File_DPNE)) + " -stdout:" + ResetOwningSite_cls.QuoteArg(UnLockRun_log_fp_t.FileDef.File_DPNE) + " -stderr:" + ResetOwningSite_cls.QuoteArg(File_Ftemp_t.File_DPNE));
                     // In test mode the command is only logged, and MxCmd_Return stays at its
                     // default. The else branch repeats the test check that this branch already
                     // excluded.

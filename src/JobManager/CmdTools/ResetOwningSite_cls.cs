@@ -301,6 +301,15 @@ namespace JobManager.CmdTools
             return CLAGlobal.Instance.JobData2Result_Write();    // now write contents of data
         }
 
+        // Encloses a value in double quotes as one argument of an MQL command; a double quote in the
+        // value would end it early, so such a value is refused.
+        internal static string MqlQuote(string Value_p)
+        {
+            if ((Value_p ?? "").Contains("\""))
+                throw new ArgumentException(string.Format("a double quote cannot be passed to MQL: {0}", Value_p));
+            return "\"" + Value_p + "\"";
+        }
+
         // quotes a value as a single command line argument
         internal static string QuoteArg(string Value_p)
         {

@@ -71,7 +71,7 @@ namespace JobManager.CmdTools.MasterModelGen_2014_03
                         ProcesState_log.FileDef.File_DPNE = System.IO.Path.Combine(Part_TempDPNE, "04-ProcessERR_log.txt");
 
                         string ShellCmdP = JF_ToolsString.StringEnvironValuesGet(CLAs_Obj.mql_exe_DPNE);
-                        string ShellCmd_Parameter = JF_ToolsString.StringEnvironValuesGet(string.Format(@"-b {0} -t -v -c {1} -stdout:{2} -stderr:{3}", CLAs_Obj.MatrixSiteId, ResetOwningSite_cls.QuoteArg(string.Format("exec prog SYS_RefileMasterModel {0} {1} {2} {3}", MqlQuote(ObjectData_Obj.ObjectName), MqlQuote(Part_TempDPNE), MqlQuote(Result_log.FileDef.File_DPNE), MqlQuote(ProcesState_log.FileDef.File_DPNE))), ResetOwningSite_cls.QuoteArg(MQLRun_stdOut_log.FileDef.File_DPNE), ResetOwningSite_cls.QuoteArg(MQLRun_stdErr_log.FileDef.File_DPNE)));
+                        string ShellCmd_Parameter = JF_ToolsString.StringEnvironValuesGet(string.Format(@"-b {0} -t -v -c {1} -stdout:{2} -stderr:{3}", CLAs_Obj.MatrixSiteId, ResetOwningSite_cls.QuoteArg(string.Format("exec prog SYS_RefileMasterModel {0} {1} {2} {3}", ResetOwningSite_cls.MqlQuote(ObjectData_Obj.ObjectName), ResetOwningSite_cls.MqlQuote(Part_TempDPNE), ResetOwningSite_cls.MqlQuote(Result_log.FileDef.File_DPNE), ResetOwningSite_cls.MqlQuote(ProcesState_log.FileDef.File_DPNE))), ResetOwningSite_cls.QuoteArg(MQLRun_stdOut_log.FileDef.File_DPNE), ResetOwningSite_cls.QuoteArg(MQLRun_stdErr_log.FileDef.File_DPNE)));
 
                         // Trace Info
                         Controller.Tools.LogFilesWrite_zzTracActionInfo_logS(string.Format("Processing.: {0}", "- - - - Next Part - - - - - - -"));
@@ -165,15 +165,6 @@ namespace JobManager.CmdTools.MasterModelGen_2014_03
             } // Process foreach - loop (part processing)
 
             return JF_Return_Obj;
-        }
-
-        // Encloses a value in double quotes as one argument of the MQL command; a double quote in the
-        // value would end it early, so such a value is refused (the object gets the error).
-        private static string MqlQuote(string Value_p)
-        {
-            if ((Value_p ?? "").Contains("\""))
-                throw new ArgumentException(string.Format("a double quote cannot be passed to MQL: {0}", Value_p));
-            return "\"" + Value_p + "\"";
         }
 
         public string VersionStamp
