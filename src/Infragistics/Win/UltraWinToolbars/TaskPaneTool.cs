@@ -395,7 +395,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Creates a copy of this <b>TaskPaneTool</b>.
 		/// </summary>
-		/// <param name="cloneNewInstance">A Boolean that determines if the newly created instance is to be a complete clone with no external references (true) or one that shares references with the source.</param>
+		/// <param name="cloneNewInstance">If true, the tool is cloned for inclusion as an instance tool in a <see cref="ToolsCollectionBase"/>.</param>
 		/// <returns>A copy of this <b>TaskPaneTool</b>.</returns>
 		/// <seealso cref="ToolBase.InitializeFrom"/>
 		protected internal override ToolBase Clone(bool cloneNewInstance)
@@ -812,7 +812,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Initializes an inheriting member from the instance of the TaskPaneTool class it is being created from.
 		/// </summary>
 		/// <param name="sourceTool">The ToolBase instance from which initialization is being done.</param>		
-		/// <param name="cloneNewInstance">A Boolean that determines if the newly created instance is to be a complete clone with no external references (true) or one that shares references with the source.</param>
+		/// <param name="cloneNewInstance">If true, the tool is cloned for inclusion as an instance tool in a <see cref="ToolsCollectionBase"/>.</param>
 		/// <seealso cref="ToolBase.Clone"/>
 		protected internal override void InitializeFrom(ToolBase sourceTool, bool cloneNewInstance)
 		{
@@ -823,9 +823,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null == sourceTool || !(sourceTool is TaskPaneTool) )
 				return;
 
-			// Settings are copied only when the new instance shares references with the source. A
-			// full clone keeps its own defaults.
-			if (!cloneNewInstance)
+			// Settings are copied whenever the new instance has shared props of its own; an
+			// instance for a tools collection shares the source's and needs no copy.
+			if (!cloneNewInstance || this.SharedProps != sourceTool.SharedProps)
 			{
 				this.ExtraSharedProps.headerCaption = ((TaskPaneTool)sourceTool).ExtraSharedProps.HeaderCaption;
 				this.ExtraSharedProps.resizeMode = ((TaskPaneTool)sourceTool).ExtraSharedProps.resizeMode;
