@@ -333,13 +333,13 @@ namespace Infragistics.Win.UltraWinToolbars
 			// before or after. Otherwise only the defaults below apply.
 			if ( ( resInfo.UseStyleBefore || resInfo.UseStyleAfter ) && roleOverall != null )
 			{
-				// The role is asked for hot-tracked, then pressed, then Normal. This order decides
+				// The role is asked for pressed, then hot-tracked, then Normal. This order decides
 				// which state supplies a property when more than one state could set it.
-				if ( isHotTracked )
-					roleOverall.ResolveAppearance( ref appearance, ref requestedProps, RoleState.HotTracked );
-
 				if ( isPressed )
 					roleOverall.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Pressed );
+
+				if ( isHotTracked )
+					roleOverall.ResolveAppearance( ref appearance, ref requestedProps, RoleState.HotTracked );
 
 				roleOverall.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
 			}
