@@ -175,8 +175,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 
 			// The resolution order decides whether the application style role is applied before or
-			// after the theme colours below; either way it goes first here, and any property it
-			// resolves clears its flag, which the theme cases then skip.
+			// after the control's own appearance settings; this element has none, so either way it
+			// goes before the theme colours below, and any property it resolves clears its flag,
+			// which the theme cases then skip.
 			Infragistics.Win.AppStyling.ResolutionOrderInfo order = StyleUtils.GetResolutionOrder( tbm );
 
 			if (order.UseStyleBefore)
