@@ -117,6 +117,17 @@ namespace JobManager.Tests.Win
             Assert.Equal(Color.Red, loaded.HotTrackPressedAppearance.BackColor);
         }
 
+        [Fact]
+        public void ACompleteCopyOfATaskPaneToolKeepsItsTaskPaneSettings()
+        {
+            TaskPaneTool pane = new TaskPaneTool("Find");
+            pane.HeaderCaption = "Find and replace";
+            pane.ResizeMode = TaskPaneToolResizeMode.AutoSizeBothDimensions;
+            TaskPaneTool copy = (TaskPaneTool)typeof(ToolBase).GetMethod("CloneTool", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, null);
+            Assert.Equal("Find and replace", copy.HeaderCaption);
+            Assert.Equal(TaskPaneToolResizeMode.AutoSizeBothDimensions, copy.ResizeMode);
+        }
+
         // An appearance set where one was read before still reports its changes as the caption button's own.
         [Fact]
         public void ACaptionButtonAppearanceSetInPlaceOfOneReadBeforeReportsItsChanges()
