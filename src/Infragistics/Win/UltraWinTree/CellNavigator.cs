@@ -90,8 +90,8 @@ namespace Infragistics.Win.UltraWinTree
 				CellNavigationManager navigator = new CellNavigationManager( this.node, NavigationDirection.Previous );
 				if ( navigator.IsEmpty )
 					return null;
-				// Previous sorting leaves only one cell in the list, so index + 1 is only in range
-				// when more than one cell remains.
+				// Previous sorts in reverse reading order, so index + 1 is the cell before the
+				// active one.
 				navigator.Process();
 				
 				int activeCellIndex = navigator.ActiveCellIndex;
@@ -107,7 +107,7 @@ namespace Infragistics.Win.UltraWinTree
 					UltraTreeNode prevNode = this.node.GetPrevVisibleNode( false );
 					if ( prevNode != null )
 					{
-						// The Last direction also reduces the list to one cell, so element 0 is
+						// The Last direction reduces the list to one cell, so element 0 is
 						// the chosen cell of the previous node.
 						navigator.Initialize( prevNode, NavigationDirection.Last );
 						navigator.Process();
@@ -622,9 +622,9 @@ namespace Infragistics.Win.UltraWinTree
 				case NavigationDirection.Previous:
 				{
 					this.Sort( this );
-					// Sorted in reverse reading order; only the first element, the last cell in
-					// reading order, is kept.
-					if ( this.Count > 1 )
+					// Sorted in reverse reading order; for Last only the first element, the last
+					// cell in reading order, is kept.
+					if ( this.navigationDirection == NavigationDirection.Last && this.Count > 1 )
 						this.RemoveRange( 1, this.Count - 1 );
 					break;
 				}
@@ -656,7 +656,7 @@ namespace Infragistics.Win.UltraWinTree
 				switch ( this.navigationDirection )
 				{
 					case NavigationDirection.Next:
-					case NavigationDirection.Last:
+					case NavigationDirection.First:
 						// Sort in order (-1,-1), (-1,0), (-1,1), (0,-1), (0,0) etc, etc.
 						if ( xBounds.Top == yBounds.Top )
 						{
@@ -678,7 +678,7 @@ namespace Infragistics.Win.UltraWinTree
 							result = -1;
 						break;
 					case NavigationDirection.Previous:
-					case NavigationDirection.First:
+					case NavigationDirection.Last:
 						// inverse of result for above case
 						if ( xBounds.Top == yBounds.Top )
 						{
