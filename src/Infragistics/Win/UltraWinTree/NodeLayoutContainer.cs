@@ -125,9 +125,8 @@ namespace Infragistics.Win.UltraWinTree
 					columnSet.CanMergeAdjacentBorders(column.SettingsResolved.BorderStyleColumnHeader) == true)
 					NodeLayoutContainer.AdjustRectForBorderSides(ref rect, item, this.containerRect);
 
-				// This runs even when columnSet is null, so a column without a column set throws
-				// here.
-				columnSet.LayoutManager.AdjustRectForEvenHeight(ref rect, item);				
+				if (columnSet != null)
+					columnSet.LayoutManager.AdjustRectForEvenHeight(ref rect, item);				
 
 				colHeaderUIElement.Rect = rect;
 				this.nodeUIElement.ChildElements.Add(colHeaderUIElement);
@@ -158,7 +157,8 @@ namespace Infragistics.Win.UltraWinTree
 						columnSet.CanMergeAdjacentBorders(column.SettingsResolved.BorderStyleCell) == true)
 						NodeLayoutContainer.AdjustRectForBorderSides(ref rect, item, this.containerRect);
 
-					columnSet.LayoutManager.AdjustRectForEvenHeight(ref rect, item);
+					if (columnSet != null)
+						columnSet.LayoutManager.AdjustRectForEvenHeight(ref rect, item);
 
 					// This must follow the border and height adjustments because in OutlookExpress
 					// view it overwrites X and Width with the header's.
