@@ -96,12 +96,12 @@ namespace Infragistics.Win.UltraWinTree
                 DrawUtility.AdjustVAlign(VAlign.Middle, ref siRect, rect);
                 siRect.X -= siPadding.Width;
 
-                // The resolved color is not used. The arrow is always drawn in black.
+                // The resolved fore color is used when one is set, black otherwise.
                 Color color = drawParams.AppearanceData.HasPropertyBeenSet(
                                 AppearancePropFlags.ForeColor) ?
                                     drawParams.AppearanceData.ForeColor : Color.Black;
 
-                IndicatorRenderer.DrawSortIndicator(ref drawParams, up, siRect, Color.Black);
+                IndicatorRenderer.DrawSortIndicator(ref drawParams, up, siRect, color);
             }
             else
             {
