@@ -1116,9 +1116,9 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			if ( expansionIndicatorAlpha > expansionIndicatorAlphaTarget )
 			{
-				// Fading out subtracts autoDragScrollThreshold per tick, while fading in adds a
-				// fixed 60, e.g. 0, 60, 120, 180, 240, 255.
-				expansionIndicatorAlpha = (short)( expansionIndicatorAlpha - UltraTree.autoDragScrollThreshold );
+				// Fading out subtracts expansionIndicatorAlphaFadeOutIncrement per tick, while fading
+				// in adds a fixed 60, e.g. 0, 60, 120, 180, 240, 255.
+				expansionIndicatorAlpha = (short)( expansionIndicatorAlpha - UltraTree.expansionIndicatorAlphaFadeOutIncrement );
 			}
 			else
 			{
