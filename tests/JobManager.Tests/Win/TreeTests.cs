@@ -1,6 +1,10 @@
 using System;
+using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.Layout;
+using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.UltraWinTree;
 using Xunit;
 
@@ -56,6 +60,45 @@ namespace JobManager.Tests.Win
             Assert.Same(moved, to.Nodes[0]);
             Assert.Same(to, moved.Parent);
             Assert.Equal(0, from.Nodes.Count);
+        }
+
+        [Fact]
+        public void HeaderOfAColumnWithoutAColumnSetIsPlacedInItsNode()
+        {
+            using UltraScrollBar host = new UltraScrollBar();
+            NodeSelectableAreaUIElement node = new NodeSelectableAreaUIElement(host.UIElement);
+            Type containerType = typeof(UltraTree).Assembly.GetType("Infragistics.Win.UltraWinTree.NodeLayoutContainer");
+            ILayoutContainer container = (ILayoutContainer)Activator.CreateInstance(containerType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { node, Rectangle.Empty, null }, null);
+            object header = typeof(UltraTreeNodeColumn).GetProperty("HeaderLayoutItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(new UltraTreeNodeColumn(), null);
+
+            container.PositionItem((ILayoutItem)header, new Rectangle(0, 0, 80, 20), null);
+
+            Assert.Equal(new Rectangle(0, 0, 80, 20), Assert.Single(node.ChildElements).Rect);
+        }
+
+        [Fact]
+        public void SortIndicatorIsDrawnInItsForeColor()
+        {
+            using UltraScrollBar host = new UltraScrollBar();
+            UltraTreeNodeColumnHeaderUIElement header = new UltraTreeNodeColumnHeaderUIElement(new NodeSelectableAreaUIElement(host.UIElement), null);
+            SortIndicatorUIElement indicator = new SortIndicatorUIElement(header, SortType.Ascending) { Rect = new Rectangle(0, 0, 40, 20) };
+            AppearanceData appearance = new AppearanceData { ForeColor = Color.Red };
+            bool red = false;
+
+            using (Bitmap bitmap = new Bitmap(40, 20))
+            {
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                using (DrawCache cache = new DrawCache(graphics, indicator, AlphaBlendMode.Standard, false, 1f))
+                {
+                    UIElementDrawParams drawParams = new UIElementDrawParams(indicator, cache, indicator.Rect, ref appearance, false, false, false, 1f);
+                    typeof(SortIndicatorUIElement).GetMethod("DrawForeground", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(indicator, new object[] { drawParams });
+                }
+                for (int x = 0; x < 40; x++)
+                    for (int y = 0; y < 20; y++)
+                        red |= bitmap.GetPixel(x, y).ToArgb() == Color.Red.ToArgb();
+            }
+
+            Assert.True(red);
         }
     }
 }
