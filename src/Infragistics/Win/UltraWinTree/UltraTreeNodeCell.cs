@@ -349,10 +349,7 @@ namespace Infragistics.Win.UltraWinTree
 
         public void Reset()
         {
-            // Node and column are cleared first. As a result ResetValue below finds both null and
-            // does nothing, so Reset never writes a null value through to the node.
-            ResetNode();
-            ResetColumn();
+            // Node and column are kept, so ResetValue below clears the value on the node.
             ResetAllowEdit();
             ResetAppearance();
             ResetEditor();
@@ -461,6 +458,8 @@ namespace Infragistics.Win.UltraWinTree
             // Reset runs before any field is read, so entries missing from the stream keep their
             // default values. Because node and column are null at this point, ResetValue does
             // nothing.
+            ResetNode();
+            ResetColumn();
             Reset();
             SerializationInfoEnumerator enumerator = info.GetEnumerator();
             while (enumerator.MoveNext())
