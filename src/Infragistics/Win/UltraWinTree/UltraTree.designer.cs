@@ -44,7 +44,8 @@ namespace Infragistics.Win.UltraWinTree
     [ProductLicense("UltraTree")]
     public partial class UltraTree : UltraControlBase, Infragistics.Shared.IUltraLicensedComponent, Infragistics.Win.ISelectionManager, System.ComponentModel.ISupportInitialize, IScrollableControl, ISilentTextBoxOwner, IImageListProvider, Infragistics.Win.UltraWinTree.Design.ITreeDesignInfo, System.Configuration.IPersistComponentSettings, IValidatorClient, IGestureConsumer
     {
-		// Walks the nodes recursively and records each resolved column set once.
+		// Walks the nodes recursively and records each resolved column set once. A design-time
+		// placeholder row is walked only for a new column set, as placeholders have placeholders below.
 		//
 		private void EnsureTreeColumnSetsGeneratedHelper( TreeNodesCollection nodes, ArrayList processedColumnsets )
 		{
@@ -53,10 +54,11 @@ namespace Infragistics.Win.UltraWinTree
 				UltraTreeColumnSet columnSet = node.DataColumnSetResolved;
 
 				if ( false == processedColumnsets.Contains( columnSet ) )
-				{
 					processedColumnsets.Add( columnSet );
-					this.EnsureTreeColumnSetsGeneratedHelper( node.Nodes, processedColumnsets );
-				}
+				else if ( node.listObject == UltraTree.dummyListObject )
+					continue;
+
+				this.EnsureTreeColumnSetsGeneratedHelper( node.Nodes, processedColumnsets );
 			}
 		}
 
