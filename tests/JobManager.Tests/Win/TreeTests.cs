@@ -100,5 +100,21 @@ namespace JobManager.Tests.Win
 
             Assert.True(red);
         }
+
+        [Fact]
+        public void ResetCellClearsItsValueAndStaysOnItsNode()
+        {
+            UltraTreeNode node = new UltraTreeNode("Rule", "Rule");
+            node.Override.ColumnSet = new UltraTreeColumnSet();
+            UltraTreeNodeColumn column = node.Override.ColumnSet.Columns.Add("State");
+            UltraTreeNodeCell cell = node.Cells[column];
+            cell.Value = "checked";
+
+            cell.Reset();
+
+            Assert.Same(node, cell.Node);
+            Assert.Same(column, cell.Column);
+            Assert.Null(cell.Value);
+        }
     }
 }
