@@ -385,9 +385,10 @@ namespace JobManager.CmdTools
                         perfState = false;
 
                         MoveToArchiveLog(ref objectDataSet_Obj_p, actionName, ActionStateEnum.ERR, actFileToPerf, CLAs_Obj.SubDir, ActJobMgrDataOrg_DP, destFileName, hashValue);
+                        continue;
                     }
 
-                    // Without CopyOnly the source is removed after the copy attempt, which turns
+                    // Without CopyOnly the source is removed after a successful copy, which turns
                     // the copy into a move. Delete errors are ignored.
                     if (!CLAs_Obj.CopyOnly)
                     {
