@@ -294,8 +294,11 @@ namespace JobManager.CmdTools
                 // close reader
                 XmlReader_obj.Close();
 
-                // If the file has no chk:Profile element, null is added here.
-                CheckMateProfiles.Add(checkMateProfile_obj_l);
+                // If the file has no chk:Profile element, nothing is added here.
+                if (checkMateProfile_obj_l != null)
+                {
+                    CheckMateProfiles.Add(checkMateProfile_obj_l);
+                }
 
             }
             catch (Exception exc_obj)
