@@ -317,10 +317,7 @@ namespace JobManager.CmdTools.CheckBox
             {
                 get
                 {
-                    // The getter scales the stored value by 1000, so after Volume = 2.5 reading it
-                    // gives 2500. Copying Volume from one object to another multiplies it by 1000
-                    // each time.
-                    return Volume_lp * 1000;
+                    return Volume_lp;
                 }
 
                 set
