@@ -1989,7 +1989,7 @@ namespace JobManager.CmdTools.CheckBox
 
         // depricated!
         [XmlElement(ElementName = "Entity_Type26_AssocEnt_Dif_AsErr")]
-        private bool Entity_Type26_AssocEnt_Dif_AsErr_Old1
+        public bool Entity_Type26_AssocEnt_Dif_AsErr_Old1
         {
             get
             {
