@@ -41,9 +41,9 @@ namespace JobManager.CmdTools.CheckBox
                 erg = "Sheet:" + Ent_Obj_p.ViewDependent;
                 var drawingSD = Ent_Obj_p.ViewDependent.ToUpper().StartsWith(Drawing_lp.Name.ToUpper());
 
-                if (drawingSD)
+                if (!drawingSD)
                 {
-                    break;
+                    continue;
                 }
 
                 foreach (Data_cls.View View_lp in Drawing_lp.Views)
