@@ -65,6 +65,24 @@ namespace JobManager.Tests.Lotar
             }
         }
 
+        [Fact]
+        public void CheckMateLogFileEvalOfAReportWithoutLevelsEndsInItsError()
+        {
+            using (var server = new JobServerRoot())
+            using (var job = new JobFolder())
+            {
+                File.WriteAllText(job.File_DPNE("CheckMate.xml"), "<chk:CheckMateReport xmlns:chk=\"urn:checkmate:report\"/>");
+                var controller = job.Run(new[] { "-Action", LotarJob.Action, "-SubAction", "CheckMateLogFileEval",
+                    "-CheckMateLogFile", job.File_DPNE("CheckMate.xml"), "-Convert_Report_Settings", LotarJob.TestData("CheckMateConvertReport.csv") }
+                    .Concat(LotarJob.ServerSettings(server)).ToArray());
+
+                Assert.Equal(0, controller.ExitCode);
+                var data = job.Object(job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml), "@DB/4711/A/master/4711-A").ProcessData_Obj;
+                Assert.Equal("103", data.ProcessResultCode);
+                Assert.Contains("No CheckMate Levels", data.ProcessResultMsg);
+            }
+        }
+
         /// <summary>
         /// The rows CheckMateLogFileEval writes to the results table, one per checker: a passed
         /// check, a failed one with its count and largest deviation, and one that did not run.

@@ -53,6 +53,28 @@ namespace JobManager.Tests.Lotar
         }
 
         [Fact]
+        public void MoveToArchiveKeepsAFileItCouldNotCopy()
+        {
+            using (var job = new JobFolder())
+            {
+                string file_DPNE = job.File_DPNE("4711-A.stp");
+                File.WriteAllText(file_DPNE, "ISO-10303-21");
+                File.WriteAllLines(job.File_DPNE("list.txt"), new[] { "@DB/4711/A/master/4711-A;" + file_DPNE });
+                string archive_DP = job.File_DPNE("archive");
+                // the file's sub folder in the archive is taken by a file: the copy fails
+                Directory.CreateDirectory(Path.Combine(archive_DP, "tc10", "4711", "4711", "A", "LOTAR"));
+                File.WriteAllText(Path.Combine(archive_DP, "tc10", "4711", "4711", "A", "LOTAR", "DM"), "");
+
+                job.Run("-Action", LotarJob.Action, "-SubAction", "MoveToArchive", "-InputList", job.File_DPNE("list.txt"),
+                    "-JobMgrDataOrg_Root_DP", archive_DP, "-SubDir", "LOTAR", "-FileSubDir", "DM");
+
+                Assert.True(File.Exists(file_DPNE));
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("100", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultCode);
+            }
+        }
+
+        [Fact]
         public void MoveToArchiveWithAnInputListThatDoesNotExistEndsWithItsError()
         {
             using (var job = new JobFolder())
