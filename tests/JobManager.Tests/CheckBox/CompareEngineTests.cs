@@ -128,6 +128,33 @@ namespace JobManager.Tests.CheckBox
             }
         }
 
+        [Fact]
+        public void AnOldSettingsFileRatesDimensionAssocEntDifferencesByItsFlag()
+        {
+            using (var cb = new CBFiles())
+            {
+                VALSALOR.Tools.JF_Return_cls read = null;
+                var old = Tools_cls.Settings_Obj_ReadFromXML(cb.Settings("Old.xml", "<Entity_Type26_AssocEnt_Dif_AsErr>true</Entity_Type26_AssocEnt_Dif_AsErr>"), ref read);
+                Assert.Equal(DiffEsimated_As_enum.DiffReport_as_ERR, old.Entity_Type26_AssocEnt_DiffEsimated_As);
+            }
+        }
+
+        [Fact]
+        public void APrototypeVolumeReadsBackAsItWasSet()
+        {
+            var data = new Data_cls.PrototypeAnalysisData_cls { Volume = 2.5 };
+            Assert.Equal(2.5, new Data_cls.PrototypeAnalysisData_cls { Volume = data.Volume }.Volume);
+        }
+
+        [Fact]
+        public void ADimensionOfAViewOfASheetIsLocatedInThatView()
+        {
+            var sheet = new Data_cls.Drawing { Name = "SHT1" };
+            sheet.Views.Add(new Data_cls.View { Name = "SHT1@TOP" });
+            var dimension = new Data_cls.Entity_Type26("dimension") { ViewDependent = "SHT1@TOP" };
+            Assert.Equal("Sheet:SHT1@TOP/View:SHT1@TOP", ToolsForData_cls.ViewDependentData(new System.Collections.Generic.List<Data_cls.Drawing> { sheet }, dimension));
+        }
+
         /// <summary>
         /// The update history entry of the one-time rating conversion (Settings_cls.CheckUpdateAndStandards).
         /// </summary>
