@@ -128,6 +128,9 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
             CheckBox.Data_cls CheckBoxData_Post_Obj = new CheckBox.Data_cls();
             Int32 CheckBoxData_PreComp = 0;
             Int32 CheckBoxData_PosComp = 0;
+            string CORestoreStateRes_DPNE_p = null;
+            string CORestoreStateLog_DPNE_p = null;
+            bool CORestoreReached = false;
 
             try
             {
@@ -145,8 +148,8 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
                 string coTransUserReportFile_DPNE_p = Path.Combine(CurCoCiObjectDataLogs_DP, "CO2_TransUser_Res.txt");
                 string coTransUserLog_DPNE_p = Path.Combine(CurCoCiObjectDataLogs_DP, "CO2_TransUser_Log.txt");
                 string InputForCO_DPNE_p = Path.Combine(CurCoCiObjectDataLogs_DP, "CO3_RestoreInputFile.txt");
-                string CORestoreStateRes_DPNE_p = Path.Combine(CurCoCiObjectDataLogs_DP, "CO3_RestoreState_Res.txt");
-                string CORestoreStateLog_DPNE_p = Path.Combine(CurCoCiObjectDataLogs_DP, "CO3_RestoreState_Log.txt");
+                CORestoreStateRes_DPNE_p = Path.Combine(CurCoCiObjectDataLogs_DP, "CO3_RestoreState_Res.txt");
+                CORestoreStateLog_DPNE_p = Path.Combine(CurCoCiObjectDataLogs_DP, "CO3_RestoreState_Log.txt");
                 string CiCoDataResXml_DPNE_p = Path.Combine(CurCoCiObjectDataLogs_DP, "CO4_Data_Res.txt");
                 string CiCoDataLog_DPNE_p = Path.Combine(CurCoCiObjectDataLogs_DP, "CO4_Data_Log.txt");
 
@@ -344,6 +347,7 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
                 #region "Step 7 - restorcheckout Status"
                 JobManager.CmdTools.Controller.Tools.Pause("before CO-Restore");
                 StepCounter.Iincr();
+                CORestoreReached = true;
 
                 if (!CLAGlobal.Instance.Test)
                 {
@@ -407,6 +411,12 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
             catch (Exception ex)
             {
                 JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, "ERR", ex, true);
+                // A step between the check-out transfer and step 7 threw: the check-out is
+                // restored here, so the objects do not stay with the service user.
+                if (!CORestoreReached && !CLAGlobal.Instance.Test && CiCo_Obj_p.ObjectData.ProcessData_Obj.ResGroups.Default.ResSecGet(CICOStatusSet).ResOk)
+                {
+                    CICOCheckInObject(ref CiCo_Obj_p, CORestoreStateRes_DPNE_p, CORestoreStateLog_DPNE_p);
+                }
             }
 
             // The mail is sent in its own try block, so an exception in any step above still sends
