@@ -182,6 +182,27 @@ namespace JobManager.Tests.NxData
         }
 
         /// <summary>
+        /// The NX update cannot load the part (its parts folder is missing), so reading its CheckBox result throws after the
+        /// check-out was transferred: the check-out is still given back.
+        /// </summary>
+        [Fact]
+        public void UpdateStructureGivesTheCheckOutBackWhenAStepAfterTheTransferThrows()
+        {
+            using (var update = new UpdateJob())
+            {
+                string cb2 = update.Job.File_DPNE(Path.Combine("SubActionSettings", "CB2.xml"));
+                File.WriteAllText(cb2, File.ReadAllText(cb2).Replace(update.Job.File_DPNE("parts"), update.Job.File_DPNE("noparts")));
+
+                update.Run("infodba");
+
+                Assert.True(update.Sections().ResSecGet("CoSt.Set").ResOk);
+                Assert.True(update.Sections().ResSecGet("CoSt.Restore").ResOk);
+                Assert.Equal("smith;rework", update.CheckOut());
+                Assert.Equal("", update.CheckOut("4712"));
+            }
+        }
+
+        /// <summary>
         /// A check-out the job's user cannot take over (a user Teamcenter does not know): the transfer fails (0012), so
         /// neither the NX update nor the restore runs, the dataset stays checked out as it was and the mail still goes.
         /// </summary>
