@@ -1481,7 +1481,7 @@ namespace JobManager.CmdTools.PSP2TC_2019_04
                             var loglines = GetHauptDocLogs(ImportDSLogFile.ListOfString);
                             if (loglines.Count > 0)
                             {
-                                ImportLogfileEval(loglinesOfMainDocNonMainEng, ref ImportResultsAsDict, false, false, false);
+                                ImportLogfileEval(loglines, ref ImportResultsAsDict, false, false, false);
                             }
                         }
 
