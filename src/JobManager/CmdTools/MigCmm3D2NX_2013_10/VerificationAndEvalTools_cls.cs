@@ -139,9 +139,9 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
             var hasMatchingUgMaster = ObjectDataSetOfItemRev_Obj.GetNxMasters().Where(ugMaster => ugMaster.ObjectName.Equals(nxMasterNameFromCmm2DDrawing, StringComparison.InvariantCultureIgnoreCase) ).Any();
 
             var result = ProcessResult_enum.ERR;
-            // Any NX master at all gives OK, even if none matches the IR-name-rev form, so
-            // hasMatchingUgMaster alone never changes the outcome.
-            if (hasMatchingUgMaster || hasAnyUgMaster)
+            // A master named in the IR-name-rev form gives OK; other NX masters give WRN, as
+            // for 3D parts.
+            if (hasMatchingUgMaster)
             {
                 result = ProcessResult_enum.OK;
                 // More than one drawing in the list downgrades the result to WRN whenever it would
@@ -149,6 +149,8 @@ namespace JobManager.CmdTools.MigCmm3D2NX_2013_10
                 if (cmm2DDrawings_p.Count > 1)
                     result = ProcessResult_enum.WRN;
             }
+            else if (hasAnyUgMaster)
+                result = ProcessResult_enum.WRN;
 
 
             return result;
