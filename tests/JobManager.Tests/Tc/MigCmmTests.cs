@@ -80,6 +80,20 @@ namespace JobManager.Tests.Tc
         }
 
         [Fact]
+        public void ADrawingIsOkOnlyWithAnNxMasterNamedAfterItsRevision()
+        {
+            var drawing = Dataset("drw4711A", "IdeasDrawing", "/Bracket/Bracket-A", "S4_CMMInitial");
+            drawing.ObjectIr.ItemName = "Bracket";
+            drawing.ObjectIr.Rev = "A";
+            var ir = new JobManager.CmdTools.TcExtractData_2013_10.ObjectDataSetOfItemRevision { ObjectDataSets = new System.Collections.Generic.List<ObjectData_cls> { Dataset("nx4711A", "UGMASTER", "Housing-B", "") } };
+            var drawings = new System.Collections.Generic.List<ObjectData_cls> { drawing };
+
+            Assert.Equal(ProcessResult_enum.WRN, new JobManager.CmdTools.MigCmm3D2NX_2013_10.VerificationAndEvalTools_cls(ir).Cmm2DDrawHasMatchingNxMaster(drawing, drawings));
+            ir.ObjectDataSets.Add(Dataset("nx4711A2", "UGMASTER", "Bracket-A", ""));
+            Assert.Equal(ProcessResult_enum.OK, new JobManager.CmdTools.MigCmm3D2NX_2013_10.VerificationAndEvalTools_cls(ir).Cmm2DDrawHasMatchingNxMaster(drawing, drawings));
+        }
+
+        [Fact]
         public void StatusInitialResultEvalWarnsWhereTheNxMasterExistsAlready()
         {
             using (var job = IdeasJob(datasetsOnly: true))
