@@ -55,11 +55,11 @@ namespace JobManager.CmdTools.PartUtility_2018_04
         public JF_Return_cls MainExecute()
         {
             JF_Return_cls Result_Obj = new JF_Return_cls();
+            Result_Obj.ResetToDefaultValues();
             // These values are returned only when SubAction matches no case; every handled case
             // replaces Result_Obj with the result of its worker.
             Result_Obj.ResultCode = -100;
             Result_Obj.ResultMsg = "nothing done";
-            Result_Obj.ResetToDefaultValues();
 
             // SubAction_Enum falls back to UnKown when SubAction does not parse as a single enum
             // name, so a combined value such as the default "EXTRACT;EVALUATE;PROCESSDATASETS"
