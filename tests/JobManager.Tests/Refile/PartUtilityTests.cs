@@ -54,5 +54,17 @@ namespace JobManager.Tests.Refile
                 }
             }
         }
+
+        [Fact]
+        public void ACombinedSubActionEndsWithCodeMinus100()
+        {
+            using (var job = new RefileJob())
+            {
+                var controller = job.Run("-Action", "PartUtility_2018_04", "-SubAction", "EXTRACT;EVALUATE;PROCESSDATASETS");
+
+                Assert.Equal(1, controller.ExitCode);
+                Assert.Equal(-100, controller.Result.ResultCode);
+            }
+        }
     }
 }
