@@ -130,7 +130,7 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
             Int32 CheckBoxData_PosComp = 0;
             string CORestoreStateRes_DPNE_p = null;
             string CORestoreStateLog_DPNE_p = null;
-            bool CORestoreReached = false;
+            bool COTransferred = false;
 
             try
             {
@@ -284,6 +284,7 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
                     {
                         JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "Transfer CO State to", CLAGlobal.Instance.u, true);
                         TransToUser(ref CiCo_Obj_p, coTransUserReportFile_DPNE_p, coTransUserLog_DPNE_p);
+                        COTransferred = true;
                         JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrint, "CoTrans Result OK?", CiCo_Obj_p.ObjectData.ProcessData_Obj.ResGroups.Default.ResSecGet(CICOStatusSet).ResOk, true);
                     }
                 }
@@ -347,7 +348,7 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
                 #region "Step 7 - restorcheckout Status"
                 JobManager.CmdTools.Controller.Tools.Pause("before CO-Restore");
                 StepCounter.Iincr();
-                CORestoreReached = true;
+                COTransferred = false;
 
                 if (!CLAGlobal.Instance.Test)
                 {
@@ -411,9 +412,9 @@ namespace JobManager.CmdTools.NXUpdateStructure_2018_12
             catch (Exception ex)
             {
                 JobManager.CmdTools.Controller.Tools.PrintObjectValue(JobManager.CmdTools.Controller.Tools.PrintType_enum.DoPrintEXC, "ERR", ex, true);
-                // A step between the check-out transfer and step 7 threw: the check-out is
+                // A step after the check-out transfer and before step 7 threw: the check-out is
                 // restored here, so the objects do not stay with the service user.
-                if (!CORestoreReached && !CLAGlobal.Instance.Test && CiCo_Obj_p.ObjectData.ProcessData_Obj.ResGroups.Default.ResSecGet(CICOStatusSet).ResOk)
+                if (COTransferred && CiCo_Obj_p.ObjectData.ProcessData_Obj.ResGroups.Default.ResSecGet(CICOStatusSet).ResOk)
                 {
                     CICOCheckInObject(ref CiCo_Obj_p, CORestoreStateRes_DPNE_p, CORestoreStateLog_DPNE_p);
                 }
