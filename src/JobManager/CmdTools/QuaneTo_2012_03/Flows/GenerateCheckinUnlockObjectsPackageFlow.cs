@@ -138,6 +138,7 @@ namespace JobManager.CmdTools.QuaneTo_2012_03.Flows
             // The request contains one entry per checkout result, except objects whose fallback
             // also failed.
             procObjectsPackage_forCheckinUnlock.SerializeTo(checkinRequestXmlFile.FullName);
+            JobData.WriteToXml(jobDataXmlFile.FullName);  // Save the marked CIUL steps in the JobData XML...
         }
     }
 }
