@@ -92,16 +92,15 @@ namespace JobManager.CmdTools.RefileTc_2012_01
             ObjectVolMaps_Obj.Clear();
             JF_FileProcessing_cls VolMap_input_Obj = this.CLAs_Obj.ObjectListAllDetails_fp_Obj;
             long i_end = VolMap_input_Obj.ListOfString.Count - 1;
-            // Row 0 is skipped as a header. An entry is added for every later row, but only rows
-            // with at least 22 fields get an IrCli, a VolFrom and a rule. Shorter rows leave
-            // VolMapRule_Obj null, and the write loop below then throws on them.
+            // Row 0 is skipped as a header. Only rows with at least 22 fields get an entry, with
+            // an IrCli, a VolFrom and a rule; shorter rows, such as a blank line, are passed over.
             for (long i = 1; i <= i_end; i++)
             {
                 string[] teile_a = VolMap_input_Obj.ListOfString[(int)i].Split(new char[]  {';'});
                 ObjectVolMap_cls ovmNew_Obj = new ObjectVolMap_cls();
-                ObjectVolMaps_Obj.Add(ovmNew_Obj);
                 if (teile_a.Length >= 22)
                 {
+                    ObjectVolMaps_Obj.Add(ovmNew_Obj);
 
                     ObjectVolMap_cls ovmForeach_Obj = ovmNew_Obj;
                     ovmForeach_Obj.IrCli = VALSALOR.Tools.JF_CSV.Semik_Revers(teile_a[3]);
