@@ -175,7 +175,7 @@ namespace JobManager.CmdTools.TCTools_2019_07
             }
 
             string ShellExecArguments_Loc = string.Format("-item=\"{0}\" -rev=\"{1}\"", ArgQuoteEscape(ObjectData_p.ObjectCliNameParse_Obj.Item), ArgQuoteEscape(ObjectData_p.ObjectCliNameParse_Obj.Rev));
-            ShellExecArguments_Loc += " -transfermode=\"{ObjectData_Cur_p.ObjectCliNameParse_Obj.Item}\" -rev=\"{ObjectData_Cur_p.ObjectCliNameParse_Obj.Rev}\"";
+            ShellExecArguments_Loc += $" -transfermode=\"{ArgQuoteEscape(ObjectData_p.ObjectCliNameParse_Obj.Item)}\" -rev=\"{ArgQuoteEscape(ObjectData_p.ObjectCliNameParse_Obj.Rev)}\"";
 
             if (CLAGlobal.Instance.ShellExecArguments.Trim() != "")
             {
