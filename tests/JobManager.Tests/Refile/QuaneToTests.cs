@@ -49,6 +49,27 @@ namespace JobManager.Tests.Refile
             }
         }
 
+        [Fact]
+        public void CheckinUnlockRequestMarksEachObjectsStepInTheJobData()
+        {
+            using (var job = new RefileJob())
+            {
+                foreach (var name in new[] { "bracket", "shaft" })
+                {
+                    job.AddNativePart(name).Objects_tbl_ID = Guid.NewGuid();
+                }
+                string processed = job.File_DPNE("ProcessedObjectsPackage.xml");
+                job.Run("-Action", "QuaneTo_2012_03", "-SubAction", "GenerateCheckoutRequest", "-GenerateCheckoutRequestObjectsPackage");
+                WriteProcessed(ProcessingObjectsPackage.DeserializeFrom(job.File_DPNE("ProcessingObjectsPackage.xml")), processed, "shaft", Message.Error("Part is on the Blacklist"), null, null);
+                job.Run("-Action", "QuaneTo_2012_03", "-SubAction", "AnalyzeCheckout", "-AnalyzeCheckoutResult", "-ProcessMode", "WORK", "-ProcessedObjectsPackageXml", processed);
+
+                Assert.Equal(0, job.Run("-Action", "QuaneTo_2012_03", "-SubAction", "GenerateCheckinUnlock", "-GenerateCheckinUnlockRequestObjectsPackage",
+                    "-ProcessedObjectsPackageXml", processed, "-ProcessingObjectsPackageXml", job.File_DPNE("CheckinRequest.xml")).ExitCode);
+                Assert.Contains("[CIUL:IP:CI]", job.Result("@FS/bracket.prt").ProcessData_Obj.ProcessResultMsg);
+                Assert.Contains("[CIUL:IP:UL]", job.Result("@FS/shaft.prt").ProcessData_Obj.ProcessResultMsg);
+            }
+        }
+
         /// <summary>
         /// The NX flows on the parts the PDM side checked out (each in its own folder, listed in ProcessedObjectsPackage.xml):
         /// -NxRefileFiles refiles each part with NX's refile_part (stubs/NxRefilePart, found in %UGII_ROOT_DIR%) and grades
