@@ -202,5 +202,22 @@ namespace JobManager.Tests.Refile
                 Assert.Contains("KeepVol:[yes] TcUser:[infodba]", start);
             }
         }
+
+        [Fact]
+        public void TheVolumeMapperWritesTheStartCmdWhenTheObjectListEndsWithABlankLine()
+        {
+            using (var job = new RefileJob())
+            {
+                job.AddTcObject("4711", "A", "IR", "ItemRevision");
+                File.WriteAllLines(job.File_DPNE("Job_ObjectsListAllDetails.txt"), new[] { "Site;Class;Type;CliName;...;Volume", "tc10;IR;ItemRevision;@DB/4711/A;;;;;;;;;;;;;;;;;;vol_old1", "" });
+                File.WriteAllLines(job.File_DPNE("Refile_VolumeMapper.csv"), new[] { "VolFrom;VolTo;TcUser;TcPw", "vol_old1;vol_new1;rfuser;*..*" });
+
+                job.Run("-Action", "RefileTc_2012_01", "-SubAction", "EXTRACT", "-Refile_VolumeMapperUse",
+                    "-RfStartCmd_DPNE", "#JobRoot_DP#/RfStart.cmd", "-RfExe_DPNE", "ugmanager_refile_program.exe", "-u", "infodba", "-p", "secret",
+                    "-JobTemp1_SO_DP", "#JobRoot_DP#/JobTemp1_SO", "-JobTemp2_RO_DP", "#JobRoot_DP#/JobTemp2_RO");
+
+                Assert.Contains("Volume Mapper Volume:[vol_old1]", File.ReadAllText(job.File_DPNE("RfStart.cmd")));
+            }
+        }
     }
 }
