@@ -92,6 +92,24 @@ namespace JobManager.Tests.Tc
         }
 
         [Fact]
+        public void SetStatusPassesTheObjectsItemAndRevisionAndNoPlaceholderText()
+        {
+            using (var job = new JobFolder())
+            {
+                var db = new TcDb(job);
+                using (db.ForStandIns())
+                {
+                    job.Run("-Action", "TCTools_2019_07", "-SubAction", "SetStatus", "-ShellExecProg_DPNE", RefileJob.Stub_DPNE("TcSetStatus", "tc_set_status.exe"),
+                        "-u", "infodba", "-p", "secret", "-g", "dba", "-Verbose");
+                }
+
+                string log = File.ReadAllText(Directory.GetFiles(job.Root_DP, "zzJCTMsg*_TCTools_2019_07_SetStatus.txt")[0]);
+                Assert.Contains("-item=\"4711\" -rev=\"A\" -transfermode=\"4711\" -rev=\"A\"", log);
+                Assert.DoesNotContain("{ObjectData", log);
+            }
+        }
+
+        [Fact]
         public void MasterModelGenRunsMqlPerObjectAndTakesTheResultLogLine()
         {
             using (var job = new JobFolder())
