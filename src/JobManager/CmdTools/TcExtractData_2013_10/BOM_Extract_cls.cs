@@ -163,15 +163,16 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
         }
 
         /// <summary>
-        /// Never throws. Every failure is logged by the outer catch, and the caller gets the
-        /// BOMData_Obj built so far: just the header, or the header plus the lines read before the
-        /// error. Non-null arguments replace the connection, command and site stored on the
-        /// instance for this and later calls.
+        /// Never throws. Every failure is logged by the outer catch and stored in Return_Obj_r.Ex,
+        /// and the caller gets the BOMData_Obj built so far: just the header, or the header plus
+        /// the lines read before the error. Non-null arguments replace the connection, command and
+        /// site stored on the instance for this and later calls.
         /// </summary>
         public BOMData_cls BOM_Data_ReadFromTcDb(Ir_cls Ir_Obj_p, [Optional, DefaultParameterValue(null)] SiteDef_cls SiteDef_Obj_p, [Optional, DefaultParameterValue(null)] ref DbConnection dbConnection_p, [Optional, DefaultParameterValue(null)] ref DbCommand cmd_p)
         {
             BOMData_cls BOMData_Obj = new BOMData_cls();
             BOMData_Obj.BOMHeader_Obj.fromIr = Ir_Obj_p;
+            Return_Obj_r = new JF_Return_cls();
 
             try
             {
@@ -567,6 +568,7 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             {
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, "EXP in function BOM_Data_ReadFromTcDb" + Environment.NewLine + ex.Message);
                 Tools.PrintMsg(Tools.PrintType_enum.DoPrintEXC, JF_ErrHandler_cls.MyAppl_ExToStr(JF_ErrHandler_cls.Appl_ErrMsg_Enum.err0002_GeneralException, ex));
+                Return_Obj_r.Ex = ex;
             }
 
 
