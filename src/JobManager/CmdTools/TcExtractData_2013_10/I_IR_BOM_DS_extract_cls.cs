@@ -552,7 +552,8 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
 
                     // The BOM extractor is handed this class's static connection and command, and
                     // gets them back by ref. Writing them back keeps the shared command valid for
-                    // the dataset and named-ref queries that follow.
+                    // the dataset and named-ref queries that follow. A BOM that could not be read
+                    // gives code "202", like a failed item query.
                     using (BOM_Extract_cls InstanceBOM_Extract = new BOM_Extract_cls(null, SiteDef_Obj, false, ref BomConnection_obj, ref BomCmd_obj))
                     {
                         BomConnection_obj = dbConnection;
@@ -562,6 +563,11 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
 
                         cmd = BomCmd_obj;
                         dbConnection = BomConnection_obj;
+                        if (!InstanceBOM_Extract.Return_Obj_r.ResultIsEverythingOk)
+                        {
+                            resSect_objRef_p.ResCode = "202";
+                            resSect_objRef_p.ResMsg = "ERR";
+                        }
                     }
 
 
@@ -796,8 +802,8 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
 
         private static void ConnectToDB()
         {
-            // The connection and command are created once and kept in static fields for the life
-            // of the process. Later calls only reopen the connection if it is not open.
+            // The connection and command are created once and kept in static fields until Dispose
+            // resets them. Later calls only reopen the connection if it is not open.
             if (dbConnection == null)
             {
                 dbConnection = TcDatabase.GetConnection(SiteDef_Obj);
@@ -854,14 +860,16 @@ namespace JobManager.CmdTools.TcExtractData_2013_10
             try
             {
                 // Closing depends on the command's connection being open. A connection that is
-                // already closed is not disposed. The fields are not reset to null, so a later
-                // ConnectToDB would reuse the disposed objects.
+                // already closed is not disposed. The fields are reset to null, so a later
+                // ConnectToDB creates a new connection and command.
                 if (dbConnection != null && cmd.Connection.State == ConnectionState.Open)
                 {
                     dbConnection.Close();
                     dbConnection.Dispose();
                     cmd.Dispose();
                 }
+                dbConnection = null;
+                cmd = null;
 
             }
             catch (Exception ex)
