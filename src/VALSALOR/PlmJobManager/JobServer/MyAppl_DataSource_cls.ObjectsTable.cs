@@ -110,13 +110,13 @@ namespace VALSALOR.PlmJobManager.JobServer
 
 			cmdExecuteReader(ref Reader_Obj_l, dbAdap_l.SelectCommand);
 
-			// The reader is closed only when a row was read; with no row an empty string is
+			// The reader is closed whether or not a row was read; with no row an empty string is
 			// returned.
 			if (Reader_Obj_l.Read())
 			{
 				IrPuid_lr = Reader_Obj_l["IrPuid"].ToString();
-				Reader_Obj_l.Close();
 			}
+			Reader_Obj_l.Close();
 
 			return IrPuid_lr;
 		}
