@@ -61,6 +61,23 @@ namespace JobManager.Tests.Tc
         }
 
         [Fact]
+        public void ASecondExtractInTheSameProcessStillReadsTheSiteDatabase()
+        {
+            using (var job = new JobFolder())
+            {
+                new TcDb(job);
+                foreach (string prePost in new[] { "pre", "post" })
+                {
+                    job.Run("-Action", "TcExtractData_2013_10", "-SubAction", "I_IR_BOM_DS_extract",
+                        "-TcSQL_DP", TcDb.Sql_DP, "-JobMgrDataOrg_Root_DP", job.File_DPNE("DataOrg"), "-extract_PrePost", prePost);
+                }
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("0", job.Object(result, "@DB/4711/A").ProcessData_Obj.ProcessResultCode);
+            }
+        }
+
+        [Fact]
         public void EqualExtractsCompareOk()
         {
             using (var job = new JobFolder())
