@@ -78,6 +78,34 @@ namespace JobManager.Tests.Tc
         }
 
         [Fact]
+        public void ABomTheSitesQueryCannotReadFailsTheItemsResult()
+        {
+            using (var job = new JobFolder())
+            {
+                var db = new TcDb(job);
+                // 4711/A has a precise BOM of one line, 4712/A; the site's BOM query lacks the column of the line's occurrence.
+                db.Execute("INSERT INTO PPSBOMVIEWREVISION VALUES ('bvr4711A', 'bv4711', 1, '2014-03-12 10:00:00')");
+                db.Execute("INSERT INTO PSTRUCTURE_REVISIONS VALUES ('ir4711A', 'bvr4711A')");
+                db.Execute("INSERT INTO PPSOCCURRENCE VALUES ('o4711A_1', 'bvr4711A', 'ir4712A', '10', 1, NULL)");
+                string sql_DP = job.File_DPNE("TcSQL");
+                Directory.CreateDirectory(sql_DP);
+                foreach (string file in Directory.GetFiles(TcDb.Sql_DP))
+                {
+                    File.Copy(file, Path.Combine(sql_DP, Path.GetFileName(file)));
+                }
+                string precise = Path.Combine(sql_DP, "BOM_Extract_Precise.sql");
+                File.WriteAllText(precise, File.ReadAllText(precise).Replace("o.puid AS BOML_OcN_ptt_puid, ", ""));
+
+                TcDb.RunProgram(job, "-Action", "TcExtractData_2013_10", "-SubAction", "I_IR_BOM_DS_extract",
+                    "-TcSQL_DP", sql_DP, "-JobMgrDataOrg_Root_DP", job.File_DPNE("DataOrg"), "-extract_PrePost", "pre");
+
+                var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                Assert.Equal("202", job.Object(result, "@DB/4711/A").ProcessData_Obj.ProcessResultCode);
+                Assert.Equal("0", job.Object(result, "@DB/4712/A").ProcessData_Obj.ProcessResultCode);
+            }
+        }
+
+        [Fact]
         public void EqualExtractsCompareOk()
         {
             using (var job = new JobFolder())
