@@ -958,17 +958,17 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         UltraGridCell sel = null;
 
-                        UltraGridColumn firstVis = this.ActiveRow.Band.GetFirstVisibleCol(this.Grid.ActiveColScrollRegion, false);
+                        UltraGridColumn lastVis = this.ActiveRow.Band.GetLastVisibleCol(this.Grid.ActiveColScrollRegion, false);
 
-                        if (firstVis != null)
+                        if (lastVis != null)
                         {
-                            sel = this.ActiveRow.Cells[firstVis];
+                            sel = this.ActiveRow.Cells[lastVis];
 
-                            // Starting from the first visible column, disabled cells are skipped
-                            // by walking forward, except the active cell itself, which is accepted
+                            // Starting from the last visible column, disabled cells are skipped
+                            // by walking back, except the active cell itself, which is accepted
                             // even if disabled.
                             while (sel != null && (sel.IsDisabled && sel != this.ActiveCell))
-                                sel = this.GetNextCell(true, this.ActiveRow, sel, shiftKeyDown, ctlKeyDown, false, false, false);
+                                sel = this.GetNextCell(false, this.ActiveRow, sel, shiftKeyDown, ctlKeyDown, false, false, false);
                         }
 
                         if (sel != null)
