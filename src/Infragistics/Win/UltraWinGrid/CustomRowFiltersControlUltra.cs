@@ -131,14 +131,14 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
-			// The base disposes first; the Ultra buttons held in fields are then released and
-			// their images cleared.
-			base.Dispose( disposing );
-
+			// The Ultra buttons held in fields have their images cleared and are released before
+			// the base disposes the child controls.
 			if ( disposing ) 
 			{
 				this.DisposeMiscControls( );
 			}
+
+			base.Dispose( disposing );
 		}
 
 		#endregion // Dispose
