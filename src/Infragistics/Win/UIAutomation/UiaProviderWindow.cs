@@ -30,12 +30,13 @@ namespace Infragistics.Win.UIAutomation
 
 			Control c = this.Control;			
 			
-			// If the control already has the handle assign it immediately
+			// If the control already has the handle assign it immediately; every handle
+			// created later (a recreated one too) is assigned when it is created.
 			//
 			if ( c.IsHandleCreated )
 				this.AssignHandle( c.Handle );
-			else
-				c.HandleCreated += new EventHandler( control_HandleCreated );
+
+			c.HandleCreated += new EventHandler( control_HandleCreated );
 		}
 
 		private Control Control
@@ -70,9 +71,6 @@ namespace Infragistics.Win.UIAutomation
 		private void control_HandleCreated( object sender, EventArgs e )
 		{
 			Control c = this.Control;
-
-			// Detaching here means only the first handle created is assigned.
-			c.HandleCreated -= new EventHandler( this.control_HandleCreated );
 
 			this.AssignHandle( c.Handle );
 		}
