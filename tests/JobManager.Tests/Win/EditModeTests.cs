@@ -645,6 +645,24 @@ namespace JobManager.Tests.Win
                 Assert.Equal(0d, scrollBar.ScrollBarInfo.GetScrollPercent());
         }
 
+        // The window that answers UI Automation for a control follows the control to the handle it recreates.
+        [Fact]
+        public void AnAutomationWindowTakesTheHandleItsControlRecreates()
+        {
+            using (UltraScrollBar scrollBar = new UltraScrollBar())
+            {
+                Type windowType = typeof(UltraControlBase).Assembly.GetType("Infragistics.Win.UIAutomation.UiaProviderWindow");
+                NativeWindow window = (NativeWindow)Activator.CreateInstance(windowType, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, new object[] { scrollBar }, null);
+                IntPtr first = scrollBar.Handle;
+                Assert.Equal(first, window.Handle);
+
+                typeof(Control).GetMethod("RecreateHandle", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(scrollBar, null);
+
+                Assert.NotEqual(first, scrollBar.Handle);
+                Assert.Equal(scrollBar.Handle, window.Handle);
+            }
+        }
+
         // A zone's Now is the current UTC time turned by that zone's offset, not the machine's own time.
         [Fact]
         public void ATimeZonesNowIsTheCurrentTimeInThatZone()
