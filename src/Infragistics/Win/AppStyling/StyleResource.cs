@@ -142,9 +142,9 @@ namespace Infragistics.Win.AppStyling
         {
             this.VerifyCache();
 
-            // The base value is returned only when there is no resolved resource. Once a resource
-            // exists, its value for the property is returned instead.
-            if (null == this.info)
+            // The base value is returned when there is no resolved resource or the resource does
+            // not define the property; otherwise the resource's value is returned.
+            if (null == this.info || 0 == (this.info.AppearanceFlags & property))
                 return value;
 
             return this.info.GetProperty(property, true);
