@@ -1309,8 +1309,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 			}
 
 			/// <summary>
-			/// Only resource and role-state rows write through to the library; component and shared
-			/// object rows update just the cached value shown in the grid.
+			/// Writes the category through to the library: to the settings of resource and
+			/// role-state rows, and to the property manager for component and shared object rows.
 			/// </summary>
 			public void SetColorCategory(ColorCategory colorCategory)
 			{
@@ -1324,6 +1324,10 @@ namespace Infragistics.Win.AppStyling.Runtime
 					case RoleExplorerContext.Resource:
 						ResourceSettings resourceSettings = (ResourceSettings)this.context;
 						resourceSettings.ColorCategory = colorCategory;
+						break;
+					case RoleExplorerContext.ComponentRole:
+					case RoleExplorerContext.SharedObjectRole:
+						((CustomPropertyOwnerSettingsBase)this.context).CustomProperties.SetColorCategory(this.propertyName, colorCategory);
 						break;
 				}
 
