@@ -135,6 +135,20 @@ namespace JobManager.Tests.Win
         }
 
         [Fact]
+        public void AStyleResourceWithoutAValueLeavesTheAppearanceItsOwn()
+        {
+            ApplicationStyleLibrary library = new ApplicationStyleLibrary();
+            library.Resources.Add("Header").Appearance.BackColor = Color.Orange;
+            library.UpdateStyleManager(LibraryName + "Resource");
+
+            Infragistics.Win.Appearance appearance = new Infragistics.Win.Appearance { StyleLibraryName = LibraryName + "Resource", StyleResourceName = "Header" };
+            Assert.Equal(Color.Orange.ToArgb(), appearance.BackColor.ToArgb());
+            // The resource sets no background origin and no font name: the appearance keeps what it has without one.
+            Assert.Equal(new Infragistics.Win.Appearance().ImageBackgroundOrigin, appearance.ImageBackgroundOrigin);
+            Assert.Null(appearance.FontData.Name);
+        }
+
+        [Fact]
         public void TheRuntimeStyleLibraryEditorIsRefusedByTheLicenceRule()
         {
             // AppStylistRuntime passes; the editor it shows (MainForm, with its style set drop down) does not
