@@ -944,10 +944,10 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
             if (!IsRectangleFullyVisible(localRect, out nonVisibleEdges))
             {
-                // Recursion stops when the same set of edges fails again or all four edges are
-                // excluded. Otherwise the failed edges are added and the move is retried from the
+                // Recursion stops when no edge fails that is not already excluded or all four edges
+                // are excluded. Otherwise the failed edges are added and the move is retried from the
                 // unchanged rectToMove.
-                if (excludedEdges == nonVisibleEdges)
+                if ((excludedEdges | nonVisibleEdges) == excludedEdges)
                     return false;
 
                 excludedEdges |= nonVisibleEdges;
