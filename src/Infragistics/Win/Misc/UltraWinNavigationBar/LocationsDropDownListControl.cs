@@ -325,8 +325,8 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			if ( canScroll & focused )
 			{
 				// One wheel notch is 120 units of Delta, so a Delta of 240 gives 2 notches; deltas
-				// under 120 give 0 notches, which still counts as a small step up because 0 is
-				// treated as non-negative.
+				// of less than 120 either way give 0 notches, which still count as a small step in
+				// the direction of the sign of Delta.
 				int notches = e.Delta / 120;
 				// More than three notches in one message switches to a page step; exactly three or
 				// fewer moves a single item per message regardless of the notch count.
@@ -335,9 +335,9 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 				ScrollEventType scrollEventType;
 
 				// A positive delta (wheel rolled away from the user) scrolls toward the top of the
-				// list, hence Decrement for non-negative notches.
+				// list, hence Decrement for a non-negative delta.
 				if ( largeScroll == false )
-					scrollEventType = notches >= 0 ? ScrollEventType.SmallDecrement : ScrollEventType.SmallIncrement;
+					scrollEventType = e.Delta >= 0 ? ScrollEventType.SmallDecrement : ScrollEventType.SmallIncrement;
 				else
 					scrollEventType = notches >= 0 ? ScrollEventType.LargeDecrement : ScrollEventType.LargeIncrement;
 
