@@ -682,10 +682,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// An existing embeddable element of the editor's type is reused and handed to
 				// GetEmbeddableElement to be reinitialised.
 				result = UIElement.ExtractExistingElement( oldElements, viewType, true ) as EmbeddableUIElementBase;
-			}
 
-			result = this.Group.SettingsResolved.Editor.GetEmbeddableElement( this, this.Group.ExplorerBar.EditorOwner, this.Group,
-				true, false, false, false, result );
+				result = editor.GetEmbeddableElement( this, this.Group.ExplorerBar.EditorOwner, this.Group,
+					true, false, false, false, result );
+			}
 
 			return result;
 		}
@@ -1169,8 +1169,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 
             // When the navigation pane is collapsed no text element is added at all, for every
-            // header in the Outlook style, not only the navigation pane header.
-            if ( !navigationPaneCollapsed )
+            // header in the Outlook style, not only the navigation pane header. A group that
+            // resolves no editor has no text element either.
+            if ( !navigationPaneCollapsed && null != textUIElement )
             {
 			    this.PositionTextElement( textUIElement, ref appData );
 			    this.ChildElements.Add( textUIElement );
