@@ -121,8 +121,9 @@ namespace JobManager.CmdTools.CBTools_2012_05
             tif_baseImage = new Bitmap(width_2, height_1);
 
             // The half difference centres the smaller image. Math.Round rounds halves to even, so
-            // a difference of 101 gives 50 and a difference of 3 gives 2.
-            int width_half = (int) Math.Round(width_diff / 2d);
+            // a difference of 101 gives 50 and a difference of 3 gives 2. If tifSmaler is the
+            // narrower image it is not shifted; only the columns both images hold are compared.
+            int width_half = (int) Math.Round(Math.Max(width_diff, 0) / 2d);
             int height_half = (int) Math.Round(height_diff / 2d);
 
                 argbValues_1 = ARGBValuesFromImageGet(tifSmaler);
@@ -136,7 +137,7 @@ namespace JobManager.CmdTools.CBTools_2012_05
                     argbValues_pUpdate = new byte[(argbValues_2.Length + 1)];
 
                     //Parallel.For for tifSmaler_x 
-                    System.Threading.Tasks.Parallel.For(0, width_2, tifSmaler_x =>
+                    System.Threading.Tasks.Parallel.For(0, Math.Min(width_1, width_2), tifSmaler_x =>
                     {
                         //Parallel.For for tifSmaler_y
                         System.Threading.Tasks.Parallel.For(0, height_1, tifSmaler_y =>
