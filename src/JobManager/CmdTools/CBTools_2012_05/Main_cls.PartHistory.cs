@@ -35,9 +35,14 @@ namespace JobManager.CmdTools.CBTools_2012_05
                 reverseList = false;
             }
 
-            // Only the first partHistoryMetric.Count entries are compared pairwise. The dataset
-            // list must hold at least that many entries, otherwise the indexer throws
-            // ArgumentOutOfRangeException.
+            // Only the first partHistoryMetric.Count entries are compared pairwise. A dataset list
+            // with fewer entries cannot hold the reference history.
+            if (partHisto1_p.Count < partHistoryMetric.Count)
+            {
+                CheckPartHistory_Custom = false;
+                return CheckPartHistory_Custom;
+            }
+
             for (int i = 0; i <= partHistoryMetric.Count - 1; i++)
             {
                 // An entry matches only if all three agree: the number, the exact DateTime
