@@ -653,13 +653,15 @@ namespace JobManager.CmdTools.CheckBox
             {
                 // The test is strictly greater than, the opposite of OperatorCompareIsEqual, so an
                 // axis counts as different here exactly when it fails the equality test.
-                if (Convert.ToDouble(Math.Abs(decimal.Subtract(Point1_Val, Point2_Val))) > DeviationMax)
+                if (Math.Abs(DifValue_toDouble(Point1_Val, Point2_Val)) > DeviationMax)
 
                 {
                     // The format only uses argument 4, the signed difference P1 - P2. The other
-                    // arguments are passed but not printed.
+                    // arguments are passed but not printed. With an unset coordinate the difference
+                    // does not fit a decimal and is printed as double.
                     const string Return_Template = "{0}.Dif:[{4}]";
-                    return string.Format(Return_Template, Point3D_1_X_Name, Point1_Val, Point3D_2_X_Name, Point2_Val, decimal.Subtract(Point1_Val, Point2_Val), DeviationMax);
+                    object Dif = (Point1_Val == decimal.MinValue | Point2_Val == decimal.MinValue) ? (object) DifValue_toDouble(Point1_Val, Point2_Val) : decimal.Subtract(Point1_Val, Point2_Val);
+                    return string.Format(Return_Template, Point3D_1_X_Name, Point1_Val, Point3D_2_X_Name, Point2_Val, Dif, DeviationMax);
                 }
 
                 return "";
@@ -667,7 +669,7 @@ namespace JobManager.CmdTools.CheckBox
 
             public static bool OperatorCompareIsEqual(Data_cls.Point3D Point3D_1, Data_cls.Point3D Point3D_2, double DeviationMax)
             {
-                if (Convert.ToDouble(Math.Abs(decimal.Subtract(Point3D_1.X, Point3D_2.X))) <= DeviationMax & Convert.ToDouble(Math.Abs(decimal.Subtract(Point3D_1.Y, Point3D_2.Y))) <= DeviationMax & Convert.ToDouble(Math.Abs(decimal.Subtract(Point3D_1.Z, Point3D_2.Z))) <= DeviationMax)
+                if (Math.Abs(DifValue_toDouble(Point3D_1.X, Point3D_2.X)) <= DeviationMax & Math.Abs(DifValue_toDouble(Point3D_1.Y, Point3D_2.Y)) <= DeviationMax & Math.Abs(DifValue_toDouble(Point3D_1.Z, Point3D_2.Z)) <= DeviationMax)
                 {
                     return true;
                 }
@@ -682,7 +684,22 @@ namespace JobManager.CmdTools.CheckBox
             /// </summary>
             public static double VectorDistance(Data_cls.Point3D Point3D_1, Data_cls.Point3D Point3D_2)
             {
-                return Math.Sqrt(Math.Pow(Convert.ToDouble(decimal.Subtract(Point3D_1.X, Point3D_2.X)), 2d) + Math.Pow(Convert.ToDouble(decimal.Subtract(Point3D_1.Y, Point3D_2.Y)), 2d) + Math.Pow(Convert.ToDouble(decimal.Subtract(Point3D_1.Z, Point3D_2.Z)), 2d));
+                return Math.Sqrt(Math.Pow(DifValue_toDouble(Point3D_1.X, Point3D_2.X), 2d) + Math.Pow(DifValue_toDouble(Point3D_1.Y, Point3D_2.Y), 2d) + Math.Pow(DifValue_toDouble(Point3D_1.Z, Point3D_2.Z), 2d));
+            }
+
+            /// <summary>
+            /// P1 - P2 as double. The decimal.MinValue sentinel minus a positive value, or a positive
+            /// value minus it, lies beyond the decimal range, so with an unset coordinate the
+            /// difference is taken in double: very large, or 0 when both are unset.
+            /// </summary>
+            private static double DifValue_toDouble(decimal Point1_Val, decimal Point2_Val)
+            {
+                if (Point1_Val == decimal.MinValue | Point2_Val == decimal.MinValue)
+                {
+                    return Convert.ToDouble(Point1_Val) - Convert.ToDouble(Point2_Val);
+                }
+
+                return Convert.ToDouble(decimal.Subtract(Point1_Val, Point2_Val));
             }
             /// <summary>
             /// Equality within the shared static tolerance, not reference equality, so two
