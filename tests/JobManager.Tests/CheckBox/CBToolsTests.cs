@@ -188,6 +188,30 @@ namespace JobManager.Tests.CheckBox
         }
 
         [Fact]
+        public void TwoDrawingImagesOfEqualHeightAreComparedWhenTheSecondIsWider()
+        {
+            using (var job = new CBJob())
+            {
+                Directory.CreateDirectory(job.ArchiveDir_DP("4711"));
+                foreach (var image in new[] { new { Name = "4711_A_SHT1_#CB1.tif", Width = 200 }, new { Name = "4711_A_SHT1_#CB2.tif", Width = 300 } })
+                {
+                    using (var bitmap = new System.Drawing.Bitmap(image.Width, 100))
+                    using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+                    {
+                        graphics.Clear(System.Drawing.Color.White);
+                        graphics.DrawLine(System.Drawing.Pens.Black, 10, 10, 150, 10);
+                        bitmap.Save(Path.Combine(job.ArchiveDir_DP("4711"), image.Name), System.Drawing.Imaging.ImageFormat.Tiff);
+                    }
+                }
+
+                job.Run("CBResultGenTIF", "-ImageMagick_DP", job.Root_DP, "-CgmToTif", "OFF");
+
+                // the columns both images hold are the same
+                Assert.Contains("Dif.Tif:OK/PPM:0", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
+            }
+        }
+
+        [Fact]
         public void TheFirstSheetOfReleasedPartsGoesToTheCGMStoreAndThenAsImageToTheArchive()
         {
             using (var job = new CBJob())
