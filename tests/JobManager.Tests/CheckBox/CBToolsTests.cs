@@ -256,6 +256,20 @@ namespace JobManager.Tests.CheckBox
         }
 
         [Fact]
+        public void APartWithAShorterSaveHistoryThanTheKnownOneIsNotMarked()
+        {
+            using (var job = new CBJob())
+            {
+                job.Part(1, "4711", KnownHistory.Skip(7).Select((h, i) => "History." + (i + 1) + "=" + h).ToArray());
+                job.ExtractAndArchive(1);
+
+                job.Run("CBCompair_Custom03", "-DryRun");
+
+                Assert.Equal("[partHist:different][prtFileDelete:NO]", job.Result("@DB/4711/A/master/4711-A").ProcessResultMsg);
+            }
+        }
+
+        [Fact]
         public void TheFileOfAMarkedPartIsExportedAndRemovedFromItsDataset()
         {
             using (var job = new CBJob())
