@@ -140,6 +140,20 @@ namespace JobManager.Tests.CheckBox
         }
 
         [Fact]
+        public void ACentreOfGravityOnlyOneExtractionHoldsIsReportedAsADifference()
+        {
+            using (var cb = new CBFiles())
+            {
+                var settings = cb.Settings("CBSettings.xml", "");
+                string cb2 = cb.Extraction("4711_A_CB2.xml", "@DB/4711/A", 1000m, "MATERIAL=STEEL");
+                File.WriteAllText(cb2, File.ReadAllText(cb2).Replace("</Volume>", "</Volume><CentreOfGravity><X>5</X><Y>5</Y><Z>5</Z></CentreOfGravity>"));
+                var result = Compare(settings, cb.Extraction("4711_A_CB1.xml", "@DB/4711/A", 1000m, "MATERIAL=STEEL"), cb2);
+
+                Assert.Contains("[MD:ERR:SolBod.COfGrav.", result.EntireResultData.ResultMsgShort);
+            }
+        }
+
+        [Fact]
         public void APrototypeVolumeReadsBackAsItWasSet()
         {
             var data = new Data_cls.PrototypeAnalysisData_cls { Volume = 2.5 };
