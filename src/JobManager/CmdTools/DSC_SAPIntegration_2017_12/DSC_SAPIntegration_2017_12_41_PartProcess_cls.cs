@@ -572,7 +572,7 @@ namespace JobManager.CmdTools.DSC_SAPIntegration_2017_12
                                     JobManager.CmdTools.Controller.Tools.Pause();
                                     // The rules path is set here before the update method runs.
                                     // That method may replace it with a custom rules file.
-                                    CLAGlobal.Instance.ResultClassification_DPNE = CLAs_Obj.NXPU_UGII_LOAD_OPTIONS_NE;
+                                    CLAGlobal.Instance.ResultClassification_DPNE = CLAGlobal.Instance.ResultClassificationCustom_DPNE;
                                     if (PartProcessExecutePartUpdateViaFromToDir().ResultIsEverythingOk == false)
                                     {
                                         RSec01_PC_SetIssuesMsg("ISSUE:PUFromToDir", StepCounter);
