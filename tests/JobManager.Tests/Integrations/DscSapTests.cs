@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -119,6 +120,47 @@ namespace JobManager.Tests.Integrations
                     var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
                     Assert.Contains("[Rf:OK]", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
                     Assert.Contains("[SAPback:CI:OK]", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
+                }
+            }
+        }
+
+        [Fact]
+        public void ThePartUpdateClassifiesThePartsSyslogSectionByTheCustomRules()
+        {
+            using (var root = new JobServerRoot())
+            using (var job = new JobFolder())
+            {
+                ServerSettingsSave(root);
+                string store_DP = job.File_DPNE("SAPStore");
+                Directory.CreateDirectory(Path.Combine(store_DP, Key4711));
+                File.WriteAllText(Path.Combine(store_DP, Key4711, "4711-a.prt"), "NX part 4711-A");
+                var documents = new Dictionary<string, DateTime> { { Key4711, new DateTime(2024, 5, 17, 8, 30, 0) }, { Key4712, new DateTime(2024, 5, 17, 8, 31, 0) } };
+                using (var sap = new PlmWebFunctionHandlerStandIn(FreePort(), documents, store_DP))
+                {
+                    DscJobWrite(job, sap.Url);
+                    // the dataset's NX version info, which the evaluation fills from the syslog
+                    var package = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
+                    job.Object(package, "@DB/4711/A/master/4711-A").NXVersionInfo_Obj = new NXVersionInfo_cls();
+                    package.WriteToXml(job.Root_DP, JobDataObjectsPackage_cls.JobDataXmlFileType.JobData1ToProcess_xml);
+                    // the part utility over the check-out folder (-d ... -o ... -ll <log>), whose log names the NX syslog
+                    // with the part's section
+                    string syslog = job.File_DPNE("part_utility.syslog");
+                    string partUtility = job.File_DPNE("part_utility.sh");
+                    File.WriteAllText(partUtility, "#!/bin/sh\ncp \"$2\"/*.prt \"$4\"/\nprintf 'SYSTEM LOG: %s\\n  File Name: %s\\n  Status: PASS\\n' '" + syslog + "' \"$4/4711-a.prt\" > \"$6\"\n");
+                    File.WriteAllText(syslog, "Loading C:\\parts\\4711-a.prt\nWarning: 2 faces lost\nSaved Basic C:\\parts\\4711-a.prt\n");
+                    Process.Start("chmod", "+x " + partUtility).WaitForExit();
+                    string rules = job.File_DPNE("PU_ResClRules.xml");
+                    File.WriteAllText(rules, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<ResultClassiRules_cls><ResultClassiRules_Obj>" +
+                        "<ResultClassiRule_cls Activ=\"true\" ResultCode=\"PU-01\" ResultStatus=\"2\" ResultHasWaring=\"true\" ResultMsg=\"faces lost\">" +
+                        "<ConditionTextContainsKey>faces lost</ConditionTextContainsKey></ResultClassiRule_cls></ResultClassiRules_Obj></ResultClassiRules_cls>\n");
+
+                    job.Run("-Action", "DSC_SAPIntegration_2017_12", "-SubAction", "DSC_SAPNxPartProcess",
+                        "-JM_Setting_DPNE", root.ServerSettingsXML_DPNE, "-JobMgr_Setting_UNIX_DPNE", root.ServerSettingsXML_DPNE,
+                        "-PartProcessMethode", "PUV1", "-CheckOutStatusSet", "ON", "-TryRun", "OFF", "-RfProg_DPNE", partUtility,
+                        "-ResultClassificationCustom_DPNE", rules);
+
+                    var result = job.Read(JobDataObjectsPackage_cls.JobDataXmlFileType.JobData2Result_xml);
+                    Assert.EndsWith("[NX.Syslog:faces lost]", job.Object(result, "@DB/4711/A/master/4711-A").ProcessData_Obj.ProcessResultMsg);
                 }
             }
         }
