@@ -392,10 +392,9 @@ namespace JobManager.CmdTools.MailCmd
                     this.SMTPObj.SMTPServers.Add(MailServerConfig_Obj_p.Smtp.Server);
                     break;
         
-                // Returns before anything is sent. The error goes to Result_LastAction, while
-                // Result_Last_MailAction keeps only the report lines written so far.
+                // Returns before anything is sent, with the error in Result_Last_MailAction.
                 default:
-                    Result_LastAction.ErrMsg = "MailServerType: Not set (please check settings) \r\nI: used MailServerTye:[" + MailServerConfig_Obj_p.MailServerType + "]" ;
+                    Result_Last_MailAction.ErrMsg = "MailServerType: Not set (please check settings) \r\nI: used MailServerTye:[" + MailServerConfig_Obj_p.MailServerType + "]" ;
                     return;
             }
             try
@@ -504,7 +503,7 @@ namespace JobManager.CmdTools.MailCmd
                     break;
         
                 default:
-                    Result_LastAction.ErrMsg = "MailServerType: Not set (please check settings) \r\nI: used MailServerTye:[" + MailServerConfig_Obj_p.MailServerType + "]" ;
+                    Result_Last_MailAction.ErrMsg = "MailServerType: Not set (please check settings) \r\nI: used MailServerTye:[" + MailServerConfig_Obj_p.MailServerType + "]" ;
                     return;
             }
             // Here success means only that Send returned without an exception.
