@@ -122,6 +122,19 @@ namespace JobManager.Tests.Integrations
             }
         }
 
+        [Fact]
+        public void AMailWithNoSmtpServerEndsTheRunWithTheSettingsError()
+        {
+            using (var job = new JobFolder())
+            {
+                var controller = job.Run("-Action", "MailCmd", "-SubAction", "SendMail",
+                    "-Sender", "jobmgr@example.com", "-RecToAdd", "anna@example.com", "-Subject", "Job 4711 done");
+
+                Assert.Equal(1, controller.ExitCode);
+                Assert.StartsWith("MailServerType: Not set", controller.Result.ErrMsg);
+            }
+        }
+
         [Theory]
         [InlineData("anna@example.com##Anna Muster", "anna@example.com", "Anna Muster")]
         [InlineData("Anna Muster#anna@example.com", "anna@example.com", "Anna Muster")]
