@@ -29,12 +29,12 @@ namespace Infragistics.Win.UIAutomation
 			// throws.
 			Control control = this.Control;
 
-			// The handle may not exist yet. In that case subclassing waits for HandleCreated, so
-			// the message is never missed once the window is live.
+			// The handle may not exist yet. Every handle created later (a recreated one too) is
+			// assigned on HandleCreated, so the message is never missed once the window is live.
 			if (control.IsHandleCreated)
 				this.AssignHandle(control.Handle);
-			else
-				control.HandleCreated += new EventHandler(this.control_HandleCreated);
+
+			control.HandleCreated += new EventHandler(this.control_HandleCreated);
 		}
 
 		private Control Control
@@ -72,9 +72,6 @@ namespace Infragistics.Win.UIAutomation
 
 		private void control_HandleCreated(object sender, EventArgs e)
 		{
-			// Unhooks first so that a recreated handle does not subscribe again; the handler runs
-			// once.
-			this.Control.HandleCreated -= new EventHandler(this.control_HandleCreated);
 			this.AssignHandle(this.Control.Handle);						   
 		}
 	}
